@@ -47,11 +47,11 @@ namespace Horoscope
             // The first and last SignIndex values keep the full theme size. Every other value
             // shrinks the text by 3 points. The same rule is applied again to the body size below.
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             else
-                ajde = (int)(fontSettings.TextSize22 - 3);
+                TextFontSize = (int)(fontSettings.TextSize22 - 3);
             // The first header cell keeps the full TextSize22 and TextFamily22 whatever SignIndex
-            // is. Only the other header cells use the reduced size in ajde.
+            // is. Only the other header cells use the reduced size in TextFontSize.
             label = new TextBlock { FontSize = fontSettings.TextSize22, FontFamily = fontSettings.TextFamily22, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 0);
@@ -63,7 +63,7 @@ namespace Horoscope
 
             for (index = 1; index < 3; index++)
             {
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
+                label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, index);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -71,7 +71,7 @@ namespace Horoscope
                 label.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 label.Text = HeaderLabels[index];
                 ChartGrid.Children.Add(label);
-            } label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
+            } label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03) };
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 3);
             label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -83,13 +83,13 @@ namespace Horoscope
             // The body rows use size 23 with the same SignIndex rule as the header. For example, a
             // TextSize23 of 16 gives 13 for SignIndex 5.
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             for (index = 0; index < 12; index++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition()); row++;
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
+                label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 0);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -102,7 +102,7 @@ namespace Horoscope
                 // in columns 1 to 3. PlanetNames, PlanetDegrees, Distances and DateNumbers must
                 // each hold at least twelve entries.
                 degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[index], out text);
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
+                label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 1);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -112,7 +112,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(label);
 
                 degreeFormatter.FormatDegreeMinuteSecond(Distances[index], out text);
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
+                label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 2);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -122,7 +122,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(label);
 
                 degreeFormatter.FormatDegreeMinuteSecond(DateNumbers[index], out text);
-                label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
+                label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, 3);
                 label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -206,9 +206,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new RowDefinition());
 
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             for (byte half = 0; half < 2; half++)
             {
                 // Row is reset for each half, so the second half fills the same rows 1–12 as the
@@ -221,7 +221,7 @@ namespace Horoscope
                     // DateNumbers and PlanetDegrees must hold at least 24 entries. For example,
                     // half 1 and index 3 read entry 15 into columns 2 and 3.
                     text = degreeFormatter.FormatMinuteSecondRounded(DateNumbers[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
+                    label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, half * 2);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -231,7 +231,7 @@ namespace Horoscope
                     ChartGrid.Children.Add(label);
 
                     text = degreeFormatter.FormatZodiacPosition(PlanetDegrees[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
+                    label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, (half * 2) + 1);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -309,9 +309,9 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new RowDefinition());
 
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             for (byte half = 0; half < 2; half++)
             {
                 row = 0;
@@ -321,7 +321,7 @@ namespace Horoscope
                     // The first column of each half shows the minutes and seconds rounded. The
                     // second column shows the value as a zodiac position.
                     text = degreeFormatter.FormatMinuteSecondRounded(DateNumbers[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
+                    label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, half * 2);
                     label.HorizontalAlignment = HorizontalAlignment.Left;
@@ -331,7 +331,7 @@ namespace Horoscope
                     ChartGrid.Children.Add(label);
 
                     text = degreeFormatter.FormatZodiacPosition(PlanetDegrees[(half * 12) + index]);
-                    label = new TextBlock { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
+                    label = new TextBlock { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10) };
                     Grid.SetRow(label, row);
                     Grid.SetColumn(label, (half * 2) + 1);
                     label.HorizontalAlignment = HorizontalAlignment.Left;

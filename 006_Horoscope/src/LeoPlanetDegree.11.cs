@@ -35,10 +35,10 @@ namespace Horoscope
             this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tPanchPlanetTableExalted"), ref this.resources);
             this.ChartGrid.RowDefinitions.Add(new RowDefinition());
             index++;
-            // FavColorNames, ajce and strArray must each hold at least 9 entries, one per planet
+            // FavColorNames, FavDirectionNames and strArray must each hold at least 9 entries, one per planet
             // row below.
             this.FavColorNames = GlobalState.ExpandTemplateSegments(this.resources.GetString("AstroAstFavColorNm"), ref this.resources);
-            this.ajce = GlobalState.ExpandTemplateSegments(this.resources.GetString("AstroAstFavDirectionNm"), ref this.resources);
+            this.FavDirectionNames = GlobalState.ExpandTemplateSegments(this.resources.GetString("AstroAstFavDirectionNm"), ref this.resources);
             int num2 = 0;
             string[] strArray = GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchangKarakNm"), ref this.resources);
             TextBlock textBlock = new TextBlock();
@@ -117,7 +117,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
-                textBlock.Text = this.ajce[num2];
+                textBlock.Text = this.FavDirectionNames[num2];
                 this.ChartGrid.Children.Add(textBlock);
             }
             // columnSpan is the last column index (3), so passing columnSpan + 1 gives the full
@@ -395,15 +395,15 @@ namespace Horoscope
             textBlock.Text = this.HeaderLabels[6];
             this.ChartGrid.Children.Add(textBlock);
             // Sign indexes 0 and 11 keep the full size, and every other sign gets a size 3 points
-            // smaller. The cast to int truncates, so 18.7 becomes 18 or 15. The same ajde field is
+            // smaller. The cast to int truncates, so 18.7 becomes 18 or 15. The same TextFontSize field is
             // reused by BuildHouseTable with a different base size.
             if (this.SignIndex == 0 || this.SignIndex == 11)
             {
-                this.ajde = (int)this.fontSettings.TextSize23;
+                this.TextFontSize = (int)this.fontSettings.TextSize23;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
             }
             num4 = 0;
             // Only planets 1 to 8 get rows here, one fewer than the nine rows in the other planet
@@ -446,7 +446,7 @@ namespace Horoscope
                     }
                 }
                 textBlock = new TextBlock();
-                textBlock.FontSize = (double)this.ajde;
+                textBlock.FontSize = (double)this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(textBlock, index);
@@ -462,7 +462,7 @@ namespace Horoscope
                     str2 = numArray3[num6].ToString();
                 }
                 textBlock = new TextBlock();
-                textBlock.FontSize = (double)this.ajde;
+                textBlock.FontSize = (double)this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(textBlock, index);
@@ -525,11 +525,11 @@ namespace Horoscope
             // result applies only to the number column. The other columns keep their fixed sizes.
             if (this.SignIndex == 0 || this.SignIndex == 11)
             {
-                this.ajde = (int)this.fontSettings.TextSize21;
+                this.TextFontSize = (int)this.fontSettings.TextSize21;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
             }
             byte index2 = 0;
             // A byte counter is enough for 12 rows. Converting index2 + 1 to int shows the houses
@@ -539,7 +539,7 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 index++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = (double)this.ajde;
+                textBlock.FontSize = (double)this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 System.Windows.Controls.Grid.SetRow(textBlock, index);

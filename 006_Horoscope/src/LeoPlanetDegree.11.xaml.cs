@@ -55,15 +55,15 @@ namespace Horoscope
                 "01","02","03","07","09","12","30"
                 };
                 // The smaller header and value font is used except when SignIndex is 0 or 11,
-                // where the full TextSize22 is kept. ajde stays a field, so the size chosen here
+                // where the full TextSize22 is kept. TextFontSize stays a field, so the size chosen here
                 // persists after this method returns.
                 if (SignIndex == 0 || SignIndex == 11)
                 {
-                    ajde = (int)fontSettings.TextSize22;
+                    TextFontSize = (int)fontSettings.TextSize22;
                 }
                 else
                 {
-                    ajde = (int)(fontSettings.TextSize22 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize22 - 3);
                 }
                 tb = new TextBlock();
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -82,7 +82,7 @@ namespace Horoscope
                 {
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                    tb.FontSize = ajde;
+                    tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tb, yf);
                     Grid.SetColumn(tb, V);
@@ -359,11 +359,11 @@ namespace Horoscope
                 // Only the numeric cells use the resulting size.
                 if (SignIndex == 0 || SignIndex == 11)
                 {
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 }
                 else
                 {
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                 }
                 for (int x = 1; x <= 9; x++)
                 {
@@ -384,7 +384,7 @@ namespace Horoscope
 
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    tb.FontSize = ajde;
+                    tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tb, yf);
                     Grid.SetColumn(tb, 1);
@@ -398,7 +398,7 @@ namespace Horoscope
 
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    tb.FontSize = ajde;
+                    tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tb, yf);
                     Grid.SetColumn(tb, 2);
@@ -410,7 +410,7 @@ namespace Horoscope
 
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    tb.FontSize = ajde;
+                    tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tb, yf);
                     Grid.SetColumn(tb, 3);
@@ -422,7 +422,7 @@ namespace Horoscope
 
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    tb.FontSize = ajde;
+                    tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tb, yf);
                     Grid.SetColumn(tb, 4);

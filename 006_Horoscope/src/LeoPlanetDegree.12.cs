@@ -67,9 +67,9 @@ namespace Horoscope
           // Only SignIndex 0 and 11 keep the full size for the number column. Every other sign
           // uses 3 points less, truncated to int, so a TextSize21 of 20.5 gives 20 or 17.
           if (SignIndex == 0 || SignIndex == 11)
-            { this.ajde = (int)fontSettings .TextSize21;}
+            { this.TextFontSize = (int)fontSettings .TextSize21;}
           else
-            { this.ajde = (int)(fontSettings .TextSize21 - 3);}
+            { this.TextFontSize = (int)(fontSettings .TextSize21 - 3);}
 
           // This is the read position in n. It is never reset per house, so each house continues
           // where the previous one stopped. Reordering H or n shifts every later house.
@@ -80,7 +80,7 @@ namespace Horoscope
               ChartGrid.RowDefinitions.Add(new RowDefinition());
               qq = qq + 1;
               textBlock = new TextBlock();
-              textBlock.FontSize = this.ajde;
+              textBlock.FontSize = this.TextFontSize;
               textBlock.FontFamily = fontSettings.TextFamily25;
               textBlock.Foreground =new SolidColorBrush(GlobalState.FontScheme.ThemeColor05); 
               Grid.SetRow(textBlock, qq);
@@ -160,16 +160,16 @@ namespace Horoscope
              int qq=-1;
              // This is indexed by the same i as sb, so it must have at least as many segments as
              // sb.
-             ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lPanchangTableHouse"),ref resources);
+             TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lPanchangTableHouse"),ref resources);
 
             string[] sb = GlobalState.ExpandTemplateSegments(resources.GetString("PanchHouseNoTableNm"),ref resources);
 
             // The size rule matches the other tables but starts from TextSize23. For example, 23
             // becomes 20 for every sign except SignIndex 0 and 11.
             if (SignIndex == 0 || SignIndex == 11)
-            { this.ajde = (int)fontSettings.TextSize23;}
+            { this.TextFontSize = (int)fontSettings.TextSize23;}
             else
-            { this.ajde = (int)(fontSettings.TextSize23 - 3);}
+            { this.TextFontSize = (int)(fontSettings.TextSize23 - 3);}
 
           for (byte i = 0; i < sb.Length; i++)
           {
@@ -185,11 +185,11 @@ namespace Horoscope
               textBlock.HorizontalAlignment = HorizontalAlignment.Left;
               textBlock.VerticalAlignment = VerticalAlignment.Center;
               textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-              textBlock.Text = ajak [i];
+              textBlock.Text = TableLabels [i];
               ChartGrid.Children.Add(textBlock);
 
               textBlock = new TextBlock();
-              textBlock.FontSize = this.ajde;
+              textBlock.FontSize = this.TextFontSize;
               textBlock.FontFamily = fontSettings.TextFamily25;
               textBlock.Foreground =new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); 
               Grid.SetRow(textBlock, qq);
@@ -291,9 +291,9 @@ namespace Horoscope
           ChartGrid.Children.Add(textBlock);
 
           if (SignIndex == 0 || SignIndex == 11)
-            { this.ajde = (int)fontSettings .TextSize21;}
+            { this.TextFontSize = (int)fontSettings .TextSize21;}
           else
-            { this.ajde = (int)(fontSettings .TextSize21 - 3);}
+            { this.TextFontSize = (int)(fontSettings .TextSize21 - 3);}
 
           // j is 0-based, but RLord and the displayed number use the 1-based sign j + 1.
           for (byte j = 0; j < 12; j++)
@@ -302,7 +302,7 @@ namespace Horoscope
               ChartGrid.RowDefinitions.Add(new RowDefinition());
               qq = qq + 1;
               textBlock = new TextBlock();
-              textBlock.FontSize = this.ajde;
+              textBlock.FontSize = this.TextFontSize;
               textBlock.FontFamily = fontSettings.TextFamily25;
               textBlock.Foreground =new SolidColorBrush(GlobalState.FontScheme.ThemeColor05); 
               Grid.SetRow(textBlock, qq);
@@ -457,9 +457,9 @@ namespace Horoscope
           ChartGrid.Children.Add(textBlock);
 
           if (SignIndex == 0 || SignIndex == 11)
-            { this.ajde = (int)fontSettings .TextSize21;}
+            { this.TextFontSize = (int)fontSettings .TextSize21;}
           else
-            { this.ajde = (int)(fontSettings .TextSize21 - 3);}
+            { this.TextFontSize = (int)(fontSettings .TextSize21 - 3);}
 
           for (byte j = 0; j < 12; j++)
           {
@@ -467,7 +467,7 @@ namespace Horoscope
               ChartGrid.RowDefinitions.Add(new RowDefinition());
               qq = qq + 1;
               textBlock = new TextBlock();
-              textBlock.FontSize = this.ajde;
+              textBlock.FontSize = this.TextFontSize;
               textBlock.FontFamily = fontSettings.TextFamily25;
               textBlock.Foreground =new SolidColorBrush(GlobalState.FontScheme.ThemeColor05); 
               Grid.SetRow(textBlock, qq);

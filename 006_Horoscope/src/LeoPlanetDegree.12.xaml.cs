@@ -98,11 +98,11 @@ namespace Horoscope
 				// 3 points smaller for the value cells.
 				if (SignIndex == 0 || SignIndex == 11)
 				{
-					ajde = (int)fontSettings.TextSize23;
+					TextFontSize = (int)fontSettings.TextSize23;
 				}
 				else
 				{
-					ajde = (int)(fontSettings.TextSize23 - 3);
+					TextFontSize = (int)(fontSettings.TextSize23 - 3);
 				}
 				byte col = default;
 				byte row = default;
@@ -141,7 +141,7 @@ namespace Horoscope
 							++indx;
 							cell = new TextBlock();
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-							cell.FontSize = (double)ajde;
+							cell.FontSize = (double)TextFontSize;
 							cell.FontFamily = fontSettings.TextFamily25;
 							Grid.SetRow(cell, indx);
 							Grid.SetColumn(cell, col);
@@ -169,7 +169,7 @@ namespace Horoscope
 							++indx;
 							cell = new TextBlock();
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-							cell.FontSize = (double)ajde;
+							cell.FontSize = (double)TextFontSize;
 							cell.FontFamily = fontSettings.TextFamily25;
 							Grid.SetRow(cell, indx);
 							Grid.SetColumn(cell, col);
@@ -337,11 +337,11 @@ namespace Horoscope
 				ChartGrid.Children.Add(cell);
 				if (SignIndex == 0 || SignIndex == 11)
 				{
-					ajde = (int)fontSettings.TextSize23;
+					TextFontSize = (int)fontSettings.TextSize23;
 				}
 				else
 				{
-					ajde = (int)(fontSettings.TextSize23 - 3);
+					TextFontSize = (int)(fontSettings.TextSize23 - 3);
 				}
 			byte num;
 			for (num = 1; num <= 13; num++)
@@ -371,7 +371,7 @@ namespace Horoscope
 						++indx;
 						cell = new TextBlock();
 						cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-						cell.FontSize = (double)ajde;
+						cell.FontSize = (double)TextFontSize;
 						cell.FontFamily = fontSettings.TextFamily25;
 						Grid.SetRow(cell, indx);
 						Grid.SetColumn(cell, (int)num);
@@ -391,7 +391,7 @@ namespace Horoscope
 						++indx;
 						cell = new TextBlock();
 						cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-						cell.FontSize = (double)ajde;
+						cell.FontSize = (double)TextFontSize;
 						cell.FontFamily = fontSettings.TextFamily25;
 						Grid.SetRow(cell, indx);
 						Grid.SetColumn(cell, (int)num);

@@ -109,11 +109,11 @@ namespace Horoscope
 			// int drops any fraction of the font size.
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 			}
 			b = 0;
 			// The bound of 27 requires YogaNames, the lord list and array3 to each hold at least
@@ -123,7 +123,7 @@ namespace Horoscope
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
 				textBlock = new TextBlock();
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, num);
@@ -225,11 +225,11 @@ namespace Horoscope
 			byte b = 0;
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 			}
 			b = 0;
 			// The bound of 11 requires aizx and the PanchKaranLordNm list to each hold at least 11
@@ -239,7 +239,7 @@ namespace Horoscope
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
 				textBlock = new TextBlock();
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, num);
@@ -349,11 +349,11 @@ namespace Horoscope
 			byte b2 = 0;
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 			}
 			b2 = 0;
 			// Fills 15 rows, so the PanchKaranTithiNm list needs at least 15 entries.
@@ -362,7 +362,7 @@ namespace Horoscope
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
 				textBlock = new TextBlock();
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, num);
@@ -511,11 +511,11 @@ namespace Horoscope
 		
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 			}
 			b = b2;
 			
@@ -579,7 +579,7 @@ namespace Horoscope
 				num++;
 				textBlock = new TextBlock();
 				
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				
@@ -646,11 +646,11 @@ namespace Horoscope
 			this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 			}
 			int num = -1;
 			// i counts from 1 so it can be shown directly as the row number. The name is read from
@@ -661,7 +661,7 @@ namespace Horoscope
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
 				TextBlock textBlock = new TextBlock();
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, num);

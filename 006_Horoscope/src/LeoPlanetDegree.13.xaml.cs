@@ -108,9 +108,9 @@ namespace Horoscope
 				// SignIndex 0 and 11 use the full value font size, and every other value is 3
 				// points smaller.
 				if (SignIndex == 0 || SignIndex == 11) {
-					ajde = (int)fontSettings.TextSize23;
+					TextFontSize = (int)fontSettings.TextSize23;
 				} else {
-					ajde = (int)(fontSettings.TextSize23 - 3);
+					TextFontSize = (int)(fontSettings.TextSize23 - 3);
 				}
 
 				// Columns 1..12 take the headings aizi[0..11], and column 13 takes the total
@@ -148,7 +148,7 @@ namespace Horoscope
 
 						my_rsimg = new TextBlock();
 						my_rsimg.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-						my_rsimg.FontSize = ajde;
+						my_rsimg.FontSize = TextFontSize;
 						my_rsimg.FontFamily = fontSettings.TextFamily25;
 						Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, j);
 						my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
@@ -167,7 +167,7 @@ namespace Horoscope
 						nCntRow += 1;
 						my_rsimg = new TextBlock();
 						my_rsimg.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-						my_rsimg.FontSize = ajde;
+						my_rsimg.FontSize = TextFontSize;
 						my_rsimg.FontFamily = fontSettings.TextFamily25;
 						Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, j);
 						my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
@@ -312,9 +312,9 @@ namespace Horoscope
 				}
 
 				if (SignIndex == 0 || SignIndex == 11) {
-					ajde = (int)fontSettings.TextSize23;
+					TextFontSize = (int)fontSettings.TextSize23;
 				} else {
-					ajde = (int)(fontSettings.TextSize23 - 3);
+					TextFontSize = (int)(fontSettings.TextSize23 - 3);
 				}
 
 				// One row per index j from start_rsa to 7. The name and the three values for that
@@ -335,7 +335,7 @@ namespace Horoscope
 					ChartGrid.Children.Add(my_rsimg);
 
 					my_rsimg = new TextBlock();
-					my_rsimg.FontSize = ajde;
+					my_rsimg.FontSize = TextFontSize;
 					my_rsimg.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					my_rsimg.FontFamily = fontSettings.TextFamily25;
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 1);
@@ -347,7 +347,7 @@ namespace Horoscope
 
 					my_rsimg = new TextBlock();
 					my_rsimg.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					my_rsimg.FontSize = ajde;
+					my_rsimg.FontSize = TextFontSize;
 					my_rsimg.FontFamily = fontSettings.TextFamily25;
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 2);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
@@ -358,7 +358,7 @@ namespace Horoscope
 
 					my_rsimg = new TextBlock();
 					my_rsimg.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					my_rsimg.FontSize = ajde;
+					my_rsimg.FontSize = TextFontSize;
 					my_rsimg.FontFamily = fontSettings.TextFamily25;
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 3);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Right;
@@ -474,9 +474,9 @@ namespace Horoscope
 				// The label font size is the same as in the other tables, but it is based on
 				// TextSize21 here, while the other tables use TextSize23.
 				if (SignIndex == 0 || SignIndex == 11) {
-					ajde = (int)fontSettings.TextSize21;
+					TextFontSize = (int)fontSettings.TextSize21;
 				} else {
-					ajde = (int)(fontSettings.TextSize21 - 3);
+					TextFontSize = (int)(fontSettings.TextSize21 - 3);
 				}
 
 				int i = 0;
@@ -486,7 +486,7 @@ namespace Horoscope
 					nCntRow += 1;
 					my_rsimg = new TextBlock();
 					my_rsimg.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-					my_rsimg.FontSize = ajde;
+					my_rsimg.FontSize = TextFontSize;
 					my_rsimg.FontFamily = fontSettings.TextFamily25;
 					Grid.SetRow(my_rsimg, nCntRow); Grid.SetColumn(my_rsimg, 0);
 					my_rsimg.HorizontalAlignment = HorizontalAlignment.Left;

@@ -98,10 +98,10 @@ namespace Horoscope
             {
                 case 0:
                 case 11:
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                     break;
                 default:
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                     break;
             }
 
@@ -111,7 +111,7 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 _col_count++;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tb, _col_count);
@@ -127,7 +127,7 @@ namespace Horoscope
                 tdbl = (1.256363 * (i + 1));
                 sno = Convert.ToString((int)(tdbl % 7));
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, _col_count);
@@ -145,7 +145,7 @@ namespace Horoscope
                 sno = Convert.ToString((int)(tdbl));
 
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, _col_count);
@@ -163,7 +163,7 @@ namespace Horoscope
                 sno = Convert.ToString(Math.Round(tdbl, 1));
 
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, _col_count);
@@ -222,10 +222,10 @@ namespace Horoscope
             {
                 case 0:
                 case 11:
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                     break;
                 default:
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                     break;
             }
             // mgt first receives the row number for display, then is reset to 1 and used as the
@@ -237,7 +237,7 @@ namespace Horoscope
 
                 _col_count++;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tb, _col_count);
@@ -254,7 +254,7 @@ namespace Horoscope
                 for (int j = i * 12; j <= (i * 12) + 11; j++)
                 {
                     tb = new TextBlock();
-                    tb.FontSize = ajde;
+                    tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tb, _col_count);
@@ -344,10 +344,10 @@ namespace Horoscope
             {
                 case 0:
                 case 11:
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                     break;
                 default:
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                     break;
             }
             int mm = 0;
@@ -369,7 +369,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
 
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, _col_count);
@@ -411,8 +411,8 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-            // ajck must expand to at least 9 names, because row i shows ajck[i - 1].
-            ajck = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumPlanetNm"), ref resources);
+            // NumberPlanetNames must expand to at least 9 names, because row i shows NumberPlanetNames[i - 1].
+            NumberPlanetNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumPlanetNm"), ref resources);
 
             TextBlock tb;
             int _col_count = -1;
@@ -423,10 +423,10 @@ namespace Horoscope
             {
                 case 0:
                 case 11:
-                    ajde = (int)fontSettings.TextSize21;
+                    TextFontSize = (int)fontSettings.TextSize21;
                     break;
                 default:
-                    ajde = (int)(fontSettings.TextSize21 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize21 - 3);
                     break;
             }
             for (byte i = 1; i <= 9; i++)
@@ -434,7 +434,7 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 _col_count++;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tb, _col_count);
@@ -454,7 +454,7 @@ namespace Horoscope
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft + 10, 0, marginRight, 0);
-                tb.Text = ajck[i - 1];
+                tb.Text = NumberPlanetNames[i - 1];
                 ChartGrid.Children.Add(tb);
             }
 
@@ -539,10 +539,10 @@ namespace Horoscope
             {
                 case 0:
                 case 11:
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                     break;
                 default:
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                     break;
             }
             // Number j takes grid row j + 1, because rows 0 and 1 are headings.
@@ -552,7 +552,7 @@ namespace Horoscope
 
                 _col_count++;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tb, _col_count);
@@ -573,7 +573,7 @@ namespace Horoscope
                         t = t + ", ";
                 }
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, _col_count);
@@ -592,7 +592,7 @@ namespace Horoscope
                         t = t + ", ";
                 }
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, _col_count);
@@ -613,7 +613,7 @@ namespace Horoscope
                         t = t + ", ";
                 }
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, _col_count);

@@ -122,21 +122,21 @@ namespace Horoscope
             //表の種類によって文字を小さくする
             if (this.SignIndex == 0 || this.SignIndex == 11)
             {
-                // ajde sizes the item number and the two formatted-value columns. The other data
+                // TextFontSize sizes the item number and the two formatted-value columns. The other data
                 // columns always use TextSize23. The cast to int truncates, so a TextSize23 of
                 // 20.5 gives 20 here.
-                this.ajde = (int)this.fontSettings.TextSize23;
+                this.TextFontSize = (int)this.fontSettings.TextSize23;
             }
             else
             {
                 // For every other SignIndex the size is three points smaller. For example, 20.5 -
                 // 3 = 17.5, which truncates to 17.
-                this.ajde = (int)(this.fontSettings.TextSize23 - 3);
+                this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3);
             }
 
 
             // Data rows use indexes 1 to 249, and index 0 of each source array is never read.
-            // FirstPlanetIndexes, SecondPlanetIndexes, ThirdPlanetIndexes, ajem, PlanetDegrees and
+            // FirstPlanetIndexes, SecondPlanetIndexes, ThirdPlanetIndexes, RasiIndexes, PlanetDegrees and
             // DateNumbers therefore need at least 250 elements. With the two header rows, the grid
             // ends with 251 rows and rowCount ends at 250.
             for (int i = 1; i <= 249; i++)
@@ -148,7 +148,7 @@ namespace Horoscope
                 //項目番号
 
                 txt = new TextBlock();
-                txt.FontSize = this.ajde;
+                txt.FontSize = this.TextFontSize;
                 txt.FontFamily = this.fontSettings.TextFamily25;
                 txt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(txt, rowCount);
@@ -219,9 +219,9 @@ namespace Horoscope
                 txt.HorizontalAlignment = HorizontalAlignment.Center;
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
-                // Column 4 looks its text up in aizi instead of aizg, using ajem as the index
+                // Column 4 looks its text up in aizi instead of aizg, using RasiIndexes as the index
                 // source.
-                txt.Text = this.aizi[this.ajem[i]];
+                txt.Text = this.aizi[this.RasiIndexes[i]];
                 this.ChartGrid.Children.Add(txt);
 
 
@@ -240,7 +240,7 @@ namespace Horoscope
 
 
                 txt = new TextBlock();
-                txt.FontSize = this.ajde;
+                txt.FontSize = this.TextFontSize;
                 txt.FontFamily = this.fontSettings.TextFamily25;
                 txt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(txt, rowCount);
@@ -257,7 +257,7 @@ namespace Horoscope
                 this.degreeFormatter.FormatHourMinuteSecondRound(this.DateNumbers[i], out tstr);
 
                 txt = new TextBlock();
-                txt.FontSize = this.ajde;
+                txt.FontSize = this.TextFontSize;
                 txt.FontFamily = this.fontSettings.TextFamily25;
                 txt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(txt, rowCount);

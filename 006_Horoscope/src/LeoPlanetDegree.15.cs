@@ -60,11 +60,11 @@ namespace Horoscope
             // becomes 15 for those two signs and 12 for the rest.
             if ((this.SignIndex == 0) || (this.SignIndex == 11))
             {
-                this.ajde = (int)this.fontSettings.TextSize21;
+                this.TextFontSize = (int)this.fontSettings.TextSize21;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
             }
 
             // One row per number from 1 to 9. The byte counter can safely take the value 10 that
@@ -74,7 +74,7 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = this.ajde;
+                textBlock.FontSize = this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(textBlock, rowIndex);
@@ -225,11 +225,11 @@ namespace Horoscope
             // TextSize23, but it uses the same rule for sign 0 and sign 11.
             if ((this.SignIndex == 0) || (this.SignIndex == 11))
             {
-                this.ajde = (int)this.fontSettings.TextSize23;
+                this.TextFontSize = (int)this.fontSettings.TextSize23;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
             }
 
             for (number = 1; number <= 9; number += 1)
@@ -237,7 +237,7 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = this.ajde;
+                textBlock.FontSize = this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(textBlock, rowIndex);
@@ -248,7 +248,7 @@ namespace Horoscope
                 textBlock.Text = number.ToString();
                 this.ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
-                textBlock.FontSize = this.ajde;
+                textBlock.FontSize = this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -287,9 +287,9 @@ namespace Horoscope
             this.ChartGrid.ColumnDefinitions.Clear();
             this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            // This template is expanded on every build, before the header, so ajco always matches
+            // This template is expanded on every build, before the header, so OtherFavStoneNames always matches
             // the current resource set when stoneIndices reads it.
-            this.ajco = GlobalState.ExpandTemplateSegments(this.resources.GetString("AstroNumOtherFavStoneNm"), ref this.resources);
+            this.OtherFavStoneNames = GlobalState.ExpandTemplateSegments(this.resources.GetString("AstroNumOtherFavStoneNm"), ref this.resources);
             TextBlock textBlock;
             int rowIndex = -1;
             this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tPanchNumerologyTableSubSub3to6"), ref this.resources);
@@ -298,8 +298,8 @@ namespace Horoscope
             byte column = 0;
             byte number = 0;
             string text = string.Empty;
-            // Flattened 9x3 table of indices into ajco, where 99 marks an empty slot. The filled
-            // values run 0 to 14 in order, so ajco must hold at least 15 entries. Number 5 reads
+            // Flattened 9x3 table of indices into OtherFavStoneNames, where 99 marks an empty slot. The filled
+            // values run 0 to 14 in order, so OtherFavStoneNames must hold at least 15 entries. Number 5 reads
             // {6, 7, 8} and shows three stones joined by DateSeparator.
             ushort[] stoneIndices = new ushort[] { 0, 1, 99, 2, 99, 99, 3, 4, 99, 5, 99, 99, 6, 7, 8, 9, 10, 99, 11, 99, 99, 12, 13, 99, 14, 99, 99 };
             textBlock = new TextBlock();
@@ -326,11 +326,11 @@ namespace Horoscope
             this.ChartGrid.Children.Add(textBlock);
             if ((this.SignIndex == 0) || (this.SignIndex == 11))
             {
-                this.ajde = (int)this.fontSettings.TextSize21;
+                this.TextFontSize = (int)this.fontSettings.TextSize21;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
             }
 
             for (number = 1; number <= 9; number += 1)
@@ -340,7 +340,7 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex = rowIndex + 1;
                 textBlock = new TextBlock();
-                textBlock.FontSize = this.ajde;
+                textBlock.FontSize = this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(textBlock, rowIndex);
@@ -355,7 +355,7 @@ namespace Horoscope
                 {
                     if (stoneIndices[((number - 1) * 3) + column] != 99)
                     {
-                        text += this.ajco[stoneIndices[((number - 1) * 3) + column]];
+                        text += this.OtherFavStoneNames[stoneIndices[((number - 1) * 3) + column]];
                     }
 
                     // The look-ahead rule matches the sign and month cells: a separator is added
@@ -452,11 +452,11 @@ namespace Horoscope
             this.ChartGrid.Children.Add(textBlock);
             if ((this.SignIndex == 0) || (this.SignIndex == 11))
             {
-                this.ajde = (int)this.fontSettings.TextSize21;
+                this.TextFontSize = (int)this.fontSettings.TextSize21;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
             }
 
             for (number = 1; number <= 9; number += 1)
@@ -464,7 +464,7 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = this.ajde;
+                textBlock.FontSize = this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(textBlock, rowIndex);

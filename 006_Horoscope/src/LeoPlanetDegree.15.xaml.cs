@@ -72,11 +72,11 @@ namespace Horoscope
                 // 12.
                 if (this.SignIndex == 0 || this.SignIndex == 11 || this.SignIndex == 12)
                 {
-                    this.ajde = (int)fonts.TextSize23;
+                    this.TextFontSize = (int)fonts.TextSize23;
                 }
                 else
                 {
-                    this.ajde = (int)(fonts.TextSize23 - 3.0);
+                    this.TextFontSize = (int)(fonts.TextSize23 - 3.0);
                 }
 
                 float s = 0f;
@@ -86,8 +86,8 @@ namespace Horoscope
                 {
                     p++;
                     this.AddGridText(p, 0, GlobalState.FontScheme.ThemeColor05, fonts.TextSize21, fonts.TextFamily21, this.aize[i]);
-                    this.AddGridText(p, 1, GlobalState.FontScheme.ThemeColor10, (double)this.ajde, fonts.TextFamily25, string.Format("{0:F2}", this.planetDegrees[i]));
-                    this.AddGridText(p, 2, GlobalState.FontScheme.ThemeColor10, (double)this.ajde, fonts.TextFamily25, string.Format("{0:F0}", this.planetPercents[i]) + " %");
+                    this.AddGridText(p, 1, GlobalState.FontScheme.ThemeColor10, (double)this.TextFontSize, fonts.TextFamily25, string.Format("{0:F2}", this.planetDegrees[i]));
+                    this.AddGridText(p, 2, GlobalState.FontScheme.ThemeColor10, (double)this.TextFontSize, fonts.TextFamily25, string.Format("{0:F0}", this.planetPercents[i]) + " %");
                     // The sum is kept as a float and covers the degree values only, not the
                     // percentages. It is shown with two decimals in the total row.
                     s += this.planetDegrees[i];
@@ -99,13 +99,13 @@ namespace Horoscope
                 // than the planet rows do, because 12 is not in this list.
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int)fonts.TextSize24;
+                    this.TextFontSize = (int)fonts.TextSize24;
                 }
                 else
                 {
-                    this.ajde = (int)(fonts.TextSize24 - 3.0);
+                    this.TextFontSize = (int)(fonts.TextSize24 - 3.0);
                 }
-                this.AddGridText(p, 1, GlobalState.FontScheme.ThemeColor25, (double)this.ajde, fonts.TextFamily25, string.Format("{0:F2}", s));
+                this.AddGridText(p, 1, GlobalState.FontScheme.ThemeColor25, (double)this.TextFontSize, fonts.TextFamily25, string.Format("{0:F2}", s));
 
                 // p now holds the index of the last filled row, so p + 1 is the number of rows in
                 // use for the separators.
@@ -142,8 +142,8 @@ namespace Horoscope
                     this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 }
                 this.HeaderLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("tPranpada"), ref this.resources);
-                // ajak must hold at least six labels, because the loop below reads indexes 0 to 5.
-                this.ajak = GlobalState.ExpandTemplateSegments(this.resources.GetString("lJaminiPranpada"), ref this.resources);
+                // TableLabels must hold at least six labels, because the loop below reads indexes 0 to 5.
+                this.TableLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("lJaminiPranpada"), ref this.resources);
                 p = p + 1;
 
                 ThemePalette fonts = this.fontSettings;
@@ -154,23 +154,23 @@ namespace Horoscope
                 string s = "";
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int)fonts.TextSize23;
+                    this.TextFontSize = (int)fonts.TextSize23;
                 }
                 else
                 {
-                    this.ajde = (int)(fonts.TextSize23 - 3.0);
+                    this.TextFontSize = (int)(fonts.TextSize23 - 3.0);
                 }
 
                 for (int i = 0; i < 6; i++)
                 {
                     p++;
-                    this.AddGridText(p, 0, GlobalState.FontScheme.ThemeColor05, fonts.TextSize21, fonts.TextFamily21, this.ajak[i]);
+                    this.AddGridText(p, 0, GlobalState.FontScheme.ThemeColor05, fonts.TextSize21, fonts.TextFamily21, this.TableLabels[i]);
                     // signIndexes[i] selects the sign name from aizh, so each of its first six
                     // entries must be a valid index into aizh.
                     this.AddGridText(p, 1, GlobalState.FontScheme.ThemeColor10, fonts.TextSize23, fonts.TextFamily23, this.aizh[this.signIndexes[i]]);
                     // The formatted time is returned through s, which is overwritten on each pass.
                     this.degreeFormatter.FormatHourMinuteSecondRound(this.degrees2[i], out s);
-                    this.AddGridText(p, 2, GlobalState.FontScheme.ThemeColor10, (double)this.ajde, fonts.TextFamily25, s);
+                    this.AddGridText(p, 2, GlobalState.FontScheme.ThemeColor10, (double)this.TextFontSize, fonts.TextFamily25, s);
                 }
 
                 int by = 2;

@@ -70,11 +70,11 @@ namespace Horoscope
                 }
                 if (SignIndex == 0 || SignIndex == 11)
                 {
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 }
                 else
                 {
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                 }
                 string ato;
                 for
@@ -169,7 +169,7 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.Foreground = new
                         SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    textBlock.FontSize = ajde;
+                    textBlock.FontSize = TextFontSize;
                     textBlock.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row0);
                     Grid.SetColumn(textBlock, 3);
@@ -246,7 +246,7 @@ namespace Horoscope
                         resources.GetString("AstroAstFavStoneNm")
                         , ref resources
                     );
-                ajak = GlobalState
+                TableLabels = GlobalState
                     .ExpandTemplateSegments(
                         resources.GetString("lFavourableGems")
                         , ref resources
@@ -269,7 +269,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment =
                         HorizontalAlignment.Left;
-                    textBlock.Text = ajak[r];
+                    textBlock.Text = TableLabels[r];
                     ChartGrid.Children.Add(textBlock);
                     if (CellIndexes[r][0] == 8)
                     {

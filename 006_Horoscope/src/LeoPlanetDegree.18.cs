@@ -56,9 +56,9 @@ namespace Horoscope
             // Sign indexes 0 and 11 keep the full font size, and every other sign gets 3 points
             // less. The same rule is applied again before the header row and before the data rows.
             if (SignIndex == 0 || SignIndex == 11) 
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             else 
-                ajde = (int)(fontSettings.TextSize21 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3.0);
             txtblk = new TextBlock();
             txtblk.FontWeight = FontWeights.Bold;
             Grid.SetRow(txtblk, row);
@@ -79,7 +79,7 @@ namespace Horoscope
             // In the export this ':' is swapped for TimeSeparator, but the on-screen text keeps
             // ':'.
             rn.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            rn.FontSize = ajde;
+            rn.FontSize = TextFontSize;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             txtblk.Inlines.Add(rn);
             rn = new Run();
@@ -116,7 +116,7 @@ namespace Horoscope
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily25;
             rn.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            rn.FontSize = ajde;
+            rn.FontSize = TextFontSize;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             txtblk.Inlines.Add(rn);
             rn = new Run();
@@ -152,7 +152,7 @@ namespace Horoscope
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily25;
             rn.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            rn.FontSize = ajde;
+            rn.FontSize = TextFontSize;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             txtblk.Inlines.Add(rn);
             rn = new Run();
@@ -172,9 +172,9 @@ namespace Horoscope
             row++;
             int col = 0;
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             else
-                ajde = (int)(fontSettings.TextSize22 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize22 - 3.0);
 
             txtblk = new TextBlock();
             txtblk.FontSize = fontSettings.TextSize22;
@@ -185,7 +185,7 @@ namespace Horoscope
             txtblk.HorizontalAlignment = HorizontalAlignment.Center;
             txtblk.VerticalAlignment = VerticalAlignment.Center;
             // Column 0 of the header uses the header font. Columns 1-2 use the numeric font at the
-            // reduced size ajde.
+            // reduced size TextFontSize.
             txtblk.Text = HeaderLabels[0];
             ChartGrid.Children.Add(txtblk);
             // col is 0 here, so this reads the same HeaderLabels[0] that was shown above.
@@ -193,7 +193,7 @@ namespace Horoscope
             for (col = 1; col < 3; col++)
             {
                 txtblk = new TextBlock();
-                txtblk.FontSize = ajde;
+                txtblk.FontSize = TextFontSize;
                 txtblk.FontFamily = fontSettings.TextFamily25;
                 txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 Grid.SetRow(txtblk, row);
@@ -209,7 +209,7 @@ namespace Horoscope
             // after this.
             ExportText.Append(txt);
             txtblk = new TextBlock();
-            txtblk.FontSize = ajde;
+            txtblk.FontSize = TextFontSize;
             txtblk.FontFamily = fontSettings.TextFamily25;
             txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             Grid.SetRow(txtblk, row);
@@ -235,9 +235,9 @@ namespace Horoscope
             Grid.SetColumnSpan(gridSplitter, 4);
             ChartGrid.Children.Add(gridSplitter);
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
             // Row i reads PlanetNames[i], PlanetDegrees[i], Distances[i] and DateNumbers[i]. Each
             // of these arrays must hold at least remDay entries, or the loop throws.
             for (int i = 0; i < remDay; i++)
@@ -249,7 +249,7 @@ namespace Horoscope
                 // newline. Every cell, including the last one on a row, is followed by a tab.
                 ExportText.Append("\r\n");
                 txtblk = new TextBlock();
-                txtblk.FontSize = ajde;
+                txtblk.FontSize = TextFontSize;
                 txtblk.FontFamily = fontSettings.TextFamily25;
                 txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(txtblk, row);
@@ -264,7 +264,7 @@ namespace Horoscope
                 // reused for each of the three value columns in turn.
                 degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[i], out sr);
                 txtblk = new TextBlock();
-                txtblk.FontSize = ajde;
+                txtblk.FontSize = TextFontSize;
                 txtblk.FontFamily = fontSettings.TextFamily25;
                 txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(txtblk, row);
@@ -277,7 +277,7 @@ namespace Horoscope
                 ExportText.Append(sr.Replace(":", TimeSeparator) + "\t");
                 degreeFormatter.FormatDegreeMinuteSecond(Distances[i], out sr);
                 txtblk = new TextBlock();
-                txtblk.FontSize = ajde;
+                txtblk.FontSize = TextFontSize;
                 txtblk.FontFamily = fontSettings.TextFamily25;
                 txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(txtblk, row);
@@ -290,7 +290,7 @@ namespace Horoscope
                 ExportText.Append(sr.Replace(":", TimeSeparator) + "\t");
                 degreeFormatter.FormatDegreeMinuteSecond(DateNumbers[i], out sr);
                 txtblk = new TextBlock();
-                txtblk.FontSize = ajde;
+                txtblk.FontSize = TextFontSize;
                 txtblk.FontFamily = fontSettings.TextFamily25;
                 txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(txtblk, row);
@@ -379,9 +379,9 @@ namespace Horoscope
             Grid.SetColumnSpan(gridSplitter, 2);
             ChartGrid.Children.Add(gridSplitter);
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
             // DateNumbers and PlanetDegrees must each hold at least diff entries.
             for (int i = 0; i < diff; i++)
             {
@@ -392,7 +392,7 @@ namespace Horoscope
                 // PlanetDegrees[i] as a zodiac position.
                 string st = degreeFormatter.FormatMinuteSecondRounded(DateNumbers[i]);
                 txtblk = new TextBlock();
-                txtblk.FontSize = ajde;
+                txtblk.FontSize = TextFontSize;
                 txtblk.FontFamily = fontSettings.TextFamily25;
                 txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(txtblk, row);
@@ -405,7 +405,7 @@ namespace Horoscope
                 ExportText.Append(st.Replace(":", TimeSeparator) + "\t");
                 st = degreeFormatter.FormatZodiacPosition(PlanetDegrees[i]);
                 txtblk = new TextBlock();
-                txtblk.FontSize = ajde;
+                txtblk.FontSize = TextFontSize;
                 txtblk.FontFamily = fontSettings.TextFamily25;
                 txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(txtblk, row);

@@ -49,9 +49,9 @@ namespace Horoscope {
 			// Sign indexes 0 and 11 keep the full digit font size; every other sign uses a size 3
 			// points smaller.
 			if (this.SignIndex == 0 || this.SignIndex == 11) {
-				ajde = (int)fontSettings.TextSize21;
+				TextFontSize = (int)fontSettings.TextSize21;
 			} else {
-				ajde = (int)(fontSettings.TextSize21 - 3);
+				TextFontSize = (int)(fontSettings.TextSize21 - 3);
 			}
 			tb = new TextBlock();
 			tb.FontWeight = System.Windows.FontWeights.Bold;
@@ -63,7 +63,7 @@ namespace Horoscope {
 			Run r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = "01 ";
-			r.FontSize = ajde;
+			r.FontSize = TextFontSize;
 			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
@@ -75,7 +75,7 @@ namespace Horoscope {
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = "," + "   " + BirthDate.Year + "," + "  ";
-			r.FontSize = ajde;
+			r.FontSize = TextFontSize;
 			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
@@ -87,7 +87,7 @@ namespace Horoscope {
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-			r.FontSize = ajde;
+			r.FontSize = TextFontSize;
 			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
@@ -122,7 +122,7 @@ namespace Horoscope {
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-			r.FontSize = ajde;
+			r.FontSize = TextFontSize;
 			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
@@ -141,7 +141,7 @@ namespace Horoscope {
 			r = new Run();
 			r.FontFamily = fontSettings.TextFamily25;
 			r.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-			r.FontSize = ajde;
+			r.FontSize = TextFontSize;
 			r.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			tb.Inlines.Add(r);
 			r = new Run();
@@ -203,18 +203,18 @@ namespace Horoscope {
 			ChartGrid.Children.Add(s);
 			// The same sign-index rule sets the size for the digit columns of the day rows.
 			if (this.SignIndex == 0 || this.SignIndex == 11) {
-				ajde = (int)this.fontSettings.TextSize23;
+				TextFontSize = (int)this.fontSettings.TextSize23;
 			} else {
-				ajde = (int)(fontSettings.TextSize23 - 3);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3);
 			}
-			// ajke and EventTimes are indexed by day offset j from BirthDate.Day, so each must
+			// DayTable and EventTimes are indexed by day offset j from BirthDate.Day, so each must
 			// hold at least e entries. The byte counter is enough because e is at most 31.
 			for (byte j = 0; j < e; j++) {
 				ChartGrid.RowDefinitions.Add(new RowDefinition());
 				rc++;
 				ExportText.Append("\r\n");
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, rc);
@@ -222,11 +222,11 @@ namespace Horoscope {
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				// ajke[j][0] is the day number and ajke[j][1] is the index into SignNames2. The
+				// DayTable[j][0] is the day number and DayTable[j][1] is the index into SignNames2. The
 				// day number is padded to two digits, so 5 shows as "05".
-				tb.Text = string.Format("{0:D2}", ajke[(int)j][0]);
+				tb.Text = string.Format("{0:D2}", DayTable[(int)j][0]);
 				ChartGrid.Children.Add(tb);
-				ExportText.Append(string.Format("{0:D2}", ajke[(int)j][0]) + "\t");
+				ExportText.Append(string.Format("{0:D2}", DayTable[(int)j][0]) + "\t");
 				tb = new TextBlock();
 				tb.FontSize = fontSettings.TextSize23;
 				tb.FontFamily = fontSettings.TextFamily23;
@@ -236,9 +236,9 @@ namespace Horoscope {
 				tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				tb.Text = SignNames2[(int)ajke[(int)j][1]];
+				tb.Text = SignNames2[(int)DayTable[(int)j][1]];
 				ChartGrid.Children.Add(tb);
-				ExportText.Append(SignNames2[(int)ajke[(int)j][1]] + "\t");
+				ExportText.Append(SignNames2[(int)DayTable[(int)j][1]] + "\t");
 				// Separate TmType instances are created for the first and second time of the day.
 				// OptCalculationMode picks the full format over the short one.
 				TmType tmt = new TmType(), tm = new TmType();
@@ -248,7 +248,7 @@ namespace Horoscope {
 					b = tm.TimeStrFull(EventTimes[(int)j][0]);
 				}
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, rc);
@@ -267,7 +267,7 @@ namespace Horoscope {
 					b = tmt.TimeStrFull(EventTimes[(int)j][1]);
 				}
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, rc);

@@ -55,28 +55,28 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
 
                 HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tSadesati"), ref resources);
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lSadesati"), ref resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lSadesati"), ref resources);
 
                 // Sign indexes 0 and 11 get the full TextSize23 for the date text; every other
                 // sign draws it 3 points smaller.
                 if (SignIndex == 0 || SignIndex == 11)
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 else
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
                 Prefix = "";
 
-                // aizd picks the view. Values 0 to 2 show the date spans of the first, second or
+                // SecondTAbNo picks the view. Values 0 to 2 show the date spans of the first, second or
                 // third cycle, by prefixing the column names with "I", "II" or "III". A value of 3
                 // shows results and areas. Any other value draws no cells but still draws the
                 // separators.
-                if (aizd < 3)
+                if (SecondTAbNo < 3)
                 {
-                    // The prefix becomes part of the column name, so aizd 1 reads columns such as
+                    // The prefix becomes part of the column name, so SecondTAbNo 1 reads columns such as
                     // "IICycleFromDate".
-                    if (aizd == 0)
+                    if (SecondTAbNo == 0)
                         Prefix = "I";
-                    else if (aizd == 1)
+                    else if (SecondTAbNo == 1)
                         Prefix = "II";
                     else
                         Prefix = "III";
@@ -97,10 +97,10 @@ namespace Horoscope
                         _tb.HorizontalAlignment = HorizontalAlignment.Left;
                         _tb.VerticalAlignment = VerticalAlignment.Center;
                         _tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                        // TypeOfSadesati is stored 1-based while ajak is indexed from 0, so a
-                        // value of 1 picks ajak[0]; a zero or missing value would index -1 and end
+                        // TypeOfSadesati is stored 1-based while TableLabels is indexed from 0, so a
+                        // value of 1 picks TableLabels[0]; a zero or missing value would index -1 and end
                         // in the catch below.
-                        _tb.Text = ajak[System.Convert.ToInt32(ajid.Rows[i]["TypeOfSadesati"]) - 1];
+                        _tb.Text = TableLabels[System.Convert.ToInt32(ajid.Rows[i]["TypeOfSadesati"]) - 1];
                         ChartGrid.Children.Add(_tb);
 
                         // A stored "0" in CycleToDate1 marks a cycle with no break, so the whole
@@ -140,7 +140,7 @@ namespace Horoscope
 
                         Row++;
                         _tb = new TextBlock();
-                        _tb.FontSize = ajde;
+                        _tb.FontSize = TextFontSize;
                         _tb.FontFamily = fontSettings.TextFamily25;
                         Grid.SetRow(_tb, Row);
                         Grid.SetColumn(_tb, 1);
@@ -152,7 +152,7 @@ namespace Horoscope
 
                         Row++;
                         _tb = new TextBlock();
-                        _tb.FontSize = ajde;
+                        _tb.FontSize = TextFontSize;
                         _tb.FontFamily = fontSettings.TextFamily25;
                         Grid.SetRow(_tb, Row);
                         Grid.SetColumn(_tb, 1);
@@ -164,7 +164,7 @@ namespace Horoscope
 
                         Row++;
                         _tb = new TextBlock();
-                        _tb.FontSize = ajde;
+                        _tb.FontSize = TextFontSize;
                         _tb.FontFamily = fontSettings.TextFamily25;
                         Grid.SetRow(_tb, Row);
                         Grid.SetColumn(_tb, 1);
@@ -175,7 +175,7 @@ namespace Horoscope
                         ChartGrid.Children.Add(_tb);
                     }
                 }
-                else if (aizd == 3)
+                else if (SecondTAbNo == 3)
                 {
                     // The result view adds one header row and then one row per entry, so it uses
                     // rows 0 to 5 of the twenty.
@@ -189,9 +189,9 @@ namespace Horoscope
                     _tb.HorizontalAlignment = HorizontalAlignment.Left;
                     _tb.VerticalAlignment = VerticalAlignment.Center;
                     _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    // HeaderLabels[3] heads the type column in this view because aizd equals 3 in
+                    // HeaderLabels[3] heads the type column in this view because SecondTAbNo equals 3 in
                     // this branch. Entries 4 and 5 head the result and area columns.
-                    _tb.Text = HeaderLabels[aizd];
+                    _tb.Text = HeaderLabels[SecondTAbNo];
                     ChartGrid.Children.Add(_tb);
 
                     _tb = new TextBlock();
@@ -230,7 +230,7 @@ namespace Horoscope
                         _tb.HorizontalAlignment = HorizontalAlignment.Left;
                         _tb.VerticalAlignment = VerticalAlignment.Center;
                         _tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                        _tb.Text = ajak[System.Convert.ToInt32(ajid.Rows[i]["TypeOfSadesati"]) - 1];
+                        _tb.Text = TableLabels[System.Convert.ToInt32(ajid.Rows[i]["TypeOfSadesati"]) - 1];
                         ChartGrid.Children.Add(_tb);
 
                         _tb = new TextBlock();

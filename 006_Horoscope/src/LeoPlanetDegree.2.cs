@@ -32,8 +32,8 @@ namespace Horoscope
                 }
 
                 // The expanded "lRulingPlanets" resource must give at least seven labels, because
-                // the loop reads ajak[0] to ajak[6].
-                this.ajak =
+                // the loop reads TableLabels[0] to TableLabels[6].
+                this.TableLabels =
                     GlobalState.ExpandTemplateSegments(
                         this.resources.GetString("lRulingPlanets"),
                         ref this.resources);
@@ -50,7 +50,7 @@ namespace Horoscope
                     tJuicePlanet.VerticalAlignment = VerticalAlignment.Center;
                     tJuicePlanet.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 
-                    tJuicePlanet.Text = this.ajak[i2];
+                    tJuicePlanet.Text = this.TableLabels[i2];
                     this.ChartGrid.Children.Add(tJuicePlanet);
 
                     var tCzEn = new TextBlock();
@@ -141,16 +141,16 @@ namespace Horoscope
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
             }
 
-            // Degree strings and row numbers use ajde. It is full size only when SignIndex is 0 or
+            // Degree strings and row numbers use TextFontSize. It is full size only when SignIndex is 0 or
             // 11 and 3 points smaller otherwise. The int cast truncates: a TextSize23 of 14.5
             // gives 14, or 11 after subtracting 3.
             if (this.SignIndex == 0 || this.SignIndex == 11)
             {
-                this.ajde = (int) this.fontSettings.TextSize23;
+                this.TextFontSize = (int) this.fontSettings.TextSize23;
             }
             else
             {
-                this.ajde = (int) (this.fontSettings.TextSize23 - 3);
+                this.TextFontSize = (int) (this.fontSettings.TextSize23 - 3);
             }
 
             // Without OptUNP the loop fills planet rows 0 to 9. With OptUNP it fills rows 0 to 12.
@@ -192,9 +192,9 @@ namespace Horoscope
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
                 uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
          
-                // ajep, DignityIndexes, ajem, ajen and HouseIndexes hold lookup indexes, not text.
+                // RetroStates, DignityIndexes, RasiIndexes, NakshatraNumbers and HouseIndexes hold lookup indexes, not text.
                 // Each value must be in range for the name table it selects from.
-                uNPTextBlockOption.Text = this.aizk[this.ajep[uNPI]];
+                uNPTextBlockOption.Text = this.aizk[this.RetroStates[uNPI]];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
 
                 uNPTextBlockOption = new TextBlock();
@@ -219,7 +219,7 @@ namespace Horoscope
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
                 uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
-                uNPTextBlockOption.Text = this.aizh[this.ajem[uNPI]];
+                uNPTextBlockOption.Text = this.aizh[this.RasiIndexes[uNPI]];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
 
                 // simParm is reused as the output buffer for the formatted degree. It is
@@ -228,9 +228,9 @@ namespace Horoscope
 
                 uNPTextBlockOption = new TextBlock();
                 uNPTextBlockOption.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                // The degree column and the column-6 number use ajde together with TextFamily25,
+                // The degree column and the column-6 number use TextFontSize together with TextFamily25,
                 // unlike the other data columns.
-                uNPTextBlockOption.FontSize = this.ajde;
+                uNPTextBlockOption.FontSize = this.TextFontSize;
                 uNPTextBlockOption.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(uNPTextBlockOption, uNPRow_1);
                 Grid.SetColumn(uNPTextBlockOption, 4);
@@ -249,12 +249,12 @@ namespace Horoscope
                 uNPTextBlockOption.HorizontalAlignment = HorizontalAlignment.Center;
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
                 uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
-                uNPTextBlockOption.Text = this.NakshatraNames2[this.ajen[uNPI]];
+                uNPTextBlockOption.Text = this.NakshatraNames2[this.NakshatraNumbers[uNPI]];
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
 
                 uNPTextBlockOption = new TextBlock();
                 uNPTextBlockOption.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                uNPTextBlockOption.FontSize = this.ajde;
+                uNPTextBlockOption.FontSize = this.TextFontSize;
                 uNPTextBlockOption.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(uNPTextBlockOption, uNPRow_1);
                 Grid.SetColumn(uNPTextBlockOption, 6);
@@ -262,7 +262,7 @@ namespace Horoscope
                 uNPTextBlockOption.VerticalAlignment = VerticalAlignment.Center;
                 uNPTextBlockOption.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
     
-                uNPTextBlockOption.Text = this.ajer[uNPI].ToString();
+                uNPTextBlockOption.Text = this.CharanValues[uNPI].ToString();
                 this.ChartGrid.Children.Add(uNPTextBlockOption);
 
                 uNPTextBlockOption = new TextBlock();
@@ -310,9 +310,9 @@ namespace Horoscope
 
             AddHorizontalSeparatorsFrom(ref ChartGrid, 1, uNPCountInRow + 1, uNPRow_1);
 
-            // When aizc is 3 the ayanamsa row is omitted and the table ends at the last planet
+            // When FirstTabNo is 3 the ayanamsa row is omitted and the table ends at the last planet
             // row.
-            if (aizc != 3)
+            if (FirstTabNo != 3)
             {
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 uNPRow_1++;
@@ -321,19 +321,19 @@ namespace Horoscope
                 // table body.
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int) this.fontSettings.TextSize24;
+                    this.TextFontSize = (int) this.fontSettings.TextSize24;
                 }
                 else
                 {
-                    this.ajde = (int) (this.fontSettings.TextSize24 - 3);
+                    this.TextFontSize = (int) (this.fontSettings.TextSize24 - 3);
                 }
 
                 strMsg = "";
                 var uNPRunInLine = new Run();
 
-                // When aizc is 0 the label is shown with a fixed zero value, and neither ajes nor
-                // ajet is read.
-                if (aizc == 0)
+                // When FirstTabNo is 0 the label is shown with a fixed zero value, and neither AyanamsaIndex nor
+                // AyanamsaDegree is read.
+                if (FirstTabNo == 0)
                 {
                     simParm = this.AyanamsaSuffixes[1];
 
@@ -359,7 +359,7 @@ namespace Horoscope
                     uNPRunInLine.FontFamily = fontSettings.TextFamily25;
 
                     uNPRunInLine.Text = " : 00:00:00";
-                    uNPRunInLine.FontSize = this.ajde;
+                    uNPRunInLine.FontSize = this.TextFontSize;
                     uNPRunInLine.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     uNPTextBlockOption.Inlines.Add(uNPRunInLine);
                     this.ChartGrid.Children.Add(uNPTextBlockOption);
@@ -367,20 +367,20 @@ namespace Horoscope
                 else
                 {
                     // Indexes below 10 each have their own name. From 10 on, AyanamsaNames[10] is
-                    // followed by the offset number, so an ajes of 13 shows AyanamsaNames[10] +
+                    // followed by the offset number, so an AyanamsaIndex of 13 shows AyanamsaNames[10] +
                     // "3".
-                    if (this.ajes < 10)
+                    if (this.AyanamsaIndex < 10)
                     {
-                        simParm = this.AyanamsaNames[this.ajes] + " " + this.AyanamsaSuffixes[1] + " : ";
+                        simParm = this.AyanamsaNames[this.AyanamsaIndex] + " " + this.AyanamsaSuffixes[1] + " : ";
                     }
                     else
                     {
-                        simParm = this.AyanamsaNames[10] + (this.ajes - 10) + " " + this.AyanamsaSuffixes[1] + " : ";
+                        simParm = this.AyanamsaNames[10] + (this.AyanamsaIndex - 10) + " " + this.AyanamsaSuffixes[1] + " : ";
                     }
 
-                    // ajet is formatted with its sign, so negative ayanamsa values stay
+                    // AyanamsaDegree is formatted with its sign, so negative ayanamsa values stay
                     // distinguishable.
-                    this.degreeFormatter.FormatSignedHms(this.ajet, out strMsg);
+                    this.degreeFormatter.FormatSignedHms(this.AyanamsaDegree, out strMsg);
 
                     uNPTextBlockOption = new TextBlock();
                     Grid.SetRow(uNPTextBlockOption, uNPRow_1);
@@ -403,7 +403,7 @@ namespace Horoscope
                     uNPRunInLine.FontFamily = fontSettings.TextFamily25;
 
                     uNPRunInLine.Text = " : " + strMsg;
-                    uNPRunInLine.FontSize = this.ajde;
+                    uNPRunInLine.FontSize = this.TextFontSize;
                     uNPRunInLine.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     uNPTextBlockOption.Inlines.Add(uNPRunInLine);
                     this.ChartGrid.Children.Add(uNPTextBlockOption);
@@ -466,11 +466,11 @@ namespace Horoscope
                 // columns.
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int) this.fontSettings.TextSize23;
+                    this.TextFontSize = (int) this.fontSettings.TextSize23;
                 }
                 else
                 {
-                    this.ajde = (int) (this.fontSettings.TextSize23 - 3);
+                    this.TextFontSize = (int) (this.fontSettings.TextSize23 - 3);
                 }
 
                 for (int i2 = 1; i2 <= uNPRowNum; i2++)
@@ -493,7 +493,7 @@ namespace Horoscope
 
                     uNPTextBlockOption = new TextBlock();
                     uNPTextBlockOption.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    uNPTextBlockOption.FontSize = this.ajde;
+                    uNPTextBlockOption.FontSize = this.TextFontSize;
                     uNPTextBlockOption.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(uNPTextBlockOption, uNPRow_1);
                     Grid.SetColumn(uNPTextBlockOption, 1);
@@ -515,7 +515,7 @@ namespace Horoscope
                   
                     uNPTextBlockOption = new TextBlock();
                     uNPTextBlockOption.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    uNPTextBlockOption.FontSize = this.ajde;
+                    uNPTextBlockOption.FontSize = this.TextFontSize;
                     uNPTextBlockOption.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(uNPTextBlockOption, uNPRow_1);
                     Grid.SetColumn(uNPTextBlockOption, 2);
@@ -530,7 +530,7 @@ namespace Horoscope
 
                     uNPTextBlockOption = new TextBlock();
                     uNPTextBlockOption.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    uNPTextBlockOption.FontSize = this.ajde;
+                    uNPTextBlockOption.FontSize = this.TextFontSize;
                     uNPTextBlockOption.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(uNPTextBlockOption, uNPRow_1);
                     Grid.SetColumn(uNPTextBlockOption, 3);

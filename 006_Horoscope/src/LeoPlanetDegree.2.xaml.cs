@@ -11,11 +11,11 @@ namespace Horoscope
     public sealed partial class LeoPlanetDegree : UserControl, IComponentConnector
     {
         /// <summary>
-        /// This runs the house-related views, chosen by aizd. Values outside 0 to 2 do nothing.
+        /// This runs the house-related views, chosen by SecondTAbNo. Values outside 0 to 2 do nothing.
         /// </summary>
         private void RunStageA()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildHouseTable();
@@ -33,11 +33,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// This runs the rasi tables. Only aizd 0 and 1 build anything.
+        /// This runs the rasi tables. Only SecondTAbNo 0 and 1 build anything.
         /// </summary>
         private void RunStageB()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.RenderRasiLordTable();
@@ -52,11 +52,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// This runs the nakshatra tables, chosen by aizd 0 to 3.
+        /// This runs the nakshatra tables, chosen by SecondTAbNo 0 to 3.
         /// </summary>
         private void RunStageC()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildNakshatraTable();
@@ -77,11 +77,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// BuildPanchKaranTithiTable takes a selector of 1 or 2, fixed by aizd 1 or 2.
+        /// BuildPanchKaranTithiTable takes a selector of 1 or 2, fixed by SecondTAbNo 1 or 2.
         /// </summary>
         private void RunStageD()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildPanchKaranTable();
@@ -99,11 +99,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// This runs the varga or degree grid. Only aizd 0 and 1 build anything.
+        /// This runs the varga or degree grid. Only SecondTAbNo 0 and 1 build anything.
         /// </summary>
         private void RunStageE()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildVargaGrid();
@@ -118,11 +118,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// This runs the grids and charts for aizd 0 to 7. Other values do nothing.
+        /// This runs the grids and charts for SecondTAbNo 0 to 7. Other values do nothing.
         /// </summary>
         private void RunStageF()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildQuadrantGrid();
@@ -155,7 +155,7 @@ namespace Horoscope
 
 
         /// <summary>
-        /// This ignores aizd and always builds the degree header.
+        /// This ignores SecondTAbNo and always builds the degree header.
         /// </summary>
         private void RunStageG()
         {
@@ -165,7 +165,7 @@ namespace Horoscope
 
 
         /// <summary>
-        /// This ignores aizd and always builds the degree table.
+        /// This ignores SecondTAbNo and always builds the degree table.
         /// </summary>
         private void RunStageH()
         {
@@ -192,7 +192,7 @@ namespace Horoscope
             {
                 if (DisplayMode == 0)
                 {
-                    houseCalc.KPTables(out FirstPlanetIndexes, out SecondPlanetIndexes, out ThirdPlanetIndexes, out ajem, out PlanetDegrees, out DateNumbers);
+                    houseCalc.KPTables(out FirstPlanetIndexes, out SecondPlanetIndexes, out ThirdPlanetIndexes, out RasiIndexes, out PlanetDegrees, out DateNumbers);
                 }
             }
             // This runs whether or not the tables were recomputed, so the arrays must already hold
@@ -205,7 +205,7 @@ namespace Horoscope
         {
             // This switch has no default case. Values outside 0 to 6 fall through and build
             // nothing.
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
                     this.BuildAlphabetTable();
@@ -233,11 +233,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// aizc selects the report group, and each group then switches on aizd.
+        /// FirstTabNo selects the report group, and each group then switches on SecondTAbNo.
         /// </summary>
         private void RunCategoryB()
         {
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
                     this.RunReportStageA();
@@ -255,31 +255,31 @@ namespace Horoscope
 
 
         /// <summary>
-        /// Several case pairs pass aizd itself, so one builder serves two sub-options. For example,
+        /// Several case pairs pass SecondTAbNo itself, so one builder serves two sub-options. For example,
         /// 1 and 2 both go to BuildSiddhiAmritGrid. The case order is not numeric, but each value
         /// still matches only one case.
         /// </summary>
         private void RunReportStageA()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildPanchYogaGrid();
                     return;
                 case 1:
                 case 2:
-                    this.BuildSiddhiAmritGrid(this.aizd);
+                    this.BuildSiddhiAmritGrid(this.SecondTAbNo);
                     return;
                 case 3:
                 case 4:
-                    this.BuildTripuskarGrid(this.aizd);
+                    this.BuildTripuskarGrid(this.SecondTAbNo);
                     return;
                 case 5:
                 case 6:
-                    this.BuildKaranaGrid(this.aizd);
+                    this.BuildKaranaGrid(this.SecondTAbNo);
                     return;
                 case 9:
-                    this.RenderNumberedYogaPanel(this.aizd);
+                    this.RenderNumberedYogaPanel(this.SecondTAbNo);
                     return;
                 case 8:
                     this.BuildMuhurtaTable();
@@ -294,17 +294,17 @@ namespace Horoscope
 
 
         /// <summary>
-        /// aizd 0, 2, 3 and 4 share one panel, which receives aizd to tell them apart.
+        /// SecondTAbNo 0, 2, 3 and 4 share one panel, which receives SecondTAbNo to tell them apart.
         /// </summary>
         private void RunReportStageB()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                 case 2:
                 case 3:
                 case 4:
-                    this.RenderTithiYogaPanel(this.aizd);
+                    this.RenderTithiYogaPanel(this.SecondTAbNo);
                     return;
                 case 1:
                     this.RenderPlanetYogaPanel();
@@ -319,11 +319,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// This runs the reports for aizd 0 to 9. Other values do nothing.
+        /// This runs the reports for SecondTAbNo 0 to 9. Other values do nothing.
         /// </summary>
         private void RunReportStageC()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildAvakhadaTable();
@@ -362,11 +362,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// aizc selects the body group, and cases 0 to 3 then switch on aizd.
+        /// FirstTabNo selects the body group, and cases 0 to 3 then switch on SecondTAbNo.
         /// </summary>
         private void RunCategoryC()
         {
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
                     this.RunPlanetSubStage();
@@ -391,7 +391,7 @@ namespace Horoscope
 
         private void RunPlanetSubStage()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildNakshatraTable3();
@@ -425,7 +425,7 @@ namespace Horoscope
 
         private void RunSunSubStage()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildNakshatraTable4();
@@ -441,7 +441,7 @@ namespace Horoscope
 
         private void RunMoonSubStage()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.BuildHoraTable();
@@ -460,7 +460,7 @@ namespace Horoscope
 
         private void RunNodeSubStage()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.ajyb();
@@ -484,11 +484,11 @@ namespace Horoscope
 
 
         /// <summary>
-        /// Cases 0 and 2 dispatch further on aizd. The others build directly.
+        /// Cases 0 and 2 dispatch further on SecondTAbNo. The others build directly.
         /// </summary>
         private void RunCategoryD()
         {
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
                     this.RunAscendantSubStage();
@@ -528,7 +528,7 @@ namespace Horoscope
 
         private void RunAscendantSubStage()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.ajyh();
@@ -556,7 +556,7 @@ namespace Horoscope
 
         private void RunYogaSubStage()
         {
-            switch (this.aizd)
+            switch (this.SecondTAbNo)
             {
                 case 0:
                     this.ajyo();
@@ -571,15 +571,15 @@ namespace Horoscope
 
 
         /// <summary>
-        /// Sub-groups 0 to 2 switch again on aizd, while 3 and 4 ignore it.
+        /// Sub-groups 0 to 2 switch again on SecondTAbNo, while 3 and 4 ignore it.
         /// </summary>
         private void RunCategoryE()
         {
-            int num = this.aizc;
+            int num = this.FirstTabNo;
             switch (num)
             {
                 case 0:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             this.BuildRashmiTable();
@@ -612,7 +612,7 @@ namespace Horoscope
                             return;
                     }
                 case 1:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             this.BuildHouseTable2();
@@ -624,7 +624,7 @@ namespace Horoscope
                             return;
                     }
                 case 2:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             this.BuildSignTable();
@@ -658,7 +658,7 @@ namespace Horoscope
 
         private void RunPhaseDispatch()
         {
-            // calcPhase selects the calculation family, aizc the category and aizd the sub-option.
+            // calcPhase selects the calculation family, FirstTabNo the category and SecondTAbNo the sub-option.
             // Phase 4 and values outside 0 to 9 do nothing.
             switch (this.calcPhase)
             {
@@ -719,7 +719,7 @@ namespace Horoscope
 
         private void ComputeAscendantData()
         {
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
                     if (languageChange == 0)
@@ -775,9 +775,9 @@ namespace Horoscope
 
         private void ComputePanchangData()
         {
-            // This switch has no default case. Values of aizc above 11 fall through and build
+            // This switch has no default case. Values of FirstTabNo above 11 fall through and build
             // nothing.
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
                     if (languageChange == 0)
@@ -795,8 +795,8 @@ namespace Horoscope
                         if (DisplayMode == 0)
                         {
                             // The argument 1 here and 2 in CallMoonRise select the body. Both
-                            // write to ajke, so the last call decides what that array holds.
-                            panchang.CallSunRise(this.BirthDate, 1, out this.ajke, out this.EventTimes);
+                            // write to DayTable, so the last call decides what that array holds.
+                            panchang.CallSunRise(this.BirthDate, 1, out this.DayTable, out this.EventTimes);
                         }
                     }
                     this.RenderSunrise();
@@ -806,7 +806,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallMoonRise(this.BirthDate, 2, out this.ajke, out this.PlanetTimes);
+                            panchang.CallMoonRise(this.BirthDate, 2, out this.DayTable, out this.PlanetTimes);
                         }
                     }
                     this.RenderMoonrise();
@@ -816,7 +816,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchTithi(this.BirthDate, out this.ajke, out this.PlanetDegrees);
+                            panchang.CallPanchTithi(this.BirthDate, out this.DayTable, out this.PlanetDegrees);
                         }
                     }
                     this.RenderTithi();
@@ -826,7 +826,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchNakshatra(this.BirthDate, out this.ajke, out this.PlanetDegrees);
+                            panchang.CallPanchNakshatra(this.BirthDate, out this.DayTable, out this.PlanetDegrees);
                         }
                     }
                     this.RenderNakshatra();
@@ -836,7 +836,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchYoga(this.BirthDate, out this.ajke, out this.PlanetDegrees);
+                            panchang.CallPanchYoga(this.BirthDate, out this.DayTable, out this.PlanetDegrees);
                         }
                     }
                     this.BuildYogaPanel();
@@ -846,7 +846,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchKaran(this.BirthDate, out this.ajke, out this.PlanetDegrees);
+                            panchang.CallPanchKaran(this.BirthDate, out this.DayTable, out this.PlanetDegrees);
                         }
                     }
                     this.BuildKaranaPanel();
@@ -856,7 +856,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchRasi(this.BirthDate, out this.ajke, out this.PlanetDegrees);
+                            panchang.CallPanchRasi(this.BirthDate, out this.DayTable, out this.PlanetDegrees);
                         }
                     }
                     this.BuildRasiPanel();
@@ -868,7 +868,7 @@ namespace Horoscope
                         {
                             // Cases 8 and 9 make the same call, differing only in the selector, 1
                             // or 2, and in the panel built afterwards.
-                            panchang.CallSunRasi(this.BirthDate, 1, out this.ajke, out this.PlanetDegrees, out this.PlanetNames);
+                            panchang.CallSunRasi(this.BirthDate, 1, out this.DayTable, out this.PlanetDegrees, out this.PlanetNames);
                         }
                     }
                     this.BuildSunRasiPanel();
@@ -878,7 +878,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallSunRasi(this.BirthDate, 2, out this.ajke, out this.PlanetDegrees, out this.PlanetNames);
+                            panchang.CallSunRasi(this.BirthDate, 2, out this.DayTable, out this.PlanetDegrees, out this.PlanetNames);
                         }
                     }
                     this.BuildSunNakshatraGrid();
@@ -888,7 +888,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchJainTithi(this.BirthDate, out this.ajke, out this.PlanetDegrees);
+                            panchang.CallPanchJainTithi(this.BirthDate, out this.DayTable, out this.PlanetDegrees);
                         }
                     }
                     this.BuildPanchangGrid2();
@@ -898,7 +898,7 @@ namespace Horoscope
                     {
                         if (DisplayMode == 0)
                         {
-                            panchang.CallPanchJainYoga(this.BirthDate, out this.ajke);
+                            panchang.CallPanchJainYoga(this.BirthDate, out this.DayTable);
                         }
                     }
                     this.BuildYogaGrid();
@@ -915,13 +915,13 @@ namespace Horoscope
         {
             // A value of 0 gives the all-planets ephemeris. Values 1 to 13, 15 and 16 give
             // single-body views, and anything else gives the ayanamsa table.
-            if (this.aizc == 0)
+            if (this.FirstTabNo == 0)
             {
                 if (languageChange == 0)
                 {
                     if (DisplayMode == 0)
                     {
-                        panchang.CallEphemeries(this.BirthDate, out this.PlanetDegrees, out this.ajen, out this.HouseIndexes, out this.DayNumbers, out this.middleIndexes, out this.ajer, out this.ajem);
+                        panchang.CallEphemeries(this.BirthDate, out this.PlanetDegrees, out this.NakshatraNumbers, out this.HouseIndexes, out this.DayNumbers, out this.middleIndexes, out this.CharanValues, out this.RasiIndexes);
                     }
                 }
                 this.BuildEphemerisAllGrid();
@@ -929,7 +929,7 @@ namespace Horoscope
             }
             // Only values 1 to 13, 15 and 16 reach this branch. A value of 0 was handled above,
             // and 14 or 17 and up fall through to the ayanamsa call at the end of the method.
-            if ((this.aizc > 0 && this.aizc < 14) || (this.aizc > 14 && this.aizc < 17))
+            if ((this.FirstTabNo > 0 && this.FirstTabNo < 14) || (this.FirstTabNo > 14 && this.FirstTabNo < 17))
             {
                 // The current OptRahu value is saved here and restored after the switch, so the
                 // temporary change made for 15 and 16 does not outlast this call.
@@ -939,39 +939,39 @@ namespace Horoscope
                 GlobalFunction.OptRahu = false;
                 // A value of 15 is remapped to 9 and 16 to 10, with OptRahu set. The same two body
                 // indexes are reused, and the flag selects the alternate variant. This assignment
-                // overwrites aizc permanently, so a later pass over this screen sees 9 or 10, not
+                // overwrites FirstTabNo permanently, so a later pass over this screen sees 9 or 10, not
                 // the original 15 or 16.
-                if (this.aizc == 15)
+                if (this.FirstTabNo == 15)
                 {
-                    this.aizc = 9;
+                    this.FirstTabNo = 9;
                     GlobalFunction.OptRahu = true;
                 }
                 else
                 {
-                    if (this.aizc == 16)
+                    if (this.FirstTabNo == 16)
                     {
-                        this.aizc = 10;
+                        this.FirstTabNo = 10;
                         GlobalFunction.OptRahu = true;
                     }
                 }
                 // In cases 1 to 8, flag and opt form a 2×4 grid. Cases 1 to 4 use flag false and 5
-                // to 8 use flag true. Within each half, opt runs 3, 0, 1, 2. For example, aizd 6
+                // to 8 use flag true. Within each half, opt runs 3, 0, 1, 2. For example, SecondTAbNo 6
                 // gives flag true and opt 0.
                 bool flag = false;
                 byte opt = 0;
-                // Values of aizd outside 0 to 9 match no case, so nothing is computed or built.
+                // Values of SecondTAbNo outside 0 to 9 match no case, so nothing is computed or built.
                 // OptRahu is still restored below.
-                switch (this.aizd)
+                switch (this.SecondTAbNo)
                 {
                     case 0:
                         if (languageChange == 0)
                         {
                             if (DisplayMode == 0)
                             {
-                                // This call takes aizc itself, while the cases below pass aizc -
-                                // 1. After remapping, aizc is between 1 and 13, so aizc - 1 is
+                                // This call takes FirstTabNo itself, while the cases below pass FirstTabNo -
+                                // 1. After remapping, FirstTabNo is between 1 and 13, so FirstTabNo - 1 is
                                 // between 0 and 12 and the checked byte cast cannot overflow.
-                                panchang.CallEphemeriesOthers(this.BirthDate, checked((byte)this.aizc), out this.ajes, out this.ajet, out this.DayNumbers, out this.PlanetDegrees, out this.ajen, out this.HouseIndexes, out this.ajer, out this.ajem, out this.PlanetIndexes);
+                                panchang.CallEphemeriesOthers(this.BirthDate, checked((byte)this.FirstTabNo), out this.AyanamsaIndex, out this.AyanamsaDegree, out this.DayNumbers, out this.PlanetDegrees, out this.NakshatraNumbers, out this.HouseIndexes, out this.CharanValues, out this.RasiIndexes, out this.PlanetIndexes);
                             }
                         }
                         this.BuildEphemerisOthersGrid();
@@ -983,7 +983,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -995,7 +995,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1007,7 +1007,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1019,7 +1019,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1031,7 +1031,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1043,7 +1043,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1055,7 +1055,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1067,7 +1067,7 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.aizc - 1)), flag, opt, out this.ajep, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.ajen, out this.ajet, out this.ajes);
+                                panchang.CallNextRasiNakshatra(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), flag, opt, out this.RetroStates, out this.PlanetDegrees, out this.DateNumbers, out this.RulerIndexes, out this.NakshatraNumbers, out this.AyanamsaDegree, out this.AyanamsaIndex);
                             }
                         }
                         this.BuildDateTimeGrid();
@@ -1077,12 +1077,12 @@ namespace Horoscope
                         {
                             if (DisplayMode == 0)
                             {
-                                panchang.CallPlanetCombust(this.BirthDate, checked((byte)(this.aizc - 1)), out this.PlanetDegrees, out this.RetrogradeFlags);
+                                panchang.CallPlanetCombust(this.BirthDate, checked((byte)(this.FirstTabNo - 1)), out this.PlanetDegrees, out this.RetrogradeFlags);
                             }
                         }
-                        // The same aizc - 1 index is passed to the grid builder, so it labels the
+                        // The same FirstTabNo - 1 index is passed to the grid builder, so it labels the
                         // body that CallPlanetCombust just filled in.
-                        this.BuildTransitGrid(checked((byte)(this.aizc - 1)));
+                        this.BuildTransitGrid(checked((byte)(this.FirstTabNo - 1)));
                         break;
                 }
                 // This restore runs only on the normal path. If a panchang call or a builder
@@ -1090,12 +1090,12 @@ namespace Horoscope
                 GlobalFunction.OptRahu = optRahu;
                 return;
             }
-            // This is reached for aizc 14, for 17 and above, and for negative values.
+            // This is reached for FirstTabNo 14, for 17 and above, and for negative values.
             if (languageChange == 0)
             {
                 if (DisplayMode == 0)
                 {
-                    panchang.CallEphemeriesAyanamsa(this.BirthDate, out this.ajes, out this.PlanetDegrees, out this.DayNumbers, out this.PlanetIndexes);
+                    panchang.CallEphemeriesAyanamsa(this.BirthDate, out this.AyanamsaIndex, out this.PlanetDegrees, out this.DayNumbers, out this.PlanetIndexes);
                 }
             }
             this.BuildPlanetDegreeGrid2();
@@ -1108,7 +1108,7 @@ namespace Horoscope
 
         private void ComputeRahuKaalData()
         {
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
                     if (languageChange == 0)
@@ -1161,12 +1161,12 @@ namespace Horoscope
             // safe because only one case runs per call.
             bool optRahu;
             bool optRahu2;
-            // aizc has no case for 2's siblings beyond 14. Values 15 and up, negatives and any
+            // FirstTabNo has no case for 2's siblings beyond 14. Values 15 and up, negatives and any
             // missing values return without building.
-            switch (this.aizc)
+            switch (this.FirstTabNo)
             {
                 case 0:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             if (languageChange == 0)
@@ -1239,7 +1239,7 @@ namespace Horoscope
                     this.RenderPlanetTable2();
                     return;
                 case 2:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             if (languageChange == 0)
@@ -1373,7 +1373,7 @@ namespace Horoscope
                             return;
                     }
                 case 3:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             if (languageChange == 0)
@@ -1401,7 +1401,7 @@ namespace Horoscope
                             return;
                     }
                 case 4:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             if (languageChange == 0)
@@ -1418,7 +1418,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallSunRiseReport(this.BirthDate, 1, out this.ajke, out this.EventTimes);
+                                    panchang.CallSunRiseReport(this.BirthDate, 1, out this.DayTable, out this.EventTimes);
                                 }
                             }
                             this.BuildLayout4();
@@ -1428,7 +1428,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallMoonRiseReport(this.BirthDate, 2, out this.ajke, out this.PlanetTimes);
+                                    panchang.CallMoonRiseReport(this.BirthDate, 2, out this.DayTable, out this.PlanetTimes);
                                 }
                             }
                             this.BuildContent();
@@ -1437,7 +1437,7 @@ namespace Horoscope
                             return;
                     }
                 case 5:
-                    switch (this.aizd)
+                    switch (this.SecondTAbNo)
                     {
                         case 0:
                             if (languageChange == 0)
@@ -1446,7 +1446,7 @@ namespace Horoscope
                                 {
                                     // Both sub-options fetch identical sub-lord data and differ
                                     // only in the chart built from it.
-                                    panchang.CallNakSubLordReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.LongitudeRows, out this.DegreeRows, out this.NakshatraRows, out this.ajks, out this.Longitude);
+                                    panchang.CallNakSubLordReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.LongitudeRows, out this.DegreeRows, out this.NakshatraRows, out this.SubLordRows, out this.Longitude);
                                 }
                             }
                             this.BuildChart3();
@@ -1456,7 +1456,7 @@ namespace Horoscope
                             {
                                 if (DisplayMode == 0)
                                 {
-                                    panchang.CallNakSubLordReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.LongitudeRows, out this.DegreeRows, out this.NakshatraRows, out this.ajks, out this.Longitude);
+                                    panchang.CallNakSubLordReport(this.BirthDate, out this.DateStrings, out this.SignIndexes, out this.LongitudeRows, out this.DegreeRows, out this.NakshatraRows, out this.SubLordRows, out this.Longitude);
                                 }
                             }
                             this.BuildChart4();
@@ -1464,32 +1464,32 @@ namespace Horoscope
                         default:
                             return;
                     }
-                // Cases 6, 7 and 14 share one pattern. OptRahu is saved and cleared, aizd 12 and
+                // Cases 6, 7 and 14 share one pattern. OptRahu is saved and cleared, SecondTAbNo 12 and
                 // 13 are remapped to 7 and 8 with OptRahu set, and the saved value is restored
-                // after the build. Only opt2 differs: 0, 1 and 4. The remap overwrites aizd
+                // after the build. Only opt2 differs: 0, 1 and 4. The remap overwrites SecondTAbNo
                 // permanently.
                 case 6:
                     opt = false;
                     opt2 = 0;
                     optRahu = GlobalFunction.OptRahu;
                     GlobalFunction.OptRahu = false;
-                    if (this.aizd == 12)
+                    if (this.SecondTAbNo == 12)
                     {
-                        this.aizd = 7;
+                        this.SecondTAbNo = 7;
                         GlobalFunction.OptRahu = true;
                     }
-                    else if (this.aizd == 13)
+                    else if (this.SecondTAbNo == 13)
                     {
-                        this.aizd = 8;
+                        this.SecondTAbNo = 8;
                         GlobalFunction.OptRahu = true;
                     }
                     if (languageChange == 0)
                     {
                         if (DisplayMode == 0)
                         {
-                            // The body index passed is aizd + 1, so aizd 0 becomes 1. After the
-                            // remap, aizd 12 becomes 7 and is passed as 8.
-                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2);
+                            // The body index passed is SecondTAbNo + 1, so SecondTAbNo 0 becomes 1. After the
+                            // remap, SecondTAbNo 12 becomes 7 and is passed as 8.
+                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.SecondTAbNo + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2);
                         }
                     }
                     this.BuildLayout8();
@@ -1502,21 +1502,21 @@ namespace Horoscope
                     opt2 = 1;
                     optRahu2 = GlobalFunction.OptRahu;
                     GlobalFunction.OptRahu = false;
-                    if (this.aizd == 12)
+                    if (this.SecondTAbNo == 12)
                     {
-                        this.aizd = 7;
+                        this.SecondTAbNo = 7;
                         GlobalFunction.OptRahu = true;
                     }
-                    else if (this.aizd == 13)
+                    else if (this.SecondTAbNo == 13)
                     {
-                        this.aizd = 8;
+                        this.SecondTAbNo = 8;
                         GlobalFunction.OptRahu = true;
                     }
                     if (languageChange == 0)
                     {
                         if (DisplayMode == 0)
                         {
-                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2);
+                            this.RowCount = panchang.CallPlanetRasiEntry(this.BirthDate, checked((byte)(this.SecondTAbNo + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2);
                         }
                     }
                     this.RenderDegreeTable();
@@ -1527,30 +1527,30 @@ namespace Horoscope
                     opt2 = 4;
                     optRahu2 = GlobalFunction.OptRahu;
                     GlobalFunction.OptRahu = false;
-                    if (this.aizd == 12)
+                    if (this.SecondTAbNo == 12)
                     {
-                        this.aizd = 7;
+                        this.SecondTAbNo = 7;
                         GlobalFunction.OptRahu = true;
                     }
-                    else if (this.aizd == 13)
+                    else if (this.SecondTAbNo == 13)
                     {
-                        this.aizd = 8;
+                        this.SecondTAbNo = 8;
                         GlobalFunction.OptRahu = true;
                     }
                     if (languageChange == 0)
                     {
                         if (DisplayMode == 0)
                         {
-                            this.RowCount = panchang.CallPlanetCharanEntry(this.BirthDate, checked((byte)(this.aizd + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2, out this.charanTable);
+                            this.RowCount = panchang.CallPlanetCharanEntry(this.BirthDate, checked((byte)(this.SecondTAbNo + 1)), opt, opt2, out this.DateStrings, out this.DegreeRows, out this.ajle, out this.SignIndexes2, out this.charanTable);
                         }
                     }
                     this.BuildDetailedRetroTable();
                     GlobalFunction.OptRahu = optRahu2;
                     return;
-                // Unlike cases 6, 7 and 14, this case does not touch OptRahu or remap aizd. The
-                // body index is offset by 3, so aizd 0 becomes 3.
+                // Unlike cases 6, 7 and 14, this case does not touch OptRahu or remap SecondTAbNo. The
+                // body index is offset by 3, so SecondTAbNo 0 becomes 3.
                 case 8:
-                    opt3 = checked((byte)(this.aizd + 3));
+                    opt3 = checked((byte)(this.SecondTAbNo + 3));
                     opt = true;
                     opt2 = 3;
                     if (languageChange == 0)
@@ -1563,15 +1563,15 @@ namespace Horoscope
                     this.BuildSimpleRetroTable();
                     return;
                 case 9:
-                    // The index skips two values. For example, aizd 0 to 4 map to 3 to 7, and aizd
+                    // The index skips two values. For example, SecondTAbNo 0 to 4 map to 3 to 7, and SecondTAbNo
                     // 5 maps to 10. So 8 and 9 are never requested here.
-                    if (this.aizd < 5)
+                    if (this.SecondTAbNo < 5)
                     {
-                        opt3 = checked((byte)(this.aizd + 3));
+                        opt3 = checked((byte)(this.SecondTAbNo + 3));
                     }
                     else
                     {
-                        opt3 = checked((byte)(this.aizd + 5));
+                        opt3 = checked((byte)(this.SecondTAbNo + 5));
                     }
                     if (languageChange == 0)
                     {

@@ -84,11 +84,11 @@ namespace Horoscope
             // rows.
             if (this.SignIndex == 0 || this.SignIndex == 11)
             {
-                this.ajde = (int)this.fontSettings.TextSize21;
+                this.TextFontSize = (int)this.fontSettings.TextSize21;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
             }
             // Indices below 10 have their own entry in AyanamsaNames. From 10 up, entry 10 is
             // shown with the offset appended: for example, index 12 prints AyanamsaNames[10]
@@ -128,14 +128,14 @@ namespace Horoscope
             Grid.SetColumnSpan(textBlock, 19);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            // The header alternates two fonts. TextFamily25, sized by ajde, is used for numbers
+            // The header alternates two fonts. TextFamily25, sized by TextFontSize, is used for numbers
             // and punctuation, and TextFamily21 at TextSize21 for localized words. Keep that
             // pairing when adding runs.
             Run run = new Run
             {
                 FontFamily = this.fontSettings.TextFamily25,
                 Text = "01 ",
-                FontSize = (double)this.ajde,
+                FontSize = (double)this.TextFontSize,
                 Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)
             };
             textBlock.Inlines.Add(run);
@@ -151,7 +151,7 @@ namespace Horoscope
             {
                 FontFamily = this.fontSettings.TextFamily25,
                 Text = ",   " + this.BirthDate.Year + ",  ",
-                FontSize = (double)this.ajde,
+                FontSize = (double)this.TextFontSize,
                 Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)
             };
             textBlock.Inlines.Add(run);
@@ -185,7 +185,7 @@ namespace Horoscope
             {
                 FontFamily = this.fontSettings.TextFamily25,
                 Text = " : " + label + " ",
-                FontSize = (double)this.ajde,
+                FontSize = (double)this.TextFontSize,
                 Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)
             };
             textBlock.Inlines.Add(run);
@@ -201,7 +201,7 @@ namespace Horoscope
             {
                 FontFamily = this.fontSettings.TextFamily25,
                 Text = " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ",
-                FontSize = (double)this.ajde,
+                FontSize = (double)this.TextFontSize,
                 Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)
             };
             textBlock.Inlines.Add(run);
@@ -227,7 +227,7 @@ namespace Horoscope
             {
                 FontFamily = this.fontSettings.TextFamily25,
                 Text = " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ",
-                FontSize = (double)this.ajde,
+                FontSize = (double)this.TextFontSize,
                 Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)
             };
             textBlock.Inlines.Add(run);
@@ -251,7 +251,7 @@ namespace Horoscope
             {
                 FontFamily = this.fontSettings.TextFamily25,
                 Text = " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ",
-                FontSize = (double)this.ajde,
+                FontSize = (double)this.TextFontSize,
                 Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)
             };
             textBlock.Inlines.Add(run);
@@ -385,11 +385,11 @@ namespace Horoscope
             this.ChartGrid.Children.Add(gridSplitter);
             if (this.SignIndex == 0 || this.SignIndex == 11)
             {
-                this.ajde = (int)this.fontSettings.TextSize23;
+                this.TextFontSize = (int)this.fontSettings.TextSize23;
             }
             else
             {
-                this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+                this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
             }
             // Each pass adds one day row. The export line is started with CRLF before its cells,
             // so the column-title line has no trailing newline of its own.
@@ -408,7 +408,7 @@ namespace Horoscope
                 {
                     FontFamily = this.fontSettings.TextFamily25,
                     Text = string.Format("{0:D2}", Convert.ToInt32(this.DateStrings[i])) + "/",
-                    FontSize = (double)this.ajde,
+                    FontSize = (double)this.TextFontSize,
                     Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
                 };
                 textBlock.Inlines.Add(run);
@@ -427,7 +427,7 @@ namespace Horoscope
                 this.CurrentDegrees = (double[])this.LongitudeRows[i];
                 this.DegreeParts = (byte[])this.DegreeRows[i];
                 this.Nakshatras = (byte[])this.NakshatraRows[i];
-                this.Padas = (byte[])this.ajks[i];
+                this.Padas = (byte[])this.SubLordRows[i];
                 int column2 = 0;
                 for (int j = 1; j < 10; j++)
                 {
@@ -436,7 +436,7 @@ namespace Horoscope
                     this.degreeFormatter.FormatDegreeMinuteSecond(this.CurrentDegrees[j], out text);
                     textBlock = new TextBlock
                     {
-                        FontSize = (double)this.ajde,
+                        FontSize = (double)this.TextFontSize,
                         FontFamily = this.fontSettings.TextFamily25,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
                     };
@@ -471,7 +471,7 @@ namespace Horoscope
                     {
                         FontFamily = this.fontSettings.TextFamily25,
                         Text = "/",
-                        FontSize = (double)this.ajde,
+                        FontSize = (double)this.TextFontSize,
                         Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
                     };
                     textBlock.Inlines.Add(run);

@@ -50,9 +50,9 @@ namespace Horoscope
                 // other sign gets it three points smaller. The cast to int truncates any
                 // fractional size, so 14.5 gives 14, or 11 for the other signs.
                 if ((SignIndex == 0) || (SignIndex == 11))
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 else
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
                 for (byte W = 1; W <= 9; W++)
                 {
@@ -74,7 +74,7 @@ namespace Horoscope
 
                     TextBlock t2 = new TextBlock();
                     t2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    t2.FontSize = ajde;
+                    t2.FontSize = TextFontSize;
                     t2.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(t2, jik);
                     Grid.SetColumn(t2, 1);
@@ -221,9 +221,9 @@ namespace Horoscope
                 // This is the same sign-dependent size rule as in PrintYogaKarakas2, applied to
                 // the value and score cells.
                 if ((SignIndex == 0) || (SignIndex == 11))
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 else
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
                 for (byte W = 1; W <= 9; W++)
                 {
@@ -237,14 +237,14 @@ namespace Horoscope
                     t1q.HorizontalAlignment = HorizontalAlignment.Left;
                     t1q.VerticalAlignment = VerticalAlignment.Center;
                     t1q.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    // ajem gives, for each display row, the index into planetNames. Row order
-                    // therefore follows ajem, not the planet numbering.
-                    t1q.Text = planetNames[ajem[W - 1]];
+                    // RasiIndexes gives, for each display row, the index into planetNames. Row order
+                    // therefore follows RasiIndexes, not the planet numbering.
+                    t1q.Text = planetNames[RasiIndexes[W - 1]];
                     ChartGrid.Children.Add(t1q);
 
                     TextBlock t2q = new TextBlock();
                     t2q.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    t2q.FontSize = ajde;
+                    t2q.FontSize = TextFontSize;
                     t2q.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(t2q, jik);
                     Grid.SetColumn(t2q, 1);
@@ -260,7 +260,7 @@ namespace Horoscope
                     {
                         TextBlock t8 = new TextBlock();
                         t8.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        t8.FontSize = ajde;
+                        t8.FontSize = TextFontSize;
                         t8.FontFamily = fontSettings.TextFamily25;
                         Grid.SetRow(t8, jik);
                         Grid.SetColumn(t8, w + 1);
@@ -299,7 +299,7 @@ namespace Horoscope
 
         /// <summary>
         /// Shows the serpent-axis summary: a heading, then either one fixed line or the lunar
-        /// mansion followed by the lines chosen by padaStep. ajak is filled from the lKaalSarp
+        /// mansion followed by the lines chosen by padaStep. TableLabels is filled from the lKaalSarp
         /// resource. It must have at least seven entries for cases 5 and 6, and two entries when
         /// sarpCode is 74.
         /// </summary>
@@ -320,7 +320,7 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
 
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lKaalSarp"), ref resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lKaalSarp"), ref resources);
 
                 jik++;
                 TextBlock t1 = new TextBlock();
@@ -333,10 +333,10 @@ namespace Horoscope
                 // The heading spans both columns, so its width is not limited to column 0.
                 Grid.SetColumnSpan(t1, 2);
                 t1.HorizontalAlignment = HorizontalAlignment.Left;
-                t1.Text = ajak[0];
+                t1.Text = TableLabels[0];
                 ChartGrid.Children.Add(t1);
 
-                // When sarpCode is 74, only ajak[1] is shown under the heading, and the method
+                // When sarpCode is 74, only TableLabels[1] is shown under the heading, and the method
                 // returns before the mansion and padaStep lines are added.
                 if (sarpCode == 74)
                 {
@@ -350,7 +350,7 @@ namespace Horoscope
                     Grid.SetColumn(t2, 0);
                     Grid.SetColumnSpan(t2, 2);
                     t2.HorizontalAlignment = HorizontalAlignment.Left;
-                    t2.Text = ajak[1];
+                    t2.Text = TableLabels[1];
                     ChartGrid.Children.Add(t2);
                     return;
                 }
@@ -365,13 +365,13 @@ namespace Horoscope
                 // The mansion name sits in column 1, and column 0 of that row stays empty.
                 Grid.SetColumn(t3, 1);
                 t3.HorizontalAlignment = HorizontalAlignment.Left;
-                // ajig is 1-based. A value of 0 or one above the length of nakshatraNames throws,
+                // RahuNakshatra is 1-based. A value of 0 or one above the length of nakshatraNames throws,
                 // and the exception is shown in the message box.
-                t3.Text = nakshatraNames[ajig - 1];
+                t3.Text = nakshatraNames[RahuNakshatra - 1];
                 ChartGrid.Children.Add(t3);
 
-                // Each padaStep from 1 to 6 adds one or two ajak lines in column 0. Some lines are
-                // shared between cases: ajak[5] is used by cases 4, 5 and 6, and ajak[3] by cases
+                // Each padaStep from 1 to 6 adds one or two TableLabels lines in column 0. Some lines are
+                // shared between cases: TableLabels[5] is used by cases 4, 5 and 6, and TableLabels[3] by cases
                 // 2 and 6. Any other value adds nothing after the mansion row.
                 switch (padaStep)
                 {
@@ -385,7 +385,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[2];
+                        t1.Text = TableLabels[2];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 2:
@@ -398,7 +398,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[2];
+                        t1.Text = TableLabels[2];
                         ChartGrid.Children.Add(t1);
 
                         jik++;
@@ -410,7 +410,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[3];
+                        t1.Text = TableLabels[3];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 3:
@@ -423,7 +423,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[4];
+                        t1.Text = TableLabels[4];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 4:
@@ -436,7 +436,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[5];
+                        t1.Text = TableLabels[5];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 5:
@@ -449,7 +449,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[5];
+                        t1.Text = TableLabels[5];
                         ChartGrid.Children.Add(t1);
 
                         jik++;
@@ -461,7 +461,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[6];
+                        t1.Text = TableLabels[6];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 6:
@@ -474,7 +474,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[5];
+                        t1.Text = TableLabels[5];
                         ChartGrid.Children.Add(t1);
 
                         jik++;
@@ -486,7 +486,7 @@ namespace Horoscope
                         Grid.SetRow(t1, jik);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
-                        t1.Text = ajak[3];
+                        t1.Text = TableLabels[3];
                         ChartGrid.Children.Add(t1);
                         break;
                 }

@@ -44,12 +44,12 @@ namespace Horoscope
                 OtherStones = GlobalState.ExpandTemplateSegments(resources.GetString("AstroAstOtherStoneNm"), ref resources);
                 FavouriteMetals = GlobalState.ExpandTemplateSegments(resources.GetString("AstroAstFavMetalNm"), ref resources);
                 FavColorNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroAstFavColorNm"), ref resources);
-                ajce = GlobalState.ExpandTemplateSegments(resources.GetString("AstroAstFavDirectionNm"), ref resources);
+                FavDirectionNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroAstFavDirectionNm"), ref resources);
                 Times = GlobalState.ExpandTemplateSegments(resources.GetString("AstroAstFavTimeNm"), ref resources);
                 // Joins two resource strings with the segment separator so they expand into one
                 // label list. The loop below reads 20 entries from it, so the two strings together
                 // must yield at least 20 segments.
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lFavourabllepoints1") + GlobalState.SegmentSeparator + resources.GetString("lFavourabllepoints2"), ref resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lFavourabllepoints1") + GlobalState.SegmentSeparator + resources.GetString("lFavourabllepoints2"), ref resources);
 
                 byte rast;
                 // Exactly 20 rows, one per value row filled below. The byte counter stays far
@@ -69,7 +69,7 @@ namespace Horoscope
                     // Labels and values share the same margins, so both columns start their text
                     // at the same offset.
                     Align.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    Align.Text = ajak[rast];
+                    Align.Text = TableLabels[rast];
                     ChartGrid.Children.Add(Align);
                 }
                 // Signs 0 and 11 use the full TextSize23 for the first five values, and every
@@ -77,9 +77,9 @@ namespace Horoscope
                 // 18.5 gives 18 or 15. Only rows 0 to 4 use this size; rows 5 and later use
                 // TextSize23 directly.
                 if (SignIndex == 0 || SignIndex == 11)
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 else
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                 // Resets the row counter so the values start in row 0, next to the labels from the
                 // loop above. Without the reset, the values would land in rows 20 and beyond,
                 // which have no RowDefinition.
@@ -89,7 +89,7 @@ namespace Horoscope
                 // sign-dependent size. Later rows switch to TextFamily23.
                 TextBlock fts = new TextBlock();
                 fts.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                fts.FontSize = ajde;
+                fts.FontSize = TextFontSize;
                 fts.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(fts, _cnt);
                 Grid.SetColumn(fts, 1);
@@ -102,7 +102,7 @@ namespace Horoscope
                 _cnt += 1;
                 TextBlock fts1 = new TextBlock();
                 fts1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                fts1.FontSize = ajde;
+                fts1.FontSize = TextFontSize;
                 fts1.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(fts1, _cnt);
                 Grid.SetColumn(fts1, 1);
@@ -115,7 +115,7 @@ namespace Horoscope
                 _cnt += 1;
                 TextBlock fts2 = new TextBlock();
                 fts2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                fts2.FontSize = ajde;
+                fts2.FontSize = TextFontSize;
                 fts2.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(fts2, _cnt);
                 Grid.SetColumn(fts2, 1);
@@ -128,7 +128,7 @@ namespace Horoscope
                 _cnt += 1;
                 TextBlock fts3 = new TextBlock();
                 fts3.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                fts3.FontSize = ajde;
+                fts3.FontSize = TextFontSize;
                 fts3.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(fts3, _cnt);
                 Grid.SetColumn(fts3, 1);
@@ -141,7 +141,7 @@ namespace Horoscope
                 _cnt += 1;
                 TextBlock fts4 = new TextBlock();
                 fts4.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                fts4.FontSize = ajde;
+                fts4.FontSize = TextFontSize;
                 fts4.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(fts4, _cnt);
                 Grid.SetColumn(fts4, 1);
@@ -339,9 +339,9 @@ namespace Horoscope
                 fts15.HorizontalAlignment = HorizontalAlignment.Left;
                 fts15.VerticalAlignment = VerticalAlignment.Center;
                 fts15.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // ChartValues[15] indexes ajce, which is expanded from the direction-name resource
+                // ChartValues[15] indexes FavDirectionNames, which is expanded from the direction-name resource
                 // above.
-                fts15.Text = ajce[Convert.ToInt32(ChartValues[15])];
+                fts15.Text = FavDirectionNames[Convert.ToInt32(ChartValues[15])];
                 ChartGrid.Children.Add(fts15);
 
                 _cnt += 1;

@@ -39,27 +39,27 @@ namespace Horoscope
 			int RowIndex = -1;
 			string[] captionRes = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityOptNm"), ref resources);
 
-			// ajak holds 11 entries here and 12 in the full layout. Entry 10 is filled only when
-			// aizc is 3 or 5, and otherwise stays null.
-			ajak = new string[11];
+			// TableLabels holds 11 entries here and 12 in the full layout. Entry 10 is filled only when
+			// FirstTabNo is 3 or 5, and otherwise stays null.
+			TableLabels = new string[11];
 
 			for (byte i = 0; i < 7; i++)
-				ajak[i] = planetNames[i + 1];
-			ajak[7] = UnitLabels[5];
-			ajak[8] = UnitLabels[6];
-			ajak[9] = UnitLabels[7];
+				TableLabels[i] = planetNames[i + 1];
+			TableLabels[7] = UnitLabels[5];
+			TableLabels[8] = UnitLabels[6];
+			TableLabels[9] = UnitLabels[7];
 
-			if (aizc == 3)
-				ajak[10] = captionRes[3];
-			else if (aizc == 5)
-				ajak[10] = captionRes[5];
+			if (FirstTabNo == 3)
+				TableLabels[10] = captionRes[3];
+			else if (FirstTabNo == 5)
+				TableLabels[10] = captionRes[5];
 
 			HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
 
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize22;
+				TextFontSize = (int)fontSettings.TextSize22;
 			else
-				ajde = (int)(fontSettings.TextSize22 - 3);
+				TextFontSize = (int)(fontSettings.TextSize22 - 3);
 
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			RowIndex++;
@@ -108,9 +108,9 @@ namespace Horoscope
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
 			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-			// In this layout the column 3 heading comes from ajak[9] rather than from
+			// In this layout the column 3 heading comes from TableLabels[9] rather than from
 			// HeaderLabels. It uses the label colour and font, not the header style.
-			ApiTxt.Text = ajak[9];
+			ApiTxt.Text = TableLabels[9];
 			ChartGrid.Children.Add(ApiTxt);
 
 			ApiTxt = new TextBlock();
@@ -126,9 +126,9 @@ namespace Horoscope
 			ChartGrid.Children.Add(ApiTxt);
 
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 - 3);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
 			// The planet rows leave column 3 empty. The compact layout fills that column only in
 			// the totals row.
@@ -200,7 +200,7 @@ namespace Horoscope
 			ApiTxt.HorizontalAlignment = HorizontalAlignment.Left;
 			ApiTxt.VerticalAlignment = VerticalAlignment.Center;
 			ApiTxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-			ApiTxt.Text = ajak[7];
+			ApiTxt.Text = TableLabels[7];
 			ChartGrid.Children.Add(ApiTxt);
 
 			// The totals cells here set no foreground or font. They fall back to the inherited
@@ -277,23 +277,23 @@ namespace Horoscope
 			int RowIndex = -1;
 			string[] captionRes = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityOptNm"), ref resources);
 
-			ajak = new string[12];
+			TableLabels = new string[12];
 
 			// Unlike the compact layout, this loop starts at planetNames[0]. planetNames must
 			// therefore hold at least 8 entries.
 			for (byte i = 0; i < 8; i++)
-				ajak[i] = planetNames[i];
-			ajak[8] = UnitLabels[5];
-			ajak[9] = UnitLabels[8];
-			ajak[10] = UnitLabels[6];
-			ajak[11] = captionRes[4];
+				TableLabels[i] = planetNames[i];
+			TableLabels[8] = UnitLabels[5];
+			TableLabels[9] = UnitLabels[8];
+			TableLabels[10] = UnitLabels[6];
+			TableLabels[11] = captionRes[4];
 
 			HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
 
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize22;
+				TextFontSize = (int)fontSettings.TextSize22;
 			else
-				ajde = (int)(fontSettings.TextSize22 - 3);
+				TextFontSize = (int)(fontSettings.TextSize22 - 3);
 
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			RowIndex++;
@@ -430,11 +430,11 @@ namespace Horoscope
 			RowIndex++;
 
 			// The value set here is overwritten by the next AppendDegreeText call, which resets
-			// ajde from TextSize23.
+			// TextFontSize from TextSize23.
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize22;
+				TextFontSize = (int)fontSettings.TextSize22;
 			else
-				ajde = (int)(fontSettings.TextSize22 - 3);
+				TextFontSize = (int)(fontSettings.TextSize22 - 3);
 
 			ApiTxt = new TextBlock();
 			ApiTxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
@@ -513,17 +513,17 @@ namespace Horoscope
 		/// </summary>
 		void AppendDegreeText(double inAge, ref TextBlock LeoTex)
 		{
-			// This recomputes ajde on every call, so the digit size always follows TextSize23
+			// This recomputes TextFontSize on every call, so the digit size always follows TextSize23
 			// whatever the caller set before. SignIndex 0 and 11 keep the full size, and every
 			// other value is 3 points smaller.
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 - 3);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
 			Run tmp;
 
-			// The digits use TextFamily25 at size ajde, while the unit labels use TextFamily23 at
+			// The digits use TextFamily25 at size TextFontSize, while the unit labels use TextFamily23 at
 			// the full TextSize23. The digits can therefore be smaller than the labels beside
 			// them.
 			tmp = new Run();
@@ -531,7 +531,7 @@ namespace Horoscope
 			// The (int) cast truncates toward zero, and D2 pads to at least two digits without
 			// cutting longer values. A negative input shows a minus sign in front of each part.
 			tmp.Text = string.Format("{0:D2}", (int)inAge);
-			tmp.FontSize = ajde;
+			tmp.FontSize = TextFontSize;
 			tmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 			// The runs are appended and the existing inlines are not cleared. Callers must pass a
 			// new TextBlock for each cell, or the text will repeat.
@@ -551,7 +551,7 @@ namespace Horoscope
 			tmp = new Run();
 			tmp.FontFamily = fontSettings.TextFamily25;
 			tmp.Text = string.Format("{0:D2}", (int)inAge);
-			tmp.FontSize = ajde;
+			tmp.FontSize = TextFontSize;
 			tmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 			LeoTex.Inlines.Add(tmp);
 
@@ -567,7 +567,7 @@ namespace Horoscope
 			tmp = new Run();
 			tmp.FontFamily = fontSettings.TextFamily25;
 			tmp.Text = string.Format("{0:D2}", (int)inAge);
-			tmp.FontSize = ajde;
+			tmp.FontSize = TextFontSize;
 			tmp.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 			LeoTex.Inlines.Add(tmp);
 

@@ -55,16 +55,16 @@ namespace Horoscope
 			// 11. With TextSize21 = 16 this gives 16 for those two values and 13 otherwise.
 			if (SignIndex == 0 || SignIndex == 11)
 			{
-				ajde = (int)fontSettings.TextSize21;
+				TextFontSize = (int)fontSettings.TextSize21;
 			}
 			else
 			{
-				ajde = (int)(fontSettings.TextSize21 - 3.0);
+				TextFontSize = (int)(fontSettings.TextSize21 - 3.0);
 			}
 			Run tRun = new Run();
 			tRun.FontFamily = fontSettings.TextFamily25;
 			tRun.Text = "01 ";
-			tRun.FontSize = ajde;
+			tRun.FontSize = TextFontSize;
 			tRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			oTextBlock.Inlines.Add(tRun);
 			tRun = new Run();
@@ -76,7 +76,7 @@ namespace Horoscope
 			tRun = new Run();
 			tRun.FontFamily = fontSettings.TextFamily25;
 			tRun.Text = ",   " + BirthDate.Year.ToString() + ",  ";
-			tRun.FontSize = ajde;
+			tRun.FontSize = TextFontSize;
 			tRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			oTextBlock.Inlines.Add(tRun);
 			tRun = new Run();
@@ -91,7 +91,7 @@ namespace Horoscope
 			tRun = new Run();
 			tRun.FontFamily = fontSettings.TextFamily25;
 			tRun.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-			tRun.FontSize = ajde;
+			tRun.FontSize = TextFontSize;
 			tRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			oTextBlock.Inlines.Add(tRun);
 			tRun = new Run();
@@ -124,7 +124,7 @@ namespace Horoscope
 			tRun = new Run();
 			tRun.FontFamily = fontSettings.TextFamily25;
 			tRun.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-			tRun.FontSize = ajde;
+			tRun.FontSize = TextFontSize;
 			tRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			oTextBlock.Inlines.Add(tRun);
 			tRun = new Run();
@@ -142,7 +142,7 @@ namespace Horoscope
 			tRun = new Run();
 			tRun.FontFamily = fontSettings.TextFamily25;
 			tRun.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-			tRun.FontSize = ajde;
+			tRun.FontSize = TextFontSize;
 			tRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 			oTextBlock.Inlines.Add(tRun);
 			tRun = new Run();
@@ -195,11 +195,11 @@ namespace Horoscope
 			// 11, 3 points smaller otherwise.
 			if (SignIndex == 0 || SignIndex == 11)
 			{
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			}
 			else
 			{
-				ajde = (int)(fontSettings.TextSize23 - 3.0);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
 			}
 			str = "";
 			// Every day row writes all five cells even when its data is missing, so columns stay
@@ -218,7 +218,7 @@ namespace Horoscope
 					str = "";
 				}
 				oTextBlock = new TextBlock();
-				oTextBlock.FontSize = ajde;
+				oTextBlock.FontSize = TextFontSize;
 				oTextBlock.FontFamily = fontSettings.TextFamily25;
 				oTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(oTextBlock, i);
@@ -254,7 +254,7 @@ namespace Horoscope
 				ChartGrid.Children.Add(oTextBlock);
 				ExportText.Append(str + "\t");
 				oTextBlock = new TextBlock();
-				oTextBlock.FontSize = ajde;
+				oTextBlock.FontSize = TextFontSize;
 				oTextBlock.FontFamily = fontSettings.TextFamily25;
 				oTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(oTextBlock, i);
@@ -307,7 +307,7 @@ namespace Horoscope
 					str = "---";
 				}
 				oTextBlock = new TextBlock();
-				oTextBlock.FontSize = ajde;
+				oTextBlock.FontSize = TextFontSize;
 				oTextBlock.FontFamily = fontSettings.TextFamily25;
 				oTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(oTextBlock, i);

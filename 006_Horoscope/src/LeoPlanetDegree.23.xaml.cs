@@ -22,14 +22,14 @@ namespace Horoscope
         /// </summary>
         private void AppendDegreeParts(double value, ref System.Windows.Controls.TextBlock textBlock)
         {
-            // ajde is a shared field that sets the size of the digit runs. Signs 0 and 11 use the
+            // TextFontSize is a shared field that sets the size of the digit runs. Signs 0 and 11 use the
             // full TextSize23, and every other sign uses it minus 3. It is reset here because
             // RenderDetails leaves it at a TextSize22-based value.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23; 
+                TextFontSize = (int)fontSettings.TextSize23; 
             }
-            else { ajde = (int)(fontSettings.TextSize23 - 3); }
+            else { TextFontSize = (int)(fontSettings.TextSize23 - 3); }
 
             // D2 pads to at least two digits, so 1 shows as "01". Values of 100 or more show every
             // digit.
@@ -37,7 +37,7 @@ namespace Horoscope
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = string.Format("{0:D2}", part);
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -55,7 +55,7 @@ namespace Horoscope
             run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = string.Format("{0:D2}", part);
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -73,7 +73,7 @@ namespace Horoscope
             run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = string.Format("{0:D2}", part);
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -95,15 +95,15 @@ namespace Horoscope
         {
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
-            else { ajde = (int)(fontSettings.TextSize23 - 3); }
+            else { TextFontSize = (int)(fontSettings.TextSize23 - 3); }
 
             int part = (int)System.Math.Floor(value / 365.25d);
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = string.Format("{0:D2}", part);
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -121,7 +121,7 @@ namespace Horoscope
             run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = string.Format("{0:D2}", part);
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -137,7 +137,7 @@ namespace Horoscope
             run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = string.Format("{0:D2}", part);
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -178,9 +178,9 @@ namespace Horoscope
             // for digits.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             }
-            else { ajde = (int)(fontSettings.TextSize22 - 3); }
+            else { TextFontSize = (int)(fontSettings.TextSize22 - 3); }
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row = row + 1;
@@ -201,7 +201,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " :";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             textBlock.Inlines.Add(run);
 
@@ -209,13 +209,13 @@ namespace Horoscope
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row = row + 1;
-            // ajde is switched to the TextSize23 basis for the quarter number. Later rows depend
+            // TextFontSize is switched to the TextSize23 basis for the quarter number. Later rows depend
             // on it being switched back before they are built.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
-            else { ajde = (int)(fontSettings.TextSize23 - 3); }
+            else { TextFontSize = (int)(fontSettings.TextSize23 - 3); }
 
             textBlock = new TextBlock();
             Grid.SetRow(textBlock, row);
@@ -236,7 +236,7 @@ namespace Horoscope
             // The quarter is shown as "name - n", and n is also used below to pick the effect
             // text.
             run.Text = " - " + Convert.ToString(pada);
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -250,9 +250,9 @@ namespace Horoscope
             // the value set here.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             }
-            else { ajde = (int)(fontSettings.TextSize22 - 3); }
+            else { TextFontSize = (int)(fontSettings.TextSize22 - 3); }
             textBlock = new TextBlock();
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
@@ -270,7 +270,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " :";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             textBlock.Inlines.Add(run);
 
@@ -341,7 +341,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " :";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             textBlock.Inlines.Add(run);
 
@@ -349,9 +349,9 @@ namespace Horoscope
 
             // An empty HeaderLabels[4] still yields one empty string, so at least one follow-up
             // row is always added.
-            ajak = HeaderLabels[4].Split('#');
+            TableLabels = HeaderLabels[4].Split('#');
 
-            for (int i = 0; i < ajak.Length; i++)
+            for (int i = 0; i < TableLabels.Length; i++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 row = row + 1;
@@ -364,7 +364,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                textBlock.Text = ajak[i];
+                textBlock.Text = TableLabels[i];
                 ChartGrid.Children.Add(textBlock);
             }
 

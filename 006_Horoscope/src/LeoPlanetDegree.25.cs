@@ -16,7 +16,7 @@ namespace Horoscope
         /// <summary>
         /// This builds the eight-column strength table: a header row, five labelled score rows
         /// (four source rows and a total), a rating-symbol row and a two-row legend. ajge must hold
-        /// at least five rows of eight entries. ajak needs six entries, because ajak[0] is the
+        /// at least five rows of eight entries. TableLabels needs six entries, because TableLabels[0] is the
         /// corner header. HeaderLabels needs five entries.
         /// </summary>
         void BuildHarshaBalaGrid()
@@ -31,9 +31,9 @@ namespace Horoscope
             {
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             }
-            // ajak supplies the corner header and the five row labels. The column headers come
+            // TableLabels supplies the corner header and the five row labels. The column headers come
             // from aizg[1..7].
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lHarshBala"), 
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lHarshBala"), 
 ref resources); 
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tHarshBala"), 
 ref resources); 
@@ -51,7 +51,7 @@ GlobalState.FontScheme.ThemeColor03);
             tc.VerticalAlignment = VerticalAlignment.Center;
             tc.Margin = new Thickness(marginLeft, 0,
 marginRight, 0);
-            tc.Text = ajak[0];
+            tc.Text = TableLabels[0];
             ChartGrid.Children.Add(tc); colIndex = 1; for (; colIndex <= 7; 
 colIndex++)
             {
@@ -95,18 +95,18 @@ GlobalState.FontScheme.ThemeColor05);
 VerticalAlignment.Center;
                 tc.Margin = new
 Thickness(marginLeft, 0, marginRight, 0);
-                tc.Text = ajak[colIndex + 1];
+                tc.Text = TableLabels[colIndex + 1];
                 ChartGrid.Children.Add(tc);
             }
             // Signs 0 and 11 keep the full numeric font size; every other sign uses it 3 points
             // smaller. The same rule is applied again below for the legend size.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             // rowIndex restarts at 0 so the value rows land on the five label rows created above
             // (rows 1 to 5), not after them.
@@ -127,7 +127,7 @@ Thickness(marginLeft, 0, marginRight, 0);
                 {
                     text = ajge[colIndex][i].ToString();
                     tc = new TextBlock();
-                    tc.FontSize = ajde;
+                    tc.FontSize = TextFontSize;
                     tc.FontFamily = fontSettings.TextFamily25;
                     tc.Foreground = new SolidColorBrush(
 GlobalState.FontScheme.ThemeColor10);
@@ -177,7 +177,7 @@ ajge[colIndex][i];
                     text = cartArray[4];
                 }
                 tc = new TextBlock();
-                tc.FontSize = ajde;
+                tc.FontSize = TextFontSize;
                 tc.FontFamily = fontSettings.TextFamily25;
                 tc.Foreground = new SolidColorBrush(
 GlobalState.FontScheme.ThemeColor10);
@@ -197,11 +197,11 @@ VerticalAlignment.Center;
             colIndex = 0;
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
             }
             // The legend puts the five symbols with their HeaderLabels texts into two rows. Items
             // 0 to 2 start at columns 0, 3 and 6, and items 3 and 4 start at columns 0 and 3 of a
@@ -230,7 +230,7 @@ VerticalAlignment.Center;
 marginRight, 0); run1 = new Run();
                 run1.FontFamily = fontSettings.TextFamily25;
                 run1.Text = text + " ";
-                run1.FontSize = ajde;
+                run1.FontSize = TextFontSize;
                 run1.Foreground = new
 SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 tc.Inlines.Add(run1);
@@ -273,9 +273,9 @@ rowIndex - 3);
             {
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             }
-            // ajak gives the five row labels, and HeaderLabels needs at least five entries: four
+            // TableLabels gives the five row labels, and HeaderLabels needs at least five entries: four
             // column titles plus the footer prefix at index 4.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lVarsheshwar1"), 
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lVarsheshwar1"), 
 ref resources); 
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tVarsheshwar"), 
 ref resources); 
@@ -333,7 +333,7 @@ GlobalState.FontScheme.ThemeColor05);
 VerticalAlignment.Center;
                 tc.Margin = new
 Thickness(marginLeft, 0, marginRight, 0);
-                tc.Text = ajak[colIndex];
+                tc.Text = TableLabels[colIndex];
                 ChartGrid.Children.Add(tc);
             }
             string[] ceArray;
@@ -344,18 +344,18 @@ ref resources);
             rowIndex = 0;
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             } for (colIndex = 0; colIndex <= 4; colIndex++)
             {
                 rowIndex++;
 
                 tc = new TextBlock();
                 // The planet and aspect names keep the unreduced TextSize23. Only the numeric
-                // strength column uses the sign-dependent ajde.
+                // strength column uses the sign-dependent TextFontSize.
                 tc.FontSize = fontSettings.TextSize23;
                 tc.FontFamily = fontSettings.TextFamily23;
                 tc.Foreground = new SolidColorBrush(
@@ -374,7 +374,7 @@ Thickness(marginLeft, 0, marginRight, 0);
                 // exact text follows the current culture's decimal separator).
                 text = string.Format("{0:F2}", Degrees4[PlanetIndices[colIndex]]);
                 tc = new TextBlock();
-                tc.FontSize = ajde;
+                tc.FontSize = TextFontSize;
                 tc.FontFamily = fontSettings.TextFamily25;
                 tc.Foreground = new SolidColorBrush(
 GlobalState.FontScheme.ThemeColor10);
@@ -452,9 +452,9 @@ VerticalAlignment.Center;
             {
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             }
-            // ajak is loaded here but not read in this view. Row labels come from AstroSahamNm
+            // TableLabels is loaded here but not read in this view. Row labels come from AstroSahamNm
             // instead.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lVarsheshwar1"), 
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lVarsheshwar1"), 
 ref resources); 
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tSaham"), 
 ref resources); 
@@ -501,11 +501,11 @@ Thickness(marginLeft, 0, marginRight, 0);
 ref resources);
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             for (colIndex = 0; colIndex < 50; colIndex++)
             {
@@ -546,7 +546,7 @@ Thickness(marginLeft, 0, marginRight, 0);
                 dbl1 = CalculationHelpers.FloorRemainder(PlanetDegrees[colIndex], 30);
                 degreeFormatter.FormatDegreeMinuteSecond(dbl1, out text);
                 tc = new TextBlock();
-                tc.FontSize = ajde;
+                tc.FontSize = TextFontSize;
                 tc.FontFamily = fontSettings.TextFamily25;
                 tc.Foreground = new SolidColorBrush(
 GlobalState.FontScheme.ThemeColor10);
@@ -579,13 +579,13 @@ Thickness(marginLeft, 0, marginRight, 0);
                 tc.Text = planetNames[
 DallaRa.Astronomy.RLord((byte)(PanchangIndices[colIndex] + 1))];
                 ChartGrid.Children.Add(tc);
-                // The date is formed from degrees[colIndex] offset by ajet, then converted to text
+                // The date is formed from degrees[colIndex] offset by AyanamsaDegree, then converted to text
                 // through DtType.
                 rt1.NumToDateType(degrees[colIndex] +
-ajet);
+AyanamsaDegree);
                 text = rt1.DateToStr();
                 tc = new TextBlock();
-                tc.FontSize = ajde;
+                tc.FontSize = TextFontSize;
                 tc.FontFamily = fontSettings.TextFamily25;
                 tc.Foreground = new SolidColorBrush(
 GlobalState.FontScheme.ThemeColor10);

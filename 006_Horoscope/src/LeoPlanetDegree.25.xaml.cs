@@ -26,14 +26,14 @@ namespace Horoscope {
             // in row 0, the seven data rows in rows 1 to 7 and the closing row in row 8. On exit
             // t3 is 8, the last row index, which the separator call below receives.
             int t3 = -1;
-            // ajaj is re-read on every call. It needs at least seven entries because the header
+            // LongevityLabels is re-read on every call. It needs at least seven entries because the header
             // reads index 6.
-            ajaj = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
+            LongevityLabels = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
             // For example, with a TextSize22 of 16, an SignIndex of 0 or 11 gives 16 and any other SignIndex
             // gives 13. If the size is fractional, the int cast drops the fraction, so 15.5 gives
             // 15 or 12.
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
-            else ajde = (int)(fontSettings.TextSize22 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize22;
+            else TextFontSize = (int)(fontSettings.TextSize22 - 3);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
             nameTb = new TextBlock();
@@ -45,7 +45,7 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[0];
+            nameTb.Text = LongevityLabels[0];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -56,7 +56,7 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[1];
+            nameTb.Text = LongevityLabels[1];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -67,9 +67,9 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            // The header columns are not in caption order: the third column shows ajaj[6] and the
-            // fourth shows ajaj[5]. The same ajaj[5] caption also labels the closing row.
-            nameTb.Text = ajaj[6];
+            // The header columns are not in caption order: the third column shows LongevityLabels[6] and the
+            // fourth shows LongevityLabels[5]. The same LongevityLabels[5] caption also labels the closing row.
+            nameTb.Text = LongevityLabels[6];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -80,12 +80,12 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[5];
+            nameTb.Text = LongevityLabels[5];
             ChartGrid.Children.Add(nameTb);
-            // ajde is recomputed from TextSize23 here and from TextSize22 again before the closing
+            // TextFontSize is recomputed from TextSize23 here and from TextSize22 again before the closing
             // row, so after the method it holds the TextSize22-based value.
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             // The row count is fixed at seven. aizf needs at least eight entries because index 0
             // is skipped through mi + 1, and yrs, ColumnTwoValues and ColumnThreeValues each need at least seven.
             for (int mi = 0; mi < 7; mi++) {
@@ -140,8 +140,8 @@ namespace Horoscope {
             }
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
-            else ajde = (int)(fontSettings.TextSize22 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize22;
+            else TextFontSize = (int)(fontSettings.TextSize22 - 3);
             // The closing row's first cell uses the data-row label styling (TextSize21,
             // ThemeColor05), not the header styling. Its three value cells match the data rows.
             nameTb = new TextBlock();
@@ -153,7 +153,7 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[5];
+            nameTb.Text = LongevityLabels[5];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
@@ -217,10 +217,10 @@ namespace Horoscope {
             // As in the parts table, the rows come out as header 0, data 1 to 7 and closing 8, and
             // t3 ends at 8.
             int t3 = -1;
-            // ajaj needs at least seven entries, since the header reads index 6.
-            ajaj = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
-            else ajde = (int)(fontSettings.TextSize22 - 3);
+            // LongevityLabels needs at least seven entries, since the header reads index 6.
+            LongevityLabels = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize22;
+            else TextFontSize = (int)(fontSettings.TextSize22 - 3);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
             nameTb = new TextBlock();
@@ -232,7 +232,7 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[0];
+            nameTb.Text = LongevityLabels[0];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -243,7 +243,7 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[1];
+            nameTb.Text = LongevityLabels[1];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -254,7 +254,7 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[6];
+            nameTb.Text = LongevityLabels[6];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -265,10 +265,10 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            nameTb.Text = ajaj[5];
+            nameTb.Text = LongevityLabels[5];
             ChartGrid.Children.Add(nameTb);
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             // aizf needs at least eight entries because of the mi + 1 offset, and yrs, ColumnTwoValues and
             // ColumnThreeValues each need at least seven.
             for (int mi = 0; mi < 7; mi++) {
@@ -323,8 +323,8 @@ namespace Horoscope {
             }
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             t3++;
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize22;
-            else ajde = (int)(fontSettings.TextSize22 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize22;
+            else TextFontSize = (int)(fontSettings.TextSize22 - 3);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             nameTb.FontSize = fontSettings.TextSize21;
@@ -334,8 +334,8 @@ namespace Horoscope {
             nameTb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             nameTb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             nameTb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            // This is the same ajaj[5] caption that heads the fourth column.
-            nameTb.Text = ajaj[5];
+            // This is the same LongevityLabels[5] caption that heads the fourth column.
+            nameTb.Text = LongevityLabels[5];
             ChartGrid.Children.Add(nameTb);
             nameTb = new TextBlock();
             nameTb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);

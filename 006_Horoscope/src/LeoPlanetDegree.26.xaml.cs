@@ -45,16 +45,16 @@ namespace Horoscope
             // read below.
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("LongevityStrNm"), ref resources);
 
-            // ajde is the font size used for the ashtakoota score cells. For SignIndex 0 or 11 it
+            // TextFontSize is the font size used for the ashtakoota score cells. For SignIndex 0 or 11 it
             // takes the full size, otherwise 3 points less. The int cast truncates, so a
             // TextSize22 of 16.5 gives 16 or 13.
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize22 - 3);
+                TextFontSize = (int)(fontSettings.TextSize22 - 3);
             }
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             i += 1;
@@ -126,11 +126,11 @@ namespace Horoscope
 
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             //Positions
@@ -213,11 +213,11 @@ namespace Horoscope
             i += 1;
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize22 - 3);
+                TextFontSize = (int)(fontSettings.TextSize22 - 3);
             }
             textblock = new TextBlock();
             textblock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
@@ -324,11 +324,11 @@ namespace Horoscope
 
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize22 - 3);
+                TextFontSize = (int)(fontSettings.TextSize22 - 3);
             }
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             i += 1;
@@ -358,11 +358,11 @@ namespace Horoscope
 
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             //Positions
@@ -401,11 +401,11 @@ namespace Horoscope
             i += 1;
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize22;
+                TextFontSize = (int)fontSettings.TextSize22;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize22 - 3);
+                TextFontSize = (int)(fontSettings.TextSize22 - 3);
             }
 
             textblock = new TextBlock();
@@ -470,9 +470,9 @@ namespace Horoscope
             int i = -1;
 
             // HeaderLabels needs at least six entries here: indices 0 to 4 for the header row and
-            // 5 for the totals caption. ajak needs at least eight, one per factor row.
+            // 5 for the totals caption. TableLabels needs at least eight, one per factor row.
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tMatching"), ref resources);
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lAshtakootMatching"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lAshtakootMatching"), ref resources);
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             i += 1;
@@ -508,19 +508,19 @@ namespace Horoscope
                 textblock.HorizontalAlignment = HorizontalAlignment.Left;
                 textblock.VerticalAlignment = VerticalAlignment.Center;
                 textblock.Margin = new Thickness((double)marginLeft, 0, (double)marginRight, 0);
-                textblock.Text = ajak[_sloop];
+                textblock.Text = TableLabels[_sloop];
                 ChartGrid.Children.Add(textblock);
             }
 
-            // ajde is set here only once, before the value loop, and it sets the font of the score
+            // TextFontSize is set here only once, before the value loop, and it sets the font of the score
             // cells in columns 3 and 4 and on the totals row.
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             // i goes back to 0 so that the increment at the top of the next loop puts factor 0 in
@@ -599,7 +599,7 @@ namespace Horoscope
 
                 textblock = new TextBlock();
                 textblock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textblock.FontSize = ajde;
+                textblock.FontSize = TextFontSize;
                 textblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(textblock, i);
                 Grid.SetColumn(textblock, (int)3);
@@ -613,7 +613,7 @@ namespace Horoscope
 
                 textblock = new TextBlock();
                 textblock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textblock.FontSize = ajde;
+                textblock.FontSize = TextFontSize;
                 textblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(textblock, i);
                 Grid.SetColumn(textblock, (int)4);
@@ -643,7 +643,7 @@ namespace Horoscope
 
             textblock = new TextBlock();
             textblock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            textblock.FontSize = ajde;
+            textblock.FontSize = TextFontSize;
             textblock.FontFamily = fontSettings.TextFamily25;
             Grid.SetRow(textblock, i);
             Grid.SetColumn(textblock, (int)3);
@@ -657,7 +657,7 @@ namespace Horoscope
 
             textblock = new TextBlock();
             textblock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-            textblock.FontSize = ajde;
+            textblock.FontSize = TextFontSize;
             textblock.FontFamily = fontSettings.TextFamily25;
             Grid.SetRow(textblock, i);
             Grid.SetColumn(textblock, (int)4);

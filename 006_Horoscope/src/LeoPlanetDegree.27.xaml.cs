@@ -9,7 +9,7 @@ namespace Horoscope
     public sealed partial class LeoPlanetDegree : UserControl
     {
         /// <summary>
-        /// Shows the compatibility bar graph in ChartGrid. Only an aizc value of 0 is handled, so
+        /// Shows the compatibility bar graph in ChartGrid. Only an FirstTabNo value of 0 is handled, so
         /// any other value leaves the grid as it was.
         /// </summary>
         void BuildBarGraph()
@@ -19,7 +19,7 @@ namespace Horoscope
             {
                 Calculator = new Matrimony();
             }
-            switch (aizc)
+            switch (FirstTabNo)
             {
                 case 0:
                     // The scores are recalculated only when languageChange and DisplayMode are
@@ -141,8 +141,8 @@ namespace Horoscope
             ChartGrid.Children.Add(mydgtxt);
             // The degree column uses TextSize23 at full size only when SignIndex is 0 or 11. For
             // any other value it is 3 points smaller, truncated to int.
-            if ((SignIndex == 0) || (SignIndex == 11)) { ajde = (int)fontSettings.TextSize23; }
-            else { ajde = (int)(fontSettings.TextSize23-3); }
+            if ((SignIndex == 0) || (SignIndex == 11)) { TextFontSize = (int)fontSettings.TextSize23; }
+            else { TextFontSize = (int)(fontSettings.TextSize23-3); }
             // Inclusive bound, so ten rows are added and the arrays read below need at least ten
             // entries.
             for (int i = 0; i <= 9; i++)
@@ -185,9 +185,9 @@ namespace Horoscope
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
                 mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // ajem holds 1-based values. A 0 would index -1 and throw
+                // RasiIndexes holds 1-based values. A 0 would index -1 and throw
                 // IndexOutOfRangeException.
-                mydgtxt.Text = aizh[ajem[i] - 1];
+                mydgtxt.Text = aizh[RasiIndexes[i] - 1];
                 ChartGrid.Children.Add(mydgtxt);
 
                 // Reduces the longitude to its place within a 30-degree sign. For example, 45.5
@@ -200,7 +200,7 @@ namespace Horoscope
                 mydgtxt = new TextBlock();
                 // Uses the size chosen by the SignIndex check above, not TextSize23, so that only
                 // this column shrinks.
-                mydgtxt.FontSize = ajde;
+                mydgtxt.FontSize = TextFontSize;
                 mydgtxt.FontFamily = fontSettings.TextFamily25;
                 mydgtxt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(mydgtxt, rowindex);
@@ -220,7 +220,7 @@ namespace Horoscope
                 mydgtxt.HorizontalAlignment = HorizontalAlignment.Left;
                 mydgtxt.VerticalAlignment = VerticalAlignment.Center;
                 mydgtxt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // ajel[i] is used as a 0-based index, unlike ajem above.
+                // ajel[i] is used as a 0-based index, unlike RasiIndexes above.
                 mydgtxt.Text = NakshatraNames[ajel[i]];
                 ChartGrid.Children.Add(mydgtxt);
 

@@ -183,11 +183,11 @@ namespace Horoscope
 			// becomes 14 here and 11 in the other branch.
 			if ((this.SignIndex == 0 || this.SignIndex == 11) ? true : false)
 			{
-				this.ajde = (int)this.fontSettings.TextSize23;
+				this.TextFontSize = (int)this.fontSettings.TextSize23;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 			}
 			// Two header rows come first, so house i lands on grid row i + 2, and num ends at 13
 			// after the loop.
@@ -196,7 +196,7 @@ namespace Horoscope
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
 				textBlock = new TextBlock();
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(textBlock, num);
@@ -363,11 +363,11 @@ namespace Horoscope
 			this.ChartGrid.Children.Add(textBlock);
 			if ((this.SignIndex == 0 || this.SignIndex == 11) ? true : false)
 			{
-				this.ajde = (int)this.fontSettings.TextSize23;
+				this.TextFontSize = (int)this.fontSettings.TextSize23;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 			}
 			// Flags must have an element at index 12, because it is read with i from 1 to 12.
 			// House i sits on grid row i, so num ends at 12 and the grid has 13 rows.
@@ -376,7 +376,7 @@ namespace Horoscope
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
 				textBlock = new TextBlock();
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(textBlock, num);
@@ -527,11 +527,11 @@ namespace Horoscope
 			}
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize23;
+				this.TextFontSize = (int)this.fontSettings.TextSize23;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 			}
 			// Matrix row num3 and column num4 land on grid row num3 + 1 and grid column num4 + 1,
 			// because row 0 and column 0 hold the labels.
@@ -555,7 +555,7 @@ namespace Horoscope
 					// AspectMatrix must provide at least 9 rows of 9 entries.
 					text = array[(int)this.AspectMatrix[num3][num4]];
 					textBlock = new TextBlock();
-					textBlock.FontSize = (double)this.ajde;
+					textBlock.FontSize = (double)this.TextFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					Grid.SetRow(textBlock, num);
@@ -586,7 +586,7 @@ namespace Horoscope
 				// The legend skips the blank symbol and pairs symbols 1..3 with HeaderLabels 0..2
 				// in that order.
 				run.Text = array[num5 + 1] + "   ";
-				run.FontSize = (double)this.ajde;
+				run.FontSize = (double)this.TextFontSize;
 				run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				textBlock.Inlines.Add(run);
 				run = new Run();

@@ -11,7 +11,7 @@ namespace Horoscope
 	{
 		/// <summary>
 		/// Fills ChartGrid with three columns (planet, sign, reading) and ten rows: one header row
-		/// plus one row for each of planets 1 to 9. planetNames, SecondaryPlanets and ajem must
+		/// plus one row for each of planets 1 to 9. planetNames, SecondaryPlanets and RasiIndexes must
 		/// each hold at least ten entries, because index 0 is never read here.
 		/// </summary>
 		private void BuildGrahaRashiTable()
@@ -42,10 +42,10 @@ namespace Horoscope
 				// so it has to fall inside that resource list.
 				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.grahaRashiNames[(int)this.SecondaryPlanets[b3]], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 				// The reading list is laid out as nine blocks of twelve, one block per planet,
-				// with one entry per sign numbered 1 to 12. For example, planet 3 with ajem value
-				// 5 gives (3-1)*12+5-1 = 28. A value of 0 or above 12 in ajem would pick an entry
+				// with one entry per sign numbered 1 to 12. For example, planet 3 with RasiIndexes value
+				// 5 gives (3-1)*12+5-1 = 28. A value of 0 or above 12 in RasiIndexes would pick an entry
 				// from another planet's block, or run past the end of the 108 entries.
-				int b2 = (b3 - 1) * 12 + (int)this.ajem[b3] - 1;
+				int b2 = (b3 - 1) * 12 + (int)this.RasiIndexes[b3] - 1;
 				string b = array[b2];
 				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, b, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 2, num);
 			}
@@ -96,9 +96,9 @@ namespace Horoscope
 		}
 
 		/// <summary>
-		/// One header row plus twelve house rows. A house shows ajch[0] only when its ajem value is
-		/// exactly 1, and "--" otherwise. This reads ajem[1..12], while the planet-sign table reads
-		/// ajem[1..9], so the array must hold at least thirteen entries.
+		/// One header row plus twelve house rows. A house shows ajch[0] only when its RasiIndexes value is
+		/// exactly 1, and "--" otherwise. This reads RasiIndexes[1..12], while the planet-sign table reads
+		/// RasiIndexes[1..9], so the array must hold at least thirteen entries.
 		/// </summary>
 		private void BuildVarshHouseTable()
 		{
@@ -120,18 +120,18 @@ namespace Horoscope
 			// kept in step.
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize23;
+				this.TextFontSize = (int)this.fontSettings.TextSize23;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 			}
 			for (byte b = 1; b <= 12; b += 1)
 			{
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, b.ToString(), (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
-				if (this.ajem[(int)b] == 1)
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, b.ToString(), (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
+				if (this.RasiIndexes[(int)b] == 1)
 				{
 					text = this.ajch[0];
 				}
@@ -159,7 +159,7 @@ namespace Horoscope
 		{
 			// Two entries per radical number from 1 to 9, read at offset (PlanetNumber-1)*2.
 			// PlanetNumber therefore has to lie between 1 and 9. The same range is needed for
-			// ajck[PlanetNumber-1].
+			// NumberPlanetNames[PlanetNumber-1].
 			short[] array = new short[]
 			{
 				4,
@@ -250,47 +250,47 @@ namespace Horoscope
 			this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			int num = -1;
-			this.ajak = GlobalState.ExpandTemplateSegments(this.resources.GetString("lNumerologyRadicalNo"), ref this.resources);
-			this.ajck = GlobalState.ExpandTemplateSegments(this.resources.GetString("AstroNumPlanetNm"), ref this.resources);
+			this.TableLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("lNumerologyRadicalNo"), ref this.resources);
+			this.NumberPlanetNames = GlobalState.ExpandTemplateSegments(this.resources.GetString("AstroNumPlanetNm"), ref this.resources);
 			for (byte b = 0; b < 11; b += 1)
 			{
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				num++;
-				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.ajak[(int)b], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
+				Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, this.TableLabels[(int)b], this.fontSettings.TextSize21, this.fontSettings.TextFamily21, new SolidColorBrush(GlobalState.FontScheme.ThemeColor05), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 0, num);
 			}
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize23;
+				this.TextFontSize = (int)this.fontSettings.TextSize23;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 			}
 			num = 0;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, DallaRa.GlobalFunction.ActiveSet.Name, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, DallaRa.GlobalFunction.ActiveSet.Name, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			string text2 = DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.PlanetNumber.ToString();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.birthNumberTwo.ToString();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = this.SecondaryDegree.ToString();
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
-			text2 = this.ajck[this.PlanetNumber - 1];
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			text2 = this.NumberPlanetNames[this.PlanetNumber - 1];
 			num++;
 			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
-			text2 = this.ajck[this.birthNumberTwo - 1];
+			text2 = this.NumberPlanetNames[this.birthNumberTwo - 1];
 			num++;
 			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, this.fontSettings.TextSize23, this.fontSettings.TextFamily23, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
-			// SecondaryDegree can be 0, which shows an empty cell instead of reading ajck[-1].
+			// SecondaryDegree can be 0, which shows an empty cell instead of reading NumberPlanetNames[-1].
 			// PlanetNumber and birthNumberTwo have no such guard, so both must be at least 1.
 			if (this.SecondaryDegree > 0)
 			{
-				text2 = this.ajck[this.SecondaryDegree - 1];
+				text2 = this.NumberPlanetNames[this.SecondaryDegree - 1];
 			}
 			else
 			{
@@ -321,7 +321,7 @@ namespace Horoscope
 				text2 += this.birthNumberTwo.ToString();
 			}
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = string.Empty;
 			// Entries equal to birthNumberTwo are left out. The separator is added only after
 			// index 0, so if the first entry is kept and the second is dropped, the text ends in
@@ -338,7 +338,7 @@ namespace Horoscope
 				}
 			}
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			text2 = string.Empty;
 			// This is the same filter over four entries, with a separator added after each kept
 			// entry at index 0 to 2. If the last entry is dropped, the text can end with a
@@ -355,7 +355,7 @@ namespace Horoscope
 				}
 			}
 			num++;
-			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.ajde, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
+			Horoscope.LeoPlanetDegree.utilTextBlock2(ref this.ChartGrid, text2, (double)this.TextFontSize, this.fontSettings.TextFamily25, new SolidColorBrush(GlobalState.FontScheme.ThemeColor10), System.Windows.HorizontalAlignment.Left, System.Windows.VerticalAlignment.Center, this.marginLeft, this.marginRight, 1, num);
 			// Only vertical lines and horizontal lines from row 0 are drawn here. Unlike the other
 			// tables, this one has no header row that needs a separate line.
 			byte row = 1;

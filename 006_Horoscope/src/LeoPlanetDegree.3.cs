@@ -18,7 +18,7 @@ namespace Horoscope {
         #region 画面データ展開
         /// <summary>
         /// Rebuilds the whole table from scratch on each call, so the previous rows, columns and
-        /// children are dropped first. Every value is looked up by an index held in ajem, so ajem
+        /// children are dropped first. Every value is looked up by an index held in RasiIndexes, so RasiIndexes
         /// needs at least 21 entries and each index must lie inside its table; an out-of-range
         /// index throws and lands in the catch below.
         /// </summary>
@@ -53,7 +53,7 @@ namespace Horoscope {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());//13
                 // The label list must hold at least twelve entries, one per value row, or the loop
                 // below throws.
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lAvakhada"), ref resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lAvakhada"), ref resources);
 
                 for (int i = 0; i < 12; i++) {
                     TextBlock tk = new TextBlock();
@@ -65,14 +65,14 @@ namespace Horoscope {
                     tk.HorizontalAlignment = HorizontalAlignment.Left;
                     tk.VerticalAlignment = VerticalAlignment.Center;
                     tk.Margin=new Thickness(marginLeft, 0, marginRight, 0);
-                    tk.Text = ajak[i];
+                    tk.Text = TableLabels[i];
                     ChartGrid.Children.Add(tk);
                 }
                 // The smaller size applies only to the suffix run of the third value row, not to
                 // the other rows. SignIndex 0 and 11 keep the full TextSize23, and every other
                 // sign gets 3 less. The cast truncates, so with a TextSize23 of 20.5 the result is
                 // 20, or 17.
-                if (SignIndex == 0 || SignIndex == 11) { this.ajde = (int)fontSettings.TextSize23; } else { this.ajde = (int)(fontSettings.TextSize23 - 3); }
+                if (SignIndex == 0 || SignIndex == 11) { this.TextFontSize = (int)fontSettings.TextSize23; } else { this.TextFontSize = (int)(fontSettings.TextSize23 - 3); }
                 intcount++;
                 TextBlock tText = new TextBlock();
                 tText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
@@ -83,7 +83,7 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = aizh[ajem[0]] + " " + LabelSeparator + " " + aize[ajem[1]];
+                tText.Text = aizh[RasiIndexes[0]] + " " + LabelSeparator + " " + aize[RasiIndexes[1]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
                 tText = new TextBlock();
@@ -95,12 +95,12 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = aizh[ajem[2]] + " " + LabelSeparator + " " + aize[ajem[3]];
+                tText.Text = aizh[RasiIndexes[2]] + " " + LabelSeparator + " " + aize[RasiIndexes[3]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
 
                 // This row is built from two runs so the number after the dash can use its own
-                // font family and size (ajde) while the name keeps the standard style. For that
+                // font family and size (TextFontSize) while the name keeps the standard style. For that
                 // reason the colour and font are set on each run instead of on the TextBlock.
                 tText = new TextBlock();
                 Grid.SetRow(tText, intcount);
@@ -110,16 +110,16 @@ namespace Horoscope {
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 Run inline = new Run();
                 inline.FontFamily = fontSettings.TextFamily23;
-                inline.Text = NakshatraNames3[ajem[4]];
+                inline.Text = NakshatraNames3[RasiIndexes[4]];
                 inline.FontSize = fontSettings.TextSize23;
                 inline.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tText.Inlines.Add(inline);
                 inline = new Run();
                 inline.FontFamily = fontSettings.TextFamily25;
-                // The raw number in ajem[5] is shown after the name as it is, without a table
+                // The raw number in RasiIndexes[5] is shown after the name as it is, without a table
                 // lookup.
-                inline.Text = " - " + ajem[5];
-                inline.FontSize = this.ajde;
+                inline.Text = " - " + RasiIndexes[5];
+                inline.FontSize = this.TextFontSize;
                 inline.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tText.Inlines.Add(inline);
                 ChartGrid.Children.Add(tText);
@@ -133,7 +133,7 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = aize[ajem[6]];
+                tText.Text = aize[RasiIndexes[6]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
                 tText = new TextBlock();
@@ -145,7 +145,7 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = YogaNames[ajem[7]] + " " + LabelSeparator + " " + aizx[ajem[8]];
+                tText.Text = YogaNames[RasiIndexes[7]] + " " + LabelSeparator + " " + aizx[RasiIndexes[8]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
                 tText = new TextBlock();
@@ -157,7 +157,7 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = ajab[ajem[9]] + " " + LabelSeparator + " " + ajal[ajem[10]];
+                tText.Text = ajab[RasiIndexes[9]] + " " + LabelSeparator + " " + ajal[RasiIndexes[10]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
                 tText = new TextBlock();
@@ -169,7 +169,7 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = ajac[ajem[11]] + " " + LabelSeparator + " " + ajad[ajem[12]];
+                tText.Text = ajac[RasiIndexes[11]] + " " + LabelSeparator + " " + ajad[RasiIndexes[12]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
                 tText = new TextBlock();
@@ -181,7 +181,7 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = YogaLordNames[ajem[13]] + " " + LabelSeparator + " " + StarNames[ajem[14]];
+                tText.Text = YogaLordNames[RasiIndexes[13]] + " " + LabelSeparator + " " + StarNames[RasiIndexes[14]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
                 tText = new TextBlock();
@@ -193,20 +193,20 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = ajap[ajem[15]] + " " + LabelSeparator + " " + MonthNames[ajem[16]];
+                tText.Text = ajap[RasiIndexes[15]] + " " + LabelSeparator + " " + MonthNames[RasiIndexes[16]];
                 ChartGrid.Children.Add(tText);
 
                 // The wording is chosen before intcount moves, so the increment just below still
                 // places this text in the row after the previous value.
                 string tst = "";
                 // Sex 0 takes the wording from ajan, and any other value takes it from
-                // femaleSuffixes. Both tables are read with the same index ajem[17], so they must
+                // femaleSuffixes. Both tables are read with the same index RasiIndexes[17], so they must
                 // be the same length and in the same order as ajam. Unlike the other paired rows,
                 // this one has no spaces around LabelSeparator.
                 if (GlobalFunction.ActiveSet.Sex == 0) {
-                    tst = ajam[ajem[17]] + LabelSeparator + ajan[ajem[17]];
+                    tst = ajam[RasiIndexes[17]] + LabelSeparator + ajan[RasiIndexes[17]];
                 } else {
-                    tst = ajam[ajem[17]] + LabelSeparator + femaleSuffixes[ajem[17]];
+                    tst = ajam[RasiIndexes[17]] + LabelSeparator + femaleSuffixes[RasiIndexes[17]];
                 }
                 intcount++;
                 tText = new TextBlock();
@@ -232,7 +232,7 @@ namespace Horoscope {
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Both halves of this row come from the same table, ajar, read with two different
                 // indexes.
-                tText.Text = ajar[ajem[18]]+" "+LabelSeparator+" "+ajar[ajem[19]];
+                tText.Text = ajar[RasiIndexes[18]]+" "+LabelSeparator+" "+ajar[RasiIndexes[19]];
                 ChartGrid.Children.Add(tText);
                 intcount++;
                 tText = new TextBlock();
@@ -244,7 +244,7 @@ namespace Horoscope {
                 tText.HorizontalAlignment = HorizontalAlignment.Left;
                 tText.VerticalAlignment = VerticalAlignment.Center;
                 tText.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tText.Text = RasiNames[ajem[20]];
+                tText.Text = RasiNames[RasiIndexes[20]];
                 ChartGrid.Children.Add(tText);
                 int intsttt = 1;
                 // The vertical separator spans rows 0 to intcount + 1, which covers every filled

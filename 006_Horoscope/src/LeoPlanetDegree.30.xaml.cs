@@ -41,14 +41,14 @@ namespace Horoscope
 
             System.Windows.Controls.TextBlock headerText;
             int rowcount = -1;
-            // ajak[0] is the title text that follows the number in the header.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lNumerologyYantra"), ref resources);
+            // TableLabels[0] is the title text that follows the number in the header.
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lNumerologyYantra"), ref resources);
 
             #region Print Details in Left Side
             byte telCode = 0;
-            // Example: with PlanetNumber 3, this reads aize[3] followed by the first ajak entry.
+            // Example: with PlanetNumber 3, this reads aize[3] followed by the first TableLabels entry.
             // aize is indexed by the number itself, not by number - 1.
-            lineOneRight = aize[(int)(this.PlanetNumber)] + " " + ajak[(int)telCode];
+            lineOneRight = aize[(int)(this.PlanetNumber)] + " " + TableLabels[(int)telCode];
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             rowcount++;
             headerText = new System.Windows.Controls.TextBlock();
@@ -71,11 +71,11 @@ namespace Horoscope
             #endregion
 
             // Sign indices 0 and 11 get the full TextSize23. Every other sign gets the same size
-            // minus 3. The result is stored in ajde for the cell text.
+            // minus 3. The result is stored in TextFontSize for the cell text.
             if (this.SignIndex == 0 || this.SignIndex == 11)
-                this.ajde = (int)fontSettings.TextSize23;
+                this.TextFontSize = (int)fontSettings.TextSize23;
             else
-                this.ajde = (int)(fontSettings.TextSize23 - 3);
+                this.TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             #region Printing Yantra - Row 1 to 3
             // Every cell draws only its left and top edges, so neighbouring cells never double a
@@ -120,7 +120,7 @@ namespace Horoscope
                 // entries.
                 lineOneRight = numerologyYantra2[(((this.PlanetNumber - 1) * 9) + telCode)].ToString();
                 headerText = new System.Windows.Controls.TextBlock();
-                headerText.FontSize = (double)ajde;
+                headerText.FontSize = (double)TextFontSize;
                 headerText.FontFamily = fontSettings.TextFamily25;
                 headerText.Foreground = ((Brush)(new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)));
                 // telCode % 3 gives the column. telCode / 3 is already integer division, so Floor
@@ -155,8 +155,8 @@ namespace Horoscope
             // Three month indices per number. This table has no 9 entries, so every number lists
             // three months.
             short[] DescYPos = new short[] { 0, 3, 7, 1, 6, 8, 2, 0, 8, 0, 3, 7, 2, 4, 8, 2, 0, 8, 1, 5, 6, 0, 3, 7, 2, 5, 8 };
-            // Three indices into ajco per number, with 99 marking an empty slot. The highest index
-            // used is 14, so ajco needs at least 15 entries.
+            // Three indices into OtherFavStoneNames per number, with 99 marking an empty slot. The highest index
+            // used is 14, so OtherFavStoneNames needs at least 15 entries.
             short[] SubDescXPos = new short[] { 0, 1, 99, 2, 99, 99, 3, 4, 99, 5, 99, 99, 6, 7, 8, 9, 10, 99, 11, 99, 99, 12, 13, 99, 14, 99, 99 };
             // Day-of-month dates whose digits reduce to each number. For example, 28 gives 2+8 =
             // 10, and 10 gives 1+0 = 1. The lists stop at 31, so numbers 5 to 9 have only three
@@ -176,18 +176,18 @@ namespace Horoscope
             FavoriteColorNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumFavColorNm"), ref resources);
             FavoriteMetalNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumFavMetalNm"), ref resources);
             FavoriteStoneNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumFavStoneNm"), ref resources);
-            ajco = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumOtherFavStoneNm"), ref resources);
+            OtherFavStoneNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumOtherFavStoneNm"), ref resources);
             GodNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroNumGodNm"), ref resources);
 
             System.Windows.Controls.TextBlock headerText;
             int rowIndex = -1;
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lNumerologyFavorites"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lNumerologyFavorites"), ref resources);
             byte cnt = 0;
 
             #region Print Details in Left Side
-            // ajak[0] labels row 0. The loop below fills ajak[1] to ajak[10] into rows 1 to 10, so
+            // TableLabels[0] labels row 0. The loop below fills TableLabels[1] to TableLabels[10] into rows 1 to 10, so
             // the resource must supply at least 11 segments.
-            lineOneRight = ajak[(int)(cnt)];
+            lineOneRight = TableLabels[(int)(cnt)];
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             rowIndex++;
             headerText = new System.Windows.Controls.TextBlock();
@@ -215,14 +215,14 @@ namespace Horoscope
                 headerText.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 headerText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 headerText.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                headerText.Text = ajak[(int)cnt];
+                headerText.Text = TableLabels[(int)cnt];
                 ChartGrid.Children.Add(headerText);
             }
 
             if (this.SignIndex == 0 || this.SignIndex == 11)
-                this.ajde = (int)fontSettings.TextSize23;
+                this.TextFontSize = (int)fontSettings.TextSize23;
             else
-                this.ajde = (int)(fontSettings.TextSize23 - 3);
+                this.TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             lineOneRight = "";
             // Joins the first eight AbsoluteValues as magnitudes, with ", " between them and none
@@ -237,7 +237,7 @@ namespace Horoscope
             // placed in the same row above.
             rowIndex = 0;
             headerText = new System.Windows.Controls.TextBlock();
-            headerText.FontSize = (double)(this.ajde);
+            headerText.FontSize = (double)(this.TextFontSize);
             headerText.FontFamily = fontSettings.TextFamily25;
             headerText.Foreground = ((Brush)(new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)));
             System.Windows.Controls.Grid.SetRow(headerText, rowIndex);
@@ -259,7 +259,7 @@ namespace Horoscope
             }
             rowIndex += 1;
             headerText = new System.Windows.Controls.TextBlock();
-            headerText.FontSize = (double)this.ajde;
+            headerText.FontSize = (double)this.TextFontSize;
             headerText.FontFamily = fontSettings.TextFamily25;
             headerText.Foreground = ((Brush)(new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)));
             System.Windows.Controls.Grid.SetRow(headerText, rowIndex);
@@ -302,7 +302,7 @@ namespace Horoscope
                 if (DescYPos[(this.PlanetNumber - 1) * 3 + cnt] != 9)
                     lineOneRight += MonthNames2[(int)DescYPos[(this.PlanetNumber - 1) * 3 + cnt]];
 
-                // This separator uses two spaces, as above. The ajco list further down uses one.
+                // This separator uses two spaces, as above. The OtherFavStoneNames list further down uses one.
                 if (cnt < 2 && DescYPos[(this.PlanetNumber - 1) * 3 + cnt + 1] != 9)
                     lineOneRight += DateSeparator + "  ";
             }
@@ -324,7 +324,7 @@ namespace Horoscope
             lineOneRight = NumbersToReplace[this.PlanetNumber - 1];
             rowIndex += 1;
             headerText = new System.Windows.Controls.TextBlock();
-            headerText.FontSize = (double)this.ajde;
+            headerText.FontSize = (double)this.TextFontSize;
             headerText.FontFamily = fontSettings.TextFamily25;
             headerText.Foreground = ((Brush)(new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)));
             System.Windows.Controls.Grid.SetRow(headerText, rowIndex);
@@ -352,10 +352,10 @@ namespace Horoscope
             lineOneRight = string.Empty;
             for (cnt = 0; cnt < 3; cnt++)
             {
-                // 99 is the empty marker here, because 9 is a valid ajco index.
+                // 99 is the empty marker here, because 9 is a valid OtherFavStoneNames index.
                 if (SubDescXPos[(this.PlanetNumber - 1) * 3 + cnt] != 99)
-                    lineOneRight += ajco[(int)SubDescXPos[(this.PlanetNumber - 1) * 3 + cnt]];
-                // Example: for PlanetNumber 5 the entries are 6, 7, 8, which gives all three ajco
+                    lineOneRight += OtherFavStoneNames[(int)SubDescXPos[(this.PlanetNumber - 1) * 3 + cnt]];
+                // Example: for PlanetNumber 5 the entries are 6, 7, 8, which gives all three OtherFavStoneNames
                 // names joined by two separators.
                 if (cnt < 2 && SubDescXPos[(this.PlanetNumber - 1) * 3 + cnt + 1] != 99)
                     lineOneRight += DateSeparator + " ";
@@ -415,7 +415,7 @@ namespace Horoscope
             headerText.Text = lineOneRight;
             ChartGrid.Children.Add(headerText);
 
-            // This is row 10, the last row. It pairs with label ajak[10].
+            // This is row 10, the last row. It pairs with label TableLabels[10].
             lineOneRight = ExtraLabels[this.PlanetNumber - 1];
             rowIndex += 1;
             headerText = new System.Windows.Controls.TextBlock();

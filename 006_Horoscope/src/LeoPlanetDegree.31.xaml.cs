@@ -30,14 +30,14 @@ namespace Horoscope
             int rowCountCounter = -1;
             // The caption segments are read at indices 0..5, one for each entry of values below.
             // The resource must expand to at least six segments.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lNumerologyNamank"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lNumerologyNamank"), ref resources);
             char[] nameChars = DallaRa.GlobalFunction.ActiveSet.Name.ToCharArray();
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             rowCountCounter++;
             // The value font is full size when SignIndex is 0 or 11 and three points smaller
             // otherwise. It must be set before any AddNumerologyCell call, because non-caption
-            // cells read ajde.
-            ajde = (SignIndex == 0 || SignIndex == 11) ? (int)fontSettings.TextSize23 : (int)(fontSettings.TextSize23 - 3);
+            // cells read TextFontSize.
+            TextFontSize = (SignIndex == 0 || SignIndex == 11) ? (int)fontSettings.TextSize23 : (int)(fontSettings.TextSize23 - 3);
 
             // Each character of the name is followed by a space, the last one included. An empty
             // name gives an empty first row.
@@ -74,7 +74,7 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowCountCounter++;
                 // The caption goes in column 0 and its value in column 1 of the same row.
-                AddNumerologyCell(ajak[i], rowCountCounter, 0, 1, true);
+                AddNumerologyCell(TableLabels[i], rowCountCounter, 0, 1, true);
                 AddNumerologyCell(values[i], rowCountCounter, 1, 1, false);
             }
             int iCell = 1;
@@ -85,8 +85,8 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Caption cells use the size 21 style with ThemeColor05. Value cells use ajde as size with
-        /// ThemeColor10, so ajde must already be set.
+        /// Caption cells use the size 21 style with ThemeColor05. Value cells use TextFontSize as size with
+        /// ThemeColor10, so TextFontSize must already be set.
         /// </summary>
         private void AddNumerologyCell(string text, int row, int column, int columnSpan, bool isCaption)
         {
@@ -99,7 +99,7 @@ namespace Horoscope
             }
             else
             {
-                leoLabelText.FontSize = ajde;
+                leoLabelText.FontSize = TextFontSize;
                 leoLabelText.FontFamily = fontSettings.TextFamily25;
                 leoLabelText.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             }
@@ -288,9 +288,9 @@ namespace Horoscope
                 ChartGrid.Children.Add(leoLabelText);
             }
 
-            // ajde is shared state, so it is set again here before the degree runs below use it,
+            // TextFontSize is shared state, so it is set again here before the degree runs below use it,
             // whichever builder ran last.
-            ajde = (SignIndex == 0 || SignIndex == 11) ? (int)fontSettings.TextSize23 : (int)(fontSettings.TextSize23 - 3);
+            TextFontSize = (SignIndex == 0 || SignIndex == 11) ? (int)fontSettings.TextSize23 : (int)(fontSettings.TextSize23 - 3);
 
             for (int i = 0; i < 9; i++)
             {
@@ -325,7 +325,7 @@ namespace Horoscope
                 r1.FontFamily = fontSettings.TextFamily25;
                 // The leading space separates the degree from the sign name in the run before it.
                 r1.Text = " " + (prDebilDegree[i]).ToString();
-                r1.FontSize = ajde;
+                r1.FontSize = TextFontSize;
                 r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 leoLabelText.Inlines.Add(r1);
 
@@ -365,7 +365,7 @@ namespace Horoscope
                 r1 = new System.Windows.Documents.Run();
                 r1.FontFamily = fontSettings.TextFamily25;
                 r1.Text = " " + (prDebilDegree[i]).ToString();
-                r1.FontSize = ajde;
+                r1.FontSize = TextFontSize;
                 r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 leoLabelText.Inlines.Add(r1);
 
@@ -399,7 +399,7 @@ namespace Horoscope
                 r1 = new System.Windows.Documents.Run();
                 r1.FontFamily = fontSettings.TextFamily25;
                 r1.Text = " " + (prExaltedDegree[i]).ToString();
-                r1.FontSize = ajde;
+                r1.FontSize = TextFontSize;
                 r1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 leoLabelText.Inlines.Add(r1);
 

@@ -110,9 +110,9 @@ namespace Horoscope
 			// points less. The cast to int truncates, so a size of 14.5 becomes 14, or 11 after
 			// the reduction.
 			if ((SignIndex == 0) || (SignIndex == 11))
-				ajde = (int)fontSettings.TextSize21;
+				TextFontSize = (int)fontSettings.TextSize21;
 			else
-				ajde = (int)(fontSettings.TextSize21 - 3d);
+				TextFontSize = (int)(fontSettings.TextSize21 - 3d);
 			ushort index = 0;
 			for (index = 0; index < 27; index++)
 			{
@@ -122,7 +122,7 @@ namespace Horoscope
 				// + 1, giving 1 to 27.
 				ushort nakshatra = index;
 				textBlock = new TextBlock();
-				textBlock.FontSize = ajde;
+				textBlock.FontSize = TextFontSize;
 				textBlock.FontFamily = fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, row);
@@ -251,9 +251,9 @@ namespace Horoscope
 			ChartGrid.Children.Add(textBlock);
 
 			if ((SignIndex == 0) || (SignIndex == 11))
-				ajde = (int)fontSettings.TextSize21;
+				TextFontSize = (int)fontSettings.TextSize21;
 			else
-				ajde = (int)(fontSettings.TextSize21 - 3d);
+				TextFontSize = (int)(fontSettings.TextSize21 - 3d);
 			for (index = 0; index < 27; index++)
 			{
 				ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -275,7 +275,7 @@ namespace Horoscope
 					groupIndex = 0;
 
 				textBlock = new TextBlock();
-				textBlock.FontSize = ajde;
+				textBlock.FontSize = TextFontSize;
 				textBlock.FontFamily = fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, row);
@@ -385,9 +385,9 @@ namespace Horoscope
 			ChartGrid.Children.Add(textBlock);
 
 			if ((SignIndex == 0) || (SignIndex == 11))
-				ajde = (int)fontSettings.TextSize21;
+				TextFontSize = (int)fontSettings.TextSize21;
 			else
-				ajde = (int)(fontSettings.TextSize21 - 3d);
+				TextFontSize = (int)(fontSettings.TextSize21 - 3d);
 			ushort index;
 			for (index = 0; index < 27; index++)
 			{
@@ -401,7 +401,7 @@ namespace Horoscope
 				lord = DallaRa.Astronomy.nLord((ushort)(nakshatra + 1));
 
 				textBlock = new TextBlock();
-				textBlock.FontSize = ajde;
+				textBlock.FontSize = TextFontSize;
 				textBlock.FontFamily = fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, row);
@@ -490,9 +490,9 @@ namespace Horoscope
 			// This rule matches the other tables but applies to the base size 23, the size used
 			// for the numbered prefix of each note line.
 			if ((SignIndex == 0) || (SignIndex == 11))
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 - 3d);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3d);
 			Run run;
 			byte gandmool = 0;
 			for (gandmool = 0; gandmool < 6; gandmool++)
@@ -568,7 +568,7 @@ namespace Horoscope
 					// Gives 1-based line numbers, so the prefix reads like "-1 " and "-2 " ahead
 					// of each note.
 					run.Text = ("-" + (line + 1).ToString() + " ");
-					run.FontSize = ajde;
+					run.FontSize = TextFontSize;
 					run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					textBlock.Inlines.Add(run);
 					run = new Run();

@@ -23,10 +23,10 @@ public sealed partial class LeoPlanetDegree : UserControl
             ChartGrid.ColumnDefinitions.Add( new ColumnDefinition() );
         }                  // for
 
-        // Tables for SignIndex 0 and 11 use the full size 23. All others use it reduced by 3. ajde
+        // Tables for SignIndex 0 and 11 use the full size 23. All others use it reduced by 3. TextFontSize
         // only affects the lunar-day and number cells, which use TextFamily25.
-        if ( SignIndex == 0 || SignIndex == 11 ) ajde = ( int ) fontSettings.TextSize23;
-        else ajde = ( int ) ( fontSettings.TextSize23 - 3 );
+        if ( SignIndex == 0 || SignIndex == 11 ) TextFontSize = ( int ) fontSettings.TextSize23;
+        else TextFontSize = ( int ) ( fontSettings.TextSize23 - 3 );
 
         TextBlock cell;
 
@@ -83,12 +83,12 @@ public sealed partial class LeoPlanetDegree : UserControl
         byte tithi;
         int column;
         int columnCount;
-        // The labels are joined with SegmentSeparator and then expanded again, so ajak comes out
+        // The labels are joined with SegmentSeparator and then expanded again, so TableLabels comes out
         // as an array with one label per data row. Entries 4 through 9 of "lGhatak" are split on
         // '-', so those resource strings must contain a hyphen wherever index [1] is read,
         // otherwise indexing throws. Entry 7 is used three times: twice with a prefix from
         // "AstroShortSexNm" and once from its second half.
-        ajak = GlobalState.ExpandTemplateSegments(
+        TableLabels = GlobalState.ExpandTemplateSegments(
             GlobalState.ExpandTemplateSegments( resources.GetString( "GhatakTablesNm" ), ref resources )[ 0 ] + GlobalState.ExpandTemplateSegments( resources.GetString( "lGhatak" ), ref resources )[ 0 ]
             + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments( resources.GetString( "GhatakTablesNm" ), ref resources )[ 0 ] + GlobalState.ExpandTemplateSegments( resources.GetString( "lGhatak" ), ref resources )[ 1 ]
             + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments( resources.GetString( "GhatakTablesNm" ), ref resources )[ 0 ] + GlobalState.ExpandTemplateSegments( resources.GetString( "lGhatak" ), ref resources )[ 2 ]
@@ -107,11 +107,11 @@ public sealed partial class LeoPlanetDegree : UserControl
             + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments( resources.GetString( "GhatakTablesNm" ), ref resources )[ 0 ] + GlobalState.ExpandTemplateSegments( resources.GetString( "lGhatak" ), ref resources )[ 9 ].Split( new char[] { '-' } ) [ 1 ]
             + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments( resources.GetString( "GhatakTablesNm" ), ref resources )[ 0 ] + GlobalState.ExpandTemplateSegments( resources.GetString( "lGhatak" ), ref resources )[ 10 ], ref resources );
 
-        // One label row is added per entry in ajak, in order. The per-column loop below fills rows
-        // 1 through 17 in a fixed order: month, lunar days, weekday, mansion, yoga, ajak entry
+        // One label row is added per entry in TableLabels, in order. The per-column loop below fills rows
+        // 1 through 17 in a fixed order: month, lunar days, weekday, mansion, yoga, TableLabels entry
         // six, number, then ten sign rows. The label list must keep that same order and count of
         // 17, or labels and values will sit on different rows.
-        for ( labelIndex = 0; labelIndex < ajak.Length; labelIndex++ )
+        for ( labelIndex = 0; labelIndex < TableLabels.Length; labelIndex++ )
         {
             ChartGrid.RowDefinitions.Add( new RowDefinition() );
             row++;
@@ -121,7 +121,7 @@ public sealed partial class LeoPlanetDegree : UserControl
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Margin = new Thickness( marginLeft, 0, marginRight, 0 );
-            cell.Text = ajak[ labelIndex ];
+            cell.Text = TableLabels[ labelIndex ];
             ChartGrid.Children.Add( cell );
 
         }               // for labelIndex
@@ -161,8 +161,8 @@ public sealed partial class LeoPlanetDegree : UserControl
             tithiText = tithiText + "-" + tithi.ToString();
 
             row++;
-            // Lunar days use ajde and TextFamily25, unlike the neighbouring text rows.
-            cell = new() { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush( GlobalState.FontScheme.ThemeColor10 ) };
+            // Lunar days use TextFontSize and TextFamily25, unlike the neighbouring text rows.
+            cell = new() { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush( GlobalState.FontScheme.ThemeColor10 ) };
             Grid.SetRow( cell, row );
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;
@@ -213,7 +213,7 @@ public sealed partial class LeoPlanetDegree : UserControl
 
             row++;
             // Same size and family as the lunar-day row, because both show digits.
-            cell = new() { FontSize = ajde, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush( GlobalState.FontScheme.ThemeColor10 ) };
+            cell = new() { FontSize = TextFontSize, FontFamily = fontSettings.TextFamily25, Foreground = new SolidColorBrush( GlobalState.FontScheme.ThemeColor10 ) };
             Grid.SetRow( cell, row );
             Grid.SetColumn( cell, column + 1 );
             cell.HorizontalAlignment = HorizontalAlignment.Left;

@@ -557,11 +557,11 @@ namespace Horoscope
             // size 3 points smaller. The cast to int drops any fractional part of the size.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             for (int dayIndex = 0; dayIndex <= 6; dayIndex++)
@@ -583,7 +583,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(textBlock);
 
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 // The symbols use TextFamily25 together with the size chosen above, not the 23
                 // font pair used for the other value cells.
                 textBlock.FontFamily = fontSettings.TextFamily25;

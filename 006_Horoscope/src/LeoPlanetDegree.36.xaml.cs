@@ -364,8 +364,8 @@ namespace Horoscope
             // otherwise. The cast to int drops any fraction, so a size such as 17.5 becomes 17 or
             // 14.
             if (SignIndex == 0 || SignIndex == 11)
-            { ajde = (int)fontSettings.TextSize21; }
-            else { ajde = (int)(fontSettings.TextSize21 - 3); }
+            { TextFontSize = (int)fontSettings.TextSize21; }
+            else { TextFontSize = (int)(fontSettings.TextSize21 - 3); }
 
             // This builds nine body rows, numbered 1 to 9 in column 0. aizs must hold at least
             // nine entries.
@@ -374,7 +374,7 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 i++;
                 text = new TextBlock();
-                text.FontSize = ajde;
+                text.FontSize = TextFontSize;
                 text.FontFamily = fontSettings.TextFamily25;
                 text.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(text, i);

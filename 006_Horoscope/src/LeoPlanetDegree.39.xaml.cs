@@ -143,11 +143,11 @@ namespace Horoscope
 			this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			intCounterRow = -1;
-			this.ajak = GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchOilBathStr"), ref  this.resources);
+			this.TableLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("PanchOilBathStr"), ref  this.resources);
 			int i = 0;
 			// The row count follows the localized oil-bath list, so RasiNames must have at least
 			// as many entries as that list.
-			while (i < this.ajak.Length)
+			while (i < this.TableLabels.Length)
 			{
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				intCounterRow++;
@@ -171,7 +171,7 @@ namespace Horoscope
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
-				textBlock.Text = this.ajak[i];
+				textBlock.Text = this.TableLabels[i];
 				this.ChartGrid.Children.Add(textBlock);
 				i++;
 			}
@@ -677,7 +677,7 @@ namespace Horoscope
 			this.ChartGrid.Children.Add(textBlock);
 			// These are the fixed labels of the first column, one for each of the eight rows
 			// below; the text of each row comes from the localized list with the same index.
-			this.ajak = new string[]
+			this.TableLabels = new string[]
 			{
 				"1",
 				"4",
@@ -693,11 +693,11 @@ namespace Horoscope
 			// uses a size 3 points smaller; the value is truncated to an int before use.
 			if (this.SignIndex == 0 || this.SignIndex == 11)
 			{
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
 			}
 			else
 			{
-				this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+				this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 			}
 			// Eight rows are drawn, so the localized effect list must hold at least eight entries.
 			for (int i = 0; i <= 7; i++)
@@ -705,7 +705,7 @@ namespace Horoscope
 				this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 				intCounterRow++;
 				textBlock = new TextBlock();
-				textBlock.FontSize = (double)this.ajde;
+				textBlock.FontSize = (double)this.TextFontSize;
 				textBlock.FontFamily = this.fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(textBlock, intCounterRow);
@@ -713,7 +713,7 @@ namespace Horoscope
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
-				textBlock.Text = this.ajak[i];
+				textBlock.Text = this.TableLabels[i];
 				this.ChartGrid.Children.Add(textBlock);
 				string text = array2[i];
 				textBlock = new TextBlock();

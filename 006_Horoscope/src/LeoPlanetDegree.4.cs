@@ -42,13 +42,13 @@ namespace Horoscope
                     ChartGrid.RowDefinitions.Add(new RowDefinition());
                 }
 
-                // ajak must hold at least 13 entries: 0..10 label the fixed rows, 11 labels every
+                // TableLabels must hold at least 13 entries: 0..10 label the fixed rows, 11 labels every
                 // duration row and 12 labels the closing row.
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lAvakhadaPanchang"), ref resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lAvakhadaPanchang"), ref resources);
 
                 // Only rows 0..10 get a label here, but just rows 0..8 get a fixed value below;
                 // labels 9 and 10 share rows with the first two duration rows, which add their own
-                // label from ajak[11] in the same cell.
+                // label from TableLabels[11] in the same cell.
                 for (byte i = 0; i < 11; i++)
                 {
                     p = new TextBlock();
@@ -60,20 +60,20 @@ namespace Horoscope
                     p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    p.Text = ajak[i];                    
+                    p.Text = TableLabels[i];                    
                     ChartGrid.Children.Add(p);
                 }
 
-                // Numeric values use the ajde size. It is the full TextSize23 only for SignIndex 0
+                // Numeric values use the TextFontSize size. It is the full TextSize23 only for SignIndex 0
                 // or 11 and three points smaller otherwise, so digits sit a little smaller than
                 // names for the other indexes.
                 if (SignIndex == 0 || SignIndex == 11)
                 {
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 }
                 else
                 {
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
                 }
 
                 string ss3;
@@ -84,7 +84,7 @@ namespace Horoscope
 
                 p = new TextBlock();
                 p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                p.FontSize = ajde;
+                p.FontSize = TextFontSize;
                 p.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(p, s);
                 Grid.SetColumn(p, 1);
@@ -126,7 +126,7 @@ namespace Horoscope
                 s++;
                 p = new TextBlock();
                 p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                p.FontSize = ajde;
+                p.FontSize = TextFontSize;
                 p.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(p, s);
                 Grid.SetColumn(p, 1);
@@ -141,7 +141,7 @@ namespace Horoscope
                 s++;
                 p = new TextBlock();
                 p.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                p.FontSize = ajde;
+                p.FontSize = TextFontSize;
                 p.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(p, s);
                 Grid.SetColumn(p, 1);
@@ -198,7 +198,7 @@ namespace Horoscope
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily25;
                 rr.Text = " / " + strl3;
-                rr.FontSize = ajde;
+                rr.FontSize = TextFontSize;
                 rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
@@ -247,7 +247,7 @@ namespace Horoscope
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily25;
                 rr.Text = " / " + strl3;
-                rr.FontSize = ajde;
+                rr.FontSize = TextFontSize;
                 rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
@@ -295,7 +295,7 @@ namespace Horoscope
                 rr = new Run();
                 rr.FontFamily = fontSettings.TextFamily25;
                 rr.Text = " / " + strl3;
-                rr.FontSize = ajde;
+                rr.FontSize = TextFontSize;
                 rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 p.Inlines.Add(rr);
 
@@ -343,7 +343,7 @@ namespace Horoscope
                     p.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     p.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     p.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    p.Text = ajak[11];
+                    p.Text = TableLabels[11];
                     ChartGrid.Children.Add(p);
 
                     // A duration of zero or less shows "--" instead of a formatted time. For
@@ -374,7 +374,7 @@ namespace Horoscope
                     rr = new Run();
                     rr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     rr.Text = " / " + strT;
-                    rr.FontSize = ajde;
+                    rr.FontSize = TextFontSize;
                     rr.FontFamily = fontSettings.TextFamily25;
                     p.Inlines.Add(rr);
 
@@ -394,7 +394,7 @@ namespace Horoscope
                 p1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 p1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 p1.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                p1.Text = ajak[12];
+                p1.Text = TableLabels[12];
                 ChartGrid.Children.Add(p1);
 
                 p = new TextBlock();

@@ -80,14 +80,14 @@ namespace Horoscope
             Grid.SetColumnSpan(spl, 10);
             ChartGrid.Children.Add(spl);
             // Cell text for signs 0 and 11 uses the full TextSize23. Every other sign gets 3
-            // points less. ajde has to be set here, before the row loop reads it at line 102.
+            // points less. TextFontSize has to be set here, before the row loop reads it at line 102.
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3d);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3d);
             }
             for (byte i = 0; i < 8; i++)
             {
@@ -116,7 +116,7 @@ namespace Horoscope
                 for (byte x = 0; x < 9; x++)
                 {
                     tx = new TextBlock();
-                    tx.FontSize = ajde;
+                    tx.FontSize = TextFontSize;
                     tx.FontFamily = fontSettings.TextFamily25;
                     tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, tr);
@@ -154,18 +154,18 @@ namespace Horoscope
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
-            // ajde is set again, now from TextSize21, so the total cell is sized differently from
+            // TextFontSize is set again, now from TextSize21, so the total cell is sized differently from
             // the planet cells above it.
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3d);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3d);
             }
             tx = new TextBlock();
-            tx.FontSize = ajde;
+            tx.FontSize = TextFontSize;
             tx.FontFamily = fontSettings.TextFamily25;
             tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
@@ -243,11 +243,11 @@ namespace Horoscope
             ChartGrid.Children.Add(spl);
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3d);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3d);
             }
             for (byte i = 0; i < 8; i++)
             {
@@ -276,7 +276,7 @@ namespace Horoscope
                 for (byte x = 0; x < 8; x++)
                 {
                     tx = new TextBlock();
-                    tx.FontSize = ajde;
+                    tx.FontSize = TextFontSize;
                     tx.FontFamily = fontSettings.TextFamily25;
                     tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, tr);
@@ -314,14 +314,14 @@ namespace Horoscope
             // every sign except 0 and 11.
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3d);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3d);
             }
             tx = new TextBlock();
-            tx.FontSize = ajde;
+            tx.FontSize = TextFontSize;
             tx.FontFamily = fontSettings.TextFamily25;
             tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);
@@ -391,11 +391,11 @@ namespace Horoscope
             // smaller.
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3d);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3d);
             }
             for (byte i = 0; i < 8; i++)
             {
@@ -422,7 +422,7 @@ namespace Horoscope
                 for (byte x = 0; x < 9; x++)
                 {
                     tx = new TextBlock();
-                    tx.FontSize = ajde;
+                    tx.FontSize = TextFontSize;
                     tx.FontFamily = fontSettings.TextFamily25;
                     tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, tr);
@@ -458,14 +458,14 @@ namespace Horoscope
             ChartGrid.Children.Add(tx);
             if ((SignIndex == 0) || (SignIndex == 11))
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3d);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3d);
             }
             tx = new TextBlock();
-            tx.FontSize = ajde;
+            tx.FontSize = TextFontSize;
             tx.FontFamily = fontSettings.TextFamily25;
             tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, tr);

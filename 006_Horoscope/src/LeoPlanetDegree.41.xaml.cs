@@ -76,11 +76,11 @@ namespace Horoscope
             // The cast truncates a fractional size.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq, rr;
             int ips;
@@ -112,7 +112,7 @@ namespace Horoscope
                 for (rr = 0; rr < 10; rr++)
                 {
                     tx = new TextBlock();
-                    tx.FontSize = ajde;
+                    tx.FontSize = TextFontSize;
                     tx.FontFamily = fontSettings.TextFamily25;
                     tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, rp);
@@ -153,14 +153,14 @@ namespace Horoscope
             // TextSize21 instead of TextSize23.
             if( SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
             }
             tx = new TextBlock();
-            tx.FontSize = ajde;
+            tx.FontSize = TextFontSize;
             tx.FontFamily = fontSettings.TextFamily25;
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, rp);
@@ -233,11 +233,11 @@ namespace Horoscope
             ChartGrid.Children.Add(sp);
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq, rr;
             int ips;
@@ -267,7 +267,7 @@ namespace Horoscope
                 for (rr = 0; rr < 10; rr++)
                 {
                     tx = new TextBlock();
-                    tx.FontSize = ajde;
+                    tx.FontSize = TextFontSize;
                     tx.FontFamily = fontSettings.TextFamily25;
                     tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, rp);
@@ -303,14 +303,14 @@ namespace Horoscope
             ChartGrid.Children.Add(tx);
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
             }
             tx = new TextBlock();
-            tx.FontSize = ajde;
+            tx.FontSize = TextFontSize;
             tx.FontFamily = fontSettings.TextFamily25;
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, rp);
@@ -382,11 +382,11 @@ namespace Horoscope
             ChartGrid.Children.Add(sp);
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq, rr;
             int ips;
@@ -416,7 +416,7 @@ namespace Horoscope
                 for (rr = 0; rr < 8; rr++)
                 {
                     tx = new TextBlock();
-                    tx.FontSize = ajde;
+                    tx.FontSize = TextFontSize;
                     tx.FontFamily = fontSettings.TextFamily25;
                     tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tx, rp);
@@ -452,14 +452,14 @@ namespace Horoscope
             ChartGrid.Children.Add(tx);
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
             }
             tx = new TextBlock();
-            tx.FontSize = ajde;
+            tx.FontSize = TextFontSize;
             tx.FontFamily = fontSettings.TextFamily25;
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             Grid.SetRow(tx, rp);
@@ -498,11 +498,11 @@ namespace Horoscope
             string[] rashmi = { "5", "5", "8", "5", "10", "7", "5" };
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq;
             int ips;
@@ -523,7 +523,7 @@ namespace Horoscope
                 tx.Text = planetNames[rq + 1];
                 ChartGrid.Children.Add(tx);
                 tx = new TextBlock();
-                tx.FontSize = ajde;
+                tx.FontSize = TextFontSize;
                 tx.FontFamily = fontSettings.TextFamily25;
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tx, rp);

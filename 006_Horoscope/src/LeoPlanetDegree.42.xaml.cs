@@ -41,7 +41,7 @@ namespace Horoscope
             // The left-column labels come from one resource string that is split into segments.
             // Their order must match the order of the value rows built below, because the pairing
             // is by row number only.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lPanchangSub0"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lPanchangSub0"), ref resources);
 
             // Thirteen rows are defined. This matches the value rows built below, rows 0 through
             // 12. If a value row is added or removed here, the row count, the label resource and
@@ -63,7 +63,7 @@ namespace Horoscope
             // Each label segment takes the next row, starting at row 0. If the resource holds more
             // than 13 segments, WPF draws the extra ones in the last defined row, overlapping it.
             int labelIndex = 0;
-            while (labelIndex < ajak.Length)
+            while (labelIndex < TableLabels.Length)
             {
                 rNo++;
                 xTextBlock = new TextBlock();
@@ -76,7 +76,7 @@ namespace Horoscope
                 xTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 xTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 xTextBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                xTextBlock.Text = ajak[labelIndex];
+                xTextBlock.Text = TableLabels[labelIndex];
                 ChartGrid.Children.Add(xTextBlock);
 
                 labelIndex++;
@@ -87,11 +87,11 @@ namespace Horoscope
             // - 3 = 15.5, truncated).
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             // rNo is reset so the value column starts again at row 0 and lines up with the labels.
@@ -99,9 +99,9 @@ namespace Horoscope
             rNo = -1;
             rNo ++;
             xTextBlock = new TextBlock();
-            // ajde is the size for plain text such as numbers, separators and dashes. Symbol and
+            // TextFontSize is the size for plain text such as numbers, separators and dashes. Symbol and
             // name runs keep the full TextSize23 with TextFamily23.
-            xTextBlock.FontSize = ajde;
+            xTextBlock.FontSize = TextFontSize;
             xTextBlock.FontFamily = fontSettings.TextFamily25;
             xTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             
@@ -139,7 +139,7 @@ namespace Horoscope
             xRun = new Run();
             xRun.FontFamily = fontSettings.TextFamily25;
             xRun.Text = " / ";
-            xRun.FontSize = ajde;
+            xRun.FontSize = TextFontSize;
             xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             xTextBlock.Inlines.Add(xRun);
 
@@ -173,7 +173,7 @@ namespace Horoscope
                 // symbol font. This pattern of value, space, symbol repeats on every row that
                 // shows a degree.
                 xRun.Text = PanchangIndices[4].ToString() + " / " + pWork + " ";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -194,7 +194,7 @@ namespace Horoscope
                 // run.
                 pWork = PanchangIndices[4] + " / --";
                 xTextBlock = new TextBlock();
-                xTextBlock.FontSize = ajde;
+                xTextBlock.FontSize = TextFontSize;
                 xTextBlock.FontFamily = fontSettings.TextFamily25;
                 xTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 
@@ -215,7 +215,7 @@ namespace Horoscope
             pWork = timeType.TimeStr(PlanetDegrees2[1]) + "/ " + timeType.TimeStr(PlanetDegrees2[2]);
             rNo ++;
             xTextBlock = new TextBlock();
-            xTextBlock.FontSize = ajde;
+            xTextBlock.FontSize = TextFontSize;
             xTextBlock.FontFamily = fontSettings.TextFamily25;
             xTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             
@@ -250,14 +250,14 @@ namespace Horoscope
             xRun = new Run();
             xRun.FontFamily = fontSettings.TextFamily25;
             xRun.Text = "/ " + pWork;
-            xRun.FontSize = ajde;
+            xRun.FontSize = TextFontSize;
             xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             xTextBlock.Inlines.Add(xRun);
             ChartGrid.Children.Add(xTextBlock);
 
             rNo ++;
             xTextBlock = new TextBlock();
-            xTextBlock.FontSize = ajde;
+            xTextBlock.FontSize = TextFontSize;
             xTextBlock.FontFamily = fontSettings.TextFamily25;
             xTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             
@@ -296,7 +296,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / " + pWork + " ";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -328,7 +328,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / --";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
                 ChartGrid.Children.Add(xTextBlock);
@@ -359,7 +359,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / " + pWork + " ";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -391,7 +391,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / --";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
                 ChartGrid.Children.Add(xTextBlock);
@@ -419,7 +419,7 @@ namespace Horoscope
             xRun = new Run();
             xRun.FontFamily = fontSettings.TextFamily25;
             xRun.Text = " / " + pWork + " ";
-            xRun.FontSize = ajde;
+            xRun.FontSize = TextFontSize;
             xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             xTextBlock.Inlines.Add(xRun);
 
@@ -455,7 +455,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / " + pWork + " ";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -487,7 +487,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / --";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
                 ChartGrid.Children.Add(xTextBlock);
@@ -518,7 +518,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / " + pWork + " ";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -550,7 +550,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " / --";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
                 ChartGrid.Children.Add(xTextBlock);
@@ -589,7 +589,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " " + pWork_2;
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -616,7 +616,7 @@ namespace Horoscope
                 xRun = new Run();
                 xRun.FontFamily = fontSettings.TextFamily25;
                 xRun.Text = " " + pWork_2;
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -632,7 +632,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees2[10], out pWork_2);
                 pWork = pWork + " - " + pWork_2;
                 xTextBlock = new TextBlock();
-                xTextBlock.FontSize = ajde;
+                xTextBlock.FontSize = TextFontSize;
                 xTextBlock.FontFamily = fontSettings.TextFamily25;
                 xTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 
@@ -649,7 +649,7 @@ namespace Horoscope
             {
                 pWork = "--";
                 xTextBlock = new TextBlock();
-                xTextBlock.FontSize = ajde;
+                xTextBlock.FontSize = TextFontSize;
                 xTextBlock.FontFamily = fontSettings.TextFamily25;
                 xTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 
@@ -681,7 +681,7 @@ namespace Horoscope
                 // This row has no leading name. It shows only the formatted degree and the aizr[2]
                 // symbol, or "--" when the value is zero.
                 xRun.Text = pWork + " ";
-                xRun.FontSize = ajde;
+                xRun.FontSize = TextFontSize;
                 xRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 xTextBlock.Inlines.Add(xRun);
 
@@ -698,7 +698,7 @@ namespace Horoscope
             {
                 pWork = "--";
                 xTextBlock = new TextBlock();
-                xTextBlock.FontSize = ajde;
+                xTextBlock.FontSize = TextFontSize;
                 xTextBlock.FontFamily = fontSettings.TextFamily25;
                 xTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 

@@ -54,13 +54,13 @@ namespace Horoscope
             // int truncates any fractional size.
             if (SignIndex == 0x00 || SignIndex == 0x0b)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
             }
-            // The count of ten rows is fixed, so ajke, EventTimes and the other per-row tables
+            // The count of ten rows is fixed, so DayTable, EventTimes and the other per-row tables
             // must each hold at least ten entries. If one holds fewer, indexing it throws while
             // the grid is only partly built.
             for (byte row = 0x00; row < 0x0a; row++)
@@ -68,7 +68,7 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -78,7 +78,7 @@ namespace Horoscope
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 // D2 pads to two digits: 7 becomes "07" and 12 stays "12". A value with three or
                 // more digits is shown in full and is not truncated.
-                textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
+                textBlock.Text = string.Format("{0:D2}", DayTable[row][0x00]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -89,9 +89,9 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                // The value in ajke[row][1] is used directly as an index into SignNames2. It must
+                // The value in DayTable[row][1] is used directly as an index into SignNames2. It must
                 // lie inside that array's range, because no bounds check is done here.
-                textBlock.Text = SignNames2[ajke[row][0x01]];
+                textBlock.Text = SignNames2[DayTable[row][0x01]];
                 ChartGrid.Children.Add(textBlock);
                 // The choice between TimeStr and TimeStrFull depends on
                 // DallaRa.GlobalFunction.OptCalculationMode at render time. If the flag changes,
@@ -102,7 +102,7 @@ namespace Horoscope
                 else
                     timeText = timeType.TimeStrFull(EventTimes[row][0x00]);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -117,7 +117,7 @@ namespace Horoscope
                 else
                     timeText = timeType.TimeStrFull(EventTimes[row][0x01]);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -183,18 +183,18 @@ namespace Horoscope
             // sign indexes 0 and 0x0b, otherwise 3 points smaller.
             if (SignIndex == 0x00 || SignIndex == 0x0b)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
             }
             for (byte row = 0x00; row < 0x0a; row++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -202,7 +202,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
+                textBlock.Text = string.Format("{0:D2}", DayTable[row][0x00]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -213,10 +213,10 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = SignNames2[ajke[row][0x01]];
+                textBlock.Text = SignNames2[DayTable[row][0x01]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -229,7 +229,7 @@ namespace Horoscope
                 textBlock.Text = PlanetTimes[row][0x00];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -285,18 +285,18 @@ namespace Horoscope
             }
             if (SignIndex == 0x00 || SignIndex == 0x0b)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
             }
             for (byte row = 0x00; row < 0x0a; row++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -304,7 +304,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
+                textBlock.Text = string.Format("{0:D2}", DayTable[row][0x00]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -315,7 +315,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = SignNames2[ajke[row][0x01]];
+                textBlock.Text = SignNames2[DayTable[row][0x01]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -326,10 +326,10 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                // The value in ajke[row][2] indexes KaranaNames and ajke[row][3] indexes
-                // YogaNames2, so both must lie within their arrays. Each row of ajke therefore
+                // The value in DayTable[row][2] indexes KaranaNames and DayTable[row][3] indexes
+                // YogaNames2, so both must lie within their arrays. Each row of DayTable therefore
                 // needs at least five entries here.
-                textBlock.Text = KaranaNames[ajke[row][0x02]];
+                textBlock.Text = KaranaNames[DayTable[row][0x02]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -340,10 +340,10 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = YogaNames2[ajke[row][0x03]];
+                textBlock.Text = YogaNames2[DayTable[row][0x03]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -351,7 +351,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = string.Format("{0:D2}", ajke[row][0x04]);
+                textBlock.Text = string.Format("{0:D2}", DayTable[row][0x04]);
                 ChartGrid.Children.Add(textBlock);
                 // An exact 0.0 is treated as "no value" and shown as "--". As a result, a true
                 // zero degree can never be displayed as 0°00'00".
@@ -360,7 +360,7 @@ namespace Horoscope
                 else
                     degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[row], out degreeText);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -416,18 +416,18 @@ namespace Horoscope
             }
             if (SignIndex == 0x00 || SignIndex == 0x0b)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3.0);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
             }
             for (byte row = 0x00; row < 0x0a; row++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -435,7 +435,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = string.Format("{0:D2}", ajke[row][0x00]);
+                textBlock.Text = string.Format("{0:D2}", DayTable[row][0x00]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -446,10 +446,10 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = SignNames2[ajke[row][0x01]];
+                textBlock.Text = SignNames2[DayTable[row][0x01]];
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);
@@ -457,7 +457,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                textBlock.Text = string.Format("{0:D2}", ajke[row][0x02]);
+                textBlock.Text = string.Format("{0:D2}", DayTable[row][0x02]);
                 ChartGrid.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -468,9 +468,9 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                // The value in ajke[row][3] indexes NakshatraNames3 and must lie within that
+                // The value in DayTable[row][3] indexes NakshatraNames3 and must lie within that
                 // array.
-                textBlock.Text = NakshatraNames3[ajke[row][0x03]];
+                textBlock.Text = NakshatraNames3[DayTable[row][0x03]];
                 ChartGrid.Children.Add(textBlock);
                 // The same rule applies as in RenderTithi: an exact 0.0 is shown as "--" and never
                 // as a formatted degree.
@@ -479,7 +479,7 @@ namespace Horoscope
                 else
                     degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[row], out degreeText);
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowIndex);

@@ -65,9 +65,9 @@ namespace Horoscope
 
             //Set the font size for the content
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             //Iterate for each row
             for (byte i = 0; i < 10; i++)
@@ -79,7 +79,7 @@ namespace Horoscope
 
                 //Add the first number
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -88,8 +88,8 @@ namespace Horoscope
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // D2 pads to two digits, so 7 shows as "07". The "D" format only accepts integer
-                // types, so ajke[i][0] must hold an integer.
-                textBlock.Text = String.Format("{0:D2}", ajke[i][0]);
+                // types, so DayTable[i][0] must hold an integer.
+                textBlock.Text = String.Format("{0:D2}", DayTable[i][0]);
                 ChartGrid.Children.Add(textBlock);
 
                 //Add sign name
@@ -102,14 +102,14 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // ajke[i][1] is used directly as an index into SignNames2. It must lie within that
+                // DayTable[i][1] is used directly as an index into SignNames2. It must lie within that
                 // array's bounds, or building the panel throws.
-                textBlock.Text = SignNames2[ajke[i][1]];
+                textBlock.Text = SignNames2[DayTable[i][1]];
                 ChartGrid.Children.Add(textBlock);
 
                 //Add the second number
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -117,8 +117,8 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // Same two-digit padding as column 0, applied to ajke[i][2].
-                textBlock.Text = String.Format("{0:D2}", ajke[i][2]);
+                // Same two-digit padding as column 0, applied to DayTable[i][2].
+                textBlock.Text = String.Format("{0:D2}", DayTable[i][2]);
                 ChartGrid.Children.Add(textBlock);
 
                 //Add yoga name
@@ -131,8 +131,8 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // ajke[i][3] must be a valid index into YogaNames.
-                textBlock.Text = YogaNames[ajke[i][3]];
+                // DayTable[i][3] must be a valid index into YogaNames.
+                textBlock.Text = YogaNames[DayTable[i][3]];
                 ChartGrid.Children.Add(textBlock);
 
                 //Convert and add Longitude
@@ -142,7 +142,7 @@ namespace Horoscope
                     degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[i], out stringValue);
 
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -219,9 +219,9 @@ namespace Horoscope
 
             //Set the font size for the content
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             //Iterate for each row
             for (byte i = 0; i < 10; i++)
@@ -233,7 +233,7 @@ namespace Horoscope
 
                 //Add the first number
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -242,7 +242,7 @@ namespace Horoscope
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // The "D" format needs an integer value. For example, 3 shows as "03".
-                textBlock.Text = String.Format("{0:D2}", ajke[i][0]);
+                textBlock.Text = String.Format("{0:D2}", DayTable[i][0]);
                 ChartGrid.Children.Add(textBlock);
 
                 //Add sign name
@@ -256,14 +256,14 @@ namespace Horoscope
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
-                // ajke[i][1] must be a valid index into SignNames2.
-                textBlock.Text = SignNames2[ajke[i][1]];
+                // DayTable[i][1] must be a valid index into SignNames2.
+                textBlock.Text = SignNames2[DayTable[i][1]];
 
                 ChartGrid.Children.Add(textBlock);
 
                 //Add the second number
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -271,7 +271,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                textBlock.Text = String.Format("{0:D2}", ajke[i][2]);
+                textBlock.Text = String.Format("{0:D2}", DayTable[i][2]);
                 ChartGrid.Children.Add(textBlock);
 
                 //Add karana name
@@ -284,8 +284,8 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // The karana name comes from aizx, indexed by ajke[i][3], which must be in range.
-                textBlock.Text = aizx[ajke[i][3]];
+                // The karana name comes from aizx, indexed by DayTable[i][3], which must be in range.
+                textBlock.Text = aizx[DayTable[i][3]];
                 ChartGrid.Children.Add(textBlock);
 
                 //Convert and add Longitude
@@ -295,7 +295,7 @@ namespace Horoscope
                     degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[i], out stringValue);
 
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -370,9 +370,9 @@ namespace Horoscope
 
             //Set the font size for the content
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             //Iterate for each row
             for (byte i = 0; i < 10; i++)
@@ -384,7 +384,7 @@ namespace Horoscope
 
                 //Add the first number
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -394,7 +394,7 @@ namespace Horoscope
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // The integer must suit the "D2" format. For example, 12 stays "12" and 4 becomes
                 // "04".
-                textBlock.Text = String.Format("{0:D2}", ajke[i][0]);
+                textBlock.Text = String.Format("{0:D2}", DayTable[i][0]);
                 ChartGrid.Children.Add(textBlock);
 
                 //Add sign name
@@ -407,13 +407,13 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // ajke[i][1] indexes SignNames2 and must be in range.
-                textBlock.Text = SignNames2[ajke[i][1]];
+                // DayTable[i][1] indexes SignNames2 and must be in range.
+                textBlock.Text = SignNames2[DayTable[i][1]];
                 ChartGrid.Children.Add(textBlock);
 
                 //Add the second number
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -421,7 +421,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                textBlock.Text = String.Format("{0:D2}", ajke[i][2]);
+                textBlock.Text = String.Format("{0:D2}", DayTable[i][2]);
                 ChartGrid.Children.Add(textBlock);
 
                 //Add rasi name
@@ -434,8 +434,8 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // The rasi name is looked up from RasiNames by ajke[i][3], which must be in range.
-                textBlock.Text = RasiNames[ajke[i][3]];
+                // The rasi name is looked up from RasiNames by DayTable[i][3], which must be in range.
+                textBlock.Text = RasiNames[DayTable[i][3]];
                 ChartGrid.Children.Add(textBlock);
 
                 //Convert and add Longitude
@@ -445,7 +445,7 @@ namespace Horoscope
                     degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[i], out stringValue);
 
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -556,9 +556,9 @@ namespace Horoscope
             //Set the font size for the content
 
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             //Iterate for each planet
             for (byte i = 0; i < 10; i++)
@@ -571,7 +571,7 @@ namespace Horoscope
 
                 #region Add Sun's longitude in Rasi
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
@@ -583,7 +583,7 @@ namespace Horoscope
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 // Plain ToString with no two-digit padding, unlike the D2 columns in the other
                 // panels.
-                textBlock.Text = ajke[i][0].ToString();
+                textBlock.Text = DayTable[i][0].ToString();
                 ChartGrid.Children.Add(textBlock);
 
                 #region Add Sun Rasi name
@@ -596,19 +596,19 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // ajke[i][1] indexes aizh here, not SignNames2, and must be in range.
-                textBlock.Text = aizh[ajke[i][1]];
+                // DayTable[i][1] indexes aizh here, not SignNames2, and must be in range.
+                textBlock.Text = aizh[DayTable[i][1]];
                 ChartGrid.Children.Add(textBlock);
                 #endregion
 
                 #region Add planet longitude
 
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);
-                // The planet name goes in column 0 and uses the reduced numeric font size, ajde,
+                // The planet name goes in column 0 and uses the reduced numeric font size, TextFontSize,
                 // rather than TextSize23.
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -622,7 +622,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[i], out stringValue);
 
                 textBlock = new TextBlock();
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, rowCounter);

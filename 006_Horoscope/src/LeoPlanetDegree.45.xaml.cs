@@ -49,7 +49,7 @@ namespace Horoscope
 			label.Margin=new Thickness(marginLeft,0,marginRight,0);
 			// The header columns are not in segment order. Columns 0 to 3 show segments 2, 3, 0
 			// and 1. The data cells below follow the same layout: names in column 0, degrees in
-			// column 1, ajke[index][0] in column 2, and the nakshatra in column 3.
+			// column 1, DayTable[index][0] in column 2, and the nakshatra in column 3.
 			label.Text=HeaderLabels[2];
 			ChartGrid.Children.Add(label);
 
@@ -91,13 +91,13 @@ namespace Horoscope
 
 			// Sign indexes 0 and 11 keep the full TextSize23 for the TextFamily25 cells; every
 			// other sign shrinks them by 3 points. The result is truncated to int and stored in
-			// ajde, which later cells read as their size.
+			// TextFontSize, which later cells read as their size.
 			if(SignIndex==0||SignIndex==11)
-				ajde=(int)fontSettings.TextSize23;
+				TextFontSize=(int)fontSettings.TextSize23;
 			else
-				ajde=(int)(fontSettings.TextSize23-3);
+				TextFontSize=(int)(fontSettings.TextSize23-3);
 
-			// Exactly ten rows are read. PlanetNames, PlanetDegrees and ajke must each hold at
+			// Exactly ten rows are read. PlanetNames, PlanetDegrees and DayTable must each hold at
 			// least ten entries.
 			for(byte index=0;index<10;++index)
 				{
@@ -105,7 +105,7 @@ namespace Horoscope
 				++row;
 
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -113,7 +113,7 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				label.Text=ajke[index][0].ToString();
+				label.Text=DayTable[index][0].ToString();
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();
@@ -125,13 +125,13 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				// Here ajke[index][1] indexes NakshatraNames2 directly, with no minus one. This is
-				// unlike the ephemeris views, which subtract 1 from ajen.
-				label.Text=NakshatraNames2[ajke[index][1]];
+				// Here DayTable[index][1] indexes NakshatraNames2 directly, with no minus one. This is
+				// unlike the ephemeris views, which subtract 1 from NakshatraNumbers.
+				label.Text=NakshatraNames2[DayTable[index][1]];
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -144,7 +144,7 @@ namespace Horoscope
 
 				degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[index],out degreeText);
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -216,12 +216,12 @@ namespace Horoscope
 			// get TextSize23 minus 3, cast to int. For example, a TextSize23 of 20.5 gives 20 for
 			// index 0 and 17 for index 5.
 			if(SignIndex==0||SignIndex==11)
-				ajde=(int)fontSettings.TextSize23;
+				TextFontSize=(int)fontSettings.TextSize23;
 			else
-				ajde=(int)(fontSettings.TextSize23-3);
+				TextFontSize=(int)(fontSettings.TextSize23-3);
 
 			// Thirteen rows are read. Every per-row array used below (planetNames, middleIndexes,
-			// DayNumbers, ajem, PlanetDegrees, ajen, ajer, HouseIndexes) must hold at least
+			// DayNumbers, RasiIndexes, PlanetDegrees, NakshatraNumbers, CharanValues, HouseIndexes) must hold at least
 			// thirteen entries.
 			for(byte index=0;index<13;++index)
 				{
@@ -263,12 +263,12 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				label.Text=aizh[ajem[index]];
+				label.Text=aizh[RasiIndexes[index]];
 				ChartGrid.Children.Add(label);
 
 				degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[index],out degreeText);
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -288,14 +288,14 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				// ajen holds one-based values. Subtracting 1 turns them into an index into
-				// NakshatraNames2, so a value of 1 picks element 0. A zero in ajen gives index -1
+				// NakshatraNumbers holds one-based values. Subtracting 1 turns them into an index into
+				// NakshatraNames2, so a value of 1 picks element 0. A zero in NakshatraNumbers gives index -1
 				// and throws.
-				label.Text=NakshatraNames2[ajen[index]-1];
+				label.Text=NakshatraNames2[NakshatraNumbers[index]-1];
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -303,11 +303,11 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				label.Text=ajen[index].ToString();
+				label.Text=NakshatraNumbers[index].ToString();
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -315,7 +315,7 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				label.Text=ajer[index].ToString();
+				label.Text=CharanValues[index].ToString();
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();
@@ -386,13 +386,13 @@ namespace Horoscope
 				}
 
 			// Same font size rule as the other two views. It must run before the row loop, because
-			// ajde is read there.
+			// TextFontSize is read there.
 			if(SignIndex==0||SignIndex==11)
-				ajde=(int)fontSettings.TextSize23;
+				TextFontSize=(int)fontSettings.TextSize23;
 			else
-				ajde=(int)(fontSettings.TextSize23-3);
+				TextFontSize=(int)(fontSettings.TextSize23-3);
 
-			// Ten rows are read here. DayNumbers, PlanetIndexes, ajem, PlanetDegrees, ajen, ajer
+			// Ten rows are read here. DayNumbers, PlanetIndexes, RasiIndexes, PlanetDegrees, NakshatraNumbers, CharanValues
 			// and HouseIndexes must hold at least ten entries each.
 			for(byte index=0;index<10;++index)
 				{
@@ -400,7 +400,7 @@ namespace Horoscope
 				++row;
 
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 				Grid.SetRow(label,row);
@@ -435,12 +435,12 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				label.Text=aizh[ajem[index]];
+				label.Text=aizh[RasiIndexes[index]];
 				ChartGrid.Children.Add(label);
 
 				degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[index],out degreeText);
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -460,13 +460,13 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				// As in the full ephemeris view, ajen is one-based and is shifted down by one to
+				// As in the full ephemeris view, NakshatraNumbers is one-based and is shifted down by one to
 				// index NakshatraNames2. The unshifted number is shown as-is in column 5.
-				label.Text=NakshatraNames2[ajen[index]-1];
+				label.Text=NakshatraNames2[NakshatraNumbers[index]-1];
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -474,11 +474,11 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				label.Text=ajen[index].ToString();
+				label.Text=NakshatraNumbers[index].ToString();
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();
-				label.FontSize=ajde;
+				label.FontSize=TextFontSize;
 				label.FontFamily=fontSettings.TextFamily25;
 				label.Foreground=new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(label,row);
@@ -486,7 +486,7 @@ namespace Horoscope
 				label.HorizontalAlignment=HorizontalAlignment.Left;
 				label.VerticalAlignment=VerticalAlignment.Center;
 				label.Margin=new Thickness(marginLeft,0,marginRight,0);
-				label.Text=ajer[index].ToString();
+				label.Text=CharanValues[index].ToString();
 				ChartGrid.Children.Add(label);
 
 				label=new TextBlock();

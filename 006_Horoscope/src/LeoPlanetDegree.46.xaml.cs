@@ -58,22 +58,22 @@ namespace Horoscope
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            // The third header combines the selected ayanamsa name with the second suffix. ajes
+            // The third header combines the selected ayanamsa name with the second suffix. AyanamsaIndex
             // must be a valid index into AyanamsaNames.
-            tb.Text = AyanamsaNames[ajes] + " " + AyanamsaSuffixes[1];
+            tb.Text = AyanamsaNames[AyanamsaIndex] + " " + AyanamsaSuffixes[1];
             ChartGrid.Children.Add(tb);
 
             // Numeric cells use a smaller font unless SignIndex is 0 or 11. For example, with
             // TextSize23 at 18, other signs get 15; the cast truncates any fraction.
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             // Exactly ten data rows are drawn, so DayNumbers, PlanetIndexes and PlanetDegrees each
             // need at least ten entries.
             for (b = 0; b < 10; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition()); j++;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tb, j);
@@ -100,7 +100,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
                 degreeFormatter.FormatSignedHms(PlanetDegrees[b], out s);
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, j);
@@ -169,8 +169,8 @@ namespace Horoscope
 
             // Uses the same sign-dependent font reduction as the degree table, so numbers align
             // consistently across views.
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             for (b = 0; b < 10; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition()); j++;
@@ -180,7 +180,7 @@ namespace Horoscope
                 od.NumToDateType(DateNumbers[b]);
                 s = od.DateToStrForPanchang();
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, j);
@@ -193,7 +193,7 @@ namespace Horoscope
                 ot.NumToTimeType(DateNumbers[b]);
                 s = ot.TimeToStrFull();
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, j);
@@ -217,7 +217,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
                 degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[b], out s);
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, j);
@@ -236,15 +236,15 @@ namespace Horoscope
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // ajen holds a lunar mansion index per row, which must be valid for
+                // NakshatraNumbers holds a lunar mansion index per row, which must be valid for
                 // NakshatraNames2.
-                tb.Text = NakshatraNames2[ajen[b]];
+                tb.Text = NakshatraNames2[NakshatraNumbers[b]];
                 ChartGrid.Children.Add(tb);
-                // ajep values 2 and above map back onto the same two direction names as 0 and 1,
+                // RetroStates values 2 and above map back onto the same two direction names as 0 and 1,
                 // so directionNames needs only two entries. For example, 3 shows
                 // directionNames[1].
-                if (ajep[b] < 2) s = directionNames[ajep[b]];
-                else s = directionNames[ajep[b] - 2];
+                if (RetroStates[b] < 2) s = directionNames[RetroStates[b]];
+                else s = directionNames[RetroStates[b] - 2];
                 // No FontSize is set on this TextBlock because each Run below carries its own
                 // font. The name and the marker can then use different families and sizes.
                 tb = new TextBlock();
@@ -259,12 +259,12 @@ namespace Horoscope
                 nr.FontFamily = fontSettings.TextFamily23;
                 nr.Text = s;
                 tb.Inlines.Add(nr);
-                // An asterisk follows the direction name only when ajep is 2 or more. This is the
+                // An asterisk follows the direction name only when RetroStates is 2 or more. This is the
                 // only visible distinction between, say, 0 and 2.
-                if (ajep[b] < 2) s = "";
+                if (RetroStates[b] < 2) s = "";
                 else s = "*";
                 nr = new Run();
-                nr.FontSize = ajde;
+                nr.FontSize = TextFontSize;
                 nr.FontFamily = fontSettings.TextFamily25;
                 nr.Text = s;
                 tb.Inlines.Add(nr);
@@ -432,13 +432,13 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
             }
 
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             for (b = 0; b < 10; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition()); j++;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, j);
@@ -465,7 +465,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(degrees[b], out s);
                 t = t + "-" + s;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, j);
@@ -481,7 +481,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(DateNumbers[b], out s);
                 t = t + "-" + s;
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, j);

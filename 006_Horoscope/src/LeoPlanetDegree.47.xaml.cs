@@ -11,7 +11,7 @@ namespace Horoscope
 	{
 		/// <summary>
 		/// Rebuilds ChartGrid as a seven-column table: one header row, then one row per position
-		/// for ten positions. Each row reads ajke[i] slots 0 to 5 and PlanetDegrees[i].
+		/// for ten positions. Each row reads DayTable[i] slots 0 to 5 and PlanetDegrees[i].
 		/// </summary>
 		private void BuildPanchangGrid2()
 		{
@@ -76,18 +76,18 @@ namespace Horoscope
 			// sign shrinks them by 3 points, for example 18 becomes 15. Text cells keep TextSize23
 			// either way.
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 - 3);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
-			// Always ten rows, so ajke and PlanetDegrees need at least ten entries, and each
-			// ajke[i] needs at least six slots.
+			// Always ten rows, so DayTable and PlanetDegrees need at least ten entries, and each
+			// DayTable[i] needs at least six slots.
 			for (byte i = 0; i < 10; i++)
 			{
 				ChartGrid.RowDefinitions.Add(new RowDefinition());
 				j++;
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, j);
@@ -97,7 +97,7 @@ namespace Horoscope
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// D2 zero-pads to two digits, so 7 shows as "07". This format specifier throws for
 				// non-integer types.
-				tb.Text = string.Format("{0:D2}", ajke[i][0]);
+				tb.Text = string.Format("{0:D2}", DayTable[i][0]);
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
@@ -109,9 +109,9 @@ namespace Horoscope
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				// ajke[i][1], [2] and [3] are used as indexes into the name arrays and must fall
+				// DayTable[i][1], [2] and [3] are used as indexes into the name arrays and must fall
 				// within those arrays' bounds.
-				tb.Text = SignNames2[ajke[i][1]];
+				tb.Text = SignNames2[DayTable[i][1]];
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
@@ -123,7 +123,7 @@ namespace Horoscope
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				tb.Text = KaranaNames[ajke[i][2]];
+				tb.Text = KaranaNames[DayTable[i][2]];
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
@@ -135,11 +135,11 @@ namespace Horoscope
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				tb.Text = YogaNames2[ajke[i][3]];
+				tb.Text = YogaNames2[DayTable[i][3]];
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, j);
@@ -149,11 +149,11 @@ namespace Horoscope
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// Slot 5 goes to column 4 and slot 4 goes to column 5, so the on-screen column
 				// order is not the slot order. This column is the only centred one.
-				tb.Text = string.Format("{0:D2}", ajke[i][5]);
+				tb.Text = string.Format("{0:D2}", DayTable[i][5]);
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, j);
@@ -161,7 +161,7 @@ namespace Horoscope
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				tb.Text = string.Format("{0:D2}", ajke[i][4]);
+				tb.Text = string.Format("{0:D2}", DayTable[i][4]);
 				ChartGrid.Children.Add(tb);
 
 				// A degree of exactly zero shows as "--" rather than being formatted.
@@ -174,7 +174,7 @@ namespace Horoscope
 					degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[i], out sgn);
 				}
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, j);
@@ -196,7 +196,7 @@ namespace Horoscope
 		}
 		/// <summary>
 		/// Rebuilds ChartGrid as a four-column table of ten positions: number, sign, the numeric
-		/// ajke[i][3], and the name in yogaJain indexed by ajke[i][2].
+		/// DayTable[i][3], and the name in yogaJain indexed by DayTable[i][2].
 		/// </summary>
 		private void BuildYogaGrid()
 		{
@@ -208,7 +208,7 @@ namespace Horoscope
 			ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-			// The index in ajke[i][2] has to be valid for this list, which is not the list
+			// The index in DayTable[i][2] has to be valid for this list, which is not the list
 			// BuildPanchangGrid2 uses for slot 2.
 			string[] yogaJain = GlobalState.ExpandTemplateSegments(resources.GetString("JainYogaNm"), ref resources);
 			TextBlock tb;
@@ -263,16 +263,16 @@ namespace Horoscope
 			ChartGrid.Children.Add(tb);
 
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 - 3);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
 			for (byte i = 0; i < 10; i++)
 			{
 				ChartGrid.RowDefinitions.Add(new RowDefinition());
 				j++;
 				tb = new TextBlock();
-				tb.FontSize = ajde;
+				tb.FontSize = TextFontSize;
 				tb.FontFamily = fontSettings.TextFamily25;
 				tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(tb, j);
@@ -280,7 +280,7 @@ namespace Horoscope
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				tb.Text = string.Format("{0:D2}", ajke[i][0]);
+				tb.Text = string.Format("{0:D2}", DayTable[i][0]);
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
@@ -292,7 +292,7 @@ namespace Horoscope
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				tb.Text = SignNames2[ajke[i][1]];
+				tb.Text = SignNames2[DayTable[i][1]];
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
@@ -305,7 +305,7 @@ namespace Horoscope
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 				// Shown as a plain number without zero padding, unlike the D2 cells.
-				tb.Text = ajke[i][3].ToString();
+				tb.Text = DayTable[i][3].ToString();
 				ChartGrid.Children.Add(tb);
 
 				tb = new TextBlock();
@@ -317,7 +317,7 @@ namespace Horoscope
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				tb.Text = yogaJain[ajke[i][2]];
+				tb.Text = yogaJain[DayTable[i][2]];
 				ChartGrid.Children.Add(tb);
 			}
 

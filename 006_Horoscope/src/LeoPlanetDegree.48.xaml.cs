@@ -67,7 +67,7 @@ namespace Horoscope
             this.ChartGrid.RowDefinitions.Add(new RowDefinition());
             strTopRow ++;
             string hms = "";
-            // All three branches build the same export title. Only ajde changes: it is the font
+            // All three branches build the same export title. Only TextFontSize changes: it is the font
             // size of the number runs in the title, and it is smaller when SignIndex is neither 0
             // nor 11.
             if (this.SignIndex != 0)
@@ -77,14 +77,14 @@ namespace Horoscope
                     str = "01 "
                           + GlobalState.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[
                               this.BirthDate.Month - 1] + this.DateSeparator + "   " + this.BirthDate.Year + this.DateSeparator + "  ";
-                    this.ajde = (int)(this.fontSettings.TextSize21 - 3);
+                    this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3);
                 }
                 else
                 {
                     str = "01 "
                           + GlobalState.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[
                               this.BirthDate.Month - 1] + this.DateSeparator + "   " + this.BirthDate.Year + this.DateSeparator + "  ";
-                    this.ajde = (int)(this.fontSettings.TextSize21);
+                    this.TextFontSize = (int)(this.fontSettings.TextSize21);
                 }
             }
             else
@@ -93,7 +93,7 @@ namespace Horoscope
                       +
                       GlobalState.ExpandTemplateSegments(this.resources.GetString("DBMonthNm"), ref this.resources)[this.BirthDate.Month - 1] + this.DateSeparator + "   "
                       + this.BirthDate.Year + this.DateSeparator + "  ";
-                this.ajde = (int)(this.fontSettings.TextSize21);
+                this.TextFontSize = (int)(this.fontSettings.TextSize21);
             }
 
             // The title spans all 14 columns: date, sign and twelve degree columns.
@@ -105,12 +105,12 @@ namespace Horoscope
             d2.HorizontalAlignment = HorizontalAlignment.Center;
             d2.VerticalAlignment = VerticalAlignment.Center;
 
-            // The title is split into runs so that numbers use TextFamily25 at size ajde, while
+            // The title is split into runs so that numbers use TextFamily25 at size TextFontSize, while
             // words use TextFamily21 at TextSize21.
             var run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = "01 ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             d2.Inlines.Add(run);
 
@@ -124,7 +124,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = ",   " + this.BirthDate.Year + ",  ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             d2.Inlines.Add(run);
 
@@ -138,7 +138,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             d2.Inlines.Add(run);
 
@@ -161,7 +161,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             d2.Inlines.Add(run);
 
@@ -182,7 +182,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             d2.Inlines.Add(run);
 
@@ -284,10 +284,10 @@ namespace Horoscope
             // The colon runs in the sub-header shrink by 5 points when SignIndex is neither 0 nor
             // 11, and by 2 points otherwise.
             if (SignIndex != 0 && SignIndex != 11)
-            { this.ajde = (int)(this.fontSettings.TextSize22 - 5); }
+            { this.TextFontSize = (int)(this.fontSettings.TextSize22 - 5); }
             else
             {
-                this.ajde = (int)this.fontSettings.TextSize22 - 2;
+                this.TextFontSize = (int)this.fontSettings.TextSize22 - 2;
             }
 
 
@@ -307,7 +307,7 @@ namespace Horoscope
                 run1 = new Run();
                 run1.FontFamily = fontSettings.TextFamily25;
                 run1.Text = ":";
-                run1.FontSize = this.ajde;
+                run1.FontSize = this.TextFontSize;
                 run1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 d1.Inlines.Add(run1);
 
@@ -321,7 +321,7 @@ namespace Horoscope
                 run1 = new Run();
                 run1.FontFamily = fontSettings.TextFamily25;
                 run1.Text = ":";
-                run1.FontSize = this.ajde;
+                run1.FontSize = this.TextFontSize;
                 run1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 d1.Inlines.Add(run1);
 
@@ -353,14 +353,14 @@ namespace Horoscope
             this.ChartGrid.Children.Add(borders);
 
             DtType type = new DtType();
-            // ajde is now the size of the day number and the degree text for the day rows.
+            // TextFontSize is now the size of the day number and the degree text for the day rows.
             if (this.SignIndex != 0 && this.SignIndex != 11)
             {
-                this.ajde = (int)(this.fontSettings.TextSize23 - 3);
+                this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3);
             }
             else
             {
-                this.ajde = (int)this.fontSettings.TextSize23;
+                this.TextFontSize = (int)this.fontSettings.TextSize23;
             }
 
 
@@ -373,7 +373,7 @@ namespace Horoscope
                 // therefore has no line break after the last day.
                 this.ExportText.Append("\r\n");
                 d1 = new TextBlock();
-                d1.FontSize = this.ajde;
+                d1.FontSize = this.TextFontSize;
                 d1.FontFamily = this.fontSettings.TextFamily25;
                 d1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(d1, strTopRow);
@@ -419,7 +419,7 @@ namespace Horoscope
 
                         var tBlock = new TextBlock();
                         tBlock.Margin = new Thickness(1, 0, 1, 0);
-                        tBlock.FontSize = ajde;
+                        tBlock.FontSize = TextFontSize;
                         tBlock.FontFamily = fontSettings.TextFamily25;
                         tBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         run = new Run();
@@ -470,7 +470,7 @@ namespace Horoscope
                     {
                         this.degreeFormatter.FormatDegreeMinuteSecond(this.CurrentDegrees2[j], out str);
                         d1 = new TextBlock();
-                        d1.FontSize = this.ajde;
+                        d1.FontSize = this.TextFontSize;
                         d1.FontFamily = this.fontSettings.TextFamily25;
                         d1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         Grid.SetRow(d1, strTopRow);

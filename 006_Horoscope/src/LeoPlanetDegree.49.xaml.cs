@@ -45,16 +45,16 @@ namespace Horoscope
             // the smaller size.
             if (this.SignIndex == 0)
             {
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
             } else
             {
 				if (this.SignIndex == 11)
 				{
-					this.ajde = (int)this.fontSettings.TextSize21;
+					this.TextFontSize = (int)this.fontSettings.TextSize21;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize21 - 3d);
+					this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3d);
 				}
             }
             textBlock = new TextBlock();
@@ -75,7 +75,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
@@ -137,19 +137,19 @@ namespace Horoscope
             Grid.SetColumnSpan(gridSplitter, 2);
             this.ChartGrid.Children.Add(gridSplitter);
             // The data rows repeat the sign-based size choice using TextSize23, and this
-            // overwrites the title-row value held in ajde.
+            // overwrites the title-row value held in TextFontSize.
             if (this.SignIndex == 0)
             {
-				this.ajde = (int)this.fontSettings.TextSize23;
+				this.TextFontSize = (int)this.fontSettings.TextSize23;
             } else
             {
 				if (this.SignIndex == 11)
 				{
-					this.ajde = (int)this.fontSettings.TextSize23;
+					this.TextFontSize = (int)this.fontSettings.TextSize23;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize23 - 3d);
+					this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3d);
 				}
             }
             int j = 0;
@@ -163,7 +163,7 @@ namespace Horoscope
                 // trailing tab.
                 value = this.degreeFormatter.FormatMinuteSecondRounded(this.DateNumbers[j]);
                 textBlock = new TextBlock();
-                textBlock.FontSize = (double)this.ajde;
+                textBlock.FontSize = (double)this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
@@ -178,7 +178,7 @@ namespace Horoscope
                 // beside its own degree.
                 value = this.degreeFormatter.FormatZodiacPosition(this.PlanetDegrees[j]);
                 textBlock = new TextBlock();
-                textBlock.FontSize = (double)this.ajde;
+                textBlock.FontSize = (double)this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -254,16 +254,16 @@ namespace Horoscope
             row++;
             if (this.SignIndex == 0)
             {
-				this.ajde = (int)this.fontSettings.TextSize21;
+				this.TextFontSize = (int)this.fontSettings.TextSize21;
             } else
             {
 				if (this.SignIndex == 11)
 				{
-					this.ajde = (int)this.fontSettings.TextSize21;
+					this.TextFontSize = (int)this.fontSettings.TextSize21;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize21 - 3d);
+					this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3d);
 				}
             }
             string value = "";
@@ -281,7 +281,7 @@ namespace Horoscope
             Run run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = "01 ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
@@ -293,7 +293,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = "" + "" + "," + "   " + this.BirthDate.Year + "," + "  ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
@@ -305,7 +305,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
@@ -323,7 +323,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
@@ -341,7 +341,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = this.fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            run.FontSize = this.ajde;
+            run.FontSize = this.TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new Run();
@@ -448,16 +448,16 @@ namespace Horoscope
             this.ChartGrid.Children.Add(gridSplitter);
             if (this.SignIndex == 0)
             {
-				this.ajde = (int)this.fontSettings.TextSize23;
+				this.TextFontSize = (int)this.fontSettings.TextSize23;
             } else
             {
 				if (this.SignIndex == 11)
 				{
-					this.ajde = (int)this.fontSettings.TextSize23;
+					this.TextFontSize = (int)this.fontSettings.TextSize23;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize23 - 3d);
+					this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3d);
 				}
             }
             int day = 0;
@@ -467,7 +467,7 @@ namespace Horoscope
                 row++;
                 this.ExportText.Append("\r\n");
                 textBlock = new TextBlock();
-                textBlock.FontSize = (double)this.ajde;
+                textBlock.FontSize = (double)this.TextFontSize;
                 textBlock.FontFamily = this.fontSettings.TextFamily25;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -496,12 +496,12 @@ namespace Horoscope
                 // the degree values, and DegreeRows gives the leading whole-number part shown
                 // before them. Both are indexed by planet from 1 to 12.
                 this.CurrentDegrees = (double[])this.LongitudeRows[day];
-                this.ajme = (int[])this.DegreeRows[day];
+                this.CurrentDegreeRow = (int[])this.DegreeRows[day];
                 for (int i = 1; i < 13; i++)
                 {
                     this.degreeFormatter.FormatDegreeMinuteSecond(this.CurrentDegrees[i], out value);
                     textBlock = new TextBlock();
-                    textBlock.FontSize = (double)this.ajde;
+                    textBlock.FontSize = (double)this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
@@ -511,9 +511,9 @@ namespace Horoscope
                     // The cell shows a two-digit zero-padded leading number, a colon, then the
                     // formatted value. For example, 5 and "12:30" become "05:12:30". The export
                     // uses TimeSeparator for every colon.
-                    textBlock.Text = string.Format("{0:D2}", Convert.ToInt32(this.ajme[i])) + ":" + value;
+                    textBlock.Text = string.Format("{0:D2}", Convert.ToInt32(this.CurrentDegreeRow[i])) + ":" + value;
                     this.ChartGrid.Children.Add(textBlock);
-                    this.ExportText.Append(string.Format("{0:D2}", Convert.ToInt32(this.ajme[i])) + this.TimeSeparator + value.Replace(":", this.TimeSeparator) + "\t");
+                    this.ExportText.Append(string.Format("{0:D2}", Convert.ToInt32(this.CurrentDegreeRow[i])) + this.TimeSeparator + value.Replace(":", this.TimeSeparator) + "\t");
                 }
                 // A light rule is drawn under the row above every fifth day after the first, so it
                 // falls after rows 0–4, 5–9 and so on. The hideSeparators setting turns these

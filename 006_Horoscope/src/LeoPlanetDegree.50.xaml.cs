@@ -56,11 +56,11 @@ namespace Horoscope
                 // a size 3 points smaller. The same rule is applied again for the day rows below.
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int)this.fontSettings.TextSize21;
+                    this.TextFontSize = (int)this.fontSettings.TextSize21;
                 }
                 else
                 {
-                    this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+                    this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
                 }
                 textBlock = new TextBlock();
                 textBlock.FontWeight = FontWeights.Bold;
@@ -72,7 +72,7 @@ namespace Horoscope
                 Run run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
                 run.Text = "01 ";
-                run.FontSize = this.ajde;
+                run.FontSize = this.TextFontSize;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 textBlock.Inlines.Add(run);
                 run = new Run();
@@ -89,7 +89,7 @@ namespace Horoscope
                     this.BirthDate.Year,
                     ",  "
                 });
-                run.FontSize = this.ajde;
+                run.FontSize = this.TextFontSize;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 textBlock.Inlines.Add(run);
                 run = new Run();
@@ -101,7 +101,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
                 run.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-                run.FontSize = this.ajde;
+                run.FontSize = this.TextFontSize;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 textBlock.Inlines.Add(run);
                 run = new Run();
@@ -132,7 +132,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
                 run.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-                run.FontSize = this.ajde;
+                run.FontSize = this.TextFontSize;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 textBlock.Inlines.Add(run);
                 run = new Run();
@@ -150,7 +150,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
                 run.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-                run.FontSize = this.ajde;
+                run.FontSize = this.TextFontSize;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 textBlock.Inlines.Add(run);
                 run = new Run();
@@ -239,11 +239,11 @@ namespace Horoscope
 
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int)this.fontSettings.TextSize23;
+                    this.TextFontSize = (int)this.fontSettings.TextSize23;
                 }
                 else
                 {
-                    this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+                    this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
                 }
 
 
@@ -261,7 +261,7 @@ namespace Horoscope
                     // column 0. The export uses the full date string instead.
                     dtType.StrToDtType(this.Dates[i].ToString());
                     textBlock = new TextBlock();
-                    textBlock.FontSize = this.ajde;
+                    textBlock.FontSize = this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
@@ -287,7 +287,7 @@ namespace Horoscope
                         strBirthDtlTok = tmType.TimeStrFull(Convert.ToDouble(this.firstTimeTable[i]));
                     }
                     textBlock = new TextBlock();
-                    textBlock.FontSize = this.ajde;
+                    textBlock.FontSize = this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
@@ -307,7 +307,7 @@ namespace Horoscope
                         strBirthDtlTok = tmType.TimeStrFull(Convert.ToDouble(this.secondTimeTable[i]));
                     }
                     textBlock = new TextBlock();
-                    textBlock.FontSize = this.ajde;
+                    textBlock.FontSize = this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
@@ -319,7 +319,7 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(textBlock);
                     this.ExportText.Append(strBirthDtlTok.Replace(":", this.TimeSeparator) + "\t");
                     textBlock = new TextBlock();
-                    textBlock.FontSize = this.ajde;
+                    textBlock.FontSize = this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
@@ -333,7 +333,7 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(textBlock);
                     this.ExportText.Append(this.firstLabelTable[i].ToString().Replace(":", this.TimeSeparator) + "\t");
                     textBlock = new TextBlock();
-                    textBlock.FontSize = this.ajde;
+                    textBlock.FontSize = this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);

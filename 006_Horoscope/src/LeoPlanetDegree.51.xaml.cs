@@ -28,7 +28,7 @@ namespace Horoscope
             CalculationHelpers.UpdateFebruaryDays(BirthDate.Year);
             int CntDy = CalculationHelpers.MonthDays[BirthDate.Month];
             // One row per remaining day, counting the start day itself. For example, a start date
-            // of 28 in a 30-day month gives 30 - 28 + 1 = 3 rows. ajke and PlanetTimes must hold
+            // of 28 in a 30-day month gives 30 - 28 + 1 = 3 rows. DayTable and PlanetTimes must hold
             // at least this many entries, or the data loop runs past their ends.
             int CntRows = CntDy - BirthDate.Day + 1;
             TextBlock tb;
@@ -48,11 +48,11 @@ namespace Horoscope
             // TextSize21.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
             }
             #region Header Row
             tb = new TextBlock();
@@ -66,7 +66,7 @@ namespace Horoscope
             Run run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = "01 ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(run);
             run = new Run();
@@ -78,7 +78,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = ",   " + BirthDate.Year.ToString() + ",  ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(run);
             run = new Run();
@@ -94,7 +94,7 @@ namespace Horoscope
             run.FontFamily = fontSettings.TextFamily25;
 
             run.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(run);
             run = new Run();
@@ -129,7 +129,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(run);
             run = new Run();
@@ -147,7 +147,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             tb.Inlines.Add(run);
             run = new Run();
@@ -205,15 +205,15 @@ namespace Horoscope
             Grid.SetColumn(r2, 0);
             Grid.SetColumnSpan(r2, 4);
             ChartGrid.Children.Add(r2);
-            // ajde is reused here for the data-row digit size, with the same sign rule and 3-point
+            // TextFontSize is reused here for the data-row digit size, with the same sign rule and 3-point
             // reduction as the header, now based on TextSize23.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             #endregion
 
@@ -227,7 +227,7 @@ namespace Horoscope
                 rn++;
                 ExportText.Append("\r\n");
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, rn);
@@ -235,11 +235,11 @@ namespace Horoscope
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tb.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                // Column 0 shows the day number from ajke[j][0], padded to two digits, for example
+                // Column 0 shows the day number from DayTable[j][0], padded to two digits, for example
                 // 7 becomes "07".
-                tb.Text = string.Format("{0:D2}", ajke[j][0]);
+                tb.Text = string.Format("{0:D2}", DayTable[j][0]);
                 ChartGrid.Children.Add(tb);
-                ExportText.Append(string.Format("{0:D2}", ajke[j][0]) + "\t");
+                ExportText.Append(string.Format("{0:D2}", DayTable[j][0]) + "\t");
                 tb = new TextBlock();
                 tb.FontSize = fontSettings.TextSize23;
                 tb.FontFamily = fontSettings.TextFamily23;
@@ -249,12 +249,12 @@ namespace Horoscope
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tb.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                // ajke[j][1] indexes SignNames2, so it must stay within that array's bounds.
-                tb.Text = SignNames2[ajke[j][1]];
+                // DayTable[j][1] indexes SignNames2, so it must stay within that array's bounds.
+                tb.Text = SignNames2[DayTable[j][1]];
                 ChartGrid.Children.Add(tb);
-                ExportText.Append(SignNames2[ajke[j][1]] + "\t");
+                ExportText.Append(SignNames2[DayTable[j][1]] + "\t");
                 tb = new TextBlock();
-                tb.FontSize =ajde;
+                tb.FontSize =TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, rn);
@@ -268,7 +268,7 @@ namespace Horoscope
                 // PlanetTimes as they are.
                 ExportText.Append(PlanetTimes[j][0].Replace(":", TimeSeparator) + "\t");
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, rn);

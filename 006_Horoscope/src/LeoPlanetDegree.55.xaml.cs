@@ -67,10 +67,10 @@ namespace Horoscope {
       // 3 points smaller, while the localized runs keep zdm. For example, a zdm of 14 gives 11 for
       // the numeric runs.
       if ((SignIndex == 0) || (SignIndex == 11)) {
-        ajde = (int)fontSettings.TextSize21;
+        TextFontSize = (int)fontSettings.TextSize21;
       }
       else {
-        ajde = (int)(fontSettings.TextSize21 - 3);
+        TextFontSize = (int)(fontSettings.TextSize21 - 3);
       }
       textBlock = new TextBlock();
       textBlock.FontWeight = FontWeights.Bold;
@@ -83,7 +83,7 @@ namespace Horoscope {
       run.FontFamily = fontSettings.TextFamily25;
       // "01 " is fixed because the header names the month, not a chosen day.
       run.Text = "01 ";
-      run.FontSize = ajde;
+      run.FontSize = TextFontSize;
       run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
@@ -95,7 +95,7 @@ namespace Horoscope {
       run = new Run();
       run.FontFamily = fontSettings.TextFamily25;
       run.Text = ",   " + BirthDate.Year + ",  ";
-      run.FontSize = ajde;
+      run.FontSize = TextFontSize;
       run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
@@ -107,7 +107,7 @@ namespace Horoscope {
       run = new Run();
       run.FontFamily = fontSettings.TextFamily25;
       run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-      run.FontSize = ajde;
+      run.FontSize = TextFontSize;
       run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
@@ -127,7 +127,7 @@ namespace Horoscope {
       run = new Run();
       run.FontFamily = fontSettings.TextFamily25;
       run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-      run.FontSize = ajde;
+      run.FontSize = TextFontSize;
       run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
@@ -145,7 +145,7 @@ namespace Horoscope {
       run = new Run();
       run.FontFamily = fontSettings.TextFamily25;
       run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-      run.FontSize = ajde;
+      run.FontSize = TextFontSize;
       run.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
       textBlock.Inlines.Add(run);
       run = new Run();
@@ -259,14 +259,14 @@ namespace Horoscope {
       Grid.SetColumn(splitter, 0);
       Grid.SetColumnSpan(splitter, 16);
       ChartGrid.Children.Add(splitter);
-      // The same size rule applies to the data cells. The numeric columns use ajde, which is zds,
+      // The same size rule applies to the data cells. The numeric columns use TextFontSize, which is zds,
       // or zds - 3 unless SignIndex is 0 or 11. The name columns always use zds with the zdr
       // family.
       if ((SignIndex == 0) || (SignIndex == 11)) {
-        ajde = (int)fontSettings.TextSize23;
+        TextFontSize = (int)fontSettings.TextSize23;
       }
       else {
-        ajde = (int)(fontSettings.TextSize23 - 3);
+        TextFontSize = (int)(fontSettings.TextSize23 - 3);
       }
       cellText = "";
       int lastDate = 0;
@@ -293,7 +293,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -347,7 +347,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -372,7 +372,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -420,7 +420,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -448,7 +448,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -468,7 +468,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -487,7 +487,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -526,7 +526,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);
@@ -545,7 +545,7 @@ namespace Horoscope {
           cellText = "";
         }
         textBlock = new TextBlock();
-        textBlock.FontSize = ajde;
+        textBlock.FontSize = TextFontSize;
         textBlock.FontFamily = fontSettings.TextFamily25;
         textBlock.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
         Grid.SetRow(textBlock, rowIndex);

@@ -55,11 +55,11 @@ namespace Horoscope
             // cases.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
             }
 
             localTBlock = new TextBlock();
@@ -73,7 +73,7 @@ namespace Horoscope
             Run run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = "01 ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             localTBlock.Inlines.Add(run);
 
@@ -89,7 +89,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = ",   " + BirthDate.Year + ",  ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             localTBlock.Inlines.Add(run);
 
@@ -105,7 +105,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             localTBlock.Inlines.Add(run);
 
@@ -147,7 +147,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             localTBlock.Inlines.Add(run);
 
@@ -168,7 +168,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             localTBlock.Inlines.Add(run);
 
@@ -232,11 +232,11 @@ namespace Horoscope
             // less, for the digit cells only.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             str = "";
@@ -259,7 +259,7 @@ namespace Horoscope
                 }
 
                 localTBlock = new TextBlock();
-                localTBlock.FontSize = ajde;
+                localTBlock.FontSize = TextFontSize;
                 localTBlock.FontFamily = fontSettings.TextFamily25;
                 localTBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(localTBlock, num13);
@@ -296,7 +296,7 @@ namespace Horoscope
                 ExportText.Append(str + "\t");
 
                 localTBlock = new TextBlock();
-                localTBlock.FontSize = ajde;
+                localTBlock.FontSize = TextFontSize;
                 localTBlock.FontFamily = fontSettings.TextFamily25;
                 localTBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(localTBlock, num13);
@@ -366,7 +366,7 @@ namespace Horoscope
                 }
 
                 localTBlock = new TextBlock();
-                localTBlock.FontSize = ajde;
+                localTBlock.FontSize = TextFontSize;
                 localTBlock.FontFamily = fontSettings.TextFamily25;
                 localTBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(localTBlock, num13);

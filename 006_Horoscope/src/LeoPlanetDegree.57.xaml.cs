@@ -70,13 +70,13 @@ namespace Horoscope
 			// list. The on-screen runs below use ", " rather than DateSeparator.
 			line = "01 "+ GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1] + DateSeparator + "   " + BirthDate.Year + DateSeparator + "  ";
 			// Sizes the number runs at full size only for SignIndex 0 or 11, and 3 points smaller
-			// otherwise. For example, a TextSize21 of 20 gives ajde = 20 or 17. The value is
+			// otherwise. For example, a TextSize21 of 20 gives TextFontSize = 20 or 17. The value is
 			// truncated to int.
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize21;
+				TextFontSize = (int)fontSettings.TextSize21;
 			else
-				ajde = (int)(fontSettings.TextSize21 -3);
-			// Heading row 0 spans all five columns. Numbers use TextFamily25 at size ajde, and
+				TextFontSize = (int)(fontSettings.TextSize21 -3);
+			// Heading row 0 spans all five columns. Numbers use TextFamily25 at size TextFontSize, and
 			// words use TextFamily21 at the full TextSize21.
 			TextBlock textBlock = new TextBlock();
             textBlock.FontWeight = FontWeights.Bold;
@@ -88,7 +88,7 @@ namespace Horoscope
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = "01 ";
-            run.FontSize = (double)ajde;
+            run.FontSize = (double)TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
@@ -100,7 +100,7 @@ namespace Horoscope
             run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = ",   " + BirthDate.Year + ",  ";
-            run.FontSize = (double)ajde;
+            run.FontSize = (double)TextFontSize;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
 			run = new System.Windows.Documents.Run();
@@ -113,7 +113,7 @@ namespace Horoscope
 			run = new System.Windows.Documents.Run();
 			run.FontFamily = fontSettings.TextFamily25;
 			run.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-			run.FontSize = (double)ajde;
+			run.FontSize = (double)TextFontSize;
 			run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
 			run = new System.Windows.Documents.Run();
@@ -149,7 +149,7 @@ namespace Horoscope
 			run = new System.Windows.Documents.Run();
 			run.FontFamily = fontSettings.TextFamily25;
 			run.Text = " : " +GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-			run.FontSize =(double)ajde;
+			run.FontSize =(double)TextFontSize;
 			run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
 			run = new System.Windows.Documents.Run();
@@ -167,7 +167,7 @@ namespace Horoscope
 			run = new System.Windows.Documents.Run();
 			run.FontFamily = fontSettings.TextFamily25;
 			run.Text =" : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-			run.FontSize = (double)ajde;
+			run.FontSize = (double)TextFontSize;
 			run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             textBlock.Inlines.Add(run);
 			run = new System.Windows.Documents.Run();
@@ -223,9 +223,9 @@ namespace Horoscope
 			// The same size rule as the heading, applied to the data rows' numeric columns through
 			// TextSize23.
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 -3);
+				TextFontSize = (int)(fontSettings.TextSize23 -3);
 			b ="";
 			for (int i = 0; i < this.RowCount; i++)
 			{
@@ -240,7 +240,7 @@ namespace Horoscope
 				else
 					b = "";
 				textBlock = new TextBlock();
-				textBlock.FontSize = ajde;
+				textBlock.FontSize = TextFontSize;
 				textBlock.FontFamily = fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(textBlock, fontHight);
@@ -269,7 +269,7 @@ namespace Horoscope
 				ChartGrid.Children.Add(textBlock);
 				ExportText.Append(b + "\t");
 				textBlock = new TextBlock();
-				textBlock.FontSize = ajde;
+				textBlock.FontSize = TextFontSize;
 				textBlock.FontFamily = fontSettings.TextFamily25;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(textBlock, fontHight);
@@ -319,7 +319,7 @@ namespace Horoscope
 				else
 					b = "";
 				textBlock = new TextBlock();
-				textBlock.FontSize = ajde;
+				textBlock.FontSize = TextFontSize;
 				textBlock.FontFamily = fontSettings.TextFamily25 ;
 				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(textBlock, fontHight);

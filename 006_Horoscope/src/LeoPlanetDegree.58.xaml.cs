@@ -63,17 +63,17 @@ namespace Horoscope
             tempString = String.Concat(strArr);
 
             // For SignIndex 0 or 11 the digit runs use the full TextSize21; any other value takes
-            // 3 points less. ajde is reused for every run in fontSettings.TextFamily25 in this row
+            // 3 points less. TextFontSize is reused for every run in fontSettings.TextFamily25 in this row
             // and the next.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
                 // With TextSize21 of 16, for example, digits are drawn at 13 while labels stay at
                 // 16.
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
             }
 
 
@@ -89,7 +89,7 @@ namespace Horoscope
             textRun = new Run();
             textRun.FontFamily = fontSettings.TextFamily25;
             textRun.Text = "01 ";
-            textRun.FontSize = ajde;
+            textRun.FontSize = TextFontSize;
             textRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
             textBlock.Inlines.Add(textRun);
@@ -108,7 +108,7 @@ namespace Horoscope
             // The screen shows ", " between month and year, but the export line puts DateSeparator
             // there through strArr, so the two copies can differ.
             textRun.Text = ",   " + this.BirthDate.Year + ",  ";
-            textRun.FontSize = ajde;
+            textRun.FontSize = TextFontSize;
             textRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
 
@@ -128,7 +128,7 @@ namespace Horoscope
             textRun = new Run();
             textRun.FontFamily = fontSettings.TextFamily25;
             textRun.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            textRun.FontSize = ajde;
+            textRun.FontSize = TextFontSize;
             textRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
 
@@ -183,7 +183,7 @@ namespace Horoscope
             textRun = new Run();
             textRun.FontFamily = fontSettings.TextFamily25;
             textRun.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            textRun.FontSize = ajde;
+            textRun.FontSize = TextFontSize;
             textRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
 
@@ -210,7 +210,7 @@ namespace Horoscope
             textRun = new Run();
             textRun.FontFamily = fontSettings.TextFamily25;
             textRun.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            textRun.FontSize = ajde;
+            textRun.FontSize = TextFontSize;
             textRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
 
 
@@ -288,11 +288,11 @@ namespace Horoscope
             // TextSize23.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             //Planet Positions
@@ -319,7 +319,7 @@ namespace Horoscope
                 }
 
                 tBlock = new TextBlock();
-                tBlock.FontSize = ajde;
+                tBlock.FontSize = TextFontSize;
                 tBlock.FontFamily = fontSettings.TextFamily25;
                 tBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
@@ -362,7 +362,7 @@ namespace Horoscope
 
                 //Column 2 - Planet Rashi No.
                 tBlock = new TextBlock();
-                tBlock.FontSize = ajde;
+                tBlock.FontSize = TextFontSize;
                 tBlock.FontFamily = fontSettings.TextFamily25;
                 tBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
@@ -434,7 +434,7 @@ namespace Horoscope
                 }
 
                 tBlock = new TextBlock();
-                tBlock.FontSize = ajde;
+                tBlock.FontSize = TextFontSize;
                 tBlock.FontFamily = fontSettings.TextFamily25;
                 tBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 

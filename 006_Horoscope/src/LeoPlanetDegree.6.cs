@@ -44,7 +44,7 @@ namespace Horoscope
                 for (int i = 0; i < 12; i++)
                     ChartGrid.RowDefinitions.Add(new RowDefinition());
                 
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lShadbala"), ref resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lShadbala"), ref resources);
                 for (int i = 0; i < 11; i++)
                 {
                     TextBlock tx = new TextBlock();
@@ -53,7 +53,7 @@ namespace Horoscope
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    tx.Text = ajak[i];
+                    tx.Text = TableLabels[i];
                     ChartGrid.Children.Add(tx);
                 }
 
@@ -75,8 +75,8 @@ namespace Horoscope
 
                 // Language indexes 0 and 11 keep the full value font size; every other language
                 // gets it three points smaller, so values fit their columns.
-                if (SignIndex == 0 || SignIndex == 11) ajde = (int)(fontSettings.TextSize23);
-                else ajde = (int)(fontSettings.TextSize23 - 3.0);
+                if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)(fontSettings.TextSize23);
+                else TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
 
                 // Each pass fills one planet column top to bottom; column i shows element i - 1 of
                 // each row array, so planet 1 reads index 0.
@@ -85,7 +85,7 @@ namespace Horoscope
                     // Reset per column so every planet starts at row 1, just under its name.
                     k = 1;
                     TextBlock tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -97,7 +97,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -107,7 +107,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -117,7 +117,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -127,7 +127,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -137,7 +137,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -147,7 +147,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -157,7 +157,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -167,7 +167,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -177,7 +177,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -187,7 +187,7 @@ namespace Horoscope
 
                     k = k + 1;
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -357,8 +357,8 @@ namespace Horoscope
 
                 // Same font size rule as the strength table: full size only for language indexes 0
                 // and 11.
-                if (SignIndex == 0 || SignIndex == 11) ajde = (int)(fontSettings.TextSize23);
-                else ajde = (int)(fontSettings.TextSize23 - 3.0);
+                if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)(fontSettings.TextSize23);
+                else TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
 
                 for (int i = 1; i <= 7; i++)
                 {
@@ -375,7 +375,7 @@ namespace Horoscope
                     ChartGrid.Children.Add(tx);
 
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, 1);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -384,7 +384,7 @@ namespace Horoscope
                     ChartGrid.Children.Add(tx);
 
                     tx = new TextBlock();
-                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = ajde; tx.FontFamily = fontSettings.TextFamily25;
+                    tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10); tx.FontSize = TextFontSize; tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, k); Grid.SetColumn(tx, 2);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;

@@ -12,8 +12,8 @@ namespace Horoscope
 
         /// <summary>
         /// Rebuilds ChartGrid from scratch as a seven-column table. The columns are the row label,
-        /// mass, force X, Y, Z, R and theta, with one row per entry of ajak under a header row. It
-        /// also overwrites HeaderLabels, ajak and ajde.
+        /// mass, force X, Y, Z, R and theta, with one row per entry of TableLabels under a header row. It
+        /// also overwrites HeaderLabels, TableLabels and TextFontSize.
         /// </summary>
         private void RenderPlanetTable()
         {
@@ -42,18 +42,18 @@ namespace Horoscope
                 // Nine row labels: planetNames[1..7] and then two rows built from the fifth
                 // segment of tForce's sibling resource tRashmi, suffixed "1" and "2". Label i
                 // pairs with data index i + 1, so ActiveSet arrays must hold at least 10 entries.
-                this.ajak = new string[9];
-                this.ajak[0] = this.planetNames[1];
-                this.ajak[1] = this.planetNames[2];
-                this.ajak[2] = this.planetNames[3];
-                this.ajak[3] = this.planetNames[4];
-                this.ajak[4] = this.planetNames[5];
-                this.ajak[5] = this.planetNames[6];
-                this.ajak[6] = this.planetNames[7];
+                this.TableLabels = new string[9];
+                this.TableLabels[0] = this.planetNames[1];
+                this.TableLabels[1] = this.planetNames[2];
+                this.TableLabels[2] = this.planetNames[3];
+                this.TableLabels[3] = this.planetNames[4];
+                this.TableLabels[4] = this.planetNames[5];
+                this.TableLabels[5] = this.planetNames[6];
+                this.TableLabels[6] = this.planetNames[7];
                 // The separator sits between the resource segment and the digit. With
                 // LabelSeparator " " and segment "X" the label reads "X 1".
-                this.ajak[7] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "1";
-                this.ajak[8] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "2";
+                this.TableLabels[7] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "1";
+                this.TableLabels[8] = GlobalState.ExpandTemplateSegments(this.resources.GetString("tRashmi"), ref this.resources)[4] + this.LabelSeparator + "2";
                 row = -1;
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 row = row + 1;
@@ -74,13 +74,13 @@ namespace Horoscope
                 // separator calls at the end assume that layout.
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int)this.fontSettings.TextSize23;
+                    this.TextFontSize = (int)this.fontSettings.TextSize23;
                 }
                 else
                 {
-                    this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+                    this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
                 }
-                for (int i = 0; i < this.ajak.Length; i++)
+                for (int i = 0; i < this.TableLabels.Length; i++)
                 {
                     this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                     row++;
@@ -93,11 +93,11 @@ namespace Horoscope
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
                     textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
-                    textBlock.Text = this.ajak[i];
+                    textBlock.Text = this.TableLabels[i];
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    textBlock.FontSize = (double)this.ajde;
+                    textBlock.FontSize = (double)this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
@@ -120,7 +120,7 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    textBlock.FontSize = (double)this.ajde;
+                    textBlock.FontSize = (double)this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 2);
@@ -131,7 +131,7 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    textBlock.FontSize = (double)this.ajde;
+                    textBlock.FontSize = (double)this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 3);
@@ -142,7 +142,7 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    textBlock.FontSize = (double)this.ajde;
+                    textBlock.FontSize = (double)this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 4);
@@ -153,7 +153,7 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    textBlock.FontSize = (double)this.ajde;
+                    textBlock.FontSize = (double)this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 5);
@@ -164,7 +164,7 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(textBlock);
                     textBlock = new TextBlock();
                     textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    textBlock.FontSize = (double)this.ajde;
+                    textBlock.FontSize = (double)this.TextFontSize;
                     textBlock.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 6);
@@ -253,11 +253,11 @@ namespace Horoscope
                 }
                 if (this.SignIndex == 0 || this.SignIndex == 11)
                 {
-                    this.ajde = (int)this.fontSettings.TextSize23;
+                    this.TextFontSize = (int)this.fontSettings.TextSize23;
                 }
                 else
                 {
-                    this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+                    this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
                 }
                 for (byte index = 1; index < count + 1; index++)
                 {
@@ -280,7 +280,7 @@ namespace Horoscope
                         this.ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
                         textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        textBlock.FontSize = (double)this.ajde;
+                        textBlock.FontSize = (double)this.TextFontSize;
                         textBlock.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(textBlock, row);
                         Grid.SetColumn(textBlock, 1);
@@ -303,7 +303,7 @@ namespace Horoscope
                         this.degreeFormatter.FormatThreeDigitHms(this.PlanetDegrees[(int)index], out ts);
                         textBlock = new TextBlock();
                         textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        textBlock.FontSize = (double)this.ajde;
+                        textBlock.FontSize = (double)this.TextFontSize;
                         textBlock.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(textBlock, row);
                         Grid.SetColumn(textBlock, 2);
@@ -314,7 +314,7 @@ namespace Horoscope
                         this.ChartGrid.Children.Add(textBlock);
                         textBlock = new TextBlock();
                         textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        textBlock.FontSize = (double)this.ajde;
+                        textBlock.FontSize = (double)this.TextFontSize;
                         textBlock.FontFamily = this.fontSettings.TextFamily25;
                         Grid.SetRow(textBlock, row);
                         Grid.SetColumn(textBlock, 4);

@@ -53,12 +53,12 @@ public sealed partial class LeoPlanetDegree : UserControl, System.Windows.Markup
         DtType previousDate = default(DtType);
         TmType eventTime = default(TmType);
 
-        // The first and last SignIndex values keep the full TextSize23 for ajde. All others use 3
-        // points less. ajde sizes the digit and bracket runs.
+        // The first and last SignIndex values keep the full TextSize23 for TextFontSize. All others use 3
+        // points less. TextFontSize sizes the digit and bracket runs.
         if (SignIndex == 0 || SignIndex == 11)
-            ajde = (int)fontSettings.TextSize23;
+            TextFontSize = (int)fontSettings.TextSize23;
         else
-            ajde = (int)(fontSettings.TextSize23 - 3d);
+            TextFontSize = (int)(fontSettings.TextSize23 - 3d);
 
         // Local helpers share the font settings, margins and row placement used by every cell.
         Run MakeRun(FontFamily family, double size, string content, Color color)
@@ -87,10 +87,10 @@ public sealed partial class LeoPlanetDegree : UserControl, System.Windows.Markup
             TextBlock cell = MakeCell(cellRow, 0);
             Grid.SetColumnSpan(cell, 3);
             Color color = GlobalState.FontScheme.ThemeColor03;
-            cell.Inlines.Add(MakeRun(fontSettings.TextFamily25, ajde, "(", color));
+            cell.Inlines.Add(MakeRun(fontSettings.TextFamily25, TextFontSize, "(", color));
             cell.Inlines.Add(MakeRun(fontSettings.TextFamily23, fontSettings.TextSize23,
                 GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0], color));
-            cell.Inlines.Add(MakeRun(fontSettings.TextFamily25, ajde, " " + year + ")", color));
+            cell.Inlines.Add(MakeRun(fontSettings.TextFamily25, TextFontSize, " " + year + ")", color));
             return cell;
         }
 
@@ -180,9 +180,9 @@ public sealed partial class LeoPlanetDegree : UserControl, System.Windows.Markup
             nameCell.Inlines.Add(MakeRun(fontSettings.TextFamily23, fontSettings.TextSize23, mansionName, rowColor));
             if (isRetrograde)
             {
-                nameCell.Inlines.Add(MakeRun(fontSettings.TextFamily25, ajde, "(", rowColor));
+                nameCell.Inlines.Add(MakeRun(fontSettings.TextFamily25, TextFontSize, "(", rowColor));
                 nameCell.Inlines.Add(MakeRun(fontSettings.TextFamily23, fontSettings.TextSize23, motionNames[0], rowColor));
-                nameCell.Inlines.Add(MakeRun(fontSettings.TextFamily25, ajde, ")", rowColor));
+                nameCell.Inlines.Add(MakeRun(fontSettings.TextFamily25, TextFontSize, ")", rowColor));
             }
             ChartGrid.Children.Add(nameCell);
             text = isRetrograde ? mansionName + "(" + motionNames[0] + ")" : mansionName;
@@ -193,7 +193,7 @@ public sealed partial class LeoPlanetDegree : UserControl, System.Windows.Markup
             string month = MonthNames2[eventDate.Month - 1];
             text = day + " " + month;
             TextBlock dateCell = MakeCell(row, 1);
-            dateCell.Inlines.Add(MakeRun(fontSettings.TextFamily25, ajde, day + " ", rowColor));
+            dateCell.Inlines.Add(MakeRun(fontSettings.TextFamily25, TextFontSize, day + " ", rowColor));
             dateCell.Inlines.Add(MakeRun(fontSettings.TextFamily23, fontSettings.TextSize23, month, rowColor));
             ChartGrid.Children.Add(dateCell);
             ExportText.Append(text + "\t");
@@ -202,7 +202,7 @@ public sealed partial class LeoPlanetDegree : UserControl, System.Windows.Markup
             // OptCalculationMode picks the full time format over the short one.
             text = GlobalFunction.OptCalculationMode ? eventTime.TimeToStrFull() : eventTime.TimeToStr();
             TextBlock timeCell = MakeCell(row, 2);
-            timeCell.FontSize = ajde;
+            timeCell.FontSize = TextFontSize;
             timeCell.FontFamily = fontSettings.TextFamily25;
             timeCell.Foreground = new SolidColorBrush(rowColor);
             timeCell.Text = text;

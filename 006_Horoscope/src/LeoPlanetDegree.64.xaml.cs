@@ -96,9 +96,9 @@ namespace Horoscope
 			// shrinks them by 3 points, so with TextSize23 = 18 the day, time and bracket runs
 			// become 15.
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 - 3);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
 			Run owntbRun;
 
@@ -140,7 +140,7 @@ namespace Horoscope
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = "(";
-				owntbRun.FontSize = ajde;
+				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 				(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -154,7 +154,7 @@ namespace Horoscope
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = " " + BirthDate.Year + ")";
-				owntbRun.FontSize = ajde;
+				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 				(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -252,7 +252,7 @@ namespace Horoscope
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = "(";
-					owntbRun.FontSize = ajde;
+					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 					(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -266,7 +266,7 @@ namespace Horoscope
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = " " + dtSpan.Year + ")";
-					owntbRun.FontSize = ajde;
+					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 					(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -328,7 +328,7 @@ namespace Horoscope
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = s;
-				owntbRun.FontSize = ajde;
+				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -339,7 +339,7 @@ namespace Horoscope
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = "(";
-					owntbRun.FontSize = ajde;
+					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -353,7 +353,7 @@ namespace Horoscope
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = ")";
-					owntbRun.FontSize = ajde;
+					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 					(owntb as TextBlock).Inlines.Add(owntbRun);
 				}
@@ -398,7 +398,7 @@ namespace Horoscope
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = string.Format("{0:D2}", dtSpan.Day) + " ";
-				owntbRun.FontSize = ajde;
+				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -424,7 +424,7 @@ namespace Horoscope
 					s = dtTime.TimeToStrFull();
 
 				owntb = new TextBlock();
-				owntb.FontSize = ajde;
+				owntb.FontSize = TextFontSize;
 				owntb.FontFamily = fontSettings.TextFamily25;
 				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(owntb as TextBlock, sl1);
@@ -519,9 +519,9 @@ namespace Horoscope
 			DallaRa.TmType dtTime = new DallaRa.TmType();
 
 			if (SignIndex == 0 || SignIndex == 11)
-				ajde = (int)fontSettings.TextSize23;
+				TextFontSize = (int)fontSettings.TextSize23;
 			else
-				ajde = (int)(fontSettings.TextSize23 - 3);
+				TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
 			Run owntbRun;
 
@@ -563,7 +563,7 @@ namespace Horoscope
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = "(";
-					owntbRun.FontSize = ajde;
+					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 					(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -577,7 +577,7 @@ namespace Horoscope
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = " " + dtSpan.Year + ")";
-					owntbRun.FontSize = ajde;
+					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 					(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -605,7 +605,7 @@ namespace Horoscope
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = string.Format("{0:D2}", dtSpan.Day) + " ";
-				owntbRun.FontSize = ajde;
+				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				(owntb as TextBlock).Inlines.Add(owntbRun);
 
@@ -627,7 +627,7 @@ namespace Horoscope
 					s = dtTime.TimeToStrFull();
 
 				owntb = new TextBlock();
-				owntb.FontSize = ajde;
+				owntb.FontSize = TextFontSize;
 				owntb.FontFamily = fontSettings.TextFamily25;
 				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 				Grid.SetRow(owntb as TextBlock, sl1);

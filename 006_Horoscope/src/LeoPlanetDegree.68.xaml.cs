@@ -132,9 +132,9 @@ namespace Horoscope
             // Sign indexes 0 and 11 get the full TextSize23 for the numeric runs. All other signs
             // use a size 3 points smaller.
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             // u is the index of the last column. It is passed as u + 1 where a column count is
             // needed and as u where a last-column index is needed.
             u = 3;
@@ -179,7 +179,7 @@ namespace Horoscope
                         Run f = new Run();
                         f.FontFamily = fontSettings.TextFamily25;
                         f.Text = "(";
-                        f.FontSize = ajde;
+                        f.FontSize = TextFontSize;
                         f.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         e.Inlines.Add(f);
 
@@ -193,7 +193,7 @@ namespace Horoscope
                         f = new Run();
                         f.FontFamily = fontSettings.TextFamily25;
                         f.Text = " " + ((DtType)Dates[i]).Year + " ";
-                        f.FontSize = ajde;
+                        f.FontSize = TextFontSize;
                         f.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         e.Inlines.Add(f);
 
@@ -207,7 +207,7 @@ namespace Horoscope
                         f = new Run();
                         f.FontFamily = fontSettings.TextFamily25;
                         f.Text = ")";
-                        f.FontSize = ajde;
+                        f.FontSize = TextFontSize;
                         f.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         e.Inlines.Add(f);
 
@@ -237,7 +237,7 @@ namespace Horoscope
                     Run c = new Run();
                     c.FontFamily = fontSettings.TextFamily25;
                     c.Text = string.Format("{0:D2}", x.Day) + " ";
-                    c.FontSize = ajde;
+                    c.FontSize = TextFontSize;
                     c.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     e.Inlines.Add(c);
                     c = new Run();
@@ -254,7 +254,7 @@ namespace Horoscope
                     ExportText.Append(b + "\t");
                     degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(ajky[i]), out b);
                     e = new TextBlock();
-                    e.FontSize = ajde;
+                    e.FontSize = TextFontSize;
                     e.FontFamily = fontSettings.TextFamily25;
                     e.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(e, p);
@@ -298,7 +298,7 @@ namespace Horoscope
                         Run f = new Run();
                         f.FontFamily = fontSettings.TextFamily25;
                         f.Text = "(";
-                        f.FontSize = ajde;
+                        f.FontSize = TextFontSize;
                         f.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         e.Inlines.Add(f);
 
@@ -312,7 +312,7 @@ namespace Horoscope
                         f = new Run();
                         f.FontFamily = fontSettings.TextFamily25;
                         f.Text = " " + ((DtType)Dates[i]).Year + " ";
-                        f.FontSize = ajde;
+                        f.FontSize = TextFontSize;
                         f.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         e.Inlines.Add(f);
 
@@ -326,7 +326,7 @@ namespace Horoscope
                         f = new Run();
                         f.FontFamily = fontSettings.TextFamily25;
                         f.Text = ")";
-                        f.FontSize = ajde;
+                        f.FontSize = TextFontSize;
                         f.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         e.Inlines.Add(f);
 
@@ -380,7 +380,7 @@ namespace Horoscope
                     Run c = new Run();
                     c.FontFamily = fontSettings.TextFamily25;
                     c.Text = string.Format("{0:D2}", x.Day) + " ";
-                    c.FontSize = ajde;
+                    c.FontSize = TextFontSize;
                     c.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     e.Inlines.Add(c);
 
@@ -397,7 +397,7 @@ namespace Horoscope
                     degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(EndDegrees[i]), out b);
 
                     e = new TextBlock();
-                    e.FontSize = ajde;
+                    e.FontSize = TextFontSize;
                     e.FontFamily = fontSettings.TextFamily25;
                     e.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(e, p);

@@ -91,11 +91,11 @@ namespace Horoscope
                 // smaller. The cast to Int32 drops any fraction of the font size.
                 if ((SignIndex == 0) || (SignIndex == 11))
                 {
-                    ajde = (Int32)fontSettings.TextSize21;
+                    TextFontSize = (Int32)fontSettings.TextSize21;
                 }
                 else
                 {
-                    ajde = (Int32)(fontSettings.TextSize21 - 3);
+                    TextFontSize = (Int32)(fontSettings.TextSize21 - 3);
                 }
 
                 // val runs from 2 to 13, one row per sign. SignNames3 needs 12 entries.
@@ -104,7 +104,7 @@ namespace Horoscope
                     val += 1;
                     TextBlock tx = new TextBlock();
                     tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tx.FontSize = ajde;
+                    tx.FontSize = TextFontSize;
                     tx.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(tx, val);
                     Grid.SetColumn(tx, 0);
@@ -117,11 +117,11 @@ namespace Horoscope
 
                 if ((SignIndex == 0) || (SignIndex == 11))
                 {
-                    ajde = (Int32)fontSettings.TextSize23;
+                    TextFontSize = (Int32)fontSettings.TextSize23;
                 }
                 else
                 {
-                    ajde = (Int32)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (Int32)(fontSettings.TextSize23 - 3);
                 }
 
                 // Bhava must have at least 6 arrays of 12 values. Each column restarts at row 1,
@@ -134,7 +134,7 @@ namespace Horoscope
                         val += 1;
                         TextBlock tx = new TextBlock();
                         tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        tx.FontSize = ajde;
+                        tx.FontSize = TextFontSize;
                         tx.FontFamily = fontSettings.TextFamily25;
                         Grid.SetRow(tx, val);
                         Grid.SetColumn(tx, j + 1);
@@ -361,11 +361,11 @@ namespace Horoscope
 
                 if ((SignIndex == 0) || (SignIndex == 11))
                 {
-                    ajde = (Int32)fontSettings.TextSize23;
+                    TextFontSize = (Int32)fontSettings.TextSize23;
                 }
                 else
                 {
-                    ajde = (Int32)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (Int32)(fontSettings.TextSize23 - 3);
                 }
 
                 // j runs from 1 to 13 and serves as both the grid column and the SarvAshtak index.
@@ -400,7 +400,7 @@ namespace Horoscope
                         row += 1;
                         tx = new TextBlock();
                         tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        tx.FontSize = ajde;
+                        tx.FontSize = TextFontSize;
                         tx.FontFamily = fontSettings.TextFamily25;
                         Grid.SetRow(tx, row);
                         Grid.SetColumn(tx, j);
@@ -418,7 +418,7 @@ namespace Horoscope
                         row += 1;
                         tx = new TextBlock();
                         tx.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        tx.FontSize = ajde;
+                        tx.FontSize = TextFontSize;
                         tx.FontFamily = fontSettings.TextFamily25;
                         Grid.SetRow(tx, row);
                         Grid.SetColumn(tx, j);

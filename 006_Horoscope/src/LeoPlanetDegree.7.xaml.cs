@@ -41,9 +41,9 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                // ajak must hold at least 11 entries, or ajak[ror] throws and the error goes to
+                // TableLabels must hold at least 11 entries, or TableLabels[ror] throws and the error goes to
                 // the message box after only some labels have been added.
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources);
                 // Fills the left column, one localized label per row, with ror running 0 to 10.
                 for (byte ror = 0; ror < 11; ror = (byte)(ror + 1))
                 {
@@ -58,18 +58,18 @@ namespace Horoscope
                     nnm.HorizontalAlignment = HorizontalAlignment.Left;
                     nnm.VerticalAlignment = VerticalAlignment.Center;
                     nnm.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    nnm.Text = ajak[ror];
+                    nnm.Text = TableLabels[ror];
                     ChartGrid.Children.Add(nnm);
                 }
 
-                // Numeric text in rows 1 and 5 (the date range and the ajem[8] prefix) uses ajde.
+                // Numeric text in rows 1 and 5 (the date range and the RasiIndexes[8] prefix) uses TextFontSize.
                 // It is 3 points smaller than TextSize23 except when SignIndex is 0 or 11. For
-                // example, with TextSize23 = 20, ajde is 17 for SignIndex 5 and 20 for SignIndex
+                // example, with TextSize23 = 20, TextFontSize is 17 for SignIndex 5 and 20 for SignIndex
                 // 11. The cast truncates toward zero.
                 if (SignIndex == 0 || SignIndex == 11)
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 else
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
                 // pip starts at va + 1 = 0 and is incremented after each value row, so the value
                 // rows land on rows 0 through 10 in order. Reordering the blocks below moves a
@@ -86,17 +86,17 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // ajem is one flat index array. Entry 0 picks the month name, 1 to 3 form the date
+                // RasiIndexes is one flat index array. Entry 0 picks the month name, 1 to 3 form the date
                 // range, 4 the weekday, 5 the lunar mansion, 6 and 7 the yoga pair, 8 and 9 the
                 // number and star, 10 to 17 four name pairs, and 18 the sign. Each value must be
                 // within range for the array it indexes.
-                moT.Text = ajas[ajem[0]];
+                moT.Text = ajas[RasiIndexes[0]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
-                              FontSize = ajde,
+                              FontSize = TextFontSize,
                               FontFamily = fontSettings.TextFamily25
                           };
                 Grid.SetRow(moT, pip);
@@ -104,9 +104,9 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // ajem[1..3] are joined as "a-b-c" in TextFamily25 at size ajde, not looked up in
+                // RasiIndexes[1..3] are joined as "a-b-c" in TextFamily25 at size TextFontSize, not looked up in
                 // a name table.
-                moT.Text = ajem[1] + "-" + ajem[2] + "-" + ajem[3];
+                moT.Text = RasiIndexes[1] + "-" + RasiIndexes[2] + "-" + RasiIndexes[3];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
@@ -120,7 +120,7 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                moT.Text = ajat[ajem[4]];
+                moT.Text = ajat[RasiIndexes[4]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
@@ -134,7 +134,7 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                moT.Text = NakshatraNames3[ajem[5]];
+                moT.Text = NakshatraNames3[RasiIndexes[5]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
@@ -150,7 +150,7 @@ namespace Horoscope
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Paired names are joined with LabelSeparator and single spaces, giving "A sep B".
                 // The same pattern is used for the four aizh rows below.
-                moT.Text = YogaNames[ajem[6]] + " " + LabelSeparator + " " + aizx[ajem[7]];
+                moT.Text = YogaNames[RasiIndexes[6]] + " " + LabelSeparator + " " + aizx[RasiIndexes[7]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 // This row mixes two fonts, so it is built from two Runs with their own family and
@@ -161,20 +161,20 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // The ajem[8] prefix uses the numeric font (TextFamily25, size ajde), and the star
+                // The RasiIndexes[8] prefix uses the numeric font (TextFamily25, size TextFontSize), and the star
                 // name that follows uses TextFamily23 at full size.
                 var rok = new Run
                               {
                                   FontFamily = fontSettings.TextFamily25,
-                                  Text = ajem[8] + " - ",
-                                  FontSize = ajde,
+                                  Text = RasiIndexes[8] + " - ",
+                                  FontSize = TextFontSize,
                                   Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
                               };
                 moT.Inlines.Add(rok);
                 rok = new Run
                           {
                               FontFamily = fontSettings.TextFamily23,
-                              Text = StarNames[ajem[9]],
+                              Text = StarNames[RasiIndexes[9]],
                               FontSize = fontSettings.TextSize23,
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
                           };
@@ -192,9 +192,9 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // Rows 6 to 9 all index aizh with consecutive pairs of ajem: 10/11, 12/13, 14/15
+                // Rows 6 to 9 all index aizh with consecutive pairs of RasiIndexes: 10/11, 12/13, 14/15
                 // and 16/17.
-                moT.Text = aizh[ajem[10]] + " " + LabelSeparator + " " + aizh[ajem[11]];
+                moT.Text = aizh[RasiIndexes[10]] + " " + LabelSeparator + " " + aizh[RasiIndexes[11]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
@@ -208,7 +208,7 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                moT.Text = aizh[ajem[12]] + " " + LabelSeparator + " " + aizh[ajem[13]];
+                moT.Text = aizh[RasiIndexes[12]] + " " + LabelSeparator + " " + aizh[RasiIndexes[13]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
@@ -222,7 +222,7 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                moT.Text = aizh[ajem[14]] + " " + LabelSeparator + " " + aizh[ajem[15]];
+                moT.Text = aizh[RasiIndexes[14]] + " " + LabelSeparator + " " + aizh[RasiIndexes[15]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
@@ -236,7 +236,7 @@ namespace Horoscope
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                moT.Text = aizh[ajem[16]] + " " + LabelSeparator + " " + aizh[ajem[17]];
+                moT.Text = aizh[RasiIndexes[16]] + " " + LabelSeparator + " " + aizh[RasiIndexes[17]];
                 ChartGrid.Children.Add(moT);
                 pip++;
                 moT = new TextBlock
@@ -252,7 +252,7 @@ namespace Horoscope
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Last value row. pip is 10 here and is not incremented, so pip + 1 = 11 below
                 // equals the row count.
-                moT.Text = RasiNames[ajem[18]];
+                moT.Text = RasiNames[RasiIndexes[18]];
                 ChartGrid.Children.Add(moT);
                 // bly is 1. It is passed to the vertical separators, and bly + 1 = 2 is the start
                 // argument for the horizontal ones.

@@ -322,7 +322,7 @@ namespace Horoscope
             }
             TextBlock TxtB;
             int rowIndex = -1;
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lPanchvargeeyaBala"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lPanchvargeeyaBala"), ref resources);
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tPanchvargeeyaBala"), ref resources);
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -337,7 +337,7 @@ namespace Horoscope
             // All cells share the same margins, so the columns line up across label, value, total
             // and legend rows.
             TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            TxtB.Text = ajak[0];
+            TxtB.Text = TableLabels[0];
             ChartGrid.Children.Add(TxtB);
 
             byte col;
@@ -373,7 +373,7 @@ namespace Horoscope
                 TxtB.HorizontalAlignment = HorizontalAlignment.Left;
                 TxtB.VerticalAlignment = VerticalAlignment.Center;
                 TxtB.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                TxtB.Text = ajak[row];
+                TxtB.Text = TableLabels[row];
                 ChartGrid.Children.Add(TxtB);
             }
 
@@ -383,9 +383,9 @@ namespace Horoscope
             // SignIndex 0 and 11 keep the full number size. Other values are drawn 3 points
             // smaller.
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             else
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             // Row 5 is cleared first because it receives the totals. Column 0 is cleared too even
             // though it is never displayed.
@@ -402,7 +402,7 @@ namespace Horoscope
                 {
                     s = string.Format("{0:F2}", GridValues[row][col]);
                     TxtB = new TextBlock();
-                    TxtB.FontSize = ajde;
+                    TxtB.FontSize = TextFontSize;
                     TxtB.FontFamily = fontSettings.TextFamily25;
                     TxtB.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, col);
@@ -423,7 +423,7 @@ namespace Horoscope
                 // The average divides the total by 4. For example, a total of 50.00 gives 12.50.
                 s = string.Format("{0:F2}", GridValues[5][col] / 4f);
                 TxtB = new TextBlock();
-                TxtB.FontSize = ajde;
+                TxtB.FontSize = TextFontSize;
                 TxtB.FontFamily = fontSettings.TextFamily25;
                 TxtB.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, col);
@@ -453,7 +453,7 @@ namespace Horoscope
                 else
                     s = strengthMarks[4];
                 TxtB = new TextBlock();
-                TxtB.FontSize = ajde;
+                TxtB.FontSize = TextFontSize;
                 TxtB.FontFamily = fontSettings.TextFamily25;
                 TxtB.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(TxtB, rowIndex); Grid.SetColumn(TxtB, col);
@@ -471,9 +471,9 @@ namespace Horoscope
             // columns starting at column 3.
             col = 1;
             if (SignIndex == 0 || SignIndex == 11)
-                ajde = (int)fontSettings.TextSize21;
+                TextFontSize = (int)fontSettings.TextSize21;
             else
-                ajde = (int)(fontSettings.TextSize21 - 3);
+                TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             for (row = 0; row < 5; row++)
             {
@@ -502,7 +502,7 @@ namespace Horoscope
                 Run run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = s + " ";
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 TxtB.Inlines.Add(run);
                 run = new Run();

@@ -33,7 +33,7 @@ namespace Horoscope
             int ly = -1;
             // The expanded footer labels are read later by index 0 to 2, so the resource string
             // must give at least three segments.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lFriendshipTable"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lFriendshipTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             // ly starts at -1 so that this first increment puts the header on row 0; each later
             // RowDefinition is paired with an increment, keeping ly equal to the last row index.
@@ -76,8 +76,8 @@ namespace Horoscope
             // Sign indexes 0 and 11 get the full TextSize23, and every other sign gets three
             // points less. The cast truncates, so 18.5 gives 18 for signs 0 and 11 and 15 for the
             // rest.
-            if (SignIndex == (byte)0 || SignIndex == (byte)11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == (byte)0 || SignIndex == (byte)11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             // This pass adds no RowDefinitions. It resets ly to 0 and refills rows 1 to 7, which
             // the planet-name loop above already created.
             ly = 0;
@@ -90,7 +90,7 @@ namespace Horoscope
                 {
                     text = symbols[CellIndexes[x][c]];
                     tb = new TextBlock();
-                    tb.FontSize = ajde;
+                    tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(tb, ly);
@@ -120,7 +120,7 @@ namespace Horoscope
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tb.Text = ajak[b];
+                tb.Text = TableLabels[b];
                 ChartGrid.Children.Add(tb);
                 ls += 2;
             }
@@ -156,7 +156,7 @@ namespace Horoscope
             TextBlock tb;
             int ly = -1;
             // Only segment 0 of this resource is used here, as the corner header label.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("tSaptavarga&ShodashvargaTable"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tSaptavarga&ShodashvargaTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             ly++;
             tb = new TextBlock();
@@ -168,7 +168,7 @@ namespace Horoscope
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tb.Text = ajak[0];
+            tb.Text = TableLabels[0];
             ChartGrid.Children.Add(tb);
             // Unlike the friendship table, this loop starts at aizg[0] and places eight headers in
             // columns 1 to 8, so aizg needs at least eight entries.
@@ -186,8 +186,8 @@ namespace Horoscope
                 tb.Text = aizg[b];
                 ChartGrid.Children.Add(tb);
             }
-            if (SignIndex == (byte)0 || SignIndex == (byte)11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == (byte)0 || SignIndex == (byte)11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
             for (byte b = 0; b < 12; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -196,7 +196,7 @@ namespace Horoscope
                 // two digits.
                 text = System.Convert.ToString(b + 1);
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tb, ly);
@@ -260,7 +260,7 @@ namespace Horoscope
             int ly = -1;
             // This loads the same resource as the varga table, but only segment 0 is used, as the
             // corner label.
-            ajak = GlobalState.ExpandTemplateSegments(resources.GetString("tSaptavarga&ShodashvargaTable"), ref resources);
+            TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tSaptavarga&ShodashvargaTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             ly++;
             tb = new TextBlock();
@@ -272,7 +272,7 @@ namespace Horoscope
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tb.Text = ajak[0];
+            tb.Text = TableLabels[0];
             ChartGrid.Children.Add(tb);
             for (byte b = 1; b <= 7; b++)
             {
@@ -288,8 +288,8 @@ namespace Horoscope
                 tb.Text = aizg[b];
                 ChartGrid.Children.Add(tb);
             }
-            if (SignIndex == (byte)0 || SignIndex == (byte)11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == (byte)0 || SignIndex == (byte)11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
             for (byte b = 1; b <= 12; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -297,7 +297,7 @@ namespace Horoscope
                 // The D2 format pads single digits, so 1 shows as "01" while 12 stays "12".
                 text = System.String.Format("{0:D2}", b);
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(tb, ly);
@@ -394,8 +394,8 @@ namespace Horoscope
             ly = 0;
             // The reduced font applies only to the numeric columns 1 to 3. The name column always
             // uses TextSize23.
-            if (SignIndex == (byte)0 || SignIndex == (byte)11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == (byte)0 || SignIndex == (byte)11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             for (byte b = 1; b <= 7; b++)
             {
                 ly++;
@@ -403,7 +403,7 @@ namespace Horoscope
                 // Convert.ToString in the current culture, without padding.
                 text = System.Convert.ToString(Degrees3[b]);
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, ly);
@@ -415,7 +415,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
                 text = System.Convert.ToString(Minutes[b]);
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, ly);
@@ -427,7 +427,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
                 text = System.Convert.ToString(Seconds[b]);
                 tb = new TextBlock();
-                tb.FontSize = ajde;
+                tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(tb, ly);

@@ -21,7 +21,7 @@ namespace Horoscope
         /// <summary>
         /// Builds the council table: thirteen labels in column 0 and their values in column 1, one
         /// grid row per mundaneTable row. Each cell's Tag encodes the row for
-        /// myBdr2_PreviewMouseLeftButtonDown. The cell whose row + 1 equals ajmx gets the highlight
+        /// myBdr2_PreviewMouseLeftButtonDown. The cell whose row + 1 equals SelectedRowNo gets the highlight
         /// background.
         /// </summary>
         private void Disp_SamvatCouncil()
@@ -37,7 +37,7 @@ namespace Horoscope
                 // before use.
                 int hj = -1;
 
-                // Thirteen rows, one per label in ajak: three heads and ten council names.
+                // Thirteen rows, one per label in TableLabels: three heads and ten council names.
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -54,24 +54,24 @@ namespace Horoscope
 
                 // Fixed order. Index 0–2 are the headings and 3–12 are the council names, matching
                 // mundaneTable rows 0–12. The click handler relies on this.
-                ajak = new string[] { GlobalState.ExpandTemplateSegments(resources.GetString("MundaneLeftHead"), ref  resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("MundaneLeftHead"), ref  resources)[1], GlobalState.ExpandTemplateSegments(resources.GetString("MundaneLeftHead"), ref  resources)[2], 
+                TableLabels = new string[] { GlobalState.ExpandTemplateSegments(resources.GetString("MundaneLeftHead"), ref  resources)[0], GlobalState.ExpandTemplateSegments(resources.GetString("MundaneLeftHead"), ref  resources)[1], GlobalState.ExpandTemplateSegments(resources.GetString("MundaneLeftHead"), ref  resources)[2], 
                     GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[0],  GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[1], GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[2],  GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[3],
                     GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[4], GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[5],  GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[6],  GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[7], 
                     GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[8], GlobalState.ExpandTemplateSegments(resources.GetString("CouncilNm"), ref  resources)[9] };
                 int jj = 0;
 
-                for (int j = 0; j < ajak.Length; j++)
+                for (int j = 0; j < TableLabels.Length; j++)
                 {
                     Border myBdr = new Border();
                     // Every cell except the last draws top, left and right edges only, so stacked
                     // cells share one line. The last cell also closes the bottom.
-                    if (j < ajak.Length - 1)
+                    if (j < TableLabels.Length - 1)
                         myBdr.BorderThickness = new Thickness(1, 1, 1, 0);
                     else myBdr.BorderThickness = new Thickness(1, 1, 1, 1);
                     myBdr.BorderBrush = Brushes.Blue;
 
-                    // ajmx is row index + 1, so a selected row lights up in both columns.
-                    if (ajmx == j + 1)
+                    // SelectedRowNo is row index + 1, so a selected row lights up in both columns.
+                    if (SelectedRowNo == j + 1)
                         myBdr.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                     // Left-column tags run 0–12 and equal the row index. The click handler treats
                     // tags 3–12 as council rows and ignores 0–2.
@@ -96,26 +96,26 @@ namespace Horoscope
                     Grid.SetRow(myBdr, hj);
                     Grid.SetColumn(myBdr, 0);
                     myTxt.HorizontalAlignment = HorizontalAlignment.Left;
-                    myTxt.Text = ajak[j];
+                    myTxt.Text = TableLabels[j];
                     myBdr.Child = myTxt;
                     ChartGrid.Children.Add(myBdr);
                 }
                 // Row 0's value uses a font 3 points smaller unless SignIndex is 0 or 11. For
                 // example, a TextSize23 of 14 gives 11.
                 if (SignIndex == 0 || SignIndex == 11)
-                    ajde = (int)fontSettings.TextSize23;
-                else ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)fontSettings.TextSize23;
+                else TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
 
                 // Right-column tags continue from 13, so the value in row r has tag 13 + r. Row
                 // 0's value gets tag 13, which the handler neither treats as a heading nor maps to
                 // a row.
                 Border myBdr1 = new Border();
-                if (ajmx == 1) myBdr1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 1) myBdr1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                 // Left edge is 0 because the column 0 cell already draws it.
                 myBdr1.Tag = jj; myBdr1.PreviewMouseLeftButtonDown += myBdr2_PreviewMouseLeftButtonDown; jj = jj + 1; myBdr1.BorderThickness = new Thickness(0, 1, 1, 0);
                 myBdr1.BorderBrush = Brushes.Blue; hj = 0; TextBlock myTxt1 = new TextBlock(); myTxt1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                myTxt1.FontSize = ajde; myTxt1.FontFamily = fontSettings.TextFamily25;
+                myTxt1.FontSize = TextFontSize; myTxt1.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(myBdr1, hj); Grid.SetColumn(myBdr1, 1); myTxt1.HorizontalAlignment = HorizontalAlignment.Left;
                 // Row 0 is shown as its raw value. Rows 1 and 2 are indices into the SamvatsarNm
                 // and SamvatsarLord lists, so their Value must be in range for those lists.
@@ -123,7 +123,7 @@ namespace Horoscope
                 myBdr1.Child = myTxt1; ChartGrid.Children.Add(myBdr1);
 
                 Border myBdr2 = new Border();
-                if (ajmx == 2) myBdr2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 2) myBdr2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                 myBdr2.Tag = jj; myBdr2.PreviewMouseLeftButtonDown += myBdr2_PreviewMouseLeftButtonDown; myBdr2.Cursor = Cursors.Hand; jj = jj + 1; myBdr2.BorderThickness = new Thickness(0, 1, 1, 0);
                 myBdr2.BorderBrush = Brushes.Blue; hj = hj + 1; TextBlock myTxt2 = new TextBlock(); myTxt2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 myTxt2.FontSize = fontSettings.TextSize23; myTxt2.FontFamily = fontSettings.TextFamily23; myTxt2.FontStyle = FontStyles.Italic;
@@ -132,7 +132,7 @@ namespace Horoscope
                 myBdr2.Child = myTxt2; ChartGrid.Children.Add(myBdr2);
 
                 Border myBdr3 = new Border();
-                if (ajmx == 3) myBdr3.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 3) myBdr3.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                 myBdr3.Tag = jj; myBdr3.PreviewMouseLeftButtonDown += myBdr2_PreviewMouseLeftButtonDown; myBdr3.Cursor = Cursors.Hand; jj = jj + 1; myBdr3.BorderThickness = new Thickness(0, 1, 1, 0);
                 myBdr3.BorderBrush = Brushes.Blue; hj = hj + 1; TextBlock myTxt3 = new TextBlock(); myTxt3.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 myTxt3.FontSize = fontSettings.TextSize23; myTxt3.FontFamily = fontSettings.TextFamily23; myTxt3.FontStyle = FontStyles.Italic;
@@ -149,7 +149,7 @@ namespace Horoscope
                         myBdr0.BorderThickness = new Thickness(0, 1, 1, 0);
                     else myBdr0.BorderThickness = new Thickness(0, 1, 1, 1);
                     myBdr0.BorderBrush = Brushes.Blue;
-                    if (ajmx == j + 1)
+                    if (SelectedRowNo == j + 1)
                         myBdr0.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                     myBdr0.Tag = jj; myBdr0.PreviewMouseLeftButtonDown += myBdr2_PreviewMouseLeftButtonDown; 
@@ -172,19 +172,19 @@ namespace Horoscope
 
         /// <summary>
         /// Turns a clicked tag back into a mundaneTable row and asks FrmShow for the prediction.
-        /// The ajmx set here is only used to highlight on the next call to a Disp_ method.
+        /// The SelectedRowNo set here is only used to highlight on the next call to a Disp_ method.
         /// </summary>
         private void myBdr2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var myBdr = (Border)sender;
-            // ajmx is set before any branch, so even a heading click changes the stored selection.
-            int ij = Convert.ToInt32(myBdr.Tag); ajmx = ij + 1;
+            // SelectedRowNo is set before any branch, so even a heading click changes the stored selection.
+            int ij = Convert.ToInt32(myBdr.Tag); SelectedRowNo = ij + 1;
             FrmShow FrmPar = ArrayHelpers.FindAncestor<FrmShow>(this);
 
             // A right-column tag t maps to row t - 13. For example, tag 16 is row 3. These clicks
             // use mode 1 and a day number of 0.
             if (ij > 13)
-            { ij = Convert.ToInt32(Math.Abs(13 - ij)); ajmx = ij + 1; FrmPar.CallSamvatsarChartPrediction(1, 0, Convert.ToInt32(mundaneTable.Rows[ij]["pResult"]), Convert.ToInt32(mundaneTable.Rows[ij]["CouncilNo"]), Convert.ToString(mundaneTable.Rows[ij]["TableName"]), Convert.ToString(mundaneTable.Rows[ij]["ColumnName"])); return; }
+            { ij = Convert.ToInt32(Math.Abs(13 - ij)); SelectedRowNo = ij + 1; FrmPar.CallSamvatsarChartPrediction(1, 0, Convert.ToInt32(mundaneTable.Rows[ij]["pResult"]), Convert.ToInt32(mundaneTable.Rows[ij]["CouncilNo"]), Convert.ToString(mundaneTable.Rows[ij]["TableName"]), Convert.ToString(mundaneTable.Rows[ij]["ColumnName"])); return; }
 
             // Left-column council names, tags 3–12, are already row indices. They use mode 0 and
             // pass the row's DayNum.
@@ -212,24 +212,24 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
 
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("StambhaNm"), ref  resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("StambhaNm"), ref  resources);
                 int jj = 0;
 
-                for (int j = 0; j < ajak.Length; j++)
+                for (int j = 0; j < TableLabels.Length; j++)
                 {
                     Border myBdr = new Border();
-                    if (j < ajak.Length - 1)
+                    if (j < TableLabels.Length - 1)
                         myBdr.BorderThickness = new Thickness(1, 1, 1, 0);
                     else myBdr.BorderThickness = new Thickness(1, 1, 1, 1);
                     myBdr.BorderBrush = Brushes.Blue;
-                    if (ajmx == j + 1) myBdr.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                    if (SelectedRowNo == j + 1) myBdr.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                     // Every label is clickable. Its tag is the row index that
                     // myBdr3_PreviewMouseLeftButtonDown reads.
                     myBdr.Tag = jj; myBdr.PreviewMouseLeftButtonDown += myBdr3_PreviewMouseLeftButtonDown; myBdr.Cursor = Cursors.Hand; jj = jj + 1;
                     hj = hj + 1;
                     TextBlock myTxt = new TextBlock(); myTxt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     myTxt.FontSize = fontSettings.TextSize21; myTxt.FontFamily = fontSettings.TextFamily21; myTxt.FontStyle = FontStyles.Italic;
-                    Grid.SetRow(myBdr, hj); Grid.SetColumn(myBdr, 0); myTxt.HorizontalAlignment = HorizontalAlignment.Left; myTxt.Text = ajak[j];
+                    Grid.SetRow(myBdr, hj); Grid.SetColumn(myBdr, 0); myTxt.HorizontalAlignment = HorizontalAlignment.Left; myTxt.Text = TableLabels[j];
                     myBdr.Child = myTxt; ChartGrid.Children.Add(myBdr);
 
                 }
@@ -239,8 +239,8 @@ namespace Horoscope
                 hj = -1;
                 jj = 0;
                 if (SignIndex == 0 || SignIndex == 11)
-                    ajde = (int)fontSettings.TextSize23;
-                else ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)fontSettings.TextSize23;
+                else TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
 
                 for (byte j = 0; j < mundaneTable.Rows.Count; j++)
@@ -252,10 +252,10 @@ namespace Horoscope
                     // Value cells get tags but no click handler, so only the labels trigger a
                     // prediction.
                     myBdr0.BorderBrush = Brushes.Blue; myBdr0.Tag = jj; jj = jj + 1;
-                    if (ajmx == j + 1) myBdr0.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                    if (SelectedRowNo == j + 1) myBdr0.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                     hj = hj + 1; TextBlock myTxt01 = new TextBlock();
                     myTxt01.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    myTxt01.FontSize = ajde; myTxt01.FontFamily = fontSettings.TextFamily25;
+                    myTxt01.FontSize = TextFontSize; myTxt01.FontFamily = fontSettings.TextFamily25;
                     Grid.SetRow(myBdr0, hj); Grid.SetColumn(myBdr0, 1); myTxt01.HorizontalAlignment = HorizontalAlignment.Left;
                     // Two decimals plus a percent sign. For example, 37.5 is shown as "37.50%".
                     myTxt01.Text = string.Format("{0:f2}", Convert.ToDouble(mundaneTable.Rows[j]["Value"])) + "%";
@@ -279,7 +279,7 @@ namespace Horoscope
         private void myBdr3_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var myBdr = (Border)sender;
-            int ij = Convert.ToInt32(myBdr.Tag); ajmx = ij + 1;
+            int ij = Convert.ToInt32(myBdr.Tag); SelectedRowNo = ij + 1;
             FrmShow FrmPar = ArrayHelpers.FindAncestor<FrmShow>(this);
 
             FrmPar.CallSamvatsarChartPrediction(1, 0, Convert.ToInt32(mundaneTable.Rows[ij]["Strength"]), Convert.ToInt32(mundaneTable.Rows[ij]["CouncilNo"]), Convert.ToString(mundaneTable.Rows[ij]["TableName"]), Convert.ToString(mundaneTable.Rows[ij]["ColumnName"]));

@@ -43,26 +43,26 @@ namespace Horoscope
                 for (int R = 0; R < 7; R++)
                     ChartGrid.RowDefinitions.Add(new RowDefinition ( ));
 
-                ajak = 
+                TableLabels = 
                     GlobalState.ExpandTemplateSegments( resources.GetString("ArdraLeftHead"), ref resources );
 
                 // Left cells get tags 0 to N-1 and, when there are seven headings, right cells
                 // continue at 7 to 13. HeadLeftClicked depends on this numbering.
                 int RowIndex = -1, ItemIndex = 0;
-                for (int R = 0 ; R < ajak.Length; R++)
+                for (int R = 0 ; R < TableLabels.Length; R++)
                     {
                     Border bd = new Border();
                     // Each cell draws only its top edge, and only the last one adds a bottom edge,
                     // so neighbouring cells never draw doubled lines.
-                    if (R < ajak.Length - 1)
+                    if (R < TableLabels.Length - 1)
                         bd.BorderThickness = new Thickness(1, 1, 1, 0);
                     else
                         bd.BorderThickness = new Thickness(1, 1, 1, 1);
                     bd.BorderBrush = Brushes.Blue;
 
-                    // ajmx is 1-based, so ajmx 3 highlights the third row. The same value
+                    // SelectedRowNo is 1-based, so SelectedRowNo 3 highlights the third row. The same value
                     // highlights the matching right cell below.
-                    if (ajmx == R + 1) bd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                    if (SelectedRowNo == R + 1) bd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                     
                     bd.Tag = ItemIndex;
                     bd.PreviewMouseLeftButtonDown +=
@@ -86,7 +86,7 @@ namespace Horoscope
                     Grid.SetRow(bd, RowIndex); Grid.SetColumn(bd, 0);
 
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                    tx.Text = ajak[R];
+                    tx.Text = TableLabels[R];
                     bd.Child = tx;   // <---- add
 
                     ChartGrid.Children.Add(bd);
@@ -95,14 +95,14 @@ namespace Horoscope
                 // Value text is full TextSize23 for SignIndex 0 and 11 and three points smaller
                 // otherwise. For example, 20 gives 17. The cast to int drops any fraction.
                 if (SignIndex == 0 || SignIndex == 11)
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 else
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
                 // Right-hand cells have no left edge because the heading cell beside them already
                 // draws it.
                 Border cel1 = new Border();
-                if (ajmx == 1) cel1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 1) cel1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 // ItemIndex carries on from the heading loop, so with seven headings this first
                 // value cell is tagged 7. HeadLeftClicked does not call a prediction for tag 7.
@@ -116,7 +116,7 @@ namespace Horoscope
                 RowIndex = 0;
                 TextBlock tx1 = new TextBlock();
                 tx1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tx1.FontSize = ajde;
+                tx1.FontSize = TextFontSize;
                 tx1.FontFamily = fontSettings.TextFamily25;
 
                 Grid.SetRow(cel1, RowIndex); Grid.SetColumn(cel1, 1);
@@ -130,7 +130,7 @@ namespace Horoscope
 
                 // 2nd block ------------
                 Border cel2 = new Border();
-                if (ajmx == 2) cel2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 2) cel2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel2.Tag = ItemIndex;
                 cel2.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(HeadLeftClicked);
@@ -142,7 +142,7 @@ namespace Horoscope
                 RowIndex++;
                 TextBlock tx2 = new TextBlock();
                 tx2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tx2.FontSize = ajde;
+                tx2.FontSize = TextFontSize;
                 tx2.FontFamily =
                     fontSettings.TextFamily25;
 
@@ -158,7 +158,7 @@ namespace Horoscope
 
                 // 3th block ----------
                 Border cel3 = new Border();
-                if (ajmx == 3) cel3.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 3) cel3.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel3.Tag = ItemIndex;
                 cel3.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(HeadLeftClicked);
@@ -170,7 +170,7 @@ namespace Horoscope
                 RowIndex++;
                 TextBlock tx3 = new TextBlock();
                 tx3.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tx3.FontSize = ajde;
+                tx3.FontSize = TextFontSize;
                 tx3.FontFamily = fontSettings.TextFamily25;
                 tx3.FontStyle = FontStyles.Italic;
 
@@ -184,7 +184,7 @@ namespace Horoscope
 
                 /// 4th row below lage ----
                 Border cel4 = new Border();
-                if (ajmx == 4) cel4.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 4) cel4.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                 cel4.BorderThickness = new Thickness(0, 1, 1, 0);
                 cel4.BorderBrush = Brushes.Blue;
 
@@ -210,7 +210,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(cel4);
 
                 Border cel5 = new Border();
-                if (ajmx == 5) cel5.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 5) cel5.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel5.Tag = ItemIndex;
                 cel5.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(HeadLeftClicked);
@@ -236,7 +236,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(cel5);
 
                 Border cel6 = new Border();
-                if (ajmx == 6) cel6.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 6) cel6.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel6.Tag = ItemIndex;
                 cel6.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(HeadLeftClicked);
@@ -263,7 +263,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(cel6);
 
                 Border cel7 = new Border();
-                if (ajmx == 7) cel7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 7) cel7.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel7.Tag = ItemIndex;
                 cel7.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(HeadLeftClicked);
@@ -298,17 +298,17 @@ namespace Horoscope
 
         /// <summary>
         /// Handles clicks for the Ardra table. The tag identifies the cell: 0 to 6 are headings and
-        /// 7 to 13 are values. ajmx is set here, and the highlight appears the next time the table
+        /// 7 to 13 are values. SelectedRowNo is set here, and the highlight appears the next time the table
         /// is built.
         /// </summary>
         void HeadLeftClicked(object sender, MouseButtonEventArgs e)
             {
             int indx = Convert.ToInt32(((Border)sender).Tag);
-            ajmx = indx + 1;
+            SelectedRowNo = indx + 1;
             FrmShow win = ArrayHelpers.FindAncestor<FrmShow>(this);
 
             // Value cells are mapped back to their mundaneTable row. For example, tag 10 gives row
-            // 3 and ajmx 4, so both the heading and the value of the fourth row are highlighted.
+            // 3 and SelectedRowNo 4, so both the heading and the value of the fourth row are highlighted.
             // Value tags 8 to 13 cover rows 1 to 6, and each asks for a prediction by IndexVal,
             // TableName and ColumnName.
             if (indx > 7)
@@ -316,7 +316,7 @@ namespace Horoscope
                 // For tags above 7 the difference is always positive, so Math.Abs does not change
                 // the result.
                 indx = Convert.ToInt32 ( Math.Abs(7 - indx) );
-                ajmx = indx + 1;
+                SelectedRowNo = indx + 1;
                 win.CallSamvatsarChartPrediction(1, 0, Convert.ToInt32(mundaneTable.Rows[indx]["IndexVal"]), 0,
                 Convert.ToString(mundaneTable.Rows[indx]["TableName"]), Convert.ToString(mundaneTable.Rows[indx]["ColumnName"]));
                 }
@@ -342,20 +342,20 @@ namespace Horoscope
                 // Six rows: five value rows plus a final row for rohiniText.
                 for ( int R = 0 ; R < 6 ; R++) ChartGrid.RowDefinitions.Add(new RowDefinition());
 
-                ajak = GlobalState.ExpandTemplateSegments
+                TableLabels = GlobalState.ExpandTemplateSegments
                     (resources.GetString("RohiniLeftHead"), ref resources);
 
                 int RowIndex = -1, ItemIndex = 0;
-                for (int R = 0 ; R < ajak.Length; R++)
+                for (int R = 0 ; R < TableLabels.Length; R++)
                     {
                     Border bd = new Border();
-                    if (R < ajak.Length - 1)
+                    if (R < TableLabels.Length - 1)
                         bd.BorderThickness = new Thickness(1, 1, 1, 0);
                     else
                         bd.BorderThickness = new Thickness(1, 1, 1, 1);
                     bd.BorderBrush = Brushes.Blue;
 
-                    if (ajmx == R + 1) bd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                    if (SelectedRowNo == R + 1) bd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                     bd.Tag = ItemIndex;
                     bd.PreviewMouseLeftButtonDown +=
@@ -381,7 +381,7 @@ namespace Horoscope
 
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-                    tx.Text = ajak[R];
+                    tx.Text = TableLabels[R];
 
                     bd.Child = tx;   // <---- add
 
@@ -391,16 +391,16 @@ namespace Horoscope
                 // Same size rule as the Ardra table: full TextSize23 for SignIndex 0 and 11, three
                 // points smaller otherwise.
                 if (SignIndex == 0 || SignIndex == 11)
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 else
-                    ajde = (int)(fontSettings.TextSize23 - 3);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
                 // Value tags restart at 0, so they repeat the heading tags. No click handler is
                 // attached to value cells here, so these tags do not reach HeadLeft2Clicked.
                 ItemIndex = 0;
 
                 Border cel1 = new Border();
-                if (ajmx == 1) cel1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 1) cel1.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel1.Tag = ItemIndex; ItemIndex++;
                 cel1.BorderThickness = new Thickness(0, 1, 1, 0);
@@ -409,7 +409,7 @@ namespace Horoscope
                 RowIndex = 0;
                 TextBlock tx1 = new TextBlock();
                 tx1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tx1.FontSize = ajde;
+                tx1.FontSize = TextFontSize;
                 tx1.FontFamily = fontSettings.TextFamily25;
 
                 Grid.SetRow(cel1, RowIndex); Grid.SetColumn(cel1, 1);
@@ -422,7 +422,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(cel1);
 
                 Border cel2 = new Border();
-                if (ajmx == 2) cel2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 2) cel2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel2.Tag = ItemIndex; ItemIndex++;
                 cel2.BorderThickness = new Thickness(0, 1, 1, 0);
@@ -431,7 +431,7 @@ namespace Horoscope
                 RowIndex++;
                 TextBlock tx2 = new TextBlock();
                 tx2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tx2.FontSize = ajde;
+                tx2.FontSize = TextFontSize;
                 tx2.FontFamily =
                     fontSettings.TextFamily25;
 
@@ -445,7 +445,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(cel2);
 
                 Border cel3 = new Border();
-                if (ajmx == 3) cel3.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 3) cel3.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel3.Tag = ItemIndex; ItemIndex++;
                 cel3.BorderThickness = new Thickness(0, 1, 1, 0);
@@ -470,7 +470,7 @@ namespace Horoscope
 
                 /// 4th row below lage ----
                 Border cel4 = new Border();
-                if (ajmx == 4) cel4.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 4) cel4.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                 cel4.BorderThickness = new Thickness(0, 1, 1, 0);
                 cel4.BorderBrush = Brushes.Blue;
 
@@ -498,7 +498,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(cel4);
 
                 Border cel5 = new Border();
-                if (ajmx == 5) cel5.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 5) cel5.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                 
                 cel5.Tag = ItemIndex; ItemIndex++;
                 // This is the last two-column row, so it closes the bottom edge. The next row
@@ -525,7 +525,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(cel5);
 
                 Border cel6 = new Border();
-                if (ajmx == 6) cel6.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
+                if (SelectedRowNo == 6) cel6.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
                 cel6.Tag = ItemIndex; ItemIndex++;
                 // rohiniText fills the final row across both columns, which is why it starts at
@@ -559,14 +559,14 @@ namespace Horoscope
             }
 
         /// <summary>
-        /// Handles clicks for the Rohini headings. ajmx is set to the 1-based row for the next
+        /// Handles clicks for the Rohini headings. SelectedRowNo is set to the 1-based row for the next
         /// highlight. Tag 3 asks for a prediction with mode 2 and no table data. Tag 2 asks for one
         /// by the DayNum in mundaneTable row 2. Other tags only move the highlight.
         /// </summary>
         void HeadLeft2Clicked(object sender, MouseButtonEventArgs e)
             {
             int indx = Convert.ToInt32(((Border)sender).Tag);
-            ajmx = indx + 1;
+            SelectedRowNo = indx + 1;
             FrmShow win = ArrayHelpers.FindAncestor<FrmShow>(this);
 
             if (indx == 3)

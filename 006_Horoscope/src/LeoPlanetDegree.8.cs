@@ -83,11 +83,11 @@ namespace Horoscope
 				}
 				if (flag)
 				{
-					this.ajde = (int)this.fontSettings.TextSize21;
+					this.TextFontSize = (int)this.fontSettings.TextSize21;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+					this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 				}
 				b = 0;
 				// Fills rows 1 to 12 of column 0 with SignNames3[0] to SignNames3[11], so
@@ -97,7 +97,7 @@ namespace Horoscope
 					num++;
 					textBlock = new TextBlock();
 					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-					textBlock.FontSize = (double)this.ajde;
+					textBlock.FontSize = (double)this.TextFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num);
 					Grid.SetColumn(textBlock, 0);
@@ -259,7 +259,7 @@ namespace Horoscope
 				textBlock.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
 				textBlock.Text = this.HeaderLabels[3];
 				this.ChartGrid.Children.Add(textBlock);
-				// The reduced size is stored in ajde and used for the value columns. The
+				// The reduced size is stored in TextFontSize and used for the value columns. The
 				// planet-name column uses TextSize21 instead.
 				bool flag = this.SignIndex == 0;
 				if (!flag)
@@ -268,11 +268,11 @@ namespace Horoscope
 				}
 				if (flag)
 				{
-					this.ajde = (int)this.fontSettings.TextSize23;
+					this.TextFontSize = (int)this.fontSettings.TextSize23;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+					this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 				}
 				// Runs b from 1 to 9 and places each planet in rows 2 to 10, because two heading
 				// rows come first. aizg and SecondValues are read at indexes 1 to 9, so each needs
@@ -298,7 +298,7 @@ namespace Horoscope
 					{
 						textBlock = new TextBlock();
 						textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-						textBlock.FontSize = (double)this.ajde;
+						textBlock.FontSize = (double)this.TextFontSize;
 						textBlock.FontFamily = this.fontSettings.TextFamily25;
 						Grid.SetRow(textBlock, num);
 						Grid.SetColumn(textBlock, 1);
@@ -312,7 +312,7 @@ namespace Horoscope
 					{
 						textBlock = new TextBlock();
 						textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-						textBlock.FontSize = (double)this.ajde;
+						textBlock.FontSize = (double)this.TextFontSize;
 						textBlock.FontFamily = this.fontSettings.TextFamily25;
 						Grid.SetRow(textBlock, num);
 						Grid.SetColumn(textBlock, 1);
@@ -324,7 +324,7 @@ namespace Horoscope
 					}
 					textBlock = new TextBlock();
 					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					textBlock.FontSize = (double)this.ajde;
+					textBlock.FontSize = (double)this.TextFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num);
 					Grid.SetColumn(textBlock, 2);
@@ -426,11 +426,11 @@ namespace Horoscope
 				}
 				if (flag)
 				{
-					this.ajde = (int)this.fontSettings.TextSize23;
+					this.TextFontSize = (int)this.fontSettings.TextSize23;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+					this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 				}
 				b = 1;
 				// Rows 1 to 9 hold planets 1 to 9. aizg, Degrees and RulerIndexes are read at
@@ -451,7 +451,7 @@ namespace Horoscope
 					this.ChartGrid.Children.Add(textBlock);
 					textBlock = new TextBlock();
 					textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					textBlock.FontSize = (double)this.ajde;
+					textBlock.FontSize = (double)this.TextFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					Grid.SetRow(textBlock, num);
 					Grid.SetColumn(textBlock, 1);

@@ -42,9 +42,9 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                // The label text comes from resource segments, and the loop below reads ajak[0] to
-                // ajak[10]. Fewer than eleven segments throws before any value is drawn.
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lSeasons"), ref resources);
+                // The label text comes from resource segments, and the loop below reads TableLabels[0] to
+                // TableLabels[10]. Fewer than eleven segments throws before any value is drawn.
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lSeasons"), ref resources);
                 string text2 = "";
                 for (byte num2 = 0; num2 < 11; num2++)
                 {
@@ -57,26 +57,26 @@ namespace Horoscope
                     header.HorizontalAlignment = HorizontalAlignment.Left;
                     header.VerticalAlignment = VerticalAlignment.Center;
                     header.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                    header.Text = ajak[num2];
+                    header.Text = TableLabels[num2];
                     ChartGrid.Children.Add(header);
                 }
                 // The number run is drawn 3 points smaller, except when SignIndex is 0 or 11. The
-                // cast truncates: with TextSize23 at 20.5, ajde is 20 for those two signs and 17
+                // cast truncates: with TextSize23 at 20.5, TextFontSize is 20 for those two signs and 17
                 // for the rest.
                 if (SignIndex == 0 || SignIndex == 11)
                 {
-                    ajde = (int)fontSettings.TextSize23;
+                    TextFontSize = (int)fontSettings.TextSize23;
                 }
                 else
                 {
-                    ajde = (int)(fontSettings.TextSize23 - 3.0);
+                    TextFontSize = (int)(fontSettings.TextSize23 - 3.0);
                 }
                 // Each value cell is two runs in one TextBlock. The formatted number uses
-                // TextFamily25 at the ajde size, and the suffix uses TextFamily23 at the full
+                // TextFamily25 at the TextFontSize size, and the suffix uses TextFamily23 at the full
                 // TextSize23, so both share one row and baseline.
                 degreeFormatter.FormatSignedHms(PlanetDegrees[0], out text2);
                 // The increment comes before the row is set, which keeps the value in step with
-                // label ajak[num]. Reordering or dropping one of these blocks shifts every later
+                // label TableLabels[num]. Reordering or dropping one of these blocks shifts every later
                 // value against its label.
                 num++;
                 TextBlock tb = new TextBlock();
@@ -88,7 +88,7 @@ namespace Horoscope
                 var run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -111,7 +111,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -135,7 +135,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -156,7 +156,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -177,7 +177,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -198,7 +198,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -219,7 +219,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -283,7 +283,7 @@ namespace Horoscope
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = text2;
-                run.FontSize = ajde;
+                run.FontSize = TextFontSize;
                 run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tb.Inlines.Add(run);
                 run = new Run();
@@ -448,7 +448,7 @@ namespace Horoscope
                 tb.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
                 tb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("TablesOtherYoga"), ref resources)[6];
                 ChartGrid.Children.Add(tb);
-                // Counts from 1 to 9, so entry 0 of aize and ajem is never shown. Both arrays need
+                // Counts from 1 to 9, so entry 0 of aize and RasiIndexes is never shown. Both arrays need
                 // at least ten entries. b2 is a byte, and the loop ends when it reaches 10, well
                 // before the byte limit.
                 byte b2 = 1;
@@ -478,10 +478,10 @@ namespace Horoscope
                     textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock2.VerticalAlignment = VerticalAlignment.Center;
                     textBlock2.Margin = new Thickness(marginLeft, 0.0, marginRight, 0.0);
-                    // Two-step lookup: the ajem entry for this row is truncated to int and then
-                    // picks the name from aizs. Each ajem[1] to ajem[9] must therefore be a valid
+                    // Two-step lookup: the RasiIndexes entry for this row is truncated to int and then
+                    // picks the name from aizs. Each RasiIndexes[1] to RasiIndexes[9] must therefore be a valid
                     // aizs index.
-                    textBlock2.Text = aizs[(int)ajem[(int)b2]];
+                    textBlock2.Text = aizs[(int)RasiIndexes[(int)b2]];
                     ChartGrid.Children.Add(textBlock2);
                     b2 += 1;
                 }

@@ -47,11 +47,11 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
-                this.ajak = GlobalState.ExpandTemplateSegments(this.resources.GetString("lRahuKaal"), ref this.resources);
+                this.TableLabels = GlobalState.ExpandTemplateSegments(this.resources.GetString("lRahuKaal"), ref this.resources);
                 // The loop counter is a byte, so the label list from lRahuKaal must stay under 256
                 // entries. At 255 the counter wraps to 0 and the loop would never end. Label i
                 // goes into row i of column 0, matching value row i in column 1.
-                for (byte index = 0; (int)index < this.ajak.Length; ++index)
+                for (byte index = 0; (int)index < this.TableLabels.Length; ++index)
                 {
                     TextBlock textBlock1 = new TextBlock();
                     textBlock1.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
@@ -64,7 +64,7 @@ namespace Horoscope
                     // Each label uses the same margins (marginLeft on the left, marginRight on the
                     // right) as the value cells, so both columns line up.
                     textBlock1.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
-                    textBlock1.Text = this.ajak[(int)index];
+                    textBlock1.Text = this.TableLabels[(int)index];
                     this.ChartGrid.Children.Add((UIElement)textBlock1);
                 }
                 // Sign indexes 0 and 11 use the full TextSize23, and every other sign uses 3
@@ -72,13 +72,13 @@ namespace Horoscope
                 // 18 for these two signs and 15 for the rest. Every numeric value cell below uses
                 // this size.
                 if ((int)this.SignIndex == 0 || (int)this.SignIndex == 11)
-                    this.ajde = (int)this.fontSettings.TextSize23;
+                    this.TextFontSize = (int)this.fontSettings.TextSize23;
                 else
-                    this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+                    this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
                 int index1 = num1 + 1;
                 TextBlock textBlock2 = new TextBlock();
                 textBlock2.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textBlock2.FontSize = (double)this.ajde;
+                textBlock2.FontSize = (double)this.TextFontSize;
                 textBlock2.FontFamily = this.fontSettings.TextFamily25;
                 Grid.SetRow((UIElement)textBlock2, index1);
                 Grid.SetColumn((UIElement)textBlock2, 1);
@@ -98,10 +98,10 @@ namespace Horoscope
                 textBlock3.Margin = new Thickness(this.marginLeft, 0.0, this.marginRight, 0.0);
                 Run run = new Run();
                 run.FontFamily = this.fontSettings.TextFamily25;
-                // The time of birth uses the per-sign size ajde and TextFamily25, the same as the
+                // The time of birth uses the per-sign size TextFontSize and TextFamily25, the same as the
                 // other numeric cells.
                 run.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
-                run.FontSize = (double)this.ajde;
+                run.FontSize = (double)this.TextFontSize;
                 run.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 textBlock3.Inlines.Add((Inline)run);
                 run = new Run();
@@ -117,7 +117,7 @@ namespace Horoscope
                 int index3 = index2 + 1;
                 TextBlock textBlock4 = new TextBlock();
                 textBlock4.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textBlock4.FontSize = (double)this.ajde;
+                textBlock4.FontSize = (double)this.TextFontSize;
                 textBlock4.FontFamily = this.fontSettings.TextFamily25;
                 Grid.SetRow((UIElement)textBlock4, index3);
                 Grid.SetColumn((UIElement)textBlock4, 1);
@@ -132,7 +132,7 @@ namespace Horoscope
                 TextBlock textBlock5 = new TextBlock();
                 textBlock5.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 // Text cells such as the sign name and the two names use the fixed TextSize23 and
-                // TextFamily23, not ajde. Only the numeric cells shrink by sign.
+                // TextFamily23, not TextFontSize. Only the numeric cells shrink by sign.
                 textBlock5.FontSize = this.fontSettings.TextSize23;
                 textBlock5.FontFamily = this.fontSettings.TextFamily23;
                 Grid.SetRow((UIElement)textBlock5, index4);
@@ -158,7 +158,7 @@ namespace Horoscope
                 Run run1 = new Run();
                 run1.FontFamily = this.fontSettings.TextFamily25;
                 run1.Text = text1;
-                run1.FontSize = (double)this.ajde;
+                run1.FontSize = (double)this.TextFontSize;
                 run1.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 textBlock6.Inlines.Add((Inline)run1);
                 run1 = new Run();
@@ -179,7 +179,7 @@ namespace Horoscope
                 Run run2 = new Run();
                 run2.FontFamily = this.fontSettings.TextFamily25;
                 run2.Text = text2;
-                run2.FontSize = (double)this.ajde;
+                run2.FontSize = (double)this.TextFontSize;
                 run2.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 textBlock7.Inlines.Add((Inline)run2);
                 run2 = new Run();
@@ -202,7 +202,7 @@ namespace Horoscope
                 Run run3 = new Run();
                 run3.FontFamily = this.fontSettings.TextFamily25;
                 run3.Text = text2;
-                run3.FontSize = (double)this.ajde;
+                run3.FontSize = (double)this.TextFontSize;
                 run3.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 textBlock8.Inlines.Add((Inline)run3);
                 run3 = new Run();
@@ -249,7 +249,7 @@ namespace Horoscope
                 int index10 = index9 + 1;
                 TextBlock textBlock11 = new TextBlock();
                 textBlock11.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textBlock11.FontSize = (double)this.ajde;
+                textBlock11.FontSize = (double)this.TextFontSize;
                 textBlock11.FontFamily = this.fontSettings.TextFamily25;
                 Grid.SetRow((UIElement)textBlock11, index10);
                 Grid.SetColumn((UIElement)textBlock11, 1);
@@ -260,7 +260,7 @@ namespace Horoscope
                 this.ChartGrid.Children.Add((UIElement)textBlock11);
                 // The third range is placed before the second, so the rows from index10 to index14
                 // read first, third, second, fourth, fifth. Keep this order in line with the
-                // labels in ajak if either one changes.
+                // labels in TableLabels if either one changes.
                 this.degreeFormatter.FormatSignedHms(this.thirdRangeStart, out text1);
                 string str6 = text1 + "-";
                 this.degreeFormatter.FormatSignedHms(this.thirdRangeEnd, out text1);
@@ -268,7 +268,7 @@ namespace Horoscope
                 int index11 = index10 + 1;
                 TextBlock textBlock12 = new TextBlock();
                 textBlock12.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textBlock12.FontSize = (double)this.ajde;
+                textBlock12.FontSize = (double)this.TextFontSize;
                 textBlock12.FontFamily = this.fontSettings.TextFamily25;
                 Grid.SetRow((UIElement)textBlock12, index11);
                 Grid.SetColumn((UIElement)textBlock12, 1);
@@ -284,7 +284,7 @@ namespace Horoscope
                 int index12 = index11 + 1;
                 TextBlock textBlock13 = new TextBlock();
                 textBlock13.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textBlock13.FontSize = (double)this.ajde;
+                textBlock13.FontSize = (double)this.TextFontSize;
                 textBlock13.FontFamily = this.fontSettings.TextFamily25;
                 Grid.SetRow((UIElement)textBlock13, index12);
                 Grid.SetColumn((UIElement)textBlock13, 1);
@@ -300,7 +300,7 @@ namespace Horoscope
                 int index13 = index12 + 1;
                 TextBlock textBlock14 = new TextBlock();
                 textBlock14.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textBlock14.FontSize = (double)this.ajde;
+                textBlock14.FontSize = (double)this.TextFontSize;
                 textBlock14.FontFamily = this.fontSettings.TextFamily25;
                 Grid.SetRow((UIElement)textBlock14, index13);
                 Grid.SetColumn((UIElement)textBlock14, 1);
@@ -316,7 +316,7 @@ namespace Horoscope
                 int index14 = index13 + 1;
                 TextBlock textBlock15 = new TextBlock();
                 textBlock15.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                textBlock15.FontSize = (double)this.ajde;
+                textBlock15.FontSize = (double)this.TextFontSize;
                 textBlock15.FontFamily = this.fontSettings.TextFamily25;
                 Grid.SetRow((UIElement)textBlock15, index14);
                 Grid.SetColumn((UIElement)textBlock15, 1);

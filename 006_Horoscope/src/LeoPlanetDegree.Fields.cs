@@ -182,9 +182,6 @@ namespace Horoscope
         private string[] YogaNames2;
         private DallaRa.VarshPhal aVarsh;
         private System.Collections.Hashtable agnivaasaDurations;
-        /// <summary>The sub-option under the names that the panchang tables read (see SetOptSub).</summary>
-        private int aizc { get { return this.FirstTabNo; } set { this.FirstTabNo = value; } }
-        private int aizd { get { return this.SecondTAbNo; } set { this.SecondTAbNo = value; } }
         private string[] aize;
         private string[] aizf;
         private string[] aizg;
@@ -201,8 +198,8 @@ namespace Horoscope
         private string[] ajac;
         private string[] ajad;
         private string[] ajag;
-        private string[] ajaj;
-        private string[] ajak;
+        private string[] LongevityLabels;
+        private string[] TableLabels;
         private string[] ajal;
         private string[] ajam;
         private string[] ajan;
@@ -212,31 +209,31 @@ namespace Horoscope
         private string[] ajat;
         private string[] ajax;
         private string[] ajay;
-        private string[] ajce;
+        private string[] FavDirectionNames;
         private string[] ajch;
-        private string[] ajck;
-        private string[] ajco;
-        private int ajde;
+        private string[] NumberPlanetNames;
+        private string[] OtherFavStoneNames;
+        private int TextFontSize;
         private int[] ajel;
-        private byte[] ajem;
-        private byte[] ajen;
-        private byte[] ajep;
-        private int[] ajer;
-        private int ajes;
-        private double ajet;
+        private byte[] RasiIndexes;
+        private byte[] NakshatraNumbers;
+        private byte[] RetroStates;
+        private int[] CharanValues;
+        private int AyanamsaIndex;
+        private double AyanamsaDegree;
         private double[] ajfe;
         private int[][] ajge;
         private int[] ajgr;
         private int[] ajhe;
         private System.Data.DataTable ajid;
         private int[][] ajie;
-        private int ajig;
-        private short[][] ajke;
-        private System.Collections.Hashtable ajks;
+        private int RahuNakshatra;
+        private short[][] DayTable;
+        private System.Collections.Hashtable SubLordRows;
         private System.Collections.Hashtable ajky;
         private System.Collections.Hashtable ajle;
-        private int[] ajme;
-        private int ajmx;
+        private int[] CurrentDegreeRow;
+        private int SelectedRowNo;
         private byte[] aksansa;
         private int aper;
         private string[] areaNames;

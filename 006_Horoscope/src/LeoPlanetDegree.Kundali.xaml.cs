@@ -40,16 +40,16 @@ namespace Horoscope
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			rwn++;
 
-			// ajde is the size for runs using TextFamily25. It stays at the full TextSize21 only
+			// TextFontSize is the size for runs using TextFamily25. It stays at the full TextSize21 only
 			// when SignIndex is 0 or 11 and is 3 points smaller otherwise. The localized runs keep
 			// TextSize21 either way.
 			if (SignIndex == 0 || SignIndex == 11)
 			{
-				ajde = (Int32)fontSettings.TextSize21;
+				TextFontSize = (Int32)fontSettings.TextSize21;
 			}
 			else
 			{
-				ajde = (Int32)(fontSettings.TextSize21 - 3.0);
+				TextFontSize = (Int32)(fontSettings.TextSize21 - 3.0);
 			}
 
 			TextBlock txt = new TextBlock {
@@ -61,17 +61,17 @@ namespace Horoscope
 			txt.HorizontalAlignment = HorizontalAlignment.Center;
 			// This day number is fixed and is not taken from BirthDate, so every header shows day
 			// 01 of BirthDate's month.
-			Run run = new Run { FontFamily = fontSettings.TextFamily25, Text = "01 ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
+			Run run = new Run { FontFamily = fontSettings.TextFamily25, Text = "01 ", FontSize = TextFontSize, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 			// Month names are indexed by BirthDate.Month - 1, so January (1) maps to entry 0 and
 			// December (12) maps to entry 11.
 			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily25, Text = ",   " + BirthDate.Year + ",  ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily25, Text = ",   " + BirthDate.Year + ",  ", FontSize = TextFontSize, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run {FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)};
+			run = new Run {FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ", FontSize = TextFontSize, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05)};
 			txt.Inlines.Add(run);
 			// DirectionLbl converts the coordinate's direction into an index into the
 			// DirectionLabels list.
@@ -95,13 +95,13 @@ namespace Horoscope
 			txt.VerticalAlignment = VerticalAlignment.Center;
 			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ", FontSize = TextFontSize, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " ", FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
-			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ", FontSize = ajde, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
+			run = new Run { FontFamily = fontSettings.TextFamily25, Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ", FontSize = TextFontSize, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
 			run = new Run { FontFamily = fontSettings.TextFamily21, Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)], FontSize = fontSettings.TextSize21, Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05) };
 			txt.Inlines.Add(run);
@@ -155,15 +155,15 @@ namespace Horoscope
 			Grid.SetColumnSpan(hzb, 6);
 			ChartGrid.Children.Add(hzb);
 
-			// ajde is recomputed from TextSize23 for the entry rows, using the same SignIndex rule
+			// TextFontSize is recomputed from TextSize23 for the entry rows, using the same SignIndex rule
 			// as the header.
 			if (SignIndex == 0 || SignIndex == 11)
 			{
-				ajde = (Int32)fontSettings.TextSize23;
+				TextFontSize = (Int32)fontSettings.TextSize23;
 			}
 			else
 			{
-				ajde = (Int32)(fontSettings.TextSize23 - 3.0);
+				TextFontSize = (Int32)(fontSettings.TextSize23 - 3.0);
 			}
 
 			astr = "";
@@ -184,7 +184,7 @@ namespace Horoscope
 					astr = "";
 				}
 				txt = new TextBlock {
-					FontSize = ajde,
+					FontSize = TextFontSize,
 					FontFamily = fontSettings.TextFamily25,
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
@@ -296,7 +296,7 @@ namespace Horoscope
 					astr = "";
 				}
 				txt = new TextBlock {
-					FontSize = ajde,
+					FontSize = TextFontSize,
 					FontFamily = fontSettings.TextFamily25,
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
@@ -332,7 +332,7 @@ namespace Horoscope
 					astr = "";
 				}
 				txt = new TextBlock {
-					FontSize = ajde,
+					FontSize = TextFontSize,
 					FontFamily = fontSettings.TextFamily25,
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};

@@ -72,8 +72,8 @@ namespace Horoscope
 
         /// <summary>
         /// The three selectors of the screen's menu: the main option is the table family's
-        /// calcPhase, the sub-option its tab (FirstTabNo, read as aizc and flgTable too) and the
-        /// third level the sub-tab (SecondTAbNo, read as aizd and flgArea too). Each stores its
+        /// calcPhase, the sub-option its tab (FirstTabNo, read as flgTable too) and the
+        /// third level the sub-tab (SecondTAbNo, read as flgArea too). Each stores its
         /// value; the one handed in last (its flag set) then runs the selected table.
         /// </summary>
         public void SetOptMain(byte value)

@@ -58,14 +58,14 @@ namespace Horoscope
 					this.ChartGrid.Children.Add(textBlock);
 				}
 				// The body font shrinks by 3 unless SignIndex is 0 or 11. The cast to int
-				// truncates, so with TextSize23 = 16.5 ajde becomes 16, or 13 in the reduced case.
+				// truncates, so with TextSize23 = 16.5 TextFontSize becomes 16, or 13 in the reduced case.
 				if (this.SignIndex == 0 || this.SignIndex == 11)
 				{
-					this.ajde = (int)this.fontSettings.TextSize23;
+					this.TextFontSize = (int)this.fontSettings.TextSize23;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+					this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 				}
 				// Houses are indexed 1 to 12, so planetIndices, ajfe and the four sign-index
 				// arrays need at least 13 elements, with element 0 left unread.
@@ -75,7 +75,7 @@ namespace Horoscope
 					row++;
 					textBlock = new System.Windows.Controls.TextBlock();
 					textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-					textBlock.FontSize = this.ajde;
+					textBlock.FontSize = this.TextFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					System.Windows.Controls.Grid.SetRow(textBlock, row);
 					System.Windows.Controls.Grid.SetColumn(textBlock, 0);
@@ -103,7 +103,7 @@ namespace Horoscope
 					this.degreeFormatter.FormatHourMinuteSecondRound(this.ajfe[i], out text);
 					textBlock = new System.Windows.Controls.TextBlock();
 					textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					textBlock.FontSize = this.ajde;
+					textBlock.FontSize = this.TextFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					System.Windows.Controls.Grid.SetRow(textBlock, row);
 					System.Windows.Controls.Grid.SetColumn(textBlock, 2);
@@ -249,11 +249,11 @@ namespace Horoscope
 				}
 				if (this.SignIndex == 0 || this.SignIndex == 11)
 				{
-					this.ajde = (int)this.fontSettings.TextSize23;
+					this.TextFontSize = (int)this.fontSettings.TextSize23;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize23 - 3.0);
+					this.TextFontSize = (int)(this.fontSettings.TextSize23 - 3.0);
 				}
 				for (int i = 1; i <= 9; i++)
 				{
@@ -299,7 +299,7 @@ namespace Horoscope
 						}
 						textBlock = new System.Windows.Controls.TextBlock();
 						textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-						textBlock.FontSize = this.ajde;
+						textBlock.FontSize = this.TextFontSize;
 						textBlock.FontFamily = this.fontSettings.TextFamily25;
 						System.Windows.Controls.Grid.SetRow(textBlock, row);
 						// Cell j is placed in column j + 1 because column 0 holds the planet name.
@@ -390,11 +390,11 @@ namespace Horoscope
 				// reduced size applies only to the house-number column.
 				if (this.SignIndex == 0 || this.SignIndex == 11)
 				{
-					this.ajde = (int)this.fontSettings.TextSize21;
+					this.TextFontSize = (int)this.fontSettings.TextSize21;
 				}
 				else
 				{
-					this.ajde = (int)(this.fontSettings.TextSize21 - 3.0);
+					this.TextFontSize = (int)(this.fontSettings.TextSize21 - 3.0);
 				}
 				// Rows are zero-based here, so the label shows i + 1 while planetTable is read at
 				// row i.
@@ -404,7 +404,7 @@ namespace Horoscope
 					row++;
 					textBlock = new System.Windows.Controls.TextBlock();
 					textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-					textBlock.FontSize = this.ajde;
+					textBlock.FontSize = this.TextFontSize;
 					textBlock.FontFamily = this.fontSettings.TextFamily25;
 					System.Windows.Controls.Grid.SetRow(textBlock, row);
 					System.Windows.Controls.Grid.SetColumn(textBlock, 0);

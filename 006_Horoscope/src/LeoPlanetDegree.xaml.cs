@@ -795,8 +795,8 @@ namespace Horoscope
                     if ((this.languageChange == 0) && (this.DisplayMode == 0))
                     {
                         this.remedies.CallKaalSarpYogaSummary(ref this.sarpCode, ref this.kaalSarpType, ref this.padaStep);
-                        // The display reads Rahu's lunar mansion (1..27) as ajig.
-                        this.ajig = GlobalFunction.ActiveSet.Nakshatra[8];
+                        // The display reads Rahu's lunar mansion (1..27) as RahuNakshatra.
+                        this.RahuNakshatra = GlobalFunction.ActiveSet.Nakshatra[8];
                     }
                     this.PrintKaalSarpYoga();
                     return;

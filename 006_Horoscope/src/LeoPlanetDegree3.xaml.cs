@@ -61,10 +61,10 @@ namespace Horoscope
 
                 //draw information labels
                 //Get birth details labels
-                ajak = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref  resources);
+                TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref  resources);
                 string s = "";
                 DtType DayInfo = new DtType();
-                // There are twelve labels (ajak[0] to ajak[11]), so ajak must hold at least 12
+                // There are twelve labels (TableLabels[0] to TableLabels[11]), so TableLabels must hold at least 12
                 // entries. Labels 0 to 4 land on rows 0 to 4, and labels 5 to 11 land on rows 6 to
                 // 12.
                 for (byte i = 0; i < 12; i++)
@@ -100,13 +100,13 @@ namespace Horoscope
                     tblock.HorizontalAlignment = HorizontalAlignment.Left;
                     tblock.VerticalAlignment = VerticalAlignment.Center;
                     tblock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    tblock.Text = ajak[i];
+                    tblock.Text = TableLabels[i];
                     ChartGrid.Children.Add(tblock);
                 }
 
                 //draw information data
-                if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-                else ajde = (int)(fontSettings.TextSize23 - 3);
+                if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+                else TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
                 // Value rows restart at 0 so that each value lines up with its label row.
                 CurRow = -1;
@@ -114,7 +114,7 @@ namespace Horoscope
 
                 tblock = new TextBlock();
                 tblock.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tblock.FontSize = ajde;
+                tblock.FontSize = TextFontSize;
                 tblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(tblock, CurRow);
                 Grid.SetColumn(tblock, 1);
@@ -137,9 +137,9 @@ namespace Horoscope
                 tblock.Text = SexLabels[GlobalFunction.ActiveSet.Sex];
                 ChartGrid.Children.Add(tblock);
 
-                // DayInfo is filled from ajet. If its day differs from the stored birth day, the
+                // DayInfo is filled from AyanamsaDegree. If its day differs from the stored birth day, the
                 // date and weekday rows each show two days instead of one.
-                DayInfo.NumToDateType(ajet);
+                DayInfo.NumToDateType(AyanamsaDegree);
 
                 // When the day matches, the stored date is shown as it is. Otherwise the previous
                 // day's number is put in front, for example birth day 15 gives "14-" followed by
@@ -173,7 +173,7 @@ namespace Horoscope
                 CurRow++;
                 tblock = new TextBlock();
                 tblock.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tblock.FontSize = ajde;
+                tblock.FontSize = TextFontSize;
                 tblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(tblock, CurRow);
                 Grid.SetColumn(tblock, 1);
@@ -214,7 +214,7 @@ namespace Horoscope
 
                 //time
                 CurRow++;
-                // Time rows are built from two runs: the value at size ajde, followed by the unit
+                // Time rows are built from two runs: the value at size TextFontSize, followed by the unit
                 // from aizr at TextSize23.
                 tblock = new TextBlock();
                 Grid.SetRow(tblock, CurRow);
@@ -225,7 +225,7 @@ namespace Horoscope
                 Run rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
-                rn.FontSize = ajde;
+                rn.FontSize = TextFontSize;
                 rn.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tblock.Inlines.Add(rn);
 
@@ -252,7 +252,7 @@ namespace Horoscope
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
-                rn.FontSize = ajde;
+                rn.FontSize = TextFontSize;
                 rn.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tblock.Inlines.Add(rn);
 
@@ -268,7 +268,7 @@ namespace Horoscope
                 CurRow++;
                 tblock = new TextBlock();
                 tblock.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tblock.FontSize = ajde;
+                tblock.FontSize = TextFontSize;
                 tblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(tblock, CurRow);
                 Grid.SetColumn(tblock, 1);
@@ -281,7 +281,7 @@ namespace Horoscope
                 CurRow++;
                 tblock = new TextBlock();
                 tblock.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                tblock.FontSize = ajde;
+                tblock.FontSize = TextFontSize;
                 tblock.FontFamily = fontSettings.TextFamily25;
                 Grid.SetRow(tblock, CurRow);
                 Grid.SetColumn(tblock, 1);
@@ -303,7 +303,7 @@ namespace Horoscope
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
-                rn.FontSize = ajde;
+                rn.FontSize = TextFontSize;
                 rn.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tblock.Inlines.Add(rn);
 
@@ -331,7 +331,7 @@ namespace Horoscope
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
-                rn.FontSize = ajde;
+                rn.FontSize = TextFontSize;
                 rn.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tblock.Inlines.Add(rn);
 
@@ -356,7 +356,7 @@ namespace Horoscope
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
-                rn.FontSize = ajde;
+                rn.FontSize = TextFontSize;
                 rn.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tblock.Inlines.Add(rn);
 
@@ -385,7 +385,7 @@ namespace Horoscope
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
-                rn.FontSize = ajde;
+                rn.FontSize = TextFontSize;
                 rn.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tblock.Inlines.Add(rn);
 
@@ -411,7 +411,7 @@ namespace Horoscope
                 rn = new Run();
                 rn.FontFamily = fontSettings.TextFamily25;
                 rn.Text = s1;
-                rn.FontSize = ajde;
+                rn.FontSize = TextFontSize;
                 rn.Foreground = (Brush)new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 tblock.Inlines.Add(rn);
 

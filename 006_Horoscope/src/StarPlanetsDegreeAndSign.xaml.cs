@@ -41,8 +41,8 @@ namespace Horoscope
             // Sign indexes 0 and 11 get the full size, and every other sign gets 3 points less.
             // The (int) cast truncates toward zero, so a size of 23.6 becomes 23, and 20 for the
             // other signs.
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             // ix is a byte, so a source array of 256 or more entries would wrap ix back to 0 and
             // never end the loop. The same limit applies to every byte-counted loop in this class.
@@ -71,7 +71,7 @@ namespace Horoscope
                 ChartGrid.Children.Add(objTextBlock);
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 Grid.SetRow(objTextBlock, iRow);
@@ -108,8 +108,8 @@ namespace Horoscope
 
             // This table sizes its numbers from TextSize21, while the sign table uses TextSize23.
             // The same rule applies: 3 points less for every sign except indexes 0 and 11.
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The row count follows KarakaTitles.Length, so adding or removing a title changes the
             // table size without further edits.
@@ -120,7 +120,7 @@ namespace Horoscope
                 iRow++;
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -171,8 +171,8 @@ namespace Horoscope
             TextBlock objTextBlock;
             int iRow = -1;
 
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The row count follows AvasthaTitles.Length, and the rows are numbered from 1 in the
             // left column.
@@ -183,7 +183,7 @@ namespace Horoscope
                 iRow++;
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -231,8 +231,8 @@ namespace Horoscope
             TextBlock objTextBlock;
             int iRow = -1;
 
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The loop runs 1 to 7 inclusive, which gives exactly seven rows whatever the label
             // array holds. KarakaSubLabels needs at least 7 entries because it is read at ix - 1,
@@ -244,7 +244,7 @@ namespace Horoscope
                 iRow++;
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -294,8 +294,8 @@ namespace Horoscope
             TextBlock objTextBlock;
             int iRow = -1;
 
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The row count follows SecondaryAvasthaLabels.Length.
             for (byte ix = 0; ix < SecondaryAvasthaLabels.Length; ix++)
@@ -305,7 +305,7 @@ namespace Horoscope
                 iRow++;
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -353,8 +353,8 @@ namespace Horoscope
             TextBlock objTextBlock;
             int iRow = -1;
 
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The row count follows TertiaryAvasthaLabels.Length.
             for (byte ix = 0; ix < TertiaryAvasthaLabels.Length; ix++)
@@ -364,7 +364,7 @@ namespace Horoscope
                 iRow++;
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -412,8 +412,8 @@ namespace Horoscope
             TextBlock objTextBlock;
             int iRow = -1;
 
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The row count is fixed at 11 rather than taken from RowOrdinals. RowOrdinals must
             // have at least 11 entries, and any entries past the eleventh are not shown.
@@ -424,7 +424,7 @@ namespace Horoscope
                 iRow++;
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -472,8 +472,8 @@ namespace Horoscope
             TextBlock objTextBlock;
             int iRow = -1;
 
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize21;
-            else ajde = (int)(fontSettings.TextSize21 - 3);
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize21;
+            else TextFontSize = (int)(fontSettings.TextSize21 - 3);
 
             // The list comes from the language resources, so the number of rows depends on how
             // many segments the expanded resource text produces for the current language.
@@ -486,7 +486,7 @@ namespace Horoscope
                 iRow++;
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -575,9 +575,9 @@ namespace Horoscope
             }
 
             // The data font size is chosen only after the row headings are built, because the
-            // headings use TextSize22 and never read ajde.
-            if (SignIndex == 0 || SignIndex == 11) ajde = (int)fontSettings.TextSize23;
-            else ajde = (int)(fontSettings.TextSize23 - 3);
+            // headings use TextSize22 and never read TextFontSize.
+            if (SignIndex == 0 || SignIndex == 11) TextFontSize = (int)fontSettings.TextSize23;
+            else TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
             iRow = -1;
 
@@ -589,7 +589,7 @@ namespace Horoscope
                 strValue = PlanetNames[jx];
 
                 objTextBlock = new TextBlock();
-                objTextBlock.FontSize = ajde;
+                objTextBlock.FontSize = TextFontSize;
                 objTextBlock.FontFamily = fontSettings.TextFamily25;
                 objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 Grid.SetRow(objTextBlock, iRow);
@@ -614,7 +614,7 @@ namespace Horoscope
                     degreeFormatter.FormatDegreeMinuteSecond(EventTimes[jx][ix], out strValue);
 
                     objTextBlock = new TextBlock();
-                    objTextBlock.FontSize = ajde;
+                    objTextBlock.FontSize = TextFontSize;
                     objTextBlock.FontFamily = fontSettings.TextFamily25;
                     objTextBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     Grid.SetRow(objTextBlock, iRow);

@@ -294,20 +294,20 @@ namespace Horoscope
             textBlock.Text = yogaNames[2];
             ChartGrid.Children.Add(textBlock);
 
-            // This is the same sizing rule as in RenderTithiYogaPanel, and ajde is a shared field,
+            // This is the same sizing rule as in RenderTithiYogaPanel, and TextFontSize is a shared field,
             // so both panels must keep the rule in step. The separator and digit runs below use
-            // ajde, while the word runs keep the full TextSize23.
+            // TextFontSize, while the word runs keep the full TextSize23.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             // This cell is built from inline runs instead of a single Text value, so the connector
-            // " / " and the number list can use TextFamily25 at the ajde size while the names keep
+            // " / " and the number list can use TextFamily25 at the TextFontSize size while the names keep
             // TextFamily23.
             textBlock = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.Grid.SetRow(textBlock, row);
@@ -325,7 +325,7 @@ namespace Horoscope
             run = new System.Windows.Documents.Run();
             run.FontFamily = fontSettings.TextFamily25;
             run.Text = " / ";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -341,7 +341,7 @@ namespace Horoscope
             // The digits are fixed and not localized. Only the word "Tithi" that follows comes
             // from resources.
             run.Text = " + (4,9,14)";
-            run.FontSize = ajde;
+            run.FontSize = TextFontSize;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
 
@@ -387,7 +387,7 @@ namespace Horoscope
         /// <summary>
         /// This renders one of four lunar-day tables, picked by b, in the same title, header, seven
         /// rows and result layout as RenderNumberedYogaPanel. The right column uses the smaller
-        /// ajde size and TextFamily25.
+        /// TextFontSize size and TextFamily25.
         /// </summary>
         private void RenderTithiYogaPanel(int b)
         {
@@ -487,11 +487,11 @@ namespace Horoscope
             // values. The cast to int drops any fraction, so 20.5 gives 17.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                ajde = (int)fontSettings.TextSize23;
+                TextFontSize = (int)fontSettings.TextSize23;
             }
             else
             {
-                ajde = (int)(fontSettings.TextSize23 - 3);
+                TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
 
             for (i = 0; i <= 6; i++)
@@ -516,9 +516,9 @@ namespace Horoscope
                 text = tithiNames[i].Trim();
 
                 textBlock = new System.Windows.Controls.TextBlock();
-                // The size comes from ajde, not TextSize23, so it follows the SignIndex rule set
+                // The size comes from TextFontSize, not TextSize23, so it follows the SignIndex rule set
                 // above.
-                textBlock.FontSize = ajde;
+                textBlock.FontSize = TextFontSize;
                 textBlock.FontFamily = fontSettings.TextFamily25;
                 textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(textBlock, row);
