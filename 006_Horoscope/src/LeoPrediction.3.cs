@@ -41,14 +41,14 @@ namespace Horoscope
                 for (byte i = 0; i < 8; i++)
                 {
                     // Yoni (3) reads its first argument from ChartNotesB, parsed as a double and
-                    // then cut to short, and passes 0 as the second. Tara (2) passes akex shifted
-                    // up by one. Every other factor passes akex and akey unchanged.
+                    // then cut to short, and passes 0 as the second. Tara (2) passes MaleKootValues shifted
+                    // up by one. Every other factor passes MaleKootValues and FemaleKootValues unchanged.
                     if (i == 3)
-                        GlobalFunction.gPredictionText = akew.GetKootPrediction(Convert.ToInt16(Convert.ToDouble(ChartNotesB[i])), 0, i, akem);
+                        GlobalFunction.gPredictionText = Matcher.GetKootPrediction(Convert.ToInt16(Convert.ToDouble(ChartNotesB[i])), 0, i, akem);
                     else if (i == 2)
-                        GlobalFunction.gPredictionText = akew.GetKootPrediction((short)(akex[i] + 1), akey[i], i, akem);
+                        GlobalFunction.gPredictionText = Matcher.GetKootPrediction((short)(MaleKootValues[i] + 1), FemaleKootValues[i], i, akem);
                     else
-                        GlobalFunction.gPredictionText = akew.GetKootPrediction(akex[i], akey[i], i, akem);
+                        GlobalFunction.gPredictionText = Matcher.GetKootPrediction(MaleKootValues[i], FemaleKootValues[i], i, akem);
                     // Strips every trailing CRLF pair so the single "\r\n" added below gives
                     // exactly one line break between factors. Text that is only CRLF pairs ends up
                     // empty.
@@ -69,9 +69,9 @@ namespace Horoscope
                     else if (i == 3)
                     {
                         capt = "Yoni";
-                        // akex and akey index akek directly, so they must stay within its bounds
+                        // MaleKootValues and FemaleKootValues index akek directly, so they must stay within its bounds
                         // for the Yoni factor.
-                        GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<YONI.1>", akek[akex[i]]).Replace("<YONI.2>", akek[akey[i]]);
+                        GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<YONI.1>", akek[MaleKootValues[i]]).Replace("<YONI.2>", akek[FemaleKootValues[i]]);
                     }
                     else if (i == 4)
                         capt = "GrahMaitri";
@@ -134,18 +134,18 @@ namespace Horoscope
             // Argument rules must match the all-factors branch above, or one tab would differ from
             // the combined view.
             if (k == 3)
-                GlobalFunction.gPredictionText = akew.GetKootPrediction(Convert.ToInt16(Convert.ToDouble(ChartNotesB[k])), 0, k, akem);
+                GlobalFunction.gPredictionText = Matcher.GetKootPrediction(Convert.ToInt16(Convert.ToDouble(ChartNotesB[k])), 0, k, akem);
             else if (k == 2)
-                GlobalFunction.gPredictionText = akew.GetKootPrediction((short)(akex[k] + 1), akey[k], k, akem);
+                GlobalFunction.gPredictionText = Matcher.GetKootPrediction((short)(MaleKootValues[k] + 1), FemaleKootValues[k], k, akem);
             else
-                GlobalFunction.gPredictionText = akew.GetKootPrediction(akex[k], akey[k], k, akem);
+                GlobalFunction.gPredictionText = Matcher.GetKootPrediction(MaleKootValues[k], FemaleKootValues[k], k, akem);
             while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                 GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
             GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace(" \r\n", "\r\n");
             GlobalFunction.gPredictionText = ReplaceNamePlaceholders(GlobalFunction.gPredictionText);
             // Here too, names are replaced before the Yoni tokens, as in the loop.
             if (k == 3) {
-                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<YONI.1>", akek[akex[k]]).Replace("<YONI.2>", akek[akey[k]]);
+                GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<YONI.1>", akek[MaleKootValues[k]]).Replace("<YONI.2>", akek[FemaleKootValues[k]]);
             }
             ThemePalette Rashtrya_Bhasha_Nirmaan_Evam_Punravlokan_Nideshalay_1 = new ThemePalette();
             Rashtrya_Bhasha_Nirmaan_Evam_Punravlokan_Nideshalay_1 = GlobalState.LoadDefaultFontScheme();
@@ -182,8 +182,8 @@ namespace Horoscope
             string tableName = "";
             PredictionDocument.Blocks.Clear();
             // Creates the matcher on first use so the calls below always have an instance.
-            if (akew == null)
-                akew = new Matrimony();
+            if (Matcher == null)
+                Matcher = new Matrimony();
             ThemePalette Rashtrya_Bhasha_Nirmaan_Evam_Punravlokan_Nideshalay;
             FontFamily fnt;
             Paragraph para;
@@ -198,13 +198,13 @@ namespace Horoscope
                 para = new Paragraph();
                 txt = new TextBlock();
                 str = "";
-                // Expands the option-name template held in aker before any section header is
+                // Expands the option-name template held in LanguageResources before any section header is
                 // built.
-                GlobalState.ExpandTemplateSegments(aker.GetString("MatchingPredOptNm"), ref aker);
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MatchingPredOptNm"), ref LanguageResources);
                 j = 0;
                 for (i = 0; i < 6; i++)
                 {
-                    akew.GetMatchingPred(i, akem);
+                    Matcher.GetMatchingPred(i, akem);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                         GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace(" \r\n", "\r\n");
@@ -276,7 +276,7 @@ namespace Horoscope
 
                 // The single-section path does not trim trailing CRLF pairs and does not reset
                 // PredictionFromDBFlag, so FromDatabase keeps whatever GetMatchingPred left.
-                akew.GetMatchingPred((short)MatchingIndex, akem);
+                Matcher.GetMatchingPred((short)MatchingIndex, akem);
                 strSentence = ReplaceNamePlaceholders(GlobalFunction.gPredictionText);
                 if (MatchingIndex == 0) {
                     strSentence = ResolveVashyaConditions(strSentence);
@@ -571,9 +571,9 @@ namespace Horoscope
             strPText = "Select " + strTextNm + " from [" + tableName + "] where [Case]=41";
             DallaRa.GlobalFunction.GetUserPredictionWithColumnName(strPText, tableName, strTextNm, ref strFontNm, akem);
 
-            // akex[8], akey[8] and akez[8] are 1-based, hence the -1. akez[7] is used as it
+            // MaleKootValues[8], FemaleKootValues[8] and akez[8] are 1-based, hence the -1. akez[7] is used as it
             // stands.
-            strSentence = strSentence + DallaRa.GlobalFunction.gPredictionText.Replace("<Varga[Maledata(8)]>", akea[akex[8] - 1]).Replace("<Varga[Femaledata(8)]>", akea[akey[8] - 1]);
+            strSentence = strSentence + DallaRa.GlobalFunction.gPredictionText.Replace("<Varga[Maledata(8)]>", akea[MaleKootValues[8] - 1]).Replace("<Varga[Femaledata(8)]>", akea[FemaleKootValues[8] - 1]);
             strSentence = strSentence.Replace("<VargaRelationship[VargaRelationship(0)]>", VargaRelationships[akez[7]]).Replace("<AshtakootResult[AshtakootResult(0)]>", AshtakootResults[akez[8] - 1]);
             // Names are replaced only after every table text is joined, so name tags in any case
             // row get filled.

@@ -27,7 +27,7 @@ namespace Horoscope
             string s;
             // The segments are read by fixed index from 0 to 15 further down, so the template must
             // yield at least 16 segments, or indexing throws.
-            string[] s1 = GlobalState.ExpandTemplateSegments(aker.GetString("lHoraryResult"), ref aker);
+            string[] s1 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lHoraryResult"), ref LanguageResources);
             s = comma + s1[0] + " " + akeg + " " + GlobalFunction.ActiveSet.HoraryQuestion + "\r\n" + s1[1] + " " + akeg + " ";
             byte i;
             for (i = 0; i < 3; i++)

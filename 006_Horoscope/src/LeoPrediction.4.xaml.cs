@@ -149,7 +149,7 @@ namespace Horoscope
             string strLang = "VarshYoga1";
             KeyType = strLang;
             bool FromVarshRes = false;
-            string[] RasiArr = GlobalState.ExpandTemplateSegments(aker.GetString("VarshYogaStr"), ref aker);
+            string[] RasiArr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VarshYogaStr"), ref LanguageResources);
             string strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
             S1.Append(strForDetail + "\r\n");
             // j1 first acts as a presence test. It stays 0 when the chosen combination has no
@@ -202,12 +202,12 @@ namespace Horoscope
                 {
                     case 1:
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail1"),ref aker)[0]);
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail1"),ref LanguageResources)[0]);
                         S1.Append(strForDetail);
                         break;
                     case 2:
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail2"),ref aker)[0]);
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail2"),ref LanguageResources)[0]);
                         S1.Append(strForDetail);
                         break;
                     case 3:
@@ -221,7 +221,7 @@ namespace Horoscope
                                 // placeholders of each appended template must therefore be filled
                                 // before the next template is appended, or the next entry's values
                                 // would land in the wrong entry.
-                                S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail3"),ref aker)[0].Replace("{0}", RasiArr[akik[j1][2] - 1]));
+                                S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail3"),ref LanguageResources)[0].Replace("{0}", RasiArr[akik[j1][2] - 1]));
                                 string[] strA = (akio[j1][0].Split(':'));
 
                                 // Rebuilds the time with each part padded to two characters and
@@ -247,7 +247,7 @@ namespace Horoscope
                             {
                                 string[] strA = (akio[j1][0].Split(':'));
                                 string strT = GlobalState.AppendTextWithPadding(strA[0], 2, akem) + akeg + GlobalState.AppendTextWithPadding(strA[1], 2, akem) + akeg + GlobalState.AppendTextWithPadding(strA[2], 2, akem);
-                                S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail4"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", akee[akim[j1][0] - 1]).Replace("{2}", strT));
+                                S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail4"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", akee[akim[j1][0] - 1]).Replace("{2}", strT));
                                 strA = (akio[j1][1].Split(':'));
                                 strT = GlobalState.AppendTextWithPadding(strA[0], 2, akem) + akeg + GlobalState.AppendTextWithPadding(strA[1], 2, akem) + akeg + GlobalState.AppendTextWithPadding(strA[2], 2, akem);
                                 S1 = S1.Replace("{3}", planetNames[akik[j1][1]]).Replace("{4}", akee[akim[j1][1] - 1]).Replace("{5}", strT);
@@ -259,19 +259,19 @@ namespace Horoscope
                         break;
                     case 5:
                         j1 = 18;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail5"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail5"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         S1.Append(strForDetail);
                         break;
                     case 6:
                         j1 = 19;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail6"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail6"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         S1.Append(strForDetail);
                         break;
                     case 7:
                         j1 = 20;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail7"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail7"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         // {3} is replaced after the detail text is fetched but before it is
                         // appended, so the detail text itself is not scanned for the placeholder.
@@ -280,25 +280,25 @@ namespace Horoscope
                         break;
                     case 8:
                         j1 = 21;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail8"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail8"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         S1.Append(strForDetail);
                         break;
                     case 9:
                         j1 = 22;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail9"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail9"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         S1.Append(strForDetail);
                         break;
                     case 10:
                         j1 = 23;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail10"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail10"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         S1.Append(strForDetail);
                         break;
                     case 11:
                         j1 = 24;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail11"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail11"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         // Uses akil, not akim, for this combination's rasi.
                         S1 = S1.Replace("{3}", RasiArr[akil[j1][0] - 1]);
@@ -306,7 +306,7 @@ namespace Horoscope
                         break;
                     case 12:
                         j1 = 25;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail12"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail12"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]));
                         // The last two placeholders are filled across the whole builder, after the
                         // template is appended.
                         S1 = S1.Replace("{2}", planetNames[akik[j1][2]]).Replace("{3}", planetNames[akik[j1][3]]);
@@ -315,13 +315,13 @@ namespace Horoscope
                         break;
                     case 13:
                         j1 = 26;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail13"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail13"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         S1.Append(strForDetail);
                         break;
                     case 14:
                         j1 = 27;
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail14"),ref aker)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail14"),ref LanguageResources)[0].Replace("{0}", planetNames[akik[j1][0]]).Replace("{1}", planetNames[akik[j1][1]]).Replace("{2}", planetNames[akik[j1][2]]));
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
                         S1 = S1.Replace("{3}", planetNames[akik[j1][3]]);
                         S1.Append(strForDetail);
@@ -329,13 +329,13 @@ namespace Horoscope
                     case 15:
                         j1 = 28;
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail15"),ref aker)[0]);
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail15"),ref LanguageResources)[0]);
                         S1.Append(strForDetail);
                         break;
                     case 16:
                         j1 = 29;
                         strForDetail = varshPhal.CallVPYogaDetails(KeyType, i, FromVarshRes, akem);
-                        S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail16"),ref aker)[0]);
+                        S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail16"),ref LanguageResources)[0]);
                         S1.Append(strForDetail);
                         break;
                 }
@@ -343,7 +343,7 @@ namespace Horoscope
             else
             {
                 // Text shown when the selected combination is absent from the chart.
-                S1.Append(GlobalState.ExpandTemplateSegments(aker.GetString("VPYogaDetail17"),ref aker)[0]);
+                S1.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail17"),ref LanguageResources)[0]);
             }
             GlobalFunction.gPredictionText = S1.ToString();
             ThemePalette clsfonts = GlobalState.LoadDefaultFontScheme();

@@ -23,7 +23,7 @@ namespace Horoscope
             // The document is cleared first so that building the page again replaces the old
             // content instead of adding to it.
             this.PredictionDocument.Blocks.Clear();
-            _ = GlobalState.ExpandTemplateSegments(this.aker.GetString("PrnNumGraphStr"), ref this.aker)[0];
+            _ = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnNumGraphStr"), ref this.LanguageResources)[0];
             ThemePalette palette = default(ThemePalette);
             FontFamily fontFamily = new FontFamily();
             Paragraph paragraph = new Paragraph();
@@ -81,25 +81,25 @@ namespace Horoscope
             // Fill stretches the chart to the size of the inner grid, which makes the design size
             // above the size it is drawn at.
             viewbox.Stretch = Stretch.Fill;
-            this.akir = new LeoChart();
-            this.akir.SetDesignWidth(chartSize);
-            this.akir.SetDesignHeight(chartSize);
-            this.akir.SetOriginX(0.0);
-            this.akir.SetOriginY(0.0);
-            this.akir.SetPackageType((byte)GlobalFunction.gPackageType);
-            this.akir.UseAltTheme = false;
-            this.akir.ShowPlanets = false;
-            this.akir.ShowAspects = false;
-            this.akir.SetColorScheme(GlobalState.DisplayColorScheme);
-            this.akir.SetLanguage(this.akem);
-            this.akir.SetChartLayout(this.Section);
-            this.akir.SetTransitFlag(this.akep);
-            this.akir.SetVarshPhal(this.varshPhal);
+            this.PredictionChart = new LeoChart();
+            this.PredictionChart.SetDesignWidth(chartSize);
+            this.PredictionChart.SetDesignHeight(chartSize);
+            this.PredictionChart.SetOriginX(0.0);
+            this.PredictionChart.SetOriginY(0.0);
+            this.PredictionChart.SetPackageType((byte)GlobalFunction.gPackageType);
+            this.PredictionChart.UseAltTheme = false;
+            this.PredictionChart.ShowPlanets = false;
+            this.PredictionChart.ShowAspects = false;
+            this.PredictionChart.SetColorScheme(GlobalState.DisplayColorScheme);
+            this.PredictionChart.SetLanguage(this.akem);
+            this.PredictionChart.SetChartLayout(this.Section);
+            this.PredictionChart.SetTransitFlag(this.akep);
+            this.PredictionChart.SetVarshPhal(this.varshPhal);
             // The year given to the chart is Variant plus the month index, so it moves forward
             // with the chosen month.
-            this.akir.SetVarshYear((short)(this.Variant + this.monthIndex));
-            this.akir.SetChartType(0);
-            stackPanel.Children.Add(this.akir);
+            this.PredictionChart.SetVarshYear((short)(this.Variant + this.monthIndex));
+            this.PredictionChart.SetChartType(0);
+            stackPanel.Children.Add(this.PredictionChart);
             viewbox.Child = stackPanel;
             grid.Children.Add(viewbox);
             grid2.Children.Add(grid);
@@ -140,7 +140,7 @@ namespace Horoscope
             // the last row.
             this.varshPhal.CallVarshphalVarsheshwar(out candidates, out strengths, out lords, out varsheshwar);
             CalculationHelpers helpers = new CalculationHelpers();
-            string munthaLabel = GlobalState.ExpandTemplateSegments(this.aker.GetString("AstroMunthaNm"), ref this.aker)[1];
+            string munthaLabel = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroMunthaNm"), ref this.LanguageResources)[1];
             string notes = "";
             string cellText = "";
             // The segment order 6, 5, 4, 1, 3 must match the order of the cells in each row: name,
@@ -148,11 +148,11 @@ namespace Horoscope
             // cells must be reordered too.
             string[] headers = new string[]
             {
-                GlobalState.ExpandTemplateSegments(this.aker.GetString("PrnVPlanetDegreeStr"), ref this.aker)[6],
-                GlobalState.ExpandTemplateSegments(this.aker.GetString("PrnVPlanetDegreeStr"), ref this.aker)[5],
-                GlobalState.ExpandTemplateSegments(this.aker.GetString("PrnVPlanetDegreeStr"), ref this.aker)[4],
-                GlobalState.ExpandTemplateSegments(this.aker.GetString("PrnVPlanetDegreeStr"), ref this.aker)[1],
-                GlobalState.ExpandTemplateSegments(this.aker.GetString("PrnVPlanetDegreeStr"), ref this.aker)[3]
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVPlanetDegreeStr"), ref this.LanguageResources)[6],
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVPlanetDegreeStr"), ref this.LanguageResources)[5],
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVPlanetDegreeStr"), ref this.LanguageResources)[4],
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVPlanetDegreeStr"), ref this.LanguageResources)[1],
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVPlanetDegreeStr"), ref this.LanguageResources)[3]
             };
             grid.RowDefinitions.Add(new RowDefinition());
             row++;
@@ -325,7 +325,7 @@ namespace Horoscope
             Run run = new Run();
             run.FontWeight = FontWeights.Bold;
             run.FontFamily = this.akeq.TextFamily01;
-            run.Text = GlobalState.ExpandTemplateSegments(this.aker.GetString("PrnVarshPhalHeader"), ref this.aker)[5];
+            run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVarshPhalHeader"), ref this.LanguageResources)[5];
             run.FontSize = (double)this.aken;
             run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor25);
             element.Inlines.Add(run);
@@ -534,9 +534,9 @@ namespace Horoscope
                 mundane.CallSamvatsarCloudSnakePrediction(0, out samvatNumber, this.akem);
                 predictionText = string.Concat(new string[]
                 {
-                    GlobalState.ExpandTemplateSegments(this.aker.GetString("MundaneSamvatKritiDev010"), ref this.aker)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MundaneSamvatKritiDev010"), ref this.LanguageResources)[0],
                     " ",
-                    GlobalState.ExpandTemplateSegments(this.aker.GetString("MundaneSamvatKritiDev010"), ref this.aker)[1],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MundaneSamvatKritiDev010"), ref this.LanguageResources)[1],
                     " ",
                     samvatNumber.ToString(),
                     "\r\n",
@@ -548,9 +548,9 @@ namespace Horoscope
                 mundane.CallSamvatsarCloudSnakePrediction(1, out samvatNumber, this.akem);
                 predictionText = string.Concat(new string[]
                 {
-                    GlobalState.ExpandTemplateSegments(this.aker.GetString("MundaneSamvatKritiDev010"), ref this.aker)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MundaneSamvatKritiDev010"), ref this.LanguageResources)[0],
                     " ",
-                    GlobalState.ExpandTemplateSegments(this.aker.GetString("MundaneSamvatKritiDev010"), ref this.aker)[1],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MundaneSamvatKritiDev010"), ref this.LanguageResources)[1],
                     " ",
                     samvatNumber.ToString(),
                     "\r\n",

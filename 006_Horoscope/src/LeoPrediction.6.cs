@@ -55,7 +55,7 @@ namespace Horoscope
             // branch; the MatchingIndex 1 branch overwrites s before using it.
             s = DallaRa.GlobalFunction.GetTable_Notes("Pitridosh", (byte)(lng == "English" ? 0 : 1), 8);
             NotSymbol = DallaRa.GlobalFunction.GetTable_Notes("Pitridosh", (byte)(lng == "English" ? 0 : 1), (byte)9);
-         string[] InChartPlanetNm = GlobalState.ExpandTemplateSegments(lResourceManager.GetString("AstroPlanetNm"), ref aker);
+         string[] InChartPlanetNm = GlobalState.ExpandTemplateSegments(lResourceManager.GetString("AstroPlanetNm"), ref LanguageResources);
 
             // Slot 0 stays empty and slots 1 and 2 hold planet names 7 and 8. Slot 3 joins those
             // two names with NotSymbol between them, so InChartPlanetNm must have at least 9
@@ -910,11 +910,11 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Stores a reference date in akis. No other checks or side effects take place.
+        /// Stores a reference date in ReferenceDate. No other checks or side effects take place.
         /// </summary>
         public void SetReferenceDate(System.DateTime b)
         {
-            akis = b;
+            ReferenceDate = b;
         }
 
         /// <summary>
@@ -923,7 +923,7 @@ namespace Horoscope
         /// </summary>
         public System.DateTime GetReferenceDate()
         {
-            return akis;
+            return ReferenceDate;
         }
     }
 }

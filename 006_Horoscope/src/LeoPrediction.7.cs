@@ -41,14 +41,14 @@ namespace Horoscope
       byte area3 = 0;
       // area1..area3 are filled by this call for the chosen date and then passed unchanged to each
       // of the three daily parts.
-      prediction.GetDailyPredictionCalcWithArea(this.akis.Month, this.akis.Year, this.akis.Day, ref area1, ref area2, ref area3);
+      prediction.GetDailyPredictionCalcWithArea(this.ReferenceDate.Month, this.ReferenceDate.Year, this.ReferenceDate.Day, ref area1, ref area2, ref area3);
       Paragraph paragraph = new Paragraph();
       TextBlock textBlock = new TextBlock();
       FontFamily fontFamily = new FontFamily();
       DallaRa.DtType dtType = default(DallaRa.DtType);
-      dtType.Day = this.akis.Day;
-      dtType.Month = this.akis.Month;
-      dtType.Year = this.akis.Year;
+      dtType.Day = this.ReferenceDate.Day;
+      dtType.Month = this.ReferenceDate.Month;
+      dtType.Year = this.ReferenceDate.Year;
       text2 = dtType.DateToStr().Replace("/", this.akei);
       // Day count from the library, shifted by the zone term (dZone/360) minus the time correction
       // (TCor/24), less one day, then floored modulo 7, gives an index 0..6 into akef.
@@ -572,8 +572,8 @@ namespace Horoscope
       prediction.GetRecForTransitReadingDasa(this.Variant, ref plPDIRM2, ref plPDIRM, ref plDatesDIRM, ref plPDIRA, ref plPDIRA2);
       string text = DallaRa.GlobalFunction.gPredictionText;
       // Names are taken from the current resource manager for the replacement;
-      // SelectLanguageResources at the end then switches aker back to the language chosen by akem.
-      this.aker = GlobalState.GetCurrentResourceManager();
+      // SelectLanguageResources at the end then switches LanguageResources back to the language chosen by akem.
+      this.LanguageResources = GlobalState.GetCurrentResourceManager();
       this.LoadResourceStrings();
       if (text.Contains("<PlanetM1>"))
       {
@@ -675,43 +675,43 @@ namespace Horoscope
       switch (this.akem)
       {
         case 1:
-          this.aker = GlobalState.GetLanguageResourceManager("Hindi");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Hindi");
           break;
         case 2:
-          this.aker = GlobalState.GetLanguageResourceManager("Gujarati");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Gujarati");
           break;
         case 3:
-          this.aker = GlobalState.GetLanguageResourceManager("Marathi");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Marathi");
           break;
         case 4:
-          this.aker = GlobalState.GetLanguageResourceManager("Tamil");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Tamil");
           break;
         case 5:
-          this.aker = GlobalState.GetLanguageResourceManager("Telugu");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Telugu");
           break;
         case 6:
-          this.aker = GlobalState.GetLanguageResourceManager("Thai");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Thai");
           break;
         case 7:
-          this.aker = GlobalState.GetLanguageResourceManager("Bengali");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Bengali");
           break;
         case 8:
-          this.aker = GlobalState.GetLanguageResourceManager("Punjabi");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Punjabi");
           break;
         case 9:
-          this.aker = GlobalState.GetLanguageResourceManager("Nepali");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Nepali");
           break;
         case 10:
-          this.aker = GlobalState.GetLanguageResourceManager("Oriya");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Oriya");
           break;
         case 11:
-          this.aker = GlobalState.GetLanguageResourceManager("Spanish");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Spanish");
           break;
         case 12:
-          this.aker = GlobalState.GetLanguageResourceManager("Malayalam");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("Malayalam");
           break;
         default:
-          this.aker = GlobalState.GetLanguageResourceManager("English");
+          this.LanguageResources = GlobalState.GetLanguageResourceManager("English");
           break;
       }
       this.LoadResourceStrings();

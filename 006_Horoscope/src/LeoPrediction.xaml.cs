@@ -310,8 +310,8 @@ namespace Horoscope
 
             string[] NavamanNames;
 
-            NavamanNames = GlobalState.ExpandTemplateSegments(aker.GetString("DBPlanetMantraSmallNm")
-                , ref aker);
+            NavamanNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPlanetMantraSmallNm")
+                , ref LanguageResources);
 
             if (predStr.Contains("<AstroStrings."))
             {
@@ -364,14 +364,14 @@ namespace Horoscope
             }
             else if (MatchingIndex == 1 && monthIndex == 6)
             {
-                tx = aker.GetString("RemHowToWearStone");
+                tx = LanguageResources.GetString("RemHowToWearStone");
                 DallaRa.GlobalFunction.PredictionFromDBFlag = false;
                 FromDatabase = DallaRa.GlobalFunction.PredictionFromDBFlag;
             }
             else if (MatchingIndex == 2 && monthIndex == 4)
             {
-                tx = GlobalState.ExpandTemplateSegments(aker.GetString("RemSadeSati"),
-                    ref aker)[0];
+                tx = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSati"),
+                    ref LanguageResources)[0];
                 DallaRa.GlobalFunction.PredictionFromDBFlag = false;
                 FromDatabase = DallaRa.GlobalFunction.PredictionFromDBFlag;
             }
@@ -473,8 +473,8 @@ namespace Horoscope
                             int lengthOfShlokaDetails = Convert.ToInt32(BukdatArr[loop1].Substring
                                 (BukdatArr[loop1].IndexOf("<Shloka(") + 8, 1));
                             
-                            strs = GlobalState.ExpandTemplateSegments(aker.GetString("RemSadeSatiShloka"),
-                                ref aker)[lengthOfShlokaDetails - 1];
+                            strs = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"),
+                                ref LanguageResources)[lengthOfShlokaDetails - 1];
                             shlokaRun = new System.Windows.Documents.Run();
                             {
                                 shlokaRun.FontFamily = akeq.TextFamily12;
@@ -618,15 +618,15 @@ namespace Horoscope
         /// </summary>
         private void RunChartPrediction()
         {
-            if (akew == null)
-                akew = new DallaRa.Matrimony();
+            if (Matcher == null)
+                Matcher = new DallaRa.Matrimony();
             switch (MatchingIndex)
             {
                 case 1:
                     // Ashtakoot
                     if (akep == 0)
-                        akew.CallAshtakootChartPrediction(out akex,
-                           out akey, out ChartNotesA, out akez,
+                        Matcher.CallAshtakootChartPrediction(out MaleKootValues,
+                           out FemaleKootValues, out ChartNotesA, out akez,
                            out ChartPointsA, out akfe);
                     RenderAshtakootPrediction();
                     break;
@@ -634,7 +634,7 @@ namespace Horoscope
                     // Mangalik
                     if (akep == 0)
                         ChoiceMode =
-                            akew.CallManglikMatchingPrediction(out akff,
+                            Matcher.CallManglikMatchingPrediction(out akff,
                             out ManglikPointsA, out akfi, out ManglikPointsB, out ManglikFlagsB,
                             ref ManglikScoreA, ref MatchingCountG, ref ManglikScoreC, ref MatchingCountH,
                             ref akfl, ref akgr, ref PlanetPairF, ref ManglikScoreF, ref ManglikScoreD,
@@ -650,7 +650,7 @@ namespace Horoscope
                     break;
                 case 3:// Conclusion
                     if (akep == 0)
-                        akew.CallMatchingConclusionCalc
+                        Matcher.CallMatchingConclusionCalc
                             (out ChoiceMode,
                         out akez, out akff);
 
@@ -659,8 +659,8 @@ namespace Horoscope
 
                 case 5:
                     if (akep == 0)
-                        akew.CallAshtakootChartCalc(out akex,
-                           out akey, out ChartNotesA, out ChartNotesB, out ChartNote);
+                        Matcher.CallAshtakootChartCalc(out MaleKootValues,
+                           out FemaleKootValues, out ChartNotesA, out ChartNotesB, out ChartNote);
                     RenderKootPrediction((byte)monthIndex);
                     break;
                 case 4:
