@@ -203,12 +203,12 @@ public sealed partial class ChartDataBuilder
 
     private static int[][] CreateTenRows(int[][] j)
     {
-        // The delegate is built once and kept in srt, and the argument is not used. Select calls
+        // The delegate is built once and kept in tenIntRowFactory, and the argument is not used. Select calls
         // it once per index, so each of the ten rows is its own zeroed array and a write to one
         // row never shows in another.
-        if (srt == null)
-            srt = new Func<int, int[]>(CreateInts10D);
-        return Enumerable.Range(0, 10).Select<int, int[]>(srt).ToArray<int[]>();
+        if (tenIntRowFactory == null)
+            tenIntRowFactory = new Func<int, int[]>(CreateInts10D);
+        return Enumerable.Range(0, 10).Select<int, int[]>(tenIntRowFactory).ToArray<int[]>();
     }
 
     private static int[] CreateInts10D(int j)

@@ -23,7 +23,7 @@ public sealed partial class ChartDataBuilder
     internal System.Func<int, int[]> planetRangeFunc;
     internal static System.Func<int, int[]> rangeSelector;
     internal System.Func<byte, byte> signToSignFunc;
-    internal static System.Func<int, int[]> srt;
+    internal static System.Func<int, int[]> tenIntRowFactory;
 
     public ArrayList ListDatabaseFiles()
     {
@@ -226,8 +226,6 @@ public sealed partial class ChartDataBuilder
     {
         LoadEventLabels(dirNo, dbName, out groups, out events, out groupColumns, out eventColumns);
     }
-
-    public string[] swe(int dirNo, string dataDir, int mode, string fieldName) => GetSubDirectoryOptions(dirNo, dataDir, mode, fieldName);
 
     private static int[] PlanetRange(int j) => CreateInts10A(j);
 

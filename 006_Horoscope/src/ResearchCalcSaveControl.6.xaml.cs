@@ -69,10 +69,10 @@ namespace Horoscope
                 selectedPreview = 3;
             }
 
-            // The names come from researchdata.swe using the current record list, record type,
+            // The names come from researchdata.GetSubDirectoryOptions using the current record list, record type,
             // technique index and category. Their count decides how many criteria rows are
             // enabled.
-            string[] names = researchdata.swe(getRecordlist, selectedRecordType, cbxReport.SelectedIndex, selectedReportCategory);
+            string[] names = researchdata.GetSubDirectoryOptions(getRecordlist, selectedRecordType, cbxReport.SelectedIndex, selectedReportCategory);
 
             // The array length is passed as the row count, so a technique with no names leaves
             // every criteria row disabled.

@@ -78,7 +78,7 @@ namespace Horoscope
         private CheckBox avph { get { return ItemCheckBox4; } }
         private CheckBox avpl { get { return ItemCheckBox8; } }
         // The record list (the current directory) and record type (the data file) that the
-        // preview piece hands to researchdata.swe(dirNo, dataDir, ...).
+        // preview piece hands to researchdata.GetSubDirectoryOptions(dirNo, dataDir, ...).
         private int getRecordlist { get { return directoryNumber; } }
         private string selectedRecordType { get { return databaseName; } }
         // The categories of the preview's object and technique combos, in step with their items
