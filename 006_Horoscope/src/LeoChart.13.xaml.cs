@@ -342,7 +342,7 @@ namespace Horoscope
                 r1 = InnerWidth / DesignChartWidth;
                 r2 = InnerHeight / DesignChartHeight;
                 ChartHeight = ChartHeight / DesignChartHeight;
-                this.ScaleX = DesignOffsetX + (this.ScaleX * r1);
+                this.OriginX = DesignOffsetX + (this.OriginX * r1);
                 this.OriginY = DesignOffsetY + (this.OriginY * r2);
                 rh = r1;
                 if (r2 > r1)
@@ -402,7 +402,7 @@ namespace Horoscope
                                     // becomes 16.
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
-                                odb_arr = CalculatePopulationOffset(Convert.ToInt32(dr1[i]["X"]), Convert.ToInt32(dr1[i]["Y"]), dr1[i]["Align"].ToString(), rh, popName.Length, this.ScaleX, this.OriginY, r1, r2, Convert.ToDouble(dr1[i]["Width"]));
+                                odb_arr = CalculatePopulationOffset(Convert.ToInt32(dr1[i]["X"]), Convert.ToInt32(dr1[i]["Y"]), dr1[i]["Align"].ToString(), rh, popName.Length, this.OriginX, this.OriginY, r1, r2, Convert.ToDouble(dr1[i]["Width"]));
                                 // Positions are rounded to whole pixels before placing the text.
                                 q = Convert.ToInt32(odb_arr[0]); w = Convert.ToInt32(odb_arr[1]);
                             }

@@ -93,9 +93,9 @@ namespace Horoscope
                 n = CanvasHeight / BaseHeight;
                 width = width / BaseHeight;
 
-                // ScaleX and ScaleY are rescaled in place, so each call compounds onto the value
+                // OriginX and ScaleY are rescaled in place, so each call compounds onto the value
                 // left by the previous one.
-                ScaleX = OffsetX + ScaleX * M;
+                OriginX = OffsetX + OriginX * M;
                 ScaleY = OffsetY + ScaleY * n;
                 double left_Top = M;
                 if (n > M)
@@ -279,7 +279,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
@@ -335,7 +335,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
@@ -394,7 +394,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
@@ -445,7 +445,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
@@ -585,7 +585,7 @@ namespace Horoscope
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
-                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
+                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                 posX = Convert.ToInt32(pLoc[0]);
                                 posY = Convert.ToInt32(pLoc[1]);
                             }
@@ -678,7 +678,7 @@ namespace Horoscope
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
-                                            var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                            var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                             posX = Convert.ToInt32(pLoc[0]);
                                             posY = Convert.ToInt32(pLoc[1]);
                                         }
@@ -847,7 +847,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
@@ -948,7 +948,7 @@ namespace Horoscope
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
-                                            var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                            var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                             posX = Convert.ToInt32(pLoc[0]);
                                             posY = Convert.ToInt32(pLoc[1]);
                                         }
@@ -1097,7 +1097,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
@@ -1159,7 +1159,7 @@ namespace Horoscope
                                 if (characterrows.Length > 0)
                                 {
                                     xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }
@@ -1328,7 +1328,7 @@ namespace Horoscope
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
                                             }
@@ -1391,7 +1391,7 @@ namespace Horoscope
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
                                             }
@@ -1500,7 +1500,7 @@ namespace Horoscope
                                                         if (ChartVariant != 0 && ChartVariant != 11)
                                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                     }
-                                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                     posX = Convert.ToInt32(pLoc[0]);
                                                     posY = Convert.ToInt32(pLoc[1]);
                                                 }
@@ -1607,7 +1607,7 @@ namespace Horoscope
                                                     if (ChartVariant != 0 && ChartVariant != 11)
                                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                                 }
-                                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                                var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                                 posX = Convert.ToInt32(pLoc[0]);
                                                 posY = Convert.ToInt32(pLoc[1]);
                                             }
@@ -1758,7 +1758,7 @@ namespace Horoscope
                                         CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                         if (ChartVariant != 0 && ChartVariant != 11)
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                        var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                        var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                         posX = Convert.ToInt32(pLoc[0]);
                                         posY = Convert.ToInt32(pLoc[1]);
                                     }
@@ -1795,7 +1795,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, ScaleX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
+                                    var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[AltCounter]["X"]), Convert.ToInt32(characterrows[AltCounter]["Y"]), characterrows[AltCounter]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
                                 }

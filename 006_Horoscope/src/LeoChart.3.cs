@@ -338,10 +338,10 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
             {
                 fontScale = fontHeight;
             }
-            // ScaleX and OriginY are rebuilt from their own current values, so each call compounds
+            // OriginX and OriginY are rebuilt from their own current values, so each call compounds
             // the scale on top of the previous result. DrawChalitChart sets DesignOffsetX and DesignOffsetY to 0
             // before this runs.
-            ScaleX = DesignOffsetX + ScaleX * widthScale;
+            OriginX = DesignOffsetX + OriginX * widthScale;
             OriginY = DesignOffsetY + OriginY * heightScale;
             string sql = "";
             int x = 0;
@@ -420,7 +420,7 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                             // becomes 24.
                             CurrentFontSize = (int)((double)CurrentFontSize * 0.8);
                         }
-                        position = CalculatePopulationOffset(Convert.ToInt32(houseRows[0]["X"]), Convert.ToInt32(houseRows[0]["Y"]), houseRows[0]["Align"].ToString(), fontSize, text.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(houseRows[0]["Width"]));
+                        position = CalculatePopulationOffset(Convert.ToInt32(houseRows[0]["X"]), Convert.ToInt32(houseRows[0]["Y"]), houseRows[0]["Align"].ToString(), fontSize, text.Length, OriginX, OriginY, widthScale, heightScale, Convert.ToDouble(houseRows[0]["Width"]));
                         x = Convert.ToInt32(position[0]);
                         y = Convert.ToInt32(position[1]);
                     }
@@ -467,7 +467,7 @@ public sealed partial class LeoChart : UserControl, IComponentConnector
                             {
                                 CurrentFontSize = (int)((double)CurrentFontSize * 0.8);
                             }
-                            position = CalculatePopulationOffset(Convert.ToInt32(houseRows[AltCounter]["X"]), Convert.ToInt32(houseRows[AltCounter]["Y"]), houseRows[AltCounter]["Align"].ToString(), fontSize, text.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(houseRows[AltCounter]["Width"]));
+                            position = CalculatePopulationOffset(Convert.ToInt32(houseRows[AltCounter]["X"]), Convert.ToInt32(houseRows[AltCounter]["Y"]), houseRows[AltCounter]["Align"].ToString(), fontSize, text.Length, OriginX, OriginY, widthScale, heightScale, Convert.ToDouble(houseRows[AltCounter]["Width"]));
                             x = Convert.ToInt32(position[0]);
                             y = Convert.ToInt32(position[1]);
                         }

@@ -41,10 +41,10 @@ namespace Horoscope
                 scale = InnerWidth / DesignChartWidth;
                 scaley = InnerHeight / DesignChartHeight;
 
-                // ScaleX and OriginY are turned from design origins into control pixels by adding the
+                // OriginX and OriginY are turned from design origins into control pixels by adding the
                 // offsets DesignOffsetX and DesignOffsetY. The statements change them in place, so running them
                 // twice per draw would scale them twice.
-                ScaleX = DesignOffsetX + ScaleX * scale;
+                OriginX = DesignOffsetX + OriginX * scale;
                 OriginY = DesignOffsetY + OriginY * scaley;
                 int x1 = 0;
                 int y1 = 0;
@@ -329,7 +329,7 @@ namespace Horoscope
                                     // percent.
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
@@ -402,7 +402,7 @@ namespace Horoscope
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
@@ -561,7 +561,7 @@ namespace Horoscope
                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, ScaleX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                 x1 = Convert.ToInt32(pos[0]);
                                 y1 = Convert.ToInt32(pos[1]);
                             }

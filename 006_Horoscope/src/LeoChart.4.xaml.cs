@@ -61,9 +61,9 @@ namespace Horoscope
                 // 1.5, fontScale is 1.5, so text stops growing past the cap while positions keep
                 // scaling.
                 fontScale = widthFactor; if (widthFactor > scaleLimit) { fontScale = scaleLimit; }
-                // ScaleX and OriginY are fields, and each call builds on their current value. With
-                // DesignOffsetX 10, ScaleX 100 and widthFactor 1.5, ScaleX becomes 160.
-                ScaleX = DesignOffsetX + (ScaleX * widthFactor);
+                // OriginX and OriginY are fields, and each call builds on their current value. With
+                // DesignOffsetX 10, OriginX 100 and widthFactor 1.5, OriginX becomes 160.
+                OriginX = DesignOffsetX + (OriginX * widthFactor);
                 OriginY = DesignOffsetY + (OriginY * heightFactor);
                 System.Data.DataRow[] rows = null;
                 string prefix;
@@ -261,7 +261,7 @@ namespace Horoscope
                             }
 
                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[0]["X"]), System.Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(),
-                                                textScale, text.Length, ScaleX, OriginY, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
+                                                textScale, text.Length, OriginX, OriginY, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
 
                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                         }
@@ -395,7 +395,7 @@ namespace Horoscope
 
 
                                         position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                         posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -659,7 +659,7 @@ namespace Horoscope
 
 
                                         position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                         posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -842,7 +842,7 @@ namespace Horoscope
 
 
                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                             widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -911,7 +911,7 @@ namespace Horoscope
 
 
                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[0]["X"]), System.Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(),
-                                            textScale, text.Length, ScaleX, OriginY, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
+                                            textScale, text.Length, OriginX, OriginY, widthFactor, heightFactor, System.Convert.ToDouble(rows[0]["Width"]));
 
                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
                             }
@@ -1095,7 +1095,7 @@ namespace Horoscope
                                             }
 
                                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -1182,7 +1182,7 @@ namespace Horoscope
                                             }
 
                                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                                    rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                                     widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -1304,7 +1304,7 @@ namespace Horoscope
                                                 }
 
                                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                                         widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -1438,7 +1438,7 @@ namespace Horoscope
                                             }
 
                                             position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                                        rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                                         widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                             posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -1638,7 +1638,7 @@ namespace Horoscope
                                     }
 
                                     position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                                rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                                rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                                 widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                     posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);
@@ -1687,7 +1687,7 @@ namespace Horoscope
                                 }
 
                                 position = CalculatePopulationOffset(System.Convert.ToInt32(rows[AltCounter]["X"]), System.Convert.ToInt32(rows[AltCounter]["Y"]),
-                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, ScaleX, OriginY,
+                                            rows[AltCounter]["Align"].ToString(), textScale, text.Length, OriginX, OriginY,
                                             widthFactor, heightFactor, System.Convert.ToDouble(rows[AltCounter]["Width"]));
 
                                 posX = System.Convert.ToInt32(position[0]); posY = System.Convert.ToInt32(position[1]);

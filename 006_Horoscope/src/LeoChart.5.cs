@@ -27,7 +27,7 @@ namespace Horoscope
         private void PlotPopulationForDesign2(byte chartType, double factorx, double factory, string chartfontName, double actw, double acth, double lngWidthFst, double lngHeightFst, double ChartSize)
         {
             byte chartClr;
-            double baseScaleX = ScaleX;
+            double baseScaleX = OriginX;
             double baseAisk = OriginY;
             try
             {
@@ -59,9 +59,9 @@ namespace Horoscope
                     scale = ChartSize;
                 }
 
-                // These lines overwrite the fields ScaleX and OriginY for this call, and their
+                // These lines overwrite the fields OriginX and OriginY for this call, and their
                 // earlier values are put back when the method ends.
-                ScaleX = DesignOffsetX + ScaleX * factorx;
+                OriginX = DesignOffsetX + OriginX * factorx;
                 OriginY = DesignOffsetY + OriginY * factory;
 
                 string tx;
@@ -223,7 +223,7 @@ namespace Horoscope
                             {
                                 CurrentFontSize = (int)(CurrentFontSize * 0.8);
                             }
-                            clr = CalculatePopulationOffset(Convert.ToInt32(D_data[0]["X"]), Convert.ToInt32(D_data[0]["Y"]), D_data[0]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[0]["Width"]));
+                            clr = CalculatePopulationOffset(Convert.ToInt32(D_data[0]["X"]), Convert.ToInt32(D_data[0]["Y"]), D_data[0]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[0]["Width"]));
                             total = Convert.ToInt32(clr[0]);
                             temp5 = Convert.ToInt32(clr[1]);
                         }
@@ -307,7 +307,7 @@ namespace Horoscope
                                         {
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                         }
-                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
                                         total = Convert.ToInt32(clr[0]);
                                         temp5 = Convert.ToInt32(clr[1]);
                                     }
@@ -413,7 +413,7 @@ namespace Horoscope
                                         {
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                         }
-                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
                                         total = Convert.ToInt32(clr[0]);
                                         temp5 = Convert.ToInt32(clr[1]);
                                     }
@@ -486,7 +486,7 @@ namespace Horoscope
 
                                 fontsize = (Convert.ToInt32(D_data[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * fontScale;
 
-                                clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
                                 total = Convert.ToInt32(clr[0]);
                                 temp5 = Convert.ToInt32(clr[1]);
                             }
@@ -574,7 +574,7 @@ namespace Horoscope
                                             {
                                                 CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
-                                            clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                            clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
                                             total = Convert.ToInt32(clr[0]);
                                             temp5 = Convert.ToInt32(clr[1]);
                                         }
@@ -664,7 +664,7 @@ namespace Horoscope
                                         {
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                         }
-                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
                                         total = Convert.ToInt32(clr[0]);
                                         temp5 = Convert.ToInt32(clr[1]);
                                     }
@@ -746,7 +746,7 @@ namespace Horoscope
                                     {
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     }
-                                    clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                    clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
                                     total = Convert.ToInt32(clr[0]);
                                     temp5 = Convert.ToInt32(clr[1]);
                                 }
@@ -792,7 +792,7 @@ namespace Horoscope
                                 {
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
-                                clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, ScaleX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
                                 total = Convert.ToInt32(clr[0]);
                                 temp5 = Convert.ToInt32(clr[1]);
                             }
@@ -864,7 +864,7 @@ namespace Horoscope
             }
             finally
             {
-                ScaleX = baseScaleX;
+                OriginX = baseScaleX;
                 OriginY = baseAisk;
             }
         }

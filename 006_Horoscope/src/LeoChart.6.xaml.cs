@@ -50,9 +50,9 @@ namespace Horoscope
                 if (Diffx > WidthCanvas)
                     fontScale = WidthCanvas;
 
-                // ScaleX and OriginY are changed in place, so each call builds on whatever values the
+                // OriginX and OriginY are changed in place, so each call builds on whatever values the
                 // previous call left behind.
-                ScaleX = DesignOffsetX + ScaleX * Diffx;
+                OriginX = DesignOffsetX + OriginX * Diffx;
                 OriginY = DesignOffsetY + OriginY * Diffy;
 
                 // Font sizes use the mean of the two axis ratios, so text keeps its proportions
@@ -125,7 +125,7 @@ namespace Horoscope
                                 }
 
                                 double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[0]["X"]), System.Convert.ToInt32(dr[0]["Y"]),
-                                       dr[0]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
+                                       dr[0]["Align"].ToString(), size, v.Length, OriginX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
 
                                 left = System.Convert.ToInt32(ret[0]);
                                 top = System.Convert.ToInt32(ret[1]);
@@ -212,7 +212,7 @@ namespace Horoscope
                                 }
 
                                 double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[0]["X"]), System.Convert.ToInt32(dr[0]["Y"]),
-                                    dr[0]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
+                                    dr[0]["Align"].ToString(), size, v.Length, OriginX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
 
                                 left = System.Convert.ToInt32(ret[0]);
                                 top = System.Convert.ToInt32(ret[1]);
@@ -373,7 +373,7 @@ namespace Horoscope
                         }
 
                         double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[0]["X"]), System.Convert.ToInt32(dr[0]["Y"]),
-                            dr[0]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
+                            dr[0]["Align"].ToString(), size, v.Length, OriginX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[0]["Width"]));
 
                         left = System.Convert.ToInt32(ret[0]);
                         top = System.Convert.ToInt32(ret[1]);
@@ -528,7 +528,7 @@ namespace Horoscope
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
                                 double[] ret = CalculatePopulationOffset(System.Convert.ToInt32(dr[num4]["X"]), System.Convert.ToInt32(dr[num4]["Y"]),
-                                       dr[num4]["Align"].ToString(), size, v.Length, ScaleX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[num4]["Width"]));
+                                       dr[num4]["Align"].ToString(), size, v.Length, OriginX, OriginY, Diffx, Diffy, Convert.ToDouble(dr[num4]["Width"]));
 
                                 left = System.Convert.ToInt32(ret[0]);
                                 top = System.Convert.ToInt32(ret[1]);

@@ -456,9 +456,9 @@ namespace Horoscope
       {
         ChartLWRatio = Size;
       }
-      // ScaleX and OriginY are updated from their own current values, so each call rescales whatever
+      // OriginX and OriginY are updated from their own current values, so each call rescales whatever
       // the previous call left. Calling this twice compounds the scaling.
-      this.ScaleX = this.DesignOffsetX + this.ScaleX * CWRatio;
+      this.OriginX = this.DesignOffsetX + this.OriginX * CWRatio;
       this.OriginY = this.DesignOffsetY + this.OriginY * CHRatio;
       int TextXPos = 0;
       int TextYPos = 0;
@@ -572,7 +572,7 @@ namespace Horoscope
             this.CalculatePopulationOffset(
               Convert.ToInt32(dr[0]["X"]), Convert.ToInt32(dr[0]["Y"]),
               dr[0]["Align"].ToString(),
-              ratio, TmpPop.Length, this.ScaleX, this.OriginY,
+              ratio, TmpPop.Length, this.OriginX, this.OriginY,
               CWRatio, CHRatio,
               Convert.ToDouble(dr[0]["Width"]));
           TextXPos = Convert.ToInt32(arr[0]);
@@ -734,7 +734,7 @@ namespace Horoscope
                 this.CalculatePopulationOffset(
                   Convert.ToInt32(dr[h1]["X"]), Convert.ToInt32(dr[h1]["Y"]),
                   dr[h1]["Align"].ToString(),
-                  ratio, TmpPop.Length, this.ScaleX, this.OriginY,
+                  ratio, TmpPop.Length, this.OriginX, this.OriginY,
                   CWRatio, CHRatio,
                   Convert.ToDouble(dr[h1]["Width"]));
               TextXPos = Convert.ToInt32(arr[0]);

@@ -362,9 +362,9 @@ namespace Horoscope
                 heightScale = InnerHeight / DesignChartHeight;
                 // fontScale is divided by the design height. This changes only the local value.
                 fontScale /= DesignChartHeight;
-                // Moves the ScaleX and OriginY origins into canvas pixels. Running this method twice
+                // Moves the OriginX and OriginY origins into canvas pixels. Running this method twice
                 // without resetting them would scale them twice.
-                ScaleX = DesignOffsetX + ScaleX * widthScale;
+                OriginX = DesignOffsetX + OriginX * widthScale;
                 OriginY = DesignOffsetY + OriginY * heightScale;
                 double averageScale = (widthScale + heightScale) / 2d;
                 double labelSize = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
@@ -430,7 +430,7 @@ namespace Horoscope
                                 labelSize = (Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * averageScale; CurrentFontSize = Convert.ToInt32((Convert.ToInt32(rows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * averageScale);
                                 // Sign labels in variants other than 0 and 11 shrink to 70%.
                                 if (ChartVariant != 0 && ChartVariant != 11) CurrentFontSize = (int)(CurrentFontSize * 0.7);
-                                offset = CalculatePopulationOffset(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), averageScale, label.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(rows[0]["Width"]));
+                                offset = CalculatePopulationOffset(Convert.ToInt32(rows[0]["X"]), Convert.ToInt32(rows[0]["Y"]), rows[0]["Align"].ToString(), averageScale, label.Length, OriginX, OriginY, widthScale, heightScale, Convert.ToDouble(rows[0]["Width"]));
                                 labelX = Convert.ToInt32(offset[0]);
                                 labelY = Convert.ToInt32(offset[1]);
                             }
@@ -467,7 +467,7 @@ namespace Horoscope
                                         // 80% of CurrentFontSize. That value is set on CurrentFontSize only, while the
                                         // font below uses labelSize.
                                         if (ChartVariant != 0 && ChartVariant != 11) CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                        offset = CalculatePopulationOffset(Convert.ToInt32(rows[AltCounter]["X"]), Convert.ToInt32(rows[AltCounter]["Y"]), rows[AltCounter]["Align"].ToString(), averageScale, label.Length, ScaleX, OriginY, widthScale, heightScale, Convert.ToDouble(rows[AltCounter]["Width"]));
+                                        offset = CalculatePopulationOffset(Convert.ToInt32(rows[AltCounter]["X"]), Convert.ToInt32(rows[AltCounter]["Y"]), rows[AltCounter]["Align"].ToString(), averageScale, label.Length, OriginX, OriginY, widthScale, heightScale, Convert.ToDouble(rows[AltCounter]["Width"]));
                                         labelX = Convert.ToInt32(offset[0]);
                                         labelY = Convert.ToInt32(offset[1]);
                                     }

@@ -186,9 +186,9 @@ namespace Horoscope
 				double wf = 1, hf = 1;
 				wf = InnerWidth / DesignChartWidth;
 				hf = InnerHeight / DesignChartHeight;
-				// ScaleX and OriginY are overwritten here with control coordinates. A later call
+				// OriginX and OriginY are overwritten here with control coordinates. A later call
 				// applies the scaling again unless they are reset first.
-				ScaleX = DesignOffsetX + (ScaleX * wf);
+				OriginX = DesignOffsetX + (OriginX * wf);
 				OriginY = DesignOffsetY + (OriginY * hf);
 				// Font sizes use the mean of both factors. With wf = 2 and hf = 1.2, tf is 1.6.
 				double tf = (wf + hf) / 2;
@@ -228,7 +228,7 @@ namespace Horoscope
 							if (ChartVariant != 0 && ChartVariant != 11)
 								CurrentFontSize = (int)(CurrentFontSize * 0.8);
 							pdata = CalculatePopulationOffset(Convert.ToInt32(dra[0]["X"]), Convert.ToInt32(dra[0]["Y"]),
-								dra[0]["Align"].ToString(), tf, tl.Length, ScaleX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
+								dra[0]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
 							// Convert.ToInt32 rounds to the nearest integer, with halves going to
 							// even, so positions snap to whole pixels.
 							MX = Convert.ToInt32(pdata[0]);
@@ -263,7 +263,7 @@ namespace Horoscope
 							if (ChartVariant != 0 && ChartVariant != 11)
 								CurrentFontSize = (int)(CurrentFontSize * 0.8);
 							pdata = CalculatePopulationOffset(Convert.ToInt32(dra[AltCounter]["X"]), Convert.ToInt32(dra[AltCounter]["Y"]),
-								dra[AltCounter]["Align"].ToString(), tf, tl.Length, ScaleX, OriginY, wf, hf, Convert.ToDouble(dra[AltCounter]["Width"]));
+								dra[AltCounter]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(dra[AltCounter]["Width"]));
 							MX = Convert.ToInt32(pdata[0]);
 							MY = Convert.ToInt32(pdata[1]);
 						}
@@ -297,7 +297,7 @@ namespace Horoscope
 						if (ChartVariant != 0 && ChartVariant != 11)
 							CurrentFontSize = (int)(CurrentFontSize * 0.8);
 						pdata = CalculatePopulationOffset(Convert.ToInt32(dra[0]["X"]), Convert.ToInt32(dra[0]["Y"]),
-							dra[0]["Align"].ToString(), tf, tl.Length, ScaleX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
+							dra[0]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
 						MX = Convert.ToInt32(pdata[0]);
 						MY = Convert.ToInt32(pdata[1]);
 					}
@@ -360,12 +360,12 @@ namespace Horoscope
 
 		public double GetOriginX()
 		{
-			return ScaleX;
+			return OriginX;
 		}
 
 		public void SetOriginX(double value)
 		{
-			ScaleX = value;
+			OriginX = value;
 		}
 
 

@@ -308,9 +308,9 @@ namespace Horoscope {
                 if (ScaleOfIX > BorderWidth)
                     ZoomScale = BorderWidth;
 
-                // ScaleX and OriginY are built from their own current values, so the result depends
+                // OriginX and OriginY are built from their own current values, so the result depends
                 // on what they held before this call.
-                ScaleX = DesignOffsetX + ScaleX * ScaleOfIX;
+                OriginX = DesignOffsetX + OriginX * ScaleOfIX;
                 OriginY = DesignOffsetY + OriginY * ScaleOfIY;
 
                 TextBlock PlanetBlock;
@@ -417,7 +417,7 @@ namespace Horoscope {
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
 
-                                Position = CalculatePopulationOffset(Convert.ToInt32(Signs[0]["X"]), Convert.ToInt32(Signs[0]["Y"]), Signs[0]["Align"].ToString(), tempFontsize, PlanetText.Length, ScaleX, OriginY, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[0]["Width"]));
+                                Position = CalculatePopulationOffset(Convert.ToInt32(Signs[0]["X"]), Convert.ToInt32(Signs[0]["Y"]), Signs[0]["Align"].ToString(), tempFontsize, PlanetText.Length, OriginX, OriginY, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[0]["Width"]));
                                 PosX = Convert.ToInt32(Position[0]);
                                 PosY = Convert.ToInt32(Position[1]);
 
@@ -464,7 +464,7 @@ namespace Horoscope {
                                         if (ChartVariant != 0 && ChartVariant != 11)
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
 
-                                        Position = CalculatePopulationOffset(Convert.ToInt32(Signs[AltCounter]["X"]), Convert.ToInt32(Signs[AltCounter]["Y"]), Signs[AltCounter]["Align"].ToString(), tempFontsize, PlanetText.Length, ScaleX, OriginY, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[AltCounter]["Width"]));
+                                        Position = CalculatePopulationOffset(Convert.ToInt32(Signs[AltCounter]["X"]), Convert.ToInt32(Signs[AltCounter]["Y"]), Signs[AltCounter]["Align"].ToString(), tempFontsize, PlanetText.Length, OriginX, OriginY, ScaleOfIX, ScaleOfIY, Convert.ToDouble(Signs[AltCounter]["Width"]));
                                         PosX = Convert.ToInt32(Position[0]);
                                         PosY = Convert.ToInt32(Position[1]);
                                     }

@@ -128,7 +128,7 @@ namespace Horoscope
 
         private double setFirstHouseWidth = 250;
         private double setFirstHouseHeight = 180;
-        private double ScaleX;
+        private double OriginX;
         private double scaleYFactor;
         private double scaleFactorX = 1;
         private double scaleFactorY = 1;

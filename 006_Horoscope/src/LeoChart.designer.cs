@@ -307,7 +307,7 @@ namespace Horoscope {
                 {
                     rt = size;
                 }
-                ScaleX = DesignOffsetX + (ScaleX * c1);
+                OriginX = DesignOffsetX + (OriginX * c1);
                 OriginY = DesignOffsetY + (OriginY * c2);
                 double rt_ = c1;
                 if (c2 > c1)
@@ -380,7 +380,7 @@ namespace Horoscope {
                             {
                                 CurrentFontSize = (int)(CurrentFontSize * 0.8);
                             }
-                            sp = CalculatePopulationOffset(Convert.ToInt32(dr[0]["X"]), Convert.ToInt32(dr[0]["Y"]), dr[0]["Align"].ToString(), (size), op.Length, ScaleX, OriginY, c1, c2, Convert.ToDouble(dr[0]["Width"]));
+                            sp = CalculatePopulationOffset(Convert.ToInt32(dr[0]["X"]), Convert.ToInt32(dr[0]["Y"]), dr[0]["Align"].ToString(), (size), op.Length, OriginX, OriginY, c1, c2, Convert.ToDouble(dr[0]["Width"]));
                             x = Convert.ToInt32(sp[0]);
                             y = Convert.ToInt32(sp[1]);
                         }
@@ -428,7 +428,7 @@ namespace Horoscope {
                                     {
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     }
-                                    sp = CalculatePopulationOffset(Convert.ToInt32(dr[AltCounter]["X"]), Convert.ToInt32(dr[AltCounter]["Y"]), dr[AltCounter]["Align"].ToString(), (size), op.Length, ScaleX, OriginY, c1, c2, Convert.ToDouble(dr[AltCounter]["Width"]));
+                                    sp = CalculatePopulationOffset(Convert.ToInt32(dr[AltCounter]["X"]), Convert.ToInt32(dr[AltCounter]["Y"]), dr[AltCounter]["Align"].ToString(), (size), op.Length, OriginX, OriginY, c1, c2, Convert.ToDouble(dr[AltCounter]["Width"]));
                                     x = Convert.ToInt32(sp[0]);
                                     y = Convert.ToInt32(sp[1]);
                                 }
