@@ -111,7 +111,7 @@ namespace Horoscope
                 CenterY = HouseSign;
                 AltCounter = 0;
                 Cursor = 0;
-                aipr = HouseSequence[1];
+                RunningSign = HouseSequence[1];
                 TextBlock tb;
                 Grid hpanel = new Grid();
                 Hashtable ht = new Hashtable();
@@ -134,7 +134,7 @@ namespace Horoscope
                 }
 
                 byte PlainsH = 0;
-                // Makes twelve passes, one per house. CenterY and aipr each step round 1..12 at
+                // Makes twelve passes, one per house. CenterY and RunningSign each step round 1..12 at
                 // the end of a pass, wrapping 13 to 1.
                 for (HouseIndex = 0; HouseIndex < 12; HouseIndex++)
                 {
@@ -194,9 +194,9 @@ namespace Horoscope
                         {
                             CuspCalculator = new House_KP();
                         }
-                        // Cusp degrees (airf) are fetched again on every house pass. Only the airf
+                        // Cusp degrees (KpCuspDegrees) are fetched again on every house pass. Only the KpCuspDegrees
                         // values are read below.
-                        CuspCalculator.CallCuspCalc(out aira, out airf, out CuspRulers, out airc, out aird, out aire);
+                        CuspCalculator.CallCuspCalc(out aira, out KpCuspDegrees, out CuspRulers, out airc, out aird, out aire);
 
                         ht = new Hashtable();
                         // Cusps are keyed 13..24 and planets 1..12 in one Hashtable, so a key
@@ -204,7 +204,7 @@ namespace Horoscope
                         // step turns it back with id-12-1.
                         for (TopPadding = 1; TopPadding <= 12; TopPadding++)
                         {
-                            if (aipr == HouseSequence[TopPadding])
+                            if (RunningSign == HouseSequence[TopPadding])
                             {
                                 PopulationBase = PopulationBase + 1;
                                 Cursor = Cursor + 1;
@@ -213,7 +213,7 @@ namespace Horoscope
                                 // Hashtable.Add throws on a duplicate key. The keys can't repeat
                                 // here, because each cusp index and each planet index is added
                                 // only once per pass.
-                                ht.Add(TopPadding + 12, airf[TopPadding]);
+                                ht.Add(TopPadding + 12, KpCuspDegrees[TopPadding]);
                             }
                         }
                         for (TopPadding = 1; TopPadding <= LastPlanetNo; TopPadding++)
@@ -264,7 +264,7 @@ namespace Horoscope
                         // datar is empty and every label is placed at 0,0.
                         do
                         {
-                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + aipr + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
+                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + RunningSign + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
                             if (datar.Length != 0)
                                 break;
                             PlanetNo = PlanetNo + 1;
@@ -617,9 +617,9 @@ namespace Horoscope
                     if (CenterY > 12)
                         CenterY = CenterY - 12;
 
-                    aipr = aipr + 1;
-                    if (aipr > 12)
-                        aipr = aipr - 12;
+                    RunningSign = RunningSign + 1;
+                    if (RunningSign > 12)
+                        RunningSign = RunningSign - 12;
                     if (ChartTypeCode == 62)
                     {
                         // Type 62 moves HouseSign to the next cusp's house. Past the end of

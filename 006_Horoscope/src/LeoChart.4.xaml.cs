@@ -146,9 +146,9 @@ namespace Horoscope
                 CenterY = HouseSign;
                 AltCounter = 0;
                 Cursor = 0;
-                // aipr is the house number used to look up rows in the chart-type-62 branches. It
+                // RunningSign is the house number used to look up rows in the chart-type-62 branches. It
                 // also advances and wraps with each house.
-                aipr = HouseSequence[1];
+                RunningSign = HouseSequence[1];
                 var degreeTable = new System.Collections.Hashtable();
                 int rowCount = 0;
                 double swapDegree = 0;
@@ -952,7 +952,7 @@ namespace Horoscope
                                 {
                                     CuspCalculator = new DallaRa.House_KP();
                                 }
-                                CuspCalculator.CallCuspCalc(out aira, out airf, out CuspRulers, out airc, out aird, out aire);
+                                CuspCalculator.CallCuspCalc(out aira, out KpCuspDegrees, out CuspRulers, out airc, out aird, out aire);
 
                                 // Cusps are keyed from 13 to 24 so that they never collide with
                                 // planet keys 1 to LastPlanetNo, because LastPlanetNo is at most 12. The key alone
@@ -961,14 +961,14 @@ namespace Horoscope
                                 degreeTable = new System.Collections.Hashtable();
                                 for (TopPadding = 1; TopPadding <= 12; TopPadding++)
                                 {
-                                    if (aipr == HouseSequence[TopPadding])
+                                    if (RunningSign == HouseSequence[TopPadding])
                                     {
                                         // Each cusp that lands in this house also counts toward
                                         // the population used for the row lookup.
                                         PopulationBase += 1;
                                         Cursor += 1;
                                         if (Cursor > 12) { Cursor = Cursor - 12; }
-                                        degreeTable.Add(TopPadding + 12, airf[TopPadding]);
+                                        degreeTable.Add(TopPadding + 12, KpCuspDegrees[TopPadding]);
                                     }
                                 }
 
@@ -1020,7 +1020,7 @@ namespace Horoscope
 
                                 do
                                 {
-                                    rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + aipr + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
+                                    rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + RunningSign + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                                     if (rows.Length != 0) { break; }
                                     PlanetNo += 1;
                                 } while (!(PlanetNo >= 15));
@@ -1258,10 +1258,10 @@ namespace Horoscope
                                 if (ChartTypeCode == 62)
                                 {
                                     // For chart type 62 in other house systems, each sign matching
-                                    // aipr adds one row for its sign label, ahead of the planets.
+                                    // RunningSign adds one row for its sign label, ahead of the planets.
                                     for (TopPadding = 1; TopPadding <= 12; TopPadding++)
                                     {
-                                        if (aipr == HouseSequence[TopPadding])
+                                        if (RunningSign == HouseSequence[TopPadding])
                                         {
                                             PopulationBase += 1;
                                         }
@@ -1270,7 +1270,7 @@ namespace Horoscope
 
                                     do
                                     {
-                                        rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + aipr + " and Population=" + (PopulationBase +
+                                        rows = GlobalState.SingleChartPopulationTable.Select("HouseNo=" + RunningSign + " and Population=" + (PopulationBase +
                                                             PlanetNo) + " and LanguageCode=" + languageCode, "PopulationNo ASC");
                                         if (rows.Length != 0) { break; }
                                         PlanetNo += 1;
@@ -1279,7 +1279,7 @@ namespace Horoscope
 
                                     for (TopPadding = 1; TopPadding <= 12; TopPadding++)
                                     {
-                                        if (aipr == HouseSequence[TopPadding])
+                                        if (RunningSign == HouseSequence[TopPadding])
                                         {
                                             Cursor += 1;
                                             if (aipu == 0 || aipu == 5 || aipu == 6)
@@ -1342,7 +1342,7 @@ namespace Horoscope
                                 }
 
                                 // The planet rows here are looked up by CenterY rather than by
-                                // aipr. They start from the count reached above and try up to 15
+                                // RunningSign. They start from the count reached above and try up to 15
                                 // values.
                                 for (int offset = 0; offset < 15; offset++)
                                 {
@@ -1729,10 +1729,10 @@ namespace Horoscope
                         CenterY = CenterY - 12;
                     }
 
-                    aipr += 1;
-                    if (aipr > 12)
+                    RunningSign += 1;
+                    if (RunningSign > 12)
                     {
-                        aipr = aipr - 12;
+                        RunningSign = RunningSign - 12;
                     }
                     // Chart type 62 takes the next sign from HouseSequence. Past the end of that
                     // table it sets HouseSign to 0.

@@ -140,7 +140,7 @@ namespace Horoscope
                 CenterY = HouseSign;
                 AltCounter = 0;
                 Cursor = 0;
-                aipr = HouseSequence[1];
+                RunningSign = HouseSequence[1];
                 TextBlock x;
                 // t5 is the LanguageCode used in every layout query, and it always stays 0 here.
                 byte t5 = 0;
@@ -524,7 +524,7 @@ namespace Horoscope
                         {
                             AltCounter = 0;
 
-                            // Chart type 62 counts how many HouseSequence entries equal aipr and
+                            // Chart type 62 counts how many HouseSequence entries equal RunningSign and
                             // draws one aios label for each match. Those labels use the rows at
                             // the start of the layout set, and AltCounter carries on from there
                             // into the planet labels.
@@ -532,7 +532,7 @@ namespace Horoscope
                             {
                                 for (TopPadding = 1; TopPadding <= 12; TopPadding++)
                                 {
-                                    if (aipr == HouseSequence[TopPadding])
+                                    if (RunningSign == HouseSequence[TopPadding])
                                     {
                                         PopulationBase = PopulationBase + 1;
                                     }
@@ -540,14 +540,14 @@ namespace Horoscope
 
                                 do
                                 {
-                                    D_data = GlobalState.CuspPopTable.Select("HouseNo=" + aipr + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + t5, "PopulationNo ASC");
+                                    D_data = GlobalState.CuspPopTable.Select("HouseNo=" + RunningSign + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + t5, "PopulationNo ASC");
                                     if (D_data.Length != 0) break;
                                     PlanetNo++;
                                 } while (PlanetNo < 15);
 
                                 for (TopPadding = 1; TopPadding <= 12; TopPadding++)
                                 {
-                                    if (aipr == HouseSequence[TopPadding])
+                                    if (RunningSign == HouseSequence[TopPadding])
                                     {
                                         Cursor = Cursor + 1;
                                         if (aipu == 0 || aipu == 5 || aipu == 6)
@@ -827,10 +827,10 @@ namespace Horoscope
                     {
                         CenterY = CenterY - 12;
                     }
-                    aipr = aipr + 1;
-                    if (aipr > 12)
+                    RunningSign = RunningSign + 1;
+                    if (RunningSign > 12)
                     {
-                        aipr = aipr - 12;
+                        RunningSign = RunningSign - 12;
                     }
                     // Chart type 62 reads the next shown value from HouseSequence. Past the end it
                     // uses 0, and HouseSign - 1 would then be out of range for the arrays that use it.

@@ -316,7 +316,7 @@ namespace Horoscope
 
                 AltCounter = 0;
                 Cursor = 0;
-                aipr = HouseSequence[1];
+                RunningSign = HouseSequence[1];
 
                 // For each of the 12 houses, the code draws the house name first and then each
                 // planet whose house code in PlanetSignCodes equals CenterY.
@@ -571,9 +571,9 @@ namespace Horoscope
                     if (CenterY > 12)
                         CenterY -= 12;
 
-                    aipr++;
-                    if (aipr > 12)
-                        aipr -= 12;
+                    RunningSign++;
+                    if (RunningSign > 12)
+                        RunningSign -= 12;
 
                     // For ChartTypeCode 62 the next house comes from HouseSequence. Past the end of that
                     // array HouseSign becomes 0, and NumberLabels[HouseSign - 1] would then index -1.

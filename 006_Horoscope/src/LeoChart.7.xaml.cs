@@ -514,7 +514,7 @@ namespace Horoscope
       this.CenterY = this.HouseSign;
       this.AltCounter = 0;
       this.Cursor = 0;
-      this.aipr = this.HouseSequence[1];
+      this.RunningSign = this.HouseSequence[1];
       DataRow[] dr;
       int PopNo;
       for (this.HouseIndex = 0; this.HouseIndex < 12; this.HouseIndex++)
@@ -784,7 +784,7 @@ namespace Horoscope
             h1 = h12;
           }
         }
-        // CenterY and aipr wrap from 12 back to 1, so the walk through the twelve signs continues
+        // CenterY and RunningSign wrap from 12 back to 1, so the walk through the twelve signs continues
         // past Pisces to Aries.
         this.CenterY++;
         if (this.CenterY > 12)
@@ -792,10 +792,10 @@ namespace Horoscope
           this.CenterY -=
             12;
         }
-        this.aipr++;
-        if (this.aipr > 12)
+        this.RunningSign++;
+        if (this.RunningSign > 12)
         {
-          this.aipr -=
+          this.RunningSign -=
             12;
         }
         if (this.ChartTypeCode == 62)

@@ -401,7 +401,7 @@ namespace Horoscope
                         if (ChartTypeCode == 62) HouseSign = HouseSequence[1];
                         else HouseSign = PlanetSignCodes[0];
                         CenterY = HouseSign;
-                        AltCounter = 0; Cursor = 0; aipr = HouseSequence[1];
+                        AltCounter = 0; Cursor = 0; RunningSign = HouseSequence[1];
                         for (HouseIndex = 0; HouseIndex < 12; HouseIndex++)
                         {
                             PopulationBase = 0;
@@ -496,8 +496,8 @@ namespace Horoscope
                             // = 13 becomes 1.
                             CenterY = CenterY + 1;
                             if (CenterY > 12) CenterY = CenterY - 12;
-                            aipr = aipr + 1;
-                            if (aipr > 12) aipr = aipr - 12;
+                            RunningSign = RunningSign + 1;
+                            if (RunningSign > 12) RunningSign = RunningSign - 12;
                             if (ChartTypeCode == 62)
                             {
                                 // Past the end of HouseSequence, HouseSign becomes 0.

@@ -382,7 +382,7 @@ namespace Horoscope {
 
                         CenterY = HouseSign;
                         AltCounter = 0; Cursor = 0;
-                        aipr = HouseSequence[1];
+                        RunningSign = HouseSequence[1];
                         for (HouseIndex = 0; HouseIndex < 12; HouseIndex++) {
                             PopulationBase = 0;
 
@@ -497,9 +497,9 @@ namespace Horoscope {
                                 CenterY -= 12;
                             //
 
-                            aipr++;
-                            if (aipr > 12)
-                                aipr -= 12;
+                            RunningSign++;
+                            if (RunningSign > 12)
+                                RunningSign -= 12;
                             //
                             if (ChartTypeCode == 62) { //Print only the the no of Chart according user choice
                                 // HouseIndex + 2 is used because HouseSequence[1] was already used

@@ -165,7 +165,7 @@ namespace Horoscope
         internal int LastPlanetNo;
         internal int aipl;
         internal int PopulationBase;
-        internal int aipr;
+        internal int RunningSign;
         internal int[,] PlanetTextPositions;
         internal int[,] HouseTextPositions;
         internal int aipu;
@@ -257,7 +257,7 @@ namespace Horoscope
         internal byte[] airc;
         internal byte[] aird;
         internal byte[] aire;
-        internal double[] airf;
+        internal double[] KpCuspDegrees;
         internal double[] CuspDegrees;
         internal byte[] CuspSigns;
         internal byte[] CuspStars;
