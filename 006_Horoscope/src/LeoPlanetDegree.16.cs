@@ -19,78 +19,78 @@ namespace Horoscope
             ChartGrid.Children.Clear();
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
-            Viewbox jrv = new Viewbox();
-            jrv.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            TextBlock jrt;
-            // iel starts at -1 and is incremented right after each RowDefinition is added, so it
+            TextBlock cell;
+            // rowIndex starts at -1 and is incremented right after each RowDefinition is added, so it
             // always holds the index of the newest row. After the loop it equals festNms.Length.
-            int iel = -1;
+            int rowIndex = -1;
             // Only segment 1 is used, so TablesRemark must expand to at least two segments.
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("TablesRemark"), ref resources);
             festNms = GlobalState.ExpandTemplateSegments(resources.GetString("TablesJKFestNm"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            iel++;
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize22;
-            jrt.FontFamily = fontSettings.TextFamily22;
-            jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-            jrt.HorizontalAlignment = HorizontalAlignment.Left;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            jrt.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(jrt);
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize22;
-            jrt.FontFamily = fontSettings.TextFamily22;
-            jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
-            jrt.HorizontalAlignment = HorizontalAlignment.Left;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            rowIndex++;
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize22;
+            cell.FontFamily = fontSettings.TextFamily22;
+            cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+            cell.HorizontalAlignment = HorizontalAlignment.Left;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            cell.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(cell);
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize22;
+            cell.FontFamily = fontSettings.TextFamily22;
+            cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 1);
+            cell.HorizontalAlignment = HorizontalAlignment.Left;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // Only the first segment of Date1 is used as the second column heading.
-            jrt.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
-            ChartGrid.Children.Add(jrt);
+            cell.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
+            ChartGrid.Children.Add(cell);
             var tithins = GlobalState.ExpandTemplateSegments(resources.GetString("TablesJkTithiNm"), ref resources);
             for (int i = 0; i < festNms.Length; i++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                iel++;
-                jrt = new TextBlock();
-                jrt.FontSize = fontSettings.TextSize21;
-                jrt.FontFamily = fontSettings.TextFamily21;
-                jrt.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-                jrt.HorizontalAlignment = HorizontalAlignment.Left;
-                jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                jrt.Text = festNms[i];
-                ChartGrid.Children.Add(jrt);
-                jrt = new TextBlock();
-                jrt.FontSize = fontSettings.TextSize23;
-                jrt.FontFamily = fontSettings.TextFamily23;
-                jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
-                jrt.HorizontalAlignment = HorizontalAlignment.Left;
-                jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                rowIndex++;
+                cell = new TextBlock();
+                cell.FontSize = fontSettings.TextSize21;
+                cell.FontFamily = fontSettings.TextFamily21;
+                cell.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                cell.Text = festNms[i];
+                ChartGrid.Children.Add(cell);
+                cell = new TextBlock();
+                cell.FontSize = fontSettings.TextSize23;
+                cell.FontFamily = fontSettings.TextFamily23;
+                cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 1);
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // tithins is indexed in step with festNms, so the TablesJkTithiNm resource needs
                 // at least as many segments as TablesJKFestNm. A shorter list throws at the first
                 // missing index.
-                jrt.Text = tithins[i];
-                ChartGrid.Children.Add(jrt);
+                cell.Text = tithins[i];
+                ChartGrid.Children.Add(cell);
             }
             byte thdMnPln = 1;
-            // iel + 1 is the row count here. With 5 festivals, iel is 5 and six rows get vertical
+            // rowIndex + 1 is the row count here. With 5 festivals, rowIndex is 5 and six rows get vertical
             // lines.
-            AddVerticalSeparators(ref ChartGrid, 0, iel + 1, thdMnPln);
+            AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, thdMnPln);
             // thdMnPln + 1 is the number of columns, so the header rule spans both columns.
             AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, thdMnPln + 1, 1);
             // This starts at row 1 so the header row keeps only the line drawn by the previous
-            // call. It ends at iel, the last festival row.
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, thdMnPln+1, iel);
+            // call. It ends at rowIndex, the last festival row.
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, thdMnPln+1, rowIndex);
         }
         /// <summary>
         /// Same layout as the JK table, filled from the Saur name and date resources.
@@ -102,69 +102,69 @@ namespace Horoscope
             ChartGrid.Children.Clear();
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
-            Viewbox jrv = new Viewbox();
-            jrv.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            TextBlock jrt;
-            int iel = -1;
+            TextBlock cell;
+            int rowIndex = -1;
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("TablesRemark"), ref resources);
             festNms = GlobalState.ExpandTemplateSegments(resources.GetString("TablesSaurFestNm"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            iel++;
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize22;
-            jrt.FontFamily = fontSettings.TextFamily22;
-            jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-            jrt.HorizontalAlignment = HorizontalAlignment.Left;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            jrt.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(jrt);
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize22;
-            jrt.FontFamily = fontSettings.TextFamily22;
-            jrt.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
-            jrt.HorizontalAlignment = HorizontalAlignment.Left;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            jrt.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
-            ChartGrid.Children.Add(jrt);
+            rowIndex++;
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize22;
+            cell.FontFamily = fontSettings.TextFamily22;
+            cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+            cell.HorizontalAlignment = HorizontalAlignment.Left;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            cell.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(cell);
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize22;
+            cell.FontFamily = fontSettings.TextFamily22;
+            cell.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 1);
+            cell.HorizontalAlignment = HorizontalAlignment.Left;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            cell.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
+            ChartGrid.Children.Add(cell);
             var tithins = GlobalState.ExpandTemplateSegments(resources.GetString("TablesSaurTiyhiNm"), ref resources);
             for (int i = 0; i < festNms.Length; i++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                iel++;
-                jrt = new TextBlock();
-                jrt.FontSize = fontSettings.TextSize21;
-                jrt.FontFamily = fontSettings.TextFamily21;
-                jrt.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-                jrt.HorizontalAlignment = HorizontalAlignment.Left;
-                jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                jrt.Text = festNms[i];
-                ChartGrid.Children.Add(jrt);
-                jrt = new TextBlock();
-                jrt.FontSize = fontSettings.TextSize23;
-                jrt.FontFamily = fontSettings.TextFamily23;
-                jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
-                jrt.HorizontalAlignment = HorizontalAlignment.Left;
-                jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                rowIndex++;
+                cell = new TextBlock();
+                cell.FontSize = fontSettings.TextSize21;
+                cell.FontFamily = fontSettings.TextFamily21;
+                cell.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                cell.Text = festNms[i];
+                ChartGrid.Children.Add(cell);
+                cell = new TextBlock();
+                cell.FontSize = fontSettings.TextSize23;
+                cell.FontFamily = fontSettings.TextFamily23;
+                cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 1);
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The date list must have at least as many segments as festNms, because each
                 // festival row reads the date at the same index.
-                jrt.Text = tithins[i];
-                ChartGrid.Children.Add(jrt);
+                cell.Text = tithins[i];
+                ChartGrid.Children.Add(cell);
 
             }
             byte thdMnPln = 1;
-            AddVerticalSeparators(ref ChartGrid, 0, iel + 1, thdMnPln);
+            AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, thdMnPln);
             AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, thdMnPln + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, thdMnPln+1, iel);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, thdMnPln+1, rowIndex);
         }
         /// <summary>
         /// Same layout as the JK table, filled from the Misc name and date resources.
@@ -176,69 +176,69 @@ namespace Horoscope
             ChartGrid.Children.Clear();
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
-            Viewbox jrv = new Viewbox();
-            jrv.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            TextBlock jrt;
-            int iel = -1;
+            TextBlock cell;
+            int rowIndex = -1;
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("TablesRemark"), ref resources);
             festNms = GlobalState.ExpandTemplateSegments(resources.GetString("TablesMiscFestNm"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            iel++;
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize22;
-            jrt.FontFamily = fontSettings.TextFamily22;
-            jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-            jrt.HorizontalAlignment = HorizontalAlignment.Left;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            jrt.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(jrt);
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize22;
-            jrt.FontFamily = fontSettings.TextFamily22;
-            jrt.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
-            jrt.HorizontalAlignment = HorizontalAlignment.Left;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            jrt.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
-            ChartGrid.Children.Add(jrt);
+            rowIndex++;
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize22;
+            cell.FontFamily = fontSettings.TextFamily22;
+            cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+            cell.HorizontalAlignment = HorizontalAlignment.Left;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            cell.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(cell);
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize22;
+            cell.FontFamily = fontSettings.TextFamily22;
+            cell.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 1);
+            cell.HorizontalAlignment = HorizontalAlignment.Left;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            cell.Text = GlobalState.ExpandTemplateSegments(resources.GetString("Date1"), ref resources)[0];
+            ChartGrid.Children.Add(cell);
             var tithins = GlobalState.ExpandTemplateSegments(resources.GetString("TablesMiscTithiNm"), ref resources);
             for (int i = 0; i < festNms.Length; i++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                iel++;
-                jrt = new TextBlock();
-                jrt.FontSize = fontSettings.TextSize21;
-                jrt.FontFamily = fontSettings.TextFamily21;
-                jrt.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-                jrt.HorizontalAlignment = HorizontalAlignment.Left;
-                jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                jrt.Text = festNms[i];
-                ChartGrid.Children.Add(jrt);
-                jrt = new TextBlock();
-                jrt.FontSize = fontSettings.TextSize23;
-                jrt.FontFamily = fontSettings.TextFamily23;
-                jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 1);
-                jrt.HorizontalAlignment = HorizontalAlignment.Left;
-                jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                rowIndex++;
+                cell = new TextBlock();
+                cell.FontSize = fontSettings.TextSize21;
+                cell.FontFamily = fontSettings.TextFamily21;
+                cell.Foreground = new SolidColorBrush (GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                cell.Text = festNms[i];
+                ChartGrid.Children.Add(cell);
+                cell = new TextBlock();
+                cell.FontSize = fontSettings.TextSize23;
+                cell.FontFamily = fontSettings.TextFamily23;
+                cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 1);
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // The date list must have at least as many segments as festNms, because each
                 // festival row reads the date at the same index.
-                jrt.Text = tithins[i];
-                ChartGrid.Children.Add(jrt);
+                cell.Text = tithins[i];
+                ChartGrid.Children.Add(cell);
 
             }
             byte thdMnPln = 1;
-            AddVerticalSeparators(ref ChartGrid, 0, iel + 1, thdMnPln);
+            AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, thdMnPln);
             AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, thdMnPln + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, thdMnPln+1, iel);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, thdMnPln+1, rowIndex);
         }
         /// <summary>
         /// Builds a fixed eight-planet by nine-column number table from jmKhnts. It has a heading
@@ -251,8 +251,8 @@ namespace Horoscope
             ChartGrid.Children.Clear();
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
-            Viewbox jrv = new Viewbox();
-            jrv.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
             // Ten columns: the planet name in column 0, then the nine fields of each jmKhnts row
             // in columns 1 to 9.
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -265,8 +265,8 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-            TextBlock jrt;
-            int iel = -1;
+            TextBlock cell;
+            int rowIndex = -1;
             // There must be one string per planet row, eight in all, in the same order as the
             // names in the loop below.
             string[] jmKhnts = { "1,2,4,7,8,9,10,11,8",
@@ -279,18 +279,18 @@ namespace Horoscope
                 "3,4,6,10,11,12,,,6" };
             string rshmTbl = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources)[4];///5th=Rashmi 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            iel++;
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize22;
-            jrt.FontFamily = fontSettings.TextFamily22;
-            jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            rowIndex++;
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize22;
+            cell.FontFamily = fontSettings.TextFamily22;
+            cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
             // The heading goes in the last column, right-aligned over the count column.
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 9);
-            jrt.HorizontalAlignment = HorizontalAlignment.Right;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            jrt.Text = rshmTbl;
-            ChartGrid.Children.Add(jrt);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 9);
+            cell.HorizontalAlignment = HorizontalAlignment.Right;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            cell.Text = rshmTbl;
+            ChartGrid.Children.Add(cell);
             GridSplitter spl;
             // A 1-unit-high splitter at the bottom of the header row, spanning all ten columns,
             // draws the rule under the heading.
@@ -299,7 +299,7 @@ namespace Horoscope
             spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, iel); Grid.SetColumn(spl, 0);
+            Grid.SetRow(spl, rowIndex); Grid.SetColumn(spl, 0);
             Grid.SetColumnSpan(spl, 10);
             ChartGrid.Children.Add(spl);
             // Every sign other than SignIndex 0 and 11 gets cells three units smaller. The cast to
@@ -310,36 +310,36 @@ namespace Horoscope
             for (jrb = 0; jrb < 8; jrb++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                iel++;
-                jrt = new TextBlock();
-                jrt.FontSize = fontSettings.TextSize21;
-                jrt.FontFamily = fontSettings.TextFamily21;
-                jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-                jrt.HorizontalAlignment = HorizontalAlignment.Left;
-                jrt.VerticalAlignment = VerticalAlignment.Center;
-                jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                rowIndex++;
+                cell = new TextBlock();
+                cell.FontSize = fontSettings.TextSize21;
+                cell.FontFamily = fontSettings.TextFamily21;
+                cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+                cell.HorizontalAlignment = HorizontalAlignment.Left;
+                cell.VerticalAlignment = VerticalAlignment.Center;
+                cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Grid rows 0 to 6 take planetNames[1] to [7] and the last row takes
                 // planetNames[0], so the first name is listed last. planetNames needs at least
                 // eight entries.
-                if (jrb < 7) { jrt.Text = planetNames[jrb+1]; } else { jrt.Text = planetNames[0]; }
-                ChartGrid.Children.Add(jrt);
+                if (jrb < 7) { cell.Text = planetNames[jrb+1]; } else { cell.Text = planetNames[0]; }
+                ChartGrid.Children.Add(cell);
                 for (jrc = 0; jrc < 9; jrc++)
                 {
-                    jrt = new TextBlock();
-                    jrt.FontSize = jrgregn;
-                    jrt.FontFamily = fontSettings.TextFamily25;
-                    jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, jrc+1);
-                    jrt.HorizontalAlignment = HorizontalAlignment.Right;
-                    jrt.VerticalAlignment = VerticalAlignment.Center;
-                    jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                    cell = new TextBlock();
+                    cell.FontSize = jrgregn;
+                    cell.FontFamily = fontSettings.TextFamily25;
+                    cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                    Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, jrc+1);
+                    cell.HorizontalAlignment = HorizontalAlignment.Right;
+                    cell.VerticalAlignment = VerticalAlignment.Center;
+                    cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // Each row string must split into exactly nine fields. Empty fields between
                     // commas become blank cells, so a shorter row still fills columns 1 to 9. The
                     // ninth field is the count of non-empty entries before it: "3,6,10,11,,,,,4"
                     // lists four numbers and ends in 4.
-                    jrt.Text = jmKhnts[jrb].Split(',')[jrc];
-                    ChartGrid.Children.Add(jrt);
+                    cell.Text = jmKhnts[jrb].Split(',')[jrc];
+                    ChartGrid.Children.Add(cell);
                 }
             }
             // The same rule is drawn under the last planet row, above the total row.
@@ -348,49 +348,49 @@ namespace Horoscope
             spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
             spl.HorizontalAlignment = HorizontalAlignment.Stretch;
             spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, iel); Grid.SetColumn(spl, 0);
+            Grid.SetRow(spl, rowIndex); Grid.SetColumn(spl, 0);
             Grid.SetColumnSpan(spl, 10);
             ChartGrid.Children.Add(spl);
-            // This total row is added after the eight planet rows, so iel becomes 9 here.
+            // This total row is added after the eight planet rows, so rowIndex becomes 9 here.
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            iel++;
-            jrt = new TextBlock();
-            jrt.FontSize = fontSettings.TextSize21;
-            jrt.FontFamily = fontSettings.TextFamily21;
-            jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 0);
-            jrt.HorizontalAlignment = HorizontalAlignment.Left;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            jrt.Text = rshmTbl;
-            ChartGrid.Children.Add(jrt);
+            rowIndex++;
+            cell = new TextBlock();
+            cell.FontSize = fontSettings.TextSize21;
+            cell.FontFamily = fontSettings.TextFamily21;
+            cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 0);
+            cell.HorizontalAlignment = HorizontalAlignment.Left;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            cell.Text = rshmTbl;
+            ChartGrid.Children.Add(cell);
             // The same size rule as the cells above, based on TextSize21 for the total row.
             if (SignIndex == 0 || SignIndex == 11) { jrgregn = (int)fontSettings.TextSize21; }
             else { jrgregn = (int)(fontSettings.TextSize21 - 3); }
-            jrt = new TextBlock();
-            jrt.FontSize = jrgregn;
-            jrt.FontFamily = fontSettings.TextFamily25;
-            jrt.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            cell = new TextBlock();
+            cell.FontSize = jrgregn;
+            cell.FontFamily = fontSettings.TextFamily25;
+            cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
             // Column 9 is where jrc = 8 lands, so the total sits under the per-row count column.
-            Grid.SetRow(jrt, iel); Grid.SetColumn(jrt, 9);
-            jrt.HorizontalAlignment = HorizontalAlignment.Right;
-            jrt.VerticalAlignment = VerticalAlignment.Center;
-            jrt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 9);
+            cell.HorizontalAlignment = HorizontalAlignment.Right;
+            cell.VerticalAlignment = VerticalAlignment.Center;
+            cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // This is the sum of the ninth field over all eight rows: 8+4+8+7+4+3+8+6 = 48. Edit
             // it together with jmKhnts, or the total row will no longer match.
-            jrt.Text = "48";
-            ChartGrid.Children.Add(jrt);
+            cell.Text = "48";
+            ChartGrid.Children.Add(cell);
             int jrl = 9;
-            // The call starts at row 1 and gets iel (the total row index) as its bound, so the
+            // The call starts at row 1 and gets rowIndex (the total row index) as its bound, so the
             // heading row has no vertical lines. jrl = 9 matches the last column index.
-            AddVerticalSeparators(ref ChartGrid, 1, iel, jrl);
-            // This stops at iel - 1, the last planet row, because the splitter already draws the
+            AddVerticalSeparators(ref ChartGrid, 1, rowIndex, jrl);
+            // This stops at rowIndex - 1, the last planet row, because the splitter already draws the
             // line below it.
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, jrl+1, iel-1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, jrl+1, rowIndex-1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 8 }, 1);
             // The total row gets lines only at columns 0 and 8, framing the blank middle and the
             // total.
-            AddVerticalSeparatorsAtColumns(ref ChartGrid, iel, new int[] { 0, 8 }, 1);
+            AddVerticalSeparatorsAtColumns(ref ChartGrid, rowIndex, new int[] { 0, 8 }, 1);
         }
     }
 }

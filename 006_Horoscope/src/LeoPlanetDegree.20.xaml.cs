@@ -35,7 +35,7 @@ namespace Horoscope
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-                int jik = -1;
+                int rowIndex = -1;
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -56,12 +56,12 @@ namespace Horoscope
 
                 for (byte W = 1; W <= 9; W++)
                 {
-                    jik++;
+                    rowIndex++;
                     TextBlock t1 = new TextBlock();
                     t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     t1.FontSize = fontSettings.TextSize21;
                     t1.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(t1, jik);
+                    Grid.SetRow(t1, rowIndex);
                     Grid.SetColumn(t1, 0);
                     t1.HorizontalAlignment = HorizontalAlignment.Left;
                     t1.VerticalAlignment = VerticalAlignment.Center;
@@ -76,7 +76,7 @@ namespace Horoscope
                     t2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     t2.FontSize = TextFontSize;
                     t2.FontFamily = fontSettings.TextFamily25;
-                    Grid.SetRow(t2, jik);
+                    Grid.SetRow(t2, rowIndex);
                     Grid.SetColumn(t2, 1);
                     t2.HorizontalAlignment = HorizontalAlignment.Left;
                     t2.VerticalAlignment = VerticalAlignment.Center;
@@ -103,7 +103,7 @@ namespace Horoscope
                     t3.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     t3.FontSize = fontSettings.TextSize23;
                     t3.FontFamily = fontSettings.TextFamily23;
-                    Grid.SetRow(t3, jik);
+                    Grid.SetRow(t3, rowIndex);
                     Grid.SetColumn(t3, 2);
                     t3.HorizontalAlignment = HorizontalAlignment.Left;
                     t3.VerticalAlignment = VerticalAlignment.Center;
@@ -114,12 +114,12 @@ namespace Horoscope
 
                 int j0w = 2;
 
-                // After the loop jik is 8, so jik + 1 covers all nine planet rows. j0w is the last
+                // After the loop rowIndex is 8, so rowIndex + 1 covers all nine planet rows. j0w is the last
                 // column index, which is 2 for three columns.
-                AddVerticalSeparators(ref ChartGrid, 0, jik + 1, j0w);
-                // Horizontal separators run from row 0 through row jik (8), spanning j0w + 1, or
+                AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, j0w);
+                // Horizontal separators run from row 0 through row rowIndex (8), spanning j0w + 1, or
                 // three, columns.
-                AddHorizontalSeparatorsFrom(ref ChartGrid, 0, j0w + 1, jik);
+                AddHorizontalSeparatorsFrom(ref ChartGrid, 0, j0w + 1, rowIndex);
 
 
             }
@@ -160,7 +160,7 @@ namespace Horoscope
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-                int jik = -1;
+                int rowIndex = -1;
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -175,13 +175,13 @@ namespace Horoscope
                 // The tYogaKarka resource is expanded into segments. Slots 4 and 5 are the headers
                 // of the first two columns, so the expanded list needs at least six entries.
                 HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tYogaKarka"), ref resources);
-                jik++;
+                rowIndex++;
 
                 TextBlock t1 = new TextBlock();
                 t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 t1.FontSize = fontSettings.TextSize22;
                 t1.FontFamily = fontSettings.TextFamily22;
-                Grid.SetRow(t1, jik);
+                Grid.SetRow(t1, rowIndex);
                 Grid.SetColumn(t1, 0);
                 t1.HorizontalAlignment = HorizontalAlignment.Left;
                 t1.VerticalAlignment = VerticalAlignment.Center;
@@ -193,7 +193,7 @@ namespace Horoscope
                 t2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 t2.FontSize = fontSettings.TextSize22;
                 t2.FontFamily = fontSettings.TextFamily22;
-                Grid.SetRow(t2, jik);
+                Grid.SetRow(t2, rowIndex);
                 Grid.SetColumn(t2, 1);
                 t2.HorizontalAlignment = HorizontalAlignment.Left;
                 t2.VerticalAlignment = VerticalAlignment.Center;
@@ -207,7 +207,7 @@ namespace Horoscope
                     t3.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     t3.FontSize = fontSettings.TextSize23;
                     t3.FontFamily = fontSettings.TextFamily23;
-                    Grid.SetRow(t3, jik);
+                    Grid.SetRow(t3, rowIndex);
                     // W + 1 maps header positions 1 to 9 onto grid columns 2 to 10, leaving
                     // columns 0 and 1 for the two headers above.
                     Grid.SetColumn(t3, W + 1);
@@ -227,12 +227,12 @@ namespace Horoscope
 
                 for (byte W = 1; W <= 9; W++)
                 {
-                    jik++;
+                    rowIndex++;
                     TextBlock t1q = new TextBlock();
                     t1q.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     t1q.FontSize = fontSettings.TextSize21;
                     t1q.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(t1q, jik);
+                    Grid.SetRow(t1q, rowIndex);
                     Grid.SetColumn(t1q, 0);
                     t1q.HorizontalAlignment = HorizontalAlignment.Left;
                     t1q.VerticalAlignment = VerticalAlignment.Center;
@@ -246,7 +246,7 @@ namespace Horoscope
                     t2q.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     t2q.FontSize = TextFontSize;
                     t2q.FontFamily = fontSettings.TextFamily25;
-                    Grid.SetRow(t2q, jik);
+                    Grid.SetRow(t2q, rowIndex);
                     Grid.SetColumn(t2q, 1);
                     t2q.HorizontalAlignment = HorizontalAlignment.Left;
                     t2q.VerticalAlignment = VerticalAlignment.Center;
@@ -262,7 +262,7 @@ namespace Horoscope
                         t8.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         t8.FontSize = TextFontSize;
                         t8.FontFamily = fontSettings.TextFamily25;
-                        Grid.SetRow(t8, jik);
+                        Grid.SetRow(t8, rowIndex);
                         Grid.SetColumn(t8, w + 1);
                         t8.HorizontalAlignment = HorizontalAlignment.Left;
                         t8.VerticalAlignment = VerticalAlignment.Center;
@@ -278,15 +278,15 @@ namespace Horoscope
                 // column count passed to the separator helpers.
                 int kha = 10;
 
-                AddVerticalSeparators(ref ChartGrid, 0, jik + 1, kha);
+                AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, kha);
                 // A new int[1] holds the single row index 0. This passes only the header row to
                 // AddHorizontalSeparators.
                 int[] firstRows = new int[1];
                 AddHorizontalSeparators(ref ChartGrid, firstRows, kha + 1, 1);
 
                 // The separators for the planet rows start at row 1, after the header that was
-                // handled just above, and run to jik, which is 9.
-                AddHorizontalSeparatorsFrom(ref ChartGrid, 1, kha + 1, jik);
+                // handled just above, and run to rowIndex, which is 9.
+                AddHorizontalSeparatorsFrom(ref ChartGrid, 1, kha + 1, rowIndex);
 
 
             }
@@ -316,19 +316,19 @@ namespace Horoscope
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-                int jik = -1;
+                int rowIndex = -1;
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
 
                 TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lKaalSarp"), ref resources);
 
-                jik++;
+                rowIndex++;
                 TextBlock t1 = new TextBlock();
                 t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                 t1.FontSize = fontSettings.TextSize22;
                 t1.FontFamily = fontSettings.TextFamily22;
 
-                Grid.SetRow(t1, jik);
+                Grid.SetRow(t1, rowIndex);
                 Grid.SetColumn(t1, 0);
                 // The heading spans both columns, so its width is not limited to column 0.
                 Grid.SetColumnSpan(t1, 2);
@@ -340,13 +340,13 @@ namespace Horoscope
                 // returns before the mansion and padaStep lines are added.
                 if (sarpCode == 74)
                 {
-                    jik++;
+                    rowIndex++;
                     TextBlock t2 = new TextBlock();
                     t2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     t2.FontSize = fontSettings.TextSize21;
                     t2.FontFamily = fontSettings.TextFamily21;
 
-                    Grid.SetRow(t2, jik);
+                    Grid.SetRow(t2, rowIndex);
                     Grid.SetColumn(t2, 0);
                     Grid.SetColumnSpan(t2, 2);
                     t2.HorizontalAlignment = HorizontalAlignment.Left;
@@ -355,13 +355,13 @@ namespace Horoscope
                     return;
                 }
 
-                jik++;
+                rowIndex++;
                 TextBlock t3 = new TextBlock();
                 t3.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                 t3.FontSize = fontSettings.TextSize23;
                 t3.FontFamily = fontSettings.TextFamily23;
 
-                Grid.SetRow(t3, jik);
+                Grid.SetRow(t3, rowIndex);
                 // The mansion name sits in column 1, and column 0 of that row stays empty.
                 Grid.SetColumn(t3, 1);
                 t3.HorizontalAlignment = HorizontalAlignment.Left;
@@ -376,121 +376,121 @@ namespace Horoscope
                 switch (padaStep)
                 {
                     case 1:
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[2];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 2:
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[2];
                         ChartGrid.Children.Add(t1);
 
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[3];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 3:
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[4];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 4:
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[5];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 5:
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[5];
                         ChartGrid.Children.Add(t1);
 
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[6];
                         ChartGrid.Children.Add(t1);
                         break;
                     case 6:
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[5];
                         ChartGrid.Children.Add(t1);
 
-                        jik++;
+                        rowIndex++;
                         t1 = new TextBlock();
                         t1.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         t1.FontSize = fontSettings.TextSize21;
                         t1.FontFamily = fontSettings.TextFamily21;
 
-                        Grid.SetRow(t1, jik);
+                        Grid.SetRow(t1, rowIndex);
                         Grid.SetColumn(t1, 0);
                         t1.HorizontalAlignment = HorizontalAlignment.Left;
                         t1.Text = TableLabels[3];
                         ChartGrid.Children.Add(t1);
                         break;
                 }
-                while (ChartGrid.RowDefinitions.Count <= jik)
+                while (ChartGrid.RowDefinitions.Count <= rowIndex)
                     ChartGrid.RowDefinitions.Add(new RowDefinition());
             }
             catch (Exception e)

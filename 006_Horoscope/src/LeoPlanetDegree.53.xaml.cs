@@ -55,12 +55,12 @@ namespace Horoscope
             int irws = dys - BirthDate.Day + 1;
 
             TextBlock tb;
-            // irw starts at -1 and is incremented each time a row is added, so it always holds the
+            // rowIndex starts at -1 and is incremented each time a row is added, so it always holds the
             // index of the newest row.
-            int irw = -1;
+            int rowIndex = -1;
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            irw++;
+            rowIndex++;
             // The export title always starts at day "01" of the month, whatever BirthDate.Day is.
             // This matches the "01 " run shown on screen.
             string sBirthDetails = "01 " + GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1] +
@@ -81,7 +81,7 @@ namespace Horoscope
             // different font families in the same line.
             tb = new TextBlock();
             tb.FontWeight = FontWeights.Bold;
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 27);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -187,7 +187,7 @@ namespace Horoscope
                 " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
             // Row 1 holds the group headings that sit above the three pairs of period columns.
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            irw++;
+            rowIndex++;
             // HeaderLabels holds ten entries. Entries 0 to 6 are column headings and 7 to 9 are
             // group headings. Entries 5 and 6 are used again under every group.
             HeaderLabels = new string[10];
@@ -208,7 +208,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             // Each group heading spans two columns (5-6, 7-8, 9-10) so it sits centred over its
             // pair.
             Grid.SetColumn(tb, 5);
@@ -228,7 +228,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 7);
             Grid.SetColumnSpan(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -243,7 +243,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 9);
             Grid.SetColumnSpan(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -255,7 +255,7 @@ namespace Horoscope
             ExportText.Append(HeaderLabels[9] + "\r\n");
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            irw++;
+            rowIndex++;
 
             // Headings for columns 0 to 4 come straight from HeaderLabels[0] to [4].
             for (int jjj = 0; jjj < 5; jjj++)
@@ -265,7 +265,7 @@ namespace Horoscope
                 tb.FontFamily = fontSettings.TextFamily22;
                 tb.FontWeight = FontWeights.Bold;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, jjj);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -282,7 +282,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 5);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -296,7 +296,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 6);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -310,7 +310,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 7);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -324,7 +324,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 8);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -338,7 +338,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 9);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -352,7 +352,7 @@ namespace Horoscope
             tb.FontFamily = fontSettings.TextFamily22;
             tb.FontWeight = FontWeights.Bold;
             tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
-            Grid.SetRow(tb, irw);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 10);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -370,7 +370,7 @@ namespace Horoscope
             gs1.Background = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor31);
             gs1.HorizontalAlignment = HorizontalAlignment.Stretch;
             gs1.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(gs1, irw);
+            Grid.SetRow(gs1, rowIndex);
             Grid.SetColumn(gs1, 0);
             Grid.SetColumnSpan(gs1, 16);
             ChartGrid.Children.Add(gs1);
@@ -385,7 +385,7 @@ namespace Horoscope
             for (int i = 0; i < irws; i++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                irw++;
+                rowIndex++;
                 // The line break goes before each day row, not after, which ends the heading line
                 // that was left open.
                 ExportText.Append("\r\n");
@@ -393,7 +393,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 0);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -410,7 +410,7 @@ namespace Horoscope
                 tb.FontSize = fontSettings.TextSize23;
                 tb.FontFamily = fontSettings.TextFamily23;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 1);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -430,7 +430,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 2);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -446,7 +446,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 3);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -462,7 +462,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 4);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -476,7 +476,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 5);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -490,7 +490,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 6);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -504,7 +504,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 7);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -518,7 +518,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 8);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -532,7 +532,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 9);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -545,7 +545,7 @@ namespace Horoscope
                 tb.FontSize = tfs;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
-                Grid.SetRow(tb, irw);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 10);
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -566,7 +566,7 @@ namespace Horoscope
                     border.BorderBrush = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor33);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
-                    Grid.SetRow(border, irw - 1);
+                    Grid.SetRow(border, rowIndex - 1);
                     Grid.SetColumn(border, 0);
                     Grid.SetColumnSpan(border, 11);
                     ChartGrid.Children.Add(border);
@@ -583,14 +583,14 @@ namespace Horoscope
                 gs.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(gs, 2);
                 Grid.SetColumn(gs, jjj);
-                Grid.SetRowSpan(gs, irw + 1);
+                Grid.SetRowSpan(gs, rowIndex + 1);
                 ChartGrid.Children.Add(gs);
             }
 
             // 10 + 1 gives a span across all eleven columns for the horizontal separators that
             // start at row 2.
             int clSpan = 10;
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 2, clSpan + 1, irw);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 2, clSpan + 1, rowIndex);
         }
     }
 }

@@ -91,7 +91,7 @@ namespace Horoscope
             // lunar-day ones.
             panchang.PanchangMonthWise(BirthDate, "PanchangBook", 1, out lTithiList, out lTithiEndDtHashTab, out lTithiEndTmHashTab, out lNakshatraEndDtHashTable, out lNakshatraEndTmHashTable, SignIndex);
 
-            TextBlock txbl;
+            TextBlock textBlock;
             Row = -1;
 
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -124,16 +124,16 @@ namespace Horoscope
                 numberFontSize = (int)(fontSettings.TextSize21 - 3);
             }
 
-            txbl = new TextBlock();
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 0);
-            Grid.SetColumnSpan(txbl, Col);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, Col);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
             System.Windows.Documents.Run run1 = new System.Windows.Documents.Run();
             run1.FontFamily = fontSettings.TextFamily25;
@@ -142,7 +142,7 @@ namespace Horoscope
             run1.Text = BirthDate.Day + "-" + nrows1.ToString() + " ";
             run1.FontSize = numberFontSize;
             run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
-            txbl.Inlines.Add(run1);
+            textBlock.Inlines.Add(run1);
             ExportText.Append(BirthDate.Day + LabelSeparator + nrows1.ToString() + " ");
 
 
@@ -152,7 +152,7 @@ namespace Horoscope
             run1.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1];
             run1.FontSize = fontSettings.TextSize21;
             run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
-            txbl.Inlines.Add(run1);
+            textBlock.Inlines.Add(run1);
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1]);
 
             run1 = new System.Windows.Documents.Run();
@@ -161,7 +161,7 @@ namespace Horoscope
             run1.Text = " " + BirthDate.Year + ", ";
             run1.FontSize = numberFontSize;
             run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
-            txbl.Inlines.Add(run1);
+            textBlock.Inlines.Add(run1);
             ExportText.Append(" " + BirthDate.Year + DateSeparator + " ");
 
             string strDesc = "";
@@ -189,7 +189,7 @@ namespace Horoscope
             run1.Text = strDesc;
             run1.FontSize = fontSettings.TextSize21;
             run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
-            txbl.Inlines.Add(run1);
+            textBlock.Inlines.Add(run1);
             ExportText.Append(strDesc);
 
             strDesc = "";
@@ -217,7 +217,7 @@ namespace Horoscope
             run1.Text = strDesc;
             run1.FontSize = fontSettings.TextSize21;
             run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
-            txbl.Inlines.Add(run1);
+            textBlock.Inlines.Add(run1);
             ExportText.Append(strDesc);
 
             strDesc = " " + GlobalState.ExpandTemplateSegments(resources.GetString("Saka"), ref resources)[0] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("Samvat"), ref resources)[0] + " ";
@@ -226,7 +226,7 @@ namespace Horoscope
             run1.Text = strDesc;
             run1.FontSize = fontSettings.TextSize21;
             run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
-            txbl.Inlines.Add(run1);
+            textBlock.Inlines.Add(run1);
             ExportText.Append(strDesc);
 
             strDesc = "";
@@ -251,12 +251,12 @@ namespace Horoscope
             run1.Text = strDesc;
             run1.FontSize = fontSettings.TextSize21;
             run1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
-            txbl.Inlines.Add(run1);
+            textBlock.Inlines.Add(run1);
 
             // The heading line ends with a blank line in the export, so the header rows start
             // after an empty line.
             ExportText.Append(strDesc + "\r\n\r\n");
-            ChartGrid.Children.Add(txbl);
+            ChartGrid.Children.Add(textBlock);
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             Row++;
             // A one-pixel GridSplitter is used as a horizontal rule. It sits at the top of the row
@@ -273,74 +273,74 @@ namespace Horoscope
             Grid.SetColumnSpan(gp, Col);
             ChartGrid.Children.Add(gp);
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetRowSpan(txbl, 2);
-            Grid.SetColumn(txbl, 11);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[10];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetRowSpan(textBlock, 2);
+            Grid.SetColumn(textBlock, 11);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[10];
+            ChartGrid.Children.Add(textBlock);
             // Eleven tabs move the export text to the position of grid column 11, so the text file
             // keeps the same columns as the grid.
             ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[10] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 13);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[11];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 13);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[11];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[11] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 14);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[12];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 14);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[12];
+            ChartGrid.Children.Add(textBlock);
             // Two tabs, because this heading spans grid columns 14 and 15.
             ExportText.Append(HeaderLabels[12] + "\t\t");
 
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetRowSpan(txbl, 2);
-            Grid.SetColumn(txbl, 16);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetRowSpan(textBlock, 2);
+            Grid.SetColumn(textBlock, 16);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
-            txbl.Text = HeaderLabels[13];
-            ChartGrid.Children.Add(txbl);
+            textBlock.Text = HeaderLabels[13];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[13] + "\r\n");
 
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -351,130 +351,130 @@ namespace Horoscope
             // label index are the same.
             for (j = 0; j < 3; j++)
             {
-                txbl = new TextBlock();
-                txbl.FontSize = fontSettings.TextSize21;
-                txbl.FontFamily = fontSettings.TextFamily21;
-                txbl.FontWeight = System.Windows.FontWeights.Bold;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize21;
+                textBlock.FontFamily = fontSettings.TextFamily21;
+                textBlock.FontWeight = System.Windows.FontWeights.Bold;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, j);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.Text = HeaderLabels[j];
-                ChartGrid.Children.Add(txbl);
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, j);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = HeaderLabels[j];
+                ChartGrid.Children.Add(textBlock);
                 strDesc += HeaderLabels[j] + "\t";
             }
             ExportText.Append(strDesc);
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
             // These headings start one row higher and span two rows, filling both header rows
             // above their sub-labels.
-            Grid.SetRow(txbl, Row - 1);
-            Grid.SetRowSpan(txbl, 2);
-            Grid.SetColumn(txbl, 3);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row - 1);
+            Grid.SetRowSpan(textBlock, 2);
+            Grid.SetColumn(textBlock, 3);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lGhatak"), ref resources)[1] + "\t\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row - 1);
-            Grid.SetRowSpan(txbl, 2);
-            Grid.SetColumn(txbl, 5);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[4];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row - 1);
+            Grid.SetRowSpan(textBlock, 2);
+            Grid.SetColumn(textBlock, 5);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[4];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[4] + "\t\t");
 
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row - 1);
-            Grid.SetRowSpan(txbl, 2);
-            Grid.SetColumn(txbl, 7);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[5];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row - 1);
+            Grid.SetRowSpan(textBlock, 2);
+            Grid.SetColumn(textBlock, 7);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[5];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[5] + "\t\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row - 1);
-            Grid.SetRowSpan(txbl, 2);
-            Grid.SetColumn(txbl, 9);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[6];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row - 1);
+            Grid.SetRowSpan(textBlock, 2);
+            Grid.SetColumn(textBlock, 9);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[6];
+            ChartGrid.Children.Add(textBlock);
             // Four tabs move past columns 9 to 12 so the next heading lines up with column 13 in
             // the export.
             ExportText.Append(HeaderLabels[6] + "\t\t\t\t");
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row - 1);
-            Grid.SetRowSpan(txbl, 2);
+            Grid.SetRow(textBlock, Row - 1);
+            Grid.SetRowSpan(textBlock, 2);
 
-            Grid.SetColumn(txbl, 13);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            Grid.SetColumn(textBlock, 13);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             // Aligned to the bottom so it sits on the lower of its two spanned rows, next to the
             // sub-headings.
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[8];
-            ChartGrid.Children.Add(txbl);
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[8];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[8] + "\t");
 
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row - 1);
-            Grid.SetRowSpan(txbl, 2);
-            Grid.SetColumn(txbl, 14);
-            Grid.SetColumnSpan(txbl, 2);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[9];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row - 1);
+            Grid.SetRowSpan(textBlock, 2);
+            Grid.SetColumn(textBlock, 14);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[9];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[9] + "\t\t");
 
             gp = new System.Windows.Controls.GridSplitter();
@@ -504,66 +504,66 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             Row++;
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 11);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 11);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
             // Columns 11 and 12, and again 16 and 17, get the same pair of rise/set labels.
             ExportText.Append("\t\t\t\t\t\t\t\t\t\t\t" + HeaderLabels[0] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 12);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 12);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[1] + "\t\t\t\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 16);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 16);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[0] + "\t");
 
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 17);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 17);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[1] + "\t");
 
             // HeaderLabels is reassigned again, now for the sub-headings in the third header row.
@@ -581,239 +581,239 @@ namespace Horoscope
 
             ChartGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             Row++;
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 3);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 3);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
             // Three tabs skip the export fields for columns 0 to 2.
             ExportText.Append("\t\t\t" + HeaderLabels[0] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 4);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 4);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
             // Each time column is headed by the two ghati label parts joined with a space.
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 5);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 5);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 6);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 6);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 7);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[2];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 7);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[2];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[2] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 8);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 8);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 9);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[3];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 9);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[3];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[3] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 10);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 10);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 11);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 11);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 12);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 12);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 13);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 13);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 14);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = HeaderLabels[4];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 14);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[4];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(HeaderLabels[4] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 15);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 15);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 16);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 16);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
-            Grid.SetRow(txbl, Row);
-            Grid.SetColumn(txbl, 17);
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = GhatiLabels[0] + " " + GhatiLabels[1];
-            ChartGrid.Children.Add(txbl);
+            Grid.SetRow(textBlock, Row);
+            Grid.SetColumn(textBlock, 17);
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = GhatiLabels[0] + " " + GhatiLabels[1];
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GhatiLabels[0] + " " + GhatiLabels[1] + "\t");
 
             strDesc = GlobalState.ExpandTemplateSegments(resources.GetString("PrnPanchRpt4"), ref resources)[4];
-            txbl = new TextBlock();
-            txbl.FontSize = fontSettings.TextSize21;
-            txbl.FontFamily = fontSettings.TextFamily21;
-            txbl.FontWeight = System.Windows.FontWeights.Bold;
-            txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.FontWeight = System.Windows.FontWeights.Bold;
+            textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
 
 
             // The column 18 heading is placed four rows up and spans four rows, so it covers the
             // whole header block next to the other headings.
-            Grid.SetRow(txbl, Row - 4);
-            Grid.SetRowSpan(txbl, 4);
+            Grid.SetRow(textBlock, Row - 4);
+            Grid.SetRowSpan(textBlock, 4);
 
-            Grid.SetColumn(txbl, 18);
+            Grid.SetColumn(textBlock, 18);
 
-            txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-            txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            txbl.Text = strDesc;
-            ChartGrid.Children.Add(txbl);
+            textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strDesc;
+            ChartGrid.Children.Add(textBlock);
             // The leading tabs in the export line this heading up after the sub-headings, to match
             // the grid text that spans rows.
             ExportText.Append("\t\t\t" + strDesc + "\t\t");
@@ -962,21 +962,21 @@ namespace Horoscope
                             strDesc = strDesc + " (" + GlobalState.ExpandTemplateSegments(resources.GetString("AstroAdhikNm"), ref resources)[1] + ")";
                         }
 
-                        txbl = new TextBlock();
-                        txbl.FontSize = fontSettings.TextSize22;
-                        txbl.FontFamily = fontSettings.TextFamily22;
-                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
+                        textBlock = new TextBlock();
+                        textBlock.FontSize = fontSettings.TextSize22;
+                        textBlock.FontFamily = fontSettings.TextFamily22;
+                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
 
-                        Grid.SetRow(txbl, Row);
-                        Grid.SetColumn(txbl, 0);
-                        Grid.SetColumnSpan(txbl, Col);
+                        Grid.SetRow(textBlock, Row);
+                        Grid.SetColumn(textBlock, 0);
+                        Grid.SetColumnSpan(textBlock, Col);
 
-                        txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                        txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                        txbl.Text = strDesc;
+                        textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                        textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                        textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                        textBlock.Text = strDesc;
 
-                        ChartGrid.Children.Add(txbl);
+                        ChartGrid.Children.Add(textBlock);
                         ExportText.Append("\t\t\t" + strDesc + "\r\n");
 
                         gp = new System.Windows.Controls.GridSplitter();
@@ -1020,19 +1020,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 0);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc + "\t");
 
                 // lval1 is updated here, after the date column has already compared against the
@@ -1058,19 +1058,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = fontSettings.TextSize23;
-                txbl.FontFamily = fontSettings.TextFamily23;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 1);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc + "\t");
 
                 if (EventNotes.Contains(i))
@@ -1082,19 +1082,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 2);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 2);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc + "\t");
 
                 // Column 3 shows a value only for rows that also have an entry in
@@ -1115,19 +1115,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 3);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 3);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 // Every time-like cell has ':' replaced by TimeSeparator in the export only. The
                 // grid keeps ':'.
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
@@ -1151,19 +1151,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 4);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 4);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
                 if (Degrees2.Contains(i))
@@ -1192,19 +1192,19 @@ namespace Horoscope
                 }
 
 
-                txbl = new TextBlock();
-                txbl.FontSize = fontSettings.TextSize23;
-                txbl.FontFamily = fontSettings.TextFamily23;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 5);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 5);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc + "\t");
 
                 strDesc = "";
@@ -1224,19 +1224,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 6);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 6);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
                 if (EndDegrees.Contains(i))
@@ -1264,19 +1264,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = fontSettings.TextSize23;
-                txbl.FontFamily = fontSettings.TextFamily23;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 7);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 7);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc + "\t");
 
                 strDesc = "";
@@ -1296,19 +1296,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 8);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 8);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
                 // The half-day name is shown only when Longitudes2 has a value for the row, and
@@ -1329,19 +1329,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = fontSettings.TextSize23;
-                txbl.FontFamily = fontSettings.TextFamily23;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 9);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 9);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc + "\t");
 
                 if (Longitudes2.Contains(i))
@@ -1353,19 +1353,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 10);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 10);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
                 TmType lTm = new TmType();
@@ -1388,19 +1388,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 11);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 11);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
 
@@ -1420,19 +1420,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 12);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 12);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
                 if (sunriseReportTable.Contains(i))
@@ -1444,19 +1444,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 13);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 13);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
                 if (MoonRasiDegrees.Contains(i))
@@ -1484,23 +1484,23 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = fontSettings.TextSize23;
-                txbl.FontFamily = fontSettings.TextFamily23;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 14);
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 14);
 
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
 
-                txbl.Text = strDesc;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
 
@@ -1523,19 +1523,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 15);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 15);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
 
@@ -1548,20 +1548,20 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 16);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 16);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
 
@@ -1574,19 +1574,19 @@ namespace Horoscope
                     strDesc = "";
                 }
 
-                txbl = new TextBlock();
-                txbl.FontSize = numberFontSize;
-                txbl.FontFamily = fontSettings.TextFamily25;
-                txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                textBlock = new TextBlock();
+                textBlock.FontSize = numberFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                Grid.SetRow(txbl, Row);
-                Grid.SetColumn(txbl, 17);
-                txbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txbl.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-                txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                txbl.Text = strDesc;
+                Grid.SetRow(textBlock, Row);
+                Grid.SetColumn(textBlock, 17);
+                textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                textBlock.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                textBlock.Text = strDesc;
 
-                ChartGrid.Children.Add(txbl);
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(strDesc.Replace(":", TimeSeparator) + "\t");
 
                 // The lunar-day cell is filled only on the row whose day number matches the
@@ -1642,25 +1642,25 @@ namespace Horoscope
                         strDesc = strDesc.Substring(0, strDesc.Length - 2);
                         ExportText.Append(strDesc);
 
-                        txbl = new TextBlock();
-                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                        textBlock = new TextBlock();
+                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                        Grid.SetRow(txbl, Row);
-                        Grid.SetColumn(txbl, 18);
-                        txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                        txbl.Margin = new System.Windows.Thickness(3, 0, 0, 0);
-                        txbl.FontSize = fontSettings.TextSize23;
+                        Grid.SetRow(textBlock, Row);
+                        Grid.SetColumn(textBlock, 18);
+                        textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+                        textBlock.Margin = new System.Windows.Thickness(3, 0, 0, 0);
+                        textBlock.FontSize = fontSettings.TextSize23;
                         if (SignIndex == 1)
                         {
-                            txbl.FontFamily = fontSettings.TextFamily23;
+                            textBlock.FontFamily = fontSettings.TextFamily23;
                         }
                         else
                         {
-                            txbl.FontFamily = fontSettings.TextFamily25;
+                            textBlock.FontFamily = fontSettings.TextFamily25;
                         }
-                        txbl.Text = strDesc;
+                        textBlock.Text = strDesc;
 
-                        ChartGrid.Children.Add(txbl);
+                        ChartGrid.Children.Add(textBlock);
 
                         strDesc1 = "";
                         strDesc = "";
@@ -1676,26 +1676,26 @@ namespace Horoscope
                         strDesc = strDesc.Substring(0, strDesc.Length - 2);
                         ExportText.Append(strDesc);
 
-                        txbl = new TextBlock();
-                        txbl.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
+                        textBlock = new TextBlock();
+                        textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
-                        Grid.SetRow(txbl, Row);
-                        Grid.SetColumn(txbl, 18);
-                        txbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                        txbl.Margin = new System.Windows.Thickness(3, 0, 0, 0);
-                        txbl.FontSize = fontSettings.TextSize23;
+                        Grid.SetRow(textBlock, Row);
+                        Grid.SetColumn(textBlock, 18);
+                        textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+                        textBlock.Margin = new System.Windows.Thickness(3, 0, 0, 0);
+                        textBlock.FontSize = fontSettings.TextSize23;
 
                         if (SignIndex == 1)
                         {
-                            txbl.FontFamily = fontSettings.TextFamily23;
+                            textBlock.FontFamily = fontSettings.TextFamily23;
                         }
                         else
                         {
-                            txbl.FontFamily = fontSettings.TextFamily25;
+                            textBlock.FontFamily = fontSettings.TextFamily25;
                         }
-                        txbl.Text = strDesc;
+                        textBlock.Text = strDesc;
 
-                        ChartGrid.Children.Add(txbl);
+                        ChartGrid.Children.Add(textBlock);
                         // The next end date becomes the target. The loop stopped at it because its
                         // end date differed from the one just printed.
                         strDesc1 = lTithiEndDtHashTab[lval].ToString();

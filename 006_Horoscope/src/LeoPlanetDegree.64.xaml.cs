@@ -36,7 +36,7 @@ namespace Horoscope
 			ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
 			string s;
-			TextBlock owntb;
+			TextBlock textBlock;
 
 			// sl1 starts at -1 and is incremented right after each RowDefinition is added, so it
 			// always equals the index of the newest row.
@@ -50,43 +50,43 @@ namespace Horoscope
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
 			sl1++;
 
-			owntb = new TextBlock();
-			owntb.FontSize = fontSettings.TextSize22;
-			owntb.FontFamily = fontSettings.TextFamily22;
-			owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-			Grid.SetRow(owntb as TextBlock, sl1);
-			Grid.SetColumn(owntb as TextBlock, 0);
-			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-			owntb.Text = HeaderLabels[1];
-			ChartGrid.Children.Add(owntb);
+			textBlock = new TextBlock();
+			textBlock.FontSize = fontSettings.TextSize22;
+			textBlock.FontFamily = fontSettings.TextFamily22;
+			textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+			Grid.SetRow(textBlock as TextBlock, sl1);
+			Grid.SetColumn(textBlock as TextBlock, 0);
+			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+			textBlock.Text = HeaderLabels[1];
+			ChartGrid.Children.Add(textBlock);
 			ExportText.Append(HeaderLabels[1] + "\t");
 
-			owntb = new TextBlock();
-			owntb.FontSize = fontSettings.TextSize22;
-			owntb.FontFamily = fontSettings.TextFamily22;
-			owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-			Grid.SetRow(owntb as TextBlock, sl1);
-			Grid.SetColumn(owntb as TextBlock, 1);
-			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-			owntb.Text = HeaderLabels[2];
-			ChartGrid.Children.Add(owntb);
+			textBlock = new TextBlock();
+			textBlock.FontSize = fontSettings.TextSize22;
+			textBlock.FontFamily = fontSettings.TextFamily22;
+			textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+			Grid.SetRow(textBlock as TextBlock, sl1);
+			Grid.SetColumn(textBlock as TextBlock, 1);
+			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+			textBlock.Text = HeaderLabels[2];
+			ChartGrid.Children.Add(textBlock);
 			ExportText.Append(HeaderLabels[2] + "\t");
 
-			owntb = new TextBlock();
-			owntb.FontSize = fontSettings.TextSize22;
-			owntb.FontFamily = fontSettings.TextFamily22;
-			owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-			Grid.SetRow(owntb as TextBlock, sl1);
-			Grid.SetColumn(owntb as TextBlock, 2);
-			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-			owntb.Text = HeaderLabels[3];
-			ChartGrid.Children.Add(owntb);
+			textBlock = new TextBlock();
+			textBlock.FontSize = fontSettings.TextSize22;
+			textBlock.FontFamily = fontSettings.TextFamily22;
+			textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+			Grid.SetRow(textBlock as TextBlock, sl1);
+			Grid.SetColumn(textBlock as TextBlock, 2);
+			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+			textBlock.Text = HeaderLabels[3];
+			ChartGrid.Children.Add(textBlock);
 			ExportText.Append(HeaderLabels[3] + "\t");
 
 			DallaRa.DtType dtSpan = new DallaRa.DtType(), dtPre = new DallaRa.DtType();
@@ -127,38 +127,38 @@ namespace Horoscope
 				// label split into a bracketed run sequence with mixed fonts.
 				s = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0] + " " + BirthDate.Year;
 
-				owntb = new TextBlock();
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+				textBlock = new TextBlock();
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
 
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 0);
-				Grid.SetColumnSpan(owntb as TextBlock, 3);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 0);
+				Grid.SetColumnSpan(textBlock as TextBlock, 3);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = "(";
 				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily23;
 				owntbRun.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0];
 				owntbRun.FontSize = fontSettings.TextSize23;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = " " + BirthDate.Year + ")";
 				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
-				ChartGrid.Children.Add(owntb);
+				ChartGrid.Children.Add(textBlock);
 
 				// The blank line after the year keeps each year's block separated in the exported
 				// text.
@@ -171,48 +171,48 @@ namespace Horoscope
 				// Only index 0 of SignIndexes2 is read here, so that array needs an entry even
 				// when RowCount is zero.
 				s = NakshatraNames3[Convert.ToInt32(SignIndexes2[0])];
-				owntb = new TextBlock();
-				owntb.FontSize = fontSettings.TextSize23;
-				owntb.FontFamily = fontSettings.TextFamily23;
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 0);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				owntb.Text = s;
+				textBlock = new TextBlock();
+				textBlock.FontSize = fontSettings.TextSize23;
+				textBlock.FontFamily = fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 0);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock.Text = s;
 
-				ChartGrid.Children.Add(owntb);
+				ChartGrid.Children.Add(textBlock);
 				ExportText.Append(s + "\t");
 
 				// The doubled separator fills both the date and the time cells of the placeholder
 				// row.
 				s = LabelSeparator + LabelSeparator;
-				owntb = new TextBlock();
-				owntb.FontSize = fontSettings.TextSize23;
-				owntb.FontFamily = fontSettings.TextFamily23;
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+				textBlock = new TextBlock();
+				textBlock.FontSize = fontSettings.TextSize23;
+				textBlock.FontFamily = fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
 
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 1);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				owntb.Text = s;
-				ChartGrid.Children.Add(owntb);
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 1);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock.Text = s;
+				ChartGrid.Children.Add(textBlock);
 				ExportText.Append(s + "\t");
 
-				owntb = new TextBlock();
-				owntb.FontSize = fontSettings.TextSize23;
-				owntb.FontFamily = fontSettings.TextFamily23;
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 2);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				owntb.Text = s;
-				ChartGrid.Children.Add(owntb);
+				textBlock = new TextBlock();
+				textBlock.FontSize = fontSettings.TextSize23;
+				textBlock.FontFamily = fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 2);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock.Text = s;
+				ChartGrid.Children.Add(textBlock);
 				ExportText.Append(s + "\t");
 			}
 
@@ -241,36 +241,36 @@ namespace Horoscope
 
 					s = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0] + " " + dtSpan.Year;
 
-					owntb = new TextBlock();
-					Grid.SetRow(owntb as TextBlock, sl1);
-					Grid.SetColumn(owntb as TextBlock, 0);
-					Grid.SetColumnSpan(owntb as TextBlock, 3);
-					owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-					owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+					textBlock = new TextBlock();
+					Grid.SetRow(textBlock as TextBlock, sl1);
+					Grid.SetColumn(textBlock as TextBlock, 0);
+					Grid.SetColumnSpan(textBlock as TextBlock, 3);
+					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+					textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = "(";
 					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily23;
 					owntbRun.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0];
 					owntbRun.FontSize = fontSettings.TextSize23;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = " " + dtSpan.Year + ")";
 					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
-					ChartGrid.Children.Add(owntb);
+					ChartGrid.Children.Add(textBlock);
 
 					// The heading takes its own row, so the data row moves down by one and the new
 					// block starts at that row.
@@ -298,20 +298,20 @@ namespace Horoscope
 				else
 					s = NakshatraNames3[Convert.ToInt32(SignIndexes2[i])];
 
-				owntb = new TextBlock();
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 0);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock = new TextBlock();
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 0);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily23;
 				owntbRun.Text = s;
 				owntbRun.FontSize = fontSettings.TextSize23;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 				// The suffix follows the same case split: 0/0 shows "-4", 0/n shows "-n", and any
 				// nonzero ajle shows charanTable + 1, so ajle = 1 with charanTable = 2 shows "-3".
@@ -330,7 +330,7 @@ namespace Horoscope
 				owntbRun.Text = s;
 				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 				// Only entries with ajle equal to 0 get the bracketed arrRetroDirNm[0] label
 				// appended after the position.
@@ -341,24 +341,24 @@ namespace Horoscope
 					owntbRun.Text = "(";
 					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily23;
 					owntbRun.Text = arrRetroDirNm[0];
 					owntbRun.FontSize = fontSettings.TextSize23;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = ")";
 					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 				}
 
-				ChartGrid.Children.Add(owntb);
+				ChartGrid.Children.Add(textBlock);
 
 				// The export string is recomputed with the same branching as the displayed runs,
 				// so any change to the on-screen position rule must be repeated here.
@@ -388,28 +388,28 @@ namespace Horoscope
 				// of month 3 exports as "05" followed by MonthNames2[2].
 				s = string.Format("{0:D2}", dtSpan.Day) + " " + MonthNames2[dtSpan.Month - 1];
 
-				owntb = new TextBlock();
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 1);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock = new TextBlock();
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 1);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = string.Format("{0:D2}", dtSpan.Day) + " ";
 				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily23;
 				owntbRun.Text = MonthNames2[dtSpan.Month - 1];
 				owntbRun.FontSize = fontSettings.TextSize23;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
-				ChartGrid.Children.Add(owntb);
+				ChartGrid.Children.Add(textBlock);
 
 				ExportText.Append(s + "\t");
 
@@ -423,17 +423,17 @@ namespace Horoscope
 				else
 					s = dtTime.TimeToStrFull();
 
-				owntb = new TextBlock();
-				owntb.FontSize = TextFontSize;
-				owntb.FontFamily = fontSettings.TextFamily25;
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 2);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				owntb.Text = s;
-				ChartGrid.Children.Add(owntb);
+				textBlock = new TextBlock();
+				textBlock.FontSize = TextFontSize;
+				textBlock.FontFamily = fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 2);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock.Text = s;
+				ChartGrid.Children.Add(textBlock);
 
 				ExportText.Append(s.Replace(":", TimeSeparator) + "\t");
 			}
@@ -459,7 +459,7 @@ namespace Horoscope
 			ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
 			string s;
-			TextBlock owntb;
+			TextBlock textBlock;
 
 			int sl1 = -1;
 
@@ -472,47 +472,47 @@ namespace Horoscope
 
 			sl1++;
 
-			owntb = new TextBlock();
-			owntb.FontSize = fontSettings.TextSize22;
-			owntb.FontFamily = fontSettings.TextFamily22;
-			owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-			Grid.SetRow(owntb as TextBlock, sl1);
-			Grid.SetColumn(owntb as TextBlock, 0);
-			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-			owntb.Text = HeaderLabels[2];
-			ChartGrid.Children.Add(owntb);
+			textBlock = new TextBlock();
+			textBlock.FontSize = fontSettings.TextSize22;
+			textBlock.FontFamily = fontSettings.TextFamily22;
+			textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+			Grid.SetRow(textBlock as TextBlock, sl1);
+			Grid.SetColumn(textBlock as TextBlock, 0);
+			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+			textBlock.Text = HeaderLabels[2];
+			ChartGrid.Children.Add(textBlock);
 			ExportText.Append(HeaderLabels[2] + "\t");
 
-			owntb = new TextBlock();
-			owntb.FontSize = fontSettings.TextSize22;
-			owntb.FontFamily = fontSettings.TextFamily22;
-			owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-			Grid.SetRow(owntb as TextBlock, sl1);
-			Grid.SetColumn(owntb as TextBlock, 1);
-			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+			textBlock = new TextBlock();
+			textBlock.FontSize = fontSettings.TextSize22;
+			textBlock.FontFamily = fontSettings.TextFamily22;
+			textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+			Grid.SetRow(textBlock as TextBlock, sl1);
+			Grid.SetColumn(textBlock as TextBlock, 1);
+			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
-			owntb.Text = HeaderLabels[3];
-			ChartGrid.Children.Add(owntb);
+			textBlock.Text = HeaderLabels[3];
+			ChartGrid.Children.Add(textBlock);
 			ExportText.Append(HeaderLabels[3] + "\t");
 
-			owntb = new TextBlock();
-			owntb.FontSize = fontSettings.TextSize22;
-			owntb.FontFamily = fontSettings.TextFamily22;
-			owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-			Grid.SetRow(owntb as TextBlock, sl1);
-			Grid.SetColumn(owntb as TextBlock, 2);
-			owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+			textBlock = new TextBlock();
+			textBlock.FontSize = fontSettings.TextSize22;
+			textBlock.FontFamily = fontSettings.TextFamily22;
+			textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+			Grid.SetRow(textBlock as TextBlock, sl1);
+			Grid.SetColumn(textBlock as TextBlock, 2);
+			textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+			textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+			textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
 
 			// The third header is segment 4 of RetroTopHead, not HeaderLabels, so that resource
 			// must expand to at least five segments.
-			owntb.Text = GlobalState.ExpandTemplateSegments(resources.GetString("RetroTopHead"), ref resources)[4];
-			ChartGrid.Children.Add(owntb);
+			textBlock.Text = GlobalState.ExpandTemplateSegments(resources.GetString("RetroTopHead"), ref resources)[4];
+			ChartGrid.Children.Add(textBlock);
 			ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("RetroTopHead"), ref resources)[4] + "\t");
 
 			DallaRa.DtType dtSpan = new DallaRa.DtType(), dtPre = new DallaRa.DtType();
@@ -552,36 +552,36 @@ namespace Horoscope
 
 					s = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0] + " " + dtSpan.Year;
 
-					owntb = new TextBlock();
-					Grid.SetRow(owntb as TextBlock, sl1);
-					Grid.SetColumn(owntb as TextBlock, 0);
-					Grid.SetColumnSpan(owntb as TextBlock, 3);
-					owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-					owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-					owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+					textBlock = new TextBlock();
+					Grid.SetRow(textBlock as TextBlock, sl1);
+					Grid.SetColumn(textBlock as TextBlock, 0);
+					Grid.SetColumnSpan(textBlock as TextBlock, 3);
+					textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+					textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+					textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = "(";
 					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily23;
 					owntbRun.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYearStr"), ref resources)[0];
 					owntbRun.FontSize = fontSettings.TextSize23;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 					owntbRun = new Run();
 					owntbRun.FontFamily = fontSettings.TextFamily25;
 					owntbRun.Text = " " + dtSpan.Year + ")";
 					owntbRun.FontSize = TextFontSize;
 					owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-					(owntb as TextBlock).Inlines.Add(owntbRun);
+					(textBlock as TextBlock).Inlines.Add(owntbRun);
 
-					ChartGrid.Children.Add(owntb);
+					ChartGrid.Children.Add(textBlock);
 
 					ChartGrid.RowDefinitions.Add(new RowDefinition());
 					sl1++;
@@ -595,28 +595,28 @@ namespace Horoscope
 
 				s = string.Format("{0:D2}", dtSpan.Day) + " " + MonthNames2[dtSpan.Month - 1];
 
-				owntb = new TextBlock();
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 0);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock = new TextBlock();
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 0);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily25;
 				owntbRun.Text = string.Format("{0:D2}", dtSpan.Day) + " ";
 				owntbRun.FontSize = TextFontSize;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
 				owntbRun = new Run();
 				owntbRun.FontFamily = fontSettings.TextFamily23;
 				owntbRun.Text = MonthNames2[dtSpan.Month - 1];
 				owntbRun.FontSize = fontSettings.TextSize23;
 				owntbRun.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				(owntb as TextBlock).Inlines.Add(owntbRun);
+				(textBlock as TextBlock).Inlines.Add(owntbRun);
 
-				ChartGrid.Children.Add(owntb);
+				ChartGrid.Children.Add(textBlock);
 				ExportText.Append(s + "\t");
 
 				dtTime.NumToTimeType(Convert.ToDouble(DateStrings[i]));
@@ -626,17 +626,17 @@ namespace Horoscope
 				else
 					s = dtTime.TimeToStrFull();
 
-				owntb = new TextBlock();
-				owntb.FontSize = TextFontSize;
-				owntb.FontFamily = fontSettings.TextFamily25;
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 1);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				owntb.Text = s;
-				ChartGrid.Children.Add(owntb);
+				textBlock = new TextBlock();
+				textBlock.FontSize = TextFontSize;
+				textBlock.FontFamily = fontSettings.TextFamily25;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 1);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock.Text = s;
+				ChartGrid.Children.Add(textBlock);
 
 				ExportText.Append(s.Replace(":", TimeSeparator) + "\t");
 
@@ -647,17 +647,17 @@ namespace Horoscope
 				else
 					s = arrRetroDirNm[Convert.ToInt32(ajle[i]) - 2];
 
-				owntb = new TextBlock();
-				owntb.FontSize = fontSettings.TextSize23;
-				owntb.FontFamily = fontSettings.TextFamily23;
-				owntb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-				Grid.SetRow(owntb as TextBlock, sl1);
-				Grid.SetColumn(owntb as TextBlock, 2);
-				owntb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				owntb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-				owntb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				owntb.Text = s;
-				ChartGrid.Children.Add(owntb);
+				textBlock = new TextBlock();
+				textBlock.FontSize = fontSettings.TextSize23;
+				textBlock.FontFamily = fontSettings.TextFamily23;
+				textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+				Grid.SetRow(textBlock as TextBlock, sl1);
+				Grid.SetColumn(textBlock as TextBlock, 2);
+				textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+				textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+				textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
+				textBlock.Text = s;
+				ChartGrid.Children.Add(textBlock);
 
 				ExportText.Append(s + "\t");
 			}

@@ -33,12 +33,12 @@ namespace Horoscope
 			ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-			// rwn starts at -1 and is incremented after each RowDefinition is added, so it always
+			// rowIndex starts at -1 and is incremented after each RowDefinition is added, so it always
 			// indexes the row just added. After the loop it equals RowCount + 2.
-			Int32 rwn = -1;
+			Int32 rowIndex = -1;
 
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
-			rwn++;
+			rowIndex++;
 
 			// TextFontSize is the size for runs using TextFamily25. It stays at the full TextSize21 only
 			// when SignIndex is 0 or 11 and is 3 points smaller otherwise. The localized runs keep
@@ -55,7 +55,7 @@ namespace Horoscope
 			TextBlock txt = new TextBlock {
 				FontWeight = FontWeights.Bold
 			};
-			Grid.SetRow(txt, rwn);
+			Grid.SetRow(txt, rowIndex);
 			Grid.SetColumn(txt, 0);
 			Grid.SetColumnSpan(txt, 6);
 			txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -83,12 +83,12 @@ namespace Horoscope
 			// replaced with TimeSeparator. The grid version keeps the raw ':' characters.
 			ExportText.Append("01 " + GlobalState.ExpandTemplateSegments(resources.GetString("DBMonthNm"), ref resources)[BirthDate.Month - 1] + DateSeparator + "   " + BirthDate.Year + DateSeparator + "  " + " " + GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort().Replace(":", TimeSeparator) + " "  + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + "\r\n");
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
-			rwn++;
+			rowIndex++;
 			
 			txt = new TextBlock {
 				FontWeight = FontWeights.Bold
 			};
-			Grid.SetRow(txt, rwn);
+			Grid.SetRow(txt, rowIndex);
 			Grid.SetColumn(txt, 0);
 			Grid.SetColumnSpan(txt, 6);
 			txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -111,7 +111,7 @@ namespace Horoscope
 			// way as the latitude above.
 			ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort().Replace(":", TimeSeparator) + " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9] + " " + TimeSeparator + " " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort().Replace(":", TimeSeparator) + " " + GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(Int32)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
 			ChartGrid.RowDefinitions.Add(new RowDefinition());
-			rwn++;
+			rowIndex++;
 
 			// The six column titles come from index picks into different resource lists. The order
 			// here sets the column order, and it must match the six per-row cells below.
@@ -127,7 +127,7 @@ namespace Horoscope
 					FontWeight = FontWeights.Bold,
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03)
 				};
-				Grid.SetRow(txt, rwn);
+				Grid.SetRow(txt, rowIndex);
 				Grid.SetColumn(txt, bcr);
 
 				txt.HorizontalAlignment = HorizontalAlignment.Center;
@@ -150,7 +150,7 @@ namespace Horoscope
 				HorizontalAlignment = HorizontalAlignment.Stretch,
 				VerticalAlignment = VerticalAlignment.Bottom
 			};
-			Grid.SetRow(hzb, rwn);
+			Grid.SetRow(hzb, rowIndex);
 			Grid.SetColumn(hzb, 0);
 			Grid.SetColumnSpan(hzb, 6);
 			ChartGrid.Children.Add(hzb);
@@ -169,15 +169,15 @@ namespace Horoscope
 			astr = "";
 			// Each lookup table is keyed by row index, and a missing key gives an empty cell. The
 			// row still gets all six cells and tabs, so the exported columns stay aligned.
-			for (Int32 rwx = 0; rwx < RowCount; rwx++)
+			for (Int32 dataIndex = 0; dataIndex < RowCount; dataIndex++)
 			{
 				ChartGrid.RowDefinitions.Add(new RowDefinition());
-				rwn++;
+				rowIndex++;
 				ExportText.Append("\r\n");
 
-				if (DateStrings.Contains(rwx))
+				if (DateStrings.Contains(dataIndex))
 				{
-					astr = DateStrings[rwx].ToString();
+					astr = DateStrings[dataIndex].ToString();
 				}
 				else
 				{
@@ -188,7 +188,7 @@ namespace Horoscope
 					FontFamily = fontSettings.TextFamily25,
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
-				Grid.SetRow(txt, rwn);
+				Grid.SetRow(txt, rowIndex);
 				Grid.SetColumn(txt, 0);
 				txt.VerticalAlignment = VerticalAlignment.Center;
 				txt.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -197,9 +197,9 @@ namespace Horoscope
 				ChartGrid.Children.Add(txt);
 				ExportText.Append(astr + "\t");
 				
-				if (SignIndexes.Contains(rwx))
+				if (SignIndexes.Contains(dataIndex))
 				{
-					astr = SignNames2[Convert.ToInt32(SignIndexes[rwx])];
+					astr = SignNames2[Convert.ToInt32(SignIndexes[dataIndex])];
 				}
 				else
 				{
@@ -211,7 +211,7 @@ namespace Horoscope
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
-				Grid.SetRow(txt, rwn);
+				Grid.SetRow(txt, rowIndex);
 				Grid.SetColumn(txt, 1);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
@@ -221,9 +221,9 @@ namespace Horoscope
 				ChartGrid.Children.Add(txt);
 				ExportText.Append(astr + "\t");
 
-				if (charanTable.Contains(rwx))
+				if (charanTable.Contains(dataIndex))
 				{
-					astr = KaranaNames[Convert.ToInt32(charanTable[rwx])];
+					astr = KaranaNames[Convert.ToInt32(charanTable[dataIndex])];
 				}
 				else
 				{
@@ -235,7 +235,7 @@ namespace Horoscope
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
-				Grid.SetRow(txt, rwn);
+				Grid.SetRow(txt, rowIndex);
 				Grid.SetColumn(txt, 2);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
@@ -248,11 +248,11 @@ namespace Horoscope
 				// Columns 3 and 4 are filled only for rows that also have an agnivaasaDurations
 				// entry. Otherwise they stay blank even when subLordIndices or DegreeValues holds
 				// a value for the row.
-				if (agnivaasaDurations.Contains(rwx))
+				if (agnivaasaDurations.Contains(dataIndex))
 				{
-					if (subLordIndices.Contains(rwx))
+					if (subLordIndices.Contains(dataIndex))
 					{
-						astr = YogaNames2[Convert.ToInt32(subLordIndices[rwx])];
+						astr = YogaNames2[Convert.ToInt32(subLordIndices[dataIndex])];
 					}
 					else
 					{
@@ -270,7 +270,7 @@ namespace Horoscope
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
-				Grid.SetRow(txt, rwn);
+				Grid.SetRow(txt, rowIndex);
 				Grid.SetColumn(txt, 3);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
@@ -280,11 +280,11 @@ namespace Horoscope
 				ChartGrid.Children.Add(txt);
 				ExportText.Append(astr + "\t");
 
-				if (agnivaasaDurations.Contains(rwx))
+				if (agnivaasaDurations.Contains(dataIndex))
 				{
-					if (DegreeValues.Contains(rwx))
+					if (DegreeValues.Contains(dataIndex))
 					{
-						astr = DegreeValues[rwx].ToString();
+						astr = DegreeValues[dataIndex].ToString();
 					}
 					else
 					{
@@ -301,7 +301,7 @@ namespace Horoscope
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
-				Grid.SetRow(txt, rwn);
+				Grid.SetRow(txt, rowIndex);
 				Grid.SetColumn(txt, 4);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
@@ -316,11 +316,11 @@ namespace Horoscope
 				// The sixth column shows "---" when the duration is zero. It is blank when the row
 				// has no duration at all, and otherwise holds the formatted degree-minute-second
 				// text.
-				if (agnivaasaDurations.Contains(rwx))
+				if (agnivaasaDurations.Contains(dataIndex))
 				{
-					if (Math.Abs(Convert.ToDouble(agnivaasaDurations[rwx])) > 0)
+					if (Math.Abs(Convert.ToDouble(agnivaasaDurations[dataIndex])) > 0)
 					{
-						degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(agnivaasaDurations[rwx]), out astr);
+						degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(agnivaasaDurations[dataIndex]), out astr);
 					}
 					else
 					{
@@ -337,7 +337,7 @@ namespace Horoscope
 					Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10)
 				};
 
-				Grid.SetRow(txt, rwn);
+				Grid.SetRow(txt, rowIndex);
 				Grid.SetColumn(txt, 5);
 
 				txt.VerticalAlignment = VerticalAlignment.Center;
@@ -349,11 +349,11 @@ namespace Horoscope
 				// keeps the formatted text unchanged.
 				ExportText.Append(astr.Replace(":", TimeSeparator) + "\t");
 
-				// On every fifth entry row after the first (rwx 5, 10, 15, ...), the rule is drawn
-				// at the bottom of the previous grid row. For example, rwx 5 sits at grid row 8,
-				// so the line goes under grid row 7, which holds rwx 4. This splits the entries
+				// On every fifth entry row after the first (dataIndex 5, 10, 15, ...), the rule is drawn
+				// at the bottom of the previous grid row. For example, dataIndex 5 sits at grid row 8,
+				// so the line goes under grid row 7, which holds dataIndex 4. This splits the entries
 				// into groups of five.
-				if (!hideSeparators && rwx > 0 && rwx % 5 == 0)
+				if (!hideSeparators && dataIndex > 0 && dataIndex % 5 == 0)
 				{
 					Border brdr = new Border {
 						BorderThickness = new Thickness(0, 0, 0, 1),
@@ -361,7 +361,7 @@ namespace Horoscope
 						HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,
 						VerticalAlignment = VerticalAlignment.Bottom
 					};
-					Grid.SetRow(brdr, rwn - 1);
+					Grid.SetRow(brdr, rowIndex - 1);
 					Grid.SetColumn(brdr, 0);
 					Grid.SetColumnSpan(brdr, 6);
 					ChartGrid.Children.Add(brdr);
@@ -380,14 +380,14 @@ namespace Horoscope
 				};
 				Grid.SetRow(hzb, 3);
 				Grid.SetColumn(hzb, clx);
-				// A span of rwn + 1 reaches past the last row when starting at row 3. WPF clamps
+				// A span of rowIndex + 1 reaches past the last row when starting at row 3. WPF clamps
 				// row spans to the available rows, so the divider stops at the last row.
-				Grid.SetRowSpan(hzb, rwn + 1);
+				Grid.SetRowSpan(hzb, rowIndex + 1);
 				ChartGrid.Children.Add(hzb);
 			}
 			Int32 rng = 5;
-			// Starting at row 3, separators are added with a step of rng + 1 = 6 up to row rwn.
-			AddHorizontalSeparatorsFrom(ref ChartGrid, 3, rng + 1, rwn);
+			// Starting at row 3, separators are added with a step of rng + 1 = 6 up to row rowIndex.
+			AddHorizontalSeparatorsFrom(ref ChartGrid, 3, rng + 1, rowIndex);
 		}
 	}
 }
