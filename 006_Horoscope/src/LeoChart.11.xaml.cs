@@ -29,18 +29,18 @@ namespace Horoscope
                 // Fills GlobalState.CuspDesignTable for this design before any row is read. The
                 // loop relies on that table only.
                 GlobalState.LoadDesignTables(p3, p2, ChartStyleNo, ChartTypeCode);
-                double scw, sch;
+                double widthScale, heightScale;
                 // A scale of 1 keeps design units as pixels when the table has no rows. The loop
                 // then draws nothing.
-                scw = 1;
-                sch = 1;
+                widthScale = 1;
+                heightScale = 1;
                 if (GlobalState.CuspDesignTable.Rows.Count > 0)
                 {
                     // Design coordinates are stored for a ChartW by ChartH chart. Each axis is
-                    // scaled on its own, so a 300x300 design drawn at 600x450 gives scw = 2 and
-                    // sch = 1.5, and X1 = 50 lands at 100.
-                    scw = op_canv_w / Convert.ToDouble(GlobalState.CuspDesignTable.Rows[0]["ChartW"]);
-                    sch = op_canv_h / Convert.ToDouble(GlobalState.CuspDesignTable.Rows[0]["ChartH"]);
+                    // scaled on its own, so a 300x300 design drawn at 600x450 gives widthScale = 2 and
+                    // heightScale = 1.5, and X1 = 50 lands at 100.
+                    widthScale = op_canv_w / Convert.ToDouble(GlobalState.CuspDesignTable.Rows[0]["ChartW"]);
+                    heightScale = op_canv_h / Convert.ToDouble(GlobalState.CuspDesignTable.Rows[0]["ChartH"]);
                 }
                 // The canvas size uses Math.Abs, while the scale factors keep the sign of the
                 // requested size.
@@ -57,10 +57,10 @@ namespace Horoscope
                     // Coordinates go through Convert.ToInt32 before scaling, so the stored values
                     // are treated as whole design units and any fraction is rounded off before
                     // multiplying.
-                    dx1 = Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["X1"]) * scw;
-                    dx2 = (Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["X2"])) * scw;
-                    dy1 = Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["Y1"]) * sch;
-                    dy2 = (Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["Y2"])) * sch;
+                    dx1 = Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["X1"]) * widthScale;
+                    dx2 = (Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["X2"])) * widthScale;
+                    dy1 = Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["Y1"]) * heightScale;
+                    dy2 = (Convert.ToInt32(GlobalState.CuspDesignTable.Rows[di]["Y2"])) * heightScale;
 
                     //line
                     if (GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() == "line")
@@ -229,10 +229,10 @@ namespace Horoscope
                         // "x1,y1,x2,y2" in design units. Fewer than four parts, or text that is
                         // not a number, throws and ends the whole plot.
                         string[] array = GlobalState.CuspDesignTable.Rows[di]["Polygon"].ToString().Split(',');
-                        double cx1 = Convert.ToDouble(array[0]) * scw;
-                        double cx2 = Convert.ToDouble(array[2]) * scw;
-                        double cy1 = Convert.ToDouble(array[1]) * sch;
-                        double cy2 = Convert.ToDouble(array[3]) * sch;
+                        double cx1 = Convert.ToDouble(array[0]) * widthScale;
+                        double cx2 = Convert.ToDouble(array[2]) * widthScale;
+                        double cy1 = Convert.ToDouble(array[1]) * heightScale;
+                        double cy2 = Convert.ToDouble(array[3]) * heightScale;
 
                         DrawnPath = new Path();
                         DrawnPath.Name = GlobalState.CuspDesignTable.Rows[di]["ObjectName"].ToString() + GlobalState.CuspDesignTable.Rows[di]["ObjectSeq"].ToString();
@@ -267,7 +267,7 @@ namespace Horoscope
                 aiti.Children.Add(canv);
                 // Reads the population name from row 0. With an empty design table this throws,
                 // and the catch below shows the message instead of plotting.
-                PlotPopulationForDesign2(p1, scw, sch, GlobalState.CuspDesignTable.Rows[0]["PopulationName"].ToString(), canv_tp_x, canv_tp_y,
+                PlotPopulationForDesign2(p1, widthScale, heightScale, GlobalState.CuspDesignTable.Rows[0]["PopulationName"].ToString(), canv_tp_x, canv_tp_y,
                     op_canv_w,
                     op_canv_h,
                     dborder);

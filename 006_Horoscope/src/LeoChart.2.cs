@@ -527,31 +527,31 @@ namespace Horoscope
                                             // Retro and Combust values are used as indices into
                                             // the mark tables, so they must stay within those
                                             // arrays.
-                                            Run runl = new Run(RetroMarks[(int)DallaRa.GlobalFunction.ActiveSet.Retro[LoopIndex]] +
+                                            Run retroRun = new Run(RetroMarks[(int)DallaRa.GlobalFunction.ActiveSet.Retro[LoopIndex]] +
                                                                 AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[LoopIndex]]);
-											runl.BaselineAlignment = BaselineAlignment.TextTop;
-											runl.FontSize = nspace * 0.5;
-											Textblock1.Inlines.Add(runl);
+											retroRun.BaselineAlignment = BaselineAlignment.TextTop;
+											retroRun.FontSize = nspace * 0.5;
+											Textblock1.Inlines.Add(retroRun);
 
 											if (LoopIndex < 10)
 											{
 												if (PlanetSigns[LoopIndex] == exaltationSigns[LoopIndex])
 												{
 													ss = "\\";
-													runl = new Run(ss);
-													runl.BaselineAlignment = BaselineAlignment.TextTop;
-													runl.FontSize = nspace * 0.5;
-													runl.FontFamily = new FontFamily("LeoPalmSymbol");
-													Textblock1.Inlines.Add(runl);
+													retroRun = new Run(ss);
+													retroRun.BaselineAlignment = BaselineAlignment.TextTop;
+													retroRun.FontSize = nspace * 0.5;
+													retroRun.FontFamily = new FontFamily("LeoPalmSymbol");
+													Textblock1.Inlines.Add(retroRun);
 												}
 												else if (PlanetSigns[LoopIndex] == debilitationSigns[LoopIndex])
 												{
 													ss = "]";
-													runl = new Run(ss);
-													runl.BaselineAlignment = BaselineAlignment.TextTop;
-													runl.FontSize = nspace * 0.5;
-													runl.FontFamily = new FontFamily("LeoPalmSymbol");
-													Textblock1.Inlines.Add(runl);
+													retroRun = new Run(ss);
+													retroRun.BaselineAlignment = BaselineAlignment.TextTop;
+													retroRun.FontSize = nspace * 0.5;
+													retroRun.FontFamily = new FontFamily("LeoPalmSymbol");
+													Textblock1.Inlines.Add(retroRun);
 												}
 
 											}
@@ -790,30 +790,30 @@ namespace Horoscope
 								{
 									if (ShowAspects)
 									{
-										Run runl = new Run(RetroMarks[(int)DallaRa.GlobalFunction.ActiveSet.Retro[LoopIndex]] +
+										Run retroRun = new Run(RetroMarks[(int)DallaRa.GlobalFunction.ActiveSet.Retro[LoopIndex]] +
 															AspectNamesLong[(int)DallaRa.GlobalFunction.ActiveSet.Combust[LoopIndex]]);
-										runl.BaselineAlignment = BaselineAlignment.TextTop;
-										runl.FontSize = nspace * 0.5;
-										Textblock1.Inlines.Add(runl);
+										retroRun.BaselineAlignment = BaselineAlignment.TextTop;
+										retroRun.FontSize = nspace * 0.5;
+										Textblock1.Inlines.Add(retroRun);
 										if (LoopIndex < 10)
 										{
 											if (PlanetSigns[LoopIndex] == exaltationSigns[LoopIndex])
 											{
 												ss = "\\";
-												runl = new Run(ss);
-												runl.BaselineAlignment = BaselineAlignment.TextTop;
-												runl.FontSize = nspace * 0.5;
-												runl.FontFamily = new FontFamily("LeoPalmSymbol");
-												Textblock1.Inlines.Add(runl);
+												retroRun = new Run(ss);
+												retroRun.BaselineAlignment = BaselineAlignment.TextTop;
+												retroRun.FontSize = nspace * 0.5;
+												retroRun.FontFamily = new FontFamily("LeoPalmSymbol");
+												Textblock1.Inlines.Add(retroRun);
 											}
 											else if (PlanetSigns[LoopIndex] == debilitationSigns[LoopIndex])
 											{
 												ss = "]";
-												runl = new Run(ss);
-												runl.BaselineAlignment = BaselineAlignment.TextTop;
-												runl.FontSize = nspace * 0.5;
-												runl.FontFamily = new FontFamily("LeoPalmSymbol");
-												Textblock1.Inlines.Add(runl);
+												retroRun = new Run(ss);
+												retroRun.BaselineAlignment = BaselineAlignment.TextTop;
+												retroRun.FontSize = nspace * 0.5;
+												retroRun.FontFamily = new FontFamily("LeoPalmSymbol");
+												Textblock1.Inlines.Add(retroRun);
 											}
 
 										}

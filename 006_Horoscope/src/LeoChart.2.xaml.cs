@@ -224,7 +224,7 @@ namespace Horoscope
                 CuspHouse = HouseSequence[1];
                 string ed = "";
 
-                Hashtable hvs = new Hashtable();
+                Hashtable degreeTable = new Hashtable();
                 int aslv = 0;
                 double Sminus = 0;
                 int Ssk = 0;
@@ -1200,7 +1200,7 @@ namespace Horoscope
                                     if (KpHouse == null)
                                         KpHouse = new DallaRa.House_KP();
                                     KpHouse.CallCuspCalc(out CuspSigns, out CuspDegrees, out CuspRulers, out CuspStars, out CuspSubLords, out CuspSubSubLords);
-                                    hvs = new Hashtable();
+                                    degreeTable = new Hashtable();
                                     for (TopPadding = 1; TopPadding <= 12; TopPadding++)
                                     {
                                         if (CuspHouse == HouseSequence[TopPadding])
@@ -1214,26 +1214,26 @@ namespace Horoscope
                                             // Cusps use keys 13 to 24 (the cusp number plus 12),
                                             // so they cannot collide with planet keys 1 to 12.
                                             // Hashtable.Add throws on a repeated key.
-                                            hvs.Add(TopPadding + 12, CuspDegrees[TopPadding]);
+                                            degreeTable.Add(TopPadding + 12, CuspDegrees[TopPadding]);
                                         }
                                     }
                                     for (TopPadding = 1; TopPadding <= PlanetCount; TopPadding++)
                                     {
                                         if (PlanetHouses[TopPadding] == CenterY)
                                         {
-                                            hvs.Add(TopPadding, PlanetDegree[TopPadding]);
+                                            degreeTable.Add(TopPadding, PlanetDegree[TopPadding]);
                                         }
                                     }
-                                    pointIds = new int[hvs.Count];
-                                    lv = new double[hvs.Count];
-                                    sortedCusp = new int[hvs.Count];
+                                    pointIds = new int[degreeTable.Count];
+                                    lv = new double[degreeTable.Count];
+                                    sortedCusp = new int[degreeTable.Count];
                                     // Reading keys 1 to 24 in ascending order fills lv and
                                     // pointIds in a fixed order before sorting.
                                     for (int k = 1; k <= 24; k++)
                                     {
-                                        if (hvs.ContainsKey(k))
+                                        if (degreeTable.ContainsKey(k))
                                         {
-                                            lv[PlanetIndex] = Convert.ToDouble(hvs[k]);
+                                            lv[PlanetIndex] = Convert.ToDouble(degreeTable[k]);
                                             pointIds[PlanetIndex] = k;
                                             PlanetIndex++;
                                         }
@@ -1241,9 +1241,9 @@ namespace Horoscope
                                     PlanetIndex = 0;
                                     // Ascending exchange sort on degree. The point ids are swapped
                                     // alongside, so each id stays paired with its degree.
-                                    for (int k = 0; k < hvs.Count; k++)
+                                    for (int k = 0; k < degreeTable.Count; k++)
                                     {
-                                        for (PlanetIndex = k + 1; PlanetIndex < hvs.Count; PlanetIndex++)
+                                        for (PlanetIndex = k + 1; PlanetIndex < degreeTable.Count; PlanetIndex++)
                                         {
                                             if (lv[k] > lv[PlanetIndex])
                                             {
@@ -1765,23 +1765,23 @@ namespace Horoscope
 
                                     PlanetPositions[PlanetIndex, 0] = posX;
                                     PlanetPositions[PlanetIndex, 1] = posY;
-                                    TextBlock xtbl = new TextBlock();
-                                    xtbl.Uid = Convert.ToString(HouseIndex);
-                                    xtbl.Text = ed;
-                                    xtbl.FontFamily = ChartFonts.TextFamily10;
-                                    xtbl.FontSize = xpoint;
+                                    TextBlock textBlock = new TextBlock();
+                                    textBlock.Uid = Convert.ToString(HouseIndex);
+                                    textBlock.Text = ed;
+                                    textBlock.FontFamily = ChartFonts.TextFamily10;
+                                    textBlock.FontSize = xpoint;
                                     if (characterrows.Length > 0)
                                     {
-                                        ApplyTextLayout(characterrows[AltCounter]["Align"].ToString(), M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]), Convert.ToDouble(characterrows[AltCounter]["Height"]), Convert.ToInt32(characterrows[AltCounter]["Angle"]), ref xtbl);
+                                        ApplyTextLayout(characterrows[AltCounter]["Align"].ToString(), M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]), Convert.ToDouble(characterrows[AltCounter]["Height"]), Convert.ToInt32(characterrows[AltCounter]["Angle"]), ref textBlock);
                                     }
                                     else
                                     {
-                                        xtbl.TextAlignment = TextAlignment.Center;
+                                        textBlock.TextAlignment = TextAlignment.Center;
                                     }
-                                    xtbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[0]);
-                                    Canvas.SetLeft(xtbl, posX);
-                                    Canvas.SetTop(xtbl, posY);
-                                    ChartCanvas.Children.Add(xtbl);
+                                    textBlock.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[0]);
+                                    Canvas.SetLeft(textBlock, posX);
+                                    Canvas.SetTop(textBlock, posY);
+                                    ChartCanvas.Children.Add(textBlock);
                                     AltCounter = 1;
                                 }
                                 label = Convert.ToString(PlanetHouses[AspectCode]);

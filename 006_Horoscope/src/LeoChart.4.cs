@@ -52,17 +52,17 @@ namespace Horoscope
                 string txtTemp = "";
                 PlanetTextPositions = new int[13, 2];
                 HouseTextPositions = new int[12, 2];
-                // szx is the mean of the two axis scales and sizes every font, so text stays in
+                // meanScale is the mean of the two axis scales and sizes every font, so text stays in
                 // proportion when the control is stretched unevenly. Scales of 2 and 1 give 1.5.
-                double szx = (scale + scaley) / 2;
-                aitd = szx;
+                double meanScale = (scale + scaley) / 2;
+                aitd = meanScale;
                 int firsttextwidth = Convert.ToInt32(ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset);
                 CurrentFontSize = (int)ChartFonts.TextSize10;
                 if (ChartVariant != 0 && ChartVariant != 11)
                     CurrentFontSize = (int)(ChartFonts.TextSize10 - 5);
                 CurrentFontSize = CurrentFontSize + FontSizeOffset;
-                CurrentFontSize = (int)(CurrentFontSize * szx);
-                firsttextwidth = (int)(firsttextwidth * szx);
+                CurrentFontSize = (int)(CurrentFontSize * meanScale);
+                firsttextwidth = (int)(firsttextwidth * meanScale);
                 // LastPlanetNo is the highest planet index counted into a house. It changes by package
                 // type and mode, and the planet loops run over 1..LastPlanetNo, or over 0..LastPlanetNo when the
                 // ascendant is included.
@@ -320,16 +320,16 @@ namespace Horoscope
                                 if (datar.Length > 0)
                                 {
                                     // Font sizes are the row's FontSize plus the theme text size
-                                    // adjusted by BitFieldWidth and FontSizeOffset, then scaled by szx.
+                                    // adjusted by BitFieldWidth and FontSizeOffset, then scaled by meanScale.
                                     // These values replace the fallback widths worked out before
                                     // the loop.
-                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
-                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
+                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                     // Variants other than 0 and 11 shrink the secondary font to 80
                                     // percent.
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
@@ -398,11 +398,11 @@ namespace Horoscope
                                 y1 = 0;
                                 if (datar.Length > 0)
                                 {
-                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
-                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
+                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
@@ -557,11 +557,11 @@ namespace Horoscope
                             y1 = 0;
                             if (datar.Length > 0)
                             {
-                                firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
-                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * szx);
+                                firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), szx, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
                                 x1 = Convert.ToInt32(pos[0]);
                                 y1 = Convert.ToInt32(pos[1]);
                             }

@@ -754,23 +754,23 @@ namespace Horoscope
                                 PlanetTextPositions[PlanetNo, 0] = total;
                                 PlanetTextPositions[PlanetNo, 1] = temp5;
 
-                                TextBlock uie = new TextBlock();
-                                uie.Uid = HouseIndex.ToString();
-                                uie.Text = tx;
-                                uie.FontFamily = ChartFonts.TextFamily10;
-                                uie.FontSize = fontsize;
+                                TextBlock textBlock = new TextBlock();
+                                textBlock.Uid = HouseIndex.ToString();
+                                textBlock.Text = tx;
+                                textBlock.FontFamily = ChartFonts.TextFamily10;
+                                textBlock.FontSize = fontsize;
 
                                 if (D_data.Length > 0)
                                 {
-                                    ApplyTextLayout(D_data[AltCounter]["Align"].ToString(), factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]), Convert.ToDouble(D_data[AltCounter]["Height"]), Convert.ToInt32(D_data[AltCounter]["Angle"]), ref uie);
+                                    ApplyTextLayout(D_data[AltCounter]["Align"].ToString(), factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]), Convert.ToDouble(D_data[AltCounter]["Height"]), Convert.ToInt32(D_data[AltCounter]["Angle"]), ref textBlock);
                                 }
                                 else
-                                    uie.TextAlignment = TextAlignment.Center;
+                                    textBlock.TextAlignment = TextAlignment.Center;
 
-                                uie.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[0]);
-                                Canvas.SetLeft(uie, total);
-                                Canvas.SetTop(uie, temp5);
-                                c.Children.Add(uie);
+                                textBlock.Foreground = new SolidColorBrush(ColorScheme.ColorRampA[0]);
+                                Canvas.SetLeft(textBlock, total);
+                                Canvas.SetTop(textBlock, temp5);
+                                c.Children.Add(textBlock);
                                 AltCounter++;
                             }
 

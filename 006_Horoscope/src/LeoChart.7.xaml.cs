@@ -16,7 +16,7 @@ namespace Horoscope
   {
     try
     {
-      Canvas cns = new Canvas();
+      Canvas canvas = new Canvas();
       GlobalState.LoadShortDesign(grno, str, this.ChartStyleNo, this.ChartTypeCode);
       double CWRatio = 1.0;
       double CHRatio = 1.0;
@@ -32,11 +32,11 @@ namespace Horoscope
         CHRatio =
           Height /
           Convert.ToDouble(GlobalState.ShortDesignTable.Rows[0]["ChartH"]);
-        cns.Background = null;
-        cns.Width = Math.Abs(Width);
-        cns.Height = Math.Abs(Height);
-        Canvas.SetTop(cns, Y1);
-        Canvas.SetLeft(cns, X1);
+        canvas.Background = null;
+        canvas.Width = Math.Abs(Width);
+        canvas.Height = Math.Abs(Height);
+        Canvas.SetTop(canvas, Y1);
+        Canvas.SetLeft(canvas, X1);
         ChartLWRatio = CWRatio;
         // Stroke widths use the smaller of the two axis ratios so lines never thicken beyond the
         // tighter axis. For example, CWRatio 2.0 and CHRatio 1.5 give ChartLWRatio 1.5, so a
@@ -86,7 +86,7 @@ namespace Horoscope
               this.LineShape.Y1 = ChartY1;
               this.LineShape.X2 = ChartX2;
               this.LineShape.Y2 = ChartY2;
-              cns.Children.Add(this.LineShape);
+              canvas.Children.Add(this.LineShape);
               break;
             case "Rect":
               this.DrawnRectangle =
@@ -129,7 +129,7 @@ namespace Horoscope
                 Math.Abs(ChartX2 - ChartX1);
               this.DrawnRectangle.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.DrawnRectangle);
+              canvas.Children.Add(this.DrawnRectangle);
               break;
             case "FRect":
               this.DrawnRectangle =
@@ -173,7 +173,7 @@ namespace Horoscope
                 Math.Abs(ChartX2 - ChartX1);
               this.DrawnRectangle.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.DrawnRectangle);
+              canvas.Children.Add(this.DrawnRectangle);
               break;
             case "Circle":
               this.DrawnEllipse =
@@ -218,7 +218,7 @@ namespace Horoscope
               // differ.
               this.DrawnEllipse.Height =
                 this.DrawnEllipse.Width;
-              cns.Children.Add(this.DrawnEllipse);
+              canvas.Children.Add(this.DrawnEllipse);
               break;
             case "FCircle":
               this.DrawnEllipse =
@@ -262,7 +262,7 @@ namespace Horoscope
                 Math.Abs(ChartX2 - ChartX1);
               this.DrawnEllipse.Height =
                 this.DrawnEllipse.Width;
-              cns.Children.Add(this.DrawnEllipse);
+              canvas.Children.Add(this.DrawnEllipse);
               break;
             case "Oval":
               this.DrawnEllipse =
@@ -303,7 +303,7 @@ namespace Horoscope
                 Math.Abs(ChartX2 - ChartX1);
               this.DrawnEllipse.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.DrawnEllipse);
+              canvas.Children.Add(this.DrawnEllipse);
               break;
             case "FOval":
               this.DrawnEllipse =
@@ -347,7 +347,7 @@ namespace Horoscope
                 Math.Abs(ChartX2 - ChartX1);
               this.DrawnEllipse.Height =
                 Math.Abs(ChartY2 - ChartY1);
-              cns.Children.Add(this.DrawnEllipse);
+              canvas.Children.Add(this.DrawnEllipse);
               break;
 
             case "Poly":
@@ -399,7 +399,7 @@ namespace Horoscope
                 GlobalState.GetDashArray(
                   GlobalState.ShortDesignTable.Rows[i]["LineStyle"].ToString());
               this.DrawnPath.Data = myPathGeometry;
-              cns.Children.Add(this.DrawnPath);
+              canvas.Children.Add(this.DrawnPath);
               break;
             default:
               // Any other object name starting with "Img-" becomes the canvas background. If
@@ -413,7 +413,7 @@ namespace Horoscope
                 ib.ImageSource =
                   new BitmapImage(new Uri(this.ChartImageFolder + GlobalState.ShortDesignTable.Rows[i]["ImgName"].ToString()));
 
-                cns.Background = ib;
+                canvas.Background = ib;
               }
               break;
           }
@@ -421,7 +421,7 @@ namespace Horoscope
       }
       // The shape canvas is added before PlotPopulation2 adds its own canvas, so the sign and
       // planet labels always sit above the drawn lines, shapes and background image.
-      this.aiti.Children.Add(cns);
+      this.aiti.Children.Add(canvas);
       this.PlotPopulation2(
         CWRatio, CHRatio, GlobalState.ShortDesignTable.Rows[0]["PopulationName"].ToString(),
         X1, Y1, Width, Height, Size);
@@ -442,11 +442,11 @@ namespace Horoscope
     try
     {
       LoadChartLabels();
-      Canvas cns = new Canvas();
-      cns.Width = Math.Abs(Width);
-      cns.Height = Math.Abs(Height);
-      Canvas.SetLeft(cns, X1);
-      Canvas.SetTop(cns, Y1);
+      Canvas canvas = new Canvas();
+      canvas.Width = Math.Abs(Width);
+      canvas.Height = Math.Abs(Height);
+      Canvas.SetLeft(canvas, X1);
+      Canvas.SetTop(canvas, Y1);
       double ratio = 1.0;
       // Size is turned into a ratio by dividing by DesignChartHeight. The label scale is then the smaller of
       // that value and CWRatio.
@@ -617,7 +617,7 @@ namespace Horoscope
         Canvas.SetTop(
           txb,
           TextYPos);
-        cns.Children.Add(txb);
+        canvas.Children.Add(txb);
         this.AltCounter = 0;
         int h1Plus = -1;
         int h12Minus = -1;
@@ -778,7 +778,7 @@ namespace Horoscope
             Canvas.SetTop(
               txb,
               TextYPos);
-            cns.Children.Add(txb);
+            canvas.Children.Add(txb);
             // Restoring h1 after a marked planet keeps the running count for unmarked planets
             // unaffected by the "+" and "-" counters.
             h1 = h12;
@@ -820,7 +820,7 @@ namespace Horoscope
             this.CenterY;
         }
       }
-      this.aiti.Children.Add(cns);
+      this.aiti.Children.Add(canvas);
     }
     catch (Exception ex)
     {

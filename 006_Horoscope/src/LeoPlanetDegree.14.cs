@@ -25,8 +25,8 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
 
-            Viewbox vbx = new Viewbox();
-            vbx.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
 
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -176,14 +176,14 @@ namespace Horoscope
 
             }
 
-            // tbpl is the index of the last column. The separator helpers get tbpl + 1 columns and
+            // lastColumn is the index of the last column. The separator helpers get lastColumn + 1 columns and
             // _col_count + 1 rows, so the lines cover the heading row and all 100 data rows.
-            int tbpl = 3;
-            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, tbpl);
+            int lastColumn = 3;
+            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, lastColumn);
             // A single horizontal line is drawn after row 0 to set the heading apart. Further
             // lines follow from row 1 down to the last data row.
-            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, tbpl + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, tbpl + 1, _col_count);
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lastColumn + 1, 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, _col_count);
         }
         /// <summary>
         /// Fills ChartGrid with 120 rows of 13 columns. Column 0 is the row number and columns 1 to
@@ -198,8 +198,8 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
 
-            Viewbox vbx = new Viewbox();
-            vbx.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
 
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -267,11 +267,11 @@ namespace Horoscope
                     ++mgt;
                 }
             }
-            // tbpl is the index of the last column, 12, so the separators span all 13 columns.
-            int tbpl = 12;
-            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, tbpl);
-            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, tbpl + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, tbpl + 1, _col_count);
+            // lastColumn is the index of the last column, 12, so the separators span all 13 columns.
+            int lastColumn = 12;
+            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, lastColumn);
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lastColumn + 1, 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, _col_count);
         }
         /// <summary>
         /// Lays out letter and number pairs from two localized lists. Entries fill downward in
@@ -285,8 +285,8 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
 
-            Viewbox vbx = new Viewbox();
-            vbx.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
             string[] z1, z2;
             // z1 holds the letters and z2 the matching numbers. z2 must have at least as many
             // entries as z1, because both are indexed by the same i.
@@ -404,8 +404,8 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
 
-            Viewbox vbx = new Viewbox();
-            vbx.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
 
 
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -458,12 +458,12 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
             }
 
-            // tbpl = 1 is the last column index. There is no heading row, so horizontal lines
+            // lastColumn = 1 is the last column index. There is no heading row, so horizontal lines
             // start at row 0.
-            int tbpl = 1;
+            int lastColumn = 1;
 
-            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, tbpl);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 0, tbpl + 1, _col_count);
+            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, lastColumn);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 0, lastColumn + 1, _col_count);
         }
         /// <summary>
         /// Builds a four-column table with two heading rows and then nine rows for the numbers 1 to
@@ -477,8 +477,8 @@ namespace Horoscope
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
 
-            Viewbox vbx = new Viewbox();
-            vbx.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
 
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -625,13 +625,13 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
             }
 
-            int tbpl = 3;
+            int lastColumn = 3;
 
-            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, tbpl);
+            AddVerticalSeparators(ref ChartGrid, 0, _col_count + 1, lastColumn);
             // A line is drawn only below row 1, so the two heading rows appear as one block. Lines
             // between data rows start at row 2.
-            AddHorizontalSeparators(ref ChartGrid, new int[] { 1 }, tbpl + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 2, tbpl + 1, _col_count);
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 1 }, lastColumn + 1, 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 2, lastColumn + 1, _col_count);
         }
     }
 }

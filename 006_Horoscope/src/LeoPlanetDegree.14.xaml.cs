@@ -24,8 +24,8 @@ namespace Horoscope
             this.ChartGrid.RowDefinitions.Clear();
             this.ChartGrid.ColumnDefinitions.Clear();
 
-            Viewbox vbx = new Viewbox();
-            vbx.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
 
 
             //項目数分の追加
@@ -290,7 +290,7 @@ namespace Horoscope
         /// </summary>
         private void DisplayKarakas()
         {
-            Viewbox vbx;
+            Viewbox viewbox;
             TextBlock txt;
 
             int rowCount;
@@ -302,8 +302,8 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Clear();
                 this.ChartGrid.ColumnDefinitions.Clear();
 
-                vbx = new Viewbox();
-                vbx.Stretch = Stretch.Uniform;
+                viewbox = new Viewbox();
+                viewbox.Stretch = Stretch.Uniform;
 
                 //項目数分の追加
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -452,7 +452,7 @@ namespace Horoscope
         /// </summary>
         private void DisplayAvasthas()
         {
-            Viewbox vbx;
+            Viewbox viewbox;
             TextBlock txt;
 
             int rowCount;
@@ -464,8 +464,8 @@ namespace Horoscope
                 this.ChartGrid.RowDefinitions.Clear();
                 this.ChartGrid.ColumnDefinitions.Clear();
 
-                vbx = new Viewbox();
-                vbx.Stretch = Stretch.Uniform;
+                viewbox = new Viewbox();
+                viewbox.Stretch = Stretch.Uniform;
 
                 //項目数分の追加
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());

@@ -291,17 +291,17 @@ namespace Horoscope
             cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             cell.Text = rshmTbl;
             ChartGrid.Children.Add(cell);
-            GridSplitter spl;
+            GridSplitter splitter;
             // A 1-unit-high splitter at the bottom of the header row, spanning all ten columns,
             // draws the rule under the heading.
-            spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, rowIndex); Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 10);
-            ChartGrid.Children.Add(spl);
+            splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, rowIndex); Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
             // Every sign other than SignIndex 0 and 11 gets cells three units smaller. The cast to
             // int drops any fraction, so a size of 16.5 becomes 16, or 13 when reduced.
             if (SignIndex == 0 || SignIndex == 11) { jrgregn = (int)fontSettings.TextSize23; }
@@ -343,14 +343,14 @@ namespace Horoscope
                 }
             }
             // The same rule is drawn under the last planet row, above the total row.
-            spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, rowIndex); Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 10);
-            ChartGrid.Children.Add(spl);
+            splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, rowIndex); Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
             // This total row is added after the eight planet rows, so rowIndex becomes 9 here.
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;

@@ -370,7 +370,7 @@ namespace Horoscope
         private void BuildPlanetGrid()
         {
             TextBlock txtblk;
-            Run myr;
+            Run run;
             int[] cbls;
             string str;
             string tl;
@@ -599,18 +599,18 @@ namespace Horoscope
                 txtblk.HorizontalAlignment = HorizontalAlignment.Left;
                 txtblk.VerticalAlignment = VerticalAlignment.Center;
                 txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                myr = new Run();                
-                myr.FontFamily = fontSettings.TextFamily24;
-                myr.Text = tl;
-                myr.FontSize = fontSettings.TextSize24;
-                myr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                txtblk.Inlines.Add(myr);
-                myr = new Run();
-                myr.FontFamily = fontSettings.TextFamily25;
-                myr.Text = " : " + gw;
-                myr.FontSize = fontsize;
-                myr.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                txtblk.Inlines.Add(myr);               
+                run = new Run();                
+                run.FontFamily = fontSettings.TextFamily24;
+                run.Text = tl;
+                run.FontSize = fontSettings.TextSize24;
+                run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                txtblk.Inlines.Add(run);
+                run = new Run();
+                run.FontFamily = fontSettings.TextFamily25;
+                run.Text = " : " + gw;
+                run.FontSize = fontsize;
+                run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                txtblk.Inlines.Add(run);               
                 this.ChartGrid.Children.Add(txtblk);
 
                 // il - 1 is the last planet row, so these separators close off the row just added.

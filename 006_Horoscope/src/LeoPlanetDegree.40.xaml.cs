@@ -67,18 +67,18 @@ namespace Horoscope
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
-            GridSplitter spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
+            GridSplitter splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
             // This is a one-pixel line on the bottom edge of the header row, spanning all ten
             // columns. Setting Height together with bottom alignment keeps it from filling the
             // row.
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, tr);
-            Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 10);
-            ChartGrid.Children.Add(spl);
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, tr);
+            Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
             // Cell text for signs 0 and 11 uses the full TextSize23. Every other sign gets 3
             // points less. TextFontSize has to be set here, before the row loop reads it at line 102.
             if ((SignIndex == 0) || (SignIndex == 11))
@@ -132,15 +132,15 @@ namespace Horoscope
             }
             // This line goes under the last planet row, not under the total, because tr has not
             // yet been advanced.
-            spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, tr);
-            Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 10);
-            ChartGrid.Children.Add(spl);
+            splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, tr);
+            Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             tr++;
             tx = new TextBlock();
@@ -232,15 +232,15 @@ namespace Horoscope
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
-            GridSplitter spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, tr);
-            Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 9);
-            ChartGrid.Children.Add(spl);
+            GridSplitter splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, tr);
+            Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 9);
+            ChartGrid.Children.Add(splitter);
             if ((SignIndex == 0) || (SignIndex == 11))
             {
                 TextFontSize = (int)fontSettings.TextSize23;
@@ -288,15 +288,15 @@ namespace Horoscope
                     ChartGrid.Children.Add(tx);
                 }
             }
-            spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, tr);
-            Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 9);
-            ChartGrid.Children.Add(spl);
+            splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, tr);
+            Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 9);
+            ChartGrid.Children.Add(splitter);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             tr++;
             tx = new TextBlock();
@@ -378,15 +378,15 @@ namespace Horoscope
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             tx.Text = stnn;
             ChartGrid.Children.Add(tx);
-            GridSplitter spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, tr);
-            Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 10);
-            ChartGrid.Children.Add(spl);
+            GridSplitter splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, tr);
+            Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
             // Signs 0 and 11 keep the full TextSize23 for the cells, and all others are 3 points
             // smaller.
             if ((SignIndex == 0) || (SignIndex == 11))
@@ -434,15 +434,15 @@ namespace Horoscope
                     ChartGrid.Children.Add(tx);
                 }
             }
-            spl = new GridSplitter();
-            spl.Height = 1;
-            spl.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
-            spl.HorizontalAlignment = HorizontalAlignment.Stretch;
-            spl.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(spl, tr);
-            Grid.SetColumn(spl, 0);
-            Grid.SetColumnSpan(spl, 10);
-            ChartGrid.Children.Add(spl);
+            splitter = new GridSplitter();
+            splitter.Height = 1;
+            splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor34);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, tr);
+            Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             tr++;
             tx = new TextBlock();

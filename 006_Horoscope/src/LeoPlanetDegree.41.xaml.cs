@@ -83,7 +83,7 @@ namespace Horoscope
                 TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq, rr;
-            int ips;
+            int valueColumnCount;
             // Eight planet rows are drawn, so rashmi must have at least eight entries.
             for (rq = 0; rq < 8; rq++)
             {
@@ -172,11 +172,11 @@ namespace Horoscope
             // row's count means updating this value.
             tx.Text = "56";
             ChartGrid.Children.Add(tx);
-            // ips is the number of value columns. The separator calls derive their ranges from it
+            // valueColumnCount is the number of value columns. The separator calls derive their ranges from it
             // and from rp, which is 9 here (header, eight planets, total).
-            ips = 10;
-            AddVerticalSeparators(ref ChartGrid, 1, rp, ips);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, ips + 1, rp - 1);
+            valueColumnCount = 10;
+            AddVerticalSeparators(ref ChartGrid, 1, rp, valueColumnCount);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, valueColumnCount + 1, rp - 1);
             // Extra vertical rules are drawn on the header row and on the total row only.
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 9 }, 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, rp, new int[] { 0, 9 }, 1);
@@ -240,7 +240,7 @@ namespace Horoscope
                 TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq, rr;
-            int ips;
+            int valueColumnCount;
             for (rq = 0; rq < 8; rq++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -321,10 +321,10 @@ namespace Horoscope
             // Sum of the counts: 3+9+6+5+5+9+7+8 = 52. Keep it in step with the table above.
             tx.Text = "52";
             ChartGrid.Children.Add(tx);
-            // ips of 10 again matches the ten value columns. rp ends at 9.
-            ips = 10;
-            AddVerticalSeparators(ref ChartGrid, 1, rp, ips);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, ips + 1, rp - 1);
+            // valueColumnCount of 10 again matches the ten value columns. rp ends at 9.
+            valueColumnCount = 10;
+            AddVerticalSeparators(ref ChartGrid, 1, rp, valueColumnCount);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, valueColumnCount + 1, rp - 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 9 }, 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, rp, new int[] { 0, 9 }, 1);
         }
@@ -389,7 +389,7 @@ namespace Horoscope
                 TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq, rr;
-            int ips;
+            int valueColumnCount;
             for (rq = 0; rq < 8; rq++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -470,11 +470,11 @@ namespace Horoscope
             // Sum of the counts: 7+3+6+6+4+3+4+6 = 39. Keep it in step with the table above.
             tx.Text = "39";
             ChartGrid.Children.Add(tx);
-            // ips of 8 gives the separator ranges for the narrower table. Columns 7 and 0 get the
+            // valueColumnCount of 8 gives the separator ranges for the narrower table. Columns 7 and 0 get the
             // extra rules on the header and total rows.
-            ips = 8;
-            AddVerticalSeparators(ref ChartGrid, 1, rp, ips);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, ips + 1, rp - 1);
+            valueColumnCount = 8;
+            AddVerticalSeparators(ref ChartGrid, 1, rp, valueColumnCount);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, valueColumnCount + 1, rp - 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 7 }, 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, rp, new int[] { 0, 7 }, 1);
         }
@@ -505,7 +505,7 @@ namespace Horoscope
                 TextFontSize = (int)(fontSettings.TextSize23 - 3);
             }
             byte rq;
-            int ips;
+            int valueColumnCount;
             for (rq = 0; rq < 7; rq++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
@@ -534,11 +534,11 @@ namespace Horoscope
                 tx.Text = rashmi[rq];
                 ChartGrid.Children.Add(tx);
             }
-            // ips of 1 means a single value column. Here rp ends at 6, so the separator calls
+            // valueColumnCount of 1 means a single value column. Here rp ends at 6, so the separator calls
             // start from row 0 and pass rp + 1 and rp, because there is no header row to skip.
-            ips = 1;
-            AddVerticalSeparators(ref ChartGrid, 0, rp +1, ips);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 0, ips + 1, rp);
+            valueColumnCount = 1;
+            AddVerticalSeparators(ref ChartGrid, 0, rp +1, valueColumnCount);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 0, valueColumnCount + 1, rp);
         }
     }
 }

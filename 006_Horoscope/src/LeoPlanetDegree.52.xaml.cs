@@ -210,13 +210,13 @@ namespace Horoscope
             // Row 1 takes a 1-pixel splitter at its top edge and another at its bottom edge, which
             // frame the heading row.
             ChartGrid.RowDefinitions.Add(new RowDefinition()); irow++;
-            GridSplitter lgs = new GridSplitter();
-            lgs.Height = 1.0; lgs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
-            lgs.HorizontalAlignment = HorizontalAlignment.Stretch;
-            lgs.VerticalAlignment = VerticalAlignment.Top;
-            Grid.SetRow(lgs, irow); Grid.SetColumn(lgs, 0);
-            Grid.SetColumnSpan(lgs, 10);
-            ChartGrid.Children.Add(lgs);
+            GridSplitter splitter = new GridSplitter();
+            splitter.Height = 1.0; splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Top;
+            Grid.SetRow(splitter, irow); Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
 
             lbl1 = new TextBlock();
             lbl1.FontSize = fontSettings.TextSize22;
@@ -270,13 +270,13 @@ namespace Horoscope
             }
             ExportText.Append(btmp);
             
-            lgs = new GridSplitter();
-            lgs.Height = 1.0; lgs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
-            lgs.HorizontalAlignment = HorizontalAlignment.Stretch;
-            lgs.VerticalAlignment = VerticalAlignment.Bottom;
-            Grid.SetRow(lgs, irow); Grid.SetColumn(lgs, 0);
-            Grid.SetColumnSpan(lgs, 10);
-            ChartGrid.Children.Add(lgs);
+            splitter = new GridSplitter();
+            splitter.Height = 1.0; splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31);
+            splitter.HorizontalAlignment = HorizontalAlignment.Stretch;
+            splitter.VerticalAlignment = VerticalAlignment.Bottom;
+            Grid.SetRow(splitter, irow); Grid.SetColumn(splitter, 0);
+            Grid.SetColumnSpan(splitter, 10);
+            ChartGrid.Children.Add(splitter);
 
             if ((SignIndex == 0) || (SignIndex == 11)) secondscreenrows = (int)fontSettings.TextSize23; 
             else  secondscreenrows = (int)(fontSettings.TextSize23 - 3);
@@ -358,13 +358,13 @@ namespace Horoscope
             // Grid clamps the span.
             for (byte xp = 1; xp < 10; xp++)
             { 
-                lgs = new GridSplitter();
-                lgs.Width = 1.0; lgs.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
-                lgs.HorizontalAlignment = HorizontalAlignment.Left;
-                lgs.VerticalAlignment = VerticalAlignment.Stretch;
-                Grid.SetRow(lgs, 1); Grid.SetColumn(lgs, xp);
-                Grid.SetRowSpan(lgs, irow + 1);
-                ChartGrid.Children.Add(lgs);
+                splitter = new GridSplitter();
+                splitter.Width = 1.0; splitter.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33);
+                splitter.HorizontalAlignment = HorizontalAlignment.Left;
+                splitter.VerticalAlignment = VerticalAlignment.Stretch;
+                Grid.SetRow(splitter, 1); Grid.SetColumn(splitter, xp);
+                Grid.SetRowSpan(splitter, irow + 1);
+                ChartGrid.Children.Add(splitter);
             }
 
             // The value 9 is the last planet column, so xr + 1 passes the full ten-column span to

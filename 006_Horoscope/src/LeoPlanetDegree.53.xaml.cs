@@ -258,7 +258,7 @@ namespace Horoscope
             rowIndex++;
 
             // Headings for columns 0 to 4 come straight from HeaderLabels[0] to [4].
-            for (int jjj = 0; jjj < 5; jjj++)
+            for (int column = 0; column < 5; column++)
             {
                 tb = new TextBlock();
                 tb.FontSize = fontSettings.TextSize22;
@@ -266,13 +266,13 @@ namespace Horoscope
                 tb.FontWeight = FontWeights.Bold;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 Grid.SetRow(tb, rowIndex);
-                Grid.SetColumn(tb, jjj);
+                Grid.SetColumn(tb, column);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                tb.Text = HeaderLabels[jjj];
+                tb.Text = HeaderLabels[column];
                 ChartGrid.Children.Add(tb);
-                ExportText.Append(HeaderLabels[jjj] + "\t");
+                ExportText.Append(HeaderLabels[column] + "\t");
             }
 
             // Columns 5 to 10 repeat the same two sub-headings, HeaderLabels[5] and [6], once
@@ -574,7 +574,7 @@ namespace Horoscope
             }
             // Column rules are drawn for columns 1 to 10 only. Each one sits on the left edge of
             // its column and starts at row 2, so the title and group-heading rows have none.
-            for (int jjj = 1; jjj < 11; jjj++)
+            for (int column = 1; column < 11; column++)
             {
                 GridSplitter gs = new GridSplitter();
                 gs.Width = 1;
@@ -582,7 +582,7 @@ namespace Horoscope
                 gs.HorizontalAlignment = HorizontalAlignment.Left;
                 gs.VerticalAlignment = VerticalAlignment.Stretch;
                 Grid.SetRow(gs, 2);
-                Grid.SetColumn(gs, jjj);
+                Grid.SetColumn(gs, column);
                 Grid.SetRowSpan(gs, rowIndex + 1);
                 ChartGrid.Children.Add(gs);
             }

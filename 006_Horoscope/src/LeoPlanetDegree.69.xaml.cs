@@ -175,13 +175,13 @@ namespace Horoscope
 
             AddHorizontalSeparatorsFrom(ref ChartGrid, 2, glngRahukalaEnd+1, 3);
 
-            ref System.Windows.Controls.Grid uie = ref ChartGrid;
+            ref System.Windows.Controls.Grid textBlock = ref ChartGrid;
             int startRow = 1;
             int[] fnt = new int[2];
             fnt[1] = 2;
             // The grid has vertical separators at columns 0 and 2 from row 1, which splits the
             // sub-header into its start and end halves.
-            AddVerticalSeparatorsAtColumns(ref uie, startRow, fnt, 1); 
+            AddVerticalSeparatorsAtColumns(ref textBlock, startRow, fnt, 1); 
 
             // First row of the current year block. Vertical separators for a block are drawn from
             // here when the block is closed.
@@ -495,13 +495,13 @@ namespace Horoscope
             // the loop only closes blocks when a new year starts.
             AddVerticalSeparators(ref ChartGrid, MuhurthaStartRow, rowno + 1, glngRahukalaEnd);
 
-            uie = ref ChartGrid;
+            textBlock = ref ChartGrid;
             // A separator at column 1 runs from row 0 through all rows, splitting the start half's
             // date and degree columns down the whole table.
             startRow = 0;
             fnt = new int[1];
             fnt[0] = 1;
-            AddVerticalSeparatorsAtColumns(ref uie, startRow, fnt, rowno + 1); 
+            AddVerticalSeparatorsAtColumns(ref textBlock, startRow, fnt, rowno + 1); 
         }
 
         #region

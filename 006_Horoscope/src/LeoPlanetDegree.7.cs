@@ -26,8 +26,8 @@ namespace Horoscope
                 ChartGrid.Children.Clear();
                 ChartGrid.RowDefinitions.Clear();
                 ChartGrid.ColumnDefinitions.Clear();
-                Viewbox vbx = new Viewbox();
-                vbx.Stretch = Stretch.Uniform;
+                Viewbox viewbox = new Viewbox();
+                viewbox.Stretch = Stretch.Uniform;
 
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -249,8 +249,8 @@ namespace Horoscope
                 ChartGrid.Children.Clear();
                 ChartGrid.RowDefinitions.Clear();
                 ChartGrid.ColumnDefinitions.Clear();
-                Viewbox vbx = new Viewbox();
-                vbx.Stretch = Stretch.Uniform;
+                Viewbox viewbox = new Viewbox();
+                viewbox.Stretch = Stretch.Uniform;
 
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());

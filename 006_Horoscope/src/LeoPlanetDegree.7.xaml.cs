@@ -71,17 +71,17 @@ namespace Horoscope
                 else
                     TextFontSize = (int)(fontSettings.TextSize23 - 3);
 
-                // pip starts at va + 1 = 0 and is incremented after each value row, so the value
+                // valueRow starts at va + 1 = 0 and is incremented after each value row, so the value
                 // rows land on rows 0 through 10 in order. Reordering the blocks below moves a
                 // value away from its label.
-                var pip = va + 1;
+                var valueRow = va + 1;
                 var moT = new TextBlock
                               {
                                   Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                                   FontSize = fontSettings.TextSize23,
                                   FontFamily = fontSettings.TextFamily23
                               };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
@@ -92,14 +92,14 @@ namespace Horoscope
                 // within range for the array it indexes.
                 moT.Text = ajas[RasiIndexes[0]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = TextFontSize,
                               FontFamily = fontSettings.TextFamily25
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
@@ -108,42 +108,42 @@ namespace Horoscope
                 // a name table.
                 moT.Text = RasiIndexes[1] + "-" + RasiIndexes[2] + "-" + RasiIndexes[3];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = ajat[RasiIndexes[4]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = NakshatraNames3[RasiIndexes[5]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
@@ -152,11 +152,11 @@ namespace Horoscope
                 // The same pattern is used for the four aizh rows below.
                 moT.Text = YogaNames[RasiIndexes[6]] + " " + LabelSeparator + " " + aizx[RasiIndexes[7]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 // This row mixes two fonts, so it is built from two Runs with their own family and
                 // size instead of setting them on the TextBlock.
                 moT = new TextBlock();
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
@@ -180,14 +180,14 @@ namespace Horoscope
                           };
                 moT.Inlines.Add(rok);
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
@@ -196,61 +196,61 @@ namespace Horoscope
                 // and 16/17.
                 moT.Text = aizh[RasiIndexes[10]] + " " + LabelSeparator + " " + aizh[RasiIndexes[11]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = aizh[RasiIndexes[12]] + " " + LabelSeparator + " " + aizh[RasiIndexes[13]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = aizh[RasiIndexes[14]] + " " + LabelSeparator + " " + aizh[RasiIndexes[15]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 moT.Text = aizh[RasiIndexes[16]] + " " + LabelSeparator + " " + aizh[RasiIndexes[17]];
                 ChartGrid.Children.Add(moT);
-                pip++;
+                valueRow++;
                 moT = new TextBlock
                           {
                               Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10),
                               FontSize = fontSettings.TextSize23,
                               FontFamily = fontSettings.TextFamily23
                           };
-                Grid.SetRow(moT, pip);
+                Grid.SetRow(moT, valueRow);
                 Grid.SetColumn(moT, 1);
                 moT.HorizontalAlignment = HorizontalAlignment.Left;
                 moT.VerticalAlignment = VerticalAlignment.Center;
                 moT.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                // Last value row. pip is 10 here and is not incremented, so pip + 1 = 11 below
+                // Last value row. valueRow is 10 here and is not incremented, so valueRow + 1 = 11 below
                 // equals the row count.
                 moT.Text = RasiNames[RasiIndexes[18]];
                 ChartGrid.Children.Add(moT);
@@ -258,11 +258,11 @@ namespace Horoscope
                 // argument for the horizontal ones.
                 const byte bly = 1;
                 // Separators are added last so they are drawn over the text cells. The span passed
-                // is pip + 1 = 11, which covers every row.
-                AddVerticalSeparators(ref ChartGrid, 0, pip + 1, bly);
-                // Called with arguments 0, 2 and pip = 10. If rows are added or removed above,
+                // is valueRow + 1 = 11, which covers every row.
+                AddVerticalSeparators(ref ChartGrid, 0, valueRow + 1, bly);
+                // Called with arguments 0, 2 and valueRow = 10. If rows are added or removed above,
                 // these arguments no longer match the table.
-                AddHorizontalSeparatorsFrom(ref ChartGrid, 0, bly + 1, pip);
+                AddHorizontalSeparatorsFrom(ref ChartGrid, 0, bly + 1, valueRow);
             }
             catch (Exception ex)
             {

@@ -144,16 +144,16 @@ namespace Horoscope
 			ExportText.Append(astr);
 			// A 1-pixel splitter at the bottom of the title row draws the rule under the column
 			// titles.
-			GridSplitter hzb = new GridSplitter {
+			GridSplitter splitter = new GridSplitter {
 				Height = 1,
 				Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor31),
 				HorizontalAlignment = HorizontalAlignment.Stretch,
 				VerticalAlignment = VerticalAlignment.Bottom
 			};
-			Grid.SetRow(hzb, rowIndex);
-			Grid.SetColumn(hzb, 0);
-			Grid.SetColumnSpan(hzb, 6);
-			ChartGrid.Children.Add(hzb);
+			Grid.SetRow(splitter, rowIndex);
+			Grid.SetColumn(splitter, 0);
+			Grid.SetColumnSpan(splitter, 6);
+			ChartGrid.Children.Add(splitter);
 
 			// TextFontSize is recomputed from TextSize23 for the entry rows, using the same SignIndex rule
 			// as the header.
@@ -372,18 +372,18 @@ namespace Horoscope
 			// starting at row 3 where the entries begin.
 			for (Int32 clx = 1; clx < 6; clx++)
 			{
-				hzb = new GridSplitter {
+				splitter = new GridSplitter {
 					Width = 1,
 					Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor33),
 					HorizontalAlignment = HorizontalAlignment.Left,
 					VerticalAlignment = VerticalAlignment.Stretch
 				};
-				Grid.SetRow(hzb, 3);
-				Grid.SetColumn(hzb, clx);
+				Grid.SetRow(splitter, 3);
+				Grid.SetColumn(splitter, clx);
 				// A span of rowIndex + 1 reaches past the last row when starting at row 3. WPF clamps
 				// row spans to the available rows, so the divider stops at the last row.
-				Grid.SetRowSpan(hzb, rowIndex + 1);
-				ChartGrid.Children.Add(hzb);
+				Grid.SetRowSpan(splitter, rowIndex + 1);
+				ChartGrid.Children.Add(splitter);
 			}
 			Int32 rng = 5;
 			// Starting at row 3, separators are added with a step of rng + 1 = 6 up to row rowIndex.

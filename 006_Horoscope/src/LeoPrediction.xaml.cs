@@ -350,7 +350,7 @@ namespace Horoscope
             string tx = "";
             Prediction prediction = new Prediction();
             PredictionDocument.Blocks.Clear();
-            System.Windows.Media.FontFamily fmm = new System.Windows.Media.FontFamily();
+            System.Windows.Media.FontFamily fontFamily = new System.Windows.Media.FontFamily();
             if (MatchingIndex == 1 && monthIndex == 5)
             {
                 prediction.GetGemsReading(0, DallaRa.GlobalFunction.ActiveSet.Rasi[0], akem);
@@ -396,13 +396,13 @@ namespace Horoscope
                         ThemePalette NVCs;
                         NVCs = GlobalState.LoadDefaultFontScheme();
                         if (GlobalFunction.PredictionFontFamily == 1)
-                            fmm = NVCs.TextFamily11;
+                            fontFamily = NVCs.TextFamily11;
                         else if (GlobalFunction.PredictionFontFamily == 2)
-                            fmm = NVCs.TextFamily13;
+                            fontFamily = NVCs.TextFamily13;
                         System.Windows.Documents.Paragraph Paragraph1 = new System.Windows.Documents.Paragraph();
                         System.Windows.Controls.TextBlock textBlock1 = new System.Windows.Controls.TextBlock();
                         textBlock1.TextWrapping = System.Windows.TextWrapping.Wrap;
-                        textBlock1.FontFamily = fmm;
+                        textBlock1.FontFamily = fontFamily;
                         textBlock1.FontSize = aken;
                         textBlock1.Text = tx + "\r\n";
                         Paragraph1.Inlines.Add(textBlock1);
@@ -410,10 +410,10 @@ namespace Horoscope
                         prediction.GetReading(11, (byte)monthIndex, akem);
                         tx = DallaRa.GlobalFunction.gPredictionText;
                         NVCs = GlobalState.LoadDefaultFontScheme();
-                        fmm = NVCs.TextFamily12;
+                        fontFamily = NVCs.TextFamily12;
                         textBlock1 = new System.Windows.Controls.TextBlock();
                         textBlock1.TextWrapping = System.Windows.TextWrapping.Wrap;
-                        textBlock1.FontFamily = fmm;
+                        textBlock1.FontFamily = fontFamily;
                         textBlock1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                         textBlock1.FontSize = aken;
                         textBlock1.Text = tx;
@@ -534,7 +534,7 @@ namespace Horoscope
             string yogaName = "";
             string tx = "";
             string planetText = "";
-            System.Windows.Media.FontFamily fmm = new System.Windows.Media.FontFamily();
+            System.Windows.Media.FontFamily fontFamily = new System.Windows.Media.FontFamily();
             PredictionDocument.Blocks.Clear();
             DallaRa.Yogas yogas = yogasCalc;
             // MatchingIndex is cast to byte before being widened to short, so only its low byte is
@@ -545,14 +545,14 @@ namespace Horoscope
             ThemePalette NVCs;
             NVCs = GlobalState.LoadDefaultFontScheme();
             if (GlobalFunction.PredictionFontFamily == 1)
-                fmm = NVCs.TextFamily11;
+                fontFamily = NVCs.TextFamily11;
             else if (GlobalFunction.PredictionFontFamily == 2)
-                fmm = NVCs.TextFamily16;
+                fontFamily = NVCs.TextFamily16;
 
             System.Windows.Documents.Paragraph yogaParagraph = new System.Windows.Documents.Paragraph();
             System.Windows.Documents.Run yogaRun = new System.Windows.Documents.Run();
             yogaRun.FontSize = aken;
-            yogaRun.FontFamily = fmm;
+            yogaRun.FontFamily = fontFamily;
             yogaRun.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
             yogaRun.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
             yogaRun.Text = tx;
