@@ -321,17 +321,17 @@ namespace Horoscope
                                     // The prefix run is 3 points smaller than the label and
                                     // centred on the baseline. The planet name follows it in its
                                     // own run.
-                                    Run norml = new Run(tx);
-                                    norml.FontSize = (double)(CurrentFontSize - 3);
-                                    norml.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                    norml.FontFamily = ChartFonts.TextFamily25;
-                                    x.Inlines.Add(norml);
+                                    Run normalRun = new Run(tx);
+                                    normalRun.FontSize = (double)(CurrentFontSize - 3);
+                                    normalRun.BaselineAlignment = System.Windows.BaselineAlignment.Center;
+                                    normalRun.FontFamily = ChartFonts.TextFamily25;
+                                    x.Inlines.Add(normalRun);
 
-                                    norml = new Run(DisplayLabels[PlanetNo]);
-                                    norml.FontSize = fontsize;
-                                    norml.FontFamily = ChartFonts.TextFamily10;
+                                    normalRun = new Run(DisplayLabels[PlanetNo]);
+                                    normalRun.FontSize = fontsize;
+                                    normalRun.FontFamily = ChartFonts.TextFamily10;
 
-                                    x.Inlines.Add(norml);
+                                    x.Inlines.Add(normalRun);
 
                                     if (D_data.Length > 0)
                                     {
@@ -424,17 +424,17 @@ namespace Horoscope
                                     x = new TextBlock();
                                     x.Uid = HouseIndex.ToString();
 
-                                    Run norml = new Run(tx);
-                                    norml.FontSize = (double)(CurrentFontSize - 3);
-                                    norml.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                    norml.FontFamily = ChartFonts.TextFamily25;
-                                    x.Inlines.Add(norml);
+                                    Run normalRun = new Run(tx);
+                                    normalRun.FontSize = (double)(CurrentFontSize - 3);
+                                    normalRun.BaselineAlignment = System.Windows.BaselineAlignment.Center;
+                                    normalRun.FontFamily = ChartFonts.TextFamily25;
+                                    x.Inlines.Add(normalRun);
 
-                                    norml = new Run(DisplayLabels[PlanetNo]);
-                                    norml.FontSize = fontsize;
-                                    norml.FontFamily = ChartFonts.TextFamily10;
+                                    normalRun = new Run(DisplayLabels[PlanetNo]);
+                                    normalRun.FontSize = fontsize;
+                                    normalRun.FontFamily = ChartFonts.TextFamily10;
 
-                                    x.Inlines.Add(norml);
+                                    x.Inlines.Add(normalRun);
 
                                     if (D_data.Length > 0)
                                     {
@@ -675,17 +675,17 @@ namespace Horoscope
                                     x = new TextBlock();
                                     x.Uid = HouseIndex.ToString();
 
-                                    Run norml = new Run(tx);
-                                    norml.FontSize = (double)(CurrentFontSize - 3);
-                                    norml.BaselineAlignment = System.Windows.BaselineAlignment.Center;
-                                    norml.FontFamily = ChartFonts.TextFamily25;
-                                    x.Inlines.Add(norml);
+                                    Run normalRun = new Run(tx);
+                                    normalRun.FontSize = (double)(CurrentFontSize - 3);
+                                    normalRun.BaselineAlignment = System.Windows.BaselineAlignment.Center;
+                                    normalRun.FontFamily = ChartFonts.TextFamily25;
+                                    x.Inlines.Add(normalRun);
 
-                                    norml = new Run(DisplayLabels[PlanetNo]);
-                                    norml.FontSize = fontsize;
-                                    norml.FontFamily = ChartFonts.TextFamily10;
+                                    normalRun = new Run(DisplayLabels[PlanetNo]);
+                                    normalRun.FontSize = fontsize;
+                                    normalRun.FontFamily = ChartFonts.TextFamily10;
 
-                                    x.Inlines.Add(norml);
+                                    x.Inlines.Add(normalRun);
 
                                     if (D_data.Length > 0)
                                     {

@@ -60,37 +60,37 @@ namespace Horoscope
                 // Split from the localized "tFriendship" text and used only as legend captions
                 // below.
                 HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tFriendship"),ref resources);
-                TextBlock tbBlock;
-                tbBlock = new TextBlock();
-                tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                tbBlock.FontSize = fontSettings.TextSize22;
-                tbBlock.FontFamily = fontSettings.TextFamily22;
-                Grid.SetRow(tbBlock, (int)firstrow);
-                Grid.SetColumn(tbBlock, 0);
-                tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                TextBlock textBlock;
+                textBlock = new TextBlock();
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                textBlock.FontSize = fontSettings.TextSize22;
+                textBlock.FontFamily = fontSettings.TextFamily22;
+                Grid.SetRow(textBlock, (int)firstrow);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
                 // The top-left corner cell takes cornerLabels[0], and the header cells that follow
                 // use planetLetters[1..9]. Index 0 of planetLetters is not used in this loop.
-                tbBlock.Text = cornerLabels[0];
-                ChartGrid.Children.Add(tbBlock);
+                textBlock.Text = cornerLabels[0];
+                ChartGrid.Children.Add(textBlock);
 
 
                 // A byte counter is enough because it never goes past 10.
                 byte rc = 1;
                 while (rc <= 9)
                 {
-                    tbBlock = new TextBlock();
-                    tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                    tbBlock.FontSize = fontSettings.TextSize22;
-                    tbBlock.FontFamily = fontSettings.TextFamily22;
-                    Grid.SetRow(tbBlock, (int)firstrow);
-                    Grid.SetColumn(tbBlock, (int)rc);
-                    tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                    tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                    tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
-                    tbBlock.Text = planetLetters[rc];
-                    ChartGrid.Children.Add(tbBlock);
+                    textBlock = new TextBlock();
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                    textBlock.FontSize = fontSettings.TextSize22;
+                    textBlock.FontFamily = fontSettings.TextFamily22;
+                    Grid.SetRow(textBlock, (int)firstrow);
+                    Grid.SetColumn(textBlock, (int)rc);
+                    textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                    textBlock.VerticalAlignment = VerticalAlignment.Center;
+                    textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                    textBlock.Text = planetLetters[rc];
+                    ChartGrid.Children.Add(textBlock);
                     rc++;
                 }
 
@@ -111,45 +111,45 @@ namespace Horoscope
                     firstrow++;
 
 
-                    tbBlock = new TextBlock();
-                    tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tbBlock.FontSize = fontSettings.TextSize21;
-                    tbBlock.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(tbBlock, (int)firstrow);
-                    Grid.SetColumn(tbBlock, 0);
-                    tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                    tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                    tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
-                    tbBlock.Text = planetLetters[rowBegin];
-                    ChartGrid.Children.Add(tbBlock);
+                    textBlock = new TextBlock();
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                    textBlock.FontSize = fontSettings.TextSize21;
+                    textBlock.FontFamily = fontSettings.TextFamily21;
+                    Grid.SetRow(textBlock, (int)firstrow);
+                    Grid.SetColumn(textBlock, 0);
+                    textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                    textBlock.VerticalAlignment = VerticalAlignment.Center;
+                    textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                    textBlock.Text = planetLetters[rowBegin];
+                    ChartGrid.Children.Add(textBlock);
 
                     byte i = 1;
                     while (i <= 9)
                     {
-                        tbBlock = new TextBlock();
-                        tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        tbBlock.FontSize = symbolFontSize;
-                        tbBlock.FontFamily = fontSettings.TextFamily25;
-                        Grid.SetRow(tbBlock, (int)firstrow);
-                        Grid.SetColumn(tbBlock, (int)i);
-                        tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                        tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                        tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                        textBlock = new TextBlock();
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                        textBlock.FontSize = symbolFontSize;
+                        textBlock.FontFamily = fontSettings.TextFamily25;
+                        Grid.SetRow(textBlock, (int)firstrow);
+                        Grid.SetColumn(textBlock, (int)i);
+                        textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                        textBlock.VerticalAlignment = VerticalAlignment.Center;
+                        textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
                         switch (aspcty)
                         {
                             case 'P':
                                 // The index order is aspectCodes[column][row], so a cell shows the
                                 // code of the column planet against the row planet.
-                                tbBlock.Text = arrfriptla[aspectCodes[i][rowBegin]].ToString();
+                                textBlock.Text = arrfriptla[aspectCodes[i][rowBegin]].ToString();
                                 break;
                             case 'T':
-                                tbBlock.Text = arrfriptli[aspectCodes[i][rowBegin]].ToString();
+                                textBlock.Text = arrfriptli[aspectCodes[i][rowBegin]].ToString();
                                 break;
                             case 'F':
-                                tbBlock.Text = arrfririd[aspectCodes[i][rowBegin]].ToString();
+                                textBlock.Text = arrfririd[aspectCodes[i][rowBegin]].ToString();
                                 break;
                         }
-                        ChartGrid.Children.Add(tbBlock);
+                        ChartGrid.Children.Add(textBlock);
                         i++;
                     }
                     rowBegin++;
@@ -161,41 +161,41 @@ namespace Horoscope
                 byte nol;
                 for (nol = 0; nol < 3; nol++)
                 {
-                    tbBlock = new TextBlock();
-                    tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tbBlock.FontSize = fontSettings.TextSize21;
-                    tbBlock.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(tbBlock, (int)firstrow);
+                    textBlock = new TextBlock();
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                    textBlock.FontSize = fontSettings.TextSize21;
+                    textBlock.FontFamily = fontSettings.TextFamily21;
+                    Grid.SetRow(textBlock, (int)firstrow);
 
                     // The three legend entries each span 3 columns, covering columns 0-2, 4-6 and
                     // 7-9. The third entry is moved to column 7 because nol*4 would give 8, and a
                     // 3-column span from 8 would run past the last column, 9.
                     if (nol==2)
                     {
-                        Grid.SetColumn(tbBlock, 7);
+                        Grid.SetColumn(textBlock, 7);
                     }
                     else
                     {
-                        Grid.SetColumn(tbBlock, nol * 4);
+                        Grid.SetColumn(textBlock, nol * 4);
                     }
                     
-                    Grid.SetColumnSpan(tbBlock, 3);
-                    tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                    tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                    tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                    Grid.SetColumnSpan(textBlock, 3);
+                    textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                    textBlock.VerticalAlignment = VerticalAlignment.Center;
+                    textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
                     Run r0 = new Run();
                     r0.FontFamily = fontSettings.TextFamily25;
                     r0.Text = arrfririi[nol].ToString() + " ";
                     r0.FontSize = symbolFontSize;
                     r0.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tbBlock.Inlines.Add(r0);
+                    textBlock.Inlines.Add(r0);
                     r0 = new Run();
                     r0.FontFamily = fontSettings.TextFamily21;
                     r0.Text = HeaderLabels[nol];
                     r0.FontSize = fontSettings.TextSize21;
                     r0.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tbBlock.Inlines.Add(r0);
-                    ChartGrid.Children.Add(tbBlock);
+                    textBlock.Inlines.Add(r0);
+                    ChartGrid.Children.Add(textBlock);
 
                 }
 
@@ -215,13 +215,13 @@ namespace Horoscope
                 }
                 for (nol = 0; nol < 2; nol++)
                 {
-                    tbBlock = new TextBlock();
-                    Grid.SetRow(tbBlock, (int)firstrow);
-                    Grid.SetColumn(tbBlock, nol*4);
-                    Grid.SetColumnSpan(tbBlock, 3);
-                    tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                    tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                    tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                    textBlock = new TextBlock();
+                    Grid.SetRow(textBlock, (int)firstrow);
+                    Grid.SetColumn(textBlock, nol*4);
+                    Grid.SetColumnSpan(textBlock, 3);
+                    textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                    textBlock.VerticalAlignment = VerticalAlignment.Center;
+                    textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
                     Run r0 = new Run();
                     r0.FontFamily = fontSettings.TextFamily25;
                     // The offset of 3 continues the pairing after the first row, so this row uses
@@ -229,14 +229,14 @@ namespace Horoscope
                     r0.Text = arrfririi[nol + 3].ToString() + " ";
                     r0.FontSize = symbolFontSize;
                     r0.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tbBlock.Inlines.Add(r0);
+                    textBlock.Inlines.Add(r0);
                     r0 = new Run();
                     r0.FontFamily = fontSettings.TextFamily21;
                     r0.Text = HeaderLabels[nol + 3];
                     r0.FontSize = fontSettings.TextSize21;
                     r0.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tbBlock.Inlines.Add(r0);
-                    ChartGrid.Children.Add(tbBlock);
+                    textBlock.Inlines.Add(r0);
+                    ChartGrid.Children.Add(textBlock);
                 }
 
                 // The number of planet rows and columns, passed to the separator helpers, which
@@ -296,24 +296,24 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
 
                 HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tAspects"),ref resources);
-                TextBlock tbBlock;
+                TextBlock textBlock;
                 int nol = 1;
                 while (nol <= 12)
                 {
                     // The increment comes before placing the label, so names land in rows 1..12
                     // and row 0 stays free for headers.
                     firstrow++;
-                    tbBlock = new TextBlock();
-                    tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                    tbBlock.FontSize = fontSettings.TextSize21;
-                    tbBlock.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(tbBlock, (int)firstrow);
-                    Grid.SetColumn(tbBlock, 0);
-                    tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                    tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                    tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
-                    tbBlock.Text = planetNames[nol];
-                    ChartGrid.Children.Add(tbBlock);
+                    textBlock = new TextBlock();
+                    textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                    textBlock.FontSize = fontSettings.TextSize21;
+                    textBlock.FontFamily = fontSettings.TextFamily21;
+                    Grid.SetRow(textBlock, (int)firstrow);
+                    Grid.SetColumn(textBlock, 0);
+                    textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                    textBlock.VerticalAlignment = VerticalAlignment.Center;
+                    textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                    textBlock.Text = planetNames[nol];
+                    ChartGrid.Children.Add(textBlock);
                     nol++;
                 }
 
@@ -342,53 +342,53 @@ namespace Horoscope
                     if (sptmor == 1)
                     {
 
-                        tbBlock = new TextBlock();
-                        tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                        tbBlock.FontSize = fontSettings.TextSize22;
-                        tbBlock.FontFamily = fontSettings.TextFamily22;
-                        Grid.SetRow(tbBlock, (int)firstrow);
-                        Grid.SetColumn(tbBlock, (int)rowBegin);
-                        tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                        tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                        tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
-                        tbBlock.Text = planetNames[rowBegin];
+                        textBlock = new TextBlock();
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                        textBlock.FontSize = fontSettings.TextSize22;
+                        textBlock.FontFamily = fontSettings.TextFamily22;
+                        Grid.SetRow(textBlock, (int)firstrow);
+                        Grid.SetColumn(textBlock, (int)rowBegin);
+                        textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                        textBlock.VerticalAlignment = VerticalAlignment.Center;
+                        textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                        textBlock.Text = planetNames[rowBegin];
                     }
                     else
                     {
-                        tbBlock = new TextBlock();
-                        tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                        tbBlock.FontSize = symbolFontSize;
-                        tbBlock.FontFamily = fontSettings.TextFamily25;
-                        Grid.SetRow(tbBlock, (int)firstrow);
-                        Grid.SetColumn(tbBlock, (int)rowBegin);
-                        tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                        tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                        tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                        textBlock = new TextBlock();
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                        textBlock.FontSize = symbolFontSize;
+                        textBlock.FontFamily = fontSettings.TextFamily25;
+                        Grid.SetRow(textBlock, (int)firstrow);
+                        Grid.SetColumn(textBlock, (int)rowBegin);
+                        textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                        textBlock.VerticalAlignment = VerticalAlignment.Center;
+                        textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
                         // The header for column n comes from HeaderLabels[n - 1], so column 1 maps
                         // to label 0.
-                        tbBlock.Text = HeaderLabels[rowBegin - 1];
+                        textBlock.Text = HeaderLabels[rowBegin - 1];
                     }
 
-                    ChartGrid.Children.Add(tbBlock);
+                    ChartGrid.Children.Add(textBlock);
 
 
                     for (i = 1; i <= 12; i++)
                     {
                         firstrow++;
-                        tbBlock = new TextBlock();
-                        tbBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                        tbBlock.FontSize = fontSettings.TextSize23;
-                        tbBlock.FontFamily = fontSettings.TextFamily23;
-                        Grid.SetRow(tbBlock, (int)firstrow);
-                        Grid.SetColumn(tbBlock, (int)rowBegin);
-                        tbBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                        tbBlock.VerticalAlignment = VerticalAlignment.Center;
-                        tbBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
+                        textBlock = new TextBlock();
+                        textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                        textBlock.FontSize = fontSettings.TextSize23;
+                        textBlock.FontFamily = fontSettings.TextFamily23;
+                        Grid.SetRow(textBlock, (int)firstrow);
+                        Grid.SetColumn(textBlock, (int)rowBegin);
+                        textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                        textBlock.VerticalAlignment = VerticalAlignment.Center;
+                        textBlock.Margin = new Thickness(marginLeft, 0,marginRight, 0);
                         // Index order is aspectSigns[row][column]. This is the reverse of the
                         // friendship table's aspectCodes[column][row]. Each stored value is used
                         // as an index into signNames.
-                        tbBlock.Text = signNames[aspectSigns[i][rowBegin]];
-                        ChartGrid.Children.Add(tbBlock);
+                        textBlock.Text = signNames[aspectSigns[i][rowBegin]];
+                        ChartGrid.Children.Add(textBlock);
                     }
 
                 }

@@ -36,10 +36,10 @@ namespace Horoscope
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-                // yf tracks the current grid row. It starts at -1 and is bumped to 0 so the header
+                // rowIndex tracks the current grid row. It starts at -1 and is bumped to 0 so the header
                 // lands in row 0.
-                var yf = -1;
-                yf = yf + 1;
+                var rowIndex = -1;
+                rowIndex = rowIndex + 1;
 
                 // Eleven rows: row 0 for the header and rows 1..10 for the ten aizg entries. Every
                 // label loop below must stay within this count.
@@ -69,7 +69,7 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                 tb.FontSize = fontSettings.TextSize22;
                 tb.FontFamily = fontSettings.TextFamily22;
-                Grid.SetRow(tb, yf);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -84,7 +84,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, V);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -96,12 +96,12 @@ namespace Horoscope
                 // entries.
                 for (int x = 0; x <= 9; x++)
                 {
-                    yf++;
+                    rowIndex++;
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     tb.FontSize = fontSettings.TextSize21;
                     tb.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -109,20 +109,20 @@ namespace Horoscope
                     tb.Text = aizg[x];
                     this.ChartGrid.Children.Add(tb);
                 }
-                // Fills the table column by column. yf is reset to 0 for each of the seven columns
+                // Fills the table column by column. rowIndex is reset to 0 for each of the seven columns
                 // so every column restarts at row 1. It ends at 10, which the separator calls
                 // below depend on.
                 for (byte i1 = 0; i1 < 7; i1++)
                 {
-                    yf = 0;
+                    rowIndex = 0;
                     for (byte digit = 0; digit <= 9; digit++)
                     {
-                        yf++;
+                        rowIndex++;
                         tb = new TextBlock();
                         tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                         tb.FontSize = fontSettings.TextSize23;
                         tb.FontFamily = fontSettings.TextFamily23;
-                        Grid.SetRow(tb, yf);
+                        Grid.SetRow(tb, rowIndex);
                         Grid.SetColumn(tb, i1 + 1);
                         tb.HorizontalAlignment = HorizontalAlignment.Center;
                         tb.VerticalAlignment = VerticalAlignment.Center;
@@ -135,14 +135,14 @@ namespace Horoscope
                     }
                 }
                 var newColSpan = 7;
-                // The vertical separators span yf + 1 rows, which is all 11 rows, starting at row
+                // The vertical separators span rowIndex + 1 rows, which is all 11 rows, starting at row
                 // 0 across the seven data columns.
-                AddVerticalSeparators(ref ChartGrid, 0, yf + 1, newColSpan);
+                AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, newColSpan);
                 var newColSpans = newColSpan;
                 // One horizontal line is drawn under header row 0 across all 8 columns
-                // (newColSpans + 1), followed by lines from row 1 down to the last row yf.
+                // (newColSpans + 1), followed by lines from row 1 down to the last row rowIndex.
                 AddHorizontalSeparators(ref ChartGrid, new[] { 0 }, newColSpans + 1, 1);
-                AddHorizontalSeparatorsFrom(ref ChartGrid, 1, newColSpans + 1, yf);
+                AddHorizontalSeparatorsFrom(ref ChartGrid, 1, newColSpans + 1, rowIndex);
             }
             catch (Exception ss)
             {
@@ -173,13 +173,13 @@ namespace Horoscope
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-                var yf = -1;
+                var rowIndex = -1;
 
                 // Unlike FillShodashvargaChart, rows are added one at a time just before they are
                 // used, so the row count always matches the rows that are filled.
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
-                var poe = yf + 1;
-                yf = poe;
+                var poe = rowIndex + 1;
+                rowIndex = poe;
                 // The expanded "tVarga&Vimsopaka" string must give at least six segments. Indexes
                 // 0..4 become the column headers, and index 5 is used on the next row.
                 for (HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tVarga&Vimsopaka"), ref resources), i = 0; i < 5; i++)
@@ -188,7 +188,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     tb.FontSize = fontSettings.TextSize22;
                     tb.FontFamily = fontSettings.TextFamily22;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, i);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -199,14 +199,14 @@ namespace Horoscope
                 // Row 1 repeats HeaderLabels[5] under each of columns 1..4. Column 0 of this row
                 // stays empty.
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
-                yf = poe + 1;
+                rowIndex = poe + 1;
                 for (V = 1; V < 5; V++)
                 {
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     tb.FontSize = fontSettings.TextSize22;
                     tb.FontFamily = fontSettings.TextFamily22;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, V);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -221,12 +221,12 @@ namespace Horoscope
                 {
                     this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 
-                    yf++;
+                    rowIndex++;
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     tb.FontSize = fontSettings.TextSize21;
                     tb.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -238,7 +238,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = fontSettings.TextSize23;
                     tb.FontFamily = fontSettings.TextFamily23;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -252,7 +252,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = fontSettings.TextSize23;
                     tb.FontFamily = fontSettings.TextFamily23;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 2);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -264,7 +264,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = fontSettings.TextSize23;
                     tb.FontFamily = fontSettings.TextFamily23;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 3);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -276,7 +276,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = fontSettings.TextSize23;
                     tb.FontFamily = fontSettings.TextFamily23;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 4);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -285,14 +285,14 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(tb);
                 }
                 // Four data columns plus the label column give the 5-column span used below. With
-                // yf ending at 10, the vertical separators cover all 11 rows.
+                // rowIndex ending at 10, the vertical separators cover all 11 rows.
                 var newColSpan = 4;
-                AddVerticalSeparators(ref ChartGrid, 0, yf + 1, newColSpan);
+                AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, newColSpan);
                 var textLen = newColSpan;
                 // The first horizontal line goes under row 1, below the two header rows, rather
                 // than under row 0. Data-row lines follow from row 2.
                 AddHorizontalSeparators(ref ChartGrid, new[] { 1 }, textLen + 1, 1);
-                AddHorizontalSeparatorsFrom(ref ChartGrid, 2, textLen + 1, yf);
+                AddHorizontalSeparatorsFrom(ref ChartGrid, 2, textLen + 1, rowIndex);
             }
             catch (Exception d)
             {
@@ -320,18 +320,18 @@ namespace Horoscope
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 this.ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-                var yf = -1;
+                var rowIndex = -1;
 
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
-                var poe = yf + 1;
-                yf = poe;
+                var poe = rowIndex + 1;
+                rowIndex = poe;
                 for (HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tVarga&Vimsopaka"), ref resources), i = 0; i < 5; i++)
                 {
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     tb.FontSize = fontSettings.TextSize22;
                     tb.FontFamily = fontSettings.TextFamily22;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, i);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -340,14 +340,14 @@ namespace Horoscope
                     this.ChartGrid.Children.Add(tb);
                 }
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition());
-                yf = poe + 1;
+                rowIndex = poe + 1;
                 for (V = 1; V < 5; V++)
                 {
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     tb.FontSize = fontSettings.TextSize22;
                     tb.FontFamily = fontSettings.TextFamily22;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, V);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -369,12 +369,12 @@ namespace Horoscope
                 {
                     this.ChartGrid.RowDefinitions.Add(new RowDefinition());
 
-                    yf++;
+                    rowIndex++;
                     tb = new TextBlock();
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                     tb.FontSize = fontSettings.TextSize21;
                     tb.FontFamily = fontSettings.TextFamily21;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 0);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -386,7 +386,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -400,7 +400,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 2);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -412,7 +412,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 3);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -424,7 +424,7 @@ namespace Horoscope
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
                     tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
-                    Grid.SetRow(tb, yf);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, 4);
                     tb.HorizontalAlignment = HorizontalAlignment.Center;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -435,10 +435,10 @@ namespace Horoscope
                 var newColSpan = 4;
                 // The separator layout matches DisplayVargaBhedas: 5 columns, 11 rows, and the
                 // header block ends after row 1.
-                AddVerticalSeparators(ref ChartGrid, 0, yf + 1, newColSpan);
+                AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, newColSpan);
                 var textLen = newColSpan;
                 AddHorizontalSeparators(ref ChartGrid, new[] { 1 }, textLen + 1, 1);
-                AddHorizontalSeparatorsFrom(ref ChartGrid, 2, textLen + 1, yf);
+                AddHorizontalSeparatorsFrom(ref ChartGrid, 2, textLen + 1, rowIndex);
             }
             catch (Exception d)
             {

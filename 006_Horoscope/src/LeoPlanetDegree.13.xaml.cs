@@ -178,13 +178,13 @@ namespace Horoscope
 					}
 				}
 
-				int rowtmp = 13;
+				int lastColumn = 13;
 				// Lines span nCntRow + 1 rows. With the option off that is 10 rows: rows 0..9.
-				AddVerticalSeparators(ref ChartGrid, 0, nCntRow + 1, rowtmp);
+				AddVerticalSeparators(ref ChartGrid, 0, nCntRow + 1, lastColumn);
 				// Lines go under the header row and above the total row, which is nCntRow - 1
 				// because lines are drawn after the given row.
-				AddHorizontalSeparators(ref ChartGrid, new int[] { 0, nCntRow - 1 }, rowtmp + 1, 2);
-				AddHorizontalSeparatorsFrom(ref ChartGrid, 1, rowtmp + 1, nCntRow - 1);
+				AddHorizontalSeparators(ref ChartGrid, new int[] { 0, nCntRow - 1 }, lastColumn + 1, 2);
+				AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, nCntRow - 1);
 
 			}
 			catch (Exception ex)
@@ -368,12 +368,12 @@ namespace Horoscope
 					ChartGrid.Children.Add(my_rsimg);
 				}
 
-				int rowtmp = 3;
+				int lastColumn = 3;
 				// The vertical lines cover every row through nCntRow, the last data row.
-				AddVerticalSeparators(ref ChartGrid, 0, nCntRow + 1, rowtmp);
+				AddVerticalSeparators(ref ChartGrid, 0, nCntRow + 1, lastColumn);
 				// A line is drawn only under row 1, separating the two heading rows from the data.
-				AddHorizontalSeparators(ref ChartGrid, new int[] { 1 }, rowtmp + 1, 1);
-				AddHorizontalSeparatorsFrom(ref ChartGrid, 2, rowtmp + 1, nCntRow);
+				AddHorizontalSeparators(ref ChartGrid, new int[] { 1 }, lastColumn + 1, 1);
+				AddHorizontalSeparatorsFrom(ref ChartGrid, 2, lastColumn + 1, nCntRow);
 
 			}
 			catch (Exception ex)
@@ -551,12 +551,12 @@ namespace Horoscope
 					}
 				}
 
-				int rowtmp = 12;
+				int lastColumn = 12;
 				// Only one column of vertical lines is drawn, after the sign name column, because
 				// the planet columns hold a variable number of entries.
 				AddVerticalSeparators(ref ChartGrid, 0, nCntRow + 1, 1);
-				AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, rowtmp + 1, 1);
-				AddHorizontalSeparatorsFrom(ref ChartGrid, 1, rowtmp + 1, nCntRow);
+				AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lastColumn + 1, 1);
+				AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, nCntRow);
 			}
 			catch (Exception ex)
 			{

@@ -380,13 +380,13 @@ namespace Horoscope
             // it together with jmKhnts, or the total row will no longer match.
             cell.Text = "48";
             ChartGrid.Children.Add(cell);
-            int jrl = 9;
+            int lastColumn = 9;
             // The call starts at row 1 and gets rowIndex (the total row index) as its bound, so the
-            // heading row has no vertical lines. jrl = 9 matches the last column index.
-            AddVerticalSeparators(ref ChartGrid, 1, rowIndex, jrl);
+            // heading row has no vertical lines. lastColumn = 9 matches the last column index.
+            AddVerticalSeparators(ref ChartGrid, 1, rowIndex, lastColumn);
             // This stops at rowIndex - 1, the last planet row, because the splitter already draws the
             // line below it.
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, jrl+1, rowIndex-1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn+1, rowIndex-1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 8 }, 1);
             // The total row gets lines only at columns 0 and 8, framing the blank middle and the
             // total.

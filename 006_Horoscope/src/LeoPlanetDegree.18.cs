@@ -42,7 +42,7 @@ namespace Horoscope
             // The birth day is counted as day one. For example, a birth on the 30th of a 31-day
             // month gives remDay = 31 - 30 + 1 = 2 rows.
             int remDay = totDayMonth - BirthDate.Day + 1;
-            TextBlock txtblk;
+            TextBlock textBlock;
             string txt = "";
             // Starts at -1 because every row is added with a pre-increment, so the first row is
             // index 0.
@@ -59,13 +59,13 @@ namespace Horoscope
                 TextFontSize = (int)fontSettings.TextSize21;
             else 
                 TextFontSize = (int)(fontSettings.TextSize21 - 3.0);
-            txtblk = new TextBlock();
-            txtblk.FontWeight = FontWeights.Bold;
-            Grid.SetRow(txtblk, row);
-            Grid.SetColumn(txtblk, 0);
-            Grid.SetColumnSpan(txtblk, 4);
-            txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-            txtblk.VerticalAlignment = VerticalAlignment.Center;
+            textBlock = new TextBlock();
+            textBlock.FontWeight = FontWeights.Bold;
+            Grid.SetRow(textBlock, row);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 4);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
             Run rn = new Run();
             rn.FontFamily = fontSettings.TextFamily21;
             // Index 7 of the expanded lBirthDetails segments is the latitude label. The export
@@ -73,7 +73,7 @@ namespace Horoscope
             rn.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[7];
             rn.FontSize = fontSettings.TextSize21;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily25;
             // In the export this ':' is swapped for TimeSeparator, but the on-screen text keeps
@@ -81,16 +81,16 @@ namespace Horoscope
             rn.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
             rn.FontSize = TextFontSize;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily21;
             rn.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)
                 [(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
             rn.FontSize = fontSettings.TextSize21;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
 
-            ChartGrid.Children.Add(txtblk);
+            ChartGrid.Children.Add(textBlock);
             // Each birth-detail line is written to the export as "label sep value direction",
             // ending with CRLF. The header row that follows has no leading line break because this
             // CRLF already ends the line.
@@ -99,48 +99,48 @@ namespace Horoscope
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row++;
-            txtblk = new TextBlock();
-            txtblk.FontWeight = FontWeights.Bold;
-            Grid.SetRow(txtblk, row);
-            Grid.SetColumn(txtblk, 0);
-            Grid.SetColumnSpan(txtblk, 4);
-            txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-            txtblk.VerticalAlignment = VerticalAlignment.Center;
+            textBlock = new TextBlock();
+            textBlock.FontWeight = FontWeights.Bold;
+            Grid.SetRow(textBlock, row);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 4);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily21;
             // Index 8 is the longitude label.
             rn.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8];
             rn.FontSize = fontSettings.TextSize21;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily25;
             rn.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
             rn.FontSize = TextFontSize;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily21;
             rn.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)
                 [(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
             rn.FontSize = fontSettings.TextSize21;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
 
-            ChartGrid.Children.Add(txtblk);
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[8] + " " + TimeSeparator + " " + 
                 GlobalFunction.ActiveSet.Longitude.LatLongToStrShort().Replace(":", TimeSeparator) + " " + 
                 GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + "\r\n");
 
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             row++;
-            txtblk = new TextBlock();
-            txtblk.FontWeight = FontWeights.Bold;
-            Grid.SetRow(txtblk, row);
-            Grid.SetColumn(txtblk, 0);
-            Grid.SetColumnSpan(txtblk, 4);
-            txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-            txtblk.VerticalAlignment = VerticalAlignment.Center;
+            textBlock = new TextBlock();
+            textBlock.FontWeight = FontWeights.Bold;
+            Grid.SetRow(textBlock, row);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 4);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily21;
             // Index 9 is the time-zone label. It is formatted with the same lat/long formatter and
@@ -148,22 +148,22 @@ namespace Horoscope
             rn.Text = GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9];
             rn.FontSize = fontSettings.TextSize21;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily25;
             rn.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
             rn.FontSize = TextFontSize;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
             rn = new Run();
             rn.FontFamily = fontSettings.TextFamily21;
             rn.Text = GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)
                 [(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
             rn.FontSize = fontSettings.TextSize21;
             rn.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            txtblk.Inlines.Add(rn);
+            textBlock.Inlines.Add(rn);
 
-            ChartGrid.Children.Add(txtblk);
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GlobalState.ExpandTemplateSegments(resources.GetString("lBirthDetails"), ref resources)[9] + " " + TimeSeparator + " " + 
                 GlobalFunction.ActiveSet.Zone.LatLongToStrShort().Replace(":", TimeSeparator) + " " + 
                 GlobalState.ExpandTemplateSegments(resources.GetString("DirectionLabels"), ref resources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)] + "\r\n");
@@ -176,51 +176,51 @@ namespace Horoscope
             else
                 TextFontSize = (int)(fontSettings.TextSize22 - 3.0);
 
-            txtblk = new TextBlock();
-            txtblk.FontSize = fontSettings.TextSize22;
-            txtblk.FontFamily = fontSettings.TextFamily22;
-            txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtblk, row);
-            Grid.SetColumn(txtblk, col);
-            txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-            txtblk.VerticalAlignment = VerticalAlignment.Center;
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, row);
+            Grid.SetColumn(textBlock, col);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
             // Column 0 of the header uses the header font. Columns 1-2 use the numeric font at the
             // reduced size TextFontSize.
-            txtblk.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txtblk);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
             // col is 0 here, so this reads the same HeaderLabels[0] that was shown above.
             txt += HeaderLabels[col].Replace(":", TimeSeparator) + "\t";
             for (col = 1; col < 3; col++)
             {
-                txtblk = new TextBlock();
-                txtblk.FontSize = TextFontSize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, col);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = HeaderLabels[col];
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = TextFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, col);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = HeaderLabels[col];
+                ChartGrid.Children.Add(textBlock);
                 txt += HeaderLabels[col].Replace(":", TimeSeparator) + "\t";
             }
             // The fourth header cell, the time of birth, is appended to the export separately
             // after this.
             ExportText.Append(txt);
-            txtblk = new TextBlock();
-            txtblk.FontSize = TextFontSize;
-            txtblk.FontFamily = fontSettings.TextFamily25;
-            txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtblk, row);
-            Grid.SetColumn(txtblk, 3);
-            txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-            txtblk.VerticalAlignment = VerticalAlignment.Center;
-            txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock = new TextBlock();
+            textBlock.FontSize = TextFontSize;
+            textBlock.FontFamily = fontSettings.TextFamily25;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, row);
+            Grid.SetColumn(textBlock, 3);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The last header column shows the birth time next to the fixed 00:00:00 and 12:00:00
             // columns.
-            txtblk.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
-            ChartGrid.Children.Add(txtblk);
+            textBlock.Text = GlobalFunction.ActiveSet.TOB.TimeToStrFull();
+            ChartGrid.Children.Add(textBlock);
             ExportText.Append(GlobalFunction.ActiveSet.TOB.TimeToStrFull().Replace(":", TimeSeparator) + "\t");
 
             // A 1-pixel splitter along the bottom of the header row, spanning all four columns,
@@ -248,58 +248,58 @@ namespace Horoscope
                 // Each data row starts with CRLF, so the export never ends with a trailing
                 // newline. Every cell, including the last one on a row, is followed by a tab.
                 ExportText.Append("\r\n");
-                txtblk = new TextBlock();
-                txtblk.FontSize = TextFontSize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, 0);
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.Text = PlanetNames[i];
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = TextFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.Text = PlanetNames[i];
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(PlanetNames[i] + "\t");
                 // FormatDegreeMinuteSecond returns its text through the out parameter sr. sr is
                 // reused for each of the three value columns in turn.
                 degreeFormatter.FormatDegreeMinuteSecond(PlanetDegrees[i], out sr);
-                txtblk = new TextBlock();
-                txtblk.FontSize = TextFontSize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, 1);
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.Text = sr;
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = TextFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.Text = sr;
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(sr.Replace(":", TimeSeparator) + "\t");
                 degreeFormatter.FormatDegreeMinuteSecond(Distances[i], out sr);
-                txtblk = new TextBlock();
-                txtblk.FontSize = TextFontSize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, 2);
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.Text = sr;
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = TextFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, 2);
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.Text = sr;
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(sr.Replace(":", TimeSeparator) + "\t");
                 degreeFormatter.FormatDegreeMinuteSecond(DateNumbers[i], out sr);
-                txtblk = new TextBlock();
-                txtblk.FontSize = TextFontSize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, 3);
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.Text = sr;
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = TextFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, 3);
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.Text = sr;
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(sr.Replace(":", TimeSeparator) + "\t");
             }
             // Vertical lines sit on the left edge of columns 1-3. They start at row 3, the header
@@ -344,7 +344,7 @@ namespace Horoscope
             // DivideByZeroException. When 1440 is not a multiple of MinNextSet, the last partial
             // step is dropped by integer division.
             int diff = 1440 / panchang.MinNextSet;
-            TextBlock txtblk;
+            TextBlock textBlock;
             int row = -1;
             // Only the even segments, 0 and 2, are used as the two column headers.
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tPanchAscSidTable"), ref resources);
@@ -353,17 +353,17 @@ namespace Horoscope
             string txt = "";
             for (int col = 0; col < 2; col++)
             {
-                txtblk = new TextBlock();
-                txtblk.FontSize = fontSettings.TextSize22;
-                txtblk.FontFamily = fontSettings.TextFamily22;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, col);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = HeaderLabels[col * 2];
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize22;
+                textBlock.FontFamily = fontSettings.TextFamily22;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, col);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = HeaderLabels[col * 2];
+                ChartGrid.Children.Add(textBlock);
                 // Unlike the birth-details table, the header text is exported as-is, without
                 // replacing ':' by TimeSeparator.
                 txt += HeaderLabels[col * 2] + "\t";
@@ -391,30 +391,30 @@ namespace Horoscope
                 // Column 0 shows DateNumbers[i] as a rounded minute:second time. Column 1 shows
                 // PlanetDegrees[i] as a zodiac position.
                 string st = degreeFormatter.FormatMinuteSecondRounded(DateNumbers[i]);
-                txtblk = new TextBlock();
-                txtblk.FontSize = TextFontSize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, 0);
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.Text = st;
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = TextFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.Text = st;
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(st.Replace(":", TimeSeparator) + "\t");
                 st = degreeFormatter.FormatZodiacPosition(PlanetDegrees[i]);
-                txtblk = new TextBlock();
-                txtblk.FontSize = TextFontSize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtblk, row);
-                Grid.SetColumn(txtblk, 1);
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.Text = st;
-                ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = TextFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, row);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.Text = st;
+                ChartGrid.Children.Add(textBlock);
                 ExportText.Append(st.Replace(":", TimeSeparator) + "\t");
             }
             // There is a single vertical line on the left of column 1. It starts at row 0 because

@@ -369,7 +369,7 @@ namespace Horoscope
         /// </summary>
         private void BuildPlanetGrid()
         {
-            TextBlock txtblk;
+            TextBlock textBlock;
             Run run;
             int[] cbls;
             string str;
@@ -409,17 +409,17 @@ namespace Horoscope
             int cb = 8;
             for (int h = 0; h <= 8; h++) 
             {
-                txtblk = new TextBlock();
-                txtblk.FontSize = fontSettings.TextSize22;
-                txtblk.FontFamily = fontSettings.TextFamily22;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, h);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = HeaderLabels[h];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize22;
+                textBlock.FontFamily = fontSettings.TextFamily22;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, h);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = HeaderLabels[h];
+                this.ChartGrid.Children.Add(textBlock);
 
             }
             // Get FontSize
@@ -436,134 +436,134 @@ namespace Horoscope
             {
                 this.ChartGrid.RowDefinitions.Add(new RowDefinition()); il++;
 
-                txtblk = new TextBlock();
-                txtblk.FontSize = fontSettings.TextSize21;
-                txtblk.FontFamily = fontSettings.TextFamily21;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = planetNames[t];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize21;
+                textBlock.FontFamily = fontSettings.TextFamily21;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = planetNames[t];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 1);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Retro, Combust and the other ActiveSet arrays hold numeric codes. Each code is
                 // cast to int and used as an index into the matching label array, so every code
                 // must lie within that array's bounds.
-                txtblk.Text = pdRetro[(int)GlobalFunction.ActiveSet.Retro[t]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Text = pdRetro[(int)GlobalFunction.ActiveSet.Retro[t]];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 2);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = pdExBad[(int)GlobalFunction.ActiveSet.Combust[t]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 2);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = pdExBad[(int)GlobalFunction.ActiveSet.Combust[t]];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 3);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = pdRashi[(int)plrashi[t]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 3);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = pdRashi[(int)plrashi[t]];
+                this.ChartGrid.Children.Add(textBlock);
 
                 degreeFormatter.FormatHourMinuteSecondRound(PlanetDegrees[t], out str);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = (int)fontsize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 4);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = str;
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = (int)fontsize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 4);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = str;
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 5);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = NakshatraNames2[(int)nkl[t]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 5);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = NakshatraNames2[(int)nkl[t]];
+                this.ChartGrid.Children.Add(textBlock);
                 
-                txtblk = new TextBlock();
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontsize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 6);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                textBlock = new TextBlock();
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontsize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 6);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
                 // Unlike the other cells, the pada cell gets no margin.
-                txtblk.Text = plpada[t].ToString();
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Text = plpada[t].ToString();
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 7);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = pdPlanet[(int)GlobalFunction.ActiveSet.NakshatraLord[t]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 7);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = pdPlanet[(int)GlobalFunction.ActiveSet.NakshatraLord[t]];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 8);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 8);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Only the first ten planets have a karaka type. Rows 10 and later fall back to
                 // pdAMK[0], so lptype needs just 10 entries even when 13 rows are drawn.
                 if (t < 10)
                 {
-                    txtblk.Text = pdAMK[(int)lptype[t]];
+                    textBlock.Text = pdAMK[(int)lptype[t]];
                 }
                 else
                 {
-                    txtblk.Text = pdAMK[(int)0];
+                    textBlock.Text = pdAMK[(int)0];
                 }
-                this.ChartGrid.Children.Add(txtblk);
+                this.ChartGrid.Children.Add(textBlock);
 
             }
             // Separators cover the heading and all planet rows, which is rows 0 to il, il + 1 in
@@ -590,28 +590,28 @@ namespace Horoscope
                     tl = AyanamsaNames[10] + (gIndex - 10) + " " + AyanamsaSuffixes[1];
                 }
                 degreeFormatter.FormatSignedHms(pldeg10Asc, out gw);
-                txtblk = new TextBlock();
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, (int)0);
+                textBlock = new TextBlock();
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, (int)0);
                 // A single cell spans all nine columns and holds two runs, the label in font 24
                 // and ": value" in the degree font.
-                Grid.SetColumnSpan(txtblk, 9);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                Grid.SetColumnSpan(textBlock, 9);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 run = new Run();                
                 run.FontFamily = fontSettings.TextFamily24;
                 run.Text = tl;
                 run.FontSize = fontSettings.TextSize24;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                txtblk.Inlines.Add(run);
+                textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontFamily = fontSettings.TextFamily25;
                 run.Text = " : " + gw;
                 run.FontSize = fontsize;
                 run.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                txtblk.Inlines.Add(run);               
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Inlines.Add(run);               
+                this.ChartGrid.Children.Add(textBlock);
 
                 // il - 1 is the last planet row, so these separators close off the row just added.
                 AddVerticalSeparators(ref ChartGrid, il - 1, il, cb);
@@ -626,127 +626,127 @@ namespace Horoscope
                 // Only the first expanded segment of the resource is used as the row label.
                 munthaName = GlobalState.ExpandTemplateSegments(resources.GetString("AstroMunthaNm"), ref resources)[0];
 
-                txtblk = new TextBlock();
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                txtblk.FontSize = fontSettings.TextSize21;
-                txtblk.FontFamily = fontSettings.TextFamily21;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 0);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = munthaName;
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock = new TextBlock();
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                textBlock.FontSize = fontSettings.TextSize21;
+                textBlock.FontFamily = fontSettings.TextFamily21;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = munthaName;
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
+                textBlock = new TextBlock();
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
 
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 1);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
                 // The muntha row always shows pdRetro[0], with no lookup in a retro array.
-                txtblk.Text = pdRetro[0];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Text = pdRetro[0];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 2);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 2);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
                 // The muntha row uses index 10 throughout, so plrashi, PlanetDegrees, nkl and the
                 // VarshPhalSet arrays must have at least 11 entries even when npl is 9.
-                txtblk.Text = pdExBad[(int)GlobalFunction.VarshPhalSet.Combust[10]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Text = pdExBad[(int)GlobalFunction.VarshPhalSet.Combust[10]];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 3);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = pdRashi[(int)plrashi[10]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 3);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = pdRashi[(int)plrashi[10]];
+                this.ChartGrid.Children.Add(textBlock);
 
                 degreeFormatter.FormatHourMinuteSecondRound(PlanetDegrees[10], out str);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontsize;
-                txtblk.FontFamily = fontSettings.TextFamily25;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 4);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = str;
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontsize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 4);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = str;
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 5);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = NakshatraNames2[(int)nkl[10]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 5);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = NakshatraNames2[(int)nkl[10]];
+                this.ChartGrid.Children.Add(textBlock);
  
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 6);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Center;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 6);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // This row shifts left by one compared with the planet rows: the nakshatra lord
                 // goes in column 6, which shows pada for planets, and the sub-lord goes in column
                 // 7.
-                txtblk.Text = pdPlanet[(int)GlobalFunction.VarshPhalSet.NakshatraLord[10]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Text = pdPlanet[(int)GlobalFunction.VarshPhalSet.NakshatraLord[10]];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
+                textBlock = new TextBlock();
 
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 7);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtblk.Text = pdPlanet[(int)GlobalFunction.VarshPhalSet.SubLord[10]];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 7);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = pdPlanet[(int)GlobalFunction.VarshPhalSet.SubLord[10]];
+                this.ChartGrid.Children.Add(textBlock);
 
-                txtblk = new TextBlock();
-                txtblk.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                txtblk.FontSize = fontSettings.TextSize23;
-                txtblk.FontFamily = fontSettings.TextFamily23;
-                Grid.SetRow(txtblk, il);
-                Grid.SetColumn(txtblk, 8);
-                txtblk.HorizontalAlignment = HorizontalAlignment.Left;
-                txtblk.VerticalAlignment = VerticalAlignment.Center;
-                txtblk.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock = new TextBlock();
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                Grid.SetRow(textBlock, il);
+                Grid.SetColumn(textBlock, 8);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // Column 8 always shows the default karaka label here.
-                txtblk.Text = pdAMK[0];
-                this.ChartGrid.Children.Add(txtblk);
+                textBlock.Text = pdAMK[0];
+                this.ChartGrid.Children.Add(textBlock);
 
                 // Separators are added only around the new row. The rows above were already ruled
                 // before this branch.

@@ -36,7 +36,7 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-            TextBlock txtbl;
+            TextBlock textBlock;
             // Starts at -1 so the first increment gives row 0. Every RowDefinitions.Add is paired
             // with currRow++, which keeps currRow equal to the index of the newest row.
             int currRow = -1;
@@ -73,46 +73,46 @@ namespace Horoscope
             string strTxtbl = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaDtlNm"), ref resources)[0];
             string[] temps = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaNatureNm"), ref resources);
 
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            Grid.SetColumnSpan(txtbl, 2);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Center;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             // Row 1
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // HeaderLabels must expand to at least two segments for this table and at least three
             // for the others below.
-            txtbl.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txtbl);
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 1);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Center;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(txtbl);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 1);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(textBlock);
 
             // Row 2 Onwards
             for (i = 0; i < 7; i++)
@@ -120,18 +120,18 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 currRow++;
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = fontSettings.TextSize21;
-                txtbl.FontFamily = fontSettings.TextFamily21;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 0);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize21;
+                textBlock.FontFamily = fontSettings.TextFamily21;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                 // SignNames2 is read at indexes 0 to 6 here, so it needs at least seven entries.
-                txtbl.Text = SignNames2[i];
-                ChartGrid.Children.Add(txtbl);
+                textBlock.Text = SignNames2[i];
+                ChartGrid.Children.Add(textBlock);
 
                 strTxtbl = "";
 
@@ -153,35 +153,35 @@ namespace Horoscope
                     }
                 }
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = fontSettings.TextSize23;
-                txtbl.FontFamily = fontSettings.TextFamily23;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 1);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = strTxtbl;
-                ChartGrid.Children.Add(txtbl);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = strTxtbl;
+                ChartGrid.Children.Add(textBlock);
             }
 
             // Last Row
             strTxtbl = temps[0] + " " + temps[1];
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize21;
-            txtbl.FontFamily = fontSettings.TextFamily21;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            Grid.SetColumnSpan(txtbl, 2);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             // cNo is the last column that gets a vertical separator. The horizontal helpers
             // receive cNo + 1, the column count of this table.
@@ -208,7 +208,7 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-            TextBlock txtbl;
+            TextBlock textBlock;
             int currRow = -1;
 
             // Row 0
@@ -231,46 +231,46 @@ namespace Horoscope
             string strTxtbl = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaDtlNm"), ref resources)[0];
             string[] temps2 = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaNatureNm"), ref resources);
 
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            Grid.SetColumnSpan(txtbl, 2);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Center;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             // Row 1
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txtbl);
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 1);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 1);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The second heading uses HeaderLabels[2], not [1], because this column shows lunar
             // days rather than mansions.
-            txtbl.Text = HeaderLabels[2];
-            ChartGrid.Children.Add(txtbl);
+            textBlock.Text = HeaderLabels[2];
+            ChartGrid.Children.Add(textBlock);
 
             // The detail text is full size only when SignIndex is 0 or 11. For every other
             // SignIndex it is 3 units smaller. The result is cast to int, so any fractional size
@@ -289,53 +289,53 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 currRow++;
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = fontSettings.TextSize21;
-                txtbl.FontFamily = fontSettings.TextFamily21;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 0);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = SignNames2[i];
-                ChartGrid.Children.Add(txtbl);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize21;
+                textBlock.FontFamily = fontSettings.TextFamily21;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = SignNames2[i];
+                ChartGrid.Children.Add(textBlock);
 
                 // The chosen template must give at least seven segments, one per weekday row. Trim
                 // drops spacing carried around each segment.
                 strTxtbl = temps[i].Trim();
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = detailFontSize;
+                textBlock = new TextBlock();
+                textBlock.FontSize = detailFontSize;
                 // Detail cells here use TextFamily25 with the computed detailFontSize, not the
                 // TextSize23 pair used for the name lists.
-                txtbl.FontFamily = fontSettings.TextFamily25;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 1);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = strTxtbl;
-                ChartGrid.Children.Add(txtbl);
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = strTxtbl;
+                ChartGrid.Children.Add(textBlock);
             }
 
             // Last Row
             strTxtbl = temps2[0] + " " + temps2[1];
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize21;
-            txtbl.FontFamily = fontSettings.TextFamily21;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            Grid.SetColumnSpan(txtbl, 2);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             int cNo = 1;
             AddVerticalSeparators(ref ChartGrid, 1, currRow, cNo);
@@ -357,7 +357,7 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-            TextBlock txtbl;
+            TextBlock textBlock;
             int currRow = -1;
 
             // Row 0
@@ -372,58 +372,58 @@ namespace Horoscope
             string strTxtbl = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaDtlNm"), ref resources)[0];
             string[] temps = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaNatureNm"), ref resources);
 
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
             // Title and note span all three columns, so the spans here are 3 rather than 2.
-            Grid.SetColumnSpan(txtbl, 3);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Center;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            Grid.SetColumnSpan(textBlock, 3);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             // Row 1
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txtbl);
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 1);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 1);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
             // The headings are placed in the order [0], [2], [1] to match the column contents:
             // weekday, lunar day, then mansions.
-            txtbl.Text = HeaderLabels[2];
-            ChartGrid.Children.Add(txtbl);
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 2);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(txtbl);
+            textBlock.Text = HeaderLabels[2];
+            ChartGrid.Children.Add(textBlock);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 2);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(textBlock);
 
             // Tripuskar Rows
             ushort[] arrTripuskarCnt, arrTripuskarBelow;
@@ -458,29 +458,29 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 currRow++;
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = fontSettings.TextSize21;
-                txtbl.FontFamily = fontSettings.TextFamily21;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 0);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = SignNames2[arrTripuskarCnt[i]];
-                ChartGrid.Children.Add(txtbl);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize21;
+                textBlock.FontFamily = fontSettings.TextFamily21;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = SignNames2[arrTripuskarCnt[i]];
+                ChartGrid.Children.Add(textBlock);
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = detailFontSize;
-                txtbl.FontFamily = fontSettings.TextFamily25;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 1);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = strt;
-                ChartGrid.Children.Add(txtbl);
+                textBlock = new TextBlock();
+                textBlock.FontSize = detailFontSize;
+                textBlock.FontFamily = fontSettings.TextFamily25;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = strt;
+                ChartGrid.Children.Add(textBlock);
 
                 strTxtbl = "";
                 // k restarts at 0 for every row, so each row repeats the full list rather than
@@ -494,35 +494,35 @@ namespace Horoscope
                     }
                 }
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = fontSettings.TextSize23;
-                txtbl.FontFamily = fontSettings.TextFamily23;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 2);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = strTxtbl;
-                ChartGrid.Children.Add(txtbl);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 2);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = strTxtbl;
+                ChartGrid.Children.Add(textBlock);
             }
 
             // Last Row
             strTxtbl = temps[0] + " " + temps[1];
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize21;
-            txtbl.FontFamily = fontSettings.TextFamily21;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            Grid.SetColumnSpan(txtbl, 3);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 3);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             // cNo is 2 because this table has three columns. Here currRow ends at 5: title,
             // headings, three rows and the note.
@@ -545,7 +545,7 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
-            TextBlock txtbl;
+            TextBlock textBlock;
             int currRow = -1;
 
             // Row 0
@@ -574,44 +574,44 @@ namespace Horoscope
             string strTxtbl = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaDtlNm"), ref resources)[0];
             string[] temps = GlobalState.ExpandTemplateSegments(resources.GetString("PanchYogaNatureNm"), ref resources);
 
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            Grid.SetColumnSpan(txtbl, 2);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Center;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Center;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             // Row 1
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = HeaderLabels[0];
-            ChartGrid.Children.Add(txtbl);
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize22;
-            txtbl.FontFamily = fontSettings.TextFamily22;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 1);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = HeaderLabels[1];
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[0];
+            ChartGrid.Children.Add(textBlock);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize22;
+            textBlock.FontFamily = fontSettings.TextFamily22;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 1);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = HeaderLabels[1];
+            ChartGrid.Children.Add(textBlock);
 
             // Row 2 Onwards
             for (i = 0; i < 7; i++)
@@ -619,51 +619,51 @@ namespace Horoscope
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 currRow++;
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = fontSettings.TextSize21;
-                txtbl.FontFamily = fontSettings.TextFamily21;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 0);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = SignNames2[i];
-                ChartGrid.Children.Add(txtbl);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize21;
+                textBlock.FontFamily = fontSettings.TextFamily21;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 0);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = SignNames2[i];
+                ChartGrid.Children.Add(textBlock);
 
                 // arrBelow[i] is used directly as the index into NakshatraNames3, so every value
                 // must be below that array's length.
                 strTxtbl = NakshatraNames3[arrBelow[i]];
 
-                txtbl = new TextBlock();
-                txtbl.FontSize = fontSettings.TextSize23;
-                txtbl.FontFamily = fontSettings.TextFamily23;
-                txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(txtbl, currRow);
-                Grid.SetColumn(txtbl, 1);
-                txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-                txtbl.VerticalAlignment = VerticalAlignment.Center;
-                txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                txtbl.Text = strTxtbl;
-                ChartGrid.Children.Add(txtbl);
+                textBlock = new TextBlock();
+                textBlock.FontSize = fontSettings.TextSize23;
+                textBlock.FontFamily = fontSettings.TextFamily23;
+                textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
+                Grid.SetRow(textBlock, currRow);
+                Grid.SetColumn(textBlock, 1);
+                textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+                textBlock.VerticalAlignment = VerticalAlignment.Center;
+                textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+                textBlock.Text = strTxtbl;
+                ChartGrid.Children.Add(textBlock);
             }
 
             // Last Row
             strTxtbl = temps[0] + " " + temps[1];
             ChartGrid.RowDefinitions.Add(new RowDefinition());
             currRow++;
-            txtbl = new TextBlock();
-            txtbl.FontSize = fontSettings.TextSize21;
-            txtbl.FontFamily = fontSettings.TextFamily21;
-            txtbl.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            Grid.SetRow(txtbl, currRow);
-            Grid.SetColumn(txtbl, 0);
-            Grid.SetColumnSpan(txtbl, 2);
-            txtbl.HorizontalAlignment = HorizontalAlignment.Left;
-            txtbl.VerticalAlignment = VerticalAlignment.Center;
-            txtbl.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            txtbl.Text = strTxtbl;
-            ChartGrid.Children.Add(txtbl);
+            textBlock = new TextBlock();
+            textBlock.FontSize = fontSettings.TextSize21;
+            textBlock.FontFamily = fontSettings.TextFamily21;
+            textBlock.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
+            Grid.SetRow(textBlock, currRow);
+            Grid.SetColumn(textBlock, 0);
+            Grid.SetColumnSpan(textBlock, 2);
+            textBlock.HorizontalAlignment = HorizontalAlignment.Left;
+            textBlock.VerticalAlignment = VerticalAlignment.Center;
+            textBlock.Margin = new Thickness(marginLeft, 0, marginRight, 0);
+            textBlock.Text = strTxtbl;
+            ChartGrid.Children.Add(textBlock);
 
             int cNo = 1;
             AddVerticalSeparators(ref ChartGrid, 1, currRow, cNo);

@@ -177,13 +177,13 @@ namespace Horoscope
             // 6+6+7+8+7+7+4+4 = 49. If a row changes, this literal has to be changed with it.
             tx.Text = "49";
             ChartGrid.Children.Add(tx);
-            // mhtm is the index of the last column, which is one less than the column count. It is
+            // lastColumn is the index of the last column, which is one less than the column count. It is
             // 9 here and 8 in the second table.
-            int mhtm = 9;
-            AddVerticalSeparators(ref ChartGrid, 1, tr, mhtm);
+            int lastColumn = 9;
+            AddVerticalSeparators(ref ChartGrid, 1, tr, lastColumn);
             // tr - 1 is the last planet row, because the total row at tr is handled separately
             // below.
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, mhtm + 1, tr - 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, tr - 1);
             // The column indexes passed here and at line 159 are one below the count column, 8 for
             // ten columns. The second table passes 7 to match its nine columns.
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 8 }, 1);
@@ -332,9 +332,9 @@ namespace Horoscope
             // The total equals the sum of the row counts: 5+3+7+4+4+4+7+5 = 39.
             tx.Text = "39";
             ChartGrid.Children.Add(tx);
-            int mhtm = 8;
-            AddVerticalSeparators(ref ChartGrid, 1, tr, mhtm);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, mhtm + 1, tr - 1);
+            int lastColumn = 8;
+            AddVerticalSeparators(ref ChartGrid, 1, tr, lastColumn);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, tr - 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 7 }, 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, tr, new int[] { 0, 7 }, 1);
         }
@@ -476,10 +476,10 @@ namespace Horoscope
             // The total equals the sum of the row counts: 5+6+8+8+4+8+8+7 = 54.
             tx.Text = "54";
             ChartGrid.Children.Add(tx);
-            // Ten columns means mhtm is 9, matching the first table's separator layout.
-            int mhtm = 9;
-            AddVerticalSeparators(ref ChartGrid, 1, tr, mhtm);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, mhtm + 1, tr - 1);
+            // Ten columns means lastColumn is 9, matching the first table's separator layout.
+            int lastColumn = 9;
+            AddVerticalSeparators(ref ChartGrid, 1, tr, lastColumn);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, tr - 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, 0, new int[] { 8 }, 1);
             AddVerticalSeparatorsAtColumns(ref ChartGrid, tr, new int[] { 0, 8 }, 1);
         }

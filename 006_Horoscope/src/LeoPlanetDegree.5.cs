@@ -88,18 +88,18 @@ namespace Horoscope {
                     intRow = (intRow + 1);
                     // First heading row: HeaderLabels[0] and [1] each span two columns, starting
                     // at columns 0 and 2, so they sit over the start and end date/time pairs.
-                    for (byte bteCol = 0; bteCol <= 1; bteCol++) {
+                    for (byte headerIndex = 0; headerIndex <= 1; headerIndex++) {
                         lblT = new TextBlock();
                         lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         lblT.FontSize = this.fontSettings.TextSize21;
                         lblT.FontFamily = this.fontSettings.TextFamily21;
                         Grid.SetRow(lblT, intRow);
-                        Grid.SetColumn(lblT, (bteCol * 2));
+                        Grid.SetColumn(lblT, (headerIndex * 2));
                         Grid.SetColumnSpan(lblT, 2);
                         lblT.HorizontalAlignment = HorizontalAlignment.Center;
                         lblT.VerticalAlignment = VerticalAlignment.Center;
                         lblT.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
-                        lblT.Text = this.HeaderLabels[bteCol];
+                        lblT.Text = this.HeaderLabels[headerIndex];
                         this.ChartGrid.Children.Add(lblT);
                     }
                     // Column 4 of the first heading row takes HeaderLabels[5], and column 5 takes
@@ -131,13 +131,13 @@ namespace Horoscope {
                     intRow = (intRow + 1);
                     // Second heading row: the date and time labels repeat under each pair, in
                     // columns 0/1 and again in 2/3.
-                    for (byte bteCol = 0; bteCol <= 1; bteCol++) {
+                    for (byte headerIndex = 0; headerIndex <= 1; headerIndex++) {
                         lblT = new TextBlock();
                         lblT.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
                         lblT.FontSize = this.fontSettings.TextSize21;
                         lblT.FontFamily = this.fontSettings.TextFamily21;
                         Grid.SetRow(lblT, intRow);
-                        Grid.SetColumn(lblT, (bteCol * 2));
+                        Grid.SetColumn(lblT, (headerIndex * 2));
                         lblT.HorizontalAlignment = HorizontalAlignment.Center;
                         lblT.VerticalAlignment = VerticalAlignment.Center;
                         lblT.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
@@ -148,7 +148,7 @@ namespace Horoscope {
                         lblT.FontSize = this.fontSettings.TextSize21;
                         lblT.FontFamily = this.fontSettings.TextFamily21;
                         Grid.SetRow(lblT, intRow);
-                        Grid.SetColumn(lblT, ((bteCol * 2) 
+                        Grid.SetColumn(lblT, ((headerIndex * 2) 
                                         + 1));
                         lblT.HorizontalAlignment = HorizontalAlignment.Center;
                         lblT.VerticalAlignment = VerticalAlignment.Center;
@@ -396,22 +396,22 @@ namespace Horoscope {
                 System.Windows.Controls.TextBlock lblZodi;
                 // There is one heading column per HeaderLabels entry after the title. The array
                 // needs exactly 17 entries to match the 17 columns.
-                for (byte bteCol = 1; (bteCol 
-                            <= (this.HeaderLabels.Length - 1)); bteCol++) {
+                for (byte headerIndex = 1; (headerIndex 
+                            <= (this.HeaderLabels.Length - 1)); headerIndex++) {
                     lblZodi = new TextBlock();
                     lblZodi.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
                     lblZodi.FontSize = ((double)(this.reducedFontSize));
                     lblZodi.FontFamily = this.fontSettings.TextFamily25;
                     Grid.SetRow(lblZodi, intRow);
-                    Grid.SetColumn(lblZodi, bteCol);
+                    Grid.SetColumn(lblZodi, headerIndex);
                     lblZodi.HorizontalAlignment = HorizontalAlignment.Center;
                     lblZodi.VerticalAlignment = VerticalAlignment.Center;
                     lblZodi.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
-                    lblZodi.Text = this.HeaderLabels[bteCol];
+                    lblZodi.Text = this.HeaderLabels[headerIndex];
                     this.ChartGrid.Children.Add(lblZodi);
                 }
                 // PlanetShortNames must have at least ten entries. Rows 1 to 10 take names 0 to 9.
-                for (byte bteCol = 0; (bteCol <= 9); bteCol++) {
+                for (byte headerIndex = 0; (headerIndex <= 9); headerIndex++) {
                     intRow = (intRow + 1);
                     lblZodi = new TextBlock();
                     lblZodi.FontSize = this.fontSettings.TextSize21;
@@ -422,13 +422,13 @@ namespace Horoscope {
                     lblZodi.HorizontalAlignment = HorizontalAlignment.Center;
                     lblZodi.VerticalAlignment = VerticalAlignment.Center;
                     lblZodi.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
-                    lblZodi.Text = this.PlanetShortNames[bteCol];
+                    lblZodi.Text = this.PlanetShortNames[headerIndex];
                     this.ChartGrid.Children.Add(lblZodi);
                 }
                 // intRow is reset for each division column, so every column writes rows 1 to 10.
                 // After the loop intRow is 10, the last planet row, which the separator calls
                 // depend on.
-                for (byte bteCol = 0; (bteCol <= 15); bteCol++) {
+                for (byte headerIndex = 0; (headerIndex <= 15); headerIndex++) {
                     intRow = 0;
                     for (byte bteRow = 0; (bteRow <= 9); bteRow++) {
                         intRow = (intRow + 1);
@@ -437,14 +437,14 @@ namespace Horoscope {
                         lblZodi.FontSize = this.fontSettings.TextSize23;
                         lblZodi.FontFamily = this.fontSettings.TextFamily23;
                         Grid.SetRow(lblZodi, intRow);
-                        Grid.SetColumn(lblZodi, (bteCol + 1));
+                        Grid.SetColumn(lblZodi, (headerIndex + 1));
                         lblZodi.HorizontalAlignment = HorizontalAlignment.Center;
                         lblZodi.VerticalAlignment = VerticalAlignment.Center;
                         lblZodi.Margin = new Thickness(this.marginLeft, 0, this.marginRight, 0);
                         // ChartMatrix holds signs numbered from 1 and is indexed as
                         // [division][planet]. Subtracting 1 gives an index into SignNames. A
                         // stored 0 would give -1 and throw, which the catch reports.
-                        lblZodi.Text = this.SignNames[(DallaRa.GlobalFunction.ActiveSet.ChartMatrix[bteCol][bteRow] - 1)];
+                        lblZodi.Text = this.SignNames[(DallaRa.GlobalFunction.ActiveSet.ChartMatrix[headerIndex][bteRow] - 1)];
                         this.ChartGrid.Children.Add(lblZodi);
                     }
                 }

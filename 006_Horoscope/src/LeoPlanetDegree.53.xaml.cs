@@ -28,8 +28,8 @@ namespace Horoscope
             ChartGrid.Children.Clear();
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
-            Viewbox svb = new Viewbox();
-            svb.Stretch = Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = Stretch.Uniform;
             // There are eleven columns, numbered 0 to 10: date, sign, two times, one degree value,
             // then three pairs of period values. Every Grid.SetColumn below must stay within 0 to
             // 10.

@@ -292,7 +292,7 @@ namespace Horoscope
             h1 = "";
             // The name lists are split once here, before the loop, so they are not re-read for
             // every day.
-            string[] tah = GlobalState.ExpandTemplateSegments(resources.GetString("DBTamilMahNm"), ref resources);
+            string[] tamilMonthNames = GlobalState.ExpandTemplateSegments(resources.GetString("DBTamilMahNm"), ref resources);
             string[] kmh = GlobalState.ExpandTemplateSegments(resources.GetString("DBKeralaMahNm"), ref resources);
 
             for (int y = 0; y < eclipseCalendar.Rows.Count; y++)
@@ -440,10 +440,10 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
                 ExportText.Append(h1 + "\t");
 
-                // The Tamil and Kerala columns take their names from their own lists, tah and kmh.
+                // The Tamil and Kerala columns take their names from their own lists, tamilMonthNames and kmh.
                 // Every other calendar uses MonthNames.
                 if (eclipseCalendar.Rows[y]["TamMah"].ToString() != "")
-                    h1 = tah[Convert.ToInt32(eclipseCalendar.Rows[y]["TamMah"]) - 1];
+                    h1 = tamilMonthNames[Convert.ToInt32(eclipseCalendar.Rows[y]["TamMah"]) - 1];
                 else
                     h1 = "";
 

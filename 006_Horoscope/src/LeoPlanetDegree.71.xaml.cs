@@ -30,14 +30,14 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition()); 
             TextBlock tb;
-            int ly = -1;
+            int rowIndex = -1;
             // The expanded footer labels are read later by index 0 to 2, so the resource string
             // must give at least three segments.
             TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("lFriendshipTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            // ly starts at -1 so that this first increment puts the header on row 0; each later
-            // RowDefinition is paired with an increment, keeping ly equal to the last row index.
-            ly++;
+            // rowIndex starts at -1 so that this first increment puts the header on row 0; each later
+            // RowDefinition is paired with an increment, keeping rowIndex equal to the last row index.
+            rowIndex++;
             // Planet labels come from aizg[1] to aizg[7], so aizg must hold at least eight
             // entries; index 0 is not used here.
             for (byte b = 1; b <= 7; b++)
@@ -46,7 +46,7 @@ namespace Horoscope
                 tb.FontSize = fontSettings.TextSize22;
                 tb.FontFamily = fontSettings.TextFamily22;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, b);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -57,12 +57,12 @@ namespace Horoscope
             for (byte b = 1; b <= 7; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                ly++;
+                rowIndex++;
                 tb = new TextBlock();
                 tb.FontSize = fontSettings.TextSize21;
                 tb.FontFamily = fontSettings.TextFamily21;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -78,12 +78,12 @@ namespace Horoscope
             // rest.
             if (SignIndex == (byte)0 || SignIndex == (byte)11) TextFontSize = (int)fontSettings.TextSize23;
             else TextFontSize = (int)(fontSettings.TextSize23 - 3);
-            // This pass adds no RowDefinitions. It resets ly to 0 and refills rows 1 to 7, which
+            // This pass adds no RowDefinitions. It resets rowIndex to 0 and refills rows 1 to 7, which
             // the planet-name loop above already created.
-            ly = 0;
+            rowIndex = 0;
             for (byte x = 0; x <= 6; x++)
             {
-                ly++;
+                rowIndex++;
                 // CellIndexes[x][c] is read for x and c from 0 to 6, so CellIndexes needs at least
                 // seven rows of seven entries. Column c+1 lines up under header aizg[c+1].
                 for (byte c = 0; c <= 6; c++)
@@ -93,7 +93,7 @@ namespace Horoscope
                     tb.FontSize = TextFontSize;
                     tb.FontFamily = fontSettings.TextFamily25;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    Grid.SetRow(tb, ly);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, c + 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -102,9 +102,9 @@ namespace Horoscope
                     ChartGrid.Children.Add(tb);
                 }
             }
-            // This extra footer row comes after the seven matrix rows, so ly becomes 8.
+            // This extra footer row comes after the seven matrix rows, so rowIndex becomes 8.
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            ly++;
+            rowIndex++;
             byte ls = 0;
             // The three footer labels each span two columns, starting at 0, 2 and 4, so they cover
             // columns 0 to 5 and leave 6 and 7 empty.
@@ -114,7 +114,7 @@ namespace Horoscope
                 tb.FontSize = fontSettings.TextSize21;
                 tb.FontFamily = fontSettings.TextFamily21;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, ls);
                 Grid.SetColumnSpan(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -124,14 +124,14 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
                 ls += 2;
             }
-            byte lu = 7;
-            // lu is the last column index. Vertical lines run over rows 0 to ly, which includes
+            byte lastColumn = 7;
+            // lastColumn is the last column index. Vertical lines run over rows 0 to rowIndex, which includes
             // the footer.
-            AddVerticalSeparators(ref ChartGrid, 0, ly, lu);
-            // Full-width rules go at row 0 and at row ly-1, the last matrix row, setting the
+            AddVerticalSeparators(ref ChartGrid, 0, rowIndex, lastColumn);
+            // Full-width rules go at row 0 and at row rowIndex-1, the last matrix row, setting the
             // footer apart from the body.
-            AddHorizontalSeparators(ref ChartGrid, new int[] { 0, ly - 1 }, lu + 1, 2);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lu + 1, ly - 1);
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0, rowIndex - 1 }, lastColumn + 1, 2);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, rowIndex - 1);
         }
 
         /// <summary>
@@ -154,16 +154,16 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             TextBlock tb;
-            int ly = -1;
+            int rowIndex = -1;
             // Only segment 0 of this resource is used here, as the corner header label.
             TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tSaptavarga&ShodashvargaTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            ly++;
+            rowIndex++;
             tb = new TextBlock();
             tb.FontSize = fontSettings.TextSize22;
             tb.FontFamily = fontSettings.TextFamily22;
             tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(tb, ly);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -178,7 +178,7 @@ namespace Horoscope
                 tb.FontSize = fontSettings.TextSize22;
                 tb.FontFamily = fontSettings.TextFamily22;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, b + 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -191,7 +191,7 @@ namespace Horoscope
             for (byte b = 0; b < 12; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                ly++;
+                rowIndex++;
                 // Row labels are 1 to 12 with no padding, while the position table pads them to
                 // two digits.
                 text = System.Convert.ToString(b + 1);
@@ -199,7 +199,7 @@ namespace Horoscope
                 tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -207,19 +207,19 @@ namespace Horoscope
                 tb.Text = text;
                 ChartGrid.Children.Add(tb);
             }
-            // ly goes back to 0 so the data cells fill rows 1 to 12, which the row-label loop
+            // rowIndex goes back to 0 so the data cells fill rows 1 to 12, which the row-label loop
             // already created.
-            ly = 0;
+            rowIndex = 0;
             for (byte b = 0; b < 12; b++)
             {
-                ly++;
+                rowIndex++;
                 for (byte x = 0; x <= 7; x++)
                 {
                     tb = new TextBlock();
                     tb.FontSize = fontSettings.TextSize23;
                     tb.FontFamily = fontSettings.TextFamily23;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    Grid.SetRow(tb, ly);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, x + 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -230,12 +230,12 @@ namespace Horoscope
                     ChartGrid.Children.Add(tb);
                 }
             }
-            byte lu = 8;
-            // The separators here span ly+1, not ly. This table has no footer row, so ly is the
+            byte lastColumn = 8;
+            // The separators here span rowIndex+1, not rowIndex. This table has no footer row, so rowIndex is the
             // last data row (12).
-            AddVerticalSeparators(ref ChartGrid, 0, ly + 1, lu);
-            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lu + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lu + 1, ly);
+            AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, lastColumn);
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lastColumn + 1, 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, rowIndex);
         }
 
         /// <summary>
@@ -257,17 +257,17 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             TextBlock tb;
-            int ly = -1;
+            int rowIndex = -1;
             // This loads the same resource as the varga table, but only segment 0 is used, as the
             // corner label.
             TableLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tSaptavarga&ShodashvargaTable"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            ly++;
+            rowIndex++;
             tb = new TextBlock();
             tb.FontSize = fontSettings.TextSize22;
             tb.FontFamily = fontSettings.TextFamily22;
             tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-            Grid.SetRow(tb, ly);
+            Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
@@ -280,7 +280,7 @@ namespace Horoscope
                 tb.FontSize = fontSettings.TextSize22;
                 tb.FontFamily = fontSettings.TextFamily22;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, b);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -293,14 +293,14 @@ namespace Horoscope
             for (byte b = 1; b <= 12; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                ly++;
+                rowIndex++;
                 // The D2 format pads single digits, so 1 shows as "01" while 12 stays "12".
                 text = System.String.Format("{0:D2}", b);
                 tb = new TextBlock();
                 tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -311,17 +311,17 @@ namespace Horoscope
             // Every CellIndexes[b][x] for b from 0 to 11 and x from 0 to 6 must fall inside this
             // expanded name list.
             string[] positionNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroVPPositionNm"), ref resources);
-            ly = 0;
+            rowIndex = 0;
             for (byte b = 0; b < 12; b++)
             {
-                ly++;
+                rowIndex++;
                 for (byte x = 0; x < 7; x++)
                 {
                     tb = new TextBlock();
                     tb.FontSize = fontSettings.TextSize23;
                     tb.FontFamily = fontSettings.TextFamily23;
                     tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    Grid.SetRow(tb, ly);
+                    Grid.SetRow(tb, rowIndex);
                     Grid.SetColumn(tb, x + 1);
                     tb.HorizontalAlignment = HorizontalAlignment.Left;
                     tb.VerticalAlignment = VerticalAlignment.Center;
@@ -330,10 +330,10 @@ namespace Horoscope
                     ChartGrid.Children.Add(tb);
                 }
             }
-            byte lu = 7;
-            AddVerticalSeparators(ref ChartGrid, 0, ly + 1, lu);
-            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lu + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lu + 1, ly);
+            byte lastColumn = 7;
+            AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, lastColumn);
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lastColumn + 1, 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, rowIndex);
         }
 
         /// <summary>
@@ -352,10 +352,10 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             TextBlock tb;
-            int ly = -1;
+            int rowIndex = -1;
             HeaderLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tAmsa&D12Bala"), ref resources);
             ChartGrid.RowDefinitions.Add(new RowDefinition());
-            ly++;
+            rowIndex++;
             // Headers start at column 1, so at most four labels fit the five columns. If
             // HeaderLabels is longer, it adds more columns than were defined.
             for (byte b = 0; b < HeaderLabels.Length; b++)
@@ -364,7 +364,7 @@ namespace Horoscope
                 tb.FontSize = fontSettings.TextSize22;
                 tb.FontFamily = fontSettings.TextFamily22;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, b + 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -375,12 +375,12 @@ namespace Horoscope
             for (byte b = 1; b <= 7; b++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
-                ly++;
+                rowIndex++;
                 tb = new TextBlock();
                 tb.FontSize = fontSettings.TextSize21;
                 tb.FontFamily = fontSettings.TextFamily21;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -391,14 +391,14 @@ namespace Horoscope
                 ChartGrid.Children.Add(tb);
             }
             string[] netPositionNames = GlobalState.ExpandTemplateSegments(resources.GetString("AstroVPNetPositionNm"), ref resources);
-            ly = 0;
+            rowIndex = 0;
             // The reduced font applies only to the numeric columns 1 to 3. The name column always
             // uses TextSize23.
             if (SignIndex == (byte)0 || SignIndex == (byte)11) TextFontSize = (int)fontSettings.TextSize23;
             else TextFontSize = (int)(fontSettings.TextSize23 - 3);
             for (byte b = 1; b <= 7; b++)
             {
-                ly++;
+                rowIndex++;
                 // Degrees3, Minutes and Seconds are read at indexes 1 to 7 and shown with
                 // Convert.ToString in the current culture, without padding.
                 text = System.Convert.ToString(Degrees3[b]);
@@ -406,7 +406,7 @@ namespace Horoscope
                 tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -418,7 +418,7 @@ namespace Horoscope
                 tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -430,7 +430,7 @@ namespace Horoscope
                 tb.FontSize = TextFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 3);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -441,7 +441,7 @@ namespace Horoscope
                 tb.FontSize = fontSettings.TextSize23;
                 tb.FontFamily = fontSettings.TextFamily23;
                 tb.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                Grid.SetRow(tb, ly);
+                Grid.SetRow(tb, rowIndex);
                 Grid.SetColumn(tb, 4);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
@@ -452,10 +452,10 @@ namespace Horoscope
             }
             // Column 4 is the last column. Separators cover rows 0 to 7, which is the header plus
             // seven planet rows.
-            byte lu = 4;
-            AddVerticalSeparators(ref ChartGrid, 0, ly + 1, lu);
-            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lu + 1, 1);
-            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lu + 1, ly);
+            byte lastColumn = 4;
+            AddVerticalSeparators(ref ChartGrid, 0, rowIndex + 1, lastColumn);
+            AddHorizontalSeparators(ref ChartGrid, new int[] { 0 }, lastColumn + 1, 1);
+            AddHorizontalSeparatorsFrom(ref ChartGrid, 1, lastColumn + 1, rowIndex);
         }
     }
 }

@@ -66,8 +66,8 @@ namespace Horoscope
             oPrediction = new Prediction();
             ThemePalette s_F;
             s_F = new ThemePalette();
-            System.Windows.Media.FontFamily nF;
-            nF = new FontFamily();
+            System.Windows.Media.FontFamily fontFamily;
+            fontFamily = new FontFamily();
             System.Windows.Documents.Paragraph bs = new System.Windows.Documents.Paragraph();
 
             // Shows notes entries 1 to 7 but skips 6. Entry 6 is used as the trailer after each
@@ -83,15 +83,15 @@ namespace Horoscope
 
                         if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                         {
-                            nF = s_F.TextFamily11;
+                            fontFamily = s_F.TextFamily11;
                         }
                         else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                         {
-                            nF = s_F.TextFamily16;
+                            fontFamily = s_F.TextFamily16;
                         }
 
                         System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
-                        t.FontFamily = nF;
+                        t.FontFamily = fontFamily;
                         t.FontSize = aken;
 
                         t.Width = AyanamsaValue;
@@ -127,15 +127,15 @@ namespace Horoscope
                                 s_F = GlobalState.LoadDefaultFontScheme();
                                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                 {
-                                    nF = s_F.TextFamily11;
+                                    fontFamily = s_F.TextFamily11;
                                 }
                                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                 {
-                                    nF = s_F.TextFamily16;
+                                    fontFamily = s_F.TextFamily16;
                                 }
 
                                 t = new System.Windows.Controls.TextBlock();
-                                t.FontFamily = nF;
+                                t.FontFamily = fontFamily;
                                 t.FontSize = aken;
 
                                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
@@ -153,15 +153,15 @@ namespace Horoscope
                                 // shloka trailer in one face whichever prediction font is chosen.
                                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                 {
-                                    nF = s_F.TextFamily12;
+                                    fontFamily = s_F.TextFamily12;
                                 }
                                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                 {
-                                    nF = s_F.TextFamily12;
+                                    fontFamily = s_F.TextFamily12;
                                 }
 
                                 t = new System.Windows.Controls.TextBlock();
-                                t.FontFamily = nF;
+                                t.FontFamily = fontFamily;
 
                                 // Unlike the other blocks, this one takes its size from the
                                 // scheme's TextSize12 rather than from aken.
@@ -186,15 +186,15 @@ namespace Horoscope
 
                         if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                         {
-                            nF = s_F.TextFamily11;
+                            fontFamily = s_F.TextFamily11;
                         }
                         else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                         {
-                            nF = s_F.TextFamily16;
+                            fontFamily = s_F.TextFamily16;
                         }
 
                         t = new System.Windows.Controls.TextBlock();
-                        t.FontFamily = nF;
+                        t.FontFamily = fontFamily;
                         t.FontSize = aken;
 
                         t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
@@ -213,15 +213,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = s_F.TextFamily11;
+                    fontFamily = s_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = s_F.TextFamily16;
+                    fontFamily = s_F.TextFamily16;
                 }
 
                 System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Width = AyanamsaValue;
@@ -245,15 +245,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = s_F.TextFamily11;
+                    fontFamily = s_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = s_F.TextFamily16;
+                    fontFamily = s_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
@@ -308,8 +308,8 @@ namespace Horoscope
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
-            System.Windows.Media.FontFamily nF;
-            nF = new FontFamily();
+            System.Windows.Media.FontFamily fontFamily;
+            fontFamily = new FontFamily();
 
             // Sections 1 to 8 are shown, but section 8 appears only when ActiveSet.Sex is not 0.
             // Otherwise the loop stops after section 7.
@@ -329,15 +329,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Width = AyanamsaValue;
@@ -355,15 +355,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
@@ -420,8 +420,8 @@ namespace Horoscope
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
-            System.Windows.Media.FontFamily nF;
-            nF = new FontFamily();
+            System.Windows.Media.FontFamily fontFamily;
+            fontFamily = new FontFamily();
 
             for (int k = 1; k <= 8; k++)
             {
@@ -439,15 +439,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Width = AyanamsaValue;
@@ -461,15 +461,15 @@ namespace Horoscope
                 son_F = GlobalState.LoadDefaultFontScheme();
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
                 t.TextAlignment = TextAlignment.Justify;
@@ -485,15 +485,15 @@ namespace Horoscope
 
             if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
             {
-                nF = son_F.TextFamily11;
+                fontFamily = son_F.TextFamily11;
             }
             else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
             {
-                nF = son_F.TextFamily16;
+                fontFamily = son_F.TextFamily16;
             }
 
             t = new System.Windows.Controls.TextBlock();
-            t.FontFamily = nF;
+            t.FontFamily = fontFamily;
             t.FontSize = aken;
 
             t.Width = AyanamsaValue;
@@ -516,17 +516,17 @@ namespace Horoscope
                     son_F = GlobalState.LoadDefaultFontScheme();
                     if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                     {
-                        nF = son_F.TextFamily11;
+                        fontFamily = son_F.TextFamily11;
                     }
                     else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                     {
-                        nF = son_F.TextFamily16;
+                        fontFamily = son_F.TextFamily16;
                     }
 
                     // This heading and the text block below do not set FontSize, so they do not
                     // take aken directly as the other blocks do.
                     t = new System.Windows.Controls.TextBlock();
-                    t.FontFamily = nF;
+                    t.FontFamily = fontFamily;
 
                     t.Width = AyanamsaValue;
                     t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor03);
@@ -540,15 +540,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
@@ -606,8 +606,8 @@ namespace Horoscope
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
-            System.Windows.Media.FontFamily nF;
-            nF = new FontFamily();
+            System.Windows.Media.FontFamily fontFamily;
+            fontFamily = new FontFamily();
 
             for (int k = 1; k <= 8; k++)
             {
@@ -625,15 +625,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Width = AyanamsaValue;
@@ -649,15 +649,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
                 t.TextAlignment = TextAlignment.Justify;
@@ -726,15 +726,15 @@ namespace Horoscope
                 son_F = GlobalState.LoadDefaultFontScheme();
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
                 t.TextAlignment = TextAlignment.Justify;
@@ -796,22 +796,22 @@ namespace Horoscope
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
             System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
-            System.Windows.Media.FontFamily nF;
-            nF = new FontFamily();
+            System.Windows.Media.FontFamily fontFamily;
+            fontFamily = new FontFamily();
 
             son_F = GlobalState.LoadDefaultFontScheme();
 
             if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
             {
-                nF = son_F.TextFamily11;
+                fontFamily = son_F.TextFamily11;
             }
             else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
             {
-                nF = son_F.TextFamily16;
+                fontFamily = son_F.TextFamily16;
             }
 
             t = new System.Windows.Controls.TextBlock();
-            t.FontFamily = nF;
+            t.FontFamily = fontFamily;
             t.FontSize = aken;
 
             t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
@@ -838,11 +838,11 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 // monthNames is zero-based and is indexed by month number minus one. The
@@ -851,7 +851,7 @@ namespace Horoscope
                 s = s.Replace("<MonthYear>", monthNames[m - 1] + " " + MonthDate.Year.ToString());
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Width = AyanamsaValue;
@@ -879,15 +879,15 @@ namespace Horoscope
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    nF = son_F.TextFamily11;
+                    fontFamily = son_F.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    nF = son_F.TextFamily16;
+                    fontFamily = son_F.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
-                t.FontFamily = nF;
+                t.FontFamily = fontFamily;
                 t.FontSize = aken;
 
                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);

@@ -172,8 +172,8 @@ namespace Horoscope
                 ChartGrid.Children.Clear();
                 ChartGrid.RowDefinitions.Clear();
                 ChartGrid.ColumnDefinitions.Clear();
-                Viewbox ofbox = new Viewbox();
-                ofbox.Stretch = System.Windows.Media.Stretch.Uniform;
+                Viewbox viewbox = new Viewbox();
+                viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
 
                 //
                 ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -382,8 +382,8 @@ namespace Horoscope
             ChartGrid.Children.Clear();
             ChartGrid.RowDefinitions.Clear();
             ChartGrid.ColumnDefinitions.Clear();
-            Viewbox ofbox = new Viewbox();
-            ofbox.Stretch = System.Windows.Media.Stretch.Uniform;
+            Viewbox viewbox = new Viewbox();
+            viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             //
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
