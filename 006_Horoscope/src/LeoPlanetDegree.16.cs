@@ -304,10 +304,10 @@ namespace Horoscope
             ChartGrid.Children.Add(splitter);
             // Every sign other than SignIndex 0 and 11 gets cells three units smaller. The cast to
             // int drops any fraction, so a size of 16.5 becomes 16, or 13 when reduced.
-            if (SignIndex == 0 || SignIndex == 11) { jrgregn = (int)fontSettings.TextSize23; }
-            else { jrgregn = (int)(fontSettings.TextSize23 - 3); }
-            byte jrb; byte jrc;
-            for (jrb = 0; jrb < 8; jrb++)
+            if (SignIndex == 0 || SignIndex == 11) { gridValueFontSize = (int)fontSettings.TextSize23; }
+            else { gridValueFontSize = (int)(fontSettings.TextSize23 - 3); }
+            byte planetRow; byte valueColumn;
+            for (planetRow = 0; planetRow < 8; planetRow++)
             {
                 ChartGrid.RowDefinitions.Add(new RowDefinition());
                 rowIndex++;
@@ -322,15 +322,15 @@ namespace Horoscope
                 // Grid rows 0 to 6 take planetNames[1] to [7] and the last row takes
                 // planetNames[0], so the first name is listed last. planetNames needs at least
                 // eight entries.
-                if (jrb < 7) { cell.Text = planetNames[jrb+1]; } else { cell.Text = planetNames[0]; }
+                if (planetRow < 7) { cell.Text = planetNames[planetRow+1]; } else { cell.Text = planetNames[0]; }
                 ChartGrid.Children.Add(cell);
-                for (jrc = 0; jrc < 9; jrc++)
+                for (valueColumn = 0; valueColumn < 9; valueColumn++)
                 {
                     cell = new TextBlock();
-                    cell.FontSize = jrgregn;
+                    cell.FontSize = gridValueFontSize;
                     cell.FontFamily = fontSettings.TextFamily25;
                     cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor10);
-                    Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, jrc+1);
+                    Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, valueColumn+1);
                     cell.HorizontalAlignment = HorizontalAlignment.Right;
                     cell.VerticalAlignment = VerticalAlignment.Center;
                     cell.Margin = new Thickness(marginLeft, 0, marginRight, 0);
@@ -338,7 +338,7 @@ namespace Horoscope
                     // commas become blank cells, so a shorter row still fills columns 1 to 9. The
                     // ninth field is the count of non-empty entries before it: "3,6,10,11,,,,,4"
                     // lists four numbers and ends in 4.
-                    cell.Text = jmKhnts[jrb].Split(',')[jrc];
+                    cell.Text = jmKhnts[planetRow].Split(',')[valueColumn];
                     ChartGrid.Children.Add(cell);
                 }
             }
@@ -365,13 +365,13 @@ namespace Horoscope
             cell.Text = rshmTbl;
             ChartGrid.Children.Add(cell);
             // The same size rule as the cells above, based on TextSize21 for the total row.
-            if (SignIndex == 0 || SignIndex == 11) { jrgregn = (int)fontSettings.TextSize21; }
-            else { jrgregn = (int)(fontSettings.TextSize21 - 3); }
+            if (SignIndex == 0 || SignIndex == 11) { gridValueFontSize = (int)fontSettings.TextSize21; }
+            else { gridValueFontSize = (int)(fontSettings.TextSize21 - 3); }
             cell = new TextBlock();
-            cell.FontSize = jrgregn;
+            cell.FontSize = gridValueFontSize;
             cell.FontFamily = fontSettings.TextFamily25;
             cell.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor05);
-            // Column 9 is where jrc = 8 lands, so the total sits under the per-row count column.
+            // Column 9 is where valueColumn = 8 lands, so the total sits under the per-row count column.
             Grid.SetRow(cell, rowIndex); Grid.SetColumn(cell, 9);
             cell.HorizontalAlignment = HorizontalAlignment.Right;
             cell.VerticalAlignment = VerticalAlignment.Center;

@@ -34,16 +34,16 @@ namespace Horoscope
             // tr starts at -1 so the first tr++ puts the header in row 0. After that it always
             // holds the index of the row most recently added.
             int tr = -1;
-            string[] stsi = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
+            string[] rashmiLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
             // This reads the fifth segment of the expanded "tRashmi" resource, so the expansion
             // must return at least five entries. The same text serves as the header and as the
             // label of the total row.
-            string stnn = stsi[4];
+            string rashmiHeading = rashmiLabels[4];
             // Each row lists the values that have an entry, padded with empty fields, and ends
             // with a count of those values. For example, "3,6,7,8,10,11,,,6" holds six values and
             // ends in 6. Every row must split into at least nine fields, or the indexing at line
             // 110 throws.
-            string[] stse = new string[] {
+            string[] rashmiRows = new string[] {
                 "3,6,7,8,10,11,,,6",
                 "1,3,6,7,10,11,,,6",
                 "2,3,5,6,9,10,11,,7",
@@ -65,7 +65,7 @@ namespace Horoscope
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = stnn;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             GridSplitter splitter = new GridSplitter();
             splitter.Height = 1;
@@ -126,7 +126,7 @@ namespace Horoscope
                     tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
                     // Empty fields between commas become empty cells, so the count always lands in
                     // the last column, column 9.
-                    tx.Text = stse[i].Split(',')[x];
+                    tx.Text = rashmiRows[i].Split(',')[x];
                     ChartGrid.Children.Add(tx);
                 }
             }
@@ -152,7 +152,7 @@ namespace Horoscope
             tx.HorizontalAlignment = HorizontalAlignment.Left;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = stnn;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             // TextFontSize is set again, now from TextSize21, so the total cell is sized differently from
             // the planet cells above it.
@@ -204,12 +204,12 @@ namespace Horoscope
             }
             TextBlock tx;
             int tr = -1;
-            string[] stsi = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
-            string stnn = stsi[4];
+            string[] rashmiLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
+            string rashmiHeading = rashmiLabels[4];
             // This is the same layout with one column fewer. Each row ends with its count, for
             // example "3,6,11,,,,,3" holds three values, and every row must split into at least
             // eight fields.
-            string[] stse = new string[] {
+            string[] rashmiRows = new string[] {
                 "3,5,6,10,11,,,5",
                 "3,6,11,,,,,3",
                 "1,2,4,7,8,10,11,7",
@@ -230,7 +230,7 @@ namespace Horoscope
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = stnn;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             GridSplitter splitter = new GridSplitter();
             splitter.Height = 1;
@@ -284,7 +284,7 @@ namespace Horoscope
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
                     tx.VerticalAlignment = VerticalAlignment.Center;
                     tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    tx.Text = stse[i].Split(',')[x];
+                    tx.Text = rashmiRows[i].Split(',')[x];
                     ChartGrid.Children.Add(tx);
                 }
             }
@@ -308,7 +308,7 @@ namespace Horoscope
             tx.HorizontalAlignment = HorizontalAlignment.Left;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = stnn;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             // As in the first table, the total cell is sized from TextSize21, reduced by 3 for
             // every sign except 0 and 11.
@@ -351,11 +351,11 @@ namespace Horoscope
             }
             TextBlock tx;
             int tr = -1;
-            string[] stsi = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
-            string stnn = stsi[4];
+            string[] rashmiLabels = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources);
+            string rashmiHeading = rashmiLabels[4];
             // This is the same nine-field layout as the first table, with the count of non-empty
             // values last. For example, "6,8,11,12,,,,,4" holds four values.
-            string[] stse = new string[] {
+            string[] rashmiRows = new string[] {
                 "5,6,9,11,12,,,,5",
                 "2,4,6,8,10,11,,,6",
                 "1,2,4,7,8,9,10,11,8",
@@ -376,7 +376,7 @@ namespace Horoscope
             tx.HorizontalAlignment = HorizontalAlignment.Right;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = stnn;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             GridSplitter splitter = new GridSplitter();
             splitter.Height = 1;
@@ -430,7 +430,7 @@ namespace Horoscope
                     tx.HorizontalAlignment = HorizontalAlignment.Right;
                     tx.VerticalAlignment = VerticalAlignment.Center;
                     tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-                    tx.Text = stse[i].Split(',')[x];
+                    tx.Text = rashmiRows[i].Split(',')[x];
                     ChartGrid.Children.Add(tx);
                 }
             }
@@ -454,7 +454,7 @@ namespace Horoscope
             tx.HorizontalAlignment = HorizontalAlignment.Left;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Margin = new Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = stnn;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             if ((SignIndex == 0) || (SignIndex == 11))
             {

@@ -41,7 +41,7 @@ namespace Horoscope
             // Only segment 4 of the expanded template is used, so the expansion must give at least
             // five segments. The same text serves as the column header and as the label of the
             // total row.
-            string shr = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources)[4];
+            string rashmiHeading = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources)[4];
             // Each string is one planet row with ten comma-separated fields. The first nine are
             // entries, left empty where the planet has fewer, and the tenth is that row's count.
             // For example, "2,5,7,9,11,,,,,5" has five entries and a count of 5. Every string must
@@ -59,7 +59,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = shr;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             // A 1-pixel GridSplitter, bottom-aligned across all 11 columns, draws the rule under
             // the header row.
@@ -147,7 +147,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = shr;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             // The total's size follows the same sign rule as the cells, but it is based on
             // TextSize21 instead of TextSize23.
@@ -205,7 +205,7 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             TextBlock tx;
             int rp = -1;
-            string shr = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources)[4];
+            string rashmiHeading = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources)[4];
             // Same ten-field format: up to nine entries, then the count. "8,11,12,,,,,,,3" has
             // three entries and a count of 3.
             string[] rashmi = { "8,11,12,,,,,,,3", "1,2,3,4,5,8,9,11,12,9", "3,5,6,9,11,12,,,,6", "3,5,6,9,11,,,,,5", "5,8,9,10,11,,,,,5", "1,2,3,4,5,8,9,10,11,9", "3,4,5,8,9,10,11,,,7", "1,2,3,4,5,8,9,11,,8" };
@@ -220,7 +220,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = shr;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             System.Windows.Controls.GridSplitter sp = new GridSplitter();
             sp.Height = 1;
@@ -299,7 +299,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = shr;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             if (SignIndex == 0 || SignIndex == 11)
             {
@@ -350,7 +350,7 @@ namespace Horoscope
             ChartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             TextBlock tx;
             int rp = -1;
-            string shr = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources)[4];
+            string rashmiHeading = GlobalState.ExpandTemplateSegments(resources.GetString("tRashmi"), ref resources)[4];
             // Each string has eight fields: up to seven entries, then the count. The Split lookup
             // reads indexes 0 to 7, so fewer fields throw. An empty field, including a leading
             // one, renders as a blank cell.
@@ -367,7 +367,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = shr;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             System.Windows.Controls.GridSplitter sp = new GridSplitter();
             sp.Height = 1;
@@ -448,7 +448,7 @@ namespace Horoscope
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Margin = new System.Windows.Thickness(marginLeft, 0, marginRight, 0);
-            tx.Text = shr;
+            tx.Text = rashmiHeading;
             ChartGrid.Children.Add(tx);
             if (SignIndex == 0 || SignIndex == 11)
             {

@@ -70,11 +70,11 @@ namespace Horoscope
             // label runs always keep the full TitleFontSize.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                tfs = (int)fontSettings.TextSize21;
+                rowFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                tfs = (int)(fontSettings.TextSize21 - 3);
+                rowFontSize = (int)(fontSettings.TextSize21 - 3);
             }
 
             // The title is one TextBlock built from Runs so that numbers and words can use
@@ -89,7 +89,7 @@ namespace Horoscope
             Run runNo = new Run();
             runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = "01 ";
-            runNo.FontSize = tfs;
+            runNo.FontSize = rowFontSize;
             runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
@@ -103,7 +103,7 @@ namespace Horoscope
             runNo = new Run();
             runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = ",   " + BirthDate.Year + ",  ";
-            runNo.FontSize = tfs;
+            runNo.FontSize = rowFontSize;
             runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
@@ -119,7 +119,7 @@ namespace Horoscope
             runNo = new Run();
             runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()+ " ";
-            runNo.FontSize = tfs;
+            runNo.FontSize = rowFontSize;
             runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
@@ -142,7 +142,7 @@ namespace Horoscope
             runNo = new Run();
             runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            runNo.FontSize = tfs;
+            runNo.FontSize = rowFontSize;
             runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
@@ -163,7 +163,7 @@ namespace Horoscope
             runNo = new Run();
             runNo.FontFamily = fontSettings.TextFamily25;
             runNo.Text = " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            runNo.FontSize = tfs;
+            runNo.FontSize = rowFontSize;
             runNo.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tb.Inlines.Add(runNo);
 
@@ -378,8 +378,8 @@ namespace Horoscope
             // Body numbers follow the same rule as the title: 3 points smaller unless SignIndex is
             // 0 or 11.
             if (SignIndex == 0 || SignIndex == 11)
-                tfs = (int)fontSettings.TextSize23;
-            else tfs = (int)(fontSettings.TextSize23 - 3);
+                rowFontSize = (int)fontSettings.TextSize23;
+            else rowFontSize = (int)(fontSettings.TextSize23 - 3);
 
             string sTime = "";
             for (int i = 0; i < irws; i++)
@@ -390,7 +390,7 @@ namespace Horoscope
                 // that was left open.
                 ExportText.Append("\r\n");
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -427,7 +427,7 @@ namespace Horoscope
                 if (!DallaRa.GlobalFunction.OptCalculationMode) sTime = tst.TimeStr(Convert.ToDouble(firstTimeTable[i]));
                 else sTime = tst.TimeStrFull(Convert.ToDouble(firstTimeTable[i]));
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -443,7 +443,7 @@ namespace Horoscope
                 if (!DallaRa.GlobalFunction.OptCalculationMode) sTime = tst.TimeStr(Convert.ToDouble(secondTimeTable[i]));
                 else sTime = tst.TimeStrFull(Convert.ToDouble(secondTimeTable[i]));
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -459,7 +459,7 @@ namespace Horoscope
                 // degreeFormatter, not through TmType, so they ignore OptCalculationMode.
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(sunriseReportTable[i]), out sTime);
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -473,7 +473,7 @@ namespace Horoscope
 
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable1[i]), out sTime);
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -487,7 +487,7 @@ namespace Horoscope
 
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable2[i]), out sTime);
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -501,7 +501,7 @@ namespace Horoscope
 
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable3[i]), out sTime);
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -515,7 +515,7 @@ namespace Horoscope
 
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable4[i]), out sTime);
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -529,7 +529,7 @@ namespace Horoscope
 
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable5[i]), out sTime);
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);
@@ -542,7 +542,7 @@ namespace Horoscope
                 ExportText.Append(sTime.Replace(":", TimeSeparator) + "\t");
                 degreeFormatter.FormatDegreeMinuteSecond(Convert.ToDouble(rahuKaalTable6[i]), out sTime);
                 tb = new TextBlock();
-                tb.FontSize = tfs;
+                tb.FontSize = rowFontSize;
                 tb.FontFamily = fontSettings.TextFamily25;
                 tb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 Grid.SetRow(tb, rowIndex);

@@ -75,15 +75,15 @@ namespace Horoscope
             // the label font.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                iFslen = (int)fontSettings.TextSize21;
+                reportFontSize = (int)fontSettings.TextSize21;
             }
             else
             {
-                iFslen = (int)(fontSettings.TextSize21 - 3);
+                reportFontSize = (int)(fontSettings.TextSize21 - 3);
             }
 
             // The title is one TextBlock made of alternating Runs. Numbers and punctuation use
-            // FPanchRtpPrnLblSpFamily at iFslen, and localized words use FPanchRptFamily at the
+            // FPanchRtpPrnLblSpFamily at reportFontSize, and localized words use FPanchRptFamily at the
             // large size.
             tBoxLh = new TextBlock();
             tBoxLh.FontSize = fontSettings.TextSize21;
@@ -101,7 +101,7 @@ namespace Horoscope
             Run iSp = new Run();
             iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = "01 ";
-            iSp.FontSize = iFslen;
+            iSp.FontSize = reportFontSize;
             iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
 
@@ -115,7 +115,7 @@ namespace Horoscope
             iSp = new Run();
             iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = ",   " + BirthDate.Year + ",  ";
-            iSp.FontSize = iFslen;
+            iSp.FontSize = reportFontSize;
             iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);   
 
@@ -129,7 +129,7 @@ namespace Horoscope
             iSp = new Run();
             iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " ";
-            iSp.FontSize = iFslen;
+            iSp.FontSize = reportFontSize;
             iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
@@ -152,7 +152,7 @@ namespace Horoscope
             iSp = new Run();
             iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " ";
-            iSp.FontSize = iFslen;
+            iSp.FontSize = reportFontSize;
             iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
@@ -173,7 +173,7 @@ namespace Horoscope
             iSp = new Run();
             iSp.FontFamily = fontSettings.TextFamily25;
             iSp.Text = " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " ";
-            iSp.FontSize = iFslen;
+            iSp.FontSize = reportFontSize;
             iSp.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor05);
             tBoxLh.Inlines.Add(iSp);
             
@@ -424,11 +424,11 @@ namespace Horoscope
             // SignIndex rule as the title, here 2 or 5 points below the heading size.
             if (SignIndex == 0 || SignIndex == 11)
             {
-                iFslen = (int)(fontSettings.TextSize22 - 2);
+                reportFontSize = (int)(fontSettings.TextSize22 - 2);
             }
             else
             {
-                iFslen = (int)(fontSettings.TextSize22 - 5);
+                reportFontSize = (int)(fontSettings.TextSize22 - 5);
             }
 
             // Nine unit headings go in columns 1 to 9. Column 0, the date, gets none, which is why
@@ -457,7 +457,7 @@ namespace Horoscope
                 iRun = new Run();
                 iRun.FontFamily = fontSettings.TextFamily25;
                 iRun.Text = ":";
-                iRun.FontSize = iFslen;
+                iRun.FontSize = reportFontSize;
                 iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 tBoxLh.Inlines.Add(iRun);
 
@@ -471,7 +471,7 @@ namespace Horoscope
                 iRun = new Run();
                 iRun.FontFamily = fontSettings.TextFamily25;
                 iRun.Text = ":";
-                iRun.FontSize = iFslen;
+                iRun.FontSize = reportFontSize;
                 iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor03);
                 tBoxLh.Inlines.Add(iRun);
 
@@ -509,9 +509,9 @@ namespace Horoscope
             /*End of headings with hms in Sun Rise Left Grid*/
             #region ROW 3
             if (SignIndex == 0 || SignIndex == 11)
-                iFslen = (int)fontSettings.TextSize23;
+                reportFontSize = (int)fontSettings.TextSize23;
             else
-                iFslen = (int)(fontSettings.TextSize23 - 3);
+                reportFontSize = (int)(fontSettings.TextSize23 - 3);
 
             iLbStr = "";
 
@@ -538,7 +538,7 @@ namespace Horoscope
                 // DateStrings entries are parsed as integers and padded to two digits, so "5" is
                 // shown as "05/".
                 iRun.Text = string.Format("{0:D2}", Convert.ToInt32(DateStrings[iMax])) + "/";
-                iRun.FontSize = iFslen;
+                iRun.FontSize = reportFontSize;
                 iRun.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
                 tBoxLh.Inlines.Add(iRun);
 
@@ -565,7 +565,7 @@ namespace Horoscope
                     tbStr = tm.TimeStrFull(System.Convert.ToDouble(firstTimeTable[iMax]));
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -588,7 +588,7 @@ namespace Horoscope
                     tbStr = tm.TimeStrFull(System.Convert.ToDouble(secondTimeTable[iMax]));
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -608,7 +608,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(sunriseReportTable[iMax]), out tbStr);
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -628,7 +628,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(rahuKaalTable1[iMax]), out tbStr);
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -645,7 +645,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(rahuKaalTable2[iMax]), out tbStr);
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -662,7 +662,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(rahuKaalTable3[iMax]), out tbStr);
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -679,7 +679,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(rahuKaalTable4[iMax]), out tbStr);
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -696,7 +696,7 @@ namespace Horoscope
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(rahuKaalTable5[iMax]), out tbStr);
 
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 
@@ -712,7 +712,7 @@ namespace Horoscope
                 ExportText.Append(tbStr.Replace(":", TimeSeparator) + "\t");
                 degreeFormatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(rahuKaalTable6[iMax]), out tbStr);
                 tBoxLh = new TextBlock();
-                tBoxLh.FontSize = iFslen;
+                tBoxLh.FontSize = reportFontSize;
                 tBoxLh.FontFamily = fontSettings.TextFamily25;
                 tBoxLh.Foreground = new SolidColorBrush(GlobalState.ThemeColors.ThemeColor10);
 

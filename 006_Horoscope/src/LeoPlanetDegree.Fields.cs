@@ -313,7 +313,7 @@ namespace Horoscope
         private DallaRa.House_KP houseCalc;
         private byte houseIndex;
         private int iFontSize;
-        private int iFslen;
+        private int reportFontSize;
         private short individualLuck;
         private int irowno;
         private bool isLordMood;
@@ -324,7 +324,7 @@ namespace Horoscope
         private System.Collections.Hashtable jainYogaExtraTable;
         private System.Collections.Hashtable jainYogaTable;
         private DallaRa.Jamini jamini;
-        private int jrgregn;
+        private int gridValueFontSize;
         private int kaalSarpType;
         private byte[] karakaOrder;
         private int[][] karakaScores;
@@ -435,7 +435,7 @@ namespace Horoscope
         private int symbolFontSize;
         private double teevaTimes;
         private DallaRa.Teva teva;
-        private int tfs;
+        private int rowFontSize;
         private double thirdRangeEnd;
         private double thirdRangeStart;
         private byte[] thirdSignIndices;
