@@ -336,7 +336,7 @@ namespace Horoscope
 
                 double rh, r1 = 1, r2 = 1;
 
-                double[] odb_arr = null;
+                double[] position = null;
                 string popName = "Su";
 
                 r1 = InnerWidth / DesignChartWidth;
@@ -402,9 +402,9 @@ namespace Horoscope
                                     // becomes 16.
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
-                                odb_arr = CalculatePopulationOffset(Convert.ToInt32(dr1[i]["X"]), Convert.ToInt32(dr1[i]["Y"]), dr1[i]["Align"].ToString(), rh, popName.Length, this.OriginX, this.OriginY, r1, r2, Convert.ToDouble(dr1[i]["Width"]));
+                                position = CalculatePopulationOffset(Convert.ToInt32(dr1[i]["X"]), Convert.ToInt32(dr1[i]["Y"]), dr1[i]["Align"].ToString(), rh, popName.Length, this.OriginX, this.OriginY, r1, r2, Convert.ToDouble(dr1[i]["Width"]));
                                 // Positions are rounded to whole pixels before placing the text.
-                                q = Convert.ToInt32(odb_arr[0]); w = Convert.ToInt32(odb_arr[1]);
+                                q = Convert.ToInt32(position[0]); w = Convert.ToInt32(position[1]);
                             }
                             myTextBlock = new TextBlock();
                             myTextBlock.Text = PopStr[i];

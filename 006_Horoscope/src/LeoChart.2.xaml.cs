@@ -107,7 +107,7 @@ namespace Horoscope
                 left_Top = (M + n) / 2;
                 // Symbol font size before scaling: the base size minus the bit-field width plus
                 // the user adjustment.
-                double xpoint = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
+                double scaledFontSize = ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset;
                 CurrentFontSize = (int)ChartFonts.TextSize10;
                 // Variants other than 0 and 11 use a text size 5 points smaller.
                 if (ChartVariant != 0 && ChartVariant != 11)
@@ -120,7 +120,7 @@ namespace Horoscope
                 // The truncation to int happens after scaling, so small fonts lose up to one
                 // point.
                 CurrentFontSize = (int)(CurrentFontSize * left_Top);
-                xpoint = (int)(xpoint * left_Top);
+                scaledFontSize = (int)(scaledFontSize * left_Top);
                 Grid gdh = new Grid();
                 TextBlock tbl, tbl2;
                 double l, l2, i, l3, l4;
@@ -275,7 +275,7 @@ namespace Horoscope
                                 // from the previous pass.
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
@@ -295,7 +295,7 @@ namespace Horoscope
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)CuspSigns[AltCounter]];
-                                r.FontSize = xpoint;
+                                r.FontSize = scaledFontSize;
                                 r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 // Options is created lazily. The Show paths further down also use
@@ -331,7 +331,7 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
@@ -349,7 +349,7 @@ namespace Horoscope
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
-                                r.FontSize = xpoint;
+                                r.FontSize = scaledFontSize;
                                 r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
@@ -390,7 +390,7 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
@@ -408,7 +408,7 @@ namespace Horoscope
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)CuspSigns[AltCounter]];
-                                r.FontSize = xpoint;
+                                r.FontSize = scaledFontSize;
                                 r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
@@ -441,7 +441,7 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.75);
@@ -459,7 +459,7 @@ namespace Horoscope
                                 tbl.Inlines.Add(r);
                                 r = new Run();
                                 r.Text = NakshatraNames[(int)PlanetCodes[AltCounter]];
-                                r.FontSize = xpoint;
+                                r.FontSize = scaledFontSize;
                                 r.FontFamily = ChartFonts.TextFamily10;
                                 tbl.Inlines.Add(r);
                                 if (Options == null)
@@ -569,10 +569,10 @@ namespace Horoscope
                             {
                                 if (ShowAspects || ShowPlanets)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     // When degree or aspect marks are shown, symbols and text
                                     // shrink to 90% to make room for them.
-                                    xpoint *= 0.9;
+                                    scaledFontSize *= 0.9;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                     if (ChartVariant != 0 && ChartVariant != 11)
@@ -580,7 +580,7 @@ namespace Horoscope
                                 }
                                 else
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -664,8 +664,8 @@ namespace Horoscope
                                         {
                                             if (ShowAspects || ShowPlanets)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
-                                                xpoint *= 0.9;
+                                                scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                scaledFontSize *= 0.9;
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
@@ -673,7 +673,7 @@ namespace Horoscope
                                             }
                                             else
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -692,14 +692,14 @@ namespace Horoscope
                                         // unsigned planets are not offset by an empty run.
                                         if (ed != "")
                                         {
-                                            r.FontSize = xpoint * 0.75;
+                                            r.FontSize = scaledFontSize * 0.75;
                                             r.BaselineAlignment = BaselineAlignment.Center;
                                             r.FontFamily = ChartFonts.TextFamily25;
                                             tbl.Inlines.Add(r);
                                         }
                                         r = new Run(PlanetLabels[PlanetIndex]);
 
-                                        r.FontSize = xpoint;
+                                        r.FontSize = scaledFontSize;
                                         r.FontFamily = ChartFonts.TextFamily10;
                                         tbl.Inlines.Add(r);
                                         // With marks on, a 2×3 grid holds the symbol across both
@@ -722,9 +722,9 @@ namespace Horoscope
                                                 // within those tables.
                                                 Run r2 = new Run(RetroSymbols[DallaRa.GlobalFunction.ActiveSet.Retro[PlanetIndex]] + AspectNamesLong[DallaRa.GlobalFunction.ActiveSet.Combust[PlanetIndex]]);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    r2.FontSize = xpoint * 0.7;
+                                                    r2.FontSize = scaledFontSize * 0.7;
                                                 else
-                                                    r2.FontSize = xpoint * 0.6;
+                                                    r2.FontSize = scaledFontSize * 0.6;
                                                 r2.FontFamily = ChartFonts.TextFamily10;
                                                 tbl2.Inlines.Add(r2);
                                                 if (PlanetIndex < 10)
@@ -733,7 +733,7 @@ namespace Horoscope
                                                     {
                                                         label = "\\";
                                                         r2 = new Run(label);
-                                                        r2.FontSize = xpoint * 0.5;
+                                                        r2.FontSize = scaledFontSize * 0.5;
                                                         r2.FontFamily = new FontFamily("LeoPalmSymbol");
                                                         tbl2.Inlines.Add(r2);
                                                     }
@@ -741,7 +741,7 @@ namespace Horoscope
                                                     {
                                                         label = "]";
                                                         r2 = new Run(label);
-                                                        r2.FontSize = xpoint * 0.5;
+                                                        r2.FontSize = scaledFontSize * 0.5;
                                                         r2.FontFamily = new FontFamily("LeoPalmSymbol");
                                                         tbl2.Inlines.Add(r2);
                                                     }
@@ -843,7 +843,7 @@ namespace Horoscope
                                 // fewer, the number is drawn at 0,0.
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -934,8 +934,8 @@ namespace Horoscope
                                         {
                                             if (ShowAspects || ShowPlanets)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
-                                                xpoint *= 0.9;
+                                                scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                scaledFontSize *= 0.9;
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
@@ -943,7 +943,7 @@ namespace Horoscope
                                             }
                                             else
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -960,12 +960,12 @@ namespace Horoscope
                                         // Style 6 always adds the prefix run, even when it is
                                         // empty.
                                         r = new Run(ed);
-                                        r.FontSize = xpoint * 0.75;
+                                        r.FontSize = scaledFontSize * 0.75;
                                         r.BaselineAlignment = BaselineAlignment.Center;
                                         r.FontFamily = ChartFonts.TextFamily25;
                                         tbl.Inlines.Add(r);
                                         r = new Run(PlanetLabels[PlanetIndex]);
-                                        r.FontSize = xpoint;
+                                        r.FontSize = scaledFontSize;
                                         r.FontFamily = ChartFonts.TextFamily10;
                                         tbl.Inlines.Add(r);
                                         if (ShowAspects || ShowPlanets)
@@ -975,9 +975,9 @@ namespace Horoscope
                                                 tbl2 = new TextBlock();
                                                 Run r2 = new Run(RetroSymbols[DallaRa.GlobalFunction.ActiveSet.Retro[PlanetIndex]] + AspectNamesLong[DallaRa.GlobalFunction.ActiveSet.Combust[PlanetIndex]]);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
-                                                    r2.FontSize = xpoint * 0.7;
+                                                    r2.FontSize = scaledFontSize * 0.7;
                                                 else
-                                                    r2.FontSize = xpoint * 0.6;
+                                                    r2.FontSize = scaledFontSize * 0.6;
                                                 r2.FontFamily = ChartFonts.TextFamily10;
                                                 tbl2.Inlines.Add(r2);
                                                 if (PlanetIndex < 10)
@@ -986,7 +986,7 @@ namespace Horoscope
                                                     {
                                                         label = "\\";
                                                         r2 = new Run(label);
-                                                        r2.FontSize = xpoint * 0.5;
+                                                        r2.FontSize = scaledFontSize * 0.5;
                                                         r2.FontFamily = new FontFamily("LeoPalmSymbol");
                                                         tbl2.Inlines.Add(r2);
                                                     }
@@ -994,7 +994,7 @@ namespace Horoscope
                                                     {
                                                         label = "]";
                                                         r2 = new Run(label);
-                                                        r2.FontSize = xpoint * 0.5;
+                                                        r2.FontSize = scaledFontSize * 0.5;
                                                         r2.FontFamily = new FontFamily("LeoPalmSymbol");
                                                         tbl2.Inlines.Add(r2);
                                                     }
@@ -1093,7 +1093,7 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -1158,7 +1158,7 @@ namespace Horoscope
                                 posX = 0; posY = 0;
                                 if (characterrows.Length > 0)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     var pLoc = CalculatePopulationOffset(Convert.ToInt32(characterrows[0]["X"]), Convert.ToInt32(characterrows[0]["Y"]), characterrows[0]["Align"].ToString(), left_Top, label.Length, OriginX, ScaleY, M, n, Convert.ToDouble(characterrows[0]["Width"]));
                                     posX = Convert.ToInt32(pLoc[0]);
                                     posY = Convert.ToInt32(pLoc[1]);
@@ -1178,7 +1178,7 @@ namespace Horoscope
                                 }
                                 tbl.Foreground = new SolidColorBrush(ColorScheme.ColorRampB[AspectCode]);
                                 tbl.FontFamily = ChartFonts.TextFamily10;
-                                tbl.FontSize = (double)xpoint;
+                                tbl.FontSize = (double)scaledFontSize;
                                 Canvas.SetLeft(tbl, posX);
                                 Canvas.SetTop(tbl, posY);
                                 ChartCanvas.Children.Add(tbl);
@@ -1324,7 +1324,7 @@ namespace Horoscope
                                             posX = 0; posY = 0;
                                             if (characterrows.Length > 0)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -1337,7 +1337,7 @@ namespace Horoscope
                                             tbl = new TextBlock();
                                             tbl.Uid = Convert.ToString(HouseIndex);
                                             r = new Run(label);
-                                            r.FontSize = xpoint;
+                                            r.FontSize = scaledFontSize;
                                             r.FontFamily = ChartFonts.TextFamily10;
                                             tbl.Inlines.Add(r);
                                             tbl2 = new TextBlock();
@@ -1387,7 +1387,7 @@ namespace Horoscope
                                             posX = 0; posY = 0;
                                             if (characterrows.Length > 0)
                                             {
-                                                xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                 CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                 if (ChartVariant != 0 && ChartVariant != 11)
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -1486,8 +1486,8 @@ namespace Horoscope
                                                 {
                                                     if (ShowAspects || ShowPlanets)
                                                     {
-                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
-                                                        xpoint *= 0.9;
+                                                        scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                        scaledFontSize *= 0.9;
                                                         CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                         CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                         if (ChartVariant != 0 && ChartVariant != 11)
@@ -1495,7 +1495,7 @@ namespace Horoscope
                                                     }
                                                     else
                                                     {
-                                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                        scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                         CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                         if (ChartVariant != 0 && ChartVariant != 11)
                                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -1593,8 +1593,8 @@ namespace Horoscope
                                             {
                                                 if (ShowAspects || ShowPlanets)
                                                 {
-                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
-                                                    xpoint *= 0.9;
+                                                    scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                    scaledFontSize *= 0.9;
                                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                     CurrentFontSize = (int)(CurrentFontSize * 0.9);
                                                     if (ChartVariant != 0 && ChartVariant != 11)
@@ -1602,7 +1602,7 @@ namespace Horoscope
                                                 }
                                                 else
                                                 {
-                                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                                    scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                                     if (ChartVariant != 0 && ChartVariant != 11)
                                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -1617,12 +1617,12 @@ namespace Horoscope
                                             tbl = new TextBlock();
                                             tbl.Uid = Convert.ToString(HouseIndex);
                                             r = new Run(ed);
-                                            r.FontSize = xpoint * 0.75;
+                                            r.FontSize = scaledFontSize * 0.75;
                                             r.BaselineAlignment = BaselineAlignment.Center;
                                             r.FontFamily = ChartFonts.TextFamily25;
                                             tbl.Inlines.Add(r);
                                             r = new Run(PlanetLabels[PlanetIndex]);
-                                            r.FontSize = xpoint;
+                                            r.FontSize = scaledFontSize;
                                             r.FontFamily = ChartFonts.TextFamily10;
                                             tbl.Inlines.Add(r);
                                             if (ShowAspects || ShowPlanets)
@@ -1633,9 +1633,9 @@ namespace Horoscope
                                                     Run r2 = new Run(RetroSymbols[DallaRa.GlobalFunction.ActiveSet.Retro[PlanetIndex]] + AspectNamesLong[DallaRa.GlobalFunction.ActiveSet.Combust[PlanetIndex]]);
 
                                                     if (ChartVariant != 0 && ChartVariant != 11)
-                                                        r2.FontSize = xpoint * 0.7;
+                                                        r2.FontSize = scaledFontSize * 0.7;
                                                     else
-                                                        r2.FontSize = xpoint * 0.6;
+                                                        r2.FontSize = scaledFontSize * 0.6;
                                                     r2.FontFamily = ChartFonts.TextFamily10;
                                                     tbl2.Inlines.Add(r2);
                                                     if (PlanetIndex < 10)
@@ -1644,7 +1644,7 @@ namespace Horoscope
                                                         {
                                                             label = "\\";
                                                             r2 = new Run(label);
-                                                            r2.FontSize = xpoint * 0.5;
+                                                            r2.FontSize = scaledFontSize * 0.5;
                                                             r2.FontFamily = new FontFamily("LeoPalmSymbol");
                                                             tbl2.Inlines.Add(r2);
                                                         }
@@ -1652,7 +1652,7 @@ namespace Horoscope
                                                         {
                                                             label = "]";
                                                             r2 = new Run(label);
-                                                            r2.FontSize = xpoint * 0.5;
+                                                            r2.FontSize = scaledFontSize * 0.5;
                                                             r2.FontFamily = new FontFamily("LeoPalmSymbol");
                                                             tbl2.Inlines.Add(r2);
                                                         }
@@ -1754,7 +1754,7 @@ namespace Horoscope
                                     posX = 0; posY = 0;
                                     if (characterrows.Length > 0)
                                     {
-                                        xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                        scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                         CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                         if (ChartVariant != 0 && ChartVariant != 11)
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -1769,7 +1769,7 @@ namespace Horoscope
                                     textBlock.Uid = Convert.ToString(HouseIndex);
                                     textBlock.Text = ed;
                                     textBlock.FontFamily = ChartFonts.TextFamily10;
-                                    textBlock.FontSize = xpoint;
+                                    textBlock.FontSize = scaledFontSize;
                                     if (characterrows.Length > 0)
                                     {
                                         ApplyTextLayout(characterrows[AltCounter]["Align"].ToString(), M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]), Convert.ToDouble(characterrows[AltCounter]["Height"]), Convert.ToInt32(characterrows[AltCounter]["Angle"]), ref textBlock);
@@ -1791,7 +1791,7 @@ namespace Horoscope
                                 // only when more than one row exists.
                                 if (characterrows.Length > 1)
                                 {
-                                    xpoint = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
+                                    scaledFontSize = (Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top;
                                     CurrentFontSize = Convert.ToInt32((Convert.ToInt32(characterrows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * left_Top);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
@@ -1807,7 +1807,7 @@ namespace Horoscope
 
                                 tbl.FontWeight = FontWeights.Bold;
                                 tbl.FontFamily = ChartFonts.TextFamily10;
-                                tbl.FontSize = xpoint;
+                                tbl.FontSize = scaledFontSize;
                                 if (characterrows.Length > 0)
                                 {
                                     ApplyTextLayout(characterrows[AltCounter]["Align"].ToString(), M, n, Convert.ToDouble(characterrows[AltCounter]["Width"]), Convert.ToDouble(characterrows[AltCounter]["Height"]), Convert.ToInt32(characterrows[AltCounter]["Angle"]), ref tbl);

@@ -118,7 +118,7 @@ namespace Horoscope
                 double[] pos = null;
                 double[] cs = null;
                 int[] slots = null;
-                DataRow[] datar;
+                DataRow[] popRows;
                 int ds = 0;
                 double d = 0.0;
                 int t = 0;
@@ -261,16 +261,16 @@ namespace Horoscope
                         PlanetNo = 0;
                         // If the design table has no layout for the exact label count, the count
                         // is raised until a row set is found, up to 14 extra. When none is found,
-                        // datar is empty and every label is placed at 0,0.
+                        // popRows is empty and every label is placed at 0,0.
                         do
                         {
-                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + RunningSign + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
-                            if (datar.Length != 0)
+                            popRows = GlobalState.DesignLookupPopTable.Select("HouseNo=" + RunningSign + " and Population=" + (PopulationBase + PlanetNo) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
+                            if (popRows.Length != 0)
                                 break;
                             PlanetNo = PlanetNo + 1;
                         } while (PlanetNo < 15);
                         AltCounter = 0;
-                        ds = datar.Length;
+                        ds = popRows.Length;
 
                         // Maps sorted labels onto design slots. When there are more slots than
                         // labels, a label skips ahead to the slot whose 30/ds-degree band holds
@@ -317,19 +317,19 @@ namespace Horoscope
                                 txtTemp = DisplayLabels[id[TopPadding]];
                                 x1 = 0;
                                 y1 = 0;
-                                if (datar.Length > 0)
+                                if (popRows.Length > 0)
                                 {
                                     // Font sizes are the row's FontSize plus the theme text size
                                     // adjusted by BitFieldWidth and FontSizeOffset, then scaled by meanScale.
                                     // These values replace the fallback widths worked out before
                                     // the loop.
-                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
-                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                     // Variants other than 0 and 11 shrink the secondary font to 80
                                     // percent.
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(popRows[AltCounter]["X"]), Convert.ToInt32(popRows[AltCounter]["Y"]), popRows[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(popRows[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
@@ -370,17 +370,17 @@ namespace Horoscope
                                 sp.HorizontalAlignment = HorizontalAlignment.Stretch;
                                 // A Width of 0 or NaN leaves the StackPanel to size itself. Any
                                 // other width is scaled by the horizontal factor only.
-                                if (Convert.ToDouble(datar[AltCounter]["Width"]) != 0)
+                                if (Convert.ToDouble(popRows[AltCounter]["Width"]) != 0)
                                 {
-                                    if (Double.NaN.CompareTo(Convert.ToDouble(datar[AltCounter]["Width"])) != 0)
+                                    if (Double.NaN.CompareTo(Convert.ToDouble(popRows[AltCounter]["Width"])) != 0)
                                     {
-                                        sp.Width = Convert.ToDouble(datar[AltCounter]["Width"]) * scale;
+                                        sp.Width = Convert.ToDouble(popRows[AltCounter]["Width"]) * scale;
                                     }
                                 }
                                 StackPanel sp2 = new StackPanel();
                                 // The inner panel takes the row's Align value, so the label sits
                                 // left, centre or right within the fixed width.
-                                SetStackAlignment(datar[AltCounter]["Align"].ToString(), ref sp2);
+                                SetStackAlignment(popRows[AltCounter]["Align"].ToString(), ref sp2);
                                 sp2.Children.Add(hpanel);
                                 sp.Children.Add(sp2);
                                 Canvas.SetLeft(sp, x1);
@@ -396,13 +396,13 @@ namespace Horoscope
                                 txtTemp = txt;
                                 x1 = 0;
                                 y1 = 0;
-                                if (datar.Length > 0)
+                                if (popRows.Length > 0)
                                 {
-                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
-                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                    firsttextwidth = Convert.ToInt32((Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                    CurrentFontSize = Convert.ToInt32((Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                     if (ChartVariant != 0 && ChartVariant != 11)
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                    pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                    pos = CalculatePopulationOffset(Convert.ToInt32(popRows[AltCounter]["X"]), Convert.ToInt32(popRows[AltCounter]["Y"]), popRows[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(popRows[AltCounter]["Width"]));
                                     x1 = Convert.ToInt32(pos[0]);
                                     y1 = Convert.ToInt32(pos[1]);
                                 }
@@ -442,15 +442,15 @@ namespace Horoscope
 
                                 StackPanel sp = new StackPanel();
                                 sp.HorizontalAlignment = HorizontalAlignment.Stretch;
-                                if (Convert.ToDouble(datar[AltCounter]["Width"]) != 0)
+                                if (Convert.ToDouble(popRows[AltCounter]["Width"]) != 0)
                                 {
-                                    if (Double.NaN.CompareTo(Convert.ToDouble(datar[AltCounter]["Width"])) != 0)
+                                    if (Double.NaN.CompareTo(Convert.ToDouble(popRows[AltCounter]["Width"])) != 0)
                                     {
-                                        sp.Width = Convert.ToDouble(datar[AltCounter]["Width"]) * scale;
+                                        sp.Width = Convert.ToDouble(popRows[AltCounter]["Width"]) * scale;
                                     }
                                 }
                                 StackPanel sp2 = new StackPanel();
-                                SetStackAlignment(datar[AltCounter]["Align"].ToString(), ref sp2);
+                                SetStackAlignment(popRows[AltCounter]["Align"].ToString(), ref sp2);
                                 sp2.Children.Add(hpanel);
                                 sp.Children.Add(sp2);
                                 Canvas.SetLeft(sp, x1);
@@ -516,13 +516,13 @@ namespace Horoscope
                         popOffset = 0;
                         do
                         {
-                            datar = GlobalState.DesignLookupPopTable.Select("HouseNo=" + CenterY + " and Population=" + (PopulationBase + popOffset) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
-                            if (datar.Length != 0)
+                            popRows = GlobalState.DesignLookupPopTable.Select("HouseNo=" + CenterY + " and Population=" + (PopulationBase + popOffset) + " and LanguageCode=" + PlainsH, "PopulationNo ASC");
+                            if (popRows.Length != 0)
                                 break;
                             popOffset = popOffset + 1;
                         } while (popOffset < 15);
                         AltCounter = 0;
-                        ds = datar.Length;
+                        ds = popRows.Length;
                         for (TopPadding = 0; TopPadding < cs.Length; TopPadding++)
                         {
                             if (cs.Length - TopPadding != ds - AltCounter && ds > cs.Length)
@@ -555,13 +555,13 @@ namespace Horoscope
                             txtTemp = DisplayLabels[id[TopPadding]];
                             x1 = 0;
                             y1 = 0;
-                            if (datar.Length > 0)
+                            if (popRows.Length > 0)
                             {
-                                firsttextwidth = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
-                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(datar[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                firsttextwidth = Convert.ToInt32((Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
+                                CurrentFontSize = Convert.ToInt32((Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * meanScale);
                                 if (ChartVariant != 0 && ChartVariant != 11)
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
-                                pos = CalculatePopulationOffset(Convert.ToInt32(datar[AltCounter]["X"]), Convert.ToInt32(datar[AltCounter]["Y"]), datar[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(datar[AltCounter]["Width"]));
+                                pos = CalculatePopulationOffset(Convert.ToInt32(popRows[AltCounter]["X"]), Convert.ToInt32(popRows[AltCounter]["Y"]), popRows[AltCounter]["Align"].ToString(), meanScale, txtTemp.Length, OriginX, OriginY, scale, scaley, Convert.ToDouble(popRows[AltCounter]["Width"]));
                                 x1 = Convert.ToInt32(pos[0]);
                                 y1 = Convert.ToInt32(pos[1]);
                             }
@@ -596,15 +596,15 @@ namespace Horoscope
                             hpanel.Children.Add(tb);
                             StackPanel sp = new StackPanel();
                             sp.HorizontalAlignment = HorizontalAlignment.Stretch;
-                            if (Convert.ToDouble(datar[AltCounter]["Width"]) != 0)
+                            if (Convert.ToDouble(popRows[AltCounter]["Width"]) != 0)
                             {
-                                if (Double.NaN.CompareTo(Convert.ToDouble(datar[AltCounter]["Width"])) != 0)
+                                if (Double.NaN.CompareTo(Convert.ToDouble(popRows[AltCounter]["Width"])) != 0)
                                 {
-                                    sp.Width = Convert.ToDouble(datar[AltCounter]["Width"]) * scale;
+                                    sp.Width = Convert.ToDouble(popRows[AltCounter]["Width"]) * scale;
                                 }
                             }
                             StackPanel sp2 = new StackPanel();
-                            SetStackAlignment(datar[AltCounter]["Align"].ToString(), ref sp2);
+                            SetStackAlignment(popRows[AltCounter]["Align"].ToString(), ref sp2);
                             sp2.Children.Add(hpanel);
                             sp.Children.Add(sp2);
                             Canvas.SetLeft(sp, x1);

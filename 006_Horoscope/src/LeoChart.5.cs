@@ -67,8 +67,8 @@ namespace Horoscope
                 string tx;
                 int total = 0;
                 int temp5 = 0;
-                double[] clr = null;
-                string fntt = "";
+                double[] position = null;
+                string labelText = "";
                 // PlanetTextPositions is indexed by the planet slot PlanetNo and has 13 rows, so slot 0 as well as
                 // slots 1 to 12 fit. HouseTextPositions is indexed by house, 0 to 11.
                 PlanetTextPositions = new int[13, 2];
@@ -206,7 +206,7 @@ namespace Horoscope
 
                         // NumberLabels and ColorRampB are indexed from 0, while HouseSign is 1-based, hence the
                         // - 1.
-                        fntt = NumberLabels[HouseSign - 1];
+                        labelText = NumberLabels[HouseSign - 1];
                         total = 0;
                         temp5 = 0;
 
@@ -223,9 +223,9 @@ namespace Horoscope
                             {
                                 CurrentFontSize = (int)(CurrentFontSize * 0.8);
                             }
-                            clr = CalculatePopulationOffset(Convert.ToInt32(D_data[0]["X"]), Convert.ToInt32(D_data[0]["Y"]), D_data[0]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[0]["Width"]));
-                            total = Convert.ToInt32(clr[0]);
-                            temp5 = Convert.ToInt32(clr[1]);
+                            position = CalculatePopulationOffset(Convert.ToInt32(D_data[0]["X"]), Convert.ToInt32(D_data[0]["Y"]), D_data[0]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[0]["Width"]));
+                            total = Convert.ToInt32(position[0]);
+                            temp5 = Convert.ToInt32(position[1]);
                         }
 
                         // Stores the top-left of each house label in HouseTextPositions, and of each planet
@@ -292,7 +292,7 @@ namespace Horoscope
                                         }
                                     }
 
-                                    fntt = DisplayLabels[PlanetNo];
+                                    labelText = DisplayLabels[PlanetNo];
                                     total = 0;
                                     temp5 = 0;
 
@@ -307,9 +307,9 @@ namespace Horoscope
                                         {
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                         }
-                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
-                                        total = Convert.ToInt32(clr[0]);
-                                        temp5 = Convert.ToInt32(clr[1]);
+                                        position = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                        total = Convert.ToInt32(position[0]);
+                                        temp5 = Convert.ToInt32(position[1]);
                                     }
 
                                     PlanetTextPositions[PlanetNo, 0] = total;
@@ -398,7 +398,7 @@ namespace Horoscope
                                         }
                                     }
 
-                                    fntt = DisplayLabels[PlanetNo];
+                                    labelText = DisplayLabels[PlanetNo];
                                     total = 0;
                                     temp5 = 0;
 
@@ -413,9 +413,9 @@ namespace Horoscope
                                         {
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                         }
-                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
-                                        total = Convert.ToInt32(clr[0]);
-                                        temp5 = Convert.ToInt32(clr[1]);
+                                        position = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                        total = Convert.ToInt32(position[0]);
+                                        temp5 = Convert.ToInt32(position[1]);
                                     }
 
                                     PlanetTextPositions[PlanetNo, 0] = total;
@@ -475,7 +475,7 @@ namespace Horoscope
                             else
                                 AspectCode = PlanetSignCodes[0] - 1;
 
-                            fntt = AspectNamesShort[AspectCode];
+                            labelText = AspectNamesShort[AspectCode];
 
                             total = 0;
                             temp5 = 0;
@@ -486,9 +486,9 @@ namespace Horoscope
 
                                 fontsize = (Convert.ToInt32(D_data[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * fontScale;
 
-                                clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
-                                total = Convert.ToInt32(clr[0]);
-                                temp5 = Convert.ToInt32(clr[1]);
+                                position = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                total = Convert.ToInt32(position[0]);
+                                temp5 = Convert.ToInt32(position[1]);
                             }
 
                             HouseTextPositions[HouseIndex, 0] = total;
@@ -496,7 +496,7 @@ namespace Horoscope
 
                             x = new TextBlock();
                             x.Uid = "tx" + HouseIndex;
-                            x.Text = fntt;
+                            x.Text = labelText;
 
                             if (D_data.Length > 0)
                             {
@@ -559,7 +559,7 @@ namespace Horoscope
                                             tx = aios[TopPadding - 1];
                                         }
 
-                                        fntt = tx;
+                                        labelText = tx;
                                         total = 0;
                                         temp5 = 0;
 
@@ -574,9 +574,9 @@ namespace Horoscope
                                             {
                                                 CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                             }
-                                            clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
-                                            total = Convert.ToInt32(clr[0]);
-                                            temp5 = Convert.ToInt32(clr[1]);
+                                            position = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                            total = Convert.ToInt32(position[0]);
+                                            temp5 = Convert.ToInt32(position[1]);
                                         }
 
                                         HouseTextPositions[HouseIndex, 0] = total;
@@ -649,7 +649,7 @@ namespace Horoscope
                                         }
                                     }
 
-                                    fntt = DisplayLabels[PlanetNo];
+                                    labelText = DisplayLabels[PlanetNo];
                                     total = 0;
                                     temp5 = 0;
 
@@ -664,9 +664,9 @@ namespace Horoscope
                                         {
                                             CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                         }
-                                        clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
-                                        total = Convert.ToInt32(clr[0]);
-                                        temp5 = Convert.ToInt32(clr[1]);
+                                        position = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                        total = Convert.ToInt32(position[0]);
+                                        temp5 = Convert.ToInt32(position[1]);
                                     }
 
                                     PlanetTextPositions[PlanetNo, 0] = total;
@@ -730,7 +730,7 @@ namespace Horoscope
                             if (AspectCode == PlanetSignCodes[0])
                             {
                                 tx = BaseLabels[0];
-                                fntt = tx;
+                                labelText = tx;
 
                                 total = 0;
                                 temp5 = 0;
@@ -746,9 +746,9 @@ namespace Horoscope
                                     {
                                         CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                     }
-                                    clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
-                                    total = Convert.ToInt32(clr[0]);
-                                    temp5 = Convert.ToInt32(clr[1]);
+                                    position = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                    total = Convert.ToInt32(position[0]);
+                                    temp5 = Convert.ToInt32(position[1]);
                                 }
 
                                 PlanetTextPositions[PlanetNo, 0] = total;
@@ -776,7 +776,7 @@ namespace Horoscope
 
                             // The bold number shown is PlanetSignCodes at the rotated house index.
                             tx = PlanetSignCodes[AspectCode].ToString();
-                            fntt = tx;
+                            labelText = tx;
 
                             total = 0;
                             temp5 = 0;
@@ -792,9 +792,9 @@ namespace Horoscope
                                 {
                                     CurrentFontSize = (int)(CurrentFontSize * 0.8);
                                 }
-                                clr = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, fntt.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
-                                total = Convert.ToInt32(clr[0]);
-                                temp5 = Convert.ToInt32(clr[1]);
+                                position = CalculatePopulationOffset(Convert.ToInt32(D_data[AltCounter]["X"]), Convert.ToInt32(D_data[AltCounter]["Y"]), D_data[AltCounter]["Align"].ToString(), scale1, labelText.Length, OriginX, OriginY, factorx, factory, Convert.ToDouble(D_data[AltCounter]["Width"]));
+                                total = Convert.ToInt32(position[0]);
+                                temp5 = Convert.ToInt32(position[1]);
                             }
 
                             PlanetTextPositions[PlanetNo, 0] = total;

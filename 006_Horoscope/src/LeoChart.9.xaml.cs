@@ -175,13 +175,13 @@ namespace Horoscope
 				string ShanHeader = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShannadiHead"), ref LanguageResources)[0];
 				int MX = 0;
 				int MY = 0;
-				double[] pdata = null;
+				double[] position = null;
 				string tl = "Su";
 				PlanetTextPositions = new int[13, 2];
 				HouseTextPositions = new int[12, 2];
 				ActiveStyleCode = ChartStyleNo;
 				DataTable DallaRaTabel = new DataTable();
-				DataRow[] dra;
+				DataRow[] popRows;
 
 				double wf = 1, hf = 1;
 				wf = InnerWidth / DesignChartWidth;
@@ -215,24 +215,24 @@ namespace Horoscope
 						AltCounter = 0;
 						// Houses are stored one-based. Row 0 holds the label layout and row
 						// AltCounter (1) holds the number layout.
-						dra = DallaRaTabel.Select("HouseNo=" + (HouseIndex + 1) + " and Population=2", "PopulationNo ASC");
+						popRows = DallaRaTabel.Select("HouseNo=" + (HouseIndex + 1) + " and Population=2", "PopulationNo ASC");
 						tl = ShanFcts[HouseIndex];
 						MX = 0;
 						MY = 0;
-						if (dra.Length > 0)
+						if (popRows.Length > 0)
 						{
 							// The stored FontSize is an offset added to the base text size, and
 							// the sum is then scaled by tf.
-							fs = (Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
-							CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
+							fs = (Convert.ToInt32(popRows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
+							CurrentFontSize = Convert.ToInt32((Convert.ToInt32(popRows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
 							if (ChartVariant != 0 && ChartVariant != 11)
 								CurrentFontSize = (int)(CurrentFontSize * 0.8);
-							pdata = CalculatePopulationOffset(Convert.ToInt32(dra[0]["X"]), Convert.ToInt32(dra[0]["Y"]),
-								dra[0]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
+							position = CalculatePopulationOffset(Convert.ToInt32(popRows[0]["X"]), Convert.ToInt32(popRows[0]["Y"]),
+								popRows[0]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(popRows[0]["Width"]));
 							// Convert.ToInt32 rounds to the nearest integer, with halves going to
 							// even, so positions snap to whole pixels.
-							MX = Convert.ToInt32(pdata[0]);
-							MY = Convert.ToInt32(pdata[1]);
+							MX = Convert.ToInt32(position[0]);
+							MY = Convert.ToInt32(position[1]);
 						}
 						HouseTextPositions[HouseIndex, 0] = MX;
 						HouseTextPositions[HouseIndex, 1] = MY;
@@ -243,8 +243,8 @@ namespace Horoscope
 						tx.FontFamily = ChartFonts.TextFamily10;
 						tx.FontSize = fs;
 						// With no layout row, the text sits at 0,0 and is centred.
-						if (dra.Length > 0)
-							ApplyTextLayout(dra[0]["Align"].ToString(), wf, hf, Convert.ToDouble(dra[0]["Width"]), Convert.ToDouble(dra[0]["Height"]), Convert.ToInt32(dra[0]["Angle"]), ref tx);
+						if (popRows.Length > 0)
+							ApplyTextLayout(popRows[0]["Align"].ToString(), wf, hf, Convert.ToDouble(popRows[0]["Width"]), Convert.ToDouble(popRows[0]["Height"]), Convert.ToInt32(popRows[0]["Angle"]), ref tx);
 						else
 							tx.TextAlignment = TextAlignment.Center;
 						Canvas.SetLeft(tx, MX);
@@ -256,16 +256,16 @@ namespace Horoscope
 						tl = ShannadiChakra[HouseIndex].ToString();
 						MX = 0;
 						MY = 0;
-						if (dra.Length > 0)
+						if (popRows.Length > 0)
 						{
-							fs = (Convert.ToInt32(dra[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
-							CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dra[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
+							fs = (Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
+							CurrentFontSize = Convert.ToInt32((Convert.ToInt32(popRows[AltCounter]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
 							if (ChartVariant != 0 && ChartVariant != 11)
 								CurrentFontSize = (int)(CurrentFontSize * 0.8);
-							pdata = CalculatePopulationOffset(Convert.ToInt32(dra[AltCounter]["X"]), Convert.ToInt32(dra[AltCounter]["Y"]),
-								dra[AltCounter]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(dra[AltCounter]["Width"]));
-							MX = Convert.ToInt32(pdata[0]);
-							MY = Convert.ToInt32(pdata[1]);
+							position = CalculatePopulationOffset(Convert.ToInt32(popRows[AltCounter]["X"]), Convert.ToInt32(popRows[AltCounter]["Y"]),
+								popRows[AltCounter]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(popRows[AltCounter]["Width"]));
+							MX = Convert.ToInt32(position[0]);
+							MY = Convert.ToInt32(position[1]);
 						}
 						HouseTextPositions[HouseIndex, 0] = MX;
 						HouseTextPositions[HouseIndex, 1] = MY;
@@ -277,8 +277,8 @@ namespace Horoscope
 						tx.Foreground = new SolidColorBrush(ColorScheme.ThemeColor05);
 						tx.FontFamily = ChartFonts.TextFamily25;
 						tx.FontSize = CurrentFontSize;
-						if (dra.Length > 0)
-							ApplyTextLayout(dra[AltCounter]["Align"].ToString(), wf, hf, Convert.ToDouble(dra[AltCounter]["Width"]), Convert.ToDouble(dra[AltCounter]["Height"]), Convert.ToInt32(dra[AltCounter]["Angle"]), ref tx);
+						if (popRows.Length > 0)
+							ApplyTextLayout(popRows[AltCounter]["Align"].ToString(), wf, hf, Convert.ToDouble(popRows[AltCounter]["Width"]), Convert.ToDouble(popRows[AltCounter]["Height"]), Convert.ToInt32(popRows[AltCounter]["Angle"]), ref tx);
 						else
 							tx.TextAlignment = TextAlignment.Center;
 						Canvas.SetLeft(tx, MX);
@@ -286,20 +286,20 @@ namespace Horoscope
 						aiti.Children.Add(tx);
 					}
 					// The header reuses the layout rows of house 7.
-					dra = DallaRaTabel.Select("HouseNo=7 and Population=2", "PopulationNo ASC");
+					popRows = DallaRaTabel.Select("HouseNo=7 and Population=2", "PopulationNo ASC");
 					tl = ShanHeader;
 					MX = 0;
 					MY = 0;
-					if (dra.Length > 0)
+					if (popRows.Length > 0)
 					{
-						fs = (Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
-						CurrentFontSize = Convert.ToInt32((Convert.ToInt32(dra[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
+						fs = (Convert.ToInt32(popRows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf;
+						CurrentFontSize = Convert.ToInt32((Convert.ToInt32(popRows[0]["FontSize"]) + (ChartFonts.TextSize10 - GlobalState.BitFieldWidth + FontSizeOffset)) * tf);
 						if (ChartVariant != 0 && ChartVariant != 11)
 							CurrentFontSize = (int)(CurrentFontSize * 0.8);
-						pdata = CalculatePopulationOffset(Convert.ToInt32(dra[0]["X"]), Convert.ToInt32(dra[0]["Y"]),
-							dra[0]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(dra[0]["Width"]));
-						MX = Convert.ToInt32(pdata[0]);
-						MY = Convert.ToInt32(pdata[1]);
+						position = CalculatePopulationOffset(Convert.ToInt32(popRows[0]["X"]), Convert.ToInt32(popRows[0]["Y"]),
+							popRows[0]["Align"].ToString(), tf, tl.Length, OriginX, OriginY, wf, hf, Convert.ToDouble(popRows[0]["Width"]));
+						MX = Convert.ToInt32(position[0]);
+						MY = Convert.ToInt32(position[1]);
 					}
 					HouseTextPositions[HouseIndex, 0] = MX;
 					HouseTextPositions[HouseIndex, 1] = MY;
@@ -309,8 +309,8 @@ namespace Horoscope
 					tx.Foreground = new SolidColorBrush(ColorScheme.ThemeColor10);
 					tx.FontFamily = ChartFonts.TextFamily10;
 					tx.FontSize = fs;
-					if (dra.Length > 0)
-						ApplyTextLayout(dra[0]["Align"].ToString(), wf, hf, Convert.ToDouble(dra[0]["Width"]), Convert.ToDouble(dra[0]["Height"]), Convert.ToInt32(dra[0]["Angle"]), ref tx);
+					if (popRows.Length > 0)
+						ApplyTextLayout(popRows[0]["Align"].ToString(), wf, hf, Convert.ToDouble(popRows[0]["Width"]), Convert.ToDouble(popRows[0]["Height"]), Convert.ToInt32(popRows[0]["Angle"]), ref tx);
 					else
 						tx.TextAlignment = TextAlignment.Center;
 					Canvas.SetLeft(tx, MX);
