@@ -64,11 +64,11 @@ namespace Horoscope
             astrPlanet[3] = InChartPlanetNm[7] + " " + NotSymbol + " " + InChartPlanetNm[8];
             Reading_Option = GlobalState.ExpandTemplateSegments(lResourceManager.GetString("HouseReadingOptNm"), ref lResourceManager);
             oPrediction = new Prediction();
-            ThemePalette s_F;
-            s_F = new ThemePalette();
+            ThemePalette defaultScheme;
+            defaultScheme = new ThemePalette();
             System.Windows.Media.FontFamily fontFamily;
             fontFamily = new FontFamily();
-            System.Windows.Documents.Paragraph bs = new System.Windows.Documents.Paragraph();
+            System.Windows.Documents.Paragraph paragraph = new System.Windows.Documents.Paragraph();
 
             // Shows notes entries 1 to 7 but skips 6. Entry 6 is used as the trailer after each
             // shloka, and the other branch uses header 6 as its title.
@@ -79,15 +79,15 @@ namespace Horoscope
                     if (i != 6)
                     {
                         s = DallaRa.GlobalFunction.GetTable_Header("Pitridosh", (byte)(lng == "English" ? 0 : 1), (byte)i);
-                        s_F = GlobalState.LoadDefaultFontScheme();
+                        defaultScheme = GlobalState.LoadDefaultFontScheme();
 
                         if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                         {
-                            fontFamily = s_F.TextFamily11;
+                            fontFamily = defaultScheme.TextFamily11;
                         }
                         else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                         {
-                            fontFamily = s_F.TextFamily16;
+                            fontFamily = defaultScheme.TextFamily16;
                         }
 
                         System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
@@ -99,7 +99,7 @@ namespace Horoscope
                         t.TextAlignment = TextAlignment.Center; //Center
                         t.TextWrapping = TextWrapping.Wrap; //Wrap
                         t.Text = s + "\r\n";
-                        bs.Inlines.Add(t);
+                        paragraph.Inlines.Add(t);
 
                         DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.GetTable_Notes("Pitridosh", (byte)(lng == "English" ? 0 : 1), (byte)i);
 
@@ -124,14 +124,14 @@ namespace Horoscope
                             // The marker line itself is never added to s.
                             if (p_Strings[k].Contains("<Shloka>"))
                             {
-                                s_F = GlobalState.LoadDefaultFontScheme();
+                                defaultScheme = GlobalState.LoadDefaultFontScheme();
                                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                 {
-                                    fontFamily = s_F.TextFamily11;
+                                    fontFamily = defaultScheme.TextFamily11;
                                 }
                                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                 {
-                                    fontFamily = s_F.TextFamily16;
+                                    fontFamily = defaultScheme.TextFamily16;
                                 }
 
                                 t = new System.Windows.Controls.TextBlock();
@@ -142,22 +142,22 @@ namespace Horoscope
                                 t.TextAlignment = TextAlignment.Justify;
                                 t.TextWrapping = TextWrapping.Wrap;
                                 t.Text = s;
-                                bs.Inlines.Add(t);
+                                paragraph.Inlines.Add(t);
                                 s = "";
 
                                 p_End = DallaRa.GlobalFunction.GetTable_Notes("Pitridosh", (byte)(lng == "English" ? 0 : 1), (byte)6);
 
-                                s_F = GlobalState.LoadDefaultFontScheme();
+                                defaultScheme = GlobalState.LoadDefaultFontScheme();
 
                                 // Both font settings select TextFamily12 here. This keeps the
                                 // shloka trailer in one face whichever prediction font is chosen.
                                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                                 {
-                                    fontFamily = s_F.TextFamily12;
+                                    fontFamily = defaultScheme.TextFamily12;
                                 }
                                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                                 {
-                                    fontFamily = s_F.TextFamily12;
+                                    fontFamily = defaultScheme.TextFamily12;
                                 }
 
                                 t = new System.Windows.Controls.TextBlock();
@@ -165,13 +165,13 @@ namespace Horoscope
 
                                 // Unlike the other blocks, this one takes its size from the
                                 // scheme's TextSize12 rather than from aken.
-                                t.FontSize = s_F.TextSize12;
+                                t.FontSize = defaultScheme.TextSize12;
 
                                 t.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor27);
                                 t.TextAlignment = TextAlignment.Justify;
                                 t.TextWrapping = TextWrapping.Wrap;
                                 t.Text = p_End + "\r\n";
-                                bs.Inlines.Add(t);
+                                paragraph.Inlines.Add(t);
                             }
                             else
                             {
@@ -182,15 +182,15 @@ namespace Horoscope
                         // Flushes any lines gathered after the last "<Shloka>" marker, or the
                         // whole note if it has none. If the note ends in a marker, this adds an
                         // empty block.
-                        s_F = GlobalState.LoadDefaultFontScheme();
+                        defaultScheme = GlobalState.LoadDefaultFontScheme();
 
                         if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                         {
-                            fontFamily = s_F.TextFamily11;
+                            fontFamily = defaultScheme.TextFamily11;
                         }
                         else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                         {
-                            fontFamily = s_F.TextFamily16;
+                            fontFamily = defaultScheme.TextFamily16;
                         }
 
                         t = new System.Windows.Controls.TextBlock();
@@ -201,7 +201,7 @@ namespace Horoscope
                         t.TextAlignment = TextAlignment.Justify;
                         t.TextWrapping = TextWrapping.Wrap;
                         t.Text = s;
-                        bs.Inlines.Add(t);
+                        paragraph.Inlines.Add(t);
                     }
                 }
             }
@@ -209,15 +209,15 @@ namespace Horoscope
             else if (MatchingIndex == 0)
             {
                 txt = DallaRa.GlobalFunction.GetTable_Header("Pitridosh", (byte)(lng == "English" ? 0 : 1), 6);
-                s_F = GlobalState.LoadDefaultFontScheme();
+                defaultScheme = GlobalState.LoadDefaultFontScheme();
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    fontFamily = s_F.TextFamily11;
+                    fontFamily = defaultScheme.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    fontFamily = s_F.TextFamily16;
+                    fontFamily = defaultScheme.TextFamily16;
                 }
 
                 System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
@@ -229,7 +229,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Center; //Center
                 t.TextWrapping = TextWrapping.Wrap; //Wrap
                 t.Text = txt + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
 
                 // The result arrives in the shared GlobalFunction.gPredictionText, not as a return
                 // value. It must be read before any other prediction call overwrites it.
@@ -241,15 +241,15 @@ namespace Horoscope
                     DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
                 }
 
-                s_F = GlobalState.LoadDefaultFontScheme();
+                defaultScheme = GlobalState.LoadDefaultFontScheme();
 
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                 {
-                    fontFamily = s_F.TextFamily11;
+                    fontFamily = defaultScheme.TextFamily11;
                 }
                 else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                 {
-                    fontFamily = s_F.TextFamily16;
+                    fontFamily = defaultScheme.TextFamily16;
                 }
 
                 t = new System.Windows.Controls.TextBlock();
@@ -260,7 +260,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
                 t.Text = DallaRa.GlobalFunction.gPredictionText + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
             }
 
             // The background is set after both branches, so it applies even when nothing was
@@ -268,7 +268,7 @@ namespace Horoscope
             PredictionDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
             // Add the Paragraph to the document.
-            PredictionDocument.Blocks.Add(bs);
+            PredictionDocument.Blocks.Add(paragraph);
 
             // Copies whatever PredictionFromDBFlag the prediction calls left behind. This method
             // does not reset the flag first, unlike the weekly, daily and yearly readings.
@@ -296,18 +296,18 @@ namespace Horoscope
             oPrediction = new DallaRa.Prediction();
             ThemePalette son_F;
             son_F = new ThemePalette();
-            byte[] bai;
-            bai = null;
+            byte[] planets;
+            planets = null;
             // monthIndex is zero-based, so MahIxAll ranges from 1 to 12.
             MahIxAll = 1 + monthIndex;
-            // MahPredictionCalc fills ManiS, MaS and bai by reference. bai starts as null and must
+            // MahPredictionCalc fills ManiS, MaS and planets by reference. planets starts as null and must
             // come back with an entry for each section index used below.
-            oPrediction.MahPredictionCalc(MahIxAll, Variant, ref ManiS, ref MaS, ref bai);
-            System.Windows.Documents.Paragraph bs = new System.Windows.Documents.Paragraph();
+            oPrediction.MahPredictionCalc(MahIxAll, Variant, ref ManiS, ref MaS, ref planets);
+            System.Windows.Documents.Paragraph paragraph = new System.Windows.Documents.Paragraph();
             s = "";
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
-            System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
+            System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
             System.Windows.Media.FontFamily fontFamily;
             fontFamily = new FontFamily();
 
@@ -345,11 +345,11 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Center; //Center
                 t.TextWrapping = TextWrapping.Wrap; //Wrap
                 t.Text = s + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
                 // GetMahPrediction writes its text into gPredictionText, which is read right after
                 // this call. Moving other prediction calls between the two would show the wrong
                 // text.
-                oPrediction.GetMahPrediction((byte)k, ManiS, MaS, bai[k - 1], akem); //Prediction
+                oPrediction.GetMahPrediction((byte)k, ManiS, MaS, planets[k - 1], akem); //Prediction
 
                 son_F = GlobalState.LoadDefaultFontScheme();
 
@@ -370,7 +370,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
                 t.Text = DallaRa.GlobalFunction.gPredictionText + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
             }
 
             // The document font size is set to aken so that text without its own size matches the
@@ -380,7 +380,7 @@ namespace Horoscope
             PredictionDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
             // Add the Paragraph to the document.
-            PredictionDocument.Blocks.Add(bs);
+            PredictionDocument.Blocks.Add(paragraph);
 
             FromDatabase = DallaRa.GlobalFunction.PredictionFromDBFlag;
 
@@ -404,22 +404,22 @@ namespace Horoscope
             string s;
             int MahIxAll;
             Prediction oPrediction;
-            byte[] bai;
+            byte[] planets;
 
             PredictionDocument.Blocks.Clear();
             oPrediction = new Prediction();
             ThemePalette son_F;
             son_F = new ThemePalette();
-            bai = null;
+            planets = null;
             MahIxAll = 1 + monthIndex;
             oPrediction.MahPredictionCalc(MahIxAll, Variant, //           ByRef
             ref ManiS, //           ByRef
-            ref MaS, ref bai);
-            System.Windows.Documents.Paragraph bs = new System.Windows.Documents.Paragraph();
+            ref MaS, ref planets);
+            System.Windows.Documents.Paragraph paragraph = new System.Windows.Documents.Paragraph();
             s = "";
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
-            System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
+            System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
             System.Windows.Media.FontFamily fontFamily;
             fontFamily = new FontFamily();
 
@@ -455,8 +455,8 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Center; //Center
                 t.TextWrapping = TextWrapping.Wrap; //Wrap
                 t.Text = s + "\r\n";
-                bs.Inlines.Add(t);
-                oPrediction.GetMahPrediction((byte)k, ManiS, MaS, bai[k - 1], akem); //Prediction
+                paragraph.Inlines.Add(t);
+                oPrediction.GetMahPrediction((byte)k, ManiS, MaS, planets[k - 1], akem); //Prediction
 
                 son_F = GlobalState.LoadDefaultFontScheme();
                 if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
@@ -475,7 +475,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
                 t.Text = DallaRa.GlobalFunction.gPredictionText + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
             }
 
             // Header 0 of the weekly table is the title placed above the four weekly parts.
@@ -501,7 +501,7 @@ namespace Horoscope
             t.TextAlignment = TextAlignment.Center; //Center
             t.TextWrapping = TextWrapping.Wrap;
             t.Text = s + "\r\n";
-            bs.Inlines.Add(t);
+            paragraph.Inlines.Add(t);
 
             // Handles parts 1 to 4. Each part's heading is shown only when its text is longer than
             // 10 characters, but the text block is always added, even if it is short or empty.
@@ -533,7 +533,7 @@ namespace Horoscope
                     t.TextAlignment = TextAlignment.Center; //Center
                     t.TextWrapping = TextWrapping.Wrap; //Wrap
                     t.Text = s + "\r\n";
-                    bs.Inlines.Add(t);
+                    paragraph.Inlines.Add(t);
                 }
 
                 son_F = GlobalState.LoadDefaultFontScheme();
@@ -553,7 +553,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
                 t.Text = DallaRa.GlobalFunction.gPredictionText + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
             }
 
             PredictionDocument.FontSize = aken;
@@ -561,7 +561,7 @@ namespace Horoscope
             PredictionDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
             // Add the Paragraph to the document.
-            PredictionDocument.Blocks.Add(bs);
+            PredictionDocument.Blocks.Add(paragraph);
             // The flag is cleared before it is copied, so FromDatabase is always false after this
             // reading.
             DallaRa.GlobalFunction.PredictionFromDBFlag = false;
@@ -589,23 +589,23 @@ namespace Horoscope
             DtType UDt;
             Prediction oPrediction;
 
-            byte[] bai;
+            byte[] planets;
 
             PredictionDocument.Blocks.Clear();
 
             oPrediction = new DallaRa.Prediction();
             ThemePalette son_F;
             son_F = new ThemePalette();
-            bai = null;
+            planets = null;
             MahIxAll = 1 + monthIndex;
             oPrediction.MahPredictionCalc(MahIxAll, Variant, //           ByRef
             ref ManiS, //           ByRef
-            ref MaS, ref bai);
-            System.Windows.Documents.Paragraph bs = new System.Windows.Documents.Paragraph();
+            ref MaS, ref planets);
+            System.Windows.Documents.Paragraph paragraph = new System.Windows.Documents.Paragraph();
             s = "";
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
-            System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
+            System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
             System.Windows.Media.FontFamily fontFamily;
             fontFamily = new FontFamily();
 
@@ -641,9 +641,9 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Center; //Center
                 t.TextWrapping = TextWrapping.Wrap; //Wrap
                 t.Text = s + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
 
-                oPrediction.GetMahPrediction((byte)k, ManiS, MaS, bai[k - 1], akem); //Prediction
+                oPrediction.GetMahPrediction((byte)k, ManiS, MaS, planets[k - 1], akem); //Prediction
 
                 son_F = GlobalState.LoadDefaultFontScheme();
 
@@ -663,7 +663,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
                 t.Text = DallaRa.GlobalFunction.gPredictionText + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
             }
 
 
@@ -709,7 +709,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Center; //Center
                 t.TextWrapping = TextWrapping.Wrap; //Wrap
                 t.Text = s + " " + akef[WDay] + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
 
                 s = "";
                 // gPredictionText is cleared first so that a part which leaves it unchanged adds
@@ -740,7 +740,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
                 t.Text = s;
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
             }
 
             PredictionDocument.FontSize = aken;
@@ -748,7 +748,7 @@ namespace Horoscope
             PredictionDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
             // Add the Paragraph to the document.
-            PredictionDocument.Blocks.Add(bs);
+            PredictionDocument.Blocks.Add(paragraph);
             // As in the weekly reading, the flag is cleared before copying, so FromDatabase ends
             // up false.
             DallaRa.GlobalFunction.PredictionFromDBFlag = false;
@@ -773,14 +773,14 @@ namespace Horoscope
             byte ManiS = default(byte), MaS = default(byte);
 
             Prediction oPrediction;
-            byte[] bai;
+            byte[] planets;
 
             PredictionDocument.Blocks.Clear();
 
             oPrediction = new Prediction();
             ThemePalette son_F;
             son_F = new ThemePalette();
-            bai = null;
+            planets = null;
             // b indexes this 7-entry table, so it must be between 0 and 6.
             byte[] ss_t = new byte[] { 0, 5, 2, 1, 6, 0, 3};
 
@@ -792,10 +792,10 @@ namespace Horoscope
                 DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
             }
 
-            System.Windows.Documents.Paragraph bs = new System.Windows.Documents.Paragraph();
+            System.Windows.Documents.Paragraph paragraph = new System.Windows.Documents.Paragraph();
             System.Windows.Documents.Run r = new System.Windows.Documents.Run();
             System.Windows.Controls.TextBlock t = new System.Windows.Controls.TextBlock();
-            System.Windows.Controls.TextBlock pnl = new System.Windows.Controls.TextBlock();
+            System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
             System.Windows.Media.FontFamily fontFamily;
             fontFamily = new FontFamily();
 
@@ -818,7 +818,7 @@ namespace Horoscope
             t.TextAlignment = TextAlignment.Justify;
             t.TextWrapping = TextWrapping.Wrap;
             t.Text = DallaRa.GlobalFunction.gPredictionText + "\r\n";
-            bs.Inlines.Add(t);
+            paragraph.Inlines.Add(t);
 
             /// <summary>
             // 月
@@ -859,13 +859,13 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Center; //Center
                 t.TextWrapping = TextWrapping.Wrap; //Wrap
                 t.Text = s + "\r\n";
-                bs.Inlines.Add(t);
-                // The calculation is rerun for each month, so bai, ManiS and MaS always belong to
+                paragraph.Inlines.Add(t);
+                // The calculation is rerun for each month, so planets, ManiS and MaS always belong to
                 // the month whose heading was just added.
                 oPrediction.MahPredictionCalc(MonthDate.Month, MonthDate.Year, ref ManiS, //             ByRef
-                ref MaS, ref bai);
+                ref MaS, ref planets);
 
-                oPrediction.GetMahPrediction((byte)MNo, ManiS, MaS, bai[MNo - 1], akem); //Prediction
+                oPrediction.GetMahPrediction((byte)MNo, ManiS, MaS, planets[MNo - 1], akem); //Prediction
 
                 // Trailing breaks are trimmed so that each month's text ends with exactly one
                 // CRLF.
@@ -894,7 +894,7 @@ namespace Horoscope
                 t.TextAlignment = TextAlignment.Justify;
                 t.TextWrapping = TextWrapping.Wrap;
                 t.Text = DallaRa.GlobalFunction.gPredictionText + "\r\n";
-                bs.Inlines.Add(t);
+                paragraph.Inlines.Add(t);
             }
 
             PredictionDocument.FontSize = aken;
@@ -902,7 +902,7 @@ namespace Horoscope
             PredictionDocument.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor01);
 
             // Add the Paragraph to the document.
-            PredictionDocument.Blocks.Add(bs);
+            PredictionDocument.Blocks.Add(paragraph);
             DallaRa.GlobalFunction.PredictionFromDBFlag = false;
             FromDatabase = DallaRa.GlobalFunction.PredictionFromDBFlag;
 
