@@ -35,34 +35,34 @@ public sealed partial class ChartDataBuilder
     /// </summary>
     public ArrayList GetListForMode(int i)
     {
-        EntryList lllist = new EntryList();
-        lllist.Entries = new ArrayList();
+        EntryList entryList = new EntryList();
+        entryList.Entries = new ArrayList();
         if (i == 0)
         {
-            lllist.Entries.AddRange(rasiNames.Select(PassText).ToList());
+            entryList.Entries.AddRange(rasiNames.Select(PassText).ToList());
         }
         else if (i == 1)
         {
-            lllist.Entries.AddRange(RuleLabels.Select(PassTextAlt).ToList());
+            entryList.Entries.AddRange(RuleLabels.Select(PassTextAlt).ToList());
         }
         else if (i == 2)
         {
             string[] a = CalculationHelpers.BuildSignPairs();
-            ArrayHelpers.qge(a, lllist.AddEntry);
+            ArrayHelpers.qge(a, entryList.AddEntry);
         }
         else if (i == 3)
         {
             // The pair and triple lists start with the first sign name before the generated
             // entries.
-            lllist.Entries.Add(rasiNames[0]);
-            ArrayHelpers.qge(rasiNames, lllist.AddPairs);
+            entryList.Entries.Add(rasiNames[0]);
+            ArrayHelpers.qge(rasiNames, entryList.AddPairs);
         }
         else if (i == 4)
         {
-            lllist.Entries.Add(rasiNames[0]);
-            ArrayHelpers.qge(rasiNames, lllist.AddTriples);
+            entryList.Entries.Add(rasiNames[0]);
+            ArrayHelpers.qge(rasiNames, entryList.AddTriples);
         }
-        return lllist.Entries;
+        return entryList.Entries;
     }
     /// <summary>
     /// Returns 100 age rows by 3 subgroup columns. Any exception stops the scan and returns the

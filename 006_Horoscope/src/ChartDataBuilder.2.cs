@@ -47,10 +47,10 @@ public sealed partial class ChartDataBuilder
         }
         // Each column named "Ev_X" marks an event date; X is used to name its matching "PD_X" and
         // "PDHelio_X" result columns.
-        List<string> evl = dt.Columns.Cast<DataColumn>()
+        List<string> eventNames = dt.Columns.Cast<DataColumn>()
                                      .Where(c => c.ColumnName.Length > 3 && c.ColumnName.Substring(0, 3) == "Ev_")
                                      .Select(c => c.ColumnName.Substring(3)).ToList<string>();
-        evl.Sort();
+        eventNames.Sort();
         List<string> cols = dt.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToList<string>();
         cols.Sort();
         // Columns missing from the stored table are added both to the database and to the
@@ -75,15 +75,15 @@ public sealed partial class ChartDataBuilder
             DBModule.GetExecuteNonQuery("Alter table LeoPalmData add column Retro TEXT", "Data\\" + e, false);
             dt.Columns.Add("Retro");
         }
-        for (int f = 0; f < evl.Count; f++)
+        for (int f = 0; f < eventNames.Count; f++)
         {
-            string fv = "PD_" + evl[f];
+            string fv = "PD_" + eventNames[f];
             if (!cols.Contains(fv))
             {
                 DBModule.GetExecuteNonQuery("Alter table LeoPalmData add column " + fv + " TEXT", "Data\\" + e, false);
                 dt.Columns.Add(fv);
             }
-            fv = "PDHelio_" + evl[f];
+            fv = "PDHelio_" + eventNames[f];
             if (!cols.Contains(fv))
             {
                 DBModule.GetExecuteNonQuery("Alter table LeoPalmData add column " + fv + " TEXT", "Data\\" + e, false);
@@ -246,10 +246,10 @@ public sealed partial class ChartDataBuilder
                 DBModule.GetExecuteNonQuery(sq, "Data\\" + e, false);
                 dt.Rows[i]["HelioDegree"] = hld;
             }
-            for (int f = 0; f < evl.Count; f++)
+            for (int f = 0; f < eventNames.Count; f++)
             {
-                string fv = "PD_" + evl[f];
-                string ev = "Ev_" + evl[f];
+                string fv = "PD_" + eventNames[f];
+                string ev = "Ev_" + eventNames[f];
                 // A blank event date means there is nothing to compute for that event.
                 if (dt.Rows[i][ev].ToString().Length > 0)
                 {
@@ -296,7 +296,7 @@ public sealed partial class ChartDataBuilder
                         dt.Rows[i][fv] = evep;
                         // fv is reused to point at the helio column of the same event, so the
                         // second update and row write go there.
-                        fv = "PDHelio_" + evl[f];
+                        fv = "PDHelio_" + eventNames[f];
                         days = astro.Days(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
                         EvePlanetDegree = astro.CalcPlnDegreeSayan(days, 2);
                         evep = string.Join(",", EvePlanetDegree);

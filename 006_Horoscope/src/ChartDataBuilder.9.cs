@@ -156,8 +156,8 @@ public sealed partial class ChartDataBuilder
         }
         // The last entry of the path array is taken as the iteration count passed to
         // BuildChartTable, so the list must end in an integer.
-        var arrny1 = astVars.YearText.Split(',');
-        var arrIter = Convert.ToInt32(arrny1[arrny1.Length - 1]);
+        var yearParts1 = astVars.YearText.Split(',');
+        var arrIter = Convert.ToInt32(yearParts1[yearParts1.Length - 1]);
         // Counts the comma-separated sub-group names before CareerText is overwritten inside the
         // loop; this original count is what AddResearchRows receives.
         var arrayLength = Convert.ToByte((astVars.CareerText).Split(',').Length);
@@ -458,12 +458,12 @@ public sealed partial class ChartDataBuilder
                                 // CareerText is rewritten below from PlanetBlocks, so each later
                                 // pass reads the list built by the pass before it, not the value
                                 // loaded from the rule.
-                                var arrny = astVars.YearText.Split(',');
-                                var arrdnm = astVars.CareerText.Split(',');
+                                var yearParts = astVars.YearText.Split(',');
+                                var careerParts = astVars.CareerText.Split(',');
 
-                                for (var dnm = 0; dnm < arrdnm.Length; dnm++)
+                                for (var careerIndex = 0; careerIndex < careerParts.Length; careerIndex++)
                                 {
-                                    ApplyFilterMode(arrdnm[dnm], dnm + 1, Convert.ToInt32(arrny[arrny.Length - 1]), ref astVars.ResultTableTwo,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks,astVars.Summary);
+                                    ApplyFilterMode(careerParts[careerIndex], careerIndex + 1, Convert.ToInt32(yearParts[yearParts.Length - 1]), ref astVars.ResultTableTwo,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks,astVars.Summary);
                                 }
 
                                 astVars.CareerText = "";
@@ -514,20 +514,20 @@ public sealed partial class ChartDataBuilder
                                         var sqlStr2 = AppendPairFilter(sqlCalc);
                                         DataRow[] drs2 = astVars.ResultTableOne.Select(sqlStr2, "Pa_Pair ASC");
                                         CopyMatchingPairRows(drs2);
-                                        var arrNy2 = astVars.YearText.Split(',');
-                                        var arrdnm2 = astVars.CareerText.Split(',');
-                                        if (arrdnm2.Length > 0)
+                                        var yearParts2 = astVars.YearText.Split(',');
+                                        var careerParts2 = astVars.CareerText.Split(',');
+                                        if (careerParts2.Length > 0)
                                         {
-                                            for (var dnm2 = 0; dnm2 < arrdnm2.Length; dnm2++)
+                                            for (var careerIndex2 = 0; careerIndex2 < careerParts2.Length; careerIndex2++)
                                             {
-                                                ApplyFilterMode(arrdnm2[dnm2], dnm2 + 1, Convert.ToInt32(arrNy2[arrNy2.Length - 1]), ref astVars.ResultTableThree,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
-                                                ApplyFilterMode(arrdnm2[dnm2], dnm2 + 1, Convert.ToInt32(arrNy2[arrNy2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks, astVars.Summary);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree,astVars.ColorIndexOne,astVars.Notes,ref astVars.SignBlocks,ref astVars.HouseBlocks,ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
+                                                ApplyFilterMode(careerParts2[careerIndex2], careerIndex2 + 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref GlobalState.SqlCache.ResultTableFour, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks,ref astVars.PlanetBlocks, astVars.Summary);
 
                                             }
                                         }
                                         else
                                         {
-                                            ApplyFilterMode("All", 1, Convert.ToInt32(arrNy2[arrNy2.Length - 1]), ref astVars.ResultTableThree, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
+                                            ApplyFilterMode("All", 1, Convert.ToInt32(yearParts2[yearParts2.Length - 1]), ref astVars.ResultTableThree, astVars.ColorIndexOne, astVars.Notes, ref astVars.SignBlocks, ref astVars.HouseBlocks, ref astVars.AspectBlocks, ref astVars.PlanetBlocks, astVars.Summary);
                                         }
                                     }
                                     

@@ -34,10 +34,10 @@ public sealed partial class ChartDataBuilder
         {
             // Splitting on the backslash assumes Windows separators in the path that GetFiles
             // returns.
-            string[] xff1 = item.Split('\\');
+            string[] pathParts = item.Split('\\');
             // Keeps only the file name before its first dot and prefixes it with two backslashes,
             // so "chart.v2.db" becomes "\\chart".
-            filelist.Add("\\\\" + xff1[xff1.Length - 1].Split('.')[0]);
+            filelist.Add("\\\\" + pathParts[pathParts.Length - 1].Split('.')[0]);
         }
         filelist.Sort();
         return filelist;
@@ -50,11 +50,11 @@ public sealed partial class ChartDataBuilder
     {
         ColumnClearer columnClearer = new ColumnClearer();
         columnClearer.DbName = fPath;
-        DataTable xxDT = new DataTable();
+        DataTable columnTable = new DataTable();
         columnClearer.Query = "Select * from LeoPalmData";
-        xxDT = DBModule.GetDataTable(columnClearer.Query, @"Data\" + columnClearer.DbName, false);
+        columnTable = DBModule.GetDataTable(columnClearer.Query, @"Data\" + columnClearer.DbName, false);
         // Bookkeeping columns are left out so that only data columns are handed to ClearColumn.
-        var ff2 = from f in xxDT.Columns.Cast<DataColumn>()
+        var ff2 = from f in columnTable.Columns.Cast<DataColumn>()
                   where (f.ColumnName != "fsITEM")
                     && (f.ColumnName != "DirNo")
                     && (f.ColumnName != "SubDirName")
@@ -75,14 +75,14 @@ public sealed partial class ChartDataBuilder
     {
         ArrayList ReturnValue = new ArrayList();
         string xSql = "Select SubDirName from LeoPalmData" + " where DirNo=" + subPath + " order by SubDirName";
-        DataTable xxDT = DBModule.GetDataTable(xSql, @"Data\" + fPath, false);
-        for (int xi1 = 0; xi1 < xxDT.Rows.Count; xi1++)
+        DataTable columnTable = DBModule.GetDataTable(xSql, @"Data\" + fPath, false);
+        for (int xi1 = 0; xi1 < columnTable.Rows.Count; xi1++)
         {
             // Only entries that begin with a backslash are kept; rows in other formats are
             // dropped.
-            if (xxDT.Rows[xi1]["SubDirName"].ToString().StartsWith("\\"))
+            if (columnTable.Rows[xi1]["SubDirName"].ToString().StartsWith("\\"))
             {
-                ReturnValue.Add(xxDT.Rows[xi1]["SubDirName"]);
+                ReturnValue.Add(columnTable.Rows[xi1]["SubDirName"]);
             }
         }
         // Sorted again in memory so the order follows ArrayList string comparison, not the
