@@ -7,8 +7,8 @@ namespace ChartMaster
     /// <summary>
     /// The designer's shared start-up state: working folder, language, the font and colour scheme
     /// names read from LeoMaster, the colours of the selected scheme, and the line-style and text
-    /// placement rules that the screens share. Missing from the sources; written from its callers
-    /// (MainWindow_Loaded, the shape and label drawing of MainWindow and ChartPopulation).
+    /// placement rules that the screens share (used by MainWindow_Loaded and the shape and label
+    /// drawing of MainWindow and ChartPopulation).
     /// </summary>
     internal static class ButtonColors
     {

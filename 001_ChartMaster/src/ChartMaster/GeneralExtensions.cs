@@ -3,7 +3,7 @@ using System.Windows;
 namespace ChartMaster
 {
     /// <summary>
-    /// Tree helpers that the screens call. Missing from the sources; written from its callers.
+    /// Tree helpers that the screens call.
     /// </summary>
     internal static class GeneralExtensions
     {
