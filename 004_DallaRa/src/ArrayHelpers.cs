@@ -10,7 +10,7 @@ namespace DallaRa
 {
     /// <summary>
     /// Array, element-tree and image helpers that Matrimony, ResearchFormula and the programs call
-    /// (several under more than one name, each delegating to one body). Written from the callers.
+    /// (several under more than one name, each delegating to one body).
     /// </summary>
     public static class ArrayHelpers
     {

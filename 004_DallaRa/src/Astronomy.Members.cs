@@ -3,9 +3,9 @@ using System;
 namespace DallaRa
 {
     /// <summary>
-    /// Members of Astronomy that its pieces and callers use and no file held. Several are the
+    /// Members of Astronomy that its pieces and callers use. Several are the
     /// short names under which callers reach the named methods of the other pieces (akx, aky, akz,
-    /// ala, Fn_*): those forward to the named method. The rest are written from their callers.
+    /// ala, Fn_*): those forward to the named method.
     /// Day numbers are days from 0h UT of 1 January 2000 (Julian day less 2451544.5), as Days gives.
     /// </summary>
     public partial class Astronomy

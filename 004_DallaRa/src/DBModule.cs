@@ -13,7 +13,6 @@ namespace DallaRa
     /// path or a "Data Source=..." connection string is used as it is. DataBase tells the
     /// program's own databases (true) from the user's data files (false): both open the same way,
     /// since the served SQLite library has no encryption for DBPassword to open.
-    /// Written from its callers.
     /// </summary>
     public static class DBModule
     {

@@ -8,7 +8,7 @@ namespace DallaRa
 {
     /// <summary>
     /// The engine's shared state (the chart sets, the options, the prediction text) and the
-    /// look-ups that every part calls. Written from its callers in all parts.
+    /// look-ups that every part calls.
     /// </summary>
     public static partial class GlobalFunction
     {
@@ -393,7 +393,7 @@ namespace DallaRa
 
     /// <summary>
     /// Reads prediction texts from a table of the prediction database by up to nine keys: the
-    /// row whose K1..K9 match, its Text column. Written from its callers.
+    /// row whose K1..K9 match, its Text column.
     /// </summary>
     public class PredictionReader
     {

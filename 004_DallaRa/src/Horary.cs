@@ -8,7 +8,7 @@ namespace DallaRa
     /// it, HoraryPlanet: its planets). A planet signifies the houses that its star lord occupies
     /// and owns, and its own; a question is favoured as far as the sub lords of its cusps signify
     /// its houses. The result text is a row of the prediction database (HoraryResult: 1 favoured,
-    /// 2 not). Written from its callers.
+    /// 2 not).
     /// </summary>
     public class Horary
     {

@@ -3,8 +3,8 @@ using System;
 namespace DallaRa
 {
     /// <summary>
-    /// Members of House_KP that its callers use and no file held: short names of its named
-    /// methods, and the equal-house placing. Written from the callers.
+    /// Members of House_KP that its callers use: short names of its named
+    /// methods, and the equal-house placing.
     /// </summary>
     public partial class House_KP
     {

@@ -7,7 +7,6 @@ namespace DallaRa
     /// house is always Aries. The annual (varsh) house of a natal house for an age is read from the
     /// LKVarshTable of LeoMaster (Age, House, VarshHouse); without that row the natal house stands.
     /// Readings are rows of the prediction database, left in GlobalFunction.gPredictionText.
-    /// Written from its callers.
     /// </summary>
     public class LalKitab
     {

@@ -4,7 +4,7 @@ namespace DallaRa
 {
     /// <summary>
     /// A latitude, longitude or time zone in degrees, minutes, seconds and a direction letter
-    /// (N, S, E, W); written from its callers. North and east count positive.
+    /// (N, S, E, W). North and east count positive.
     /// </summary>
     public struct LatLongType
     {

@@ -7,7 +7,7 @@ namespace DallaRa
     /// The transit-table engine that the transit master (Transit_Master) and the panchang's kranti
     /// samya (Panchang.18) call: the times at which the sun, the moon and the planets reach the
     /// next division of the zodiac, computed with the engine's own positions (Astronomy,
-    /// Panchang.CalculateTransit). Written from its callers. The values are those that the transit
+    /// Panchang.CalculateTransit). The values are those that the transit
     /// tables and their readers (AccessingBinaryFile, MuhurtaProcess, Panchang.23) hold:
     /// a "RasiNx" position is the packed sign/nakshatra position 0..35 (the zodiac cut at every
     /// sign and every nakshatra boundary, three parts to a sign), karan the half-tithi 0..59,

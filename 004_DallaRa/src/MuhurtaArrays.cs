@@ -5,8 +5,8 @@ namespace DallaRa
     /// <summary>
     /// One row of a muhurta search: the moment (MuDayNum), its panchang (Vaar, Tithi, Nakshatra,
     /// Yoga, Karan, Mah, Hora, Chaughariya), the doshas found (flags set to 1) and the marks of
-    /// each rule (Marks out of MaxMarks, FlagRej 1 when the rule rejects). Written from
-    /// MuhurtaProcess, which fills it, and the screens that show it.
+    /// each rule (Marks out of MaxMarks, FlagRej 1 when the rule rejects). MuhurtaProcess fills
+    /// it, and the screens show it.
     /// </summary>
     public class _MuhurtaArray
     {

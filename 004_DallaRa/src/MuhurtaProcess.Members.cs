@@ -7,11 +7,11 @@ using System.Linq;
 namespace DallaRa
 {
     /// <summary>
-    /// The MuhurtaProcess members that its pieces and the muhurta screens use and no piece holds:
+    /// The MuhurtaProcess members that its pieces and the muhurta screens use:
     /// the search's state, the rule settings of the chosen category (the mm* arrays, read from
     /// MuhurthaAccess of LeoMaster), the building of the period rows (MakeMuhurtaArray, which then
     /// runs the pieces' rules and marking), the lagna spans of a chosen day (DesiredDateDetail) and
-    /// the time helpers. Written from the pieces and the screens that read them.
+    /// the time helpers.
     /// </summary>
     public partial class MuhurtaProcess
     {

@@ -4,7 +4,7 @@ namespace DallaRa
 {
     /// <summary>
     /// The mundane charts of LeoChart: the active set is moved to the moment of the event after
-    /// (or, for the lunation, before) its present moment and calculated there. Written from LeoChart.
+    /// (or, for the lunation, before) its present moment and calculated there.
     /// </summary>
     public partial class Mundane
     {

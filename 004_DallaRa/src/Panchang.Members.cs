@@ -4,8 +4,7 @@ using System.Data;
 namespace DallaRa
 {
     /// <summary>
-    /// Fields of Panchang that its pieces use and Panchang.cs does not declare. Written from the
-    /// pieces that read and set them.
+    /// Fields of Panchang that its pieces read and set and Panchang.cs does not declare.
     /// </summary>
     public partial class Panchang
     {

@@ -8,7 +8,7 @@ namespace DallaRa
     /// prediction database of the table language, found by their keys through
     /// GlobalFunction.PredictionDB and left in GlobalFunction.gPredictionText; the monthly, weekly
     /// and daily readings are keyed by the houses that the transiting planets hold from the natal
-    /// moon (gochar). Written from its callers.
+    /// moon (gochar).
     /// </summary>
     public class Prediction
     {

@@ -9,7 +9,7 @@ namespace DallaRa
     /// those lists. A planet is favourable when it lords a trine (1, 5, 9) from the ascendant,
     /// and a yoga karaka when it lords both a kendra and a trine. Sade sati rows come from
     /// saturn's transits over the natal moon. Readings are rows of the prediction database,
-    /// left in GlobalFunction.gPredictionText. Written from its callers.
+    /// left in GlobalFunction.gPredictionText.
     /// </summary>
     public class Remedies
     {

@@ -27,7 +27,7 @@ namespace DallaRa
     }
 
     /// <summary>
-    /// The ResearchFormula members that its pieces call and no piece holds: the chart of a result
+    /// The ResearchFormula members that its pieces call: the chart of a result
     /// kind, the longitudes of a chart from the degree lists the callers join, and the monthly
     /// timing curve of a chart against a formula table.
     /// </summary>

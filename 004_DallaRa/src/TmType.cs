@@ -3,8 +3,7 @@ using System;
 namespace DallaRa
 {
     /// <summary>
-    /// A clock time (hour, minute, second) as the engine and the programs pass it around; written
-    /// from its callers.
+    /// A clock time (hour, minute, second) as the engine and the programs pass it around.
     /// </summary>
     public struct TmType
     {

@@ -5,7 +5,7 @@ namespace DallaRa
     /// <summary>
     /// The transit chart of a moment (cDOB, cTOB) at the active set's place, beside the birth
     /// chart. The screens step cDOB and cTOB by minutes, hours and days and ask for the degrees
-    /// again. Written from its callers.
+    /// again.
     /// </summary>
     public class Transit
     {

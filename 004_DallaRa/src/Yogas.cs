@@ -9,7 +9,6 @@ namespace DallaRa
     /// 4-8 the five mahapurusha yogas (mars, mercury, jupiter, venus, saturn in its own or
     /// exaltation sign in a kendra from the ascendant), 9 Kemadruma (no planet in the 2nd or 12th
     /// from the moon). Names, texts and results are rows of the prediction database (table Yoga).
-    /// Written from its callers.
     /// </summary>
     public class Yogas
     {

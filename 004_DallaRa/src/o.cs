@@ -2,7 +2,7 @@ namespace DallaRa
 {
     /// <summary>
     /// The settings that DtType and TmType read: vv is the active set (its zone), vs the flag that
-    /// makes DtType.DaysToDate take day number zero. Written from its callers.
+    /// makes DtType.DaysToDate take day number zero.
     /// </summary>
     internal static class o
     {
