@@ -7,7 +7,7 @@ namespace DrariVo
     /// <summary>
     /// The program's shared state: the install folder, the language and font scheme chosen by the
     /// last screen, the colours and fonts built from them, and the licence fields that the
-    /// activation screen fills. Written from its callers.
+    /// activation screen fills.
     /// </summary>
     internal static class SharedState
     {
