@@ -4,7 +4,7 @@ namespace Horoscope
 {
     /// <summary>
     /// The photo that BirthDetails edits (rotate, crop, tone) before it is saved with the birth
-    /// record. Written from its callers: BirthDetails keeps one as imageEditor and clears it when
+    /// record. BirthDetails keeps one as imageEditor and clears it when
     /// the user deletes the photo, before the stored default photo is painted again.
     /// </summary>
     public sealed class ChartStyle

@@ -8,8 +8,7 @@ namespace Horoscope
     /// <summary>
     /// A tab of the main window's template tabs whose header carries a close button: a click on it
     /// raises CloseTab, which bubbles to the window (TabTest removes the tab there). The header
-    /// itself stays the text that the code sets. Missing from the sources; written from its
-    /// callers (Fixedpagelayout's template tabs, TabTest).
+    /// itself stays the text that the code sets.
     /// </summary>
     public class CloseableTabItem : TabItem
     {

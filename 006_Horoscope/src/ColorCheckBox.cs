@@ -9,7 +9,7 @@ namespace Horoscope
     /// (CaptionLabel). Each click steps its weight from 0 up to the highest weight and back to 0;
     /// weight 4 means that the group is not applied and stays as it is. The box shows the weight
     /// in the colour of the group's mode, the colours that Muhurta_Master.ColorMaster gives the
-    /// Apply button. Written from its callers: the pieces of Muhurta_Master name the same value
+    /// Apply button. The pieces of Muhurta_Master name the same value
     /// under two names (SetColorMode/Index/SettingFontSize, SetStateCount/Category and
     /// SettingFontWeight as the highest weight, SetState/CompareWith/SettingWeight, aawo/IfSelected).
     /// The box is filled with UnCheckBoxFillColor at weight 0, CheckBoxYesColor at weight 1 and

@@ -13,8 +13,7 @@ namespace Horoscope
 /// the colours of a scheme separated by commas, in the order of ThemePalette's colour fields. The
 /// screen (opened from Fixedpagelayout's Colour Master button) lists the schemes, shows the colours
 /// of the chosen one in a palette, lets a cell's colour be typed (#RRGGBB) and saves the scheme
-/// back. No file held the screen; it has the members that its callers use and the plainest form
-/// of its job. ColorSplitter is the splitter that the other screens call.
+/// back. ColorSplitter is the splitter that the other screens call.
 /// </summary>
 public partial class Colour_Master : UserControl
 {

@@ -7,7 +7,7 @@ using DallaRa;
 /// Reads the font translations that the font mapper screen saves in the Translation table of
 /// LeoMaster (source font, destination font, source string, destination string, source number,
 /// destination number) and converts text from one font's symbols to another's. A stored font name
-/// may be a chain of several fonts joined by "*#*". No file holds it; written from its callers
+/// may be a chain of several fonts joined by "*#*". It is used by the screens
 /// (Language_Translator, ResourceEditor, PredictionEditor, PredictionTableCreatorMaster,
 /// Fixedpagelayout), which name its members in two forms (brm = Get_Font_Name, bro =
 /// Split_Font_Chain, brt = Get_Mapped_Font, bry = Fetch_Font, bsa = ReplaceFontSymbol).

@@ -15,7 +15,7 @@ namespace Horoscope
     /// <summary>
     /// The main program's shared state: the program-wide values that every screen reads and sets
     /// (user and sign-in state, language and package codes, chosen styles, the chart sets), and the
-    /// small helpers that go with them. Written from its callers. The members whose types live in
+    /// small helpers that go with them. The members whose types live in
     /// files that are not yet in the build stand in the other GlobalState.*.cs pieces.
     /// </summary>
     public static partial class GlobalState

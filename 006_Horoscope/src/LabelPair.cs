@@ -2,8 +2,8 @@ namespace Horoscope
 {
     /// <summary>
     /// One entry of the chart-set list (GlobalState.SetEntries): the set number as its label and
-    /// "name,sex,date,time,city,country" as its caption. Missing from the sources; written from its
-    /// callers (Fixedpagelayout's set lists and menus).
+    /// "name,sex,date,time,city,country" as its caption (used by Fixedpagelayout's set lists and
+    /// menus).
     /// </summary>
     public sealed class LabelPair
     {

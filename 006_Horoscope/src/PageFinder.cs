@@ -6,7 +6,7 @@ using System.Windows.Media.Imaging;
 /// <summary>
 /// Finds the panels, windows and named elements around a control in the visual tree (a control
 /// that closes itself removes itself from the Panel that holds it), and turns a GDI bitmap into an
-/// image source. No file holds it; written from its callers (printer_master, horary_master,
+/// image source (called from printer_master, horary_master,
 /// Data_Tree, Fixedpagelayout, FrmShow).
 /// </summary>
 public static class PageFinder

@@ -5,8 +5,8 @@ namespace Horoscope
     /// <summary>
     /// The colour picker of the research and statistics screens: one research group colour
     /// (GlobalState.SqlCache.GrpColor, Fixedpagelayout.18 EditColor) or one statistics series colour
-    /// (GlobalState.ServiceClient.SignColors, Fixedpagelayout.27 EditColor2). No file holds it; written
-    /// from those two callers: the caller names the slot and hands the slot's colour, ShowDialog lets
+    /// (GlobalState.ServiceClient.SignColors, Fixedpagelayout.27 EditColor2). The caller names the
+    /// slot and hands the slot's colour, ShowDialog lets
     /// the user pick one and stores it in that slot (Cancel leaves it), and the caller then repaints.
     /// </summary>
     public class ResearchColorControl

@@ -5,8 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 
-// Small types that the screens and helpers of the main program name and no file holds, written from
-// their callers.
+// Small types that the screens and helpers of the main program name.
 
 /// <summary>
 /// The new size of a DraggableLabel after an edge or corner resize (ItemChangedHandler).

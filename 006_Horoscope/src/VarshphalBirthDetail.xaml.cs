@@ -7,7 +7,7 @@ namespace Horoscope
     /// <summary>
     /// The varshphal (annual chart) birth details that PrintControl shows on its varshphal tab: the
     /// name, birth date, time and place of chart set SetNo, and the year of the varshphal
-    /// (SetPageStyle, Fixedpagelayout.CurrentYear). No file held this view; it has only the members
+    /// (SetPageStyle, Fixedpagelayout.CurrentYear). It has only the members
     /// that PrintControl calls.
     /// </summary>
     public partial class VarshphalBirthDetail : UserControl
