@@ -31,7 +31,7 @@ namespace Horoscope
     /// </summary>
     public sealed partial class BirthDetails : UserControl
     {
-        /// <summary>Loads BirthDetails.xaml (its named elements and handlers); no piece held a constructor.</summary>
+        /// <summary>Loads BirthDetails.xaml (its named elements and handlers).</summary>
         public BirthDetails()
         {
             InitializeComponent();

@@ -91,7 +91,7 @@ public sealed partial class ChartDataBuilder
         return ReturnValue;
     }
 
-    // Members that the callers name and no piece held, written from their callers.
+    // Members that the callers name.
 
     /// <summary>
     /// Chart code of entry <paramref name="index"/> of the 24 chart names (AstroChartTypeNm less
@@ -375,8 +375,8 @@ public sealed partial class ChartDataBuilder
 public partial class ChartDataBuilder
 {
     /// <summary>
-    /// The result rows of one rule, for one filter, chart and sex (written from its two callers,
-    /// ChartDataBuilder.9 and .10, and the columns of the two tables they hand in): resultTable
+    /// The result rows of one rule, for one filter, chart and sex (called from
+    /// ChartDataBuilder.9 and .10, which hand in the two tables): resultTable
     /// takes the row that the research screen lists, formulaRows the row that SaveFormula stores
     /// for the rule; serialNo numbers both and moves on.
     /// </summary>

@@ -582,13 +582,13 @@ namespace Horoscope
 		private sealed class CountFormatter : FractionState { }
 
 		/// <summary>
-		/// The selectors of FrmShow.18's GetCountRow01..28 that no piece held: the same per-row
+		/// The selectors of FrmShow.18's GetCountRow01..28: the same per-row
 		/// average against Owner.Totals[Index] as their twelve siblings in FrmShow.19
 		/// (CountRowSelector02, 05, 07, ...), under the Evaluate name that FrmShow.18 calls.
 		/// </summary>
 		private sealed partial class Accessors
 		{
-			// The contexts of FrmShow.3's Accessors methods that no piece held, with the body of their
+			// The contexts of FrmShow.3's Accessors methods, with the body of their
 			// siblings in FrmShow.19: the ...Ratio/Row/Project...Context mappings divide by
 			// Owner.Totals[Index] (as CountRatioCalculator, LevelRatioCalculator, PlainRowContext,
 			// ProjectLookupContext, ... do), and the ForEachIntSignal writers store into

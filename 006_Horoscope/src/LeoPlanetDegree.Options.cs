@@ -4,7 +4,7 @@ namespace Horoscope
 
     /// <summary>
     /// The settings that the screens showing this control (FrmShow, LeoTimeControl) hand it, under
-    /// the names those screens call, written from those callers. Each setter stores its value;
+    /// the names those screens call. Each setter stores its value;
     /// the language setters also reload the resources and the font scheme, as LeoBarGraph does,
     /// and the option selectors run the selected table when their flag says they come last.
     /// After them stand the accessors those screens call that were in LeoPlanetDegree.2.xaml.cs,

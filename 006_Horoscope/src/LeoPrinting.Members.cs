@@ -4,8 +4,7 @@ using DallaRa;
 namespace Horoscope
 {
 	/// <summary>
-	/// Members of LeoPrinting that every report piece calls and that no piece holds: written from
-	/// their callers.
+	/// Members of LeoPrinting that every report piece calls.
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{

@@ -23,8 +23,8 @@ public sealed partial class HoroscopeChart
 namespace Horoscope
 {
     /// <summary>
-    /// The options and tables of the rule and report screens (GlobalState.ServiceClient). Missing
-    /// from the sources; each part of the program adds the members that it reads in its own
+    /// The options and tables of the rule and report screens (GlobalState.ServiceClient). Each
+    /// part of the program adds the members that it reads in its own
     /// partial piece.
     /// </summary>
     public sealed partial class ResearchOptions

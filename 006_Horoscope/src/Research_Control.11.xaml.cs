@@ -943,8 +943,8 @@ namespace Horoscope {
         }
 
         /// <summary>
-        /// The test-file twin of ComputeResultMatchGrandTotal (FrmShow's test-total view). No piece
-        /// holds its own body; as the DB pair of Research_Control.13 reads the main file's pairs from
+        /// The test-file twin of ComputeResultMatchGrandTotal (FrmShow's test-total view). As
+        /// the DB pair of Research_Control.13 reads the main file's pairs from
         /// FileReader and the test file's from TestFileReader, this scores the test share that the
         /// same run numbers (SqlCache.TestFileReader) through the grand-total scoring.
         /// </summary>

@@ -5,7 +5,7 @@ namespace Horoscope
     /// <summary>
     /// The small shared holders that the research passes of Research_Control hand to their
     /// accumulator closures (the closures read the same instance, so a loop counter kept here is
-    /// seen by all of them). No piece declared them; they are written from their callers. The
+    /// seen by all of them). The
     /// pieces read one value under several names (IndexState.RowIndex as Index and Value,
     /// ChartTypeCursor.ChartIndex as Index and Position, and the like): each holder keeps the
     /// value once and gives the other names as read-only views of it.
