@@ -13,7 +13,7 @@ namespace Horoscope
     /// Members of FrmShow that its pieces (and Fixedpagelayout's _14_ piece, Home) call and no piece
     /// holds, written from their callers. Where the callers and the pieces beside them show the job, it
     /// is done; where nothing shows it, the member holds only what the callers use and says so (the
-    /// notes of the start list these as open).
+    /// README lists these as open).
     /// </summary>
     public partial class FrmShow
     {
