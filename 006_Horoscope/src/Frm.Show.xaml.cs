@@ -11,7 +11,7 @@ namespace Horoscope
             {
                 // The expanded result is discarded; the research labels come from the fixed oNames
                 // array below.
-                GlobalState.ExpandTemplateSegments(afce.GetString("ResearchOptNm"), ref afce);
+                GlobalState.ExpandTemplateSegments(languageResources.GetString("ResearchOptNm"), ref languageResources);
                 string[] oNames = { "Yoga", "Yoga Total", "Dasha", "Transit", "Timing Total", "Match", "Match Total" };
 
                 // Tags are the option codes that OnMenuItemSelected reads back, not display
@@ -54,7 +54,7 @@ namespace Horoscope
                 // tag at the same position.
                 int[] menuItemTag = { 0, 4, 5, 1, 6, 2, 3, 7, 8, 9, 10, 11 };
                 string[] strings = new string[menuItemTag.Length];
-                strings = GlobalState.ExpandTemplateSegments(afce.GetString("AdvancedOptNm"), ref afce);
+                strings = GlobalState.ExpandTemplateSegments(languageResources.GetString("AdvancedOptNm"), ref languageResources);
                 
                 // The loop runs over the expanded labels, so more than 12 labels would index past
                 // menuItemTag and end in the catch.
@@ -85,7 +85,7 @@ namespace Horoscope
         {
             try
             {
-                string[] strings = GlobalState.ExpandTemplateSegments(afce.GetString("StatisticsOptNm"), ref afce);
+                string[] strings = GlobalState.ExpandTemplateSegments(languageResources.GetString("StatisticsOptNm"), ref languageResources);
                 int[] menuItemTag = { 5, 0, 1, 2, 3, 4, 6, 7};
                 // If fewer than 8 labels come back, the trailing codes are never used; more than 8
                 // would overrun the tag array.
@@ -124,7 +124,7 @@ namespace Horoscope
             ChartType = 1;
             LineBarGraphType = 1;
             NextSet = 0;
-            afff = 0;
+            shownViewKind = 0;
             // Day, month and year each read DateTime.Now separately, so a call across midnight can
             // mix two dates.
             BirthDate.Day = DateTime.Now.Day;

@@ -122,12 +122,12 @@ namespace Horoscope
             // The prediction works on a fresh SetClass filled from LocalActiveSet. It must become
             // GlobalFunction.ActiveSet before UpdateActiveSetDate, because that method writes the
             // date into GlobalFunction.ActiveSet.
-            afds = new SetClass();
-            afds.CopyInputVars(ref LocalActiveSet);
-            afds.CopyCalculations(ref LocalActiveSet);
+            predictionSet = new SetClass();
+            predictionSet.CopyInputVars(ref LocalActiveSet);
+            predictionSet.CopyCalculations(ref LocalActiveSet);
 
             GlobalFunction.ActiveSet = null;
-            GlobalFunction.ActiveSet = afds;
+            GlobalFunction.ActiveSet = predictionSet;
 
             
 
@@ -136,18 +136,18 @@ namespace Horoscope
             ContentPanel.Children.Clear();
             ContentGrid.Children.Clear();
 
-            // These fields are kept on the control. The mundane prediction below reads afex, afey,
-            // afev and afew.
+            // These fields are kept on the control. The mundane prediction below reads mundaneStrength, mundaneCouncilNo,
+            // mundaneTableName and mundaneColumnName.
             DayNumber = dayNum;
-            afev = pTableName;
-            afew = pColumnName;
-            afex  = pStrength;
-            afey = pCouncilNo;
+            mundaneTableName = pTableName;
+            mundaneColumnName = pColumnName;
+            mundaneStrength  = pStrength;
+            mundaneCouncilNo = pCouncilNo;
                        
             if (SrNo == 0)
             {
-                // afff records which view is showing: 1 chart, 2 prediction, 3 mundane chart.
-                afff = 1;
+                // shownViewKind records which view is showing: 1 chart, 2 prediction, 3 mundane chart.
+                shownViewKind = 1;
                 ResetLayout();
                 lChartNo = 0;
 
@@ -180,7 +180,7 @@ namespace Horoscope
             }
             else if (SrNo == 1)
             {
-                afff = 2;
+                shownViewKind = 2;
                 ResetLayout();
                 // The prediction view is also reused across calls. It goes into ContentGrid rather
                 // than ContentPanel, and the scroll viewer is hidden below.
@@ -201,7 +201,7 @@ namespace Horoscope
                 predictionView.secondaryEnabled = false;
                 predictionView.SetSecondarySelector(optSub);
                 //////////////////////////////////////////////
-                predictionView.ShowMundanePrediction(afex, afey, afev, afew);
+                predictionView.ShowMundanePrediction(mundaneStrength, mundaneCouncilNo, mundaneTableName, mundaneColumnName);
 
                 ContentGrid.Children.Add(predictionView);
 
@@ -210,24 +210,24 @@ namespace Horoscope
             }
             else if (SrNo == 2) 
             {
-                afff = 3;
+                shownViewKind = 3;
                 ResetLayout();
                 // The mundane chart is created once. RenderChart runs only after package, language
                 // and display mode are set.
-                if (afet == null)
+                if (mundaneChartView == null)
                 {
-                    afet = new MundaneChart();                   
+                    mundaneChartView = new MundaneChart();                   
                 }
 
 
-                afet.SetPackageType(gPackageType);
+                mundaneChartView.SetPackageType(gPackageType);
 
-                afet.SetLanguageIndex(LanguageCode);
+                mundaneChartView.SetLanguageIndex(LanguageCode);
                 
-                afet.SetDisplayMode(LanguageChangeFlag);
+                mundaneChartView.SetDisplayMode(LanguageChangeFlag);
 
-                afet.RenderChart(); 
-                 ContentPanel.Children.Add(afet);                
+                mundaneChartView.RenderChart(); 
+                 ContentPanel.Children.Add(mundaneChartView);                
             }
         }
 
@@ -238,7 +238,7 @@ namespace Horoscope
             GlobalFunction.ActiveSet.DOB.NumToDateType(Day);
             GlobalFunction.ActiveSet.TOB.NumToTimeType(Day);
             GlobalFunction.ActiveSet.PlanetDegreeCalcFlag = false;
-            afbs.SetAstroData();
+            panchangAstro.SetAstroData();
         }
 
         private void OnChartStyleClick(object sender, RoutedEventArgs e)

@@ -146,7 +146,7 @@ namespace Horoscope
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
-			afgs = new DataTable();
+			resultTotalsTable = new DataTable();
 			GrandTotalState state = new GrandTotalState();
 			state.Denominators = new int[1];
 			state.Numerators = new int[1];
@@ -155,7 +155,7 @@ namespace Horoscope
 			// stays empty.
 			if (ResearchTableList.SelectedItem.ToString() != "Select")
 			{
-				state.Numerators = chartControl.ComputeResultMatchGrandTotal(ref afgs, ResearchTableList.SelectedItem.ToString(), resultType, out state.Denominators);
+				state.Numerators = chartControl.ComputeResultMatchGrandTotal(ref resultTotalsTable, ResearchTableList.SelectedItem.ToString(), resultType, out state.Denominators);
 				// A large range caps the chart at rows 1 to 200; otherwise every returned row is
 				// shown.
 				if (isLargeRange)
@@ -166,9 +166,9 @@ namespace Horoscope
 				else
 				{
 					rangeStart = 1;
-					rangeEnd = afgs.Rows.Count;
+					rangeEnd = resultTotalsTable.Rows.Count;
 				}
-				totalRows = afgs.Rows.Count;
+				totalRows = resultTotalsTable.Rows.Count;
 				DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
 				string[] array = GlobalState.ReportCache.rxd.Split(new char[1] { ',' });
 				// Each comma-separated factor is formatted through the state that holds the
@@ -185,40 +185,40 @@ namespace Horoscope
 		}
 
 		/// <summary>
-		/// Turns afgs into one bar per row, with each bar placed in the series named by its
+		/// Turns resultTotalsTable into one bar per row, with each bar placed in the series named by its
 		/// SubGroupNo.
 		/// </summary>
 		private void DrawGrandTotalChart(ref Research_Control chart, int firstRow, int lastRow, bool useResearchStyle, bool sortByValue)
 		{
 			// An empty table leaves the chart without data or axes.
-			if (afgs.Rows.Count == 0)
+			if (resultTotalsTable.Rows.Count == 0)
 			{
 				return;
 			}
 			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) =>
 			{
-				return new double[afgs.Rows.Count];
+				return new double[resultTotalsTable.Rows.Count];
 			}).ToArray<double[]>();
 
 			// Sorting by the chosen column places bars in ascending value order; otherwise they
 			// keep table order.
 			if (sortByValue)
 			{
-				afgr = afgs.Select("", valueColumn + " ASC");
+				sortedResultRows = resultTotalsTable.Select("", valueColumn + " ASC");
 				int rowIndex = 0;
-				while (rowIndex < afgr.Length)
+				while (rowIndex < sortedResultRows.Length)
 				{
 					// SubGroupNo is 1-based. Each row fills its own column in just one series, so
 					// the other series are zero at that column.
-					ResultMatrix[Convert.ToInt32(afgr[rowIndex]["SubGroupNo"]) - 1][rowIndex] = Convert.ToDouble(afgr[rowIndex][valueColumn].ToString());
+					ResultMatrix[Convert.ToInt32(sortedResultRows[rowIndex]["SubGroupNo"]) - 1][rowIndex] = Convert.ToDouble(sortedResultRows[rowIndex][valueColumn].ToString());
 					rowIndex++;
 				}
 			}
 			else
 			{
-				for (int row = 0; row < afgs.Rows.Count; row++)
+				for (int row = 0; row < resultTotalsTable.Rows.Count; row++)
 				{
-					ResultMatrix[Convert.ToInt32(afgs.Rows[row]["SubGroupNo"]) - 1][row] = Convert.ToDouble(afgs.Rows[row][valueColumn].ToString());
+					ResultMatrix[Convert.ToInt32(resultTotalsTable.Rows[row]["SubGroupNo"]) - 1][row] = Convert.ToDouble(resultTotalsTable.Rows[row][valueColumn].ToString());
 				}
 			}
 			chart.SetDataArray = ResultMatrix;
@@ -273,14 +273,14 @@ namespace Horoscope
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
-			afgs = new DataTable();
+			resultTotalsTable = new DataTable();
 			ScoreFormatter state = new ScoreFormatter();
 			state.Denominators = new int[1];
 			state.Numerators = new int[1];
 			string tab = "";
 			if (ResearchTableList.SelectedItem.ToString() != "Select")
 			{
-				state.Numerators = chartControl.ComputeResultMatchTestTotal(ref afgs, ResearchTableList.SelectedItem.ToString(), resultType, out state.Denominators);
+				state.Numerators = chartControl.ComputeResultMatchTestTotal(ref resultTotalsTable, ResearchTableList.SelectedItem.ToString(), resultType, out state.Denominators);
 				if (isLargeRange)
 				{
 					rangeStart = 1;
@@ -289,9 +289,9 @@ namespace Horoscope
 				else
 				{
 					rangeStart = 1;
-					rangeEnd = afgs.Rows.Count;
+					rangeEnd = resultTotalsTable.Rows.Count;
 				}
-				totalRows = afgs.Rows.Count;
+				totalRows = resultTotalsTable.Rows.Count;
 				DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
 
 				string[] array = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
@@ -312,31 +312,31 @@ namespace Horoscope
 		/// </summary>
 		private void DrawTestTotalChart(ref Research_Control chart, int firstRow, int lastRow, bool useResearchStyle, bool sortByValue)
 		{
-			if (afgs.Rows.Count == 0)
+			if (resultTotalsTable.Rows.Count == 0)
 			{
 				return;
 			}
 			ResultMatrix = Enumerable.Range(0, GlobalState.SqlCache.rxp.Count).Select((int group) =>
 			{
-				return new double[afgs.Rows.Count];
+				return new double[resultTotalsTable.Rows.Count];
 			}).ToArray<double[]>();
 
 			if (sortByValue)
 			{
-				afgr = afgs.Select("", valueColumn + " ASC");
+				sortedResultRows = resultTotalsTable.Select("", valueColumn + " ASC");
 				int rowIndex = 0;
-				while (rowIndex < afgr.Length)
+				while (rowIndex < sortedResultRows.Length)
 				{
 					// SubGroupNo is 1-based, and each row fills only its own column.
-					ResultMatrix[Convert.ToInt32(afgr[rowIndex]["SubGroupNo"]) - 1][rowIndex] = Convert.ToDouble(afgr[rowIndex][valueColumn].ToString());
+					ResultMatrix[Convert.ToInt32(sortedResultRows[rowIndex]["SubGroupNo"]) - 1][rowIndex] = Convert.ToDouble(sortedResultRows[rowIndex][valueColumn].ToString());
 					rowIndex++;
 				}
 			}
 			else
 			{
-				for (int row = 0; row < afgs.Rows.Count; row++)
+				for (int row = 0; row < resultTotalsTable.Rows.Count; row++)
 				{
-					ResultMatrix[Convert.ToInt32(afgs.Rows[row]["SubGroupNo"]) - 1][row] = Convert.ToDouble(afgs.Rows[row][valueColumn].ToString());
+					ResultMatrix[Convert.ToInt32(resultTotalsTable.Rows[row]["SubGroupNo"]) - 1][row] = Convert.ToDouble(resultTotalsTable.Rows[row][valueColumn].ToString());
 				}
 			}
 
@@ -541,14 +541,14 @@ namespace Horoscope
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
-			afgs = new DataTable();
+			resultTotalsTable = new DataTable();
 			DtRecordState state = new DtRecordState();
 			state.Denominators = new int[1];
 			state.Numerators = new int[1];
 			string tab = "";
 			if (DeleteTableList.SelectedItem.ToString() != "Select")
 			{
-				state.Numerators = chartControl.ComputeDTResult_OnRecords(ref afgs, DeleteTableList.SelectedItem.ToString(), resultType, out state.Denominators);
+				state.Numerators = chartControl.ComputeDTResult_OnRecords(ref resultTotalsTable, DeleteTableList.SelectedItem.ToString(), resultType, out state.Denominators);
 				if (isLargeRange)
 				{
 					rangeStart = 1;
@@ -557,9 +557,9 @@ namespace Horoscope
 				else
 				{
 					rangeStart = 1;
-					rangeEnd = afgs.Rows.Count;
+					rangeEnd = resultTotalsTable.Rows.Count;
 				}
-				totalRows = afgs.Rows.Count;
+				totalRows = resultTotalsTable.Rows.Count;
 				BuildChart(ref chartControl, rangeStart, rangeEnd, false, false);
 				string[] array3 = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatFraction).ToArray();
@@ -584,14 +584,14 @@ namespace Horoscope
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
-			afgs = new DataTable();
+			resultTotalsTable = new DataTable();
 			DtTestRecordState state = new DtTestRecordState();
 			state.Denominators = new int[1];
 			state.Numerators = new int[1];
 			string tab = "";
 			if (DeleteTableList.SelectedItem.ToString() != "Select")
 			{
-				state.Numerators = chartControl.ComputeDTResult_OnTestRecords(ref afgs, DeleteTableList.SelectedItem.ToString(), resultType, out state.Denominators);
+				state.Numerators = chartControl.ComputeDTResult_OnTestRecords(ref resultTotalsTable, DeleteTableList.SelectedItem.ToString(), resultType, out state.Denominators);
 				if (isLargeRange)
 				{
 					rangeStart = 1;
@@ -600,9 +600,9 @@ namespace Horoscope
 				else
 				{
 					rangeStart = 1;
-					rangeEnd = afgs.Rows.Count;
+					rangeEnd = resultTotalsTable.Rows.Count;
 				}
-				totalRows = afgs.Rows.Count;
+				totalRows = resultTotalsTable.Rows.Count;
 				DrawSeriesChart(ref chartControl, rangeStart, rangeEnd, false, false);
 				string[] array3 = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatFraction).ToArray();
@@ -627,14 +627,14 @@ namespace Horoscope
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
-			afgs = new DataTable();
+			resultTotalsTable = new DataTable();
 			CountFormatter state = new CountFormatter();
 			state.Denominators = new int[1];
 			state.Numerators = new int[1];
 			string tab = "";
 			if (DeleteTableList.SelectedItem.ToString() != "Select")
 			{
-				state.Numerators = chartControl.ComputeResult_MatchDBGrandTotal(ref afgs, DeleteTableList.SelectedItem.ToString(), resultType, out state.Denominators);
+				state.Numerators = chartControl.ComputeResult_MatchDBGrandTotal(ref resultTotalsTable, DeleteTableList.SelectedItem.ToString(), resultType, out state.Denominators);
 				if (isLargeRange)
 				{
 					rangeStart = 1;
@@ -643,9 +643,9 @@ namespace Horoscope
 				else
 				{
 					rangeStart = 1;
-					rangeEnd = afgs.Rows.Count;
+					rangeEnd = resultTotalsTable.Rows.Count;
 				}
-				totalRows = afgs.Rows.Count;
+				totalRows = resultTotalsTable.Rows.Count;
 				DrawGrandTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
 				string[] array3 = GlobalState.ReportCache.rxd.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatFraction).ToArray();
@@ -667,7 +667,7 @@ namespace Horoscope
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
-			afgs = new DataTable();
+			resultTotalsTable = new DataTable();
 			// This state holds Part and Whole instead of numerators and denominators, and formats
 			// each factor with FormatPair.
 			MatchDbTestTotalState state = new MatchDbTestTotalState();
@@ -676,7 +676,7 @@ namespace Horoscope
 			string tab = "";
 			if (DeleteTableList.SelectedItem.ToString() != "Select")
 			{
-				state.Part = chartControl.ComputeResult_MatchDBTestTotal(ref afgs, DeleteTableList.SelectedItem.ToString(), resultType, out state.Whole);
+				state.Part = chartControl.ComputeResult_MatchDBTestTotal(ref resultTotalsTable, DeleteTableList.SelectedItem.ToString(), resultType, out state.Whole);
 				if (isLargeRange)
 				{
 					rangeStart = 1;
@@ -685,9 +685,9 @@ namespace Horoscope
 				else
 				{
 					rangeStart = 1;
-					rangeEnd = afgs.Rows.Count;
+					rangeEnd = resultTotalsTable.Rows.Count;
 				}
-				totalRows = afgs.Rows.Count;
+				totalRows = resultTotalsTable.Rows.Count;
 				DrawTestTotalChart(ref chartControl, rangeStart, rangeEnd, false, false);
 				string[] array3 = GlobalState.SqlCache.rxd.Split(new char[1] { ',' });
 				string[] array4 = array3.Select<string, string>(state.FormatPair).ToArray();
@@ -713,12 +713,12 @@ namespace Horoscope
 			chartControl.SetXTicks = 1;
 			chartControl.SetLineBarGraphType = 1;
 			chartControl.FillColor = GlobalState.SqlCache.ryi;
-			afgs = new DataTable();
+			resultTotalsTable = new DataTable();
 			afms.Visibility = Visibility.Visible;
 			if (DeleteTableList.SelectedItem.ToString() != "Select")
 			{
 				// The button's content is parsed as a byte and passed in with the mode.
-				chartControl.ComputeDTResult_OnDataForMonths(ref afgs, DeleteTableList.SelectedItem.ToString(), Convert.ToByte(Native1Button.Content), mode);
+				chartControl.ComputeDTResult_OnDataForMonths(ref resultTotalsTable, DeleteTableList.SelectedItem.ToString(), Convert.ToByte(Native1Button.Content), mode);
 				isDataLoaded = false;
 				ReportSummaryBlock.Text = "";
 				int num = 0;
@@ -738,9 +738,9 @@ namespace Horoscope
 					num = num + 1;
 				}
 				rangeStart = 1;
-				rangeEnd = afgs.Rows.Count;
-				totalRows = afgs.Rows.Count;
-				DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, useResearchStyle, selectedMonthLabel, afgs, false);
+				rangeEnd = resultTotalsTable.Rows.Count;
+				totalRows = resultTotalsTable.Rows.Count;
+				DrawMonthlyBarChart(ref chartControl, rangeStart, rangeEnd, useResearchStyle, selectedMonthLabel, resultTotalsTable, false);
 			}
 			ContentGrid.Children.Clear();
 			ContentPanel.Children.Clear();

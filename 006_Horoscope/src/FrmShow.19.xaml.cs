@@ -25,11 +25,11 @@ namespace Horoscope
                     // A zero or negative total returns 0. Because value is a double, dividing by a
                     // zero total would give Infinity or NaN rather than throw, and that would
                     // reach the chart.
-                    if (agnn.Totals[agno] > 0)
+                    if (Owner.Totals[Index] > 0)
                     {
                         // Average per counted match in this row. For example, 9 over a total of 4
                         // gives 2.25.
-                        return value / agnn.Totals[agno];
+                        return value / Owner.Totals[Index];
                     }
                     return 0d;
                 }

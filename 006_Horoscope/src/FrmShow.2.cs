@@ -10,12 +10,12 @@ namespace Horoscope
             {
                 // Old items are dropped first so reopening the menu never duplicates entries.
                 menu.Items.Clear();
-                for (int index = 0; index < afch.Length; index++)
+                for (int index = 0; index < languageMenuLabels.Length; index++)
                 {
                     System.Windows.Controls.MenuItem item = new System.Windows.Controls.MenuItem();
-                    item.Header = afch[index];
+                    item.Header = languageMenuLabels[index];
                     // The tag comes from PlanetOrderAltCodes at the same index as the header, so
-                    // that array must hold at least as many entries as afch.
+                    // that array must hold at least as many entries as languageMenuLabels.
                     item.Tag = GlobalState.PlanetOrderAltCodes[index];
                     item.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                     item.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
@@ -38,8 +38,8 @@ namespace Horoscope
                     // The click acts only when the chosen code differs from the current
                     // LanguageCode. It resets the three bkpOpt values to -1 so the next view is
                     // rebuilt, not restored. LanguageChangeFlag is raised before ChangeLanguage
-                    // and afsq run.
-                    item.Click += (sender, args) => { if (LanguageCode != Convert.ToByte(((System.Windows.Controls.MenuItem)sender).Tag)) { bkpOptMain = -1; bkpOptSub = -1; bkpOptSubSub = -1; LanguageCode = Convert.ToByte(((System.Windows.Controls.MenuItem)sender).Tag); LanguageChangeFlag = 1; ChangeLanguage(); afsq(); } };
+                    // and ShowResult run.
+                    item.Click += (sender, args) => { if (LanguageCode != Convert.ToByte(((System.Windows.Controls.MenuItem)sender).Tag)) { bkpOptMain = -1; bkpOptSub = -1; bkpOptSubSub = -1; LanguageCode = Convert.ToByte(((System.Windows.Controls.MenuItem)sender).Tag); LanguageChangeFlag = 1; ChangeLanguage(); ShowResult(); } };
                     menu.Items.Add(item);
                 }
             }
@@ -84,17 +84,17 @@ namespace Horoscope
                     return;
                 }
 
-                // afce holds the language strings and is loaded lazily here. It must be set before
+                // languageResources holds the language strings and is loaded lazily here. It must be set before
                 // the separator is read.
-                if (afce is null)
+                if (languageResources is null)
                 {
                     ChangeLanguage();
                 }
 
-                string separator = GlobalState.ExpandTemplateSegments(afce.GetString("Separator"), ref afce)[0];
+                string separator = GlobalState.ExpandTemplateSegments(languageResources.GetString("Separator"), ref languageResources)[0];
                 if (gPackageType > 0)
                 {
-                    affm = new System.Windows.Controls.ToolTip();
+                    borderToolTip = new System.Windows.Controls.ToolTip();
                     System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
                     textBlock.FontFamily = fontSettings.TextFamily15;
                     textBlock.FontSize = fontSettings.TextSize15;
@@ -109,10 +109,10 @@ namespace Horoscope
                     }
 
                     textBlock.Text = selectedPackageName + separator + InfoText.Text;
-                    affm.Content = textBlock;
+                    borderToolTip.Content = textBlock;
                     // The tooltip goes on MainBorder; the secondary handler puts the same text on
                     // ChartBorder.
-                    MainBorder.ToolTip = affm;
+                    MainBorder.ToolTip = borderToolTip;
                 }
             }
 
@@ -124,15 +124,15 @@ namespace Horoscope
                     return;
                 }
 
-                if (afce is null)
+                if (languageResources is null)
                 {
                     ChangeLanguage();
                 }
 
-                string separator = GlobalState.ExpandTemplateSegments(afce.GetString("Separator"), ref afce)[0];
+                string separator = GlobalState.ExpandTemplateSegments(languageResources.GetString("Separator"), ref languageResources)[0];
                 if (gPackageType > 0)
                 {
-                    affm = new System.Windows.Controls.ToolTip();
+                    borderToolTip = new System.Windows.Controls.ToolTip();
                     System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
                     textBlock.FontFamily = fontSettings.TextFamily15;
                     textBlock.FontSize = fontSettings.TextSize15;
@@ -147,8 +147,8 @@ namespace Horoscope
                     }
 
                     textBlock.Text = selectedPackageName + separator + InfoText.Text;
-                    affm.Content = textBlock;
-                    ChartBorder.ToolTip = affm;
+                    borderToolTip.Content = textBlock;
+                    ChartBorder.ToolTip = borderToolTip;
                 }
             }
 
@@ -179,10 +179,10 @@ namespace Horoscope
             private void PopulateScrollOptionMenu(ref System.Windows.Controls.MenuItem menu)
             {
                 menu.Items.Clear();
-                for (int index = 0; index < afct.Length; index++)
+                for (int index = 0; index < scrollMenuLabels.Length; index++)
                 {
                     System.Windows.Controls.MenuItem item = new System.Windows.Controls.MenuItem();
-                    item.Header = afct[index];
+                    item.Header = scrollMenuLabels[index];
                     item.Tag = index;
                     item.Background = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                     item.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
@@ -204,7 +204,7 @@ namespace Horoscope
                     return;
                 }
 
-                aftm();
+                ChangeLanguage();
                 // The menu is rebuilt only when it is empty or was built for another language than
                 // the current LanguageCode.
                 if (MainContextMenu.Items.Count == 0 || LanguageCode != PackageMenuLangCode)
@@ -234,7 +234,7 @@ namespace Horoscope
                 // The counter is narrowed to a byte, so set numbers above 255 wrap.
                 gFemaleSetNo = (byte)pendingCount;
                 MatchSet = 2;
-                aftn();
+                ReloadSets();
                 if (gPackageType == 1)
                 {
                     // && binds tighter than ||, so this reads as (optMain 11 and optSub 0) or
@@ -244,11 +244,11 @@ namespace Horoscope
                         if (optMain != 12)
                         {
                             // OuterCall is raised only for view 11 and is always lowered again
-                            // after afsq.
+                            // after ShowResult.
                             OuterCall = true;
                         }
 
-                        afsq();
+                        ShowResult();
                         OuterCall = false;
                     }
                 }
@@ -284,8 +284,8 @@ namespace Horoscope
                 {
                     string yogaText = string.Empty;
                     // dp is the localized colon placed between a yoga name and its result.
-                    dp = GlobalState.ExpandTemplateSegments(afce.GetString("Colon"), ref afce)[0];
-                    errorMessages = GlobalState.ExpandTemplateSegments(afce.GetString("AstroVPYogaNm"), ref afce);
+                    dp = GlobalState.ExpandTemplateSegments(languageResources.GetString("Colon"), ref languageResources)[0];
+                    errorMessages = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroVPYogaNm"), ref languageResources);
                     if (varshPhal is null)
                     {
                         varshPhal = new DallaRa.VarshPhal();
@@ -312,7 +312,7 @@ namespace Horoscope
                             }
                         }
 
-                        // Yoga 13 is always reported with afcr[1], whatever its row holds.
+                        // Yoga 13 is always reported with yogaStateWords[1], whatever its row holds.
                         if (m == 13)
                         {
                             yogaUnCheckedFlag = 0;
@@ -320,11 +320,11 @@ namespace Horoscope
 
                         if (yogaUnCheckedFlag == 1)
                         {
-                            yogaText += " " + dp + " " + afcr[0];
+                            yogaText += " " + dp + " " + yogaStateWords[0];
                         }
                         else
                         {
-                            yogaText += " " + dp + " " + afcr[1];
+                            yogaText += " " + dp + " " + yogaStateWords[1];
                         }
 
                         yogaList.Add(yogaText);
@@ -418,26 +418,26 @@ namespace Horoscope
             // KSY Optional Button's Onclick
             private void OnKaalSarpButtonClick(object sender, System.Windows.RoutedEventArgs e)
             {
-                // For package 4, affu toggles between option 0 and option 1, and the button shows
-                // the label of the other option. Other packages clear afff and reset the layout.
+                // For package 4, package4Option toggles between option 0 and option 1, and the button shows
+                // the label of the other option. Other packages clear shownViewKind and reset the layout.
                 if (gPackageType == 4)
                 {
                     // KSY
-                    if (affu == 0)
+                    if (package4Option == 0)
                     {
-                        HelpButton.Content = GlobalState.ExpandTemplateSegments(afce.GetString("KaalSarpYogaOptNm"), ref afce)[1];
-                        affu = 1;
+                        HelpButton.Content = GlobalState.ExpandTemplateSegments(languageResources.GetString("KaalSarpYogaOptNm"), ref languageResources)[1];
+                        package4Option = 1;
                     }
                     else
                     {
-                        HelpButton.Content = GlobalState.ExpandTemplateSegments(afce.GetString("KaalSarpYogaOptNm"), ref afce)[0];
-                        affu = 0;
+                        HelpButton.Content = GlobalState.ExpandTemplateSegments(languageResources.GetString("KaalSarpYogaOptNm"), ref languageResources)[0];
+                        package4Option = 0;
                     }
                 }
                 else
                 {
                     // Dispose Transit
-                    afff = 0;
+                    shownViewKind = 0;
                     ResetLayout();
                 }
 
@@ -449,54 +449,54 @@ namespace Horoscope
             {
                 try
                 {
-                    if (afbs is null)
+                    if (panchangAstro is null)
                     {
-                        afbs = new DallaRa.Astronomy();
+                        panchangAstro = new DallaRa.Astronomy();
                     }
 
                     // ActiveSet is assigned the same CopiedSet object below, so changing its DOB
                     // changes CopiedSet too. DOB and TOB are saved here and put back after
                     // SetAstroData.
-                    afec.bakDOB = CopiedSet.DOB;
-                    afec.bakTOB = CopiedSet.TOB;
+                    calendarPanchang.bakDOB = CopiedSet.DOB;
+                    calendarPanchang.bakTOB = CopiedSet.TOB;
                     DallaRa.GlobalFunction.ActiveSet = new DallaRa.SetClass();
                     // From here ActiveSet and CopiedSet refer to one object.
                     DallaRa.GlobalFunction.ActiveSet = CopiedSet;
                     DallaRa.GlobalFunction.ActiveSet.DOB = CurrentDate;
                     DallaRa.GlobalFunction.ActiveSet.PlanetDegreeCalcFlag = false;
-                    afbs.SetAstroData();
-                    CopiedSet.DOB = afec.bakDOB;
-                    CopiedSet.TOB = afec.bakTOB;
+                    panchangAstro.SetAstroData();
+                    CopiedSet.DOB = calendarPanchang.bakDOB;
+                    CopiedSet.TOB = calendarPanchang.bakTOB;
                     // Transit -> Dasa Bukthu tab calculations
                     if (gPackageType == 8 && optMain == 4 || gPackageType == 6 && optMain == 13)
                     {
                         if (optSub == 1)
                         {
-                            afea.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1];
+                            dasaTransitView.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1];
                         }
                         else if (optSub == 2)
                         {
                             // FloorRemainder keeps the result in 0 to 360. For example, 10 minus
                             // 350 gives -340, which becomes 20.
-                            afea.arpg = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] - DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
+                            dasaTransitView.arpg = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] - DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
                         }
                         else if (optSub == 3)
                         {
                             // For example, 200 plus 300 gives 500, which becomes 140.
-                            afea.arpg = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] + DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
+                            dasaTransitView.arpg = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] + DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
                         }
                         else if (optSub == 4)
                         {
-                            afea.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[0];
+                            dasaTransitView.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[0];
                         }
                         else
                         {
-                            afea.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2];
+                            dasaTransitView.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2];
                         }
 
-                        afea.arph = DallaRa.GlobalFunction.ActiveSet.DayNum;
-                        // changeKind 1 tells afea the values came from a date change.
-                        afea.changeKind = 1;
+                        dasaTransitView.arph = DallaRa.GlobalFunction.ActiveSet.DayNum;
+                        // changeKind 1 tells dasaTransitView the values came from a date change.
+                        dasaTransitView.changeKind = 1;
                         DallaRa.GlobalFunction.ActiveSet = null;
                     }
                 }
@@ -513,13 +513,13 @@ namespace Horoscope
                 {
                     // A backward year step sets arpn to -1, but MixMode uses 0. arpn is reset to 0
                     // after the refresh below.
-                    afea.arpn = -1;
+                    dasaTransitView.arpn = -1;
                     if (GlobalState.CalculationMode == "MixMode")
                     {
-                        afea.arpn = 0;
+                        dasaTransitView.arpn = 0;
                     }
 
-                    afea.RecalculateFromSelection();
+                    dasaTransitView.RecalculateFromSelection();
                 }
                 else if (gPackageType == 8 && optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
                 {
@@ -549,16 +549,16 @@ namespace Horoscope
                     // The sidereal snap runs only once. Later presses return early until
                     // isChartReady is cleared elsewhere.
                     isChartReady = true;
-                    afec.MinNextSet = 1;
+                    calendarPanchang.MinNextSet = 1;
                     // This rounds SidTmBack down to a 0.4-hour (24-minute) grid. For example, 5.3
                     // gives 13.25 steps, truncated to 13, which is 5.2 hours.
-                    afec.SidTmBack = CalculationHelpers.FloorRemainder((int)(afec.SidTmBack * 60d / 24d) * 24 / 60d, 24d);
+                    calendarPanchang.SidTmBack = CalculationHelpers.FloorRemainder((int)(calendarPanchang.SidTmBack * 60d / 24d) * 24 / 60d, 24d);
                 }
                 else if (gPackageType == 8 && optMain == 7 && optSubSub == 5)
                 {
                     // Shadbala--> Next Group-----------------;
-                    afed -= 1;
-                    afle.Content = afed;
+                    calendarSamvat -= 1;
+                    afle.Content = calendarSamvat;
                 }
                 else if (gPackageType == 8 && optMain == 7 && optSubSub == 4)
                 {
@@ -619,14 +619,14 @@ namespace Horoscope
                         RefreshView();
                     }
 
-                    afea.arpn = 0;
+                    dasaTransitView.arpn = 0;
                 }
                 else
                 {
-                    // Only packages other than 8 are clamped between minDate and afby. Package 8
+                    // Only packages other than 8 are clamped between minDate and latestDate. Package 8
                     // relies on its own refresh.
                     var lowerBound = new System.DateTime(minDate.Year, minDate.Month, minDate.Day);
-                    var upperBound = new System.DateTime(afby.Year, afby.Month, afby.Day);
+                    var upperBound = new System.DateTime(latestDate.Year, latestDate.Month, latestDate.Day);
                     if (afla.SelectedDate.Value.CompareTo(lowerBound) < 0)
                     {
                         dateChangeFlag = true;
@@ -639,7 +639,7 @@ namespace Horoscope
                     else if (afla.SelectedDate.Value.CompareTo(upperBound) > 0)
                     {
                         dateChangeFlag = true;
-                        afla.SelectedDate = (new System.DateTime(afby.Year, afby.Month, afby.Day));
+                        afla.SelectedDate = (new System.DateTime(latestDate.Year, latestDate.Month, latestDate.Day));
                         CurrentDate.Day = afla.SelectedDate.Value.Day;
                         CurrentDate.Month = afla.SelectedDate.Value.Month;
                         CurrentDate.Year = afla.SelectedDate.Value.Year;
@@ -654,7 +654,7 @@ namespace Horoscope
             private void OnDayBackwardClick(object sender, System.Windows.RoutedEventArgs e)
             {
                 System.DateTime lowerBound = new System.DateTime(minDate.Year, minDate.Month, minDate.Day);
-                System.DateTime upperBound = new System.DateTime(afby.Year, afby.Month, afby.Day);
+                System.DateTime upperBound = new System.DateTime(latestDate.Year, latestDate.Month, latestDate.Day);
                 System.DateTime newDate;
                 if (gPackageType == 1 && optMain == 14)
                 {
@@ -682,7 +682,7 @@ namespace Horoscope
                         newDate = ListDatePicker.SelectedDate.Value.AddYears(-1);
                     }
 
-                    // The chosen date is clamped into minDate to afby before it is copied into
+                    // The chosen date is clamped into minDate to latestDate before it is copied into
                     // BirthDate.
                     if (newDate.CompareTo(lowerBound) < 0)
                     {
@@ -696,7 +696,7 @@ namespace Horoscope
                     else if (newDate.CompareTo(upperBound) > 0)
                     {
                         dateChangeFlag = true;
-                        ListDatePicker.SelectedDate = (new System.DateTime(afby.Year, afby.Month, afby.Day));
+                        ListDatePicker.SelectedDate = (new System.DateTime(latestDate.Year, latestDate.Month, latestDate.Day));
                         BirthDate.Day = ListDatePicker.SelectedDate.Value.Day;
                         BirthDate.Month = ListDatePicker.SelectedDate.Value.Month;
                         BirthDate.Year = ListDatePicker.SelectedDate.Value.Year;
@@ -739,13 +739,13 @@ namespace Horoscope
                     {
                         // arpk works like arpn in the year step: -1 normally, 0 in MixMode, and
                         // cleared after the refresh.
-                        afea.arpk = -1;
+                        dasaTransitView.arpk = -1;
                         if (GlobalState.CalculationMode == "MixMode")
                         {
-                            afea.arpk = 0;
+                            dasaTransitView.arpk = 0;
                         }
 
-                        afea.RecalculateFromSelection();
+                        dasaTransitView.RecalculateFromSelection();
                     }
                     else if (gPackageType == 8 && optMain == 2 && optSub > 3 && optSub < 14 && optSubSub == 9)
                     {
@@ -825,13 +825,13 @@ namespace Horoscope
                             else if (isChartReady)
                             {
                                 // Sun or Moon in Sidereal Time-------------;
-                                afec.SidTmBack = CalculationHelpers.FloorRemainder(((int)(afec.SidTmBack * 60d / 24d) * 24 - 24) / 60d, 24d);
+                                calendarPanchang.SidTmBack = CalculationHelpers.FloorRemainder(((int)(calendarPanchang.SidTmBack * 60d / 24d) * 24 - 24) / 60d, 24d);
                             }
                             else
                             {
                                 // This moves up to the next 4-hour mark. For example, 22.5 gives
                                 // 5*4 + 4 = 24, which wraps to 0.
-                                afec.SidTmBack = ((int)(afec.SidTmBack / 4d) * 4 + 4) % 24;
+                                calendarPanchang.SidTmBack = ((int)(calendarPanchang.SidTmBack / 4d) * 4 + 4) % 24;
                             }
                         }
                         else if (gPackageType == 8 && optMain == 2 && optSubSub > 0 && optSubSub < 9)
@@ -842,11 +842,11 @@ namespace Horoscope
                             {
                                 // Sub-option 1 takes a fine step on MyDaysBkp. The others take a
                                 // coarser step and also go back one month.
-                                afec.MyDaysBkp -= 5.0E-04d;
+                                calendarPanchang.MyDaysBkp -= 5.0E-04d;
                             }
                             else
                             {
-                                afec.MyDaysBkp -= 0.01d;
+                                calendarPanchang.MyDaysBkp -= 0.01d;
                                 CurrentDate.Month -= 1;
                                 if (CurrentDate.Month <= 0)
                                 {
@@ -924,8 +924,8 @@ namespace Horoscope
                     }
 
                     // The step markers are cleared once the view has refreshed.
-                    afea.arpl = 0;
-                    afea.arpk = 0;
+                    dasaTransitView.arpl = 0;
+                    dasaTransitView.arpk = 0;
                     return;
                 }
                 else if (gPackageType == 15)
@@ -969,7 +969,7 @@ namespace Horoscope
                 }
 
                 dateChangeFlag = false;
-                // The resulting date is clamped into minDate to afby, and CurrentDate follows the
+                // The resulting date is clamped into minDate to latestDate, and CurrentDate follows the
                 // picker.
                 if (afla.SelectedDate.Value.CompareTo(lowerBound) < 0)
                 {
@@ -983,7 +983,7 @@ namespace Horoscope
                 else if (afla.SelectedDate.Value.CompareTo(upperBound) > 0)
                 {
                     dateChangeFlag = true;
-                    afla.SelectedDate = (new System.DateTime(afby.Year, afby.Month, afby.Day));
+                    afla.SelectedDate = (new System.DateTime(latestDate.Year, latestDate.Month, latestDate.Day));
                     CurrentDate.Day = afla.SelectedDate.Value.Day;
                     CurrentDate.Month = afla.SelectedDate.Value.Month;
                     CurrentDate.Year = afla.SelectedDate.Value.Year;

@@ -262,7 +262,7 @@ namespace Horoscope
             {
                 int[] mainKeys = { 0, 1, 2, 4, 10, 11 };
                 // Only the first six titles are used, one for each key in mainKeys.
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("TevaOptNm"), ref afce).Take(6).ToArray();
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("TevaOptNm"), ref languageResources).Take(6).ToArray();
 
                 for (int s = 0; s < title.Length; s++)
                 {
@@ -294,7 +294,7 @@ namespace Horoscope
             {
                 // Option ids run 3 to 15 without 11, and the Nth title maps to the Nth id.
                 int[] mainKeys = { 3, 4, 5, 6, 7, 8, 9, 10, 12, 13, 14, 15 };
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("AstrologyOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstrologyOptNm"), ref languageResources);
 
                 for (int s = 0; s < title.Length; s++)
                 {
@@ -448,7 +448,7 @@ namespace Horoscope
             try
             {
                 int[] mainKeys = { 4, 5 };
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("MatchingOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("MatchingOptNm"), ref languageResources);
                 // In compact mode the last matching title is left out.
                 int lastIndex = title.Length;
                 if (GlobalState.CompactMode)
@@ -482,7 +482,7 @@ namespace Horoscope
             {
                 // Id 10 is not used, so titles after the tenth map to ids 11, 12 and 13.
                 int[] mainKeys = { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 11, 12, 13 };
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("KPOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("KPOptNm"), ref languageResources);
 
                 for (int s = 0; s < title.Length; s++)
                 {
@@ -510,7 +510,7 @@ namespace Horoscope
             try
             {
                 int[] mainKeys = { 0, 1, 2, 3, 4 };
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("LalKitabOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("LalKitabOptNm"), ref languageResources);
 
                 for (int s = 0; s < title.Length; s++)
                 {
@@ -537,7 +537,7 @@ namespace Horoscope
         {
             try
             {
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("VarshphalOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("VarshphalOptNm"), ref languageResources);
 
                 for (int s = 0; s < title.Length; s++)
                 {
@@ -566,7 +566,7 @@ namespace Horoscope
             try
             {
                 int[] mainKeys = { 0, 1, 2, 3, 4, 5 };
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("HoraryOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("HoraryOptNm"), ref languageResources);
 
                 for (int s = 0; s < title.Length; s++)
                 {
@@ -593,7 +593,7 @@ namespace Horoscope
         {
             try
             {
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("NumerologyOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("NumerologyOptNm"), ref languageResources);
                 // The display order differs from the id order: the sixth and seventh titles are
                 // options 7 and 8, and the last two are 5 and 6.
                 int[] mainKeys = { 0, 1, 2, 3, 4, 7, 8, 5, 6 };
@@ -623,7 +623,7 @@ namespace Horoscope
         {
             try
             {
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("PanchangOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("PanchangOptNm"), ref languageResources);
                 // The fourth title is option 5, and options 3 and 4 come after it.
                 int[] mainKeys = { 0, 1, 2, 5, 3, 4, 6, 7, 8, 9 };
 
@@ -652,7 +652,7 @@ namespace Horoscope
         {
             try
             {
-                string[] title = GlobalState.ExpandTemplateSegments(afce.GetString("MainTablesOptNm"), ref afce);
+                string[] title = GlobalState.ExpandTemplateSegments(languageResources.GetString("MainTablesOptNm"), ref languageResources);
                 // The second title is option 9, and the rest shift up to ids 1 through 8.
                 int[] mainKeys = { 0, 9, 1, 2, 3, 4, 5, 6, 7, 8 };
 
@@ -682,7 +682,7 @@ namespace Horoscope
             string[] title = null;
             // gemNames is overwritten with the muhurta titles each time this menu is built. Unlike
             // the other builders, nothing here is wrapped in a try block.
-            gemNames = GlobalState.ExpandTemplateSegments(afce.GetString("PrnMuhurtaStr"), ref afce);
+            gemNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("PrnMuhurtaStr"), ref languageResources);
             title = gemNames;
 
             for (int s = 0; s < title.Length; s++)
@@ -708,7 +708,7 @@ namespace Horoscope
             {
                 string[] title;
                 int[] mainKeys = { 0, 1, 2, 3, 4 };
-                title = GlobalState.ExpandTemplateSegments(afce.GetString("MundaneOptMain"), ref afce);
+                title = GlobalState.ExpandTemplateSegments(languageResources.GetString("MundaneOptMain"), ref languageResources);
 
                 for (int s = 0; s < title.Length; s++)
                 {

@@ -16,7 +16,7 @@ namespace Horoscope
         /// </summary>
         private void BuildTransitHouseMenu()
         {
-            string[] options = GlobalState.ExpandTemplateSegments(afce.GetString("AstroTransitHouseOptNm"), ref afce);
+            string[] options = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroTransitHouseOptNm"), ref languageResources);
             // isLoading stays true while items are cleared and re-added, and is reset only after
             // the header is set, so code that checks it can skip the rebuild.
             isLoading = true;

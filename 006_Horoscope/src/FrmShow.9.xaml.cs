@@ -31,7 +31,7 @@ namespace Horoscope
             // The template's segments after the first are the chart-type names, and at most three
             // are kept, so DallaRa.GlobalFunction.OptLKCalc must be 0, 1 or 2 wherever this array
             // is indexed. Any other value throws IndexOutOfRangeException.
-            string[] L_Ayanamsa = GlobalState.ExpandTemplateSegments(afce.GetString("AstroChartTypeNm"), ref afce).Skip(1).Take(3).ToArray();
+            string[] L_Ayanamsa = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroChartTypeNm"), ref languageResources).Skip(1).Take(3).ToArray();
             switch (optMain)
             {
                 case 0:

@@ -99,7 +99,7 @@ namespace Horoscope
                 key = "TevaAvakhadaOptNm";
             if (key == null)
                 return header;
-            string[] names = GlobalState.ExpandTemplateSegments(afce.GetString(key), ref afce);
+            string[] names = GlobalState.ExpandTemplateSegments(languageResources.GetString(key), ref languageResources);
             for (int i = 0; i < names.Length; i++)
             {
                 MenuItem t = new MenuItem();

@@ -156,10 +156,10 @@ namespace Horoscope
 		private DtType backUpSetDatesFrmTime;
 		bool MaleMangalsFlag = false;
 		private int backUpMaleMangals;
-		private int eventTotal;
-		private int eventPage;
-		private int eventSortOrder;
-		private int eventFilterIndex;
+		private int calendarTithi;
+		private int calendarSaka;
+		private int calendarAdhik;
+		private int calendarPaksha;
 		private DataTable tbForEventStatistics;
 		/// <summary>
 		/// These two flags start at 1, while the other int fields in this class start at 0.
@@ -298,31 +298,31 @@ namespace Horoscope
 		private static HoroscopeChart ChartData => GlobalState.ChartData;
 		internal int accessFlag;
 		internal int ActiveMonth;
-		internal DallaRa.Astronomy afbs;
-		internal System.Resources.ResourceManager afce;
+		internal DallaRa.Astronomy panchangAstro;
+		internal System.Resources.ResourceManager languageResources;
 		internal string[] afco;
-		internal DallaRa.SetClass afds;
-		internal Horoscope.PanchangTransit afea;
-		internal DallaRa.Panchang afec;
-		internal int afed;
-		internal bool afef;
-		internal DataTable afel;
-		internal int afem;
-		internal int afen;
-		internal bool afep;
-		internal int afer;
-		internal Horoscope.MundaneChart afet;
-		internal string afev;
-		internal string afew;
-		internal int afex;
-		internal int afey;
-		internal int afff;
-		internal ToolTip affm;
+		internal DallaRa.SetClass predictionSet;
+		internal Horoscope.PanchangTransit dasaTransitView;
+		internal DallaRa.Panchang calendarPanchang;
+		internal int calendarSamvat;
+		internal bool fillSubEventsFlag;
+		internal DataTable subEventsTable;
+		internal int subEventRow;
+		internal int selectedMonth;
+		internal bool isFillingPeriodList;
+		internal int dashaNameCode;
+		internal Horoscope.MundaneChart mundaneChartView;
+		internal string mundaneTableName;
+		internal string mundaneColumnName;
+		internal int mundaneStrength;
+		internal int mundaneCouncilNo;
+		internal int shownViewKind;
+		internal ToolTip borderToolTip;
 		internal string affs;
 		internal string afft;
-		internal int affu;
+		internal int package4Option;
 		internal int affy;
-		internal DataTable afgs;
+		internal DataTable resultTotalsTable;
 		internal bool bFirstCall;
 		internal Horoscope.BirthDetails BirthDetailsForm;
 		internal System.Resources.ResourceManager CalendarTypeData;
@@ -359,15 +359,15 @@ namespace Horoscope
 		internal bool SInit;
 		internal int startVarshYear;
 		internal int stepCounter;
-		internal DataRow[] afgr;
+		internal DataRow[] sortedResultRows;
 		internal DataTable TableGraphComb;
 		internal bool afge;
 		internal bool showKpGroup;
 		internal System.Windows.Media.FontFamily GlobalFormat;
-		internal int afeg;
-		internal DallaRa.DtType afee;
+		internal int calendarMonth;
+		internal DallaRa.DtType samvatDate;
 		internal DallaRa.DtType maxDate;
-		internal DallaRa.DtType afby;
+		internal DallaRa.DtType latestDate;
 		internal DallaRa.DtType ResultEndDateTime;
 		internal DallaRa.Astronomy astronomy;
 		internal DallaRa.Panchang timeSettings;
@@ -379,9 +379,9 @@ namespace Horoscope
 		internal string[] RedoFont;
 		// Label lists of FrmShow.2's menus (languages, scroll options, the yoga checked/unchecked words);
 		// no resource key in the sources names them, so they start empty.
-		internal string[] afch = new string[0];
-		internal string[] afct = new string[0];
-		internal string[] afcr = new string[0];
+		internal string[] languageMenuLabels = new string[0];
+		internal string[] scrollMenuLabels = new string[0];
+		internal string[] yogaStateWords = new string[0];
 
 		/// <summary>
 		/// FrmShow's own package numbering (gPackageType). From the pieces that test the same
@@ -444,7 +444,7 @@ namespace Horoscope
 		/// <summary>
 		/// The language resources and font scheme of LanguageCode, set first as every screen's
 		/// ChangeLanguage sets them (astrologer_master, cPersonalDetails, Colour_Master). The pieces
-		/// read the one resource manager under several names (afce, resourceManager, cLanguage).
+		/// read the one resource manager under several names (languageResources, resourceManager, cLanguage).
 		/// The label lists whose key the other screens name for the same use are loaded as they load
 		/// them: the installed packages' names in PlanetCodeSequence order (PrintingOpt,
 		/// MuhurtaControl), the chart styles, the planets, and the planet order, house system and
@@ -454,46 +454,42 @@ namespace Horoscope
 		/// the chart and table captions, the yoga view's three captions (DBYogaStr from entry 3, as
 		/// MuhurtaControl copies them), the houses, and the date, list and dasha-lord separators
 		/// (LeoPrintingEditingForm, LeoPrintingOpt). The toggle captions, graph types, karaka and sign
-		/// menus have no key in another screen and read FrmShow's own. afch, afct, afcr, afco,
+		/// menus have no key in another screen and read FrmShow's own. languageMenuLabels, scrollMenuLabels, yogaStateWords, afco,
 		/// footerTexts, tooltipTexts, RedoFont and durationText are read only by methods that nothing
 		/// calls and stay as they are.
 		/// </summary>
 		private void ChangeLanguage()
 		{
-			afce = GlobalState.SetLanguageByIndex(LanguageCode);
-			resourceManager = afce;
-			cLanguage = afce;
+			languageResources = GlobalState.SetLanguageByIndex(LanguageCode);
+			resourceManager = languageResources;
+			cLanguage = languageResources;
 			fontSettings = GlobalState.BuildControlFontScheme();
-			string[] packageTypeNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBPackageTypeNm"), ref afce);
+			string[] packageTypeNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBPackageTypeNm"), ref languageResources);
 			packageNames = GlobalState.PlanetCodeSequence.Select(code => packageTypeNames[code - 1].TrimStart()).ToArray();
-			ChartStyleNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroChartStyleNm"), ref afce);
-			planetNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroPlanetNm"), ref afce);
-			colorNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBPlanetOrder"), ref afce);
-			directionNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBHouseAsPer"), ref afce);
-			metalNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBRasiOrder"), ref afce);
-			OptionCaptions = GlobalState.ExpandTemplateSegments(afce.GetString("AstroOptConstantStr"), ref afce);
+			ChartStyleNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroChartStyleNm"), ref languageResources);
+			planetNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroPlanetNm"), ref languageResources);
+			colorNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBPlanetOrder"), ref languageResources);
+			directionNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBHouseAsPer"), ref languageResources);
+			metalNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBRasiOrder"), ref languageResources);
+			OptionCaptions = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroOptConstantStr"), ref languageResources);
 			DashaDetails = planetNames;
 			grahaNames = planetNames;
-			elementNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBMonthNm"), ref afce);
-			mahNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroMahNm"), ref afce);
-			yogaNames = GlobalState.ExpandTemplateSegments(afce.GetString("DBChartLabelNm"), ref afce);
-			SubSubLabels = GlobalState.ExpandTemplateSegments(afce.GetString("DBYogaStr"), ref afce).Skip(3).ToArray();
-			SubGroupNames = GlobalState.ExpandTemplateSegments(afce.GetString("AstroHouseNm"), ref afce);
-			rulingPlanetNames = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowRulingPlanetNm"), ref afce);
-			menuTexts = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowMenuTexts"), ref afce);
-			karakaNames = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowKarakaNm"), ref afce);
-			signLordNames = GlobalState.ExpandTemplateSegments(afce.GetString("FrmShowSignLordNm"), ref afce);
-			dateFormat = GlobalState.ExpandTemplateSegments(afce.GetString("Separator"), ref afce)[0];
-			HouseSeparator = GlobalState.ExpandTemplateSegments(afce.GetString("Comma"), ref afce)[0];
-			headerLabel = GlobalState.ExpandTemplateSegments(afce.GetString("Minus"), ref afce)[0];
+			elementNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBMonthNm"), ref languageResources);
+			mahNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroMahNm"), ref languageResources);
+			yogaNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBChartLabelNm"), ref languageResources);
+			SubSubLabels = GlobalState.ExpandTemplateSegments(languageResources.GetString("DBYogaStr"), ref languageResources).Skip(3).ToArray();
+			SubGroupNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroHouseNm"), ref languageResources);
+			rulingPlanetNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("FrmShowRulingPlanetNm"), ref languageResources);
+			menuTexts = GlobalState.ExpandTemplateSegments(languageResources.GetString("FrmShowMenuTexts"), ref languageResources);
+			karakaNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("FrmShowKarakaNm"), ref languageResources);
+			signLordNames = GlobalState.ExpandTemplateSegments(languageResources.GetString("FrmShowSignLordNm"), ref languageResources);
+			dateFormat = GlobalState.ExpandTemplateSegments(languageResources.GetString("Separator"), ref languageResources)[0];
+			HouseSeparator = GlobalState.ExpandTemplateSegments(languageResources.GetString("Comma"), ref languageResources)[0];
+			headerLabel = GlobalState.ExpandTemplateSegments(languageResources.GetString("Minus"), ref languageResources)[0];
 		}
 
-		// FrmShow.2's language click runs ChangeLanguage(); afsq(); where SetLanguageChangeFlag runs
-		// ChangeLanguage(); ShowResult(); and its set button runs afsq() between OuterCall = true and
-		// false where FrmShow.16's Native1Button runs RunOuterCalculation(): one step, the redraw.
-		private void afsq() => ShowResult();
 		// FrmShow.2's set button (second set) reloads the sets as FrmShow.16's Native1Button does.
-		private void aftn()
+		private void ReloadSets()
 		{
 			if (gPackageType == 2 && optMain > 3)
 			{
@@ -504,9 +500,6 @@ namespace Horoscope
 				LoadSinglePackage();
 			}
 		}
-		// FrmShow.2's language button: the current language's resources before the package menu is
-		// (re)built from them.
-		private void aftm() => ChangeLanguage();
 		private void RunOuterCalculation() => ShowResult();
 		// Native1Button (FrmShow.16) moves to the next set as the main window's set menu does
 		// (Fixedpagelayout.12): the male/female pair for package 2 above option 3, else the active set.
@@ -803,13 +796,6 @@ namespace Horoscope
 					}
 					return 0d;
 				}
-			}
-
-			internal sealed partial class RowIndexContext
-			{
-				// FrmShow.19's Compute reads the Owner and Index that FrmShow.3 sets under these names.
-				private Accessors agnn => Owner;
-				private int agno => Index;
 			}
 
 			internal sealed class CountRowSelector01 : TotalShare { }

@@ -22,18 +22,18 @@ namespace Horoscope
             GlobalFunction.ActiveSet = CopiedSet;
             // The panchang object is created once and keeps its time at noon (12:00:00) unless
             // something else changes it later.
-            if (afec == null)
+            if (calendarPanchang == null)
             {
-                afec = new Panchang();
-                afec.PanchtxtTime = new TmType();
-                afec.PanchtxtTime.Hour = 12;
-                afec.PanchtxtTime.Minute = 0;
-                afec.PanchtxtTime.Second = 0;
+                calendarPanchang = new Panchang();
+                calendarPanchang.PanchtxtTime = new TmType();
+                calendarPanchang.PanchtxtTime.Hour = 12;
+                calendarPanchang.PanchtxtTime.Minute = 0;
+                calendarPanchang.PanchtxtTime.Second = 0;
             }
 
-            if (afea == null)
+            if (dasaTransitView == null)
             {
-                afea = new PanchangTransit();
+                dasaTransitView = new PanchangTransit();
             }
 
             // Every branch reconfigures the cached view each time, but swaps the displayed child
@@ -57,7 +57,7 @@ namespace Horoscope
                         planetDegreeView.ajnz(gPackageType);
                         planetDegreeView.ajnw(LanguageCode);
                         planetDegreeView.ajny(LanguageChangeFlag);
-                        planetDegreeView.SetPanchang(afec);
+                        planetDegreeView.SetPanchang(calendarPanchang);
                         planetDegreeView.SetDateType(CurrentDate);
                         // aiza is left false before ajob here; only the monthly branches (8 and 9)
                         // set it true.
@@ -86,7 +86,7 @@ namespace Horoscope
                         planetDegreeView.ajnz(gPackageType);
                         planetDegreeView.ajnw(LanguageCode);
                         planetDegreeView.ajny(LanguageChangeFlag);
-                        planetDegreeView.SetPanchang(afec);
+                        planetDegreeView.SetPanchang(calendarPanchang);
                         planetDegreeView.SetDateType(CurrentDate);
                         planetDegreeView.aiza = false;
                         planetDegreeView.ajob(optMain);
@@ -107,17 +107,17 @@ namespace Horoscope
                     }
                 case 4:
                     {
-                        afea.SetPackageKind(gPackageType);
-                        afea.SetLanguageCode(LanguageCode);
-                        afea.SetDateType(CurrentDate);
-                        afea.arow.CopyAstroOptions(ref CopiedSet);
-                        afea.arow.CopyCalculations(ref CopiedSet);
-                        afea.arow.CopyInputVars(ref CopiedSet);
+                        dasaTransitView.SetPackageKind(gPackageType);
+                        dasaTransitView.SetLanguageCode(LanguageCode);
+                        dasaTransitView.SetDateType(CurrentDate);
+                        dasaTransitView.arow.CopyAstroOptions(ref CopiedSet);
+                        dasaTransitView.arow.CopyCalculations(ref CopiedSet);
+                        dasaTransitView.arow.CopyInputVars(ref CopiedSet);
 
-                        afea.SetDisplayMode(LanguageChangeFlag);
-                        afea.SetChartIndex(optMain);
-                        afea.SetChartType(optSub);
-                        afea.UpdateVisibility();
+                        dasaTransitView.SetDisplayMode(LanguageChangeFlag);
+                        dasaTransitView.SetChartIndex(optMain);
+                        dasaTransitView.SetChartType(optSub);
+                        dasaTransitView.UpdateVisibility();
 
                         // The transit view is added in place of the planet-degree view, so both
                         // content containers are cleared first.
@@ -125,7 +125,7 @@ namespace Horoscope
                         {
                             ContentGrid.Children.Clear();
                             this.ContentPanel.Children.Clear();
-                            this.ContentPanel.Children.Add(afea);
+                            this.ContentPanel.Children.Add(dasaTransitView);
 
                         }
                         break;
@@ -144,7 +144,7 @@ namespace Horoscope
                         planetDegreeView.ajnz(gPackageType);
                         planetDegreeView.ajnw(LanguageCode);
                         planetDegreeView.ajny(LanguageChangeFlag);
-                        planetDegreeView.SetPanchang(afec);
+                        planetDegreeView.SetPanchang(calendarPanchang);
                         planetDegreeView.SetDateType(CurrentDate);
                         planetDegreeView.aiza = false;
                         planetDegreeView.ajob(optMain);
@@ -190,7 +190,7 @@ namespace Horoscope
                         planetDegreeView.ajnz(gPackageType);
                         planetDegreeView.ajnw(LanguageCode);
                         planetDegreeView.ajny(LanguageChangeFlag);
-                        planetDegreeView.SetPanchang(afec);
+                        planetDegreeView.SetPanchang(calendarPanchang);
                         planetDegreeView.SetDateType(CurrentDate);
                         planetDegreeView.aiza = false;
                         planetDegreeView.ajob(optMain);
@@ -224,18 +224,18 @@ namespace Horoscope
                         planetDegreeView.ajnz(gPackageType);
                         planetDegreeView.ajnw(LanguageCode);
                         planetDegreeView.ajny(LanguageChangeFlag);
-                        planetDegreeView.SetPanchang(afec);
+                        planetDegreeView.SetPanchang(calendarPanchang);
                         planetDegreeView.SetDateType(CurrentDate);
                         //Set Values For Panchang Festival
                         planetDegreeView.SetLocation(PanchangFestivalStr);
-                        planetDegreeView.SetFillSubEvents(afef);
+                        planetDegreeView.SetFillSubEvents(fillSubEventsFlag);
                         planetDegreeView.SetFestivalMonth(eventCat);
                         planetDegreeView.SetFestivalYear(eventID);
                         planetDegreeView.SetFestivalName(eventText);
                         planetDegreeView.SetFestivalDay(eventVal);
                         planetDegreeView.SetFestivalCount(groupID);
-                        planetDegreeView.SetSamvatIndex(afed);
-                        planetDegreeView.SetMahIndex(afen);
+                        planetDegreeView.SetSamvatIndex(calendarSamvat);
+                        planetDegreeView.SetMahIndex(selectedMonth);
                         planetDegreeView.aiza = false;
                         planetDegreeView.ajob(optMain);
                         // Here ajof runs before ajod, so aiyz is false for ajof and true for the
@@ -267,7 +267,7 @@ namespace Horoscope
                         planetDegreeView.ajnz(gPackageType);
                         planetDegreeView.ajnw(LanguageCode);
                         planetDegreeView.ajny(LanguageChangeFlag);
-                        planetDegreeView.SetPanchang(afec);
+                        planetDegreeView.SetPanchang(calendarPanchang);
                         planetDegreeView.SetDateType(CurrentDate);
                         planetDegreeView.aiza = true;
                         planetDegreeView.ajob(optMain);
@@ -298,14 +298,14 @@ namespace Horoscope
                     EventDatePicker.SelectedDate = new DateTime(CurrentDate.Year, CurrentDate.Month, CurrentDate.Day);
                     dateChangeFlag = false;
                     
-                    afee = planetDegreeView.GetSamvatDate();
+                    samvatDate = planetDegreeView.GetSamvatDate();
 
-                    // Item 5 also shows the samvat index on the count button and keeps it in afed
+                    // Item 5 also shows the samvat index on the count button and keeps it in calendarSamvat
                     // for the next run.
                     if (optSubSub == 5)
                     {
                         CountButton.Content = planetDegreeView.GetSamvatIndex();
-                        afed = planetDegreeView.GetSamvatIndex();
+                        calendarSamvat = planetDegreeView.GetSamvatIndex();
                     }
                 }
 
@@ -319,7 +319,7 @@ namespace Horoscope
         /// </summary>
         void BuildFestivalMenu()
         {
-            string[] LunarIndexOrg = GlobalState.ExpandTemplateSegments(afce.GetString("FestivalOptNm"), ref afce);
+            string[] LunarIndexOrg = GlobalState.ExpandTemplateSegments(languageResources.GetString("FestivalOptNm"), ref languageResources);
             // Menu positions 4 and 5 swap their tags: position 4 carries tag 5 and position 5
             // carries tag 4. The map undoes its own swap, so map[tag] gives the menu position
             // back.
@@ -345,24 +345,24 @@ namespace Horoscope
                     else
                         planetDegreeView.ForceRun = false;
                     optSubSub = (byte)Convert.ToInt32(((MenuItem)e).Tag);
-                    // afef stays false while the layout and period list are refreshed, and becomes
+                    // fillSubEventsFlag stays false while the layout and period list are refreshed, and becomes
                     // true only after the selection has been applied.
-                    afef = false;
+                    fillSubEventsFlag = false;
                     RuleMenuItem.Header = ((MenuItem)e).Header.ToString().Trim();
                     ResetLayout();
                     RefreshPeriodList();
                     if (optSubSub == 5)
                     {
-                        if (afec == null)
+                        if (calendarPanchang == null)
                         {
-                            afec = new Panchang();
+                            calendarPanchang = new Panchang();
                         }
                         UpdateFestivalDisplay();
                     }
                     // Item 4 holds the sub-event submenu, so picking the parent item itself does
                     // not load a package.
                     if (optSubSub != 4) GetPackageOnSelection();
-                    afef = true;
+                    fillSubEventsFlag = true;
                     #endregion
                 };
                 // Only the item with tag 4 (menu position 5) gets a submenu, and only when a
@@ -383,7 +383,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Fills the festival day counters for CurrentDate and shows the resulting afed value on
+        /// Fills the festival day counters for CurrentDate and shows the resulting calendarSamvat value on
         /// the count button.
         /// </summary>
         void UpdateFestivalDisplay()   //Sub For Get Festival Day Numbers
@@ -395,8 +395,8 @@ namespace Horoscope
                 GlobalFunction.ActiveSet = null;
                 GlobalFunction.ActiveSet = LocalActiveSet;
             }
-            afec.CallAfterCalanderChange(CurrentDate, out eventFilterIndex, out eventTotal, out afed, out eventPage, out afeg, out eventSortOrder);
-            CountButton.Content = afed;
+            calendarPanchang.CallAfterCalanderChange(CurrentDate, out calendarPaksha, out calendarTithi, out calendarSamvat, out calendarSaka, out calendarMonth, out calendarAdhik);
+            CountButton.Content = calendarSamvat;
         }
         /// <summary>
         /// The menu tag is the row index of the first row of a group, so the GroupID is read from
@@ -406,9 +406,9 @@ namespace Horoscope
         {
             Int32 Temp1 = Convert.ToInt32(((MenuItem)sender).Tag);
             // A recalculation is forced only when the group changes.
-            if (groupID != Convert.ToInt32(afel.Rows[Temp1]["GroupID"]))
+            if (groupID != Convert.ToInt32(subEventsTable.Rows[Temp1]["GroupID"]))
             {
-                groupID = Convert.ToInt32(afel.Rows[Temp1]["GroupID"]);
+                groupID = Convert.ToInt32(subEventsTable.Rows[Temp1]["GroupID"]);
                 planetDegreeView.ForceRun = true;
             }
             else planetDegreeView.ForceRun = false;
@@ -423,20 +423,20 @@ namespace Horoscope
         {
             int Temp1 = 0;
             m.Items.Clear();
-            if (afec == null)
+            if (calendarPanchang == null)
             {
-                afec = new Panchang();
+                calendarPanchang = new Panchang();
             }
 
-            afec.FillSubEventFlag = afef;
-            afel = new DataTable();
-            afel = afec.FillSubEvents(xString, LanguageCode);
-            if (afel.Rows.Count == 0) return;
+            calendarPanchang.FillSubEventFlag = fillSubEventsFlag;
+            subEventsTable = new DataTable();
+            subEventsTable = calendarPanchang.FillSubEvents(xString, LanguageCode);
+            if (subEventsTable.Rows.Count == 0) return;
             // The first group is seeded from row 0; its tag is 0 because the group starts at that
             // row.
-            Temp1 = Convert.ToInt32(afel.Rows[0]["GroupID"]);
+            Temp1 = Convert.ToInt32(subEventsTable.Rows[0]["GroupID"]);
             MenuItem mnItem = new MenuItem();
-            mnItem.Header = Convert.ToString(afel.Rows[0]["GroupName"]);
+            mnItem.Header = Convert.ToString(subEventsTable.Rows[0]["GroupName"]);
             mnItem.Tag = 0;
             mnItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
             mnItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
@@ -444,16 +444,16 @@ namespace Horoscope
             mnItem.FontSize = fontSettings.TextSize15;
             mnItem.PreviewMouseLeftButtonDown += OnGroupMenuClick;
 
-            for (Int32 ji = 0; ji < afel.Rows.Count; ji++)
+            for (Int32 ji = 0; ji < subEventsTable.Rows.Count; ji++)
             {
                 // A change of GroupID closes the current group, adds it to the menu, and starts a
                 // new one tagged with the row index where the new group begins.
-                if (Temp1 != Convert.ToInt32(afel.Rows[ji]["GroupID"]))
+                if (Temp1 != Convert.ToInt32(subEventsTable.Rows[ji]["GroupID"]))
                 {
-                    Temp1 = Convert.ToInt32(afel.Rows[ji]["GroupID"]);
+                    Temp1 = Convert.ToInt32(subEventsTable.Rows[ji]["GroupID"]);
                     m.Items.Add(mnItem);
                     mnItem = new MenuItem();
-                    mnItem.Header = Convert.ToString(afel.Rows[ji]["GroupName"]);
+                    mnItem.Header = Convert.ToString(subEventsTable.Rows[ji]["GroupName"]);
                     mnItem.Tag = ji;
                     mnItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                     mnItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
@@ -463,10 +463,10 @@ namespace Horoscope
                 }
                 // After the switch above this always holds, so every row becomes an event under
                 // the current group.
-                if ((Temp1 == Convert.ToInt32(afel.Rows[ji]["GroupID"])))
+                if ((Temp1 == Convert.ToInt32(subEventsTable.Rows[ji]["GroupID"])))
                 {
                     MenuItem mnItem2 = new MenuItem();
-                    mnItem2.Header = Convert.ToString(afel.Rows[ji]["EventName"]);
+                    mnItem2.Header = Convert.ToString(subEventsTable.Rows[ji]["EventName"]);
                     mnItem2.Tag = ji;
                     mnItem2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                     mnItem2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
@@ -474,16 +474,16 @@ namespace Horoscope
                     mnItem2.FontSize = fontSettings.TextSize15;
                     mnItem2.PreviewMouseLeftButtonDown += (dp, ip) =>
                     {
-                        // The tag is the row index into afel, so the table must stay the same
+                        // The tag is the row index into subEventsTable, so the table must stay the same
                         // while the menu is open.
-                        afem = Convert.ToInt32(((MenuItem)dp).Tag);
-                        if (eventID != Convert.ToInt32(afel.Rows[afem]["EventID"]))
+                        subEventRow = Convert.ToInt32(((MenuItem)dp).Tag);
+                        if (eventID != Convert.ToInt32(subEventsTable.Rows[subEventRow]["EventID"]))
                         {
                             planetDegreeView.ForceRun = true;
-                            eventVal = Convert.ToInt32(afel.Rows[afem]["EventVal"]);
-                            eventCat = Convert.ToInt32(afel.Rows[afem]["EventCategory"]);
-                            eventText = afel.Rows[afem]["EventText"].ToString();
-                            eventID = Convert.ToInt32(afel.Rows[afem]["EventID"]);
+                            eventVal = Convert.ToInt32(subEventsTable.Rows[subEventRow]["EventVal"]);
+                            eventCat = Convert.ToInt32(subEventsTable.Rows[subEventRow]["EventCategory"]);
+                            eventText = subEventsTable.Rows[subEventRow]["EventText"].ToString();
+                            eventID = Convert.ToInt32(subEventsTable.Rows[subEventRow]["EventID"]);
                             // Picking a single event sets groupID to 0, so a later group click
                             // with a real GroupID counts as a change.
                             groupID = 0;
@@ -497,12 +497,12 @@ namespace Horoscope
             // The last group is never closed inside the loop, so it is added here.
             m.Items.Add(mnItem);
             // The first row's event becomes the default selection.
-            if (afel.Rows.Count > 0)
+            if (subEventsTable.Rows.Count > 0)
             {
-                eventVal = Convert.ToInt32(afel.Rows[0]["EventVal"]);
-                eventCat = Convert.ToInt32(afel.Rows[0]["EventCategory"]);
-                eventText = afel.Rows[0]["EventText"].ToString();
-                eventID = Convert.ToInt32(afel.Rows[0]["EventID"]);
+                eventVal = Convert.ToInt32(subEventsTable.Rows[0]["EventVal"]);
+                eventCat = Convert.ToInt32(subEventsTable.Rows[0]["EventCategory"]);
+                eventText = subEventsTable.Rows[0]["EventText"].ToString();
+                eventID = Convert.ToInt32(subEventsTable.Rows[0]["EventID"]);
             }
         }
 
@@ -511,16 +511,16 @@ namespace Horoscope
         /// </summary>
         void OnDateChanged(object sender, SelectionChangedEventArgs e)//Sub For Get Panchang Date Value
         {
-            // afep is true while RefreshPeriodList fills the combo, so selection events from that
+            // isFillingPeriodList is true while RefreshPeriodList fills the combo, so selection events from that
             // refill are ignored.
-            if (afep) return;
+            if (isFillingPeriodList) return;
 
             CurrentDate.Day = EventDatePicker.SelectedDate.Value.Day;
             CurrentDate.Month = EventDatePicker.SelectedDate.Value.Month;
             CurrentDate.Year = EventDatePicker.SelectedDate.Value.Year;
 
-            // The combo index starts at 0 while afen is a 1-based month or lunar month number.
-            afen = ReportCombo.SelectedIndex + 1;
+            // The combo index starts at 0 while selectedMonth is a 1-based month or lunar month number.
+            selectedMonth = ReportCombo.SelectedIndex + 1;
             lunarLeapFlag = 0;
             if (optSubSub == 3)
             {
@@ -534,8 +534,8 @@ namespace Horoscope
                 DateTime t1 = new DateTime();
                 t1 = EventDatePicker.SelectedDate.Value;
                 // Moves the date to the chosen month, and AddMonths clamps the day: 31 January
-                // with afen 2 becomes 28 or 29 February.
-                t1 = t1.AddMonths(afen - t1.Month);
+                // with selectedMonth 2 becomes 28 or 29 February.
+                t1 = t1.AddMonths(selectedMonth - t1.Month);
                 CurrentDate.Day = t1.Day;
                 CurrentDate.Month = t1.Month;
                 CurrentDate.Year = t1.Year;
@@ -551,7 +551,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Converts CurrentDate from lunar month afen to a Gregorian date; it falls back to
+        /// Converts CurrentDate from lunar month selectedMonth to a Gregorian date; it falls back to
         /// LocalActiveSet only when no set is active.
         /// </summary>
         void ConvertLunarToGregorian()     //Sub For Convert Lunar to Gregorian
@@ -561,7 +561,7 @@ namespace Horoscope
                 GlobalFunction.ActiveSet = null;
                 GlobalFunction.ActiveSet = LocalActiveSet;
             }
-            CurrentDate = afec.CalendarLunarToGregorian(CurrentDate, afen, lunarLeapFlag);
+            CurrentDate = calendarPanchang.CalendarLunarToGregorian(CurrentDate, selectedMonth, lunarLeapFlag);
         }
         /// <summary>
         /// Fills the period combo to match the rule: Gregorian months for item 1 and lunar months
@@ -569,7 +569,7 @@ namespace Horoscope
         /// </summary>
         void RefreshPeriodList()//Sub For Call Festival Index
         {
-            afep = true;
+            isFillingPeriodList = true;
             CurrentDate.Day = EventDatePicker.SelectedDate.Value.Day;
             CurrentDate.Month = EventDatePicker.SelectedDate.Value.Month;
             CurrentDate.Year = EventDatePicker.SelectedDate.Value.Year;
@@ -584,22 +584,22 @@ namespace Horoscope
             {
                 ReportCombo.ItemsSource = mahNames;
                 Int32 tempY, tempM, Day, day1;
-                if (afec == null)
+                if (calendarPanchang == null)
                 {
-                    afec = new Panchang();
+                    calendarPanchang = new Panchang();
                 }
                 // GetMah runs with LocalActiveSet as the active set, and the slot is cleared
                 // straight after.
                 GlobalFunction.ActiveSet = null;
                 GlobalFunction.ActiveSet = LocalActiveSet;
-                afec.GetMah(CurrentDate, out tempY, out tempM, out Day, out day1);
+                calendarPanchang.GetMah(CurrentDate, out tempY, out tempM, out Day, out day1);
                 GlobalFunction.ActiveSet = null;
-                // tempY is 1-based, so 1 selects the first lunar month; afen keeps the same
+                // tempY is 1-based, so 1 selects the first lunar month; selectedMonth keeps the same
                 // 1-based value for OnDateChanged.
                 ReportCombo.SelectedIndex = tempY - 1;
-                afen = tempY;
+                selectedMonth = tempY;
             }
-            afep = false;
+            isFillingPeriodList = false;
         }
 
         /// <summary>
@@ -737,11 +737,11 @@ namespace Horoscope
             // Planet positions are computed only when the annual set has not calculated them yet.
             if (!GlobalFunction.ActiveSet.PlanetDegreeCalcFlag)
             {
-                if (afbs == null)
+                if (panchangAstro == null)
                 {
-                    afbs = new Astronomy();
+                    panchangAstro = new Astronomy();
                 }
-                afbs.SetAstroData();
+                panchangAstro.SetAstroData();
             }
             // pageEnd is the prediction year; a different stored year is overwritten and forces a
             // recompute.
@@ -851,15 +851,15 @@ namespace Horoscope
                         //for calculation of lunar year
                         if (optSub == 0)
                         {
-                            afer = 12;
+                            dashaNameCode = 12;
                         }
                         else if (optSub == 1)
                         {
-                            afer = 10;
+                            dashaNameCode = 10;
                         }
                         else if (optSub == 2)
                         {
-                            afer = 0;
+                            dashaNameCode = 0;
                         }
                         if (lDasha == null)
                         {
@@ -873,7 +873,7 @@ namespace Horoscope
                         lDasha.SetNextSet = NextSet;
                         lDasha.SetLocalLanguage = LanguageCode;
                         lDasha.SetLanguageChange = LanguageChangeFlag;
-                        lDasha.SetDashaName = afer;
+                        lDasha.SetDashaName = dashaNameCode;
                         if (optMain != bkpOptMain || optSub != bkpOptSub)
                         {
                             ContentGrid.Children.Clear();
