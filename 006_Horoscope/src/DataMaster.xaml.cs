@@ -215,19 +215,19 @@ namespace Horoscope
                 string lPath = CalculationHelpers.Label + "\\Data";
                 // Each .db file in the Data folder becomes one entry.
                 string[] filePaths = Directory.GetFiles(lPath, "*.db");
-                abdi.Clear();
+                databaseNames.Clear();
                 for (int i = 0; i < filePaths.Length; i++)
                 {
                     string[] query = filePaths[i].Split('\\');
                     // The path is split on backslashes and the part before the first dot is kept.
                     // "C:\x\Data\Leo.v2.db" becomes "\\Leo".
-                    abdi.Add(@"\\" + query[query.Length - 1].Split('.')[0]);
+                    databaseNames.Add(@"\\" + query[query.Length - 1].Split('.')[0]);
                 }
-                abdi.Sort();
+                databaseNames.Sort();
 
                 SelectionSuppressed = true;
                 abfo.ItemsSource = null;
-                abfo.ItemsSource = abdi;
+                abfo.ItemsSource = databaseNames;
                 SelectionSuppressed = false;
                 IsFileMode = true;
 
@@ -248,7 +248,7 @@ namespace Horoscope
             OptionsPanel.Visibility = Visibility.Visible;
             abfr.Text = "";
             abfs.IsEnabled = true;
-            abdr.Filter = "db Files (*.txt)|*.txt";
+            importFileDialog.Filter = "db Files (*.txt)|*.txt";
             // The default output path is the Data folder plus the category text with a .txt
             // extension.
             abfr.Text = CalculationHelpers.Label + @"\Data\" + CategoryTextBox.Text + ".txt";
@@ -261,7 +261,7 @@ namespace Horoscope
             abfy.Visibility = Visibility.Visible;
             OptionsPanel.Visibility = Visibility.Visible;
             abfr.Text = "";
-            abdr.Filter = "db Files (*.db)|*.db";
+            importFileDialog.Filter = "db Files (*.db)|*.db";
             abft.Content = "Output File";
             abfu.Content = "Input File";
         }
@@ -270,7 +270,7 @@ namespace Horoscope
         {
             abfy.Visibility = Visibility.Visible;
             OptionsPanel.Visibility = Visibility.Visible;
-            abdr.Filter = "db Files (*.db)|*.db";
+            importFileDialog.Filter = "db Files (*.db)|*.db";
             abfr.Text = "";
             abft.Content = "Output File";
             abfu.Content = "Input File";
@@ -372,10 +372,10 @@ namespace Horoscope
                             // The line starts with the comma-joined directory path, followed by
                             // the file part.
                             FilesDirPath = SubDirSpec + FilesDirPath;
-                            abdy.Add(GlobalState.IdGenerator.spu);
-                            abdy.Add(",");
-                            abdy.Add(dra[0]["ModifyDate"].ToString());
-                            abdy.Add(",");
+                            recordLines.Add(GlobalState.IdGenerator.spu);
+                            recordLines.Add(",");
+                            recordLines.Add(dra[0]["ModifyDate"].ToString());
+                            recordLines.Add(",");
 
                             // Photo bytes are written only when abea is set. Each byte is written
                             // in decimal and followed by "@", so bytes 12 and 255 become
@@ -397,39 +397,39 @@ namespace Horoscope
                                 {
                                     for (long ix = 0; ix < DBImg.Length; ix++)
                                     {
-                                        abdy.Add(DBImg[ix].ToString());
-                                        abdy.Add("@");
+                                        recordLines.Add(DBImg[ix].ToString());
+                                        recordLines.Add("@");
                                     }
                                 }
                             }
 
-                            abdy.Add(",");
-                            abdy.Add(GlobalState.IdGenerator.spv);
-                            abdy.Add(",");
+                            recordLines.Add(",");
+                            recordLines.Add(GlobalState.IdGenerator.spv);
+                            recordLines.Add(",");
 
                             DataFileWriter.Write(FilesDirPath);
                             // Every piece except the last is written without a line break. The
                             // final WriteLine ends the record, so each file takes exactly one line
                             // of the text file.
-                            for (int j = 0; j < abdy.Count - 1; j++)
+                            for (int j = 0; j < recordLines.Count - 1; j++)
                             {
-                                DataFileWriter.Write(abdy[j]);
+                                DataFileWriter.Write(recordLines[j]);
                             }
-                            DataFileWriter.WriteLine(abdy[abdy.Count - 1]);
-                            // abdy is reused for the next record, so it must be emptied after
+                            DataFileWriter.WriteLine(recordLines[recordLines.Count - 1]);
+                            // recordLines is reused for the next record, so it must be emptied after
                             // every line.
-                            abdy.Clear();
+                            recordLines.Clear();
 
-                            // Progress is processedCount as a percentage of abeb. It is shown both
+                            // Progress is processedCount as a percentage of recordTotal. It is shown both
                             // on the bar and as text in ProgressLabel.
-                            int x = (int)(processedCount / abeb * 100);
+                            int x = (int)(processedCount / recordTotal * 100);
                             SetProgressValue(x);
                             ProgressLabel.Content = x.ToString() + " %";
                         }
 
                         // The bar is also updated after a subdirectory returns, so it reflects the
                         // records written during the recursion.
-                        int y = (int)(processedCount / abeb * 100);
+                        int y = (int)(processedCount / recordTotal * 100);
                         SetProgressValue(y);
                     }
                 }

@@ -18,16 +18,16 @@ namespace Horoscope
                 DataFileReader=new StreamReader(File.OpenRead(filePath));
 
                 // The whole input file is held in memory before any parsing starts.
-                abdy.Clear();
+                recordLines.Clear();
                 while (!DataFileReader.EndOfStream)
-                    abdy.Add(DataFileReader.ReadLine());
+                    recordLines.Add(DataFileReader.ReadLine());
 
                 DataFileReader.Close();
 
                 this.FileNames = new List<string>();
                 string creationDate="",dirPath; 
                 int lastUid=0,dirNo,recordNo=0,percent=0,
-                    totalCount=abdy.Count, 
+                    totalCount=recordLines.Count, 
                     maxProgress = 25, 
                     progressValue = 0,
                     index=0;
@@ -58,11 +58,11 @@ namespace Horoscope
                 // only hyphen in the path part, and the folder hyphens become commas. For example
                 // "A-B-John,x" becomes "A,B-John,x". The second loop depends on this, because it
                 // splits the path at the first hyphen.
-                for (index = 0; index < abdy.Count; index++ )
-                    if (abdy[index].IndexOf("/-") < 0)
+                for (index = 0; index < recordLines.Count; index++ )
+                    if (recordLines[index].IndexOf("/-") < 0)
                     {
-                        dashPos = abdy[index].LastIndexOf('-', abdy[index].IndexOf(',', abdy[index].IndexOf('-')));
-                        head = abdy[index].Substring(0, dashPos);
+                        dashPos = recordLines[index].LastIndexOf('-', recordLines[index].IndexOf(',', recordLines[index].IndexOf('-')));
+                        head = recordLines[index].Substring(0, dashPos);
 
                         // If the last hyphen is followed by a comma, that hyphen sits inside the
                         // field data. In that case the hyphen before it is taken as the
@@ -70,40 +70,40 @@ namespace Horoscope
                         if (head.LastIndexOf(",") > head.LastIndexOf('-') && head.LastIndexOf('-') > 0)
                         {
                             dashPos = head.LastIndexOf('-');
-                            head = abdy[index].Substring(0, dashPos);
+                            head = recordLines[index].Substring(0, dashPos);
                         };
 
                         head = head.Replace('-', ',');
-                        tail = abdy[index].Substring(dashPos);
+                        tail = recordLines[index].Substring(dashPos);
 
-                        abdy[index] = head + tail;
+                        recordLines[index] = head + tail;
                     }
                     else
                     {
                         // In lines containing "/-", only the text before "/-" is searched for the
                         // separator hyphen. Hyphens that come later in the fields are left alone.
-                        head = abdy[index].Substring(0, abdy[index].IndexOf("/-"));
+                        head = recordLines[index].Substring(0, recordLines[index].IndexOf("/-"));
                         dashPos = head.LastIndexOf('-');
                         head = head.Substring(0, head.LastIndexOf('-'));
 
                         head = head.Replace('-', ',');
-                        tail = abdy[index].Substring(dashPos);
+                        tail = recordLines[index].Substring(dashPos);
 
-                        abdy[index] = head + tail;
+                        recordLines[index] = head + tail;
                     }  
                 
-                for (index = 0; index < abdy.Count; index++)
+                for (index = 0; index < recordLines.Count; index++)
                 {
                     // After normalisation the first hyphen ends the folder path. A line with no
                     // path gives an empty dirPath, and the record is then filed directly under
                     // DirNo 0.
-                    dirPath = abdy[index].Substring(0, abdy[index].IndexOf('-'));
+                    dirPath = recordLines[index].Substring(0, recordLines[index].IndexOf('-'));
 
                     pathParts = dirPath.Split(new char[] { ',' });
                     // fields[0] keeps the leading hyphen, so names are taken with Substring(1).
                     // The indices used below are fixed: 11 phone, 12 creation date, 13 image, 14
                     // email.
-                    fields = abdy[index].Substring(abdy[index].IndexOf('-')).Split(new char []{ ',' }); 
+                    fields = recordLines[index].Substring(recordLines[index].IndexOf('-')).Split(new char []{ ',' }); 
 
                     dirNo = 0;
 
@@ -404,7 +404,7 @@ namespace Horoscope
 
             try
             {  
-               this.abdy.Clear();
+               this.recordLines.Clear();
 
                 int percent=0,maxProgress=100,subDirNo;
                 string[] pathParts; 
@@ -430,9 +430,9 @@ namespace Horoscope
 
                 this.processedCount = 0;
 
-                this.abeb = this.CountRecordsInDirectory(this.currentDirNo);
+                this.recordTotal = this.CountRecordsInDirectory(this.currentDirNo);
 
-                percent= (int)((this.processedCount / this.abeb) * 100);
+                percent= (int)((this.processedCount / this.recordTotal) * 100);
                 this.SetProgressValue(percent);
 
                 string query= "Select * from LeoPalmData order by DirNo,SubDirName";
@@ -467,7 +467,7 @@ namespace Horoscope
                 {
                     path = parentPath;
                  
-                    this.abdy.Clear();
+                    this.recordLines.Clear();
 
 
                     // Only the first matching row is used for each name.
@@ -505,10 +505,10 @@ namespace Horoscope
                         // The trailing fields follow the order the import reads them: phone,
                         // modify date, image, then email. This keeps indices 11 to 14 consistent
                         // when the file is read back.
-                        this.abdy.Add(GlobalState.DataServerInfoValue.Artist);
-                        this.abdy.Add(",");
-                        this.abdy.Add(matchRows[0]["ModifyDate"].ToString());
-                        this.abdy.Add(",");
+                        this.recordLines.Add(GlobalState.DataServerInfoValue.Artist);
+                        this.recordLines.Add(",");
+                        this.recordLines.Add(matchRows[0]["ModifyDate"].ToString());
+                        this.recordLines.Add(",");
 
               
                         // Image bytes are written only when abea is set. Each byte is written as a
@@ -524,32 +524,32 @@ namespace Horoscope
                             {
                                 for (byteIndex = 0; byteIndex < imageBytes.Length; byteIndex++)
                                 {
-                                    this.abdy.Add(imageBytes[byteIndex].ToString());
-                                    this.abdy.Add("@");
+                                    this.recordLines.Add(imageBytes[byteIndex].ToString());
+                                    this.recordLines.Add("@");
                                 }
                             }
                         }
 
-                        this.abdy.Add(",");
-                        this.abdy.Add(GlobalState.DataServerInfoValue.Album);
-                        this.abdy.Add(",");
+                        this.recordLines.Add(",");
+                        this.recordLines.Add(GlobalState.DataServerInfoValue.Album);
+                        this.recordLines.Add(",");
                         this.DataFileWriter.Write(line );
                         
                         
                         // Every piece except the last is written as is. The last piece is written
                         // with WriteLine, which ends the record line.
-                        for (int lineIndex=0; lineIndex<abdy.Count -1 ;lineIndex++ )
-                           this.DataFileWriter.Write(this.abdy[lineIndex]);
+                        for (int lineIndex=0; lineIndex<recordLines.Count -1 ;lineIndex++ )
+                           this.DataFileWriter.Write(this.recordLines[lineIndex]);
 
-                        this.DataFileWriter.WriteLine(this.abdy[abdy.Count - 1]);
-                        this.abdy.Clear();
+                        this.DataFileWriter.WriteLine(this.recordLines[recordLines.Count - 1]);
+                        this.recordLines.Clear();
 
-                        percent = (int)((this.processedCount / this.abeb) * 100);
+                        percent = (int)((this.processedCount / this.recordTotal) * 100);
                         this.SetProgressValue(percent);
                         this.ProgressLabel.Content=percent.ToString()+" %";
                     }
 
-                    percent= (int)((this.processedCount / this.abeb) * 100);
+                    percent= (int)((this.processedCount / this.recordTotal) * 100);
                     this.SetProgressValue(percent);   
                 }
                    
@@ -582,13 +582,13 @@ namespace Horoscope
 
             try
             {
-                this.abdy.Clear(); 
+                this.recordLines.Clear(); 
 
                 this.processedCount = 0;
 
-                this.abeb = this.CountRecordsInDirectory(this.currentDirNo);
+                this.recordTotal = this.CountRecordsInDirectory(this.currentDirNo);
 
-                int percent = (int)((this.processedCount / this.abeb) * 100);
+                int percent = (int)((this.processedCount / this.recordTotal) * 100);
                 this.SetProgressValue(percent);
 
                 string query= "Select * from LeoPalmData order by DirNo,SubDirName";

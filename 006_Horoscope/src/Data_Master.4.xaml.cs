@@ -18,9 +18,9 @@ namespace Horoscope
         {
             // Dispatcher.Invoke runs SetValue on the UI thread. Background priority lets the
             // dispatcher finish pending rendering before the update.
-            abec = new ProcessState(progressBar.SetValue);
+            progressUpdater = new ProcessState(progressBar.SetValue);
             object[] Par = new object[] { ProgressBar.ValueProperty, (double)Value };
-            Dispatcher.Invoke(abec, System.Windows.Threading.DispatcherPriority.Background, Par);
+            Dispatcher.Invoke(progressUpdater, System.Windows.Threading.DispatcherPriority.Background, Par);
         }
 
         private String ResolveDirPath(string strPath, string FolderName, int DirNO, int Indx)

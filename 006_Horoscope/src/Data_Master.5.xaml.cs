@@ -32,10 +32,10 @@ namespace Horoscope
             int count;
 
             DataFileReader = new StreamReader(File.OpenRead(filename));
-            abdy.Clear();
+            recordLines.Clear();
             while (!DataFileReader.EndOfStream)
             {
-                abdy.Add(DataFileReader.ReadLine());
+                recordLines.Add(DataFileReader.ReadLine());
             }
             DataFileReader.Close();
 
@@ -61,52 +61,52 @@ namespace Horoscope
 
             int pos;
             int startPercent = 0;
-            int totalCount = abdy.Count;
+            int totalCount = recordLines.Count;
             int endPercent = 25;
             int percent = 0;
 
             SetProgressValue(percent);
             ProgressLabel.Content = " " + percent + " %";
 
-            for (int i = 0; i < abdy.Count; i++)
+            for (int i = 0; i < recordLines.Count; i++)
             {
                 string head;
                 string tail;
                 // Each line is a comma path of folders, then a '-' and the record fields. Dashes
                 // inside the folder part are turned into commas so the first '-' left afterwards
                 // marks where the fields begin.
-                if (abdy[i].IndexOf("/-") < 0)
+                if (recordLines[i].IndexOf("/-") < 0)
                 {
-                    pos = abdy[i].LastIndexOf('-', abdy[i].IndexOf(',', abdy[i].IndexOf('-')));
-                    head = abdy[i].Substring(0, pos);
+                    pos = recordLines[i].LastIndexOf('-', recordLines[i].IndexOf(',', recordLines[i].IndexOf('-')));
+                    head = recordLines[i].Substring(0, pos);
                     // When a comma follows the last dash, that dash sits inside a field, so the
                     // split moves back to the dash before it.
                     if (head.LastIndexOf(",") > head.LastIndexOf('-') && head.LastIndexOf('-') > 0)
                     {
                         pos = head.LastIndexOf('-');
-                        head = abdy[i].Substring(0, pos);
+                        head = recordLines[i].Substring(0, pos);
                     }
                     head = head.Replace('-', ',');
-                    tail = abdy[i].Substring(pos);
-                    abdy[i] = head + tail;
+                    tail = recordLines[i].Substring(pos);
+                    recordLines[i] = head + tail;
                 }
                 else
                 {
                     // A "/-" marks the end of the folder part; the last '-' before it becomes the
                     // split point and is kept at the front of the tail.
-                    head = abdy[i].Substring(0, abdy[i].IndexOf("/-"));
+                    head = recordLines[i].Substring(0, recordLines[i].IndexOf("/-"));
                     pos = head.LastIndexOf('-');
                     head = head.Substring(0, head.LastIndexOf('-'));
                     head = head.Replace('-', ',');
-                    tail = abdy[i].Substring(pos);
-                    abdy[i] = head + tail;
+                    tail = recordLines[i].Substring(pos);
+                    recordLines[i] = head + tail;
                 }
 
-                string[] dirs = abdy[i].Substring(0, abdy[i].IndexOf('-')).Split(',');
+                string[] dirs = recordLines[i].Substring(0, recordLines[i].IndexOf('-')).Split(',');
                 // fields[0] keeps the leading '-', so the name is read with Substring(1). Fields 1
                 // to 10 become Details, 11 is phone, 12 the creation date, 13 the photo and 14 the
                 // e-mail.
-                string[] fields = abdy[i].Substring(abdy[i].IndexOf('-')).Split(',');
+                string[] fields = recordLines[i].Substring(recordLines[i].IndexOf('-')).Split(',');
                 parentNo = 0;
 
                 // Lines with no creation date are skipped entirely, so they add neither folders

@@ -26,8 +26,8 @@ namespace Horoscope
             ApplyFontFamily();
             // The dialog is created here, after load. MdbRadio_Click later swaps its filter to
             // *.mdb, and the filter is not set back.
-            abdr = new Microsoft.Win32.OpenFileDialog();
-            abdr.Filter = "db Files (*.db)|*.db";
+            importFileDialog = new Microsoft.Win32.OpenFileDialog();
+            importFileDialog.Filter = "db Files (*.db)|*.db";
         }
         #endregion
 
@@ -40,31 +40,31 @@ namespace Horoscope
 
                 FilterText = dbFileName;
 
-                abej = this.abek;
-                abcu = currentDirNo;
+                clipboardNode = this.selectedNode;
+                clipboardSourceDirNo = currentDirNo;
                 // For a group node, rows are found by SubDirNo with the prefixed name. For a
                 // record node, they are found by DirNo.
-                if (aben == true)
+                if (isGroupNodeSelected == true)
                 {
-                    SearchText = "\\" + GetItemName(abej.Header);
+                    SearchText = "\\" + GetItemName(clipboardNode.Header);
                     sqlBL = "Select * from LeoPalmData where SubDirNo=" + currentDirNo + " and SubDirName like '" + SearchText.Replace("'", "''") + "'";
                 }
                 else
                 {
-                    SearchText = GetItemName(abej.Header);
+                    SearchText = GetItemName(clipboardNode.Header);
                     sqlBL = "Select * from LeoPalmData where DirNo=" + currentDirNo + " and SubDirName like '" + SearchText.Replace("'", "''") + "'";
                 }
-                abdd = new DataTable();
-                abdd = DBModule.GetDataTable(sqlBL, "Data\\" + dbFileName, false);
+                clipboardRows = new DataTable();
+                clipboardRows = DBModule.GetDataTable(sqlBL, "Data\\" + dbFileName, false);
                 // Only a group lookup (prefixed name) copies its directory tree, using the node's
                 // Tag as the directory number.
                 if (SearchText.StartsWith("\\"))
                 {
-                    CopyDirectoryTree(Convert.ToInt32(abej.Tag));
+                    CopyDirectoryTree(Convert.ToInt32(clipboardNode.Tag));
                 }
-                // abcy = 2 is set only after the query and copy succeed; an exception leaves the
+                // clipboardMode = 2 is set only after the query and copy succeed; an exception leaves the
                 // previous value.
-                abcy = 2;
+                clipboardMode = 2;
             }
             catch (Exception ex)
             {
@@ -92,10 +92,10 @@ namespace Horoscope
                             parentCopy = "\\" + parentCopy;
                         }
                         TreeViewItem tree_itemLocal;
-                        // When the selection is the "All" root or a group node (aben), the new
+                        // When the selection is the "All" root or a group node (isGroupNodeSelected), the new
                         // group goes under it. Otherwise the selection is a record, so its parent
                         // group receives the new entry.
-                        if (GetItemName(((TreeViewItem)abes.SelectedItem).Header) == "All" || aben == true)
+                        if (GetItemName(((TreeViewItem)abes.SelectedItem).Header) == "All" || isGroupNodeSelected == true)
                         {
                             tree_itemLocal = (TreeViewItem)abes.SelectedItem;
                         }
@@ -136,7 +136,7 @@ namespace Horoscope
                 string sqlCMD = string.Empty;
                 string caption = string.Empty;
                 string sNew = "";
-                if (aben == true)
+                if (isGroupNodeSelected == true)
                 {
                     caption = "Rename Group";
                     parentCopy2 = GetItemName(((TreeViewItem)abes.SelectedItem).Header);
@@ -155,7 +155,7 @@ namespace Horoscope
                     parentCopy2 = msgCopy.Message;
                     if (parentCopy2.Length > 0)
                     {
-                        if (aben == true)
+                        if (isGroupNodeSelected == true)
                         {
                             if (!(parentCopy2.StartsWith("\\")))
                             {
@@ -196,7 +196,7 @@ namespace Horoscope
             {
                 if (System.Windows.Forms.MessageBox.Show("Sure to Delete this record.", "Confirm", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2) == System.Windows.Forms.DialogResult.Yes)
                 {
-                    item = abek;
+                    item = selectedNode;
                     cnt = item.Items.Count;
                     // Only an item with no loaded children may be deleted. Otherwise removing a
                     // group row would orphan the records that point at it.
@@ -207,10 +207,10 @@ namespace Horoscope
                     }
                     else
                     {
-                        string str = GetItemName(abek.Header);
-                        if (aben == true)
+                        string str = GetItemName(selectedNode.Header);
+                        if (isGroupNodeSelected == true)
                         {
-                            lookupStr = "\\" + GetItemName(abek.Header);
+                            lookupStr = "\\" + GetItemName(selectedNode.Header);
 
                         }
                         else
@@ -219,7 +219,7 @@ namespace Horoscope
                         // Group rows are matched with the backslash prefix and record rows without
                         // it, mirroring how AddGroup and RenameGroup store names. Single quotes
                         // are doubled for SQL literals.
-                        string sql = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)abek.Parent).Tag) + " and SubDirName = '" + lookupStr.Replace("'", "''") + "'";
+                        string sql = "Delete from LeoPalmData where DirNo=" + Convert.ToInt32(((TreeViewItem)selectedNode.Parent).Tag) + " and SubDirName = '" + lookupStr.Replace("'", "''") + "'";
                         DBModule.GetExecuteNonQuery(sql, "Data\\" + dbFileName, false);
                         isRefreshing = true;
                         item = (TreeViewItem)item.Parent;
@@ -382,7 +382,7 @@ namespace Horoscope
             OptionsPanel.Visibility = Visibility.Visible;
             abfr.Text = "";
             // The output and input captions are swapped compared with the other modes.
-            abdr.Filter = "db Files (*.mdb)|*.mdb";
+            importFileDialog.Filter = "db Files (*.mdb)|*.mdb";
             abft.Content = "OutPut File";
             abfu.Content = "Input File";
         }

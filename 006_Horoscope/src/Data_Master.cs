@@ -28,10 +28,10 @@ namespace Horoscope
         {
             this.processedCount = 0;
             // Country lookup used to map birth-country names to codes for the stored detail.
-            this.abei = new CityDB.Country(15026574);
-            this.abeh = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.abfr.Text + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
-            this.abed = new OleDbConnection(this.abeh);
-            this.abed.Open();
+            this.countryDb = new CityDB.Country(15026574);
+            this.accessConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.abfr.Text + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
+            this.accessConnection = new OleDbConnection(this.accessConnectionString);
+            this.accessConnection.Open();
             int initial = 0;
             string entryName = "";
             
@@ -41,11 +41,11 @@ namespace Horoscope
             int nRecords = 0;
             string name2 = "";
             Regex regex = new Regex(@"({\\)(.+?)(})|(\\)(.+?)(\b)");
-            this.abeg = "select category from category";
+            this.accessQuery = "select category from category";
             string countryCode = null;
             DataTable dataTable = new DataTable();
-            this.abef = new OleDbDataAdapter(this.abeg, this.abed);
-            this.abef.Fill(dataTable);
+            this.accessAdapter = new OleDbDataAdapter(this.accessQuery, this.accessConnection);
+            this.accessAdapter.Fill(dataTable);
             string subdir = "";
             int minprogress = 0;
             int maxprogress = dataTable.Rows.Count;
@@ -66,24 +66,24 @@ namespace Horoscope
                     // The stored category name carries a leading backslash, so the lookup must add
                     // it too. Without it, an existing category row would not match and a second
                     // one would be inserted.
-                    this.abeg = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
-                    if (Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) > 0)
+                    this.accessQuery = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
+                    if (Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false)) > 0)
                     {
-                        this.abeg = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
-                        initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false));
+                        this.accessQuery = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
+                        initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                     }
                     else
                     {
-                        this.abeg = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
+                        this.accessQuery = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                         // A new category gets the next free SubDirNo across the whole table, taken
                         // as the current maximum plus one, so numbers stay unique between
                         // categories and entries.
-                        initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
+                        initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
                         entryText = @"\" + subdir;
                         // Top-level categories are stored with DirNo 0; the SubDirNo written here
                         // is the key that person rows use as their DirNo.
-                        this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + EscapeSql(entryText) + "'," + initial + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                        DBModule.GetExecuteNonQuery(this.abeg, @"Data\" + this.CategoryTextBox.Text, false);
+                        this.accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + EscapeSql(entryText) + "'," + initial + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                        DBModule.GetExecuteNonQuery(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false);
                     }
                     this.SetProgressValue(currentprogress);
                     this.ProgressLabel.Content = "Total Record- " + this.processedCount.ToString();
@@ -93,10 +93,10 @@ namespace Horoscope
                     subdir = "[" + subdir + "]";
                     // Rows come newest serial and version first, so within a run later versions
                     // are inserted before older ones.
-                    this.abeg = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from " + subdir + "  order by [Serial Number] desc,[Version Number] desc";
+                    this.accessQuery = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from " + subdir + "  order by [Serial Number] desc,[Version Number] desc";
                     DataTable table2 = new DataTable();
-                    this.abef = new OleDbDataAdapter(this.abeg, this.abed);
-                    this.abef.Fill(table2);
+                    this.accessAdapter = new OleDbDataAdapter(this.accessQuery, this.accessConnection);
+                    this.accessAdapter.Fill(table2);
                     for (int beta = 0; beta < table2.Rows.Count; beta++)
                     {
                         this.processedCount++;
@@ -162,7 +162,7 @@ namespace Horoscope
                             // The country name is turned into a code through the Country lookup;
                             // this only works for names that lookup knows, so the rewrites just
                             // above must run first.
-                            countryCode = this.abei.CountryCode[this.abei.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country1"].ToString())].ToString();
+                            countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country1"].ToString())].ToString();
                             // Field order and the trailing comma form the stored detail layout,
                             // and the duplicate check compares the whole string, so a change here
                             // stops matching records already stored.
@@ -171,12 +171,12 @@ namespace Horoscope
                             // category, so a record is skipped only when every field, after
                             // normalisation, matches a stored one. The name is not part of the
                             // match.
-                            this.abeg = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
-                            nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false));
+                            this.accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
+                            nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                             if (nRecords < 1)
                             {
-                                this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                DBModule.GetExecuteNonQuery(this.abeg, @"Data\" + this.CategoryTextBox.Text, false);
+                                this.accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                DBModule.GetExecuteNonQuery(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false);
                             }
                         }
                         if (name2 != "")
@@ -226,14 +226,14 @@ namespace Horoscope
                             {
                                 table2.Rows[beta]["Client Birth Country2"] = "United Arab Emirates";
                             }
-                            countryCode = this.abei.CountryCode[this.abei.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country2"].ToString())].ToString();
+                            countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country2"].ToString())].ToString();
                             entryText = table2.Rows[beta]["Client Sex2"].ToString() + "," + table2.Rows[beta]["Client DOB2"].ToString() + "," + table2.Rows[beta]["Client TOB2"].ToString() + "," + countryCode + "," + table2.Rows[beta]["Client Birth State2"].ToString() + "," + table2.Rows[beta]["Client Birth City2"].ToString() + "," + table2.Rows[beta]["Client Latitude2"].ToString() + "," + table2.Rows[beta]["Client Longitude2"].ToString() + "," + table2.Rows[beta]["Client Zone2"].ToString() + "," + table2.Rows[beta]["Client Correction2"].ToString() + ",";
-                            this.abeg = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
-                            nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false));
+                            this.accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
+                            nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                             if (nRecords < 1)
                             {
-                                this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                DBModule.GetExecuteNonQuery(this.abeg, @"Data\" + this.CategoryTextBox.Text, false);
+                                this.accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                DBModule.GetExecuteNonQuery(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false);
                             }
                         }
                         this.SetProgressValue(currentprogress);
@@ -253,7 +253,7 @@ namespace Horoscope
             }
             this.SetProgressValue(currentprogress);
             this.ProgressLabel.Content = "Total Record- " + this.processedCount.ToString();
-            this.abed.Close();
+            this.accessConnection.Close();
             MessageBox.Show("done");
             this.abfy.Visibility = Visibility.Visible;
         }
@@ -267,10 +267,10 @@ namespace Horoscope
 
         {
             this.processedCount = 0;
-            this.abei = new CityDB.Country(15026574);
-            this.abeh = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.abfr.Text + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
-            this.abed = new OleDbConnection(this.abeh);
-            this.abed.Open();
+            this.countryDb = new CityDB.Country(15026574);
+            this.accessConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.abfr.Text + ";Jet OLEDB:Database Password=YOUR_DB_PASSWORD";
+            this.accessConnection = new OleDbConnection(this.accessConnectionString);
+            this.accessConnection.Open();
             int initial = 0;
             int subdirs = 0;
             string entryName = "";
@@ -281,11 +281,11 @@ namespace Horoscope
             int nRecords = 0;
             string name2 = "";
             Regex regex = new Regex(@"({\\)(.+?)(})|(\\)(.+?)(\b)");
-            this.abeg = "select category from category";
+            this.accessQuery = "select category from category";
             string countryCode = null;
             DataTable dataTable = new DataTable();
-            this.abef = new OleDbDataAdapter(this.abeg, this.abed);
-            this.abef.Fill(dataTable);
+            this.accessAdapter = new OleDbDataAdapter(this.accessQuery, this.accessConnection);
+            this.accessAdapter.Fill(dataTable);
             string subdir = "";
             
             int minprogress = 0;
@@ -301,27 +301,27 @@ namespace Horoscope
                 subdir = dataTable.Rows[alpha][0].ToString();
                 if (!subdir.Contains("Photo"))
                 {
-                    this.abeg = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
-                    if (Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) > 0)
+                    this.accessQuery = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
+                    if (Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false)) > 0)
                     {
-                        this.abeg = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
-                        subdirs = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false));
+                        this.accessQuery = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='" + @"\" + EscapeSql(subdir) + "'";
+                        subdirs = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                     }
                     else
                     {
-                        this.abeg = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
-                        subdirs = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
+                        this.accessQuery = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
+                        subdirs = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
                         entryText = @"\" + subdir;
-                        this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + EscapeSql(entryText) + "'," + subdirs + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                        DBModule.GetExecuteNonQuery(this.abeg, @"Data\" + this.CategoryTextBox.Text, false);
+                        this.accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + EscapeSql(entryText) + "'," + subdirs + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                        DBModule.GetExecuteNonQuery(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false);
                     }
                     
                     // Distinct serials decide the middle level; each serial then has its own query
                     // below, so one category issues one source query per serial.
-                    this.abeg = "select distinct [Serial Number] from [" + subdir + "]";
+                    this.accessQuery = "select distinct [Serial Number] from [" + subdir + "]";
                     DataTable subdataTable = new DataTable();
-                    this.abef = new OleDbDataAdapter(this.abeg, this.abed);
-                    this.abef.Fill(subdataTable);
+                    this.accessAdapter = new OleDbDataAdapter(this.accessQuery, this.accessConnection);
+                    this.accessAdapter.Fill(subdataTable);
 
                     string subdatadir = "";
                     this.SetProgressValue(currentprogress);
@@ -335,29 +335,29 @@ namespace Horoscope
                         {
                             // The serial entry is looked up under this category's number only, so
                             // the same serial under another category gets its own entry.
-                            this.abeg = "select  count(*) from LeoPalmData where  SubDirName='" + @"\" + EscapeSql(subdatadir) + "' and DirNo=" + subdirs;
-                            if (Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) > 0)
+                            this.accessQuery = "select  count(*) from LeoPalmData where  SubDirName='" + @"\" + EscapeSql(subdatadir) + "' and DirNo=" + subdirs;
+                            if (Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false)) > 0)
                             {
-                                this.abeg = "select SubDirNo  from LeoPalmData where  SubDirName='" + @"\" + EscapeSql(subdatadir) + "' and DirNo=" + subdirs;
-                                initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false));
+                                this.accessQuery = "select SubDirNo  from LeoPalmData where  SubDirName='" + @"\" + EscapeSql(subdatadir) + "' and DirNo=" + subdirs;
+                                initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                             }
                             else
                             {
-                                this.abeg = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
+                                this.accessQuery = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                                 // Serial entries take numbers from the same global maximum as
                                 // categories, which keeps every SubDirNo in the table unique.
-                                initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
+                                initial = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false)) + 1;
                                 entryText = @"\" + subdatadir;
-                                this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(" + subdirs + ",'" + EscapeSql(entryText) + "'," + initial + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                DBModule.GetExecuteNonQuery(this.abeg, @"Data\" + this.CategoryTextBox.Text, false);
+                                this.accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(" + subdirs + ",'" + EscapeSql(entryText) + "'," + initial + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                DBModule.GetExecuteNonQuery(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false);
                             }
 
                             // Only rows for this serial are read, newest version first; the serial
                             // is compared as quoted text.
-                            this.abeg = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from [" + subdir + "] where [serial number]= '" + EscapeSql(subdatadir) + "'  order by [Serial Number] desc,[Version Number] desc";
+                            this.accessQuery = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from [" + subdir + "] where [serial number]= '" + EscapeSql(subdatadir) + "'  order by [Serial Number] desc,[Version Number] desc";
                             DataTable table2 = new DataTable();
-                            this.abef = new OleDbDataAdapter(this.abeg, this.abed);
-                            this.abef.Fill(table2);
+                            this.accessAdapter = new OleDbDataAdapter(this.accessQuery, this.accessConnection);
+                            this.accessAdapter.Fill(table2);
                             for (int beta = 0; beta < table2.Rows.Count; beta++)
                             {
                                 this.processedCount++;
@@ -413,17 +413,17 @@ namespace Horoscope
                                     {
                                         table2.Rows[beta]["Client Birth Country1"] = "United Arab Emirates";
                                     }
-                                    countryCode = this.abei.CountryCode[this.abei.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country1"].ToString())].ToString();
+                                    countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country1"].ToString())].ToString();
                                     entryText = table2.Rows[beta]["Client Sex1"].ToString() + "," + table2.Rows[beta]["Client DOB1"].ToString() + "," + table2.Rows[beta]["Client TOB1"].ToString() + "," + countryCode + "," + table2.Rows[beta]["Client Birth State1"].ToString() + "," + table2.Rows[beta]["Client Birth City1"].ToString() + "," + table2.Rows[beta]["Client Latitude1"].ToString() + "," + table2.Rows[beta]["Client Longitude1"].ToString() + "," + table2.Rows[beta]["Client Zone1"].ToString() + "," + table2.Rows[beta]["Client Correction1"].ToString() + ",";
                                     // The duplicate match is scoped to this serial's entry number,
                                     // so identical details under a different serial are still
                                     // inserted.
-                                    this.abeg = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
-                                    nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false));
+                                    this.accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
+                                    nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                                     if (nRecords < 1)
                                     {
-                                        this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                        DBModule.GetExecuteNonQuery(this.abeg, @"Data\" + this.CategoryTextBox.Text, false);
+                                        this.accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                        DBModule.GetExecuteNonQuery(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false);
                                     }
                                 }
                                 if (name2 != "")
@@ -473,14 +473,14 @@ namespace Horoscope
                                     {
                                         table2.Rows[beta]["Client Birth Country2"] = "United Arab Emirates";
                                     }
-                                    countryCode = this.abei.CountryCode[this.abei.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country2"].ToString())].ToString();
+                                    countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country2"].ToString())].ToString();
                                     entryText = table2.Rows[beta]["Client Sex2"].ToString() + "," + table2.Rows[beta]["Client DOB2"].ToString() + "," + table2.Rows[beta]["Client TOB2"].ToString() + "," + countryCode + "," + table2.Rows[beta]["Client Birth State2"].ToString() + "," + table2.Rows[beta]["Client Birth City2"].ToString() + "," + table2.Rows[beta]["Client Latitude2"].ToString() + "," + table2.Rows[beta]["Client Longitude2"].ToString() + "," + table2.Rows[beta]["Client Zone2"].ToString() + "," + table2.Rows[beta]["Client Correction2"].ToString() + ",";
-                                    this.abeg = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
-                                    nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.abeg, @"Data\" + this.CategoryTextBox.Text, false));
+                                    this.accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
+                                    nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                                     if (nRecords < 1)
                                     {
-                                        this.abeg = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                        DBModule.GetExecuteNonQuery(this.abeg, @"Data\" + this.CategoryTextBox.Text, false);
+                                        this.accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + initial + ",'" + EscapeSql(entryName) + "'," + subDirNo + ",'" + EscapeSql(entryText) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                        DBModule.GetExecuteNonQuery(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false);
                                     }
 
                                 }
@@ -503,7 +503,7 @@ namespace Horoscope
             // Set to 100 outright, since the loop never reports the final value.
             this.SetProgressValue(maxPermit);
             this.ProgressLabel.Content = "Total Record- " + this.processedCount.ToString();
-            this.abed.Close();
+            this.accessConnection.Close();
             MessageBox.Show("done");
             this.abfy.Visibility = Visibility.Visible;
         }
@@ -517,7 +517,7 @@ namespace Horoscope
             this.abfy.Visibility = Visibility.Visible;
             this.OptionsPanel.Visibility = Visibility.Visible;
             this.abfr.Text = "";
-            this.abdr.Filter = "db Files (*.mdb)|*.mdb";
+            this.importFileDialog.Filter = "db Files (*.mdb)|*.mdb";
             this.abft.Content = "OutPut File";
             this.abfu.Content = "Input File";
         }

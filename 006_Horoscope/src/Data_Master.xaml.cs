@@ -20,26 +20,26 @@ namespace Horoscope
     public sealed partial class Data_Master : UserControl
     {
         // Fields that the pieces read and set and that none of them declared.
-        private TreeViewItem abej;
-        private TreeViewItem abek;
+        private TreeViewItem clipboardNode;
+        private TreeViewItem selectedNode;
 
         // Fields that the pieces read and set and that none of them declared.
-        private List<string> abdy = new List<string>();
-        private List<string> abdi = new List<string>();
-        private string abeg;
-        private int abcy;
-        private bool aben;
-        private DataTable abdd;
-        private System.Data.OleDb.OleDbConnection abed;
-        private CityDB.Country abei;
-        private System.Data.OleDb.OleDbDataAdapter abef;
-        private int abcu;
-        private int abeb;
-        private Microsoft.Win32.OpenFileDialog abdr;
+        private List<string> recordLines = new List<string>();
+        private List<string> databaseNames = new List<string>();
+        private string accessQuery;
+        private int clipboardMode;
+        private bool isGroupNodeSelected;
+        private DataTable clipboardRows;
+        private System.Data.OleDb.OleDbConnection accessConnection;
+        private CityDB.Country countryDb;
+        private System.Data.OleDb.OleDbDataAdapter accessAdapter;
+        private int clipboardSourceDirNo;
+        private int recordTotal;
+        private Microsoft.Win32.OpenFileDialog importFileDialog;
         private string aber;
-        private string abeh;
+        private string accessConnectionString;
         private bool abea;
-        private ProcessState abec;
+        private ProcessState progressUpdater;
         private string abct;
         internal static string abeq;
         /// <summary>The machine's serial number (abeq, GetSerialNumber), as DriveManager's sign-in reads and sets it.</summary>

@@ -53,13 +53,13 @@ namespace Horoscope
         /// </summary>
         private void OnFolderMouseDown(object sender, MouseButtonEventArgs e)
         {
-            aben = true;
+            isGroupNodeSelected = true;
             // While a refresh clears and rebuilds items, the click handlers leave the selection
             // state unchanged.
             if (isRefreshing)
                 return;
             TreeViewItem Trv_Selected_Item = (TreeViewItem)sender;
-            abek = Trv_Selected_Item;
+            selectedNode = Trv_Selected_Item;
             Trv_Selected_Item.IsSelected = true;
             // Gives the database name, because GetItemPath walks up to the item directly under the
             // "All" root.
@@ -90,16 +90,16 @@ namespace Horoscope
             {
                 currentDirNo = 0;
                 // The directory number is only recorded as the cut/copy source while no Cut is
-                // pending (abcy is 0), so a later click cannot overwrite the source of a pending
+                // pending (clipboardMode is 0), so a later click cannot overwrite the source of a pending
                 // Cut.
-                if (abcy == 0)
-                    abcu = currentDirNo;
+                if (clipboardMode == 0)
+                    clipboardSourceDirNo = currentDirNo;
             }
             else
             {
                 currentDirNo = Convert.ToInt32(((TreeViewItem)sender).Tag);
-                if (abcy == 0)
-                    abcu = currentDirNo;
+                if (clipboardMode == 0)
+                    clipboardSourceDirNo = currentDirNo;
             }
         }
 
@@ -109,15 +109,15 @@ namespace Horoscope
         /// </summary>
         private void OnFileMouseDown(object sender, MouseButtonEventArgs e)
         {
-            aben = false;
+            isGroupNodeSelected = false;
             if (isRefreshing)
                 return;
             TreeViewItem Trv_Selected_Item = (TreeViewItem)sender;
-            abek = Trv_Selected_Item;
+            selectedNode = Trv_Selected_Item;
             dbFileName = GetItemPath(Trv_Selected_Item);
             currentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)sender).Parent).Tag);
-            if (abcy == 0)
-                abcu = currentDirNo;
+            if (clipboardMode == 0)
+                clipboardSourceDirNo = currentDirNo;
             abct = GetItemName(((TreeViewItem)sender).Header);
         }
 
@@ -460,11 +460,11 @@ namespace Horoscope
         /// </summary>
         private void RenameItem()
         {
-            TreeViewItem parentItem = abek;
+            TreeViewItem parentItem = selectedNode;
             // A paste on an entry targets the folder that contains it.
-            if (!aben)
-                parentItem = (TreeViewItem)abek.Parent;
-            if (SearchText.StartsWith("\\") && currentDirNo == Convert.ToInt32(this.abej.Tag))
+            if (!isGroupNodeSelected)
+                parentItem = (TreeViewItem)selectedNode.Parent;
+            if (SearchText.StartsWith("\\") && currentDirNo == Convert.ToInt32(this.clipboardNode.Tag))
                 return;
             bool nameExists = false;
             DataTable ChildFiles = new DataTable();
@@ -484,9 +484,9 @@ namespace Horoscope
                 {
                     // For a folder, the source directory is the Tag of the cut folder's parent,
                     // since SelectItem recorded the folder's own number.
-                    abcu = Convert.ToInt32(((TreeViewItem)this.abej.Parent).Tag);
+                    clipboardSourceDirNo = Convert.ToInt32(((TreeViewItem)this.clipboardNode.Parent).Tag);
                 }
-                string sQL = "Update LeoPalmData set DirNo=" + currentDirNo + " where DirNo=" + abcu + " and SubDirName like '" + SearchText.Replace("'", "''") + "'";
+                string sQL = "Update LeoPalmData set DirNo=" + currentDirNo + " where DirNo=" + clipboardSourceDirNo + " and SubDirName like '" + SearchText.Replace("'", "''") + "'";
                 DallaRa.DBModule.GetExecuteNonQuery(sQL, "Data\\" + dbFileName, false);
             }
             else
@@ -504,14 +504,14 @@ namespace Horoscope
             isRefreshing = false;
             LoadSubDirectories(dbFileName, ref parentItem);
             isRefreshing = true;
-            currentDirNo = abcu;
-            parentItem = (TreeViewItem)this.abej.Parent;
+            currentDirNo = clipboardSourceDirNo;
+            parentItem = (TreeViewItem)this.clipboardNode.Parent;
             parentItem.Items.Clear();
             isRefreshing = false;
             LoadSubDirectories(dbFileName, ref parentItem);
             currentDirNo = Convert.ToInt32(selectedItem.Tag);
             // Clears the pending Cut, so a second Paste does nothing here.
-            abcy = 0;
+            clipboardMode = 0;
         }
 
         private DataTable GetDirectoryRows(TreeViewItem item)
@@ -538,7 +538,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Adds every row below dirNo, at any depth, into abdd. Each folder row is added before
+        /// Adds every row below dirNo, at any depth, into clipboardRows. Each folder row is added before
         /// recursion, so a folder lands in the table ahead of its contents. Both pastes take the
         /// rows in this order.
         /// </summary>
@@ -549,7 +549,7 @@ namespace Horoscope
             dataTable = DallaRa.DBModule.GetDataTable(sQL, "Data\\" + dbFileName, false);
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
-                DataRow DR = abdd.NewRow();
+                DataRow DR = clipboardRows.NewRow();
                 DR["DirNo"] = dataTable.Rows[i]["DirNo"];
                 DR["SubDirName"] = dataTable.Rows[i]["SubDirName"];
                 DR["SubDirNo"] = dataTable.Rows[i]["SubDirNo"];
@@ -559,7 +559,7 @@ namespace Horoscope
                 // Copied rows get the current time in day/month/year order, for example
                 // "05/03/2024 14:07:09".
                 DR["ModifyDate"] = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
-                abdd.Rows.Add(DR);
+                clipboardRows.Rows.Add(DR);
                 if (dataTable.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
                 {
                     CopyDirectoryTree(Convert.ToInt32(dataTable.Rows[i]["SubDirNo"]));
@@ -568,8 +568,8 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Records the clicked item as the pending source and loads its row into abdd. A folder
-        /// also pulls its whole subtree into abdd.
+        /// Records the clicked item as the pending source and loads its row into clipboardRows. A folder
+        /// also pulls its whole subtree into clipboardRows.
         /// </summary>
         private void SelectItem(object sender, RoutedEventArgs e)
         {
@@ -579,28 +579,28 @@ namespace Horoscope
                 // Remembers the source database, so Paste can tell a same-database move from a
                 // cross-database copy.
                 FilterText = dbFileName;
-                abej = abek;
-                abcu = currentDirNo;
-                if (aben == true)
+                clipboardNode = selectedNode;
+                clipboardSourceDirNo = currentDirNo;
+                if (isGroupNodeSelected == true)
                 {
-                    SearchText = "\\" + GetItemName(abej.Header);
+                    SearchText = "\\" + GetItemName(clipboardNode.Header);
                     // A folder's currentDirNo is its own number, so its row is found by SubDirNo
                     // instead of DirNo.
                     sQL = "Select * from LeoPalmData where SubDirNo=" + currentDirNo + " and SubDirName like '" + SearchText.Replace("'", "''") + "'";
                 }
                 else
                 {
-                    SearchText = GetItemName(abej.Header);
+                    SearchText = GetItemName(clipboardNode.Header);
                     sQL = "Select * from LeoPalmData where DirNo=" + currentDirNo + " and SubDirName like '" + SearchText.Replace("'", "''") + "'";
                 }
-                abdd = new DataTable();
-                abdd = DallaRa.DBModule.GetDataTable(sQL, "Data\\" + dbFileName, false);
+                clipboardRows = new DataTable();
+                clipboardRows = DallaRa.DBModule.GetDataTable(sQL, "Data\\" + dbFileName, false);
                 if (SearchText.StartsWith("\\"))
                 {
-                    CopyDirectoryTree(Convert.ToInt32(abej.Tag));
+                    CopyDirectoryTree(Convert.ToInt32(clipboardNode.Tag));
                 }
                 // Marks a Cut as pending.
-                abcy = 1;
+                clipboardMode = 1;
             }
             catch (Exception mf)
             {
@@ -619,9 +619,9 @@ namespace Horoscope
             {
                 if (FilterText == dbFileName)
                 {
-                    if (abcy == 1)
+                    if (clipboardMode == 1)
                         RenameItem();
-                    else if (abcy == 2)
+                    else if (clipboardMode == 2)
                         PasteDirectories();
                 }
                 else
@@ -636,16 +636,16 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Inserts the rows in abdd as new records under the target, giving each copied folder a
+        /// Inserts the rows in clipboardRows as new records under the target, giving each copied folder a
         /// fresh SubDirNo.
         /// </summary>
         private void PasteDirectories()
         {
             TreeViewItem targetItem;
-            if (aben)
-                targetItem = abek;
+            if (isGroupNodeSelected)
+                targetItem = selectedNode;
             else
-                targetItem = (TreeViewItem)abek.Parent;
+                targetItem = (TreeViewItem)selectedNode.Parent;
             bool nameExists = false;
             DataTable ChildFiles = new DataTable();
             ChildFiles = GetDirectoryRows(targetItem);
@@ -669,7 +669,7 @@ namespace Horoscope
                 // A row is placed under its copied parent only if the parent folder row has
                 // already been mapped in dirMap. Any row whose DirNo is not yet mapped goes
                 // directly into the target directory.
-                DataRow[] drsd = abdd.Select();
+                DataRow[] drsd = clipboardRows.Select();
                 foreach (DataRow dr in drsd)
                 {
                     if (dr["SubDirName"].ToString().StartsWith("\\"))
@@ -717,18 +717,18 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Copies the rows in abdd into dbFileName. For a Cut, it then deletes the originals from
+        /// Copies the rows in clipboardRows into dbFileName. For a Cut, it then deletes the originals from
         /// the source database FilterText. It does nothing when no action is pending.
         /// </summary>
         private void PasteItems()
         {
-            if (abcy == 0)
+            if (clipboardMode == 0)
                 return;
             TreeViewItem targetItem;
-            if (aben)
-                targetItem = abek;
+            if (isGroupNodeSelected)
+                targetItem = selectedNode;
             else
-                targetItem = (TreeViewItem)abek.Parent;
+                targetItem = (TreeViewItem)selectedNode.Parent;
             bool nameExists = false;
             DataTable ChildFiles = new DataTable();
             ChildFiles = GetDirectoryRows(targetItem);
@@ -745,7 +745,7 @@ namespace Horoscope
                 int FreshDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(sQL, "Data\\" + dbFileName, false));
                 int PrevDirNo = 0;
                 byte[] a;
-                DataRow[] drsd = abdd.Select();
+                DataRow[] drsd = clipboardRows.Select();
                 for (int i = 0; i < drsd.Length; i++)
                 {
                     // Uses the same 2-byte and 1-byte placeholders as the tree loader, so these
@@ -778,11 +778,11 @@ namespace Horoscope
                 // Deletion happens only after every insert, so a failed insert leaves the source
                 // rows in place. Rows are matched by DirNo and name, and a folder's contents were
                 // collected as rows of their own.
-                if (abcy == 1)
+                if (clipboardMode == 1)
                 {
-                    for (int i = 0; i < abdd.Rows.Count; i++)
+                    for (int i = 0; i < clipboardRows.Rows.Count; i++)
                     {
-                        sQL = "Delete from LeoPalmData where DirNo=" + abdd.Rows[i]["DirNo"] + " and SubDirName like '" + abdd.Rows[i]["SubDirName"].ToString().Replace("'", "''") + "'";
+                        sQL = "Delete from LeoPalmData where DirNo=" + clipboardRows.Rows[i]["DirNo"] + " and SubDirName like '" + clipboardRows.Rows[i]["SubDirName"].ToString().Replace("'", "''") + "'";
                         DallaRa.DBModule.GetExecuteNonQuery(sQL, "Data\\" + FilterText, false);
                     }
                 }
@@ -799,17 +799,17 @@ namespace Horoscope
             LoadSubDirectories(dbFileName, ref targetItem);
             // After a Cut, the source parent in the other database is reloaded from FilterText,
             // and the pending state is cleared.
-            if (abcy == 1)
+            if (clipboardMode == 1)
             {
                 isRefreshing = true;
                 if (SearchText.StartsWith("\\"))
-                    abcu = Convert.ToInt32(((TreeViewItem)abej.Parent).Tag);
-                currentDirNo = abcu;
-                targetItem = (TreeViewItem)abej.Parent;
+                    clipboardSourceDirNo = Convert.ToInt32(((TreeViewItem)clipboardNode.Parent).Tag);
+                currentDirNo = clipboardSourceDirNo;
+                targetItem = (TreeViewItem)clipboardNode.Parent;
                 targetItem.Items.Clear();
                 isRefreshing = false;
                 LoadSubDirectories(FilterText, ref targetItem);
-                abcy = 0;
+                clipboardMode = 0;
             }
             currentDirNo = Convert.ToInt32(SelectedDirPointer.Tag);
         }
