@@ -15,13 +15,13 @@ namespace Horoscope
 		{
 			try
 			{
-				abke = new StreamReader(File.OpenRead(path));
-				abks.Clear();
-				while (!abke.EndOfStream)
+				textFileReader = new StreamReader(File.OpenRead(path));
+				textFileLines.Clear();
+				while (!textFileReader.EndOfStream)
 				{
-					abks.Add(abke.ReadLine());
+					textFileLines.Add(textFileReader.ReadLine());
 				}
-				abke.Close();
+				textFileReader.Close();
 				PendingEntries = new List<string>();
 				int dirUid = 0, recordUid = 0, dirNo = 0;
 				DataTable table = new DataTable();
@@ -63,29 +63,29 @@ namespace Horoscope
 				// Progress is split into two phases: parsing lines fills 0 to 25 percent and
 				// saving rows fills 25 to 100. With 200 lines, line 100 shows 0 + 100/200 * 25 =
 				// 12 percent.
-				int adj = 0, progressStart = 0, stepCount = abks.Count, progressEnd = 25;
+				int adj = 0, progressStart = 0, stepCount = textFileLines.Count, progressEnd = 25;
 				SetProgressValue(adj);
 				abmg.Content = " " + adj + " %";
-				for (int lineIndex = 0; lineIndex < abks.Count; lineIndex++)
+				for (int lineIndex = 0; lineIndex < textFileLines.Count; lineIndex++)
 				{
 					string head;
 					int dashPos;
 					// A line holding "/-" has a date inside its folder-and-name part, so its split
 					// dash is sought before that marker. Otherwise the split is the last dash before
 					// the first comma that follows a dash, so dashes in the fields stay in them.
-					if (abks[lineIndex].IndexOf("/-") < 0)
+					if (textFileLines[lineIndex].IndexOf("/-") < 0)
 					{
-						dashPos = abks[lineIndex].LastIndexOf('-', abks[lineIndex].IndexOf(',', abks[lineIndex].IndexOf('-')));
-						head = abks[lineIndex].Substring(0, dashPos);
+						dashPos = textFileLines[lineIndex].LastIndexOf('-', textFileLines[lineIndex].IndexOf(',', textFileLines[lineIndex].IndexOf('-')));
+						head = textFileLines[lineIndex].Substring(0, dashPos);
 						if (head.LastIndexOf(",") > head.LastIndexOf('-') && head.LastIndexOf('-') > 0)
 						{
 							dashPos = head.LastIndexOf('-');
-							head = abks[lineIndex].Substring(0, dashPos);
+							head = textFileLines[lineIndex].Substring(0, dashPos);
 						}
 					}
 					else
 					{
-						head = abks[lineIndex].Substring(0, abks[lineIndex].IndexOf("/-"));
+						head = textFileLines[lineIndex].Substring(0, textFileLines[lineIndex].IndexOf("/-"));
 						dashPos = head.LastIndexOf('-');
 						head = head.Substring(0, dashPos);
 					}
@@ -93,21 +93,21 @@ namespace Horoscope
 					// dash left on the line is the one that separates the folder path from the
 					// record fields.
 					head = head.Replace('-', ',');
-					abks[lineIndex] = head + abks[lineIndex].Substring(dashPos);
+					textFileLines[lineIndex] = head + textFileLines[lineIndex].Substring(dashPos);
 					// The folder path is the text before that first dash, split on commas into one
 					// name per level. The fields start at the dash itself, so fields[0] is the
 					// dash followed by the record name.
-					string folderPath = abks[lineIndex].Substring(0, abks[lineIndex].IndexOf('-'));
+					string folderPath = textFileLines[lineIndex].Substring(0, textFileLines[lineIndex].IndexOf('-'));
 					string[] folders = folderPath.Split(',');
-					string[] fields = abks[lineIndex].Substring(abks[lineIndex].IndexOf('-')).Split(',');
+					string[] fields = textFileLines[lineIndex].Substring(textFileLines[lineIndex].IndexOf('-')).Split(',');
 					// Each line resolves its folder chain again from the root, which has DirNo 0.
 					// Folder rows are stored with a leading backslash, and that prefix is how they
 					// are told apart from records later on.
 					dirNo = 0;
-					abjw = table.Select("DirNo=" + dirNo + " and Name='\\" + folders[0].Replace("'", "''") + "'");
+					matchedFolderRows = table.Select("DirNo=" + dirNo + " and Name='\\" + folders[0].Replace("'", "''") + "'");
 					if (folderPath.Length > 0)
 					{
-						if (abjw.Length == 0)
+						if (matchedFolderRows.Length == 0)
 						{
 							// A line with an empty creation date field (index 12) is skipped
 							// entirely, so no folder is made for it. The lambda for the creation
@@ -123,13 +123,13 @@ namespace Horoscope
 						}
 						else
 						{
-							dirNo = Convert.ToInt32(abjw[0].ItemArray[3]);
+							dirNo = Convert.ToInt32(matchedFolderRows[0].ItemArray[3]);
 						}
 					}
 					for (int level = 1; level < folders.Length; level++)
 					{
-						abjw = table.Select("DirNo=" + dirNo + " and Name='\\" + folders[level].Replace("'", "''") + "'");
-						if (abjw.Length == 0)
+						matchedFolderRows = table.Select("DirNo=" + dirNo + " and Name='\\" + folders[level].Replace("'", "''") + "'");
+						if (matchedFolderRows.Length == 0)
 						{
 							// A missing deeper folder is only created when the creation date is
 							// present. If it is empty, dirNo stays at the parent folder, but the
@@ -143,19 +143,19 @@ namespace Horoscope
 						}
 						else
 						{
-							dirNo = Convert.ToInt32(abjw[0].ItemArray[3]);
+							dirNo = Convert.ToInt32(matchedFolderRows[0].ItemArray[3]);
 						}
 					}
 					string recordName = fields[0].Substring(1);
 					// A name clash in the same folder gets "-1" added to it, or the next number
 					// not yet taken in that folder.
-					abjw = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
+					matchedFolderRows = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
 					if (fields[12] == "")
 						continue;
-					for (int n = 1; abjw.Length > 0; n++)
+					for (int n = 1; matchedFolderRows.Length > 0; n++)
 					{
 						recordName = fields[0].Substring(1) + "-" + n;
-						abjw = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
+						matchedFolderRows = table.Select("DirNo=" + dirNo + " and Name='" + recordName.Replace("'", "''") + "'");
 					}
 					recordUid++;
 					// Details holds fields 1 through 10 joined by commas, with a trailing comma.
@@ -173,7 +173,7 @@ namespace Horoscope
 				}
 				SetProgressValue(progressEnd);
 				// Rows are sorted by DirNo and then Name, so lower folder numbers are saved first.
-				abjw = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
+				matchedFolderRows = table.Select("DirNo>=0", "DirNo Asc,Name Asc");
 				// The table is created only when the database file does not exist yet. A new
 				// import into an existing file adds to the rows already there, with its folder
 				// numbers moved past the highest sub-folder number already stored.
@@ -194,19 +194,19 @@ namespace Horoscope
 				processedCount = 0;
 				progressStart = progressEnd;
 				progressEnd = 100;
-				stepCount = abjw.Length;
-				for (int rowIndex = 0; rowIndex < abjw.Length; rowIndex++)
+				stepCount = matchedFolderRows.Length;
+				for (int rowIndex = 0; rowIndex < matchedFolderRows.Length; rowIndex++)
 				{
 					processedCount++;
-					int rowDirNo = Convert.ToInt32(abjw[rowIndex]["DirNo"]);
+					int rowDirNo = Convert.ToInt32(matchedFolderRows[rowIndex]["DirNo"]);
 					if (rowDirNo != 0)
 						rowDirNo += dirOffset;
-					if (abjw[rowIndex]["Name"].ToString().StartsWith("\\"))
+					if (matchedFolderRows[rowIndex]["Name"].ToString().StartsWith("\\"))
 					{
 						// Folder rows are saved with their offset UID as the sub-folder number and no
 						// details, info or image. Record rows are saved with a sub-folder number
 						// of 0, which CountRecords uses to tell records from folders.
-						SaveBirthDetails(rowDirNo, abjw[rowIndex]["Name"].ToString(), Convert.ToInt32(abjw[rowIndex]["UID"]) + dirOffset, "", "", new byte[1]);
+						SaveBirthDetails(rowDirNo, matchedFolderRows[rowIndex]["Name"].ToString(), Convert.ToInt32(matchedFolderRows[rowIndex]["UID"]) + dirOffset, "", "", new byte[1]);
 					}
 					else
 					{
@@ -214,17 +214,17 @@ namespace Horoscope
 						// shared ConfigRecord. It is reset first so that no values are left over
 						// from the previous row.
 						GlobalState.DataServerInfoValue = default(ConfigRecord);
-						GlobalState.DataServerInfoValue.Artist = abjw[rowIndex]["Phone"].ToString();
-						GlobalState.DataServerInfoValue.Album = abjw[rowIndex]["Email"].ToString();
+						GlobalState.DataServerInfoValue.Artist = matchedFolderRows[rowIndex]["Phone"].ToString();
+						GlobalState.DataServerInfoValue.Album = matchedFolderRows[rowIndex]["Email"].ToString();
 						recordInfo = GlobalState.DataServerInfoValue.Serialize();
 						image = new byte[1];
 						// The image is encoded as byte values separated by '@', each followed by a
 						// separator. The piece after the last '@' is dropped. Short strings, or
 						// 100 parts or fewer, leave the one-byte placeholder, which means no
 						// photo.
-						if (abjw[rowIndex]["Img"].ToString().Length > 100)
+						if (matchedFolderRows[rowIndex]["Img"].ToString().Length > 100)
 						{
-							string[] imageParts = abjw[rowIndex]["Img"].ToString().Split('@');
+							string[] imageParts = matchedFolderRows[rowIndex]["Img"].ToString().Split('@');
 							if (imageParts.Length > 100)
 							{
 								image = new byte[imageParts.Length - 1];
@@ -234,7 +234,7 @@ namespace Horoscope
 								}
 							}
 						}
-						SaveBirthDetails(rowDirNo, abjw[rowIndex]["Name"].ToString(), 0, abjw[rowIndex]["Details"].ToString(), recordInfo, image);
+						SaveBirthDetails(rowDirNo, matchedFolderRows[rowIndex]["Name"].ToString(), 0, matchedFolderRows[rowIndex]["Details"].ToString(), recordInfo, image);
 					}
 					adj = (int)(progressStart + (rowIndex + 1) / (double)stepCount * (progressEnd - progressStart));
 					if (adj < progressEnd)
@@ -272,7 +272,7 @@ namespace Horoscope
             OutputWriter = File.AppendText(abma.Text);
             try
             {
-                abks.Clear();
+                textFileLines.Clear();
                 prefix = "";
                 names = new ArrayList();
                 dirs = new Hashtable();
@@ -316,7 +316,7 @@ namespace Horoscope
                 for (int i = 0; i < dirRows.Length; i++)
                 {
                     path = prefix;
-                    abks.Clear();
+                    textFileLines.Clear();
                     DataRow[] rows = table.Select("DirNo=" + dirs[names[i]] + " and SubDirName='" + names[i].ToString().Replace("'", "''") + "'");
                     if ((names[i].ToString()).StartsWith("\\"))
                     {
@@ -341,10 +341,10 @@ namespace Horoscope
                         else
                             line = "-" + rows[0]["SubDirName"].ToString() + "," + detail;
                         line = path + line;
-                        abks.Add(GlobalState.DataServerInfoValue.Artist);
-                        abks.Add(",");
-                        abks.Add(rows[0]["ModifyDate"].ToString());
-                        abks.Add(",");
+                        textFileLines.Add(GlobalState.DataServerInfoValue.Artist);
+                        textFileLines.Add(",");
+                        textFileLines.Add(rows[0]["ModifyDate"].ToString());
+                        textFileLines.Add(",");
                         // The photo is written as decimal byte values each followed by '@', the
                         // same layout the import reads. Images of 100 bytes or fewer are left out,
                         // which matches the import treating them as no photo.
@@ -358,22 +358,22 @@ namespace Horoscope
                             {
                                 for (long r = 0; r < image.Length; r++)
                                 {
-                                    abks.Add(image[r].ToString());
-                                    abks.Add("@");
+                                    textFileLines.Add(image[r].ToString());
+                                    textFileLines.Add("@");
                                 }
                             }
                         }
-                        abks.Add(",");
-                        abks.Add(GlobalState.DataServerInfoValue.Album);
-                        abks.Add(",");
+                        textFileLines.Add(",");
+                        textFileLines.Add(GlobalState.DataServerInfoValue.Album);
+                        textFileLines.Add(",");
                         OutputWriter.Write(line);
                         // All parts except the last are written without a break, and the last one
-                        // ends the line. This relies on abks holding at least one item at this
+                        // ends the line. This relies on textFileLines holding at least one item at this
                         // point.
-                        for (int part = 0; part < abks.Count - 1; part++)
-                            OutputWriter.Write(abks[part]);
-                        OutputWriter.WriteLine(abks[abks.Count - 1]);
-                        abks.Clear();
+                        for (int part = 0; part < textFileLines.Count - 1; part++)
+                            OutputWriter.Write(textFileLines[part]);
+                        OutputWriter.WriteLine(textFileLines[textFileLines.Count - 1]);
+                        textFileLines.Clear();
                         percent = (int)(processedCount / TotalWork * 100);
                         SetProgressValue(percent);
                         abmg.Content = percent.ToString() + " %";
@@ -401,7 +401,7 @@ namespace Horoscope
             }
             try
             {
-                abks.Clear();
+                textFileLines.Clear();
                 processedCount = 0;
                 TotalWork = CountRecords(CurrentDirNo);
                 int percent = (int)(processedCount / TotalWork * 100);

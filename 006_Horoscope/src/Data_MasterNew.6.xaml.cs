@@ -27,15 +27,15 @@ namespace Horoscope
         {
             // The whole file is read first, so the line count is known before the progress bar is
             // scaled.
-            strin = new StreamReader(File.OpenRead(dbname));
+            birthFileReader = new StreamReader(File.OpenRead(dbname));
             int LastKundliId = 0;
             string dat1 = "";
-            what.Clear();
-            while(!(strin.EndOfStream==true))
+            birthFileLines.Clear();
+            while(!(birthFileReader.EndOfStream==true))
             {
-                what.Add(strin.ReadLine());
+                birthFileLines.Add(birthFileReader.ReadLine());
             }
-            strin.Close();
+            birthFileReader.Close();
             PendingEntries = new List<String>();
             
             int i=0, j=0;
@@ -72,33 +72,33 @@ namespace Horoscope
             int IndexOfLastIndex = 0;
             
             int orighashcount=0, orighashcount1=0, count1 = 0, mypro = 25;
-            count1 = what.Count;
+            count1 = birthFileLines.Count;
             orighashcount = 0;
             orighashcount1 = 0;
             SetProgressValue(orighashcount);
             lbl_progress.Content = " " + orighashcount + " %";
             string str = "";
-            for (int k = 0; k < what.Count; k++)
+            for (int k = 0; k < birthFileLines.Count; k++)
             {//File Line by Line
-                str = Convert.ToString(what[k]);
+                str = Convert.ToString(birthFileLines[k]);
                 str.LastIndexOf(",");
                 // Lines without "/-" have every '-' before the last one turned into ',', so the
                 // path segments become comma-separated. Only the last '-' remains, marking where
                 // the record fields begin.
-                if (what[k].IndexOf("/-") < 0)
+                if (birthFileLines[k].IndexOf("/-") < 0)
                 {
-                    IndexOfLastIndex = what[k].LastIndexOf('-', what[k].IndexOf(',', what[k].IndexOf('-')));
-                    kkkk = what[k].Substring(0, IndexOfLastIndex);
+                    IndexOfLastIndex = birthFileLines[k].LastIndexOf('-', birthFileLines[k].IndexOf(',', birthFileLines[k].IndexOf('-')));
+                    kkkk = birthFileLines[k].Substring(0, IndexOfLastIndex);
                     // If a comma comes after the last '-' in the prefix, the cut is moved back to
                     // that earlier '-', so the field part starts there instead.
                     if (kkkk.LastIndexOf(",") > kkkk.LastIndexOf('-') && kkkk.LastIndexOf('-') > 0)
                     {
                         IndexOfLastIndex = kkkk.LastIndexOf('-');
-                        kkkk = what[k].Substring(0, IndexOfLastIndex);
+                        kkkk = birthFileLines[k].Substring(0, IndexOfLastIndex);
                     }
                     kkkk = kkkk.Replace('-', ',');
-                    abc = what[k].Substring(IndexOfLastIndex);
-                    what[k] = kkkk + abc;
+                    abc = birthFileLines[k].Substring(IndexOfLastIndex);
+                    birthFileLines[k] = kkkk + abc;
 
 
                 }
@@ -107,15 +107,15 @@ namespace Horoscope
                     // For lines with "/-", the text is cut at "/-" and then at the last '-' before
                     // it. abc is taken from that same position in the full line, so the record
                     // part keeps its leading '-'.
-                    kkkk = what[k].Substring(0, what[k].IndexOf("/-"));
+                    kkkk = birthFileLines[k].Substring(0, birthFileLines[k].IndexOf("/-"));
                     IndexOfLastIndex = kkkk.LastIndexOf('-');
                     kkkk = kkkk.Substring(0, kkkk.LastIndexOf('-'));
 
                     kkkk = kkkk.Replace('-', ',');
 
-                    abc = what[k].Substring(IndexOfLastIndex);
+                    abc = birthFileLines[k].Substring(IndexOfLastIndex);
 
-                    what[k] = kkkk + abc;
+                    birthFileLines[k] = kkkk + abc;
 
 
                 }
@@ -125,8 +125,8 @@ namespace Horoscope
                 // from that '-' on, so p[0] starts with '-', which is why Substring(1) is used for
                 // the name. p needs at least 15 fields, since p[14] is read, or an
                 // IndexOutOfRangeException is thrown.
-                q = what[k].Substring(0, what[k].IndexOf('-')).Split(',');
-                p = what[k].Substring(what[k].IndexOf('-')).Split(',');
+                q = birthFileLines[k].Substring(0, birthFileLines[k].IndexOf('-')).Split(',');
+                p = birthFileLines[k].Substring(birthFileLines[k].IndexOf('-')).Split(',');
                 lastdirno = Convert.ToInt32(0);
                 int subcount = 0;
                 // Folder rows store their name with a leading backslash, and top-level folders
@@ -305,7 +305,7 @@ namespace Horoscope
             SetProgressValue(orighashcount);
             lbl_progress.Content=" "+orighashcount+" %";
         }
-     }//what.count
+     }//birthFileLines.count
         
             SetProgressValue(mypro);
             // Sorting by DirNo puts each folder row before the rows inside it. A folder's UID is

@@ -41,10 +41,10 @@ namespace Horoscope
         {
             // Opening Connection
             processedCount = 0;
-            abld = new CityDB.Country(15026574);
-            ablc = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + abma.Text + ";" + "Jet OLEDB:Database Password=DATABASE_PASSWORD";
-            abky = new OleDbConnection(ablc);
-            abky.Open();
+            countryDb = new CityDB.Country(15026574);
+            accessConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + abma.Text + ";" + "Jet OLEDB:Database Password=DATABASE_PASSWORD";
+            accessConnection = new OleDbConnection(accessConnectionString);
+            accessConnection.Open();
 
             int tNo = 0;
             int subDirNo = 0;
@@ -53,11 +53,11 @@ namespace Horoscope
             // Matches "{\...}" groups and backslash control words such as "\b0" in names stored
             // with rich-text markup; both forms are removed before the name is used.
             Regex test = new Regex(@"({\\)(.+?)(})|(\\)(.+?)(\b)");
-            ablb = "select category from category";
+            accessQuery = "select category from category";
 
             DataTable dt = new System.Data.DataTable();
-            abla = new System.Data.OleDb.OleDbDataAdapter(ablb, abky);
-            abla.Fill(dt);
+            accessAdapter = new System.Data.OleDb.OleDbDataAdapter(accessQuery, accessConnection);
+            accessAdapter.Fill(dt);
             var c0 = "";
             int oldval = 0;
             // The progress scale runs from oldval to maxval, advanced once per category row rather
@@ -79,24 +79,24 @@ namespace Horoscope
                     // Category folders are rows with DirNo=0 and a SubDirName of a backslash plus
                     // the category name; the lookup must add the same backslash as the insert
                     // below or every run would add a duplicate folder.
-                    ablb = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
-                    if (Convert.ToInt32(DBModule.GetExecuteScalar(ablb,@"Data\"+ably.Text,false))>0)
+                    accessQuery = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
+                    if (Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery,@"Data\"+ably.Text,false))>0)
                     {
-                        ablb = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
-                        tNo = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false));                      
+                        accessQuery = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
+                        tNo = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false));                      
                     }
                     else
                     {
                         // A new folder takes one more than the largest SubDirNo in the whole
                         // table, not just among DirNo=0 rows, so folder numbers stay unique across
                         // every level.
-                        ablb = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
-                        tNo = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false))+1;
+                        accessQuery = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
+                        tNo = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false))+1;
                         var cname = "\\" +c0;
                         // modifydate is written as day/month/year text with a 24-hour time, for
                         // example "05/03/2021 14:07:09".
-                        ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                        DBModule.GetExecuteNonQuery(ablb, @"Data\"+ ably.Text,false);
+                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                        DBModule.GetExecuteNonQuery(accessQuery, @"Data\"+ ably.Text,false);
                     }
                     SetProgressValue(newvalue);
                     abmg.Content = "Total Record- " + processedCount.ToString();
@@ -107,11 +107,11 @@ namespace Horoscope
 
                     // Newest serial and version come first, so when two records give the same
                     // detail string the first one read is the one kept.
-                    ablb = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from " + table + "  order by [Serial Number] desc,[Version Number] desc";
+                    accessQuery = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from " + table + "  order by [Serial Number] desc,[Version Number] desc";
 
                     DataTable dt2 = new System.Data.DataTable();
-                    abla = new System.Data.OleDb.OleDbDataAdapter(ablb, abky);
-                    abla.Fill(dt2);
+                    accessAdapter = new System.Data.OleDb.OleDbDataAdapter(accessQuery, accessConnection);
+                    accessAdapter.Fill(dt2);
                     for (int i = 0; i < dt2.Rows.Count; i++)
                     {
                         processedCount++;
@@ -173,9 +173,9 @@ namespace Horoscope
                                 dt2.Rows[i]["Client Birth Country1"] = "United Arab Emirates";
                             }
 
-                            // The country is stored as a code from abld, not as the name, so the
-                            // detail string depends on the country list abld was built with.
-                            var value = abld.CountryCode[abld.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country1"].ToString())].ToString();
+                            // The country is stored as a code from countryDb, not as the name, so the
+                            // detail string depends on the country list countryDb was built with.
+                            var value = countryDb.CountryCode[countryDb.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country1"].ToString())].ToString();
                             // Field order is fixed: sex, date, time, country code, state, city,
                             // latitude, longitude, zone, correction, each followed by a comma, for
                             // example "M,01/02/1980,10:30,91,State,City,...,S,". The order and the
@@ -187,15 +187,15 @@ namespace Horoscope
                             // the same folder, so the same client under two names is still one
                             // entry, and a change in date or time formatting counts as a new
                             // client.
-                            ablb = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
-                            tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false));
+                            accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
+                            tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false));
                             if (tNo3 < 1)
                             {
                                 // Client rows use the folder number as DirNo and subDirNo, which
                                 // is never changed from 0, as SubDirNo, unlike folder rows, which
                                 // carry their own number there.
-                                ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                DBModule.GetExecuteNonQuery(ablb, @"Data\" + ably.Text, false);
+                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                             }
                         }
                         // Second client of the same legacy row; same steps as the first, using the
@@ -241,14 +241,14 @@ namespace Horoscope
                                 dt2.Rows[i]["Client Birth Country2"] = "United Arab Emirates";
                             }
 
-                            var value = abld.CountryCode[abld.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country2"].ToString())].ToString();
+                            var value = countryDb.CountryCode[countryDb.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country2"].ToString())].ToString();
                             var cval = dt2.Rows[i]["Client Sex2"].ToString() + "," + dt2.Rows[i]["Client DOB2"].ToString() + "," + dt2.Rows[i]["Client TOB2"].ToString() + "," + value + "," + dt2.Rows[i]["Client Birth State2"].ToString() + "," + dt2.Rows[i]["Client Birth City2"].ToString() + "," + dt2.Rows[i]["Client Latitude2"].ToString() + "," + dt2.Rows[i]["Client Longitude2"].ToString() + "," + dt2.Rows[i]["Client Zone2"].ToString() + "," + dt2.Rows[i]["Client Correction2"].ToString() + ",";
-                            ablb = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
-                            tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false));
+                            accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
+                            tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false));
                             if (tNo3 < 1)
                             {
-                                ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                DBModule.GetExecuteNonQuery(ablb, @"Data\" + ably.Text, false);
+                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                             }
                         }
                         SetProgressValue(newvalue);                        
@@ -272,7 +272,7 @@ namespace Horoscope
             abmg.Content = "Total Record- " + processedCount.ToString();
             // The Access connection is closed only on this normal path; the store is written
             // through DBModule on separate calls.
-            abky.Close();
+            accessConnection.Close();
             MessageBox.Show("done");
             ButtonStop.Visibility = Visibility.Visible;
         }
@@ -281,10 +281,10 @@ namespace Horoscope
         private void ImportBySerialNumber()
         {
             processedCount = 0;
-            abld = new CityDB.Country(15026574);
-            ablc = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + abma.Text + ";" + "Jet OLEDB:Database Password=DATABASE_PASSWORD";
-            abky = new OleDbConnection(ablc);
-            abky.Open();
+            countryDb = new CityDB.Country(15026574);
+            accessConnectionString = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + abma.Text + ";" + "Jet OLEDB:Database Password=DATABASE_PASSWORD";
+            accessConnection = new OleDbConnection(accessConnectionString);
+            accessConnection.Open();
 
             // tNo1 is the category folder number and tNo the serial folder number inside it;
             // client rows go under tNo.
@@ -294,11 +294,11 @@ namespace Horoscope
             int subDirNo = 0;
             var row = "";
             Regex test = new Regex(@"({\\)(.+?)(})|(\\)(.+?)(\b)");
-            ablb = "select category from category";
+            accessQuery = "select category from category";
 
             DataTable dt = new System.Data.DataTable();
-            abla = new System.Data.OleDb.OleDbDataAdapter(ablb, abky);
-            abla.Fill(dt);
+            accessAdapter = new System.Data.OleDb.OleDbDataAdapter(accessQuery, accessConnection);
+            accessAdapter.Fill(dt);
             var c0 = "";
             int oldval = 0; int tot = dt.Rows.Count; int finalval = 100;
             int newvalue = 0;
@@ -313,28 +313,28 @@ namespace Horoscope
                 {
                     // Same category folder lookup as the by-category import, so both modes share
                     // and reuse the same top-level folders.
-                    ablb = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
-                    if (Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false)) > 0)
+                    accessQuery = "select  count(*) from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
+                    if (Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false)) > 0)
                     {
-                        ablb = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
-                        tNo1 = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false));
+                        accessQuery = "select SubDirNo  from LeoPalmData where DirNo=0 and SubDirName='\\" + SqlText(c0) + "'";
+                        tNo1 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false));
                     }
                     else
                     {
-                        ablb = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
-                        tNo1 = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false)) + 1;
+                        accessQuery = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
+                        tNo1 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false)) + 1;
                         var cname = "\\" + c0;
-                        ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo1 + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                        DBModule.GetExecuteNonQuery(ablb, @"Data\" + ably.Text,false);
+                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(0,'" + SqlText(cname.ToString()) + "'," + tNo1 + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                        DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text,false);
                     }
 
                     // One pass per distinct serial number; each becomes a subfolder of the
                     // category folder.
-                    ablb = "select distinct [Serial Number] from " + TableName(c0);
+                    accessQuery = "select distinct [Serial Number] from " + TableName(c0);
 
                     DataTable dt1 = new System.Data.DataTable();
-                    abla = new System.Data.OleDb.OleDbDataAdapter(ablb, abky);
-                    abla.Fill(dt1);
+                    accessAdapter = new System.Data.OleDb.OleDbDataAdapter(accessQuery, accessConnection);
+                    accessAdapter.Fill(dt1);
                     cname2 = "";
                     SetProgressValue(newvalue);
                     abmg.Content = "Total Record- " + processedCount.ToString();
@@ -347,29 +347,29 @@ namespace Horoscope
                         {
                             // Serial folders are looked up by name and by the category folder
                             // number, so the same serial under two categories gets two folders.
-                            ablb = "select  count(*) from LeoPalmData where  SubDirName='\\" + SqlText(cname2) + "' and DirNo=" + tNo1;
-                            if (Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false)) > 0)
+                            accessQuery = "select  count(*) from LeoPalmData where  SubDirName='\\" + SqlText(cname2) + "' and DirNo=" + tNo1;
+                            if (Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false)) > 0)
                             {
-                                ablb = "select SubDirNo  from LeoPalmData where  SubDirName='\\" + SqlText(cname2) + "' and DirNo=" + tNo1 + "";
-                                tNo = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text,false));
+                                accessQuery = "select SubDirNo  from LeoPalmData where  SubDirName='\\" + SqlText(cname2) + "' and DirNo=" + tNo1 + "";
+                                tNo = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text,false));
                             }
                             else
                             {
-                                ablb = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
+                                accessQuery = "select ifnull(Max(SubDirNo),0)  from LeoPalmData";
                                 // Serial folders draw from the same global Max(SubDirNo) + 1
                                 // counter as category folders.
-                                tNo = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false)) + 1;
+                                tNo = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false)) + 1;
                                 var cname = "\\" + cname2;
-                                ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(" + tNo1 + ",'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                DBModule.GetExecuteNonQuery(ablb, @"Data\" + ably.Text, false);
+                                accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,modifydate) values(" + tNo1 + ",'" + SqlText(cname.ToString()) + "'," + tNo + ",'" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                             }
                             // The serial number is compared as a quoted text literal taken from
                             // the distinct list above.
-                            ablb = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from " + TableName(c0) + " where [serial number]= '" + SqlText(cname2) + "'  order by [Serial Number] desc,[Version Number] desc";
+                            accessQuery = "select [Serial Number], [Version Number],Model,[Client Name1],[Client Name2],[Client Sex1],[Client Sex2],[Client Dob1],[Client Dob2],[Client Tob1],[Client Tob2],[Client Birth City1],[Client Birth City2],[Client Birth District1],[Client Birth District2],[Client Birth State1],[Client Birth State2],[Client Birth Country1],[Client Birth Country2],[Client Latitude1],[Client Latitude2],[Client Longitude1],[Client Longitude2],[Client Zone1],[Client Zone2],[Client Correction1],[Client Correction2] from " + TableName(c0) + " where [serial number]= '" + SqlText(cname2) + "'  order by [Serial Number] desc,[Version Number] desc";
 
                             DataTable dt2 = new System.Data.DataTable();
-                            abla = new System.Data.OleDb.OleDbDataAdapter(ablb, abky);
-                            abla.Fill(dt2);
+                            accessAdapter = new System.Data.OleDb.OleDbDataAdapter(accessQuery, accessConnection);
+                            accessAdapter.Fill(dt2);
                             for (int i = 0; i < dt2.Rows.Count; i++)
                             {
                                 processedCount++;
@@ -422,16 +422,16 @@ namespace Horoscope
                                         dt2.Rows[i]["Client Birth Country1"] = "United Arab Emirates";
                                     }
 
-                                    var value = abld.CountryCode[abld.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country1"].ToString())].ToString();
+                                    var value = countryDb.CountryCode[countryDb.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country1"].ToString())].ToString();
                                     var cval = dt2.Rows[i]["Client Sex1"].ToString() + "," + dt2.Rows[i]["Client DOB1"].ToString() + "," + dt2.Rows[i]["Client TOB1"].ToString() + "," + value + "," + dt2.Rows[i]["Client Birth State1"].ToString() + "," + dt2.Rows[i]["Client Birth City1"].ToString() + "," + dt2.Rows[i]["Client Latitude1"].ToString() + "," + dt2.Rows[i]["Client Longitude1"].ToString() + "," + dt2.Rows[i]["Client Zone1"].ToString() + "," + dt2.Rows[i]["Client Correction1"].ToString() + ",";
                                     // Deduplication is scoped to the serial folder, so the same
                                     // client under two serials is imported twice.
-                                    ablb = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
-                                    tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text,false));
+                                    accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
+                                    tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text,false));
                                     if (tNo3 < 1)
                                     {
-                                        ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                        DBModule.GetExecuteNonQuery(ablb, @"Data\" + ably.Text, false);
+                                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                        DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                                     }
                                    
                                 }
@@ -476,14 +476,14 @@ namespace Horoscope
                                         dt2.Rows[i]["Client Birth Country2"] = "United Arab Emirates";
                                     }
 
-                                    var value = abld.CountryCode[abld.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country2"].ToString())].ToString();
+                                    var value = countryDb.CountryCode[countryDb.GetCountryIndexOnCountryName(dt2.Rows[i]["Client Birth Country2"].ToString())].ToString();
                                     var cval = dt2.Rows[i]["Client Sex2"].ToString() + "," + dt2.Rows[i]["Client DOB2"].ToString() + "," + dt2.Rows[i]["Client TOB2"].ToString() + "," + value + "," + dt2.Rows[i]["Client Birth State2"].ToString() + "," + dt2.Rows[i]["Client Birth City2"].ToString() + "," + dt2.Rows[i]["Client Latitude2"].ToString() + "," + dt2.Rows[i]["Client Longitude2"].ToString() + "," + dt2.Rows[i]["Client Zone2"].ToString() + "," + dt2.Rows[i]["Client Correction2"].ToString() + ",";
-                                    ablb = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
-                                    tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(ablb, @"Data\" + ably.Text, false));
+                                    accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + SqlText(cval) + "' and DirNo=" + tNo + " and SubDirNo=" + subDirNo;
+                                    tNo3 = Convert.ToInt32(DBModule.GetExecuteScalar(accessQuery, @"Data\" + ably.Text, false));
                                     if (tNo3 < 1)
                                     {
-                                        ablb = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
-                                        DBModule.GetExecuteNonQuery(ablb, @"Data\" + ably.Text, false);
+                                        accessQuery = "insert into LeoPalmData(DirNo,SubDirName,SubDirNo,SubDirDetail,modifydate) values(" + tNo + ",'" + SqlText(cname2) + "'," + subDirNo + ",'" + SqlText(cval) + "','" + DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + "')";
+                                        DBModule.GetExecuteNonQuery(accessQuery, @"Data\" + ably.Text, false);
                                     }
                                 }
                               
@@ -504,7 +504,7 @@ namespace Horoscope
             // Unlike the by-category import, this mode always finishes at 100.
             SetProgressValue(finalval);
             abmg.Content = "Total Record- " + processedCount.ToString();
-            abky.Close();
+            accessConnection.Close();
             MessageBox.Show("done");
             ButtonStop.Visibility = Visibility.Visible;
         }

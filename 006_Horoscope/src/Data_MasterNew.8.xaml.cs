@@ -46,11 +46,11 @@ namespace Horoscope
 
         void OnItemLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            abli = true;
+            isGroupNodeSelected = true;
             if (isSyncing)
                 return;
             TreeViewItem sel = (TreeViewItem)sender;
-            ablf = sel;
+            selectedNode = sel;
             TreeViewItem ti = sel;
             ti.IsSelected = true;
 
@@ -82,20 +82,20 @@ namespace Horoscope
             if (((TreeViewItem)sender).Tag == null)
             {
                 CurrentDirNo = 0;
-                // abjs of 0 means no cut or copy is pending, so the paste target source abjo
+                // clipboardMode of 0 means no cut or copy is pending, so the paste target source clipboardSourceDirNo
                 // follows the selection.
-                if (abjs == 0)
+                if (clipboardMode == 0)
                 {
-                    abjo = CurrentDirNo;
+                    clipboardSourceDirNo = CurrentDirNo;
                     return;
                 }
             }
             else
             {
                 CurrentDirNo = Convert.ToInt32(((TreeViewItem)sender).Tag);
-                if (abjs == 0)
+                if (clipboardMode == 0)
                 {
-                    abjo = CurrentDirNo;
+                    clipboardSourceDirNo = CurrentDirNo;
                     return;
                 }
             }
@@ -103,19 +103,19 @@ namespace Horoscope
 
         void OnFileItemLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            abli = false;
+            isGroupNodeSelected = false;
             if (isSyncing)
                 return;
             TreeViewItem sel = (TreeViewItem)sender;
-            ablf = sel;
+            selectedNode = sel;
 
             this.dataFileName = BuildItemPath(sel);
             // An entry's directory is its parent item's Tag. An entry directly under a database
             // root has a null Tag, which converts to 0.
             CurrentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)sender).Parent).Tag);
-            if (abjs == 0)
+            if (clipboardMode == 0)
             {
-                abjo = CurrentDirNo;
+                clipboardSourceDirNo = CurrentDirNo;
             }
             abjn = GetHeaderText(((TreeViewItem)sender).Header);
         }
@@ -463,9 +463,9 @@ namespace Horoscope
         {
             string title = ((MenuItem)sender).Tag.ToString();
             // The menu is shared by all items, so PlacementTarget is the item that was
-            // right-clicked. The handlers act on ablf, so that item is made current first.
+            // right-clicked. The handlers act on selectedNode, so that item is made current first.
             TreeViewItem tvi = (TreeViewItem)((ContextMenu)((MenuItem)sender).Parent).PlacementTarget;
-            if (tvi != null && tvi != ablf)
+            if (tvi != null && tvi != selectedNode)
             {
                 if (tvi.ContextMenu == ablh)
                     OnItemLeftButtonDown(tvi, null);
@@ -500,14 +500,14 @@ namespace Horoscope
         void MoveItems()
         {
             TreeViewItem ti;
-            if (abli)
+            if (isGroupNodeSelected)
             {
-                ti = ablf;
+                ti = selectedNode;
             }
             else
             {
                 // When an entry is selected, the paste target is its containing folder.
-                ti = (TreeViewItem)ablf.Parent;
+                ti = (TreeViewItem)selectedNode.Parent;
             }
             bool Ok = false;
 
@@ -515,9 +515,9 @@ namespace Horoscope
 
             lst = LoadDirectoryTable(ti);
             int i;
-            for (i = 0; i <= abjx.Rows.Count - 1; i++)
+            for (i = 0; i <= clipboardRows.Rows.Count - 1; i++)
             {
-                if (abjx.Rows[i]["SubDirName"].ToString().StartsWith("\\") && Convert.ToInt32(abjx.Rows[i]["SubDirNo"]) == CurrentDirNo)
+                if (clipboardRows.Rows[i]["SubDirName"].ToString().StartsWith("\\") && Convert.ToInt32(clipboardRows.Rows[i]["SubDirNo"]) == CurrentDirNo)
                 {
                     System.Windows.MessageBox.Show("A folder cannot be moved into itself...");
                     return;
@@ -538,11 +538,11 @@ namespace Horoscope
                 // A cut folder row sits under the folder's parent, so the source directory is the
                 // parent's Tag, not the folder's own number.
                 if (currentSubDirName.StartsWith("\\"))
-                    abjo = Convert.ToInt32(((TreeViewItem)able.Parent).Tag);
+                    clipboardSourceDirNo = Convert.ToInt32(((TreeViewItem)clipboardNode.Parent).Tag);
                 // The move is a single update: only the cut row's DirNo changes. Its descendants
                 // follow because they still point at its SubDirNo. The LIKE pattern escapes quotes
                 // but not % or _.
-                string query = "Update LeoPalmData set DirNo=" + CurrentDirNo + " where DirNo=" + abjo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
+                string query = "Update LeoPalmData set DirNo=" + CurrentDirNo + " where DirNo=" + clipboardSourceDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
 
                 DBModule.GetExecuteNonQuery(query, "Data\\" + dataFileName, false);
             }
@@ -561,10 +561,10 @@ namespace Horoscope
             // number here and the source number before the second reload.
             PopulateChildrenFrom(dataFileName, ref ti);
             isSyncing = true;
-            CurrentDirNo = abjo;
+            CurrentDirNo = clipboardSourceDirNo;
             // The source folder is reloaded as well so the moved entry disappears from its old
             // place.
-            ti = (TreeViewItem)able.Parent;
+            ti = (TreeViewItem)clipboardNode.Parent;
             ti.Items.Clear();
             isSyncing = false;
             PopulateChildrenFrom(dataFileName, ref ti);
@@ -572,7 +572,7 @@ namespace Horoscope
 
             // Resetting to 0 ends the cut, so a second Paste does nothing until the next Cut or
             // Copy.
-            abjs = 0;
+            clipboardMode = 0;
         }
 
         private DataTable LoadDirectoryTable(TreeViewItem tpp)
@@ -608,7 +608,7 @@ namespace Horoscope
             {
                 // Rows keep their original DirNo and SubDirNo. Renumbering happens only at paste
                 // time.
-                DataRow pm = abjx.NewRow();
+                DataRow pm = clipboardRows.NewRow();
                 pm["DirNo"] = lst.Rows[i]["DirNo"];
                 pm["SubDirName"] = lst.Rows[i]["SubDirName"];
                 pm["SubDirNo"] = lst.Rows[i]["SubDirNo"];
@@ -616,8 +616,8 @@ namespace Horoscope
                 pm["Buffer"] = lst.Rows[i]["Buffer"];
                 pm["BufferImg"] = lst.Rows[i]["BufferImg"];
                 pm["ModifyDate"] = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
-                abjx.Rows.Add(pm);
-                // The folder row is added before the recursion, so abjx holds each folder ahead
+                clipboardRows.Rows.Add(pm);
+                // The folder row is added before the recursion, so clipboardRows holds each folder ahead
                 // of its contents, the order both pastes take.
                 if (lst.Rows[i]["SubDirName"].ToString().StartsWith("\\"))
                 {
@@ -633,13 +633,13 @@ namespace Horoscope
                 string query;
 
                 lastDbName = dataFileName;
-                able = ablf;
-                abjo = CurrentDirNo;
-                if (abli)
+                clipboardNode = selectedNode;
+                clipboardSourceDirNo = CurrentDirNo;
+                if (isGroupNodeSelected)
                 {
                     // Folder rows are stored with a leading backslash in SubDirName, and that
                     // marks them apart from entries.
-                    currentSubDirName = "\\" + GetHeaderText(able.Header);
+                    currentSubDirName = "\\" + GetHeaderText(clipboardNode.Header);
 
                     // For a folder the lookup is by SubDirNo, because CurrentDirNo was set from
                     // the folder's own Tag when it was clicked.
@@ -647,20 +647,20 @@ namespace Horoscope
                 }
                 else
                 {
-                    currentSubDirName = GetHeaderText(able.Header);
+                    currentSubDirName = GetHeaderText(clipboardNode.Header);
                     query = "Select * from LeoPalmData where DirNo=" + CurrentDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
                 }
 
-                abjx = new DataTable();
-                abjx = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
+                clipboardRows = new DataTable();
+                clipboardRows = DBModule.GetDataTable(query, "Data\\" + dataFileName, false);
 
                 // Only folders need their subtree gathered. A single entry is just its own row.
                 if (currentSubDirName.StartsWith("\\"))
                 {
-                    CopyRowsRecursive(Convert.ToInt32(able.Tag));
+                    CopyRowsRecursive(Convert.ToInt32(clipboardNode.Tag));
                 }
                 // 1 marks a pending cut. ExecutePaste treats 2 as copy and 0 as nothing pending.
-                abjs = 1;
+                clipboardMode = 1;
             }
             catch (Exception ts)
             {
@@ -673,14 +673,14 @@ namespace Horoscope
             try
             {
                 // A paste into another database file is handled wholesale by SaveDirectoryEntries,
-                // whatever the value of abjs.
+                // whatever the value of clipboardMode.
                 if (lastDbName == dataFileName)
                 {
-                    if (abjs == 1)
+                    if (clipboardMode == 1)
                     {
                         MoveItems();
                     }
-                    else if (abjs == 2)
+                    else if (clipboardMode == 2)
                     {
                         PasteItems();
                     }
@@ -699,13 +699,13 @@ namespace Horoscope
         void PasteItems()
         {
             TreeViewItem ti;
-            if (abli)
+            if (isGroupNodeSelected)
             {
-                ti = ablf;
+                ti = selectedNode;
             }
             else
             {
-                ti = (TreeViewItem)ablf.Parent;
+                ti = (TreeViewItem)selectedNode.Parent;
             }
 
             bool Ok = false;
@@ -729,9 +729,9 @@ namespace Horoscope
                 mm = "Select Max(SubDirNo)+1 from LeoPalmData";
                 var nn = Convert.ToInt32(DBModule.GetExecuteScalar(mm, "Data\\" + dataFileName, false));
                 int od = 0;
-                // abjx holds each parent folder's row before its children, so its new SubDirNo is
+                // clipboardRows holds each parent folder's row before its children, so its new SubDirNo is
                 // already in the hash when the children are written.
-                DataRow[] rows = abjx.Select();
+                DataRow[] rows = clipboardRows.Select();
 
                 for (int i10 = 0; i10 < rows.Length; i10++)
                 {
@@ -739,7 +739,7 @@ namespace Horoscope
                     {
                         // Maps the folder's old SubDirNo to its newly allocated number, so rows
                         // whose DirNo pointed to the old folder are written under the new one. A
-                        // duplicate old SubDirNo in abjx makes Hashtable.Add throw, and the paste
+                        // duplicate old SubDirNo in clipboardRows makes Hashtable.Add throw, and the paste
                         // ends in the catch message.
                         hash.Add(rows[i10]["SubDirNo"], nn);
                         // Rows whose parent is not in the copied set are top-level and land in the

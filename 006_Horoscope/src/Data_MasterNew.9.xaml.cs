@@ -12,19 +12,19 @@ namespace Horoscope
     public partial class Data_MasterNew : UserControl
     {
         /// <summary>
-        /// Pastes the entries held in bfrel into the target directory. typeop 0 means nothing is
-        /// pending. typeop 1 also deletes the source rows afterwards, so the paste acts as a move.
+        /// Pastes the entries held in clipboardRows into the target directory. clipboardMode 0 means nothing is
+        /// pending. clipboardMode 1 also deletes the source rows afterwards, so the paste acts as a move.
         /// Any other value (LoadSelectedNode sets 2) leaves the source rows in place.
         /// </summary>
         private void SaveDirectoryEntries()
         {
             TreeViewItem ti;
-            if (typeop == 0)
+            if (clipboardMode == 0)
                 return;
 
-            // With open, the selected node is the target group. Otherwise the selected node is an
+            // With isGroupNodeSelected, the selected node is the target group. Otherwise the selected node is an
             // entry, and its parent group receives the paste.
-            if (open == true)
+            if (isGroupNodeSelected == true)
             {
                 ti = selectedNode;
             }
@@ -53,7 +53,7 @@ namespace Horoscope
             // fg maps each copied group's old SubDirNo to its new one. Rows are taken with each
             // group before its contents, and a row whose DirNo is in fg is reattached under the new
             // group. A row whose parent has no mapping falls back to CurrentDirNo.
-            DataRow[] drarr = bfrel.Select();
+            DataRow[] drarr = clipboardRows.Select();
             byte[] bytedata;
             for (int i = 0; i < drarr.Length; i++)
             {
@@ -78,7 +78,7 @@ namespace Horoscope
                 // entries are saved with SubDirNo 0.
                 if (drarr[i]["SubDirName"].ToString().StartsWith("\\"))
                 {
-                    // Hashtable.Add throws if the same old SubDirNo appears twice in bfrel.
+                    // Hashtable.Add throws if the same old SubDirNo appears twice in clipboardRows.
                     fg.Add(drarr[i]["SubDirNo"], mx1);
                     ii1 = CurrentDirNo;
                     if (fg.Contains(drarr[i]["DirNo"]))
@@ -103,11 +103,11 @@ namespace Horoscope
             // For a move, the rows are deleted from lastDbName, the file they were loaded from,
             // which may differ from dataFileName. Deletion runs only after every row has been
             // saved.
-            if (typeop == 1)
+            if (clipboardMode == 1)
             {
-                for (int i = 0; i < bfrel.Rows.Count; i++)
+                for (int i = 0; i < clipboardRows.Rows.Count; i++)
                 {
-                    sqlcmd = "Delete from LeoPalmData where DirNo=" + bfrel.Rows[i]["DirNo"] + " and SubDirName like '" + bfrel.Rows[i]["SubDirName"].ToString().Replace("'", "''") + "'";
+                    sqlcmd = "Delete from LeoPalmData where DirNo=" + clipboardRows.Rows[i]["DirNo"] + " and SubDirName like '" + clipboardRows.Rows[i]["SubDirName"].ToString().Replace("'", "''") + "'";
                     DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + lastDbName);
                 }
             }
@@ -120,18 +120,18 @@ namespace Horoscope
             ti.Items.Clear();
             isSyncing = false;
             PopulateChildrenFrom(dataFileName, ref ti);
-            // After a move, the source's parent (tag.Parent) is rebuilt from lastDbName with
-            // CurrentDirNo set to the id captured at load time. CurrentDirNo is then set back to
+            // After a move, the source's parent (clipboardNode.Parent) is rebuilt from lastDbName with
+            // CurrentDirNo set to the clipboardSourceDirNo captured at load time. CurrentDirNo is then set back to
             // the target node.
-            if (typeop == 1)
+            if (clipboardMode == 1)
             {
                 isSyncing = true;
-                CurrentDirNo = id;
-                ti = (TreeViewItem)tag.Parent;
+                CurrentDirNo = clipboardSourceDirNo;
+                ti = (TreeViewItem)clipboardNode.Parent;
                 ti.Items.Clear();
                 isSyncing = false;
                 PopulateChildrenFrom(lastDbName, ref ti);
-                typeop = 0;
+                clipboardMode = 0;
             }
             CurrentDirNo = Convert.ToInt32(mn1.Tag);
             }
@@ -142,7 +142,7 @@ namespace Horoscope
         }
         /// <summary>
         /// Captures the selected entry for a later paste. It records the source file, node and
-        /// directory number, and loads the matching rows into bfrel.
+        /// directory number, and loads the matching rows into clipboardRows.
         /// </summary>
         private void LoadSelectedNode(object sender, RoutedEventArgs e)
         {
@@ -151,29 +151,29 @@ namespace Horoscope
             
             string sqlcmd="";
             lastDbName = dataFileName;
-            tag = selectedNode;
-            id = CurrentDirNo;
+            clipboardNode = selectedNode;
+            clipboardSourceDirNo = CurrentDirNo;
             // A group is matched by its own SubDirNo, because it is its number, not its parent's,
             // that identifies it. An entry is matched by its parent DirNo and its name.
-            if (open == true)
+            if (isGroupNodeSelected == true)
             {
-                currentSubDirName = "\\" + GetHeaderText(tag.Header);
+                currentSubDirName = "\\" + GetHeaderText(clipboardNode.Header);
                 sqlcmd = "Select * from LeoPalmData where SubDirNo=" + CurrentDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
             }
             else
             {
-                currentSubDirName = GetHeaderText(tag.Header);
+                currentSubDirName = GetHeaderText(clipboardNode.Header);
                 sqlcmd = "Select * from LeoPalmData where DirNo=" + CurrentDirNo + " and SubDirName like '" + currentSubDirName.Replace("'", "''") + "'";
             }
-            bfrel = new DataTable();
-            bfrel = DBModule.GetDataTable(sqlcmd, "Data\\" + dataFileName);
+            clipboardRows = new DataTable();
+            clipboardRows = DBModule.GetDataTable(sqlcmd, "Data\\" + dataFileName);
             // A group brings its whole subtree with it through CopyRowsRecursive, starting from
             // the group's Tag number.
             if (currentSubDirName.StartsWith("\\"))
-                CopyRowsRecursive(Convert.ToInt32(tag.Tag));
+                CopyRowsRecursive(Convert.ToInt32(clipboardNode.Tag));
             // This marks the pending paste as a copy, so SaveDirectoryEntries keeps the source
             // rows.
-            typeop = 2;
+            clipboardMode = 2;
             }
             catch (Exception ex)
             {
@@ -202,7 +202,7 @@ namespace Horoscope
                     method1 = GetHeaderText(selectedNode.Header);
                     // Group names are stored with a leading backslash, so it is added back before
                     // matching.
-                    if (open == true)
+                    if (isGroupNodeSelected == true)
                     {
                         method1 = "\\" + GetHeaderText(selectedNode.Header);
                     }
@@ -283,7 +283,7 @@ namespace Horoscope
                     {
                         parentItem = (TreeViewItem)treeView1.SelectedItem;
                     }
-                    else if (open == true)
+                    else if (isGroupNodeSelected == true)
                     {
                         parentItem = (TreeViewItem)treeView1.SelectedItem;
                     }
@@ -322,13 +322,13 @@ namespace Horoscope
                 string hdr = string.Empty;
                 string resq = string.Empty;
                 string vname;
-                if (open == true)
+                if (isGroupNodeSelected == true)
                     vname = "Rename Group";
                 else
                     vname = "Rename Data";
                 hdr = GetHeaderText(((TreeViewItem)treeView1.SelectedItem).Header);
                 string itemname = hdr;
-                if (open == true)
+                if (isGroupNodeSelected == true)
                 {
                     itemname = "\\" + hdr;
                 }
@@ -340,7 +340,7 @@ namespace Horoscope
                     resq = mb.Message;
                     if (resq.Length > 0)
                     {
-                        if (open == true && !resq.StartsWith("\\"))
+                        if (isGroupNodeSelected == true && !resq.StartsWith("\\"))
                             resq = "\\" + resq;
                         TreeViewItem refreshItem = (TreeViewItem)treeView1.SelectedItem;
                         // Single quotes are doubled so that names containing an apostrophe stay

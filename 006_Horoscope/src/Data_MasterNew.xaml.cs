@@ -30,36 +30,29 @@ namespace Horoscope
     public partial class Data_MasterNew : UserControl
     {
         // Fields that the pieces read and set and that none of them declared.
-        private string ablb;
-        private string ablc;
+        private string accessQuery;
+        private string accessConnectionString;
         private DataRow[] dr;
-        private DataRow[] abjw;
-        private List<string> abks = new List<string>();
-        private List<string> what = new List<string>();
+        private DataRow[] matchedFolderRows;
+        private List<string> textFileLines = new List<string>();
+        private List<string> birthFileLines = new List<string>();
         private ArrayList sqr_SqlCommandAry = new ArrayList();
-        private TreeViewItem tag;
+        private TreeViewItem clipboardNode;
         private TreeViewItem selectedNode;
         /// <summary>The pending tree operation: 0 none, 1 cut, 2 copy.</summary>
-        private int typeop;
-        private bool open;
-        private int id;
-        private DataTable bfrel;
-        private OleDbConnection abky;
-        private CityDB.Country abld;
-        private OleDbDataAdapter abla;
+        private int clipboardMode;
+        private bool isGroupNodeSelected;
+        private int clipboardSourceDirNo;
+        private DataTable clipboardRows;
+        private OleDbConnection accessConnection;
+        private CityDB.Country countryDb;
+        private OleDbDataAdapter accessAdapter;
         private bool DataImport;
-        private StreamReader abke;
-        private StreamReader strin;
+        private StreamReader textFileReader;
+        private StreamReader birthFileReader;
         private string OnlineTableName;
         private string OnlineLeolatsTable;
         private string abjn;
-        // The tree's cut/copy/paste state under the names that Data_MasterNew.8 reads and sets.
-        private TreeViewItem ablf { get { return selectedNode; } set { selectedNode = value; } }
-        private TreeViewItem able { get { return tag; } set { tag = value; } }
-        private int abjs { get { return typeop; } set { typeop = value; } }
-        private bool abli { get { return open; } set { open = value; } }
-        private int abjo { get { return id; } set { id = value; } }
-        private DataTable abjx { get { return bfrel; } set { bfrel = value; } }
 
         public string bkpEmail;
         public string bkpNotes;
