@@ -47,7 +47,7 @@ namespace Horoscope
                 tm.Minute = System.DateTime.Now.Minute;
                 tm.Second = System.DateTime.Now.Second;
                 ModifyDate = dt.DateToStr() + " " + tm.TimeToStrFull();
-                aaca = false;
+                researchUpdatePending = false;
                 string[] spar = new string[] { "@p1", "@p2", "@p3" };
                 object[] ob = new object[3];
                 // Matching ignores case and surrounding spaces. "Smith " and "smith" count as the
@@ -90,14 +90,14 @@ namespace Horoscope
                         for (int i = 0; i < 5; i++) { spar[i] = "@p" + (i + 1); }
                         DBModule.GetExecuteNonQuery(sql, spar, ob, @"Data\" + DataFileName);
                         PhotoChanged = false;
-                        // The photo counts as changed only when it differs byte by byte from aabs.
+                        // The photo counts as changed only when it differs byte by byte from loadedPhotoBytes.
                         // Equal length with equal bytes leaves PhotoChanged false.
-                        if (imageBuffer.Length == aabs.Length)
+                        if (imageBuffer.Length == loadedPhotoBytes.Length)
                         {
 
                             for (long uBoundCount = 0; uBoundCount < imageBuffer.Length; uBoundCount++)
                             {
-                                if (imageBuffer[uBoundCount] != aabs[uBoundCount])
+                                if (imageBuffer[uBoundCount] != loadedPhotoBytes[uBoundCount])
                                 { PhotoChanged = true; break; }
                             }
                         }
@@ -116,13 +116,13 @@ namespace Horoscope
 
                         // A length difference alone forces a write, even if the byte loops found
                         // no change.
-                        if ((imageBuffer.Length != aabs.Length) || (PhotoChanged == true))
+                        if ((imageBuffer.Length != loadedPhotoBytes.Length) || (PhotoChanged == true))
                         { SavePhoto(DirNo, strRecordName, imageBuffer); }
                         FileRead(DataFileName);
                         // This reselection relies on FileRead having reloaded nameComboBox with
                         // the saved name.
                         nameComboBox.SelectedItem = nameTextBox.Text;
-                        aaca = true;
+                        researchUpdatePending = true;
                     }
                     else if (res == System.Windows.Forms.DialogResult.No)
                     {
@@ -296,7 +296,7 @@ namespace Horoscope
                                 // of a copy of the default image.
                                 if (PhotoChanged == false) { imageBuffer = new byte[1]; }
                                 SaveBirthDetails(DirNo, strRecordName, 0, subDirDetail, buffer, imageBuffer);
-                                aaca = true;
+                                researchUpdatePending = true;
                                 FileRead(DataFileName);
 
 
@@ -317,7 +317,7 @@ namespace Horoscope
                             buffer = ChartData.IdGenerator.sqh();
                             if (PhotoChanged == false) { imageBuffer = new byte[1]; }
                             SaveBirthDetails(DirNo, strRecordName, 0, subDirDetail, buffer, imageBuffer);
-                            aaca = true;
+                            researchUpdatePending = true;
                         }
                         else if (res1 == System.Windows.Forms.DialogResult.No)
                         {
@@ -339,8 +339,8 @@ namespace Horoscope
                                 DBModule.GetExecuteNonQuery(sql, new string[] { "@p1", "@p2", "@p3", "@p4", "@p5" },
                                     new object[] { strRecordName, subDirDetail ?? "", ModifyDate, DirNo, nameComboBox.Text },
                                     @"Data\" + DataFileName);
-                                aaca = true;
-                                if ((imageBuffer.Length != aabs.Length) || (PhotoChanged == true))
+                                researchUpdatePending = true;
+                                if ((imageBuffer.Length != loadedPhotoBytes.Length) || (PhotoChanged == true))
                                 { SavePhoto(DirNo, strRecordName, imageBuffer); }
                             }
                             else

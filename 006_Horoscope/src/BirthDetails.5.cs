@@ -531,7 +531,7 @@ namespace Horoscope
 		{
 			for (int i = 0; i < GlobalState.SetEntries.Count; i++)
 			{
-				this.aado = new ContextMenu();
+				this.pathContextMenu = new ContextMenu();
 				for (int j = 0; j < GlobalState.SetEntries.Count; j++)
 				{
 					System.Windows.Controls.MenuItem menuItem = new System.Windows.Controls.MenuItem()
@@ -545,8 +545,8 @@ namespace Horoscope
 						Tag = GlobalState.SetEntries[j].abp()
 					};
 					menuItem.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.birthItemnew_PreviewMouseLeftButtonDown);
-					this.aado.Items.Add(menuItem);
-					this.PathTextBox.ContextMenu = this.aado;
+					this.pathContextMenu.Items.Add(menuItem);
+					this.PathTextBox.ContextMenu = this.pathContextMenu;
 				}
 			}
 		}
@@ -565,7 +565,7 @@ namespace Horoscope
 			this.RightPanel.Visibility = System.Windows.Visibility.Visible;
 			this.AlternateViewbox.Visibility = System.Windows.Visibility.Collapsed;
 			this.birthDateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-			this.aadr = this.birthDateTime.AddDays(1);
+			this.filterEndDate = this.birthDateTime.AddDays(1);
 			this.isCellSelected = true;
 			this.datePicker.SelectedDate = new DateTime?(this.birthDateTime);
 			this.isCellSelected = false;
@@ -594,7 +594,7 @@ namespace Horoscope
 
 		/// <summary>
 		/// Lists saved records whose EntryDate falls in the range from birthDateTime up to, but not
-		/// including, aadr.
+		/// including, filterEndDate.
 		/// </summary>
 		private void FillSavedDataList()
 		{
@@ -612,8 +612,8 @@ namespace Horoscope
 				// other layout throws or builds a wrong date.
 				string[] strArrays = dataTable.Rows[i]["EntryDate"].ToString().Split(new char[] { ' ' });
 				string[] strArrays1 = strArrays;
-				this.aads = new DateTime(Convert.ToInt32(strArrays1[0].Split(new char[] { '/' })[0]), Convert.ToInt32(strArrays1[0].Split(new char[] { '/' })[1]), Convert.ToInt32(strArrays1[0].Split(new char[] { '/' })[2]));
-				if (this.aads.CompareTo(this.birthDateTime) >= 0 && this.aads.CompareTo(this.aadr) < 0)
+				this.recordDate = new DateTime(Convert.ToInt32(strArrays1[0].Split(new char[] { '/' })[0]), Convert.ToInt32(strArrays1[0].Split(new char[] { '/' })[1]), Convert.ToInt32(strArrays1[0].Split(new char[] { '/' })[2]));
+				if (this.recordDate.CompareTo(this.birthDateTime) >= 0 && this.recordDate.CompareTo(this.filterEndDate) < 0)
 				{
 					// BirthDetail field 1 holds the birth date, either as d.m.y or as d/m/y. The
 					// dotted form is rewritten as yyyy-MM-dd and the slashed form as y/m/d.

@@ -168,11 +168,11 @@ namespace Horoscope
                             // Both buffers get their own element-by-element copy, so later edits
                             // to either one do not change GlobalState.ExtraCodes.
                             this.imageBuffer = new byte[GlobalState.ExtraCodes.Length];
-                            this.aabs = new byte[GlobalState.ExtraCodes.Length];
+                            this.loadedPhotoBytes = new byte[GlobalState.ExtraCodes.Length];
                             for (long num = 0L; num < (long)GlobalState.ExtraCodes.Length; num += 1L)
                             {
                                 this.imageBuffer[(int)num] = GlobalState.ExtraCodes[(int)num];
-                                this.aabs[(int)num] = GlobalState.ExtraCodes[(int)num];
+                                this.loadedPhotoBytes[(int)num] = GlobalState.ExtraCodes[(int)num];
                             }
 
                             // This runs only after every control above has been filled, because it
@@ -217,18 +217,18 @@ namespace Horoscope
         }
         private void FilterChange()
         {
-            // The filter range runs from birthDateTime up to but not including aadr. Mode 0 covers
+            // The filter range runs from birthDateTime up to but not including filterEndDate. Mode 0 covers
             // one day. Mode 1 covers the whole month, for example 1 March up to 1 April.
             // SelectedDate must have a value, or .Value throws.
             if (this.filterMode == 0)
             {
                 this.birthDateTime = this.datePicker.SelectedDate.Value;
-                this.aadr = this.birthDateTime.AddDays(1.0);
+                this.filterEndDate = this.birthDateTime.AddDays(1.0);
             }
             else
             {
                 this.birthDateTime = new DateTime(this.datePicker.SelectedDate.Value.Year, this.datePicker.SelectedDate.Value.Month, 1);
-                this.aadr = this.birthDateTime.AddMonths(1);
+                this.filterEndDate = this.birthDateTime.AddMonths(1);
             }
             this.FillSavedDataList();
         }
@@ -322,13 +322,13 @@ namespace Horoscope
             if (this.filterMode == 1)
             {
                 this.birthDateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
-                this.aadr = this.birthDateTime.AddDays(1.0);
+                this.filterEndDate = this.birthDateTime.AddDays(1.0);
                 this.datePicker.SelectedDate = new DateTime?(this.birthDateTime);
             }
             else
             {
                 this.birthDateTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
-                this.aadr = this.birthDateTime.AddMonths(1);
+                this.filterEndDate = this.birthDateTime.AddMonths(1);
                 this.datePicker.SelectedDate = new DateTime?(new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day));
             }
             this.isCellSelected = false;

@@ -36,9 +36,9 @@ namespace Horoscope
             {
                 // An hour of 24 is accepted only as exactly 24:00:00. Any minutes or seconds past
                 // it stop the OK step before anything is stored.
-                if (aack.Hour == 24)
+                if (clockBoxTime.Hour == 24)
                 {
-                    if (aack.Minute > 0 || aack.Second > 0)
+                    if (clockBoxTime.Minute > 0 || clockBoxTime.Second > 0)
                     {
                         MessageBox.Show("Invalid Time in Hours"); return;
                     }
@@ -52,8 +52,8 @@ namespace Horoscope
                     // Convert.ToDateTime gives DateTime.MinValue when no date is selected, so an
                     // empty selection is stored as that date rather than failing.
                     DateTime CachedDate = Convert.ToDateTime(BirthCalendar.SelectedDate);
-                    aacl.StrToDtType(CachedDate.ToString("dd/MM/yyyy"));
-                    this.ActiveSet.DOB = this.aacl;
+                    calendarDate.StrToDtType(CachedDate.ToString("dd/MM/yyyy"));
+                    this.ActiveSet.DOB = this.calendarDate;
                     // The time is rebuilt as "h:m:s" from the three clock boxes, so an empty box
                     // yields a malformed string for StrToTmType.
                     displayTime.StrToTmType(HoursBox.Text + ":" + aais.Text + ":" + aait.Text);
@@ -84,7 +84,7 @@ namespace Horoscope
                 else									// Transit form
                 {
                     DateTime dt = Convert.ToDateTime(BirthCalendar.SelectedDate);
-                    this.aacl.StrToDtType(dt.ToString("dd/MM/yyyy"));
+                    this.calendarDate.StrToDtType(dt.ToString("dd/MM/yyyy"));
                     // FindAncestor must find a LeoTimeControl above this control. Otherwise tt is
                     // used without a check, and the failure is shown by the catch below.
                     LeoTimeControl tt = ArrayHelpers.FindAncestor<LeoTimeControl>(this);
@@ -97,7 +97,7 @@ namespace Horoscope
                     // The ancestor's visibility is reset before its labels are filled and the
                     // transit chart is drawn from them.
                     tt.ControlVisibilityManager();
-                    tt.aofh.Content = this.aacl.DateToStr();
+                    tt.aofh.Content = this.calendarDate.DateToStr();
                     tt.aofi.Content = displayTime.TimeToStrFull();
                     tt.DrawTransitChart();
                 }
@@ -190,10 +190,10 @@ namespace Horoscope
         /// </summary>
         private void CallDown10YearCalc()
         {
-            // aacs stays true while the boxes are rewritten so the TextChanged handlers return
+            // suppressBoxTextChanged stays true while the boxes are rewritten so the TextChanged handlers return
             // early. Without it, each Text assignment would convert the time again from a
             // half-updated state.
-            this.aacs = true;
+            this.suppressBoxTextChanged = true;
 
             // editField selects the value being stepped: 1-3 are ghati, pala and vipala, 4-6 are
             // hours, minutes and seconds, and 7 is the calendar date. Any other value changes
@@ -238,7 +238,7 @@ namespace Horoscope
                     { this.signDirection = Convert.ToSByte(this.signDirection - 10); HoursBox.Text = this.signDirection.ToString(); }
                     else
                     { this.signDirection = 23; HoursBox.Text = "23"; this.editField = 4; }
-                    this.aack.Hour = Convert.ToInt32(HoursBox.Text);
+                    this.clockBoxTime.Hour = Convert.ToInt32(HoursBox.Text);
                     break;
 
                 case 5:		// Minutes
@@ -246,8 +246,8 @@ namespace Horoscope
                     if (this.signDirection > 9)
                     { this.signDirection = Convert.ToSByte(this.signDirection - 10); aais.Text = this.signDirection.ToString(); }
                     else
-                    { this.signDirection = 59; aais.Text = "59"; this.editField = 4; this.aack.Minute = Convert.ToInt32(aais.Text); }
-                    this.aack.Minute = Convert.ToInt32(aais.Text);
+                    { this.signDirection = 59; aais.Text = "59"; this.editField = 4; this.clockBoxTime.Minute = Convert.ToInt32(aais.Text); }
+                    this.clockBoxTime.Minute = Convert.ToInt32(aais.Text);
                     break;
 
                 case 6:		// Seconds
@@ -255,8 +255,8 @@ namespace Horoscope
                     if (this.signDirection > 9)
                     { this.signDirection = Convert.ToSByte(this.signDirection - 10); aait.Text = this.signDirection.ToString(); }
                     else
-                    { this.signDirection = 59; aait.Text = "59"; this.editField = 5; this.aack.Second = Convert.ToInt32(aait.Text); }
-                    this.aack.Second = Convert.ToInt32(aait.Text);
+                    { this.signDirection = 59; aait.Text = "59"; this.editField = 5; this.clockBoxTime.Second = Convert.ToInt32(aait.Text); }
+                    this.clockBoxTime.Second = Convert.ToInt32(aait.Text);
                     break;
 
                 // The date steps from SelectedDate, or DisplayDate when nothing is selected, by
@@ -264,22 +264,22 @@ namespace Horoscope
                 case 7:		// Date of birth
                     DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(-10).Date;
-                    // aacr makes monthCalendar1_SelectedDatesChanged return early, so setting
+                    // suppressCalendarSelection makes monthCalendar1_SelectedDatesChanged return early, so setting
                     // DisplayDate and SelectedDate does not re-enter the date handler. It is
                     // cleared straight after both assignments.
-                    this.aacr = true;
+                    this.suppressCalendarSelection = true;
                     this.BirthCalendar.DisplayDate = CachedDate;
                     this.BirthCalendar.SelectedDate = CachedDate;
-                    this.aacr = false;
-                    // The date reaches aacl as dd/MM/yyyy text, so StrToDtType must read that
+                    this.suppressCalendarSelection = false;
+                    // The date reaches calendarDate as dd/MM/yyyy text, so StrToDtType must read that
                     // layout.
-                    this.aacl.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
+                    this.calendarDate.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
                     break;
 
                 default:
                     break;
             }
-            this.aacs = false;
+            this.suppressBoxTextChanged = false;
             // Ghati fields (1-3) are converted with false and refresh with mode 2. Clock fields
             // and the date are converted with true and refresh with mode 1. editField is read
             // after the switch, so its value on exit decides which way the conversion runs.
@@ -305,7 +305,7 @@ namespace Horoscope
         /// </summary>
         private void CallDown1YearCalc()
         {
-            this.aacs = true;
+            this.suppressBoxTextChanged = true;
 
             switch (this.editField)
             {
@@ -344,7 +344,7 @@ namespace Horoscope
                     { this.signDirection--; HoursBox.Text = this.signDirection.ToString(); }
                     else
                     { this.signDirection = 23; HoursBox.Text = "23"; this.editField = 4; }
-                    this.aack.Hour = Convert.ToInt32(HoursBox.Text);
+                    this.clockBoxTime.Hour = Convert.ToInt32(HoursBox.Text);
                     break;
 
                 case 5:		// Minutes
@@ -352,8 +352,8 @@ namespace Horoscope
                     if (this.signDirection > 0)
                     { this.signDirection--; aais.Text = this.signDirection.ToString(); }
                     else
-                    { this.signDirection = 59; aais.Text = "59"; this.editField = 4; this.aack.Minute = Convert.ToInt32(aais.Text); }
-                    this.aack.Minute = Convert.ToInt32(aais.Text);
+                    { this.signDirection = 59; aais.Text = "59"; this.editField = 4; this.clockBoxTime.Minute = Convert.ToInt32(aais.Text); }
+                    this.clockBoxTime.Minute = Convert.ToInt32(aais.Text);
                     break;
 
                 case 6:		// Seconds
@@ -361,25 +361,25 @@ namespace Horoscope
                     if (this.signDirection > 0)
                     { this.signDirection--; aait.Text = this.signDirection.ToString(); }
                     else
-                    { this.signDirection = 59; aait.Text = "59"; this.editField = 5; this.aack.Second = Convert.ToInt32(aait.Text); }
-                    this.aack.Second = Convert.ToInt32(aait.Text);
+                    { this.signDirection = 59; aait.Text = "59"; this.editField = 5; this.clockBoxTime.Second = Convert.ToInt32(aait.Text); }
+                    this.clockBoxTime.Second = Convert.ToInt32(aait.Text);
                     break;
 
                 case 7:		// Date of birth
                     DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(-1).Date;
-                    this.aacr = true;
+                    this.suppressCalendarSelection = true;
                     this.BirthCalendar.DisplayDate = CachedDate;
                     this.BirthCalendar.SelectedDate = CachedDate;
-                    this.aacr = false;
-                    this.aacl.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
+                    this.suppressCalendarSelection = false;
+                    this.calendarDate.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
                     break;
 
                 default:
                     break;
             }
 
-            this.aacs = false;
+            this.suppressBoxTextChanged = false;
             if (this.editField < 4)
             { this.ConvertTime(false); this.SetGhatiControlsFromVar(2); }
             else
@@ -395,20 +395,20 @@ namespace Horoscope
             {
                 if (this.editField == 7)
                 {
-                    // With aacr set, assigning today's date does not run the selection handler.
+                    // With suppressCalendarSelection set, assigning today's date does not run the selection handler.
                     // The return skips the clock update, so only the date changes.
-                    this.aacr = true;
+                    this.suppressCalendarSelection = true;
                     this.BirthCalendar.DisplayDate = DateTime.Now;
                     this.BirthCalendar.SelectedDate = DateTime.Now;
-                    this.aacr = false;
+                    this.suppressCalendarSelection = false;
                     return;
                 }
                 // The clock is set from the local time to the second, and the ghati fields are
                 // then refreshed with mode 0.
                 DateTime dn = DateTime.Now;
-                this.aack.Hour = dn.Hour;
-                this.aack.Minute = dn.Minute;
-                this.aack.Second = dn.Second;
+                this.clockBoxTime.Hour = dn.Hour;
+                this.clockBoxTime.Minute = dn.Minute;
+                this.clockBoxTime.Second = dn.Second;
                 this.ConvertTime(true);
                 this.SetGhatiControlsFromVar(0);
             }
@@ -433,7 +433,7 @@ namespace Horoscope
         /// </summary>
         private void CallUp1YearCalc()
         {
-            this.aacs = true;
+            this.suppressBoxTextChanged = true;
 
             switch (this.editField)
             {
@@ -479,7 +479,7 @@ namespace Horoscope
                         this.signDirection = 0; HoursBox.Text = "0";
                         this.editField = 4;
                     }
-                    this.aack.Hour = Convert.ToInt32(HoursBox.Text);
+                    this.clockBoxTime.Hour = Convert.ToInt32(HoursBox.Text);
                     break;
 
                 case 5:		// Minutes
@@ -487,8 +487,8 @@ namespace Horoscope
                     if (this.signDirection < 59)
                     { this.signDirection++; aais.Text = this.signDirection.ToString(); }
                     else
-                    { aais.Text = "0"; this.editField = 4; this.aack.Minute = Convert.ToInt32(aais.Text); }
-                    this.aack.Minute = Convert.ToInt32(aais.Text);
+                    { aais.Text = "0"; this.editField = 4; this.clockBoxTime.Minute = Convert.ToInt32(aais.Text); }
+                    this.clockBoxTime.Minute = Convert.ToInt32(aais.Text);
                     break;
 
                 case 6:		// Seconds
@@ -496,25 +496,25 @@ namespace Horoscope
                     if (this.signDirection < 59)
                     { this.signDirection++; aait.Text = this.signDirection.ToString(); }
                     else
-                    { this.signDirection = 0; aait.Text = "0"; this.editField = 5; this.aack.Second = Convert.ToInt32(aait.Text); }
-                    this.aack.Second = Convert.ToInt32(aait.Text);
+                    { this.signDirection = 0; aait.Text = "0"; this.editField = 5; this.clockBoxTime.Second = Convert.ToInt32(aait.Text); }
+                    this.clockBoxTime.Second = Convert.ToInt32(aait.Text);
                     break;
 
                 case 7:		// Date of birth
                     DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(1).Date;
-                    this.aacr = true;
+                    this.suppressCalendarSelection = true;
                     this.BirthCalendar.DisplayDate = CachedDate;
                     this.BirthCalendar.SelectedDate = CachedDate;
-                    this.aacr = false;
-                    this.aacl.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
+                    this.suppressCalendarSelection = false;
+                    this.calendarDate.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
                     break;
 
                 default:
                     break;
             }
 
-            this.aacs = false;
+            this.suppressBoxTextChanged = false;
             if (this.editField < 4)
             { this.ConvertTime(false); this.SetGhatiControlsFromVar(2); }
             else
@@ -536,7 +536,7 @@ namespace Horoscope
         /// </summary>
         private void CallUp10YearCalc()
         {
-            this.aacs = true;
+            this.suppressBoxTextChanged = true;
 
             switch (this.editField)
             {
@@ -581,7 +581,7 @@ namespace Horoscope
                     { this.signDirection = Convert.ToSByte(this.signDirection + 10); HoursBox.Text = this.signDirection.ToString(); }
                     else
                     { this.signDirection = 0; HoursBox.Text = "0"; this.editField = 4; }
-                    this.aack.Hour = Convert.ToInt32(HoursBox.Text);
+                    this.clockBoxTime.Hour = Convert.ToInt32(HoursBox.Text);
                     break;
 
                 // Minutes
@@ -590,8 +590,8 @@ namespace Horoscope
                     if (this.signDirection < 49)
                     { this.signDirection = Convert.ToSByte(this.signDirection + 10); aais.Text = this.signDirection.ToString(); }
                     else
-                    { aais.Text = "0"; this.aack.Minute = Convert.ToInt32(aais.Text); }
-                    this.aack.Minute = Convert.ToInt32(aais.Text);
+                    { aais.Text = "0"; this.clockBoxTime.Minute = Convert.ToInt32(aais.Text); }
+                    this.clockBoxTime.Minute = Convert.ToInt32(aais.Text);
                     break;
 
                 // Seconds
@@ -600,26 +600,26 @@ namespace Horoscope
                     if (this.signDirection < 49)
                     { this.signDirection = Convert.ToSByte(this.signDirection + 10); aait.Text = this.signDirection.ToString(); }
                     else
-                    { this.signDirection = 0; aait.Text = "0"; this.aack.Second = Convert.ToInt32(aait.Text); }
-                    this.aack.Second = Convert.ToInt32(aait.Text);
+                    { this.signDirection = 0; aait.Text = "0"; this.clockBoxTime.Second = Convert.ToInt32(aait.Text); }
+                    this.clockBoxTime.Second = Convert.ToInt32(aait.Text);
                     break;
 
                 // Date of birth
                 case 7:
                     DateTime d = this.BirthCalendar.SelectedDate ?? this.BirthCalendar.DisplayDate;
                     DateTime CachedDate = d.AddYears(10).Date;
-                    this.aacr = true;
+                    this.suppressCalendarSelection = true;
                     this.BirthCalendar.DisplayDate = CachedDate;
                     this.BirthCalendar.SelectedDate = CachedDate;
-                    this.aacr = false;
-                    this.aacl.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
+                    this.suppressCalendarSelection = false;
+                    this.calendarDate.StrToDtType(this.BirthCalendar.DisplayDate.ToString("dd/MM/yyyy"));
                     break;
 
                 default:
                     break;
             }
 
-            this.aacs = false;
+            this.suppressBoxTextChanged = false;
             if (this.editField < 4)
             { this.ConvertTime(false); this.SetGhatiControlsFromVar(2); }
             else
@@ -633,14 +633,14 @@ namespace Horoscope
         {
             try
             {
-                // Changes made in code while aacr is set are ignored. Only a pick by the user
+                // Changes made in code while suppressCalendarSelection is set are ignored. Only a pick by the user
                 // makes the date the active field.
-                if (this.aacr == true) return;
+                if (this.suppressCalendarSelection == true) return;
                 this.editField = 7;		// date of birth
                 DateTime? dt = this.BirthCalendar.SelectedDate;
                 // set cached date
                 DateTime dtx = dt.Value;
-                this.aacl.StrToDtType(dtx.ToString("dd/MM/yyyy"));
+                this.calendarDate.StrToDtType(dtx.ToString("dd/MM/yyyy"));
                 // Calls SetGhatiControlsFromVar(1)
                 this.ConvertTime(true);
                 this.SetGhatiControlsFromVar(1);
@@ -666,17 +666,17 @@ namespace Horoscope
         {
             try
             {
-                // Edits made in code during a step are skipped because of aacs. An empty box is
+                // Edits made in code during a step are skipped because of suppressBoxTextChanged. An empty box is
                 // skipped so that clearing a box while typing does not throw.
-                if (this.aacs == true)
+                if (this.suppressBoxTextChanged == true)
                     return;
                 if (HoursBox.Text == "")
                     return;
-                // An out-of-range hour keeps the previous aack.Hour, but the meridiem and the
+                // An out-of-range hour keeps the previous clockBoxTime.Hour, but the meridiem and the
                 // conversion below still run on the text that was typed.
                 if (Convert.ToInt32(HoursBox.Text) >= 0 && Convert.ToInt32(HoursBox.Text) < 24)
                 {
-                    this.aack.Hour = Convert.ToInt32(HoursBox.Text);
+                    this.clockBoxTime.Hour = Convert.ToInt32(HoursBox.Text);
                 }
                 // Hours 12 and above count as afternoon (aaco 1), even when the hour is rejected
                 // above, such as 25.
@@ -706,14 +706,14 @@ namespace Horoscope
         {
             try
             {
-                if (this.aacs == true)
+                if (this.suppressBoxTextChanged == true)
                     return;
                 if (aais.Text == "")
                     return;
-                // Minutes outside 0-59 leave aack.Minute unchanged, but the conversion still runs.
+                // Minutes outside 0-59 leave clockBoxTime.Minute unchanged, but the conversion still runs.
                 if (Convert.ToInt32(aais.Text) >= 0 && Convert.ToInt32(aais.Text) < 60)
                 {
-                    this.aack.Minute = Convert.ToInt32(aais.Text);
+                    this.clockBoxTime.Minute = Convert.ToInt32(aais.Text);
                 }
                 this.ConvertTime(true);
                 this.SetGhatiControlsFromVar(1);
@@ -731,14 +731,14 @@ namespace Horoscope
         {
             try
             {
-                if (this.aacs == true)
+                if (this.suppressBoxTextChanged == true)
                     return;
                 if (aait.Text == "")
                     return;
-                // Seconds outside 0-59 leave aack.Second unchanged, but the conversion still runs.
+                // Seconds outside 0-59 leave clockBoxTime.Second unchanged, but the conversion still runs.
                 if (Convert.ToInt32(aait.Text) >= 0 && Convert.ToInt32(aait.Text) < 60)
                 {
-                    this.aack.Second = Convert.ToInt32(aait.Text);
+                    this.clockBoxTime.Second = Convert.ToInt32(aait.Text);
                 }
                 this.ConvertTime(true);
                 this.SetGhatiControlsFromVar(1);

@@ -95,10 +95,10 @@ namespace Horoscope
                 FileSave(nameTextBox.Text);
                 // UpdateResearchRecords runs only once per set flag. The flag is cleared after the
                 // save so that a later save does not repeat it.
-                if(aaca==true)
+                if(researchUpdatePending==true)
                 {
                     UpdateResearchRecords();
-                    aaca = false;
+                    researchUpdatePending = false;
                 }
                 
             }
