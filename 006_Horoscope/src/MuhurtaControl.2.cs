@@ -22,15 +22,15 @@ namespace Horoscope
         {
             byte[] bytGuna = null;
             int[] p = null;
-            apyp = new Grid();
+            listGrid = new Grid();
             string st = "";
-            apyp.Children.Clear();
-            apyp.RowDefinitions.Clear();
-            apyp.ColumnDefinitions.Clear();
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.Children.Clear();
+            listGrid.RowDefinitions.Clear();
+            listGrid.ColumnDefinitions.Clear();
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
             TextBlock tb;
             int intRowCount;
             // The row counter starts at -1 so the header row, added first, becomes row 0. Each
@@ -42,7 +42,7 @@ namespace Horoscope
             // read below.
             strHeader = GlobalState.ExpandTemplateSegments(this.resources.GetString("MuhuratTableHeader"), ref this.resources);
 
-            apyp.RowDefinitions.Add(new RowDefinition());
+            listGrid.RowDefinitions.Add(new RowDefinition());
             intRowCount = intRowCount + 1;
 
             // Categories 0 and 11 keep the full size. All other categories shrink by 4 so longer
@@ -104,11 +104,11 @@ namespace Horoscope
                 // Header cells are left-aligned to match the data cells below them.
                 tb.Text = strHeader[intColCount];
                 bd.Child = tb;
-                apyp.Children.Add(bd);
+                listGrid.Children.Add(bd);
             }
             //Add table headers for each table end
 
-            apyp.RowDefinitions.Add(new RowDefinition());
+            listGrid.RowDefinitions.Add(new RowDefinition());
             intRowCount = intRowCount + 1;
 
             bool boolFillTime = false;
@@ -176,7 +176,7 @@ namespace Horoscope
                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     tb.Text = MuhurtaTable.Rows[intOuter][0].ToString();
                     bd.Child = tb;
-                    apyp.Children.Add(bd);
+                    listGrid.Children.Add(bd);
 
                     bd = new Border();
                     bd.Tag = intOuter;        // For date selection                       
@@ -205,7 +205,7 @@ namespace Horoscope
                     // bounds.
                     tb.Text = LookupNames[Convert.ToInt32(MuhurtaTable.Rows[intOuter][1])];
                     bd.Child = tb;
-                    apyp.Children.Add(bd);
+                    listGrid.Children.Add(bd);
 
                     intPercent = 0;
                     // Rows[0] throws if CallFillTime returned no rows, so this mode needs at least
@@ -253,7 +253,7 @@ namespace Horoscope
                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     tb.Text = st;
                     bd.Child = tb;
-                    apyp.Children.Add(bd);
+                    listGrid.Children.Add(bd);
 
                     // The percentage is the highest single entry, not an average or a sum.
                     st = intPercent.ToString() + "%";
@@ -281,10 +281,10 @@ namespace Horoscope
                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     tb.Text = st;
                     bd.Child = tb;
-                    apyp.Children.Add(bd);
+                    listGrid.Children.Add(bd);
                     // Added only after all four cells are placed, keeping the one-spare-row-ahead
                     // order. Adding it earlier would leave a gap between rows.
-                    apyp.RowDefinitions.Add(new RowDefinition());
+                    listGrid.RowDefinitions.Add(new RowDefinition());
                     intRowCount = intRowCount + 1;
                 }
                 else
@@ -376,7 +376,7 @@ namespace Horoscope
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.Text = MuhurtaTable.Rows[intOuter][0].ToString();
                                         bd.Child = tb;
-                                        apyp.Children.Add(bd);
+                                        listGrid.Children.Add(bd);
 
                                         bd = new Border();
                                         bd.Tag = intOuter;        // For date selection                                                                                       
@@ -401,7 +401,7 @@ namespace Horoscope
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.Text = LookupNames[Convert.ToInt32(MuhurtaTable.Rows[intOuter][1])];
                                         bd.Child = tb;
-                                        apyp.Children.Add(bd);
+                                        listGrid.Children.Add(bd);
                                     }
                                     else
                                     {
@@ -424,7 +424,7 @@ namespace Horoscope
                                             bd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                                         }
 
-                                        apyp.Children.Add(bd);
+                                        listGrid.Children.Add(bd);
                                     }
 
                                     bd = new Border();
@@ -450,7 +450,7 @@ namespace Horoscope
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     tb.Text = st;
                                     bd.Child = tb;
-                                    apyp.Children.Add(bd);
+                                    listGrid.Children.Add(bd);
 
                                     st = intPercent.ToString() + "%";
 
@@ -477,8 +477,8 @@ namespace Horoscope
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     tb.Text = st;
                                     bd.Child = tb;
-                                    apyp.Children.Add(bd);
-                                    apyp.RowDefinitions.Add(new RowDefinition());
+                                    listGrid.Children.Add(bd);
+                                    listGrid.RowDefinitions.Add(new RowDefinition());
                                     intRowCount = intRowCount + 1;
 
                                     // Clearing these lets the next entry flagged 0 open a new span
@@ -533,7 +533,7 @@ namespace Horoscope
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.Text = MuhurtaTable.Rows[intOuter][0].ToString();
                                         bd.Child = tb;
-                                        apyp.Children.Add(bd);
+                                        listGrid.Children.Add(bd);
 
                                         bd = new Border();
                                         bd.Tag = intOuter;        // For date selection                       
@@ -558,7 +558,7 @@ namespace Horoscope
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.Text = LookupNames[Convert.ToInt32(MuhurtaTable.Rows[intOuter][1])];
                                         bd.Child = tb;
-                                        apyp.Children.Add(bd);
+                                        listGrid.Children.Add(bd);
                                     }
                                     else
                                     {
@@ -577,7 +577,7 @@ namespace Horoscope
                                             bd.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
                                         }
 
-                                        apyp.Children.Add(bd);
+                                        listGrid.Children.Add(bd);
                                     }
                                     bd = new Border();
                                     bd.Tag = intOuter;        // For date selection                       
@@ -602,7 +602,7 @@ namespace Horoscope
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     tb.Text = st;
                                     bd.Child = tb;
-                                    apyp.Children.Add(bd);
+                                    listGrid.Children.Add(bd);
 
                                     st = intPercent.ToString() + "%";
 
@@ -628,8 +628,8 @@ namespace Horoscope
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     tb.Text = st;
                                     bd.Child = tb;
-                                    apyp.Children.Add(bd);
-                                    apyp.RowDefinitions.Add(new RowDefinition());
+                                    listGrid.Children.Add(bd);
+                                    listGrid.RowDefinitions.Add(new RowDefinition());
                                     intRowCount = intRowCount + 1;
                                     boolFillTime = false;
                                     boolFillEndTime = false;
@@ -670,7 +670,7 @@ namespace Horoscope
                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         tb.Text = MuhurtaTable.Rows[intOuter][0].ToString();
                         bd.Child = tb;
-                        apyp.Children.Add(bd);
+                        listGrid.Children.Add(bd);
 
                         bd = new Border();
                         bd.Tag = intOuter;        // For date selection                       
@@ -695,7 +695,7 @@ namespace Horoscope
                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         tb.Text = LookupNames[Convert.ToInt32(MuhurtaTable.Rows[intOuter][1])];
                         bd.Child = tb;
-                        apyp.Children.Add(bd);
+                        listGrid.Children.Add(bd);
 
                         bd = new Border();
                         bd.Tag = intOuter;        // For date selection                       
@@ -722,7 +722,7 @@ namespace Horoscope
                         // computed entries.
                         tb.Text = MuhurtaTable.Rows[intOuter][2].ToString() + "-" + MuhurtaTable.Rows[intOuter][3].ToString();
                         bd.Child = tb;
-                        apyp.Children.Add(bd);
+                        listGrid.Children.Add(bd);
 
                         // Column 4 must convert to an integer, or this throws.
                         st = Convert.ToInt32(MuhurtaTable.Rows[intOuter][4]) + "%";
@@ -749,8 +749,8 @@ namespace Horoscope
                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         tb.Text = st;
                         bd.Child = tb;
-                        apyp.Children.Add(bd);
-                        apyp.RowDefinitions.Add(new RowDefinition());
+                        listGrid.Children.Add(bd);
+                        listGrid.RowDefinitions.Add(new RowDefinition());
                         intRowCount = intRowCount + 1;
                     }
                 }

@@ -29,25 +29,25 @@ namespace Horoscope
 
 			// A new Grid is created on every call, so the Clear calls below only act on an empty
 			// grid.
-			apyp = new Grid();
+			listGrid = new Grid();
 			string cellText = "";
-			apyp.Children.Clear();
-			apyp.Children.Clear();
+			listGrid.Children.Clear();
+			listGrid.Children.Clear();
 
-			apyp.RowDefinitions.Clear();
-			apyp.ColumnDefinitions.Clear();
+			listGrid.RowDefinitions.Clear();
+			listGrid.ColumnDefinitions.Clear();
 
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			TextBlock _Temp;
 			var rowIndex = -1;
 			// The header text must split into at least four segments, because indices 0 to 3 are
 			// read below.
 			string[] headers = GlobalState.ExpandTemplateSegments(resources.GetString("MuhuratTableHeader"), ref resources);
 
-			apyp.RowDefinitions.Add(new RowDefinition());
+			listGrid.RowDefinitions.Add(new RowDefinition());
 			rowIndex += 1;
 
 			// Categories 0 and 11 keep the full font size and every other category is drawn 4
@@ -96,10 +96,10 @@ namespace Horoscope
 				_Temp.HorizontalAlignment = HorizontalAlignment.Left;
 				_Temp.Text = headers[column];
 				border.Child = _Temp;
-				apyp.Children.Add(border);
+				listGrid.Children.Add(border);
 			}
 
-			apyp.RowDefinitions.Add(new RowDefinition());
+			listGrid.RowDefinitions.Add(new RowDefinition());
 			rowIndex += 1;
 			string fromTime = ""; string toTime = "";
 			int maxPercent = 0;
@@ -161,7 +161,7 @@ namespace Horoscope
 					_Temp.Text = MuhurtaTable.Rows[row][0].ToString();
 
 				border.Child = _Temp;
-				apyp.Children.Add(border);
+				listGrid.Children.Add(border);
 
 				border = new Border();
 				border.Tag = row;
@@ -199,7 +199,7 @@ namespace Horoscope
 					_Temp.Text = LookupNames[Convert.ToInt32(MuhurtaTable.Rows[row][1])];
 
 				border.Child = _Temp;
-				apyp.Children.Add(border);
+				listGrid.Children.Add(border);
 
 				fromTime = (string) (MuhurtaTable.Rows[row]["From Tm"].ToString());
 				toTime = (string) (MuhurtaTable.Rows[row]["To Tm"].ToString());
@@ -230,7 +230,7 @@ namespace Horoscope
 				_Temp.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				_Temp.Text = cellText;
 				border.Child = _Temp;
-				apyp.Children.Add(border);
+				listGrid.Children.Add(border);
 
 				cellText = System.Convert.ToString(maxPercent) + "%";
 				border = new Border();
@@ -256,11 +256,11 @@ namespace Horoscope
 				_Temp.HorizontalAlignment = HorizontalAlignment.Left;
 				_Temp.Text = cellText;
 				border.Child = _Temp;
-				apyp.Children.Add(border);
+				listGrid.Children.Add(border);
 
 				// This adds one more row definition after every data row, so the grid always ends
 				// with an extra empty row.
-				apyp.RowDefinitions.Add(new RowDefinition());
+				listGrid.RowDefinitions.Add(new RowDefinition());
 				rowIndex = rowIndex + 1;
 			}
 
@@ -285,12 +285,12 @@ namespace Horoscope
 				if (viewMode == 1)
 				{
 					dayIndex = Convert.ToInt32(((Border) sender).Tag);
-					apwr = 0;
+					selectedTimeIndex = 0;
 					_x = 1;
 				}
 				else if (viewMode == 2)
 				{
-					apwr = Convert.ToInt32(((Border) sender).Tag);
+					selectedTimeIndex = Convert.ToInt32(((Border) sender).Tag);
 					_x = 3;
 				}
 
@@ -301,7 +301,7 @@ namespace Horoscope
 				// for a day click and 3 for a rule click. Any other viewMode keeps _x at 1 and
 				// leaves the indices unchanged.
 				FrmMuhurat.SetMuhurtaMode(_x);
-				_Temp.SetTimeIndex(dayIndex, apwr);
+				_Temp.SetTimeIndex(dayIndex, selectedTimeIndex);
 
 				Mouse.OverrideCursor = null;
 			}
@@ -318,22 +318,22 @@ namespace Horoscope
 		/// </summary>
 		private void BuildRuleGrid()
 		{
-			apyp = new Grid();
+			listGrid = new Grid();
 			String _Str = "";
 
-			apyp.Children.Clear();
-			apyp.Children.Clear();
-			apyp.RowDefinitions.Clear();
-			apyp.ColumnDefinitions.Clear();
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
-			apyp.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.Children.Clear();
+			listGrid.Children.Clear();
+			listGrid.RowDefinitions.Clear();
+			listGrid.ColumnDefinitions.Clear();
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+			listGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			TextBlock _Temp;
 			var rowIndex = -1;
 			GlobalState.ExpandTemplateSegments(resources.GetString("MuGrade"), ref resources);
 			string[] _Header = GlobalState.ExpandTemplateSegments(resources.GetString("MuhuratTableHeader"), ref resources);
-			apyp.RowDefinitions.Add(new RowDefinition());
+			listGrid.RowDefinitions.Add(new RowDefinition());
 			rowIndex += 1;
 
 			if (Category == 0 || Category == 11)
@@ -387,7 +387,7 @@ namespace Horoscope
 					_Temp.Text = _Header[i + 4];
 
 				_Border.Child = _Temp;
-				apyp.Children.Add(_Border);
+				listGrid.Children.Add(_Border);
 			}
 
 			if (Category == 0 || Category == 11)
@@ -405,7 +405,7 @@ namespace Horoscope
 			{
 				for (int i = 0; i < hourTable.Rows.Count; i++)
 				{
-					apyp.RowDefinitions.Add(new RowDefinition());
+					listGrid.RowDefinitions.Add(new RowDefinition());
 					rowIndex += 1;
 					_Str = hourTable.Rows[i][0].ToString();
 
@@ -419,9 +419,9 @@ namespace Horoscope
 					_Temp.FontSize = CellFontSize;
 					_Temp.FontFamily = fontSettings.TextFamily25;
 
-					// The highlight follows apwr here, not dayIndex, because this table selects
+					// The highlight follows selectedTimeIndex here, not dayIndex, because this table selects
 					// rules.
-					if (i == apwr)
+					if (i == selectedTimeIndex)
 						_Border.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
 					_Temp.Foreground = new SolidColorBrush(GetColorByCode(barGraphData[i]));
@@ -430,7 +430,7 @@ namespace Horoscope
 					_Temp.HorizontalAlignment = HorizontalAlignment.Left;
 					_Temp.Text = _Str;
 					_Border.Child = _Temp;
-					apyp.Children.Add(_Border);
+					listGrid.Children.Add(_Border);
 
 					_Str = hourTable.Rows[i][1].ToString();
 					_Border = new Border();
@@ -443,7 +443,7 @@ namespace Horoscope
 					_Temp.FontSize = CellFontSize;
 					_Temp.FontFamily = fontSettings.TextFamily25;
 
-					if (i == apwr)
+					if (i == selectedTimeIndex)
 						_Border.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
 					_Temp.Foreground = new SolidColorBrush(GetColorByCode(barGraphData[i]));
@@ -452,7 +452,7 @@ namespace Horoscope
 					_Temp.HorizontalAlignment = HorizontalAlignment.Left;
 					_Temp.Text = _Str;
 					_Border.Child = _Temp;
-					apyp.Children.Add(_Border);
+					listGrid.Children.Add(_Border);
 
 					_Temp = new TextBlock();
 					_Border = new Border();
@@ -464,7 +464,7 @@ namespace Horoscope
 					_Temp.FontSize = fontSettings.TextSize23;
 					_Temp.FontFamily = fontSettings.TextFamily23;
 
-					if (i == apwr)
+					if (i == selectedTimeIndex)
 						_Border.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
 					_Temp.Foreground = new SolidColorBrush(GetColorByCode(barGraphData[i]));
@@ -475,7 +475,7 @@ namespace Horoscope
 					_Temp.HorizontalAlignment = HorizontalAlignment.Left;
 					_Temp.Text = hourTable.Rows[i][2].ToString();
 					_Border.Child = _Temp;
-					apyp.Children.Add(_Border);
+					listGrid.Children.Add(_Border);
 
 					_Temp = new TextBlock();
 					_Border = new Border();
@@ -487,7 +487,7 @@ namespace Horoscope
 					_Temp.FontSize = fontSettings.TextSize23;
 					_Temp.FontFamily = fontSettings.TextFamily23;
 
-					if (i == apwr)
+					if (i == selectedTimeIndex)
 						_Border.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor04);
 
 					_Temp.Foreground = new SolidColorBrush(GetColorByCode(barGraphData[i]));
@@ -497,7 +497,7 @@ namespace Horoscope
 					// Column 3 of hourTable must hold a valid index into SignNames.
 					_Temp.Text = SignNames[Convert.ToInt32(hourTable.Rows[i][3])];
 					_Border.Child = _Temp;
-					apyp.Children.Add(_Border);
+					listGrid.Children.Add(_Border);
 				}
 			}
 		}

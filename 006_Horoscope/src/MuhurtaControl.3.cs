@@ -137,7 +137,7 @@ public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl
 			{
 				dayIndex = MuhurtaTable.Rows.Count - 1;
 			}
-			apwr = 0;
+			selectedTimeIndex = 0;
 		}
 		else if (viewMode == 6)
 		{
@@ -149,29 +149,29 @@ public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl
 		}
 		else if (viewMode == 3)
 		{
-			apwr++;
-			if (apwr >= hourTable.Rows.Count)
+			selectedTimeIndex++;
+			if (selectedTimeIndex >= hourTable.Rows.Count)
 			{
-				apwr = hourTable.Rows.Count - 1;
+				selectedTimeIndex = hourTable.Rows.Count - 1;
 			}
 		}
 		else if (viewMode == 7)
 		{
-			apws++;
-			if (apws >= muhurtaProcess.Alf.Count)
+			detailEntryIndex++;
+			if (detailEntryIndex >= muhurtaProcess.Alf.Count)
 			{
-				apws = muhurtaProcess.Alf.Count - 1;
+				detailEntryIndex = muhurtaProcess.Alf.Count - 1;
 			}
 		}
-		else if (viewMode == 4 && apys + 15 < MuhurtaTable.Rows.Count)
+		else if (viewMode == 4 && pageStartRow + 15 < MuhurtaTable.Rows.Count)
 		{
-			apys += 15;
+			pageStartRow += 15;
 		}
 		FrmMuhurat frmMuhurat = ArrayHelpers.FindAncestor<FrmMuhurat>(this);
 		if (viewMode == 1 || viewMode == 2 || viewMode == 3)
 		{
 			FrmMuhurat.SetMuhurtaMode(viewMode);
-			frmMuhurat.SetTimeIndex(dayIndex, apwr);
+			frmMuhurat.SetTimeIndex(dayIndex, selectedTimeIndex);
 		}
 		else
 		{
@@ -293,7 +293,7 @@ public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl
         						{
         							dayIndex = 0;
         						}
-        						apwr = 0;
+        						selectedTimeIndex = 0;
         					}
         					else if (viewMode == 6)
         					{
@@ -305,36 +305,36 @@ public sealed partial class MuhurtaControl : System.Windows.Controls.UserControl
         					}
         					else if (viewMode == 3)
         					{
-        						apwr--;
-        						if (apwr < 0)
+        						selectedTimeIndex--;
+        						if (selectedTimeIndex < 0)
         						{
-        							apwr = 0;
+        							selectedTimeIndex = 0;
         						}
         					}
         					else if (viewMode == 7)
         					{
-        						apws--;
-        						if (apws <= 0)
+        						detailEntryIndex--;
+        						if (detailEntryIndex <= 0)
         						{
-        							apws = 1;
+        							detailEntryIndex = 1;
         						}
         					}
         					else if (viewMode == 4)
         					{
-        						if (apys - 15 < 0)
+        						if (pageStartRow - 15 < 0)
         						{
-        							apys = 0;
+        							pageStartRow = 0;
         						}
         						else
         						{
-        							apys -= 15;
+        							pageStartRow -= 15;
         						}
         					}
         					FrmMuhurat frmMuhurat = ArrayHelpers.FindAncestor<FrmMuhurat>(this);
         					if (viewMode == 1 || viewMode == 2 || viewMode == 3)
         					{
         						FrmMuhurat.SetMuhurtaMode(viewMode);
-        						frmMuhurat.SetTimeIndex(dayIndex, apwr);
+        						frmMuhurat.SetTimeIndex(dayIndex, selectedTimeIndex);
         					}
         					else
         					{

@@ -11,33 +11,33 @@ namespace Horoscope
    public sealed partial class MuhurtaControl : UserControl
     {
         /// <summary>
-        /// Rebuilds the detail grid for the entry at position apws in muhurtaProcess.Alf. The
+        /// Rebuilds the detail grid for the entry at position detailEntryIndex in muhurtaProcess.Alf. The
         /// previous grid is replaced, so every call starts from an empty four-column layout.
-        /// Nothing is added beyond the column setup when apws is not below Alf.Count.
+        /// Nothing is added beyond the column setup when detailEntryIndex is not below Alf.Count.
         /// </summary>
         private void BuildAlfLayout()
         {
             // A fresh Grid is created on every call. The Clear calls that follow run on an empty
             // grid and only keep the reset explicit.
-            apyp = new Grid();
-            apyp.Children.Clear();
-            apyp.Children.Clear();
-            apyp.RowDefinitions.Clear();
-            apyp.ColumnDefinitions.Clear();
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid = new Grid();
+            listGrid.Children.Clear();
+            listGrid.Children.Clear();
+            listGrid.RowDefinitions.Clear();
+            listGrid.ColumnDefinitions.Clear();
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
             // The row counter starts at -1 so that each "add RowDefinition, then row++" pair
             // leaves it on the index of the row just added. The first pair brings it to 0.
             int row = -1;
             string[] timeLabels = GlobalState.ExpandTemplateSegments(resources.GetString("MuhuratTmStr"), ref resources);
-            apyp.RowDefinitions.Add(new RowDefinition());
+            listGrid.RowDefinitions.Add(new RowDefinition());
             row++;
             // The span shown starts at the previous entry's ToTime and ends at this entry's
-            // ToTime. Index 0 would therefore read Alf[-1] and throw, so callers have to keep apws
+            // ToTime. Index 0 would therefore read Alf[-1] and throw, so callers have to keep detailEntryIndex
             // at 1 or above.
-            int index = apws;
+            int index = detailEntryIndex;
             // Column headers come from slots 0, 2, 3 and 4 of the MuhuratTmStr template.
             // BuildMuhurtaLayout uses slot 1 in place of slot 0, so the template must have at
             // least five segments.
@@ -104,9 +104,9 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 Run run = new Run();
                 run.FontFamily = fontSettings.TextFamily22;
-                // The weekday name is indexed by Vaar, so apyd needs an entry for every value Vaar
+                // The weekday name is indexed by Vaar, so dayNames needs an entry for every value Vaar
                 // can take.
-                run.Text = apyd[(int)vaar];
+                run.Text = dayNames[(int)vaar];
                 run.FontSize = fontSettings.TextSize22;
                 run.Foreground = new SolidColorBrush(color);
                 textBlock.Inlines.Add(run);
@@ -123,8 +123,8 @@ namespace Horoscope
                 run2.FontSize = CellFontSize;
                 run2.Foreground = new SolidColorBrush(color);
                 textBlock.Inlines.Add(run2);
-                apyp.Children.Add(textBlock);
-                apyp.RowDefinitions.Add(new RowDefinition());
+                listGrid.Children.Add(textBlock);
+                listGrid.RowDefinitions.Add(new RowDefinition());
                 row++;
                 // Only column 1 uses the numeric font and CellFontSize. The other headers keep the
                 // heading font, and all headers are drawn in black rather than the verdict colour.
@@ -146,9 +146,9 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, (int)column);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.Text = headers[(int)column];
-                    apyp.Children.Add(textBlock);
+                    listGrid.Children.Add(textBlock);
                 }
-                apyp.RowDefinitions.Add(new RowDefinition());
+                listGrid.RowDefinitions.Add(new RowDefinition());
                 row++;
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize22;
@@ -158,7 +158,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = SignNames[(int)muhurtaProcess.Alf[index].Lagna];
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 // When the maximum is zero the percentage is shown as "0" instead of dividing. The
                 // division truncates: 37 points out of 60 gives 3700/60 = 61, shown as 61.
                 if (muhurtaProcess.AlfTotMaxMarks[index] != 0)
@@ -178,7 +178,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 text = muhurtaProcess.Alf[index].Points.ToString() + "/" + muhurtaProcess.AlfTotMaxMarks[index].ToString();
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
@@ -188,7 +188,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 text = GetMuhuratLabel(muhurtaProcess.Alf[index].MuArr.FlagReject);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize22;
@@ -198,7 +198,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 // From here on CellFontSize follows TextSize23, the size used for the factor rows,
                 // with the same 4-point reduction outside categories 0 and 11.
                 if (Category == 0 || Category == 11)
@@ -216,7 +216,7 @@ namespace Horoscope
                 {
                     if (muhurtaProcess.mmVivahSpecial[0] != 4)
                     {
-                        apyp.RowDefinitions.Add(new RowDefinition());
+                        listGrid.RowDefinitions.Add(new RowDefinition());
                         row++;
                         // All three rows in this block take their colour from FlagRej[62]. Only
                         // the lagna-shuddhi block later shows marks for its slot (63), so no mark
@@ -231,7 +231,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                         text = JoinDaanPlanets(muhurtaProcess.Alf[index]);
                         textBlock = new TextBlock();
                         textBlock.FontSize = fontSettings.TextSize23;
@@ -241,8 +241,8 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
-                        apyp.RowDefinitions.Add(new RowDefinition());
+                        listGrid.Children.Add(textBlock);
+                        listGrid.RowDefinitions.Add(new RowDefinition());
                         row++;
                         text = OptionLabels[26];
                         textBlock = new TextBlock();
@@ -253,7 +253,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                         text = muhurtaProcess.Alf[index].IshtaGrahNo.ToString();
                         textBlock = new TextBlock();
                         textBlock.FontSize = CellFontSize;
@@ -263,8 +263,8 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
-                        apyp.RowDefinitions.Add(new RowDefinition());
+                        listGrid.Children.Add(textBlock);
+                        listGrid.RowDefinitions.Add(new RowDefinition());
                         row++;
                         text = OptionLabels[27];
                         textBlock = new TextBlock();
@@ -275,7 +275,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                         text = muhurtaProcess.Alf[index].Vimshopakbala.ToString();
                         textBlock = new TextBlock();
                         textBlock.FontSize = CellFontSize;
@@ -285,12 +285,12 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                     }
                     if (muhurtaProcess.mmVivahSpecial[1] != 4)
                     {
                         color = GetStatusColor(muhurtaProcess.Alf[index].FlagRej[63]);
-                        apyp.RowDefinitions.Add(new RowDefinition());
+                        listGrid.RowDefinitions.Add(new RowDefinition());
                         row++;
                         // Slot 1 of the MuOptSpecialChk template supplies the label for the
                         // lagna-shuddhi row.
@@ -303,7 +303,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                         text = "";
                         // Only positive LagnaShuddhiFlag entries are listed, joined by Separator.
                         // The trailing Separator is then trimmed, so a flags array of {0,3,0,7}
@@ -343,7 +343,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                         AddMarkCells(color, row, muhurtaProcess.Alf[index].Marks[63], muhurtaProcess.Alf[index].MaxMarks[63], muhurtaProcess.Alf[index].FlagRej[63]);
                     }
                 }
@@ -356,9 +356,9 @@ namespace Horoscope
                     color = GetStatusColor(muhurtaProcess.Alf[index].FlagRej[52]);
                     // Two rows are added here, but only the second is filled. The first stays
                     // empty and acts as a spacer before the moon row.
-                    apyp.RowDefinitions.Add(new RowDefinition());
+                    listGrid.RowDefinitions.Add(new RowDefinition());
                     row++;
-                    apyp.RowDefinitions.Add(new RowDefinition());
+                    listGrid.RowDefinitions.Add(new RowDefinition());
                     row++;
                     text = OptionLabels[28];
                     textBlock = new TextBlock();
@@ -369,7 +369,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.Text = text;
-                    apyp.Children.Add(textBlock);
+                    listGrid.Children.Add(textBlock);
                     text = (house + 1).ToString();
                     textBlock = new TextBlock();
                     textBlock.FontSize = CellFontSize;
@@ -379,14 +379,14 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.Text = text;
-                    apyp.Children.Add(textBlock);
+                    listGrid.Children.Add(textBlock);
                     AddMarkCells(color, row, muhurtaProcess.Alf[index].Marks[52], muhurtaProcess.Alf[index].MaxMarks[52], muhurtaProcess.Alf[index].FlagRej[52]);
                 }
                 if (muhurtaProcess.mmLagnaNature[12] != 4)
                 {
                     int nature = (int)muhurtaProcess.Alf[index].Lagna;
                     color = GetStatusColor(muhurtaProcess.Alf[index].FlagRej[53]);
-                    apyp.RowDefinitions.Add(new RowDefinition());
+                    listGrid.RowDefinitions.Add(new RowDefinition());
                     row++;
                     text = OptionLabels[29];
                     textBlock = new TextBlock();
@@ -397,7 +397,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.Text = text;
-                    apyp.Children.Add(textBlock);
+                    listGrid.Children.Add(textBlock);
                     // The nature label is chosen from the sign index modulo 3, mapping to
                     // NatureLabels slots 7, 8 and 9. For example, sign index 4 gives 1, so
                     // NatureLabels[8] is used.
@@ -428,7 +428,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.Text = text;
-                    apyp.Children.Add(textBlock);
+                    listGrid.Children.Add(textBlock);
                     AddMarkCells(color, row, muhurtaProcess.Alf[index].Marks[53], muhurtaProcess.Alf[index].MaxMarks[53], muhurtaProcess.Alf[index].FlagRej[53]);
                 }
                 if (muhurtaProcess.mmPlanetInHouse[12] != 4)
@@ -441,7 +441,7 @@ namespace Horoscope
                         // as the moon row.
                         int house = (int)((muhurtaProcess.Alf[index].MuArr.Rasi[planet] - muhurtaProcess.Alf[index].Lagna + 12) % 12);
                         color = GetStatusColor(muhurtaProcess.Alf[index].FlagRej[53 + planet]);
-                        apyp.RowDefinitions.Add(new RowDefinition());
+                        listGrid.RowDefinitions.Add(new RowDefinition());
                         row++;
                         text = PlanetLabels[planet];
                         textBlock = new TextBlock();
@@ -452,7 +452,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 0);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                         text = (house + 1).ToString();
                         textBlock = new TextBlock();
                         textBlock.FontSize = CellFontSize;
@@ -462,7 +462,7 @@ namespace Horoscope
                         Grid.SetColumn(textBlock, 1);
                         textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                         textBlock.Text = text;
-                        apyp.Children.Add(textBlock);
+                        listGrid.Children.Add(textBlock);
                         AddMarkCells(color, row, muhurtaProcess.Alf[index].Marks[53 + planet], muhurtaProcess.Alf[index].MaxMarks[53 + planet], muhurtaProcess.Alf[index].FlagRej[53 + planet]);
                     }
                 }
@@ -485,18 +485,18 @@ namespace Horoscope
         /// </summary>
         private void BuildMuhurtaLayout()
         {
-            apyp = new Grid();
-            apyp.Children.Clear();
-            apyp.Children.Clear();
-            apyp.RowDefinitions.Clear();
-            apyp.ColumnDefinitions.Clear();
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
-            apyp.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid = new Grid();
+            listGrid.Children.Clear();
+            listGrid.Children.Clear();
+            listGrid.RowDefinitions.Clear();
+            listGrid.ColumnDefinitions.Clear();
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
+            listGrid.ColumnDefinitions.Add(new ColumnDefinition());
             int row = -1;
             string[] timeLabels = GlobalState.ExpandTemplateSegments(resources.GetString("MuhuratTmStr"), ref resources);
-            apyp.RowDefinitions.Add(new RowDefinition());
+            listGrid.RowDefinitions.Add(new RowDefinition());
             row++;
             Astronomy astronomy = new Astronomy();
             int index = MuhurtaIndex;
@@ -570,7 +570,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 Run run = new Run();
                 run.FontFamily = fontSettings.TextFamily22;
-                run.Text = apyd[(int)vaar];
+                run.Text = dayNames[(int)vaar];
                 run.FontSize = fontSettings.TextSize22;
                 run.Foreground = new SolidColorBrush(color);
                 textBlock.Inlines.Add(run);
@@ -587,8 +587,8 @@ namespace Horoscope
                 run2.FontSize = CellFontSize;
                 run2.Foreground = new SolidColorBrush(color);
                 textBlock.Inlines.Add(run2);
-                apyp.Children.Add(textBlock);
-                apyp.RowDefinitions.Add(new RowDefinition());
+                listGrid.Children.Add(textBlock);
+                listGrid.RowDefinitions.Add(new RowDefinition());
                 row++;
                 for (short column = 0; column < 4; column += 1)
                 {
@@ -608,7 +608,7 @@ namespace Horoscope
                     Grid.SetColumn(textBlock, (int)column);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.Text = headers[(int)column];
-                    apyp.Children.Add(textBlock);
+                    listGrid.Children.Add(textBlock);
                 }
                 // The factor-row size is set here, before the score cells, so this layout's score
                 // cells use the TextSize23-based size. In BuildAlfLayout the score cells use the
@@ -621,7 +621,7 @@ namespace Horoscope
                 {
                     CellFontSize = (int)(fontSettings.TextSize23 - 4.0);
                 }
-                apyp.RowDefinitions.Add(new RowDefinition());
+                listGrid.RowDefinitions.Add(new RowDefinition());
                 row++;
                 // Column 0 shows the 1-based position out of the total, for example "3/12" for
                 // index 2 in a list of 12.
@@ -634,7 +634,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 if (muhurtaProcess.TotMaxMarks[index] != 0)
                 {
                     // This uses the same truncating percentage as BuildAlfLayout, with "0" shown
@@ -653,7 +653,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 text = muhurtaProcess.MuhurtaArray[index].Points.ToString() + "/" + muhurtaProcess.TotMaxMarks[index].ToString();
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
@@ -663,7 +663,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 text = GetMuhuratLabel(muhurtaProcess.MuhurtaArray[index].FlagReject);
                 textBlock = new TextBlock();
                 textBlock.FontSize = fontSettings.TextSize23;
@@ -673,7 +673,7 @@ namespace Horoscope
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.Text = text;
-                apyp.Children.Add(textBlock);
+                listGrid.Children.Add(textBlock);
                 // VivahArray is indexed with the same index as MuhurtaArray, so the two lists must
                 // stay aligned and at least as long.
                 if (muhurtaProcess.mmVivahSpecial[0] != 4 && muhurtaProcess.mmVivahSpecial[4] != 4)
@@ -701,7 +701,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 2);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.Text = text;
-            apyp.Children.Add(textBlock);
+            listGrid.Children.Add(textBlock);
             text = GetMuhuratLabel(flag);
             textBlock = new TextBlock();
             textBlock.FontSize = fontSettings.TextSize23;
@@ -711,7 +711,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 3);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
             textBlock.Text = text;
-            apyp.Children.Add(textBlock);
+            listGrid.Children.Add(textBlock);
         }
     }
 }

@@ -15,18 +15,15 @@ namespace Horoscope
     public sealed partial class MuhurtaControl : UserControl
     {
         // Fields that the pieces read and set and that none of them declared.
-        private Grid apyp;
-        // The page of scored days that BuildGradeRows builds: the date table the print graph is fed (mdPrintDateTable).
-        private System.Data.DataTable apyr { get => mdPrintDateTable; set => mdPrintDateTable = value; }
-        private int apwr;
-        private int apws;
-        private int apys;
-        private int apyt;
+        private Grid listGrid;
+        private int selectedTimeIndex;
+        private int detailEntryIndex;
+        private int pageStartRow;
+        private int pageRowCount;
         private int apxe;
         // The weekday, sign and karan names that LoadLanguage reads into dayNames, SignNames and
         // karanNames ("AstroDayNm", "AstroRasiNm", "AstroKaranNm"), under the names the detail
         // pieces read them.
-        private string[] apyd => dayNames;
         private string[] strAstroRasiNm => SignNames;
         private string[] strKaran => karanNames;
 
@@ -197,8 +194,8 @@ namespace Horoscope
         String[] nakshatraNames;
 
         String Separator, minusText;
-        // The grid that the list builders fill (apyp), under the name under which RefreshDisplay shows it.
-        Grid grdForm => apyp;
+        // The grid that the list builders fill (listGrid), under the name under which RefreshDisplay shows it.
+        Grid grdForm => listGrid;
 
         PrintControl convertPrint;
         double mdStackWidth = 250;

@@ -18,15 +18,15 @@ namespace Horoscope
         {
             //获取或构造最合吉日时辰表
             {
-                // apyr is rebuilt on every call, so the page never keeps rows from an earlier
+                // mdPrintDateTable is rebuilt on every call, so the page never keeps rows from an earlier
                 // call.
-                apyr = new System.Data.DataTable();
-                apyr.Columns.AddRange(new System.Data.DataColumn[2] {
+                mdPrintDateTable = new System.Data.DataTable();
+                mdPrintDateTable.Columns.AddRange(new System.Data.DataColumn[2] {
                     new System.Data.DataColumn("Date",typeof(string)),
                     new System.Data.DataColumn("Grade",typeof(int))
                 });
 
-                // This holds every scored day before paging; apyr receives only the current page.
+                // This holds every scored day before paging; mdPrintDateTable receives only the current page.
                 System.Data.DataTable tempdata = new System.Data.DataTable();
                 tempdata.Columns.AddRange(new System.Data.DataColumn[2] {
                     new System.Data.DataColumn("Date",typeof(string)),
@@ -171,23 +171,23 @@ namespace Horoscope
                 tempDate = muhurtaProcess.CallFillTime(dayIndex, out WorkDayArray, out WellGrade);
 
                 //分页，每次显示15条
-                this.apyt = 15;
+                this.pageRowCount = 15;
 
-                // Clamps the last page to the rows left. With 20 kept days and apys = 15, apyt
-                // becomes 5. If apys is at or past the count, apyt is zero or negative and no rows
+                // Clamps the last page to the rows left. With 20 kept days and pageStartRow = 15, pageRowCount
+                // becomes 5. If pageStartRow is at or past the count, pageRowCount is zero or negative and no rows
                 // are copied.
-                if (this.apys + this.apyt > tempdata.Rows.Count)
+                if (this.pageStartRow + this.pageRowCount > tempdata.Rows.Count)
                 {
-                    this.apyt = tempdata.Rows.Count - this.apys;
+                    this.pageRowCount = tempdata.Rows.Count - this.pageStartRow;
                 }
 
-                for (int row_index = this.apys; row_index < this.apys + this.apyt; row_index++)
+                for (int row_index = this.pageStartRow; row_index < this.pageStartRow + this.pageRowCount; row_index++)
                 {
-                    row = apyr.NewRow();
+                    row = mdPrintDateTable.NewRow();
                     row["Date"] = tempdata.Rows[row_index][0].ToString();
                     row["Grade"] = Convert.ToInt32( tempdata.Rows[row_index][1]);
                
-                    apyr.Rows.Add(row);
+                    mdPrintDateTable.Rows.Add(row);
                 }
 
             }
