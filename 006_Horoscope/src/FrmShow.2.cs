@@ -472,29 +472,29 @@ namespace Horoscope
                     {
                         if (optSub == 1)
                         {
-                            dasaTransitView.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1];
+                            dasaTransitView.posEt = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1];
                         }
                         else if (optSub == 2)
                         {
                             // FloorRemainder keeps the result in 0 to 360. For example, 10 minus
                             // 350 gives -340, which becomes 20.
-                            dasaTransitView.arpg = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] - DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
+                            dasaTransitView.posEt = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] - DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
                         }
                         else if (optSub == 3)
                         {
                             // For example, 200 plus 300 gives 500, which becomes 140.
-                            dasaTransitView.arpg = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] + DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
+                            dasaTransitView.posEt = CalculationHelpers.FloorRemainder(DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2] + DallaRa.GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
                         }
                         else if (optSub == 4)
                         {
-                            dasaTransitView.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[0];
+                            dasaTransitView.posEt = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[0];
                         }
                         else
                         {
-                            dasaTransitView.arpg = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2];
+                            dasaTransitView.posEt = DallaRa.GlobalFunction.ActiveSet.PlanetDegree[2];
                         }
 
-                        dasaTransitView.arph = DallaRa.GlobalFunction.ActiveSet.DayNum;
+                        dasaTransitView.dayNumber = DallaRa.GlobalFunction.ActiveSet.DayNum;
                         // changeKind 1 tells dasaTransitView the values came from a date change.
                         dasaTransitView.changeKind = 1;
                         DallaRa.GlobalFunction.ActiveSet = null;
@@ -511,12 +511,12 @@ namespace Horoscope
             {
                 if (gPackageType == 8 && optMain == 4)
                 {
-                    // A backward year step sets arpn to -1, but MixMode uses 0. arpn is reset to 0
+                    // A backward year step sets searchDirection to -1, but MixMode uses 0. searchDirection is reset to 0
                     // after the refresh below.
-                    dasaTransitView.arpn = -1;
+                    dasaTransitView.searchDirection = -1;
                     if (GlobalState.CalculationMode == "MixMode")
                     {
-                        dasaTransitView.arpn = 0;
+                        dasaTransitView.searchDirection = 0;
                     }
 
                     dasaTransitView.RecalculateFromSelection();
@@ -619,7 +619,7 @@ namespace Horoscope
                         RefreshView();
                     }
 
-                    dasaTransitView.arpn = 0;
+                    dasaTransitView.searchDirection = 0;
                 }
                 else
                 {
@@ -737,12 +737,12 @@ namespace Horoscope
                     int m = 0;
                     if (gPackageType == 8 && optMain == 4)
                     {
-                        // arpk works like arpn in the year step: -1 normally, 0 in MixMode, and
+                        // stepOffset works like searchDirection in the year step: -1 normally, 0 in MixMode, and
                         // cleared after the refresh.
-                        dasaTransitView.arpk = -1;
+                        dasaTransitView.stepOffset = -1;
                         if (GlobalState.CalculationMode == "MixMode")
                         {
-                            dasaTransitView.arpk = 0;
+                            dasaTransitView.stepOffset = 0;
                         }
 
                         dasaTransitView.RecalculateFromSelection();
@@ -924,8 +924,8 @@ namespace Horoscope
                     }
 
                     // The step markers are cleared once the view has refreshed.
-                    dasaTransitView.arpl = 0;
-                    dasaTransitView.arpk = 0;
+                    dasaTransitView.pageOffset = 0;
+                    dasaTransitView.stepOffset = 0;
                     return;
                 }
                 else if (gPackageType == 15)

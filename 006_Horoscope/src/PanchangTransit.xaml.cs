@@ -49,10 +49,10 @@ namespace Horoscope
         private byte packageKind;
         private byte libraType;
         private byte displayMode;
-        private ThemePalette fc;
-        private ResourceManager rm;
-        private DallaRa.DtType dt;
-        public double posEt,te,gaulTE;
+        private ThemePalette fontScheme;
+        private ResourceManager languageResources;
+        private DallaRa.DtType currentDate;
+        public double posEt,dayNumber,gaulTE;
         public ushort changeKind; public int stepOffset, pageOffset;
         public int boundaryStep, searchDirection, reservedValue;
         private double Arow;
@@ -65,18 +65,18 @@ namespace Horoscope
             rasiActive = chartActive = degreeSubActive = longitudeSignActive = minuteActive = secondActive = thirdActive = yearActive = rasiSubActive = true;
         }
         /// <summary>
-        /// Splits each resource string into name arrays. rm must already be set by SetLanguageCode.
+        /// Splits each resource string into name arrays. languageResources must already be set by SetLanguageCode.
         /// </summary>
         public void LoadNameTables()
         {//表示用語用語呼び出し
-            PPlNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroPlanetNm3"), ref rm);
-            TRNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroRasiNm3"), ref rm);
-            TYNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroYogaNm"), ref rm);
-            TPNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroPakshaNm"), ref rm);
-            TNNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroNakshatraNm"), ref rm);
-            THNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroHourNm"), ref rm);
-            TPlNm = GlobalState.ExpandTemplateSegments(rm.GetString("AstroRasiNm"), ref rm);
-            TPlNm1 = GlobalState.ExpandTemplateSegments(rm.GetString("AstroPlanetNm"), ref rm);
+            PPlNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroPlanetNm3"), ref languageResources);
+            TRNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroRasiNm3"), ref languageResources);
+            TYNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroYogaNm"), ref languageResources);
+            TPNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroPakshaNm"), ref languageResources);
+            TNNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroNakshatraNm"), ref languageResources);
+            THNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroHourNm"), ref languageResources);
+            TPlNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroRasiNm"), ref languageResources);
+            TPlNm1 = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroPlanetNm"), ref languageResources);
         }
         public int GetChartIndex()
         {
@@ -112,7 +112,7 @@ namespace Horoscope
         {
             libraType = val;
             // Reloads the resource manager, fonts and name tables. It must run before
-            // UpdateVisibility, which reads rm and fc.
+            // UpdateVisibility, which reads languageResources and fontScheme.
             LaCh();
         }
         public byte GetDisplayMode()
@@ -125,17 +125,17 @@ namespace Horoscope
         }
         private void LaCh()
         {
-            rm = GlobalState.SetLanguageByIndex(libraType);
-            fc = GlobalState.BuildControlFontScheme();
+            languageResources = GlobalState.SetLanguageByIndex(libraType);
+            fontScheme = GlobalState.BuildControlFontScheme();
             LoadNameTables();
         }
         public DallaRa.DtType GetDateType()
         {
-            return dt;
+            return currentDate;
         }
         public void SetDateType(DtType val)
         {
-            dt = val;
+            currentDate = val;
         }
         /// <summary>
         /// Fills every selector from the language tables. Flags stay off while boxes are cleared
@@ -147,7 +147,7 @@ namespace Horoscope
             string[] TOpt;
             ushort[] PlOrd={9,6,1,2,3,8,5,7,4};
             string[] TOptNm = new string[10];
-            TOptNm = GlobalState.ExpandTemplateSegments(rm.GetString("tOptionNm"), ref rm);
+            TOptNm = GlobalState.ExpandTemplateSegments(languageResources.GetString("tOptionNm"), ref languageResources);
             secondLabel.Content = TOptNm[9];
             if (DallaRa.GlobalFunction.gPackageType == 8 && representationType == 5) firstLabel.Content = TOptNm[4]; else firstLabel.Content = TOptNm[0];
             if (DallaRa.GlobalFunction.gPackageType == 8 && representationType == 2) thirdLabel.Content = TOptNm[5]; else if (DallaRa.GlobalFunction.gPackageType == 8 && representationType == 3) thirdLabel.Content = TOptNm[6]; else thirdLabel.Content = TOptNm[1];
@@ -181,13 +181,13 @@ namespace Horoscope
             for (int i = 0; i < 60; i++) { secondBox.Items.Add(i.ToString()); thirdBox.Items.Add(i.ToString()); }
             for (int i = 1; i <= 12; i++)
             {
-                TOpt = GlobalState.ExpandTemplateSegments(rm.GetString("tSaptavarga&ShodashvargaTable"), ref rm);
+                TOpt = GlobalState.ExpandTemplateSegments(languageResources.GetString("tSaptavarga&ShodashvargaTable"), ref languageResources);
                 string opt = TOpt[0] + i.ToString();
                 chartBox.Items.Add(opt);
             }
             for (int i = 0; i < 8;i++ )
             {
-                TOpt = GlobalState.ExpandTemplateSegments(rm.GetString("tSaptavarga&ShodashvargaTable"), ref rm);
+                TOpt = GlobalState.ExpandTemplateSegments(languageResources.GetString("tSaptavarga&ShodashvargaTable"), ref languageResources);
                 string opt = TOpt[0] + FDg[i].ToString();
                 chartBox.Items.Add(opt);
             }
@@ -272,68 +272,68 @@ namespace Horoscope
         }
         private void FqWSe()
         {//フォント制御
-            sunSignText.FontFamily = fc.TextFamily23;
-            dateText.FontFamily = fc.TextFamily23;
-            secondLabel.FontFamily = fc.TextFamily23;
-            sunDegreeText.FontFamily = fc.TextFamily23;
-            monDegreeText.FontFamily = fc.TextFamily23;
-            monSignText.FontFamily = fc.TextFamily23;
-            timeText.FontFamily = fc.TextFamily23;
-            longitudeSignBox.FontFamily = fc.TextFamily23;
-            minuteBox.FontFamily = fc.TextFamily25;
-            secondBox.FontFamily = fc.TextFamily25;
-            thirdBox.FontFamily = fc.TextFamily25;
-            yearBox.FontFamily = fc.TextFamily25;
-            signBox.FontFamily = fc.TextFamily23;
-            signPartBox.FontFamily = fc.TextFamily23;
-            nakshatraBox.FontFamily = fc.TextFamily23;
-            padaBox.FontFamily = fc.TextFamily25;
-            pakshaBox.FontFamily = fc.TextFamily23;
-            rasiBox.FontFamily = fc.TextFamily23;
-            chartBox.FontFamily = fc.TextFamily23;
-            degreeSubBox.FontFamily = fc.TextFamily25;
-            tithiBox.FontFamily = fc.TextFamily25;
-            quadrantBox.FontFamily = fc.TextFamily25;
-            dayBox.FontFamily = fc.TextFamily25;
-            monthBox.FontFamily = fc.TextFamily25;
-            rasiSubBox.FontFamily = fc.TextFamily23;
-            partBox.FontFamily = fc.TextFamily25;
-            fifthLabel.FontFamily = fc.TextFamily03;
-            thirdLabel.FontFamily = fc.TextFamily03;
-            firstLabel.FontFamily = fc.TextFamily03;
-            fourthLabel.FontFamily = fc.TextFamily03;
-            applyButton.FontFamily = fc.TextFamily15;
-            sunSignText.FontSize = fc.TextSize23;
-            dateText.FontSize = fc.TextSize23;
-            secondLabel.FontSize = fc.TextSize23;
-            sunDegreeText.FontSize = fc.TextSize23;
-            monDegreeText.FontSize = fc.TextSize23;
-            monSignText.FontSize = fc.TextSize23;
-            timeText.FontSize = fc.TextSize23;
-            longitudeSignBox.FontSize = fc.TextSize23;
-            minuteBox.FontSize = fc.TextSize23;
-            secondBox.FontSize = fc.TextSize23;
-            thirdBox.FontSize = fc.TextSize23;
-            yearBox.FontSize = fc.TextSize23;
-            signBox.FontSize = fc.TextSize23;
-            signPartBox.FontSize = fc.TextSize23;
-            nakshatraBox.FontSize = fc.TextSize23;
-            padaBox.FontSize = fc.TextSize23;
-            pakshaBox.FontSize = fc.TextSize23;
-            rasiBox.FontSize = fc.TextSize23;
-            chartBox.FontSize = fc.TextSize23;
-            degreeSubBox.FontSize = fc.TextSize23;
-            tithiBox.FontSize = fc.TextSize23;
-            quadrantBox.FontSize = fc.TextSize23;
-            dayBox.FontSize = fc.TextSize23;
-            monthBox.FontSize = fc.TextSize23;
-            rasiSubBox.FontSize = fc.TextSize23;
-            partBox.FontSize = fc.TextSize23;
-            fifthLabel.FontSize = fc.TextSize21;
-            thirdLabel.FontSize = fc.TextSize21;
-            firstLabel.FontSize = fc.TextSize21;
-            fourthLabel.FontSize = fc.TextSize21;
-            applyButton.FontSize = fc.TextSize15;
+            sunSignText.FontFamily = fontScheme.TextFamily23;
+            dateText.FontFamily = fontScheme.TextFamily23;
+            secondLabel.FontFamily = fontScheme.TextFamily23;
+            sunDegreeText.FontFamily = fontScheme.TextFamily23;
+            monDegreeText.FontFamily = fontScheme.TextFamily23;
+            monSignText.FontFamily = fontScheme.TextFamily23;
+            timeText.FontFamily = fontScheme.TextFamily23;
+            longitudeSignBox.FontFamily = fontScheme.TextFamily23;
+            minuteBox.FontFamily = fontScheme.TextFamily25;
+            secondBox.FontFamily = fontScheme.TextFamily25;
+            thirdBox.FontFamily = fontScheme.TextFamily25;
+            yearBox.FontFamily = fontScheme.TextFamily25;
+            signBox.FontFamily = fontScheme.TextFamily23;
+            signPartBox.FontFamily = fontScheme.TextFamily23;
+            nakshatraBox.FontFamily = fontScheme.TextFamily23;
+            padaBox.FontFamily = fontScheme.TextFamily25;
+            pakshaBox.FontFamily = fontScheme.TextFamily23;
+            rasiBox.FontFamily = fontScheme.TextFamily23;
+            chartBox.FontFamily = fontScheme.TextFamily23;
+            degreeSubBox.FontFamily = fontScheme.TextFamily25;
+            tithiBox.FontFamily = fontScheme.TextFamily25;
+            quadrantBox.FontFamily = fontScheme.TextFamily25;
+            dayBox.FontFamily = fontScheme.TextFamily25;
+            monthBox.FontFamily = fontScheme.TextFamily25;
+            rasiSubBox.FontFamily = fontScheme.TextFamily23;
+            partBox.FontFamily = fontScheme.TextFamily25;
+            fifthLabel.FontFamily = fontScheme.TextFamily03;
+            thirdLabel.FontFamily = fontScheme.TextFamily03;
+            firstLabel.FontFamily = fontScheme.TextFamily03;
+            fourthLabel.FontFamily = fontScheme.TextFamily03;
+            applyButton.FontFamily = fontScheme.TextFamily15;
+            sunSignText.FontSize = fontScheme.TextSize23;
+            dateText.FontSize = fontScheme.TextSize23;
+            secondLabel.FontSize = fontScheme.TextSize23;
+            sunDegreeText.FontSize = fontScheme.TextSize23;
+            monDegreeText.FontSize = fontScheme.TextSize23;
+            monSignText.FontSize = fontScheme.TextSize23;
+            timeText.FontSize = fontScheme.TextSize23;
+            longitudeSignBox.FontSize = fontScheme.TextSize23;
+            minuteBox.FontSize = fontScheme.TextSize23;
+            secondBox.FontSize = fontScheme.TextSize23;
+            thirdBox.FontSize = fontScheme.TextSize23;
+            yearBox.FontSize = fontScheme.TextSize23;
+            signBox.FontSize = fontScheme.TextSize23;
+            signPartBox.FontSize = fontScheme.TextSize23;
+            nakshatraBox.FontSize = fontScheme.TextSize23;
+            padaBox.FontSize = fontScheme.TextSize23;
+            pakshaBox.FontSize = fontScheme.TextSize23;
+            rasiBox.FontSize = fontScheme.TextSize23;
+            chartBox.FontSize = fontScheme.TextSize23;
+            degreeSubBox.FontSize = fontScheme.TextSize23;
+            tithiBox.FontSize = fontScheme.TextSize23;
+            quadrantBox.FontSize = fontScheme.TextSize23;
+            dayBox.FontSize = fontScheme.TextSize23;
+            monthBox.FontSize = fontScheme.TextSize23;
+            rasiSubBox.FontSize = fontScheme.TextSize23;
+            partBox.FontSize = fontScheme.TextSize23;
+            fifthLabel.FontSize = fontScheme.TextSize21;
+            thirdLabel.FontSize = fontScheme.TextSize21;
+            firstLabel.FontSize = fontScheme.TextSize21;
+            fourthLabel.FontSize = fontScheme.TextSize21;
+            applyButton.FontSize = fontScheme.TextSize15;
         }
         /// <summary>
         /// Shows or hides each selector group by package type (6 or 8), representation mode and
@@ -446,7 +446,7 @@ namespace Horoscope
             Pnch.AscDeg = loadfile.PlanetDegree[0];
             Pnch.SunDeg = loadfile.PlanetDegree[1];
             Pnch.MonDeg = loadfile.PlanetDegree[2];
-            te = loadfile.DayNum;
+            dayNumber = loadfile.DayNum;
             // changeKind must still be 0 here (set by SetChartType). That makes this first call
             // show the loaded date without searching.
             RecalculateFromSelection();
@@ -1049,15 +1049,15 @@ namespace Horoscope
             // Numeric runs use a size three points smaller unless the language code is 0 or 11.
             int md = 12;
             if (libraType == 0 || libraType == 11)
-                md = (int)fc.TextSize23;
+                md = (int)fontScheme.TextSize23;
             else
-                md = (int)(fc.TextSize23 - 3);
+                md = (int)(fontScheme.TextSize23 - 3);
             int pl;
             double hd, rs;
             string str1, str2;
             short si;
             short pd = 0;
-            DtType tmpDt = dt;
+            DtType tmpDt = currentDate;
             // Points the library's active settings at this panel's data before the search runs.
             GlobalFunction.ActiveSet = null;
             GlobalFunction.ActiveSet = loadfile;
@@ -1096,13 +1096,13 @@ namespace Horoscope
             // and then switches to 1, so later recalculations do search.
             if (changeKind == 0)
             {
-                hd = te;
+                hd = dayNumber;
                 changeKind = 1;
             }
             else if ((DallaRa.GlobalFunction.gPackageType == 8 && representationType == 4) || (DallaRa.GlobalFunction.gPackageType == 6 && kalanaType == 12 && representationType == 2))
-                hd = Pnch.CalculateAscTime(te, posEt, si);
+                hd = Pnch.CalculateAscTime(dayNumber, posEt, si);
             else
-                hd = Pnch.CalculateTransit(te, posEt, pd, si);
+                hd = Pnch.CalculateTransit(dayNumber, posEt, pd, si);
             if ((DallaRa.GlobalFunction.gPackageType == 8 && (representationType == 0 || representationType == 5)) || (DallaRa.GlobalFunction.gPackageType == 6 && kalanaType == 12 && representationType == 0))
                 Pnch.SunDeg = hs.CalcDegree(1, hd);
             else if ((DallaRa.GlobalFunction.gPackageType == 8 && (representationType == 1 || representationType == 4)) || (DallaRa.GlobalFunction.gPackageType == 6 && kalanaType == 12 && representationType == 1))
@@ -1110,21 +1110,21 @@ namespace Horoscope
             // The date fields come from the found day number.
             tmpDt.NumToDateType(hd);
             Arow = hs.TimeNum(hd);
-            te = hd;
+            dayNumber = hd;
             dateText.Text = "";
             var run = new Run();
-            run.FontFamily = fc.TextFamily23; run.Text = GlobalState.ExpandTemplateSegments(rm.GetString("Date"), ref rm)[0]; run.FontSize = fc.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run.FontFamily = fontScheme.TextFamily23; run.Text = GlobalState.ExpandTemplateSegments(languageResources.GetString("Date"), ref languageResources)[0]; run.FontSize = fontScheme.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             dateText.Inlines.Add(run);
             run = new Run();
-            run.FontFamily = fc.TextFamily25; run.Text = ": " + string.Format("{0:D2}.{1:D2}.{2:D2}", tmpDt.Day, tmpDt.Month, tmpDt.Year); run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run.FontFamily = fontScheme.TextFamily25; run.Text = ": " + string.Format("{0:D2}.{1:D2}.{2:D2}", tmpDt.Day, tmpDt.Month, tmpDt.Year); run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             dateText.Inlines.Add(run);
             cv.FormatDegreeMinuteSecond(Arow, out str1);
             timeText.Text = "";
             run = new Run();
-            run.FontFamily = fc.TextFamily25; run.Text = str1 + " "; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run.FontFamily = fontScheme.TextFamily25; run.Text = str1 + " "; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             timeText.Inlines.Add(run);
             run = new Run();
-            run.FontFamily = fc.TextFamily23; run.Text = THNm[0]; run.FontSize = fc.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run.FontFamily = fontScheme.TextFamily23; run.Text = THNm[0]; run.FontSize = fontScheme.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             timeText.Inlines.Add(run);
             if ((DallaRa.GlobalFunction.gPackageType == 8 && representationType == 4) || (DallaRa.GlobalFunction.gPackageType == 6 && kalanaType == 12 && representationType == 2))
             {
@@ -1139,15 +1139,15 @@ namespace Horoscope
             // pl is 1-based and TPlNm is indexed with pl - 1.
             pl = (int)System.Math.Floor(rs / 30) + 1;
             sunSignText.Text = "";
-            run = new Run(); run.FontFamily = fc.TextFamily23; run.Text = str2; run.FontSize = fc.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily23; run.Text = str2; run.FontSize = fontScheme.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             sunSignText.Inlines.Add(run);
-            run = new Run(); run.FontFamily = fc.TextFamily25; run.Text = " : "; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily25; run.Text = " : "; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             sunSignText.Inlines.Add(run);
-            run = new Run(); run.FontFamily = fc.TextFamily23; run.Text = TPlNm[pl - 1]; run.FontSize = fc.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily23; run.Text = TPlNm[pl - 1]; run.FontSize = fontScheme.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             sunSignText.Inlines.Add(run);
             cv.FormatDegreeMinuteSecond(CalculationHelpers.FloorRemainder(rs, 30), out str1);
             sunDegreeText.Text = "";
-            run = new Run(); run.FontFamily = fc.TextFamily25; run.Text = str1; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily25; run.Text = str1; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             sunDegreeText.Inlines.Add(run);
             rs = Pnch.MonDeg;
             // In modes 0 and 5 the moon line shows the target longitude, not a computed moon
@@ -1155,15 +1155,15 @@ namespace Horoscope
             if (representationType == 0 || representationType == 5) rs = posEt;
             pl = (int)System.Math.Floor(rs / 30) + 1;
             monSignText.Text = "";
-            run = new Run(); run.FontFamily = fc.TextFamily23; run.Text = TPlNm1[2]; run.FontSize = fc.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily23; run.Text = TPlNm1[2]; run.FontSize = fontScheme.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             monSignText.Inlines.Add(run);
-            run = new Run(); run.FontFamily = fc.TextFamily25; run.Text = " : "; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily25; run.Text = " : "; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             monSignText.Inlines.Add(run);
-            run = new Run(); run.FontFamily = fc.TextFamily23; run.Text = TPlNm[pl - 1]; run.FontSize = fc.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily23; run.Text = TPlNm[pl - 1]; run.FontSize = fontScheme.TextSize23; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             monSignText.Inlines.Add(run);
             cv.FormatDegreeMinuteSecond(CalculationHelpers.FloorRemainder(rs, 30), out str1);
             monDegreeText.Text = "";
-            run = new Run(); run.FontFamily = fc.TextFamily25; run.Text = str1; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+            run = new Run(); run.FontFamily = fontScheme.TextFamily25; run.Text = str1; run.FontSize = md; run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
             monDegreeText.Inlines.Add(run);
         }
         private void padaBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -1294,21 +1294,13 @@ namespace Horoscope
 namespace Horoscope
 {
     /// <summary>
-    /// The names under which FrmShow's pieces set PanchangTransit's fields. The obfuscator named the
-    /// fields in declaration order (arow is loadfile; arpg posEt, arph te, ..., arpk stepOffset, arpl
-    /// pageOffset, arpn searchDirection); other pieces name the set, the step markers and the
-    /// recalculation otherwise.
+    /// The names under which other pieces set PanchangTransit's fields: the set, the step markers
+    /// and the recalculation.
     /// </summary>
     public sealed partial class PanchangTransit
     {
-        public SetClass arow { get { return loadfile; } set { loadfile = value; } }
         public SetClass FirstmAPanchangComps { get { return loadfile; } set { loadfile = value; } }
-        public double arpg { get { return posEt; } set { posEt = value; } }
-        public double arph { get { return te; } set { te = value; } }
-        public int arpk { get { return stepOffset; } set { stepOffset = value; } }
         public int ForwardStep { get { return pageOffset; } set { pageOffset = value; } }
-        public int arpl { get { return pageOffset; } set { pageOffset = value; } }
-        public int arpn { get { return searchDirection; } set { searchDirection = value; } }
         public int ForwardFlag { get { return stepOffset; } set { stepOffset = value; } }
         public int StepDirection { get { return stepOffset; } set { stepOffset = value; } }
         public int YearStepDirection { get { return searchDirection; } set { searchDirection = value; } }

@@ -110,9 +110,9 @@ namespace Horoscope
                         dasaTransitView.SetPackageKind(gPackageType);
                         dasaTransitView.SetLanguageCode(LanguageCode);
                         dasaTransitView.SetDateType(CurrentDate);
-                        dasaTransitView.arow.CopyAstroOptions(ref CopiedSet);
-                        dasaTransitView.arow.CopyCalculations(ref CopiedSet);
-                        dasaTransitView.arow.CopyInputVars(ref CopiedSet);
+                        dasaTransitView.loadfile.CopyAstroOptions(ref CopiedSet);
+                        dasaTransitView.loadfile.CopyCalculations(ref CopiedSet);
+                        dasaTransitView.loadfile.CopyInputVars(ref CopiedSet);
 
                         dasaTransitView.SetDisplayMode(LanguageChangeFlag);
                         dasaTransitView.SetChartIndex(optMain);
