@@ -273,22 +273,22 @@ namespace Horoscope
 
         private void ApplyLanguage()
         {
-            astn = GlobalState.SetLanguageByIndex(LanguageCode);
+            resourceManager = GlobalState.SetLanguageByIndex(LanguageCode);
 
             // Language codes 0 and 11 use a 12-point main font; all others use 18, and astg stays
             // 12 either way.
             if (LanguageCode == 0 || LanguageCode == 11)
             {
-                astf = 12;
+                mainFontSize = 12;
                 astg = 12;
             }
             else
             {
-                astf = 18;
+                mainFontSize = 18;
                 astg = 12;
             }
 
-            // Fonts are reapplied after astf changes so the bar graph takes the new size.
+            // Fonts are reapplied after mainFontSize changes so the bar graph takes the new size.
             ApplyFontSettings();
         }
 
@@ -378,8 +378,8 @@ namespace Horoscope
         private void ApplyFontSettings()
         {
             leoBarGraph1.SetLocalLanguage = LanguageCode;
-            leoBarGraph1.FontFamily = asth;
-            leoBarGraph1.FontSize = astf;
+            leoBarGraph1.FontFamily = fontFamily;
+            leoBarGraph1.FontSize = mainFontSize;
         }
 
         #endregion

@@ -17,19 +17,16 @@ namespace Horoscope
     public partial class Research_Control : UserControl
     {
         // Fields that the pieces read and set and that none of them declared.
-        private int astf;
+        private int mainFontSize;
         private int astg;
         private string astc;
         private string[] asto;
         private static Func<int, int[]> BuildIntArray;
         // One two-slot match count that the pieces name differently (each piece allocates it anew).
-        private int[] ResultCounts { get { return indexArray; } set { indexArray = value; } }
-        private int[] AspCnt { get { return indexArray; } set { indexArray = value; } }
-        private int[] SubGroupMatches { get { return indexArray; } set { indexArray = value; } }
-        private int[] asua { get { return indexArray; } set { indexArray = value; } }
-        private int[] gMatchTotalNo { get { return indexArray; } set { indexArray = value; } }
-        private System.Resources.ResourceManager astn { get { return resourceManager; } set { resourceManager = value; } }
-        private System.Windows.Media.FontFamily asth { get { return fontFamily; } }
+        private int[] ResultCounts { get { return matchCounts; } set { matchCounts = value; } }
+        private int[] AspCnt { get { return matchCounts; } set { matchCounts = value; } }
+        private int[] SubGroupMatches { get { return matchCounts; } set { matchCounts = value; } }
+        private int[] gMatchTotalNo { get { return matchCounts; } set { matchCounts = value; } }
         // The grids and the peek table's host under the names FrmShow uses: the totals grid, the
         // planet grid (shown without a flag, as ResultGrid is here), and the peek table's viewbox.
         public DataGrid leoGridDisplayTotal { get { return GrandTotalGrid; } }
@@ -74,7 +71,7 @@ namespace Horoscope
         public string ResearchTableName;
         public int CurrentSetNo1;
         public int CurrentSetNo2;
-        private int[] indexArray;
+        private int[] matchCounts;
         private bool initialized = false;
 
         #endregion
