@@ -24,8 +24,8 @@ namespace Horoscope
          
             // Each of the ten options is enabled before it is ticked. The same ten controls appear
             // in DisableAndUncheckAll, so a new option must be added to both methods.
-            this.avpe.IsEnabled = true;
-            this.avpe.IsChecked = true;
+            this.ItemCheckBox1.IsEnabled = true;
+            this.ItemCheckBox1.IsChecked = true;
 
             this.ItemCheckBox2.IsEnabled = true;
             this.ItemCheckBox2.IsChecked = true;
@@ -33,8 +33,8 @@ namespace Horoscope
             this.ItemCheckBox3.IsEnabled = true;
             this.ItemCheckBox3.IsChecked = true;
 
-            this.avph.IsEnabled = true;
-            this.avph.IsChecked = true;
+            this.ItemCheckBox4.IsEnabled = true;
+            this.ItemCheckBox4.IsChecked = true;
 
             this.ItemCheckBox5.IsEnabled = true;
             this.ItemCheckBox5.IsChecked = true;
@@ -45,8 +45,8 @@ namespace Horoscope
             this.ItemCheckBox7.IsEnabled = true;
             this.ItemCheckBox7.IsChecked = true;
 
-            this.avpl.IsEnabled = true;
-            this.avpl.IsChecked = true;
+            this.ItemCheckBox8.IsEnabled = true;
+            this.ItemCheckBox8.IsChecked = true;
 
             this.ItemCheckBox9.IsEnabled = true;
             this.ItemCheckBox9.IsChecked = true;
@@ -64,8 +64,8 @@ namespace Horoscope
         {
 
             // Disabling also clears the tick, so no option the user cannot change is left checked.
-            this.avpe.IsEnabled = false;
-            this.avpe.IsChecked = false;
+            this.ItemCheckBox1.IsEnabled = false;
+            this.ItemCheckBox1.IsChecked = false;
 
             this.ItemCheckBox2.IsEnabled = false;
             this.ItemCheckBox2.IsChecked = false;
@@ -73,8 +73,8 @@ namespace Horoscope
             this.ItemCheckBox3.IsEnabled = false;
             this.ItemCheckBox3.IsChecked = false;
 
-            this.avph.IsEnabled = false;
-            this.avph.IsChecked = false;
+            this.ItemCheckBox4.IsEnabled = false;
+            this.ItemCheckBox4.IsChecked = false;
 
             this.ItemCheckBox5.IsEnabled = false;
             this.ItemCheckBox5.IsChecked = false;
@@ -85,8 +85,8 @@ namespace Horoscope
             this.ItemCheckBox7.IsEnabled = false;
             this.ItemCheckBox7.IsChecked = false;
 
-            this.avpl.IsEnabled = false;
-            this.avpl.IsChecked = false;
+            this.ItemCheckBox8.IsEnabled = false;
+            this.ItemCheckBox8.IsChecked = false;
 
             this.ItemCheckBox9.IsEnabled = false;
             this.ItemCheckBox9.IsChecked = false;
@@ -112,13 +112,13 @@ namespace Horoscope
             // Every row is cleared first so that at most one rule is left marked; the second
             // update then sets only the rows whose RuleName matches the selection.
             sql = "Update " + this.RuleTableName + " set IsSelected=0";
-            DBModule.GetExecuteNonQuery(sql, this.atpo, false);
+            DBModule.GetExecuteNonQuery(sql, this.ruleDatabasePath, false);
  
             //保存选中规则
             sql = "Update "+this.RuleTableName+" set IsSelected=1 where RuleName='" + this.RuleComboBox.SelectedItem.ToString().Replace("'", "''")+ "'";
             // Single quotes in the rule name are doubled so that a name such as O'Neil stays
             // inside the SQL string literal.
-            DBModule.GetExecuteNonQuery(sql, this.atpo, false);
+            DBModule.GetExecuteNonQuery(sql, this.ruleDatabasePath, false);
         }
 
         #endregion

@@ -25,12 +25,12 @@ namespace Horoscope
             // Clearing every row first keeps at most one rule marked selected; if the second
             // update matches no name, no rule stays selected.
             string tmpSQL = "Update " + RuleTableName + " set IsSelected=0";
-            DBModule.GetExecuteNonQuery(tmpSQL, atpo, false);
+            DBModule.GetExecuteNonQuery(tmpSQL, ruleDatabasePath, false);
 
             // Quotes in the rule name are doubled so a name containing an apostrophe still matches
             // inside the quoted SQL literal.
             tmpSQL = "Update " + RuleTableName + " set IsSelected=1 where RuleName='" + RuleComboBox.SelectedItem.ToString().Replace("'", "''") + "'";
-            DBModule.GetExecuteNonQuery(tmpSQL, atpo, false);
+            DBModule.GetExecuteNonQuery(tmpSQL, ruleDatabasePath, false);
 
             // The dialog closes only after both updates have been issued, so the selection is
             // written before the window goes away.
@@ -47,23 +47,23 @@ namespace Horoscope
         private void RefreshLists()
         {
             ApplyThemeColors();
-            ArrayList tmpDatas = atpp.ListDatabaseFiles();
-            // atpu stays true while an ItemsSource is swapped, so handlers that check it can
+            ArrayList tmpDatas = researchData.ListDatabaseFiles();
+            // isUpdating stays true while an ItemsSource is swapped, so handlers that check it can
             // ignore the selection changes this causes.
-            atpu = true;
+            isUpdating = true;
             // Setting ItemsSource to null first makes the combo box rebuild its items even when
             // the same list object comes back.
             filterComboBox.ItemsSource = null;
             filterComboBox.ItemsSource = tmpDatas;
             filterTextBox.Text = "*";
-            atpu = false;
+            isUpdating = false;
 
             //------- Rule名设定
             //-- RuleNamelist更新後に選択指定があったかどうか
             int selectedIndex = RuleComboBox.SelectedIndex;
             //-- RuleNamelistを更新する
-            tmpDatas = atpp.GetAllRuleNames(atpo);
-            atpu = true;
+            tmpDatas = researchData.GetAllRuleNames(ruleDatabasePath);
+            isUpdating = true;
             RuleComboBox.ItemsSource = null;
             RuleComboBox.ItemsSource = tmpDatas;
             //-- 前値に設定があったか
@@ -89,14 +89,14 @@ namespace Horoscope
             {
                 ruleNameTextBox.Text = RuleComboBox.SelectedItem.ToString();
             }
-            atpu = false;
+            isUpdating = false;
 
             if (RuleComboBox.SelectedItem != null)
             {
                 selectedIndex = ruleNumberComboBox.SelectedIndex;
-                tmpDatas = atpp.GetRuleNumbers(RuleComboBox.SelectedItem.ToString(), atpo);
+                tmpDatas = researchData.GetRuleNumbers(RuleComboBox.SelectedItem.ToString(), ruleDatabasePath);
 
-                atpu = true;
+                isUpdating = true;
                 ruleNumberComboBox.ItemsSource = null;
                 ruleNumberComboBox.ItemsSource = tmpDatas;
                 // The old rule-number index is reused only if the new list for this rule is long
@@ -109,14 +109,14 @@ namespace Horoscope
                 {
                     ruleNumberComboBox.SelectedIndex = 0;
                 }
-                atpu = false;
+                isUpdating = false;
             }
 
-            atpu = true;
-            atrd.ItemsSource = null;
-            atrd.ItemsSource = GetMethodNames();
-            atrd.SelectedIndex = 0;
-            atpu = false;
+            isUpdating = true;
+            ChoiceBox05.ItemsSource = null;
+            ChoiceBox05.ItemsSource = GetMethodNames();
+            ChoiceBox05.SelectedIndex = 0;
+            isUpdating = false;
 
             // Settings load only when both a rule and a rule number are selected; an empty list
             // leaves the index at -1 and skips loading.
@@ -146,11 +146,11 @@ namespace Horoscope
                     ((CheckBox)GroupTwoPanel.Children[a]).IsChecked = false;
                 }
             }
-            for (int a = 0; a < atyi.Children.Count; a++)
+            for (int a = 0; a < LayoutGrid05.Children.Count; a++)
             {
-                if (atyi.Children[a].GetType() == typeof(CheckBox))
+                if (LayoutGrid05.Children[a].GetType() == typeof(CheckBox))
                 {
-                    ((CheckBox)atyi.Children[a]).IsChecked = false;
+                    ((CheckBox)LayoutGrid05.Children[a]).IsChecked = false;
                 }
             }
             for (int a = 0; a < GroupFourPanel.Children.Count; a++)
@@ -170,36 +170,36 @@ namespace Horoscope
             // Null sender and args invoke the result mode handler directly so controls that depend
             // on the mode match the defaults.
             OnResultModeSelectionChanged(null, null);
-            attx.IsChecked = true;
-            atut.IsChecked = true;
-            atvd.IsChecked = true;
+            OptionRadio02.IsChecked = true;
+            OptionRadio22.IsChecked = true;
+            OptionRadio30.IsChecked = true;
             GroupTwoOption01CheckBox.IsChecked = true;
-            atwh.IsChecked = true;
-            atxa.IsChecked = true;
+            OptionCheck028.IsChecked = true;
+            OptionCheck047.IsChecked = true;
             GroupFourOption01CheckBox.IsChecked = true;
-            auak.IsChecked = true;
+            OptionCheck130.IsChecked = true;
             GroupFourOption03CheckBox.IsChecked = true;
-            auce.IsChecked = true;
+            OptionCheck176.IsChecked = true;
             GroupFourOption05CheckBox.IsChecked = true;
-            audy.IsChecked = true;
-            auev.IsChecked = true;
-            aufs.IsChecked = true;
+            OptionCheck222.IsChecked = true;
+            OptionCheck245.IsChecked = true;
+            OptionCheck268.IsChecked = true;
             GroupFourOption09CheckBox.IsChecked = true;
             GroupFourOption10CheckBox.IsChecked = true;
             GroupFourOption11CheckBox.IsChecked = true;
             GroupFourOption12CheckBox.IsChecked = true;
             GroupFourOption13CheckBox.IsChecked = true;
-            aula.IsChecked = true;
+            OptionCheck406.IsChecked = true;
             GroupFourOption15CheckBox.IsChecked = true;
-            aumu.IsChecked = true;
-            aunr.IsChecked = true;
+            OptionCheck452.IsChecked = true;
+            OptionCheck475.IsChecked = true;
             GroupFourOption18CheckBox.IsChecked = true;
-            aupl.IsChecked = true;
+            OptionCheck521.IsChecked = true;
             GroupFourOption20CheckBox.IsChecked = true;
-            aurf.IsChecked = true;
-            ausc.IsChecked = true;
+            OptionCheck567.IsChecked = true;
+            OptionCheck590.IsChecked = true;
             GroupFourOption23CheckBox.IsChecked = true;
-            auut.IsChecked = true;
+            OptionCheck659.IsChecked = true;
             GroupFiveOption01CheckBox.IsChecked = true;
             GroupFiveOption02CheckBox.IsChecked = true;
             GroupFiveOption03CheckBox.IsChecked = true;
@@ -221,7 +221,7 @@ namespace Horoscope
             // spaces still parse.
             tmpSQL = "Select Count(*) from [" + RuleTableName + "] where RuleName='" + (inName ?? "").Replace("'", "''") + "' and RuleNo=" + inNo;
 
-            tmpRtn = System.Convert.ToInt32(DBModule.GetExecuteScalar(tmpSQL, atpo, false));
+            tmpRtn = System.Convert.ToInt32(DBModule.GetExecuteScalar(tmpSQL, ruleDatabasePath, false));
 
             tmpIsExist = false;
             // Any count above zero counts as existing, so duplicate rows with the same name and

@@ -48,35 +48,7 @@ namespace Horoscope
             InitializeComponent();
         }
         // Names the pieces also use for the same values.
-        private bool atpu { get { return isUpdating; } set { isUpdating = value; } }
-        private string atpo { get { return ruleDatabasePath; } }
-        private ChartDataBuilder atpp { get { return researchData; } }
         private ChartDataBuilder researchdata { get { return researchData; } }
-        // The controls that the pieces name under their short names: the method list, the
-        // option panel, the radio and check boxes that ResetOptions ticks, and the three boxes of
-        // the item set that EnableAndCheckAll ticks and the save reads as ItemCheckBox1/4/8.
-        private ComboBox atrd { get { return ChoiceBox05; } }
-        private RadioButton attx { get { return OptionRadio02; } }
-        private RadioButton atut { get { return OptionRadio22; } }
-        private RadioButton atvd { get { return OptionRadio30; } }
-        private CheckBox atwh { get { return OptionCheck028; } }
-        private CheckBox atxa { get { return OptionCheck047; } }
-        private Grid atyi { get { return LayoutGrid05; } }
-        private CheckBox auak { get { return OptionCheck130; } }
-        private CheckBox auce { get { return OptionCheck176; } }
-        private CheckBox audy { get { return OptionCheck222; } }
-        private CheckBox auev { get { return OptionCheck245; } }
-        private CheckBox aufs { get { return OptionCheck268; } }
-        private CheckBox aula { get { return OptionCheck406; } }
-        private CheckBox aumu { get { return OptionCheck452; } }
-        private CheckBox aunr { get { return OptionCheck475; } }
-        private CheckBox aupl { get { return OptionCheck521; } }
-        private CheckBox aurf { get { return OptionCheck567; } }
-        private CheckBox ausc { get { return OptionCheck590; } }
-        private CheckBox auut { get { return OptionCheck659; } }
-        private CheckBox avpe { get { return ItemCheckBox1; } }
-        private CheckBox avph { get { return ItemCheckBox4; } }
-        private CheckBox avpl { get { return ItemCheckBox8; } }
         // The record list (the current directory) and record type (the data file) that the
         // preview piece hands to researchdata.GetSubDirectoryOptions(dirNo, dataDir, ...).
         private int getRecordlist { get { return directoryNumber; } }
