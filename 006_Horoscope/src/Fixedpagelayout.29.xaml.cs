@@ -19,14 +19,14 @@ namespace Horoscope
         /// <summary>
         /// Builds chartDataTable from the rows of subdirtable whose SubGroupNo is not zero.
         /// Birth-side values come from the stored degree string, and event-side values come from a
-        /// stored event column or from today's sky. When GlobalState.ServiceClient.zhq is non-zero,
+        /// stored event column or from today's sky. When GlobalState.ServiceClient.ShowChartMode is non-zero,
         /// the work goes to FillPalmRowsWithChart instead.
         /// </summary>
         private void FillPalmRowsSimple(DataTable subdirtable)
         {
-            // A non-zero zhq picks the chart-engine path, and this method returns without building
+            // A non-zero ShowChartMode picks the chart-engine path, and this method returns without building
             // anything itself.
-            if (GlobalState.ServiceClient.zhq != 0)
+            if (GlobalState.ServiceClient.ShowChartMode != 0)
             {
                 this.FillPalmRowsWithChart(subdirtable);
                 return;
@@ -61,11 +61,11 @@ namespace Horoscope
             {
                 this.chartDataTable.Columns.Add(array[i], typeof(string));
             }
-            // zgl is replaced with a fresh, empty table that has the same columns as
+            // ResultTable is replaced with a fresh, empty table that has the same columns as
             // chartDataTable. CopyRowsToSnapshot relies on this by copying by column position, so
             // the two column lists must stay in the same order.
-            GlobalState.ServiceClient.zgl = new DataTable();
-            GlobalState.ServiceClient.zgl.Columns.AddRange(new DataColumn[]
+            GlobalState.ServiceClient.ResultTable = new DataTable();
+            GlobalState.ServiceClient.ResultTable.Columns.AddRange(new DataColumn[]
             {
                 new DataColumn("DirNo", typeof(int)),
                 new DataColumn("SubDirNo", typeof(int)),
@@ -90,7 +90,7 @@ namespace Horoscope
             for (int j = 0; j < array2.Length; j++)
             {
                 string columnname = array2[j];
-                GlobalState.ServiceClient.zgl.Columns.Add(columnname, typeof(string));
+                GlobalState.ServiceClient.ResultTable.Columns.Add(columnname, typeof(string));
             }
             int k = 0;
             while (k < subdirtable.Rows.Count)
@@ -189,25 +189,25 @@ namespace Horoscope
                     datarow["NakshatraLord"] = str;
                     datarow["Combust"] = subdirtable.Rows[k]["Combust"].ToString();
                     datarow["Retro"] = subdirtable.Rows[k]["Retro"].ToString();
-                    // A non-empty zgc names the row's event-date column, and the event degrees are
-                    // then read from the stored column "PD_" + zgb. When zgc is empty, the event
+                    // A non-empty EventDateColumn names the row's event-date column, and the event degrees are
+                    // then read from the stored column "PD_" + EventName. When EventDateColumn is empty, the event
                     // side is computed for today instead.
-                    if (GlobalState.ServiceClient.zgc != "")
+                    if (GlobalState.ServiceClient.EventDateColumn != "")
                     {
                         // setclass is the same object as ActiveSet, so this overwrites the birth
                         // date and time that were already written into the row. The time is fixed
                         // at 23:00:00.
-                        setclass.DOB.StrToDtType(subdirtable.Rows[k][GlobalState.ServiceClient.zgc].ToString());
+                        setclass.DOB.StrToDtType(subdirtable.Rows[k][GlobalState.ServiceClient.EventDateColumn].ToString());
                         setclass.TOB.StrToTmType("23:00:00");
                         str = "";
-                        // The "PD_" + zgb column needs the same 13-degree layout as PlanetDegree.
+                        // The "PD_" + EventName column needs the same 13-degree layout as PlanetDegree.
                         // The event sign, mansion and lord below use the same formulas as the
                         // birth side.
-                        datarow["EventPlanetDegree"] = subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.zgb].ToString();
+                        datarow["EventPlanetDegree"] = subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.EventName].ToString();
                         str = "";
                         for (int i = 0; i < 13; i++)
                         {
-                            str = str + ((byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.zgb].ToString().Split(new char[]
+                            str = str + ((byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.EventName].ToString().Split(new char[]
                             {
                                 ','
                             })[i]) / 30.0) + 1.0)).ToString() + ",";
@@ -217,7 +217,7 @@ namespace Horoscope
                         str = "";
                         for (int i = 0; i < 13; i++)
                         {
-                            str = str + ((byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.zgb].ToString().Split(new char[]
+                            str = str + ((byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.EventName].ToString().Split(new char[]
                             {
                                 ','
                             })[i]) * 3.0 / 40.0) + 1.0)).ToString() + ",";
@@ -228,7 +228,7 @@ namespace Horoscope
                         nklord = new byte[13];
                         for (int i = 0; i < 13; i++)
                         {
-                            byte nkno = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.zgb].ToString().Split(new char[]
+                            byte nkno = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[k]["PD_" + GlobalState.ServiceClient.EventName].ToString().Split(new char[]
                             {
                                 ','
                             })[i]) * 3.0 / 40.0) + 1.0);
@@ -298,7 +298,7 @@ namespace Horoscope
 
         /// <summary>
         /// This is the chart-engine variant of FillPalmRowsSimple, and it builds the same two table
-        /// schemas. Signs come from LeoChart.ShowChart using mode zhq. Mansions and lords are still
+        /// schemas. Signs come from LeoChart.ShowChart using mode ShowChartMode. Mansions and lords are still
         /// computed from the degrees.
         /// </summary>
         private void FillPalmRowsWithChart(DataTable subdirtable)
@@ -334,8 +334,8 @@ namespace Horoscope
                 string columnname = array2[j];
                 this.chartDataTable.Columns.Add(columnname, typeof(string));
             }
-            GlobalState.ServiceClient.zgl = new DataTable();
-            GlobalState.ServiceClient.zgl.Columns.AddRange(new DataColumn[]
+            GlobalState.ServiceClient.ResultTable = new DataTable();
+            GlobalState.ServiceClient.ResultTable.Columns.AddRange(new DataColumn[]
             {
                 new DataColumn("DirNo", typeof(int)),
                 new DataColumn("SubDirNo", typeof(int)),
@@ -360,7 +360,7 @@ namespace Horoscope
             for (int j = 0; j < array3.Length; j++)
             {
                 string columnname2 = array3[j];
-                GlobalState.ServiceClient.zgl.Columns.Add(columnname2, typeof(string));
+                GlobalState.ServiceClient.ResultTable.Columns.Add(columnname2, typeof(string));
             }
             // These buffers are shared by every row and filled by ShowChart (out parameters). Each row
             // reads them right after its own ShowChart call, before the next call overwrites them.
@@ -437,7 +437,7 @@ namespace Horoscope
                     datarow["Nakshatra"] = str;
                     // ShowChart must run after ActiveSet.PlanetDegree, Rasi and Nakshatra are
                     // filled. Moving it earlier would chart the previous row's data.
-                    leoChart.ShowChart(GlobalState.ServiceClient.zhq, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
+                    leoChart.ShowChart(GlobalState.ServiceClient.ShowChartMode, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
                     str = "";
                     for (int j = 0; j < 13; j++)
                     {
@@ -466,25 +466,25 @@ namespace Horoscope
                     datarow["NakshatraLord"] = str;
                     datarow["Combust"] = subdirtable.Rows[i]["Combust"].ToString();
                     datarow["Retro"] = subdirtable.Rows[i]["Retro"].ToString();
-                    // The event side is either taken from the stored "PD_" + zgb degrees or
+                    // The event side is either taken from the stored "PD_" + EventName degrees or
                     // computed for today at 23:00:00. Both branches then re-run ShowChart for the
                     // event signs.
-                    if (GlobalState.ServiceClient.zgc != "")
+                    if (GlobalState.ServiceClient.EventDateColumn != "")
                     {
-                        setclass.DOB.StrToDtType(subdirtable.Rows[i][GlobalState.ServiceClient.zgc].ToString());
+                        setclass.DOB.StrToDtType(subdirtable.Rows[i][GlobalState.ServiceClient.EventDateColumn].ToString());
                         setclass.TOB.StrToTmType("23:00:00");
                         str = "";
-                        datarow["EventPlanetDegree"] = subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.zgb].ToString();
+                        datarow["EventPlanetDegree"] = subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.EventName].ToString();
                         GlobalFunction.ActiveSet.PlanetDegree = new double[13];
                         GlobalFunction.ActiveSet.Rasi = new byte[13];
                         GlobalFunction.ActiveSet.Nakshatra = new byte[13];
                         // ActiveSet's degrees, signs and mansions are swapped to the event values
                         // before the second ShowChart call. After this, ActiveSet no longer holds
                         // the birth positions.
-                        GlobalFunction.ActiveSet.PlanetDegree = subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.zgb].ToString().Split(new char[] { ',' }).Select(new Func<string, double>(ParseDoubleB)).ToArray();
+                        GlobalFunction.ActiveSet.PlanetDegree = subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.EventName].ToString().Split(new char[] { ',' }).Select(new Func<string, double>(ParseDoubleB)).ToArray();
                         for (int j = 0; j < 13; j++)
                         {
-                            GlobalFunction.ActiveSet.Rasi[j] = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.zgb].ToString().Split(new char[]
+                            GlobalFunction.ActiveSet.Rasi[j] = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.EventName].ToString().Split(new char[]
                             {
                                 ','
                             })[j]) / 30.0) + 1.0);
@@ -492,7 +492,7 @@ namespace Horoscope
                         str = "";
                         for (int j = 0; j < 13; j++)
                         {
-                            GlobalFunction.ActiveSet.Nakshatra[j] = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.zgb].ToString().Split(new char[]
+                            GlobalFunction.ActiveSet.Nakshatra[j] = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.EventName].ToString().Split(new char[]
                             {
                                 ','
                             })[j]) * 3.0 / 40.0) + 1.0);
@@ -500,7 +500,7 @@ namespace Horoscope
                         }
                         str = str.Substring(0, str.Length - 1);
                         datarow["EventNakshatra"] = str;
-                        leoChart.ShowChart(GlobalState.ServiceClient.zhq, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
+                        leoChart.ShowChart(GlobalState.ServiceClient.ShowChartMode, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
                         str = "";
                         for (int j = 0; j < 13; j++)
                         {
@@ -512,7 +512,7 @@ namespace Horoscope
                         nklord = new byte[13];
                         for (int j = 0; j < 13; j++)
                         {
-                            byte nkno = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.zgb].ToString().Split(new char[]
+                            byte nkno = (byte)(Math.Floor(Convert.ToDouble(subdirtable.Rows[i]["PD_" + GlobalState.ServiceClient.EventName].ToString().Split(new char[]
                             {
                                 ','
                             })[j]) * 3.0 / 40.0) + 1.0);
@@ -552,7 +552,7 @@ namespace Horoscope
                         }
                         str = str.Substring(0, str.Length - 1);
                         datarow["EventNakshatra"] = str;
-                        leoChart.ShowChart(GlobalState.ServiceClient.zhq, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
+                        leoChart.ShowChart(GlobalState.ServiceClient.ShowChartMode, out rasi, out nakshatra, out nakshatralord, ref varshPhal);
                         str = "";
                         for (int j = 0; j < 13; j++)
                         {
@@ -577,24 +577,24 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Replaces the contents of zgl with a copy of every row of subdirtable, with no SubGroupNo
+        /// Replaces the contents of ResultTable with a copy of every row of subdirtable, with no SubGroupNo
         /// filter. Values are matched by column position, not by name. subdirtable must not have
-        /// more columns than zgl, and the types at matching positions must be convertible, or the
+        /// more columns than ResultTable, and the types at matching positions must be convertible, or the
         /// assignment throws.
         /// </summary>
         private void CopyRowsToSnapshot(DataTable subdirtable)
         {
             // Existing rows are cleared first so that repeated calls do not pile up duplicates.
-            // zgl must already exist, which one of the fill methods ensures.
-            GlobalState.ServiceClient.zgl.Rows.Clear();
+            // ResultTable must already exist, which one of the fill methods ensures.
+            GlobalState.ServiceClient.ResultTable.Rows.Clear();
             for (int j = 0; j < subdirtable.Rows.Count; j++)
             {
-                DataRow datarow = GlobalState.ServiceClient.zgl.NewRow();
+                DataRow datarow = GlobalState.ServiceClient.ResultTable.NewRow();
                 for (int i = 0; i < subdirtable.Columns.Count; i++)
                 {
                     datarow[i] = subdirtable.Rows[j][i];
                 }
-                GlobalState.ServiceClient.zgl.Rows.Add(datarow);
+                GlobalState.ServiceClient.ResultTable.Rows.Add(datarow);
             }
         }
 

@@ -81,34 +81,34 @@ namespace Horoscope
 
         public void RebuildChartData()
         {
-            int count = GlobalState.ServiceClient.zgl.Rows.Count;
+            int count = GlobalState.ServiceClient.ResultTable.Rows.Count;
             GlobalState.ServiceClient.zfz = GlobalState.ServiceClient.zfw;
-            GlobalState.ServiceClient.zht = new DataBuffers[count];
+            GlobalState.ServiceClient.RowChartBuffers = new DataBuffers[count];
             for (int i = 0; i < count; i++)
             {
-                GlobalState.ServiceClient.zht[i].Samples01 = new double[13];
-                GlobalState.ServiceClient.zht[i].Samples04 = new double[13];
-                GlobalState.ServiceClient.zht[i].Samples03 = new double[13];
-                GlobalState.ServiceClient.zht[i].Samples05 = new double[13];
-                GlobalState.ServiceClient.zht[i].Blob01 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob05 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob06 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob03 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob07 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob08 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob14 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Indices = new int[13];
-                GlobalState.ServiceClient.zht[i].Weights = new float[13];
-                GlobalState.ServiceClient.zht[i].Samples02 = new double[13];
-                GlobalState.ServiceClient.zht[i].Blob02 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob09 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob10 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob04 = new byte[13];
-                GlobalState.ServiceClient.zht[i].Blob13 = new byte[2];
-                GlobalState.ServiceClient.zht[i].Blob11 = new byte[2];
-                GlobalState.ServiceClient.zht[i].Blob12 = new byte[2];
+                GlobalState.ServiceClient.RowChartBuffers[i].Samples01 = new double[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Samples04 = new double[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Samples03 = new double[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Samples05 = new double[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob01 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob05 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob06 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob03 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob07 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob08 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob14 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Indices = new int[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Weights = new float[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Samples02 = new double[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob02 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob09 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob10 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob04 = new byte[13];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob13 = new byte[2];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob11 = new byte[2];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob12 = new byte[2];
                 Astronomy astronomy = new Astronomy();
-                string[] parts = GlobalState.ServiceClient.zgl.Rows[i]["PlanetDegree"].ToString().Split(new char[]
+                string[] parts = GlobalState.ServiceClient.ResultTable.Rows[i]["PlanetDegree"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -122,7 +122,7 @@ namespace Horoscope
                 {
                     degrees[j] = Convert.ToDouble(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["Rasi"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["Rasi"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -130,7 +130,7 @@ namespace Horoscope
                 {
                     rasis[j] = Convert.ToByte(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["Nakshatra"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["Nakshatra"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -138,7 +138,7 @@ namespace Horoscope
                 {
                     nakshatras[j] = Convert.ToByte(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["NakshatraLord"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["NakshatraLord"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -146,7 +146,7 @@ namespace Horoscope
                 {
                     nakshatraLords[j] = Convert.ToByte(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["Retro"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["Retro"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -154,7 +154,7 @@ namespace Horoscope
                 {
                     retro[j] = Convert.ToByte(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["Combust"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["Combust"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -162,7 +162,7 @@ namespace Horoscope
                 {
                     combust[j] = Convert.ToByte(parts[j]);
                 }
-                GlobalState.ServiceClient.zht[i].Flag04 = Convert.ToByte(GlobalState.ServiceClient.zgl.Rows[i]["Sex"]);
+                GlobalState.ServiceClient.RowChartBuffers[i].Flag04 = Convert.ToByte(GlobalState.ServiceClient.ResultTable.Rows[i]["Sex"]);
                 byte[] aspects = new byte[13];
                 Teva teva = new Teva();
                 teva.GetPlacement(ref aspects, rasis, degrees);
@@ -172,63 +172,63 @@ namespace Horoscope
                 int k = 0;
                 while (k < 13)
                 {
-                    GlobalState.ServiceClient.zht[i].Samples01[k] = degrees[k];
-                    GlobalState.ServiceClient.zht[i].Blob01[k] = rasis[k];
-                    GlobalState.ServiceClient.zht[i].Blob05[k] = nakshatras[k];
-                    GlobalState.ServiceClient.zht[i].Blob06[k] = nakshatraLords[k];
-                    GlobalState.ServiceClient.zht[i].Blob03[k] = (byte)(CalculationHelpers.FloorRemainderFloat(rasis[k] - rasis[0], 12f) + 1f);
-                    GlobalState.ServiceClient.zht[i].Blob07[k] = retro[k];
-                    GlobalState.ServiceClient.zht[i].Blob08[k] = combust[k];
-                    GlobalState.ServiceClient.zht[i].Blob14[k] = aspects[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Samples01[k] = degrees[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob01[k] = rasis[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob05[k] = nakshatras[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob06[k] = nakshatraLords[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob03[k] = (byte)(CalculationHelpers.FloorRemainderFloat(rasis[k] - rasis[0], 12f) + 1f);
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob07[k] = retro[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob08[k] = combust[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob14[k] = aspects[k];
                     if (aspects[k] == 1)
                     {
-                        GlobalState.ServiceClient.zht[i].Indices[k] += 3;
+                        GlobalState.ServiceClient.RowChartBuffers[i].Indices[k] += 3;
                     }
                     else
                     {
                         if (aspects[k] == 2 || aspects[k] == 3)
                         {
-                            GlobalState.ServiceClient.zht[i].Indices[k] += 2;
+                            GlobalState.ServiceClient.RowChartBuffers[i].Indices[k] += 2;
                         }
                         else
                         {
                             if (aspects[k] == 4)
                             {
-                                GlobalState.ServiceClient.zht[i].Indices[k]++;
+                                GlobalState.ServiceClient.RowChartBuffers[i].Indices[k]++;
                             }
                             else
                             {
                                 if (aspects[k] == 5)
                                 {
-                                    GlobalState.ServiceClient.zht[i].Indices[k] += 0;
+                                    GlobalState.ServiceClient.RowChartBuffers[i].Indices[k] += 0;
                                 }
                                 else
                                 {
                                     if (aspects[k] == 6)
                                     {
-                                        GlobalState.ServiceClient.zht[i].Indices[k]--;
+                                        GlobalState.ServiceClient.RowChartBuffers[i].Indices[k]--;
                                     }
                                     else
                                     {
                                         if (aspects[k] == 7)
                                         {
-                                            GlobalState.ServiceClient.zht[i].Indices[k] += -3;
+                                            GlobalState.ServiceClient.RowChartBuffers[i].Indices[k] += -3;
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    if (GlobalState.ServiceClient.zht[i].Blob08[k] == 1)
+                    if (GlobalState.ServiceClient.RowChartBuffers[i].Blob08[k] == 1)
                     {
-                        GlobalState.ServiceClient.zht[i].Indices[k]--;
+                        GlobalState.ServiceClient.RowChartBuffers[i].Indices[k]--;
                     }
                     if (k > 1)
                     {
                         distance = CalculationHelpers.FloorRemainder(degrees[k] - degrees[1], 360.0);
                         if (distance >= 357.0 || distance <= 3.0)
                         {
-                            GlobalState.ServiceClient.zht[i].Indices[k] += -2;
+                            GlobalState.ServiceClient.RowChartBuffers[i].Indices[k] += -2;
                         }
                     }
                     if (k == 2)
@@ -236,18 +236,18 @@ namespace Horoscope
                         distance = CalculationHelpers.FloorRemainder(degrees[k] - degrees[1], 360.0);
                         if (distance >= 168.0 && distance <= 192.0)
                         {
-                            GlobalState.ServiceClient.zht[i].Indices[k]++;
+                            GlobalState.ServiceClient.RowChartBuffers[i].Indices[k]++;
                         }
                     }
-                    if (maxValue < GlobalState.ServiceClient.zht[i].Indices[k])
+                    if (maxValue < GlobalState.ServiceClient.RowChartBuffers[i].Indices[k])
                     {
-                        maxValue = GlobalState.ServiceClient.zht[i].Indices[k];
-                        GlobalState.ServiceClient.zht[i].Flag05 = (byte)k;
+                        maxValue = GlobalState.ServiceClient.RowChartBuffers[i].Indices[k];
+                        GlobalState.ServiceClient.RowChartBuffers[i].Flag05 = (byte)k;
                     }
-                    if (minValue > GlobalState.ServiceClient.zht[i].Indices[k])
+                    if (minValue > GlobalState.ServiceClient.RowChartBuffers[i].Indices[k])
                     {
-                        minValue = GlobalState.ServiceClient.zht[i].Indices[k];
-                        GlobalState.ServiceClient.zht[i].Flag06 = (byte)k;
+                        minValue = GlobalState.ServiceClient.RowChartBuffers[i].Indices[k];
+                        GlobalState.ServiceClient.RowChartBuffers[i].Flag06 = (byte)k;
                     }
                     k++;
                 }
@@ -262,7 +262,7 @@ namespace Horoscope
                     {
                         if (rasi == rasis[j])
                         {
-                            GlobalState.ServiceClient.zht[i].Weights[k] += GlobalState.ServiceClient.zht[i].Indices[j];
+                            GlobalState.ServiceClient.RowChartBuffers[i].Weights[k] += GlobalState.ServiceClient.RowChartBuffers[i].Indices[j];
                         }
                     }
                     starList = this.BuildPlanetSignList(rasis, rasi);
@@ -272,26 +272,26 @@ namespace Horoscope
                     });
                     for (int j = 0; j < parts.Length; j++)
                     {
-                        GlobalState.ServiceClient.zht[i].Weights[k] += GlobalState.ServiceClient.zht[i].Indices[Convert.ToInt32(parts[j])] / 2f;
+                        GlobalState.ServiceClient.RowChartBuffers[i].Weights[k] += GlobalState.ServiceClient.RowChartBuffers[i].Indices[Convert.ToInt32(parts[j])] / 2f;
                     }
-                    if (maxValue < GlobalState.ServiceClient.zht[i].Weights[k])
+                    if (maxValue < GlobalState.ServiceClient.RowChartBuffers[i].Weights[k])
                     {
-                        maxValue = Convert.ToInt32(GlobalState.ServiceClient.zht[i].Weights[k]);
-                        GlobalState.ServiceClient.zht[i].Flag07 = (byte)k;
+                        maxValue = Convert.ToInt32(GlobalState.ServiceClient.RowChartBuffers[i].Weights[k]);
+                        GlobalState.ServiceClient.RowChartBuffers[i].Flag07 = (byte)k;
                     }
-                    if (minValue > GlobalState.ServiceClient.zht[i].Weights[k])
+                    if (minValue > GlobalState.ServiceClient.RowChartBuffers[i].Weights[k])
                     {
-                        minValue = Convert.ToInt32(GlobalState.ServiceClient.zht[i].Weights[k]);
-                        GlobalState.ServiceClient.zht[i].Flag08 = (byte)k;
+                        minValue = Convert.ToInt32(GlobalState.ServiceClient.RowChartBuffers[i].Weights[k]);
+                        GlobalState.ServiceClient.RowChartBuffers[i].Flag08 = (byte)k;
                     }
                     rasi = (byte)CalculationHelpers.ModuloOneBasedNegative(rasi, 12);
                 }
                 byte[] dasaLords = new byte[5];
                 DtType birthDate = default(DtType);
                 TmType birthTime = default(TmType);
-                birthDate.StrToDtType(GlobalState.ServiceClient.zgl.Rows[i]["DOB"].ToString());
-                birthTime.StrToTmType(GlobalState.ServiceClient.zgl.Rows[i]["TOB"].ToString());
-                string[] subDirDetail = GlobalState.ServiceClient.zgl.Rows[i]["SubDirDetail"].ToString().Split(new char[]
+                birthDate.StrToDtType(GlobalState.ServiceClient.ResultTable.Rows[i]["DOB"].ToString());
+                birthTime.StrToTmType(GlobalState.ServiceClient.ResultTable.Rows[i]["TOB"].ToString());
+                string[] subDirDetail = GlobalState.ServiceClient.ResultTable.Rows[i]["SubDirDetail"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -313,9 +313,9 @@ namespace Horoscope
                 double birthDays = astronomy.Days(birthDate, birthTime);
                 DtType eventDate = default(DtType);
                 TmType eventTime = default(TmType);
-                if (GlobalState.ServiceClient.zgc != "")
+                if (GlobalState.ServiceClient.EventDateColumn != "")
                 {
-                    eventDate.StrToDtType(GlobalState.ServiceClient.zgl.Rows[i][GlobalState.ServiceClient.zgc].ToString());
+                    eventDate.StrToDtType(GlobalState.ServiceClient.ResultTable.Rows[i][GlobalState.ServiceClient.EventDateColumn].ToString());
                 }
                 else
                 {
@@ -336,32 +336,32 @@ namespace Horoscope
                 {
                     eventDay = new DateTime(eventDate.Year, eventDate.Month, eventDate.Day);
                 }
-                GlobalState.ServiceClient.zht[i].Index = (int)Math.Floor(eventDay.Subtract(birthDay).Days / 365.0);
+                GlobalState.ServiceClient.RowChartBuffers[i].Index = (int)Math.Floor(eventDay.Subtract(birthDay).Days / 365.0);
                 new DashasResearch().GetDasaDetailsForResearch(4, degrees[2], birthDays, eventDays, out dasaLords);
-                GlobalState.ServiceClient.zht[i].Flag01 = dasaLords[1];
-                GlobalState.ServiceClient.zht[i].Flag02 = dasaLords[2];
-                GlobalState.ServiceClient.zht[i].Flag03 = dasaLords[3];
-                GlobalState.ServiceClient.zht[i].Blob11[0] = dasaLords[1];
-                GlobalState.ServiceClient.zht[i].Blob11[1] = dasaLords[2];
-                GlobalState.ServiceClient.zht[i].Blob13[0] = dasaLords[1];
-                GlobalState.ServiceClient.zht[i].Blob13[1] = dasaLords[2];
-                GlobalState.ServiceClient.zht[i].Blob12[0] = dasaLords[2];
-                GlobalState.ServiceClient.zht[i].Blob12[1] = dasaLords[3];
+                GlobalState.ServiceClient.RowChartBuffers[i].Flag01 = dasaLords[1];
+                GlobalState.ServiceClient.RowChartBuffers[i].Flag02 = dasaLords[2];
+                GlobalState.ServiceClient.RowChartBuffers[i].Flag03 = dasaLords[3];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob11[0] = dasaLords[1];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob11[1] = dasaLords[2];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob13[0] = dasaLords[1];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob13[1] = dasaLords[2];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob12[0] = dasaLords[2];
+                GlobalState.ServiceClient.RowChartBuffers[i].Blob12[1] = dasaLords[3];
                 House_KP houseKp = new House_KP();
                 double[] chalitDegrees;
                 double[] chalitValues;
                 houseKp.CallChalitDegreesCalc_ForTransit(out chalitDegrees, out chalitValues);
                 for (k = 0; k < 13; k++)
                 {
-                    GlobalState.ServiceClient.zht[i].Samples03[k] = chalitDegrees[k];
-                    GlobalState.ServiceClient.zht[i].Samples04[k] = chalitValues[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Samples03[k] = chalitDegrees[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Samples04[k] = chalitValues[k];
                 }
                 houseKp.CallCuspCalc_ForTransit(out chalitDegrees);
                 for (k = 0; k < 13; k++)
                 {
-                    GlobalState.ServiceClient.zht[i].Samples05[k] = chalitDegrees[k];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Samples05[k] = chalitDegrees[k];
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["EventPlanetDegree"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["EventPlanetDegree"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -369,7 +369,7 @@ namespace Horoscope
                 {
                     degrees[j] = Convert.ToDouble(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["EventRasi"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["EventRasi"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -377,7 +377,7 @@ namespace Horoscope
                 {
                     rasis[j] = Convert.ToByte(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["EventNakshatra"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["EventNakshatra"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -385,7 +385,7 @@ namespace Horoscope
                 {
                     nakshatras[j] = Convert.ToByte(parts[j]);
                 }
-                parts = GlobalState.ServiceClient.zgl.Rows[i]["EventNakshatraLord"].ToString().Split(new char[]
+                parts = GlobalState.ServiceClient.ResultTable.Rows[i]["EventNakshatraLord"].ToString().Split(new char[]
                 {
                     ','
                 });
@@ -395,11 +395,11 @@ namespace Horoscope
                 }
                 for (int j = 0; j < 13; j++)
                 {
-                    GlobalState.ServiceClient.zht[i].Samples02[j] = degrees[j];
-                    GlobalState.ServiceClient.zht[i].Blob02[j] = rasis[j];
-                    GlobalState.ServiceClient.zht[i].Blob09[j] = nakshatras[j];
-                    GlobalState.ServiceClient.zht[i].Blob10[j] = nakshatraLords[j];
-                    GlobalState.ServiceClient.zht[i].Blob04[j] = (byte)(CalculationHelpers.FloorRemainderFloat(rasis[j] - GlobalState.ServiceClient.zht[i].Blob01[0], 12f) + 1f);
+                    GlobalState.ServiceClient.RowChartBuffers[i].Samples02[j] = degrees[j];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob02[j] = rasis[j];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob09[j] = nakshatras[j];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob10[j] = nakshatraLords[j];
+                    GlobalState.ServiceClient.RowChartBuffers[i].Blob04[j] = (byte)(CalculationHelpers.FloorRemainderFloat(rasis[j] - GlobalState.ServiceClient.RowChartBuffers[i].Blob01[0], 12f) + 1f);
                 }
             }
         }

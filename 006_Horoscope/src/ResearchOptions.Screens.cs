@@ -19,22 +19,21 @@ namespace Horoscope
         /// The research result table (one row per chart: PlanetDegree, Rasi, Nakshatra, ... as
         /// Fixedpagelayout.29/.30 fill and read it; RuleEditorMaster and frmRuleEditor read rules from it).
         /// </summary>
-        public System.Data.DataTable zgl = new System.Data.DataTable();
+        public System.Data.DataTable ResultTable = new System.Data.DataTable();
         /// <summary>
         /// The event column of the data table (its date is the event date), or "" for no event
         /// (Fixedpagelayout.29/.30, RuleEditorMaster, FrmShow.16): the column the statistics screen
         /// keeps in TimeFormat (Fixedpagelayout.27: ExcludedHouses[event combo index]).
         /// </summary>
-        public string zgc { get => TimeFormat; set => TimeFormat = value; }
         public string EventDateColumn { get => TimeFormat; set => TimeFormat = value; }
-        /// <summary>The event's name, the column name after its prefix: its degrees stand in column "PD_" + zgb (DateFormat, the event combo's text).</summary>
-        public string zgb { get => DateFormat; set => DateFormat = value; }
-        /// <summary>The rows of the open folder that FillPalmRowsSimple turns into zgl (Fixedpagelayout.27 passes HouseTable).</summary>
+        /// <summary>The event's name, the column name after its prefix: its degrees stand in column "PD_" + EventName (DateFormat, the event combo's text).</summary>
+        public string EventName { get => DateFormat; set => DateFormat = value; }
+        /// <summary>The rows of the open folder that FillPalmRowsSimple turns into ResultTable (Fixedpagelayout.27 passes HouseTable).</summary>
         public DataTable SubDirTable { get => HouseTable; set => HouseTable = value; }
-        /// <summary>The column of zgl that holds a rule's input text (RuleEditorMaster).</summary>
-        public string zfx = string.Empty;
+        /// <summary>The column of ResultTable that holds a rule's input text (RuleEditorMaster).</summary>
+        public string RuleInputColumn = string.Empty;
         /// <summary>The sub-group names that frmRuleEditor lists in resolve mode 1.</summary>
-        public ArrayList zgp = new ArrayList();
+        public ArrayList SubGroupNames = new ArrayList();
 
         // The statistics screen (Fixedpagelayout.26-.30, FrmShow.16, LeoBarGraph): its saved row of
         // StatisticsData (DataBaseName, ColumnName, GroupName, SubGroupName, EventName,
@@ -77,13 +76,13 @@ namespace Horoscope
         public int ImageHeight;
 
         // View choices (combo indexes; ChartScale is ApplyFilterMode's selection type, ExportFormat
-        // the chart code kept by ChartDataBuilder.UpdateIfChanged, zhq the LeoChart.ShowChart chart).
+        // the chart code kept by ChartDataBuilder.UpdateIfChanged, ShowChartMode the LeoChart.ShowChart chart).
         public byte ChartScale;
         public byte LineWeight;
         public byte MarginSize;
         public byte TextSize;
         public byte ExportFormat;
-        public byte zhq;
+        public byte ShowChartMode;
         public bool ShowAspects;
         public bool ShowDashas;
         public bool ShowDegrees;
@@ -91,8 +90,8 @@ namespace Horoscope
         public bool ShowNakshatras;
         public bool ShowRetrograde;
 
-        /// <summary>One entry per row of zgl: the chart values that Fixedpagelayout.30's RebuildChartData computes.</summary>
-        public DataBuffers[] zht;
+        /// <summary>One entry per row of ResultTable: the chart values that Fixedpagelayout.30's RebuildChartData computes.</summary>
+        public DataBuffers[] RowChartBuffers;
         // Copied one to the other by RebuildChartData; nothing else reads them (type open).
         public int zfw;
         public int zfz;
@@ -118,7 +117,7 @@ namespace Horoscope
             PlanetRows = new ArrayList();
             CustomRules = new ArrayList();
             ColumnWidths = null;
-            zht = null;
+            RowChartBuffers = null;
         }
     }
 }

@@ -262,7 +262,7 @@ namespace Horoscope
  
 
         /// <summary>
-        /// Fills the chart list from GlobalState.ServiceClient.zgl and swaps the panels. Old rows are
+        /// Fills the chart list from GlobalState.ServiceClient.ResultTable and swaps the panels. Old rows are
         /// cleared first, so a second call lists every chart once.
         /// </summary>
         public void FillDataTable()
@@ -272,7 +272,7 @@ namespace Horoscope
             SetControlsColor();
             char[] delimiterChars = { ',' };
             DataRow dr;
-            int n = GlobalState.ServiceClient.zgl.Rows.Count;
+            int n = GlobalState.ServiceClient.ResultTable.Rows.Count;
             int SNo;
             string[] StrVal = null;
             SNo = 0;
@@ -281,9 +281,9 @@ namespace Horoscope
             {
                 // SubDirDetail is comma-separated: [0] sex flag, [1] birth date as d/m/yyyy, [2]
                 // birth time, [3]..[9] place fields. Fewer than ten fields throws.
-                StrVal = GlobalState.ServiceClient.zgl.Rows[i]["SubDirDetail"].ToString().Split(delimiterChars);
+                StrVal = GlobalState.ServiceClient.ResultTable.Rows[i]["SubDirDetail"].ToString().Split(delimiterChars);
                 DtType dtS = new DtType();
-                if (GlobalState.ServiceClient.zgc != "") { dtS.StrToDtType(GlobalState.ServiceClient.zgl.Rows[i][GlobalState.ServiceClient.zgc].ToString()); }
+                if (GlobalState.ServiceClient.EventDateColumn != "") { dtS.StrToDtType(GlobalState.ServiceClient.ResultTable.Rows[i][GlobalState.ServiceClient.EventDateColumn].ToString()); }
                 // A missing or partial event date falls back to the birth date, giving age 0.
                 if (dtS.Year == 0 || (dtS.Month == 0 || dtS.Day == 0))
                 {
@@ -305,7 +305,7 @@ namespace Horoscope
                 SNo = SNo + 1;
                 dr = dtableUserDetails.NewRow();
                 dr["SNo"] = SNo;
-                dr["Name"] = GlobalState.ServiceClient.zgl.Rows[i]["SubDirName"].ToString();
+                dr["Name"] = GlobalState.ServiceClient.ResultTable.Rows[i]["SubDirName"].ToString();
                 dr["DOB"] = StrVal[1];
                 dr["DOBDisplay"] = String.Format("{0:D4}/{1:D2}/{2:D2}"
                   , Convert.ToInt32(StrVal[1].Split('/')[2])
@@ -337,12 +337,12 @@ namespace Horoscope
             if (SubDirGrid.SelectedItem == null) return;
             DataRowView rV;
             rV = (DataRowView)(SubDirGrid.SelectedItem);
-            // SNo counts from 1 in zgl order, so SNo - 1 maps back to the source row; this holds
-            // only while zgl is unchanged since the fill.
+            // SNo counts from 1 in ResultTable order, so SNo - 1 maps back to the source row; this holds
+            // only while ResultTable is unchanged since the fill.
             int pID = (Convert.ToInt32(rV.Row["SNo"])) - 1;
-            string sHeader = GlobalState.ServiceClient.zgl.Rows[pID]["SubDirName"].ToString();
-            string sInputString = GlobalState.ServiceClient.zgl.Rows[pID][GlobalState.ServiceClient.zfx].ToString();
-            string sEventDate = GlobalState.ServiceClient.zgl.Rows[pID]["SubDirDetail"].ToString();
+            string sHeader = GlobalState.ServiceClient.ResultTable.Rows[pID]["SubDirName"].ToString();
+            string sInputString = GlobalState.ServiceClient.ResultTable.Rows[pID][GlobalState.ServiceClient.RuleInputColumn].ToString();
+            string sEventDate = GlobalState.ServiceClient.ResultTable.Rows[pID]["SubDirDetail"].ToString();
             FrmShow frmShow = ArrayHelpers.FindAncestor<FrmShow>(this);
             // Throws if this control is not inside a FrmShow or the button content is not a
             // number.

@@ -30,13 +30,13 @@ namespace Horoscope
         
         /// <summary>
         /// Startup order matters: LoadRules fills rulesTable before FillComboBoxes filters it.
-        /// ruleCount is read from zgl first so the index buttons have an upper bound. currentIndex
+        /// ruleCount is read from ResultTable first so the index buttons have an upper bound. currentIndex
         /// starts at StartRuleIndex, so a caller sets StartRuleIndex before the window loads.
         /// </summary>
         private void Window_Loaded(object b, RoutedEventArgs e)
         {
             ApplyColorScheme();
-            ruleCount = GlobalState.ServiceClient.zgl.Rows.Count;
+            ruleCount = GlobalState.ServiceClient.ResultTable.Rows.Count;
             LoadRules();
             FillComboBoxes();
             RuleIndexLabel.Content = StartRuleIndex.ToString();
@@ -181,16 +181,16 @@ namespace Horoscope
 
             RuleNoComboBox.SelectedItem = SelectedRuleNo;
             isUpdating = false;
-            // ResolveMode 1 fills sub-groups from the service client's zgp list. Mode 2 rebuilds
+            // ResolveMode 1 fills sub-groups from the service client's SubGroupNames list. Mode 2 rebuilds
             // them from the rules of the current group. The save paths switch to mode 2 so a new
             // sub-group shows up after saving.
             if (ResolveMode == 1)
             {
                 isUpdating = true;
                 SubGroupComboBox.Items.Clear();
-                for (int i = 0; i < GlobalState.ServiceClient.zgp.Count; i++)
+                for (int i = 0; i < GlobalState.ServiceClient.SubGroupNames.Count; i++)
                 {
-                    SubGroupComboBox.Items.Add(GlobalState.ServiceClient.zgp[i].ToString());
+                    SubGroupComboBox.Items.Add(GlobalState.ServiceClient.SubGroupNames[i].ToString());
                 }
 
                 SubGroupComboBox.SelectedItem = SelectedSubGroup;
