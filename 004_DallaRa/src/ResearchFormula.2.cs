@@ -9,12 +9,12 @@ namespace DallaRa
     public partial class ResearchFormula
     {
 
-        internal DataTable bgp(string d, string n, double x, string y, string @as, int by, out float dd, out int @do)
+        internal DataTable ScoreResearchRules(string planetDegreeList, string sayanDegreeList, double julianDay, string tableName, string eventDate, int sex, out float grandAverageTotal, out int probability)
         {
             // Both outputs are set before the try block. If anything fails, the caller gets 0 and
             // 0 instead of unassigned values.
-            dd = 0;
-            @do = 0;
+            grandAverageTotal = 0;
+            probability = 0;
             DataTable dt = new DataTable();
             DataColumnCollection columns = dt.Columns;
             columns.AddRange(new DataColumn[] {
@@ -57,10 +57,10 @@ namespace DallaRa
                     q.ahw(340678583), q.ahw(340669981), string.Empty, string.Empty
                 };
                 string[] planetPairRanges = new string[7] { q.ahw(340670247), q.ahw(340670237), q.ahw(340670219), q.ahw(340670209), q.ahw(340670335), q.ahw(340670325), q.ahw(340670307) };
-                // Single quotes are doubled before y is pasted into the SQL text, so a quote in y
-                // cannot end the literal early. A null y becomes an empty string.
-                string safeY = (y ?? string.Empty).Replace("'", "''");
-                sql = q.ahw(340669960) + safeY + q.ahw(340670346);
+                // Single quotes are doubled before tableName is pasted into the SQL text, so a quote in tableName
+                // cannot end the literal early. A null tableName becomes an empty string.
+                string safeTableName = (tableName ?? string.Empty).Replace("'", "''");
+                sql = q.ahw(340669960) + safeTableName + q.ahw(340670346);
                 DataTable resultDt = new DataTable();
                 SQLiteDataAdapter resultPtDa = new SQLiteDataAdapter(sql, ConnStr);
                 resultPtDa.Fill(resultDt);
@@ -76,7 +76,7 @@ namespace DallaRa
                     sumPlusVal = 0;
                     dasaQNo = Convert.ToInt32(resultDt.Rows[searchInd][q.ahw(340669572)]);
                     searchNo = searchInd;
-                    sql = q.ahw(340685582) + safeY + q.ahw(340670450) + Convert.ToInt32(resultDt.Rows[searchInd][q.ahw(340669577)]);
+                    sql = q.ahw(340685582) + safeTableName + q.ahw(340670450) + Convert.ToInt32(resultDt.Rows[searchInd][q.ahw(340669577)]);
                     DataTable formulaDt = new DataTable();
                     resultPtDa = new SQLiteDataAdapter(sql, ConnStr);
                     resultPtDa.Fill(formulaDt);
@@ -89,7 +89,7 @@ namespace DallaRa
                         for (int i = 0; i < B5.Length; i++)
                         {
                             // The cell column is matched against B5. The matched position becomes
-                            // cellNo, and bgp turns that position into chartNo.
+                            // cellNo, and ScoreResearchRules turns that position into chartNo.
                             if (formulaDt.Rows[formulaInd][q.ahw(340659022)].ToString() == B5[i])
                             {
                                 int chartIndex = i;
@@ -944,7 +944,7 @@ namespace DallaRa
 
                     // Planet positions are recalculated for every rule, because dasaQNo comes from
                     // that rule's row.
-                    planetDegrees = GetPlanetDegrees((byte)dasaQNo, d, n);
+                    planetDegrees = GetPlanetDegrees((byte)dasaQNo, planetDegreeList, sayanDegreeList);
 
                     // The active set's degree, sign and nakshatra arrays are replaced for every
                     // rule. Code that reads GlobalFunction.ActiveSet afterwards sees the last
@@ -966,8 +966,8 @@ namespace DallaRa
                     // The current date is the default reference date. A non-empty @as replaces it.
                     string tmpStr = DateTime.Now.ToString(q.ahw(340662688));
 
-                    if (@as != string.Empty)
-                        tmpStr = @as;
+                    if (eventDate != string.Empty)
+                        tmpStr = eventDate;
 
                     sTDT.StrToDtType(tmpStr);
                     TmType timeOfBirth = new TmType();
@@ -988,7 +988,7 @@ namespace DallaRa
                         modJD = astronomy.Days(sTDT, timeOfBirth);
                         // dashaSplit[1], [2] and [3] hold the lords for the first, second and
                         // third period depth.
-                        new DashasResearch().GetDasaDetailsForResearch(4, age, x, modJD, out dashaSplit);
+                        new DashasResearch().GetDasaDetailsForResearch(4, age, julianDay, modJD, out dashaSplit);
                         dashaLords[0] = dashaSplit[1];
                         dashaLords[1] = dashaSplit[2];
                         dashaLords[2] = dashaSplit[3];
@@ -1025,7 +1025,7 @@ namespace DallaRa
                         planetRasisDegree = astronomy.CalcPlnDegreeSayan(modJD, 2);
                         string degreeList2 = string.Join<double>(q.ahw(340674933), planetRasisDegree);
 
-                        // Both degree lists, joined with the same separator, are passed to bgp to
+                        // Both degree lists, joined with the same separator, are passed to ScoreResearchRules to
                         // get the 13 transit longitudes.
                         planetRasis = GetPlanetDegrees((byte)dasaQNo, degreeList, degreeList2);
 
@@ -1387,7 +1387,7 @@ namespace DallaRa
                                                 {
                                                     value = dashaLords[dashaLevel];
                                                     plusval = 0;
-                                                    plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][0][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][0][0];
+                                                    plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][0][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][0][0];
                                                     total += plusval;
                                                     DataRow dr = dt.NewRow();
                                                     dr[q.ahw(340683023)] = dasanaNo++;
@@ -1405,7 +1405,7 @@ namespace DallaRa
                                                     {
                                                         value = dashaLords[1];
                                                         plusval = 0;
-                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][0][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][0][0];
+                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][0][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][0][0];
                                                         total += plusval;
                                                         DataRow dr = dt.NewRow();
                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1427,7 +1427,7 @@ namespace DallaRa
                                                             {
                                                                 value = dashaLords[2];
                                                                 plusval = 0;
-                                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][i2 + 1][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][i2 + 1][0];
+                                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][i2 + 1][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][i2 + 1][0];
                                                                 total += plusval;
                                                                 DataRow dr = dt.NewRow();
                                                                 dr[q.ahw(340683023)] = dasanaNo++;
@@ -1445,7 +1445,7 @@ namespace DallaRa
                                                     {
                                                         value = dashaLords[2];
                                                         plusval = 0;
-                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][0][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[by][dashaLevel][index][0][0];
+                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][0][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLord[sex][dashaLevel][index][0][0];
                                                         total += plusval;
                                                         DataRow dr = dt.NewRow();
                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1472,7 +1472,7 @@ namespace DallaRa
                                                     for (int i2 = 0; i2 < lords.Length; i2++)
                                                     {
                                                         plusval = 0;
-                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsLordofHouses[by][dashaLevel][index][lords[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsLordofHouses[by][dashaLevel][index][0];
+                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsLordofHouses[sex][dashaLevel][index][lords[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsLordofHouses[sex][dashaLevel][index][0];
                                                         total += plusval;
                                                         DataRow dr = dt.NewRow();
                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1501,7 +1501,7 @@ namespace DallaRa
                                                     for (int i2 = 0; i2 < lords.Length; i2++)
                                                     {
                                                         plusval = 0;
-                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsWithLordofHouses[by][dashaLevel][index][lords[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsWithLordofHouses[by][dashaLevel][index][0];
+                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsWithLordofHouses[sex][dashaLevel][index][lords[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordIsWithLordofHouses[sex][dashaLevel][index][0];
                                                         total += plusval;
                                                         DataRow dr = dt.NewRow();
                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1524,7 +1524,7 @@ namespace DallaRa
                                             {
                                                 value = (byte)astronomy.GetHousePosition(dashaLords[dashaLevel], F1, true);
                                                 plusval = 0;
-                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouses[by][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouses[by][dashaLevel][index][0];
+                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouses[sex][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouses[sex][dashaLevel][index][0];
                                                 total += plusval;
                                                 DataRow dr = dt.NewRow();
                                                 dr[q.ahw(340683023)] = dasanaNo++;
@@ -1553,7 +1553,7 @@ namespace DallaRa
                                                     if (together[i2] != 0)
                                                     {
                                                         plusval = 0;
-                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordWithPlanet[by][dashaLevel][index][together[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordWithPlanet[by][dashaLevel][index][0];
+                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordWithPlanet[sex][dashaLevel][index][together[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordWithPlanet[sex][dashaLevel][index][0];
                                                         total += plusval;
                                                         DataRow dr = dt.NewRow();
                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1576,7 +1576,7 @@ namespace DallaRa
                                             {
                                                 value = (byte)astronomy.Lord_of_Planet(Convert.ToInt32(F1[dashaLords[dashaLevel]]));
                                                 plusval = 0;
-                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouseofPlanet[by][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouseofPlanet[by][dashaLevel][index][0];
+                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouseofPlanet[sex][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInHouseofPlanet[sex][dashaLevel][index][0];
                                                 total += plusval;
                                                 DataRow dr = dt.NewRow();
                                                 dr[q.ahw(340683023)] = dasanaNo++;
@@ -1599,7 +1599,7 @@ namespace DallaRa
                                                 // into a planet number through planetToHriin.
                                                 value = (byte)planetToHriin[(int)Astronomy.akx(F3[dashaLords[dashaLevel]], 9)];
                                                 plusval = 0;
-                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanet[by][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanet[by][dashaLevel][index][0];
+                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanet[sex][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanet[sex][dashaLevel][index][0];
                                                 total += plusval;
                                                 DataRow dr = dt.NewRow();
                                                 dr[q.ahw(340683023)] = dasanaNo++;
@@ -1621,7 +1621,7 @@ namespace DallaRa
                                                 int nakLord = planetToHriin[(int)Astronomy.akx(F3[dashaLords[dashaLevel]], 9)];
                                                 value = (byte)astronomy.GetHousePosition((byte)nakLord, F1, true);
                                                 plusval = 0;
-                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[by][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[by][dashaLevel][index][0];
+                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[sex][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[sex][dashaLevel][index][0];
                                                 total += plusval;
                                                 DataRow dr = dt.NewRow();
                                                 dr[q.ahw(340683023)] = dasanaNo++;
@@ -1647,7 +1647,7 @@ namespace DallaRa
                                                     for (int i2 = 0; i2 < lords.Length; i2++)
                                                     {
                                                         plusval = 0;
-                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofLordofHouse[by][dashaLevel][index][lords[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofLordofHouse[by][dashaLevel][index][0];
+                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofLordofHouse[sex][dashaLevel][index][lords[i2]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofLordofHouse[sex][dashaLevel][index][0];
                                                         total += plusval;
                                                         DataRow dr = dt.NewRow();
                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1690,7 +1690,7 @@ namespace DallaRa
                                                         // house 10 with offset 7 gives MOD12(16).
                                                         value = (byte)(Astronomy.MOD12(l4 - 1 + Convert.ToInt32(l2[i2])));
                                                         plusval = 0;
-                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsHouse[by][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsHouse[by][dashaLevel][index][0];
+                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsHouse[sex][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsHouse[sex][dashaLevel][index][0];
                                                         total += plusval;
                                                         DataRow dr = dt.NewRow();
                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1729,7 +1729,7 @@ namespace DallaRa
                                                                     for (int l5 = 0; l5 < l3.Length; l5++)
                                                                     {
                                                                         plusval = 0;
-                                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsLordofHouse[by][dashaLevel][index][l3[l5]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsLordofHouse[by][dashaLevel][index][0];
+                                                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsLordofHouse[sex][dashaLevel][index][l3[l5]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsLordofHouse[sex][dashaLevel][index][0];
                                                                         total += plusval;
                                                                         DataRow dr = dt.NewRow();
                                                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1765,7 +1765,7 @@ namespace DallaRa
                                                             if (F1[i3] == Astronomy.MOD12(F1[dashaLords[dashaLevel]] + Convert.ToInt32(l2[i2])) - 1)
                                                             {
                                                                 plusval = 0;
-                                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsPlanet[by][dashaLevel][index][i3] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsPlanet[by][dashaLevel][index][0];
+                                                                plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsPlanet[sex][dashaLevel][index][i3] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectsPlanet[sex][dashaLevel][index][0];
                                                                 total += plusval;
                                                                 DataRow dr = dt.NewRow();
                                                                 dr[q.ahw(340683023)] = dasanaNo++;
@@ -1803,7 +1803,7 @@ namespace DallaRa
                                                                 for (int l5 = 0; l5 < l3.Length; l5++)
                                                                 {
                                                                     plusval = 0;
-                                                                    plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByLordofHouse[by][dashaLevel][index][l3[l5]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByLordofHouse[by][dashaLevel][index][0];
+                                                                    plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByLordofHouse[sex][dashaLevel][index][l3[l5]] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByLordofHouse[sex][dashaLevel][index][0];
                                                                     total += plusval;
                                                                     DataRow dr = dt.NewRow();
                                                                     dr[q.ahw(340683023)] = dasanaNo++;
@@ -1835,7 +1835,7 @@ namespace DallaRa
                                                         if (l2[i3].ToString() != string.Empty && F1[dashaLords[dashaLevel]] == Astronomy.MOD12(F1[i2] + Convert.ToInt32(l2[i3])) - 1)
                                                         {
                                                             plusval = 0;
-                                                            plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByPlanet[by][dashaLevel][index][i2] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByPlanet[by][dashaLevel][index][0];
+                                                            plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByPlanet[sex][dashaLevel][index][i2] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.AspectedByPlanet[sex][dashaLevel][index][0];
                                                             total += plusval;
                                                             DataRow dr = dt.NewRow();
                                                             dr[q.ahw(340683023)] = dasanaNo++;
@@ -1916,7 +1916,7 @@ namespace DallaRa
                                     {
                                         value = (byte)Astronomy.Mod((byte)(planetRasis_RasiOnly[l5] + 1), (byte)(natalRasi[index] + 1), 12, true);
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverPln[by][l5][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverPln[by][l5][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverPln[sex][l5][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverPln[sex][l5][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -1978,7 +1978,7 @@ namespace DallaRa
                                         // planet is used.
                                         lTr = Astronomy.Mod((byte)(planetRasis_RasiOnly[planetRasis_RasiOnly_Lord[l6]] + 1), (byte)(natalRasi[index] + 1), 12, true);
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverPln[by][l6][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverPln[by][l6][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverPln[sex][l6][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverPln[sex][l6][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2052,7 +2052,7 @@ namespace DallaRa
                                         // index+1, found through yogaPlnOwnerRasi.
                                         lTr = Astronomy.Mod((byte)(planetRasis_RasiOnly[l5] + 1), (byte)(natalRasi[yogaPlnOwnerRasi[index + 1]] + 1), 12, true);
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverHL[by][l5][index + 1][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverHL[by][l5][index + 1][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverHL[sex][l5][index + 1][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverHL[sex][l5][index + 1][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2120,7 +2120,7 @@ namespace DallaRa
                                     {
                                         lTr = Astronomy.Mod((byte)(planetRasis_RasiOnly[planetRasis_RasiOnly_Lord[l6]] + 1), (byte)(natalRasi[yogaPlnOwnerRasi[index + 1]] + 1), 12, true);
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverHL[by][l6][index + 1][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverHL[by][l6][index + 1][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverHL[sex][l6][index + 1][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverHL[sex][l6][index + 1][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2144,7 +2144,7 @@ namespace DallaRa
                                         // 1-based table slot.
                                         lTr = planetRasis_RasiOnly[index] + 1;
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgn[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgn[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgn[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgn[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2166,7 +2166,7 @@ namespace DallaRa
                                     {
                                         lTr = Astronomy.RLord((byte)(planetRasis_RasiOnly[index] + 1));
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgnLrd[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgnLrd[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgnLrd[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverSgnLrd[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2188,7 +2188,7 @@ namespace DallaRa
                                     {
                                         lTr = planetRasis_NakshatraOnly[index] + 1;
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNx[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNx[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNx[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNx[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2212,7 +2212,7 @@ namespace DallaRa
                                         // Positions 1 to 9 here always carry a real lord.
                                         lTr = planetRasis_NakshatraOnly_Lord[index];
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNxLrd[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNxLrd[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNxLrd[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrPlnOverNxLrd[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2234,7 +2234,7 @@ namespace DallaRa
                                     {
                                         lTr = planetRasis_RasiOnly[planetRasis_RasiOnly_Lord[index]] + 1;
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgn[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgn[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgn[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgn[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2256,7 +2256,7 @@ namespace DallaRa
                                     {
                                         lTr = Astronomy.RLord(Convert.ToByte(planetRasis_RasiOnly[planetRasis_RasiOnly_Lord[index]] + 1));
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgnLrd[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgnLrd[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgnLrd[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverSgnLrd[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2278,7 +2278,7 @@ namespace DallaRa
                                     {
                                         lTr = planetRasis_NakshatraOnly[planetRasis_RasiOnly_Lord[index]] + 1;
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNx[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNx[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNx[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNx[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2300,7 +2300,7 @@ namespace DallaRa
                                     {
                                         lTr = planetRasis_NakshatraOnly_Lord[planetRasis_RasiOnly_Lord[index]];
                                         plusval = 0;
-                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNxLrd[by][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNxLrd[by][index][0];
+                                        plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNxLrd[sex][index][lTr] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._TransitVariablesForResearch.TrHLOverNxLrd[sex][index][0];
                                         total += plusval;
                                         DataRow dr = dt.NewRow();
                                         dr[q.ahw(340683023)] = dasanaNo++;
@@ -2326,7 +2326,7 @@ namespace DallaRa
                     drR[q.ahw(340669758)] = Convert.ToSingle(string.Format(q.ahw(340681351), sumPlusVal));
                     dt.Rows.Add(drR);
                 }
-                @do = 0;
+                probability = 0;
                 // Classification reads its thresholds from the first rule row only, and runs once
                 // after all rules have added to total. An empty source string leaves @do at 0.
                 if (resultDt.Rows[0][q.ahw(340670495)].ToString().Length > 0)
@@ -2354,7 +2354,7 @@ namespace DallaRa
                             // 0.
                             if (total <= floatPoint[i2])
                             {
-                                @do = booleanPoint[i2];
+                                probability = booleanPoint[i2];
                                 break;
                             }
                         }
@@ -2368,22 +2368,22 @@ namespace DallaRa
                             // -12 is compared as 12.
                             if (Math.Abs(total) <= floatResults[i2])
                             {
-                                @do = booleanResults[i2];
+                                probability = booleanResults[i2];
                                 break;
                             }
                         }
                     }
 
                 }
-                // dd is written only after every rule has been scored. Any exception inside the
+                // grandAverageTotal is written only after every rule has been scored. Any exception inside the
                 // try leaves it at 0.
-                dd = total;
+                grandAverageTotal = total;
             }
             catch (Exception)
             {
             }
             // An exception thrown anywhere in the try is swallowed. The table then holds whatever
-            // rows were added before the failure, and dd and @do keep their earlier values.
+            // rows were added before the failure, and grandAverageTotal and probability keep their earlier values.
             return dt;
         }
     }

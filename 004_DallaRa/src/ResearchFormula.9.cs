@@ -73,7 +73,7 @@ namespace DallaRa
             double[] PlanetDegree_Sayan = Astro.CalcPlnDegreeSayan(JD, 2);
             string CrrPlDgSayan = String.Join(";", PlanetDegree_Sayan);
             GrandAvgTotal = 0f;
-            bgp(CrrPlDg, CrrPlDgSayan, JD, TableName, EventDate, Sex, out GrandAvgTotal, out Probability);
+            ScoreResearchRules(CrrPlDg, CrrPlDgSayan, JD, TableName, EventDate, Sex, out GrandAvgTotal, out Probability);
             string strDate = string.Empty;
             int DateRowIndex = -1;
             int DateRowMax = 1200;
