@@ -172,11 +172,11 @@ public sealed partial class HoroscopeChart
     public byte[][] HouseLords;
     public object[][] sfm;
 
-    // The filter of Research_Control.FillResearchFilter: the query (rvx) on the data file
-    // (rxa), the record count (rwa) and one entry per record.
-    public string rvx;
+    // The filter of Research_Control.FillResearchFilter: the query (FilterQuery) on the data file
+    // (rxa), the record count (FilterRecordCount) and one entry per record.
+    public string FilterQuery;
     public string rxa { get => Notes; set => Notes = value; }
-    public int rwa;
+    public int FilterRecordCount;
     public string rwe { get => BirthPlace; set => BirthPlace = value; }
     public int rwj;
     public int rxm { get => ScoreValue; set => ScoreValue = value; }
@@ -257,11 +257,11 @@ public sealed partial class HoroscopeChart
     /// <summary>The probability bands of CalculationHelpers.ApplyProbabilityBands: upper totals
     /// and percentages of the positive bands, lower totals and percentages of the negative
     /// ones, and the last negative band.</summary>
-    public float[] ruleGrandTotal { get => rwu; set => rwu = value; }
-    public int[] ruleProbability { get => rws; set => rws = value; }
-    public float[] ruleTestGrandTotal { get => rwv; set => rwv = value; }
-    public int[] ruleTestProbability { get => rwt; set => rwt = value; }
-    public int ruleTestHighIndex { get => rww; set => rww = value; }
+    public float[] ruleGrandTotal { get => PositiveBandBounds; set => PositiveBandBounds = value; }
+    public int[] ruleProbability { get => PositiveBandValues; set => PositiveBandValues = value; }
+    public float[] ruleTestGrandTotal { get => NegativeBandBounds; set => NegativeBandBounds = value; }
+    public int[] ruleTestProbability { get => NegativeBandValues; set => NegativeBandValues = value; }
+    public int ruleTestHighIndex { get => LastBandIndex; set => LastBandIndex = value; }
     // Members that Fixedpagelayout, FrmShow, Home and LeoBarGraph read.
     // The saved research settings: the one row of ResearchData, which Fixedpagelayout.18 reads
     // under these names and Fixedpagelayout.17 (SaveResearchData) writes back from the fields

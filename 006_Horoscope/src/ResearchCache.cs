@@ -8,13 +8,13 @@
 public sealed partial class HoroscopeChart
 {
     // The probability bands of a research result, as CalculationHelpers computes them: the
-    // percentage or probability of each positive (rws) and negative (rwt) band, the totals that
-    // bound them (rwu, rwv), and the last band filled (rww).
-    public int[] rws;
-    public int[] rwt;
-    public float[] rwu;
-    public float[] rwv;
-    public int rww;
+    // percentage or probability of each positive (PositiveBandValues) and negative (NegativeBandValues) band, the totals that
+    // bound them (PositiveBandBounds, NegativeBandBounds), and the last band filled (LastBandIndex).
+    public int[] PositiveBandValues;
+    public int[] NegativeBandValues;
+    public float[] PositiveBandBounds;
+    public float[] NegativeBandBounds;
+    public int LastBandIndex;
     /// <summary>The row count of each subgroup: the record count per subgroup that ChartDataBuilder.4
     /// counts as CategoryCounts (SignCodes), which the research controls read as sal.</summary>
     public int[] sal { get => SignCodes; set => SignCodes = value; }
