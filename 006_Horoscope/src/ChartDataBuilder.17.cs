@@ -77,7 +77,7 @@ public sealed partial class ChartDataBuilder
                 {
                     // Sub-group numbers are 1-based, so rxp[i] - 1 selects the bucket. The sign is
                     // taken relative to the row's reference sign through Mod with base 12.
-                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][DallaRa.Astronomy.Mod(GlobalState.ChartData2.sdx[row][this.SignIndex], signs[(int)GlobalState.ChartData2.sax[row][this.MatchContext.Value + 1]], 12, false)]++;
+                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][DallaRa.Astronomy.Mod(GlobalState.ChartData2.sdx[row][this.SignIndex], signs[(int)GlobalState.ChartData2.RecordHouseLords[row][this.MatchContext.Value + 1]], 12, false)]++;
                 }
             }
         }

@@ -30,14 +30,14 @@ public sealed partial class ChartDataBuilder {
             str.Split(chArray);
             // saq[s] holds 13 degrees per chart; index 0 is the reference point that every sign
             // offset below is measured from.
-            GlobalState.ReportCache.saq[s] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.rvt.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.rvt.Rows[s]["HelioDegree"].ToString());
+            GlobalState.ReportCache.RecordDegrees[s] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, GlobalState.ReportCache.rvt.Rows[s]["PlanetDegree"].ToString(), GlobalState.ReportCache.rvt.Rows[s]["HelioDegree"].ToString());
             GlobalState.ReportCache.sau[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
             GlobalState.ReportCache.saw[s] = new byte[13];
             for (int index = 0; index < 13; ++index) {
                 // Splits 360 degrees into 27 parts of 13°20' (degree * 3 / 40). For example, 100°
                 // gives floor(7.5) + 1 = 8.
-                byte num = (byte)(Math.Floor(GlobalState.ReportCache.saq[s][index] * 3.0 / 40.0) + 1.0);
+                byte num = (byte)(Math.Floor(GlobalState.ReportCache.RecordDegrees[s][index] * 3.0 / 40.0) + 1.0);
                 // Nakshatra numbers 1..27 repeat in cycles of 9 before nLord, so 8, 17 and 26 all
                 // pass 8.
                 GlobalState.ReportCache.sau[s][index] = Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat((int)num - 1, 9f) + 1);
@@ -50,30 +50,30 @@ public sealed partial class ChartDataBuilder {
             }
             if (degreeToNakshatraFunc == null)
                 degreeToNakshatraFunc = new Func<double, byte>(DegreeToNakshatra);
-            GlobalState.ReportCache.saw[s] = GlobalState.ReportCache.saq[s].Select<double, byte>(degreeToNakshatraFunc).ToArray();
+            GlobalState.ReportCache.saw[s] = GlobalState.ReportCache.RecordDegrees[s].Select<double, byte>(degreeToNakshatraFunc).ToArray();
             if (degreeToRasiFunc == null)
                 degreeToRasiFunc = new Func<double, byte>(DegreeToRasi);
-            GlobalState.ReportCache.sav[s] = GlobalState.ReportCache.saq[s].Select<double, byte>(degreeToRasiFunc).ToArray();
+            GlobalState.ReportCache.sav[s] = GlobalState.ReportCache.RecordDegrees[s].Select<double, byte>(degreeToRasiFunc).ToArray();
             GlobalState.ReportCache.say[s] = new byte[13];
             // Sign of slot 0, counted 0..11. A degree of 360 or more would give 12 here and shift
             // every offset.
-            sbyte num1 = Convert.ToSByte(Math.Truncate(GlobalState.ReportCache.saq[s][0] / 30.0));
+            sbyte num1 = Convert.ToSByte(Math.Truncate(GlobalState.ReportCache.RecordDegrees[s][0] / 30.0));
             // Offset of each slot's sign from the slot-0 sign, wrapped into 0..11. For example,
             // signs 3 and 10 give (3 - 10) mod 12 = 5.
             for (int index = 1; index <= 12; ++index)
-                GlobalState.ReportCache.say[s][index] = Convert.ToByte(CalculationHelpers.FloorRemainder(Math.Truncate(GlobalState.ReportCache.saq[s][index] / 30.0) - (double)num1, 12.0));
+                GlobalState.ReportCache.say[s][index] = Convert.ToByte(CalculationHelpers.FloorRemainder(Math.Truncate(GlobalState.ReportCache.RecordDegrees[s][index] / 30.0) - (double)num1, 12.0));
             GlobalState.ReportCache.sdq[s] = new double[10];
             GlobalState.ReportCache.sdr[s] = new double[13];
             GlobalState.ReportCache.sds[s] = new double[13];
             byte[] numArray = new byte[13];
             for (int index = 0; index < 13; ++index)
-                numArray[index] = (byte)(Math.Floor(GlobalState.ReportCache.saq[s][index] / 30.0) + 1.0);
+                numArray[index] = (byte)(Math.Floor(GlobalState.ReportCache.RecordDegrees[s][index] / 30.0) + 1.0);
             byte[] numArray1 = new byte[10];
             byte[][] numArray2 = null;
             Teva teva = new Teva();
             // numArray1[1..9] must lie within 0..7, because it indexes the eight entries of
             // numArray5.
-            teva.GetPlacement(ref numArray1, numArray, GlobalState.ReportCache.saq[s]);
+            teva.GetPlacement(ref numArray1, numArray, GlobalState.ReportCache.RecordDegrees[s]);
             // 9x9 table of values from -1 to 4, read row by row. Adding 2 shifts each value into
             // 1..6 so it can index numArray6.
             int[] numArray4 = new int[81] { 4, 1, 1, 0, 1, -1, -1, -1, -1, 1, 4, 0, 1, 0, 0, 0, -1, -1, 1, 1, 4, -1, 1, 0, 0, -1, 1, 1, -1, 0, 4, 0, 1, 0, 0, 0, 1, 1, 1, -1, 4, -1, 0, 0, 0, -1, -1, 0, 1, 0, 4, 1, 1, 1, -1, -1, -1, 1, 0, 1, 4, 1, -1, -1, -1, -1, 0, 0, 1, 1, 4, -1, -1, -1, 1, 0, 0, 1, -1, -1, 4 };
@@ -271,17 +271,17 @@ public sealed partial class ChartDataBuilder {
         for (int index = 0; index < GlobalState.ReportCache.rxm; ++index) {
             // Index 0..rxm-1 must cover every SubGroupNo - 1 in rxp, or the counts go out of
             // range.
-            GlobalState.ReportCache.sbv[index] = new int[8][][][];
-            GlobalState.ReportCache.sbw[index] = new int[8][][][];
+            GlobalState.ReportCache.PrimaryCounters[index] = new int[8][][][];
+            GlobalState.ReportCache.SecondaryCounters[index] = new int[8][][][];
             for (int planet = 0; planet < 8; ++planet) {
-                GlobalState.ReportCache.sbv[index][planet] = new int[13][][];
-                GlobalState.ReportCache.sbw[index][planet] = new int[13][][];
+                GlobalState.ReportCache.PrimaryCounters[index][planet] = new int[13][][];
+                GlobalState.ReportCache.SecondaryCounters[index][planet] = new int[13][][];
                 for (int sign = 0; sign < 13; ++sign) {
-                    GlobalState.ReportCache.sbv[index][planet][sign] = new int[9][];
-                    GlobalState.ReportCache.sbw[index][planet][sign] = new int[9][];
+                    GlobalState.ReportCache.PrimaryCounters[index][planet][sign] = new int[9][];
+                    GlobalState.ReportCache.SecondaryCounters[index][planet][sign] = new int[9][];
                     for (int other = 0; other < 9; ++other) {
-                        GlobalState.ReportCache.sbv[index][planet][sign][other] = new int[12];
-                        GlobalState.ReportCache.sbw[index][planet][sign][other] = new int[12];
+                        GlobalState.ReportCache.PrimaryCounters[index][planet][sign][other] = new int[12];
+                        GlobalState.ReportCache.SecondaryCounters[index][planet][sign][other] = new int[12];
                     }
                 }
             }
@@ -336,12 +336,12 @@ public sealed partial class ChartDataBuilder {
             int num1 = 0;
             byte[] numArray5 = new byte[13];
             numArray5[0] = (byte)1;
-            GlobalState.ReportCache.sax[index] = new byte[13];
+            GlobalState.ReportCache.RecordHouseLords[index] = new byte[13];
             for (int house = 1; house <= 12; ++house) {
                 // House of each planet counted 1..12 from slot 0's sign; slot 0 always gets house
                 // 1.
                 numArray5[house] = (byte)CalculationHelpers.ModuloOneBased((int)GlobalState.ReportCache.sas[index][house] - (int)GlobalState.ReportCache.sas[index][0], 12);
-                GlobalState.ReportCache.sax[index][house] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)GlobalState.ReportCache.sas[index][0] + house - 2, 12f) + 1f));
+                GlobalState.ReportCache.RecordHouseLords[index][house] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)GlobalState.ReportCache.sas[index][0] + house - 2, 12f) + 1f));
             }
             for (int planet1 = 1; planet1 < 8; ++planet1) {
                 for (int planet2 = planet1 + 1; planet2 < 9; ++planet2) {
@@ -350,15 +350,15 @@ public sealed partial class ChartDataBuilder {
                     num1 = CalculationHelpers.ModuloOneBased((int)numArray5[planet2] - (int)numArray5[planet1], 12) - 1;
                     for (int group = 0; group < GlobalState.ReportCache.rxp.Count; ++group) {
                         if (Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.rxp[group])) {
-                            ++GlobalState.ReportCache.sbv[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
-                            ++GlobalState.ReportCache.sbv[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num1];
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num1];
                         }
                         // A chart whose group is listed in rxp is counted again under every group
                         // named "All". Such a row is counted once more if its own group number
                         // also matches.
                         if (GlobalState.ReportCache.rxo[group].ToString() == "All" && GlobalState.ReportCache.rxp.Contains(Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]))) {
-                            ++GlobalState.ReportCache.sbv[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
-                            ++GlobalState.ReportCache.sbv[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num1];
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][(int)numArray5[planet1]][planet2][num1];
+                            ++GlobalState.ReportCache.PrimaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num1];
                         }
                     }
                 }
@@ -373,12 +373,12 @@ public sealed partial class ChartDataBuilder {
                     num2 = CalculationHelpers.ModuloOneBased((int)GlobalState.ReportCache.sas[index][planet2] - (int)GlobalState.ReportCache.sas[index][planet1], 12) - 1;
                     for (int group = 0; group < GlobalState.ReportCache.rxp.Count; ++group) {
                         if (Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ReportCache.rxp[group])) {
-                            ++GlobalState.ReportCache.sbw[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][num3 + 1][planet2][num2];
-                            ++GlobalState.ReportCache.sbw[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num2];
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][num3 + 1][planet2][num2];
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num2];
                         }
                         if (GlobalState.ReportCache.rxo[group].ToString() == "All" && GlobalState.ReportCache.rxp.Contains(Convert.ToInt32(GlobalState.ReportCache.rvt.Rows[index]["SubGroupNo"]))) {
-                            ++GlobalState.ReportCache.sbw[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][num3 + 1][planet2][num2];
-                            ++GlobalState.ReportCache.sbw[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num2];
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][num3 + 1][planet2][num2];
+                            ++GlobalState.ReportCache.SecondaryCounters[Convert.ToInt32(GlobalState.ReportCache.rxp[group]) - 1][planet1][0][planet2][num2];
                         }
                     }
                 }

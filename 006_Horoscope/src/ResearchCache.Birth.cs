@@ -23,15 +23,12 @@ using System.Data;
         public string[] CategoryOptions;
         public string[] DefaultColumnCodes;
         public DataTable FilteredTable;
-        // BuildChartData makes the counters that BuildGroupCounters fills as sbv and sbw, and per
-        // record the lists that Research_Control.FillResearchFilter fills as saq, sak and sas
+        // BuildChartData makes the counters that BuildGroupCounters fills as PrimaryCounters and SecondaryCounters, and per
+        // record the lists that Research_Control.FillResearchFilter fills as RecordDegrees, sak and sas
         // (degrees, sex code, 0-based signs), the nakshatras that BuildPositionTables reads as
-        // SymbolBytesTwo and the house lords that BuildGroupCounters refills as sax.
-        public int[][][][][] PrimaryCounters { get => sbv; set => sbv = value; }
+        // SymbolBytesTwo and the house lords that BuildGroupCounters refills as RecordHouseLords.
         public System.DateTime[] RecordDates;
-        public double[][] RecordDegrees { get => saq; set => saq = value; }
         public byte[] RecordGenders { get => PlanetCodes; set => PlanetCodes = value; }
-        public byte[][] RecordHouseLords { get => sax; set => sax = value; }
         public byte[][] RecordNakshatras { get => SymbolBytesTwo; set => SymbolBytesTwo = value; }
         public string[] RecordNames;
         public string[] RecordPlaces;
@@ -66,8 +63,8 @@ using System.Data;
         public byte[][] sav;
         public byte[][] saw;
         public byte[][] say;
-        public int[][][][][] sbv;
-        public int[][][][][] sbw;
+        public int[][][][][] PrimaryCounters;
+        public int[][][][][] SecondaryCounters;
         public double[][] sdq;
         public double[][] sdr;
         public double[][] sds;
@@ -79,7 +76,6 @@ using System.Data;
         public byte[][] sea;
         public byte[][] seb;
         public double[][] sec;
-        public int[][][][][] SecondaryCounters { get => sbw; set => sbw = value; }
         public DataTable SecondaryTable;
         public int[] sed;
         public double[] see;

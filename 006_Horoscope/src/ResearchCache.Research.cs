@@ -205,12 +205,13 @@ public sealed partial class HoroscopeChart
     public byte[] sak { get => PlanetCodes; set => PlanetCodes = value; }
     public DateTime[] sao;
     public string[] sap;
-    public double[][] saq;
+    public double[][] RecordDegrees;
     public byte[][] sas { get => SymbolBytesOne; set => SymbolBytesOne = value; }
-    public byte[][] sax;
+    public byte[][] RecordHouseLords;
     public byte[][] saz { get => SignBytes; set => SignBytes = value; }
     public byte[][] sdx;
-    public Dictionary<string, string>[] sdv;
+    /// <summary>The per-record lookups of FillResearchFilter (Research_Control.14 fills them).</summary>
+    public Dictionary<string, string>[] Lookups;
 
     // Tallies per subgroup, chart kind, planet and sign.
     public double[] scd { get => NatalWeights; set => NatalWeights = value; }
@@ -248,8 +249,6 @@ public sealed partial class HoroscopeChart
     public double[][][][] sdm;
 
     // Other names of members above, under which some pieces read them.
-    /// <summary>The per-record lookups of FillResearchFilter (Research_Control.14 fills them).</summary>
-    public Dictionary<string, string>[] Lookups { get => sdv; set => sdv = value; }
     /// <summary>The row count of each subgroup (CalculationHelpers fills sal).</summary>
     public int[] Sal { get => sal; set => sal = value; }
     public int[] SalDivisors { get => sal; set => sal = value; }

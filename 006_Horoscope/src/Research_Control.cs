@@ -535,7 +535,7 @@ namespace Horoscope
                         // column 1 to 12, and its value selects the column of sas[e].
                         for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
                             if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                                GlobalState.SqlCache.sdm[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.sdx[e][aspect + 1], GlobalState.SqlCache.sas[e][(int)GlobalState.SqlCache.sax[e][planetno + 1]], 12)]++;
+                                GlobalState.SqlCache.sdm[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.sdx[e][aspect + 1], GlobalState.SqlCache.sas[e][(int)GlobalState.SqlCache.RecordHouseLords[e][planetno + 1]], 12)]++;
                     }
                 }
             }
