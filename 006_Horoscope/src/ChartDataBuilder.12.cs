@@ -189,37 +189,37 @@ public sealed partial class ChartDataBuilder
                     chartInfo.HouseSource = report;
                     if (IsResearchFlagSet(ruleRow["Filter"].ToString(), filterCursor.Value + 1))
                     {
-                        // Sets ChartData2.ryn, which picks the filter branch further down. Flag 0
+                        // Sets ChartData2.SignDivisionMode, which picks the filter branch further down. Flag 0
                         // copies the value from ChartData, and flags 1 to 6 set it to 0 to 5. If
                         // no flag is set, the earlier value stays.
                         string filterOption = ruleRow["FilterOption"].ToString();
                         if (IsResearchFlagSet(filterOption, 0))
                         {
-                            GlobalState.ChartData2.ryn = GlobalState.ChartData.ryn;
+                            GlobalState.ChartData2.SignDivisionMode = GlobalState.ChartData.SignDivisionMode;
                         }
                         else if (IsResearchFlagSet(filterOption, 1))
                         {
-                            GlobalState.ChartData2.ryn = 0;
+                            GlobalState.ChartData2.SignDivisionMode = 0;
                         }
                         else if (IsResearchFlagSet(filterOption, 2))
                         {
-                            GlobalState.ChartData2.ryn = 1;
+                            GlobalState.ChartData2.SignDivisionMode = 1;
                         }
                         else if (IsResearchFlagSet(filterOption, 3))
                         {
-                            GlobalState.ChartData2.ryn = 2;
+                            GlobalState.ChartData2.SignDivisionMode = 2;
                         }
                         else if (IsResearchFlagSet(filterOption, 4))
                         {
-                            GlobalState.ChartData2.ryn = 3;
+                            GlobalState.ChartData2.SignDivisionMode = 3;
                         }
                         else if (IsResearchFlagSet(filterOption, 5))
                         {
-                            GlobalState.ChartData2.ryn = 4;
+                            GlobalState.ChartData2.SignDivisionMode = 4;
                         }
                         else if (IsResearchFlagSet(filterOption, 6))
                         {
-                            GlobalState.ChartData2.ryn = 5;
+                            GlobalState.ChartData2.SignDivisionMode = 5;
                         }
 
                         // These degrees are parsed fresh for each filter. They are published to
@@ -353,23 +353,23 @@ public sealed partial class ChartDataBuilder
                             // the third index into the research variable tables, so it must stay
                             // within their bounds.
                             int filterIndex = filterCursor.Value;
-                            if (GlobalState.ChartData2.ryn == 0)
+                            if (GlobalState.ChartData2.SignDivisionMode == 0)
                             {
                                 rowState.Status = signs[filterIndex];
                                 state.Title = rasiLabels[filterIndex] + rowState.Status;
                             }
-                            else if (GlobalState.ChartData2.ryn == 1)
+                            else if (GlobalState.ChartData2.SignDivisionMode == 1)
                             {
                                 rowState.Status = nakshatras[filterIndex];
                                 state.Title = "Nx" + filterIndex + "-" + rowState.Status;
                             }
-                            else if (GlobalState.ChartData2.ryn == 2)
+                            else if (GlobalState.ChartData2.SignDivisionMode == 2)
                             {
                                 // For example, sign 5 adds floor(5*3/4) = 3 to the nakshatra slot.
                                 rowState.Status = (byte)(nakshatras[filterIndex] + Convert.ToInt32(Math.Floor(signs[filterIndex] * 3 / 4f)));
                                 state.Title = "Case_Nx" + filterIndex + "-" + rowState.Status;
                             }
-                            else if (GlobalState.ChartData2.ryn == 3)
+                            else if (GlobalState.ChartData2.SignDivisionMode == 3)
                             {
                                 // Splits a sign into halves at 15°. Sign 5 at 10° gives 5*2 - 1 =
                                 // 9 and the title "Leo-1". At 20° it gives 10 and "Leo-2", since
@@ -381,7 +381,7 @@ public sealed partial class ChartDataBuilder
                                 string hora = signNames[Convert.ToInt32(Math.Floor(rowState.Status / 2d + 0.5))] + "-" + half.ToString();
                                 state.Title = "Rasi" + filterIndex.ToString() + "Deg2-" + hora;
                             }
-                            else if (GlobalState.ChartData2.ryn == 4)
+                            else if (GlobalState.ChartData2.SignDivisionMode == 4)
                             {
                                 // Splits a sign into thirds at 10° and 20°. Sign 5 at 5° gives 5*3
                                 // - 2 = 13 and "Leo-1". At 25° it gives 15 and "Leo-3". In both
@@ -394,9 +394,9 @@ public sealed partial class ChartDataBuilder
                                 string decanate = signNames[Convert.ToInt32(Math.Round(rowState.Status / 3d + 0.4))] + "-" + third.ToString();
                                 state.Title = "Rasi" + filterIndex.ToString() + "Deg3-" + decanate;
                             }
-                            else if (GlobalState.ChartData2.ryn == 5)
+                            else if (GlobalState.ChartData2.SignDivisionMode == 5)
                             {
-                                // ryn 5 leaves Status at 0, so every chart uses the first slot of
+                                // SignDivisionMode 5 leaves Status at 0, so every chart uses the first slot of
                                 // the variable tables.
                                 state.Title = "No Filter";
                             }

@@ -203,7 +203,7 @@ public sealed partial class ChartDataBuilder {
 					// Astronomy.Mod with 12 takes the difference between two sign positions and
 					// maps it into a 0..11 bucket. Counts must therefore have 12 columns for each
 					// subgroup.
-					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.sdx[row][(int)GlobalState.ChartData2.seb[row][this.Index]], values[this.Source.Value], 12, false)]++;
+					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][(int)GlobalState.ChartData2.TransitHouseLords[row][this.Index]], values[this.Source.Value], 12, false)]++;
 				}
 			}
 		}
@@ -221,7 +221,7 @@ public sealed partial class ChartDataBuilder {
 				if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || (GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))) {
 					// The second sign comes indirectly through sax[row][Source.Value + 1], so sax
 					// must have an entry past Source.Value for every row.
-					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.sdx[row][(int)GlobalState.ChartData2.seb[row][this.Index]], values[(int)GlobalState.ChartData2.RecordHouseLords[row][this.Source.Value + 1]], 12, false)]++;
+					this.Target.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][(int)GlobalState.ChartData2.TransitHouseLords[row][this.Index]], values[(int)GlobalState.ChartData2.RecordHouseLords[row][this.Source.Value + 1]], 12, false)]++;
 				}
 			}
 		}

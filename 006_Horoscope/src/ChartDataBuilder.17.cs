@@ -77,7 +77,7 @@ public sealed partial class ChartDataBuilder
                 {
                     // Sub-group numbers are 1-based, so rxp[i] - 1 selects the bucket. The sign is
                     // taken relative to the row's reference sign through Mod with base 12.
-                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][DallaRa.Astronomy.Mod(GlobalState.ChartData2.sdx[row][this.SignIndex], signs[(int)GlobalState.ChartData2.RecordHouseLords[row][this.MatchContext.Value + 1]], 12, false)]++;
+                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][DallaRa.Astronomy.Mod(GlobalState.ChartData2.TransitSigns[row][this.SignIndex], signs[(int)GlobalState.ChartData2.RecordHouseLords[row][this.MatchContext.Value + 1]], 12, false)]++;
                 }
             }
         }
@@ -458,9 +458,9 @@ public sealed partial class ChartDataBuilder
             {
                 if (Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"]) == Convert.ToInt32(GlobalState.ChartData2.rxp[i]) || GlobalState.ChartData2.rxo[i].ToString() == "All" && GlobalState.ChartData2.rxp.Contains(Convert.ToInt32(GlobalState.ChartData2.rvt.Rows[row]["SubGroupNo"])))
                 {
-                    // values is indexed by the row's seb entry, and the byte found there is used
+                    // values is indexed by the row's TransitHouseLords entry, and the byte found there is used
                     // as the count slot. It must lie inside the Counts row.
-                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)values[(int)GlobalState.ChartData2.seb[row][this.SeedIndex]]]++;
+                    this.Results.Counts[Convert.ToInt32(GlobalState.ChartData2.rxp[i]) - 1][(int)values[(int)GlobalState.ChartData2.TransitHouseLords[row][this.SeedIndex]]]++;
                 }
             }
         }

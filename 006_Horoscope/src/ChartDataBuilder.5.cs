@@ -392,12 +392,12 @@ public sealed partial class ChartDataBuilder {
     /// </summary>
     public void BuildPlanetPositions(int b, int e, DataTable p) {
         this.CacheFirstTable(p);
-        GlobalState.ReportCache.sdw = new double[b][];
-        GlobalState.ReportCache.sdx = new byte[b][];
-        GlobalState.ReportCache.sdy = new byte[b][];
-        GlobalState.ReportCache.sdz = new byte[b][];
+        GlobalState.ReportCache.TransitPlanetDegrees = new double[b][];
+        GlobalState.ReportCache.TransitSigns = new byte[b][];
+        GlobalState.ReportCache.TransitNakshatras = new byte[b][];
+        GlobalState.ReportCache.TransitNakshatraLords = new byte[b][];
         GlobalState.ReportCache.sea = new byte[b][];
-        GlobalState.ReportCache.seb = new byte[b][];
+        GlobalState.ReportCache.TransitHouseLords = new byte[b][];
         GlobalState.ReportCache.sec = new double[b][];
         GlobalState.ReportCache.sed = new int[10];
         GlobalState.ReportCache.see = new double[b];
@@ -452,35 +452,35 @@ public sealed partial class ChartDataBuilder {
                 PlanetDegree = string.Join<double>(",", V);
                 V = astronomy.CalcPlnDegreeSayan(days, 2);
                 HelioDegree = string.Join<double>(",", V);
-                GlobalState.ReportCache.sdw[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
+                GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
             }
             else {
                 PlanetDegree = GlobalState.ReportCache.rvt.Rows[Nadi][GlobalState.ReportCache.rxf.Replace("Ev_", "PD_")].ToString();
                 HelioDegree = GlobalState.ReportCache.rvt.Rows[Nadi][GlobalState.ReportCache.rxf.Replace("Ev_", "PDHelio_")].ToString();
-                GlobalState.ReportCache.sdw[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
+                GlobalState.ReportCache.TransitPlanetDegrees[Nadi] = this.ParseDegreeValues(GlobalState.ReportCache.ryk, PlanetDegree, HelioDegree);
             }
             GlobalFunction.ActiveSet = null;
-            GlobalState.ReportCache.sdx[Nadi] = new byte[13];
-            GlobalState.ReportCache.sdy[Nadi] = new byte[13];
-            GlobalState.ReportCache.sdz[Nadi] = new byte[13];
+            GlobalState.ReportCache.TransitSigns[Nadi] = new byte[13];
+            GlobalState.ReportCache.TransitNakshatras[Nadi] = new byte[13];
+            GlobalState.ReportCache.TransitNakshatraLords[Nadi] = new byte[13];
             for (int index = 0; index < 13; ++index) {
-                // sdx uses 0-based signs (0..11) and sdy uses 0-based nakshatras (0..26), unlike
+                // TransitSigns uses 0-based signs (0..11) and TransitNakshatras uses 0-based nakshatras (0..26), unlike
                 // the 1-based numbers in BuildChartStrengths.
-                GlobalState.ReportCache.sdx[Nadi][index] = (byte)Math.Floor(GlobalState.ReportCache.sdw[Nadi][index] / 30.0);
-                GlobalState.ReportCache.sdy[Nadi][index] = (byte)Math.Floor(GlobalState.ReportCache.sdw[Nadi][index] * 3.0 / 40.0);
-                byte num1 = (byte)(Math.Floor(GlobalState.ReportCache.sdw[Nadi][index] * 3.0 / 40.0) + 1.0);
-                GlobalState.ReportCache.sdz[Nadi][index] = Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat((int)num1 - 1, 9f) + 1);
-                GlobalState.ReportCache.sdz[Nadi][0] = (byte)0;
-                GlobalState.ReportCache.sdz[Nadi][10] = (byte)0;
-                GlobalState.ReportCache.sdz[Nadi][11] = (byte)0;
-                GlobalState.ReportCache.sdz[Nadi][12] = (byte)0;
+                GlobalState.ReportCache.TransitSigns[Nadi][index] = (byte)Math.Floor(GlobalState.ReportCache.TransitPlanetDegrees[Nadi][index] / 30.0);
+                GlobalState.ReportCache.TransitNakshatras[Nadi][index] = (byte)Math.Floor(GlobalState.ReportCache.TransitPlanetDegrees[Nadi][index] * 3.0 / 40.0);
+                byte num1 = (byte)(Math.Floor(GlobalState.ReportCache.TransitPlanetDegrees[Nadi][index] * 3.0 / 40.0) + 1.0);
+                GlobalState.ReportCache.TransitNakshatraLords[Nadi][index] = Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat((int)num1 - 1, 9f) + 1);
+                GlobalState.ReportCache.TransitNakshatraLords[Nadi][0] = (byte)0;
+                GlobalState.ReportCache.TransitNakshatraLords[Nadi][10] = (byte)0;
+                GlobalState.ReportCache.TransitNakshatraLords[Nadi][11] = (byte)0;
+                GlobalState.ReportCache.TransitNakshatraLords[Nadi][12] = (byte)0;
             }
-            GlobalState.ReportCache.seb[Nadi] = new byte[13];
-            sbyte num2 = Convert.ToSByte(Math.Truncate(GlobalState.ReportCache.sdw[Nadi][0] / 30.0));
+            GlobalState.ReportCache.TransitHouseLords[Nadi] = new byte[13];
+            sbyte num2 = Convert.ToSByte(Math.Truncate(GlobalState.ReportCache.TransitPlanetDegrees[Nadi][0] / 30.0));
             // Lord of each house counted from the transit slot-0 sign. For example, num2 = 4 (sign
             // 5) and house 1 give sign 5.
             for (int index = 1; index <= 12; ++index)
-                GlobalState.ReportCache.seb[Nadi][index] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)num2 + index - 1, 12f) + 1f));
+                GlobalState.ReportCache.TransitHouseLords[Nadi][index] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat((int)num2 + index - 1, 12f) + 1f));
         }
         GlobalState.ReportCache.ryu = true;
     }

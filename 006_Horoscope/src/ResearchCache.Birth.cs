@@ -39,7 +39,7 @@ using System.Data;
         // The subgroup names, a comma list (CareerText, at rxd's place in the declaration order).
         public string rxd { get => CareerText; set => CareerText = value; }
         public byte rxn;
-        public int ryn;
+        public int SignDivisionMode;
         public int ryo;
         public bool ryr;
         public bool rys;
@@ -70,11 +70,11 @@ using System.Data;
         public double[][] sds;
         public int[][][] sdt;
         public int[][][] sdu;
-        public double[][] sdw;
-        public byte[][] sdy;
-        public byte[][] sdz;
+        public double[][] TransitPlanetDegrees;
+        public byte[][] TransitNakshatras;
+        public byte[][] TransitNakshatraLords;
         public byte[][] sea;
-        public byte[][] seb;
+        public byte[][] TransitHouseLords;
         public double[][] sec;
         public DataTable SecondaryTable;
         public int[] sed;

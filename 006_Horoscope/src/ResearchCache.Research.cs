@@ -209,7 +209,7 @@ public sealed partial class HoroscopeChart
     public byte[][] sas { get => SymbolBytesOne; set => SymbolBytesOne = value; }
     public byte[][] RecordHouseLords;
     public byte[][] saz { get => SignBytes; set => SignBytes = value; }
-    public byte[][] sdx;
+    public byte[][] TransitSigns;
     /// <summary>The per-record lookups of FillResearchFilter (Research_Control.14 fills them).</summary>
     public Dictionary<string, string>[] Lookups;
 

@@ -479,7 +479,7 @@ namespace Horoscope
                     }
                 }
             }
-            // Each row e of saz is matched with row e of rvt, sdx and sas, so these must have the
+            // Each row e of saz is matched with row e of rvt, TransitSigns and sas, so these must have the
             // same row count and order.
             for (int e = 0; e < GlobalState.SqlCache.saz.Length; e++)
             {
@@ -493,7 +493,7 @@ namespace Horoscope
                         // number appears twice in rxp, matching rows are counted once per entry.
                         for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
                             if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                                GlobalState.SqlCache.sdl[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.sdx[e][aspect + 1], GlobalState.SqlCache.sas[e][planetno], 12)]++;
+                                GlobalState.SqlCache.sdl[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.sas[e][planetno], 12)]++;
                     }
                 }
             }
@@ -535,7 +535,7 @@ namespace Horoscope
                         // column 1 to 12, and its value selects the column of sas[e].
                         for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
                             if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                                GlobalState.SqlCache.sdm[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.sdx[e][aspect + 1], GlobalState.SqlCache.sas[e][(int)GlobalState.SqlCache.RecordHouseLords[e][planetno + 1]], 12)]++;
+                                GlobalState.SqlCache.sdm[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][planetno][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.sas[e][(int)GlobalState.SqlCache.RecordHouseLords[e][planetno + 1]], 12)]++;
                     }
                 }
             }
@@ -559,7 +559,7 @@ namespace Horoscope
                     GlobalState.SqlCache.sdj[i][ctr1] = new double[12];
                 }
             }
-            // Aspect 0 to 8 reads sdx columns 1 to 9; column 0 of sdx is never read here.
+            // Aspect 0 to 8 reads TransitSigns columns 1 to 9; column 0 of TransitSigns is never read here.
             for (int e = 0; e < GlobalState.SqlCache.saz.Length; e++)
             {
                 for (int aspect = 0; aspect <= 8; aspect++)
@@ -568,7 +568,7 @@ namespace Horoscope
                     // increment throws IndexOutOfRangeException.
                     for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
                         if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                            GlobalState.SqlCache.sdj[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][(int)GlobalState.SqlCache.sdx[e][aspect + 1]]++;
+                            GlobalState.SqlCache.sdj[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][(int)GlobalState.SqlCache.TransitSigns[e][aspect + 1]]++;
                 }
             }
             GlobalState.SqlCache.rzl = true;
@@ -599,7 +599,7 @@ namespace Horoscope
                     // its reference.
                     for (int s = 0; s < GlobalState.SqlCache.rxp.Count; s++)
                         if (Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.rxp[s]) || (GlobalState.SqlCache.rxo[s].ToString() == "All" && GlobalState.SqlCache.rxp.Contains(Convert.ToInt32(GlobalState.SqlCache.rvt.Rows[e]["SubGroupNo"]))))
-                            GlobalState.SqlCache.sdk[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][LC.Mod(GlobalState.SqlCache.sdx[e][aspect + 1], GlobalState.SqlCache.sas[e][0], 12)]++;
+                            GlobalState.SqlCache.sdk[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.sas[e][0], 12)]++;
                 }
             }
             GlobalState.SqlCache.rzm = true;
