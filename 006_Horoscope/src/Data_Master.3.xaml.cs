@@ -59,14 +59,14 @@ namespace Horoscope
                     // part sets the parent DirNo used by the part after it.
                     dirName = ResolveDirPath(astrodb, dr[n]["SubDirName"].ToString(), Convert.ToInt32(dr[n]["DirNo"]), Convert.ToInt32(dr[n]["SubDirNo"]));
                     string[] splName = dirName.Split(new char[] { '@' });
-                    for (int kk = 0; kk < splName.Length; kk++)
+                    for (int nameIndex = 0; nameIndex < splName.Length; nameIndex++)
                     {
-                        if (splName[kk].ToString().StartsWith("\\"))
+                        if (splName[nameIndex].ToString().StartsWith("\\"))
                         {
                             // SqlText doubles single quotes so a name holding an apostrophe stays
                             // inside the literal. The match uses LIKE, so '%' or '_' in a name act
                             // as wildcards.
-                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                             id = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
 
                             // A missing folder gets the next free SubDirNo, and that number
@@ -76,7 +76,7 @@ namespace Horoscope
                             {
                                 strBuffer = "";
 
-                                InsertRecord(iDirNo, splName[kk].ToString(), SubDirNo, "", strBuffer, new byte[1]);
+                                InsertRecord(iDirNo, splName[nameIndex].ToString(), SubDirNo, "", strBuffer, new byte[1]);
                                 iDirNo = SubDirNo;
                                 SubDirNo = SubDirNo + 1;
                             }
@@ -85,14 +85,14 @@ namespace Horoscope
                                 // The folder already exists, so its own SubDirNo becomes the
                                 // parent for the next part of the path. If more than one row
                                 // matches, the scalar query returns only one of them.
-                                query = "Select SubDirNo from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                query = "Select SubDirNo from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                 iDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                             }
                         }
                         else
                         {
 
-                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                             id = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
 
                             if (id == 0)
@@ -101,11 +101,11 @@ namespace Horoscope
 
                                 // For a local source, new entries get the one-byte placeholder
                                 // image. Pictures are not copied from another local database.
-                                InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
+                                InsertRecord(iDirNo, splName[nameIndex].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
                             }
                             else
                             {
-                                query = "Select ModifyDate from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                query = "Select ModifyDate from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                 dirName = DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false).ToString();
                                 sMDate = dirName.Split(new char[] { ' ' });
                                 // A stored date with no time part is treated as noon, so
@@ -145,7 +145,7 @@ namespace Horoscope
                                 {
                                     strBuffer = dr[n]["Buffer"].ToString();
 
-                                    query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                    query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);
                                 }
                             }
@@ -223,42 +223,42 @@ namespace Horoscope
 
                     dirName = ResolveDirPath(astrodb, dr[n]["SubDirName"].ToString(), Convert.ToInt32(dr[n]["DirNo"]), Convert.ToInt32(dr[n]["SubDirNo"]));
                     string[] splName = dirName.Split(new char[] { '@' });
-                    for (int kk = 0; kk < splName.Length; kk++)
+                    for (int nameIndex = 0; nameIndex < splName.Length; nameIndex++)
                     {
-                        if (splName[kk].ToString().StartsWith("\\"))
+                        if (splName[nameIndex].ToString().StartsWith("\\"))
                         {
-                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                             id = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
 
                             if (id == 0)
                             {
                                 strBuffer = "";
 
-                                InsertRecord(iDirNo, splName[kk].ToString(), SubDirNo, "", strBuffer, new byte[1]);
+                                InsertRecord(iDirNo, splName[nameIndex].ToString(), SubDirNo, "", strBuffer, new byte[1]);
                                 iDirNo = SubDirNo;
                                 SubDirNo = SubDirNo + 1;
                             }
                             else
                             {
-                                query = "Select SubDirNo from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                query = "Select SubDirNo from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                 iDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                             }
                         }
                         else
                         {
 
-                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                             id = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
 
                             if (id == 0)
                             {
                                 strBuffer = dr[n]["Buffer"].ToString();
 
-                                InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, new byte[1]);
+                                InsertRecord(iDirNo, splName[nameIndex].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, new byte[1]);
                             }
                             else
                             {
-                                query = "Select ModifyDate from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                query = "Select ModifyDate from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                 dirName = DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false).ToString();
                                 sMDate = dirName.Split(new char[] { ' ' });
                                 if (sMDate.Length < 2)
@@ -286,7 +286,7 @@ namespace Horoscope
                                 // that was just deleted.
                                 if (dr[n]["Remark"].ToString() == "Delete")
                                 {
-                                    query = "delete from LeoPalmData  where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                    query = "delete from LeoPalmData  where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);
                                 }
 
@@ -298,7 +298,7 @@ namespace Horoscope
                                     // is replaced by the one-byte placeholder image.
                                     byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
 
-                                    query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                    query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);
 
                                     // The photo is saved under the source SubDirName, not the
@@ -365,31 +365,31 @@ namespace Horoscope
 
                     dirName = ResolveOnlineDirPath("", dr[n]["SubDirName"].ToString(), Convert.ToInt32(dr[n]["DirNo"]), Convert.ToInt32(dr[n]["SubDirNo"]));
                     string[] splName = dirName.Split(new char[] { '@' });
-                    for (int kk = 0; kk < splName.Length; kk++)
+                    for (int nameIndex = 0; nameIndex < splName.Length; nameIndex++)
                     {
-                        if (splName[kk].ToString().StartsWith("\\"))
+                        if (splName[nameIndex].ToString().StartsWith("\\"))
                         {
-                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                             id = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
 
                             if (id == 0)
                             {
                                 strBuffer = "";
 
-                                InsertRecord(iDirNo, splName[kk].ToString(), SubDirNo, "", strBuffer, new byte[1]);
+                                InsertRecord(iDirNo, splName[nameIndex].ToString(), SubDirNo, "", strBuffer, new byte[1]);
 
                                 iDirNo = SubDirNo;
                                 SubDirNo = SubDirNo + 1;
                             }
                             else
                             {
-                                query = "Select SubDirNo from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                query = "Select SubDirNo from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                 iDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
                             }
                         }
                         else
                         {
-                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                            query = "Select count(*) from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                             id = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false));
 
                             if (id == 0)
@@ -407,11 +407,11 @@ namespace Horoscope
                                 // Unlike the local merges, new online entries are inserted
                                 // together with their picture.
                                 byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
-                                InsertRecord(iDirNo, splName[kk].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
+                                InsertRecord(iDirNo, splName[nameIndex].ToString(), 0, dr[n]["SubDirDetail"].ToString(), strBuffer, byteImage);
                             }
                             else
                             {
-                                query = "Select ModifyDate from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                query = "Select ModifyDate from LeoPalmData where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                 dirName = DallaRa.DBModule.GetExecuteScalar(query, "Data\\" + dbFileName, false).ToString();
                                 sMDate = dirName.Split(new char[] { ' ' });
                                 if (sMDate.Length < 2)
@@ -444,7 +444,7 @@ namespace Horoscope
                                     // A row without a picture saves the one-byte placeholder image.
                                     byteImage = dr[n]["BufferImg"] as byte[] ?? new byte[1];
 
-                                    query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[kk].ToString()) + "'";
+                                    query = "Update LeoPalmData Set SubDirDetail='" + SqlText(dr[n]["SubDirDetail"].ToString()) + "',Buffer='" + SqlText(strBuffer) + "' where DirNo=" + iDirNo + " and SubDirName like '" + SqlText(splName[nameIndex].ToString()) + "'";
                                     DallaRa.DBModule.GetExecuteNonQuery(query, "Data\\" + dbFileName, false);
 
                                     SavePhoto2(iDirNo, dr[n]["SubDirName"].ToString(), byteImage);

@@ -97,76 +97,76 @@ namespace Horoscope
                     DataTable table2 = new DataTable();
                     this.accessAdapter = new OleDbDataAdapter(this.accessQuery, this.accessConnection);
                     this.accessAdapter.Fill(table2);
-                    for (int beta = 0; beta < table2.Rows.Count; beta++)
+                    for (int recordRow = 0; recordRow < table2.Rows.Count; recordRow++)
                     {
                         this.processedCount++;
                         // Strips rich-text control groups ({\...} and \word) with the regex, then
                         // braces, dots, quotes, line breaks and stray backslashes. An empty result
                         // means no person is stored for that slot.
-                        name1 = regex.Replace(Convert.ToString(table2.Rows[beta]["Client Name1"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
-                        name2 = regex.Replace(Convert.ToString(table2.Rows[beta]["Client Name2"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
+                        name1 = regex.Replace(Convert.ToString(table2.Rows[recordRow]["Client Name1"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
+                        name2 = regex.Replace(Convert.ToString(table2.Rows[recordRow]["Client Name2"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
                         if (name1 != "")
                         {
                             nRecords = 0;
                             // The stored name joins the cleaned name, serial number and version
                             // number with dashes, so versions of the same serial stay apart.
-                            entryName = name1 + "-" + table2.Rows[beta]["Serial Number"].ToString() + "-" + table2.Rows[beta]["Version Number"].ToString();
-                            string correction1 = table2.Rows[beta]["Client Correction1"].ToString();
+                            entryName = name1 + "-" + table2.Rows[recordRow]["Serial Number"].ToString() + "-" + table2.Rows[recordRow]["Version Number"].ToString();
+                            string correction1 = table2.Rows[recordRow]["Client Correction1"].ToString();
                             // Correction texts become one-letter codes. Any unknown or empty value
                             // falls back to "S", the same code used for "Standard Time".
                             switch (correction1)
                             {
                                 case "Day Light":
-                                    table2.Rows[beta]["Client Correction1"] = "D";
+                                    table2.Rows[recordRow]["Client Correction1"] = "D";
                                     break;
 
                                 case "Double Day":
-                                    table2.Rows[beta]["Client Correction1"] = "T";
+                                    table2.Rows[recordRow]["Client Correction1"] = "T";
                                     break;
 
                                 case "Half Day":
-                                    table2.Rows[beta]["Client Correction1"] = "H";
+                                    table2.Rows[recordRow]["Client Correction1"] = "H";
                                     break;
 
                                 case "Local Time":
-                                    table2.Rows[beta]["Client Correction1"] = "L";
+                                    table2.Rows[recordRow]["Client Correction1"] = "L";
                                     break;
 
                                 case "Standard Time":
-                                    table2.Rows[beta]["Client Correction1"] = "S";
+                                    table2.Rows[recordRow]["Client Correction1"] = "S";
                                     break;
 
                                 case "War Time":
-                                    table2.Rows[beta]["Client Correction1"] = "W";
+                                    table2.Rows[recordRow]["Client Correction1"] = "W";
                                     break;
 
                                 default:
-                                    table2.Rows[beta]["Client Correction1"] = "S";
+                                    table2.Rows[recordRow]["Client Correction1"] = "S";
                                     break;
                             }
                             // Dotted abbreviations are spelled out so the country lookup below can
                             // find them; other names pass through unchanged.
-                            if (table2.Rows[beta]["Client Birth Country1"].ToString() == "U.S.A.")
+                            if (table2.Rows[recordRow]["Client Birth Country1"].ToString() == "U.S.A.")
                             {
-                                table2.Rows[beta]["Client Birth Country1"] = "United States";
+                                table2.Rows[recordRow]["Client Birth Country1"] = "United States";
 
                             }
-                            else if (table2.Rows[beta]["Client Birth Country1"].ToString() == "U.K.")
+                            else if (table2.Rows[recordRow]["Client Birth Country1"].ToString() == "U.K.")
                             {
-                                table2.Rows[beta]["Client Birth Country1"] = "United Kingdom";
+                                table2.Rows[recordRow]["Client Birth Country1"] = "United Kingdom";
                             }
-                            else if (table2.Rows[beta]["Client Birth Country1"].ToString() == "U.A.E.")
+                            else if (table2.Rows[recordRow]["Client Birth Country1"].ToString() == "U.A.E.")
                             {
-                                table2.Rows[beta]["Client Birth Country1"] = "United Arab Emirates";
+                                table2.Rows[recordRow]["Client Birth Country1"] = "United Arab Emirates";
                             }
                             // The country name is turned into a code through the Country lookup;
                             // this only works for names that lookup knows, so the rewrites just
                             // above must run first.
-                            countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country1"].ToString())].ToString();
+                            countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[recordRow]["Client Birth Country1"].ToString())].ToString();
                             // Field order and the trailing comma form the stored detail layout,
                             // and the duplicate check compares the whole string, so a change here
                             // stops matching records already stored.
-                            entryText = table2.Rows[beta]["Client Sex1"].ToString() + "," + table2.Rows[beta]["Client DOB1"].ToString() + "," + table2.Rows[beta]["Client TOB1"].ToString() + "," + countryCode + "," + table2.Rows[beta]["Client Birth State1"].ToString() + "," + table2.Rows[beta]["Client Birth City1"].ToString() + "," + table2.Rows[beta]["Client Latitude1"].ToString() + "," + table2.Rows[beta]["Client Longitude1"].ToString() + "," + table2.Rows[beta]["Client Zone1"].ToString() + "," + table2.Rows[beta]["Client Correction1"].ToString() + ",";
+                            entryText = table2.Rows[recordRow]["Client Sex1"].ToString() + "," + table2.Rows[recordRow]["Client DOB1"].ToString() + "," + table2.Rows[recordRow]["Client TOB1"].ToString() + "," + countryCode + "," + table2.Rows[recordRow]["Client Birth State1"].ToString() + "," + table2.Rows[recordRow]["Client Birth City1"].ToString() + "," + table2.Rows[recordRow]["Client Latitude1"].ToString() + "," + table2.Rows[recordRow]["Client Longitude1"].ToString() + "," + table2.Rows[recordRow]["Client Zone1"].ToString() + "," + table2.Rows[recordRow]["Client Correction1"].ToString() + ",";
                             // The duplicate check matches on the full detail string within this
                             // category, so a record is skipped only when every field, after
                             // normalisation, matches a stored one. The name is not part of the
@@ -182,52 +182,52 @@ namespace Horoscope
                         if (name2 != "")
                         {
                             nRecords = 0;
-                            entryName = name2 + "-" + table2.Rows[beta]["Serial Number"].ToString() + "-" + table2.Rows[beta]["Version Number"].ToString();
-                            string correction2 = table2.Rows[beta]["Client Correction2"].ToString();
+                            entryName = name2 + "-" + table2.Rows[recordRow]["Serial Number"].ToString() + "-" + table2.Rows[recordRow]["Version Number"].ToString();
+                            string correction2 = table2.Rows[recordRow]["Client Correction2"].ToString();
                             switch (correction2)
                             {
                                 case "Day Light":
-                                    table2.Rows[beta]["Client Correction2"] = "D";
+                                    table2.Rows[recordRow]["Client Correction2"] = "D";
                                     break;
 
                                 case "Double Day":
-                                    table2.Rows[beta]["Client Correction2"] = "T";
+                                    table2.Rows[recordRow]["Client Correction2"] = "T";
                                     break;
 
                                 case "Half Day":
-                                    table2.Rows[beta]["Client Correction2"] = "H";
+                                    table2.Rows[recordRow]["Client Correction2"] = "H";
                                     break;
 
                                 case "Local Time":
-                                    table2.Rows[beta]["Client Correction2"] = "L";
+                                    table2.Rows[recordRow]["Client Correction2"] = "L";
                                     break;
 
                                 case "Standard Time":
-                                    table2.Rows[beta]["Client Correction2"] = "S";
+                                    table2.Rows[recordRow]["Client Correction2"] = "S";
                                     break;
 
                                 case "War Time":
-                                    table2.Rows[beta]["Client Correction2"] = "W";
+                                    table2.Rows[recordRow]["Client Correction2"] = "W";
                                     break;
 
                                 default:
-                                    table2.Rows[beta]["Client Correction2"] = "S";
+                                    table2.Rows[recordRow]["Client Correction2"] = "S";
                                     break;
                             }
-                            if (table2.Rows[beta]["Client Birth Country2"].ToString() == "U.S.A.")
+                            if (table2.Rows[recordRow]["Client Birth Country2"].ToString() == "U.S.A.")
                             {
-                                table2.Rows[beta]["Client Birth Country2"] = "United States";
+                                table2.Rows[recordRow]["Client Birth Country2"] = "United States";
                             }
-                            else if (table2.Rows[beta]["Client Birth Country2"].ToString() == "U.K.")
+                            else if (table2.Rows[recordRow]["Client Birth Country2"].ToString() == "U.K.")
                             {
-                                table2.Rows[beta]["Client Birth Country2"] = "United Kingdom";
+                                table2.Rows[recordRow]["Client Birth Country2"] = "United Kingdom";
                             }
-                            else if (table2.Rows[beta]["Client Birth Country2"].ToString() == "U.A.E.")
+                            else if (table2.Rows[recordRow]["Client Birth Country2"].ToString() == "U.A.E.")
                             {
-                                table2.Rows[beta]["Client Birth Country2"] = "United Arab Emirates";
+                                table2.Rows[recordRow]["Client Birth Country2"] = "United Arab Emirates";
                             }
-                            countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country2"].ToString())].ToString();
-                            entryText = table2.Rows[beta]["Client Sex2"].ToString() + "," + table2.Rows[beta]["Client DOB2"].ToString() + "," + table2.Rows[beta]["Client TOB2"].ToString() + "," + countryCode + "," + table2.Rows[beta]["Client Birth State2"].ToString() + "," + table2.Rows[beta]["Client Birth City2"].ToString() + "," + table2.Rows[beta]["Client Latitude2"].ToString() + "," + table2.Rows[beta]["Client Longitude2"].ToString() + "," + table2.Rows[beta]["Client Zone2"].ToString() + "," + table2.Rows[beta]["Client Correction2"].ToString() + ",";
+                            countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[recordRow]["Client Birth Country2"].ToString())].ToString();
+                            entryText = table2.Rows[recordRow]["Client Sex2"].ToString() + "," + table2.Rows[recordRow]["Client DOB2"].ToString() + "," + table2.Rows[recordRow]["Client TOB2"].ToString() + "," + countryCode + "," + table2.Rows[recordRow]["Client Birth State2"].ToString() + "," + table2.Rows[recordRow]["Client Birth City2"].ToString() + "," + table2.Rows[recordRow]["Client Latitude2"].ToString() + "," + table2.Rows[recordRow]["Client Longitude2"].ToString() + "," + table2.Rows[recordRow]["Client Zone2"].ToString() + "," + table2.Rows[recordRow]["Client Correction2"].ToString() + ",";
                             this.accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
                             nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                             if (nRecords < 1)
@@ -358,63 +358,63 @@ namespace Horoscope
                             DataTable table2 = new DataTable();
                             this.accessAdapter = new OleDbDataAdapter(this.accessQuery, this.accessConnection);
                             this.accessAdapter.Fill(table2);
-                            for (int beta = 0; beta < table2.Rows.Count; beta++)
+                            for (int recordRow = 0; recordRow < table2.Rows.Count; recordRow++)
                             {
                                 this.processedCount++;
-                                name1 = regex.Replace(Convert.ToString(table2.Rows[beta]["Client Name1"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
-                                name2 = regex.Replace(Convert.ToString(table2.Rows[beta]["Client Name2"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
+                                name1 = regex.Replace(Convert.ToString(table2.Rows[recordRow]["Client Name1"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
+                                name2 = regex.Replace(Convert.ToString(table2.Rows[recordRow]["Client Name2"]), "").Replace(@"<Font.Transparent>", "").Replace("{", "").Replace("}", "").Replace(".", "").Replace("'", "").Replace("\r\n", "").Replace("\n", "").Replace(@"\", "").Trim();
                                 if (name1 != "")
                                 {
                                     nRecords = 0;
                                     // The name carries only the version, because the serial is
                                     // already the parent entry's name.
-                                    entryName = name1 + "-" + table2.Rows[beta]["Version Number"].ToString();
-                                    string correction1 = table2.Rows[beta]["Client Correction1"].ToString();
+                                    entryName = name1 + "-" + table2.Rows[recordRow]["Version Number"].ToString();
+                                    string correction1 = table2.Rows[recordRow]["Client Correction1"].ToString();
                                     switch (correction1)
                                     {
                                         case "Day Light":
-                                            table2.Rows[beta]["Client Correction1"] = "D";
+                                            table2.Rows[recordRow]["Client Correction1"] = "D";
                                             break;
 
                                         case "Double Day":
-                                            table2.Rows[beta]["Client Correction1"] = "T";
+                                            table2.Rows[recordRow]["Client Correction1"] = "T";
                                             break;
 
                                         case "Half Day":
-                                            table2.Rows[beta]["Client Correction1"] = "H";
+                                            table2.Rows[recordRow]["Client Correction1"] = "H";
                                             break;
 
                                         case "Local Time":
-                                            table2.Rows[beta]["Client Correction1"] = "L";
+                                            table2.Rows[recordRow]["Client Correction1"] = "L";
                                             break;
 
                                         case "Standard Time":
-                                            table2.Rows[beta]["Client Correction1"] = "S";
+                                            table2.Rows[recordRow]["Client Correction1"] = "S";
                                             break;
 
                                         case "War Time":
-                                            table2.Rows[beta]["Client Correction1"] = "W";
+                                            table2.Rows[recordRow]["Client Correction1"] = "W";
                                             break;
 
                                         default:
-                                            table2.Rows[beta]["Client Correction1"] = "S";
+                                            table2.Rows[recordRow]["Client Correction1"] = "S";
                                             break;
                                     }
-                                    if (table2.Rows[beta]["Client Birth Country1"].ToString() == "U.S.A.")
+                                    if (table2.Rows[recordRow]["Client Birth Country1"].ToString() == "U.S.A.")
                                     {
-                                        table2.Rows[beta]["Client Birth Country1"] = "United States";
+                                        table2.Rows[recordRow]["Client Birth Country1"] = "United States";
 
                                     }
-                                    else if (table2.Rows[beta]["Client Birth Country1"].ToString() == "U.K.")
+                                    else if (table2.Rows[recordRow]["Client Birth Country1"].ToString() == "U.K.")
                                     {
-                                        table2.Rows[beta]["Client Birth Country1"] = "United Kingdom";
+                                        table2.Rows[recordRow]["Client Birth Country1"] = "United Kingdom";
                                     }
-                                    else if (table2.Rows[beta]["Client Birth Country1"].ToString() == "U.A.E.")
+                                    else if (table2.Rows[recordRow]["Client Birth Country1"].ToString() == "U.A.E.")
                                     {
-                                        table2.Rows[beta]["Client Birth Country1"] = "United Arab Emirates";
+                                        table2.Rows[recordRow]["Client Birth Country1"] = "United Arab Emirates";
                                     }
-                                    countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country1"].ToString())].ToString();
-                                    entryText = table2.Rows[beta]["Client Sex1"].ToString() + "," + table2.Rows[beta]["Client DOB1"].ToString() + "," + table2.Rows[beta]["Client TOB1"].ToString() + "," + countryCode + "," + table2.Rows[beta]["Client Birth State1"].ToString() + "," + table2.Rows[beta]["Client Birth City1"].ToString() + "," + table2.Rows[beta]["Client Latitude1"].ToString() + "," + table2.Rows[beta]["Client Longitude1"].ToString() + "," + table2.Rows[beta]["Client Zone1"].ToString() + "," + table2.Rows[beta]["Client Correction1"].ToString() + ",";
+                                    countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[recordRow]["Client Birth Country1"].ToString())].ToString();
+                                    entryText = table2.Rows[recordRow]["Client Sex1"].ToString() + "," + table2.Rows[recordRow]["Client DOB1"].ToString() + "," + table2.Rows[recordRow]["Client TOB1"].ToString() + "," + countryCode + "," + table2.Rows[recordRow]["Client Birth State1"].ToString() + "," + table2.Rows[recordRow]["Client Birth City1"].ToString() + "," + table2.Rows[recordRow]["Client Latitude1"].ToString() + "," + table2.Rows[recordRow]["Client Longitude1"].ToString() + "," + table2.Rows[recordRow]["Client Zone1"].ToString() + "," + table2.Rows[recordRow]["Client Correction1"].ToString() + ",";
                                     // The duplicate match is scoped to this serial's entry number,
                                     // so identical details under a different serial are still
                                     // inserted.
@@ -429,52 +429,52 @@ namespace Horoscope
                                 if (name2 != "")
                                 {
                                     nRecords = 0;
-                                    entryName = name2 + "-" + table2.Rows[beta]["Version Number"].ToString();
-                                    string correction2 = table2.Rows[beta]["Client Correction2"].ToString();
+                                    entryName = name2 + "-" + table2.Rows[recordRow]["Version Number"].ToString();
+                                    string correction2 = table2.Rows[recordRow]["Client Correction2"].ToString();
                                     switch (correction2)
                                     {
                                         case "Day Light":
-                                            table2.Rows[beta]["Client Correction2"] = "D";
+                                            table2.Rows[recordRow]["Client Correction2"] = "D";
                                             break;
 
                                         case "Double Day":
-                                            table2.Rows[beta]["Client Correction2"] = "T";
+                                            table2.Rows[recordRow]["Client Correction2"] = "T";
                                             break;
 
                                         case "Half Day":
-                                            table2.Rows[beta]["Client Correction2"] = "H";
+                                            table2.Rows[recordRow]["Client Correction2"] = "H";
                                             break;
 
                                         case "Local Time":
-                                            table2.Rows[beta]["Client Correction2"] = "L";
+                                            table2.Rows[recordRow]["Client Correction2"] = "L";
                                             break;
 
                                         case "Standard Time":
-                                            table2.Rows[beta]["Client Correction2"] = "S";
+                                            table2.Rows[recordRow]["Client Correction2"] = "S";
                                             break;
 
                                         case "War Time":
-                                            table2.Rows[beta]["Client Correction2"] = "W";
+                                            table2.Rows[recordRow]["Client Correction2"] = "W";
                                             break;
 
                                         default:
-                                            table2.Rows[beta]["Client Correction2"] = "S";
+                                            table2.Rows[recordRow]["Client Correction2"] = "S";
                                             break;
                                     }
-                                    if (table2.Rows[beta]["Client Birth Country2"].ToString() == "U.S.A.")
+                                    if (table2.Rows[recordRow]["Client Birth Country2"].ToString() == "U.S.A.")
                                     {
-                                        table2.Rows[beta]["Client Birth Country2"] = "United States";
+                                        table2.Rows[recordRow]["Client Birth Country2"] = "United States";
                                     }
-                                    else if (table2.Rows[beta]["Client Birth Country2"].ToString() == "U.K.")
+                                    else if (table2.Rows[recordRow]["Client Birth Country2"].ToString() == "U.K.")
                                     {
-                                        table2.Rows[beta]["Client Birth Country2"] = "United Kingdom";
+                                        table2.Rows[recordRow]["Client Birth Country2"] = "United Kingdom";
                                     }
-                                    else if (table2.Rows[beta]["Client Birth Country2"].ToString() == "U.A.E.")
+                                    else if (table2.Rows[recordRow]["Client Birth Country2"].ToString() == "U.A.E.")
                                     {
-                                        table2.Rows[beta]["Client Birth Country2"] = "United Arab Emirates";
+                                        table2.Rows[recordRow]["Client Birth Country2"] = "United Arab Emirates";
                                     }
-                                    countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[beta]["Client Birth Country2"].ToString())].ToString();
-                                    entryText = table2.Rows[beta]["Client Sex2"].ToString() + "," + table2.Rows[beta]["Client DOB2"].ToString() + "," + table2.Rows[beta]["Client TOB2"].ToString() + "," + countryCode + "," + table2.Rows[beta]["Client Birth State2"].ToString() + "," + table2.Rows[beta]["Client Birth City2"].ToString() + "," + table2.Rows[beta]["Client Latitude2"].ToString() + "," + table2.Rows[beta]["Client Longitude2"].ToString() + "," + table2.Rows[beta]["Client Zone2"].ToString() + "," + table2.Rows[beta]["Client Correction2"].ToString() + ",";
+                                    countryCode = this.countryDb.CountryCode[this.countryDb.GetCountryIndexOnCountryName(table2.Rows[recordRow]["Client Birth Country2"].ToString())].ToString();
+                                    entryText = table2.Rows[recordRow]["Client Sex2"].ToString() + "," + table2.Rows[recordRow]["Client DOB2"].ToString() + "," + table2.Rows[recordRow]["Client TOB2"].ToString() + "," + countryCode + "," + table2.Rows[recordRow]["Client Birth State2"].ToString() + "," + table2.Rows[recordRow]["Client Birth City2"].ToString() + "," + table2.Rows[recordRow]["Client Latitude2"].ToString() + "," + table2.Rows[recordRow]["Client Longitude2"].ToString() + "," + table2.Rows[recordRow]["Client Zone2"].ToString() + "," + table2.Rows[recordRow]["Client Correction2"].ToString() + ",";
                                     this.accessQuery = "select count(*) from LeoPalmData where SubDirDetail='" + EscapeSql(entryText) + "' and DirNo=" + initial + " and SubDirNo=" + subDirNo;
                                     nRecords = Convert.ToInt32(DBModule.GetExecuteScalar(this.accessQuery, @"Data\" + this.CategoryTextBox.Text, false));
                                     if (nRecords < 1)

@@ -669,8 +669,8 @@ namespace Horoscope
                 // A row is placed under its copied parent only if the parent folder row has
                 // already been mapped in dirMap. Any row whose DirNo is not yet mapped goes
                 // directly into the target directory.
-                DataRow[] drsd = clipboardRows.Select();
-                foreach (DataRow dr in drsd)
+                DataRow[] copiedRows = clipboardRows.Select();
+                foreach (DataRow dr in copiedRows)
                 {
                     if (dr["SubDirName"].ToString().StartsWith("\\"))
                     {
@@ -745,34 +745,34 @@ namespace Horoscope
                 int FreshDirNo = Convert.ToInt32(DallaRa.DBModule.GetExecuteScalar(sQL, "Data\\" + dbFileName, false));
                 int PrevDirNo = 0;
                 byte[] a;
-                DataRow[] drsd = clipboardRows.Select();
-                for (int i = 0; i < drsd.Length; i++)
+                DataRow[] copiedRows = clipboardRows.Select();
+                for (int i = 0; i < copiedRows.Length; i++)
                 {
                     // Uses the same 2-byte and 1-byte placeholders as the tree loader, so these
                     // entries show the default icon.
-                    if ((DBNull.Value == drsd[i]["BufferImg"]))
+                    if ((DBNull.Value == copiedRows[i]["BufferImg"]))
                     { a = new byte[2]; }
-                    else if (drsd[i]["BufferImg"].ToString() == "")
+                    else if (copiedRows[i]["BufferImg"].ToString() == "")
                     { a = new byte[1]; }
                     else
-                        a = (byte[])drsd[i]["BufferImg"];
-                    if (drsd[i]["SubDirName"].ToString().StartsWith("\\"))
+                        a = (byte[])copiedRows[i]["BufferImg"];
+                    if (copiedRows[i]["SubDirName"].ToString().StartsWith("\\"))
                     {
                         // Old SubDirNo maps to the new folder number. Rows whose DirNo matches it
                         // are re-parented under the copy.
-                        dirMap.Add(drsd[i]["SubDirNo"], FreshDirNo);
+                        dirMap.Add(copiedRows[i]["SubDirNo"], FreshDirNo);
                         PrevDirNo = currentDirNo;
-                        if (dirMap.Contains(drsd[i]["DirNo"]))
-                            PrevDirNo = Convert.ToInt32(dirMap[drsd[i]["DirNo"]]);
-                        InsertRecord(PrevDirNo, drsd[i]["SubDirName"].ToString(), FreshDirNo, drsd[i]["SubDirDetail"].ToString(), drsd[i]["Buffer"].ToString(), a);
+                        if (dirMap.Contains(copiedRows[i]["DirNo"]))
+                            PrevDirNo = Convert.ToInt32(dirMap[copiedRows[i]["DirNo"]]);
+                        InsertRecord(PrevDirNo, copiedRows[i]["SubDirName"].ToString(), FreshDirNo, copiedRows[i]["SubDirDetail"].ToString(), copiedRows[i]["Buffer"].ToString(), a);
                         FreshDirNo = FreshDirNo + 1;
                     }
                     else
                     {
                         PrevDirNo = currentDirNo;
-                        if (dirMap.Contains(drsd[i]["DirNo"]))
-                            PrevDirNo = Convert.ToInt32(dirMap[drsd[i]["DirNo"]]);
-                        InsertRecord(PrevDirNo, drsd[i]["SubDirName"].ToString(), 0, drsd[i]["SubDirDetail"].ToString(), drsd[i]["Buffer"].ToString(), a);
+                        if (dirMap.Contains(copiedRows[i]["DirNo"]))
+                            PrevDirNo = Convert.ToInt32(dirMap[copiedRows[i]["DirNo"]]);
+                        InsertRecord(PrevDirNo, copiedRows[i]["SubDirName"].ToString(), 0, copiedRows[i]["SubDirDetail"].ToString(), copiedRows[i]["Buffer"].ToString(), a);
                     }
                 }
                 // Deletion happens only after every insert, so a failed insert leaves the source
