@@ -50,8 +50,8 @@ namespace Horoscope
             ArrayList mydam = new ArrayList();
 
 
-            DataTable mytab = new DataTable();
-            DataColumnCollection LivingColumn = mytab.Columns;
+            DataTable folderTable = new DataTable();
+            DataColumnCollection LivingColumn = folderTable.Columns;
             LivingColumn.AddRange(new DataColumn[] {
                 new DataColumn("DirNo", typeof(int)),
                 new DataColumn("Name", typeof(string)),
@@ -68,10 +68,10 @@ namespace Horoscope
 
             string[] x;
             string[] y;
-            string kkkk, abc, valiq;
+            string head, tail, valiq;
             int IndexOfLastIndex = 0;
             
-            int orighashcount=0, orighashcount1=0, count1 = 0, mypro = 25;
+            int orighashcount=0, orighashcount1=0, count1 = 0, progressEnd = 25;
             count1 = birthFileLines.Count;
             orighashcount = 0;
             orighashcount1 = 0;
@@ -88,34 +88,34 @@ namespace Horoscope
                 if (birthFileLines[k].IndexOf("/-") < 0)
                 {
                     IndexOfLastIndex = birthFileLines[k].LastIndexOf('-', birthFileLines[k].IndexOf(',', birthFileLines[k].IndexOf('-')));
-                    kkkk = birthFileLines[k].Substring(0, IndexOfLastIndex);
+                    head = birthFileLines[k].Substring(0, IndexOfLastIndex);
                     // If a comma comes after the last '-' in the prefix, the cut is moved back to
                     // that earlier '-', so the field part starts there instead.
-                    if (kkkk.LastIndexOf(",") > kkkk.LastIndexOf('-') && kkkk.LastIndexOf('-') > 0)
+                    if (head.LastIndexOf(",") > head.LastIndexOf('-') && head.LastIndexOf('-') > 0)
                     {
-                        IndexOfLastIndex = kkkk.LastIndexOf('-');
-                        kkkk = birthFileLines[k].Substring(0, IndexOfLastIndex);
+                        IndexOfLastIndex = head.LastIndexOf('-');
+                        head = birthFileLines[k].Substring(0, IndexOfLastIndex);
                     }
-                    kkkk = kkkk.Replace('-', ',');
-                    abc = birthFileLines[k].Substring(IndexOfLastIndex);
-                    birthFileLines[k] = kkkk + abc;
+                    head = head.Replace('-', ',');
+                    tail = birthFileLines[k].Substring(IndexOfLastIndex);
+                    birthFileLines[k] = head + tail;
 
 
                 }
                 else
                 {
                     // For lines with "/-", the text is cut at "/-" and then at the last '-' before
-                    // it. abc is taken from that same position in the full line, so the record
+                    // it. tail is taken from that same position in the full line, so the record
                     // part keeps its leading '-'.
-                    kkkk = birthFileLines[k].Substring(0, birthFileLines[k].IndexOf("/-"));
-                    IndexOfLastIndex = kkkk.LastIndexOf('-');
-                    kkkk = kkkk.Substring(0, kkkk.LastIndexOf('-'));
+                    head = birthFileLines[k].Substring(0, birthFileLines[k].IndexOf("/-"));
+                    IndexOfLastIndex = head.LastIndexOf('-');
+                    head = head.Substring(0, head.LastIndexOf('-'));
 
-                    kkkk = kkkk.Replace('-', ',');
+                    head = head.Replace('-', ',');
 
-                    abc = birthFileLines[k].Substring(IndexOfLastIndex);
+                    tail = birthFileLines[k].Substring(IndexOfLastIndex);
 
-                    birthFileLines[k] = kkkk + abc;
+                    birthFileLines[k] = head + tail;
 
 
                 }
@@ -132,7 +132,7 @@ namespace Horoscope
                 // Folder rows store their name with a leading backslash, and top-level folders
                 // have DirNo 0. The insertion loop relies on that backslash to tell folders from
                 // entries.
-                dr = mytab.Select("DirNo=" + lastdirno + " and Name='" + '\\' + EscapeQuotes(q[0]) + "'");
+                dr = folderTable.Select("DirNo=" + lastdirno + " and Name='" + '\\' + EscapeQuotes(q[0]) + "'");
                 if (dr.Length == 0)
                 {
                     // A record without a date is skipped entirely, including its progress update.
@@ -161,7 +161,7 @@ namespace Horoscope
                         // Folder UIDs come from j and entry UIDs from dirno. Only folder UIDs are
                         // ever used as a DirNo, because entries never become parents.
                         j++;
-                        newrow = mytab.NewRow();
+                        newrow = folderTable.NewRow();
                         newrow["DirNo"] = (int)(lastdirno);
                         newrow["Name"] = "\\" + q[0];
                         newrow["Details"] = "";
@@ -170,7 +170,7 @@ namespace Horoscope
                         newrow["Phone"] = p[11];
                         newrow["Img"] = p[13];
                         newrow["Email"] = p[14];
-                        mytab.Rows.Add(newrow);
+                        folderTable.Rows.Add(newrow);
 
                         lastdirno = j;
 
@@ -183,7 +183,7 @@ namespace Horoscope
                 
                  for (subcount = 1; subcount < q.Length; subcount++)
                  {
-                  dr = mytab.Select("DirNo=" + lastdirno + " and Name='" + '\\' + EscapeQuotes(q[subcount]) + "'");
+                  dr = folderTable.Select("DirNo=" + lastdirno + " and Name='" + '\\' + EscapeQuotes(q[subcount]) + "'");
                 if (dr.Length == 0)
                 {
                     if (p[12] != "")
@@ -205,7 +205,7 @@ namespace Horoscope
                         dat1 = dat1 + " " + String.Format("{0:D2}:{1:D2}:{2:D2}", Convert.ToInt32(x[0]), Convert.ToInt32(x[1]), Convert.ToInt32(x[2]));
 
                         j++;
-                        newrow = mytab.NewRow();
+                        newrow = folderTable.NewRow();
                         newrow["DirNo"] = (int)(lastdirno);
                         newrow["Name"] = "\\" + q[subcount];
                         newrow["Details"] = "";
@@ -214,7 +214,7 @@ namespace Horoscope
                         newrow["Phone"] = p[11];
                         newrow["Img"] = p[13];
                         newrow["Email"] = p[14];
-                        mytab.Rows.Add(newrow);
+                        folderTable.Rows.Add(newrow);
 
                         lastdirno = j;
 
@@ -226,7 +226,7 @@ namespace Horoscope
        
         // An entry whose name already exists under the same folder in the table is added again
         // with "-1" appended, or the next number not yet taken in that folder.
-        dr = mytab.Select("DirNo=" + lastdirno + " and Name='" + EscapeQuotes(p[0].Substring(1)) + "'");
+        dr = folderTable.Select("DirNo=" + lastdirno + " and Name='" + EscapeQuotes(p[0].Substring(1)) + "'");
             if (dr.Length == 0)
         {
             if (p[12] != "")
@@ -248,7 +248,7 @@ namespace Horoscope
                 dat1 = dat1 + " " + String.Format("{0:D2}:{1:D2}:{2:D2}", Convert.ToInt32(x[0]), Convert.ToInt32(x[1]), Convert.ToInt32(x[2]));
 
                 dirno++;
-                newrow = mytab.NewRow();
+                newrow = folderTable.NewRow();
                 newrow["DirNo"] = (int)(lastdirno);
                 newrow["Name"] = p[0].Substring(1);
                 newrow["Details"] = p[1] + "," + p[2] + "," + p[3] + "," + p[4] + "," + p[5] + "," + p[6] + "," + p[7] + "," + p[8] + "," + p[9] + "," + p[10] + ",";
@@ -257,7 +257,7 @@ namespace Horoscope
                 newrow["Phone"] = p[11];
                 newrow["Img"] = p[13];
                 newrow["Email"] = p[14];
-                mytab.Rows.Add(newrow);
+                folderTable.Rows.Add(newrow);
             }
             else
                 continue;
@@ -283,10 +283,10 @@ namespace Horoscope
                 dat1 = dat1+" "+String.Format("{0:D2}:{1:D2}:{2:D2}", Convert.ToInt32(x[0]), Convert.ToInt32(x[1]), Convert.ToInt32(x[2]));
              
                 dirno++;
-                newrow=mytab.NewRow();
+                newrow=folderTable.NewRow();
                 newrow["DirNo"]=(int)(lastdirno);
                 int copyNo = 1;
-                while (mytab.Select("DirNo=" + lastdirno + " and Name='" + EscapeQuotes(p[0].Substring(1) + "-" + copyNo) + "'").Length > 0)
+                while (folderTable.Select("DirNo=" + lastdirno + " and Name='" + EscapeQuotes(p[0].Substring(1) + "-" + copyNo) + "'").Length > 0)
                     copyNo++;
                 newrow["Name"]=p[0].Substring(1)+"-"+copyNo;
                 newrow["Details"]=p[1]+","+p[2]+","+p[3]+","+p[4]+","+p[5]+","+p[6]+","+p[7]+","+p[8]+","+p[9]+","+p[10]+",";
@@ -295,23 +295,23 @@ namespace Horoscope
                 newrow["Phone"]=p[11];
                 newrow["Img"]=p[13];
                 newrow["Email"]=p[14];
-                mytab.Rows.Add(newrow);
+                folderTable.Rows.Add(newrow);
             }
         // Parsing fills the bar from 0 to 25 % and insertion fills 25 to 100 %. For example, line
         // 50 of 200 gives 0 + 0.25 × 25 = 6.
-        orighashcount=(int)(orighashcount1 + ((double)(k + 1) / (double)count1) * (mypro-orighashcount1));
-        if(orighashcount<mypro)
+        orighashcount=(int)(orighashcount1 + ((double)(k + 1) / (double)count1) * (progressEnd-orighashcount1));
+        if(orighashcount<progressEnd)
         {
             SetProgressValue(orighashcount);
             lbl_progress.Content=" "+orighashcount+" %";
         }
      }//birthFileLines.count
         
-            SetProgressValue(mypro);
+            SetProgressValue(progressEnd);
             // Sorting by DirNo puts each folder row before the rows inside it. A folder's UID is
             // taken from j after its parent's UID, so its own DirNo is smaller than the DirNo of
             // its children. That keeps hsparents filled for a parent before any child looks it up.
-            dr = mytab.Select("DirNo>=0", "DirNo Asc,Name Asc");
+            dr = folderTable.Select("DirNo>=0", "DirNo Asc,Name Asc");
             processedCount = 0;
             // CurrentDirNo is saved here and restored after the import.
             int save = CurrentDirNo;
@@ -321,7 +321,7 @@ namespace Horoscope
             // incremented only when a folder is actually inserted.
             int newid = Convert.ToInt32(DBModule.GetExecuteScalar(sql1, "Data\\" + dataFileName, false));
 
-            int tnode1 = 0;
+            int targetDirNo = 0;
             string  meaning = "";
 
             Hashtable hsparents = new Hashtable();
@@ -330,9 +330,9 @@ namespace Horoscope
             //Start Dir and subdir Insertion here
 
 
-               orighashcount1 = mypro;
+               orighashcount1 = progressEnd;
                // Insertion uses the second span of the bar, from 25 up to 100.
-               mypro=100;
+               progressEnd=100;
             count1 = dr.Length;
 
             for (i = 0; i < dr.Length; i++)
@@ -343,14 +343,14 @@ namespace Horoscope
                 {   // Dir or Subdir Insertion
                     // A row whose parent folder was not mapped during this import goes under
                     // CurrentDirNo. This covers top-level rows with DirNo 0.
-                    tnode1 = CurrentDirNo;
+                    targetDirNo = CurrentDirNo;
                     if (hsparents.Contains(dr[i]["DirNo"]))
-                        tnode1 = Convert.ToInt32(hsparents[dr[i]["DirNo"]]);
+                        targetDirNo = Convert.ToInt32(hsparents[dr[i]["DirNo"]]);
 
 
                     // LIKE makes this name match ignore ASCII case in SQLite. It also treats '%'
                     // and '_' in a name as wildcards.
-                    sql1 = "Select count(*) from LeoPalmData where DirNo=" + tnode1 + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
+                    sql1 = "Select count(*) from LeoPalmData where DirNo=" + targetDirNo + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
                     LastKundliId = Convert.ToInt32(DBModule.GetExecuteScalar(sql1, "Data\\" + dataFileName, false));
 
                     if (LastKundliId == Convert.ToInt32(0))
@@ -362,12 +362,12 @@ namespace Horoscope
                         hsparents.Add(dr[i]["UID"], newid);
                         meaning = "";
 
-                        SaveBirthDetails(tnode1, dr[i]["Name"].ToString(), newid, dr[i]["Details"].ToString(), meaning, new byte[1] { 0 });
+                        SaveBirthDetails(targetDirNo, dr[i]["Name"].ToString(), newid, dr[i]["Details"].ToString(), meaning, new byte[1] { 0 });
                         newid++;
                     }//End if of dir insertion
                     else
                     {//start else of dir insertion
-                        sql1 = "Select SubDirNo from LeoPalmData where DirNo=" + tnode1 + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
+                        sql1 = "Select SubDirNo from LeoPalmData where DirNo=" + targetDirNo + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
                         LastKundliId = Convert.ToInt32(DBModule.GetExecuteScalar(sql1, "Data\\" + dataFileName, false));
                         hsparents.Add(dr[i]["UID"], LastKundliId);
 
@@ -377,11 +377,11 @@ namespace Horoscope
                 else
                 {   //Horoscope Row Insertion
 
-                        tnode1 = CurrentDirNo;
+                        targetDirNo = CurrentDirNo;
                         if (hsparents.Contains(dr[i]["DirNo"]))
-                            tnode1 = Convert.ToInt32(hsparents[dr[i]["DirNo"]]);
+                            targetDirNo = Convert.ToInt32(hsparents[dr[i]["DirNo"]]);
 
-                        sql1 = "Select count(*) from LeoPalmData where DirNo=" + tnode1 + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
+                        sql1 = "Select count(*) from LeoPalmData where DirNo=" + targetDirNo + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
                         LastKundliId = Convert.ToInt32(DBModule.GetExecuteScalar(sql1, "Data\\" + dataFileName, false));
 
                         if (LastKundliId == Convert.ToInt32(0))
@@ -414,19 +414,19 @@ namespace Horoscope
                                 }
                             }
 
-                            SaveBirthDetails(tnode1, dr[i]["Name"].ToString(), 0, dr[i]["Details"].ToString(), meaning, Img);
+                            SaveBirthDetails(targetDirNo, dr[i]["Name"].ToString(), 0, dr[i]["Details"].ToString(), meaning, Img);
                             
                         }//End if of New Row
                         else
                         {  //Same id Row?        
-                            tnode1 = CurrentDirNo;
+                            targetDirNo = CurrentDirNo;
                             if (hsparents.Contains(dr[i]["DirNo"]))
-                                tnode1 = Convert.ToInt32(hsparents[dr[i]["DirNo"]]);
+                                targetDirNo = Convert.ToInt32(hsparents[dr[i]["DirNo"]]);
 
                             // An existing entry is overwritten only when its stored ModifyDate is
                             // older than the record's date. Both dates are read as day/month/year
                             // h:m:s.
-                            sql1 = "Select ModifyDate from LeoPalmData where DirNo=" + tnode1 + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
+                            sql1 = "Select ModifyDate from LeoPalmData where DirNo=" + targetDirNo + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
                             sql1 = DBModule.GetExecuteScalar(sql1, "Data\\" + dataFileName, false).ToString();
                             string[] n1 = sql1.Split(' ');
 
@@ -473,19 +473,19 @@ namespace Horoscope
 
                                 // Only the details and the buffer are updated here. The photo is
                                 // saved separately below.
-                                sql1 = "Update LeoPalmData Set SubDirDetail='" + EscapeQuotes(dr[i]["Details"].ToString()) + "',Buffer='" + EscapeQuotes(meaning) + "' where DirNo=" + tnode1 + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
+                                sql1 = "Update LeoPalmData Set SubDirDetail='" + EscapeQuotes(dr[i]["Details"].ToString()) + "',Buffer='" + EscapeQuotes(meaning) + "' where DirNo=" + targetDirNo + " and SubDirName like '" + EscapeQuotes(dr[i]["Name"].ToString()) + "'";
                                 DBModule.GetExecuteNonQuery(sql1, "Data\\" + dataFileName, false);
 
-                                SavePhotoByDirNo(tnode1, dr[i]["Name"].ToString(), Img);
+                                SavePhotoByDirNo(targetDirNo, dr[i]["Name"].ToString(), Img);
 
                             }
                         }//end else of same id
 
                     }//End Horoscope Row
                         
-                    orighashcount = (int)(orighashcount1 + ((double)(i + 1) / (double)count1) * (mypro - orighashcount1));
+                    orighashcount = (int)(orighashcount1 + ((double)(i + 1) / (double)count1) * (progressEnd - orighashcount1));
                 
-                    if (orighashcount < mypro)
+                    if (orighashcount < progressEnd)
                     {
                         SetProgressValue(orighashcount);
                         lbl_progress.Content = " " + orighashcount + " %";
@@ -493,7 +493,7 @@ namespace Horoscope
                     
                 }
 
-            SetProgressValue(mypro);
+            SetProgressValue(progressEnd);
             lbl_progress.Content = "Total Record - " + processedCount;
 
             //Reset variable and global variable

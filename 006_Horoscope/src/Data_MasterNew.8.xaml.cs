@@ -184,21 +184,21 @@ namespace Horoscope
                             item1.ContextMenu = ablh;
                             item1.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(OnItemLeftButtonDown);
 
-                            StackPanel spl = new StackPanel();
-                            Label llb = new Label();
+                            StackPanel itemPanel = new StackPanel();
+                            Label itemLabel = new Label();
 
-                            llb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
-                            llb.Content = strP.Trim().Substring(1);
+                            itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                            itemLabel.Content = strP.Trim().Substring(1);
                             Image img = new Image();
 
                             img.Source = new BitmapImage(new Uri(GlobalState.InstallFolder + "\\Database\\images\\folder.jpg"));
 
-                            spl.Orientation = System.Windows.Controls.Orientation.Horizontal;
+                            itemPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
 
-                            spl.Children.Add(img);
-                            spl.Children.Add(llb);
+                            itemPanel.Children.Add(img);
+                            itemPanel.Children.Add(itemLabel);
 
-                            item1.Header = spl;
+                            item1.Header = itemPanel;
                             item1.Tag = pn;
                             pty.Items.Add(item1);
                         }
@@ -208,10 +208,10 @@ namespace Horoscope
                             item1.ContextMenu = ablg;
                             item1.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(OnFileItemLeftButtonDown);
 
-                            StackPanel spl = new StackPanel();
-                            Label llb = new Label();
-                            llb.Content = strP.Trim();
-                            llb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                            StackPanel itemPanel = new StackPanel();
+                            Label itemLabel = new Label();
+                            itemLabel.Content = strP.Trim();
+                            itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
                             Image img = new Image();
                             byte[] x;
                             // Null, empty and real thumbnails are told apart by array length. The
@@ -246,12 +246,12 @@ namespace Horoscope
                             {
                                 img.Source = new BitmapImage(new Uri(GlobalState.InstallFolder + "\\Database\\images\\ImgMan.jpg"));
                             }
-                            //first element of spl is image
+                            //first element of itemPanel is image
 
-                            spl.Orientation = System.Windows.Controls.Orientation.Horizontal;
-                            spl.Children.Add(img);
-                            spl.Children.Add(llb);
-                            item1.Header = spl;
+                            itemPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
+                            itemPanel.Children.Add(img);
+                            itemPanel.Children.Add(itemLabel);
+                            item1.Header = itemPanel;
                             // Entry items carry their parent directory's number, not an id of
                             // their own.
                             item1.Tag = CurrentDirNo;
@@ -286,17 +286,17 @@ namespace Horoscope
                         item1.ContextMenu = ablh;
                         item1.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(OnItemLeftButtonDown);
 
-                        StackPanel spl = new StackPanel();
-                        Label llb = new Label();
+                        StackPanel itemPanel = new StackPanel();
+                        Label itemLabel = new Label();
 
-                        llb.Content = strP.Trim().Substring(1);
-                        llb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                        itemLabel.Content = strP.Trim().Substring(1);
+                        itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
                         Image img = new Image();
                         img.Source = new BitmapImage(new Uri(GlobalState.InstallFolder + "\\Database\\images\\folder.jpg"));
-                        spl.Orientation = System.Windows.Controls.Orientation.Horizontal;
-                        spl.Children.Add(img);
-                        spl.Children.Add(llb);
-                        item1.Header = spl;
+                        itemPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
+                        itemPanel.Children.Add(img);
+                        itemPanel.Children.Add(itemLabel);
+                        item1.Header = itemPanel;
                         item1.Tag = pn;
                         pty.Items.Add(item1);
                     }
@@ -304,11 +304,11 @@ namespace Horoscope
                     {
                         TreeViewItem item1 = new TreeViewItem();
                         item1.ContextMenu = ablg;
-                        StackPanel spl = new StackPanel();
-                        Label llb = new Label();
-                        llb.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
+                        StackPanel itemPanel = new StackPanel();
+                        Label itemLabel = new Label();
+                        itemLabel.Foreground = new SolidColorBrush(GlobalState.ThemeColors.yyu);
 
-                        llb.Content = strP.Trim();
+                        itemLabel.Content = strP.Trim();
                         item1.PreviewMouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(OnFileItemLeftButtonDown);
 
                         Image img = new Image();
@@ -341,10 +341,10 @@ namespace Horoscope
                         {
                             img.Source = new BitmapImage(new Uri(GlobalState.InstallFolder + "\\Database\\images\\ImgMan.jpg"));
                         }
-                        spl.Orientation = System.Windows.Controls.Orientation.Horizontal;
-                        spl.Children.Add(img);
-                        spl.Children.Add(llb);
-                        item1.Header = spl;
+                        itemPanel.Orientation = System.Windows.Controls.Orientation.Horizontal;
+                        itemPanel.Children.Add(img);
+                        itemPanel.Children.Add(itemLabel);
+                        item1.Header = itemPanel;
                         item1.Tag = CurrentDirNo;
                         pty.Items.Add(item1);
                     }
@@ -587,10 +587,10 @@ namespace Horoscope
             // Headers are either plain strings for the roots or a StackPanel holding a Label.
             if (v.GetType() == typeof(StackPanel))
             {
-                StackPanel spl = new StackPanel();
-                spl = (StackPanel)v;
-                Label llb = ArrayHelpers.qfx<Label>(spl);
-                str = llb.Content.ToString();
+                StackPanel itemPanel = new StackPanel();
+                itemPanel = (StackPanel)v;
+                Label itemLabel = ArrayHelpers.qfx<Label>(itemPanel);
+                str = itemLabel.Content.ToString();
             }
             else
             {
