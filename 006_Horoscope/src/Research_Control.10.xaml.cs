@@ -47,7 +47,7 @@ namespace Horoscope
             DataRow dr; int ii = GlobalState.SqlCache.SearchMatchList.Rows.Count, SNo = 1;
 
             DateTime ToDay, BirthDay;
-            DallaRa.DtType dt = new DallaRa.DtType(), cudt = new DallaRa.DtType();
+            DallaRa.DtType dt = new DallaRa.DtType(), ageOnDate = new DallaRa.DtType();
             int Yr, i = 0;
             // Sorting by Pa_Pair puts the two members of a pair next to each other; the two-step
             // inner loop depends on that.
@@ -76,22 +76,22 @@ namespace Horoscope
                         // dd/MM/yyyy form is what StrToDtType is given here.
                         string todayDate = DateTime.Now.ToString("dd/MM/yyyy");
                         if (GlobalState.SqlCache.AgeOnDateField != "")
-                            cudt.StrToDtType(Dr1[i][GlobalState.SqlCache.AgeOnDateField].ToString());
+                            ageOnDate.StrToDtType(Dr1[i][GlobalState.SqlCache.AgeOnDateField].ToString());
                         else
-                            cudt.StrToDtType(todayDate);
+                            ageOnDate.StrToDtType(todayDate);
                         // An unparsed reference date (any zero part) falls back to the birth date,
                         // which gives an age of 0.
-                        if (cudt.Year == 0 || cudt.Month == 0 || cudt.Day == 0)
+                        if (ageOnDate.Year == 0 || ageOnDate.Month == 0 || ageOnDate.Day == 0)
                         {
                             // Despite its name, BirthDay holds the reference date in the else
                             // branch; ToDay holds the birth date.
                             BirthDay = new DateTime(dt.Year, dt.Month, dt.Day);
-                            cudt.Year = BirthDay.Year;
-                            cudt.Month = BirthDay.Month;
-                            cudt.Day = BirthDay.Day;
+                            ageOnDate.Year = BirthDay.Year;
+                            ageOnDate.Month = BirthDay.Month;
+                            ageOnDate.Day = BirthDay.Day;
                         }
                         else
-                            BirthDay = new DateTime(cudt.Year, cudt.Month, cudt.Day);
+                            BirthDay = new DateTime(ageOnDate.Year, ageOnDate.Month, ageOnDate.Day);
                         TimeSpan Difference = (BirthDay).Subtract(ToDay);
                         // Age in whole years from day count divided by 365, ignoring leap days,
                         // e.g. 7300 days gives 20 although the 20th birthday falls about five days
@@ -115,18 +115,18 @@ namespace Horoscope
                         ToDay = new DateTime(dt.Year, dt.Month, dt.Day);
                         string todayDate = DateTime.Now.ToString("dd/MM/yyyy");
                         if (GlobalState.SqlCache.AgeOnDateField != "")
-                            cudt.StrToDtType(Dr1[i][GlobalState.SqlCache.AgeOnDateField].ToString());
+                            ageOnDate.StrToDtType(Dr1[i][GlobalState.SqlCache.AgeOnDateField].ToString());
                         else
-                            cudt.StrToDtType(todayDate);
-                        if (cudt.Year == 0 || cudt.Month == 0 || cudt.Day == 0)
+                            ageOnDate.StrToDtType(todayDate);
+                        if (ageOnDate.Year == 0 || ageOnDate.Month == 0 || ageOnDate.Day == 0)
                         {
                             BirthDay = new DateTime(dt.Year, dt.Month, dt.Day);
-                            cudt.Year = BirthDay.Year;
-                            cudt.Month = BirthDay.Month;
-                            cudt.Day = BirthDay.Day;
+                            ageOnDate.Year = BirthDay.Year;
+                            ageOnDate.Month = BirthDay.Month;
+                            ageOnDate.Day = BirthDay.Day;
                         }
                         else
-                            BirthDay = new DateTime(cudt.Year, cudt.Month, cudt.Day);
+                            BirthDay = new DateTime(ageOnDate.Year, ageOnDate.Month, ageOnDate.Day);
                         TimeSpan Difference = (BirthDay).Subtract(ToDay);
                         Yr = (int)Math.Floor(Difference.Days / 365.0);
                         dr["DOB2"] = string.Format("{0:D4}/{1:D2}/{2:D2}", dt.Year, dt.Month, dt.Day);
@@ -169,7 +169,7 @@ namespace Horoscope
                 if (fr.optMain != 5) return;
                 DallaRa.SetClass frm3 = new DallaRa.SetClass();
                 DataRowView dv = (DataRowView)asuk.SelectedItem;
-                string[] pdtls = dv.Row["Place1"].ToString().Split(',');
+                string[] placeParts = dv.Row["Place1"].ToString().Split(',');
                 DallaRa.SetClass Setcls = frm3;
                 // Sex text is mapped back to the byte used in SubDirDetail: "Male" is 0, anything
                 // else 1.
@@ -180,17 +180,17 @@ namespace Horoscope
                 Setcls.DOB.StrToDtType(SaveDtOfBirth1[2] + "/" + SaveDtOfBirth1[1] + "/" + SaveDtOfBirth1[0]);
                 Setcls.TOB.StrToTmType(dv.Row["TOB1"].ToString());
                 CityDB.Country Country = new CityDB.Country(15026574);
-                Setcls.Country = Country.GetCountryOnCountryCode(pdtls[0]);
+                Setcls.Country = Country.GetCountryOnCountryCode(placeParts[0]);
 
-                Setcls.CountryCode = pdtls[0];
-                Setcls.StateCode = pdtls[1];
+                Setcls.CountryCode = placeParts[0];
+                Setcls.StateCode = placeParts[1];
                 CityDB.StateCode statecd = new CityDB.StateCode();
                 // State lookup only applies to countries in the state table; for others StateCode
                 // keeps the raw place field and State stays unset.
                 if (statecd.CountryCode.Contains(Setcls.CountryCode))
                 {
                     statecd.InitializeStateArray(Setcls.CountryCode, 15026574);
-                    string stcode = pdtls[1];
+                    string stcode = placeParts[1];
                     string stt1 = statecd.GetStateCodeOnStateName(stcode);
                     // The stored value may be a code or a name: if looking it up as a name fails,
                     // it is treated as a code, converted to a name, and the code is looked up
@@ -203,14 +203,14 @@ namespace Horoscope
                     Setcls.State = stcode;
                     Setcls.StateCode = stt1;
                 }
-                Setcls.City = pdtls[2];
+                Setcls.City = placeParts[2];
                 Setcls.District = "";
                 // Place order is latitude at index 3 and longitude at index 4, so the two are read
                 // crosswise on purpose.
-                Setcls.Longitude.StrToLatLongType(pdtls[4]);
-                Setcls.Latitude.StrToLatLongType(pdtls[3]);
-                Setcls.Zone.StrToLatLongType(pdtls[5]);
-                Setcls.TCorString = pdtls[6];
+                Setcls.Longitude.StrToLatLongType(placeParts[4]);
+                Setcls.Latitude.StrToLatLongType(placeParts[3]);
+                Setcls.Zone.StrToLatLongType(placeParts[5]);
+                Setcls.TCorString = placeParts[6];
                 // TCorString must be a single character, or Convert.ToChar throws and the handler
                 // reports the error.
                 Setcls.TCor = GlobalFunction.GetTCorValFromIndex(GlobalFunction.GetTCorListIndex(Convert.ToChar(Setcls.TCorString)));

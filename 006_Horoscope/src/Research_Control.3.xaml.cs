@@ -238,20 +238,20 @@ namespace Horoscope
                                 // 12-slot index 0..11.
                                 sum = (int)CalculationHelpers.ModuloOneBased(gt_var[m] - gt_var[l], 12) - 1;
 
-                                for (int jk = 0; jk < GlobalState.SqlCache.SubGroupNumbers.Count; jk++)
+                                for (int subGroupIndex = 0; subGroupIndex < GlobalState.SqlCache.SubGroupNumbers.Count; subGroupIndex++)
 
                                 {
 
-                                    if (Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]))
+                                    if (Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]))
 
                                     {
 
                                         // The subgroup number is used minus one as the array
                                         // index, so subgroup numbers must run from 1 to
                                         // SubGroupCount or this throws.
-                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][gt_var[l]][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][gt_var[l]][m][sum] + 1;
+                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][gt_var[l]][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][gt_var[l]][m][sum] + 1;
 
-                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum] + 1;
+                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum] + 1;
 
                                     }
 
@@ -260,13 +260,13 @@ namespace Horoscope
                                     // A row whose subgroup is in the list is also added to the
                                     // slot of the subgroup named "All", so that slot collects
                                     // every listed subgroup.
-                                    if (GlobalState.SqlCache.SubGroupNames[jk].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"])))
+                                    if (GlobalState.SqlCache.SubGroupNames[subGroupIndex].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"])))
 
                                     {
 
-                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][gt_var[l]][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][gt_var[l]][m][sum] + 1;
+                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][gt_var[l]][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][gt_var[l]][m][sum] + 1;
 
-                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum] + 1;
+                                        GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum] = GlobalState.SqlCache.HouseCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum] + 1;
 
                                     }
 
@@ -291,31 +291,31 @@ namespace Horoscope
 
                                 sum27 = (int)CalculationHelpers.ModuloOneBased(GlobalState.SqlCache.ChartSigns[i][m] - GlobalState.SqlCache.ChartSigns[i][l], 12) - 1;
 
-                                for (int jk = 0; jk < GlobalState.SqlCache.SubGroupNumbers.Count; jk++)
+                                for (int subGroupIndex = 0; subGroupIndex < GlobalState.SqlCache.SubGroupNumbers.Count; subGroupIndex++)
 
                                 {
 
-                                    if (Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]))
+                                    if (Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"]) == Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]))
 
                                     {
 
                                         // tc + 1 moves the sign into buckets 1..12, which keeps
                                         // bucket 0 free for the total.
-                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][tc + 1][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][tc + 1][m][sum27] + 1;
+                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][tc + 1][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][tc + 1][m][sum27] + 1;
 
-                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum27] + 1;
+                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum27] + 1;
 
                                     }
 
 
 
-                                    if (GlobalState.SqlCache.SubGroupNames[jk].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"])))
+                                    if (GlobalState.SqlCache.SubGroupNames[subGroupIndex].ToString() == "All" && GlobalState.SqlCache.SubGroupNumbers.Contains(Convert.ToInt32(GlobalState.SqlCache.ChartTable.Rows[i]["SubGroupNo"])))
 
                                     {
 
-                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][tc + 1][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][tc + 1][m][sum27] + 1;
+                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][tc + 1][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][tc + 1][m][sum27] + 1;
 
-                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[jk]) - 1][l][0][m][sum27] + 1;
+                                        GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum27] = GlobalState.SqlCache.SignCounts[Convert.ToInt32(GlobalState.SqlCache.SubGroupNumbers[subGroupIndex]) - 1][l][0][m][sum27] + 1;
 
                                     }
 

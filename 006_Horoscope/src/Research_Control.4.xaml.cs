@@ -346,11 +346,11 @@ namespace Horoscope {
                                     // nakshatra lord by nakshatra number mod 9. For example, 100°
                                     // gives sign 3, nakshatra 7, and number 8 gives cycle position
                                     // 8.
-                                    for (int ersws = 0; ersws < 13; ersws++) {
-                                        rte1[ersws] = (byte)Math.Floor(databeeforehand[ersws] / 30);
-                                        rte2[ersws] = (byte)Math.Floor(databeeforehand[ersws] * 3 / 40);
-                                        byte NakNumber = (byte)(Math.Floor(databeeforehand[ersws] * 3 / 40) + 1);
-                                        rte3[ersws] = DallaRa.Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat(NakNumber - 1, 9f) + 1);
+                                    for (int body = 0; body < 13; body++) {
+                                        rte1[body] = (byte)Math.Floor(databeeforehand[body] / 30);
+                                        rte2[body] = (byte)Math.Floor(databeeforehand[body] * 3 / 40);
+                                        byte NakNumber = (byte)(Math.Floor(databeeforehand[body] * 3 / 40) + 1);
+                                        rte3[body] = DallaRa.Astronomy.nLord((int)CalculationHelpers.FloorRemainderFloat(NakNumber - 1, 9f) + 1);
                                         // The lord is cleared for slots 0 and 10 to 12 so the
                                         // ascendant and outer bodies never carry a nakshatra lord.
                                         // It is rewritten on every pass, so only the final state
@@ -373,12 +373,12 @@ namespace Horoscope {
                                 Byte[] HLord = new Byte[13];
                                 // The ascendant is always in house 1.
                                 HDiff[0] = 1;
-                                for (int ertfh = 1; ertfh <= 12; ertfh++) {
+                                for (int house = 1; house <= 12; house++) {
                                     // HDiff gives each body's house counted from the ascendant
                                     // sign, 1..12. HLord[h] is the lord of house h counted from
                                     // the ascendant.
-                                    HDiff[ertfh] = (byte)CalculationHelpers.ModuloOneBased(RasiDeg[ertfh] - RasiDeg[0], 12);
-                                    HLord[ertfh] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(RasiDeg[0] + ertfh - 2, 12f) + 1f));
+                                    HDiff[house] = (byte)CalculationHelpers.ModuloOneBased(RasiDeg[house] - RasiDeg[0], 12);
+                                    HLord[house] = DallaRa.Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(RasiDeg[0] + house - 2, 12f) + 1f));
                                 }
                                 // This is a 0-based copy of the signs, compared with the 0-based
                                 // transit signs in rte1.
@@ -1398,13 +1398,13 @@ namespace Horoscope {
             // GrandTotal is rounded to 2 places before the average is taken. Avg is therefore
             // GrandTotal/TotalRec, or 0 when no records matched. For example, 7.456 over 3 records
             // gives 7.46/3 = 2.49.
-            for (int rym = 0; rym < dt_tempdisplaytable.Rows.Count; rym++) {
-                dt_tempdisplaytable.Rows[rym]["GrandTotal"] =
- Math.Round(Convert.ToDecimal(dt_tempdisplaytable.Rows[rym]["GrandTotal"]), 2);
-                dt_tempdisplaytable.Rows[rym]["Avg"] =
- (Convert.ToInt32(dt_tempdisplaytable.Rows[rym]["TotalRec"]) > 0) ? Convert.ToSingle(dt_tempdisplaytable.Rows[rym]["GrandTotal"]) / Convert.ToInt32(dt_tempdisplaytable.Rows[rym]["TotalRec"])
+            for (int row = 0; row < dt_tempdisplaytable.Rows.Count; row++) {
+                dt_tempdisplaytable.Rows[row]["GrandTotal"] =
+ Math.Round(Convert.ToDecimal(dt_tempdisplaytable.Rows[row]["GrandTotal"]), 2);
+                dt_tempdisplaytable.Rows[row]["Avg"] =
+ (Convert.ToInt32(dt_tempdisplaytable.Rows[row]["TotalRec"]) > 0) ? Convert.ToSingle(dt_tempdisplaytable.Rows[row]["GrandTotal"]) / Convert.ToInt32(dt_tempdisplaytable.Rows[row]["TotalRec"])
  : 0f;
-                dt_tempdisplaytable.Rows[rym]["Avg"] = Math.Round(Convert.ToDouble(dt_tempdisplaytable.Rows[rym]["Avg"]), 2);
+                dt_tempdisplaytable.Rows[row]["Avg"] = Math.Round(Convert.ToDouble(dt_tempdisplaytable.Rows[row]["Avg"]), 2);
             }
             // Restores the user's chart set captured at entry. The copies overwrite the last chart
             // processed in the loop.

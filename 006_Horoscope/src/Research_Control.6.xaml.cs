@@ -108,7 +108,7 @@ namespace Horoscope
             string strTrHelio = "";
             double DaysTotal2 = 0;
             #endregion
-            string[] bh = null;
+            string[] aspectParts = null;
             float FilterTypeResult = 0;
             int intval = 1;
             byte sexbegin = 0, sexend = 2, sexIndex = 2;
@@ -1024,14 +1024,14 @@ namespace Horoscope
                                                                         // offsets per planet, indexed by lord - 1, and empty
                                                                         // entries are skipped. SettingValue[MDADPDnex] must
                                                                         // be at least 1 here.
-                                                                        bh = GlobalState.ReportCache.PlanetAspects[SettingValue[MDADPDnex] - 1].Split(',');
+                                                                        aspectParts = GlobalState.ReportCache.PlanetAspects[SettingValue[MDADPDnex] - 1].Split(',');
                                                                         int temp1 = objAstro.GetHousePosition(SettingValue[MDADPDnex], Rasi, true) - 1;
-                                                                        for (int j = 0; j < bh.Length; j++)
-                                                                            if (bh[j].ToString() != "")
+                                                                        for (int j = 0; j < aspectParts.Length; j++)
+                                                                            if (aspectParts[j].ToString() != "")
                                                                             {
                                                                                 // Aspected house = the lord's house - 1 + offset,
                                                                                 // folded to 12 by WrapToTwelve.
-                                                                                int temp = (byte)CalculationHelpers.WrapToTwelve(temp1 + Convert.ToInt32(bh[j]));
+                                                                                int temp = (byte)CalculationHelpers.WrapToTwelve(temp1 + Convert.ToInt32(aspectParts[j]));
                                                                                 FilterTypeResult = FilterTypeResult + (GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsHouse[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][i][temp] * GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsHouse[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][i][0]);
                                                                             }
                                                                     }
@@ -1046,15 +1046,15 @@ namespace Horoscope
                                                                     /////////////////////////////////////////////////////////////////////////////
                                                                     if (Convert.ToBoolean(Convert.ToByte(S[j].Split(',')[0])))
                                                                     {
-                                                                        bh = GlobalState.ReportCache.PlanetAspects[SettingValue[MDADPDnex] - 1].Split(',');
-                                                                        for (int i = 0; i < bh.Length; i++)
-                                                                            if (bh[i].ToString() != "" && SettingValue[MDADPDnex] < 8)
+                                                                        aspectParts = GlobalState.ReportCache.PlanetAspects[SettingValue[MDADPDnex] - 1].Split(',');
+                                                                        for (int i = 0; i < aspectParts.Length; i++)
+                                                                            if (aspectParts[i].ToString() != "" && SettingValue[MDADPDnex] < 8)
                                                                             {
                                                                                 // Every planet 1 to 9 whose sign equals the aspected
                                                                                 // sign counts, so two planets in that sign score
                                                                                 // twice.
                                                                                 for (int l = 1; l <= 9; l++)
-                                                                                    if (Rasi[l] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[i]) - 1))
+                                                                                    if (Rasi[l] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(aspectParts[i]) - 1))
                                                                                     {
                                                                                         int[] search = objAstro.Lord_of_House(l, Rasi, true);
                                                                                         if (search != null)
@@ -1079,11 +1079,11 @@ namespace Horoscope
                                                                     /////////////////////////////////////////////////////////////////////////////
                                                                     if (Convert.ToBoolean(Convert.ToByte(S[j].Split(',')[0])))
                                                                     {
-                                                                        bh = GlobalState.ReportCache.PlanetAspects[SettingValue[MDADPDnex] - 1].Split(',');
-                                                                        for (int l = 0; l < bh.Length; l++)
-                                                                            if (bh[l].ToString() != "" && SettingValue[MDADPDnex] < 8)
+                                                                        aspectParts = GlobalState.ReportCache.PlanetAspects[SettingValue[MDADPDnex] - 1].Split(',');
+                                                                        for (int l = 0; l < aspectParts.Length; l++)
+                                                                            if (aspectParts[l].ToString() != "" && SettingValue[MDADPDnex] < 8)
                                                                                 for (int k = 1; k <= 9; k++)
-                                                                                    if (Rasi[k] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(bh[l]) - 1))
+                                                                                    if (Rasi[k] == CalculationHelpers.WrapToTwelve(Rasi[SettingValue[MDADPDnex]] + Convert.ToInt32(aspectParts[l]) - 1))
                                                                                     {
                                                                                         FilterTypeResult = FilterTypeResult + (GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][k] * GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectsPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][0]);
                                                                                     }
@@ -1106,9 +1106,9 @@ namespace Horoscope
                                                                         // next branch, its own AspectedByPlanet weight.
                                                                         for (int i = 1; i <= 7; i++)
                                                                         {
-                                                                            bh = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
-                                                                            for (int l = 0; l < bh.Length; l++)
-                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l]) - 1))
+                                                                            aspectParts = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
+                                                                            for (int l = 0; l < aspectParts.Length; l++)
+                                                                                if (aspectParts[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(aspectParts[l]) - 1))
                                                                                 {
                                                                                     int[] search = objAstro.Lord_of_House(i, Rasi, true);
                                                                                     if (search != null)
@@ -1135,9 +1135,9 @@ namespace Horoscope
                                                                     {
                                                                         for (int i = 1; i <= 7; i++)
                                                                         {
-                                                                            bh = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
-                                                                            for (int l = 0; l < bh.Length; l++)
-                                                                                if (bh[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(bh[l]) - 1))
+                                                                            aspectParts = GlobalState.ReportCache.PlanetAspects[i - 1].Split(',');
+                                                                            for (int l = 0; l < aspectParts.Length; l++)
+                                                                                if (aspectParts[l].ToString() != "" && (Rasi[SettingValue[MDADPDnex]]) == CalculationHelpers.WrapToTwelve(Rasi[i] + Convert.ToInt32(aspectParts[l]) - 1))
                                                                                 {
                                                                                     FilterTypeResult = FilterTypeResult + (GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectedByPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][i] * GlobalState.ReportCache.ResearchVariables._ResearchTypeVariables[VariableNo][FilterNo][ResultI][ChartType][sexIndex]._DashaVariablesForResearch.AspectedByPlanet[Convert.ToInt32(DallaRa.GlobalFunction.ActiveSet.Sex)][MDADPDnex][j][0]);
                                                                                 }
