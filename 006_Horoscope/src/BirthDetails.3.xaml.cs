@@ -84,31 +84,31 @@ namespace Horoscope
                 }
                 else if (calendarType == 3)
                 {
-                    var tch = astronomy.SunSet(epoch);
-                    if (epoch > tch)
-                        epoch = tch + 1;
+                    var sunset = astronomy.SunSet(epoch);
+                    if (epoch > sunset)
+                        epoch = sunset + 1;
                     else
-                        epoch = tch;
+                        epoch = sunset;
                     f = 1;
                 }
                 else if (calendarType == 4)
                 {
-                    var tch = astronomy.SunRise(epoch);
+                    var sunset = astronomy.SunRise(epoch);
                     // Under rule 4, an ingress less than 0.3 day (18/60) after sunrise counts from
                     // the previous sunrise.
-                    if ((epoch - tch) * 60d < 18d)
-                        tch = astronomy.SunRise(tch - 0.5);
-                    epoch = tch + 0.3;
+                    if ((epoch - sunset) * 60d < 18d)
+                        sunset = astronomy.SunRise(sunset - 0.5);
+                    epoch = sunset + 0.3;
                 }
                 else if (calendarType == 5)
                     epoch = MidNight(epoch);
                 else
                 {
-                    var tch = astronomy.SunRise(epoch);
-                    if (tch > epoch)
-                        epoch = tch - 1;
+                    var sunset = astronomy.SunRise(epoch);
+                    if (sunset > epoch)
+                        epoch = sunset - 1;
                     else
-                        epoch = tch;
+                        epoch = sunset;
                 }
                 // Day number within the solar month is the days from the adjusted ingress to the
                 // chosen day, rounded to nearest. A result of 0 is raised to 1 so it works as a
@@ -170,29 +170,29 @@ namespace Horoscope
                     epoch = MidNight(epoch);
                 else if (calendarType == 3)
                 {
-                    var tch = astronomy.SunSet(epoch);
-                    if (epoch > tch)
-                        epoch = tch + 1;
+                    var sunset = astronomy.SunSet(epoch);
+                    if (epoch > sunset)
+                        epoch = sunset + 1;
                     else
-                        epoch = tch;
+                        epoch = sunset;
                     f = 1;
                 }
                 else if (calendarType == 4)
                 {
-                    var tch = astronomy.SunRise(epoch);
-                    if ((epoch - tch) * 60d < 18d)
-                        tch = astronomy.SunRise(tch - .5);
-                    epoch = tch + .3;
+                    var sunset = astronomy.SunRise(epoch);
+                    if ((epoch - sunset) * 60d < 18d)
+                        sunset = astronomy.SunRise(sunset - .5);
+                    epoch = sunset + .3;
                 }
                 else if (calendarType == 5)
                     epoch = MidNight(epoch);
                 else
                 {
-                    var tch = astronomy.SunRise(epoch);
-                    if (tch > epoch)
-                        epoch = tch - 1;
+                    var sunset = astronomy.SunRise(epoch);
+                    if (sunset > epoch)
+                        epoch = sunset - 1;
                     else
-                        epoch = tch;
+                        epoch = sunset;
                 }
                 // Month length is the whole days between the two adjusted ingress boundaries. It
                 // sets how many entries the day list holds.
