@@ -210,80 +210,80 @@ namespace Horoscope
         private FieldBuffers StringtoMV(string[] MuStr)
         {
             #region New
-            FieldBuffers mus = new FieldBuffers();
-                mus.Initialize();
-                mus.Flag = Convert.ToByte(MuStr[00]);
-                mus.Label1 = MuStr[01];
-                mus.Status = Convert.ToByte(MuStr[02]);
-                mus.Label3 = MuStr[03];
-                mus.ShortRate = MuStr[04];
-                mus.ShortSuffix = MuStr[05];
-                mus.Mode = Convert.ToByte(MuStr[06]);
+            FieldBuffers muhurtaValues = new FieldBuffers();
+                muhurtaValues.Initialize();
+                muhurtaValues.Flag = Convert.ToByte(MuStr[00]);
+                muhurtaValues.Label1 = MuStr[01];
+                muhurtaValues.Status = Convert.ToByte(MuStr[02]);
+                muhurtaValues.Label3 = MuStr[03];
+                muhurtaValues.ShortRate = MuStr[04];
+                muhurtaValues.ShortSuffix = MuStr[05];
+                muhurtaValues.Mode = Convert.ToByte(MuStr[06]);
                 string[] temp = MuStr[07].ToString().Split(',');
-                mus.Buffer28A = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer28A = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[08].ToString().Split(',');
-                mus.Buffer31 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer31 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[09].ToString().Split(',');
-                mus.Buffer12 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer12 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[10].ToString().Split(',');
-                mus.Buffer28B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer28B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[11].ToString().Split(',');
-                mus.Buffer8B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer8B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[12].ToString().Split(',');
-                mus.Buffer13E = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer13E = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[13].ToString().Split(',');
-                mus.Buffer11B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer11B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[14].ToString().Split(',');
-                mus.Buffer14 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer14 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[15].ToString().Split(',');
-                mus.Buffer14B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer14B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[16].ToString().Split(',');
-                mus.Buffer5B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer5B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[17].ToString().Split(',');
-                mus.Buffer7B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer7B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[18].ToString().Split(',');
-                mus.Buffer5A = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer5A = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[19].ToString().Split(',');
-                mus.Buffer7 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer7 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[20].ToString().Split(',');
-                mus.Buffer27 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer27 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[21].ToString().Split(',');
-                mus.Buffer10 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer10 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[22].ToString().Split(',');
-                mus.Buffer32A = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer32A = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[23].ToString().Split(',');
-                mus.Buffer13B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer13B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[24].ToString().Split(',');
-                mus.Buffer13A = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer13A = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[25].ToString().Split(',');
-                mus.Buffer13D = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer13D = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[26].ToString().Split(',');
-                mus.Buffer11 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer11 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[27].ToString().Split(',');
-                mus.Buffer8 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer8 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[28].ToString().Split(',');
-                mus.Buffer2B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer2B = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[29].ToString().Split(',');
-                mus.Buffer2 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Buffer2 = temp.Select(s => Convert.ToByte(s)).ToArray();
                 temp = MuStr[30].ToString().Split(',');
-                mus.Buffer13C = temp.Select(s => Convert.ToByte(s)).ToArray();
-                mus.Label2 = MuStr[31];
+                muhurtaValues.Buffer13C = temp.Select(s => Convert.ToByte(s)).ToArray();
+                muhurtaValues.Label2 = MuStr[31];
                 // Records with only 32 fields have no data for the last five buffers, so those
                 // keep whatever Initialize gave them.
                 if (MuStr.Length > 32)
                 {
                     temp = MuStr[32].ToString().Split(',');
-                    mus.Buffer21 = temp.Select(s => Convert.ToByte(s)).ToArray();
+                    muhurtaValues.Buffer21 = temp.Select(s => Convert.ToByte(s)).ToArray();
                     temp = MuStr[33].ToString().Split(',');
-                    mus.Buffer5D = temp.Select(s => Convert.ToByte(s)).ToArray();
+                    muhurtaValues.Buffer5D = temp.Select(s => Convert.ToByte(s)).ToArray();
                     temp = MuStr[34].ToString().Split(',');
-                    mus.Buffer27B = temp.Select(s => Convert.ToByte(s)).ToArray();
+                    muhurtaValues.Buffer27B = temp.Select(s => Convert.ToByte(s)).ToArray();
                     temp = MuStr[35].ToString().Split(',');
-                    mus.Buffer13F = temp.Select(s => Convert.ToByte(s)).ToArray();
+                    muhurtaValues.Buffer13F = temp.Select(s => Convert.ToByte(s)).ToArray();
                     temp = MuStr[36].ToString().Split(',');
-                    mus.Buffer5C = temp.Select(s => Convert.ToByte(s)).ToArray();
+                    muhurtaValues.Buffer5C = temp.Select(s => Convert.ToByte(s)).ToArray();
                 }
-                return mus;
+                return muhurtaValues;
             #endregion
         }
         private void chk32_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
