@@ -249,23 +249,23 @@ public sealed partial class ChartDataBuilder {
 	/// that order is the only difference between them.
 	/// </summary>
 	public void TransferQToR() {
-		GlobalState.SqlCache.skn(ref GlobalState.ReportCache);
-		GlobalState.SqlCache.skm(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyDateAndArrayFields(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyFlagFields(ref GlobalState.ReportCache);
 	}
 
 	public void TransferRToQ() {
-		GlobalState.ReportCache.skn(ref GlobalState.SqlCache);
-		GlobalState.ReportCache.skm(ref GlobalState.SqlCache);
+		GlobalState.ReportCache.CopyDateAndArrayFields(ref GlobalState.SqlCache);
+		GlobalState.ReportCache.CopyFlagFields(ref GlobalState.SqlCache);
 	}
 
 	public void ApplyRToQSecondary() {
-		GlobalState.ReportCache.skk(ref GlobalState.SqlCache);
-		GlobalState.ReportCache.skl(ref GlobalState.SqlCache);
+		GlobalState.ReportCache.CopyTextFields(ref GlobalState.SqlCache);
+		GlobalState.ReportCache.CopyByteFields(ref GlobalState.SqlCache);
 	}
 
 	public void ApplyQToRSecondary() {
-		GlobalState.SqlCache.skk(ref GlobalState.ReportCache);
-		GlobalState.SqlCache.skl(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyTextFields(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyByteFields(ref GlobalState.ReportCache);
 	}
 
 	/// <summary>
@@ -273,33 +273,33 @@ public sealed partial class ChartDataBuilder {
 	/// their order has no effect.
 	/// </summary>
 	public void ReverseRToQOrder() {
-		GlobalState.ReportCache.skm(ref GlobalState.SqlCache);
-		GlobalState.ReportCache.skn(ref GlobalState.SqlCache);
+		GlobalState.ReportCache.CopyFlagFields(ref GlobalState.SqlCache);
+		GlobalState.ReportCache.CopyDateAndArrayFields(ref GlobalState.SqlCache);
 	}
 
 	public void ReverseQToROrder() {
-		GlobalState.SqlCache.skm(ref GlobalState.ReportCache);
-		GlobalState.SqlCache.skn(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyFlagFields(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyDateAndArrayFields(ref GlobalState.ReportCache);
 	}
 
 	public void ApplyQToRSingle() {
-		GlobalState.SqlCache.sko(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyDoubleAndIntFields(ref GlobalState.ReportCache);
 	}
 
 	/// <summary>
 	/// Only skn is applied here, so the skm part of TransferRToQ is not carried over.
 	/// </summary>
 	public void ApplyRToQSingle() {
-		GlobalState.ReportCache.skn(ref GlobalState.SqlCache);
+		GlobalState.ReportCache.CopyDateAndArrayFields(ref GlobalState.SqlCache);
 	}
 
 	public void TransferQToRPartial() {
-		GlobalState.SqlCache.skm(ref GlobalState.ReportCache);
-		GlobalState.SqlCache.skp(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyFlagFields(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyCalculationFields(ref GlobalState.ReportCache);
 	}
 
 	public void TransferQToRExtended() {
-		GlobalState.SqlCache.skq(ref GlobalState.ReportCache);
+		GlobalState.SqlCache.CopyIntFieldsAndFlags(ref GlobalState.ReportCache);
 	}
 
 	/// <summary>

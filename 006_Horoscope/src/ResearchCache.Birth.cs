@@ -179,14 +179,4 @@ using System.Data;
         public double[][][][] ResearchTallyH;
         public double[][][][] ResearchTallyI;
         public double[][][][] ResearchTallyJ;
-
-        // The seven copy steps that ChartDataBuilder's koota analysis calls under their short
-        // names: HoroscopeChart's Copy* methods, in their declaration order.
-        public void skk(ref HoroscopeChart source) => CopyTextFields(ref source);
-        public void skl(ref HoroscopeChart source) => CopyByteFields(ref source);
-        public void skm(ref HoroscopeChart source) => CopyFlagFields(ref source);
-        public void skn(ref HoroscopeChart source) => CopyDateAndArrayFields(ref source);
-        public void sko(ref HoroscopeChart source) => CopyDoubleAndIntFields(ref source);
-        public void skp(ref HoroscopeChart source) => CopyCalculationFields(ref source);
-        public void skq(ref HoroscopeChart source) => CopyIntFieldsAndFlags(ref source);
     }

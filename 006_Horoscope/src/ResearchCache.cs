@@ -1,7 +1,7 @@
 /// <summary>
 /// The research screens' shared working data (GlobalState.ReportCache, SqlCache, ChartData,
 /// ChartData2: one kind, since each is handed where another is expected, e.g.
-/// SqlCache.skm(ref ReportCache)) is HoroscopeChart (ChartDataBuilder and Fixedpagelayout assign
+/// SqlCache.CopyFlagFields(ref ReportCache)) is HoroscopeChart (ChartDataBuilder and Fixedpagelayout assign
 /// `new HoroscopeChart()` to them). Each part of the program adds the members that it reads and
 /// HoroscopeChart.cs does not hold in its own partial piece.
 /// </summary>
