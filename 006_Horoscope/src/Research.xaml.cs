@@ -436,7 +436,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 
 						int[][][] DashaLord3 = new int[10][][];
 
-						string dti = "";
+						string dateText = "";
 
 						double SunriseRef = 0;
 
@@ -450,9 +450,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 								{
 									researchDate = new DtType();
 
-									dti = DateTime.Now.ToString("dd/MM/yyyy");
+									dateText = DateTime.Now.ToString("dd/MM/yyyy");
 
-									researchDate.StrToDtType(dti);
+									researchDate.StrToDtType(dateText);
 
 									researchTime = new TmType();
 
@@ -462,7 +462,7 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 								{
 									researchDate = new DtType();
 
-									dti = DateTime.Now.ToString("dd/MM/yyyy");
+									dateText = DateTime.Now.ToString("dd/MM/yyyy");
 
 									researchDate.StrToDtType((rowarray[i][GlobalState.SqlCache.RYearColName].ToString()));
 
@@ -475,9 +475,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 							{
 								researchDate = new DtType();
 
-								dti = DateTime.Now.ToString("dd/MM/yyyy");
+								dateText = DateTime.Now.ToString("dd/MM/yyyy");
 
-								researchDate.StrToDtType(dti);
+								researchDate.StrToDtType(dateText);
 
 								researchTime = new TmType();
 
@@ -526,9 +526,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 								{
 									researchDate = new DtType();
 
-									dti = DateTime.Now.ToString("dd/MM/yyyy");
+									dateText = DateTime.Now.ToString("dd/MM/yyyy");
 
-									researchDate.StrToDtType(dti);
+									researchDate.StrToDtType(dateText);
 
 									researchTime = new TmType();
 
@@ -560,9 +560,9 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 							{
 								researchDate = new DtType();
 
-								dti = DateTime.Now.ToString("dd/MM/yyyy");
+								dateText = DateTime.Now.ToString("dd/MM/yyyy");
 
-								researchDate.StrToDtType(dti);
+								researchDate.StrToDtType(dateText);
 
 								researchTime = new TmType();
 
@@ -1161,10 +1161,10 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 													{
 														if (Convert.ToBoolean(Convert.ToByte(Fdashapln[lordHouse.PlanetIndex].Split(',')[0])))
 														{
-															int[] arracr = astro.Lord_of_House((int)signComparer.DashaLords[divisor.DashaLevel], Floor_Rasi, true);
+															int[] lordHouses = astro.Lord_of_House((int)signComparer.DashaLords[divisor.DashaLevel], Floor_Rasi, true);
 
-															if (arracr != null)
-																ArrayHelpers.ForEachWithIndex<int>(arracr, lordHouse.Accumulate);
+															if (lordHouses != null)
+																ArrayHelpers.ForEachWithIndex<int>(lordHouses, lordHouse.Accumulate);
 														}
 														lordHouse.PlanetIndex++;
 													}
@@ -1299,10 +1299,10 @@ public int[] ComputeResultOnTestRecords(ref DataTable dtData, string RuleName, i
 														{
 															int Pmn2 = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(Floor_Nakshtra[signComparer.DashaLords[divisor.DashaLevel]], 9f)];
 
-															int[] arrci = astro.Lord_of_House((int)(byte)Pmn2, Floor_Rasi, true);
+															int[] nakLordHouses = astro.Lord_of_House((int)(byte)Pmn2, Floor_Rasi, true);
 
-															if (arrci != null)
-																ArrayHelpers.ForEachWithIndex<int>(arrci, nakLordHouse.AccumulateNakOfLordsOfHouse);
+															if (nakLordHouses != null)
+																ArrayHelpers.ForEachWithIndex<int>(nakLordHouses, nakLordHouse.AccumulateNakOfLordsOfHouse);
 														}
 														nakLordHouse.PlanetIndex++;
 													}

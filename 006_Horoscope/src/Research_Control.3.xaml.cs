@@ -113,15 +113,15 @@ namespace Horoscope
 
                         SubDir = GlobalState.SqlCache.ChartTable.Rows[i]["SubDirDetail"].ToString();
 
-                        string[] ay = SubDir.Split(',');
+                        string[] detailParts = SubDir.Split(',');
 
-                        SetClass asd = new SetClass();
+                        SetClass recordSet = new SetClass();
 
                         DtType dt = new DtType();
 
-                        dt.StrToDtType(ay[1]);
+                        dt.StrToDtType(detailParts[1]);
 
-                        asd.DOB = dt;
+                        recordSet.DOB = dt;
 
                         TmType tmp = new TmType();
 
@@ -129,48 +129,48 @@ namespace Horoscope
 
                         // An empty birth time is read as noon so that StrToTmType still gets a
                         // value to parse.
-                        if (ay[2] == "")
+                        if (detailParts[2] == "")
                         {
 
-                            ay[2] = "12:00:00";
+                            detailParts[2] = "12:00:00";
 
                         }
 
 
 
-                        tmp.StrToTmType(ay[2]);
+                        tmp.StrToTmType(detailParts[2]);
 
-                        asd.TOB = tmp;
+                        recordSet.TOB = tmp;
 
                         LatLongType ltp = new LatLongType();
 
-                        ltp.StrToLatLongType(ay[6]);
+                        ltp.StrToLatLongType(detailParts[6]);
 
-                        asd.Latitude = ltp;
+                        recordSet.Latitude = ltp;
 
-                        ltp.StrToLatLongType(ay[7]);
+                        ltp.StrToLatLongType(detailParts[7]);
 
-                        asd.Longitude = ltp;
+                        recordSet.Longitude = ltp;
 
-                        ltp.StrToLatLongType(ay[8]);
+                        ltp.StrToLatLongType(detailParts[8]);
 
-                        asd.Zone = ltp;
+                        recordSet.Zone = ltp;
 
-                        asd.TCorString = ay[9];
+                        recordSet.TCorString = detailParts[9];
 
-                        asd.TCor = GlobalFunction.GetTCorValFromIndex(GlobalFunction.GetTCorListIndex(Convert.ToChar(asd.TCorString)));
+                        recordSet.TCor = GlobalFunction.GetTCorValFromIndex(GlobalFunction.GetTCorListIndex(Convert.ToChar(recordSet.TCorString)));
 
                         GlobalFunction.ActiveSet = null;
 
                         // ActiveSet is filled here and cleared right after ShowChart, so the chart
                         // is computed from this row's data only.
-                        GlobalFunction.ActiveSet = asd;
+                        GlobalFunction.ActiveSet = recordSet;
 
-                        GlobalFunction.ActiveSet.Sex = Convert.ToByte(ay[0]);
+                        GlobalFunction.ActiveSet.Sex = Convert.ToByte(detailParts[0]);
 
-                        ChartDataBuilder aey = new ChartDataBuilder();
+                        ChartDataBuilder degreeParser = new ChartDataBuilder();
 
-                        GlobalFunction.ActiveSet.PlanetDegree = aey.ParseDegreeValues(GlobalState.SqlCache.DegreeType, GlobalState.SqlCache.ChartTable.Rows[i]["PlanetDegree"].ToString(), GlobalState.SqlCache.ChartTable.Rows[i]["HelioDegree"].ToString());
+                        GlobalFunction.ActiveSet.PlanetDegree = degreeParser.ParseDegreeValues(GlobalState.SqlCache.DegreeType, GlobalState.SqlCache.ChartTable.Rows[i]["PlanetDegree"].ToString(), GlobalState.SqlCache.ChartTable.Rows[i]["HelioDegree"].ToString());
 
                         // There are 30 degrees per sign, so 95.5 degrees gives sign 3. Sign
                         // numbers from this division start at 0.
@@ -381,9 +381,9 @@ namespace Horoscope
 
             }
 
-            ChartDataBuilder abd = new ChartDataBuilder();
+            ChartDataBuilder builder = new ChartDataBuilder();
 
-            DataTable dtb = abd.BuildResearchTable(TableName, "Research\\LeoResearch", false, "");
+            DataTable researchTable = builder.BuildResearchTable(TableName, "Research\\LeoResearch", false, "");
 
             asum.Height = Gridheight + 10;
 
@@ -391,7 +391,7 @@ namespace Horoscope
             // view again.
             asum.ItemsSource = null;
 
-            asum.ItemsSource = dtb.DefaultView;
+            asum.ItemsSource = researchTable.DefaultView;
 
             return databasename;
 

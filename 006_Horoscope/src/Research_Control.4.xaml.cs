@@ -249,11 +249,11 @@ namespace Horoscope {
                                 // filters must read it only after that call.
                                 RasiDeg = DallaRa.GlobalFunction.ActiveSet.Rasi;
                                 byte[] NakDeg = DallaRa.GlobalFunction.ActiveSet.Nakshatra;
-                                Byte[] dsn = new byte[5];
+                                Byte[] dashaLords = new byte[5];
                                 // Slot 2 is the degree passed to the dasha calculation.
                                 double AyDeg = AyanDeg[2];
                                 State.Signs = new byte[3];
-                                int[] dsp = new int[10];
+                                int[] dashaLordCounts = new int[10];
                                 int[][] dss = new int[10][];
                                 int[][][] dsr = new int[10][][];
                                 string tstr = "";
@@ -286,19 +286,19 @@ namespace Horoscope {
                                     }
                                     daysTemp = UTC.Days(TmpDoB, TmpToB);
                                     DallaRa.DashasResearch NewD = new DallaRa.DashasResearch();
-                                    // dsn[1..3] receive the main, sub and sub-sub period lords,
+                                    // dashaLords[1..3] receive the main, sub and sub-sub period lords,
                                     // which are kept in State.Signs[0..2].
-                                    NewD.GetDasaDetailsForResearch(Convert.ToByte(4), AyDeg, Days, daysTemp, out dsn);
-                                    State.Signs[0] = dsn[1];
-                                    State.Signs[1] = dsn[2];
-                                    State.Signs[2] = dsn[3];
+                                    NewD.GetDasaDetailsForResearch(Convert.ToByte(4), AyDeg, Days, daysTemp, out dashaLords);
+                                    State.Signs[0] = dashaLords[1];
+                                    State.Signs[1] = dashaLords[2];
+                                    State.Signs[2] = dashaLords[3];
                                     // The dss and dsr tally arrays are reallocated for every
                                     // chart, so the counts written below cover only this chart.
                                     dss = dss.Select<int[], int[]>(CreateTenSlots).ToArray();
                                     dsr = dsr.Select<int[][], int[][]>(BuildArrayTable).ToArray();
-                                    dsp[dsn[1]]++;
-                                    dss[dsn[1]][dsn[2]]++;
-                                    dsr[dsn[1]][dsn[2]][dsn[3]]++;
+                                    dashaLordCounts[dashaLords[1]]++;
+                                    dss[dashaLords[1]][dashaLords[2]]++;
+                                    dsr[dashaLords[1]][dashaLords[2]][dashaLords[3]]++;
                                 }
                                 databeeforehand = new double[13];
                                 byte[] rte1 = new byte[13];
@@ -450,16 +450,16 @@ namespace Horoscope {
                                                                 // first match is updated. The Graph strings built
                                                                 // here must stay in step with the names produced by
                                                                 // BuildResearchTable.
-                                                                for (int aso = 0; aso < dt_tempdisplaytable.Rows.Count; aso++) {
-                                                                    if (dt_tempdisplaytable.Rows[aso]["Filter"].ToString().StartsWith(Filter.Label + "-") &&
-                                                                        dt_tempdisplaytable.Rows[aso]["Chart"].ToString() == Data.Names[Convert.ToInt32(Asd.MapSignCodeToIndex(GlobalState.ReportCache.ChartTypeToken))] &&
-                                                                        dt_tempdisplaytable.Rows[aso]["Graph"].ToString() == "PlnInSgn - " + Rs2[PG]) {
+                                                                for (int displayRow = 0; displayRow < dt_tempdisplaytable.Rows.Count; displayRow++) {
+                                                                    if (dt_tempdisplaytable.Rows[displayRow]["Filter"].ToString().StartsWith(Filter.Label + "-") &&
+                                                                        dt_tempdisplaytable.Rows[displayRow]["Chart"].ToString() == Data.Names[Convert.ToInt32(Asd.MapSignCodeToIndex(GlobalState.ReportCache.ChartTypeToken))] &&
+                                                                        dt_tempdisplaytable.Rows[displayRow]["Graph"].ToString() == "PlnInSgn - " + Rs2[PG]) {
                                                                         // Each contribution is the weight for the observed
                                                                         // position times the enable value at the
                                                                         // [Filter.Count]/[0] slot of the same table.
-                                                                        dt_tempdisplaytable.Rows[aso]["GrandTotal"] =
- Convert.ToSingle(dt_tempdisplaytable.Rows[aso]["GrandTotal"]) + GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[Row.RowIndex][Category.Value][(int)State.Sign][ChartCursor.ChartIndex][(int)Filter.Index]._YogaVariablesForResearch.PlnInSign[0][PG][(int)RasiDeg[PG]] * GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[Row.RowIndex][Category.Value][(int)State.Sign][ChartCursor.ChartIndex][(int)Filter.Index]._YogaVariablesForResearch.PlnInSign[Filter.Count][PG][0];
-                                                                        dt_tempdisplaytable.Rows[aso]["TotalRec"] = Convert.ToInt32(dt_tempdisplaytable.Rows[aso]["TotalRec"]) + 1;
+                                                                        dt_tempdisplaytable.Rows[displayRow]["GrandTotal"] =
+ Convert.ToSingle(dt_tempdisplaytable.Rows[displayRow]["GrandTotal"]) + GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[Row.RowIndex][Category.Value][(int)State.Sign][ChartCursor.ChartIndex][(int)Filter.Index]._YogaVariablesForResearch.PlnInSign[0][PG][(int)RasiDeg[PG]] * GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[Row.RowIndex][Category.Value][(int)State.Sign][ChartCursor.ChartIndex][(int)Filter.Index]._YogaVariablesForResearch.PlnInSign[Filter.Count][PG][0];
+                                                                        dt_tempdisplaytable.Rows[displayRow]["TotalRec"] = Convert.ToInt32(dt_tempdisplaytable.Rows[displayRow]["TotalRec"]) + 1;
                                                                         break;
                                                                     }
                                                                 }
@@ -516,14 +516,14 @@ namespace Horoscope {
                                                 // planets. "0-7" for the first planet walks the
                                                 // seven after it, and the span shrinks by one each
                                                 // step so every pair is visited once.
-                                                string[] asv = new string[7] { "0-7", "0-6", "0-5", "0-4", "0-3", "0-2", "0-1" };
+                                                string[] pairRanges = new string[7] { "0-7", "0-6", "0-5", "0-4", "0-3", "0-2", "0-1" };
                                                 for (int a3 = 0; a3 < 7; a3++) {
                                                     if ((StrOptions[0]) == "PlnPlnHse") {
                                                         string[] PlnSgn = StrOptions[1].Split(',');
                                                         if (Convert.ToBoolean(Convert.ToByte(PlnSgn[0]))) {
                                                             if (Convert.ToBoolean(Convert.ToByte(PlnSgn[a3 + 1]))) {
-                                                                int a5 = Convert.ToInt32(asv[a3].Split('-')[0]);
-                                                                while (a5 < Convert.ToInt32(asv[a3].Split('-')[1])) {
+                                                                int a5 = Convert.ToInt32(pairRanges[a3].Split('-')[0]);
+                                                                while (a5 < Convert.ToInt32(pairRanges[a3].Split('-')[1])) {
                                                                     // Distance in houses from the first planet's house
                                                                     // to the second's, 1..12.
                                                                     CalcSex = Convert.ToByte(CalculationHelpers.ModuloOneBased(HDiff[a5 + (a3 + 2)] - HDiff[a3 + 1], 12));
@@ -549,8 +549,8 @@ namespace Horoscope {
                                                         string[] PlnSgn = StrOptions[1].Split(',');
                                                         if (Convert.ToBoolean(Convert.ToByte(PlnSgn[0]))) {
                                                             if (Convert.ToBoolean(Convert.ToByte(PlnSgn[a3 + 1]))) {
-                                                                int a5 = Convert.ToInt32(asv[a3].Split('-')[0]);
-                                                                while (a5 < Convert.ToInt32(asv[a3].Split('-')[1])) {
+                                                                int a5 = Convert.ToInt32(pairRanges[a3].Split('-')[0]);
+                                                                while (a5 < Convert.ToInt32(pairRanges[a3].Split('-')[1])) {
                                                                     CalcSex = Convert.ToByte(CalculationHelpers.ModuloOneBased(RasiDeg[a5 + (a3 + 2)] - RasiDeg[a3 + 1], 12));
                                                                     State.Total = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[Row.RowIndex][Category.Value][(int)State.Sign][ChartCursor.ChartIndex][(int)Filter.Index]._YogaVariablesForResearch.PlnPlnSgn[0][a3 + 1][a5 + (a3 + 2)][(int)CalcSex] * GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[Row.RowIndex][Category.Value][(int)State.Sign][ChartCursor.ChartIndex][(int)Filter.Index]._YogaVariablesForResearch
  .PlnPlnSgn[Filter.Count][a3 + 1][a5 + (a3 + 2)][0];
