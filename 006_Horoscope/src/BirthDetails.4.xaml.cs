@@ -134,8 +134,8 @@ namespace Horoscope
         private void SetCalendarControlsAsPerLanguage()
         {
             string[] st = null;
-            string pqr;
-            string[] tel;
+            string calendarTypeText;
+            string[] calendarTypeNames;
             try
             {
                 GregorianLabel.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Gragorian"), ref resourceManager)[0];
@@ -149,9 +149,9 @@ namespace Horoscope
                 CancelButton.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Cancel"), ref resourceManager)[0];
                 CalcLabel.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Calc"), ref resourceManager)[0];
                 CalcTitleLabel.Content = GlobalState.ExpandTemplateSegments(resourceManager.GetString("Calc"), ref resourceManager)[0];
-                pqr = resourceManager.GetString("AstroCalendarTypeNm");
-                tel = GlobalState.ExpandTemplateSegments(pqr, ref resourceManager);
-                st = tel;
+                calendarTypeText = resourceManager.GetString("AstroCalendarTypeNm");
+                calendarTypeNames = GlobalState.ExpandTemplateSegments(calendarTypeText, ref resourceManager);
+                st = calendarTypeNames;
                 // calendarTypeReady false stops CalcUserCmbo_SelectionChanged while the calendar
                 // types are replaced.
                 calendarTypeReady = false;
@@ -405,8 +405,8 @@ namespace Horoscope
                         {
                             YearTextBox.Text = defaultYearText;
                         }
-                        int kooi = Int32.Parse(YearTextBox.Text);
-                        currentDate.Year = kooi;
+                        int enteredYear = Int32.Parse(YearTextBox.Text);
+                        currentDate.Year = enteredYear;
                         if (isBce == true)
                         {
                             // BCE years are stored astronomically as 1 - year, so 1 BCE is 0 and
@@ -431,23 +431,23 @@ namespace Horoscope
         /// </summary>
         private void CalcUserCmbo_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            int hg;
+            int adhikCount;
             try
             {
                 if (calendarTypeReady == false)
                 {
                     return;
                 }
-                int vire = this.CalendarTypeCombo.SelectedIndex;
-                calendarType = vire;
+                int selectedCalendarType = this.CalendarTypeCombo.SelectedIndex;
+                calendarType = selectedCalendarType;
                 isSouthern = false;
                 if (calendarType >= 6)
                 {
-                    hg = 15;
+                    adhikCount = 15;
                     AdhikComboBox.Items.Clear();
-                    for (int pil = 1; pil <= hg; pil++)
+                    for (int adhikNumber = 1; adhikNumber <= adhikCount; adhikNumber++)
                     {
-                        AdhikComboBox.Items.Add(pil);
+                        AdhikComboBox.Items.Add(adhikNumber);
                     }
                 }
                 AdhikComboBox.Text = tithiNumber.ToString();
@@ -528,13 +528,13 @@ namespace Horoscope
         {
             try
             {
-                int lo;
+                int selectedDay;
                 if (IsUpdatingDay == false)
                 {
                     return;
                 }
-                lo = DateCombo.SelectedIndex + 1;
-                currentDate.Day = lo;
+                selectedDay = DateCombo.SelectedIndex + 1;
+                currentDate.Day = selectedDay;
                 GregorianToIndian();
                 CalendarSetGregorian();
                 calendarStep = 1;
@@ -594,9 +594,9 @@ namespace Horoscope
                 GlobalState.ExtraCodes = Nullbuf;
                 using (var ms = new MemoryStream())
                 {
-                    using (Bitmap ggg = new Bitmap(GlobalFunction.SetDBPath + "\\Images\\Common.jpg"))
+                    using (Bitmap defaultImage = new Bitmap(GlobalFunction.SetDBPath + "\\Images\\Common.jpg"))
                     {
-                        ggg.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        defaultImage.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                         GlobalState.ExtraCodes = ms.ToArray();
                     }
                 }
