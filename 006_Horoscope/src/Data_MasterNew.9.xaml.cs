@@ -115,8 +115,8 @@ namespace Horoscope
             // isSyncing stays true only while the items are cleared, so code that checks it can
             // tell a rebuild from a user change.
             isSyncing = true;
-            // mn1 keeps the target node, because ti is reused below for the source's parent.
-            TreeViewItem mn1 = ti;
+            // targetNode keeps the target node, because ti is reused below for the source's parent.
+            TreeViewItem targetNode = ti;
             ti.Items.Clear();
             isSyncing = false;
             PopulateChildrenFrom(dataFileName, ref ti);
@@ -133,7 +133,7 @@ namespace Horoscope
                 PopulateChildrenFrom(lastDbName, ref ti);
                 clipboardMode = 0;
             }
-            CurrentDirNo = Convert.ToInt32(mn1.Tag);
+            CurrentDirNo = Convert.ToInt32(targetNode.Tag);
             }
             else
             {
@@ -267,11 +267,11 @@ namespace Horoscope
                 string str = string.Empty;
                 TreeViewItem parentItem;
                 args = new string[] { "Enter Group Name", "New Group", "" };
-                DialogOutcome mb = InputDialog.Prompt(args);
-                if (mb.Result != System.Windows.MessageBoxResult.OK)
+                DialogOutcome outcome = InputDialog.Prompt(args);
+                if (outcome.Result != System.Windows.MessageBoxResult.OK)
                     return;
 
-                str = mb.Message;
+                str = outcome.Message;
 
                 // An empty name adds nothing. Group names are forced to start with a backslash,
                 // since that prefix is what marks a row as a group.
@@ -319,33 +319,33 @@ namespace Horoscope
         {
             try
             {
-                string hdr = string.Empty;
-                string resq = string.Empty;
-                string vname;
+                string headerText = string.Empty;
+                string newName = string.Empty;
+                string promptTitle;
                 if (isGroupNodeSelected == true)
-                    vname = "Rename Group";
+                    promptTitle = "Rename Group";
                 else
-                    vname = "Rename Data";
-                hdr = GetHeaderText(((TreeViewItem)treeView1.SelectedItem).Header);
-                string itemname = hdr;
+                    promptTitle = "Rename Data";
+                headerText = GetHeaderText(((TreeViewItem)treeView1.SelectedItem).Header);
+                string itemname = headerText;
                 if (isGroupNodeSelected == true)
                 {
-                    itemname = "\\" + hdr;
+                    itemname = "\\" + headerText;
                 }
                 // The current header is offered as the default text. Cancel, or an empty result,
                 // changes nothing.
-                DialogOutcome mb = InputDialog.Prompt(new string[] { vname, "TreeView", hdr });
-                if (mb.Result == System.Windows.MessageBoxResult.OK)
+                DialogOutcome outcome = InputDialog.Prompt(new string[] { promptTitle, "TreeView", headerText });
+                if (outcome.Result == System.Windows.MessageBoxResult.OK)
                 {
-                    resq = mb.Message;
-                    if (resq.Length > 0)
+                    newName = outcome.Message;
+                    if (newName.Length > 0)
                     {
-                        if (isGroupNodeSelected == true && !resq.StartsWith("\\"))
-                            resq = "\\" + resq;
+                        if (isGroupNodeSelected == true && !newName.StartsWith("\\"))
+                            newName = "\\" + newName;
                         TreeViewItem refreshItem = (TreeViewItem)treeView1.SelectedItem;
                         // Single quotes are doubled so that names containing an apostrophe stay
                         // inside the SQL string literal.
-                        string sqlcmd = "Update LeoPalmData Set SubDirName='" + resq.Replace("'", "''") + "' where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag) + " and SubDirName like '" + itemname.Replace("'", "''") + "'";
+                        string sqlcmd = "Update LeoPalmData Set SubDirName='" + newName.Replace("'", "''") + "' where DirNo=" + Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag) + " and SubDirName like '" + itemname.Replace("'", "''") + "'";
                         DBModule.GetExecuteNonQuery(sqlcmd, "Data\\" + dataFileName);
                         refreshItem = (TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent;
                         CurrentDirNo = Convert.ToInt32(((TreeViewItem)((TreeViewItem)treeView1.SelectedItem).Parent).Tag);
@@ -402,9 +402,9 @@ namespace Horoscope
                 string syncfile = GlobalState.InstallFolder + "\\DataBase\\Sync.txt";
                 if (File.Exists(syncfile))
                 {
-                    using (StreamReader stmp1 = new StreamReader(syncfile, Encoding.Unicode))
+                    using (StreamReader syncReader = new StreamReader(syncfile, Encoding.Unicode))
                     {
-                        laststmpstr = stmp1.ReadLine();
+                        laststmpstr = syncReader.ReadLine();
                     }
                 }
                 else
