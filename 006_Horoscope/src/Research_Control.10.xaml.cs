@@ -191,17 +191,17 @@ namespace Horoscope
                 {
                     statecd.InitializeStateArray(Setcls.CountryCode, 15026574);
                     string stcode = placeParts[1];
-                    string stt1 = statecd.GetStateCodeOnStateName(stcode);
+                    string place1StateCode = statecd.GetStateCodeOnStateName(stcode);
                     // The stored value may be a code or a name: if looking it up as a name fails,
                     // it is treated as a code, converted to a name, and the code is looked up
                     // again.
-                    if (stt1 == "")
+                    if (place1StateCode == "")
                     {
                         stcode = statecd.GetStateNameOnStateCode(stcode);
-                        stt1 = statecd.GetStateCodeOnStateName(stcode);
+                        place1StateCode = statecd.GetStateCodeOnStateName(stcode);
                     }
                     Setcls.State = stcode;
-                    Setcls.StateCode = stt1;
+                    Setcls.StateCode = place1StateCode;
                 }
                 Setcls.City = placeParts[2];
                 Setcls.District = "";
@@ -238,36 +238,36 @@ namespace Horoscope
                 // A new SetClass is needed because the first one is now stored in SetCharts;
                 // reusing it would change set 1.
                 Setcls = new DallaRa.SetClass();
-                string[] pdtls2 = dv.Row["Place2"].ToString().Split(',');
+                string[] place2Parts = dv.Row["Place2"].ToString().Split(',');
                 Setcls.Sex = dv.Row["Sex2"].ToString() == "Male" ? (byte)0 : (byte)1;
                 Setcls.Name = dv.Row["Name2"].ToString();
                 string[] SaveDtOfBirth2 = dv.Row["DOB2"].ToString().Split('/');
                 Setcls.DOB.StrToDtType(SaveDtOfBirth2[2] + "/" + SaveDtOfBirth2[1] + "/" + SaveDtOfBirth2[0]);
                 Setcls.TOB.StrToTmType(dv.Row["TOB2"].ToString());
                 Country = new CityDB.Country(15026574);
-                Setcls.Country = Country.GetCountryOnCountryCode(pdtls2[0]);
-                Setcls.CountryCode = pdtls2[0];
-                Setcls.StateCode = pdtls2[1];
+                Setcls.Country = Country.GetCountryOnCountryCode(place2Parts[0]);
+                Setcls.CountryCode = place2Parts[0];
+                Setcls.StateCode = place2Parts[1];
                 statecd = new CityDB.StateCode();
                 if (statecd.CountryCode.Contains(Setcls.CountryCode))
                 {
                     statecd.InitializeStateArray(Setcls.CountryCode, 15026574);
-                    string stcode = pdtls2[1];
-                    string stt2 = statecd.GetStateCodeOnStateName(stcode);
-                    if (stt2 == "")
+                    string stcode = place2Parts[1];
+                    string place2StateCode = statecd.GetStateCodeOnStateName(stcode);
+                    if (place2StateCode == "")
                     {
                         stcode = statecd.GetStateNameOnStateCode(stcode);
-                        stt2 = statecd.GetStateCodeOnStateName(stcode);
+                        place2StateCode = statecd.GetStateCodeOnStateName(stcode);
                     }
                     Setcls.State = stcode;
-                    Setcls.StateCode = stt2;
+                    Setcls.StateCode = place2StateCode;
                 }
-                Setcls.City = pdtls2[2];
+                Setcls.City = place2Parts[2];
                 Setcls.District = "";
-                Setcls.Longitude.StrToLatLongType(pdtls2[4]);
-                Setcls.Latitude.StrToLatLongType(pdtls2[3]);
-                Setcls.Zone.StrToLatLongType(pdtls2[5]);
-                Setcls.TCorString = pdtls2[6];
+                Setcls.Longitude.StrToLatLongType(place2Parts[4]);
+                Setcls.Latitude.StrToLatLongType(place2Parts[3]);
+                Setcls.Zone.StrToLatLongType(place2Parts[5]);
+                Setcls.TCorString = place2Parts[6];
                 Setcls.TCor = GlobalFunction.GetTCorValFromIndex(GlobalFunction.GetTCorListIndex(Convert.ToChar(Setcls.TCorString)));
                 Setcls.GroupPathArray = GlobalState.SqlCache.groupPathArray;
                 Setcls.GroupName = GlobalState.SqlCache.groupName;
@@ -284,14 +284,14 @@ namespace Horoscope
                 GlobalState.SetCharts.Remove(CurrentSetNo2);
                 GlobalState.SetCharts.Add(CurrentSetNo2, Setcls);
 
-                Fixedpagelayout frm1;
+                Fixedpagelayout mainLayout;
                 // Refresh order: member list, value grid, restore the selected date, then sync the
                 // sets to the other tabs.
-                frm1 = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
-                frm1.RebuildMemberList();
-                frm1.RebuildValueGrid();
-                frm1.RestoreSelectedDate();
-                frm1.SyncSetsAcrossTabs();
+                mainLayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this);
+                mainLayout.RebuildMemberList();
+                mainLayout.RebuildValueGrid();
+                mainLayout.RestoreSelectedDate();
+                mainLayout.SyncSetsAcrossTabs();
             }
             catch (Exception ex)
             {
