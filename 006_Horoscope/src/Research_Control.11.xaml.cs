@@ -68,8 +68,8 @@ namespace Horoscope {
             DataRow[] drMatch = (testShare ? GlobalState.SqlCache.TestFileReader : GlobalState.ReportCache.drm).Select("SubGroupNo>0", "Pa_Pair ASC");
             double GrandTotal = 0; float PartialTotal = 0;
             //#Store Minimum and Maximum Subgroup values respectively
-            double[] gtot = new double[GlobalState.ReportCache.grp.Count];
-            double[] ltot = new double[GlobalState.ReportCache.grp.Count];
+            double[] subGroupAverages = new double[GlobalState.ReportCache.grp.Count];
+            double[] subGroupTotals = new double[GlobalState.ReportCache.grp.Count];
             int[][] MINMAX = Enumerable.Range(0, GlobalState.ReportCache.grp.Count).Select(val => CreateBuffer2Alt3(val)).ToArray();
             int I = 0, j = 1;
             string Pl1Info = "", Pl2Info = "", V5C = "", V5D = "";
@@ -300,14 +300,14 @@ namespace Horoscope {
                     // Index 0 is the ascendant and is always house 1. Entries 1 to 12 give each
                     // body's house counted from the ascendant sign of chart 1.
                     NR2[0] = 1;
-                    for (int l1x = 1; l1x <= 12; l1x++) {
+                    for (int house = 1; house <= 12; house++) {
                         // NR2 is used in InHouse scoring when chart 2 is the side being tested,
                         // and its index 0 is fixed to house 1.
-                        NR2[l1x] = Convert.ToByte(CalculationHelpers.ModuloOneBased(Rasi1[l1x] - Rasi1[0], 12));
+                        NR2[house] = Convert.ToByte(CalculationHelpers.ModuloOneBased(Rasi1[house] - Rasi1[0], 12));
                         // NV2[l] is the lord of the l-th sign from the ascendant. For example,
                         // with the ascendant in sign 12: l=1 gives (12+1-2) mod 12 + 1 = 12, and
                         // l=2 gives 13 mod 12 + 1 = 1, so the count wraps back to sign 1.
-                        NV2[l1x] = Astronomy.RLord(Convert.ToByte((CalculationHelpers.FloorRemainderFloat(Rasi1[0] + l1x - 2, 12)) + 1));
+                        NV2[house] = Astronomy.RLord(Convert.ToByte((CalculationHelpers.FloorRemainderFloat(Rasi1[0] + house - 2, 12)) + 1));
                     }
                     RNoGenSub1 = new byte[13];
                     RNoVarSub2 = new byte[13];
@@ -400,13 +400,13 @@ namespace Horoscope {
                                         if (aVar[0] == "Vashya") {
                                             // This table is indexed by the zero-based Moon sign
                                             // (0-11) and gives a category from 1 to 5.
-                                            byte[] vshya = new byte[] { 1, 1, 2, 3, 4, 2, 2, 5, 2, 3, 2, 3 };
+                                            byte[] vashyaBySign = new byte[] { 1, 1, 2, 3, 4, 2, 2, 5, 2, 3, 2, 3 };
                                             if (VarAns1 == 0) {
-                                                varshu1 = vshya[NR1[2]];
-                                                varshu2 = vshya[NV1[2]];
+                                                varshu1 = vashyaBySign[NR1[2]];
+                                                varshu2 = vashyaBySign[NV1[2]];
                                             } else {
-                                                varshu1 = vshya[NV1[2]];
-                                                varshu2 = vshya[NR1[2]];
+                                                varshu1 = vashyaBySign[NV1[2]];
+                                                varshu2 = vashyaBySign[NR1[2]];
                                             }
                                             if (Convert.ToBoolean(Convert.ToByte(aVar[1].Split(',')[0]))) {
                                                 for (int p1 = 0; p1 < 5; p1++) {
@@ -892,9 +892,9 @@ namespace Horoscope {
                 } else if (Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) == 2) {
                     TotalRec[1]++;
                 }
-                // SubGroupNo minus one indexes ltot and MINMAX, so grp.Count must be at least the
+                // SubGroupNo minus one indexes subGroupTotals and MINMAX, so grp.Count must be at least the
                 // highest subgroup number present.
-                ltot[Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) - 1] = ltot[Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) - 1] + GrandTotal;
+                subGroupTotals[Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) - 1] = subGroupTotals[Convert.ToInt32(drMatch[N - 1]["SubGroupNo"]) - 1] + GrandTotal;
                 // Slot 0 tracks the highest total and slot 1 the lowest. Both are stored as
                 // Convert.ToInt32 of the double, which rounds to the nearest integer and sends
                 // halves to the even neighbour: 2.5 becomes 2.
@@ -916,15 +916,15 @@ namespace Horoscope {
                 dr = dtData.NewRow();
                 dr["SNo"] = j++;
             }
-            // This uses the running per-subgroup sums. Its result gtot is what
+            // This uses the running per-subgroup sums. Its result subGroupAverages is what
             // ApplyProbabilityBands bands against.
-            gtot = ltot.Select((val, index) => DivideBySam(val, index)).ToArray();
+            subGroupAverages = subGroupTotals.Select((val, index) => DivideBySam(val, index)).ToArray();
             // The test share is banded by its own pair counts (TotalRec), the main pairs by sam.
             int DColumn = testShare ? TotalRec[0] : GlobalState.ReportCache.sam[0];
             int CSubGrp = 0;
             // sam[1] is optional. Without it, the subgroup argument stays 0.
             if (testShare) { CSubGrp = TotalRec[1]; } else if (GlobalState.ReportCache.sam.Length > 1) { CSubGrp = GlobalState.ReportCache.sam[1]; }
-            dtData = CalculationHelpers.ApplyProbabilityBands(dtData, gtot, GlobalState.ReportCache.sal.Length, DColumn, CSubGrp, AspCnt);
+            dtData = CalculationHelpers.ApplyProbabilityBands(dtData, subGroupAverages, GlobalState.ReportCache.sal.Length, DColumn, CSubGrp, AspCnt);
             // The snapshot is copied back into the set left by the loop. When no set existed
             // before the call, the global is cleared again instead.
             if (ActiveSetOld != null) {

@@ -88,9 +88,9 @@ namespace Horoscope
                 // for chart 2. All are sized 13 so indexes 1..12 are valid.
                 var vLagan = new byte[13];
                 var vPLord = new byte[13];
-                // par receives the sign placement for chart 2 from ShowChart and is 1-based like
+                // chart2Signs receives the sign placement for chart 2 from ShowChart and is 1-based like
                 // vt_PlaceSign.
-                var par = new byte[13];
+                var chart2Signs = new byte[13];
                 var chartInfo1 = new byte[13];
                 var chartInfo2 = new byte[13];
 
@@ -320,14 +320,14 @@ namespace Horoscope
                     GlobalFunction.ActiveSet.PlanetDegree = planetDeg2.Select(d => d).ToArray();
                     GlobalFunction.ActiveSet.Rasi = planetDeg2.Select(d => (byte)(d / 30 + 1)).ToArray();
                     GlobalFunction.ActiveSet.Nakshatra = planetDeg2.Select(d => (byte)(d * 3 / 40 + 1)).ToArray();
-                    // pan holds the chart 2 mansions, computed with the same formula as
+                    // chart2Nakshatras holds the chart 2 mansions, computed with the same formula as
                     // planetRNak.
-                    var pan = planetDeg2.Select(d => (byte)(d * 3 / 40 + 1)).ToArray();
+                    var chart2Nakshatras = planetDeg2.Select(d => (byte)(d * 3 / 40 + 1)).ToArray();
 
-                    lc.ShowChart(GlobalState.ReportCache.ChartTypeToken, out par, out chartInfo1, out chartInfo2, ref vpObj);
-                    // day_PlaceSign is the 0-based version of par, used for the chart 2 side of
+                    lc.ShowChart(GlobalState.ReportCache.ChartTypeToken, out chart2Signs, out chartInfo1, out chartInfo2, ref vpObj);
+                    // day_PlaceSign is the 0-based version of chart2Signs, used for the chart 2 side of
                     // Varan and Vashya.
-                    var day_PlaceSign = par.Select(r => (byte)(r - 1)).ToArray();
+                    var day_PlaceSign = chart2Signs.Select(r => (byte)(r - 1)).ToArray();
 
 
                     var bLagan = vt_PlaceSign[filterIndex];
@@ -352,9 +352,9 @@ namespace Horoscope
                     fLagan[0] = 1;
                     for (byte signI = 1; signI <= 12; signI++)
                     {
-                        // Same as for chart 1, but relative to par[0].
-                        fLagan[signI] = (byte)CalculationHelpers.ModuloOneBased(par[signI] - par[0], 12);
-                        fPLord[signI] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(par[0] + signI - 2, 12f) + 1f));
+                        // Same as for chart 1, but relative to chart2Signs[0].
+                        fLagan[signI] = (byte)CalculationHelpers.ModuloOneBased(chart2Signs[signI] - chart2Signs[0], 12);
+                        fPLord[signI] = Astronomy.RLord(Convert.ToByte(CalculationHelpers.FloorRemainderFloat(chart2Signs[0] + signI - 2, 12f) + 1f));
                     }
 
                     givenGraph = "";
@@ -483,20 +483,20 @@ namespace Horoscope
                                                     filterArrayList[1] = (byte)(((sign1[2] + 1) % 4) + 1);
                                                 }
 
-                                                for (int varai = 0; varai < 4; varai++)
+                                                for (int varnaIndex = 0; varnaIndex < 4; varnaIndex++)
                                                 {
                                                     // The diagonal cell [i][i] on the f side holds the
                                                     // group code for row i. Only rows whose code equals
                                                     // the first side's code are scored.
-                                                    if (matchVariables.Match_Varan[0][f][varai + 1][varai + 1] == filterArrayList[0])
+                                                    if (matchVariables.Match_Varan[0][f][varnaIndex + 1][varnaIndex + 1] == filterArrayList[0])
                                                     {
-                                                        retMessage = "Varan - " + genderName[f] + " - " + varaVipKshShoNm[varai];
+                                                        retMessage = "Varan - " + genderName[f] + " - " + varaVipKshShoNm[varnaIndex];
                                                         // The row score is the m-side cell at the second
                                                         // side's code multiplied by the weight in column 0
                                                         // of that row. percentScore is reset after each row,
                                                         // so Total is per item, while GrandTotal accumulates
                                                         // all items.
-                                                        percentScore += matchVariables.Match_Varan[0][m][varai + 1][filterArrayList[1]] * matchVariables.Match_Varan[0][m][varai + 1][0];
+                                                        percentScore += matchVariables.Match_Varan[0][m][varnaIndex + 1][filterArrayList[1]] * matchVariables.Match_Varan[0][m][varnaIndex + 1][0];
                                                         GrandTotal = GrandTotal + percentScore;
                                                         DataRow dr = matchedArrayValues.NewRow();
                                                         dr["SNo"] = slNo++;
@@ -571,7 +571,7 @@ namespace Horoscope
                                                     // The mansions are made 0-based before the count.
                                                     // For example, 10 and 3 give 9 and 2, and (9 − 2)
                                                     // mod 9 + 1 = 8 for the first side.
-                                                    short[] taraz1 = { (short)(planetRNak[2] - 1), (short)(pan[2] - 1) };
+                                                    short[] taraz1 = { (short)(planetRNak[2] - 1), (short)(chart2Nakshatras[2] - 1) };
                                                     filterArrayList[0] = (byte)(CalculationHelpers.FloorRemainderFloat(taraz1[0] - taraz1[1], 9f) + 1f);
                                                     filterArrayList[1] = (byte)(CalculationHelpers.FloorRemainderFloat(taraz1[1] - taraz1[0], 9f) + 1f);
                                                 }
@@ -579,7 +579,7 @@ namespace Horoscope
                                                 {
                                                     // When f is 1 the same two differences are computed,
                                                     // but they are stored in swapped slots.
-                                                    short[] taraz1 = { (short)(planetRNak[2] - 1), (short)(pan[2] - 1) };
+                                                    short[] taraz1 = { (short)(planetRNak[2] - 1), (short)(chart2Nakshatras[2] - 1) };
                                                     filterArrayList[1] = (byte)(CalculationHelpers.FloorRemainderFloat(taraz1[0] - taraz1[1], 9f) + 1f);
                                                     filterArrayList[0] = (byte)(CalculationHelpers.FloorRemainderFloat(taraz1[1] - taraz1[0], 9f) + 1f);
                                                 }
@@ -587,12 +587,12 @@ namespace Horoscope
 
                                                 // Rows 1..9 are compared, one for each name in
                                                 // the list.
-                                                for (int tarai = 0; tarai < 9; tarai++)
+                                                for (int taraIndex = 0; taraIndex < 9; taraIndex++)
                                                 {
-                                                    if (matchVariables.Match_Tara[0][f][tarai + 1][tarai + 1] == filterArrayList[0])
+                                                    if (matchVariables.Match_Tara[0][f][taraIndex + 1][taraIndex + 1] == filterArrayList[0])
                                                     {
-                                                        retMessage = "Tara - " + genderName[f] + " - " + varaVipKshShoNm[tarai];
-                                                        percentScore += matchVariables.Match_Tara[0][m][tarai + 1][filterArrayList[1]] * matchVariables.Match_Tara[0][m][tarai + 1][0];
+                                                        retMessage = "Tara - " + genderName[f] + " - " + varaVipKshShoNm[taraIndex];
+                                                        percentScore += matchVariables.Match_Tara[0][m][taraIndex + 1][filterArrayList[1]] * matchVariables.Match_Tara[0][m][taraIndex + 1][0];
                                                         GrandTotal = GrandTotal + percentScore;
                                                         DataRow dr = matchedArrayValues.NewRow();
                                                         dr["SNo"] = slNo++;
@@ -624,11 +624,11 @@ namespace Horoscope
                                                 if (f == 0)
                                                 {
                                                     filterArrayList[0] = (byte)(yoniArray[(planetRNak[2] - 1)] + 1);
-                                                    filterArrayList[1] = (byte)(yoniArray[(pan[2] - 1)] + 1);
+                                                    filterArrayList[1] = (byte)(yoniArray[(chart2Nakshatras[2] - 1)] + 1);
                                                 }
                                                 else
                                                 {
-                                                    filterArrayList[0] = (byte)(yoniArray[(pan[2] - 1)] + 1);
+                                                    filterArrayList[0] = (byte)(yoniArray[(chart2Nakshatras[2] - 1)] + 1);
                                                     filterArrayList[1] = (byte)(yoniArray[(planetRNak[2] - 1)] + 1);
                                                 }
                                                 var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -667,11 +667,11 @@ namespace Horoscope
                                                     // RLord, and the lord code returned is compared with
                                                     // the rows.
                                                     filterArrayList[0] = Astronomy.RLord(vt_PlaceSign[2]);
-                                                    filterArrayList[1] = Astronomy.RLord(par[2]);
+                                                    filterArrayList[1] = Astronomy.RLord(chart2Signs[2]);
                                                 }
                                                 else
                                                 {
-                                                    filterArrayList[0] = Astronomy.RLord(par[2]);
+                                                    filterArrayList[0] = Astronomy.RLord(chart2Signs[2]);
                                                     filterArrayList[1] = Astronomy.RLord(vt_PlaceSign[2]);
                                                 }
                                                 var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -713,11 +713,11 @@ namespace Horoscope
                                                 if (f == 0)
                                                 {
                                                     filterArrayList[0] = ganaArray[(planetRNak[2] - 1)];
-                                                    filterArrayList[1] = ganaArray[(pan[2] - 1)];
+                                                    filterArrayList[1] = ganaArray[(chart2Nakshatras[2] - 1)];
                                                 }
                                                 else
                                                 {
-                                                    filterArrayList[0] = ganaArray[(pan[2] - 1)];
+                                                    filterArrayList[0] = ganaArray[(chart2Nakshatras[2] - 1)];
                                                     filterArrayList[1] = ganaArray[(planetRNak[2] - 1)];
                                                 }
                                                 var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -753,11 +753,11 @@ namespace Horoscope
                                                     // Here the raw 1-based Moon signs are compared
                                                     // against rows 1..12.
                                                     filterArrayList[0] = vt_PlaceSign[2];
-                                                    filterArrayList[1] = par[2];
+                                                    filterArrayList[1] = chart2Signs[2];
                                                 }
                                                 else
                                                 {
-                                                    filterArrayList[0] = par[2];
+                                                    filterArrayList[0] = chart2Signs[2];
                                                     filterArrayList[1] = vt_PlaceSign[2];
                                                 }
                                                 var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -798,11 +798,11 @@ namespace Horoscope
                                                 if (f == 0)
                                                 {
                                                     filterArrayList[0] = nadiArray[planetRNak[2] - 1];
-                                                    filterArrayList[1] = nadiArray[pan[2] - 1];
+                                                    filterArrayList[1] = nadiArray[chart2Nakshatras[2] - 1];
                                                 }
                                                 else
                                                 {
-                                                    filterArrayList[0] = nadiArray[pan[2] - 1];
+                                                    filterArrayList[0] = nadiArray[chart2Nakshatras[2] - 1];
                                                     filterArrayList[1] = nadiArray[planetRNak[2] - 1];
                                                 }
                                                 var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -994,7 +994,7 @@ namespace Horoscope
 
 
                                         // This has the same structure as Match_InHouse, but with
-                                        // 1-based signs (vt_PlaceSign/par) in place of relative
+                                        // 1-based signs (vt_PlaceSign/chart2Signs) in place of relative
                                         // houses.
                                         if (CalVariable[0].StartsWith("Match_InSign"))
                                         {
@@ -1062,7 +1062,7 @@ namespace Horoscope
                                                                     retMessage = CalVariable[0] + " - " + genderName[f] + " - " + raasiNmbr[RaasiFl] + "-" + planetNamesShort[planetSl];
                                                                     byte sign;
                                                                     if (f == 0)
-                                                                        sign = par[planetSl];
+                                                                        sign = chart2Signs[planetSl];
                                                                     else
                                                                         sign = vt_PlaceSign[planetSl];
                                                                     var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -1096,14 +1096,14 @@ namespace Horoscope
                                                                             var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
                                                                             if (RaasiFl == matchVariables.Match_PlanetInSign[0][f][planetFl][RaasiFl][planetSl][0])
                                                                             {
-                                                                                percentScore += matchVariables.Match_PlanetInSign[0][m][planetFl][RaasiFl][planetSl][par[planetSl]] * matchVariables.Match_PlanetInSign[0][m][planetFl][RaasiFl][planetSl][0];
+                                                                                percentScore += matchVariables.Match_PlanetInSign[0][m][planetFl][RaasiFl][planetSl][chart2Signs[planetSl]] * matchVariables.Match_PlanetInSign[0][m][planetFl][RaasiFl][planetSl][0];
                                                                                 GrandTotal = GrandTotal + percentScore;
                                                                                 DataRow dr = matchedArrayValues.NewRow();
                                                                                 dr["SNo"] = slNo++;
                                                                                 dr["Filter"] = givenGraph;
                                                                                 dr["Chart"] = astrChartTypeNm[chartBuilder.MapSignCodeToIndex(topMostCharttype)];
                                                                                 dr["Graph"] = retMessage;
-                                                                                dr["Value"] = Convert.ToSingle(String.Format("{0:f2}", par[planetSl]));
+                                                                                dr["Value"] = Convert.ToSingle(String.Format("{0:f2}", chart2Signs[planetSl]));
                                                                                 dr["Total"] = Convert.ToSingle(String.Format("{0:f2}", percentScore));
                                                                                 matchedArrayValues.Rows.Add(dr);
                                                                                 percentScore = 0;
@@ -1115,7 +1115,7 @@ namespace Horoscope
                                                             }
                                                             else
                                                             {
-                                                                if (par[planetFl] == RaasiFl)
+                                                                if (chart2Signs[planetFl] == RaasiFl)
                                                                 {
                                                                     for (int planetSl = 0; planetSl < 10; planetSl++)
                                                                     {
@@ -1231,9 +1231,9 @@ namespace Horoscope
                                                                     retMessage = CalVariable[0] + " - " + genderName[f] + " - " + raasiNmbr[nakFl] + "-" + planetNamesShort[planetSl];
                                                                     byte raasiNo;
                                                                     // Under "_All" the mansion is read from the opposite
-                                                                    // chart to f: pan when f is 0, planetRNak otherwise.
+                                                                    // chart to f: chart2Nakshatras when f is 0, planetRNak otherwise.
                                                                     if (f == 0)
-                                                                        raasiNo = pan[planetSl];
+                                                                        raasiNo = chart2Nakshatras[planetSl];
                                                                     else
                                                                         raasiNo = planetRNak[planetSl];
                                                                     var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -1267,14 +1267,14 @@ namespace Horoscope
                                                                             var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
                                                                             if (nakFl == matchVariables.Match_PlanetInNak[0][f][planetFl][nakFl][planetSl][0])
                                                                             {
-                                                                                percentScore += matchVariables.Match_PlanetInNak[0][m][planetFl][nakFl][planetSl][pan[planetSl]] * matchVariables.Match_PlanetInNak[0][m][planetFl][nakFl][planetSl][0];
+                                                                                percentScore += matchVariables.Match_PlanetInNak[0][m][planetFl][nakFl][planetSl][chart2Nakshatras[planetSl]] * matchVariables.Match_PlanetInNak[0][m][planetFl][nakFl][planetSl][0];
                                                                                 GrandTotal = GrandTotal + percentScore;
                                                                                 DataRow dr = matchedArrayValues.NewRow();
                                                                                 dr["SNo"] = slNo++;
                                                                                 dr["Filter"] = givenGraph;
                                                                                 dr["Chart"] = astrChartTypeNm[chartBuilder.MapSignCodeToIndex(topMostCharttype)];
                                                                                 dr["Graph"] = retMessage;
-                                                                                dr["Value"] = Convert.ToSingle(String.Format("{0:f2}", pan[planetSl]));
+                                                                                dr["Value"] = Convert.ToSingle(String.Format("{0:f2}", chart2Nakshatras[planetSl]));
                                                                                 dr["Total"] = Convert.ToSingle(String.Format("{0:f2}", percentScore));
                                                                                 matchedArrayValues.Rows.Add(dr);
                                                                                 percentScore = 0;
@@ -1286,7 +1286,7 @@ namespace Horoscope
                                                             }
                                                             else
                                                             {
-                                                                if (pan[planetFl] == nakFl)
+                                                                if (chart2Nakshatras[planetFl] == nakFl)
                                                                 {
                                                                     for (int planetSl = 0; planetSl < 10; planetSl++)
                                                                     {
@@ -1399,7 +1399,7 @@ namespace Horoscope
                                                                     retMessage = CalVariable[0] + " - " + genderName[f] + " - " + raasiNmbr[nakFl] + "-" + planetNamesShort[planetSl];
                                                                     byte raasiNo;
                                                                     if (f == 0)
-                                                                        raasiNo = (byte)(pan[planetSl] + Convert.ToInt32(Math.Floor(par[planetSl] * 3 / 4f)));
+                                                                        raasiNo = (byte)(chart2Nakshatras[planetSl] + Convert.ToInt32(Math.Floor(chart2Signs[planetSl] * 3 / 4f)));
                                                                     else
                                                                         raasiNo = (byte)(planetRNak[planetSl] + Convert.ToInt32(Math.Floor(vt_PlaceSign[planetSl] * 3 / 4f)));
                                                                     var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
@@ -1436,7 +1436,7 @@ namespace Horoscope
                                                                             var matchVariables = GlobalState.ReportCache.ResearchVariableSet._ResearchTypeVariables[ruleI][filterIndex][bLagan][filterType][t]._MatchVariablesForResearch;
                                                                             if (nakFl == matchVariables.Match_PlanetInNak36[0][f][planetFl][nakFl][planetSl][0])
                                                                             {
-                                                                                filterArrayList[1] = (byte)(pan[planetSl] + Convert.ToInt32(Math.Floor(par[planetSl] * 3 / 4f)));
+                                                                                filterArrayList[1] = (byte)(chart2Nakshatras[planetSl] + Convert.ToInt32(Math.Floor(chart2Signs[planetSl] * 3 / 4f)));
                                                                                 percentScore += matchVariables.Match_PlanetInNak36[0][m][planetFl][nakFl][planetSl][filterArrayList[1]] * matchVariables.Match_PlanetInNak36[0][m][planetFl][nakFl][planetSl][0];
                                                                                 GrandTotal = GrandTotal + percentScore;
                                                                                 DataRow dr = matchedArrayValues.NewRow();
@@ -1457,7 +1457,7 @@ namespace Horoscope
                                                             {
                                                                 // This mirrors the f == 0 branch with the two charts
                                                                 // swapped.
-                                                                filterArrayList[0] = (byte)(pan[planetFl] + Convert.ToInt32(Math.Floor(par[planetFl] * 3 / 4f)));
+                                                                filterArrayList[0] = (byte)(chart2Nakshatras[planetFl] + Convert.ToInt32(Math.Floor(chart2Signs[planetFl] * 3 / 4f)));
                                                                 if (filterArrayList[0] == nakFl)
                                                                 {
                                                                     for (int planetSl = 0; planetSl < 10; planetSl++)
