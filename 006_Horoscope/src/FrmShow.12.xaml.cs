@@ -844,19 +844,19 @@ namespace Horoscope
                 lst = (objLS);
                 for (index = 0; (index <= 8); index++)
                 {
-                    byte obj1 = lst.CallGetLkRina(index);
+                    byte lkRina = lst.CallGetLkRina(index);
                     String txt = string.Empty;
                     // The debt prediction uses 1-based numbering, while CallGetLkRina uses the
                     // 0-based index.
                     lst.CallGetLKDebtsPrediction(System.Convert.ToByte(index + 1), 0, LanguageCode);
-                    var nstr = GlobalState.LoadDefaultFontScheme();
+                    var defaultFontScheme = GlobalState.LoadDefaultFontScheme();
                     if (DallaRa.GlobalFunction.PredictionFontFamily == 1)
                     {
-                        GlobalFormat = nstr.TextFamily11;
+                        GlobalFormat = defaultFontScheme.TextFamily11;
                     }
                     else if (DallaRa.GlobalFunction.PredictionFontFamily == 2)
                     {
-                        GlobalFormat = nstr.TextFamily16;
+                        GlobalFormat = defaultFontScheme.TextFamily16;
                     }
                     CalendarTypeData = GlobalState.GetCurrentResourceManager();
                     SetLocalVariables();
@@ -865,7 +865,7 @@ namespace Horoscope
                     txt = (txt + DallaRa.GlobalFunction.gPredictionText.Replace("\r\n", ""));
                     // A non-zero debt value appends RedoFont[0], and a zero value appends
                     // RedoFont[1].
-                    if ((obj1 != 0))
+                    if ((lkRina != 0))
                     {
                         txt = (txt + " " + durationText + " " + RedoFont[0]);
                     }

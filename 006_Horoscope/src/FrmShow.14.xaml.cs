@@ -833,8 +833,8 @@ namespace Horoscope
             // into the expanded option names, so it must be less than their count.
             TransitHseOption = (int)((MenuItem)sender).Tag;
             string Name = cLanguage.GetString("AstroTransitHouseOptNm");
-            string[] colll = GlobalState.ExpandTemplateSegments(Name, ref cLanguage);
-            ToolBarTransitMainButtonHouse.Header = colll[TransitHseOption];
+            string[] houseOptionNames = GlobalState.ExpandTemplateSegments(Name, ref cLanguage);
+            ToolBarTransitMainButtonHouse.Header = houseOptionNames[TransitHseOption];
             GetPackageOnSelection();
         }
 

@@ -277,14 +277,14 @@ namespace Horoscope
             // VarshPhal Yogas
             private string[] GetVPYogaSummary()
             {
-                string dp = null;
+                string colonText = null;
                 var yogaList = new System.Collections.ArrayList();
                 string[] retYoga = null;
                 try
                 {
                     string yogaText = string.Empty;
-                    // dp is the localized colon placed between a yoga name and its result.
-                    dp = GlobalState.ExpandTemplateSegments(languageResources.GetString("Colon"), ref languageResources)[0];
+                    // colonText is the localized colon placed between a yoga name and its result.
+                    colonText = GlobalState.ExpandTemplateSegments(languageResources.GetString("Colon"), ref languageResources)[0];
                     errorMessages = GlobalState.ExpandTemplateSegments(languageResources.GetString("AstroVPYogaNm"), ref languageResources);
                     if (varshPhal is null)
                     {
@@ -320,11 +320,11 @@ namespace Horoscope
 
                         if (yogaUnCheckedFlag == 1)
                         {
-                            yogaText += " " + dp + " " + yogaStateWords[0];
+                            yogaText += " " + colonText + " " + yogaStateWords[0];
                         }
                         else
                         {
-                            yogaText += " " + dp + " " + yogaStateWords[1];
+                            yogaText += " " + colonText + " " + yogaStateWords[1];
                         }
 
                         yogaList.Add(yogaText);

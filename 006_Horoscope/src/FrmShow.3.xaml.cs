@@ -168,29 +168,29 @@ namespace Horoscope
                 myMainmenu.Items.Clear();
             for (int i = 0; i < footerTexts.Length; i++)
             {
-                MenuItem ix = new MenuItem();
-                ix.Header = footerTexts[i];
-                ix.Tag = i;
-                ix.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
-                ix.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
-                ApplySubMenu(Convert.ToByte(i), ref ix);
-                myMainmenu.Items.Add(ix);
+                MenuItem footerItem = new MenuItem();
+                footerItem.Header = footerTexts[i];
+                footerItem.Tag = i;
+                footerItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                footerItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                ApplySubMenu(Convert.ToByte(i), ref footerItem);
+                myMainmenu.Items.Add(footerItem);
 
                 myMainmenu.FontFamily = fontSettings.TextFamily15;
                 myMainmenu.FontSize = fontSettings.TextSize15;
             }
         }
 
-        private void ApplySubMenu(byte menuCounter, ref MenuItem ix)
+        private void ApplySubMenu(byte menuCounter, ref MenuItem footerItem)
         {
             // Entry 0 gets the language list, and every later entry gets the scroll options.
             switch (menuCounter)
             {
                 case 0:
-                    PopulateLanguageMenu(ref ix); 
+                    PopulateLanguageMenu(ref footerItem); 
                     break;
                 default:
-                    PopulateScrollOptionMenu(ref ix);
+                    PopulateScrollOptionMenu(ref footerItem);
                     break;
             }
         }

@@ -24,13 +24,13 @@ namespace Horoscope
 
             for (int i = 0; i < options.Length; i++)
             {
-                MenuItem mnu = new MenuItem();
-                mnu.Header = options[i];
-                mnu.Tag = i;
-                mnu.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
-                mnu.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
-                mnu.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnTransitHouseOptionClick);
-                ThirdMenuItem.Items.Add(mnu);
+                MenuItem optionItem = new MenuItem();
+                optionItem.Header = options[i];
+                optionItem.Tag = i;
+                optionItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
+                optionItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
+                optionItem.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnTransitHouseOptionClick);
+                ThirdMenuItem.Items.Add(optionItem);
             }
 
             // TransitHseOption must be a valid index into options; an out-of-range value throws

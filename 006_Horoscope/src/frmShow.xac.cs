@@ -325,12 +325,12 @@ namespace Horoscope
             // back.
             int[] map = new int[] { 0, 1, 2, 3, 5, 4 };
             this.RuleMenuItem.Items.Clear();
-            Int32 ji;
-            for (ji = 0; ji < LunarIndexOrg.Length; ji++)
+            Int32 lunarIndex;
+            for (lunarIndex = 0; lunarIndex < LunarIndexOrg.Length; lunarIndex++)
             {
                 MenuItem mnItem = new MenuItem();
-                mnItem.Header = LunarIndexOrg[ji];
-                mnItem.Tag = map[ji];
+                mnItem.Header = LunarIndexOrg[lunarIndex];
+                mnItem.Tag = map[lunarIndex];
                 mnItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                 mnItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
                 mnItem.FontFamily = fontSettings.TextFamily25;
@@ -367,7 +367,7 @@ namespace Horoscope
                 };
                 // Only the item with tag 4 (menu position 5) gets a submenu, and only when a
                 // festival location string exists.
-                if (map[ji] == 4)
+                if (map[lunarIndex] == 4)
                 {
                     if (PanchangFestivalStr != "")
                     {
@@ -444,17 +444,17 @@ namespace Horoscope
             mnItem.FontSize = fontSettings.TextSize15;
             mnItem.PreviewMouseLeftButtonDown += OnGroupMenuClick;
 
-            for (Int32 ji = 0; ji < subEventsTable.Rows.Count; ji++)
+            for (Int32 eventRow = 0; eventRow < subEventsTable.Rows.Count; eventRow++)
             {
                 // A change of GroupID closes the current group, adds it to the menu, and starts a
                 // new one tagged with the row index where the new group begins.
-                if (Temp1 != Convert.ToInt32(subEventsTable.Rows[ji]["GroupID"]))
+                if (Temp1 != Convert.ToInt32(subEventsTable.Rows[eventRow]["GroupID"]))
                 {
-                    Temp1 = Convert.ToInt32(subEventsTable.Rows[ji]["GroupID"]);
+                    Temp1 = Convert.ToInt32(subEventsTable.Rows[eventRow]["GroupID"]);
                     m.Items.Add(mnItem);
                     mnItem = new MenuItem();
-                    mnItem.Header = Convert.ToString(subEventsTable.Rows[ji]["GroupName"]);
-                    mnItem.Tag = ji;
+                    mnItem.Header = Convert.ToString(subEventsTable.Rows[eventRow]["GroupName"]);
+                    mnItem.Tag = eventRow;
                     mnItem.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                     mnItem.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
                     mnItem.FontFamily = fontSettings.TextFamily25;
@@ -463,11 +463,11 @@ namespace Horoscope
                 }
                 // After the switch above this always holds, so every row becomes an event under
                 // the current group.
-                if ((Temp1 == Convert.ToInt32(subEventsTable.Rows[ji]["GroupID"])))
+                if ((Temp1 == Convert.ToInt32(subEventsTable.Rows[eventRow]["GroupID"])))
                 {
                     MenuItem mnItem2 = new MenuItem();
-                    mnItem2.Header = Convert.ToString(subEventsTable.Rows[ji]["EventName"]);
-                    mnItem2.Tag = ji;
+                    mnItem2.Header = Convert.ToString(subEventsTable.Rows[eventRow]["EventName"]);
+                    mnItem2.Tag = eventRow;
                     mnItem2.Background = new SolidColorBrush(GlobalState.FontScheme.ThemeColor19);
                     mnItem2.Foreground = new SolidColorBrush(GlobalState.FontScheme.ThemeColor20);
                     mnItem2.FontFamily = fontSettings.TextFamily25;
