@@ -256,10 +256,10 @@ public sealed partial class ChartDataBuilder {
         GlobalState.ReportCache.rzh = false;
         GlobalState.ReportCache.rzg = false;
         GlobalState.ReportCache.rzi = false;
-        GlobalState.ReportCache.rzj = false;
-        GlobalState.ReportCache.rzk = false;
-        GlobalState.ReportCache.rzl = false;
-        GlobalState.ReportCache.rzm = false;
+        GlobalState.ReportCache.IsTransitOverHouseLordFilled = false;
+        GlobalState.ReportCache.IsTransitOverPlanetFilled = false;
+        GlobalState.ReportCache.IsTransitOverSignFilled = false;
+        GlobalState.ReportCache.IsTransitOverHouseFilled = false;
     }
 
     /// <summary>

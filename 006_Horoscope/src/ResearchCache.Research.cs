@@ -195,10 +195,10 @@ public sealed partial class HoroscopeChart
     public string rye { get => LabelEight; set => LabelEight = value; }
     public byte ryj { get => ColorIndexOne; set => ColorIndexOne = value; }
     public bool rzi;
-    public bool rzj;
-    public bool rzk;
-    public bool rzl;
-    public bool rzm;
+    public bool IsTransitOverHouseLordFilled;
+    public bool IsTransitOverPlanetFilled;
+    public bool IsTransitOverSignFilled;
+    public bool IsTransitOverHouseFilled;
     public bool rzn { get => UseTropical; set => UseTropical = value; }
     public bool rzo;
     public string[] saj;

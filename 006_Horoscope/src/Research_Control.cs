@@ -461,7 +461,7 @@ namespace Horoscope
             // Once this flag is set, later calls return at once and reuse the stored counts. It is
             // set only after the whole tally below finishes, so an exception midway leaves it
             // unset and the next call rebuilds everything from zero.
-            if (GlobalState.SqlCache.rzk)
+            if (GlobalState.SqlCache.IsTransitOverPlanetFilled)
             {
                 return;
             }
@@ -497,7 +497,7 @@ namespace Horoscope
                     }
                 }
             }
-            GlobalState.SqlCache.rzk = true;
+            GlobalState.SqlCache.IsTransitOverPlanetFilled = true;
         }
 
         /// <summary>
@@ -507,7 +507,7 @@ namespace Horoscope
         {
             // This uses its own flag, separate from the planet tally, so each collection is built
             // at most once until its flag is cleared.
-            if (GlobalState.SqlCache.rzj)
+            if (GlobalState.SqlCache.IsTransitOverHouseLordFilled)
             {
                 return;
             }
@@ -539,7 +539,7 @@ namespace Horoscope
                     }
                 }
             }
-            GlobalState.SqlCache.rzj = true;
+            GlobalState.SqlCache.IsTransitOverHouseLordFilled = true;
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace Horoscope
         /// </summary>
         public void FillTransitOverSign()
         {
-            if (GlobalState.SqlCache.rzl)
+            if (GlobalState.SqlCache.IsTransitOverSignFilled)
             {
                 return;
             }
@@ -571,7 +571,7 @@ namespace Horoscope
                             GlobalState.SqlCache.sdj[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][(int)GlobalState.SqlCache.TransitSigns[e][aspect + 1]]++;
                 }
             }
-            GlobalState.SqlCache.rzl = true;
+            GlobalState.SqlCache.IsTransitOverSignFilled = true;
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace Horoscope
         /// </summary>
         public void FillTransitOverHouse()
         {
-            if (GlobalState.SqlCache.rzm)
+            if (GlobalState.SqlCache.IsTransitOverHouseFilled)
             {
                 return;
             }
@@ -602,7 +602,7 @@ namespace Horoscope
                             GlobalState.SqlCache.sdk[Convert.ToInt32(GlobalState.SqlCache.rxp[s]) - 1][aspect][LC.Mod(GlobalState.SqlCache.TransitSigns[e][aspect + 1], GlobalState.SqlCache.sas[e][0], 12)]++;
                 }
             }
-            GlobalState.SqlCache.rzm = true;
+            GlobalState.SqlCache.IsTransitOverHouseFilled = true;
         }
 
         #endregion
