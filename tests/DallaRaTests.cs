@@ -210,7 +210,7 @@ namespace Tests
             SetClass year = GlobalFunction.VarshPhalSet;
             // The year chart is cast for the solar return: the sun back at its natal longitude,
             // on or about the birthday of 2020.
-            double diff = Math.Abs(Astronomy.akx(year.PlanetDegree[1] - natal.PlanetDegree[1] + 180, 360) - 180);
+            double diff = Math.Abs(Astronomy.Modulo(year.PlanetDegree[1] - natal.PlanetDegree[1] + 180, 360) - 180);
             Assert.True(diff < 0.05, "sun " + year.PlanetDegree[1] + " natal " + natal.PlanetDegree[1]);
             Assert.Equal(2020, year.DOB.Year);
             Assert.InRange(year.DOB.Month, 4, 5);
@@ -356,8 +356,8 @@ namespace Tests
                 DBModule.GetExecuteNonQuery("create table MuhurthaAccess(CategoryIndex INTEGER, SubIndex INTEGER, SpecialCheck TEXT)", "LeoMaster", true);
                 DBModule.GetExecuteNonQuery("insert into MuhurthaAccess values(1, 1, '4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,4,1,4,4,1,4')", "LeoMaster", true);
                 Astronomy astro = new Astronomy();
-                double start = astro.akx(new DtType { Day = 1, Month = 1, Year = 2000 });
-                double end = astro.akx(new DtType { Day = 4, Month = 1, Year = 2000 }) + 0.5;
+                double start = astro.MidnightDayNum(new DtType { Day = 1, Month = 1, Year = 2000 });
+                double end = astro.MidnightDayNum(new DtType { Day = 4, Month = 1, Year = 2000 }) + 0.5;
                 DBModule.GetExecuteNonQuery("create table Lists_NewMoonJupInLeo(NewMoonStart REAL, NewMoonEnd REAL)", "RootTable", true);
                 DBModule.GetExecuteNonQuery("insert into Lists_NewMoonJupInLeo values(@p1, @p2)", new[] { "@p1", "@p2" }, new object[] { start, end }, "RootTable", true);
                 Calculate(Birth("03/01/2000", "12:00:00"));
@@ -456,7 +456,7 @@ namespace Tests
             for (int i = 0; i < 6; i++)
             {
                 Assert.InRange(next - day, 0.00001, 1.2);
-                double moon = Astronomy.akx(astro.CalcDegreePanchang(2, next), 360);
+                double moon = Astronomy.Modulo(astro.CalcDegreePanchang(2, next), 360);
                 double toSign = Math.Abs(moon - Math.Round(moon / 30) * 30), toStar = Math.Abs(moon - Math.Round(moon * 3 / 40) * 40 / 3);
                 Assert.True(Math.Min(toSign, toStar) < 0.01, "moon at " + moon);
                 byte previous = position;

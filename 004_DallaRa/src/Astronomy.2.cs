@@ -61,7 +61,7 @@ namespace DallaRa
 									// off. Every point below gets the same shift.
 									GlobalFunction.ActiveSet.PlanetDegree[0] = GlobalFunction.ActiveSet.PlanetDegree[0] + this.CalcNutation(GlobalFunction.ActiveSet.DayNum) + this.CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) - this.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
 								}
-								GlobalFunction.ActiveSet.PlanetDegree[0] = DallaRa.Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[0], 360.0);
+								GlobalFunction.ActiveSet.PlanetDegree[0] = DallaRa.Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[0], 360.0);
 							}
 							else
 							{
@@ -81,7 +81,7 @@ namespace DallaRa
 											}
 											else
 											{
-												GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.akx(this.PlanetPosition(8, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
+												GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.Modulo(this.PlanetPosition(8, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
 											}
 										}
 										else if (Cnt == 8)
@@ -90,7 +90,7 @@ namespace DallaRa
 										}
 										else
 										{
-											GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.akx(this.PlanetPosition(9, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
+											GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.Modulo(this.PlanetPosition(9, GlobalFunction.ActiveSet.DayNum, ref planetMat) - 180.0, 360.0);
 										}
 									}
 									else
@@ -102,7 +102,7 @@ namespace DallaRa
 									{
 										GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] + this.CalcNutation(GlobalFunction.ActiveSet.DayNum) + this.CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) - this.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
 									}
-									GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt], 360.0);
+									GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt] = DallaRa.Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[(int)Cnt], 360.0);
 									// Index 0 never writes latitude, distance or speed. Each other
 									// index takes whatever its own Fn_PlanetDeg call left in
 									// planetMat.
@@ -116,7 +116,7 @@ namespace DallaRa
 						while ((int)Cnt <= 12);
 						// Kept to a 24-hour range by Fn_Range. It depends only on DayNum and
 						// SiderealOffset, not on the place.
-						GlobalFunction.ActiveSet.Rlst = DallaRa.Astronomy.akx((GlobalFunction.ActiveSet.DayNum + 1.0) / 365.2422 * 24.0 - 17.401211 + this.siderealOffset, 24.0);
+						GlobalFunction.ActiveSet.Rlst = DallaRa.Astronomy.Modulo((GlobalFunction.ActiveSet.DayNum + 1.0) / 365.2422 * 24.0 - 17.401211 + this.siderealOffset, 24.0);
 						byte I = 0;
 						checked
 						{
@@ -127,7 +127,7 @@ namespace DallaRa
 								// in 1..12 and mansions in 1..27.
 								GlobalFunction.ActiveSet.Rasi[(int)I] = (byte)(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[(int)I] / 30.0) + 1.0);
 								GlobalFunction.ActiveSet.Nakshatra[(int)I] = (byte)(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[(int)I] * 3.0 / 40.0) + 1.0);
-								this.akx(GlobalFunction.ActiveSet.PlanetDegree[(int)I], out GlobalFunction.ActiveSet.RasiLord[(int)I], out GlobalFunction.ActiveSet.NakshatraLord[(int)I], out GlobalFunction.ActiveSet.SubLord[(int)I], out GlobalFunction.ActiveSet.SubSubLord[(int)I]);
+								this.KPLords(GlobalFunction.ActiveSet.PlanetDegree[(int)I], out GlobalFunction.ActiveSet.RasiLord[(int)I], out GlobalFunction.ActiveSet.NakshatraLord[(int)I], out GlobalFunction.ActiveSet.SubLord[(int)I], out GlobalFunction.ActiveSet.SubSubLord[(int)I]);
 								I += 1;
 							}
 							while ((int)I <= 12);
@@ -365,7 +365,7 @@ namespace DallaRa
 								// The equal-house sign is PlanetIncusp plus the whole signs of
 								// cusp 1, wrapped to 12, with 0 shown as 12. Cusp[1] at 100° and
 								// PlanetIncusp 5 give 5 + 3 = 8.
-								array3[(int)b] = (byte)DallaRa.Astronomy.akx(GlobalFunction.ActiveSet.PlanetIncusp[(int)b] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30.0), 12.0);
+								array3[(int)b] = (byte)DallaRa.Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetIncusp[(int)b] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30.0), 12.0);
 								bool flag3 = array3[(int)b] == 0;
 								if (flag3)
 								{

@@ -79,7 +79,7 @@ namespace DallaRa
                       GlobalFunction.ActiveSet.TCor;
                 // The same time of day, as a fraction of 24 hours, is added on, so 12:00 with no
                 // correction adds 0.5.
-                dayCount = akx((GlobalFunction.ActiveSet.DOB)) + 7306;
+                dayCount = MidnightDayNum((GlobalFunction.ActiveSet.DOB)) + 7306;
                 dayCount = dayCount + ((hour + ((minute + (second / 60)) / 60) + ((GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone)/15) +
                               GlobalFunction.ActiveSet.TCor)/24);
                 if (!GlobalFunction.ActiveSet.bic)
@@ -152,19 +152,19 @@ namespace DallaRa
                         GlobalFunction.ActiveSet.SHAD[1][i] = GlobalFunction.ActiveSet.SHAD[1][i] + amount;
                         j = (byte) (j + 1);
                     }
-                    // Columns 2 and 6 earn 15 for each of chart rows 0 and 5 when akx(value - 1,
+                    // Columns 2 and 6 earn 15 for each of chart rows 0 and 5 when Modulo(value - 1,
                     // 2) is nonzero. The switches below give the other columns 15 when it is zero.
                     // So row 2 is always 0, 15 or 30.
                     if ((i == 2) || (i == 6))
                     {
-                        if (akx((double) (GlobalFunction.ActiveSet.ChartMatrix[0][i] - 1), 2d) != 0)
+                        if (Modulo((double) (GlobalFunction.ActiveSet.ChartMatrix[0][i] - 1), 2d) != 0)
                         {
                             GlobalFunction.ActiveSet.SHAD[2][i] = GlobalFunction.ActiveSet.SHAD[2][i] + 15;
                         }
                     }
                     if ((i == 2) || (i == 6))
                     {
-                        if (akx((double) (GlobalFunction.ActiveSet.ChartMatrix[5][i] - 1), 2d) != 0)
+                        if (Modulo((double) (GlobalFunction.ActiveSet.ChartMatrix[5][i] - 1), 2d) != 0)
                         {
                             GlobalFunction.ActiveSet.SHAD[2][i] = GlobalFunction.ActiveSet.SHAD[2][i] + 15;
                         }
@@ -175,7 +175,7 @@ namespace DallaRa
                         case 6:
                             break;
                         default:
-                            if (akx((double) (GlobalFunction.ActiveSet.ChartMatrix[0][i] - 1), 2d) == 0)
+                            if (Modulo((double) (GlobalFunction.ActiveSet.ChartMatrix[0][i] - 1), 2d) == 0)
                             {
                                 GlobalFunction.ActiveSet.SHAD[2][i] = GlobalFunction.ActiveSet.SHAD[2][i] + 15;
                             }
@@ -187,14 +187,14 @@ namespace DallaRa
                         case 6:
                             break;
                         default:
-                            if (akx((double) (GlobalFunction.ActiveSet.ChartMatrix[5][i] - 1), 2d) == 0)
+                            if (Modulo((double) (GlobalFunction.ActiveSet.ChartMatrix[5][i] - 1), 2d) == 0)
                             {
                                 GlobalFunction.ActiveSet.SHAD[2][i] = GlobalFunction.ActiveSet.SHAD[2][i] + 15;
                             }
                             break;
                     }
                     // A result of 0, 1 or 2 adds 60, 30 or 15. Any other result adds nothing.
-                    value = (byte) akx(rasiIndex[i] - rasiIndex[0], 3d);
+                    value = (byte) Modulo(rasiIndex[i] - rasiIndex[0], 3d);
                     if (value == 0)
                     {
                         GlobalFunction.ActiveSet.SHAD[3][i] = GlobalFunction.ActiveSet.SHAD[3][i] + 60;
@@ -210,7 +210,7 @@ namespace DallaRa
                     // The degree within its 30-degree part is split into thirds 0, 1 and 2.
                     // Columns 1, 3 and 5 score in the first third, 4 and 7 in the second, and 2
                     // and 6 in the third.
-                    value = (byte) (akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30d)/10);
+                    value = (byte) (Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30d)/10);
                     if (value == 0)
                     {
                         switch (i)
@@ -238,7 +238,7 @@ namespace DallaRa
                     }
                     // BhavaMiddle is 1-based, hence the +1. The folded distance divided by 3 keeps
                     // row 5 within 0..60.
-                    amount = akx(GlobalFunction.ActiveSet.PlanetDegree[i] - houses.BhavaMiddle[(byte) (digBalaHouse[i] + 1)], 360d);
+                    amount = Modulo(GlobalFunction.ActiveSet.PlanetDegree[i] - houses.BhavaMiddle[(byte) (digBalaHouse[i] + 1)], 360d);
                     if (amount > 180)
                     {
                         amount = 360 - amount;
@@ -247,9 +247,9 @@ namespace DallaRa
                     i = (byte) (i + 1);
                 }
                 // Time is turned into degrees at 15 per hour and folded to 0..180. For example, an
-                // akx result of 15 gives 225, which folds to 135, so day scores 45 and night
+                // Modulo result of 15 gives 225, which folds to 135, so day scores 45 and night
                 // scores 15.
-                hourAngle = akx(localTime + equationOfTime, 24d)*15;
+                hourAngle = Modulo(localTime + equationOfTime, 24d)*15;
                 if (hourAngle > 180)
                 {
                     hourAngle = 360 - hourAngle;
@@ -265,7 +265,7 @@ namespace DallaRa
                 GlobalFunction.ActiveSet.SHAD[6][7] = nightPower;
                 // Must run before the loop below, which reads malefic[2]. Column 2 counts as
                 // malefic unless the separation is in [90, 270).
-                delta = akx(GlobalFunction.ActiveSet.PlanetDegree[1] - GlobalFunction.ActiveSet.PlanetDegree[2], 360d);
+                delta = Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] - GlobalFunction.ActiveSet.PlanetDegree[2], 360d);
                 malefic[2] = 1;
                 if ((delta >= 90) && (delta < 270))
                 {
@@ -292,7 +292,7 @@ namespace DallaRa
                 // it within 0..60. For example, a separation of 240 gives 80, which folds to 40,
                 // so value is 20. Column 2 gets double either amount or value, depending on
                 // malefic[2].
-                amount = akx(GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 360d)/3;
+                amount = Modulo(GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 360d)/3;
                 if (amount > 60)
                 {
                     amount = 120 - amount;
@@ -345,16 +345,16 @@ namespace DallaRa
                 // rather than at midnight. The result plus 1 picks the column, and that column
                 // must fall in 1 to 7.
                 score = Math.Floor((dayCount - sunrise/24 + 321)/360);
-                score = akx(score*3 + 3, 7d);
+                score = Modulo(score*3 + 3, 7d);
                 GlobalFunction.ActiveSet.SHAD[9][(byte) (score + 1)] = 15;
                 score = Math.Floor((dayCount - sunrise/24 + 21)/30);
-                score = akx(score*2 + 2, 7d);
+                score = Modulo(score*2 + 2, 7d);
                 GlobalFunction.ActiveSet.SHAD[10][(byte) (score + 1)] = 30;
-                score = akx(Math.Floor(dayCount - sunrise/24) + 1, 7d);
+                score = Modulo(Math.Floor(dayCount - sunrise/24) + 1, 7d);
                 GlobalFunction.ActiveSet.SHAD[11][(byte) (score + 1)] = 45;
-                delta = Math.Floor(akx(localTime - sunrise, 24d));
+                delta = Math.Floor(Modulo(localTime - sunrise, 24d));
                 delta = Math.Floor(dayCount - sunrise/24 + delta*5);
-                delta = akx(delta + 1, 7d) + 1;
+                delta = Modulo(delta + 1, 7d) + 1;
                 GlobalFunction.ActiveSet.SHAD[12][(byte) delta] = 60;
                 i = 1;
                 while (i <= 7)
@@ -434,7 +434,7 @@ namespace DallaRa
                 i = 1;
                 while (i <= 7)
                 {
-                    accumulated[i] = akx(epochLongitude[i] + meanMotion[i]*score/100, 360d);
+                    accumulated[i] = Modulo(epochLongitude[i] + meanMotion[i]*score/100, 360d);
                     i = (byte) (i + 2);
                 }
                 accumulated[4] = accumulated[1];
@@ -442,14 +442,14 @@ namespace DallaRa
                 reference[3] = accumulated[1];
                 reference[5] = accumulated[1];
                 reference[7] = accumulated[1];
-                reference[4] = akx(epochLongitude[4] + meanMotion[4]*score/100, 360d);
-                reference[6] = akx(epochLongitude[6] + meanMotion[6]*score/100, 360d);
+                reference[4] = Modulo(epochLongitude[4] + meanMotion[4]*score/100, 360d);
+                reference[6] = Modulo(epochLongitude[6] + meanMotion[6]*score/100, 360d);
                 i = 3;
                 while (i <= 7)
                 {
                     // The result is divided by 3 and then folded above 60 to 120 minus it, so row
                     // 15 stays within 0 to 60.
-                    GlobalFunction.ActiveSet.SHAD[15][i] = akx((reference[i] - (accumulated[i] + GlobalFunction.ActiveSet.PlanetDegree[i])/2)/3, 120d);
+                    GlobalFunction.ActiveSet.SHAD[15][i] = Modulo((reference[i] - (accumulated[i] + GlobalFunction.ActiveSet.PlanetDegree[i])/2)/3, 120d);
                     if (GlobalFunction.ActiveSet.SHAD[15][i] > 60)
                     {
                         GlobalFunction.ActiveSet.SHAD[15][i] = 120 - GlobalFunction.ActiveSet.SHAD[15][i];
@@ -474,7 +474,7 @@ namespace DallaRa
                         // below, or above 300, gives 0, so a column paired with itself adds
                         // nothing. Columns 3, 5 and 7 get extra points in two windows. Malefic
                         // columns count negatively, and each term is quartered.
-                        delta = akx(GlobalFunction.ActiveSet.PlanetDegree[i] - GlobalFunction.ActiveSet.PlanetDegree[j], 360d);
+                        delta = Modulo(GlobalFunction.ActiveSet.PlanetDegree[i] - GlobalFunction.ActiveSet.PlanetDegree[j], 360d);
                         flag = true;
                         score = 0;
                         if ((delta > 30) && (delta <= 60))
@@ -576,7 +576,7 @@ namespace DallaRa
                     {
                         delta = 4;
                     }
-                    score = Math.Floor(akx(delta - i - 1, 12d));
+                    score = Math.Floor(Modulo(delta - i - 1, 12d));
                     if (score > 6)
                     {
                         score = 12 - score;
@@ -598,7 +598,7 @@ namespace DallaRa
                         // This uses the same aspect curve, but measured from the house middle to
                         // the planet. Column 4 counts as a positive amount, and columns 4 and 5
                         // are not quartered.
-                        delta = akx(houses.BhavaMiddle[i + 1] - GlobalFunction.ActiveSet.PlanetDegree[j], 360d);
+                        delta = Modulo(houses.BhavaMiddle[i + 1] - GlobalFunction.ActiveSet.PlanetDegree[j], 360d);
                         score = 0;
                         if ((delta > 30) && (delta <= 60))
                         {
@@ -717,13 +717,13 @@ namespace DallaRa
                 }
                 // Both values are folded to 0..180 and divided by 3, so each is at most 60.
                 // Columns 1 and 2 use these values in place of row 15.
-                amount = akx((90 + GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan), 360d);
+                amount = Modulo((90 + GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan), 360d);
                 if (amount > 180)
                 {
                     amount = 360 - amount;
                 }
                 sunMotion = amount/3;
-                amount = akx(GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
+                amount = Modulo(GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 360d);
                 if (amount > 180)
                 {
                     amount = 360 - amount;

@@ -57,7 +57,7 @@ namespace DallaRa
                     // Formulas built on Diff add a start derived from ci. Formulas built on
                     // PlanetDegree count parts from 0° of the zodiac, so the sign is already in
                     // the count and no ci term is added.
-                    Diff = akx(GlobalFunction.ActiveSet.PlanetDegree[loop], 30.0);
+                    Diff = Modulo(GlobalFunction.ActiveSet.PlanetDegree[loop], 30.0);
                     // ci is the sign as 0 to 11, from Rasi 1 to 12. ci % 2 == 0 marks the first,
                     // third and every other sign from there.
                     ci = (GlobalFunction.ActiveSet.Rasi[loop] - 1);
@@ -68,32 +68,32 @@ namespace DallaRa
                     // alternating every 30° from there.
                     d2[loop] = (byte)((((GlobalFunction.ActiveSet.PlanetDegree[loop] - ((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] + 45.0) / 60.0) * 60)) + 45.0) / 30.0) + 4.0);
                     // Each 10° step moves 4 signs. Diff 15 with ci 0 gives 0 + 4 × 1 = 4 before
-                    // akx and the +1.
-                    d3[loop] = (byte)((akx(((double)((ci + (4 * ((int)((Diff / 10.0))))))), 12.0) + 1.0));
+                    // Modulo and the +1.
+                    d3[loop] = (byte)((Modulo(((double)((ci + (4 * ((int)((Diff / 10.0))))))), 12.0) + 1.0));
                     // Each 7.5° step moves 3 signs. Diff 20 gives floor(80 / 30) = 2 steps, so ci
                     // + 6.
-                    d4[loop] = (byte)((akx(((double)((ci + (3 * ((int)(((Diff * 4.0) / 30.0))))))), 12.0) + 1.0));
-                    d5[loop] = (byte)((akx(((double)(((((int)(((Diff * 5.0) / 30.0)))) + (((ci % 2) == 0) ? 6 : 1)))), 12.0) + 1.0));
-                    d6[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 6.0) / 30.0)))), 12.0) + 1.0));
-                    d7[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 7.0) / 30.0)))), 12.0) + 1.0));
-                    d8[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 8.0) / 30.0)))), 12.0) + 1.0));
+                    d4[loop] = (byte)((Modulo(((double)((ci + (3 * ((int)(((Diff * 4.0) / 30.0))))))), 12.0) + 1.0));
+                    d5[loop] = (byte)((Modulo(((double)(((((int)(((Diff * 5.0) / 30.0)))) + (((ci % 2) == 0) ? 6 : 1)))), 12.0) + 1.0));
+                    d6[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 6.0) / 30.0)))), 12.0) + 1.0));
+                    d7[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 7.0) / 30.0)))), 12.0) + 1.0));
+                    d8[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 8.0) / 30.0)))), 12.0) + 1.0));
                     // This counts ninths of a sign, 3°20' each, from 0° of the zodiac: 100° gives
-                    // floor(900 / 30) = 30 before akx and the +1. d7, d16, d20 and d27 follow the
+                    // floor(900 / 30) = 30 before Modulo and the +1. d7, d16, d20 and d27 follow the
                     // same pattern with their own factor.
-                    d9[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 9.0) / 30.0)))), 12.0) + 1.0));
+                    d9[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 9.0) / 30.0)))), 12.0) + 1.0));
                     // Each 3° step is added to ci, with 8 more for odd ci. ci 1 at Diff 4 gives 1
                     // + 8 + 1 = 10.
-                    d10[loop] = (byte)((akx(((double)(((((int)(((Diff * 10.0) / 30.0)))) + ((ci % 2) * 8)) + ci)), 12.0) + 1.0));
-                    d11[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 11.0) / 30.0)))), 12.0) + 1.0));
+                    d10[loop] = (byte)((Modulo(((double)(((((int)(((Diff * 10.0) / 30.0)))) + ((ci % 2) * 8)) + ci)), 12.0) + 1.0));
+                    d11[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 11.0) / 30.0)))), 12.0) + 1.0));
                     // Each step is 2.5°. Diff 12 gives floor(4.8) = 4, so ci + 4.
-                    d12[loop] = (byte)((akx(((double)((ci + (int)(((Diff * 12.0) / 30.0))))), 12.0) + 1.0));
-                    d16[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 16.0) / 30.0)))), 12.0) + 1.0));
-                    d20[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 20.0) / 30.0)))), 12.0) + 1.0));
+                    d12[loop] = (byte)((Modulo(((double)((ci + (int)(((Diff * 12.0) / 30.0))))), 12.0) + 1.0));
+                    d16[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 16.0) / 30.0)))), 12.0) + 1.0));
+                    d20[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 20.0) / 30.0)))), 12.0) + 1.0));
                     // The start is 4 for even ci and 3 for odd ci, with ci itself not added. Each
                     // step is 1.25°.
-                    d24[loop] = (byte)((akx(((double)(((((int)(((Diff * 24.0) / 30.0)))) + (((ci % 2) == 0) ? 4 : 3)))), 12.0) + 1.0));
-                    d27[loop] = (byte)((akx(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 27.0) / 30.0)))), 12.0) + 1.0));
-                    // The d30 bands do not go through akx; each names a sign number directly. Even
+                    d24[loop] = (byte)((Modulo(((double)(((((int)(((Diff * 24.0) / 30.0)))) + (((ci % 2) == 0) ? 4 : 3)))), 12.0) + 1.0));
+                    d27[loop] = (byte)((Modulo(((double)(((int)((GlobalFunction.ActiveSet.PlanetDegree[loop] * 27.0) / 30.0)))), 12.0) + 1.0));
+                    // The d30 bands do not go through Modulo; each names a sign number directly. Even
                     // ci uses band widths 5, 5, 8, 7, 5 and odd ci the reverse, 5, 7, 8, 5, 5. A
                     // Diff exactly on a band edge falls into the later band, so these bands treat
                     // Diff as a degree within the sign, from 0 up to 30.
@@ -144,12 +144,12 @@ namespace DallaRa
                     d30[loop] = (byte)(bi);
                     // The start is 0 for even ci and 6 for odd ci, with ci itself not added. Each
                     // step is 0.75°.
-                    d40[loop] = (byte)((akx(((double)(((((int)(((Diff * 40.0) / 30.0)))) + (((ci % 2) == 0) ? 0 : 6)))), 12.0) + 1.0));
+                    d40[loop] = (byte)((Modulo(((double)(((((int)(((Diff * 40.0) / 30.0)))) + (((ci % 2) == 0) ? 0 : 6)))), 12.0) + 1.0));
                     // The start is (ci % 3) × 4, giving 0, 4 or 8 over a three-sign cycle, with ci
                     // itself not added. Each step is 40'.
-                    d45[loop] = (byte)((akx(((double)(((((int)(((Diff * 45.0) / 30.0)))) + ((ci % 3) * 4)))), 12.0) + 1.0));
+                    d45[loop] = (byte)((Modulo(((double)(((((int)(((Diff * 45.0) / 30.0)))) + ((ci % 3) * 4)))), 12.0) + 1.0));
                     // Half-degree steps are added to ci. Diff 10.4 gives 20, so ci + 20.
-                    d60[loop] = (byte)((akx(((double)((ci + (int)((Diff * 2.0))))), 12.0) + 1.0));
+                    d60[loop] = (byte)((Modulo(((double)((ci + (int)((Diff * 2.0))))), 12.0) + 1.0));
                 }
 
                 part = 0;
@@ -375,7 +375,7 @@ namespace DallaRa
                     {
                         // This gap has a direction, from first to second, unlike the absolute
                         // difference used for FriendTemporary. Gaps of 1 to 3 and 9 to 11 score 3.
-                        signGap = (int)akx((GlobalFunction.ActiveSet.Rasi[second] - GlobalFunction.ActiveSet.Rasi[first]), 12.0);
+                        signGap = (int)Modulo((GlobalFunction.ActiveSet.Rasi[second] - GlobalFunction.ActiveSet.Rasi[first]), 12.0);
                         if ((first == second))
                         {
                             // A planet paired with itself is detected by index, not by sign, and
@@ -503,7 +503,7 @@ namespace DallaRa
                                     }
                                     else
                                     {
-                                        degrees[planet] = akx((result[0] - 180.0), 360.0);
+                                        degrees[planet] = Modulo((result[0] - 180.0), 360.0);
                                     }
                                 }
                             }
@@ -539,7 +539,7 @@ namespace DallaRa
                                 }
                                 else
                                 {
-                                    degrees[planet] = akx((result[0] - 180.0), 360.0);
+                                    degrees[planet] = Modulo((result[0] - 180.0), 360.0);
                                 }
                             }
                         }
@@ -572,11 +572,11 @@ namespace DallaRa
                     // The offset comes from ActiveSet.DayNum, not from the dayNum argument, and is
                     // subtracted from all 13 entries, the ascendant included. Other flags leave
                     // the degrees as the ephemeris returned them.
-                    ayanamsa = (aky(GlobalFunction.ActiveSet.DayNum) + akz(GlobalFunction.ActiveSet.DayNum));
+                    ayanamsa = (CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) + CalcNutation(GlobalFunction.ActiveSet.DayNum));
                     int i;
                     for (i = 0; (i < degrees.Length); i++)
                     {
-                        degrees[i] = akx((degrees[i] - ayanamsa), 360.0);
+                        degrees[i] = Modulo((degrees[i] - ayanamsa), 360.0);
                     }
                 }
 
@@ -589,7 +589,7 @@ namespace DallaRa
                     // A nakshatra is 40/3 = 13°20', with 27 in the circle. For example, 95.3°
                     // gives floor(7.15) + 1 = 8.
                     nakshatra[index] = (byte)((Math.Floor(((degrees[index] * 3) / 40.0)) + 1.0));
-                    nakshatraLord[index] = nLord(((int)akx(nakshatra[index] - 1, 9.0) + 1));
+                    nakshatraLord[index] = nLord(((int)Modulo(nakshatra[index] - 1, 9.0) + 1));
                 }
 
                 // Retrograde flags come from a separate speed call. Combustion uses the degrees
@@ -666,7 +666,7 @@ namespace DallaRa
                                 }
                                 else
                                 {
-                                    degrees[planet] = akx((result[0] - 180.0), 360.0);
+                                    degrees[planet] = Modulo((result[0] - 180.0), 360.0);
                                 }
                             }
                         }
@@ -702,7 +702,7 @@ namespace DallaRa
                             }
                             else
                             {
-                                degrees[planet] = akx((result[0] - 180.0), 360.0);
+                                degrees[planet] = Modulo((result[0] - 180.0), 360.0);
                             }
                         }
                     }
@@ -715,11 +715,11 @@ namespace DallaRa
 
                 if ((geoFlag == 1))
                 {
-                    ayanamsa = (aky(GlobalFunction.ActiveSet.DayNum) + akz(GlobalFunction.ActiveSet.DayNum));
+                    ayanamsa = (CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) + CalcNutation(GlobalFunction.ActiveSet.DayNum));
                     int i;
                     for (i = 0; (i < degrees.Length); i++)
                     {
-                        degrees[i] = akx((degrees[i] - ayanamsa), 360.0);
+                        degrees[i] = Modulo((degrees[i] - ayanamsa), 360.0);
                     }
                 }
             }
@@ -808,7 +808,7 @@ namespace DallaRa
                                     }
                                     else
                                     {
-                                        degrees[planet] = akx((result[0] - 180.0), 360.0);
+                                        degrees[planet] = Modulo((result[0] - 180.0), 360.0);
                                     }
                                 }
                             }
@@ -844,7 +844,7 @@ namespace DallaRa
                                 }
                                 else
                                 {
-                                    degrees[planet] = akx((result[0] - 180.0), 360.0);
+                                    degrees[planet] = Modulo((result[0] - 180.0), 360.0);
                                 }
                             }
                         }
@@ -871,11 +871,11 @@ namespace DallaRa
 
                 if ((geoFlag == 1))
                 {
-                    ayanamsa = (aky(GlobalFunction.ActiveSet.DayNum) + akz(GlobalFunction.ActiveSet.DayNum));
+                    ayanamsa = (CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) + CalcNutation(GlobalFunction.ActiveSet.DayNum));
                     int i;
                     for (i = 0; (i < degrees.Length); i++)
                     {
-                        degrees[i] = akx((degrees[i] - ayanamsa), 360.0);
+                        degrees[i] = Modulo((degrees[i] - ayanamsa), 360.0);
                     }
                 }
 
@@ -988,9 +988,9 @@ namespace DallaRa
             sunAscension = 0.0;
             latitude = latitudes[1];
             longitude = longitudes[1];
-            sunDeclination = akx(meanObliquity, longitude, latitude);
-            sunAscension = aky(meanObliquity, longitude, latitude);
-            sunAzimuth = ala(combustLatitude, sunDeclination, sunAscension);
+            sunDeclination = Declination(meanObliquity, longitude, latitude);
+            sunAscension = RightAscension(meanObliquity, longitude, latitude);
+            sunAzimuth = Azimuth(combustLatitude, sunDeclination, sunAscension);
             {
                 int planet;
                 planet = 1;
@@ -999,15 +999,15 @@ namespace DallaRa
                     combust[planet] = 0;
                     latitude = latitudes[planet];
                     longitude = longitudes[planet];
-                    declination = akx(meanObliquity, longitude, latitude);
-                    ascension = aky(meanObliquity, longitude, latitude);
-                    akz(combustLatitude, declination, ascension);
-                    azimuth = ala(combustLatitude, declination, ascension);
-                    zenithDistance = akx(combustLatitude, declination, sunDeclination, ascension, sunAscension);
+                    declination = Declination(meanObliquity, longitude, latitude);
+                    ascension = RightAscension(meanObliquity, longitude, latitude);
+                    ZenithDistance(combustLatitude, declination, ascension);
+                    azimuth = Azimuth(combustLatitude, declination, ascension);
+                    zenithDistance = HorizonArc(combustLatitude, declination, sunDeclination, ascension, sunAscension);
                     // Only the size of the distance reaches the combustion test. The signed value
                     // is kept in zenithSun.
                     distance = Math.Abs(zenithDistance);
-                    combust[planet] = akx(planet, distance, speeds[planet], azimuth, sunAzimuth);
+                    combust[planet] = IsCombust(planet, distance, speeds[planet], azimuth, sunAzimuth);
                     zenithSun[planet] = zenithDistance;
                     planet += 1;
                 }
@@ -1045,8 +1045,8 @@ namespace DallaRa
                         degrees[planet] = (GlobalFunction.ActiveSet.PlanetDegree[planet] + GlobalFunction.ActiveSet.Dayan);
                         latitude = GlobalFunction.ActiveSet.PlanetLat[planet];
                         longitude = degrees[planet];
-                        pDeclination[planet] = akx(meanObliquity, longitude, latitude);
-                        pAscension[planet] = aky(meanObliquity, longitude, latitude);
+                        pDeclination[planet] = Declination(meanObliquity, longitude, latitude);
+                        pAscension[planet] = RightAscension(meanObliquity, longitude, latitude);
                         planet += 1;
                     }
                 }
@@ -1101,9 +1101,9 @@ namespace DallaRa
                 degrees[1] = (GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan);
                 latitude = GlobalFunction.ActiveSet.PlanetLat[1];
                 longitude = degrees[1];
-                sunDeclination = akx(meanObliquity, longitude, latitude);
-                sunAscension = aky(meanObliquity, longitude, latitude);
-                sunAzimuth = ala(combustLatitude, sunDeclination, sunAscension);
+                sunDeclination = Declination(meanObliquity, longitude, latitude);
+                sunAscension = RightAscension(meanObliquity, longitude, latitude);
+                sunAzimuth = Azimuth(combustLatitude, sunDeclination, sunAscension);
                 {
                     int planet;
                     planet = 1;
@@ -1112,13 +1112,13 @@ namespace DallaRa
                         degrees[planet] = (GlobalFunction.ActiveSet.PlanetDegree[planet] + GlobalFunction.ActiveSet.Dayan);
                         latitude = GlobalFunction.ActiveSet.PlanetLat[planet];
                         longitude = degrees[planet];
-                        declination = akx(meanObliquity, longitude, latitude);
-                        ascension = aky(meanObliquity, longitude, latitude);
-                        zenith = akz(combustLatitude, declination, ascension);
-                        azimuth = ala(combustLatitude, declination, ascension);
-                        sunDistance = akx(combustLatitude, declination, sunDeclination, ascension, sunAscension);
+                        declination = Declination(meanObliquity, longitude, latitude);
+                        ascension = RightAscension(meanObliquity, longitude, latitude);
+                        zenith = ZenithDistance(combustLatitude, declination, ascension);
+                        azimuth = Azimuth(combustLatitude, declination, ascension);
+                        sunDistance = HorizonArc(combustLatitude, declination, sunDeclination, ascension, sunAscension);
                         distance = Math.Abs(sunDistance);
-                        pCombust[planet] = akx(planet, distance, GlobalFunction.ActiveSet.PlanetSpeed[planet], azimuth, sunAzimuth);
+                        pCombust[planet] = IsCombust(planet, distance, GlobalFunction.ActiveSet.PlanetSpeed[planet], azimuth, sunAzimuth);
                         // Unlike ComputeRetrogradeFlags, indices 8 and 9 are not excluded here.
                         // Only negative speeds write 1; every other entry stays 0 from allocation.
                         if ((GlobalFunction.ActiveSet.PlanetSpeed[planet] < 0))
@@ -1162,7 +1162,7 @@ namespace DallaRa
                 {
                     if (((planet != 8) & (planet != 9)))
                     {
-                        longitudes[planet] = akx((GlobalFunction.ActiveSet.PlanetDegree[planet] + GlobalFunction.ActiveSet.Dayan), 360.0);
+                        longitudes[planet] = Modulo((GlobalFunction.ActiveSet.PlanetDegree[planet] + GlobalFunction.ActiveSet.Dayan), 360.0);
                         pLatitude[planet] = GlobalFunction.ActiveSet.PlanetLat[planet];
                         pLongitude[planet] = longitudes[planet];
                         // 0.0174532925199433 is π/180 and 57.2957795130824 is 180/π. As an

@@ -422,11 +422,11 @@ namespace DallaRa
                         // terms below use that shifted time.
                         dn = DayNum / (double)36525 + 1;
                         TimeT = dn;
-                        dp = akx(36000.768925 * dn, 360);
+                        dp = Modulo(36000.768925 * dn, 360);
                         L = 279.01334444444444 + dp + 0.0003025 * dn * dn;
                         D = (double)281 + 1.719175 * dn + 1.63 / (double)3600 * dn * dn + 0.012 / (double)3600 * dn * dn * dn;
 
-                        dp = akx(481267.88314166665 * TimeT, 360);
+                        dp = Modulo(481267.88314166665 * TimeT, 360);
                         Maa = 270.0008305555556 + dp - 4.08 / (double)3600 * TimeT * TimeT + 0.0068 / (double)3600 * TimeT * TimeT * TimeT;
 
                         dp = 4069.0340333333334 * TimeT - Math.Floor(4069.0340333333334 * TimeT / 360) * 360;
@@ -471,12 +471,12 @@ namespace DallaRa
                         {
                             // Table systems are linear in time: the rate apf multiplied by the
                             // days since the epoch pdl, plus the value ape at the epoch.
-                            GlobalFunction.ActiveSet.Dayan = (DayNum - akx(pdl[pr])) * GlobalFunction.apf[pr] + GlobalFunction.ape[pr];
+                            GlobalFunction.ActiveSet.Dayan = (DayNum - MidnightDayNum(pdl[pr])) * GlobalFunction.apf[pr] + GlobalFunction.ape[pr];
 
                         }
                         else
                         {
-                            GlobalFunction.ActiveSet.Dayan = ps1 + ((DayNum - akx(pR)) * (ps2 / (double)1314900));
+                            GlobalFunction.ActiveSet.Dayan = ps1 + ((DayNum - MidnightDayNum(pR)) * (ps2 / (double)1314900));
 
                         }
                     }
@@ -686,11 +686,11 @@ namespace DallaRa
             if (planet == 4) { stepDays = 2; }
             else if (planet == 6) { stepDays = 5; } else if (planet == 8 || planet == 9) { stepDays = 3; } else if (planet == 3) { stepDays = 10; } else { stepDays = 20; }
             degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, searchMode, GlobalFunction.OptRahu);
-            // With a selected ayanamsa, the longitude is corrected by the same aky + akz - akx
+            // With a selected ayanamsa, the longitude is corrected by the same CalcAyanamsa + CalcNutation - CalcCustomAyanamsa
             // terms used at every evaluation in this file.
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
-                degree = degree + aky(day) + akz(day) - akx(day, GlobalFunction.OptAyanamsaIndex);
+                degree = degree + CalcAyanamsa(day) + CalcNutation(day) - CalcCustomAyanamsa(day, GlobalFunction.OptAyanamsaIndex);
             }
 
             speedHigh = speedLow;
@@ -704,7 +704,7 @@ namespace DallaRa
                 degreeHigh = GlobalFunction.aox.CalcPlanetDegreeRetro(dayHigh + GlobalFunction.apc, planet, ref speedHigh, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    degreeHigh = degreeHigh + aky(dayHigh) + akz(dayHigh) - akx(dayHigh, GlobalFunction.OptAyanamsaIndex);
+                    degreeHigh = degreeHigh + CalcAyanamsa(dayHigh) + CalcNutation(dayHigh) - CalcCustomAyanamsa(dayHigh, GlobalFunction.OptAyanamsaIndex);
                 }
             }
 
@@ -716,7 +716,7 @@ namespace DallaRa
                 degreeMid = GlobalFunction.aox.CalcPlanetDegreeRetro(dayMid + GlobalFunction.apc, planet, ref speedMid, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    degreeMid = degreeMid + aky(dayMid) + akz(dayMid) - akx(dayMid, GlobalFunction.OptAyanamsaIndex);
+                    degreeMid = degreeMid + CalcAyanamsa(dayMid) + CalcNutation(dayMid) - CalcCustomAyanamsa(dayMid, GlobalFunction.OptAyanamsaIndex);
                 }
 
                 if (speedLow * speedMid >= 0)
@@ -742,7 +742,7 @@ namespace DallaRa
             degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, finalMode, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
-                degree = degree + aky(day) + akz(day) - akx(day, GlobalFunction.OptAyanamsaIndex);
+                degree = degree + CalcAyanamsa(day) + CalcNutation(day) - CalcCustomAyanamsa(day, GlobalFunction.OptAyanamsaIndex);
             }
         }
         /// <summary>
@@ -773,7 +773,7 @@ namespace DallaRa
             degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, searchMode, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
-                degree = degree + aky(day) + akz(day) - akx(day, GlobalFunction.OptAyanamsaIndex);
+                degree = degree + CalcAyanamsa(day) + CalcNutation(day) - CalcCustomAyanamsa(day, GlobalFunction.OptAyanamsaIndex);
             }
 
             speedHigh = speedLow;
@@ -785,7 +785,7 @@ namespace DallaRa
                 degreeHigh = GlobalFunction.aox.CalcPlanetDegreeRetro(dayHigh + GlobalFunction.apc, planet, ref speedHigh, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    degreeHigh = degreeHigh + aky(dayHigh) + akz(dayHigh) - akx(dayHigh, GlobalFunction.OptAyanamsaIndex);
+                    degreeHigh = degreeHigh + CalcAyanamsa(dayHigh) + CalcNutation(dayHigh) - CalcCustomAyanamsa(dayHigh, GlobalFunction.OptAyanamsaIndex);
                 }
 
             }
@@ -796,7 +796,7 @@ namespace DallaRa
                 degreeMid = GlobalFunction.aox.CalcPlanetDegreeRetro(dayMid + GlobalFunction.apc, planet, ref speedMid, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    degreeMid = degreeMid + aky(dayMid) + akz(dayMid) - akx(dayMid, GlobalFunction.OptAyanamsaIndex);
+                    degreeMid = degreeMid + CalcAyanamsa(dayMid) + CalcNutation(dayMid) - CalcCustomAyanamsa(dayMid, GlobalFunction.OptAyanamsaIndex);
                 }
 
                 if (speedLow * speedMid >= 0)
@@ -818,7 +818,7 @@ namespace DallaRa
             degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, finalMode, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
-                degree = degree + aky(day) + akz(day) - akx(day, GlobalFunction.OptAyanamsaIndex);
+                degree = degree + CalcAyanamsa(day) + CalcNutation(day) - CalcCustomAyanamsa(day, GlobalFunction.OptAyanamsaIndex);
             }
         }
 
@@ -833,13 +833,13 @@ namespace DallaRa
         {
             if (divisionType == 3)
             {
-                degree = Convert.ToInt32(akx(degree - 1, 360));
+                degree = Convert.ToInt32(Modulo(degree - 1, 360));
             }
             else
             {
-                double shifted = akx(degree - 1d, 360d);
-                double starBoundary = akx((int)(shifted * 3d / 40d) * 40d / 3d, 360d);
-                double signBoundary = akx((int)(shifted / 30d) * 30d, 360d);
+                double shifted = Modulo(degree - 1d, 360d);
+                double starBoundary = Modulo((int)(shifted * 3d / 40d) * 40d / 3d, 360d);
+                double signBoundary = Modulo((int)(shifted / 30d) * 30d, 360d);
                 degree = shifted;
                 if (divisionType == 0) { degree = signBoundary; }
                 if (divisionType == 1) { degree = starBoundary; }
@@ -847,7 +847,7 @@ namespace DallaRa
                 {
                     if (starBoundary > signBoundary) { degree = starBoundary; } else { degree = signBoundary; }
                 }
-                if (divisionType == 4) { degree = akx((int)(shifted * 3d / 10d) * 10d / 3d, 360d); }
+                if (divisionType == 4) { degree = Modulo((int)(shifted * 3d / 10d) * 10d / 3d, 360d); }
             }
             return degree;
 
@@ -861,13 +861,13 @@ namespace DallaRa
         {
             if (divisionType == 3)
             {
-                degree = Convert.ToInt32(akx(degree + 1d, 360));
+                degree = Convert.ToInt32(Modulo(degree + 1d, 360));
             }
             else
             {
-                double shifted = akx(degree + 1d, 360d);
-                double starBoundary = akx(((int)(shifted * 3d / 40d) + 1) * 40d / 3d, 360d);
-                double signBoundary = akx(((int)(shifted / 30d) + 1) * 30d, 360d);
+                double shifted = Modulo(degree + 1d, 360d);
+                double starBoundary = Modulo(((int)(shifted * 3d / 40d) + 1) * 40d / 3d, 360d);
+                double signBoundary = Modulo(((int)(shifted / 30d) + 1) * 30d, 360d);
                 degree = shifted;
                 if (divisionType == 0) { degree = signBoundary; }
                 if (divisionType == 1) { degree = starBoundary; }
@@ -878,7 +878,7 @@ namespace DallaRa
                     degree = starBoundary - signBoundary;
                     if (degree < 0 || degree > 180) { degree = starBoundary; } else { degree = signBoundary; }
                 }
-                if (divisionType == 4) { degree = akx(((int)(shifted * 3d / 10d) + 1) * 10d / 3d, 360d); }
+                if (divisionType == 4) { degree = Modulo(((int)(shifted * 3d / 10d) + 1) * 10d / 3d, 360d); }
 
             }
             return degree;
@@ -951,13 +951,13 @@ namespace DallaRa
                 if (!(Math.Abs(delta_t) > 0.00001)) { break; }
                 resultDay = resultDay + delta_t;
 
-                if (planet == 0) { longitude1 = calc.akx(resultDay); }
+                if (planet == 0) { longitude1 = calc.CalcAscendant(resultDay); }
                 else
                 {
                     longitude1 = GlobalFunction.aox.CalcPlanetDegreeRetro(resultDay + GlobalFunction.apc, planet, ref FD, 1, GlobalFunction.OptRahu);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
-                        longitude1 = longitude1 + aky(resultDay) + akz(resultDay) - akx(resultDay, GlobalFunction.OptAyanamsaIndex);
+                        longitude1 = longitude1 + CalcAyanamsa(resultDay) + CalcNutation(resultDay) - CalcCustomAyanamsa(resultDay, GlobalFunction.OptAyanamsaIndex);
 
                     }
                     // The rate is blended with the current speed FD, which keeps a single odd
@@ -1030,13 +1030,13 @@ namespace DallaRa
                 if (!(Math.Abs(delta_t) > 0.00001)) { break; }
                 resultDay = resultDay + delta_t;
 
-                if (planet == 0) { longitude1 = calc.akx(resultDay); }
+                if (planet == 0) { longitude1 = calc.CalcAscendant(resultDay); }
                 else
                 {
                     longitude1 = GlobalFunction.aox.CalcPlanetDegreeRetro(resultDay + GlobalFunction.apc, planet, ref FD, 1, GlobalFunction.OptRahu);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
-                        longitude1 = longitude1 + aky(resultDay) + akz(resultDay) - akx(resultDay, GlobalFunction.OptAyanamsaIndex);
+                        longitude1 = longitude1 + CalcAyanamsa(resultDay) + CalcNutation(resultDay) - CalcCustomAyanamsa(resultDay, GlobalFunction.OptAyanamsaIndex);
                     }
                     if ((planet == 8 || planet == 9) && GlobalFunction.OptRahu == false) { deta = -0.053; prev_delta = fc; } else { deta = (deta + FD) / 2; }
 
@@ -1073,7 +1073,7 @@ namespace DallaRa
         /// <param name="MyPlanetRasi">ഗ്രഹ ഭാഗങ്ങൾ റിട്ടേൺ</param>
         public void CallPlanetDegreeCalcForResearch(double MyDayNum, out double[] MyPlanetDeg, out byte[] MyPlanetRasi)
         {
-            // Fills 13 longitudes and their signs for MyDayNum. Slot 0 comes from akx(day), and
+            // Fills 13 longitudes and their signs for MyDayNum. Slot 0 comes from CalcAscendant(day), and
             // the others from the planet routine.
             MyPlanetDeg = new double[13];
             MyPlanetRasi = new byte [13];
@@ -1083,10 +1083,10 @@ namespace DallaRa
             {
                 if (ix == 0)
                 {
-                    MyPlanetDeg[0] = this.akx(MyDayNum);
+                    MyPlanetDeg[0] = this.CalcAscendant(MyDayNum);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
-                        MyPlanetDeg[0] = MyPlanetDeg[0] + this.aky(MyDayNum) + this.akz(MyDayNum) - this.akx(MyDayNum, GlobalFunction.OptAyanamsaIndex);
+                        MyPlanetDeg[0] = MyPlanetDeg[0] + this.CalcAyanamsa(MyDayNum) + this.CalcNutation(MyDayNum) - this.CalcCustomAyanamsa(MyDayNum, GlobalFunction.OptAyanamsaIndex);
                     }
                 }
                 else
@@ -1099,35 +1099,35 @@ namespace DallaRa
                         {
                             if (ix == 8)
                             {
-                                MyPlanetDeg[ix] = this.akx((byte)8, MyDayNum, ref ResWeekDeg);
+                                MyPlanetDeg[ix] = this.PlanetPosition((byte)8, MyDayNum, ref ResWeekDeg);
                             }
                             else
                             {
-                                MyPlanetDeg[ix] = Astronomy.akx(this.akx((byte)8, MyDayNum, ref ResWeekDeg) - 180, 360);
+                                MyPlanetDeg[ix] = Astronomy.Modulo(this.PlanetPosition((byte)8, MyDayNum, ref ResWeekDeg) - 180, 360);
                             }
                         }
                         else
                         {
                             if (ix == 8)
                             {
-                                MyPlanetDeg[ix] = this.akx((byte)9, MyDayNum, ref ResWeekDeg);
+                                MyPlanetDeg[ix] = this.PlanetPosition((byte)9, MyDayNum, ref ResWeekDeg);
                             }
                             else
                             {
-                                MyPlanetDeg[ix] = Astronomy.akx(this.akx((byte)9, MyDayNum, ref ResWeekDeg) - 180, 360);
+                                MyPlanetDeg[ix] = Astronomy.Modulo(this.PlanetPosition((byte)9, MyDayNum, ref ResWeekDeg) - 180, 360);
                             }
                         }
                     }
                     else
                     {
-                        MyPlanetDeg[ix] = this.akx((byte)ix, MyDayNum, ref ResWeekDeg);
+                        MyPlanetDeg[ix] = this.PlanetPosition((byte)ix, MyDayNum, ref ResWeekDeg);
                     }
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
-                        MyPlanetDeg[ix] = MyPlanetDeg[ix] + this.aky(MyDayNum) + this.akz(MyDayNum) - this.akx(MyDayNum, GlobalFunction.OptAyanamsaIndex);
+                        MyPlanetDeg[ix] = MyPlanetDeg[ix] + this.CalcAyanamsa(MyDayNum) + this.CalcNutation(MyDayNum) - this.CalcCustomAyanamsa(MyDayNum, GlobalFunction.OptAyanamsaIndex);
                     }
                     // Reduced after the ayanamsa correction so that the sign below falls in 1..12.
-                    MyPlanetDeg[ix] = Astronomy.akx(MyPlanetDeg[ix], 360);
+                    MyPlanetDeg[ix] = Astronomy.Modulo(MyPlanetDeg[ix], 360);
                 }
             }
             for (int ix = 0; ix < 13; ix++)

@@ -4,14 +4,14 @@ namespace DallaRa
 {
     /// <summary>
     /// Members of Astronomy that its pieces and callers use. Several are the
-    /// short names under which callers reach the named methods of the other pieces (akx, aky, akz,
-    /// ala, Fn_*): those forward to the named method.
+    /// short names under which callers reach the named methods of the other pieces (Lagna, Trues,
+    /// Fn_*): those forward to the named method.
     /// Day numbers are days from 0h UT of 1 January 2000 (Julian day less 2451544.5), as Days gives.
     /// </summary>
     public partial class Astronomy
     {
-        /// <summary>Month lengths of the year that akx(int) was last given, by month 1..12.</summary>
-        public int[] akq = new int[] { 0, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
+        /// <summary>Month lengths of the year that SetYearMonthLengths was last given, by month 1..12.</summary>
+        public int[] MonthLengths = new int[] { 0, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
 
         internal const string EPHE_PATH_OFFSET = "";
         internal const string PLANSEL_OFFSET = "0123456789mtABC";
@@ -24,26 +24,25 @@ namespace DallaRa
 
         // ---- modulo and its other names ----
         /// <summary>a modulo b, in [0, b).</summary>
-        public static double akx(double a, double b)
+        public static double Modulo(double a, double b)
         {
             double r = a - Math.Floor(a / b) * b;
             return r >= b ? 0 : r;
         }
 
-        public static double Modulo(double a, double b) { return akx(a, b); }
-        public static double Amod(double a, double b) { return akx(a, b); }
-        public static double Range(double a, double b) { return akx(a, b); }
-        public static double amod(double a, double b) { return akx(a, b); }
-        public static double mod(double a, double b) { return akx(a, b); }
-        public static double MyMod(double a, double b) { return akx(a, b); }
-        public static double EvenMod(double a, double b) { return akx(a, b); }
-        public static double getdegval(double a, double b) { return akx(a, b); }
-        public static double CDegree360(double a, double b) { return akx(a, b); }
-        public static double ModDiv(double a, double b) { return akx(a, b); }
-        public static double ROUND(double a, double b) { return akx(a, b); }
+        public static double Amod(double a, double b) { return Modulo(a, b); }
+        public static double Range(double a, double b) { return Modulo(a, b); }
+        public static double amod(double a, double b) { return Modulo(a, b); }
+        public static double mod(double a, double b) { return Modulo(a, b); }
+        public static double MyMod(double a, double b) { return Modulo(a, b); }
+        public static double EvenMod(double a, double b) { return Modulo(a, b); }
+        public static double getdegval(double a, double b) { return Modulo(a, b); }
+        public static double CDegree360(double a, double b) { return Modulo(a, b); }
+        public static double ModDiv(double a, double b) { return Modulo(a, b); }
+        public static double ROUND(double a, double b) { return Modulo(a, b); }
 
         /// <summary>The whole part (floor) of x.</summary>
-        internal double alc(double x)
+        internal double WholePart(double x)
         {
             return Math.Floor(x);
         }
@@ -54,7 +53,7 @@ namespace DallaRa
         /// <summary>The lord (1 Sun .. 7 Saturn) of a sign 1..12.</summary>
         public static byte RLord(int Sign)
         {
-            return SignLords[(int)akx(Sign - 1, 12) + 1];
+            return SignLords[(int)Modulo(Sign - 1, 12) + 1];
         }
 
         /// <summary>Vimshottari order of the nakshatra lords and their years.</summary>
@@ -64,16 +63,16 @@ namespace DallaRa
         /// <summary>The lord of the nakshatra whose place in the cycle of nine is N (1..9).</summary>
         public static byte nLord(int N)
         {
-            return DashaLords[(int)akx(N - 1, 9)];
+            return DashaLords[(int)Modulo(N - 1, 9)];
         }
 
         /// <summary>
         /// The KP lords of a longitude: of its sign, its nakshatra, its sub (the nakshatra shared
         /// among the nine lords by their years, from the nakshatra lord on) and its sub-sub.
         /// </summary>
-        public void akx(double Degree, out byte RasiLord, out byte NakshatraLord, out byte SubLord, out byte SubSubLord)
+        public void KPLords(double Degree, out byte RasiLord, out byte NakshatraLord, out byte SubLord, out byte SubSubLord)
         {
-            double deg = akx(Degree, 360);
+            double deg = Modulo(Degree, 360);
             RasiLord = RLord((int)Math.Floor(deg / 30) + 1);
             double span = 40.0 / 3.0;
             int nak = (int)Math.Floor(deg / span);
@@ -104,10 +103,10 @@ namespace DallaRa
         }
 
         /// <summary>The KP lords of a longitude: sign, nakshatra and sub.</summary>
-        public void akx(double Degree, out byte RasiLord, out byte NakshatraLord, out byte SubLord)
+        public void KPLords(double Degree, out byte RasiLord, out byte NakshatraLord, out byte SubLord)
         {
             byte subSub;
-            akx(Degree, out RasiLord, out NakshatraLord, out SubLord, out subSub);
+            KPLords(Degree, out RasiLord, out NakshatraLord, out SubLord, out subSub);
         }
 
         // ---- ayanamsa names ----
@@ -127,34 +126,28 @@ namespace DallaRa
 
         // ---- the short names of the named methods ----
         /// <summary>The ascendant at a day number.</summary>
-        public double akx(double DayNum) { return CalcAscendant(DayNum); }
         public double Lagna(double DayNum) { return CalcAscendant(DayNum); }
         /// <summary>The built-in ayanamsa at a day number.</summary>
-        public double aky(double DayNum) { return CalcAyanamsa(DayNum); }
         public double Trues(double DayNum) { return CalcAyanamsa(DayNum); }
         /// <summary>The nutation in longitude at a day number.</summary>
-        public double akz(double DayNum) { return CalcNutation(DayNum); }
         public double Nutation(double DayNum) { return CalcNutation(DayNum); }
         /// <summary>The ayanamsa of index n at a day number.</summary>
-        public double akx(double DayNum, byte n) { return CalcCustomAyanamsa(DayNum, n); }
         public double Ayanamsa(double DayNum, byte n) { return CalcCustomAyanamsa(DayNum, n); }
-        /// <summary>Longitude, latitude, distance and speed of a planet into x; gives the longitude.</summary>
-        public double akx(byte Planet, double DayNum, ref double[] x) { return PlanetPosition(Planet, DayNum, ref x); }
 
-        /// <summary>The retrograde state of each planet at the day of the last akx(day, planet, ref ...) call.</summary>
-        public bool[] ako = new bool[13];
+        /// <summary>The retrograde state of each planet at the day of the last CombustAndRetroStatus call.</summary>
+        public bool[] RetrogradeStates = new bool[13];
 
-        /// <summary>The combustion state of a planet on a day (CombustStatus), its arc in Zenith; ako gets its retrograde state.</summary>
-        public byte akx(double DayNum, byte Planet, ref double Zenith)
+        /// <summary>The combustion state of a planet on a day (CombustStatus), its arc in Zenith; RetrogradeStates gets its retrograde state.</summary>
+        public byte CombustAndRetroStatus(double DayNum, byte Planet, ref double Zenith)
         {
             double[] x = new double[4];
             PlanetPosition(Planet, DayNum, ref x);
-            ako[Planet] = x[3] < 0;
+            RetrogradeStates[Planet] = x[3] < 0;
             return CombustStatus(DayNum, Planet, ref Zenith);
         }
 
         /// <summary>The longitude of a planet on a day, and its speed.</summary>
-        public double akx(byte Planet, double DayNum, ref double Speed)
+        public double PlanetDegreeAndSpeed(byte Planet, double DayNum, ref double Speed)
         {
             double[] x = new double[4];
             double deg = PlanetPosition(Planet, DayNum, ref x);
@@ -162,31 +155,9 @@ namespace DallaRa
             return deg;
         }
 
-        /// <summary>The next station of a planet, searched in long steps.</summary>
-        public void akx(byte Planet, double StartDay, ref byte Direction, ref double Day, ref double Degree) { FindStationLongStep(Planet, StartDay, ref Direction, ref Day, ref Degree); }
-
         /// <summary>The moon's and the sun's longitudes at a day number.</summary>
         public double moon1(double DayNum) { return CalcDegree(2, DayNum); }
         public double earth(double DayNum) { return CalcDegree(1, DayNum); }
-
-        internal double akx(double Eps, double Longitude, double Latitude) { return Declination(Eps, Longitude, Latitude); }
-        internal double aky(double Eps, double Longitude, double Latitude) { return RightAscension(Eps, Longitude, Latitude); }
-        internal double akz(double Latitude, double Declination, double RightAscension) { return ZenithDistance(Latitude, Declination, RightAscension); }
-        internal double ala(double Latitude, double Declination, double RightAscension) { return Azimuth(Latitude, Declination, RightAscension); }
-        internal double akx(double Latitude, double Declination, double SunDeclination, double RightAscension, double SunRightAscension) { return HorizonArc(Latitude, Declination, SunDeclination, RightAscension, SunRightAscension); }
-        internal byte akx(int Planet, double Arc, double Speed, double PlanetAzi, double SunAzi) { return IsCombust(Planet, Arc, Speed, PlanetAzi, SunAzi); }
-
-        /// <summary>The next station of a planet after a day: its day, degree and the direction before it.</summary>
-        public void aky(byte Planet, double StartDay, ref byte Direction, ref double Day, ref double Degree) { FindStation(Planet, StartDay, ref Direction, ref Day, ref Degree); }
-        /// <summary>The start of the division (sign, nakshatra, ...) that a degree lies in.</summary>
-        public double aky(double Degree, byte DivisionType) { return DivisionStart(Degree, DivisionType); }
-        /// <summary>The end of the division that a degree lies in.</summary>
-        public double akz(double Degree, byte DivisionType) { return DivisionEnd(Degree, DivisionType); }
-        /// <summary>The day on which a planet reaches a longitude between two known positions.</summary>
-        public void aky(double Date1, double Longitude1, double Date2, double Longitude2, ref double ResultDay, double TargetLongitude, byte Planet) { RefineTransitTime(Date1, Longitude1, Date2, Longitude2, ref ResultDay, TargetLongitude, Planet); }
-
-        /// <summary>Rise and set of the moon on a date at a place, as text.</summary>
-        public void akx(LatLongType Latitude, LatLongType Longitude, DtType Date, ref string RiseTime, ref string SetTime) { CalculateSunTimes(Latitude, Longitude, Date, ref RiseTime, ref SetTime); }
 
         /// <summary>Moon rise on a date at the active set's place.</summary>
         public TmType MoonRise(DtType MyDate)
@@ -209,16 +180,9 @@ namespace DallaRa
         public double GetSunAyanamsa(double DayNum, byte n) { return CalcCustomAyanamsa(DayNum, n); }
         /// <summary>The sun's longitude at a day number.</summary>
         public double GetSunDegree(double DayNum) { return CalcDegree(1, DayNum); }
-        /// <summary>Builds the divisional charts of the active set.</summary>
-        public void alb() { BuildShodashCharts(); }
 
         /// <summary>Works out the ashtakavarga tables of the active set.</summary>
         public bool CalculateAshtakVarga() { return CalcAshtakVarga(); }
-
-        /// <summary>Prepares the friendship tables of the active set.</summary>
-        public void ala() { BuildFriendshipTables(); }
-        /// <summary>Works out the strengths (SHAD, Bhava) of the active set.</summary>
-        public void akz() { CalculateChartStrengths(); }
 
         // ---- the strength tables of the planet degree screen (LeoPlanetDegree) ----
         // CalculateChartStrengths fills the active set's SHAD rows (0..4 the place strengths,
@@ -410,37 +374,31 @@ namespace DallaRa
         }
 
         /// <summary>The day number of the local midnight that begins a date.</summary>
-        public double akx(DtType MyDate)
+        public double MidnightDayNum(DtType MyDate)
         {
             return Days(MyDate, new TmType());
-        }
-
-        /// <summary>The date N days after a date.</summary>
-        public DtType akx(DtType MyDate, int N)
-        {
-            return AddDays(MyDate, N);
         }
 
         /// <summary>
         /// The local clock hours on a date at which the ascendant leaves the sign Sign (1..12),
         /// found by halving from the hour in which it crosses the sign's end; -1 if it does not on that date.
         /// </summary>
-        public double akx(DtType MyDate, ushort Sign)
+        public double AscendantSignEndHours(DtType MyDate, ushort Sign)
         {
-            double start = akx(MyDate);
+            double start = MidnightDayNum(MyDate);
             double end = Sign * 30.0;
-            double prev = akx(CalcAscendant(start) - end + 180, 360);
+            double prev = Modulo(CalcAscendant(start) - end + 180, 360);
             for (int h = 1; h <= 24; h++)
             {
                 double t1 = start + h / 24d;
-                double cur = akx(CalcAscendant(t1) - end + 180, 360);
+                double cur = Modulo(CalcAscendant(t1) - end + 180, 360);
                 if (prev < 180 && cur >= 180 && cur - prev < 90)
                 {
                     double lo = t1 - 1 / 24d, hi = t1;
                     for (int i = 0; i < 20; i++)
                     {
                         double mid = (lo + hi) / 2;
-                        if (akx(CalcAscendant(mid) - end + 180, 360) < 180) lo = mid; else hi = mid;
+                        if (Modulo(CalcAscendant(mid) - end + 180, 360) < 180) lo = mid; else hi = mid;
                     }
                     return (hi - start) * 24d;
                 }
@@ -457,11 +415,11 @@ namespace DallaRa
             return r;
         }
 
-        /// <summary>Fills akq with the month lengths of a year, and gives the year's length in days.</summary>
-        public int akx(int Year)
+        /// <summary>Fills MonthLengths with the month lengths of a year, and gives the year's length in days.</summary>
+        public int SetYearMonthLengths(int Year)
         {
             for (int m = 1; m <= 12; m++)
-                akq[m] = DateTime.DaysInMonth(Year, m);
+                MonthLengths[m] = DateTime.DaysInMonth(Year, m);
             return DateTime.IsLeapYear(Year) ? 366 : 365;
         }
 
@@ -489,13 +447,13 @@ namespace DallaRa
         private static void SunPosition(double DayNum, out double Declination, out double EquationOfTime)
         {
             double n = DayNum - 0.5;
-            double L = akx(280.460 + 0.9856474 * n, 360);
+            double L = Modulo(280.460 + 0.9856474 * n, 360);
             double g = (357.528 + 0.9856003 * n) * DegToRad;
             double lambda = (L + 1.915 * Math.Sin(g) + 0.020 * Math.Sin(2 * g)) * DegToRad;
             double eps = (23.439 - 0.0000004 * n) * DegToRad;
             double ra = Math.Atan2(Math.Cos(eps) * Math.Sin(lambda), Math.Cos(lambda)) * RadToDeg;
             Declination = Math.Asin(Math.Sin(eps) * Math.Sin(lambda)) * RadToDeg;
-            double e = akx(L - ra + 180, 360) - 180;
+            double e = Modulo(L - ra + 180, 360) - 180;
             EquationOfTime = e / 15d;
         }
 

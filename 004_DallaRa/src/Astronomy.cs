@@ -281,7 +281,7 @@ namespace DallaRa
 
                 // The value grows linearly from the nth reference date: days since that date times
                 // the rate apf[n], plus the base ape[n].
-                ykVal = (d - this.akx(YkArr[n])) * GlobalFunction.apf[n] + GlobalFunction.ape[n];
+                ykVal = (d - this.MidnightDayNum(YkArr[n])) * GlobalFunction.apf[n] + GlobalFunction.ape[n];
             }
             catch (Exception)
             {
@@ -413,9 +413,9 @@ namespace DallaRa
             {
                 // The Sun's longitude plus 180° is the point opposite the Sun. Angles are measured
                 // from there.
-                fRaSun = akx(this.PlanetLongitude(1, DayNum) + 180, 360);
+                fRaSun = Modulo(this.PlanetLongitude(1, DayNum) + 180, 360);
                 fRaPl = this.PlanetLongitude(PlNo, DayNum);
-                fDiff = akx(fRaPl - fRaSun, 360);
+                fDiff = Modulo(fRaPl - fRaSun, 360);
 
                 if (PlNo == 4 || PlNo == 6)
                 {
@@ -629,14 +629,14 @@ namespace DallaRa
         {
             // The hour angle is taken from the chart's sidereal time in hours × 15 plus the
             // location longitude, wrapped into 0–360.
-            double hourAngle = akx(GlobalFunction.ActiveSet.Rlst * 15 - rightAscension + combustLongitude, 360);
+            double hourAngle = Modulo(GlobalFunction.ActiveSet.Rlst * 15 - rightAscension + combustLongitude, 360);
             return Math.Acos(Math.Sin(latitude * DegToRad) * Math.Sin(declination * DegToRad)
                 + Math.Cos(latitude * DegToRad) * Math.Cos(declination * DegToRad) * Math.Cos(hourAngle * DegToRad)) * RadToDeg;
         }
 
         internal double Azimuth(double latitude, double declination, double rightAscension)
         {
-            double hourAngle = akx(GlobalFunction.ActiveSet.Rlst * 15 - rightAscension + combustLongitude, 360);
+            double hourAngle = Modulo(GlobalFunction.ActiveSet.Rlst * 15 - rightAscension + combustLongitude, 360);
             double numerator = Math.Sin(hourAngle * DegToRad);
             double denominator = Math.Cos(hourAngle * DegToRad) * Math.Sin(latitude * DegToRad)
                 - Math.Tan(declination * DegToRad) * Math.Cos(latitude * DegToRad);
@@ -668,7 +668,7 @@ namespace DallaRa
         internal double Separation(int fromPlanet, int toPlanet)
         {
             // This is the shorter way round the circle, so it is always 0–180: 350° becomes 10°.
-            double distance = akx(GlobalFunction.ActiveSet.PlanetDegree[toPlanet] - GlobalFunction.ActiveSet.PlanetDegree[fromPlanet], 360);
+            double distance = Modulo(GlobalFunction.ActiveSet.PlanetDegree[toPlanet] - GlobalFunction.ActiveSet.PlanetDegree[fromPlanet], 360);
             if (distance > 180)
                 distance = 360 - distance;
             return distance;
@@ -682,7 +682,7 @@ namespace DallaRa
         internal byte IsCombust(int PlNo, double Arc, double Speed, double PlanetAzi, double SunAzi)
         {
             byte result = 0;
-            double aziDiff = akx(PlanetAzi - SunAzi, 360);
+            double aziDiff = Modulo(PlanetAzi - SunAzi, 360);
             if (aziDiff < 60 || aziDiff > 300)
             {
                 if (this.Separation(1, PlNo) < 20)
@@ -775,7 +775,7 @@ namespace DallaRa
                         // The ascendant's speed is the change over 0.001 day scaled up to degrees
                         // per day. Wrapping to 0–360 first keeps a crossing of 0° positive: 359.9°
                         // then 0.1° gives 0.2 × 1000 = 200, not −359 800.
-                        GlobalFunction.ActiveSet.PlanetSpeed[0] = akx(ascAhead - GlobalFunction.ActiveSet.PlanetDegree[0], 360) * 1000;
+                        GlobalFunction.ActiveSet.PlanetSpeed[0] = Modulo(ascAhead - GlobalFunction.ActiveSet.PlanetDegree[0], 360) * 1000;
                         if (GlobalFunction.OptAyanamsaIndex > 0)
                         {
                             // With a custom ayanamsa, the built-in ayanamsa and nutation are added
@@ -785,7 +785,7 @@ namespace DallaRa
                                 + CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) + CalcNutation(GlobalFunction.ActiveSet.DayNum)
                                 - this.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
                         }
-                        GlobalFunction.ActiveSet.PlanetDegree[0] = akx(GlobalFunction.ActiveSet.PlanetDegree[0], 360);
+                        GlobalFunction.ActiveSet.PlanetDegree[0] = Modulo(GlobalFunction.ActiveSet.PlanetDegree[0], 360);
                         continue;
                     }
 
@@ -799,7 +799,7 @@ namespace DallaRa
                         if (PlNo == 8)
                             GlobalFunction.ActiveSet.PlanetDegree[PlNo] = nodeDegree;
                         else
-                            GlobalFunction.ActiveSet.PlanetDegree[PlNo] = akx(nodeDegree - 180, 360);
+                            GlobalFunction.ActiveSet.PlanetDegree[PlNo] = Modulo(nodeDegree - 180, 360);
                     }
                     else
                     {
@@ -811,7 +811,7 @@ namespace DallaRa
                             + CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) + CalcNutation(GlobalFunction.ActiveSet.DayNum)
                             - this.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
                     }
-                    GlobalFunction.ActiveSet.PlanetDegree[PlNo] = akx(GlobalFunction.ActiveSet.PlanetDegree[PlNo], 360);
+                    GlobalFunction.ActiveSet.PlanetDegree[PlNo] = Modulo(GlobalFunction.ActiveSet.PlanetDegree[PlNo], 360);
                     // The latitude, distance and speed come from the same position array that the
                     // last PlanetPosition call filled. Slot 0 is skipped by the continue above, so
                     // it never gets them.
@@ -822,7 +822,7 @@ namespace DallaRa
 
                 // Local sidereal time is in hours, wrapped into 0–24. Each day adds 24/365.2422 ≈
                 // 0.0657 h on top of the fixed offset.
-                GlobalFunction.ActiveSet.Rlst = akx((GlobalFunction.ActiveSet.DayNum + 1) / 365.2422 * 24 - 17.401211 + siderealOffset, 24);
+                GlobalFunction.ActiveSet.Rlst = CalcCustomAyanamsa((GlobalFunction.ActiveSet.DayNum + 1) / 365.2422 * 24 - 17.401211 + siderealOffset, 24);
 
                 for (PlNo = 0; PlNo < 13; PlNo++)
                 {
@@ -831,7 +831,7 @@ namespace DallaRa
                     // A nakshatra spans 40/3° (13°20′), so degree × 3/40 counts spans: 100° gives
                     // floor(7.5) + 1 = 8, within 1–27 for degrees under 360.
                     GlobalFunction.ActiveSet.Nakshatra[PlNo] = (byte)(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[PlNo] * 3 / 40) + 1);
-                    this.akx(GlobalFunction.ActiveSet.PlanetDegree[PlNo], out GlobalFunction.ActiveSet.RasiLord[PlNo], out GlobalFunction.ActiveSet.NakshatraLord[PlNo],
+                    this.KPLords(GlobalFunction.ActiveSet.PlanetDegree[PlNo], out GlobalFunction.ActiveSet.RasiLord[PlNo], out GlobalFunction.ActiveSet.NakshatraLord[PlNo],
                         out GlobalFunction.ActiveSet.SubLord[PlNo], out GlobalFunction.ActiveSet.SubSubLord[PlNo]);
                 }
 

@@ -137,7 +137,7 @@ namespace DallaRa
                     queryDay.Month = dashaDate.Month;
                     queryDay.Day = dashaDate.Day;
                 }
-                queryDate = astronomy.akx(queryDay);
+                queryDate = astronomy.MidnightDayNum(queryDay);
                 CalculateDasha(planetDeg, rasi, ashtottariMode);
                 FillDashaDates(out dateList, out planetList);
                 dates = dateList;
@@ -303,7 +303,7 @@ namespace DallaRa
                             // Balance for the 120-year system. The Moon position is taken within
                             // 120 degrees, which is 9 stars of 40/3 degrees each.
                             totalDays = totalYears * daysPerYear;
-                            double moonPart = Astronomy.akx(MoonDeg, 120.0);
+                            double moonPart = Astronomy.Modulo(MoonDeg, 120.0);
                             // For example, moonPart 20 gives index floor(1.5) + 1 = 2. The star
                             // has 40/3 × 2 − 20 = 6.67 degrees left, which is half a star. Half of
                             // periods[2] = 20 years gives 10 years, or 3652.5 days.
@@ -337,7 +337,7 @@ namespace DallaRa
                             totalDays = totalYears * daysPerYear;
                             // Same star rule, but the Moon is counted from 93.33 degrees within a
                             // 106.67-degree span, which is 8 stars for 8 lords.
-                            double moonPart = Astronomy.akx(MoonDeg - 93.333333, 106.666667);
+                            double moonPart = Astronomy.Modulo(MoonDeg - 93.333333, 106.666667);
                             index = (long)(moonPart * 3.0 / 40.0) + 1 % TotN;
                             double remainingDeg = index * 40.0 / 3.0 - moonPart;
                             balanceDays = remainingDeg * 3.0 / 40.0 * periods[index] * daysPerYear;
@@ -367,7 +367,7 @@ namespace DallaRa
                             periods[8] = 21.0;
                             totalDays = totalYears * daysPerYear;
                             // This system counts the Moon backwards from 360 degrees.
-                            double moonPart = Astronomy.akx(360.0 - MoonDeg, 106.66666666666667);
+                            double moonPart = Astronomy.Modulo(360.0 - MoonDeg, 106.66666666666667);
                             index = (long)(moonPart * 3.0 / 40.0) + 1 % TotN;
                             double remainingDeg = index * 40.0 / 3.0 - moonPart;
                             balanceDays = remainingDeg * 3.0 / 40.0 * periods[index] * daysPerYear;
@@ -427,7 +427,7 @@ namespace DallaRa
                                     startDeg = 26.666666666666668;
                                 }
                             }
-                            double moonPart = Astronomy.akx(MoonDeg - startDeg, 360.0);
+                            double moonPart = Astronomy.Modulo(MoonDeg - startDeg, 360.0);
                             if (startDeg != 66.66666666666667)
                             {
                                 segments = altSegments;
@@ -467,7 +467,7 @@ namespace DallaRa
                             totalDays = totalYears * daysPerYear;
                             // The Moon is counted from 213.33 degrees within a 93.33-degree span,
                             // which is 7 stars for 7 lords.
-                            double moonPart = Astronomy.akx(MoonDeg - 213.33333333333334, 93.33333333333333);
+                            double moonPart = Astronomy.Modulo(MoonDeg - 213.33333333333334, 93.33333333333333);
                             index = (long)(moonPart * 3.0 / 40.0) + 1 % TotN;
                             double remainingDeg = index * 40.0 / 3.0 - moonPart;
                             balanceDays = remainingDeg * 3.0 / 40.0 * periods[index] * daysPerYear;
@@ -496,7 +496,7 @@ namespace DallaRa
                             totalDays = totalYears * daysPerYear;
                             // The Moon is counted from 30 degrees past its position within a
                             // 93.33-degree span.
-                            double moonPart = Astronomy.akx(MoonDeg + 30.0, 93.33333333333333);
+                            double moonPart = Astronomy.Modulo(MoonDeg + 30.0, 93.33333333333333);
                             index = (long)(moonPart * 3.0 / 40.0) + 1 % TotN;
                             double remainingDeg = index * 40.0 / 3.0 - moonPart;
                             balanceDays = remainingDeg * 3.0 / 40.0 * periods[index] * daysPerYear;
@@ -529,7 +529,7 @@ namespace DallaRa
                             periods[8] = 12.666666666666666;
                             periods[9] = 11.333333333333334;
                             totalDays = totalYears * daysPerYear;
-                            double moonPart = Astronomy.akx(MoonDeg, 120.0);
+                            double moonPart = Astronomy.Modulo(MoonDeg, 120.0);
                             index = (long)(moonPart * 3.0 / 40.0) + 1 % TotN;
                             double remainingDeg = index * 40.0 / 3.0 - moonPart;
                             balanceDays = remainingDeg * 3.0 / 40.0 * periods[index] * daysPerYear;
@@ -560,7 +560,7 @@ namespace DallaRa
                             // Three rounds of the 36-year cycle are allowed, so the end clamp
                             // falls at 108 years.
                             totalDays = totalYears * daysPerYear * 3.0;
-                            double moonPart = Astronomy.akx(MoonDeg, 360.0);
+                            double moonPart = Astronomy.Modulo(MoonDeg, 360.0);
                             index = (long)(moonPart * 3.0 / 40.0) + 1L;
                             double remainingDeg = index * 40.0 / 3.0 - moonPart;
                             // The lord is counted from the Moon's star plus 3, modulo 8.
@@ -658,7 +658,7 @@ namespace DallaRa
                                                 countB++;
                                             }
                                         }
-                                        if (countA > countB || countA == countB && Astronomy.akx(planetDeg[planetA], 30.0) > Astronomy.akx(planetDeg[planetB], 30.0))
+                                        if (countA > countB || countA == countB && Astronomy.Modulo(planetDeg[planetA], 30.0) > Astronomy.Modulo(planetDeg[planetB], 30.0))
                                         {
                                             apply = false;
                                         }
@@ -732,10 +732,10 @@ namespace DallaRa
                             // portion is the star (0..26) within an 80-degree span, and quarter is
                             // the quarter of the star. Together they pick one of 16 lord tables
                             // and one of the two sign lists below.
-                            double moonPart = Astronomy.akx(MoonDeg, 80.0);
+                            double moonPart = Astronomy.Modulo(MoonDeg, 80.0);
                             forward = (long)(moonPart / 40.0);
                             long portion = (long)(moonPart * 3.0 / 40.0);
-                            int quarter = (int)(Astronomy.akx(moonPart * 3.0 / 10.0, 4.0) + 1.0);
+                            int quarter = (int)(Astronomy.Modulo(moonPart * 3.0 / 10.0, 4.0) + 1.0);
                             int group;
                             if (portion == 0L || portion == 2L)
                             {
@@ -753,7 +753,7 @@ namespace DallaRa
                             {
                                 group = 3;
                             }
-                            group = group * 4 + (int)Math.Floor(Astronomy.akx(MoonDeg, 13.333333333333334) * 3.0 / 10.0) + 1;
+                            group = group * 4 + (int)Math.Floor(Astronomy.Modulo(MoonDeg, 13.333333333333334) * 3.0 / 10.0) + 1;
                             switch (group)
                             {
                                 case 1:
@@ -962,7 +962,7 @@ namespace DallaRa
                             // The Moon's place inside its quarter, scaled to years, is walked
                             // through the periods to find the running one and how much of it
                             // remains.
-                            double remainingDeg = Astronomy.akx(MoonDeg, 3.3333333333333335);
+                            double remainingDeg = Astronomy.Modulo(MoonDeg, 3.3333333333333335);
                             balanceDays = remainingDeg * totalYears * 3.0 / 10.0;
                             index = 1L;
                             while (periods[index] < balanceDays)
@@ -1183,7 +1183,7 @@ namespace DallaRa
                             // year. A largest degree of zero gives no usable division.
                             for (i = 0L; i <= 7L; i++)
                             {
-                                sortedDegrees[i + 1L] = Astronomy.akx(planetDeg[i], 30.0);
+                                sortedDegrees[i + 1L] = Astronomy.Modulo(planetDeg[i], 30.0);
                             }
                             for (i = 1L; i <= 7L; i++)
                             {
@@ -1887,9 +1887,9 @@ namespace DallaRa
 
             double moona = moondeg;            
 
-            short nak = (short)(Math.Floor(Astronomy.akx(moona, 360) * 3 / 40d));
+            short nak = (short)(Math.Floor(Astronomy.Modulo(moona, 360) * 3 / 40d));
             double d13 = (nak) * 40 / (double)3;
-            double d16 = Astronomy.akx((double)(nak + 1), 27) * (double)40 / (double)3;
+            double d16 = Astronomy.Modulo((double)(nak + 1), 27) * (double)40 / (double)3;
 
             double dayvalue = DayNum - 2;
 
@@ -1905,7 +1905,7 @@ namespace DallaRa
             double totday = (day2 - day1) * 60;
             // The share of the star still to run, times the lord's years. For example, a 60-unit
             // star with 15 units gone and 20 years gives 45 × 20 / 60 = 15 years.
-            double bhabhuk = (totday - birthtime) * PlBalDay[(int)Astronomy.akx((double)nak, 9)] / totday;
+            double bhabhuk = (totday - birthtime) * PlBalDay[(int)Astronomy.Modulo((double)nak, 9)] / totday;
 
             rtn_value[0] = (int)bhabhuk;
             double rem = (bhabhuk - rtn_value[0]) * 12;
@@ -1950,7 +1950,7 @@ namespace DallaRa
             PlanetDayCount[9] = 17;
             #endregion
 
-            double moona = Astronomy.akx(moondeg, 120);
+            double moona = Astronomy.Modulo(moondeg, 120);
             long nak = (long)(moona * 3 / 40d) + 1 % TotN;
             double d14 = (nak * 40d / 3d) - moona;
             double DayPending = d14 * 3 / 40d * PlanetDayCount[nak] * 365.25;

@@ -53,7 +53,7 @@ namespace DallaRa
                 // This is the length of one full cycle of all nine periods, 120 years expressed in
                 // days.
                 DasaSpanYears = YoniCode * DaysInYear;
-                AbsMoonPosRemainder = Astronomy.akx(MoonDeg, YoniCode);
+                AbsMoonPosRemainder = Astronomy.Modulo(MoonDeg, YoniCode);
                 DasaNo = (long)(AbsMoonPosRemainder * 3 / 40) + 1 % cnt;
 
                 // This gives the degrees left in the current 40/3-degree span. For example, with

@@ -30,7 +30,7 @@ namespace DallaRa
             for (int h = 1; h <= 12; h++)
             {
                 double from = set.Cusp[h], to = set.Cusp[h % 12 + 1];
-                if (Astronomy.akx(Degree - from, 360) < Astronomy.akx(to - from, 360)) return h;
+                if (Astronomy.Modulo(Degree - from, 360) < Astronomy.Modulo(to - from, 360)) return h;
             }
             return 1;
         }

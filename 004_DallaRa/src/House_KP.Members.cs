@@ -42,7 +42,7 @@ namespace DallaRa
             for (int h = 1; h <= 12; h++)
             {
                 double from = cusp[h], to = cusp[h % 12 + 1];
-                if (Astronomy.akx(Degree - from, 360) < Astronomy.akx(to - from, 360)) return (byte)h;
+                if (Astronomy.Modulo(Degree - from, 360) < Astronomy.Modulo(to - from, 360)) return (byte)h;
             }
             return 1;
         }
@@ -72,9 +72,9 @@ namespace DallaRa
         {
             double first = GlobalFunction.ActiveSet.Cusp[1];
             for (int i = 1; i <= 12; i++)
-                GlobalFunction.ActiveSet.Cusp[i] = Astronomy.akx(first + 30.0 * (i - 1), 360);
+                GlobalFunction.ActiveSet.Cusp[i] = Astronomy.Modulo(first + 30.0 * (i - 1), 360);
             for (int p = 1; p <= 12; p++)
-                GlobalFunction.ActiveSet.PlanetIncusp[p] = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[p] - first, 360) / 30.0) + 1);
+                GlobalFunction.ActiveSet.PlanetIncusp[p] = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[p] - first, 360) / 30.0) + 1);
         }
     }
 

@@ -70,8 +70,8 @@ namespace DallaRa
 					pBhavaStartRasi[i] = Convert.ToByte((Math.Floor(bhavaStart[i] / 30.0) + 1.0) - 1.0);
 					pBhavaMiddleRasi[i] = Convert.ToByte((Math.Floor(BhavaMiddle[i] / 30.0) + 1.0) - 1.0);
 					
-					pBhavaStart[i] = Astronomy.akx(bhavaStart[i], 30);
-					pBhavaMiddle[i] = Astronomy.akx(BhavaMiddle[i], 30);
+					pBhavaStart[i] = Astronomy.Modulo(bhavaStart[i], 30);
+					pBhavaMiddle[i] = Astronomy.Modulo(BhavaMiddle[i], 30);
 				}
 			}
 			catch (System.Exception ex)
@@ -117,32 +117,32 @@ namespace DallaRa
 				// of BhavaConstant. Example: cusp 1 at 100 and cusp 10 at 10 give BhavaConstant
 				// 15, so the starts run 85, 115, 145, 175, 205, 235 and the middles run 100, 130,
 				// 160, 190, 220, 250.
-				BhavaConstant = Astronomy.akx(BHAVA1 - Bhava10, 360) / 6.0;
-				bhavaStart[1] = Astronomy.akx(BHAVA1 - BhavaConstant, 360);
-				BhavaMiddle[1] = Astronomy.akx(BHAVA1, 360);
-				bhavaStart[2] = Astronomy.akx(BHAVA1 + 30.0 - BhavaConstant, 360);
-				BhavaMiddle[2] = Astronomy.akx(bhavaStart[2] + 30.0 - BhavaConstant, 360);
+				BhavaConstant = Astronomy.Modulo(BHAVA1 - Bhava10, 360) / 6.0;
+				bhavaStart[1] = Astronomy.Modulo(BHAVA1 - BhavaConstant, 360);
+				BhavaMiddle[1] = Astronomy.Modulo(BHAVA1, 360);
+				bhavaStart[2] = Astronomy.Modulo(BHAVA1 + 30.0 - BhavaConstant, 360);
+				BhavaMiddle[2] = Astronomy.Modulo(bhavaStart[2] + 30.0 - BhavaConstant, 360);
 				
-				bhavaStart[3] = Astronomy.akx(BhavaMiddle[2] + 30.0 - BhavaConstant, 360);
-				BhavaMiddle[3] = Astronomy.akx(bhavaStart[3] + 30.0 - BhavaConstant, 360);
+				bhavaStart[3] = Astronomy.Modulo(BhavaMiddle[2] + 30.0 - BhavaConstant, 360);
+				BhavaMiddle[3] = Astronomy.Modulo(bhavaStart[3] + 30.0 - BhavaConstant, 360);
 				
-				bhavaStart[4] = Astronomy.akx(BhavaMiddle[3] + 30.0 - BhavaConstant, 360);
+				bhavaStart[4] = Astronomy.Modulo(BhavaMiddle[3] + 30.0 - BhavaConstant, 360);
 				// The middle of house 4 is pinned to the point opposite cusp 10 rather than
 				// stepped, so any rounding drift from the earlier steps is dropped here.
-				BhavaMiddle[4] = Astronomy.akx((Bhava10 + 180.0), 360);
+				BhavaMiddle[4] = Astronomy.Modulo((Bhava10 + 180.0), 360);
 				
-				bhavaStart[5] = Astronomy.akx(BhavaMiddle[4] + BhavaConstant, 360);
-				BhavaMiddle[5] = Astronomy.akx(bhavaStart[5] + BhavaConstant, 360);
+				bhavaStart[5] = Astronomy.Modulo(BhavaMiddle[4] + BhavaConstant, 360);
+				BhavaMiddle[5] = Astronomy.Modulo(bhavaStart[5] + BhavaConstant, 360);
 				
-				bhavaStart[6] = Astronomy.akx(BhavaMiddle[5] + BhavaConstant, 360);
-				BhavaMiddle[6] = Astronomy.akx(bhavaStart[6] + BhavaConstant, 360);
+				bhavaStart[6] = Astronomy.Modulo(BhavaMiddle[5] + BhavaConstant, 360);
+				BhavaMiddle[6] = Astronomy.Modulo(bhavaStart[6] + BhavaConstant, 360);
 				short i;
 				// Houses 7 to 12 mirror houses 1 to 6 across the circle. Only the first six need
 				// their own arithmetic.
 				for (i = 7; i <= 12; i += 1)
 				{
-					bhavaStart[i] = Astronomy.akx(bhavaStart[i - 6] + 180.0, 360);
-					BhavaMiddle[i] = Astronomy.akx(BhavaMiddle[i - 6] + 180.0, 360);
+					bhavaStart[i] = Astronomy.Modulo(bhavaStart[i - 6] + 180.0, 360);
+					BhavaMiddle[i] = Astronomy.Modulo(BhavaMiddle[i - 6] + 180.0, 360);
 				}
 				
 			}
@@ -177,7 +177,7 @@ namespace DallaRa
 				
 				for (i = 1; i <= 12; i += 1)
 				{
-					a = (int)(Astronomy.akx((GlobalFunction.ActiveSet.Rasi[i] - byRasi), 12) + 1.0);
+					a = (int)(Astronomy.Modulo((GlobalFunction.ActiveSet.Rasi[i] - byRasi), 12) + 1.0);
 					buf = GlobalFunction.ActiveSet.PlanetDegree[i] - bhavaStart[a];
 					b = a + 1;
 					if (b > 12)
@@ -218,7 +218,7 @@ namespace DallaRa
 					{
 						chalitRasi[i] = GlobalFunction.ActiveSet.Rasi[i];
 					}
-					chalitHouseRasi[i] = Convert.ToByte((Astronomy.akx(GlobalFunction.ActiveSet.PlanetIncusp[i] + GlobalFunction.ActiveSet.Rasi[0] - 2, 12) + 1.0));
+					chalitHouseRasi[i] = Convert.ToByte((Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetIncusp[i] + GlobalFunction.ActiveSet.Rasi[0] - 2, 12) + 1.0));
 				}
 			}
 			catch (System.Exception ex)
@@ -242,12 +242,12 @@ namespace DallaRa
 				FillBhava(GlobalFunction.ActiveSet.Cusp[1], GlobalFunction.ActiveSet.Cusp[10]);
 				
 				pBhavaMiddleRasi = Convert.ToByte((Math.Floor(BhavaMiddle[10] / 30.0) + 1.0) - 1.0);
-				pBhavaMiddle = Astronomy.akx(BhavaMiddle[10], 30);
+				pBhavaMiddle = Astronomy.Modulo(BhavaMiddle[10], 30);
 				
 				// Each star spans 40/3 degrees, so multiplying by 3/40 gives the star index
 				// counted from 0. Example: 100 degrees gives star 7.
 				pBhaveNakshatra = Convert.ToByte((Math.Floor(BhavaMiddle[10] * 3.0 / 40.0) + 1.0) - 1.0);
-				objAstro.akx(BhavaMiddle[10], out pBhaveRasiLord, out pBhaveNakshatraLord, out pBhavaSubLord);
+				objAstro.KPLords(BhavaMiddle[10], out pBhaveRasiLord, out pBhaveNakshatraLord, out pBhavaSubLord);
 			}
 			catch (System.Exception ex)
 			{
@@ -297,18 +297,18 @@ namespace DallaRa
 					pBhavaStartRasi[i] = Convert.ToByte((Math.Floor(bhavaStart[i] / 30.0) + 1) - 1);
 					pBhavaMiddleRasi[i] = Convert.ToByte((Math.Floor(BhavaMiddle[i] / 30.0) + 1) - 1);
 					
-					pBhavaStart[i] = Astronomy.akx(bhavaStart[i], 30);
-					pBhavaMiddle[i] = Astronomy.akx(BhavaMiddle[i], 30);
+					pBhavaStart[i] = Astronomy.Modulo(bhavaStart[i], 30);
+					pBhavaMiddle[i] = Astronomy.Modulo(BhavaMiddle[i], 30);
 					
 					pBhaveStartNakshatra[i] = Convert.ToByte((Math.Floor(bhavaStart[i] * 3.0 / 40.0) + 1) - 1.0);
-					objAstro.akx(bhavaStart[i], out pBhavaRasiLord, out pBhaveNakshatraLord, out pBhavaSubLord);
+					objAstro.KPLords(bhavaStart[i], out pBhavaRasiLord, out pBhaveNakshatraLord, out pBhavaSubLord);
 					pBhavaStartRasiLord[i] = pBhavaRasiLord;
 					pBhaveStartNakshatraLord[i] = pBhaveNakshatraLord;
 					pBhavaStartSubLord[i] = pBhavaSubLord;
 					
 					
 					pBhaveMiddleNakshatra[i] = Convert.ToByte((Math.Floor(BhavaMiddle[i] * 3.0 / 40.0) + 1) - 1.0);
-					objAstro.akx(BhavaMiddle[i], out pBhavaRasiLord, out pBhaveNakshatraLord, out pBhavaSubLord);
+					objAstro.KPLords(BhavaMiddle[i], out pBhavaRasiLord, out pBhaveNakshatraLord, out pBhavaSubLord);
 					pBhavaMiddleRasiLord[i] = pBhavaRasiLord;
 					pBhaveMiddleNakshatraLord[i] = pBhaveNakshatraLord;
 					pBhavaMiddleSubLord[i] = pBhavaSubLord;
@@ -423,12 +423,12 @@ namespace DallaRa
 				//Cusp Rasi and Nakshatra finding
 				cuspRasi[0] = GlobalFunction.ActiveSet.Rasi[0];
 				// Index 0 describes the longitude in PlanetDegree[0], not a house cusp.
-				objAstro.akx(GlobalFunction.ActiveSet.PlanetDegree[0], out cuspRasiLord[0], out cuspNakshatraLord[0], out cuspSubLord[0], out cuspSubSubLord[0]);
+				objAstro.KPLords(GlobalFunction.ActiveSet.PlanetDegree[0], out cuspRasiLord[0], out cuspNakshatraLord[0], out cuspSubLord[0], out cuspSubSubLord[0]);
 				for (i = 1; i <= 12; i += 1)
 				{
 					cuspRasi[i] = Convert.ToByte((Math.Floor(GlobalFunction.ActiveSet.Cusp[i] / 30.0) + 1.0));
 					
-					objAstro.akx(GlobalFunction.ActiveSet.Cusp[i], out cuspRasiLord[i], out cuspNakshatraLord[i], out cuspSubLord[i], out cuspSubSubLord[i]);
+					objAstro.KPLords(GlobalFunction.ActiveSet.Cusp[i], out cuspRasiLord[i], out cuspNakshatraLord[i], out cuspSubLord[i], out cuspSubSubLord[i]);
 				}
 			}
 			catch (System.Exception ex)
@@ -464,7 +464,7 @@ namespace DallaRa
 						diff = GlobalFunction.ActiveSet.PlanetDegree[i];
 						double A, B, C;
 						A = GlobalFunction.ActiveSet.Cusp[j];
-						B = Astronomy.akx(j, 12) + 1;
+						B = Astronomy.Modulo(j, 12) + 1;
 						C = GlobalFunction.ActiveSet.Cusp[Convert.ToInt32(B)];
 						// When the next cusp has a smaller longitude, the house crosses 0 degrees.
 						// The end of the house then gets 360 added, and so does a planet in the
@@ -479,14 +479,14 @@ namespace DallaRa
 						}
 						if (diff >= A && diff <= C)
 						{
-							GlobalFunction.ActiveSet.PlanetIncusp[i] = Convert.ToByte(Astronomy.akx((j - 1 + GlobalFunction.ActiveSet.Rasi[0]), 12));
+							GlobalFunction.ActiveSet.PlanetIncusp[i] = Convert.ToByte(Astronomy.Modulo((j - 1 + GlobalFunction.ActiveSet.Rasi[0]), 12));
 							// Setting j to 12 ends the search at the first matching house.
 							j = 12;
 						}
 					}
 					// This turns the sign-based value back into a house number from 1 to 12,
 					// counted from Rasi[0].
-					GlobalFunction.ActiveSet.PlanetIncusp[i] = Convert.ToByte((Astronomy.akx(GlobalFunction.ActiveSet.PlanetIncusp[i] - GlobalFunction.ActiveSet.Rasi[0], 12) + 1.0));
+					GlobalFunction.ActiveSet.PlanetIncusp[i] = Convert.ToByte((Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetIncusp[i] - GlobalFunction.ActiveSet.Rasi[0], 12) + 1.0));
 				}
 				SavePlanetIncusp(KPNo);
 			}
@@ -517,7 +517,7 @@ namespace DallaRa
 				double b;
 				double c;
 				double ayan = Dayan;
-				GlobalFunction.ActiveSet.Cusp[1] = Astronomy.akx(Longitude + ayan, 360);
+				GlobalFunction.ActiveSet.Cusp[1] = Astronomy.Modulo(Longitude + ayan, 360);
 				int j;
 				
 				c = GlobalFunction.ActiveSet.Cusp[1];
@@ -544,7 +544,7 @@ namespace DallaRa
 						if (D > 1.5707963267948966 && D <= 4.71238898038469)
 						{
 							H += 180.0;
-							H = Astronomy.akx(H, 360);
+							H = Astronomy.Modulo(H, 360);
 						}
 						E = Math.Tan(A) * Math.Tan(((G * Math.PI) / 180.0));
 						E = Math.Atan(E / Math.Sqrt(1.0 - E * E));
@@ -555,7 +555,7 @@ namespace DallaRa
 						if (j == 0)
 						{
 							//Tenth cusp
-							buf4 = Astronomy.akx(H - tmp, 360);
+							buf4 = Astronomy.Modulo(H - tmp, 360);
 							if (buf4 == 90.0)
 							{
 								F = 2.287733E+07;
@@ -575,7 +575,7 @@ namespace DallaRa
 							{
 								F += 180.0;
 							}
-							F = Astronomy.akx(F, 360);
+							F = Astronomy.Modulo(F, 360);
 							alt1 = buf4;
 							GlobalFunction.ActiveSet.Cusp[10] = F;
 							break;
@@ -600,7 +600,7 @@ namespace DallaRa
 							buf4 = H - tmp / 3.0 - 120;
 						}
 						
-						buf4 = Astronomy.akx(buf4, 360);
+						buf4 = Astronomy.Modulo(buf4, 360);
 						// The difference is measured the short way round the circle. Example: 359
 						// and 1 give 2, not 358.
 						alt2 = Math.Abs(buf4 - alt1);
@@ -623,7 +623,7 @@ namespace DallaRa
 							{
 								buf = buf4;
 								buf1 = 1.0;
-								F = Astronomy.akx((F + (alt1 - buf4)), 360);
+								F = Astronomy.Modulo((F + (alt1 - buf4)), 360);
 								D = (F * Math.PI) / 180.0;
 							}
 							else
@@ -640,7 +640,7 @@ namespace DallaRa
 								{
 									b = 360 - b;
 								}
-								F = Astronomy.akx((F + (alt1 - buf4) * a / b), 360);
+								F = Astronomy.Modulo((F + (alt1 - buf4) * a / b), 360);
 								buf = buf4;
 								D = (F * Math.PI) / 180.0;
 							}
@@ -650,22 +650,22 @@ namespace DallaRa
 					switch (j)
 					{
 						case 0:
-							c = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[10] + 30.0, 360);
+							c = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[10] + 30.0, 360);
 							break;
 						case 1:
 							//Eleventh cusp
 							GlobalFunction.ActiveSet.Cusp[11] = F;
-							c = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[11] + 30.0, 360);
+							c = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[11] + 30.0, 360);
 							break;
 						case 2:
 							//Twelfth cusp
 							GlobalFunction.ActiveSet.Cusp[12] = F;
-							c = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[1] + 30.0, 360);
+							c = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[1] + 30.0, 360);
 							break;
 						case 3:
 							//Second cusp
 							GlobalFunction.ActiveSet.Cusp[2] = F;
-							c = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[2] + 30.0, 360);
+							c = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[2] + 30.0, 360);
 							break;
 						case 4:
 							//Third cusp
@@ -680,16 +680,16 @@ namespace DallaRa
 					// For i1 = 1 to 6 this gives cusps 10, 11, 12, 1, 2 and 3. These are the ones
 					// worked out with ayan added. Removing ayan here undoes that addition before
 					// the opposite cusps are derived.
-					b1 = (int)(Astronomy.akx(i1 + 8.0, 12.0) + 1);
-					GlobalFunction.ActiveSet.Cusp[b1] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[b1] - ayan, 360);
+					b1 = (int)(Astronomy.Modulo(i1 + 8.0, 12.0) + 1);
+					GlobalFunction.ActiveSet.Cusp[b1] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[b1] - ayan, 360);
 				}
 				//cusps 4 to 9 lie opposite cusps 10 to 3
-				GlobalFunction.ActiveSet.Cusp[4] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[10] + 180.0, 360);
-				GlobalFunction.ActiveSet.Cusp[5] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[11] + 180.0, 360);
-				GlobalFunction.ActiveSet.Cusp[6] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[12] + 180.0, 360);
-				GlobalFunction.ActiveSet.Cusp[7] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[1] + 180.0, 360);
-				GlobalFunction.ActiveSet.Cusp[8] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[2] + 180.0, 360);
-				GlobalFunction.ActiveSet.Cusp[9] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[3] + 180.0, 360);
+				GlobalFunction.ActiveSet.Cusp[4] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[10] + 180.0, 360);
+				GlobalFunction.ActiveSet.Cusp[5] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[11] + 180.0, 360);
+				GlobalFunction.ActiveSet.Cusp[6] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[12] + 180.0, 360);
+				GlobalFunction.ActiveSet.Cusp[7] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[1] + 180.0, 360);
+				GlobalFunction.ActiveSet.Cusp[8] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[2] + 180.0, 360);
+				GlobalFunction.ActiveSet.Cusp[9] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[3] + 180.0, 360);
 			}
 			catch (System.Exception ex)
 			{
@@ -711,7 +711,7 @@ namespace DallaRa
 				short minq;
 				short secq;
 				byte count1;
-				count1 = Convert.ToByte(Astronomy.akx(((jNo - (1.0))), 83));
+				count1 = Convert.ToByte(Astronomy.Modulo(((jNo - (1.0))), 83));
 				
 				degq = temp[count1 * 3];
 				minq = (temp[(count1 * 3) + 1]);
@@ -768,7 +768,7 @@ namespace DallaRa
 				for (i = 1; i <= 12; i++)
 				{
 					pCUSPRASI[i] = Convert.ToByte(cuspRasi[i] - 1);
-					pCuspDeg[i] = Astronomy.akx(GlobalFunction.ActiveSet.Cusp[i], 30);
+					pCuspDeg[i] = Astronomy.Modulo(GlobalFunction.ActiveSet.Cusp[i], 30);
 					
 					pCuspLord[i] = cuspRasiLord[i];
 					pCuspNakshatraLord[i] = cuspNakshatraLord[i];
@@ -1192,7 +1192,7 @@ namespace DallaRa
 				for (i = 1; i <= 12; i += 1)
 				{
 					pRasi[i] = Convert.ToByte(((GlobalFunction.ActiveSet.Rasi[i] - 1)));
-					pPlnDeg[i] = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0);
+					pPlnDeg[i] = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0);
 					pRasiLord[i] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[i]);
 				}
 			}
@@ -1215,9 +1215,9 @@ namespace DallaRa
 				pRulingPlanets[2] = GlobalFunction.ActiveSet.NakshatraLord[2];
 				pRulingPlanets[3] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[2]);
 				
-				// The value from objAstro.akx for the date of birth is folded into the range 1 to
+				// The value from objAstro.MidnightDayNum for the date of birth is folded into the range 1 to
 				// 7.
-				pRulingPlanets[4] = Convert.ToByte(Astronomy.akx(objAstro.akx(GlobalFunction.ActiveSet.DOB) - 1.0, 7.0) + 1.0);
+				pRulingPlanets[4] = Convert.ToByte(Astronomy.Modulo(objAstro.MidnightDayNum(GlobalFunction.ActiveSet.DOB) - 1.0, 7.0) + 1.0);
 				
 				pRulingPlanets[5] = GlobalFunction.ActiveSet.SubLord[0];
 				
@@ -1297,7 +1297,7 @@ namespace DallaRa
 				// The sign lord is looked up from the sign number counted from 1, while pRasi
 				// stores it counted from 0.
 				C = Astronomy.RLord((byte) ((int) ((returnV / 30.0)) + 1));
-				returnV = Astronomy.akx(returnV, 30);
+				returnV = Astronomy.Modulo(returnV, 30);
 				
 				pVal1[i] = (int) C;
 				pVal2[i] = start[(int) D];
@@ -1340,7 +1340,7 @@ namespace DallaRa
 					B = (int) ((D + B) % 9.0);
 				}
 				returnV += C * 120.0;
-				returnV = Astronomy.akx(returnV, 30);
+				returnV = Astronomy.Modulo(returnV, 30);
 				
 				pToDeg[i] = returnV;
 			}
@@ -1353,8 +1353,8 @@ namespace DallaRa
 			double lon;
 			// The result is PlanetDegree[0] + PlanetDegree[2] - PlanetDegree[1], taken round the
 			// whole circle. The sign is counted from 1.
-			lon = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[0] + GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 360);
-			fortunaDeg = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[0] + GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 30.0);
+			lon = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[0] + GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 360);
+			fortunaDeg = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[0] + GlobalFunction.ActiveSet.PlanetDegree[2] - GlobalFunction.ActiveSet.PlanetDegree[1], 30.0);
 			fortunaRasi = (byte)((Math.Floor((lon / 30.0)) + 1.0));
 		}
 	}

@@ -22,7 +22,7 @@ namespace DallaRa
                 double lLargestValue;
                 sbyte i;
                 for (i = 1; i <= 7; i++)
-                    lpTempValue[i] = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D);
+                    lpTempValue[i] = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D);
                 for (i = 1; i <= 7; i++)
                 {
                     // The scan starts from entry 1, so on equal degrees the lower-numbered planet
@@ -42,7 +42,7 @@ namespace DallaRa
                     // degree within its sign gets 1, the lowest of the seven gets 7.
                     pKaraka[lIndex] = i;
                     // Marking the taken entry with -1 keeps it from winning again, since every
-                    // akx(x, 30) value is at least 0; each pass therefore picks the next largest.
+                    // Modulo(x, 30) value is at least 0; each pass therefore picks the next largest.
                     lpTempValue[lIndex] = -1D;
                 }
                 // Entries 8 and 9 are not ranked; they are set to their own index, and entry 0
@@ -69,7 +69,7 @@ namespace DallaRa
                 double ll;
                 sbyte i, lTemp, kuj, r, zx, dib;
                 for (i = 1; i <= 9; i++)
-                    lpTempValue[i] = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D);
+                    lpTempValue[i] = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D);
 
                 // Baladi for Jamini system
                 for (i = 1; i <= 9; i++)
@@ -119,8 +119,8 @@ namespace DallaRa
                                         {
                                             // zx is the sign's house counted from the sign in
                                             // Rasi[0], 1..12, e.g. Rasi 5 with Rasi[0] 3 gives
-                                            // akx(2, 12) + 1 = 3.
-                                            zx = (sbyte)(Astronomy.akx(GlobalFunction.ActiveSet.Rasi[i] - GlobalFunction.ActiveSet.Rasi[0], 12D) + 1D);
+                                            // Modulo(2, 12) + 1 = 3.
+                                            zx = (sbyte)(Astronomy.Modulo(GlobalFunction.ActiveSet.Rasi[i] - GlobalFunction.ActiveSet.Rasi[0], 12D) + 1D);
                                             // Houses 1, 8, 10, 11 give 5, houses 2, 7, 9, 12 give
                                             // 3, and houses 3, 4, 5, 6 give 4.
                                             switch (zx)
@@ -167,7 +167,7 @@ namespace DallaRa
                     // Nakshatra, planet number and part are multiplied, then the Nakshatra of
                     // entry 2, the ghati time and the Rasi of entry 0 are added, and the sum is
                     // taken modulo 12; the cast to sbyte drops the fraction that ll brings in.
-                    lTemp = (sbyte)Astronomy.akx(((lTemp * dib * zx) + kuj + ll + r - 1), 12D);
+                    lTemp = (sbyte)Astronomy.Modulo(((lTemp * dib * zx) + kuj + ll + r - 1), 12D);
                     pSayanadi[i] = lTemp;
                 }// End for i=1 to 9
             }
@@ -202,12 +202,12 @@ namespace DallaRa
                 double lTemp, r;
                 byte[] lpPrapta = new byte[10];
 
-                // SetAstroData and the optional akz call run before FillBhava and before SHAD[19]
+                // SetAstroData and the optional CalculateChartStrengths call run before FillBhava and before SHAD[19]
                 // is read, so those values come from the current chart.
                 Astronomy1.SetAstroData();
                 Teva1.GetPlacement(ref lpPrapta, GlobalFunction.ActiveSet.Rasi, GlobalFunction.ActiveSet.PlanetDegree);
                 if ((GlobalFunction.ActiveSet.bib == false))
-                    Astronomy1.akz();
+                    Astronomy1.CalculateChartStrengths();
                 House_KP1.FillBhava(GlobalFunction.ActiveSet.Cusp[1], GlobalFunction.ActiveSet.Cusp[10]);
                 for (k = 0; k < 7; k++)
                     lpShadtaValue[k] = GlobalFunction.ActiveSet.SHAD[19][k + 1];
@@ -232,7 +232,7 @@ namespace DallaRa
                     // r is the shortest arc between the planet and its lpDist point, folded into
                     // 0..180; 180 - r scales lpMaxValue linearly, e.g. r = 90 with a maximum of 10
                     // gives 5.
-                    r = Astronomy.akx((GlobalFunction.ActiveSet.PlanetDegree[k] - lpDist[k]), 360.0D);
+                    r = Astronomy.Modulo((GlobalFunction.ActiveSet.PlanetDegree[k] - lpDist[k]), 360.0D);
                     if ((r > 180))
                         r = (360 - r);
 
@@ -259,8 +259,8 @@ namespace DallaRa
                 {
                     for (j = 0; j <= 11; j++)
                     {
-                        lTemp = Astronomy.akx((GlobalFunction.ActiveSet.PlanetDegree[k] - House_KP1.ast[j + 1]), 360.0D);
-                        r = Astronomy.akx((House_KP1.BhavaMiddle[j + 1] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
+                        lTemp = Astronomy.Modulo((GlobalFunction.ActiveSet.PlanetDegree[k] - House_KP1.ast[j + 1]), 360.0D);
+                        r = Astronomy.Modulo((House_KP1.BhavaMiddle[j + 1] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
                         // A planet lies in a house's first half when it is at most 30 degrees past
                         // the house start and at most 30 degrees short of the middle; the distance
                         // left to the middle becomes a percentage of that half.
@@ -269,22 +269,22 @@ namespace DallaRa
                         {
                             // Example: a half-house of 15 degrees with the planet 6 degrees short
                             // of the middle gives Floor(600 / 15) = 40.
-                            lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.akx((House_KP1.BhavaMiddle[j + 1] - House_KP1.ast[j + 1]), 360.0D));
+                            lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.Modulo((House_KP1.BhavaMiddle[j + 1] - House_KP1.ast[j + 1]), 360.0D));
                             break;
                         }
                         else
                         {
-                            lTemp = Astronomy.akx((GlobalFunction.ActiveSet.PlanetDegree[k] - House_KP1.BhavaMiddle[j + 1]), 360.0D);
+                            lTemp = Astronomy.Modulo((GlobalFunction.ActiveSet.PlanetDegree[k] - House_KP1.BhavaMiddle[j + 1]), 360.0D);
                             // i is the next house, 1..12; after the twelfth house it wraps
                             // round to the first.
-                            i = (byte)(Astronomy.akx(j + 1, 12.0D) + 1);
+                            i = (byte)(Astronomy.Modulo(j + 1, 12.0D) + 1);
                             if (i <= 12)
                             {
-                                r = Astronomy.akx((House_KP1.ast[i] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
+                                r = Astronomy.Modulo((House_KP1.ast[i] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
                                 if (((lTemp <= 30)
                                             && (r <= 30)))
                                 {
-                                    lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.akx((House_KP1.ast[i] - House_KP1.BhavaMiddle[j + 1]), 360.0D));
+                                    lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.Modulo((House_KP1.ast[i] - House_KP1.BhavaMiddle[j + 1]), 360.0D));
                                     break;
                                 }
                             }
@@ -333,22 +333,22 @@ namespace DallaRa
                 r = r * 12.0D;
                 // The starting point is PlanetDegree[0] or PlanetDegree[1], depending on whether
                 // the ascendant sign index is even or odd.
-                r = Astronomy.akx(r + GlobalFunction.ActiveSet.PlanetDegree[((short)Astronomy.akx((LSign[0] + 1), 2.0D))], 360.0D);
+                r = Astronomy.Modulo(r + GlobalFunction.ActiveSet.PlanetDegree[((short)Astronomy.Modulo((LSign[0] + 1), 2.0D))], 360.0D);
 
                 // Entry 4 moves 12 degrees per ghati; pHLRasi holds the sign 0..11 and pHLDeg the
                 // degree within it.
                 pHLRasi[4] = System.Convert.ToByte(System.Math.Floor(r / 30.0D));
-                pHLDeg[4] = Astronomy.akx(r, 30.0D); //bhava
+                pHLDeg[4] = Astronomy.Modulo(r, 30.0D); //bhava
 
                 // Entry 5 mirrors the longitude for odd signs, then adds or subtracts the
                 // ascendant degree (also mirrored for odd signs) depending on whether the two
                 // signs match in being odd or even, and mirrors the result once more.
-                if ((Astronomy.akx(pHLRasi[4], 2.0D) == 1))
+                if ((Astronomy.Modulo(pHLRasi[4], 2.0D) == 1))
                 {
                     r = (360 - r);
                 }
                 double loc;
-                if ((Astronomy.akx(LSign[0], 2.0D) == 1))
+                if ((Astronomy.Modulo(LSign[0], 2.0D) == 1))
                 {
                     loc = (360 - GlobalFunction.ActiveSet.PlanetDegree[0]);
                 }
@@ -357,44 +357,44 @@ namespace DallaRa
                     loc = GlobalFunction.ActiveSet.PlanetDegree[0];
                 }
 
-                if (((Astronomy.akx(pHLRasi[4], 2.0D) + Astronomy.akx(LSign[0], 2.0D)) == 1))
+                if (((Astronomy.Modulo(pHLRasi[4], 2.0D) + Astronomy.Modulo(LSign[0], 2.0D)) == 1))
                 {
-                    r = Astronomy.akx((r - loc), 360.0D);
+                    r = Astronomy.Modulo((r - loc), 360.0D);
                 }
                 else
                 {
-                    r = Astronomy.akx((r + loc), 360.0D);
+                    r = Astronomy.Modulo((r + loc), 360.0D);
                 }
 
-                if ((Astronomy.akx(System.Math.Floor((r / 30)), 2.0D) == 1))
+                if ((Astronomy.Modulo(System.Math.Floor((r / 30)), 2.0D) == 1))
                 {
                     r = (360 - r);
                 }
                 pHLRasi[5] = System.Convert.ToByte(System.Math.Floor(r / 30.0D));
-                pHLDeg[5] = Astronomy.akx(r, 30.0D);//bhava
+                pHLDeg[5] = Astronomy.Modulo(r, 30.0D);//bhava
 
 
                 r = lTemp;
                 // Entry 1 moves 6 degrees per ghati from the same starting point as entry 4.
                 r = r * 6;
-                r = Astronomy.akx((r + GlobalFunction.ActiveSet.PlanetDegree[((short)Astronomy.akx((LSign[0] + 1), 2.0D))]), 360.0D);
+                r = Astronomy.Modulo((r + GlobalFunction.ActiveSet.PlanetDegree[((short)Astronomy.Modulo((LSign[0] + 1), 2.0D))]), 360.0D);
 
                 pHLRasi[1] = System.Convert.ToByte(System.Math.Floor(r / 30.0D));
-                pHLDeg[1] = Astronomy.akx(r, 30.0D); //bhava
+                pHLDeg[1] = Astronomy.Modulo(r, 30.0D); //bhava
 
                 r = lTemp;
                 // Entry 2 moves 30 degrees per ghati starting from PlanetDegree[1].
                 r = r * 30;
-                r = Astronomy.akx((r + GlobalFunction.ActiveSet.PlanetDegree[1]), 360.0D);
+                r = Astronomy.Modulo((r + GlobalFunction.ActiveSet.PlanetDegree[1]), 360.0D);
 
                 pHLRasi[2] = System.Convert.ToByte(System.Math.Floor(r / 30.0D));
-                pHLDeg[2] = Astronomy.akx(r, 30.0D); //bhava
+                pHLDeg[2] = Astronomy.Modulo(r, 30.0D); //bhava
                 // Entry 0 moves 120 degrees per ghati from PlanetDegree[1], plus 120 times (3
                 // minus the sign of entry 1 modulo 3), e.g. sign index 4 adds 240.
-                r = Astronomy.akx(((lTemp * 120) + GlobalFunction.ActiveSet.PlanetDegree[1] + (120 * (3 - Astronomy.akx(LSign[1], 3.0D)))), 360.0D);
+                r = Astronomy.Modulo(((lTemp * 120) + GlobalFunction.ActiveSet.PlanetDegree[1] + (120 * (3 - Astronomy.Modulo(LSign[1], 3.0D)))), 360.0D);
 
                 pHLRasi[0] = System.Convert.ToByte(System.Math.Floor(r / 30.0D));
-                pHLDeg[0] = Astronomy.akx(r, 30.0D); // bhava
+                pHLDeg[0] = Astronomy.Modulo(r, 30.0D); // bhava
 
 
                 r = 0;
@@ -403,18 +403,18 @@ namespace DallaRa
                 // above 0, ld keeps the ascendant value from loc.
                 for (i = 1; i <= 8; i++)
                 {
-                    if (Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D) > r)
+                    if (Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D) > r)
                     {
-                        r = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D);
+                        r = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0D);
                         ld = GlobalFunction.ActiveSet.PlanetDegree[i];
                     }
                 }
 
                 // Entry 3 is nine times that planet's full longitude, modulo 360.
-                r = Astronomy.akx((ld * 9), 360.0D);
+                r = Astronomy.Modulo((ld * 9), 360.0D);
 
                 pHLRasi[3] = System.Convert.ToByte(System.Math.Floor((r / 30)));
-                pHLDeg[3] = Astronomy.akx(r, 30.0D); //bhava
+                pHLDeg[3] = Astronomy.Modulo(r, 30.0D); //bhava
 
             }
             catch (Exception)
@@ -449,7 +449,7 @@ namespace DallaRa
 
                 lSunRise = lAstro.TimeNum(lAstro.SunRise(GlobalFunction.ActiveSet.DayNum));
                 lDob = lAstro.TimeNum(lAstro.SunSet(GlobalFunction.ActiveSet.DayNum));
-                lTemp = (lAstro.akx(GlobalFunction.ActiveSet.DOB) + 7306);
+                lTemp = (lAstro.MidnightDayNum(GlobalFunction.ActiveSet.DOB) + 7306);
                 lTemp = lTemp + ((GlobalFunction.ActiveSet.TOB.Hour +
                                 ((GlobalFunction.ActiveSet.TOB.Minute + GlobalFunction.ActiveSet.TOB.Second / 60.0D) / 60.0D)
                                  + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15.0D
@@ -461,11 +461,11 @@ namespace DallaRa
                 lpPositions[0] = GlobalFunction.ActiveSet.PlanetDegree[0];
                 // Each point builds on the previous one: +133.33333333, then mirrored, then +180,
                 // then mirrored, then +16.66666666; the order of these lines matters.
-                lpPositions[6] = Astronomy.akx((GlobalFunction.ActiveSet.PlanetDegree[1] + 133.33333333), 360.0D);
-                lpPositions[7] = Astronomy.akx((360 - lpPositions[6]), 360.0D);
-                lpPositions[8] = Astronomy.akx((180 + lpPositions[7]), 360.0D);
-                lpPositions[9] = Astronomy.akx((360 - lpPositions[8]), 360.0D);
-                lpPositions[10] = Astronomy.akx((16.66666666 + lpPositions[9]), 360.0D);
+                lpPositions[6] = Astronomy.Modulo((GlobalFunction.ActiveSet.PlanetDegree[1] + 133.33333333), 360.0D);
+                lpPositions[7] = Astronomy.Modulo((360 - lpPositions[6]), 360.0D);
+                lpPositions[8] = Astronomy.Modulo((180 + lpPositions[7]), 360.0D);
+                lpPositions[9] = Astronomy.Modulo((360 - lpPositions[8]), 360.0D);
+                lpPositions[10] = Astronomy.Modulo((16.66666666 + lpPositions[9]), 360.0D);
                 for (lsh = 0; lsh <= 5; lsh++)
                 {
                     // 99 can never match a sign index 0..11, so entries 0..5 never get an
@@ -515,10 +515,10 @@ namespace DallaRa
                 // The day or night is cut into eight equal parts; lStart is the weekday of the
                 // chart, moved forward four places at night.
                 lPart2 = (lTemp / 8);
-                lj = (short)Astronomy.akx((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0D) - 1), 7.0D);
+                lj = (short)Astronomy.Modulo((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0D) - 1), 7.0D);
                 lStart = lj;
                 if ((lsh == 1))
-                    lStart = (short)Astronomy.akx((lj + 4), 7.0D);
+                    lStart = (short)Astronomy.Modulo((lj + 4), 7.0D);
                 lDayIncreament = lSunRise;
                 if ((lsh == 1))
                     lDayIncreament = lDob;
@@ -527,37 +527,37 @@ namespace DallaRa
                 {
                     // The part for each point is the chosen weekday counted from lStart, 1..7,
                     // e.g. lpWeek 2 with lStart 0 gives the end of part 3.
-                    resIns = ((Astronomy.akx((lpWeek[lsh] - lStart), 7.0D) + 1) * lPart2 + lDayIncreament);
+                    resIns = ((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) + 1) * lPart2 + lDayIncreament);
                     lTime.NumToTmType(resIns);
                     lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
                     GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
-                    // With an ayanamsa chosen, the longitude is the sum of the three akx, aky and
-                    // akz terms minus the ayanamsa term; otherwise akx alone is used.
+                    // With an ayanamsa chosen, the longitude is the sum of the three CalcAscendant, CalcAyanamsa and
+                    // CalcNutation terms minus the ayanamsa term; otherwise CalcAscendant alone is used.
                     if ((GlobalFunction.OptAyanamsaIndex > 0))
                     {
-                        lpPositions[lsh] = (lAstro.akx(lIncreament) + lAstro.aky(lIncreament) + lAstro.akz(lIncreament) - lAstro.akx(lIncreament, GlobalFunction.OptAyanamsaIndex));
+                        lpPositions[lsh] = (lAstro.CalcAscendant(lIncreament) + lAstro.CalcAyanamsa(lIncreament) + lAstro.CalcNutation(lIncreament) - lAstro.CalcCustomAyanamsa(lIncreament, GlobalFunction.OptAyanamsaIndex));
                     }
                     else
-                        lpPositions[lsh] = lAstro.akx(lIncreament);
+                        lpPositions[lsh] = lAstro.CalcAscendant(lIncreament);
                 }
                 // Point 11 uses thirtieths, and after the loop lsh is 6, so it reads lpWeek[6],
                 // which is 0 because it was never set.
                 lPart2 = (lTemp / 30);
-                resIns = ((((Astronomy.akx((lpWeek[lsh] - lStart), 7.0D) * 4.0D) + 2.0D) * lPart2 + lDayIncreament));
+                resIns = ((((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) * 4.0D) + 2.0D) * lPart2 + lDayIncreament));
                 lTime.NumToTmType(resIns);
                 lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
                 GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
                 if ((GlobalFunction.OptAyanamsaIndex > 0))
                 {
-                    lpPositions[11] = (lAstro.akx(lIncreament) + lAstro.aky(lIncreament) + lAstro.akz(lIncreament) - lAstro.akx(lIncreament, GlobalFunction.OptAyanamsaIndex));
+                    lpPositions[11] = (lAstro.CalcAscendant(lIncreament) + lAstro.CalcAyanamsa(lIncreament) + lAstro.CalcNutation(lIncreament) - lAstro.CalcCustomAyanamsa(lIncreament, GlobalFunction.OptAyanamsaIndex));
                 }
                 else
-                    lpPositions[11] = lAstro.akx(lIncreament);
+                    lpPositions[11] = lAstro.CalcAscendant(lIncreament);
 
                 lpPositions[12] = 0;
                 for (lsh = 0; lsh <= 12; lsh++)
                 {
-                    UPDEGREE[lsh] = Astronomy.akx(lpPositions[lsh], 30.0D);
+                    UPDEGREE[lsh] = Astronomy.Modulo(lpPositions[lsh], 30.0D);
                     UPPlnrashi[lsh] = (byte)(System.Math.Floor((lpPositions[lsh] / 30.0D)));
                 }
 
@@ -591,7 +591,7 @@ namespace DallaRa
 
                 GlobalFunction.aoy.hour = GlobalFunction.ActiveSet.TOB.Hour; GlobalFunction.aoy.min = GlobalFunction.ActiveSet.TOB.Minute; GlobalFunction.aoy.sec = GlobalFunction.ActiveSet.TOB.Second;
                 resIns = lAstro.Days(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
-                lTemp = lAstro.akx(resIns);
+                lTemp = lAstro.CalcAscendant(resIns);
             }
             catch (Exception)
             {
@@ -644,7 +644,7 @@ namespace DallaRa
 
                 lSunRise = lAstro.TimeNum(lAstro.SunRise(GlobalFunction.ActiveSet.DayNum));
                 lDob = lAstro.TimeNum(lAstro.SunSet(GlobalFunction.ActiveSet.DayNum));
-                lTemp = (lAstro.akx(GlobalFunction.ActiveSet.DOB) + 7306);
+                lTemp = (lAstro.MidnightDayNum(GlobalFunction.ActiveSet.DOB) + 7306);
                 lTemp = lTemp + ((GlobalFunction.ActiveSet.TOB.Hour +
                                 ((GlobalFunction.ActiveSet.TOB.Minute + GlobalFunction.ActiveSet.TOB.Second / 60.0D) / 60.0D)
                                  + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15.0D
@@ -654,11 +654,11 @@ namespace DallaRa
                     lpRasi[lsh] = (byte)(GlobalFunction.ActiveSet.Rasi[lsh] - 1);
 
                 lpPositions[0] = GlobalFunction.ActiveSet.PlanetDegree[0];
-                lpPositions[6] = Astronomy.akx((GlobalFunction.ActiveSet.PlanetDegree[1] + 133.33333333), 360.0D);
-                lpPositions[7] = Astronomy.akx((360 - lpPositions[6]), 360.0D);
-                lpPositions[8] = Astronomy.akx((180 + lpPositions[7]), 360.0D);
-                lpPositions[9] = Astronomy.akx((360 - lpPositions[8]), 360.0D);
-                lpPositions[10] = Astronomy.akx((16.66666666 + lpPositions[9]), 360.0D);
+                lpPositions[6] = Astronomy.Modulo((GlobalFunction.ActiveSet.PlanetDegree[1] + 133.33333333), 360.0D);
+                lpPositions[7] = Astronomy.Modulo((360 - lpPositions[6]), 360.0D);
+                lpPositions[8] = Astronomy.Modulo((180 + lpPositions[7]), 360.0D);
+                lpPositions[9] = Astronomy.Modulo((360 - lpPositions[8]), 360.0D);
+                lpPositions[10] = Astronomy.Modulo((16.66666666 + lpPositions[9]), 360.0D);
                 for (lsh = 0; lsh <= 5; lsh++)
                 {
                     lpExalt[lsh] = 99;
@@ -702,50 +702,50 @@ namespace DallaRa
                 if ((lsh == 1))
                     lTemp = (24 - lTemp);
                 lPart2 = (lTemp / 8);
-                lj = (short)Astronomy.akx((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0D) - 1), 7.0D);
+                lj = (short)Astronomy.Modulo((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0D) - 1), 7.0D);
                 lStart = lj;
                 if ((lsh == 1))
-                    lStart = (short)Astronomy.akx((lj + 4), 7.0D);
+                    lStart = (short)Astronomy.Modulo((lj + 4), 7.0D);
                 lDayIncreament = lSunRise;
                 if ((lsh == 1))
                     lDayIncreament = lDob;
                 lpWeek[1] = 6; lpWeek[2] = 0; lpWeek[3] = 2; lpWeek[4] = 4; lpWeek[5] = 3;
                 for (lsh = 1; lsh <= 5; lsh++)
                 {
-                    resIns = ((Astronomy.akx((lpWeek[lsh] - lStart), 7.0D) + 1) * lPart2 + lDayIncreament);
+                    resIns = ((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) + 1) * lPart2 + lDayIncreament);
                     lTime.NumToTmType(resIns);
                     lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
                     GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
                     if ((GlobalFunction.OptAyanamsaIndex > 0))
                     {
-                        lpPositions[lsh] = (lAstro.akx(lIncreament) + lAstro.aky(lIncreament) + lAstro.akz(lIncreament) - lAstro.akx(lIncreament, GlobalFunction.OptAyanamsaIndex));
+                        lpPositions[lsh] = (lAstro.CalcAscendant(lIncreament) + lAstro.CalcAyanamsa(lIncreament) + lAstro.CalcNutation(lIncreament) - lAstro.CalcCustomAyanamsa(lIncreament, GlobalFunction.OptAyanamsaIndex));
                     }
                     else
-                        lpPositions[lsh] = lAstro.akx(lIncreament);
+                        lpPositions[lsh] = lAstro.CalcAscendant(lIncreament);
                 }
                 lPart2 = (lTemp / 30);
-                resIns = ((((Astronomy.akx((lpWeek[lsh] - lStart), 7.0D) * 4.0D) + 2.0D) * lPart2 + lDayIncreament));
+                resIns = ((((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) * 4.0D) + 2.0D) * lPart2 + lDayIncreament));
                 lTime.NumToTmType(resIns);
                 lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
                 GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
                 if ((GlobalFunction.OptAyanamsaIndex > 0))
                 {
-                    lpPositions[11] = (lAstro.akx(lIncreament) + lAstro.aky(lIncreament) + lAstro.akz(lIncreament) - lAstro.akx(lIncreament, GlobalFunction.OptAyanamsaIndex));
+                    lpPositions[11] = (lAstro.CalcAscendant(lIncreament) + lAstro.CalcAyanamsa(lIncreament) + lAstro.CalcNutation(lIncreament) - lAstro.CalcCustomAyanamsa(lIncreament, GlobalFunction.OptAyanamsaIndex));
                 }
                 else
-                    lpPositions[11] = lAstro.akx(lIncreament);
+                    lpPositions[11] = lAstro.CalcAscendant(lIncreament);
 
                 lpPositions[12] = 0;
                 for (lsh = 0; lsh <= 12; lsh++)
                 {
-                    UPDEGREE[lsh] = Astronomy.akx(lpPositions[lsh], 30.0D);
+                    UPDEGREE[lsh] = Astronomy.Modulo(lpPositions[lsh], 30.0D);
                     UPPlnrashi[lsh] = (byte)(System.Math.Floor((lpPositions[lsh] / 30.0D)));
                     // A mansion spans 13.333 degrees, so longitude * 3 / 40 counts them from 1,
                     // e.g. 100 degrees gives Floor(7.5) + 1 = 8.
                     UPNak[lsh] = (byte)(System.Math.Floor(lpPositions[lsh] * 3 / 40) + 1);
                     // A quarter spans 3.333 degrees, taken modulo 4 and counted from 1, e.g. 100
-                    // degrees gives Floor(30) = 30, akx(30, 4) = 2, then 3.
-                    UPCharan[lsh] = (int)Astronomy.akx((System.Math.Floor(lpPositions[lsh] * 3 / 10)), 4) + 1;
+                    // degrees gives Floor(30) = 30, Modulo(30, 4) = 2, then 3.
+                    UPCharan[lsh] = (int)Astronomy.Modulo((System.Math.Floor(lpPositions[lsh] * 3 / 10)), 4) + 1;
                 }
 
                 for (lsh = 0; lsh <= 10; lsh++)
@@ -775,7 +775,7 @@ namespace DallaRa
 
                 GlobalFunction.aoy.hour = GlobalFunction.ActiveSet.TOB.Hour; GlobalFunction.aoy.min = GlobalFunction.ActiveSet.TOB.Minute; GlobalFunction.aoy.sec = GlobalFunction.ActiveSet.TOB.Second;
                 resIns = lAstro.Days(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
-                lTemp = lAstro.akx(resIns);
+                lTemp = lAstro.CalcAscendant(resIns);
             }
             catch (Exception)
             {

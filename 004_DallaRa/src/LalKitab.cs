@@ -18,7 +18,7 @@ namespace DallaRa
                 new Astronomy().SetAstroData();
             byte[] house = new byte[13];
             for (int p = 0; p <= 12; p++)
-                house[p] = (byte)(Astronomy.akx(set.Rasi[p] - set.Rasi[0], 12) + 1);
+                house[p] = (byte)(Astronomy.Modulo(set.Rasi[p] - set.Rasi[0], 12) + 1);
             return house;
         }
 
@@ -89,7 +89,7 @@ namespace DallaRa
             {
                 bool aspects = false;
                 for (int q = 1; q <= 9; q++)
-                    if (q != p && Astronomy.akx(h[q] - h[p], 12) == 6) aspects = true;
+                    if (q != p && Astronomy.Modulo(h[q] - h[p], 12) == 6) aspects = true;
                 Soya[p] = (byte)(aspects ? 0 : 1);
                 Navamsa[p] = (byte)(Math.Floor(set.PlanetDegree[p] * 9 / 30) % 12 + 1);
                 Owns[p] = (byte)(p <= 7 && Astronomy.RLord(h[p]) == p ? 1 : 0);

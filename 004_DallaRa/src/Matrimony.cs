@@ -296,8 +296,8 @@ namespace DallaRa
                 else
                     GlobalFunction.MaleSet.Melapak[0] = 0f;
                 GlobalFunction.MaleSet.Melapak[1] = vashyaTable[maleVashya - 1][femaleVashya - 1];
-                short maleTara = (short)Astronomy.akx(maleStar - femaleStar, 9.0);
-                short femaleTara = (short)Astronomy.akx(femaleStar - maleStar, 9.0);
+                short maleTara = (short)Astronomy.Modulo(maleStar - femaleStar, 9.0);
+                short femaleTara = (short)Astronomy.Modulo(femaleStar - maleStar, 9.0);
                 GlobalFunction.MaleSet.Melapak[2] = 3f;
                 // Tara starts at the full 3 marks. It drops to 1.5 when either side's count is 2,
                 // 4 or 6, and to 0 only when both sides are. The order of the two checks matters,
@@ -544,9 +544,9 @@ namespace DallaRa
                         GlobalFunction.MaleSet.Value[5] = 6;
                     }
                 }
-                // This branch fires when the akx result for the star difference over 27 is 1. That
+                // This branch fires when the Modulo result for the star difference over 27 is 1. That
                 // sets Value[6] and counts as a dosha.
-                if (Astronomy.akx(maleStar - femaleStar, 27.0) == 1.0)
+                if (Astronomy.Modulo(maleStar - femaleStar, 27.0) == 1.0)
                 {
                     doshaFlag = 1;
                     GlobalFunction.MaleSet.Value[6] = 1;
@@ -558,7 +558,7 @@ namespace DallaRa
                 // 0 when nothing matches, and then Value[7] is left at 0.
                 for (loopIndex = 2; loopIndex <= 4; loopIndex++)
                 {
-                    short position = (short)Astronomy.akx(maleSixth + loopIndex, 8.0);
+                    short position = (short)Astronomy.Modulo(maleSixth + loopIndex, 8.0);
                     if (position == femaleSixth)
                     {
                         matchedStep = loopIndex;
@@ -704,8 +704,8 @@ namespace DallaRa
                 else
                     GlobalFunction.MaleSet.Melapak[0] = 0f;
                 GlobalFunction.MaleSet.Melapak[1] = vashyaTable[maleVashya - 1][femaleVashya - 1];
-                short maleTara = (short)Astronomy.akx(maleStar - femaleStar, 9.0);
-                short femaleTara = (short)Astronomy.akx(femaleStar - maleStar, 9.0);
+                short maleTara = (short)Astronomy.Modulo(maleStar - femaleStar, 9.0);
+                short femaleTara = (short)Astronomy.Modulo(femaleStar - maleStar, 9.0);
                 GlobalFunction.MaleSet.Melapak[2] = 3f;
                 if (femaleTara == 2 || femaleTara == 4 || femaleTara == 6 ||
                     maleTara == 2 || maleTara == 4 || maleTara == 6)
@@ -922,7 +922,7 @@ namespace DallaRa
                         GlobalFunction.MaleSet.Value[5] = 6;
                     }
                 }
-                if (Astronomy.akx(maleStar - femaleStar, 27.0) == 1.0)
+                if (Astronomy.Modulo(maleStar - femaleStar, 27.0) == 1.0)
                 {
                     doshaFlag = 1;
                     GlobalFunction.MaleSet.Value[6] = 1;
@@ -931,7 +931,7 @@ namespace DallaRa
                     GlobalFunction.MaleSet.Value[6] = 0;
                 for (loopIndex = 2; loopIndex <= 4; loopIndex++)
                 {
-                    short position = (short)Astronomy.akx(maleSixth + loopIndex, 8.0);
+                    short position = (short)Astronomy.Modulo(maleSixth + loopIndex, 8.0);
                     if (position == femaleSixth)
                     {
                         matchedStep = loopIndex;
@@ -1290,11 +1290,11 @@ namespace DallaRa
                 PrepareData();
                 MShlokaNo = FShlokaNo = 0;
                 FsatPosition = MsatPosition = FSunKet = MSunKet = MRahPosition = FRahPosition = 0;
-                // House numbers here count from the ascendant sign: akx(planet sign − ascendant
+                // House numbers here count from the ascendant sign: Modulo(planet sign − ascendant
                 // sign, 12) + 1, giving a value from 1 to 12. Index 0 is the ascendant itself.
                 for (loopIndex = 0; loopIndex <= 12; loopIndex++)
                     mHouse[loopIndex] =
-                        (short)(Astronomy.akx(maleRasi[loopIndex] - (Math.Floor(GlobalFunction.MaleSet.PlanetDegree[0] / 30.0) + 1.0), 12.0) +
+                        (short)(Astronomy.Modulo(maleRasi[loopIndex] - (Math.Floor(GlobalFunction.MaleSet.PlanetDegree[0] / 30.0) + 1.0), 12.0) +
                                 1.0);
                 maleRetro = 0;
                 maleCombust = 0;
@@ -1313,7 +1313,7 @@ namespace DallaRa
                 maleChalitMars = houseKp.asz[3];
                 for (loopIndex = 0; loopIndex <= 12; loopIndex++)
                     fHouse[loopIndex] =
-                        (short)(Astronomy.akx(femaleRasi[loopIndex] - (Math.Floor(GlobalFunction.FemaleSet.PlanetDegree[0] / 30.0) + 1.0), 12.0) +
+                        (short)(Astronomy.Modulo(femaleRasi[loopIndex] - (Math.Floor(GlobalFunction.FemaleSet.PlanetDegree[0] / 30.0) + 1.0), 12.0) +
                                 1.0);
                 femaleRetro = 0;
                 femaleCombust = 0;
@@ -1333,17 +1333,17 @@ namespace DallaRa
                 // MMPL is the Mars house counted from the ascendant, MMPM counts from the Moon,
                 // and MMPC counts from the chalit ascendant. Houses 1, 4, 7, 8 and 12 count as
                 // affliction from each starting point.
-                MMPL = Convert.ToInt16(Astronomy.akx(maleRasi[3] - maleRasi[0], 12.0) + 1.0);
-                MMPM = Convert.ToInt16(Astronomy.akx(maleRasi[3] - maleRasi[2], 12.0) + 1.0);
-                FMPL = Convert.ToInt16(Astronomy.akx(femaleRasi[3] - femaleRasi[0], 12.0) + 1.0);
-                FMPM = Convert.ToInt16(Astronomy.akx(femaleRasi[3] - femaleRasi[2], 12.0) + 1.0);
-                FMPC = Convert.ToInt16(Astronomy.akx(femaleChalitMars - femaleChalitAsc, 12.0) + 1.0);
-                MMPC = Convert.ToInt16(Astronomy.akx(maleChalitMars - maleChalitAsc, 12.0) + 1.0);
-                maleJupiterHouse = Convert.ToInt16(Astronomy.akx(maleRasi[5] - maleRasi[0], 12.0) + 1.0);
-                maleMoonHouse = Convert.ToInt16(Astronomy.akx(maleRasi[2] - maleRasi[0], 12.0) + 1.0);
-                femaleJupiterHouse = Convert.ToInt16(Astronomy.akx(femaleRasi[5] - femaleRasi[0], 12.0) + 1.0);
-                maleVenusHouse = Convert.ToInt16(Astronomy.akx(maleRasi[6] - maleRasi[0], 12.0) + 1.0);
-                femaleVenusHouse = Convert.ToInt16(Astronomy.akx(femaleRasi[6] - femaleRasi[0], 12.0) + 1.0);
+                MMPL = Convert.ToInt16(Astronomy.Modulo(maleRasi[3] - maleRasi[0], 12.0) + 1.0);
+                MMPM = Convert.ToInt16(Astronomy.Modulo(maleRasi[3] - maleRasi[2], 12.0) + 1.0);
+                FMPL = Convert.ToInt16(Astronomy.Modulo(femaleRasi[3] - femaleRasi[0], 12.0) + 1.0);
+                FMPM = Convert.ToInt16(Astronomy.Modulo(femaleRasi[3] - femaleRasi[2], 12.0) + 1.0);
+                FMPC = Convert.ToInt16(Astronomy.Modulo(femaleChalitMars - femaleChalitAsc, 12.0) + 1.0);
+                MMPC = Convert.ToInt16(Astronomy.Modulo(maleChalitMars - maleChalitAsc, 12.0) + 1.0);
+                maleJupiterHouse = Convert.ToInt16(Astronomy.Modulo(maleRasi[5] - maleRasi[0], 12.0) + 1.0);
+                maleMoonHouse = Convert.ToInt16(Astronomy.Modulo(maleRasi[2] - maleRasi[0], 12.0) + 1.0);
+                femaleJupiterHouse = Convert.ToInt16(Astronomy.Modulo(femaleRasi[5] - femaleRasi[0], 12.0) + 1.0);
+                maleVenusHouse = Convert.ToInt16(Astronomy.Modulo(maleRasi[6] - maleRasi[0], 12.0) + 1.0);
+                femaleVenusHouse = Convert.ToInt16(Astronomy.Modulo(femaleRasi[6] - femaleRasi[0], 12.0) + 1.0);
                 MLDOSH = (MMPL == 12 || MMPL == 1 || MMPL == 4 || MMPL == 7 || MMPL == 8) ? Convert.ToInt16(1) : Convert.ToInt16(0);
                 MCDOSH = (MMPC == 12 || MMPC == 1 || MMPC == 4 || MMPC == 7 || MMPC == 8) ? Convert.ToInt16(1) : Convert.ToInt16(0);
                 maleMoonManglik = (MMPM == 12 || MMPM == 1 || MMPM == 4 || MMPM == 7 || MMPM == 8) ? Convert.ToInt16(1) : Convert.ToInt16(0);
@@ -1474,7 +1474,7 @@ namespace DallaRa
                                 }
                             }
                         }
-                        seventhSign = Convert.ToInt16(Astronomy.akx(maleRasi[0] + 6, 12.0));
+                        seventhSign = Convert.ToInt16(Astronomy.Modulo(maleRasi[0] + 6, 12.0));
                         if (seventhSign == 0) seventhSign = Convert.ToInt16(12);
                         seventhLord[0] = Astronomy.RLord(Convert.ToByte(seventhSign));
                         // This cancellation holds only when all three tests pass: benefics in good
@@ -1640,7 +1640,7 @@ namespace DallaRa
                                 }
                             }
                         }
-                        seventhSign = Convert.ToInt16(Astronomy.akx(femaleRasi[0] + 6, 12.0));
+                        seventhSign = Convert.ToInt16(Astronomy.Modulo(femaleRasi[0] + 6, 12.0));
                         if (seventhSign == 0) seventhSign = Convert.ToInt16(12);
                         seventhLord[0] = Astronomy.RLord(Convert.ToByte(seventhSign));
                         if (ArePlanetsInHouses(ref beneficPlanets, goodHouses, femaleRasi) &&
@@ -1870,14 +1870,14 @@ namespace DallaRa
                         result = 0;
                     else
                     {
-                        maleSatHouse = Convert.ToInt16(Astronomy.akx(maleRasi[7] - maleRasi[0], 12.0) + 1.0);
-                        maleSunHouse = Convert.ToInt16(Astronomy.akx(maleRasi[1] - maleRasi[0], 12.0) + 1.0);
-                        maleRahuHouse = Convert.ToInt16(Astronomy.akx(maleRasi[8] - maleRasi[0], 12.0) + 1.0);
-                        maleKetuHouse = Convert.ToInt16(Astronomy.akx(maleRasi[9] - maleRasi[0], 12.0) + 1.0);
-                        femaleSatHouse = Convert.ToInt16(Astronomy.akx(femaleRasi[7] - femaleRasi[0], 12.0) + 1.0);
-                        femaleSunHouse = Convert.ToInt16(Astronomy.akx(femaleRasi[1] - femaleRasi[0], 12.0) + 1.0);
-                        femaleRahuHouse = Convert.ToInt16(Astronomy.akx(femaleRasi[8] - femaleRasi[0], 12.0) + 1.0);
-                        femaleKetuHouse = Convert.ToInt16(Astronomy.akx(femaleRasi[9] - femaleRasi[0], 12.0) + 1.0);
+                        maleSatHouse = Convert.ToInt16(Astronomy.Modulo(maleRasi[7] - maleRasi[0], 12.0) + 1.0);
+                        maleSunHouse = Convert.ToInt16(Astronomy.Modulo(maleRasi[1] - maleRasi[0], 12.0) + 1.0);
+                        maleRahuHouse = Convert.ToInt16(Astronomy.Modulo(maleRasi[8] - maleRasi[0], 12.0) + 1.0);
+                        maleKetuHouse = Convert.ToInt16(Astronomy.Modulo(maleRasi[9] - maleRasi[0], 12.0) + 1.0);
+                        femaleSatHouse = Convert.ToInt16(Astronomy.Modulo(femaleRasi[7] - femaleRasi[0], 12.0) + 1.0);
+                        femaleSunHouse = Convert.ToInt16(Astronomy.Modulo(femaleRasi[1] - femaleRasi[0], 12.0) + 1.0);
+                        femaleRahuHouse = Convert.ToInt16(Astronomy.Modulo(femaleRasi[8] - femaleRasi[0], 12.0) + 1.0);
+                        femaleKetuHouse = Convert.ToInt16(Astronomy.Modulo(femaleRasi[9] - femaleRasi[0], 12.0) + 1.0);
                         // A standing one-sided affliction is balanced only when the other chart
                         // has none of Saturn or Rahu in houses 1, 4, 7, 8 or 12, and has no Sun or
                         // Ketu in the afflicted partner's Mars house. The position outputs are
@@ -2009,7 +2009,7 @@ namespace DallaRa
 
         private byte GetPlanetHouse(byte planet, byte[] paramRasi)
         {
-            return Convert.ToByte(Astronomy.akx(paramRasi[planet] - paramRasi[0], 12.0) + 1.0);
+            return Convert.ToByte(Astronomy.Modulo(paramRasi[planet] - paramRasi[0], 12.0) + 1.0);
         }
 
         /// <summary>
@@ -2053,7 +2053,7 @@ namespace DallaRa
 
         private byte GetPlanetHouseFromAscendant(byte planet, byte[] paramRasi)
         {
-            return Convert.ToByte(Astronomy.akx(paramRasi[planet] - paramRasi[0], 12.0) + 1.0);
+            return Convert.ToByte(Astronomy.Modulo(paramRasi[planet] - paramRasi[0], 12.0) + 1.0);
         }
 
         public void CallMatchingConclusionCalc(out short ConclusionFlag, out short[] Value, out float mMKSOBT)
@@ -2229,8 +2229,8 @@ namespace DallaRa
                     Convert.ToUInt16(Math.Floor(GlobalFunction.MaleSet.PlanetDegree[0]/30.0) + 1.0);
                 femaleMarsSign = Convert.ToUInt16(Math.Floor(GlobalFunction.FemaleSet.PlanetDegree[3]/30.0) + 1.0);
                 femaleAscSign = Convert.ToUInt16(Math.Floor(GlobalFunction.FemaleSet.PlanetDegree[0]/30.0) + 1.0);
-                maleMarsHouse = Convert.ToUInt16(Astronomy.akx(maleMarsSign - maleAscSign, 12.0) + 1.0);
-                femaleMarsHouse = Convert.ToUInt16(Astronomy.akx(femaleMarsSign - femaleAscSign, 12.0) + 1.0);
+                maleMarsHouse = Convert.ToUInt16(Astronomy.Modulo(maleMarsSign - maleAscSign, 12.0) + 1.0);
+                femaleMarsHouse = Convert.ToUInt16(Astronomy.Modulo(femaleMarsSign - femaleAscSign, 12.0) + 1.0);
                 // Tara values 0/0, 1/8 and 8/1 each get their own finance case. Every other pair
                 // falls into case 4.
                 if (GlobalFunction.MaleSet.MaleArr[2] == 0 && GlobalFunction.MaleSet.FemaleArr[2] == 0)
@@ -2245,7 +2245,7 @@ namespace DallaRa
                 // 5.
                 moonDistance =
                     Convert.ToUInt16(
-                        Astronomy.akx(GlobalFunction.MaleSet.FemaleArr[6] - GlobalFunction.MaleSet.MaleArr[6], 12.0) + 1.0);
+                        Astronomy.Modulo(GlobalFunction.MaleSet.FemaleArr[6] - GlobalFunction.MaleSet.MaleArr[6], 12.0) + 1.0);
                 if (moonDistance == 12) FFinanceCon1 = 1;
                 else if (moonDistance == 2) FFinanceCon1 = 2;
                 else if (moonDistance == 11) FFinanceCon1 = 3;
@@ -2290,7 +2290,7 @@ namespace DallaRa
                 var FHealthMatchNineteenthLordNumF =
                     Convert.ToUInt16(Math.Floor(GlobalFunction.FemaleSet.PlanetDegree[3]/30.0) + 1.0);
                 var FHealthMatchNinteenthFifthLordNum =
-                    Convert.ToUInt16(Astronomy.akx(FHealthMatchNineteenthLordNum - FHealthMatchFifthLordNum, 12.0) + 1.0);
+                    Convert.ToUInt16(Astronomy.Modulo(FHealthMatchNineteenthLordNum - FHealthMatchFifthLordNum, 12.0) + 1.0);
                 // Case 1 is the default. It is refined only when both Nadi values agree.
                 ConditionArr[4] = 1;
                 if (GlobalFunction.MaleSet.MaleArr[7] == GlobalFunction.MaleSet.FemaleArr[7])
@@ -2319,7 +2319,7 @@ namespace DallaRa
                 }
                 FHealthMatchNinteenthFifthLordNum =
                     Convert.ToUInt16(
-                        Astronomy.akx(FHealthMatchNineteenthLordNumF - FHealthMatchFifthLordNumF, 12.0) + 1.0);
+                        Astronomy.Modulo(FHealthMatchNineteenthLordNumF - FHealthMatchFifthLordNumF, 12.0) + 1.0);
                 switch (FHealthMatchNinteenthFifthLordNum)
                 {
                     case 1:
@@ -2367,7 +2367,7 @@ namespace DallaRa
                 // and each chart with two or more of its first four planets in the fifth house. So
                 // it ends in the range 0–3, and 0 is raised to 1.
                 settlement = 0;
-                num2 = (ushort)(Astronomy.akx(femaleSigns[2] - maleSigns[2], 12.0) + 1.0);
+                num2 = (ushort)(Astronomy.Modulo(femaleSigns[2] - maleSigns[2], 12.0) + 1.0);
                 if (num2 == 5 || num2 == 9) settlement++;
                 GetMaleHousePositions(ref houses, maleSigns);
                 settlement = CountFifthHouseOccupants(houses, settlement);
@@ -2397,7 +2397,7 @@ namespace DallaRa
                 if (houses[3] == 5 && houses[5] == 5) fifthHouseMarks++;
                 if (houses[1] == 5 && houses[0] == 5) fifthHouseMarks++;
                 if (houses[6] == 5) fifthHouseMarks -= 2;
-                num2 = (ushort)(Astronomy.akx(maleSigns[5] - houses[4], 12.0) + 1.0);
+                num2 = (ushort)(Astronomy.Modulo(maleSigns[5] - houses[4], 12.0) + 1.0);
                 switch (num2)
                 {
                     case 5:
@@ -2440,17 +2440,17 @@ namespace DallaRa
         {
             try
             {
-                houses[0] = (short)(Astronomy.akx(signs[7] - signs[0], 12.0) + 1.0);
-                houses[1] = (short)(Astronomy.akx(signs[3] - signs[0], 12.0) + 1.0);
-                houses[2] = (short)(Astronomy.akx(signs[8] - signs[0], 12.0) + 1.0);
-                houses[3] = (short)(Astronomy.akx(signs[9] - signs[0], 12.0) + 1.0);
+                houses[0] = (short)(Astronomy.Modulo(signs[7] - signs[0], 12.0) + 1.0);
+                houses[1] = (short)(Astronomy.Modulo(signs[3] - signs[0], 12.0) + 1.0);
+                houses[2] = (short)(Astronomy.Modulo(signs[8] - signs[0], 12.0) + 1.0);
+                houses[3] = (short)(Astronomy.Modulo(signs[9] - signs[0], 12.0) + 1.0);
                 // houses[4] is worked out from the ascendant plus 4, not from a planet position.
                 // GetFifthLordScore passes it to RLord as a sign.
-                houses[4] = (short)(Astronomy.akx(signs[0] + 4, 12.0) + 1.0);
-                houses[5] = (short)(Astronomy.akx(signs[1] - signs[0], 12.0) + 1.0);
-                houses[6] = (short)(Astronomy.akx(signs[5] - signs[0], 12.0) + 1.0);
-                houses[7] = (short)(Astronomy.akx(signs[2] - signs[0], 12.0) + 1.0);
-                houses[8] = (short)(Astronomy.akx(signs[6] - signs[0], 12.0) + 1.0);
+                houses[4] = (short)(Astronomy.Modulo(signs[0] + 4, 12.0) + 1.0);
+                houses[5] = (short)(Astronomy.Modulo(signs[1] - signs[0], 12.0) + 1.0);
+                houses[6] = (short)(Astronomy.Modulo(signs[5] - signs[0], 12.0) + 1.0);
+                houses[7] = (short)(Astronomy.Modulo(signs[2] - signs[0], 12.0) + 1.0);
+                houses[8] = (short)(Astronomy.Modulo(signs[6] - signs[0], 12.0) + 1.0);
             }
             catch (Exception)
             {
@@ -2482,15 +2482,15 @@ namespace DallaRa
         {
             try
             {
-                houses[0] = (short)(Astronomy.akx(signs[7] - signs[0], 12.0) + 1.0);
-                houses[1] = (short)(Astronomy.akx(signs[3] - signs[0], 12.0) + 1.0);
-                houses[2] = (short)(Astronomy.akx(signs[8] - signs[0], 12.0) + 1.0);
-                houses[3] = (short)(Astronomy.akx(signs[9] - signs[0], 12.0) + 1.0);
-                houses[4] = (short)(Astronomy.akx(signs[0] + 4, 12.0) + 1.0);
-                houses[5] = (short)(Astronomy.akx(signs[1] - signs[0], 12.0) + 1.0);
-                houses[6] = (short)(Astronomy.akx(signs[5] - signs[0], 12.0) + 1.0);
-                houses[7] = (short)(Astronomy.akx(signs[2] - signs[0], 12.0) + 1.0);
-                houses[8] = (short)(Astronomy.akx(signs[6] - signs[0], 12.0) + 1.0);
+                houses[0] = (short)(Astronomy.Modulo(signs[7] - signs[0], 12.0) + 1.0);
+                houses[1] = (short)(Astronomy.Modulo(signs[3] - signs[0], 12.0) + 1.0);
+                houses[2] = (short)(Astronomy.Modulo(signs[8] - signs[0], 12.0) + 1.0);
+                houses[3] = (short)(Astronomy.Modulo(signs[9] - signs[0], 12.0) + 1.0);
+                houses[4] = (short)(Astronomy.Modulo(signs[0] + 4, 12.0) + 1.0);
+                houses[5] = (short)(Astronomy.Modulo(signs[1] - signs[0], 12.0) + 1.0);
+                houses[6] = (short)(Astronomy.Modulo(signs[5] - signs[0], 12.0) + 1.0);
+                houses[7] = (short)(Astronomy.Modulo(signs[2] - signs[0], 12.0) + 1.0);
+                houses[8] = (short)(Astronomy.Modulo(signs[6] - signs[0], 12.0) + 1.0);
             }
             catch (Exception)
             {
@@ -2508,9 +2508,9 @@ namespace DallaRa
                     marks++;
                 if (houses[6] == 2)
                     marks++;
-                if (Astronomy.akx(maleSigns[Astronomy.RLord((byte)houses[4])] - femaleSigns[0], 12.0) + 1.0 == 5.0)
+                if (Astronomy.Modulo(maleSigns[Astronomy.RLord((byte)houses[4])] - femaleSigns[0], 12.0) + 1.0 == 5.0)
                     marks++;
-                if (Astronomy.akx(houses[4], 2.0) == 0.0)
+                if (Astronomy.Modulo(houses[4], 2.0) == 0.0)
                     marks++;
                 if (houses[7] == 5)
                     marks--;
@@ -2518,9 +2518,9 @@ namespace DallaRa
                     marks--;
                 if (houses[0] == 3)
                     marks--;
-                if (houses[6] == 5 && Astronomy.akx(femaleSigns[5], 2.0) == 1.0)
+                if (houses[6] == 5 && Astronomy.Modulo(femaleSigns[5], 2.0) == 1.0)
                     marks--;
-                if (Astronomy.akx(houses[4], 2.0) == 1.0)
+                if (Astronomy.Modulo(houses[4], 2.0) == 1.0)
                     marks--;
             }
             catch (Exception)
@@ -2541,15 +2541,15 @@ namespace DallaRa
                     array[lord2] = (short)(Math.Floor(GlobalFunction.FemaleSet.PlanetDegree[lord2]/30.0) + 1.0);
                 // The lord of the sign 9, 3 or 8 places from the ascendant is compared with the
                 // ascendant lord, by the signs those lords occupy.
-                lord = (short)(Astronomy.akx(array[0] + 9, 12.0) + 1.0);
+                lord = (short)(Astronomy.Modulo(array[0] + 9, 12.0) + 1.0);
                 var num3 = array[Astronomy.RLord((byte)lord)];
                 var num4 = array[Astronomy.RLord((byte)array[0])];
                 var FInLawsFMMarks10th = GetLordRelationMarks(num3, num4);
-                lord = (short)(Astronomy.akx(array[0] + 3, 12.0) + 1.0);
+                lord = (short)(Astronomy.Modulo(array[0] + 3, 12.0) + 1.0);
                 var num5 = array[Astronomy.RLord((byte)lord)];
                 var num6 = array[Astronomy.RLord((byte)array[0])];
                 var FInLawsFMMarks11th = GetSecondLordRelationMarks(num5, num6);
-                lord = (short)(Astronomy.akx(array[0] + 8, 12.0) + 1.0);
+                lord = (short)(Astronomy.Modulo(array[0] + 8, 12.0) + 1.0);
                 var num7 = array[Astronomy.RLord((byte)lord)];
                 var num8 = array[Astronomy.RLord((byte)array[0])];
                 var FInLawsFMMarksA8th = GetEighthLordRelationMarks(num7, num8);
@@ -2592,7 +2592,7 @@ namespace DallaRa
             short FInLawsFMMarks10th = 0;
             try
             {
-                distance = (short)(Astronomy.akx(lordSign - ascLordSign, 12.0) + 1.0);
+                distance = (short)(Astronomy.Modulo(lordSign - ascLordSign, 12.0) + 1.0);
                 FInLawsFMMarks10th = 0;
                 switch (distance)
                 {
@@ -2634,7 +2634,7 @@ namespace DallaRa
             short FInLawsFMMarks11th = 0;
             try
             {
-                distance = (short)(Astronomy.akx(lordSign - ascLordSign, 12.0) + 1.0);
+                distance = (short)(Astronomy.Modulo(lordSign - ascLordSign, 12.0) + 1.0);
                 FInLawsFMMarks11th = Convert.ToInt16(1);
                 switch (distance)
                 {
@@ -2659,7 +2659,7 @@ namespace DallaRa
             short FInLawsFMMarksA8th = 0;
             try
             {
-                distance = (short)(Astronomy.akx(lordSign - ascLordSign, 12.0) + 1.0);
+                distance = (short)(Astronomy.Modulo(lordSign - ascLordSign, 12.0) + 1.0);
                 FInLawsFMMarksA8th = Convert.ToInt16(1);
                 switch (distance)
                 {
@@ -2688,15 +2688,15 @@ namespace DallaRa
             {
                 for (lord2 = 0; lord2 < 13; lord2 = Convert.ToInt16(lord2 + 1))
                     array[lord2] = (short)(Math.Floor(GlobalFunction.MaleSet.PlanetDegree[lord2]/30.0) + 1.0);
-                lord = (short)(Astronomy.akx(array[0] + 9, 12.0) + 1.0);
+                lord = (short)(Astronomy.Modulo(array[0] + 9, 12.0) + 1.0);
                 var num3 = array[Astronomy.RLord((byte)lord)];
                 var num4 = array[Astronomy.RLord((byte)array[0])];
                 var FInLawsMLMarks10th = GetLordRelationMarks(num3, num4);
-                lord = (short)(Astronomy.akx(array[0] + 3, 12.0) + 1.0);
+                lord = (short)(Astronomy.Modulo(array[0] + 3, 12.0) + 1.0);
                 var num5 = array[Astronomy.RLord((byte)lord)];
                 var num6 = array[Astronomy.RLord((byte)array[0])];
                 var FInLawsMLMarks11th = GetSecondLordRelationMarks(num5, num6);
-                lord = (short)(Astronomy.akx(array[0] + 8, 12.0) + 1.0);
+                lord = (short)(Astronomy.Modulo(array[0] + 8, 12.0) + 1.0);
                 var num7 = array[Astronomy.RLord((byte)lord)];
                 var num8 = array[Astronomy.RLord((byte)array[0])];
                 var FInLawsMLMarksA8th = GetEighthLordRelationMarks(num7, num8);
@@ -2788,7 +2788,7 @@ namespace DallaRa
                 case 6:
                     label = q.ahw(340679542);
                     // The Bhakoot text key is the sign distance, from 1 to 12.
-                    house = (byte)(Astronomy.akx(MVal - FVal, 12.0) + 1.0);
+                    house = (byte)(Astronomy.Modulo(MVal - FVal, 12.0) + 1.0);
                     text = GlobalFunction.apg.aof(label, house, 0, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 7:
@@ -2801,7 +2801,7 @@ namespace DallaRa
 
         /// <summary>
         /// Every koot is taken from weighted tables loaded from the database for the selected sign
-        /// choice. Koot values are one-based, so each lookup subtracts 1. Tara uses each star's akx
+        /// choice. Koot values are one-based, so each lookup subtracts 1. Tara uses each star's Modulo
         /// result directly as the table index.
         /// </summary>
         private bool CalculateResearchMatchingFromDatabase()
@@ -2995,8 +2995,8 @@ namespace DallaRa
                 short femaleSign = (short)(femaleRasi[GlobalFunction.ResearchMatch_SignCalculationFlag] - 1);
                 short maleLord = Astronomy.RLord(maleRasi[GlobalFunction.ResearchMatch_SignCalculationFlag]);
                 short femaleLord = Astronomy.RLord(femaleRasi[GlobalFunction.ResearchMatch_SignCalculationFlag]);
-                short maleTaraIndex = (short)Astronomy.akx(maleNakshatra, 9.0);
-                short femaleTaraIndex = (short)Astronomy.akx(femaleNakshatra, 9.0);
+                short maleTaraIndex = (short)Astronomy.Modulo(maleNakshatra, 9.0);
+                short femaleTaraIndex = (short)Astronomy.Modulo(femaleNakshatra, 9.0);
                 // The Vashya override for moon degrees 255–285 must come before the table lookup.
                 if (maleDegree >= 255.0 && maleDegree < 285.0)
                     maleVashya = 1;
@@ -3004,8 +3004,8 @@ namespace DallaRa
                     femaleVashya = 1;
                 GlobalFunction.MaleSet.Melapak[0] = varnaTable[maleVarna - 1][femaleVarna - 1];
                 GlobalFunction.MaleSet.Melapak[1] = vashyaTable[maleVashya - 1][femaleVashya - 1];
-                short maleTara = (short)Astronomy.akx(maleNakshatra - femaleNakshatra, 9.0);
-                short femaleTara = (short)Astronomy.akx(femaleNakshatra - maleNakshatra, 9.0);
+                short maleTara = (short)Astronomy.Modulo(maleNakshatra - femaleNakshatra, 9.0);
+                short femaleTara = (short)Astronomy.Modulo(femaleNakshatra - maleNakshatra, 9.0);
                 GlobalFunction.MaleSet.Melapak[2] = taraTable[maleTaraIndex][femaleTaraIndex];
                 GlobalFunction.MaleSet.Melapak[3] = yoniTable[maleYoni - 1][femaleYoni - 1];
                 GlobalFunction.MaleSet.Melapak[4] = maitriTable[maleLord - 1][femaleLord - 1];
@@ -3166,7 +3166,7 @@ namespace DallaRa
                 }
                 // This uses the tara indices, not the raw star difference as in the fixed-table
                 // routines.
-                if (Astronomy.akx(maleTaraIndex - femaleTaraIndex, 27.0) == 1.0)
+                if (Astronomy.Modulo(maleTaraIndex - femaleTaraIndex, 27.0) == 1.0)
                 {
                     doshaFlag = 1;
                     GlobalFunction.MaleSet.Value[6] = 1;
@@ -3175,7 +3175,7 @@ namespace DallaRa
                     GlobalFunction.MaleSet.Value[6] = 0;
                 for (loopIndex = 2; loopIndex <= 4; loopIndex++)
                 {
-                    short position = (short)Astronomy.akx(maleSixth + loopIndex, 8.0);
+                    short position = (short)Astronomy.Modulo(maleSixth + loopIndex, 8.0);
                     if (position == femaleSixth)
                     {
                         matchedStep = loopIndex;

@@ -57,9 +57,9 @@ namespace DallaRa
             }
             Func<double, int> part;
             if (CalcType == 1)
-                part = t => (int)Math.Floor(Astronomy.akx(Longitude(2, t) - Longitude(1, t), 360) / 6);
+                part = t => (int)Math.Floor(Astronomy.Modulo(Longitude(2, t) - Longitude(1, t), 360) / 6);
             else
-                part = t => (int)Math.Floor(Astronomy.akx(Longitude(2, t) + Longitude(1, t), 360) / (40d / 3));
+                part = t => (int)Math.Floor(Astronomy.Modulo(Longitude(2, t) + Longitude(1, t), 360) / (40d / 3));
             double next = NextChange(part, Day, 0.05);
             Value = (byte)part(next);
             if (CalcType == 1 && Value == 0)
@@ -183,7 +183,7 @@ namespace DallaRa
 
         private double Longitude(byte Planet, double Day)
         {
-            return Astronomy.akx(ast.CalcDegreePanchang(Planet, Day), 360);
+            return Astronomy.Modulo(ast.CalcDegreePanchang(Planet, Day), 360);
         }
 
         /// <summary>The packed sign/nakshatra position (0..35) of a longitude.</summary>
@@ -202,7 +202,7 @@ namespace DallaRa
         /// <summary>The lunar month at Day: the sign after the sun's at the last new moon; +12 when the sun stays in that sign until the next new moon (adhik).</summary>
         private byte LunarMonth(double Day)
         {
-            double elongation = Astronomy.akx(Longitude(2, Day) - Longitude(1, Day), 360);
+            double elongation = Astronomy.Modulo(Longitude(2, Day) - Longitude(1, Day), 360);
             double newMoon = pan.CalculateTransit(Day - elongation / 12.19 - 2, 0, 3, 1);
             if (newMoon > Day)
                 newMoon = pan.CalculateTransit(newMoon - 31, 0, 3, 1);
@@ -218,7 +218,7 @@ namespace DallaRa
             // Just past the change, so that the position entered is read.
             double lon = Longitude(Planet, Day + 0.0001);
             Longitudes[Planet] = lon;
-            Speed[Planet] = (Astronomy.akx(Longitude(Planet, Day + 0.5) - Longitude(Planet, Day - 0.5) + 180, 360) - 180);
+            Speed[Planet] = (Astronomy.Modulo(Longitude(Planet, Day + 0.5) - Longitude(Planet, Day - 0.5) + 180, 360) - 180);
             Rasi[Planet] = (int)Math.Floor(lon / 30);
             Position[Planet] = RasiNx(lon);
         }

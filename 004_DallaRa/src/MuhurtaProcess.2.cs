@@ -92,7 +92,7 @@ namespace DallaRa {
                 if (awz.ReadForward((Int16)4, MuFromDate, MuToDate)) {
                     // The same sun value is written into every planet slot 1 to 9.
                     for (byte planet = 1; planet < 10; planet++) {
-                        sunDeg = Astronomy.akx(awz.N4TD.SunDeg, 360);
+                        sunDeg = Astronomy.Modulo(awz.N4TD.SunDeg, 360);
                         // Degrees 0..359 give floor(deg/30)-1, which wraps -1 to 11. So 45 degrees
                         // becomes sign 0 and 10 degrees becomes sign 11.
                         sign = (int)(Math.Floor(sunDeg / 30) - 1);
@@ -119,7 +119,7 @@ namespace DallaRa {
                                 break;
                             }
                             for (byte planet = 1; planet < 10; planet++) {
-                                sunDeg = Astronomy.akx(awz.N4TD.SunDeg, 360);
+                                sunDeg = Astronomy.Modulo(awz.N4TD.SunDeg, 360);
                                 sign = (int)(Math.Floor(sunDeg / 30) - 1);
                                 if (sign < 0) {
                                     sign = 11;
@@ -354,31 +354,31 @@ namespace DallaRa {
             // Each test counts nakshatras from one planet to the other, inclusive and wrapping at
             // 27. Distance 1 means the same nakshatra. DoshVector gets the planet code at slots 1,
             // 2 and so on; code 2 is not used.
-            if ((Astronomy.akx(moon - sun, 27) + 1) == 12) {
+            if ((Astronomy.Modulo(moon - sun, 27) + 1) == 12) {
                 found = true;
                 DoshVector[++count] = 1;
             }
-            if ((Astronomy.akx(moon - mars, 27) + 1) == 3) {
+            if ((Astronomy.Modulo(moon - mars, 27) + 1) == 3) {
                 found = true;
                 DoshVector[++count] = 3;
             }
-            if ((Astronomy.akx(mercury - moon, 27) + 1) == 7) {
+            if ((Astronomy.Modulo(mercury - moon, 27) + 1) == 7) {
                 found = true;
                 DoshVector[++count] = 4;
             }
-            if ((Astronomy.akx(moon - jupiter, 27) + 1) == 6) {
+            if ((Astronomy.Modulo(moon - jupiter, 27) + 1) == 6) {
                 found = true;
                 DoshVector[++count] = 5;
             }
-            if ((Astronomy.akx(venus - moon, 27) + 1) == 5) {
+            if ((Astronomy.Modulo(venus - moon, 27) + 1) == 5) {
                 found = true;
                 DoshVector[++count] = 6;
             }
-            if ((Astronomy.akx(moon - saturn, 27) + 1) == 8) {
+            if ((Astronomy.Modulo(moon - saturn, 27) + 1) == 8) {
                 found = true;
                 DoshVector[++count] = 7;
             }
-            if ((Astronomy.akx(moon - rahu, 27) + 1) == 9) {
+            if ((Astronomy.Modulo(moon - rahu, 27) + 1) == 9) {
                 found = true;
                 DoshVector[++count] = 8;
             }
@@ -553,7 +553,7 @@ namespace DallaRa {
                     // Nakshatras after 21 move up by one so both fall on a 28-nakshatra circle;
                     // the counted distance moon minus sun plus one is then tested for parity, and
                     // any non-zero remainder mod 2 counts as the affliction.
-                    if (Astronomy.akx(Astronomy.akx(moonNak - sunNak, 28) + 1, 2) != 0) {
+                    if (Astronomy.Modulo(Astronomy.Modulo(moonNak - sunNak, 28) + 1, 2) != 0) {
                         return true;
                     }
                     break;
@@ -564,7 +564,7 @@ namespace DallaRa {
             byte toNak) {
             // The distance counts from fromNak to toNak, inclusive: from 3 to 9 gives 7, and from
             // 9 to 3 gives 22.
-            int distance = (int)(Astronomy.akx(Convert.ToDouble(toNak - fromNak), 27) + 1);
+            int distance = (int)(Astronomy.Modulo(Convert.ToDouble(toNak - fromNak), 27) + 1);
             switch (distance) {
                 case 5:
                 case 7:
@@ -606,7 +606,7 @@ namespace DallaRa {
         }
         bool axe(byte fromNak,
             byte toNak) {
-            int distance = (int)(Astronomy.akx(Convert.ToDouble(toNak - fromNak), 27) + 1);
+            int distance = (int)(Astronomy.Modulo(Convert.ToDouble(toNak - fromNak), 27) + 1);
             if ((distance >= 1 && distance <= 5) || (distance >= 14 && distance <= 21)) {
                 return true;
             }
@@ -614,7 +614,7 @@ namespace DallaRa {
         }
         bool axf(byte fromNak,
             byte toNak) {
-            int distance = (int)(Astronomy.akx(Convert.ToDouble(toNak - fromNak), 27) + 1);
+            int distance = (int)(Astronomy.Modulo(Convert.ToDouble(toNak - fromNak), 27) + 1);
             if ((distance >= 1 && distance <= 7) || (distance >= 19 && distance <= 27)) {
                 return true;
             }
@@ -622,7 +622,7 @@ namespace DallaRa {
         }
         bool axg(byte fromNak,
             byte toNak) {
-            int distance = (int)(Astronomy.akx(Convert.ToDouble(toNak - fromNak), 27) + 1);
+            int distance = (int)(Astronomy.Modulo(Convert.ToDouble(toNak - fromNak), 27) + 1);
             switch (distance) {
                 case 5:
                 case 7:

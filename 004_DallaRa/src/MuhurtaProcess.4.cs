@@ -62,7 +62,7 @@ namespace DallaRa
                         if (nxtVaar != MuhurtaArray[k].Vaar)
                         {
                             // 30 Tithis are there, dropping one Tithi makes it 29
-                            if (Astronomy.akx(MuhurtaArray[k - 1].Tithi - nxtTithi, 30) > 1)
+                            if (Astronomy.Modulo(MuhurtaArray[k - 1].Tithi - nxtTithi, 30) > 1)
                             {
                                 j = awt;
                                 for (; j < k; j++) { MuhurtaArray[j].TithiAdhik_Kshay = 2; }
@@ -319,10 +319,10 @@ namespace DallaRa
                     byte curr_Nak = 0;
                     for (int k = 0; k <= Cntr; k++)
                     {
-                        // Marks stretches where the star sums with Nakshatra[1], taken through akx
+                        // Marks stretches where the star sums with Nakshatra[1], taken through Modulo
                         // with 27, to 8; the inner loop leaves k on the first entry of the next
                         // star, and the outer k++ then steps past it.
-                        if ((byte)Astronomy.akx(MuhurtaArray[k].Nakshatra[1] + MuhurtaArray[k].Nakshatra[2], 27) == 8)
+                        if ((byte)Astronomy.Modulo(MuhurtaArray[k].Nakshatra[1] + MuhurtaArray[k].Nakshatra[2], 27) == 8)
                         {
                             curr_Nak = MuhurtaArray[k].Nakshatra[2];
                             // The k < Cntr bound keeps k in range, so the last entry is never

@@ -56,7 +56,7 @@ namespace DallaRa
                 sunRise = awn.SunRise(dayNum);
                 // PakshaDay comes from the sunrise of the row's day number, not from the Tower
                 // field.
-                pakshaDay = Convert.ToInt32(Astronomy.akx(sunRise, 7.0));
+                pakshaDay = Convert.ToInt32(Astronomy.Modulo(sunRise, 7.0));
                 // Tower is a comma list read as nakshatra, pada, karana, yoga, tithi, vaara, ayana
                 // flag. Fewer than seven parts throws.
                 towerParts = source.Rows[i]["Tower"].ToString().Split(',');
@@ -577,7 +577,7 @@ namespace DallaRa
                     nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                     sunSet = awn.SunSet(sunRise);
                     dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                    weekDay = (byte)Astronomy.akx(sunRise + (Zone / 360), 7);
+                    weekDay = (byte)Astronomy.Modulo(sunRise + (Zone / 360), 7);
                     // This is the sunrise plus the Rahu part number times an eighth of the day
                     // length. Day length is in hours, so dividing by 24 gives days. For example, a
                     // 12-hour day and part 7 start 10.5 hours after sunrise, which is 0.4375 day.
@@ -644,7 +644,7 @@ namespace DallaRa
                         nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                         sunSet = awn.SunSet(sunRise);
                         dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                        weekDay = (byte)Astronomy.akx(sunRise + (Zone / 360), 7);
+                        weekDay = (byte)Astronomy.Modulo(sunRise + (Zone / 360), 7);
                         rahuStart = ((dayLength / 8) * rahuOrder[weekDay] / 24) + sunRise;
                         rahuEnd = rahuStart + ((dayLength / 8) / 24);
                     }
@@ -655,7 +655,7 @@ namespace DallaRa
                     nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                     sunSet = awn.SunSet(sunRise);
                     dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                    weekDay = (byte)(Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                    weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
                     // The Gulik part is (13 - weekDay) mod 7 eighths of the day after sunrise. For
                     // example, weekDay 1 gives part 5, which is 7.5 hours into a 12-hour day.
                     gulikStart = ((dayLength / 8) * (((14 - weekDay) - 1) % 7) / 24) + sunRise;
@@ -711,7 +711,7 @@ namespace DallaRa
                         nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                         sunSet = awn.SunSet(sunRise);
                         dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                        weekDay = (byte)(Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                        weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
                         gulikStart = ((dayLength / 8) * (((14 - weekDay) - 1) % 7) / 24) + sunRise;
                         gulikEnd = gulikStart + ((dayLength / 8) / 24);
                     }
@@ -722,7 +722,7 @@ namespace DallaRa
                     nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                     sunSet = awn.SunSet(sunRise);
                     dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                    weekDay = (byte)(Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                    weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
                     // The Yamaghantak part is (11 - weekDay) mod 7. For example, weekDay 1 gives
                     // part 3, and weekDay 5 gives part 6.
                     yamaStart = ((dayLength / 8) * (((12 - weekDay) - 1) % 7) / 24) + sunRise;
@@ -778,7 +778,7 @@ namespace DallaRa
                         nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                         sunSet = awn.SunSet(sunRise);
                         dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                        weekDay = (byte)(Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                        weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
                         yamaStart = ((dayLength / 8) * (((12 - weekDay) - 1) % 7) / 24) + sunRise;
                         yamaEnd = yamaStart + ((dayLength / 8) / 24);
                     }
@@ -791,7 +791,7 @@ namespace DallaRa
                     double duration = 0, dayStart = 0;
                     sunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
                     sunSet = awn.SunSet(sunRise);
-                    weekDay = (byte)((Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7)) + 1);
+                    weekDay = (byte)((Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7)) + 1);
                     nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                     dayStart = sunRise;
                     awt = 0;
@@ -827,7 +827,7 @@ namespace DallaRa
                                 step = 4;
                                 // The night sequence starts from a shifted weekday. A result of 0
                                 // is turned into 7, so weekDay stays within 1..7.
-                                weekDay = (byte)Astronomy.akx((weekDay - 3), 7);
+                                weekDay = (byte)Astronomy.Modulo((weekDay - 3), 7);
                                 if (weekDay == 0)
                                 {
                                     weekDay = 7;
@@ -840,8 +840,8 @@ namespace DallaRa
                                 // Each Chaughariya slot advances the starting value by step (5 by
                                 // day, 4 by night) per part, and the value stored is slot + 1. For
                                 // example, weekDay 3 and part 2 by day give the value 3 + 5 = 8,
-                                // which the akx call then reduces before storing.
-                                slot = (byte)Astronomy.akx(weekDay + (step * (slot - 1)), 7);
+                                // which the Modulo call then reduces before storing.
+                                slot = (byte)Astronomy.Modulo(weekDay + (step * (slot - 1)), 7);
                                 while ((sunRise >= MuhurtaArray[awt].MuDayNum) && (awt < i))
                                 {
                                     MuhurtaArray[awt].Chaughariya = (byte)(slot + 1);
@@ -881,7 +881,7 @@ namespace DallaRa
                         // next day's sunrise is the one used.
                         sunRise = awn.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
                         sunSet = awn.SunSet(sunRise);
-                        weekDay = (byte)((Astronomy.akx(axb(sunRise + (Zone / 360)) - 2, 7)) + 1);
+                        weekDay = (byte)((Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7)) + 1);
                         nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
                         dayStart = sunRise;
                     }

@@ -34,9 +34,9 @@ namespace DallaRa {
                 double dayStart;
                 time = this.awn.SunRise(this.MuhurtaArray[0].MuDayNum);
                 // The day lord comes from the weekday at sunrise shifted by the zone term. It is
-                // reduced with akx by 7 and then made 1-based, so the hour sequence below starts
+                // reduced with Modulo by 7 and then made 1-based, so the hour sequence below starts
                 // from it.
-                dayLord = (byte)((DallaRa.Astronomy.akx((this.axb((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
+                dayLord = (byte)((DallaRa.Astronomy.Modulo((this.axb((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
                 // Adding 1.5 days looks past the current sunrise so the call returns the next one.
                 // Entries at or after that moment move the walk on to a new day.
                 nextSunRise = this.awn.SunRise((double)(time + (this.Zone / 360) + 1.5));
@@ -55,7 +55,7 @@ namespace DallaRa {
                             // Each following hour steps the lord by 5 before reduction by 7. Hour
                             // 1 gives the day lord itself, hour 2 gives dayLord + 5, hour 3 gives
                             // dayLord + 10, and so on.
-                            horaLord = (byte)(DallaRa.Astronomy.akx(dayLord + 5 * (horaLord - 1), 7));
+                            horaLord = (byte)(DallaRa.Astronomy.Modulo(dayLord + 5 * (horaLord - 1), 7));
                             // Every entry that starts before the end of this hour takes this
                             // hour's lord, stored 1-based. Entries at index or later belong to the
                             // next day and are left for it.
@@ -96,7 +96,7 @@ namespace DallaRa {
                         // 0.001 day keeps the call from returning the same sunrise again.
                         awt = index;
                         time = this.awn.SunRise(this.MuhurtaArray[index].MuDayNum + 0.001);
-                        dayLord = (byte)((DallaRa.Astronomy.akx((this.axb((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
+                        dayLord = (byte)((DallaRa.Astronomy.Modulo((this.axb((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
                         nextSunRise = this.awn.SunRise((double)(time + (this.Zone / 360) + 1.5));
                         dayStart = time;
                         horaLength = (dayStart + 1 - time) / 24;

@@ -145,7 +145,7 @@ namespace DallaRa
 
         private byte WeekDayOf(double DayNum)
         {
-            return (byte)Astronomy.akx(axb(DayNum + Zone / 360) + 6, 7);
+            return (byte)Astronomy.Modulo(axb(DayNum + Zone / 360) + 6, 7);
         }
 
         /// <summary>
@@ -156,12 +156,12 @@ namespace DallaRa
         private int[] PanchangAt(double DayNum)
         {
             double[] deg = awn.CalcPlnDegreeSayan(DayNum, 1);
-            double elong = Astronomy.akx(deg[2] - deg[1], 360);
+            double elong = Astronomy.Modulo(deg[2] - deg[1], 360);
             double rise = awn.SunRise(axb(DayNum) + 0.5);
             double dayStart = DayNum < rise ? axb(DayNum) - 1 : axb(DayNum);
             return new int[] {
                 WeekDayOf(dayStart + 0.5), (int)(elong / 12) + 1, (int)(deg[2] * 3 / 40),
-                (int)(Astronomy.akx(deg[1] + deg[2], 360) * 3 / 40), (int)(elong / 6), (int)(deg[1] / 30) };
+                (int)(Astronomy.Modulo(deg[1] + deg[2], 360) * 3 / 40), (int)(elong / 6), (int)(deg[1] / 30) };
         }
 
         /// <summary>The moment (within a minute) in (From, To] at which Changed becomes true.</summary>
@@ -184,8 +184,8 @@ namespace DallaRa
         void MakeMuhurtaArray()
         {
             Zone = Input.zone.StrDeg();
-            MuFromDate = awn.SunRise(awn.akx(Input.FromDt) + 0.5);
-            MuToDate = awn.SunRise(awn.akx(Input.ToDt) + 1.5);
+            MuFromDate = awn.SunRise(awn.MidnightDayNum(Input.FromDt) + 0.5);
+            MuToDate = awn.SunRise(awn.MidnightDayNum(Input.ToDt) + 1.5);
             MuhurtaArray = new List<_MuhurtaArray>();
             MuhurtaArray.Add(MakeRow(MuFromDate, MuFromDate, null));
             double t = MuFromDate;
@@ -250,16 +250,16 @@ namespace DallaRa
             row.Karan = (byte)(p[4] == 0 ? 10 : p[4] >= 57 ? p[4] - 50 : (p[4] - 1) % 7);
             for (int i = 0; i < 13; i++)
             {
-                row.Rasi[i] = (byte)(Astronomy.akx(deg[i], 360) / 30);
-                row.Rasi_Sayan[i] = (byte)(Astronomy.akx(sayan[i], 360) / 30);
-                row.Nakshatra[i] = (byte)(Astronomy.akx(deg[i], 360) * 3 / 40);
+                row.Rasi[i] = (byte)(Astronomy.Modulo(deg[i], 360) / 30);
+                row.Rasi_Sayan[i] = (byte)(Astronomy.Modulo(sayan[i], 360) / 30);
+                row.Nakshatra[i] = (byte)(Astronomy.Modulo(deg[i], 360) * 3 / 40);
             }
             row.Nakshatra[2] = (byte)p[2];
             row.Rasi[1] = (byte)p[5];
             // The lunar month (0 Chaitra): the sign after the sun's at the last new moon, the sun
             // having moved elongation / 12.19 times its daily 0.9856 degrees since.
-            double elong = Astronomy.akx(deg[2] - deg[1], 360);
-            row.Mah = (byte)Astronomy.akx(Math.Floor(Astronomy.akx(deg[1] - elong * 0.9856 / 12.19, 360) / 30) + 1, 12);
+            double elong = Astronomy.Modulo(deg[2] - deg[1], 360);
+            row.Mah = (byte)Astronomy.Modulo(Math.Floor(Astronomy.Modulo(deg[1] - elong * 0.9856 / 12.19, 360) / 30) + 1, 12);
             if (State != null && MuhurtaArray.Count > 0 && MuhurtaArray[MuhurtaArray.Count - 1].Rasi[1] != p[5])
                 row.Sankranti = (byte)(p[5] + 1);
             return row;
@@ -276,9 +276,9 @@ namespace DallaRa
             AlfTotMaxMarks = new List<int>();
             DtType date = new DtType();
             date.Day = awo.Day; date.Month = awo.Month; date.Year = awo.Year;
-            double midnight = awn.akx(date);
+            double midnight = awn.MidnightDayNum(date);
             double from = awn.SunRise(midnight + 0.5), to = awn.SunRise(midnight + 1.5);
-            Func<double, int> lagnaAt = d => (int)(Astronomy.akx(awn.CalcPlnDegreeSayan(d, 1)[0], 360) / 30);
+            Func<double, int> lagnaAt = d => (int)(Astronomy.Modulo(awn.CalcPlnDegreeSayan(d, 1)[0], 360) / 30);
             AddSpan(from, midnight, lagnaAt(from - 0.0001));
             double t = from;
             int lagna = lagnaAt(t + 0.0001);
@@ -314,7 +314,7 @@ namespace DallaRa
             span.FlagRej = (byte[])row.FlagRej.Clone();
             span.Marks = (byte[])row.Marks.Clone();
             span.MaxMarks = (byte[])row.MaxMarks.Clone();
-            int house = (int)Astronomy.akx(row.Rasi[2] - Lagna, 12);
+            int house = (int)Astronomy.Modulo(row.Rasi[2] - Lagna, 12);
             LagnaMark(span, 116, mmLagnaNature[12], mmLagnaNature[Lagna]);
             LagnaMark(span, 117, mmMoonInHouse[12], mmMoonInHouse[house]);
             span.Points = row.Points + span.Marks[116] + span.Marks[117];

@@ -34,7 +34,7 @@ namespace DallaRa
             return Start;
         }
 
-        private static double Signed(double x) { return Astronomy.akx(x + 180, 360) - 180; }
+        private static double Signed(double x) { return Astronomy.Modulo(x + 180, 360) - 180; }
 
         private static Astronomy Prepare(out double Now)
         {

@@ -43,16 +43,16 @@ namespace DallaRa
                     MonDeg = cal.CalcDegreePanchang(2, sunRiseTime);
                     // Longitude times 3/40 is floor(deg / 13.333...), the 27 equal lunar mansions.
                     // For example, 100 degrees gives floor(7.5) = 7.
-                    SunNak = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
-                    MonNak = (short)Math.Floor((Astronomy.akx(MonDeg, 360)) * 3 / 40);
+                    SunNak = (short)Math.Floor((Astronomy.Modulo(SunDeg, 360)) * 3 / 40);
+                    MonNak = (short)Math.Floor((Astronomy.Modulo(MonDeg, 360)) * 3 / 40);
                     // This is the weekday index of the sunrise day number, shifted by the zone in
                     // degrees over 360 (one day per full circle). It is later advanced by one per
                     // day modulo 7 rather than recomputed.
-                    weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
                     // The count from the Sun's mansion to the Moon's, wrapped into 0..26, picks
                     // the yoga. A negative difference still lands in range, so Sun 25 and Moon 2
                     // gives 4.
-                    FinalNak = (short)Astronomy.akx(MonNak - SunNak, 27);
+                    FinalNak = (short)Astronomy.Modulo(MonNak - SunNak, 27);
                     LastTane = 0;
                     FinalTr = 0;
                     switch (FinalNak)
@@ -84,7 +84,7 @@ namespace DallaRa
                                 LastTane = FinalTane;
                             // next, see if the solar transit happens before that
                             SunDeg = cal.CalcDegreePanchang(1, StartCalcTime);
-                            SunNak = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
+                            SunNak = (short)Math.Floor((Astronomy.Modulo(SunDeg, 360)) * 3 / 40);
                             // A change of the Sun's mansion also changes the count. The period
                             // ends at whichever comes first, the Moon's exit or the Sun's.
                             FinalTane = CalculateTransit(StartCalcTime, (SunNak + 1) * 40f / 3f, 1, 1);
@@ -99,9 +99,9 @@ namespace DallaRa
                             {
                                 SunDeg = cal.CalcDegreePanchang(1, nextSunRiseTime);
                                 MonDeg = cal.CalcDegreePanchang(2, nextSunRiseTime);
-                                FinalNak1 = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
-                                NxtNak1 = (short)Math.Floor((Astronomy.akx(MonDeg, 360)) * 3 / 40);
-                                NxtFinalNak = (short)Astronomy.akx(NxtNak1 - FinalNak1, 27);
+                                FinalNak1 = (short)Math.Floor((Astronomy.Modulo(SunDeg, 360)) * 3 / 40);
+                                NxtNak1 = (short)Math.Floor((Astronomy.Modulo(MonDeg, 360)) * 3 / 40);
+                                NxtFinalNak = (short)Astronomy.Modulo(NxtNak1 - FinalNak1, 27);
                                 switch (NxtFinalNak)
                                 {
                                     case 3:
@@ -146,7 +146,7 @@ namespace DallaRa
                                         if (FinalTane < LastTane && FinalTane > StartCalcTime)
                                             FinalTr = FinalTane;
                                         SunDeg = cal.CalcDegreePanchang(1, StartCalcTime);
-                                        SunNak = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
+                                        SunNak = (short)Math.Floor((Astronomy.Modulo(SunDeg, 360)) * 3 / 40);
                                         FinalTane = CalculateTransit(StartCalcTime, (SunNak + 1) * 40f / 3f, 1, 1);
                                         if (FinalTr < FinalTane && nextSunRiseTime > FinalTane)
                                             FinalTr = FinalTane;
@@ -161,9 +161,9 @@ namespace DallaRa
                         default:    // Here the day did not start in a yoga...
                             SunDeg = cal.CalcDegreePanchang(1, nextSunRiseTime);
                             MonDeg = cal.CalcDegreePanchang(2, nextSunRiseTime);
-                            FinalNak1 = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
-                            NxtNak1 = (short)Math.Floor((Astronomy.akx(MonDeg, 360)) * 3 / 40);
-                            NxtFinalNak = (short)Astronomy.akx(NxtNak1 - FinalNak1, 27);
+                            FinalNak1 = (short)Math.Floor((Astronomy.Modulo(SunDeg, 360)) * 3 / 40);
+                            NxtNak1 = (short)Math.Floor((Astronomy.Modulo(MonDeg, 360)) * 3 / 40);
+                            NxtFinalNak = (short)Astronomy.Modulo(NxtNak1 - FinalNak1, 27);
                             if (IsRaviYogaNak(NxtFinalNak))
                             {
                                 LastTane = nextSunRiseTime;
@@ -184,8 +184,8 @@ namespace DallaRa
                                     LastTane = nextSunRiseTime;
                                 else
                                     LastTane = FinalTane;
-                                FinalNak = (short)Astronomy.akx(MonNak - FinalNak1, 27);
-                                NxtFinalNak = (short)Astronomy.akx(NxtNak1 - SunNak, 27);
+                                FinalNak = (short)Astronomy.Modulo(MonNak - FinalNak1, 27);
+                                NxtFinalNak = (short)Astronomy.Modulo(NxtNak1 - SunNak, 27);
                                 FitSolarTransit(cal, StartCalcTime, FinalNak, NxtFinalNak, true, ref FinalTr, ref LastTane);
                             }
                             else if ((FinalNak1 - SunNak + 27) % 27 == 1 && IsRaviYogaSpanNak(NxtFinalNak))
@@ -195,8 +195,8 @@ namespace DallaRa
                                 if (FinalTane < nextSunRiseTime && StartCalcTime < FinalTane)
                                     FinalTr = FinalTane;
                                 LastTane = nextSunRiseTime;
-                                FinalNak = (short)Astronomy.akx(MonNak - FinalNak1, 27);
-                                NxtFinalNak = (short)Astronomy.akx(NxtNak1 - SunNak, 27);
+                                FinalNak = (short)Astronomy.Modulo(MonNak - FinalNak1, 27);
+                                NxtFinalNak = (short)Astronomy.Modulo(NxtNak1 - SunNak, 27);
                                 FitSolarTransit(cal, StartCalcTime, FinalNak, NxtFinalNak, true, ref FinalTr, ref LastTane);
                             }
                             else if ((NxtNak1 - MonNak + 27) % 27 == 2 && IsNextRaviYogaNak(NxtFinalNak))
@@ -209,8 +209,8 @@ namespace DallaRa
                                     LastTane = nextSunRiseTime;
                                 else
                                     LastTane = FinalTane;
-                                FinalNak = (short)Astronomy.akx(MonNak - FinalNak1, 27);
-                                NxtFinalNak = (short)Astronomy.akx(NxtNak1 - SunNak, 27);
+                                FinalNak = (short)Astronomy.Modulo(MonNak - FinalNak1, 27);
+                                NxtFinalNak = (short)Astronomy.Modulo(NxtNak1 - SunNak, 27);
                                 FitSolarTransit(cal, StartCalcTime, FinalNak, NxtFinalNak, false, ref FinalTr, ref LastTane);
                             }
                             else	// Neither day covers the tane, move on...
@@ -250,7 +250,7 @@ namespace DallaRa
                     }
                     // This advances the date by one day. Tomorrow's sunrise becomes the next day's
                     // start, so SunRise is not searched again.
-                    piday = cal.akx(piday, 1);
+                    piday = cal.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
                 }
@@ -294,7 +294,7 @@ namespace DallaRa
         private double SolarTransit(Astronomy cal, double RiseTime)
         {
             SunDeg = cal.CalcDegreePanchang(1, RiseTime);
-            short SunNak = (short)Math.Floor((Astronomy.akx(SunDeg, 360)) * 3 / 40);
+            short SunNak = (short)Math.Floor((Astronomy.Modulo(SunDeg, 360)) * 3 / 40);
             return CalculateTransit(RiseTime, (SunNak + 1) * 40f / 3f, 1, 1);
         }
 
@@ -373,8 +373,8 @@ namespace DallaRa
             // before it. That is why one is subtracted, with wrapping, and the count becomes 0.
             if (retFinal > 0 && Convert.ToDouble(MyDaysArr[0]) > TwelveMonths)
             {
-                pSign[0] = (Object)Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(pTitBegin2[0]) / 30) - 1, 12));
-                pNak[0] = (Object)Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(pTitBegin2[0]) * 3 / 40) - 1, 27));
+                pSign[0] = (Object)Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(pTitBegin2[0]) / 30) - 1, 12));
+                pNak[0] = (Object)Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(pTitBegin2[0]) * 3 / 40) - 1, 27));
                 retFinal = 0;
             }
             else
@@ -388,15 +388,15 @@ namespace DallaRa
                             // When the direction flag is 0, a tiny step back keeps a degree that
                             // lies exactly on a boundary inside the sign being entered. For
                             // example, 30.0 would otherwise floor to sign 1 at the cusp.
-                            pTitBegin2[i] = Astronomy.akx(Convert.ToDouble(pTitBegin2[i]) - 0.0001, 360);
+                            pTitBegin2[i] = Astronomy.Modulo(Convert.ToDouble(pTitBegin2[i]) - 0.0001, 360);
                         }
                     }
 
-                    pSign[i] = (Object)Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(pTitBegin2[i]) / 30), 12));
-                    pNak[i] = (Object)Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(pTitBegin2[i]) * 3 / 40), 27));
+                    pSign[i] = (Object)Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(pTitBegin2[i]) / 30), 12));
+                    pNak[i] = (Object)Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(pTitBegin2[i]) * 3 / 40), 27));
                     // After the sign and mansion are taken, the stored longitude is reduced to
                     // degrees within the sign, 0..30.
-                    pTitBegin2[i] = Astronomy.akx(Convert.ToDouble(pTitBegin2[i]), 30);
+                    pTitBegin2[i] = Astronomy.Modulo(Convert.ToDouble(pTitBegin2[i]), 30);
                 }
             }
             return retFinal;
@@ -462,16 +462,16 @@ namespace DallaRa
                 SunDeg = cal.CalcDegreePanchang(1, FirstAz);
                 MonDeg = cal.CalcDegreePanchang(2, FirstAz);
                 // The tithi index is the Moon-Sun elongation divided into 12-degree steps, 0..29.
-                Int16 q = (Int16)Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360)) / 12);
-                Int16 day = (Int16)Astronomy.akx((FirstAz + (GlobalFunction.ActiveSet.dZone / 360) - 1), 7);
+                Int16 q = (Int16)Math.Floor((Astronomy.Modulo(MonDeg - SunDeg, 360)) / 12);
+                Int16 day = (Int16)Astronomy.Modulo((FirstAz + (GlobalFunction.ActiveSet.dZone / 360) - 1), 7);
                 double TithiFinalAz = FirstAz;
 
                 // The residence is (tithi + weekday + 3) mod 4. Each tithi ending before
                 // tomorrow's sunrise starts a new period with a freshly computed value.
-                agni = (Int16)Astronomy.akx((q + day + 3), 4);
+                agni = (Int16)Astronomy.Modulo((q + day + 3), 4);
 
                 TithiFinalAz = FirstAz;
-                double YogaDeg = Astronomy.akx(q + 1, 30);
+                double YogaDeg = Astronomy.Modulo(q + 1, 30);
                 double TithiP = CalculateTransit(TithiFinalAz, YogaDeg * 12, 3, 1);
                 TithiFinalAz = ccd(ref TithiP);
                 while (true)
@@ -483,8 +483,8 @@ namespace DallaRa
                         pAgnivaas.Add((Object)trFound, (Object)agni);
                         FirstAz = TithiP;
                         LastPratipada = YogaDeg;
-                        nagni = (Int16)Astronomy.akx(LastPratipada + day + 3, 4);
-                        YogaDeg = Astronomy.akx(YogaDeg + 1, 30);
+                        nagni = (Int16)Astronomy.Modulo(LastPratipada + day + 3, 4);
+                        YogaDeg = Astronomy.Modulo(YogaDeg + 1, 30);
                         TithiP = CalculateTransit(FirstAz, YogaDeg * 12, 3, 1);
                         TithiFinalAz = ccd(ref TithiP);
 
@@ -532,8 +532,8 @@ namespace DallaRa
                 MonDeg = GlobalFunction.ActiveSet.PlanetDegree[2];
                 lastSunDegree = SunDeg;
                 lastMoonDegree = MonDeg;
-                q = (Int16)Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360)) / 12);
-                AgnivaasAtBirth = (Int16)Astronomy.akx((q + day + 3), 4);
+                q = (Int16)Math.Floor((Astronomy.Modulo(MonDeg - SunDeg, 360)) / 12);
+                AgnivaasAtBirth = (Int16)Astronomy.Modulo((q + day + 3), 4);
             }
             catch (Exception)
             {
@@ -567,7 +567,7 @@ namespace DallaRa
                 TmTOB.Second = 0;
                 GlobalFunction.Lmt1 = 10964;
                 double DayNum = cal.Days(piday, TmTOB);
-                weekDay = (Int16)Astronomy.akx(DayNum + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
+                weekDay = (Int16)Astronomy.Modulo(DayNum + (GlobalFunction.ActiveSet.dZone / 360) - 1, 7);
                 sunRiseTime = cal.SunRise(DayNum);
 
                 // These bounds are the span from 276.67 degrees. The Moon there is given index 21,
@@ -579,7 +579,7 @@ namespace DallaRa
                 {
                     nextSunRiseTime = cal.SunRise(sunRiseTime + 1.5);
                     MonDeg = cal.CalcDegreePanchang(2, sunRiseTime);
-                    FNak = (Int16)Math.Floor((Astronomy.akx(MonDeg, 360)) * 3 / 40);
+                    FNak = (Int16)Math.Floor((Astronomy.Modulo(MonDeg, 360)) * 3 / 40);
                     FinalNak = FNak;
                     if (FinalNak > 20)
                         FinalNak++;
@@ -590,11 +590,11 @@ namespace DallaRa
                     pDayArr[i][1] = weekDay;
                     // The weekday times 4 offsets the 28-mansion index, and the result wraps into
                     // 0..27. The next column holds that index plus one.
-                    j = (Int16)Astronomy.akx((FinalNak - weekDay * 4), 28);
+                    j = (Int16)Astronomy.Modulo((FinalNak - weekDay * 4), 28);
                     pDayArr[i][2] = j;
                     pDayArr[i][3] = (Int16)(j + 1);
 
-                    piday = cal.akx(piday, 1);
+                    piday = cal.AddDays(piday, 1);
                     TrDaysToAdd++;
                     weekDay = (Int16)((weekDay + 1) % 7);
                     sunRiseTime = nextSunRiseTime;
@@ -650,9 +650,9 @@ namespace DallaRa
             {
                 MyDaysArr[0] = pTitBegin2[0];
                 if (PlnNo == 8 || PlnNo == 9)
-                    pSign[0] = (Object)Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(pPlnChrt[0]) / 30), 12));
+                    pSign[0] = (Object)Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(pPlnChrt[0]) / 30), 12));
                 else
-                    pSign[0] = (Object)Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(pPlnChrt[0]) / 30) - 1, 12));
+                    pSign[0] = (Object)Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(pPlnChrt[0]) / 30) - 1, 12));
                 retFinal = 0;
             }
             else
@@ -677,8 +677,8 @@ namespace DallaRa
 
                             RetroArr[nCnt] = (Object)pTitEnd2[i];
                             MyDaysArr[nCnt] = (Object)pTitBegin2[i];
-                            pSign[nCnt] = (Object)Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(pPlnChrt[i]) / 30), 12));
-                            pPlnChrt[i] = Astronomy.akx(Convert.ToDouble(pPlnChrt[i]), 30);
+                            pSign[nCnt] = (Object)Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(pPlnChrt[i]) / 30), 12));
+                            pPlnChrt[i] = Astronomy.Modulo(Convert.ToDouble(pPlnChrt[i]), 30);
                             nCnt++;
                         }
                     }
@@ -749,7 +749,7 @@ namespace DallaRa
             double TestCombustStart = 0;
             // A result of 1 moves the start 25 days earlier. This lets a combustion event already
             // in progress before the extended range be found from its beginning.
-            byte ret = cal.akx(RelativeStartDays, PlnNo, ref spd);
+            byte ret = cal.CombustAndRetroStatus(RelativeStartDays, PlnNo, ref spd);
             if(ret == 1)
                 TestCombustStart = 25;
             RelativeStartDays = cal.FirstAproxDayNum(RelativeStartDays - TestCombustStart, PlnNo);
@@ -767,7 +767,7 @@ namespace DallaRa
                 {
                     pdayNum.Add(TrCnt, RelativeStartDays);
                     // The flags are stored negated from the calculator's arrays for this planet.
-                    pRetroFlag.Add(TrCnt, !cal.ako[PlnNo]);
+                    pRetroFlag.Add(TrCnt, !cal.RetrogradeStates[PlnNo]);
                     pRiseSet.Add(TrCnt, !cal.RiseSet[PlnNo]);
                     TrCnt++;
 

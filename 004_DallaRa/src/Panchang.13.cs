@@ -122,10 +122,10 @@ namespace DallaRa
 									row = bcl.NewRow();
 									row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 									// The sunrise day number, shifted by the zone in degrees over
-									// 360 and minus one, is reduced by akx with base 7 to give the
+									// 360 and minus one, is reduced by Modulo with base 7 to give the
 									// stored weekday code. The same expression is used for every
 									// kind.
-									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 									row[q.ahw(340684151)] = workDate.Day;
 									row[q.ahw(340662044)] = workDate.Month;
 									row[q.ahw(340662024)] = workDate.Year;
@@ -570,7 +570,7 @@ namespace DallaRa
 															// A segment number times 40/3 gives its boundary in
 															// degrees. Segment 22 gives 293.33°, and 27 segments
 															// of 13.33° cover 360°.
-															transit = DallaRa.Astronomy.akx((double)star, 27);
+															transit = DallaRa.Astronomy.Modulo((double)star, 27);
 															transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 															shift = 0;
@@ -654,10 +654,10 @@ namespace DallaRa
 														// The moon's longitude times 3/40, floored plus one,
 														// gives a segment from 1 to 27. For example, 100°
 														// gives 7.5, so segment 8.
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														nextDegree = astro.CalcDegreePanchang(2, windowEnd);
-														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 														// The day advances only when the event outlasts
 														// three fifteenths of the next day's daylight and
@@ -684,10 +684,10 @@ namespace DallaRa
 													else if (rule[0] == q.ahw(340660716))
 													{
 														degree = astro.CalcDegreePanchang(2, windowStart);
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														nextDegree = astro.CalcDegreePanchang(2, windowEnd);
-														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 														if ((nextStar == 8 && star != nextStar) || (star == 8 && nextStar == 8))
 														{
@@ -697,10 +697,10 @@ namespace DallaRa
 													else if (rule[0] == q.ahw(340660612))
 													{
 														degree = astro.CalcDegreePanchang(2, eventStart);
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														nextDegree = astro.CalcDegreePanchang(2, eventEnd);
-														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 														if (star == 4 || nextStar == 4)
 														{
@@ -717,7 +717,7 @@ namespace DallaRa
 															sunRise = astro.SunRise(astro.Days(workDate, dayStart));
 
 															star = 3;
-															transit = DallaRa.Astronomy.akx((double)star, 27);
+															transit = DallaRa.Astronomy.Modulo((double)star, 27);
 															transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 															// If segment 3 is entered during the event, its
@@ -793,7 +793,7 @@ namespace DallaRa
 													else if (rule[0] == q.ahw(340660672) || rule[0] == q.ahw(340660692) || rule[0] == q.ahw(340660541) || rule[0] == q.ahw(340660521))
 													{
 														degree = astro.CalcDegreePanchang(2, windowStart);
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														date = new DateTime(workDate.Year, workDate.Month, workDate.Day);
 														date = date.AddDays(-3);
@@ -823,7 +823,7 @@ namespace DallaRa
 														{
 															star = 21;
 														}
-														transit = DallaRa.Astronomy.akx((double)star, 27);
+														transit = DallaRa.Astronomy.Modulo((double)star, 27);
 														transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 														sunRise = astro.SunRise(transit);
@@ -861,7 +861,7 @@ namespace DallaRa
 													{
 														row = bcl.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
 														row[q.ahw(340662044)] = workDate.Month;
 														row[q.ahw(340662024)] = workDate.Year;
@@ -1153,7 +1153,7 @@ namespace DallaRa
 															sunRise = astro.SunRise(astro.Days(shiftedDay, dayStart));
 
 															star = 22;
-															transit = DallaRa.Astronomy.akx((double)star, 27);
+															transit = DallaRa.Astronomy.Modulo((double)star, 27);
 															transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 															shift = 0;
@@ -1180,7 +1180,7 @@ namespace DallaRa
 														sunRise = astro.SunRise(astro.Days(shiftedDay, dayStart));
 
 														star = 21;
-														transit = DallaRa.Astronomy.akx((double)star, 27);
+														transit = DallaRa.Astronomy.Modulo((double)star, 27);
 														transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 														// Uses the sunrise after the event start's sunrise.
@@ -1197,10 +1197,10 @@ namespace DallaRa
 													else if (rule[0] == q.ahw(340660616))
 													{
 														degree = astro.CalcDegreePanchang(2, windowStart);
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														nextDegree = astro.CalcDegreePanchang(2, windowEnd);
-														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 														if (star == 4 && star != nextStar)
 														{
@@ -1214,18 +1214,18 @@ namespace DallaRa
 													else if (rule[0] == q.ahw(340660612))
 													{
 														degree = astro.CalcDegreePanchang(2, eventStart);
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														nextDegree = astro.CalcDegreePanchang(2, eventEnd);
-														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 														if (star != 4 && nextStar != 4)
 														{
 															degree = astro.CalcDegreePanchang(2, windowStart);
-															star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+															star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 															nextDegree = astro.CalcDegreePanchang(2, windowEnd);
-															nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+															nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 															if (star == 4 && star != nextStar)
 															{
@@ -1248,7 +1248,7 @@ namespace DallaRa
 															sunRise = astro.SunRise(astro.Days(workDate, dayStart));
 
 															star = 3;
-															transit = DallaRa.Astronomy.akx((double)star, 27);
+															transit = DallaRa.Astronomy.Modulo((double)star, 27);
 															transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 															if (transit > eventStart && transit < eventEnd)
@@ -1266,10 +1266,10 @@ namespace DallaRa
 													else if (rule[0] == q.ahw(340660627))
 													{
 														degree = astro.CalcDegreePanchang(2, windowStart);
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														nextDegree = astro.CalcDegreePanchang(2, windowEnd);
-														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+														nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 														if (nextStar == 22 && star != nextStar)
 														{
@@ -1287,7 +1287,7 @@ namespace DallaRa
 														splitChoice = 1;
 
 														degree = astro.CalcDegreePanchang(2, windowStart);
-														star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+														star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 														date = new DateTime(workDate.Year, workDate.Month, workDate.Day);
 														date = date.AddDays(-3);
@@ -1317,7 +1317,7 @@ namespace DallaRa
 														{
 															star = 21;
 														}
-														transit = DallaRa.Astronomy.akx((double)star, 27);
+														transit = DallaRa.Astronomy.Modulo((double)star, 27);
 														transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 														sunRise = astro.SunRise(transit);
@@ -1352,7 +1352,7 @@ namespace DallaRa
 													{
 														row = bcl.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
 														row[q.ahw(340662044)] = workDate.Month;
 														row[q.ahw(340662024)] = workDate.Year;
@@ -1487,7 +1487,7 @@ namespace DallaRa
 														sunRise = astro.SunRise(astro.Days(shiftedDay, dayStart));
 
 														star = 22;
-														transit = DallaRa.Astronomy.akx((double)star, 27);
+														transit = DallaRa.Astronomy.Modulo((double)star, 27);
 														transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 														shift = 0;
@@ -1507,10 +1507,10 @@ namespace DallaRa
 												else if (rule[0] == q.ahw(340660612))
 												{
 													degree = astro.CalcDegreePanchang(2, eventStart);
-													star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+													star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 													nextDegree = astro.CalcDegreePanchang(2, eventEnd);
-													nextStar = (byte)(Math.Floor(DallaRa.Astronomy.akx(nextDegree, 360) * 3 / 40) + 1);
+													nextStar = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(nextDegree, 360) * 3 / 40) + 1);
 
 													if (star == 4 || nextStar == 4)
 													{
@@ -1524,7 +1524,7 @@ namespace DallaRa
 														sunRise = astro.SunRise(astro.Days(workDate, dayStart));
 
 														star = 3;
-														transit = DallaRa.Astronomy.akx((double)star, 27);
+														transit = DallaRa.Astronomy.Modulo((double)star, 27);
 														transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 														if (transit > eventStart && transit < eventEnd)
@@ -1544,7 +1544,7 @@ namespace DallaRa
 													fullChoice = 1;
 
 													degree = astro.CalcDegreePanchang(2, windowStart);
-													star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+													star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 													date = new DateTime(workDate.Year, workDate.Month, workDate.Day);
 													date = date.AddDays(-3);
@@ -1574,7 +1574,7 @@ namespace DallaRa
 													{
 														star = 21;
 													}
-													transit = DallaRa.Astronomy.akx((double)star, 27);
+													transit = DallaRa.Astronomy.Modulo((double)star, 27);
 													transit = CalculateTransit(sunRise, transit * 40 / 3, 2, 1);
 
 													sunRise = astro.SunRise(transit);
@@ -1609,7 +1609,7 @@ namespace DallaRa
 												{
 													row = bcl.NewRow();
 													row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 													row[q.ahw(340684151)] = workDate.Day;
 													row[q.ahw(340662044)] = workDate.Month;
 													row[q.ahw(340662024)] = workDate.Year;
@@ -1867,7 +1867,7 @@ namespace DallaRa
 													{
 														row = bcl.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
 														row[q.ahw(340662044)] = workDate.Month;
 														row[q.ahw(340662024)] = workDate.Year;
@@ -1893,7 +1893,7 @@ namespace DallaRa
 														}
 														if (Convert.ToInt32(matchRows[startIndex][q.ahw(340683967)]) > 15)
 														{
-															row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.akx((monthIndex + 1), 12));
+															row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.Modulo((monthIndex + 1), 12));
 														}
 														else
 														{
@@ -2068,7 +2068,7 @@ namespace DallaRa
 													{
 														row = bcl.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
 														row[q.ahw(340662044)] = workDate.Month;
 														row[q.ahw(340662024)] = workDate.Year;
@@ -2090,7 +2090,7 @@ namespace DallaRa
 														}
 														if (Convert.ToInt32(matchRows[startIndex][q.ahw(340683967)]) > 15)
 														{
-															row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.akx((monthIndex + 1), 12));
+															row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.Modulo((monthIndex + 1), 12));
 														}
 														else
 														{
@@ -2134,7 +2134,7 @@ namespace DallaRa
 												{
 													row = bcl.NewRow();
 													row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 													row[q.ahw(340684151)] = workDate.Day;
 													row[q.ahw(340662044)] = workDate.Month;
 													row[q.ahw(340662024)] = workDate.Year;
@@ -2156,7 +2156,7 @@ namespace DallaRa
 													}
 													if (Convert.ToInt32(matchRows[startIndex][q.ahw(340683967)]) > 15)
 													{
-														row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.akx((monthIndex + 1), 12));
+														row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.Modulo((monthIndex + 1), 12));
 													}
 													else
 													{
@@ -2511,7 +2511,7 @@ namespace DallaRa
 													{
 														row = bcl.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
 														row[q.ahw(340662044)] = workDate.Month;
 														row[q.ahw(340662024)] = workDate.Year;
@@ -2762,7 +2762,7 @@ namespace DallaRa
 									{
 										row = bcl.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
 										row[q.ahw(340662044)] = workDate.Month;
 										row[q.ahw(340662024)] = workDate.Year;
@@ -2792,7 +2792,7 @@ namespace DallaRa
 									{
 										row = bcl.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
 										row[q.ahw(340662044)] = workDate.Month;
 										row[q.ahw(340662024)] = workDate.Year;
@@ -3041,11 +3041,11 @@ namespace DallaRa
 								// plus a fixed base. Reduced modulo 12 and plus one, it gives the
 								// current month from 1 to 12.
 								lunationCount = Convert.ToInt32(dayNumber / 29.531) + 9 + 17040;
-								lunarMonth = Convert.ToInt32(DallaRa.Astronomy.akx((double)lunationCount, 12)) + 1;
+								lunarMonth = Convert.ToInt32(DallaRa.Astronomy.Modulo((double)lunationCount, 12)) + 1;
 								// Jumps ahead by the months still needed, less one, plus 10 days,
 								// so that the next transit search lands in the target month. A gap
 								// of 3 months gives 2*29.531+10, about 69.06 days.
-								dayNumber = dayNumber + ((DallaRa.Astronomy.akx((month - lunarMonth), 12) - 1) * (29.531)) + 10;
+								dayNumber = dayNumber + ((DallaRa.Astronomy.Modulo((month - lunarMonth), 12) - 1) * (29.531)) + 10;
 
 								eventStart = CalculateTransit(dayNumber, tithiTarget, 3, 1);
 								workDate.NumToDateType(eventStart);
@@ -3069,9 +3069,9 @@ namespace DallaRa
 								correction = 0;
 								// When the moon is less than 12° from the sun at sunset, a
 								// correction enlarges the required gap between sunset and moonset.
-								if ((int)DallaRa.Astronomy.akx(moonDegree - sunDegree, 360) < 12)
+								if ((int)DallaRa.Astronomy.Modulo(moonDegree - sunDegree, 360) < 12)
 								{
-									correction = (12 - Convert.ToInt32(DallaRa.Astronomy.akx(moonDegree - sunDegree, 360))) * 15;
+									correction = (12 - Convert.ToInt32(DallaRa.Astronomy.Modulo(moonDegree - sunDegree, 360))) * 15;
 								}
 
 								moonSet = astro.MoonSetInDouble(workDate);
@@ -3099,7 +3099,7 @@ namespace DallaRa
 								{
 									row = bcl.NewRow();
 									row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 									row[q.ahw(340684151)] = workDate.Day;
 									row[q.ahw(340662044)] = workDate.Month;
 									row[q.ahw(340662024)] = workDate.Year;
@@ -3768,8 +3768,8 @@ namespace DallaRa
 
 														if (day > 30)
 														{
-															month = Convert.ToInt32(DallaRa.Astronomy.akx(month, 12)) + 1;
-															day = Convert.ToInt32(DallaRa.Astronomy.akx(day, 30));
+															month = Convert.ToInt32(DallaRa.Astronomy.Modulo(month, 12)) + 1;
+															day = Convert.ToInt32(DallaRa.Astronomy.Modulo(day, 30));
 														}
 
 														firstDate = new DateTime(workDate.Year, workDate.Month, workDate.Day);
@@ -3802,7 +3802,7 @@ namespace DallaRa
 												{
 													row = bcl.NewRow();
 													row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 													row[q.ahw(340684151)] = workDate.Day;
 													row[q.ahw(340662044)] = workDate.Month;
 													row[q.ahw(340662024)] = workDate.Year;
@@ -3882,7 +3882,7 @@ namespace DallaRa
 								sunRise = astro.SunRise(astro.Days(workDate, dayStart));
 
 								degree = astro.CalcDegreePanchang(2, sunRise);
-								star = (byte)(Math.Floor(DallaRa.Astronomy.akx(degree, 360) * 3 / 40) + 1);
+								star = (byte)(Math.Floor(DallaRa.Astronomy.Modulo(degree, 360) * 3 / 40) + 1);
 
 								// If the moon is already in segment 4 at sunrise, the search
 								// restarts three days earlier, so the next entry into segment 3 is
@@ -3900,10 +3900,10 @@ namespace DallaRa
 								sunRise = astro.SunRise(astro.Days(workDate, dayStart));
 
 								star = 3;
-								starStart = DallaRa.Astronomy.akx((double)star, 27);
+								starStart = DallaRa.Astronomy.Modulo((double)star, 27);
 								starStart = CalculateTransit(sunRise, starStart * 40 / 3, 2, 1);
 
-								starEnd = DallaRa.Astronomy.akx((double)(star + 1), 27);
+								starEnd = DallaRa.Astronomy.Modulo((double)(star + 1), 27);
 								starEnd = CalculateTransit(sunRise, starEnd * 40 / 3, 2, 1);
 
 								bcc = astro.SunRise(starStart);
@@ -4079,7 +4079,7 @@ namespace DallaRa
 										{
 											row = bcl.NewRow();
 											row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-											row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+											row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 											row[q.ahw(340684151)] = workDate.Day;
 											row[q.ahw(340662044)] = workDate.Month;
 											row[q.ahw(340662024)] = workDate.Year;
@@ -4104,7 +4104,7 @@ namespace DallaRa
 											}
 											if (Convert.ToInt32(sunRows[0][q.ahw(340683967)]) > 15)
 											{
-												row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.akx((monthIndex + 1), 12));
+												row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.Modulo((monthIndex + 1), 12));
 											}
 											else
 											{
@@ -4155,7 +4155,7 @@ namespace DallaRa
 									{
 										row = bcl.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
 										row[q.ahw(340662044)] = workDate.Month;
 										row[q.ahw(340662024)] = workDate.Year;
@@ -4177,7 +4177,7 @@ namespace DallaRa
 										}
 										if (Convert.ToInt32(sunRows[0][q.ahw(340683967)]) > 15)
 										{
-											row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.akx((monthIndex + 1), 12));
+											row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.Modulo((monthIndex + 1), 12));
 										}
 										else
 										{
@@ -4209,7 +4209,7 @@ namespace DallaRa
 									{
 										row = bcl.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
 										row[q.ahw(340662044)] = workDate.Month;
 										row[q.ahw(340662024)] = workDate.Year;
@@ -4231,7 +4231,7 @@ namespace DallaRa
 										}
 										if (Convert.ToInt32(sunRows[0][q.ahw(340683967)]) > 15)
 										{
-											row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.akx((monthIndex + 1), 12));
+											row[q.ahw(340662134)] = Convert.ToInt32(DallaRa.Astronomy.Modulo((monthIndex + 1), 12));
 										}
 										else
 										{
@@ -4460,11 +4460,11 @@ namespace DallaRa
 
 								dayNumber = astro.Days(workDate, dayStart);
 								lunationCount = Convert.ToInt32(dayNumber / 29.531) + 9 + 17040;
-								lunarMonth = Convert.ToInt32(DallaRa.Astronomy.akx((double)lunationCount, 12)) + 1;
+								lunarMonth = Convert.ToInt32(DallaRa.Astronomy.Modulo((double)lunationCount, 12)) + 1;
 								// The target month is the one after the encoded month, worked out
 								// afresh from the encoded value in every year.
-								month = Convert.ToInt32(DallaRa.Astronomy.akx(Math.Floor(monthDay / 100), 12)) + 1;
-								dayNumber = dayNumber + ((DallaRa.Astronomy.akx((month - lunarMonth), 12) - 1) * (29.531)) + 10;
+								month = Convert.ToInt32(DallaRa.Astronomy.Modulo(Math.Floor(monthDay / 100), 12)) + 1;
+								dayNumber = dayNumber + ((DallaRa.Astronomy.Modulo((month - lunarMonth), 12) - 1) * (29.531)) + 10;
 
 								eventStart = CalculateTransit(dayNumber, tithiTarget, 3, 1);
 								workDate.NumToDateType(eventStart);
@@ -4533,7 +4533,7 @@ namespace DallaRa
 								}
 
 								// days between the found day and the requested weekday
-								shift = Convert.ToInt32(DallaRa.Astronomy.akx((weekday - targetWeekday), 7));
+								shift = Convert.ToInt32(DallaRa.Astronomy.Modulo((weekday - targetWeekday), 7));
 								// A shift of 0 becomes 7, so the result is always before the found
 								// day. For example, with the following day a Friday (5) and a
 								// target of 2, the shift is 3 and the date moves back 3 days.
@@ -4553,7 +4553,7 @@ namespace DallaRa
 								{
 									row = bcl.NewRow();
 									row[q.ahw(340662050)] = festivals[index].ItemArray[0];
-									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.akx(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
+									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 									row[q.ahw(340684151)] = workDate.Day;
 									row[q.ahw(340662044)] = workDate.Month;
 									row[q.ahw(340662024)] = workDate.Year;

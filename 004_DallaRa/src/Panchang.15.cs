@@ -623,7 +623,7 @@ namespace DallaRa
                                                         // and 27, multiplied by 40/3 (one mansion is 40/3 ≈
                                                         // 13.333 degrees). CalculateTransit then finds when
                                                         // the Moon (body 2) reaches it.
-                                                        transit = Astronomy.akx(nakshatra, 27.0);
+                                                        transit = Astronomy.Modulo(nakshatra, 27.0);
                                                         transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                         adjust = 0;
                                                         // If the transit falls between the preceding span's
@@ -703,9 +703,9 @@ namespace DallaRa
                                                     // Mansion number 1..27 from the Moon's longitude.
                                                     // 360 / 27 = 40/3 degrees each, so 100 degrees gives
                                                     // floor(100 * 3 / 40) + 1 = floor(7.5) + 1 = 8.
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     moonDegreeEnd = astronomy.CalcDegreePanchang(2, windowEnd);
-                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                     // One day later when the span runs more than three
                                                     // day-fifteenths past the next sunrise and mansion
                                                     // 22 begins inside the window.
@@ -734,9 +734,9 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660716))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     moonDegreeEnd = astronomy.CalcDegreePanchang(2, windowEnd);
-                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                     // One day later when mansion 8 is reached by the
                                                     // window end, either by entering it during the
                                                     // window or by being in it for the whole window.
@@ -748,9 +748,9 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660612))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, angaStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     moonDegreeEnd = astronomy.CalcDegreePanchang(2, angaEnd);
-                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                     // When mansion 4 is in force at the span start or
                                                     // end, the date moves to the sunrise on or before
                                                     // the entry into mansion 4 (the transit target is
@@ -766,7 +766,7 @@ namespace DallaRa
                                                         date.Year = current.Year;
                                                         sunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
                                                         nakshatra = 3;
-                                                        transit = Astronomy.akx(nakshatra, 27.0);
+                                                        transit = Astronomy.Modulo(nakshatra, 27.0);
                                                         transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                         if (transit > angaStart && transit < angaEnd)
                                                         {
@@ -833,7 +833,7 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660672))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     // For this kind and the three after it, the date is
                                                     // reset to the sunrise at or before the Moon's entry
                                                     // into the given mansion (18, 19, 20, 21). It moves
@@ -849,7 +849,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 18;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -862,7 +862,7 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660692))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     current = new DateTime(date.Year, date.Month, date.Day);
                                                     current = current.AddDays(-3.0);
                                                     date.Day = current.Day;
@@ -872,7 +872,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 19;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -885,7 +885,7 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660541))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     current = new DateTime(date.Year, date.Month, date.Day);
                                                     current = current.AddDays(-3.0);
                                                     date.Day = current.Day;
@@ -895,7 +895,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 20;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -908,7 +908,7 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660521))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     current = new DateTime(date.Year, date.Month, date.Day);
                                                     current = current.AddDays(-3.0);
                                                     date.Day = current.Day;
@@ -918,7 +918,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 21;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -1182,7 +1182,7 @@ namespace DallaRa
                                                         shiftedDate.Year = current.Year;
                                                         sunRise = astronomy.SunRise(astronomy.Days(shiftedDate, timeZone));
                                                         nakshatra = 22;
-                                                        transit = Astronomy.akx(nakshatra, 27.0);
+                                                        transit = Astronomy.Modulo(nakshatra, 27.0);
                                                         transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                         adjust = 0;
                                                         if (transit < angaStart && transit > nextStart)
@@ -1204,7 +1204,7 @@ namespace DallaRa
                                                     shiftedDate.Year = current.Year;
                                                     sunRise = astronomy.SunRise(astronomy.Days(shiftedDate, timeZone));
                                                     nakshatra = 21;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     // Here sunRise is the second sunrise after the span
                                                     // start. If the mansion-21 transit falls between
@@ -1220,9 +1220,9 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660616))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     moonDegreeEnd = astronomy.CalcDegreePanchang(2, windowEnd);
-                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                     // Mansion 4 at the window start that changes within
                                                     // the window keeps this day, overriding the
                                                     // configured choice.
@@ -1234,9 +1234,9 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660612))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, angaStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     moonDegreeEnd = astronomy.CalcDegreePanchang(2, angaEnd);
-                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                     // If mansion 4 is in force neither at the span start
                                                     // nor at its end, the choice comes from the window
                                                     // instead: 1 when mansion 4 leaves during the
@@ -1244,9 +1244,9 @@ namespace DallaRa
                                                     if (nakshatra != 4 && nakshatraEnd != 4)
                                                     {
                                                         moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                        nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                        nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                         moonDegreeEnd = astronomy.CalcDegreePanchang(2, windowEnd);
-                                                        nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                        nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                         if (nakshatra == 4 && nakshatra != nakshatraEnd)
                                                         {
                                                             overlapChoice = 1;
@@ -1265,7 +1265,7 @@ namespace DallaRa
                                                         date.Year = current.Year;
                                                         sunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
                                                         nakshatra = 3;
-                                                        transit = Astronomy.akx(nakshatra, 27.0);
+                                                        transit = Astronomy.Modulo(nakshatra, 27.0);
                                                         transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                         if (transit > angaStart && transit < angaEnd)
                                                         {
@@ -1281,9 +1281,9 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340660627))
                                                 {
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     moonDegreeEnd = astronomy.CalcDegreePanchang(2, windowEnd);
-                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                     if (nakshatraEnd == 22 && nakshatra != nakshatraEnd)
                                                     {
                                                         overlapChoice = 2;
@@ -1300,7 +1300,7 @@ namespace DallaRa
                                                     // transit and the dayShift increment.
                                                     overlapChoice = 1;
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     current = new DateTime(date.Year, date.Month, date.Day);
                                                     current = current.AddDays(-3.0);
                                                     date.Day = current.Day;
@@ -1310,7 +1310,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 18;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -1324,7 +1324,7 @@ namespace DallaRa
                                                 {
                                                     overlapChoice = 1;
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     current = new DateTime(date.Year, date.Month, date.Day);
                                                     current = current.AddDays(-3.0);
                                                     date.Day = current.Day;
@@ -1334,7 +1334,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 19;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -1348,7 +1348,7 @@ namespace DallaRa
                                                 {
                                                     overlapChoice = 1;
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     current = new DateTime(date.Year, date.Month, date.Day);
                                                     current = current.AddDays(-3.0);
                                                     date.Day = current.Day;
@@ -1358,7 +1358,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 20;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -1372,7 +1372,7 @@ namespace DallaRa
                                                 {
                                                     overlapChoice = 1;
                                                     moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                    nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                    nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                     current = new DateTime(date.Year, date.Month, date.Day);
                                                     current = current.AddDays(-3.0);
                                                     date.Day = current.Day;
@@ -1382,7 +1382,7 @@ namespace DallaRa
                                                     daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                     nakshatra = 21;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     sunRise = astronomy.SunRise(transit);
                                                     daySunSet = astronomy.SunSet(sunRise);
@@ -1513,7 +1513,7 @@ namespace DallaRa
                                                     shiftedDate.Year = current.Year;
                                                     sunRise = astronomy.SunRise(astronomy.Days(shiftedDate, timeZone));
                                                     nakshatra = 22;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     adjust = 0;
                                                     if (transit < angaStart && transit > nextStart)
@@ -1532,9 +1532,9 @@ namespace DallaRa
                                             else if (rule[0] == q.ahw(340660612))
                                             {
                                                 moonDegree = astronomy.CalcDegreePanchang(2, angaStart);
-                                                nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                 moonDegreeEnd = astronomy.CalcDegreePanchang(2, angaEnd);
-                                                nakshatraEnd = (byte)(Math.Floor(Astronomy.akx(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
+                                                nakshatraEnd = (byte)(Math.Floor(Astronomy.Modulo(moonDegreeEnd, 360.0) * 3.0 / 40.0) + 1.0);
                                                 if (nakshatra == 4 || nakshatraEnd == 4)
                                                 {
                                                     current = new DateTime(date.Year, date.Month, date.Day);
@@ -1544,7 +1544,7 @@ namespace DallaRa
                                                     date.Year = current.Year;
                                                     sunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
                                                     nakshatra = 3;
-                                                    transit = Astronomy.akx(nakshatra, 27.0);
+                                                    transit = Astronomy.Modulo(nakshatra, 27.0);
                                                     transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                     if (transit > angaStart && transit < angaEnd)
                                                     {
@@ -1561,7 +1561,7 @@ namespace DallaRa
                                             {
                                                 containedChoice = 1;
                                                 moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                 current = new DateTime(date.Year, date.Month, date.Day);
                                                 current = current.AddDays(-3.0);
                                                 date.Day = current.Day;
@@ -1571,7 +1571,7 @@ namespace DallaRa
                                                 daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                 dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                 nakshatra = 18;
-                                                transit = Astronomy.akx(nakshatra, 27.0);
+                                                transit = Astronomy.Modulo(nakshatra, 27.0);
                                                 transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                 sunRise = astronomy.SunRise(transit);
                                                 daySunSet = astronomy.SunSet(sunRise);
@@ -1585,7 +1585,7 @@ namespace DallaRa
                                             {
                                                 containedChoice = 1;
                                                 moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                 current = new DateTime(date.Year, date.Month, date.Day);
                                                 current = current.AddDays(-3.0);
                                                 date.Day = current.Day;
@@ -1595,7 +1595,7 @@ namespace DallaRa
                                                 daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                 dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                 nakshatra = 19;
-                                                transit = Astronomy.akx(nakshatra, 27.0);
+                                                transit = Astronomy.Modulo(nakshatra, 27.0);
                                                 transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                 sunRise = astronomy.SunRise(transit);
                                                 daySunSet = astronomy.SunSet(sunRise);
@@ -1609,7 +1609,7 @@ namespace DallaRa
                                             {
                                                 containedChoice = 1;
                                                 moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                 current = new DateTime(date.Year, date.Month, date.Day);
                                                 current = current.AddDays(-3.0);
                                                 date.Day = current.Day;
@@ -1619,7 +1619,7 @@ namespace DallaRa
                                                 daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                 dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                 nakshatra = 20;
-                                                transit = Astronomy.akx(nakshatra, 27.0);
+                                                transit = Astronomy.Modulo(nakshatra, 27.0);
                                                 transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                 sunRise = astronomy.SunRise(transit);
                                                 daySunSet = astronomy.SunSet(sunRise);
@@ -1633,7 +1633,7 @@ namespace DallaRa
                                             {
                                                 containedChoice = 1;
                                                 moonDegree = astronomy.CalcDegreePanchang(2, windowStart);
-                                                nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                                nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                                 current = new DateTime(date.Year, date.Month, date.Day);
                                                 current = current.AddDays(-3.0);
                                                 date.Day = current.Day;
@@ -1643,7 +1643,7 @@ namespace DallaRa
                                                 daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                                 dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                                 nakshatra = 21;
-                                                transit = Astronomy.akx(nakshatra, 27.0);
+                                                transit = Astronomy.Modulo(nakshatra, 27.0);
                                                 transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                                 sunRise = astronomy.SunRise(transit);
                                                 daySunSet = astronomy.SunSet(sunRise);
@@ -3321,11 +3321,11 @@ namespace DallaRa
                             // month. The constants 9 and 17040 align it with the month numbering.
                             // currentMonth is that count reduced to 12 months, plus 1.
                             lunationCount = Convert.ToInt32(dayNumber / 29.531) + 9 + 17040;
-                            currentMonth = Convert.ToInt32(Astronomy.akx(lunationCount, 12.0)) + 1;
+                            currentMonth = Convert.ToInt32(Astronomy.Modulo(lunationCount, 12.0)) + 1;
                             // Jumps ahead the number of months between currentMonth and the wanted
                             // month, less one, plus 10 days. The tithi search then starts inside
                             // the wanted month.
-                            dayNumber = dayNumber + (Astronomy.akx(month - currentMonth, 12.0) - 1.0) * 29.531 + 10.0;
+                            dayNumber = dayNumber + (Astronomy.Modulo(month - currentMonth, 12.0) - 1.0) * 29.531 + 10.0;
                             angaStart = CalculateTransit(dayNumber, tithiValue, 3, 1);
                             date.NumToDateType(angaStart);
                             daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
@@ -3813,8 +3813,8 @@ namespace DallaRa
                                 // month.
                                 if (day > 30)
                                 {
-                                    month = Convert.ToInt32(Astronomy.akx(month, 12.0)) + 1;
-                                    day = Convert.ToInt32(Astronomy.akx(day, 30.0));
+                                    month = Convert.ToInt32(Astronomy.Modulo(month, 12.0)) + 1;
+                                    day = Convert.ToInt32(Astronomy.Modulo(day, 30.0));
                                 }
                                 // firstDate holds the first pass's result before the second pass
                                 // overwrites date.
@@ -3897,7 +3897,7 @@ namespace DallaRa
                             {
                                 sunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
                                 moonDegree = astronomy.CalcDegreePanchang(2, sunRise);
-                                nakshatra = (byte)(Math.Floor(Astronomy.akx(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
+                                nakshatra = (byte)(Math.Floor(Astronomy.Modulo(moonDegree, 360.0) * 3.0 / 40.0) + 1.0);
                                 // If the day already starts inside mansion 4, the search goes back
                                 // 3 days so that the next entry found is not a later one.
                                 if (nakshatra == 4)
@@ -3910,11 +3910,11 @@ namespace DallaRa
                                 }
                                 sunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
                                 nakshatra = 3;
-                                transit = Astronomy.akx(nakshatra, 27.0);
+                                transit = Astronomy.Modulo(nakshatra, 27.0);
                                 transit = CalculateTransit(sunRise, transit * 40.0 / 3.0, 2, 1);
                                 // The end of the passage is the transit to the next target (3 +
                                 // 1).
-                                transitEnd = Astronomy.akx(nakshatra + 1, 27.0);
+                                transitEnd = Astronomy.Modulo(nakshatra + 1, 27.0);
                                 transitEnd = CalculateTransit(sunRise, transitEnd * 40.0 / 3.0, 2, 1);
                                 bcc = astronomy.SunRise(transit);
                                 bool handled = false;

@@ -69,7 +69,7 @@ namespace DallaRa
                     sunRiseTime = suNRise;
                     // The weekday comes from the sunrise day number plus the zone correction,
                     // taken modulo 7. Values run 0 to 6, and every table below is keyed by them.
-                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    weekDay = (short)(Astronomy.Modulo(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
                     // Starting the search 1.5 days past this sunrise lands it on the next sunrise.
                     // That sunrise, nextSunRiseTime, caps every window found for this day.
                     nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
@@ -77,7 +77,7 @@ namespace DallaRa
                     // Scaling by 3/40 divides the 360-degree circle into 27 spans of 13°20' each,
                     // so bayo runs 0 to 26. For example, 100 degrees times 3/40 is 7.5, which
                     // floors to 7.
-                    bayo = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
+                    bayo = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40);
                     EnD = 0;
                     fSR = 0;
                     if ((((
@@ -111,7 +111,7 @@ namespace DallaRa
                         if (!(((weekDay == 0 && bayo == 11) || (weekDay == 1 && bayo == 3) || (weekDay == 3 && (bayo == 2 || bayo == 3))) || ((weekDay == 4 && (bayo == 6 || bayo == 26)) || (weekDay == 5 && bayo == 26))))
                         {
                             MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
-                            swas = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
+                            swas = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40);
                             if (
                             ((weekDay == 0 && (swas == 12 || swas == 18 || swas == 11 || swas == 20 || swas == 25 || swas == 7 || swas == 0)) ||
                             (weekDay == 1 && (swas == 21 || swas == 3 || swas == 4 || swas == 7 || swas == 16))) ||
@@ -157,7 +157,7 @@ namespace DallaRa
                         MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
                         // The mansion at the next sunrise is checked because the yoga can begin
                         // during the day even if it does not hold at sunrise.
-                        swas = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
+                        swas = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40);
                         if (
                             ((weekDay == 0 && (swas == 12 || swas == 18 || swas == 11 || swas == 20 || swas == 25 || swas == 7 || swas == 0)) ||
                             (weekDay == 1 && (swas == 21 || swas == 3 || swas == 4 || swas == 7 || swas == 16)) ||
@@ -222,7 +222,7 @@ namespace DallaRa
                     }
                     // The date moves forward one day. The weekday also moves forward by one,
                     // modulo 7, staying in step with it.
-                    pidayFrom = astronomica.akx(pidayFrom, 1);
+                    pidayFrom = astronomica.AddDays(pidayFrom, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
                 }
@@ -269,7 +269,7 @@ namespace DallaRa
                     JD = astronomica.Days(pidayFrom, td);
                     suNRise = astronomica.SunRise(JD);
                     sunRiseTime = suNRise;
-                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    weekDay = (short)(Astronomy.Modulo(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
                     nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
                     SunDeg = astronomica.CalcDegreePanchang(1, suNRise);
                     MonDeg = astronomica.CalcDegreePanchang(2, suNRise);
@@ -278,7 +278,7 @@ namespace DallaRa
                     // Dividing the Moon-minus-Sun elongation by 12 degrees gives the lunar day, 0
                     // to 29. k records the lunar fortnight, 0 or 1, and bayo is then reduced to
                     // the day within it, 0 to 14.
-                    bayo = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360.0) / (360.0 / 30));
+                    bayo = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360.0) / (360.0 / 30));
                     k = (short)(bayo / 15);
                     bayo %= 15;
                     if (
@@ -301,7 +301,7 @@ namespace DallaRa
                     {
                         SunDeg = astronomica.CalcDegreePanchang(1, nextSunRiseTime);
                         MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
-                        swas = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360.0) / (360.0 / 30));
+                        swas = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360.0) / (360.0 / 30));
                         prK = (short)(swas / 15);
                         swas %= 15;
                         if (
@@ -363,7 +363,7 @@ namespace DallaRa
                         pYEndingDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
-                    pidayFrom = astronomica.akx(pidayFrom, 1);
+                    pidayFrom = astronomica.AddDays(pidayFrom, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
                 }
@@ -410,13 +410,13 @@ namespace DallaRa
                     JD = astronomica.Days(pidayFrom, td);
                     suNRise = astronomica.SunRise(JD);
                     sunRiseTime = suNRise;
-                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    weekDay = (short)(Astronomy.Modulo(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
                     nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
                     SunDeg = astronomica.CalcDegreePanchang(1, suNRise);
                     MonDeg = astronomica.CalcDegreePanchang(2, suNRise);
                     EnD = 0;
                     fSR = 0;
-                    bayo = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360.0) / (360.0 / 30));
+                    bayo = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360.0) / (360.0 / 30));
                     k = (short)(bayo / 15);
                     bayo %= 15;
                     if (
@@ -436,7 +436,7 @@ namespace DallaRa
                     {
                         SunDeg = astronomica.CalcDegreePanchang(1, nextSunRiseTime);
                         MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
-                        swas = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360.0) / (360.0 / 30));
+                        swas = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360.0) / (360.0 / 30));
                         prK = (short)(swas / 15);
                         swas %= 15;
                         if (
@@ -493,7 +493,7 @@ namespace DallaRa
                         pYEndingDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
-                    pidayFrom = astronomica.akx(pidayFrom, 1);
+                    pidayFrom = astronomica.AddDays(pidayFrom, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
                 }
@@ -540,10 +540,10 @@ namespace DallaRa
                     JD = astronomica.Days(pidayFrom, td);
                     suNRise = astronomica.SunRise(JD);
                     sunRiseTime = suNRise;
-                    weekDay = (short)(Astronomy.akx(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    weekDay = (short)(Astronomy.Modulo(suNRise + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
                     nextSunRiseTime = astronomica.SunRise(suNRise + 1.5);
                     MonDeg = astronomica.CalcDegreePanchang(2, suNRise);
-                    bayo = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
+                    bayo = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40);
                     EnD = 0;
                     fSR = 0;
                     // Each weekday has exactly one qualifying mansion.
@@ -557,7 +557,7 @@ namespace DallaRa
                     else
                     {
                         MonDeg = astronomica.CalcDegreePanchang(2, nextSunRiseTime);
-                        swas = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40);
+                        swas = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40);
                         if (((weekDay == 2 && swas == 0) || (weekDay == 6 && swas == 3) || (weekDay == 4 && swas == 7) || (weekDay == 1 && swas == 4) || (weekDay == 3 && swas == 16) || (weekDay == 0 && swas == 12) || (weekDay == 5 && swas == 26)))
                         {
                             EnD = nextSunRiseTime;
@@ -602,7 +602,7 @@ namespace DallaRa
                         pYEndingDay.Add(yCNT, weekDay);
                         yCNT++;
                     }
-                    pidayFrom = astronomica.akx(pidayFrom, 1);
+                    pidayFrom = astronomica.AddDays(pidayFrom, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
                 }

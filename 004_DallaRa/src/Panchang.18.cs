@@ -61,7 +61,7 @@ namespace DallaRa
                 paydeg = ayana.CalcDegreePanchang(SunType.Sun, tDay);
                 paydeg2 = ayana.CalcDegreePanchang(SunType.Moon, tDay);
 
-                SunMoon = Astronomy.akx((paydeg + paydeg2), 180);
+                SunMoon = Astronomy.Modulo((paydeg + paydeg2), 180);
                 if (SunMoon < 180)
                     SunMoon = 180;
                 else
@@ -245,16 +245,16 @@ namespace DallaRa
 
                 sunRiseTime = ast.Days(piday, PanchtxtTime);
 
-                weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+                weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
                 sunRiseTime = ast.SunRise(sunRiseTime);
 
                 SunDeg = ast.CalcDegreePanchang(SunType.Sun, sunRiseTime);
                 MonDeg = ast.CalcDegreePanchang(SunType.Moon, sunRiseTime);
 
-                tithiArithDay = (short)(Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 12) + 1);
+                tithiArithDay = (short)(Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360) / 12) + 1);
 
-                tithi = Astronomy.akx((MonDeg - SunDeg), 360);
+                tithi = Astronomy.Modulo((MonDeg - SunDeg), 360);
 
                 if (tithi > 180) tithi -= 360;
 
@@ -326,7 +326,7 @@ namespace DallaRa
                 dayt = 12F;
                 tint = 3;
                 tithirem = (short)(tithiArithDay - 1);
-                remaningtithi = Astronomy.akx(tithiArithDay, 30);
+                remaningtithi = Astronomy.Modulo(tithiArithDay, 30);
 
                 tithi = CalculateTransit(sunRiseTime, remaningtithi * 12, 3, (short)Transit.Tropicpar);
                 hindutiming = ccd(ref tithi);
@@ -361,8 +361,8 @@ namespace DallaRa
 
                     SunDeg = ast.CalcDegreePanchang(SunType.Sun, hindutime);
                     MonDeg = ast.CalcDegreePanchang(SunType.Moon, hindutime);
-                    dayTithi = (short)(Math.Floor((Astronomy.akx((MonDeg - SunDeg), 360) / 12)));
-                    dayTithi = (short)(Astronomy.akx(dayTithi, 15) + 1);
+                    dayTithi = (short)(Math.Floor((Astronomy.Modulo((MonDeg - SunDeg), 360) / 12)));
+                    dayTithi = (short)(Astronomy.Modulo(dayTithi, 15) + 1);
                     pDayArr[k][5] = dayTithi;
 
                     if (tithi < nextSunRiseTime)
@@ -372,7 +372,7 @@ namespace DallaRa
                         pEnding[k] = hindutiming;
                         sunRiseTime = tithi;
                         tithirem = (short)(remaningtithi);
-                        remaningtithi = Astronomy.akx(remaningtithi + 1, 30);
+                        remaningtithi = Astronomy.Modulo(remaningtithi + 1, 30);
                         tithi = CalculateTransit(sunRiseTime, remaningtithi * dayt, (short)tint, (short)Transit.Tropicpar);
                         hindutiming = ccd(ref tithi);
 
@@ -389,7 +389,7 @@ namespace DallaRa
 
                     if (rxchakra == 0)
                     {
-                        piday = ast.akx(piday, 1);
+                        piday = ast.AddDays(piday, 1);
                         TrDaysToAdd++;
                         weekDay = (short)((weekDay + 1) % 7);
                         sunRiseTime = nextSunRiseTime;
@@ -476,7 +476,7 @@ namespace DallaRa
                         amus.Add(enddt, ENDTIME_KHASAK); aspad.Add(enddt, jpks2);
                         enddt++;
                     }
-                    piday = aAyn.akx(piday, 1);
+                    piday = aAyn.AddDays(piday, 1);
                 }
                 piday.Year = today.Year;
                 piday.Month = today.Month;
@@ -486,7 +486,7 @@ namespace DallaRa
 
             sunRiseTime = aAyn.Days(piday, bakTOB);
 
-            weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+            weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
             for (int i = 0; i < diff2; i++)
             {

@@ -118,7 +118,7 @@ namespace DallaRa
 
 			// Weekday index 0..6 from the day number shifted by the zone offset. It is advanced by
 			// one with each day in the loop.
-			weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+			weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
 			int m;
 			for (m = 0; m < nodays; m++)
@@ -187,10 +187,10 @@ namespace DallaRa
 							// instead of 1..15.
 							if (pPaksha == 2)
 								pms += 15;
-							pMalmasaDayArr = objAshtr.akx(piday, -1);
+							pMalmasaDayArr = objAshtr.AddDays(piday, -1);
 							pKhdatepanchaknmendHT.Add(k, pMalmasaDayArr.Day);
 							// The inserted row carries the previous weekday, wrapped into 0..6.
-							pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(weekDay - 1), 7d));
+							pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.Modulo((double)(weekDay - 1), 7d));
 							pKhdateagnivaastartHT.Add(k, pKshayMahar);
 							pKhdateagnivaaendHT.Add(k, pms - 1);
 							pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
@@ -221,9 +221,9 @@ namespace DallaRa
 								{
 									pTithi += 15;
 								}
-								pMalmasaDayArr = objAshtr.akx(piday, -1);
+								pMalmasaDayArr = objAshtr.AddDays(piday, -1);
 								pKhdatepanchaknmendHT.Add(k, pMalmasaDayArr.Day);
-								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(weekDay - 1), 7d));
+								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.Modulo((double)(weekDay - 1), 7d));
 								pKhdateagnivaastartHT.Add(k, pMahar);
 								pKhdateagnivaaendHT.Add(k, pTithi);
 								pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
@@ -236,9 +236,9 @@ namespace DallaRa
 								{
 									pms += 15;
 								}
-								pMalmasaDayArr = objAshtr.akx(piday, -1);
+								pMalmasaDayArr = objAshtr.AddDays(piday, -1);
 								pKhdatepanchaknmendHT.Add(k, pMalmasaDayArr.Day);
-								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.akx((double)(weekDay - 1), 7d));
+								pKhdatepanchaknmstartHT.Add(k, (int)Astronomy.Modulo((double)(weekDay - 1), 7d));
 								pKhdateagnivaastartHT.Add(k, pKshayMahar);
 								pKhdateagnivaaendHT.Add(k, pms - 1);
 								pKhdateagmitrageetstartHT.Add(k, pMalmasaHar);
@@ -262,7 +262,7 @@ namespace DallaRa
 						pKhdateagmitrageetendHT.Add(k, pKshayPrehar);
 						// Stores the previous lunar day within its fortnight as 1..15. A remainder
 						// of 0 maps to 15, so 30 becomes 15.
-						pPrevTithi = (int)Astronomy.akx((double)pms, 15d);
+						pPrevTithi = (int)Astronomy.Modulo((double)pms, 15d);
 						if (pPrevTithi == 0)
 						{
 							pPrevTithi = 15;
@@ -322,14 +322,14 @@ namespace DallaRa
 						pKhdatemritbhatSutaendHT.Add(kNext, pms);
 						pKhkarkatenhristartHT.Add(kNext, pMalmasaHar);
 						pKhkarkatenhriendHT.Add(kNext, pKshayPrehar);
-						pPrevTithiNext = (int)Astronomy.akx((double)pms, 15d);
+						pPrevTithiNext = (int)Astronomy.Modulo((double)pms, 15d);
 						if (pPrevTithiNext == 0)
 						{
 							pPrevTithiNext = 15;
 						}
 					}
 				}
-				piday = objAshtr.akx(piday, 1);
+				piday = objAshtr.AddDays(piday, 1);
 				weekDay = (short)((weekDay + 1) % 7);
 				// Advances the shared key by one after each civil day. Keys used by inserted rows
 				// are added on top of this.
@@ -339,7 +339,7 @@ namespace DallaRa
 			GlobalFunction.OptCalanderMode = savedMode;
 
 			sunRiseTime = objAshtr.Days(piday, bakTOB);
-			weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+			weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 			// Only keys that hold a date produce a row, so gaps in k are skipped. Mode columns
 			// with no entry for a key are left null.
 			for (int i = 0; i < k; i++)
@@ -458,7 +458,7 @@ namespace DallaRa
 			MonDeg = GlobalFunction.ActiveSet.PlanetDegree[2];
 			// The constellation index comes from Moon longitude times 3/40, which gives 13°20' per
 			// constellation. Index 0 is mapped to 27. Example: 100° gives floor(7.5) = 7.
-			q = (short)System.Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40.0);
+			q = (short)System.Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3 / 40.0);
 			if (q == 0) q = 27;
 
 			// The search starts two days earlier so the entry into the current constellation is
@@ -474,10 +474,10 @@ namespace DallaRa
 			t1 = objAshtr.SunRise(t1);
 			MonDeg = objAshtr.CalcDegreePanchang(2, t1);
 
-			s = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40.0);
+			s = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3 / 40.0);
 			dkar = 13.333333f;
 			diru = 2;
-			tiid = System.Convert.ToDouble(Astronomy.akx((double)(s + 1)
+			tiid = System.Convert.ToDouble(Astronomy.Modulo((double)(s + 1)
 				, 27));
 			t2 = CalculateTransit(t1, tiid * 40 / 3, 2, 1);
 			tsiid = t2;
@@ -502,13 +502,13 @@ namespace DallaRa
 					{
 						ykhenuma[yokheph] = tsiid;
 						yokheph++;
-						q = (short)Astronomy.akx((double)(q + 1)
+						q = (short)Astronomy.Modulo((double)(q + 1)
 							, 27);
 						if (q == 0) q = 27;
 						if (yokheph > 1) break;
 					}
 					t1 = t2;
-					tiid = Astronomy.akx((double)(tiid + 1)
+					tiid = Astronomy.Modulo((double)(tiid + 1)
 						, 27);
 					rilKh = (short)tiid;
 					if (rilKh == 0) rilKh = 27;
@@ -523,7 +523,7 @@ namespace DallaRa
 
 				if (yogen == 0)
 				{
-					piday = objAshtr.akx(piday, 1);
+					piday = objAshtr.AddDays(piday, 1);
 					// TrDaysToAdd and weekDay are advanced as side effects on the instance.
 					TrDaysToAdd = (ushort)(TrDaysToAdd + 1);
 					weekDay = (short)((weekDay + 1) % 7);
@@ -567,7 +567,7 @@ namespace DallaRa
 				tempDate = new DateTime(piday.Year, piday.Month, piday.Day);
 
 			MonDeg = GlobalFunction.ActiveSet.PlanetDegree[2];
-			q = (short)System.Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40.0);
+			q = (short)System.Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3 / 40.0);
 			if (q == 0) q = 27;
 
 			if (tempDate.Year > 1)
@@ -581,10 +581,10 @@ namespace DallaRa
 			t1 = objAshtr.SunRise(t1);
 			MonDeg = objAshtr.CalcDegreePanchang(2, t1);
 
-			s = (short)System.Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40.000000);
+			s = (short)System.Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3 / 40.000000);
 			dkar = 13.333333f;
 			diru = 2;
-			tiid = Astronomy.akx((double)(s + 1)
+			tiid = Astronomy.Modulo((double)(s + 1)
 				, 27);
 			t2 = CalculateTransit(t1, tiid * 40 / 3, 2, 1);
 			tsiid = t2;
@@ -604,13 +604,13 @@ namespace DallaRa
 					{
 						ykhenuma[yokheph] = tsiid;
 						yokheph++;
-						q = (short)Astronomy.akx((double)(q + 1)
+						q = (short)Astronomy.Modulo((double)(q + 1)
 							, 27);
 						if (q == 0) q = 27;
 						if (yokheph > 1) break;
 					}
 					t1 = t2;
-					tiid = (double)Astronomy.akx((double)(tiid + 1)
+					tiid = (double)Astronomy.Modulo((double)(tiid + 1)
 						, 27);
 					rilKh = (short)tiid;
 					if (rilKh == 0) rilKh = 27;
@@ -625,7 +625,7 @@ namespace DallaRa
 
 				if (yogen == 0)
 				{
-					piday = objAshtr.akx(piday, 1);
+					piday = objAshtr.AddDays(piday, 1);
 					TrDaysToAdd = (ushort)(TrDaysToAdd + 1);
 					weekDay = (short)((weekDay + 1) % 7);
 					t1 = nextSunRiseTime;
@@ -661,7 +661,7 @@ namespace DallaRa
 
 			double dayNum2 = 0f;
 
-			pAshtr.akx(piday.Year);
+			pAshtr.SetYearMonthLengths(piday.Year);
 			// The array length is 366 in leap years and 365 otherwise.
 			int daysInYear = DateTime.IsLeapYear(piday.Year) ? 366 : 365;
 
@@ -689,11 +689,11 @@ namespace DallaRa
 
 			if (GlobalFunction.OptAyanamsaIndex > 0)
 			{
-				pAyanDeg = pAshtr.akx(dayNum2, GlobalFunction.OptAyanamsaIndex);
+				pAyanDeg = pAshtr.CalcCustomAyanamsa(dayNum2, GlobalFunction.OptAyanamsaIndex);
 			}
 			else
 			{
-				pAyanDeg = pAshtr.aky(dayNum2) + pAshtr.akz(dayNum2);
+				pAyanDeg = pAshtr.CalcAyanamsa(dayNum2) + pAshtr.CalcNutation(dayNum2);
 			}
 
 
@@ -720,11 +720,11 @@ namespace DallaRa
 
 				// The lunar day index is 0..29, from the Moon–Sun elongation in 12° steps. sunriseTithi is
 				// 1..15 within the fortnight. Example: 200° gives 16, and sunriseTithi = 2.
-				har = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 12);
+				har = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 12);
 
 				sunriseTithi = (short)((har % 15) + 1);
 
-				DegCurrDay = Astronomy.akx(MonDeg - SunDeg, 360);
+				DegCurrDay = Astronomy.Modulo(MonDeg - SunDeg, 360);
 				if (DegCurrDay > 180)
 					DegCurrDay = DegCurrDay - 360;
 				T = sunRiseTime;
@@ -792,25 +792,25 @@ namespace DallaRa
 				Maharr[j] = ((short)(masa - 1)).ToString();
 
 				double dayNum = pAshtr.Days(piday, GlobalFunction.ActiveSet.TOB);
-				weekDay = (short)Astronomy.akx(dayNum + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				weekDay = (short)Astronomy.Modulo(dayNum + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 				pDayArr[j] = piday.Day.ToString();
 				pDay[j] = weekDay.ToString();
 				Paksharr[j] = ((paksha) - 1).ToString();
 				dtarr[j] = d.AddDays(j);
 
-				pPlanetDegArr[j] = pAshtr.akx((byte)2, dayNum, ref pgetPlanetDeg);
+				pPlanetDegArr[j] = pAshtr.PlanetPosition((byte)2, dayNum, ref pgetPlanetDeg);
 
 				if (GlobalFunction.OptAyanamsaIndex > 0)
 				{
 					// With a chosen ayanamsa, the default correction is removed and the selected
 					// one is applied instead.
-					pPlanetDegArr[j] += pAshtr.aky(dayNum) + pAshtr.akz(dayNum) - pAshtr.akx(dayNum, GlobalFunction.OptAyanamsaIndex);
+					pPlanetDegArr[j] += pAshtr.CalcAyanamsa(dayNum) + pAshtr.CalcNutation(dayNum) - pAshtr.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
 				}
 				// The sign is a 0-based index, 30° per sign. The degree is then reduced to its
 				// position within the sign.
 				pRashiArr[j] = Convert.ToInt32(Math.Floor(pPlanetDegArr[j] / 30) + 1 - 1);
-				pPlanetDegArr[j] = Astronomy.akx(pPlanetDegArr[j], 30);
-				piday = pAshtr.akx(piday, 1);
+				pPlanetDegArr[j] = Astronomy.Modulo(pPlanetDegArr[j], 30);
+				piday = pAshtr.AddDays(piday, 1);
 			}
 
 			GlobalFunction.OptCalculationMode = saveMode;
@@ -857,7 +857,7 @@ namespace DallaRa
 			try
 			{
 
-				objAsh.akx(piday.Year);
+				objAsh.SetYearMonthLengths(piday.Year);
 
 				// Upper bound on search steps.
 				int sk = 400;
@@ -874,7 +874,7 @@ namespace DallaRa
 				SunDeg = objAsh.CalcDegreePanchang(1, sunRiseTime);
 				MonDeg = objAsh.CalcDegreePanchang(2, sunRiseTime);
 
-				ms = ((short)Math.Floor((double)Astronomy.akx(MonDeg - SunDeg, 360) / 12));
+				ms = ((short)Math.Floor((double)Astronomy.Modulo(MonDeg - SunDeg, 360) / 12));
 				paksha = (short)Math.Floor((double)ms / 15);
 
 				paksha = (short)(paksha + 1);
@@ -891,7 +891,7 @@ namespace DallaRa
 					ms = 29;
 
 
-				Tcurr = Astronomy.akx((double)ms + 1, 30);
+				Tcurr = Astronomy.Modulo((double)ms + 1, 30);
 
 				fullMoonTime = CalculateTransit(tithiEndTime, Tcurr * 12, 3, 1);
 
@@ -944,7 +944,7 @@ namespace DallaRa
 						sunRiseTime = fullMoonTime + 12;
 						// The target alternates between 0° and 180°. The search resumes 12 days
 						// after each event.
-						Tcurr = Astronomy.akx(Tcurr + 15, 30);
+						Tcurr = Astronomy.Modulo(Tcurr + 15, 30);
 						fullMoonTime = CalculateTransit(sunRiseTime, Tcurr * 12, 3, 1);
 						tithiEndTime = ccd(ref fullMoonTime);
 

@@ -32,14 +32,14 @@ namespace DallaRa
                 GlobalFunction.Lmt1 = 10964;
 
                 sunRiseTime = obj_Air.Days(piday, PanchtxtTime);
-                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                weekDay = (short)Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
                 sunRiseTime = obj_Air.SunRise(sunRiseTime);
                 SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
                 MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Lunar day index 0..29: each one spans 12 degrees of moon-minus-sun elongation.
                 // For example, an elongation of 100 degrees gives index 8.
-                dd = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 12);
-                deg1 = Astronomy.akx(MonDeg - SunDeg, 360.0);
+                dd = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 12);
+                deg1 = Astronomy.Modulo(MonDeg - SunDeg, 360.0);
                 // This folds the elongation into -180..180 so that the step-back below goes the
                 // short way to the conjunction.
                 if (deg1 > 180) deg1 -= 360.0;
@@ -108,7 +108,7 @@ namespace DallaRa
                 // The next lunar-day boundary is (dd+1) mod 30, and the transit target is that
                 // times 12 degrees. For example, dd=29 gives 0, which means 0 degrees, the next
                 // conjunction.
-                deg2 = Astronomy.akx(dd + 1, 30.0);
+                deg2 = Astronomy.Modulo(dd + 1, 30.0);
                 deg1 = CalculateTransit(sunRiseTime, deg2 * 12, 3, 1);
                 // d is the boundary time as an hour of the local day, 0..24.
                 d = ToLocalHour(ref deg1);
@@ -153,7 +153,7 @@ namespace DallaRa
 
                         sunRiseTime = deg1;
                         i = (short)deg2;
-                        deg2 = Astronomy.akx(deg2 + 1, 30.0);
+                        deg2 = Astronomy.Modulo(deg2 + 1, 30.0);
                         deg1 = CalculateTransit(sunRiseTime, deg2 * sTyp, tTyp, 1);
                         d = ToLocalHour(ref deg1);
                         // A second boundary also before the next sunrise means two lunar days end
@@ -174,7 +174,7 @@ namespace DallaRa
                     // search starts from the next sunrise.
                     if (x == 0)
                     {
-                        piday = obj_Air.akx(piday, 1);
+                        piday = obj_Air.AddDays(piday, 1);
                         TrDaysToAdd++;
                         weekDay = (short)((weekDay + 1) % 7);
                         sunRiseTime = nextSunRiseTime;
@@ -249,18 +249,18 @@ namespace DallaRa
                 GlobalFunction.Lmt1 = 10964;
                 sunRiseTime = obj_Air.Days(piday, Tmp);
                 // Weekday 0..6 from the day number shifted into local time by zone/360.
-                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                weekDay = (short)Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
 
                 sunRiseTime = obj_Air.SunRise(sunRiseTime);
                 SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
                 MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Mansion index 0..26 = floor(longitude*3/40). For example, 100 degrees gives
                 // floor(7.5), which is 7.
-                nak = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3.0 / 40.0);
+                nak = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3.0 / 40.0);
 
                 sTyp = 13.333333F;
                 tTyp = 2;
-                deg1 = Astronomy.akx(nak + 1, 27.0);
+                deg1 = Astronomy.Modulo(nak + 1, 27.0);
                 deg2 = CalculateTransit(sunRiseTime, deg1 * 40.0 / 3.0, 2, 1);
                 d = ToLocalHour(ref deg2);
                 // An index of 0 from the mod-27 wrap means mansion 27, so the display is 1..27.
@@ -289,7 +289,7 @@ namespace DallaRa
                         pEnding[cnt] = d;
 
                         sunRiseTime = deg2;
-                        deg1 = Astronomy.akx(deg1 + 1, 27.0);
+                        deg1 = Astronomy.Modulo(deg1 + 1, 27.0);
                         i = (short)deg1;
                         if (i == 0)
                         {
@@ -311,7 +311,7 @@ namespace DallaRa
 
                     if (x == 0)
                     {
-                        piday = obj_Air.akx(piday, 1);
+                        piday = obj_Air.AddDays(piday, 1);
                         TrDaysToAdd++;
                         weekDay = (short)((weekDay + 1) % 7);
                         sunRiseTime = nextSunRiseTime;
@@ -360,17 +360,17 @@ namespace DallaRa
 
                 GlobalFunction.Lmt1 = 10964;
                 sunRiseTime = obj_Air.Days(piday, Tmp);
-                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                weekDay = (short)Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
 
                 sunRiseTime = obj_Air.SunRise(sunRiseTime);
                 SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
                 MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Yoga index 0..26 from sun+moon mod 360, in 40/3-degree steps.
-                nak = (short)Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360.0) * 3.0 / 40.0);
+                nak = (short)Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360.0) * 3.0 / 40.0);
 
                 sTyp = 13.333333F;
                 tTyp = 4;
-                deg1 = Astronomy.akx(nak + 1, 27.0);
+                deg1 = Astronomy.Modulo(nak + 1, 27.0);
                 deg2 = CalculateTransit(sunRiseTime, deg1 * 40.0 / 3.0, 4, 1);
                 d = ToLocalHour(ref deg2);
                 i = (short)deg1;
@@ -400,7 +400,7 @@ namespace DallaRa
                         pEnding[cnt] = d;
 
                         sunRiseTime = deg2;
-                        deg1 = Astronomy.akx(deg1 + 1, 27.0);
+                        deg1 = Astronomy.Modulo(deg1 + 1, 27.0);
                         i = (short)deg1;
                         if (i == 0)
                         {
@@ -421,7 +421,7 @@ namespace DallaRa
 
                     if (x == 0)
                     {
-                        piday = obj_Air.akx(piday, 1);
+                        piday = obj_Air.AddDays(piday, 1);
                         TrDaysToAdd++;
                         weekDay = (short)((weekDay + 1) % 7);
                         sunRiseTime = nextSunRiseTime;
@@ -470,16 +470,16 @@ namespace DallaRa
 
                 GlobalFunction.Lmt1 = 10964;
                 sunRiseTime = obj_Air.Days(piday, Tmp);
-                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                weekDay = (short)Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
                 sunRiseTime = obj_Air.SunRise(sunRiseTime);
                 SunDeg = obj_Air.CalcDegreePanchang(1, sunRiseTime);
                 MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Index 0..59. For example, an elongation of 100 degrees gives 16.
-                karana = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 6.0);
+                karana = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 6.0);
 
                 tTyp = 3;
                 sTyp = 6;
-                track = Astronomy.akx(karana + 1, 60.0);
+                track = Astronomy.Modulo(karana + 1, 60.0);
                 deg1 = CalculateTransit(sunRiseTime, track * 6, 3, 1);
                 deg2 = ToLocalHour(ref deg1);
                 i = karana;
@@ -514,7 +514,7 @@ namespace DallaRa
 
                         sunRiseTime = deg1;
                         i = (short)track;
-                        track = Astronomy.akx(track + 1, 60.0);
+                        track = Astronomy.Modulo(track + 1, 60.0);
                         deg1 = CalculateTransit(sunRiseTime, track * sTyp, tTyp, 1);
                         deg2 = ToLocalHour(ref deg1);
                         if (deg1 < nextSunRiseTime)
@@ -530,7 +530,7 @@ namespace DallaRa
 
                     if (x == 0)
                     {
-                        piday = obj_Air.akx(piday, 1);
+                        piday = obj_Air.AddDays(piday, 1);
                         TrDaysToAdd++;
                         weekDay = (short)((weekDay + 1) % 7);
                         sunRiseTime = nextSunRiseTime;
@@ -585,11 +585,11 @@ namespace DallaRa
                 MonDeg = obj_Air.CalcDegreePanchang(2, sunRiseTime);
                 // Moon sign 0..11 at sunrise.
                 moonRasi = (short)Math.Floor(MonDeg / 30.0);
-                weekDay = (short)Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
+                weekDay = (short)Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360) - 1.0, 7.0);
                 sTyp = 30;
                 tTyp = 2;
                 i = (short)moonRasi;
-                track = Astronomy.akx(moonRasi + 1, 12.0);
+                track = Astronomy.Modulo(moonRasi + 1, 12.0);
                 deg1 = CalculateTransit(sunRiseTime, track * 30, 2, 1);
                 deg2 = ToLocalHour(ref deg1);
                 x = 0;
@@ -617,7 +617,7 @@ namespace DallaRa
                         pEnding[cnt] = deg2;
                         sunRiseTime = deg1;
                         i = (short)track;
-                        track = Astronomy.akx(track + 1, 12.0);
+                        track = Astronomy.Modulo(track + 1, 12.0);
                         deg1 = CalculateTransit(sunRiseTime, track * sTyp, tTyp, 1);
                         deg2 = ToLocalHour(ref deg1);
                         if (deg1 < nextSunRiseTime)
@@ -633,7 +633,7 @@ namespace DallaRa
 
                     if (x == 0)
                     {
-                        piday = obj_Air.akx(piday, 1);
+                        piday = obj_Air.AddDays(piday, 1);
                         TrDaysToAdd++;
                         weekDay = (short)((weekDay + 1) % 7);
                         sunRiseTime = nextSunRiseTime;
@@ -698,7 +698,7 @@ namespace DallaRa
                 {
                     // This is the target boundary, next index mod tTyp. Each loop searches forward
                     // from the previous entry instant.
-                    deg1 = (int)Astronomy.akx(deg1 + 1, (double)tTyp);
+                    deg1 = (int)Astronomy.Modulo(deg1 + 1, (double)tTyp);
                     cur = CalculateTransit(cur, deg1 * sTyp, 1, 1);
                     sunRiseTime = obj_Air.SunRise(cur);
                     // The hour of entry, counted from the clock time of the sunrise before it. It
@@ -756,12 +756,12 @@ namespace DallaRa
                         if (i == 0)
                         {
                             // Index 0 takes its own longitude routine.
-                            DegreeVal = obj_Air.akx(curDate);
+                            DegreeVal = obj_Air.CalcAscendant(curDate);
 
-                            // With a chosen precession model, the default precession (aky+akz) is
+                            // With a chosen precession model, the default precession (CalcAyanamsa+CalcNutation) is
                             // added back and the chosen one is taken away.
                             if (GlobalFunction.OptAyanamsaIndex > 0)
-                                DegreeVal += obj_Air.aky(curDate) + obj_Air.akz(curDate) - obj_Air.akx(curDate, GlobalFunction.OptAyanamsaIndex);
+                                DegreeVal += obj_Air.CalcAyanamsa(curDate) + obj_Air.CalcNutation(curDate) - obj_Air.CalcCustomAyanamsa(curDate, GlobalFunction.OptAyanamsaIndex);
                         }
                         else
                         {
@@ -772,29 +772,29 @@ namespace DallaRa
                                 if (GlobalFunction.OptRahu)
                                 {
                                     if (i == 8)
-                                        DegreeVal = obj_Air.akx((byte)8, curDate, ref tempVal);
+                                        DegreeVal = obj_Air.PlanetPosition((byte)8, curDate, ref tempVal);
                                     else
-                                        DegreeVal = Astronomy.akx(obj_Air.akx((byte)8, curDate, ref tempVal) - 180, 360.0);
+                                        DegreeVal = Astronomy.Modulo(obj_Air.PlanetPosition((byte)8, curDate, ref tempVal) - 180, 360.0);
                                 }
                                 else
                                 {
                                     if (i == 8)
-                                        DegreeVal = obj_Air.akx((byte)9, curDate, ref tempVal);
+                                        DegreeVal = obj_Air.PlanetPosition((byte)9, curDate, ref tempVal);
                                     else
-                                        DegreeVal = Astronomy.akx(obj_Air.akx((byte)9, curDate, ref tempVal) - 180, 360.0);
+                                        DegreeVal = Astronomy.Modulo(obj_Air.PlanetPosition((byte)9, curDate, ref tempVal) - 180, 360.0);
                                 }
                             }
                             else
-                                DegreeVal = obj_Air.akx((byte)i, curDate, ref tempVal);
+                                DegreeVal = obj_Air.PlanetPosition((byte)i, curDate, ref tempVal);
                             if (GlobalFunction.OptAyanamsaIndex > 0)
-                                DegreeVal += obj_Air.aky(curDate) + obj_Air.akz(curDate) - obj_Air.akx(curDate, GlobalFunction.OptAyanamsaIndex);
+                                DegreeVal += obj_Air.CalcAyanamsa(curDate) + obj_Air.CalcNutation(curDate) - obj_Air.CalcCustomAyanamsa(curDate, GlobalFunction.OptAyanamsaIndex);
                         }
                         Planets[i] = DegreeVal;
                         // Mansion 1..27 from sidereal longitude.
                         Nakshatra[i] = (byte)(Math.Floor(Planets[i] * 3 / 40) + 1);
                         // The mansion lord repeats every 9 mansions, so the mansion folds to 1..9.
-                        NakLordEph[i] = Astronomy.nLord((int)(Astronomy.akx(Nakshatra[i] - 1, 9.0) + 1));
-                        Combust[i] = obj_Air.akx(curDate, (byte)i, ref combD);
+                        NakLordEph[i] = Astronomy.nLord((int)(Astronomy.Modulo(Nakshatra[i] - 1, 9.0) + 1));
+                        Combust[i] = obj_Air.CombustAndRetroStatus(curDate, (byte)i, ref combD);
                     }
                     // This runs inside the loop over the full arrays. Only entries up to i are
                     // filled yet, but the later passes overwrite the earlier results.
@@ -802,10 +802,10 @@ namespace DallaRa
                     CalcRetro(curDate, ref Retro);
                     Rasi[i] = (byte)(Math.Floor(Planets[i] / 30) + 1 - 1);
 
-                    pPlnDeg[i] = Astronomy.akx(Planets[i], 30.0);
+                    pPlnDeg[i] = Astronomy.Modulo(Planets[i], 30.0);
                     // Quarter 1..4: each 10/3-degree pada. For example, 100 degrees gives
                     // floor(30) mod 4 = 2, so quarter 3.
-                    Charan[i] = (int)(Astronomy.akx(Math.Floor(Planets[i] * 3 / 10), 4.0) + 1);
+                    Charan[i] = (int)(Astronomy.Modulo(Math.Floor(Planets[i] * 3 / 10), 4.0) + 1);
                 }
             }
             catch (Exception e)
@@ -862,10 +862,10 @@ namespace DallaRa
                     {
                         if (j == 0)
                         {
-                            DegreeVal = obj_Air.akx(curDate);
+                            DegreeVal = obj_Air.CalcAscendant(curDate);
 
                             if (GlobalFunction.OptAyanamsaIndex > 0)
-                                DegreeVal += obj_Air.aky(curDate) + obj_Air.akz(curDate) - obj_Air.akx(curDate, GlobalFunction.OptAyanamsaIndex);
+                                DegreeVal += obj_Air.CalcAyanamsa(curDate) + obj_Air.CalcNutation(curDate) - obj_Air.CalcCustomAyanamsa(curDate, GlobalFunction.OptAyanamsaIndex);
                         }
                         else
                         {
@@ -874,27 +874,27 @@ namespace DallaRa
                                 if (GlobalFunction.OptRahu)
                                 {
                                     if (j == 8)
-                                        DegreeVal = obj_Air.akx((byte)8, curDate, ref tempVal);
+                                        DegreeVal = obj_Air.PlanetPosition((byte)8, curDate, ref tempVal);
                                     else
-                                        DegreeVal = Astronomy.akx(obj_Air.akx((byte)8, curDate, ref tempVal) - 180, 360.0);
+                                        DegreeVal = Astronomy.Modulo(obj_Air.PlanetPosition((byte)8, curDate, ref tempVal) - 180, 360.0);
                                 }
                                 else
                                 {
                                     if (j == 8)
-                                        DegreeVal = obj_Air.akx((byte)9, curDate, ref tempVal);
+                                        DegreeVal = obj_Air.PlanetPosition((byte)9, curDate, ref tempVal);
                                     else
-                                        DegreeVal = Astronomy.akx(obj_Air.akx((byte)9, curDate, ref tempVal) - 180, 360.0);
+                                        DegreeVal = Astronomy.Modulo(obj_Air.PlanetPosition((byte)9, curDate, ref tempVal) - 180, 360.0);
                                 }
                             }
                             else
-                                DegreeVal = obj_Air.akx((byte)j, curDate, ref tempVal);
+                                DegreeVal = obj_Air.PlanetPosition((byte)j, curDate, ref tempVal);
 
                             if (GlobalFunction.OptAyanamsaIndex > 0)
-                                DegreeVal += obj_Air.aky(curDate) + obj_Air.akz(curDate) - obj_Air.akx(curDate, GlobalFunction.OptAyanamsaIndex);
+                                DegreeVal += obj_Air.CalcAyanamsa(curDate) + obj_Air.CalcNutation(curDate) - obj_Air.CalcCustomAyanamsa(curDate, GlobalFunction.OptAyanamsaIndex);
                         }
                         Planets[j] = DegreeVal;
                         Nakshatra[j] = (byte)(Math.Floor(Planets[j] * 3 / 40) + 1);
-                        NakLordEph[j] = Astronomy.nLord((int)(Astronomy.akx(Nakshatra[j] - 1, 9.0) + 1));
+                        NakLordEph[j] = Astronomy.nLord((int)(Astronomy.Modulo(Nakshatra[j] - 1, 9.0) + 1));
                     }
                     Calc_Sublord(Planets, Nakshatra, ref subLord, ref subBySub);
 
@@ -903,23 +903,23 @@ namespace DallaRa
                     if ((OptSub > 0 && OptSub < 14 && i == 0) || OptSub == 14)
                     {
                         if (GlobalFunction.OptAyanamsaIndex > 0)
-                            pAyanDeg = obj_Air.akx(curDate, GlobalFunction.OptAyanamsaIndex);
+                            pAyanDeg = obj_Air.CalcCustomAyanamsa(curDate, GlobalFunction.OptAyanamsaIndex);
                         else
-                            pAyanDeg = obj_Air.aky(curDate) + obj_Air.akz(curDate);
+                            pAyanDeg = obj_Air.CalcAyanamsa(curDate) + obj_Air.CalcNutation(curDate);
                     }
                     pDate[i] = (byte)piday.Day;
                     // Weekday 0..6 from the local day number.
-                    pDay[i] = (byte)(Math.Floor(Astronomy.akx((curDate + (GlobalFunction.ActiveSet.dZone / 360) - 1.0), 7.0)) + 1 - 1);
+                    pDay[i] = (byte)(Math.Floor(Astronomy.Modulo((curDate + (GlobalFunction.ActiveSet.dZone / 360) - 1.0), 7.0)) + 1 - 1);
                     if (j < 13)
                     {
                         Rasi[i] = (byte)(Math.Floor(Planets[j] / 30) + 1 - 1);
-                        pPlnDeg[i] = Astronomy.akx(Planets[j], 30.0);
+                        pPlnDeg[i] = Astronomy.Modulo(Planets[j], 30.0);
                         pNakshatra[i] = Nakshatra[j];
-                        Charan[i] = (int)(Astronomy.akx(Math.Floor(Planets[j] * 3 / 10), 4.0) + 1);
+                        Charan[i] = (int)(Astronomy.Modulo(Math.Floor(Planets[j] * 3 / 10), 4.0) + 1);
                         pSubLord[i] = subLord[j];
                     }
 
-                    piday = obj_Air.akx(piday, 1);
+                    piday = obj_Air.AddDays(piday, 1);
                 }
             }
             catch (Exception e)
@@ -950,13 +950,13 @@ namespace DallaRa
                 {
                     Days = obj_Air.Days(piday, GlobalFunction.ActiveSet.TOB);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
-                        pAyanDeg[i] = obj_Air.akx(Days, GlobalFunction.OptAyanamsaIndex);
+                        pAyanDeg[i] = obj_Air.CalcCustomAyanamsa(Days, GlobalFunction.OptAyanamsaIndex);
                     else
-                        pAyanDeg[i] = obj_Air.aky(Days) + obj_Air.akz(Days);
+                        pAyanDeg[i] = obj_Air.CalcAyanamsa(Days) + obj_Air.CalcNutation(Days);
                     pDate[i] = (byte)piday.Day;
-                    pDay[i] = (byte)(Math.Floor(Astronomy.akx((Days + (GlobalFunction.ActiveSet.dZone / 360) - 1.0), 7.0)) + 1 - 1);
+                    pDay[i] = (byte)(Math.Floor(Astronomy.Modulo((Days + (GlobalFunction.ActiveSet.dZone / 360) - 1.0), 7.0)) + 1 - 1);
 
-                    piday = obj_Air.akx(piday, 1);
+                    piday = obj_Air.AddDays(piday, 1);
                 }
             }
             catch (Exception e)
@@ -994,9 +994,9 @@ namespace DallaRa
 
             pAyanIndex = obj_Air.GetAyanamsaIndex(GlobalFunction.OptAyanamsaName);
             if (GlobalFunction.OptAyanamsaIndex > 0)
-                pAyanDeg = obj_Air.akx(Days1, GlobalFunction.OptAyanamsaIndex);
+                pAyanDeg = obj_Air.CalcCustomAyanamsa(Days1, GlobalFunction.OptAyanamsaIndex);
             else
-                pAyanDeg = obj_Air.aky(Days1) + obj_Air.akz(Days1);
+                pAyanDeg = obj_Air.CalcAyanamsa(Days1) + obj_Air.CalcNutation(Days1);
 
             CalcPlanetTransits(PlnNo, System.Convert.ToInt16(cnt - 2), Days1, ref MyDaysArr, ref DegArr, ref RetroArr, RetroFlag, RasiNakFlag);
             for (int i = 0; i < cnt - 2; i++)
@@ -1009,9 +1009,9 @@ namespace DallaRa
                     DegArr[i] = DegArr[i] - 0.0001;
                 }
 
-                pSign[i] = System.Convert.ToByte(Astronomy.akx(Math.Floor(System.Convert.ToDouble(DegArr[i]) / 30), 12.0));
-                pNak[i] = System.Convert.ToByte(Astronomy.akx(Math.Floor((System.Convert.ToDouble(DegArr[i])) * 3 / 40), 27.0));
-                DegArr[i] = Astronomy.akx(DegArr[i], 30.0);
+                pSign[i] = System.Convert.ToByte(Astronomy.Modulo(Math.Floor(System.Convert.ToDouble(DegArr[i]) / 30), 12.0));
+                pNak[i] = System.Convert.ToByte(Astronomy.Modulo(Math.Floor((System.Convert.ToDouble(DegArr[i])) * 3 / 40), 27.0));
+                DegArr[i] = Astronomy.Modulo(DegArr[i], 30.0);
             }
 
             if (PlnNo > 0)
@@ -1038,10 +1038,10 @@ namespace DallaRa
                 for (cnt = 0; cnt < 13; cnt++)
                 {
                     // The offset inside the mansion, 0..13.33 degrees.
-                    startVal = Astronomy.akx(d[cnt], 13.3333333);
+                    startVal = Astronomy.Modulo(d[cnt], 13.3333333);
                     for (cnt1 = 0; cnt1 <= 8; cnt1++)
                     {
-                        s = (int)Astronomy.akx(n[cnt] - 1 + cnt1, 9.0);
+                        s = (int)Astronomy.Modulo(n[cnt] - 1 + cnt1, 9.0);
                         // A piece spans period/9 degrees. For example, 20/9 is 2.22, and the nine
                         // pieces sum to 120/9 = 13.33.
                         if (startVal <= VimDash[s] / 9) break;
@@ -1050,7 +1050,7 @@ namespace DallaRa
                     x[cnt] = Astronomy.nLord(s + 1);
                     for (cnt1 = 0; cnt1 <= 8; cnt1++)
                     {
-                        sb = (int)Astronomy.akx(s + cnt1, 9.0);
+                        sb = (int)Astronomy.Modulo(s + cnt1, 9.0);
                         // The sub-sub width is sub-width*period[sb]/120. For example, 20/9*7/120
                         // is 0.13 degree.
                         cntVal = VimDash[s] * VimDash[sb] / 9.0 / total;

@@ -28,9 +28,9 @@ namespace DallaRa
             double jd = Astro.Days(piday, GlobalFunction.ActiveSet.TOB);
             double calcPrecision = 0;
             double Diff = 0;
-            byte Ayanamsha = Astro.akx(jd, PlnNo, ref calcPrecision); ;
+            byte Ayanamsha = Astro.CombustAndRetroStatus(jd, PlnNo, ref calcPrecision); ;
 
-            // When akx returns 1, the first approximation starts 25 days before piday.
+            // When CombustAndRetroStatus returns 1, the first approximation starts 25 days before piday.
             if (Ayanamsha == 1)
                 Diff = 25;
 
@@ -125,13 +125,13 @@ namespace DallaRa
                 // subtracted before reducing against 12 and 27.
                 if(PlnNo == 8 || PlnNo == 9)
                 {
-                    pSign[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(OrbiArr[0]) / 30), 12d));
-                    pNak[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(OrbiArr[0]) * 3 / 40), 27d));	
+                    pSign[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(OrbiArr[0]) / 30), 12d));
+                    pNak[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(OrbiArr[0]) * 3 / 40), 27d));	
                 }
                 else
                 {
-                    pSign[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(OrbiArr[0]) / 30) - 1, 12d));
-                    pNak[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(OrbiArr[0]) * 3 / 40) - 1, 27d));	
+                    pSign[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(OrbiArr[0]) / 30) - 1, 12d));
+                    pNak[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(OrbiArr[0]) * 3 / 40) - 1, 27d));	
                 }
 
                 ind = 0;
@@ -148,9 +148,9 @@ namespace DallaRa
 
                     // The sign and star are read from the full longitude, so OrbiArr[i] must not
                     // be reduced into the sign (next line) before this point.
-                    pSign[i] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(OrbiArr[i]) / 30), 12d));
-                    pNak[i] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(OrbiArr[i]) * 3 / 40), 27d));
-                    OrbiArr[i] = Astronomy.akx(Convert.ToDouble(OrbiArr[i]), 30d);
+                    pSign[i] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(OrbiArr[i]) / 30), 12d));
+                    pNak[i] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(OrbiArr[i]) * 3 / 40), 27d));
+                    OrbiArr[i] = Astronomy.Modulo(Convert.ToDouble(OrbiArr[i]), 30d);
                 }
             }
 
@@ -161,7 +161,7 @@ namespace DallaRa
         #region " Report Ephemeries "
         /// <summary>
         /// Builds 76 rows starting at piday. Each row holds the lunar day, month, half, weekday and
-        /// the positions of planets 1..12. The date moves on through Astro.akx(piday, 5) after each
+        /// the positions of planets 1..12. The date moves on through Astro.AddDays(piday, 5) after each
         /// row.
         /// </summary>
         public void CallEphemeriesReportPunjabi(DtType piday, out Hashtable pDayArr, out Hashtable pDay,
@@ -190,8 +190,8 @@ namespace DallaRa
             int ind = 0;
             double tjd1 = 0;
 
-            int yrlen = Astro.akx(piday.Year);
-            int mthlen = Astro.akq[piday.Month];
+            int yrlen = Astro.SetYearMonthLengths(piday.Year);
+            int mthlen = Astro.MonthLengths[piday.Month];
 
             int arrsize = 76;
 
@@ -212,11 +212,11 @@ namespace DallaRa
 
             tjd1 = Astro.Days(piday, GlobalFunction.ActiveSet.TOB);
             // pAyanDeg is computed once, for piday only. It uses the selected index when one is
-            // set, otherwise aky + akz.
+            // set, otherwise CalcAyanamsa + CalcNutation.
             if (GlobalFunction.OptAyanamsaIndex > 0)
-                pAyanDeg = Astro.akx(tjd1, GlobalFunction.OptAyanamsaIndex);
+                pAyanDeg = Astro.CalcCustomAyanamsa(tjd1, GlobalFunction.OptAyanamsaIndex);
             else
-                pAyanDeg = Astro.aky(tjd1) + Astro.akz(tjd1);
+                pAyanDeg = Astro.CalcAyanamsa(tjd1) + Astro.CalcNutation(tjd1);
 
             double[] asclong = new double[4];
             int alt;
@@ -240,7 +240,7 @@ namespace DallaRa
 
                 // dZone / 360 turns the zone into a fraction of a day before the weekday is taken.
                 // For example, 82.5 gives 0.229.
-                weekDay = (short)Astronomy.akx(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (short)Astronomy.Modulo(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
                 pDayArr.Add(ind, piday.Day);
                 pDay.Add(ind, weekDay);
@@ -261,37 +261,37 @@ namespace DallaRa
                             if (GlobalFunction.OptRahu)
                             {
                                 if (DayCount == 8)
-                                    fPValue[DayCount] = Astro.akx(8, tjd1, ref asclong);
+                                    fPValue[DayCount] = Astro.PlanetPosition(8, tjd1, ref asclong);
                                 else
-                                    fPValue[DayCount] = Astronomy.akx(Astro.akx(8, tjd1, ref asclong) - 180, 360d);
+                                    fPValue[DayCount] = Astronomy.Modulo(Astro.PlanetPosition(8, tjd1, ref asclong) - 180, 360d);
                             }
                             else
                             {
                                 if (DayCount == 8)
-                                    fPValue[DayCount] = Astro.akx(9, tjd1, ref asclong);
+                                    fPValue[DayCount] = Astro.PlanetPosition(9, tjd1, ref asclong);
                                 else
-                                    fPValue[DayCount] = Astronomy.akx(Astro.akx(9, tjd1, ref asclong) - 180, 360d);
+                                    fPValue[DayCount] = Astronomy.Modulo(Astro.PlanetPosition(9, tjd1, ref asclong) - 180, 360d);
                             }
                         }
                         else
-                            fPValue[DayCount] = Astro.akx((byte)DayCount, tjd1, ref asclong);
+                            fPValue[DayCount] = Astro.PlanetPosition((byte)DayCount, tjd1, ref asclong);
 
 
-                        // With an index selected, aky + akz is added back and the selected value
+                        // With an index selected, CalcAyanamsa + CalcNutation is added back and the selected value
                         // subtracted, so every position uses the same ayanamsa as pAyanDeg.
                         if (GlobalFunction.OptAyanamsaIndex > 0)
-                            fPValue[DayCount] = fPValue[DayCount] + Astro.aky(tjd1) + Astro.akz(tjd1) - Astro.akx(tjd1, GlobalFunction.OptAyanamsaIndex);
+                            fPValue[DayCount] = fPValue[DayCount] + Astro.CalcAyanamsa(tjd1) + Astro.CalcNutation(tjd1) - Astro.CalcCustomAyanamsa(tjd1, GlobalFunction.OptAyanamsaIndex);
                     }
 
                     // The sign index is zero-based, from 0 to 11, and the degree within the sign
                     // is 0 to 30.
                     pRashiStr[DayCount] = (int)(Math.Floor(fPValue[DayCount] / 30) + 1 - 1);
-                    prashidegreestr[DayCount] = Astronomy.akx(fPValue[DayCount], 30d);
+                    prashidegreestr[DayCount] = Astronomy.Modulo(fPValue[DayCount], 30d);
                 }
                 pPlanetDegArr.Add(ind, prashidegreestr);
                 pRashiArr.Add(ind, pRashiStr);
 
-                piday = Astro.akx(piday, 5);
+                piday = Astro.AddDays(piday, 5);
             }
             GlobalFunction.OptCalculationMode = gCalcProcOld;
             GlobalFunction.OptCalanderMode = CalcMode;
@@ -351,8 +351,8 @@ namespace DallaRa
             int ind = 0;
             double tjd1 = 0;
 
-            int yrlen = Astro.akx(piday.Year);
-            int mthlen = Astro.akq[piday.Month];
+            int yrlen = Astro.SetYearMonthLengths(piday.Year);
+            int mthlen = Astro.MonthLengths[piday.Month];
 
             int arrsize = 12;
 
@@ -391,13 +391,13 @@ namespace DallaRa
                 tjd1 = Astro.Days(piday, GlobalFunction.ActiveSet.TOB);
 
                 if (GlobalFunction.OptAyanamsaIndex > 0)
-                    AyanDeg = Astro.akx(tjd1, GlobalFunction.OptAyanamsaIndex);
+                    AyanDeg = Astro.CalcCustomAyanamsa(tjd1, GlobalFunction.OptAyanamsaIndex);
                 else
-                    AyanDeg = Astro.aky(tjd1) + Astro.akz(tjd1);
+                    AyanDeg = Astro.CalcAyanamsa(tjd1) + Astro.CalcNutation(tjd1);
 
                 pAyanDeg.Add(ind, AyanDeg); 
 
-                weekDay = (short)Astronomy.akx(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (short)Astronomy.Modulo(tjd1 + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
                 pDayArr.Add(ind, piday.Day);
                 pDay.Add(ind, weekDay);
@@ -417,24 +417,24 @@ namespace DallaRa
                         if (DayCount == 8)
                         {
                             GlobalFunction.OptRahu = true;
-                            fPValue[DayCount] = Astro.akx(8, tjd1, ref asclong);
+                            fPValue[DayCount] = Astro.PlanetPosition(8, tjd1, ref asclong);
                         }
                         if (DayCount == 9)
                         {
                             GlobalFunction.OptRahu = false;
-                            fPValue[DayCount] = Astro.akx(9, tjd1, ref asclong);
+                            fPValue[DayCount] = Astro.PlanetPosition(9, tjd1, ref asclong);
                         }
                         else
-                            fPValue[DayCount] = Astro.akx((byte)DayCount, tjd1, ref asclong);
+                            fPValue[DayCount] = Astro.PlanetPosition((byte)DayCount, tjd1, ref asclong);
 
 
                         if (GlobalFunction.OptAyanamsaIndex > 0)
-                            fPValue[DayCount] = fPValue[DayCount] + Astro.aky(tjd1) + Astro.akz(tjd1) - Astro.akx(tjd1, GlobalFunction.OptAyanamsaIndex);
+                            fPValue[DayCount] = fPValue[DayCount] + Astro.CalcAyanamsa(tjd1) + Astro.CalcNutation(tjd1) - Astro.CalcCustomAyanamsa(tjd1, GlobalFunction.OptAyanamsaIndex);
                             
                     }
 
                     pRashiStr[DayCount] = (int)(Math.Floor(fPValue[DayCount] / 30) + 1 - 1);
-                    prashidegreestr[DayCount] = Astronomy.akx(fPValue[DayCount], 30d);
+                    prashidegreestr[DayCount] = Astronomy.Modulo(fPValue[DayCount], 30d);
                 }
 
                 GlobalFunction.OptRahu = bNirayanHold;
@@ -487,7 +487,7 @@ namespace DallaRa
             int ind = 0;
             int rashi = 0;
 
-            int yrlen = Astro.akx(piday.Year);
+            int yrlen = Astro.SetYearMonthLengths(piday.Year);
             int arrsize = TableSize;
 
             pDayArr = new Hashtable();
@@ -532,7 +532,7 @@ namespace DallaRa
 
                 // Each lunar day spans 12°, giving 0..29. For example, moon − sun = 100° gives 8,
                 // which is day 9 of the first half (paksha 1).
-                tithi = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 12d);
+                tithi = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360d) / 12d);
                 sunriseTithi = (short)((tithi % 15) + 1);
 
                 adhikMasaFlag = CalculateRashi(ref tithiStartTime, MonDeg, SunDeg, sunRiseTime);
@@ -544,7 +544,7 @@ namespace DallaRa
                 paksha++;
 
                 shakaYear = samvatYear - 135;
-                weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 spareInt4 = CalculateDayIndex(jd);
 
                 Maharr.Add(gCounter, masa - 1);
@@ -554,7 +554,7 @@ namespace DallaRa
 
                 tithiEndTime = sunRiseTime;
                 // The next lunar day boundary lies at (tithi + 1) × 12°, taken within 30 steps.
-                htlDeg = Astronomy.akx((double)(tithi + 1), 30d);
+                htlDeg = Astronomy.Modulo((double)(tithi + 1), 30d);
                 tithiStartTime = CalculateTransit(tithiEndTime, htlDeg * 12, 3, 1);
                 tithiEndTime = CalculateRashiFirstTime(ref tithiStartTime);
 
@@ -568,7 +568,7 @@ namespace DallaRa
                     sunRiseTime = tithiStartTime;
 
                     currtithi = htlDeg;
-                    htlDeg = Astronomy.akx(htlDeg + 1, 30d);
+                    htlDeg = Astronomy.Modulo(htlDeg + 1, 30d);
                     tithiStartTime = CalculateTransit(sunRiseTime, htlDeg * 12, 3, 1);
                     tithiEndTime = CalculateRashiFirstTime(ref tithiStartTime);
 
@@ -591,18 +591,18 @@ namespace DallaRa
                 // The moon's position is taken at the birth time, not at sunrise. weekDay is also
                 // refreshed here, and the next pass tests it.
                 jd = Astro.Days(piday, GlobalFunction.ActiveSet.TOB);
-                weekDay = (short)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
-                moonDeg = Astro.akx(2, jd, ref asclong);
+                weekDay = (short)Astronomy.Modulo(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                moonDeg = Astro.PlanetPosition(2, jd, ref asclong);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
-                    moonDeg = moonDeg + Astro.aky(jd) + Astro.akz(jd) - Astro.akx(jd, GlobalFunction.OptAyanamsaIndex);
+                    moonDeg = moonDeg + Astro.CalcAyanamsa(jd) + Astro.CalcNutation(jd) - Astro.CalcCustomAyanamsa(jd, GlobalFunction.OptAyanamsaIndex);
 
                 rashi = (int)(Math.Floor(moonDeg / 30) + 1 - 1);
-                moonDeg = Astronomy.akx(moonDeg, 30d);
+                moonDeg = Astronomy.Modulo(moonDeg, 30d);
                 pRashiArr.Add(gCounter, rashi);
                 pPlanetDegArr.Add(gCounter, moonDeg);
 
-                // The date moves on through Astro.akx(piday, 1) after each row.
-                piday = Astro.akx(piday, 1);
+                // The date moves on through Astro.AddDays(piday, 1) after each row.
+                piday = Astro.AddDays(piday, 1);
                 gCounter++;
             }
 
@@ -682,8 +682,8 @@ namespace DallaRa
 
             try
             {
-                int yrlen = Astro.akx(piday.Year);
-                int mthlen = Astro.akq[piday.Month];
+                int yrlen = Astro.SetYearMonthLengths(piday.Year);
+                int mthlen = Astro.MonthLengths[piday.Month];
 
                 // Rows are needed for the days left in the month. For example, day 20 of a 31-day
                 // month gives 12.
@@ -706,20 +706,20 @@ namespace DallaRa
                     SunDeg = Astro.CalcDegreePanchang(1, sunRiseTime);
                     MonDeg = Astro.CalcDegreePanchang(2, sunRiseTime);
 
-                    tithi = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 12d);
+                    tithi = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360d) / 12d);
                     // A star spans 40/3°, so multiplying by 3/40 gives 0..26. For example, 100°
                     // gives 7.
-                    naktrampeStartRashi = (short)Math.Floor(Astronomy.akx(MonDeg, 360d) * 3d / 40d);
+                    naktrampeStartRashi = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360d) * 3d / 40d);
                     // Yoga uses the sum of the sun's and moon's longitudes, with the same 40/3°
                     // steps.
-                    yogaStart = (short)Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360d) * 3d / 40d);
+                    yogaStart = (short)Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360d) * 3d / 40d);
                     // A karana spans 6°, giving 0..59. This is mapped as follows: 0 becomes 10,
                     // 57..59 become 7..9, and the rest become (k − 1) % 7. One is added
                     // afterwards. For example, k = 8 gives 1.
-                    vyakaranStart = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 6d);
+                    vyakaranStart = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360d) / 6d);
 
                     sunriseTithi = (short)((tithi % 15) + 1);
-                    sunriseNakshatra = (short)Astronomy.akx((double)(naktrampeStartRashi + 1), 27d);
+                    sunriseNakshatra = (short)Astronomy.Modulo((double)(naktrampeStartRashi + 1), 27d);
                     if (sunriseNakshatra == 0)
                     {
                         sunriseNakshatra = 27;
@@ -740,7 +740,7 @@ namespace DallaRa
 
                     // The same mapping is applied to the following karana (k + 1, wrapped at 60)
                     // for nextKarana.
-                    vyakaranStart = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 6d);
+                    vyakaranStart = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360d) / 6d);
                     vyakaranStart = (short)((vyakaranStart + 1) % 60);
                     if (vyakaranStart == 0)
                     {
@@ -755,7 +755,7 @@ namespace DallaRa
                     nextKarana = (short)(vyakaranStart + 1);
                     // vyakaranStart is reset to the raw 0..59 value, because the karana ending
                     // search below starts from it.
-                    vyakaranStart = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 6d);
+                    vyakaranStart = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360d) / 6d);
 
                     adhikMasaFlag = CalculateRashi(ref transitTime, MonDeg, SunDeg, sunRiseTime);
 
@@ -777,7 +777,7 @@ namespace DallaRa
 
                     SunDeg = Astro.CalcDegreePanchang(1, sunRiseTime);
                     MonDeg = Astro.CalcDegreePanchang(2, sunRiseTime);
-                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
 
                     pChMah.Add(gCounter, masa - 1);
@@ -797,8 +797,8 @@ namespace DallaRa
                     // rasiEndTime is set just before sunrise.
                     rasiEndTime = sunRiseTime - 0.00001;
 
-                    double sunAyanDeg = Astronomy.akx(Astro.CalcDegreePanchang(1, jd) + GlobalFunction.ActiveSet.Dayan, 360d);
-                    htlDeg = Astronomy.akx((double)(tithi + 1), 30d);
+                    double sunAyanDeg = Astronomy.Modulo(Astro.CalcDegreePanchang(1, jd) + GlobalFunction.ActiveSet.Dayan, 360d);
+                    htlDeg = Astronomy.Modulo((double)(tithi + 1), 30d);
                     transitTime = CalculateTransit(tithiEndTime, htlDeg * 12, 3, 1);
                     tithiEndTime = CalculateRashiFirstTime(ref transitTime);
 
@@ -817,7 +817,7 @@ namespace DallaRa
 
                         sunRiseTime = transitTime;
                         currtithi = htlDeg;
-                        htlDeg = Astronomy.akx(htlDeg + 1, 30d);
+                        htlDeg = Astronomy.Modulo(htlDeg + 1, 30d);
                         transitTime = CalculateTransit(sunRiseTime, htlDeg * 12, 3, 1);
                         tithiEndTime = CalculateRashiFirstTime(ref transitTime);
 
@@ -887,7 +887,7 @@ namespace DallaRa
                     gCounter = startCounter;
 
                     pNakshatra.Add(gCounter, sunriseNakshatra - 1);
-                    htlDeg = Astronomy.akx((double)(naktrampeStartRashi + 1), 27d);
+                    htlDeg = Astronomy.Modulo((double)(naktrampeStartRashi + 1), 27d);
                     transitTime = CalculateTransit(nakshatraEndTime, htlDeg * 40d / 3d, 2, 1);
                     nakshatraEndTime = CalculateRashiFirstTime(ref transitTime);
 
@@ -899,7 +899,7 @@ namespace DallaRa
                         pNEnding.Add(gCounter, nakshatraEndTime);
 
                         sunRiseTime = transitTime;
-                        htlDeg = Astronomy.akx(htlDeg + 1, 27d);
+                        htlDeg = Astronomy.Modulo(htlDeg + 1, 27d);
                         sunriseNakshatra = (short)htlDeg;
                         if (sunriseNakshatra == 0)
                         {
@@ -928,7 +928,7 @@ namespace DallaRa
                         pNEnding.Add(gCounter, 0);
                     gCounter = startCounter;
 
-                    htlDeg = Astronomy.akx((double)(yogaStart + 1), 27d);
+                    htlDeg = Astronomy.Modulo((double)(yogaStart + 1), 27d);
                     transitTime = CalculateTransit(yogaEndTime, htlDeg * 40d / 3d, 4, 1);
                     yogaEndTime = CalculateRashiFirstTime(ref transitTime);
                     sunriseYoga = (short)htlDeg;
@@ -946,7 +946,7 @@ namespace DallaRa
                         pYEnding.Add(gCounter, yogaEndTime);
 
                         sunRiseTime = transitTime;
-                        htlDeg = Astronomy.akx(htlDeg + 1, 27d);
+                        htlDeg = Astronomy.Modulo(htlDeg + 1, 27d);
                         transitTime = CalculateTransit(sunRiseTime, htlDeg * 40d / 3d, 4, 1);
                         yogaEndTime = CalculateRashiFirstTime(ref transitTime);
 
@@ -977,7 +977,7 @@ namespace DallaRa
 
                     // Only the first karana ending is recorded. A value already set for this row
                     // is overwritten instead of added again.
-                    htlDeg = Astronomy.akx((double)(vyakaranStart + 1), 60d);
+                    htlDeg = Astronomy.Modulo((double)(vyakaranStart + 1), 60d);
                     transitTime = CalculateTransit(karanaEndTime, htlDeg * 6, 3, 1);
                     karanaEndTime = CalculateRashiFirstTime(ref transitTime);
                     pKaran.Add(gCounter, sunriseKarana - 1);
@@ -995,7 +995,7 @@ namespace DallaRa
                         pKEnding.Add(gCounter, 0);
                     }
 
-                    piday = Astro.akx(piday, 1);
+                    piday = Astro.AddDays(piday, 1);
 
                     // alt holds the highest row used by any of the loops, so the next day starts
                     // after every row made today.

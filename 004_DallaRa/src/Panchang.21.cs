@@ -22,10 +22,10 @@ namespace DallaRa
             pDay = new Hashtable();
             pDayArr = new Hashtable();
             pRashiArr = new Hashtable();
-            calc.akx(piday.Year);
-            // akx(year) must run before akq is read, since it fills the month-length table for
+            calc.SetYearMonthLengths(piday.Year);
+            // SetYearMonthLengths(year) must run before MonthLengths is read, since it fills the month-length table for
             // that year.
-            int lastday = calc.akq[piday.Month];
+            int lastday = calc.MonthLengths[piday.Month];
             // February always counts 29 days here, so in a common year the loop also runs past
             // February 28.
             if (piday.Month == 2)
@@ -44,34 +44,34 @@ namespace DallaRa
             // moves on.
             JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
             pAyanIndex = calc.GetAyanamsaIndex(GlobalFunction.OptAyanamsaName);
-            // A positive ayanamsa index picks a chosen ayanamsa; otherwise it is the sum of aky
-            // and akz.
+            // A positive ayanamsa index picks a chosen ayanamsa; otherwise it is the sum of CalcAyanamsa
+            // and CalcNutation.
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
-                pAyanDeg = calc.akx(JD, GlobalFunction.OptAyanamsaIndex);
+                pAyanDeg = calc.CalcCustomAyanamsa(JD, GlobalFunction.OptAyanamsaIndex);
             }
             else
             {
-                pAyanDeg = calc.aky(JD) + calc.akz(JD);
+                pAyanDeg = calc.CalcAyanamsa(JD) + calc.CalcNutation(JD);
             }
             for (k = 0; k < BoDaysleft; k++)
             {
                 JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
                 // Weekday index from the Julian day, shifted by the zone (dZone / 360 days) and
                 // reduced modulo 7.
-                weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.Modulo(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 pDayArr.Add(k, piday.DateToStr());
                 pDay.Add(k, weekDay);
                 double[] degs = null;
                 degs = new double[12];
                 for (int i = 0; i < 12; i++)
                 {
-                    degs[i] = calc.akx(piday, (ushort)(i + 1));
+                    degs[i] = calc.AscendantSignEndHours(piday, (ushort)(i + 1));
                 }
                 pRashiArr.Add(k, degs);
-                // akx(piday, 1) moves the date on by one day; the next turn of the loop relies on
+                // AddDays(piday, 1) moves the date on by one day; the next turn of the loop relies on
                 // it.
-                piday = calc.akx(piday, 1);
+                piday = calc.AddDays(piday, 1);
             }
             GlobalFunction.OptCalculationMode = _akz;
         }
@@ -92,10 +92,10 @@ namespace DallaRa
             bool _akz = GlobalFunction.OptCalculationMode;
             GlobalFunction.OptCalculationMode = true;
             JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-            weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+            weekDay = (Int16)Astronomy.Modulo(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
             for (int i = 0; i < 12; i++)
             {
-                pAscDeg[i] = calc.akx(piday, (ushort)(i + 1));
+                pAscDeg[i] = calc.AscendantSignEndHours(piday, (ushort)(i + 1));
             }
             GlobalFunction.OptCalculationMode = _akz;
         }
@@ -124,7 +124,7 @@ namespace DallaRa
             int tc;
             int tti;
             double jd;
-            calc.akx(piday.Year);
+            calc.SetYearMonthLengths(piday.Year);
             int maxx = 400;
             int days = maxx;
             int count = 0;
@@ -166,13 +166,13 @@ namespace DallaRa
                 SetString = calc.TimeNum(dsunrise).ToString();
                 // Tithi index = Moon-Sun elongation in 0..360 divided into 12-degree steps, giving
                 // 0..29; it uses MonDeg and SunDeg as left by earlier calls.
-                tithii = (Int16)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg,360.0d)/12.0d);
-                weekDay = (Int16)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
+                tithii = (Int16)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg,360.0d)/12.0d);
+                weekDay = (Int16)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
                 ByWeek(piday);
                 pDayArr.Add(count, piday);
                 tithiEndTime = sunRiseTime;
                 // Starts with the following tithi, wrapped modulo 30.
-                tti = (int)Astronomy.akx((tithii + 1.0), 30.0);
+                tti = (int)Astronomy.Modulo((tithii + 1.0), 30.0);
                 starts = CalculateTransit(tithiEndTime, (tti) * 12, 3, 1);
                 tithiEndTime = BdltoDou(ref starts);
                 // Walks tithi ends from sunrise up to the next sunrise, so a day with more than
@@ -182,7 +182,7 @@ namespace DallaRa
                     AscdeltoDou(ref tithiEndTime);
                     sunRiseTime = starts;
                     DSSMSS = tti;
-                    tti = (int)Astronomy.akx((tti + 1), 30);
+                    tti = (int)Astronomy.Modulo((tti + 1), 30);
                     starts = CalculateTransit(sunRiseTime, tti * 12, 3, 1);
                     tithiEndTime = BdltoDou(ref starts);
                     if (starts >= nextSunRiseTime)
@@ -191,24 +191,24 @@ namespace DallaRa
                     sunriseTithi = (Int16)((DSSMSS % 15) + 1);
                 }
                 jd = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-                weekDay = (Int16)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
-                // Body 2 is taken as the Moon here; with a chosen ayanamsa the default one (aky +
-                // akz) is swapped for it.
-                angam = calc.akx((byte)2, jd, ref enmArr);
+                weekDay = (Int16)Astronomy.Modulo(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                // Body 2 is taken as the Moon here; with a chosen ayanamsa the default one (CalcAyanamsa +
+                // CalcNutation) is swapped for it.
+                angam = calc.PlanetPosition((byte)2, jd, ref enmArr);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    angam = Astronomy.akx(angam + calc.aky(jd) + calc.akz(jd) - calc.akx(jd, GlobalFunction.OptAyanamsaIndex), 360.0d);
+                    angam = Astronomy.Modulo(angam + calc.CalcAyanamsa(jd) + calc.CalcNutation(jd) - calc.CalcCustomAyanamsa(jd, GlobalFunction.OptAyanamsaIndex), 360.0d);
                 }
                 // Sign index 0..11 from the full longitude; the + 1 and - 1 cancel.
                 tc = (int)(((System.Math.Floor(angam / 30.0d) + 1.0d) - 1.0d));
-                angam = Astronomy.akx(angam, 30.0d);
+                angam = Astronomy.Modulo(angam, 30.0d);
                 pRashiArr.Add(count, tc);
                 pPlanetDegArr.Add(count, angam);
                 // spareInt4 and spareInt3 are the national day and month set by ByWeek for this date; the
                 // month is stored 0-based.
                 tithiarr.Add(count, spareInt4);
                 Maharr.Add(count, spareInt3 - 1);
-                piday = calc.akx(piday, 1);
+                piday = calc.AddDays(piday, 1);
                 count++;
             }
             GlobalFunction.OptCalanderMode = _anil;
@@ -238,7 +238,7 @@ namespace DallaRa
             int tc;
             int tti;
             double jd;
-            calc.akx(piday.Year);
+            calc.SetYearMonthLengths(piday.Year);
             int maxx = 400;
             int days = maxx;
             int count = 0;
@@ -281,8 +281,8 @@ namespace DallaRa
                 sunsettemp = calc.SunSet(sunRiseTime);
                 RiseString = calc.TimeNum(sunsettemp).ToString();
                 SetString = calc.TimeNum(dsunrise).ToString();
-                tithii = (Int16)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0d) / 12.0d);
-                weekDay = (Int16)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
+                tithii = (Int16)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0d) / 12.0d);
+                weekDay = (Int16)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0d - 1.0d, 7.0d);
                 // Mode 5 makes CallAfterCalanderChange work with the Nepal location; mode 0 is
                 // then set before ByWeek, and the mode saved at the start comes back only after
                 // the loop.
@@ -294,7 +294,7 @@ namespace DallaRa
                 ByWeek(piday);
                 pDayArr.Add(count, piday);
                 tithiEndTime = sunRiseTime;
-                tti = (int)Astronomy.akx((tithii + 1.0), 30.0);
+                tti = (int)Astronomy.Modulo((tithii + 1.0), 30.0);
                 starts = CalculateTransit(tithiEndTime, (tti) * 12, 3, 1);
                 tithiEndTime = BdltoDou(ref starts);
                 while (starts < nextSunRiseTime)
@@ -302,7 +302,7 @@ namespace DallaRa
                     AscdeltoDou(ref tithiEndTime);
                     sunRiseTime = starts;
                     DSSMSS = tti;
-                    tti = (int)Astronomy.akx((tti + 1), 30);
+                    tti = (int)Astronomy.Modulo((tti + 1), 30);
                     starts = CalculateTransit(sunRiseTime, tti * 12, 3, 1);
                     tithiEndTime = BdltoDou(ref starts);
                     if (starts >= nextSunRiseTime)
@@ -310,21 +310,21 @@ namespace DallaRa
                     sunriseTithi = (Int16)((DSSMSS % 15) + 1);
                 }
                 jd = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-                weekDay = (Int16)Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
-                angam = calc.akx((byte)2, jd, ref enmArr);
+                weekDay = (Int16)Astronomy.Modulo(jd + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                angam = calc.PlanetPosition((byte)2, jd, ref enmArr);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    angam = Astronomy.akx(angam + calc.aky(jd) + calc.akz(jd) - calc.akx(jd, GlobalFunction.OptAyanamsaIndex), 360.0d);
+                    angam = Astronomy.Modulo(angam + calc.CalcAyanamsa(jd) + calc.CalcNutation(jd) - calc.CalcCustomAyanamsa(jd, GlobalFunction.OptAyanamsaIndex), 360.0d);
                 }
                 tc = (int)(((System.Math.Floor(angam / 30.0d) + 1.0d) - 1.0d));
-                angam = Astronomy.akx(angam, 30.0d);
+                angam = Astronomy.Modulo(angam, 30.0d);
                 pRashiArr.Add(count, tc);
                 pPlanetDegArr.Add(count, angam);
                 tithiarr.Add(count, spareInt4);
                 Maharr.Add(count, spareInt3 - 1);
                 NepaliTithi.Add(count, _ny_y);
                 NepaliMah.Add(count, _samvat - 1);
-                piday = calc.akx(piday, 1);
+                piday = calc.AddDays(piday, 1);
                 count++;
             }
             GlobalFunction.OptCalanderMode = _anil;
@@ -357,8 +357,8 @@ namespace DallaRa
             int DayNo = 0;
             int i;
             double Doy = 0;
-            calc.akx(piday.Year);
-            int lastday = calc.akq[piday.Month];
+            calc.SetYearMonthLengths(piday.Year);
+            int lastday = calc.MonthLengths[piday.Month];
             days = 76;
             Paksharr = new string[76];
             thithiarr = new string[76];
@@ -376,11 +376,11 @@ namespace DallaRa
             JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
-                pAyanDeg = calc.akx(JD, GlobalFunction.OptAyanamsaIndex);
+                pAyanDeg = calc.CalcCustomAyanamsa(JD, GlobalFunction.OptAyanamsaIndex);
             }
             else
             {
-                pAyanDeg = calc.aky(JD) + calc.akz(JD);
+                pAyanDeg = calc.CalcAyanamsa(JD) + calc.CalcNutation(JD);
             }
             double[] enmArr = new double[4];
             int _saka;
@@ -406,7 +406,7 @@ namespace DallaRa
                 Paksharr[j] = _paksha.ToString();
                 dtarr[j] = new DateTime(piday.Year, piday.Month, piday.Day);
                 JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
-                weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.Modulo(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 pDayArr.Add(j, piday.Day);
                 pDay.Add(j, weekDay);
                 degs = null;
@@ -427,42 +427,42 @@ namespace DallaRa
                             {
                                 if (DayNo == 8)
                                 {
-                                    degs[DayNo] = calc.akx(8, JD, ref enmArr);
+                                    degs[DayNo] = calc.PlanetPosition(8, JD, ref enmArr);
                                 }
                                 else
                                 {
-                                    degs[DayNo] = Astronomy.akx(calc.akx(8, JD, ref enmArr) - 180, 360);
+                                    degs[DayNo] = Astronomy.Modulo(calc.PlanetPosition(8, JD, ref enmArr) - 180, 360);
                                 }
                             }
                             else
                             {
                                 if (DayNo == 8)
                                 {
-                                    degs[DayNo] = calc.akx(9, JD, ref enmArr);
+                                    degs[DayNo] = calc.PlanetPosition(9, JD, ref enmArr);
                                 }
                                 else
                                 {
-                                    degs[DayNo] = Astronomy.akx(calc.akx(9, JD, ref enmArr) - 180, 360);
+                                    degs[DayNo] = Astronomy.Modulo(calc.PlanetPosition(9, JD, ref enmArr) - 180, 360);
                                 }
                             }
                         }
                         else
                         {
-                            degs[DayNo] = calc.akx((byte)DayNo, JD, ref enmArr);
+                            degs[DayNo] = calc.PlanetPosition((byte)DayNo, JD, ref enmArr);
                         }
                         if (GlobalFunction.OptAyanamsaIndex > 0)
                         {
-                            degs[DayNo] = Astronomy.akx(degs[DayNo] + calc.aky(JD) + calc.akz(JD) - calc.akx(JD, GlobalFunction.OptAyanamsaIndex), 360d);
+                            degs[DayNo] = Astronomy.Modulo(degs[DayNo] + calc.CalcAyanamsa(JD) + calc.CalcNutation(JD) - calc.CalcCustomAyanamsa(JD, GlobalFunction.OptAyanamsaIndex), 360d);
                         }
                     }
                     // Array slot 0 stays unused; slots 1..12 are filled.
                     tithi[DayNo] = (int)(((System.Math.Floor(degs[DayNo] / 30d) + 1d) - 1d));
-                    dm[DayNo] = Astronomy.akx(degs[DayNo], 30d);
+                    dm[DayNo] = Astronomy.Modulo(degs[DayNo], 30d);
                 }
                 pPlanetDegArr.Add(j, dm);
                 pRashiArr.Add(j, tithi);
-                // akx(piday, 5) moves on five days, so the 76 rows cover 380 days.
-                piday=calc.akx(piday, 5);
+                // AddDays(piday, 5) moves on five days, so the 76 rows cover 380 days.
+                piday=calc.AddDays(piday, 5);
             }
             GlobalFunction.OptCalculationMode = _akz;
             GlobalFunction.OptCalanderMode = _anil;
@@ -495,8 +495,8 @@ namespace DallaRa
             int i;
             double Doy = 0;
             double AyanMop;
-            calc.akx(piday.Year);
-            int lastday = calc.akq[piday.Month];
+            calc.SetYearMonthLengths(piday.Year);
+            int lastday = calc.MonthLengths[piday.Month];
             days = 12;
             Paksharr = new string[12];
             thithiarr = new string[12];
@@ -536,14 +536,14 @@ namespace DallaRa
                 JD = calc.Days(piday, GlobalFunction.ActiveSet.TOB);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    ayadeg = calc.akx(JD, GlobalFunction.OptAyanamsaIndex);
+                    ayadeg = calc.CalcCustomAyanamsa(JD, GlobalFunction.OptAyanamsaIndex);
                 }
                 else
                 {
-                    ayadeg = calc.aky(JD) + calc.akz(JD);
+                    ayadeg = calc.CalcAyanamsa(JD) + calc.CalcNutation(JD);
                 }
                 pAyanDeg.Add(j, ayadeg);
-                weekDay = (Int16)Astronomy.akx(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                weekDay = (Int16)Astronomy.Modulo(JD + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 pDayArr.Add(j, piday.Day);
                 pDay.Add(j, weekDay);
                 degs = null;
@@ -562,24 +562,24 @@ namespace DallaRa
                         if (DayNo == 8)
                         {
                             GlobalFunction.OptRahu = true;
-                            degs[DayNo] = calc.akx((byte)8, JD, ref enmArr);
+                            degs[DayNo] = calc.PlanetPosition((byte)8, JD, ref enmArr);
                         }
                         if (DayNo == 9)
                         {
                             GlobalFunction.OptRahu = false;
-                            degs[DayNo] = calc.akx((byte)9, JD, ref enmArr);
+                            degs[DayNo] = calc.PlanetPosition((byte)9, JD, ref enmArr);
                         }
                         else
                         {
-                            degs[DayNo] = calc.akx((byte)DayNo, JD, ref enmArr);
+                            degs[DayNo] = calc.PlanetPosition((byte)DayNo, JD, ref enmArr);
                         }
                         if (GlobalFunction.OptAyanamsaIndex > 0)
                         {
-                            degs[DayNo] = Astronomy.akx(degs[DayNo] + calc.aky(JD) + calc.akz(JD) - calc.akx(JD, GlobalFunction.OptAyanamsaIndex), 360d);
+                            degs[DayNo] = Astronomy.Modulo(degs[DayNo] + calc.CalcAyanamsa(JD) + calc.CalcNutation(JD) - calc.CalcCustomAyanamsa(JD, GlobalFunction.OptAyanamsaIndex), 360d);
                         }
                     }
                     tithi[DayNo] = (int)(((System.Math.Floor(degs[DayNo] / 30d) + 1d) - 1d));
-                    dm[DayNo] = Astronomy.akx(degs[DayNo], 30d);
+                    dm[DayNo] = Astronomy.Modulo(degs[DayNo], 30d);
                 }
                 GlobalFunction.OptRahu = _ndk;
                 pPlanetDegArr.Add(j, dm);
@@ -605,8 +605,8 @@ namespace DallaRa
             int days;
             TmType SetSunRiseTob;
             SetSunRiseTob = default(TmType);
-            calc.akx(piday.Year);
-            int lastday = calc.akq[piday.Month];
+            calc.SetYearMonthLengths(piday.Year);
+            int lastday = calc.MonthLengths[piday.Month];
             days = lastday - piday.Day + 1;
             pDayArr = new Hashtable();
             pRiseSet = new double[days][];
@@ -628,7 +628,7 @@ namespace DallaRa
                     pDayArr.Add(k, piday.DateToStr());
                     pRiseSet[k][0] = calc.SunRise(JD);
                     pRiseSet[k][1] = calc.SunSet(JD);
-                    piday = calc.akx(piday, 1);
+                    piday = calc.AddDays(piday, 1);
                 }
             }
             catch (Exception ex)

@@ -172,12 +172,12 @@ namespace DallaRa {
 					if ((Convert.ToInt32(retroFlags[i]) == 0)) {
 						// Moving the longitude back by 0.0001 degrees keeps an entry exactly on a
 						// sign boundary from rounding into the next sign.
-						longitudes[i] = Astronomy.akx(((Convert.ToDouble(longitudes[i]) - 0.0001)), 360.0);
+						longitudes[i] = Astronomy.Modulo(((Convert.ToDouble(longitudes[i]) - 0.0001)), 360.0);
 					}
 				}
 				// The sign index runs from 0 to 11, so the 1-based sign argument is compared minus
 				// one. For example, 95 degrees gives 3 and matches sign 4.
-				signs[i] = Convert.ToByte(Astronomy.akx(Math.Floor(((Convert.ToDouble(longitudes[i]) / 30.0))), 12));
+				signs[i] = Convert.ToByte(Astronomy.Modulo(Math.Floor(((Convert.ToDouble(longitudes[i]) / 30.0))), 12));
 				if ((Convert.ToInt32(signs[i]) == (sign - 1))) {
 					found = Convert.ToDouble(entryDays[i]);
 					break;

@@ -104,7 +104,7 @@ namespace DallaRa
           // 29531 gives 1000 + 9 + 17040 = 18049. It is used for the month number and for
           // MonthVal.
           lunation = Convert.ToInt32(dayNum / 29.531) + 9 + 17040;
-          firstMonth = Convert.ToInt32(Astronomy.akx((double) lunation, 12.0)) + 1;
+          firstMonth = Convert.ToInt32(Astronomy.Modulo((double) lunation, 12.0)) + 1;
           transitStart = CalculateTransit(dayNum, transitDegree, 3, 1);
           dayNum = transitStart;
           MyDate.NumToDateType(transitStart);
@@ -128,11 +128,11 @@ namespace DallaRa
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
                 // The weekday is taken from the sunrise shifted by the active time zone.
-                row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                 row["Day"] = MyDate.Day;
                 row["Month"] = MyDate.Month;
                 row["Year"] = MyDate.Year;
-                row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+                row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
                 // This is integer division, so MonthVal changes only every 12 lunations. For
                 // example, 18049 / 12 = 1504.
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
@@ -154,11 +154,11 @@ namespace DallaRa
                 row = this.bcl.NewRow();
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
-                row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                 row["Day"] = MyDate.Day;
                 row["Month"] = MyDate.Month;
                 row["Year"] = MyDate.Year;
-                row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+                row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
                 row["FestivalType"] = 100;
                 this.bcl.Rows.Add(row);
@@ -186,11 +186,11 @@ namespace DallaRa
               row = this.bcl.NewRow();
               row["ValType"] = 1;
               row["WeekVal"] = "1";
-              row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+              row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
               row["Day"] = MyDate.Day;
               row["Month"] = MyDate.Month;
               row["Year"] = MyDate.Year;
-              row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+              row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
               row["MonthVal"] = Convert.ToInt32(lunation / 12);
               row["FestivalType"] = 100;
               this.bcl.Rows.Add(row);
@@ -202,11 +202,11 @@ namespace DallaRa
           // When this is not the first call, the search continues 27 days after the day number
           // returned by the previous call. This keeps each search short of the next new moon.
           dayNum = MyDayNum + 27.0;
-          monthNumber = Convert.ToInt32(Astronomy.akx((double) StartMuslimMonth, 12.0) + 1.0);
+          monthNumber = Convert.ToInt32(Astronomy.Modulo((double) StartMuslimMonth, 12.0) + 1.0);
         }
         else
         {
-          monthNumber = Convert.ToInt32(Astronomy.akx((double) firstMonth, 12.0) + 1.0);
+          monthNumber = Convert.ToInt32(Astronomy.Modulo((double) firstMonth, 12.0) + 1.0);
           dayNum += 27.0;
         }
         // Only months from monthNumber up to 12 are computed, so a call that starts late in the
@@ -233,11 +233,11 @@ namespace DallaRa
                 row = this.bcl.NewRow();
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
-                row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                 row["Day"] = MyDate.Day;
                 row["Month"] = MyDate.Month;
                 row["Year"] = MyDate.Year;
-                row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+                row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
                 row["FestivalType"] = 100;
                 this.bcl.Rows.Add(row);
@@ -255,11 +255,11 @@ namespace DallaRa
                 row = this.bcl.NewRow();
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
-                row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                 row["Day"] = MyDate.Day;
                 row["Month"] = MyDate.Month;
                 row["Year"] = MyDate.Year;
-                row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+                row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
                 row["FestivalType"] = 100;
                 this.bcl.Rows.Add(row);
@@ -283,11 +283,11 @@ namespace DallaRa
               row = this.bcl.NewRow();
               row["ValType"] = 1;
               row["WeekVal"] = "1";
-              row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+              row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
               row["Day"] = MyDate.Day;
               row["Month"] = MyDate.Month;
               row["Year"] = MyDate.Year;
-              row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+              row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
               row["MonthVal"] = Convert.ToInt32(lunation / 12);
               row["FestivalType"] = 100;
               this.bcl.Rows.Add(row);
@@ -297,7 +297,7 @@ namespace DallaRa
           {
             // monthNumber advances but does not control the loop. Its last value becomes
             // StartMuslimMonth for the next call.
-            monthNumber = Convert.ToInt32(Astronomy.akx((double) monthNumber, 12.0) + 1.0);
+            monthNumber = Convert.ToInt32(Astronomy.Modulo((double) monthNumber, 12.0) + 1.0);
             dayNum += 27.0;
             lunation = Convert.ToInt32(dayNum / 29.531) + 9 + 17040;
           }
@@ -413,7 +413,7 @@ namespace DallaRa
         {
           dayNum = MyDayNum;
           lunation = Convert.ToInt32(dayNum / 29.531) + 9 + 17040;
-          firstMonth = Convert.ToInt32(Astronomy.akx((double) lunation, 12.0)) + 1;
+          firstMonth = Convert.ToInt32(Astronomy.Modulo((double) lunation, 12.0)) + 1;
           transit = CalculateTransit(dayNum, transitDegree, 3, 1);
           dayNum = transit;
           MyDate.NumToDateType(transit);
@@ -433,8 +433,8 @@ namespace DallaRa
           correction = 0.0;
           // This check uses the moon–sun elongation at sunset. Only when it is below 12 degrees is
           // a correction added to the allowed gap between moonset and sunset.
-          if ((int) Astronomy.akx(moonDegree - sunDegree, 360.0) < 12)
-            correction = (12.0 - Convert.ToInt32(Astronomy.akx(moonDegree - sunDegree, 360.0))) * 15.0;
+          if ((int) Astronomy.Modulo(moonDegree - sunDegree, 360.0) < 12)
+            correction = (12.0 - Convert.ToInt32(Astronomy.Modulo(moonDegree - sunDegree, 360.0))) * 15.0;
           moonSet = astronomy.MoonSetInDouble(MyDate);
           // sunSet is converted by ccd before it is compared with moonSet. The comparison needs
           // both values in the same form.
@@ -458,11 +458,11 @@ namespace DallaRa
           row = this.bcl.NewRow();
           row["ValType"] = 1;
           row["WeekVal"] = "1";
-          row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+          row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
           row["Day"] = MyDate.Day;
           row["Month"] = MyDate.Month;
           row["Year"] = MyDate.Year;
-          row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+          row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
           row["MonthVal"] = Convert.ToInt32(lunation / 12);
           row["FestivalType"] = 100;
           this.bcl.Rows.Add(row);
@@ -472,11 +472,11 @@ namespace DallaRa
           // When this is not the first call, the next search starts 15 days after the day number
           // returned by the previous call.
           dayNum = MyDayNum + 15.0;
-          monthNumber = Convert.ToInt32(Astronomy.akx((double) StartMuslimMonth, 12.0) + 1.0);
+          monthNumber = Convert.ToInt32(Astronomy.Modulo((double) StartMuslimMonth, 12.0) + 1.0);
         }
         else
         {
-          monthNumber = Convert.ToInt32(Astronomy.akx((double) firstMonth, 12.0) + 1.0);
+          monthNumber = Convert.ToInt32(Astronomy.Modulo((double) firstMonth, 12.0) + 1.0);
           dayNum += 15.0;
         }
         for (int month = monthNumber; month <= 12; ++month)
@@ -500,8 +500,8 @@ namespace DallaRa
           sunDegree = astronomy.CalcDegreePanchang(1, sunSet);
           moonDegree = astronomy.CalcDegreePanchang(2, sunSet);
           correction = 0.0;
-          if ((int) Astronomy.akx(moonDegree - sunDegree, 360.0) < 12)
-            correction = (12.0 - Convert.ToInt32(Astronomy.akx(moonDegree - sunDegree, 360.0))) * 15.0;
+          if ((int) Astronomy.Modulo(moonDegree - sunDegree, 360.0) < 12)
+            correction = (12.0 - Convert.ToInt32(Astronomy.Modulo(moonDegree - sunDegree, 360.0))) * 15.0;
           moonSet = astronomy.MoonSetInDouble(MyDate);
           sunSet = ccd(ref sunSet);
           if (moonSet - sunSet < 0.75 + correction / 60.0)
@@ -520,17 +520,17 @@ namespace DallaRa
           row = this.bcl.NewRow();
           row["ValType"] = 1;
           row["WeekVal"] = "1";
-          row["JD"] = (int) Astronomy.akx(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+          row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
           row["Day"] = MyDate.Day;
           row["Month"] = MyDate.Month;
           row["Year"] = MyDate.Year;
-          row["Extype"] = Astronomy.akx((double) lunation, 12.0);
+          row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
           row["MonthVal"] = Convert.ToInt32(lunation / 12);
           row["FestivalType"] = 100;
           this.bcl.Rows.Add(row);
           if (month < 12)
           {
-            monthNumber = Convert.ToInt32(Astronomy.akx((double) monthNumber, 12.0) + 1.0);
+            monthNumber = Convert.ToInt32(Astronomy.Modulo((double) monthNumber, 12.0) + 1.0);
             // The step is only 15 days because dayNum has already been moved to the last transit.
             dayNum += 15.0;
           }
@@ -578,7 +578,7 @@ namespace DallaRa
       double MyDayNum1 = astronomy.Days(piday, tmType);
       // The sign index comes from the moon's degree divided into 30-degree signs. For example, 95
       // degrees gives sign 3.
-      MoonRasi = Convert.ToByte(Astronomy.akx(Math.Floor(astronomy.CalcDegreePanchang(2, MyDayNum1) / 30.0), 12.0));
+      MoonRasi = Convert.ToByte(Astronomy.Modulo(Math.Floor(astronomy.CalcDegreePanchang(2, MyDayNum1) / 30.0), 12.0));
       int daysInRasi = 0;
       DateTime time = new DateTime(piday.Year, piday.Month, piday.Day);
       // Transits are searched from five days back. That covers a full stay of the moon in one
@@ -604,9 +604,9 @@ namespace DallaRa
         // transit exactly on a 30-degree boundary with direction 0 is moved just below it and is
         // counted under the lower sign.
         if ((planet < 8 || planet > 9) && Convert.ToInt32(TransitDir[index]) == 0)
-          TransitDegree[index] = Astronomy.akx(Convert.ToDouble(TransitDegree[index]) - 0.0001, 360.0);
+          TransitDegree[index] = Astronomy.Modulo(Convert.ToDouble(TransitDegree[index]) - 0.0001, 360.0);
         // The first transit into the current sign fixes the count. Later transits are ignored.
-        if (Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(TransitDegree[index]) / 30.0), 12.0)) == MoonRasi)
+        if (Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(TransitDegree[index]) / 30.0), 12.0)) == MoonRasi)
         {
           // The day count is rounded to the nearest whole day. For example, 3.6 days gives 4.
           daysInRasi = Convert.ToInt32(Math.Floor(MyDayNum1 - Convert.ToDouble(TransitTime[index]) + 0.5));

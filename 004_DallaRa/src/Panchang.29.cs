@@ -24,13 +24,13 @@ namespace DallaRa
             TrDegree = (rasiValue * 30) + degValue + (minValue / 60) + (secValue / 3600);
             // The tiny offset nudges an exact boundary value past it before wrapping into 0..360,
             // so 360 wraps to 0 rather than staying 360.
-            TrDegree = (Astronomy.akx(TrDegree + 0.0000001, 360));
+            TrDegree = (Astronomy.Modulo(TrDegree + 0.0000001, 360));
 
             short direction;
 
             // A forward gap under 180 degrees means searching forward; otherwise backward. E.g.
             // from 350 to 10 the wrapped difference is 20, so direction is +1.
-            if (Astronomy.akx(TrDegree - bcq, 360) < 180)
+            if (Astronomy.Modulo(TrDegree - bcq, 360) < 180)
             {
                 direction = 1;
             }
@@ -104,21 +104,21 @@ namespace DallaRa
             sunSet = astro.SunSet(GlobalFunction.ActiveSet.DayNum);
             dayLength = astro.TimeNum(sunSet) - astro.TimeNum(sunRise);
             // Sidereal moon longitude: PlanetDegree[1] plus Dayan, wrapped into 0..360.
-            planetDegree = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360);
+            planetDegree = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360);
 
             // Shifting by 90 and dividing by 180 yields 1 or 2; e.g. 100 degrees gives (190/180)+1
             // = 2.
-            moonVaran = (short)((Astronomy.akx(planetDegree + 90, 360) / 180.0) + 1.0);
+            moonVaran = (short)((Astronomy.Modulo(planetDegree + 90, 360) / 180.0) + 1.0);
             // Dividing by 180 gives only 1 or 2 here, e.g. 200 degrees gives 2.
             moonSign = (short)((planetDegree / 180.0) + 1.0);
             // Yields 1..6 in 60 degree steps after the 90 degree shift; e.g. 0 degrees gives
             // (90/60)+1 = 2.
-            moonNakshatra = (short)((Astronomy.akx(planetDegree + 90, 360) / 60.0) + 1.0);
+            moonNakshatra = (short)((Astronomy.Modulo(planetDegree + 90, 360) / 60.0) + 1.0);
             // Weekday from the sunrise day number shifted by zone, reduced modulo 7 and made
             // 1-based, so the range is 1..7.
-            weekDay = (short)((Astronomy.akx(sunRise + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0)) + 1.0);
+            weekDay = (short)((Astronomy.Modulo(sunRise + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0)) + 1.0);
             // Fills tithiStart and tithiEnd as time strings that are parsed further down.
-            astro.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, GlobalFunction.ActiveSet.DOB, ref tithiStart, ref tithiEnd);
+            astro.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, GlobalFunction.ActiveSet.DOB, ref tithiStart, ref tithiEnd);
 
             // weekDay indexes kdr, which has eight entries, so weekDay must lie in 0..7. Each day eighth
             // is dayLength/8 past sunrise.
@@ -371,13 +371,13 @@ namespace DallaRa
                 index++;
 
                 // Only the position within the sign is reported, e.g. 47.5 degrees gives 17.5.
-                sunRiseDegree = Astronomy.akx(sunRiseDegree, 30);
+                sunRiseDegree = Astronomy.Modulo(sunRiseDegree, 30);
                 bcr(sunRiseDegree, out value);
                 entry = "Panchangam365#Sun.Combust.Degree#Deg" + "#" + value;
                 table.Add(index, entry);
                 index++;
 
-                moonRiseDegree = Astronomy.akx(moonRiseDegree, 30);
+                moonRiseDegree = Astronomy.Modulo(moonRiseDegree, 30);
                 bcr(moonRiseDegree, out value);
                 entry = "Panchangam365#Moon.Combust.Degree#Deg" + "#" + value;
                 table.Add(index, entry);

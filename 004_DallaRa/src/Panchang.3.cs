@@ -36,8 +36,8 @@ namespace DallaRa
 			double dayNumber = 0;
 			try
 			{
-				astro.akx(piday.Year);
-				int daysInMonth = astro.akq[piday.Month];
+				astro.SetYearMonthLengths(piday.Year);
+				int daysInMonth = astro.MonthLengths[piday.Month];
 				// Example: day 10 of a 31-day month gives 22 rows, the start day included.
 				int daysRemaining = daysInMonth - piday.Day + 1;
 				GlobalFunction.ActiveSet.OptSunRise = false;
@@ -61,7 +61,7 @@ namespace DallaRa
 					sunRise = astro.SunRise(dayNumber);
                     double sunSet = astro.SunSet(dayNumber);
 					dayDuration = astro.TimeNum(sunSet) - astro.TimeNum(sunRise);
-					WeekDay = (short)(Astronomy.akx((dayNumber + GlobalFunction.ActiveSet.dZone/360d) - 1d, 7d) + 1d);
+					WeekDay = (short)(Astronomy.Modulo((dayNumber + GlobalFunction.ActiveSet.dZone/360d) - 1d, 7d) + 1d);
 					// Daylight is split into eight equal parts. Example: 12 units of daylight give
 					// parts of 1.5, so entry 7 starts Rahu Kaal 10.5 after sunrise, and it ends
 					// 1.5 later. These periods are in TimeNum units, while pSunRise and pSunSet
@@ -89,7 +89,7 @@ namespace DallaRa
 					pGulikKalEnd.Add(dayIndex, gulikEnd);
 					pYamKalStart.Add(dayIndex, yamStart);
 					pYamKalEnd.Add(dayIndex, yamEnd);
-					piday = astro.akx(piday, 1);
+					piday = astro.AddDays(piday, 1);
 				}
 				GlobalFunction.OptCalculationMode = previousMode;
 			}
@@ -113,8 +113,8 @@ namespace DallaRa
 			var rashiDegrees = new double[12];
             var dayIndex = 0;
 			double dayNumber = 0;
-			astro.akx(piday.Year);
-			int daysInMonth = astro.akq[piday.Month];
+			astro.SetYearMonthLengths(piday.Year);
+			int daysInMonth = astro.MonthLengths[piday.Month];
 			int daysRemaining = (daysInMonth - piday.Day) + 1;
 			GlobalFunction.ActiveSet.OptSunRise = false;
 			GlobalFunction.Lmt1 = 10964d;
@@ -129,11 +129,11 @@ namespace DallaRa
 			pAyanIndex = astro.GetAyanamsaIndex(GlobalFunction.OptAyanamsaName);
 			if (GlobalFunction.OptAyanamsaIndex > 0)
 			{
-				pAyanDeg = astro.akx(dayNumber, GlobalFunction.OptAyanamsaIndex);
+				pAyanDeg = astro.CalcCustomAyanamsa(dayNumber, GlobalFunction.OptAyanamsaIndex);
 			}
 			else
 			{
-				pAyanDeg = astro.aky(dayNumber) + astro.akz(dayNumber);
+				pAyanDeg = astro.CalcAyanamsa(dayNumber) + astro.CalcNutation(dayNumber);
 			}
 			dayIndex = 0;
 			while (dayIndex <= daysRemaining - 1)
@@ -141,7 +141,7 @@ namespace DallaRa
 				dayNumber = astro.Days(piday, GlobalFunction.ActiveSet.TOB);
 				// This is the same weekday expression as in CallRahuKaalReport but without its +1.
 				// pDay values therefore match that report's WeekDay - 1.
-				WeekDay = (short)Astronomy.akx((dayNumber + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1d, 7d);
+				WeekDay = (short)Astronomy.Modulo((dayNumber + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1d, 7d);
 				pDayArr.Add(dayIndex, piday.DateToStr());
 				pDay.Add(dayIndex, WeekDay);
 				// Each day needs a fresh array. The Hashtable keeps the array reference, so
@@ -149,10 +149,10 @@ namespace DallaRa
 				rashiDegrees = new double[12];
 				for (int rashi = 0; rashi <= 11; rashi++)
 				{
-					rashiDegrees[rashi] = astro.akx(piday, (ushort) (rashi + 1));
+					rashiDegrees[rashi] = astro.AscendantSignEndHours(piday, (ushort) (rashi + 1));
 				}
 				pRashiArr.Add(dayIndex, rashiDegrees);
-				piday = astro.akx(piday, 1);
+				piday = astro.AddDays(piday, 1);
 				dayIndex += 1;
 			}
 			GlobalFunction.OptCalculationMode = previousMode;
@@ -213,8 +213,8 @@ namespace DallaRa
 			int season;
 			try
 			{
-                astro.akx(piday.Year);
-				int daysInMonth = astro.akq[piday.Month];
+                astro.SetYearMonthLengths(piday.Year);
+				int daysInMonth = astro.MonthLengths[piday.Month];
 				int daysRemaining = daysInMonth - piday.Day + 1;
 				for (dayIndex = 0; dayIndex < daysRemaining; dayIndex++)
 				{
@@ -232,9 +232,9 @@ namespace DallaRa
 					// The tithi is the moon's lead over the sun in 12-degree steps, 0..29.
 					// Example: a lead of 200 degrees gives 16, so TithiNumber is 16 % 15 + 1 = 2
 					// and the paksha index becomes 2.
-					tithiIndex = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 12.0);
+					tithiIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 12.0);
 					TithiNumber = (short)(tithiIndex % 15 + 1);
-					value = Astronomy.akx(MonDeg - SunDeg, 360.0);
+					value = Astronomy.Modulo(MonDeg - SunDeg, 360.0);
 					// Folding the lead into -180..180 lets the search below step the shorter way
 					// to the new moon.
 					if (value > 180.0)
@@ -314,7 +314,7 @@ namespace DallaRa
 					// again. This second pass feeds only the Kali year, month and paksha fields.
 					SunDeg = astro.CalcDegreePanchang(1, SunriseTime);
 					MonDeg = astro.CalcDegreePanchang(2, SunriseTime);
-					value = Astronomy.akx(MonDeg - SunDeg, 360.0);
+					value = Astronomy.Modulo(MonDeg - SunDeg, 360.0);
 					newMoonTime = SunriseTime;
 					for (iteration = 1; iteration <= 10; iteration++)
 					{
@@ -379,7 +379,7 @@ namespace DallaRa
 					spareShort2 += 1;
 					KaliPakshaIndex += 1;
 					KaliSakaYear = KaliYear - 135;
-					WeekDay = (short)Astronomy.akx((SunriseTime + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1.0, 7.0);
+					WeekDay = (short)Astronomy.Modulo((SunriseTime + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1.0, 7.0);
 					pChSamvat.Add(row, SamvatYear);
 					pChSaka.Add(row, SakaYear);
 					pChMah.Add(row, ChandraMonthIndex - 1);
@@ -392,19 +392,19 @@ namespace DallaRa
 					pSunSet.Add(row, sunSet);
 					pDay.Add(row, WeekDay);
 					TithiStartTime = SunriseTime;
-					sunLongitude = Astronomy.akx(astro.CalcDegreePanchang(1, dayNumber) + GlobalFunction.ActiveSet.Dayan, 360.0);
+					sunLongitude = Astronomy.Modulo(astro.CalcDegreePanchang(1, dayNumber) + GlobalFunction.ActiveSet.Dayan, 360.0);
 					// Adding 90 degrees shifts the split points. ayan is 0 or 1 by half circle,
 					// and season is 0..5 in 60-degree steps. gola is 0 or 1 from the unshifted
 					// longitude. Example: longitude 100 becomes 190, giving ayan 1, season 3 and
 					// gola 0. The + 1.0 - 1.0 cancels out.
-					ayan = Convert.ToInt32(Math.Floor(Astronomy.akx(sunLongitude + 90.0, 360.0) / 180.0 + 1.0 - 1.0));
+					ayan = Convert.ToInt32(Math.Floor(Astronomy.Modulo(sunLongitude + 90.0, 360.0) / 180.0 + 1.0 - 1.0));
 					gola = Convert.ToInt32(Math.Floor(sunLongitude / 180.0 + 1.0 - 1.0));
-					season = Convert.ToInt32(Math.Floor(Astronomy.akx(sunLongitude + 90.0, 360.0) / 60.0 + 1.0 - 1.0));
+					season = Convert.ToInt32(Math.Floor(Astronomy.Modulo(sunLongitude + 90.0, 360.0) / 60.0 + 1.0 - 1.0));
 					pAyan.Add(row, ayan);
 					pGola.Add(row, gola);
 					pSeason.Add(row, season);
 					// target × 12 is the lead, in degrees, at which the current tithi ends.
-					target = Astronomy.akx(tithiIndex + 1.0, 30.0);
+					target = Astronomy.Modulo(tithiIndex + 1.0, 30.0);
 					value = CalculateTransit(TithiStartTime, target * 12.0, 3, 1);
 					TithiStartTime = ccd(ref value);
 					pPaksh.Add(row, PakshaIndex - 1);
@@ -421,7 +421,7 @@ namespace DallaRa
 							// of the next search. It no longer holds sunrise.
 							SunriseTime = value;
 							previousTithi = target;
-							target = Astronomy.akx(target + 1.0, 30.0);
+							target = Astronomy.Modulo(target + 1.0, 30.0);
 							value = CalculateTransit(SunriseTime, target * 12.0, 3, 1);
 							TithiStartTime = ccd(ref value);
 							if (!(value < NextSunrise))
@@ -453,7 +453,7 @@ namespace DallaRa
 						pTithiEnding.Add(row, 0);
 					}
 					row = savedRow;
-					piday = astro.akx(piday, 1);
+					piday = astro.AddDays(piday, 1);
 					// nextRow is kept across days, but it only exceeds row when this day added
 					// rows.
 					if (nextRow > row)
@@ -539,8 +539,8 @@ namespace DallaRa
 			int season;
             try
 			{
-                astro.akx(piday.Year);
-				int daysInMonth = astro.akq[piday.Month];
+                astro.SetYearMonthLengths(piday.Year);
+				int daysInMonth = astro.MonthLengths[piday.Month];
 				int daysRemaining = daysInMonth - piday.Day + 1;
 				for (dayIndex = 0; dayIndex < daysRemaining; dayIndex++)
 				{
@@ -552,17 +552,17 @@ namespace DallaRa
 					dayDuration = astro.TimeNum(sunSet) - astro.TimeNum(sunRise);
 					SunDeg = astro.CalcDegreePanchang(1, SunriseTime);
 					MonDeg = astro.CalcDegreePanchang(2, SunriseTime);
-					tithiIndex = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 12.0);
+					tithiIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 12.0);
 					// This is the moon longitude in 40/3-degree steps, 0..26. Example: 100 degrees
 					// gives 7.5, so the index is 7.
-					nakshatraIndex = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3.0 / 40.0);
-					yogaIndex = (short)Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360.0) * 3.0 / 40.0);
+					nakshatraIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3.0 / 40.0);
+					yogaIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360.0) * 3.0 / 40.0);
 					// This is the lead in 6-degree steps, 0..59. Raw 0 maps to 10, 57..59 map to
 					// 7..9, and the rest map to (k - 1) % 7 in 0..6. After the +1, KaranIndex is
 					// 1..11. Example: raw 8 gives 0 then 1, and raw 58 gives 8 then 9.
-					karanIndex = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 6.0);
+					karanIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 6.0);
 					TithiNumber = (short)(tithiIndex % 15 + 1);
-					NakshatraIndex = (short)Astronomy.akx(nakshatraIndex + 1.0, 27.0);
+					NakshatraIndex = (short)Astronomy.Modulo(nakshatraIndex + 1.0, 27.0);
 					if (NakshatraIndex == 0)
 					{
 						NakshatraIndex = 27;
@@ -584,7 +584,7 @@ namespace DallaRa
 					KaranIndex = (short)(karanIndex + 1);
 					// Same mapping for the karan after the current one. The (k + 1) % 60 wraps raw
 					// 59 to 0.
-					karanIndex = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 6.0);
+					karanIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 6.0);
 					karanIndex = (short)((karanIndex + 1) % 60);
 					if (karanIndex == 0)
 					{
@@ -601,8 +601,8 @@ namespace DallaRa
 					KaranNextIndex = (short)(karanIndex + 1);
 					// This resets karanIndex to the raw 0..59 value, because the karan transit
 					// below needs it rather than the mapped one.
-					karanIndex = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 6.0);
-					value = Astronomy.akx(MonDeg - SunDeg, 360.0);
+					karanIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 6.0);
+					value = Astronomy.Modulo(MonDeg - SunDeg, 360.0);
 					if (value > 180.0)
 					{
 						value = value - 360.0;
@@ -667,7 +667,7 @@ namespace DallaRa
 					SakaYear = SamvatYear - 135;
 					SunDeg = astro.CalcDegreePanchang(1, SunriseTime);
 					MonDeg = astro.CalcDegreePanchang(2, SunriseTime);
-					value = Astronomy.akx(MonDeg - SunDeg, 360.0);
+					value = Astronomy.Modulo(MonDeg - SunDeg, 360.0);
 					newMoonTime = SunriseTime;
 					for (iteration = 1; iteration <= 10; iteration++)
 					{
@@ -730,7 +730,7 @@ namespace DallaRa
 					spareShort2 += 1;
 					KaliPakshaIndex += 1;
 					KaliSakaYear = KaliYear - 135;
-					WeekDay = (short)Astronomy.akx((SunriseTime + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1.0, 7.0);
+					WeekDay = (short)Astronomy.Modulo((SunriseTime + ((double)GlobalFunction.ActiveSet.dZone/360d)) - 1.0, 7.0);
 					pChSamvat.Add(row, SamvatYear);
 					pChSaka.Add(row, SakaYear);
 					pChMah.Add(row, ChandraMonthIndex - 1);
@@ -751,14 +751,14 @@ namespace DallaRa
 					YogaStartTime = SunriseTime;
 					KaranStartTime = SunriseTime;
 					RashiStartTime = SunriseTime - 1E-05;
-					sunLongitude = Astronomy.akx(astro.CalcDegreePanchang(1, dayNumber) + GlobalFunction.ActiveSet.Dayan, 360.0);
-					ayan = Convert.ToInt32(Math.Floor(Astronomy.akx(sunLongitude + 90.0, 360.0) / 180.0 + 1.0 - 1.0));
+					sunLongitude = Astronomy.Modulo(astro.CalcDegreePanchang(1, dayNumber) + GlobalFunction.ActiveSet.Dayan, 360.0);
+					ayan = Convert.ToInt32(Math.Floor(Astronomy.Modulo(sunLongitude + 90.0, 360.0) / 180.0 + 1.0 - 1.0));
 					gola = Convert.ToInt32(Math.Floor(sunLongitude / 180.0 + 1.0 - 1.0));
-					season = Convert.ToInt32(Math.Floor(Astronomy.akx(sunLongitude + 90.0, 360.0) / 60.0 + 1.0 - 1.0));
+					season = Convert.ToInt32(Math.Floor(Astronomy.Modulo(sunLongitude + 90.0, 360.0) / 60.0 + 1.0 - 1.0));
 					pAyan.Add(row, ayan);
 					pGola.Add(row, gola);
 					pSeason.Add(row, season);
-					target = Astronomy.akx(tithiIndex + 1.0, 30.0);
+					target = Astronomy.Modulo(tithiIndex + 1.0, 30.0);
 					value = CalculateTransit(TithiStartTime, target * 12.0, 3, 1);
 					TithiStartTime = ccd(ref value);
 					pPaksh.Add(row, PakshaIndex - 1);
@@ -771,7 +771,7 @@ namespace DallaRa
 							pTithiEnding.Add(row, TithiStartTime);
 							SunriseTime = value;
 							previousTithi = target;
-							target = Astronomy.akx(target + 1.0, 30.0);
+							target = Astronomy.Modulo(target + 1.0, 30.0);
 							value = CalculateTransit(SunriseTime, target * 12.0, 3, 1);
 							TithiStartTime = ccd(ref value);
 							if (!(value < NextSunrise))
@@ -800,7 +800,7 @@ namespace DallaRa
 					// rather than with the last tithi row.
 					row = savedRow;
 					pNakshatra.Add(row, NakshatraIndex - 1);
-					target = Astronomy.akx(nakshatraIndex + 1.0, 27.0);
+					target = Astronomy.Modulo(nakshatraIndex + 1.0, 27.0);
 					value = CalculateTransit(NakshatraStartTime, target * 40.0 / 3.0, 2, 1);
 					NakshatraStartTime = ccd(ref value);
 					savedRow = row;
@@ -811,7 +811,7 @@ namespace DallaRa
 							bcr(ref NakshatraStartTime);
 							pNEnding.Add(row, NakshatraStartTime);
 							SunriseTime = value;
-							target = Astronomy.akx(target + 1.0, 27.0);
+							target = Astronomy.Modulo(target + 1.0, 27.0);
 							NakshatraIndex = (short)target;
 							if (NakshatraIndex == 0)
 							{
@@ -840,7 +840,7 @@ namespace DallaRa
 						pNEnding.Add(row, 0);
 					}
 					row = savedRow;
-					target = Astronomy.akx(yogaIndex + 1.0, 27.0);
+					target = Astronomy.Modulo(yogaIndex + 1.0, 27.0);
 					value = CalculateTransit(YogaStartTime, target * 40.0 / 3.0, 4, 1);
 					YogaStartTime = ccd(ref value);
 					YogaIndex = (short)target;
@@ -857,7 +857,7 @@ namespace DallaRa
 							bcr(ref YogaStartTime);
 							pYEnding.Add(row, YogaStartTime);
 							SunriseTime = value;
-							target = Astronomy.akx(target + 1.0, 27.0);
+							target = Astronomy.Modulo(target + 1.0, 27.0);
 							value = CalculateTransit(SunriseTime, target * 40.0 / 3.0, 4, 1);
 							YogaStartTime = ccd(ref value);
 							if (!(value < NextSunrise))
@@ -886,7 +886,7 @@ namespace DallaRa
 					row = savedRow;
 					// Only the first karan ending before the next sunrise is recorded. Later
 					// karanas of the day add no rows.
-					target = Astronomy.akx(karanIndex + 1.0, 60.0);
+					target = Astronomy.Modulo(karanIndex + 1.0, 60.0);
 					value = CalculateTransit(KaranStartTime, target * 6.0, 3, 1);
 					KaranStartTime = ccd(ref value);
 					pKaran.Add(row, KaranIndex - 1);
@@ -907,7 +907,7 @@ namespace DallaRa
 						pKEnding.Add(row, 0);
 					}
 					// RashiNumber is 1..12, so target × 30 is the end of the moon's current sign.
-					target = Astronomy.akx(RashiNumber, 12.0);
+					target = Astronomy.Modulo(RashiNumber, 12.0);
 					value = CalculateTransit(RashiStartTime, target * 30.0, 2, 1);
 					RashiStartTime = ccd(ref value);
 					int rashi = 0;
@@ -932,7 +932,7 @@ namespace DallaRa
 					{
 						pREnding.Add(row, 0);
 					}
-					piday = astro.akx(piday, 1);
+					piday = astro.AddDays(piday, 1);
 					if (nextRow > row)
 					{
 						row = nextRow;

@@ -52,7 +52,7 @@ namespace DallaRa
 
             // This day index carries a +1 offset. Lines 103 and 138 compute the same value without
             // it, so ypd means different things in different sections.
-            ypd = (short)(Astronomy.akx(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d) + 1d);
+            ypd = (short)(Astronomy.Modulo(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d) + 1d);
             // Daylight is cut into eight equal slots. With sd of 12 each slot is 1.5, and ia[ypd]
             // of 7 starts the window 10.5 after sunrise.
             rn1 = sd / 8d * ia[ypd] + Astro.TimeNum(dw);
@@ -91,7 +91,7 @@ namespace DallaRa
                 Teva Teva = new Teva();
                 double dT0 = Astro.TimeNum(dw);
                 double dTim = dT0;
-                ypd = (short)(Astronomy.akx(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d) + 1d);
+                ypd = (short)(Astronomy.Modulo(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d) + 1d);
                 // dTim equals dT0 at this point, so dd is always 1. Each of the 24 rows therefore
                 // ends one unit after the previous one.
                 double dd = (dTim + 24d - dT0) / 24d;
@@ -101,7 +101,7 @@ namespace DallaRa
                     J1 = KC;
                     // The label moves on by 5 places, taken modulo 7, for each hour, and 0 is
                     // shown as 7. For example, ypd 3 gives 3, 1, 6, 4 and so on.
-                    J1 = (int)Astronomy.akx((double)(ypd + 5 * (J1 - 1)), 7d);
+                    J1 = (int)Astronomy.Modulo((double)(ypd + 5 * (J1 - 1)), 7d);
                     if (J1 == 0)
                         J1 = 7;
 
@@ -115,7 +115,7 @@ namespace DallaRa
                 double sunsetNum = Astro.TimeNum(Astro.SunSet(dw));
                 dTim = dT0;
                 // No +1 is applied here, unlike the hourly section.
-                ypd = (short)Astronomy.akx(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                ypd = (short)Astronomy.Modulo(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 int step = 0;
                 for (int period = 0; period < 2; period++)
                 {
@@ -133,7 +133,7 @@ namespace DallaRa
                         step = 4;
                         // For the night half the starting label moves back by 3, and the step
                         // changes from 5 to 4. A result of 0 is shown as 7.
-                        ypd = (short)Astronomy.akx((double)(ypd - 3), 7d);
+                        ypd = (short)Astronomy.Modulo((double)(ypd - 3), 7d);
                         if (ypd == 0)
                             ypd = 7;
                     }
@@ -142,7 +142,7 @@ namespace DallaRa
                     {
                         J1 = slot;
                         dT0 += dd;
-                        J1 = (short)Astronomy.akx((double)(ypd + step * (J1 - 1)), 7d);
+                        J1 = (short)Astronomy.Modulo((double)(ypd + step * (J1 - 1)), 7d);
                         if (J1 == 0)
                             J1 = 7;
                         bcr(dT0, out Ag);
@@ -156,20 +156,20 @@ namespace DallaRa
                 double hourOffset = ccd(ref dw);
                 double sunLong = Astro.CalcDegreePanchang(1, dw);
                 double moonLong = Astro.CalcDegreePanchang(2, dw);
-                ypd = (short)Astronomy.akx(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                ypd = (short)Astronomy.Modulo(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
                 double nextSunLong = Astro.CalcDegreePanchang(1, tw);
                 double nextMoonLong = Astro.CalcDegreePanchang(2, tw);
                 // Each mansion is 13°20' wide, which is 40/3 degrees, giving indices 0 to 26. For
                 // example, 100° gives 7.5, so the index is 7.
-                int nak1 = (short)Math.Floor(Astronomy.akx(moonLong, 360d) * 3d / 40d);
-                int nak2 = (int)Math.Floor(Astronomy.akx(nextMoonLong, 360d) * 3d / 40d);
+                int nak1 = (short)Math.Floor(Astronomy.Modulo(moonLong, 360d) * 3d / 40d);
+                int nak2 = (int)Math.Floor(Astronomy.Modulo(nextMoonLong, 360d) * 3d / 40d);
                 // Each lunar day is 12° of elongation, giving 0 to 29. The half is that value
                 // divided by 15, and the lunar day within the half is 0 to 14. For example, 200°
                 // gives 16, which is half 1, day 1.
-                short tithi1 = (short)Math.Floor(Astronomy.akx(moonLong - sunLong, 360d) / 12d);
+                short tithi1 = (short)Math.Floor(Astronomy.Modulo(moonLong - sunLong, 360d) / 12d);
                 short paksha1 = (short)(tithi1 / 15);
                 tithi1 %= 15;
-                short tithi2 = (short)Math.Floor(Astronomy.akx(nextMoonLong - nextSunLong, 360d) / 12d);
+                short tithi2 = (short)Math.Floor(Astronomy.Modulo(nextMoonLong - nextSunLong, 360d) / 12d);
                 short paksha2 = (short)(tithi2 / 15);
                 tithi2 %= 15;
 
@@ -389,7 +389,7 @@ namespace DallaRa
             double ntm;
             double sunL = Astro.CalcDegreePanchang(1, dtm);
             double moonL = Astro.CalcDegreePanchang(2, dtm);
-            short tithiS = (short)Math.Floor(Astronomy.akx(moonL - sunL, 360d) / 12d);
+            short tithiS = (short)Math.Floor(Astronomy.Modulo(moonL - sunL, 360d) / 12d);
             short pakshaS = (short)(tithiS / 15);
             tithiS %= 15;
             // If the span starts in lunar day 1, 6 or 11, its end is cut back to where that lunar
@@ -404,7 +404,7 @@ namespace DallaRa
 
             sunL = Astro.CalcDegreePanchang(1, ndv);
             moonL = Astro.CalcDegreePanchang(2, ndv);
-            short tithiE = (short)Math.Floor(Astronomy.akx(moonL - sunL, 360d) / 12d);
+            short tithiE = (short)Math.Floor(Astronomy.Modulo(moonL - sunL, 360d) / 12d);
             short pakshaE = (short)(tithiE / 15);
             tithiE %= 15;
             // If the span ends in lunar day 1, 6 or 11, its start is moved forward to where that

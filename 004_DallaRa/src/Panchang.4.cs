@@ -24,10 +24,10 @@ namespace DallaRa
             pRashiArr=new Hashtable();
 
             double[] pAyan = new double[4];
-            // Must run before akq is read, since the month-length table is filled for this year.
-            csAstrology.akx(piday.Year);
+            // Must run before MonthLengths is read, since the month-length table is filled for this year.
+            csAstrology.SetYearMonthLengths(piday.Year);
 
-            dmax=csAstrology.akq[piday.Month];
+            dmax=csAstrology.MonthLengths[piday.Month];
             // Rows run from the given day to the month's end inclusive, e.g. day 20 of a 31-day
             // month gives 12 rows.
             int cem=dmax-piday.Day+1;
@@ -45,11 +45,11 @@ namespace DallaRa
             double dayNum = csAstrology.Days(piday, GlobalFunction.ActiveSet.TOB);
             if (GlobalFunction.OptAyanamsaIndex > 0)                        
             {
-                pAyanDeg = csAstrology.akx(dayNum,GlobalFunction.OptAyanamsaIndex);
+                pAyanDeg = csAstrology.CalcCustomAyanamsa(dayNum,GlobalFunction.OptAyanamsaIndex);
             }
             else
             {
-                pAyanDeg = csAstrology.aky(dayNum) + csAstrology.akz(dayNum);
+                pAyanDeg = csAstrology.CalcAyanamsa(dayNum) + csAstrology.CalcNutation(dayNum);
             }
             for (int d=0;d<cem;d++)
             {
@@ -58,7 +58,7 @@ namespace DallaRa
                 // the -1 aligns the count so mod 7 gives the weekday code stored in pDay.
                 double dayNum1=dayNum+(GlobalFunction.ActiveSet.dZone/360d) - 1;
 
-                weekDay = (short)Astronomy.akx(dayNum1, 7d);
+                weekDay = (short)Astronomy.Modulo(dayNum1, 7d);
 
                 pDayArr.Add(d, piday.Day);
                 pDay.Add(d, weekDay);
@@ -83,41 +83,41 @@ namespace DallaRa
                         if (GlobalFunction.OptRahu)
                         {
                             if (i == 8)
-                                degs[i] = csAstrology.akx((byte)8, dayNum, ref pAyan);
+                                degs[i] = csAstrology.PlanetPosition((byte)8, dayNum, ref pAyan);
                             else
-                                degs[i] = Astronomy.akx(csAstrology.akx((byte)8, dayNum, ref pAyan) - 180d, 360d);
+                                degs[i] = Astronomy.Modulo(csAstrology.PlanetPosition((byte)8, dayNum, ref pAyan) - 180d, 360d);
                         }
                         else
                         {
                             if (i == 8)
-                                degs[i] = csAstrology.akx((byte)9, dayNum, ref pAyan);
+                                degs[i] = csAstrology.PlanetPosition((byte)9, dayNum, ref pAyan);
                             else
-                                degs[i] = Astronomy.akx(csAstrology.akx((byte)9, dayNum, ref pAyan) - 180d, 360d);
+                                degs[i] = Astronomy.Modulo(csAstrology.PlanetPosition((byte)9, dayNum, ref pAyan) - 180d, 360d);
                         }
                     }
                     else
-                        degs[i] = csAstrology.akx((byte)i, dayNum, ref pAyan);
+                        degs[i] = csAstrology.PlanetPosition((byte)i, dayNum, ref pAyan);
 
                     // Positions come out with the default ayanamsa built in; adding it back and
                     // subtracting the chosen one switches to the selected ayanamsa. The result is
                     // not wrapped to 0..360 here.
                     if (GlobalFunction.OptAyanamsaIndex > 0)                                               
                         degs[i] = degs[i] +
-                                  csAstrology.aky(dayNum) +
-                                  csAstrology.akz(dayNum) -
-                                  csAstrology.akx(dayNum, GlobalFunction.OptAyanamsaIndex);
+                                  csAstrology.CalcAyanamsa(dayNum) +
+                                  csAstrology.CalcNutation(dayNum) -
+                                  csAstrology.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
 
                     // Sign index 0..11 from sidereal longitude: floor(deg/30 + 1) - 1 equals
                     // floor(deg/30), e.g. 75.4 degrees gives sign 2.
                     rashis[i] = Convert.ToInt32(Math.Floor((degs[i] / 30) + 1d) - 1);
-                    Planets[i] = Astronomy.akx(degs[i], 30d);
+                    Planets[i] = Astronomy.Modulo(degs[i], 30d);
                 }
                 // Each Hashtable is keyed by row index 0..cem-1, and the degree value stored is
                 // the position within its sign, 0..30.
                 pPlanetDegArr.Add(d, Planets);
                 pRashiArr.Add(d, rashis);
                 // Advance one calendar day; dayNum is recomputed from it at the top of the loop.
-                piday=csAstrology.akx(piday,1);
+                piday=csAstrology.AddDays(piday,1);
             }
             GlobalFunction.OptCalculationMode = tsw;
         }
@@ -143,8 +143,8 @@ namespace DallaRa
             GlobalFunction.OptCalculationMode = false;
 
             double[] pAyan = new double[4];
-            csAstrology.akx(piday.Year);
-            dmax = csAstrology.akq[piday.Month];
+            csAstrology.SetYearMonthLengths(piday.Year);
+            dmax = csAstrology.MonthLengths[piday.Month];
             int cem = dmax - piday.Day + 1;
 
             GlobalFunction.ActiveSet.OptSunRise = false;
@@ -162,18 +162,18 @@ namespace DallaRa
 
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
-                pAyanDeg = csAstrology.akx(dayNum, GlobalFunction.OptAyanamsaIndex);
+                pAyanDeg = csAstrology.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
             }
             else
             {
-                pAyanDeg = csAstrology.aky(dayNum) + csAstrology.akz(dayNum);
+                pAyanDeg = csAstrology.CalcAyanamsa(dayNum) + csAstrology.CalcNutation(dayNum);
             }
             for (int d = 0; d < cem; d++)
             {
                 dayNum = csAstrology.Days(piday, GlobalFunction.ActiveSet.TOB);
                 double dayNum1 = dayNum + (GlobalFunction.ActiveSet.dZone / 360d) - 1;
 
-                weekDay = (short)Astronomy.akx(dayNum1, 7d);
+                weekDay = (short)Astronomy.Modulo(dayNum1, 7d);
 
                 pDayArr.Add(d, piday.Day);
                 pDay.Add(d, weekDay);
@@ -207,25 +207,25 @@ namespace DallaRa
                         if (GlobalFunction.OptRahu)
                         {
                             if (i == 8)
-                                degs[i] = csAstrology.akx((byte)8, dayNum, ref pAyan);
+                                degs[i] = csAstrology.PlanetPosition((byte)8, dayNum, ref pAyan);
                             else
-                                degs[i] = Astronomy.akx(csAstrology.akx((byte)8, dayNum, ref pAyan) - 180d, 360d);
+                                degs[i] = Astronomy.Modulo(csAstrology.PlanetPosition((byte)8, dayNum, ref pAyan) - 180d, 360d);
                         }
                         else
                         {
                             if (i == 8)
-                                degs[i] = csAstrology.akx((byte)9, dayNum, ref pAyan);
+                                degs[i] = csAstrology.PlanetPosition((byte)9, dayNum, ref pAyan);
                             else
-                                degs[i] = Astronomy.akx(csAstrology.akx((byte)9, dayNum, ref pAyan) - 180d, 360d);
+                                degs[i] = Astronomy.Modulo(csAstrology.PlanetPosition((byte)9, dayNum, ref pAyan) - 180d, 360d);
                         }
                     }
                     else
-                        degs[i] = csAstrology.akx((byte)i, dayNum, ref pAyan);
+                        degs[i] = csAstrology.PlanetPosition((byte)i, dayNum, ref pAyan);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
-                            degs[i] = Astronomy.akx(degs[i] +
-                                      csAstrology.aky(dayNum) +
-                                       csAstrology.akz(dayNum) -
-                                        csAstrology.akx(dayNum, GlobalFunction.OptAyanamsaIndex), 360d);
+                            degs[i] = Astronomy.Modulo(degs[i] +
+                                      csAstrology.CalcAyanamsa(dayNum) +
+                                       csAstrology.CalcNutation(dayNum) -
+                                        csAstrology.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex), 360d);
 
                     rashis[i] = (byte)(Math.Floor((degs[i] / 30) + 1d) - 1);
                     // Lunar mansion number 1..27: each mansion spans 13°20', so deg*3/40 counts
@@ -234,9 +234,9 @@ namespace DallaRa
 
                     // Mansion numbers repeat their lord every 9, so (n-1) mod 9 + 1 maps mansion 6
                     // and 15 and 24 to the same lord slot 6.
-                    NkLords[i] = Astronomy.nLord(Convert.ToInt32(Astronomy.akx((double)(Planets[i] - 1), 9d) + 1));
+                    NkLords[i] = Astronomy.nLord(Convert.ToInt32(Astronomy.Modulo((double)(Planets[i] - 1), 9d) + 1));
 
-                    degPlanets[i] = Astronomy.akx(degs[i], 30d);
+                    degPlanets[i] = Astronomy.Modulo(degs[i], 30d);
                 }
                    // Sub-lords depend on both the full longitudes and the mansion numbers, so this
                    // runs only after every planet in the day has been filled.
@@ -246,7 +246,7 @@ namespace DallaRa
                 pRashiArr.Add(d, rashis);
                 pNakLordArr.Add(d, NkLords);
                 pSubLordArr.Add(d, SubLords);
-                piday = csAstrology.akx(piday, 1);
+                piday = csAstrology.AddDays(piday, 1);
             }
             GlobalFunction.OptCalculationMode = tsw;
         }
@@ -273,8 +273,8 @@ namespace DallaRa
             GlobalFunction.OptCalculationMode = false;
 
             double[] pAyan = new double[4];
-            csAstrology.akx(piday.Year);
-            dmax = csAstrology.akq[piday.Month];
+            csAstrology.SetYearMonthLengths(piday.Year);
+            dmax = csAstrology.MonthLengths[piday.Month];
             int cem = dmax - piday.Day + 1;
 
             GlobalFunction.ActiveSet.OptSunRise = false;
@@ -292,18 +292,18 @@ namespace DallaRa
             byte OptAyanamsaIndex= (byte)(csAstrology.GetAyanamsaIndex(pOptAyanamsaName));
             if (OptAyanamsaIndex > 0)
             {
-                pAyanDeg = csAstrology.akx(dayNum, OptAyanamsaIndex);
+                pAyanDeg = csAstrology.CalcCustomAyanamsa(dayNum, OptAyanamsaIndex);
             }
             else
             {
-                pAyanDeg = csAstrology.aky(dayNum) + csAstrology.akz(dayNum);
+                pAyanDeg = csAstrology.CalcAyanamsa(dayNum) + csAstrology.CalcNutation(dayNum);
             }
             for (int d = 0; d < cem; d++)
             {
                 dayNum = csAstrology.Days(piday, GlobalFunction.ActiveSet.TOB);
                 double dayNum1 = dayNum + (GlobalFunction.ActiveSet.dZone / 360d) - 1;
 
-                weekDay = (short)Astronomy.akx(dayNum1, 7d);
+                weekDay = (short)Astronomy.Modulo(dayNum1, 7d);
 
                 pDayArr.Add(d, piday.Day);
                 pDay.Add(d, weekDay);
@@ -337,32 +337,32 @@ namespace DallaRa
                         if (GlobalFunction.OptRahu)
                         {
                             if (i == 8)
-                                degs[i] = csAstrology.akx((byte)8, dayNum, ref pAyan);
+                                degs[i] = csAstrology.PlanetPosition((byte)8, dayNum, ref pAyan);
                             else
-                                degs[i] = Astronomy.akx(csAstrology.akx((byte)8, dayNum, ref pAyan) - 180d, 360d);
+                                degs[i] = Astronomy.Modulo(csAstrology.PlanetPosition((byte)8, dayNum, ref pAyan) - 180d, 360d);
                         }
                         else
                         {
                             if (i == 8)
-                                degs[i] = csAstrology.akx((byte)9, dayNum, ref pAyan);
+                                degs[i] = csAstrology.PlanetPosition((byte)9, dayNum, ref pAyan);
                             else
-                                degs[i] = Astronomy.akx(csAstrology.akx((byte)9, dayNum, ref pAyan) - 180d, 360d);
+                                degs[i] = Astronomy.Modulo(csAstrology.PlanetPosition((byte)9, dayNum, ref pAyan) - 180d, 360d);
                         }
                     }
                     else
-                        degs[i] = csAstrology.akx((byte)i, dayNum, ref pAyan);
+                        degs[i] = csAstrology.PlanetPosition((byte)i, dayNum, ref pAyan);
                     if (OptAyanamsaIndex > 0)
                         degs[i] = degs[i] +
-                                  csAstrology.aky(dayNum) +
-                                   csAstrology.akz(dayNum) -
-                                    csAstrology.akx(dayNum, OptAyanamsaIndex);
+                                  csAstrology.CalcAyanamsa(dayNum) +
+                                   csAstrology.CalcNutation(dayNum) -
+                                    csAstrology.CalcCustomAyanamsa(dayNum, OptAyanamsaIndex);
 
                     rashis[i] = (byte)(Math.Floor((degs[i] / 30) + 1d) - 1);
                     Planets[i] = (byte)(Math.Floor((degs[i] * 3 / 40) + 1));
 
-                    NkLords[i] = Astronomy.nLord(Convert.ToInt32(Astronomy.akx((double)(Planets[i] - 1), 9d) + 1));
+                    NkLords[i] = Astronomy.nLord(Convert.ToInt32(Astronomy.Modulo((double)(Planets[i] - 1), 9d) + 1));
 
-                    degPlanets[i] = Astronomy.akx(degs[i], 30d);
+                    degPlanets[i] = Astronomy.Modulo(degs[i], 30d);
                 }
                 Calc_Sublord(degs, Planets, ref SubLords, ref SubSubLords);
 
@@ -370,7 +370,7 @@ namespace DallaRa
                 pRashiArr.Add(d, rashis);
                 pNakLordArr.Add(d, NkLords);
                 pSubLordArr.Add(d, SubLords);
-                piday = csAstrology.akx(piday, 1);
+                piday = csAstrology.AddDays(piday, 1);
             }
             GlobalFunction.OptCalculationMode = tsw;
         }
@@ -388,11 +388,11 @@ namespace DallaRa
             double dayNum = 0, dayNum1 = 0, da1tr = 0;
 
             byte dayCount=0;
-            csAstrology.akx(piday.Year);
+            csAstrology.SetYearMonthLengths(piday.Year);
 
             TOB=GlobalFunction.ActiveSet.TOB;
 
-            int n=csAstrology.akq[piday.Month];
+            int n=csAstrology.MonthLengths[piday.Month];
             int dmax=n-piday.Day+1;
 
             pDates=new string[dmax];
@@ -420,21 +420,21 @@ namespace DallaRa
                 // A linear sidereal-time estimate: day count over the tropical year times 24
                 // hours, minus a fixed epoch offset, plus the longitude correction, wrapped to
                 // 0..24 h.
-                pVal1[dayCount] = Astronomy.akx(
+                pVal1[dayCount] = Astronomy.Modulo(
                     (dayNum1 + dayCount+1) / 365.2422 * 24- 17.401211 + dd,24d);
 
                 // The noon column adds 12 hours to the same correction.
                 dd = 12 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor;
-                pVal2[dayCount] = Astronomy.akx(
+                pVal2[dayCount] = Astronomy.Modulo(
                     (da1tr + dayCount+1) / 365.2422 * 24- 17.401211+dd,24d);
 
                 // The birth-time column adds the TOB hours, e.g. 6:30:00 adds 6.5.
                 dd = TOB.Hour + TOB.Minute / 60.0 + TOB.Second / 3600.0 
                      + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15+GlobalFunction.ActiveSet.TCor ;
-                pVal3[dayCount] = Astronomy.akx(
+                pVal3[dayCount] = Astronomy.Modulo(
                     (dayNum + dayCount+1) / 365.2422 * 24- 17.401211+dd,24d);
 
-                piday = csAstrology.akx(piday,1);
+                piday = csAstrology.AddDays(piday,1);
             }
         }
 
@@ -463,7 +463,7 @@ namespace DallaRa
             sidtm = SidTmBack;
             for (int i = 0; i < n; i++)
             {
-                sidtm = Astronomy.akx(sidtm, 24d);
+                sidtm = Astronomy.Modulo(sidtm, 24d);
                 pSidTime[i] = sidtm;
                 dd = sidtm * 15;
                 rad = dd * 0.0174532925199433;
@@ -489,10 +489,10 @@ namespace DallaRa
                     tmp2 += 180;
                 double ayan = 0;
                 if (GlobalFunction.OptAyanamsaIndex > 0)
-                    ayan = csAst.akx(dayno2, GlobalFunction.OptAyanamsaIndex);
+                    ayan = csAst.CalcCustomAyanamsa(dayno2, GlobalFunction.OptAyanamsaIndex);
                 else
-                    ayan = csAst.aky(dayno2) + csAst.akz(dayno2);
-                pDeg[i] = Astronomy.akx(tmp2 - ayan, 360d);
+                    ayan = csAst.CalcAyanamsa(dayno2) + csAst.CalcNutation(dayno2);
+                pDeg[i] = Astronomy.Modulo(tmp2 - ayan, 360d);
                 // Step forward in hours, e.g. 10 minutes adds 1/6 hour.
                 sidtm += (1d / 60) * this.MinNextSet;
             }
@@ -522,7 +522,7 @@ namespace DallaRa
 
             for (short i = 0; i < n; i++)		
             {
-                sidtm = Astronomy.akx( sidtm, 24d);
+                sidtm = Astronomy.Modulo( sidtm, 24d);
                 pSidTime[i] = sidtm;
 
                 dd = sidtm * 15;
@@ -551,10 +551,10 @@ namespace DallaRa
                 e2 = System.Math.Atan(System.Math.Sin(bzz) * System.Math.Tan(tmp5 + latr));
                 double ayan = 0;
                 if (GlobalFunction.OptAyanamsaIndex > 0)
-                    ayan = csAst.akx(dayno2,GlobalFunction.OptAyanamsaIndex);
+                    ayan = csAst.CalcCustomAyanamsa(dayno2,GlobalFunction.OptAyanamsaIndex);
                 else
-                    ayan = csAst.aky(dayno2) + csAst.akz(dayno2);
-                pDeg[i] = Astronomy.akx(
+                    ayan = csAst.CalcAyanamsa(dayno2) + csAst.CalcNutation(dayno2);
+                pDeg[i] = Astronomy.Modulo(
                                       (aaz + e2) * 57.2957795130824 - ayan
                                       ,360d);
                 // Saved so the next table, midheaven or ascendant, continues from here.
@@ -585,7 +585,7 @@ namespace DallaRa
             dayno2 = csAst.Days(piday, TOB);
             for (short i = 0; i < pSidTime.Length; i++)		
             {
-                sidtm = Astronomy.akx( sidtm, 24d);
+                sidtm = Astronomy.Modulo( sidtm, 24d);
                 pSidTime[i] = sidtm;
 
                 dd = sidtm * 15;
@@ -610,10 +610,10 @@ namespace DallaRa
                 e2 = System.Math.Atan(System.Math.Sin(bzz) * System.Math.Tan(tmp5 + latr));
                 double ayan = 0;
                 if (GlobalFunction.OptAyanamsaIndex > 0)
-                    ayan = csAst.akx(dayno2,GlobalFunction.OptAyanamsaIndex);
+                    ayan = csAst.CalcCustomAyanamsa(dayno2,GlobalFunction.OptAyanamsaIndex);
                 else
-                    ayan = csAst.aky(dayno2) + csAst.akz(dayno2);
-                pDeg[i] = Astronomy.akx(
+                    ayan = csAst.CalcAyanamsa(dayno2) + csAst.CalcNutation(dayno2);
+                pDeg[i] = Astronomy.Modulo(
                     (aaz + e2) * 57.2957795130824 - ayan
                     ,360d);
 
@@ -643,7 +643,7 @@ namespace DallaRa
             dayno2 = csAst.Days(piday, TOB);
             for (int i = 0; i < n; i++)
             {
-                sidtm = Astronomy.akx(sidtm, 24d);
+                sidtm = Astronomy.Modulo(sidtm, 24d);
                 pSidTime[i] = sidtm;
                 dd = sidtm * 15;
                 rad = dd * 0.0174532925199433;
@@ -664,10 +664,10 @@ namespace DallaRa
                     tmp2 += 180;
                 double ayan = 0;
                 if (GlobalFunction.OptAyanamsaIndex > 0)
-                    ayan = csAst.akx(dayno2, GlobalFunction.OptAyanamsaIndex);
+                    ayan = csAst.CalcCustomAyanamsa(dayno2, GlobalFunction.OptAyanamsaIndex);
                 else
-                    ayan = csAst.aky(dayno2) + csAst.akz(dayno2);
-                pDeg[i] = Astronomy.akx(tmp2 - ayan, 360d);
+                    ayan = csAst.CalcAyanamsa(dayno2) + csAst.CalcNutation(dayno2);
+                pDeg[i] = Astronomy.Modulo(tmp2 - ayan, 360d);
                 sidtm += (1.0 / 60) * 10;
             }
         }
@@ -688,8 +688,8 @@ namespace DallaRa
             short i;
             TOB = new TmType();
 
-            csAst.akx(piday.Year);
-            dmax=csAst.akq[piday.Month];
+            csAst.SetYearMonthLengths(piday.Year);
+            dmax=csAst.MonthLengths[piday.Month];
             int cem=dmax-piday.Day+1;
 
             pDayArr=new short[cem][];
@@ -716,12 +716,12 @@ namespace DallaRa
 
                     pDayArr[i][0]=(short) piday.Day;
                     // Weekday code for the day, worked the same way as in the ephemeris reports.
-                    pDayArr[i][1]=(short) Astronomy.akx(dayno
+                    pDayArr[i][1]=(short) Astronomy.Modulo(dayno
                         +GlobalFunction.ActiveSet.dZone/360d-1d,7d);
 
                     pRiseSet[i][0]  = csAst.SunRise(dayno);
                     pRiseSet[i][1] = csAst.SunSet(dayno);
-                    piday = csAst.akx(piday,1);
+                    piday = csAst.AddDays(piday,1);
                 }
 
             }
@@ -739,8 +739,8 @@ namespace DallaRa
             short i;
             TOB = new TmType();
 
-            csAst.akx(piday.Year);
-            dmax = csAst.akq[piday.Month];
+            csAst.SetYearMonthLengths(piday.Year);
+            dmax = csAst.MonthLengths[piday.Month];
             int cem = dmax - piday.Day + 1;
 
             pDayArr = new short[cem][];
@@ -765,17 +765,17 @@ namespace DallaRa
                     double dayno = csAst.Days(piday, TOB);
 
                     pDayArr[i][0] = (short) piday.Day;
-                    pDayArr[i][1] = (short) Astronomy.akx(dayno + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                    pDayArr[i][1] = (short) Astronomy.Modulo(dayno + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
                     // Rise and set are filled in as text through ref strings; the PlnNo argument
                     // is not read here.
-                    csAst.akx(GlobalFunction.ActiveSet.Latitude,
+                    csAst.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude,
                         GlobalFunction.ActiveSet.Longitude,
                         piday, ref SunRise, ref SunSet);
 
                     pRiseSet[i][0] = SunRise;
                     pRiseSet[i][1] = SunSet;
-                    piday = csAst.akx(piday, 1);
+                    piday = csAst.AddDays(piday, 1);
                 }
 
             }
@@ -824,8 +824,8 @@ namespace DallaRa
             int mBak = 0;
             try
             {
-                csAstrology.akx(piday.Year);
-                dmax = csAstrology.akq[piday.Month];
+                csAstrology.SetYearMonthLengths(piday.Year);
+                dmax = csAstrology.MonthLengths[piday.Month];
                 cem = dmax - piday.Day + 1;
 
                 for (int d = 0; d < cem; d++)
@@ -848,13 +848,13 @@ namespace DallaRa
 
                     // Each tithi spans 12 degrees of Moon-minus-Sun elongation, so the index runs
                     // 0..29, e.g. 100 degrees gives 8.
-                    short tithiIdx = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360d) / 12d);
+                    short tithiIdx = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360d) / 12d);
                     // Day within the fortnight 1..15, e.g. index 20 gives 6.
                     sunriseTithi = (short)(tithiIdx % 15 + 1);
 
                     #region All In One Tithi Allocating
                     double t0, dif, tmp, t3=0, t4;
-                    dif = Astronomy.akx(MonDeg - SunDeg,360d);
+                    dif = Astronomy.Modulo(MonDeg - SunDeg,360d);
                     // Keeps the gap in -180..180 so the search steps back toward the nearest new
                     // moon.
                     if (dif > 180) dif -= 360;
@@ -874,7 +874,7 @@ namespace DallaRa
                     
                     tmp = (Math.Floor(SunDeg / 30d));   // Sign this Sun is in.
                     adhikMasaFlag = 0;
-                    t3 = Astronomy.akx(SunDeg,30d);
+                    t3 = Astronomy.Modulo(SunDeg,30d);
 
                     // If the Sun is in the last 3 degrees of a sign, the next new moon is
                     // searched; the same sign at both new moons sets adhikMasaFlag to 1.
@@ -910,7 +910,7 @@ namespace DallaRa
                     // The era year is the Samvat year from CallForSamvat minus 135.
                     shakaYear = Convert.ToInt32(samvatYear - 135);
 
-                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 
                     pChMah.Add(knt, masa - 1);
                     pTithi.Add(knt, sunriseTithi);
@@ -920,7 +920,7 @@ namespace DallaRa
                     tithiEndTime = sunRiseTime;
                     // The next tithi boundary at (index+1)*12 degrees, wrapped to 30 slots so
                     // index 29 rolls over to boundary 0.
-                    double Num1 = Astronomy.akx((double)(tithiIdx + 1), 30d);
+                    double Num1 = Astronomy.Modulo((double)(tithiIdx + 1), 30d);
                     double timenext = CalculateTransit(tithiEndTime, Num1 * 12, 3, 1);
 
                     tithiEndTime = ccd(ref timenext);
@@ -939,7 +939,7 @@ namespace DallaRa
 
                         sunRiseTime = timenext;
                         tmp = Num1;
-                        Num1 = Astronomy.akx((Num1 + 1), 30d);
+                        Num1 = Astronomy.Modulo((Num1 + 1), 30d);
                         timenext = CalculateTransit(sunRiseTime, Num1 * 12, 3, 1);
                         tithiEndTime = ccd(ref timenext);
                         if (timenext < nextSunRiseTime)
@@ -967,7 +967,7 @@ namespace DallaRa
                     // Row counting goes back to this day's first row, then past any extra rows
                     // added, so the next day starts on a fresh key.
                     knt = mBak;
-                    piday = csAstrology.akx(piday,1);
+                    piday = csAstrology.AddDays(piday,1);
 
                     if (m > knt)
                         knt = m;

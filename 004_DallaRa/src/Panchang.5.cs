@@ -36,10 +36,10 @@ namespace DallaRa
             int nextRow = 0;
             try
             {
-                astro.akx(piday.Year);
+                astro.SetYearMonthLengths(piday.Year);
                 // The report covers only the rest of the start month. Starting on day 30 of a
                 // 31-day month gives 2 days.
-                int daysInMonth = astro.akq[piday.Month];
+                int daysInMonth = astro.MonthLengths[piday.Month];
                 int remainingDays = daysInMonth - piday.Day + 1;
                 for (dayCount = 0; dayCount < remainingDays; dayCount++)
                 {
@@ -59,12 +59,12 @@ namespace DallaRa
                     // Nakshatra number: each of the 27 spans is 360/27 = 13.333 degrees, so
                     // multiplying by 3/40 maps the longitude to 0..26. At MonDeg 100 it is
                     // floor(100*3/40) = floor(7.5) = 7.
-                    nakshatraIndex = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40);
-                    sunriseNakshatra = (short)Astronomy.akx(nakshatraIndex + 1, 27);
+                    nakshatraIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3 / 40);
+                    sunriseNakshatra = (short)Astronomy.Modulo(nakshatraIndex + 1, 27);
                     if (sunriseNakshatra == 0) sunriseNakshatra = 27;
                     // Weekday counted from the sunrise Julian day shifted by the time zone;
                     // dZone/360 turns degrees of longitude into a fraction of a day.
-                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
                     // Rows share one index across all tables. The first row of a day always holds
                     // the value at sunrise; every later transit before the next sunrise adds a
@@ -75,7 +75,7 @@ namespace DallaRa
                     pNakshatra.Add(row, sunriseNakshatra - 1);
                     // The next nakshatra start is (index+1)*40/3 degrees. It wraps at 27, so after
                     // index 26 the search target is 0 degrees.
-                    nextNakshatra = Astronomy.akx(nakshatraIndex + 1, 27);
+                    nextNakshatra = Astronomy.Modulo(nakshatraIndex + 1, 27);
                     transit = CalculateTransit(nakshatraEndTime, nextNakshatra * 40 / 3, 2, 1);
                     nakshatraEndTime = ccd(ref transit);
                     dayStartRow = row;
@@ -84,7 +84,7 @@ namespace DallaRa
                         bcr(ref nakshatraEndTime);
                         pNEnding.Add(row, nakshatraEndTime);
                         sunRiseTime = transit;
-                        nextNakshatra = Astronomy.akx(nextNakshatra + 1, 27);
+                        nextNakshatra = Astronomy.Modulo(nextNakshatra + 1, 27);
                         sunriseNakshatra = (short)nextNakshatra;
                         if (sunriseNakshatra == 0) sunriseNakshatra = 27;
                         transit = CalculateTransit(sunRiseTime, nextNakshatra * 40 / 3, 2, 1);
@@ -112,7 +112,7 @@ namespace DallaRa
                     // starts after every row this day created.
                     row = dayStartRow;   
                     
-                    piday = astro.akx(piday, 1);
+                    piday = astro.AddDays(piday, 1);
                     if (nextRow > row) row = nextRow;
                     row++;
                 }
@@ -148,9 +148,9 @@ namespace DallaRa
             int row = 0;int dayStartRow = 0;int nextRow = 0;
             try
             {
-                astro.akx(piday.Year);
+                astro.SetYearMonthLengths(piday.Year);
                 
-                int daysInMonth = astro.akq[piday.Month];int remainingDays = daysInMonth - piday.Day + 1;
+                int daysInMonth = astro.MonthLengths[piday.Month];int remainingDays = daysInMonth - piday.Day + 1;
                 for(dayCount =0;dayCount < remainingDays;dayCount ++)
                 {
                     julianDay = astro.Days(piday,noon);
@@ -164,14 +164,14 @@ namespace DallaRa
                     // Yoga uses the sum of sun and moon longitudes, wrapped to 0..360 and split
                     // into 27 spans of 40/3 degrees. At a sum of 370 it wraps to 10 and gives
                     // index 0.
-                    yogaIndex = (short)Math.Floor(Astronomy.akx((MonDeg + SunDeg),360 )*3/40);
+                    yogaIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg + SunDeg),360 )*3/40);
                     sunriseYoga = (short)(yogaIndex + 1);
-                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
 
                     pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
                     
                     yogaEndTime = sunRiseTime;
-                    nextYoga = Astronomy.akx(yogaIndex + 1,27);
+                    nextYoga = Astronomy.Modulo(yogaIndex + 1,27);
                     transit = CalculateTransit(yogaEndTime,nextYoga * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
 
                     sunriseYoga = (short)nextYoga;
@@ -185,7 +185,7 @@ namespace DallaRa
                         bcr(ref yogaEndTime);
                         pYEnding.Add(row,yogaEndTime);
                         sunRiseTime = transit;
-                        nextYoga = Astronomy.akx(nextYoga + 1,27);
+                        nextYoga = Astronomy.Modulo(nextYoga + 1,27);
                         transit = CalculateTransit(sunRiseTime,nextYoga * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
                         if(transit >= nextSunRiseTime)break;
                         
@@ -202,7 +202,7 @@ namespace DallaRa
                         pYoga.Add(row,sunriseYoga - 1);
                     }if(!pYEnding.Contains(row))pYEnding.Add(row,0);
                     row = dayStartRow;  
-                    piday = astro.akx(piday,1);
+                    piday = astro.AddDays(piday,1);
                     if(nextRow > row) row = nextRow;
                     row ++;
                 }
@@ -237,8 +237,8 @@ namespace DallaRa
             int row = 0; int dayStartRow = 0; int nextRow = 0;
             try
             {
-                astro.akx(piday.Year);
-                int daysInMonth = astro.akq[piday.Month];int remainingDays = daysInMonth - piday.Day + 1;
+                astro.SetYearMonthLengths(piday.Year);
+                int daysInMonth = astro.MonthLengths[piday.Month];int remainingDays = daysInMonth - piday.Day + 1;
                 for(dayCount =0;dayCount < remainingDays;dayCount ++)
                 {
                     julianDay = astro.Days(piday,noon);
@@ -252,7 +252,7 @@ namespace DallaRa
 
                     // Karan number: the sun-to-moon elongation is split into 60 half lunar days of
                     // 6 degrees each. At an elongation of 13 degrees the index is 2.
-                    karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/6);
+                    karanIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg),360 )/6);
                     if(karanIndex == 0)karanIndex = 60;
                     pKaranNo.Add(row,karanIndex);
 
@@ -269,12 +269,12 @@ namespace DallaRa
 
                     // karanIndex was overwritten by the name mapping above, so the raw 0..59 index
                     // is computed again before the next boundary is searched for.
-                    karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/6);
-                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
+                    karanIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg),360 )/6);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
 
                     pDayArr.Add(row,piday.Day);pDay.Add(row,weekDay);
 
-                    nextKaran = Astronomy.akx(karanIndex + 1,60);
+                    nextKaran = Astronomy.Modulo(karanIndex + 1,60);
                     transit = CalculateTransit(sunRiseTime,nextKaran * 6, 3,1);
                     karanaEndTime = ccd(ref transit);
                     
@@ -291,7 +291,7 @@ namespace DallaRa
                         else
                             pKEnding[row] = karanaEndTime;
                         sunRiseTime = transit;karanIndex = (short)nextKaran;
-                        nextKaran = Astronomy.akx(nextKaran + 1,60);
+                        nextKaran = Astronomy.Modulo(nextKaran + 1,60);
                         transit = CalculateTransit(sunRiseTime,nextKaran * 6,3,1);karanaEndTime = ccd(ref transit);
                         if(transit >= nextSunRiseTime)break;
                         nextRow = row + 1;
@@ -314,7 +314,7 @@ namespace DallaRa
                        
                     }if(!pKEnding.Contains(row))pKEnding.Add(row,0);
                     row = dayStartRow;  
-                    piday = astro.akx(piday,1);
+                    piday = astro.AddDays(piday,1);
                     if(nextRow > row) row = nextRow;
                     row ++;
                 }
@@ -347,8 +347,8 @@ namespace DallaRa
             int row = 0; int nextRow = 0;int dayStartRow = 0;
             try
             {
-                astro.akx(piday.Year);
-                int daysInMonth = astro.akq[piday.Month];int remainingDays = daysInMonth - piday.Day + 1;
+                astro.SetYearMonthLengths(piday.Year);
+                int daysInMonth = astro.MonthLengths[piday.Month];int remainingDays = daysInMonth - piday.Day + 1;
                 for(dayCount = 0;dayCount < remainingDays;dayCount ++)
                 {
                     julianDay = astro.Days(piday,noon);
@@ -361,7 +361,7 @@ namespace DallaRa
                     MonDeg = astro.CalcDegreePanchang(2,sunRiseTime);
                     
                     moonRasi = (short)(Math.Floor(MonDeg / 30) + 1);
-                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7);
 
                     pDayArr.Add(row,piday.Day);
                     pDay.Add(row,weekDay);
@@ -369,7 +369,7 @@ namespace DallaRa
                     // The search starts a moment before sunrise so that a sign change exactly at
                     // sunrise is still found.
                     rasiEndTime = sunRiseTime - .00001;
-                    nextRashi = Astronomy.akx(moonRasi,12);
+                    nextRashi = Astronomy.Modulo(moonRasi,12);
                     transit = CalculateTransit(rasiEndTime,nextRashi * 30,2,1);rasiEndTime = ccd(ref transit);
 
                     int rashi = 0;
@@ -388,7 +388,7 @@ namespace DallaRa
                         bcr(ref rasiEndTime);
                         pREnding.Add(row,rasiEndTime);
                         sunRiseTime = transit;moonRasi = (short)nextRashi;
-                        nextRashi = Astronomy.akx(nextRashi + 1,12);
+                        nextRashi = Astronomy.Modulo(nextRashi + 1,12);
                         transit = CalculateTransit(sunRiseTime,nextRashi * 30,2,1);rasiEndTime = ccd(ref transit);
                         if(transit >= nextSunRiseTime)break;
                         
@@ -408,7 +408,7 @@ namespace DallaRa
                         
                     }if(!pREnding.Contains(row))pREnding.Add(row,0);
                     row = dayStartRow; 
-                    piday = astro.akx(piday,1);
+                    piday = astro.AddDays(piday,1);
                     if(nextRow > row) row = nextRow;
                     row ++;
                     
@@ -494,9 +494,9 @@ namespace DallaRa
 		    int row = 0;int nextRow = 0;int dayStartRow = 0;
 		    try
 		    {
-				astro.akx(piday.Year);
+				astro.SetYearMonthLengths(piday.Year);
 				
-				int daysInMonth = astro.akq[piday.Month];
+				int daysInMonth = astro.MonthLengths[piday.Month];
 				int remainingDays = daysInMonth - piday.Day + 1;
 			    short currentPaksh = 0,currentMonth = 0;
 				for(dayCount = 0;dayCount < remainingDays;dayCount++)
@@ -512,12 +512,12 @@ namespace DallaRa
 					// Tithi is the elongation split into 30 lunar days of 12 degrees each. At 200
 					// degrees it is floor(200/12) = 16, which is day 2 (16 % 15 + 1) of the second
 					// fortnight.
-					tithiIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/12);
-					nakshatraIndex = (short)Math.Floor(Astronomy.akx(MonDeg,360)*3/40);
-					yogaIndex = (short)Math.Floor(Astronomy.akx((MonDeg + SunDeg),360)*3/40);
-					karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360)/6);
+					tithiIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg),360 )/12);
+					nakshatraIndex = (short)Math.Floor(Astronomy.Modulo(MonDeg,360)*3/40);
+					yogaIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg + SunDeg),360)*3/40);
+					karanIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg),360)/6);
 					sunriseTithi = (short)(tithiIndex % 15 + 1);
-					sunriseNakshatra = (short)Astronomy.akx(nakshatraIndex + 1,27);
+					sunriseNakshatra = (short)Astronomy.Modulo(nakshatraIndex + 1,27);
 					if(sunriseNakshatra ==0)
                         sunriseNakshatra = 27;
 
@@ -533,7 +533,7 @@ namespace DallaRa
                     else
                         karanIndex = (short) ((karanIndex - 1) % 7);
 					sunriseKarana = (short)(karanIndex + 1);
-                    karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/6);
+                    karanIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg),360 )/6);
                     // nextKarana is the karan that follows the sunrise karan, taken from the next raw
                     // index. Raw 59 wraps to 0, which maps to 10.
                     karanIndex = (short) ((karanIndex + 1) % 60);
@@ -546,7 +546,7 @@ namespace DallaRa
                     nextKarana = (short)(karanIndex + 1);
                     // karanIndex is reset to the raw 0..59 value because the karan boundary search
                     // below needs it.
-                    karanIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg),360 )/6);
+                    karanIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg),360 )/6);
                     // bcr fills masa (the lunar month) and returns the leap-month flag. masa is
                     // masa+1 wrapped to 0..11 and then raised to 1..12; the tables store masa-1.
                     adhikMasaFlag = bcr(ref masa,MonDeg,SunDeg,sunRiseTime);
@@ -558,7 +558,7 @@ namespace DallaRa
                     masa++;paksha ++;
                     // Saka year is derived from the Samvat year. For Samvat 2080 it is 1945.
                     shakaYear = samvat - 135;
-                    weekDay = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
+                    weekDay = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone/360 - 1,7);
                     
 					// The same table holds either a regional solar date or, in Jain mode, a tithi
 					// taken 2.4 hours after sunrise.
@@ -574,7 +574,7 @@ namespace DallaRa
                         // Everything that depends on the sunrise values is already computed above.
                         SunDeg = astro.CalcDegreePanchang(1, jainTime);
                         MonDeg = astro.CalcDegreePanchang(2, jainTime);
-                        jainTithiIndex = (short)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 12);
+                        jainTithiIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360) / 12);
                         jainTithi = (short)(jainTithiIndex % 15 + 1);
                         pPunjabiDate.Add(row, jainTithi);
                     }
@@ -590,7 +590,7 @@ namespace DallaRa
                     pDay.Add(row, weekDay);
                     pDayDuration.Add(row, dayDuration);
 
-                    astro.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref moonRise, ref moonSet);
+                    astro.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref moonRise, ref moonSet);
                     pMoonRise.Add(row, moonRise);
                     pMoonSet.Add(row, moonSet);
 					
@@ -599,7 +599,7 @@ namespace DallaRa
 					// moved forward by every transit loop.
 					nakshatraEndTime = sunRiseTime;yogaEndTime = sunRiseTime;karanaEndTime = sunRiseTime;
 					rasiEndTime = sunRiseTime - .00001;
-					next = Astronomy.akx(tithiIndex + 1,30);
+					next = Astronomy.Modulo(tithiIndex + 1,30);
 					transit = CalculateTransit(tithiEndTime,next * 12,3,1);tithiEndTime = ccd(ref transit);
                     pPaksh.Add(row, (paksha - 1));
 					currentPaksh = paksha;
@@ -611,7 +611,7 @@ namespace DallaRa
 						pTithiEnding.Add(row,tithiEndTime);
 						sunRiseTime = transit;
 						previousTithi = next;
-						next = Astronomy.akx(next + 1,30);
+						next = Astronomy.Modulo(next + 1,30);
 						transit = CalculateTransit(sunRiseTime,next * 12,3,1);tithiEndTime = ccd(ref transit);
 						if(transit >= nextSunRiseTime)
                             break;
@@ -653,7 +653,7 @@ namespace DallaRa
 					row = dayStartRow;
 					pNakshatra.Add(row,sunriseNakshatra - 1);
 
-					next = Astronomy.akx(nakshatraIndex + 1,27);
+					next = Astronomy.Modulo(nakshatraIndex + 1,27);
 					
 					transit = CalculateTransit(nakshatraEndTime,next * 40 / 3,2,1);nakshatraEndTime = ccd(ref transit);
 					dayStartRow = row;
@@ -662,7 +662,7 @@ namespace DallaRa
 						bcr(ref nakshatraEndTime);
 						pNEnding.Add(row,nakshatraEndTime);
 						sunRiseTime = transit;
-						next = Astronomy.akx(next + 1,27);
+						next = Astronomy.Modulo(next + 1,27);
 						sunriseNakshatra = (short)next;
 						if(sunriseNakshatra ==0)sunriseNakshatra = 27;
 						transit = CalculateTransit(sunRiseTime,next * 40 / 3,2,1);nakshatraEndTime = ccd(ref transit);
@@ -681,7 +681,7 @@ namespace DallaRa
 					}if(!pNEnding.Contains(row))pNEnding.Add(row,0);
 
 					row = dayStartRow;
-					next = Astronomy.akx(yogaIndex + 1,27);
+					next = Astronomy.Modulo(yogaIndex + 1,27);
 					
 					transit = CalculateTransit(yogaEndTime,next * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
 					
@@ -696,7 +696,7 @@ namespace DallaRa
 						bcr(ref yogaEndTime);
 						pYEnding.Add(row,yogaEndTime);
 						sunRiseTime = transit;
-						next = Astronomy.akx(next + 1,27);
+						next = Astronomy.Modulo(next + 1,27);
 						transit = CalculateTransit(sunRiseTime,next * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
 						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
@@ -712,7 +712,7 @@ namespace DallaRa
 						
 					}if(!pYEnding.Contains(row))pYEnding.Add(row,0);
 					row = dayStartRow;
-					next = Astronomy.akx(karanIndex + 1,60);
+					next = Astronomy.Modulo(karanIndex + 1,60);
 					transit = CalculateTransit(karanaEndTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
 					// The first karan change gets only one ending time here. A second karan and
 					// any later ones go to pKaran2/pKEnding2.
@@ -737,7 +737,7 @@ namespace DallaRa
                     else nextKarana = (short)((nextKarana - 1) % 7);
                     
                     sunriseKarana = (short)(nextKarana + 1);
-					next = Astronomy.akx(next + 1,60);
+					next = Astronomy.Modulo(next + 1,60);
 					transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
 					dayStartRow = row;
 					while(transit < nextSunRiseTime)
@@ -756,7 +756,7 @@ namespace DallaRa
 						else nextKarana = (short)((nextKarana - 1) % 7);
 						
 						sunriseKarana = (short)(nextKarana + 1);
-						next = Astronomy.akx(next + 1,60);
+						next = Astronomy.Modulo(next + 1,60);
 						transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
 						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
@@ -771,7 +771,7 @@ namespace DallaRa
 					}if(!pKEnding2.Contains(row))pKEnding2.Add(row,0);
                     
 					row = dayStartRow;
-					next = Astronomy.akx(moonRasi,12);
+					next = Astronomy.Modulo(moonRasi,12);
 					transit = CalculateTransit(rasiEndTime,next * 30,2,1);rasiEndTime = ccd(ref transit);
 
                     int rashi = 0;
@@ -791,7 +791,7 @@ namespace DallaRa
                     else
                         pREnding.Add(row,0);
 
-                    piday = astro.akx(piday,1);
+                    piday = astro.AddDays(piday,1);
 					if(nextRow > row) row = nextRow;
 					row ++;
 				}

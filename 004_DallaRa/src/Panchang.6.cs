@@ -62,8 +62,8 @@ namespace DallaRa
             try
             {
 
-                calc.akx(piday.Year);
-                int j = calc.akq[piday.Month];
+                calc.SetYearMonthLengths(piday.Year);
+                int j = calc.MonthLengths[piday.Month];
                 int numberOfDays = j - piday.Day + 1;
                 short oPaksh = 0, chMah = 0;
                 for (i = 0; i < numberOfDays; i++)
@@ -82,22 +82,22 @@ namespace DallaRa
 
                     // Each lunar day spans 12 degrees of Moon-minus-Sun elongation, so pTithi1
                     // runs 0..29; e.g. an elongation of 100 degrees gives floor(100/12) = 8.
-                    pTithi1 = (short)Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360)) / 12);
+                    pTithi1 = (short)Math.Floor((Astronomy.Modulo(MonDeg - SunDeg, 360)) / 12);
                     // Each lunar mansion spans 40/3 = 13.333 degrees of Moon longitude, so Nak
                     // runs 0..26; e.g. 100 degrees gives floor(100*3/40) = 7.
-                    Nak = (short)Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / (double)40);
+                    Nak = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3 / (double)40);
                     // The yoga index uses the sum of Sun and Moon longitudes cut into the same
                     // 13.333-degree spans, so Chaog runs 0..26.
-                    Chaog = (short)Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360) * 3 / (double)40);
+                    Chaog = (short)Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360) * 3 / (double)40);
                     // Each karana spans 6 degrees of elongation, giving 60 slots per lunar month,
                     // numbered 0..59 here.
-                    temp = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6);
+                    temp = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6);
 
                     // tithi 1-15
                     sunriseTithi = (short)(pTithi1 % 15 + 1);
 
                     // nakshatra 1- 27
-                    sunriseNakshatra = (short)Astronomy.akx((Nak + 1), 27);
+                    sunriseNakshatra = (short)Astronomy.Modulo((Nak + 1), 27);
                     // oNakshatra counts on a 28-mansion scale: indices above 20 move up by one to
                     // leave slot 21 free for the extra mansion inserted below.
                     oNakshatra = Nak;
@@ -113,7 +113,7 @@ namespace DallaRa
                     {
                         oNakshatra = 21;
                     }
-                    // akx(n, 27) returns 0 at the wrap point, and the 1-based mansion number is 27
+                    // Modulo(n, 27) returns 0 at the wrap point, and the 1-based mansion number is 27
                     // there.
                     if (sunriseNakshatra == 0)
                     {
@@ -136,7 +136,7 @@ namespace DallaRa
 
                     // The second karana of the day is the slot after the sunrise slot; wrapping at
                     // 60 sends slot 59+1 to 0, the first fixed karana.
-                    temp = (short)Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360)) / 6);
+                    temp = (short)Math.Floor((Astronomy.Modulo(MonDeg - SunDeg, 360)) / 6);
                     temp = (short)((temp + 1) % 60);
                     if (temp == 0) { temp = 10; }
                     else if (temp > 56) { temp = (short)(temp - 50); }
@@ -145,7 +145,7 @@ namespace DallaRa
 
                     // temp is reset to the raw slot because the karana transit search below starts
                     // from the next slot after it.
-                    temp = (short)Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360)) / 6);
+                    temp = (short)Math.Floor((Astronomy.Modulo(MonDeg - SunDeg, 360)) / 6);
                     // Fills jd with the lunar-month index from the elongation and returns the
                     // leap-month flag; jd is overwritten again by the transit searches.
                     adhikMasaFlag = bcr(ref jd, MonDeg, SunDeg, sunRiseTime);
@@ -163,10 +163,10 @@ namespace DallaRa
 
                     // Weekday index 0..6 from the sunrise day number, shifted by the time-zone
                     // fraction of a day so it follows local time.
-                    weekDay = (short)(Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360d) - 1, 7));
+                    weekDay = (short)(Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone / 360d) - 1, 7));
                     // Day-specific yoga on the 28-mansion scale: the mansion stepped back four
                     // places per weekday, wrapped into 0..27.
-                    oChaog = (short)(Astronomy.akx(oNakshatra - (weekDay * 4), 28));
+                    oChaog = (short)(Astronomy.Modulo(oNakshatra - (weekDay * 4), 28));
                     pJainYoga.Add(rec, oChaog);
                     spareInt4 = bcr(M_JD);
                     pPunjabiTithi.Add(rec, spareInt4);
@@ -176,7 +176,7 @@ namespace DallaRa
                     tm2 = sunRiseTime + (Convert.ToDouble(2.4000000000000004) / 24d);
                     SunDeg = calc.CalcDegreePanchang(1, tm2);
                     MonDeg = calc.CalcDegreePanchang(2, tm2);
-                    tithi3 = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 12);
+                    tithi3 = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 12);
                     tithi4 = (short)(tithi3 % 15 + 1);
                     pJainTithi.Add(rec, tithi4);
 
@@ -192,7 +192,7 @@ namespace DallaRa
                     pDay.Add(rec, weekDay);
                     pDayDuration.Add(rec, dt);
 
-                    calc.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref txt1, ref txt2);
+                    calc.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref txt1, ref txt2);
 
                     pMoonRise.Add(rec, txt1);
                     pMoonSet.Add(rec, txt2);
@@ -208,7 +208,7 @@ namespace DallaRa
                     rasiEndTime = sunRiseTime - 0.00001;
                     // The next lunar day boundary lies at (index+1)*12 degrees of elongation,
                     // wrapped at 30 so the last boundary is 0 degrees.
-                    tynext = Astronomy.akx(pTithi1 + 1, 30);
+                    tynext = Astronomy.Modulo(pTithi1 + 1, 30);
                     jd = CalculateTransit(tithiEndTime, tynext * 12, 3, 1);
                     tithiEndTime = ccd(ref jd);
 
@@ -229,7 +229,7 @@ namespace DallaRa
                         pTithiEnding.Add(rec, tithiEndTime);
                         sunRiseTime = jd;
                         jdt = tynext;
-                        tynext = Astronomy.akx(tynext + 1, 30);
+                        tynext = Astronomy.Modulo(tynext + 1, 30);
                         jd = CalculateTransit(sunRiseTime, tynext * 12, 3, 1);
                         tithiEndTime = ccd(ref jd);
                         // Only a boundary that still falls before the next sunrise opens a new
@@ -276,7 +276,7 @@ namespace DallaRa
                     // before every loop; rec2 keeps the highest row reached.
                     rec = recOld;
                     pNakshatra.Add(rec, (sunriseNakshatra - 1));
-                    jdt = Astronomy.akx(Nak + 1, 27);
+                    jdt = Astronomy.Modulo(Nak + 1, 27);
                     // The mode argument picks what CalculateTransit follows: 3 for elongation, 2
                     // for Moon longitude, 4 for the Sun-plus-Moon sum.
                     jd = CalculateTransit(nakshatraEndTime, jdt * 40 / (double)3, 2, 1);
@@ -290,7 +290,7 @@ namespace DallaRa
                         bcr(ref nakshatraEndTime);
                         pNEnding.Add(rec, nakshatraEndTime);
                         sunRiseTime = jd;
-                        jdt = Astronomy.akx(jdt + 1, 27);
+                        jdt = Astronomy.Modulo(jdt + 1, 27);
                         sunriseNakshatra = (short)jdt;
                         if (sunriseNakshatra == 0)
                         {
@@ -319,7 +319,7 @@ namespace DallaRa
                     }
 
                     rec = recOld;
-                    jdt = Astronomy.akx(Chaog + 1, 27);
+                    jdt = Astronomy.Modulo(Chaog + 1, 27);
                     jd = CalculateTransit(yogaEndTime, jdt * 40 / (double)3, 4, 1);
                     yogaEndTime = ccd(ref jd);
                     sunriseYoga = (short)(jdt);
@@ -335,7 +335,7 @@ namespace DallaRa
                         bcr(ref yogaEndTime);
                         pYEnding.Add(rec, yogaEndTime);
                         sunRiseTime = jd;
-                        jdt = Astronomy.akx(jdt + 1, 27);
+                        jdt = Astronomy.Modulo(jdt + 1, 27);
                         jd = CalculateTransit(sunRiseTime, jdt * 40 / (double)3, 4, 1);
                         yogaEndTime = ccd(ref jd);
                         if (jd < nextSunRiseTime)
@@ -360,7 +360,7 @@ namespace DallaRa
 
                     rec = recOld;
                     // Karana boundaries are every 6 degrees of elongation, 60 per cycle.
-                    jdt = Astronomy.akx(temp + 1, 60);
+                    jdt = Astronomy.Modulo(temp + 1, 60);
                     jd = CalculateTransit(karanaEndTime, jdt * 6, 3, 1);
                     karanaEndTime = ccd(ref jd);
 
@@ -385,7 +385,7 @@ namespace DallaRa
                     else { nextKarana = (short)((nextKarana - 1) % 7); }
                     sunriseKarana = (short)(nextKarana + 1);
 
-                    jdt = Astronomy.akx(jdt + 1, 60);
+                    jdt = Astronomy.Modulo(jdt + 1, 60);
                     jd = CalculateTransit(sunRiseTime, jdt * 6, 3, 1);
                     karanaEndTime = ccd(ref jd);
 
@@ -414,7 +414,7 @@ namespace DallaRa
                         else { nextKarana = (short)((nextKarana - 1) % 7); }
                         sunriseKarana = (short)(nextKarana + 1);
 
-                        jdt = Astronomy.akx(jdt + 1, 60);
+                        jdt = Astronomy.Modulo(jdt + 1, 60);
                         jd = CalculateTransit(sunRiseTime, jdt * 6, 3, 1);
                         karanaEndTime = ccd(ref jd);
                         if (jd < nextSunRiseTime)
@@ -436,9 +436,9 @@ namespace DallaRa
                     }
 
                     rec = recOld;
-                    jdt = Astronomy.akx(moonRasi, 12);
+                    jdt = Astronomy.Modulo(moonRasi, 12);
                     // Sign entry is searched at the next 30-degree multiple of Moon longitude; moonRasi
-                    // is 1-based, so akx(moonRasi, 12) * 30 is the start of the next sign.
+                    // is 1-based, so Modulo(moonRasi, 12) * 30 is the start of the next sign.
                     jd = CalculateTransit(rasiEndTime, jdt * 30, 2, 1);
                     rasiEndTime = ccd(ref jd);
 
@@ -465,7 +465,7 @@ namespace DallaRa
                         pREnding.Add(rec, 0);
                     }
 
-                    piday = calc.akx(piday, 1);
+                    piday = calc.AddDays(piday, 1);
                     // The next day starts after the highest row any loop used, so no keys collide.
                     if (rec2 > rec)
                     {
@@ -492,14 +492,14 @@ namespace DallaRa
         {
             double t = 0;
 
-            d = Astronomy.akx(n - x, 360);
+            d = Astronomy.Modulo(n - x, 360);
             // Elongation is brought into -180..180 so the month search goes toward the nearest
             // conjunction.
             if (d >= 180) { d = d - 360; }
             double next;
             double ding = y;
             bcr(ref ding, ref d);
-            t = Astronomy.akx(d, 30);
+            t = Astronomy.Modulo(d, 30);
             d = Math.Floor(d / 30);
             adhikMasaFlag = 0;
             double di;
@@ -510,7 +510,7 @@ namespace DallaRa
                 next = -360;
                 di = ding;
                 bcr(ref ding, ref next);
-                if (Astronomy.akx(next, 30) > 27)
+                if (Astronomy.Modulo(next, 30) > 27)
                 {
                     adhikMasaFlag = 1;
                 }
@@ -518,7 +518,7 @@ namespace DallaRa
 
                 next = 360;
                 bcr(ref ding, ref next);
-                if (Astronomy.akx(next, 30) > 27)
+                if (Astronomy.Modulo(next, 30) > 27)
                 {
                     adhikMasaFlag += 3;
                 }
@@ -528,7 +528,7 @@ namespace DallaRa
                 next = 360;
                 di = ding;
                 bcr(ref ding, ref next);
-                if (Astronomy.akx(next, 30) < 3)
+                if (Astronomy.Modulo(next, 30) < 3)
                 {
                     adhikMasaFlag = 2;
                 }
@@ -545,10 +545,10 @@ namespace DallaRa
             double next, ding, di;
             short dt = 0;
 
-            d = Astronomy.akx(n - x, 360);
+            d = Astronomy.Modulo(n - x, 360);
             ding = y;
             bcr(ref ding, ref d);
-            t = Astronomy.akx(d, 30);
+            t = Astronomy.Modulo(d, 30);
             d = Math.Floor(d / 30);
             dt = 0;
             if (t < 3)
@@ -556,7 +556,7 @@ namespace DallaRa
                 next = -360;
                 di = ding;
                 bcr(ref ding, ref next);
-                if (Astronomy.akx(next, 30) > 27)
+                if (Astronomy.Modulo(next, 30) > 27)
                 {
                     dt = 1;
                 }
@@ -566,7 +566,7 @@ namespace DallaRa
                 next = 360;
                 di = ding;
                 bcr(ref ding, ref next);
-                if (Astronomy.akx(next, 30) < 3)
+                if (Astronomy.Modulo(next, 30) < 3)
                 {
                     dt = 2;
                 }
@@ -575,7 +575,7 @@ namespace DallaRa
 
                 next = -360;
                 bcr(ref ding, ref next);
-                if (Astronomy.akx(next, 30) < 3)
+                if (Astronomy.Modulo(next, 30) < 3)
                 {
                     dt += 3;
                 }
@@ -709,13 +709,13 @@ namespace DallaRa
                 // the other planets.
                 if (PlnNo == 8 || PlnNo == 9)
                 {
-                    pSign[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) / 30), 12));
-                    pNak[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40), 27));
+                    pSign[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) / 30), 12));
+                    pNak[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40), 27));
                 }
                 else
                 {
-                    pSign[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) / 30) - 1, 12));
-                    pNak[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40) - 1, 27));
+                    pSign[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) / 30) - 1, 12));
+                    pNak[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40) - 1, 27));
                 }
 
                 rec = 0;
@@ -724,10 +724,10 @@ namespace DallaRa
             {
                 for (int i = 0; i < rec; i++)
                 {
-                    pSign[i] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[i]) / 30), 12));
-                    pNak[i] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[i]) * 3.0 / 40.00), 27));
+                    pSign[i] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[i]) / 30), 12));
+                    pNak[i] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[i]) * 3.0 / 40.00), 27));
                     // After use, qDeg is cut to degrees within the sign.
-                    qDeg[i] = Astronomy.akx(Convert.ToDouble(qDeg[i]), 30);
+                    qDeg[i] = Astronomy.Modulo(Convert.ToDouble(qDeg[i]), 30);
                 }
             }
             return rec;
@@ -792,14 +792,14 @@ namespace DallaRa
             {
                 if (PlnNo == 8 || PlnNo == 9)
                 {
-                    pSign[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) / 30), 12));
-                    pNak[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40), 27));
+                    pSign[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) / 30), 12));
+                    pNak[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40), 27));
                     pCharanNo[0] = Convert.ToInt32((Convert.ToDouble(qDeg[0]) - (Convert.ToByte(pNak[0]) * 40 / 3)) * 3d / 10d);
                 }
                 else
                 {
-                    pSign[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) / 30) - 1, 12));
-                    pNak[0] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40) - 1, 27));
+                    pSign[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) / 30) - 1, 12));
+                    pNak[0] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[0]) * 3 / (double)40) - 1, 27));
                     pCharanNo[0] = Convert.ToInt32((Convert.ToDouble(qDeg[0]) - (Convert.ToByte(pNak[0]) * 40 / 3)) * 3d / 10d);
                 }
 
@@ -809,10 +809,10 @@ namespace DallaRa
             {
                 for (int i = 0; i < rec; i++)
                 {
-                    pSign[i] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[i]) / 30), 12));
-                    pNak[i] = Convert.ToByte(Astronomy.akx(Math.Floor(Convert.ToDouble(qDeg[i]) * 3.0 / 40.00), 27));
+                    pSign[i] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[i]) / 30), 12));
+                    pNak[i] = Convert.ToByte(Astronomy.Modulo(Math.Floor(Convert.ToDouble(qDeg[i]) * 3.0 / 40.00), 27));
                     pCharanNo[i] = Convert.ToInt32((Convert.ToDouble(qDeg[i]) - (Convert.ToByte(pNak[i]) * 40 / 3)) * 3d / 10d);
-                    qDeg[i] = Astronomy.akx(Convert.ToDouble(qDeg[i]), 30);
+                    qDeg[i] = Astronomy.Modulo(Convert.ToDouble(qDeg[i]), 30);
                 }
             }
             return rec;

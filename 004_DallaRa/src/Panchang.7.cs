@@ -57,7 +57,7 @@ public partial class Panchang
 		{
 			// The ayanamsa terms are added only when a non-default index is chosen, so the
 			// boundaries below are compared in that zodiac.
-			degree = degree + astro.aky(transitDay) + astro.akz(transitDay) - astro.akx(transitDay, GlobalFunction.OptAyanamsaIndex);
+			degree = degree + astro.CalcAyanamsa(transitDay) + astro.CalcNutation(transitDay) - astro.CalcCustomAyanamsa(transitDay, GlobalFunction.OptAyanamsaIndex);
 		}
 		byte direction = 0;
 		// This steps back one day because the loop asks for the station after dayNum + 1, so the
@@ -68,17 +68,17 @@ public partial class Panchang
 		// that point then returns the boundary at or just ahead of the current longitude.
 		if (speed < 0d)
 		{
-			degree = Astronomy.akx(degree + 1d, 360d);
+			degree = Astronomy.Modulo(degree + 1d, 360d);
 		}
 		else
 		{
-			degree = Astronomy.akx(degree - 1d, 360d);
+			degree = Astronomy.Modulo(degree - 1d, 360d);
 		}
 		while (dayNum < endDayNum)
 		{
 			// This fills the direction of the current leg and the day and longitude of the station
 			// that ends it. Every step below is bounded by that station.
-			astro.akx(planetNo, dayNum + 1d, ref direction, ref stationDay, ref stationDeg);
+			astro.FindStationLongStep(planetNo, dayNum + 1d, ref direction, ref stationDay, ref stationDeg);
 			// For divisions above 2 with stations requested, only stations are listed. Each one is
 			// flagged 2 or 3 from the direction it turns into.
 			if (addStations && division > 2)
@@ -125,7 +125,7 @@ public partial class Panchang
 			{
 				if (direction == 1)
 				{
-					degree = astro.akz(degree, division);
+					degree = astro.DivisionEnd(degree, division);
 					// This keeps crossing boundaries while the target lies between the previous
 					// longitude and the station longitude. The differences are tested in (-180,
 					// 180) so that a span crossing 0/360 still counts. Planets 3 and 6 are also
@@ -133,7 +133,7 @@ public partial class Panchang
 					// crossing.
 					while (dayNum < endDayNum && ((((stationDeg - degree > 0d && stationDeg - degree < 180d) || stationDeg - degree < -180d) && ((prevDeg - degree < 0d && prevDeg - degree > -180d) || prevDeg - degree > 180d)) || ((planetNo == 3 || planetNo == 6) && stationDay - transitDay > 90d)))
 					{
-						astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
+						astro.RefineTransitTime(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
 						if (!transitDegrees.Contains(count))
 						{
 							transitDegrees.Add(count, degree);
@@ -166,7 +166,7 @@ public partial class Panchang
 							dayNum = transitDay;
 						}
 						count++;
-						degree = astro.akz(degree, division);
+						degree = astro.DivisionEnd(degree, division);
 						if (dayNum >= endDayNum)
 						{
 							break;
@@ -205,12 +205,12 @@ public partial class Panchang
 				}
 				else
 				{
-					degree = astro.aky(degree, division);
+					degree = astro.DivisionStart(degree, division);
 					// This is the mirror of the forward test: the target must lie between the
 					// station and the previous longitude, going backward.
 					while (dayNum < endDayNum && (((stationDeg - degree < 0d && stationDeg - degree > -180d) || stationDeg - degree > 180d) && ((prevDeg - degree > 0d && prevDeg - degree < 180d) || prevDeg - degree < -180d)))
 					{
-						astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
+						astro.RefineTransitTime(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
 						if (!transitDegrees.Contains(count))
 						{
 							transitDegrees.Add(count, degree);
@@ -236,7 +236,7 @@ public partial class Panchang
 							transitFlags[count] = direction;
 						}
 						count++;
-						degree = astro.aky(degree, division);
+						degree = astro.DivisionStart(degree, division);
 						if (dayNum >= endDayNum)
 						{
 							break;
@@ -288,7 +288,7 @@ public partial class Panchang
 
 	/// <summary>
 	/// This is the same search as GetPlanetTransits, except that the station is found through
-	/// astro.aky instead of astro.akx.
+	/// astro.FindStation instead of astro.FindStationLongStep.
 	/// </summary>
 	private int GetPlanetTransitsAlt(byte planet, double endDayNum, double dayNum, out System.Collections.Hashtable transitDays, out System.Collections.Hashtable transitDegrees, out System.Collections.Hashtable transitFlags, bool addStations, byte division)
 	{
@@ -330,24 +330,24 @@ public partial class Panchang
 		double degree = GlobalFunction.aox.CalcPlanetDegreeRetro(transitDay + GlobalFunction.apc, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
 		if (GlobalFunction.OptAyanamsaIndex > 0)
 		{
-			degree = degree + astro.aky(transitDay) + astro.akz(transitDay) - astro.akx(transitDay, GlobalFunction.OptAyanamsaIndex);
+			degree = degree + astro.CalcAyanamsa(transitDay) + astro.CalcNutation(transitDay) - astro.CalcCustomAyanamsa(transitDay, GlobalFunction.OptAyanamsaIndex);
 		}
 		byte direction = 0;
 		dayNum--;
 		prevDeg = degree;
 		if (speed < 0d)
 		{
-			degree = Astronomy.akx(degree + 1d, 360d);
+			degree = Astronomy.Modulo(degree + 1d, 360d);
 		}
 		else
 		{
-			degree = Astronomy.akx(degree - 1d, 360d);
+			degree = Astronomy.Modulo(degree - 1d, 360d);
 		}
 		while (dayNum < endDayNum)
 		{
 			// This is the only step that differs from GetPlanetTransits: the station lookup goes
-			// through aky.
-			astro.aky(planetNo, dayNum + 1d, ref direction, ref stationDay, ref stationDeg);
+			// through FindStation.
+			astro.FindStation(planetNo, dayNum + 1d, ref direction, ref stationDay, ref stationDeg);
 			if (addStations && division > 2)
 			{
 				if (!transitDegrees.Contains(count))
@@ -390,10 +390,10 @@ public partial class Panchang
 			{
 				if (direction == 1)
 				{
-					degree = astro.akz(degree, division);
+					degree = astro.DivisionEnd(degree, division);
 					while (dayNum < endDayNum && ((((stationDeg - degree > 0d && stationDeg - degree < 180d) || stationDeg - degree < -180d) && ((prevDeg - degree < 0d && prevDeg - degree > -180d) || prevDeg - degree > 180d)) || ((planetNo == 3 || planetNo == 6) && stationDay - transitDay > 90d)))
 					{
-						astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
+						astro.RefineTransitTime(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
 						if (!transitDegrees.Contains(count))
 						{
 							transitDegrees.Add(count, degree);
@@ -424,7 +424,7 @@ public partial class Panchang
 							dayNum = transitDay;
 						}
 						count++;
-						degree = astro.akz(degree, division);
+						degree = astro.DivisionEnd(degree, division);
 						if (dayNum >= endDayNum)
 						{
 							break;
@@ -461,10 +461,10 @@ public partial class Panchang
 				}
 				else
 				{
-					degree = astro.aky(degree, division);
+					degree = astro.DivisionStart(degree, division);
 					while (dayNum < endDayNum && (((stationDeg - degree < 0d && stationDeg - degree > -180d) || stationDeg - degree > 180d) && ((prevDeg - degree > 0d && prevDeg - degree < 180d) || prevDeg - degree < -180d)))
 					{
-						astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
+						astro.RefineTransitTime(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, degree, planetNo);
 						if (!transitDegrees.Contains(count))
 						{
 							transitDegrees.Add(count, degree);
@@ -490,7 +490,7 @@ public partial class Panchang
 							transitFlags[count] = direction;
 						}
 						count++;
-						degree = astro.aky(degree, division);
+						degree = astro.DivisionStart(degree, division);
 						if (dayNum >= endDayNum)
 						{
 							break;
@@ -537,7 +537,7 @@ public partial class Panchang
 	}
 
 	/// <summary>
-	/// Lists forward-only boundary crossings. Planet 0 takes its longitude from astro.akx; the
+	/// Lists forward-only boundary crossings. Planet 0 takes its longitude from astro.CalcAscendant; the
 	/// others take theirs from CalcPlanetDegreeRetro.
 	/// </summary>
 	private int GetDirectTransits(byte planet, double endDayNum, double dayNum, ref System.Collections.Hashtable transitDays, ref System.Collections.Hashtable transitDegrees, byte division)
@@ -553,7 +553,7 @@ public partial class Panchang
 		double prevDeg;
 		if (planet == 0)
 		{
-			prevDeg = astro.akx(transitDay);
+			prevDeg = astro.CalcAscendant(transitDay);
 		}
 		else
 		{
@@ -561,19 +561,19 @@ public partial class Panchang
 		}
 		if (GlobalFunction.OptAyanamsaIndex > 0)
 		{
-			prevDeg = prevDeg + astro.aky(transitDay) + astro.akz(transitDay) - astro.akx(transitDay, GlobalFunction.OptAyanamsaIndex);
+			prevDeg = prevDeg + astro.CalcAyanamsa(transitDay) + astro.CalcNutation(transitDay) - astro.CalcCustomAyanamsa(transitDay, GlobalFunction.OptAyanamsaIndex);
 		}
 		int count = 0;
 		// Starting 0.1 degree back means a longitude that already sits on a boundary still reports
 		// that boundary first.
-		nextDeg = Astronomy.akx(prevDeg - 0.1, 360d);
+		nextDeg = Astronomy.Modulo(prevDeg - 0.1, 360d);
 		// The last crossing stored may fall after endDayNum, because the check runs only before
 		// each search.
 		while (dayNum < endDayNum)
 		{
 			nextDeg = this.NextBoundary(nextDeg, division);
 			transitDegrees.Add(count, nextDeg);
-			astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, nextDeg, planetNo);
+			astro.RefineTransitTime(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, nextDeg, planetNo);
 			transitDays.Add(count, transitDay);
 			dayNum = transitDay;
 			prevDeg = nextDeg;
@@ -595,17 +595,17 @@ public partial class Panchang
 		double prevDeg = GlobalFunction.aox.CalcPlanetDegreeRetro(transitDay + GlobalFunction.apc, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
 		if (GlobalFunction.OptAyanamsaIndex > 0)
 		{
-			prevDeg = prevDeg + astro.aky(transitDay) + astro.akz(transitDay) - astro.akx(transitDay, GlobalFunction.OptAyanamsaIndex);
+			prevDeg = prevDeg + astro.CalcAyanamsa(transitDay) + astro.CalcNutation(transitDay) - astro.CalcCustomAyanamsa(transitDay, GlobalFunction.OptAyanamsaIndex);
 		}
 		int count = 0;
 		// This is the mirror of the direct case: starting 0.1 degree ahead, the next boundary is
 		// searched going backward.
-		nextDeg = Astronomy.akx(prevDeg + 0.1, 360d);
+		nextDeg = Astronomy.Modulo(prevDeg + 0.1, 360d);
 		while (dayNum < endDayNum)
 		{
 			nextDeg = this.PrevBoundary(nextDeg, division);
 			transitDegrees.Add(count, nextDeg);
-			astro.aky(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, nextDeg, planetNo);
+			astro.RefineTransitTime(dayNum, prevDeg, stationDay, stationDeg, ref transitDay, nextDeg, planetNo);
 			// The loop stops before storing a day past endDayNum, but its degree was already
 			// added. As a result, transitDegrees can hold one more entry than transitDays and
 			// count.
@@ -623,7 +623,7 @@ public partial class Panchang
 
 	/// <summary>
 	/// Lists successive rise and set days of a planet from combustion. Each day is paired with the
-	/// planet's retrograde state from astro.ako at that time.
+	/// planet's retrograde state from astro.RetrogradeStates at that time.
 	/// </summary>
 	public int CallPlanetCombustReport(DtType piday, byte PlnNo, out System.Collections.Hashtable pdayNum, out System.Collections.Hashtable pRetroFlag)
 	{
@@ -635,7 +635,7 @@ public partial class Panchang
 		double dayNum = astro.Days(piday, GlobalFunction.ActiveSet.TOB);
 		double speed = 0d;
 		double offset = 0d;
-		byte combustState = astro.akx(dayNum, PlnNo, ref speed);
+		byte combustState = astro.CombustAndRetroStatus(dayNum, PlnNo, ref speed);
 		// When state 1 holds on the start day, the search begins 25 days earlier, so the event
 		// that started that state is included.
 		if (combustState == 1)
@@ -662,7 +662,7 @@ public partial class Panchang
 		{
 			dayNum = astro.NextRiseSet(dayNum, PlnNo);
 			pdayNum.Add(count, dayNum);
-			pRetroFlag.Add(count, astro.ako[(int)PlnNo]);
+			pRetroFlag.Add(count, astro.RetrogradeStates[(int)PlnNo]);
 			count++;
 			// This guards against a result landing more than 100 days before the start, which
 			// would otherwise keep the loop inside the window.
@@ -719,7 +719,7 @@ public partial class Panchang
 				sunrise = this.sunRiseTime;
 				// Weekday at sunrise, shifted by the zone in degrees of longitude (360 degrees per
 				// day) and wrapped to 0..6.
-				this.weekDay = (short)Astronomy.akx(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				this.weekDay = (short)Astronomy.Modulo(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 				// Only weekdays 0, 2 and 6 are examined. The other days are skipped entirely.
 				if (this.weekDay == 0 || this.weekDay == 2 || this.weekDay == 6)
 				{
@@ -729,7 +729,7 @@ public partial class Panchang
 					this.MonDeg = astro.CalcDegreePanchang(2, this.sunRiseTime);
 					// Each nakshatra spans 40/3 degrees. For example, a Moon at 100 degrees gives
 					// 100*3/40 = 7.5, which floors to 7.
-					startNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
+					startNakshatra = (short)Math.Floor(Astronomy.Modulo(this.MonDeg, 360d) * 3d / 40d);
 					yogaEnd = 0d;
 					yogaStart = 0d;
 					if (startNakshatra == 4 || startNakshatra == 13 || startNakshatra == 22)
@@ -750,7 +750,7 @@ public partial class Panchang
 					else
 					{
 						this.MonDeg = astro.CalcDegreePanchang(2, this.nextSunRiseTime);
-						endNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
+						endNakshatra = (short)Math.Floor(Astronomy.Modulo(this.MonDeg, 360d) * 3d / 40d);
 						if (endNakshatra == 4 || endNakshatra == 13 || endNakshatra == 22)
 						{
 							yogaEnd = this.nextSunRiseTime;
@@ -776,7 +776,7 @@ public partial class Panchang
 						this.MonDeg = astro.CalcDegreePanchang(2, yogaStart);
 						// Each tithi is 12 degrees of Moon-Sun elongation. For example, 200
 						// degrees gives tithi 16, which is paksha 1 and tithi 1 within the paksha.
-						startTithi = (short)Math.Floor(Astronomy.akx(this.MonDeg - this.SunDeg, 360d) / 12d);
+						startTithi = (short)Math.Floor(Astronomy.Modulo(this.MonDeg - this.SunDeg, 360d) / 12d);
 						startPaksha = (short)(startTithi / 15);
 						startTithi %= 15;
 						// If the tithi holds at the yoga's start, the yoga end is clipped to that
@@ -793,7 +793,7 @@ public partial class Panchang
 						{
 							this.SunDeg = astro.CalcDegreePanchang(1, yogaEnd);
 							this.MonDeg = astro.CalcDegreePanchang(2, yogaEnd);
-							endTithi = (short)Math.Floor(Astronomy.akx(this.MonDeg - this.SunDeg, 360d) / 12d);
+							endTithi = (short)Math.Floor(Astronomy.Modulo(this.MonDeg - this.SunDeg, 360d) / 12d);
 							endPaksha = (short)(endTithi / 15);
 							endTithi %= 15;
 							if (endTithi == 1 || endTithi == 6 || endTithi == 11)
@@ -846,7 +846,7 @@ public partial class Panchang
 						count++;
 					}
 				}
-				piday = astro.akx(piday, 1);
+				piday = astro.AddDays(piday, 1);
 				// The next sunrise is carried forward, and the weekday advances by one, wrapping
 				// after 6.
 				this.sunRiseTime = this.nextSunRiseTime;
@@ -901,12 +901,12 @@ public partial class Panchang
 				dayNum = astro.Days(piday, varTime);
 				this.sunRiseTime = astro.SunRise(dayNum);
 				sunrise = this.sunRiseTime;
-				this.weekDay = (short)Astronomy.akx(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				this.weekDay = (short)Astronomy.Modulo(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 				if (this.weekDay == 0 || this.weekDay == 2 || this.weekDay == 6)
 				{
 					this.nextSunRiseTime = astro.SunRise(this.sunRiseTime + 1.5);
 					this.MonDeg = astro.CalcDegreePanchang(2, this.sunRiseTime);
-					startNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
+					startNakshatra = (short)Math.Floor(Astronomy.Modulo(this.MonDeg, 360d) * 3d / 40d);
 					yogaEnd = 0d;
 					yogaStart = 0d;
 					if (startNakshatra == 2 || startNakshatra == 6 || startNakshatra == 11 || startNakshatra == 15 || startNakshatra == 20 || startNakshatra == 24)
@@ -925,7 +925,7 @@ public partial class Panchang
 					else
 					{
 						this.MonDeg = astro.CalcDegreePanchang(2, this.nextSunRiseTime);
-						endNakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
+						endNakshatra = (short)Math.Floor(Astronomy.Modulo(this.MonDeg, 360d) * 3d / 40d);
 						if (endNakshatra == 2 || endNakshatra == 6 || endNakshatra == 11 || endNakshatra == 15 || endNakshatra == 20 || endNakshatra == 24)
 						{
 							yogaEnd = this.nextSunRiseTime;
@@ -949,7 +949,7 @@ public partial class Panchang
 					{
 						this.SunDeg = astro.CalcDegreePanchang(1, yogaStart);
 						this.MonDeg = astro.CalcDegreePanchang(2, yogaStart);
-						startTithi = (short)Math.Floor(Astronomy.akx(this.MonDeg - this.SunDeg, 360d) / 12d);
+						startTithi = (short)Math.Floor(Astronomy.Modulo(this.MonDeg - this.SunDeg, 360d) / 12d);
 						startPaksha = (short)(startTithi / 15);
 						startTithi %= 15;
 						if (startTithi == 1 || startTithi == 6 || startTithi == 11)
@@ -964,7 +964,7 @@ public partial class Panchang
 						{
 							this.SunDeg = astro.CalcDegreePanchang(1, yogaEnd);
 							this.MonDeg = astro.CalcDegreePanchang(2, yogaEnd);
-							endTithi = (short)Math.Floor(Astronomy.akx(this.MonDeg - this.SunDeg, 360d) / 12d);
+							endTithi = (short)Math.Floor(Astronomy.Modulo(this.MonDeg - this.SunDeg, 360d) / 12d);
 							endPaksha = (short)(endTithi / 15);
 							endTithi %= 15;
 							if (endTithi == 1 || endTithi == 6 || endTithi == 11)
@@ -1013,7 +1013,7 @@ public partial class Panchang
 						count++;
 					}
 				}
-				piday = astro.akx(piday, 1);
+				piday = astro.AddDays(piday, 1);
 				this.sunRiseTime = this.nextSunRiseTime;
 				this.weekDay = (short)((this.weekDay + 1) % 7);
 			}
@@ -1061,19 +1061,19 @@ public partial class Panchang
 				dayNum = astro.Days(piday, varTime);
 				this.sunRiseTime = astro.SunRise(dayNum);
 				this.nextSunRiseTime = astro.SunRise(this.sunRiseTime + 1.5);
-				weekDay = (short)Astronomy.akx(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
+				weekDay = (short)Astronomy.Modulo(this.sunRiseTime + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
 				this.SunDeg = astro.CalcDegreePanchang(1, this.sunRiseTime);
 				this.MonDeg = astro.CalcDegreePanchang(2, this.sunRiseTime);
-				nakshatra = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360d) * 3d / 40d);
+				nakshatra = (short)Math.Floor(Astronomy.Modulo(this.MonDeg, 360d) * 3d / 40d);
 				// sunriseNakshatra keeps nakshatra numbers 1..27, with 0 mapped to 27. The tests below use
 				// 0-based nextNakshatra instead.
-				this.sunriseNakshatra = (short)Astronomy.akx((double)(nakshatra + 1), 27d);
+				this.sunriseNakshatra = (short)Astronomy.Modulo((double)(nakshatra + 1), 27d);
 				if (this.sunriseNakshatra == 0)
 				{
 					this.sunriseNakshatra = 27;
 				}
 				DallaRa.Panchang.nakshatraEndTime = this.sunRiseTime;
-				nextNakshatra = Astronomy.akx((double)(nakshatra + 1), 27d);
+				nextNakshatra = Astronomy.Modulo((double)(nakshatra + 1), 27d);
 				nextTransit = this.CalculateTransit(DallaRa.Panchang.nakshatraEndTime, nextNakshatra * 40d / 3d, 2, 1);
 				// nakshatraEndTime is converted to a clock time here and again at each step, and it is replaced
 				// by the raw transit day before each next search.
@@ -1096,7 +1096,7 @@ public partial class Panchang
 						count++;
 					}
 					DallaRa.Panchang.nakshatraEndTime = nextTransit;
-					nextNakshatra = Astronomy.akx(nextNakshatra + 1d, 27d);
+					nextNakshatra = Astronomy.Modulo(nextNakshatra + 1d, 27d);
 					this.sunriseNakshatra = (short)nextNakshatra;
 					if (this.sunriseNakshatra == 0)
 					{
@@ -1105,7 +1105,7 @@ public partial class Panchang
 					nextTransit = this.CalculateTransit(DallaRa.Panchang.nakshatraEndTime, nextNakshatra * 40d / 3d, 2, 1);
 					DallaRa.Panchang.nakshatraEndTime = this.ccd(ref nextTransit);
 				}
-				piday = astro.akx(piday, 1);
+				piday = astro.AddDays(piday, 1);
 				this.sunRiseTime = this.nextSunRiseTime;
 				count++;
 			}

@@ -66,7 +66,7 @@ namespace DallaRa
                     nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
 					//Calculate Day
-					day = (short)(Astronomy.akx(sunRiseTime + (GlobalFunction.ActiveSet.dZone) / 360.0 - 1, 7));
+					day = (short)(Astronomy.Modulo(sunRiseTime + (GlobalFunction.ActiveSet.dZone) / 360.0 - 1, 7));
 					SunDeg = objAstron.CalcDegreePanchang(1, sunRiseTime);
 					MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
 					// Sign number 1..12, with 30 degrees per sign. Example: a Moon at 305 degrees
@@ -78,7 +78,7 @@ namespace DallaRa
 					// Reduces the sign number modulo 12. Multiplied by 30, this is the degree at
 					// which the current sign ends: sign 10 ends at 300 and sign 12 ends at 360,
 					// which wraps to 0.
-					ffff = Astronomy.akx(moonRasi, 12);
+					ffff = Astronomy.Modulo(moonRasi, 12);
                     JDateTime = CalculateTransit(rasiEndTime, ffff * 30, 2, 1);
 					rasiEndTime = ccd(ref JDateTime);
 					MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
@@ -105,7 +105,7 @@ namespace DallaRa
 					}
                     // Moves on to the next calendar day. The counter then advances once more, so
                     // the day-record keys are spaced apart even when nothing was found.
-                    piday = objAstron.akx(piday, 1);
+                    piday = objAstron.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
 					cntDays++;
 
@@ -164,12 +164,12 @@ namespace DallaRa
                     nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
 					//Calculate Day
-					day = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+					day = (short)(Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
 					SunDeg = objAstron.CalcDegreePanchang(1, sunRiseTime);
 					MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
 					// Step number 0..59: the Moon-Sun angle reduced to 0..360 and divided into
 					// 6-degree parts.
-					intDayOfWeek = System.Convert.ToInt16(System.Math.Floor((Astronomy.akx(MonDeg - SunDeg, 360.0) ) / 6.0));
+					intDayOfWeek = System.Convert.ToInt16(System.Math.Floor((Astronomy.Modulo(MonDeg - SunDeg, 360.0) ) / 6.0));
 					// Step 0 is treated as 60, so the mapping below handles the last step of the
 					// cycle.
 					if (intDayOfWeek == 0)
@@ -193,10 +193,10 @@ namespace DallaRa
 
 					// The step number is recomputed from the raw angle, because the mapping above
 					// overwrote it.
-					intDayOfWeek = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 6.0));
+					intDayOfWeek = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 6.0));
 					// The next step boundary, reduced modulo 60. Example: step 59 gives 60 mod 60
 					// = 0, so the search targets 0 degrees.
-					d3 = Astronomy.akx((intDayOfWeek+1), 60);
+					d3 = Astronomy.Modulo((intDayOfWeek+1), 60);
 					JDateTime = CalculateTransit(sunRiseTime, d3 * 6, 3, 1);
 					karanaEndTime = ccd(ref JDateTime);
 					// Walks through every step boundary that falls before the next sunrise. A day
@@ -227,7 +227,7 @@ namespace DallaRa
 						// is not found again.
 						sunRiseTime = JDateTime;
 						intDayOfWeek = System.Convert.ToInt16(d3);
-						d3 = Astronomy.akx(d3 + 1, 60);
+						d3 = Astronomy.Modulo(d3 + 1, 60);
 						JDateTime = CalculateTransit(sunRiseTime, d3 * 6, 3, 1);
 						karanaEndTime = ccd(ref JDateTime);
 						if (JDateTime < nextSunRiseTime)
@@ -257,7 +257,7 @@ namespace DallaRa
 							break;
 						}
 					}
-                    piday = objAstron.akx(piday, 1);
+                    piday = objAstron.AddDays(piday, 1);
 					cntDays++;
 				}
 			}
@@ -310,13 +310,13 @@ namespace DallaRa
                     sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
                     // weekDay is computed here only for the first day. After that it is advanced by
                     // one, mod 7, at the end of each pass rather than recomputed.
-                    weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                    weekDay = (short)(Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
                     nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
                     MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
                     // Mansion index 0..26, with each mansion spanning 40/3 = 13.33 degrees.
                     // Example: 100 degrees * 3 / 40 = 7.5, which floors to 7.
-                    intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                    intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
 
                     d1 = 0;
                     d2 = 0;
@@ -370,7 +370,7 @@ namespace DallaRa
                         if (!twoNakshatras)
                         {
                             MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
-                            intNakshatra2 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                            intNakshatra2 = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
                             if ((weekDay == 0 && (intNakshatra2 == 12 || intNakshatra2 == 18 || intNakshatra2 == 11 || intNakshatra2 == 20 || intNakshatra2 == 25 || intNakshatra2 == 7 || intNakshatra2 == 0)) ||
                                 (weekDay == 1 && (intNakshatra2 == 21 || intNakshatra2 == 3 || intNakshatra2 == 4 || intNakshatra2 == 7 || intNakshatra2 == 16)) ||
                                 (weekDay == 2 && (intNakshatra2 == 0 || intNakshatra2 == 25 || intNakshatra2 == 2 || intNakshatra2 == 8)) ||
@@ -411,7 +411,7 @@ namespace DallaRa
                         // instead. A match means the window runs from that mansion's entry until
                         // the next sunrise.
                         MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
-                        short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                        short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
                         if ((weekDay == 0 && intNakshatra1 == 12) ||
                             (weekDay == 1 && intNakshatra1 == 4) ||
                             (weekDay == 2 && intNakshatra1 == 0) ||
@@ -494,7 +494,7 @@ namespace DallaRa
 
                     // sunRiseTime is handed on as the next day's start, but it is recomputed from piday at
                     // the top of the loop.
-                    piday = objAstron.akx(piday, 1);
+                    piday = objAstron.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 
@@ -552,11 +552,11 @@ namespace DallaRa
                         // entirely within the day.
                         jday = objAstron.Days(piday, oTime);
                         sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
-                        weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                        weekDay = (short)(Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
                         nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
                         MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
-                        intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                        intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
 
                         d1 = 0;
                         d2 = 0;
@@ -583,7 +583,7 @@ namespace DallaRa
                         else
                         {
                             MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
-                            short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                            short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
                             if ((weekDay == 0 && intNakshatra1 == 12)
                                 || (weekDay == 1 && intNakshatra1 == 4)
                                 || (weekDay == 2 && intNakshatra1 == 0)
@@ -650,7 +650,7 @@ namespace DallaRa
                             cntDays++;
                         }
 
-                        piday = objAstron.akx(piday, 1);
+                        piday = objAstron.AddDays(piday, 1);
                         sunRiseTime = nextSunRiseTime;
                         weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 
@@ -701,11 +701,11 @@ namespace DallaRa
                 {
                         jday = objAstron.Days(piday, oTime);
                         sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
-                        weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                        weekDay = (short)(Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
                         nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
                         MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
-                        intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                        intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
 
                         d1 = 0;
                         d2 = 0;
@@ -732,7 +732,7 @@ namespace DallaRa
                         else
                         {
                             MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
-                            short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                            short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
                             if ((weekDay == 0 && intNakshatra1 == 18)
                                 || (weekDay == 1 && intNakshatra1 == 21)
                                 || (weekDay == 2 && intNakshatra1 == 25)
@@ -799,7 +799,7 @@ namespace DallaRa
                             cntDays++;
                         }
 
-                        piday = objAstron.akx(piday, 1);
+                        piday = objAstron.AddDays(piday, 1);
                         sunRiseTime = nextSunRiseTime;
                         weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 
@@ -849,11 +849,11 @@ namespace DallaRa
                 {
                         jday = objAstron.Days(piday, oTime);
                         sunRiseTime = objAstron.SunRise(jday);	// Calculating Sunrise
-                        weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
+                        weekDay = (short)(Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1, 7));
                         nextSunRiseTime = objAstron.SunRise(sunRiseTime + 1.5);
 
                         MonDeg = objAstron.CalcDegreePanchang(2, sunRiseTime);
-                        intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                        intNakshatra = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
 
                         d1 = 0;
                         d2 = 0;
@@ -881,7 +881,7 @@ namespace DallaRa
                         else
                         {
                             MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
-                            short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.akx(MonDeg, 360.0) * 3 / 40));
+                            short intNakshatra1 = System.Convert.ToInt16(System.Math.Floor(Astronomy.Modulo(MonDeg, 360.0) * 3 / 40));
                             if ((weekDay == 0 && intNakshatra1 == 26)
                                 || (weekDay == 1 && intNakshatra1 == 12)
                                 || (weekDay == 2 && intNakshatra1 == 7)
@@ -944,7 +944,7 @@ namespace DallaRa
                             cntDays++;
                         }
 
-                        piday = objAstron.akx(piday, 1);
+                        piday = objAstron.AddDays(piday, 1);
                         sunRiseTime = nextSunRiseTime;
                         weekDay = System.Convert.ToInt16((weekDay + 1) % 7);
 

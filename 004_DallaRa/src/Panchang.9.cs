@@ -64,7 +64,7 @@ namespace DallaRa
                     sunRise = sunRiseTime;
                     // Weekday index 0..6 taken from the sunrise moment shifted by the zone; weekDay
                     // keeps the same value and is stored with each entry.
-                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    result = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                     weekDay = (short)result;
                     if (result == 0)
                     {
@@ -75,7 +75,7 @@ namespace DallaRa
                         this.MonDeg = objAstronomy.CalcDegreePanchang(2, sunRiseTime);
                         // Nakshatra index 0..26 from the Moon's longitude: each nakshatra spans
                         // 40/3 = 13.333 degrees, so 100 degrees gives floor(7.5) = 7.
-                        x = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360.0) * 3.0 / 40.0);
+                        x = (short)Math.Floor(Astronomy.Modulo(this.MonDeg, 360.0) * 3.0 / 40.0);
                         yline1St = 0;
                         yline2En = 0;
                         // The Moon is already in nakshatra 7 at sunrise, so the period starts at
@@ -95,7 +95,7 @@ namespace DallaRa
                         else
                         {
                             this.MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
-                            y = (short)Math.Floor(Astronomy.akx(this.MonDeg, 360.0) * 3.0 / 40.0);
+                            y = (short)Math.Floor(Astronomy.Modulo(this.MonDeg, 360.0) * 3.0 / 40.0);
                             // The Moon enters nakshatra 7 during the day and is still in it at the
                             // next sunrise, so the period runs from the entry at 7 * 40/3 = 93.33
                             // degrees to the next sunrise.
@@ -142,7 +142,7 @@ namespace DallaRa
 
                     // Moves on to the next date and advances the weekday index modulo 7 in step
                     // with it.
-                    piday = objAstronomy.akx(piday, 1);
+                    piday = objAstronomy.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
 
@@ -198,7 +198,7 @@ namespace DallaRa
                     day = objAstronomy.Days(piday, piTime);
                     sunRiseTime = objAstronomy.SunRise(day);
                     sunRise = sunRiseTime;
-                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    result = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                     weekDay = (short)result;
                     // Only days with weekday index 4 are examined. On other days only the date and
                     // weekday are advanced.
@@ -206,7 +206,7 @@ namespace DallaRa
                 {
                   nextSunRiseTime = objAstronomy.SunRise (sunRiseTime+1.5);
                   MonDeg= objAstronomy.CalcDegreePanchang(2, sunRiseTime);
-                  x = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
+                  x = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) *3.0/ 40.0);
                   yline1St = 0;
                   yline2En = 0;
                   if (x == 7)
@@ -221,7 +221,7 @@ namespace DallaRa
                   else
                   {
                     MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
-                    y = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
+                    y = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) *3.0/ 40.0);
                     if (y == 7)
                     {
                       yline2En = nextSunRiseTime;
@@ -264,7 +264,7 @@ namespace DallaRa
                   }
                 }
 
-                    piday = objAstronomy.akx(piday, 1);
+                    piday = objAstronomy.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
 
@@ -322,11 +322,11 @@ namespace DallaRa
                     day = objAstronomy.Days(piday, piTime);
                     sunRiseTime = objAstronomy.SunRise(day);
                     sunRise = sunRiseTime;
-                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    result = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                     weekDay = (short)result;
                   nextSunRiseTime = objAstronomy.SunRise (sunRiseTime+1.5);
                   MonDeg= objAstronomy.CalcDegreePanchang(2, sunRiseTime);
-                  x = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
+                  x = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) *3.0/ 40.0);
                   yline1St = 0;
                   yline2En = 0;
                   // The nakshatra paired with the day's weekday is in force at sunrise, so the
@@ -345,7 +345,7 @@ namespace DallaRa
                   else
                   {
                     MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
-                    y = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
+                    y = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) *3.0/ 40.0);
                     // The paired nakshatra begins during the day and is still in force at the next
                     // sunrise.
                     if ((result == 0 && y == 1) || (result == 1 && y == 5) || (result == 2 && y == 9) ||
@@ -390,7 +390,7 @@ namespace DallaRa
                     yline1Jj++;
                   }
 
-                    piday = objAstronomy.akx(piday, 1);
+                    piday = objAstronomy.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
 
@@ -446,11 +446,11 @@ namespace DallaRa
                     day = objAstronomy.Days(piday, piTime);
                     sunRiseTime = objAstronomy.SunRise(day);
                     sunRise = sunRiseTime;
-                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    result = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                     weekDay = (short)result;
                   nextSunRiseTime = objAstronomy.SunRise (sunRiseTime+1.5);
                   MonDeg= objAstronomy.CalcDegreePanchang(2, sunRiseTime);
-                  x = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
+                  x = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) *3.0/ 40.0);
                   yline1St = 0;
                   yline2En = 0;
                   if ((result == 0 && x == 9) || (result == 1 && x == 15) || (result == 2 && x == 5) ||
@@ -466,7 +466,7 @@ namespace DallaRa
                   else
                   {
                     MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
-                    y = (short)Math.Floor(Astronomy.akx(MonDeg, 360.0) *3.0/ 40.0);
+                    y = (short)Math.Floor(Astronomy.Modulo(MonDeg, 360.0) *3.0/ 40.0);
                     if ((result == 0 && y == 9) || (result == 1 && y == 15) || (result == 2 && y == 5) ||
                         (result == 3 && y == 18) | (result == 4 && y == 2) | (result == 5 && y == 3) | (result == 6 && y == 12))
                     {
@@ -509,7 +509,7 @@ namespace DallaRa
                     pYEndingDay.Add (yline1Jj, weekDay);
                     yline1Jj++;
                   }
-                    piday = objAstronomy.akx(piday, 1);
+                    piday = objAstronomy.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
 
@@ -572,7 +572,7 @@ namespace DallaRa
                 day = objAstronomy.Days(piday, piTime);
                 sunRiseTime = objAstronomy.SunRise(day);
                 sunRise = sunRiseTime;
-                result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                result = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                 weekDay = (short)result;
                 nextSunRiseTime = objAstronomy.SunRise(sunRiseTime + 3.0/2.0); //sunrise on next day
                 // The Sun's and Moon's longitudes are both taken at sunrise, because the tithi
@@ -584,7 +584,7 @@ namespace DallaRa
 
                   // Tithi index 0..29: the elongation is split into 12-degree steps. An elongation
                   // of 200 degrees gives floor(16.67) = 16.
-                  x = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 12.0);
+                  x = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 12.0);
  
                   // y is the half of the month (0 or 1), and x becomes the position 0..14 within
                   // that half, so 16 splits into y = 1, x = 1. The weekday tests match on x, so
@@ -617,7 +617,7 @@ namespace DallaRa
 
                     // The tithi at the next sunrise, split into a half (cn) and a position within
                     // that half (z) in the same way.
-                    z = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 12.0);
+                    z = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 12.0);
                     cn = (short)(z / 15);
                     z = (short)(z % 15);
                     if ((result == 0 && (z == 4 || z == 9 || z == 14)) ||
@@ -689,7 +689,7 @@ namespace DallaRa
                   yline1Jj++;
                 }
 
-                piday = objAstronomy.akx(piday, 1);
+                piday = objAstronomy.AddDays(piday, 1);
                 sunRiseTime = nextSunRiseTime;
                 weekDay = (short)((weekDay + 1) % 7);
 
@@ -751,7 +751,7 @@ namespace DallaRa
                     day = objAstronomy.Days(piday, piTime);
                     sunRiseTime = objAstronomy.SunRise(day);
                     sunRise = sunRiseTime;
-                    result = (short)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                    result = (short)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                     weekDay = (short)result;
                     nextSunRiseTime = objAstronomy.SunRise(sunRiseTime + 3.0 / 2.0); //sunrise on next day
                     SunDeg = objAstronomy.CalcDegreePanchang(1, sunRiseTime);//sunsrise
@@ -761,7 +761,7 @@ namespace DallaRa
 
                      // Elongation in 12-degree tithi steps, split below into the half (y) and the
                      // position within it (x).
-                     x = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) / 12.0);
+                     x = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) / 12.0);
  
                      y = (short)(x / 15);
 
@@ -789,7 +789,7 @@ namespace DallaRa
                     {
                         SunDeg = objAstronomy.CalcDegreePanchang(1, nextSunRiseTime);
                         MonDeg = objAstronomy.CalcDegreePanchang(2, nextSunRiseTime);
-                        z = (short)Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360.0) /12.0);
+                        z = (short)Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360.0) /12.0);
                         cn = (short)(z / 15);
                         z = (short)(z %15);
                         if ((result == 0 && (z == 2 || z == 7 || z == 12)) ||
@@ -859,7 +859,7 @@ namespace DallaRa
                         yline1Jj++;
                     }
 
-                    piday = objAstronomy.akx(piday, 1);
+                    piday = objAstronomy.AddDays(piday, 1);
                     sunRiseTime = nextSunRiseTime;
                     weekDay = (short)((weekDay + 1) % 7);
 

@@ -88,7 +88,7 @@ namespace DallaRa
         private void SolarCalendar(DtType d)
         {
             Astronomy astro = new Astronomy();
-            double rise = astro.SunRise(astro.akx(d));
+            double rise = astro.SunRise(astro.MidnightDayNum(d));
             int sign = (int)Math.Floor(astro.CalcDegreePanchang(1, rise) / 30d);
             int day = 1;
             double r = rise;
@@ -129,7 +129,7 @@ namespace DallaRa
         /// <summary>A longitude as degrees and minutes within its sign, "DD:MM".</summary>
         internal void FormatDegreeToString(double Degree, out string Text)
         {
-            double inSign = Astronomy.akx(Degree, 30);
+            double inSign = Astronomy.Modulo(Degree, 30);
             int minutes = (int)Math.Floor(inSign * 60);
             Text = string.Format("{0:D2}:{1:D2}", minutes / 60, minutes % 60);
         }
@@ -152,14 +152,14 @@ namespace DallaRa
             for (int i = 0; i < 10; i++)
             {
                 double[] deg = astro.CalcPlnDegreeSayan(t, 1);
-                double lead = Astronomy.akx(deg[2] - deg[1] + 180, 360) - 180;
+                double lead = Astronomy.Modulo(deg[2] - deg[1] + 180, 360) - 180;
                 if (Math.Abs(lead) < 1e-6)
                     break;
                 // The moon gains about 12.19 degrees a day on the sun.
                 t -= lead / 12.19;
             }
             Day = t;
-            Elongation = Astronomy.akx(astro.CalcPlnDegreeSayan(t, 1)[1], 360);
+            Elongation = Astronomy.Modulo(astro.CalcPlnDegreeSayan(t, 1)[1], 360);
         }
     }
 

@@ -37,8 +37,8 @@ namespace DallaRa
                 pDates[k] = piday.DateToStr();
                 pEndings[k] = new double[12];
                 for (int i = 0; i < 12; i++)
-                    pEndings[k][i] = calc.akx(piday, (ushort)(i + 1));
-                piday = calc.akx(piday, 1);
+                    pEndings[k][i] = calc.AscendantSignEndHours(piday, (ushort)(i + 1));
+                piday = calc.AddDays(piday, 1);
             }
             GlobalFunction.OptCalculationMode = mode;
         }

@@ -115,15 +115,15 @@ namespace DallaRa
 
                 // Tithi slot is one per 12° of Moon-minus-Sun elongation (0..29); e.g. an
                 // elongation of 100° gives 8, shown below as (8 % 15) + 1 = 9.
-                tith = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 12);
+                tith = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 12);
                 // Nakshatra slot is one per 40/3° (13°20') of Moon longitude, 0..26; e.g. 100° × 3
                 // / 40 = 7.5, so slot 7.
-                naks = (short)System.Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40.0);
+                naks = (short)System.Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40.0);
                 // Yoga uses the same 40/3° width, but on the Sun-plus-Moon sum rather than on the
                 // Moon alone.
-                paks = (short)System.Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360) * 3.0 / 40.0);
+                paks = (short)System.Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360) * 3.0 / 40.0);
                 // Karana slot is one per 6° of elongation, 0..59, so two karanas make one tithi.
-                ysns = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6.0);
+                ysns = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6.0);
                 // Rasi is 1-based, one per 30° of Moon longitude; MonDeg is not wrapped first, so
                 // it is assumed to be below 360.
                 moonRasi = (short)System.Math.Floor(MonDeg / 30) + 1;
@@ -152,10 +152,10 @@ namespace DallaRa
                 // describes sunrise, not chart time.
                 SunDeg = np.CalcDegreePanchang(1, sunRiseTime);
                 MonDeg = np.CalcDegreePanchang(2, sunRiseTime);
-                tith = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 12);
-                naks = (short)System.Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40.0);
-                paks = (short)System.Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360) * 3.0 / 40.0);
-                ysns = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6.0);
+                tith = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 12);
+                naks = (short)System.Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40.0);
+                paks = (short)System.Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360) * 3.0 / 40.0);
+                ysns = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6.0);
                 sunriseTithi = (short)((tith % 15) + 1); sunriseNakshatra = (short)(naks + 1); sunriseYoga = (short)(paks + 1);
 
                 if (ysns == 0) ysns = 10; else if (ysns > 56) ysns = (short)(ysns - 50); else ysns = (short)((ysns - 1) % 7);
@@ -164,8 +164,8 @@ namespace DallaRa
 
                 // The karana slot is recomputed raw here because the mapping above overwrote ysns,
                 // and the end search further down needs the raw slot.
-                ysns = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6);
-                dur = Astronomy.akx(MonDeg - SunDeg, 360);
+                ysns = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6);
+                dur = Astronomy.Modulo(MonDeg - SunDeg, 360);
                 // Puts the elongation in -180..180 so the step back goes to the nearest
                 // conjunction, not one a full month away.
                 if (dur > 180) dur = dur - 360;
@@ -224,7 +224,7 @@ namespace DallaRa
                 // Shaka year is a fixed 135 years behind Samvat; for example 2080 gives 1945.
                 shakaYear = samvatYear - 135;
 
-                weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                weekDay = (short)(Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
 
                 // Each end search starts from sunrise. Rasi starts a tiny bit earlier so that a
                 // sign change exactly at sunrise is still found.
@@ -232,7 +232,7 @@ namespace DallaRa
 
                 // The target is the start of the next tithi: (slot + 1) × 12°, wrapped to 30
                 // slots, so slot 29 aims at 0°.
-                cal3 = Astronomy.akx(tith + 1, 30);
+                cal3 = Astronomy.Modulo(tith + 1, 30);
                 cal1 = CalculateTransit(tithiEndTime, cal3 * 12, 3, 1);
                 tithiEndTime = ccd(ref cal1);
                 bcr(ref tithiEndTime);
@@ -240,14 +240,14 @@ namespace DallaRa
                 tithiEndGhati = (cal1 - sunRiseTime) * 60;
 
 
-                cal3 = Astronomy.akx(naks + 1, 27);
+                cal3 = Astronomy.Modulo(naks + 1, 27);
                 cal1 = CalculateTransit(nakshatraEndTime, cal3 * 40 / 3, 2, 1);
                 nakshatraEndTime = ccd(ref cal1);
                 bcr(ref nakshatraEndTime);
                 nakshatraEndGhati = (cal1 - sunRiseTime) * 60;
 
 
-                cal3 = Astronomy.akx(paks + 1, 27);
+                cal3 = Astronomy.Modulo(paks + 1, 27);
                 cal1 = CalculateTransit(yogaEndTime, cal3 * 40 / 3, 4, 1);
                 yogaEndTime = ccd(ref cal1);
                 bcr(ref yogaEndTime);
@@ -256,13 +256,13 @@ namespace DallaRa
 
                 // Karana end aims at the next 6° boundary, so it uses the raw slot, not the mapped
                 // karana number.
-                cal3 = Astronomy.akx(ysns + 1, 60);
+                cal3 = Astronomy.Modulo(ysns + 1, 60);
                 cal1 = CalculateTransit(karanaEndTime, cal3 * 6, 3, 1);
                 karanaEndTime = ccd(ref cal1);
                 bcr(ref karanaEndTime);
                 karanaEndGhati = (cal1 - sunRiseTime) * 60;
 
-                cal3 = Astronomy.akx(moonRasi, 12);
+                cal3 = Astronomy.Modulo(moonRasi, 12);
                 cal1 = CalculateTransit(rasiEndTime, cal3 * 30, 2, 1);
                 rasiEndTime = ccd(ref cal1);
                 bcr(ref rasiEndTime);
@@ -313,7 +313,7 @@ namespace DallaRa
                         // overshoot is corrected backwards.
                         if (cd >= 2)
                         {
-                            cal3 = EndDegree - Astronomy.akx(MonDeg - SunDeg, 360);
+                            cal3 = EndDegree - Astronomy.Modulo(MonDeg - SunDeg, 360);
                             if (cal3 > 180)
                                 cal3 = cal3 - 360;
                             else if (cal3 < -180)
@@ -321,13 +321,13 @@ namespace DallaRa
                             myincrement = cal3 * rate;
                         }
                         else
-                            myincrement = Astronomy.akx(EndDegree - Astronomy.akx(MonDeg - SunDeg, 360), 360);
+                            myincrement = Astronomy.Modulo(EndDegree - Astronomy.Modulo(MonDeg - SunDeg, 360), 360);
                     }
                     else if (Pno == 4)
                     {
                         if (cd >= 2)
                         {
-                            cal3 = EndDegree - Astronomy.akx(MonDeg + SunDeg, 360);
+                            cal3 = EndDegree - Astronomy.Modulo(MonDeg + SunDeg, 360);
                             if (cal3 > 180)
                                 cal3 = cal3 - 360;
                             else if (cal3 < -180)
@@ -335,7 +335,7 @@ namespace DallaRa
                             myincrement = cal3 * rate;
                         }
                         else
-                            myincrement = Astronomy.akx(EndDegree - Astronomy.akx(MonDeg + SunDeg, 360), 360);
+                            myincrement = Astronomy.Modulo(EndDegree - Astronomy.Modulo(MonDeg + SunDeg, 360), 360);
                     }
                     else if (Pno == 2)
                     {
@@ -350,7 +350,7 @@ namespace DallaRa
                             myincrement = cal3 * rate;
                         }
                         else
-                            myincrement = Astronomy.akx(EndDegree - MonDeg, 360);
+                            myincrement = Astronomy.Modulo(EndDegree - MonDeg, 360);
                     }
                     else if (Pno == 1)
                     {
@@ -364,7 +364,7 @@ namespace DallaRa
                             myincrement = cal3 * rate;
                         }
                         else
-                            myincrement = Astronomy.akx(EndDegree - SunDeg, 360);
+                            myincrement = Astronomy.Modulo(EndDegree - SunDeg, 360);
                     }
 
                     if (cd == 1)
@@ -434,7 +434,7 @@ namespace DallaRa
                 pPanchangArray[6] = chartTithi;
                 pPanchangArray[7] = weekDay;
                 // Weekday at chart time, shifted by zone and by the TCor hour correction.
-                pPanchangArray[8] = (short)(Astronomy.akx(GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360 - GlobalFunction.ActiveSet.TCor / 24) - 1, 7));
+                pPanchangArray[8] = (short)(Astronomy.Modulo(GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360 - GlobalFunction.ActiveSet.TCor / 24) - 1, 7));
 
                 pPanchangArray[9] = sunriseNakshatra - 1;
                 pPanchangArray[10] = nakshatraEndTime;
@@ -476,7 +476,7 @@ namespace DallaRa
 
                 pPanchangArray[6] = chartTithi;
                 pPanchangArray[7] = weekDay;
-                pPanchangArray[8] = (short)(Astronomy.akx(GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360 - GlobalFunction.ActiveSet.TCor / 24) - 1, 7));
+                pPanchangArray[8] = (short)(Astronomy.Modulo(GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360 - GlobalFunction.ActiveSet.TCor / 24) - 1, 7));
 
                 pPanchangArray[9] = sunriseNakshatra - 1;
                 pPanchangArray[10] = nakshatraEndTime;
@@ -532,14 +532,14 @@ namespace DallaRa
                 // Local correction in hours: longitude minus zone over 15, plus TCor.
                 ccd = ((GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor);
 
-                pVal1[i] = Astronomy.akx(((jtr + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
+                pVal1[i] = Astronomy.Modulo(((jtr + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
                 ccd = 12 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor;
-                pVal2[i] = Astronomy.akx(((jtrs + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
+                pVal2[i] = Astronomy.Modulo(((jtrs + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
 
                 ccd = t.Hour + t.Minute / 60.0 + t.Second / 3600.0 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor;
-                pVal3[i] = Astronomy.akx(((jd + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
+                pVal3[i] = Astronomy.Modulo(((jd + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
 
-                piday = np.akx(piday, 1);
+                piday = np.AddDays(piday, 1);
             }
         }
 
@@ -571,7 +571,7 @@ namespace DallaRa
             {
                 for (int j = 0; j < 12; j++)
                 {
-                    st = Astronomy.akx(st, 24);
+                    st = Astronomy.Modulo(st, 24);
                     pSidTime[i * 12 + j] = st;
                     // Hours to degrees: 1 h is 15°.
                     st6 = (double)st * 15.0;
@@ -589,10 +589,10 @@ namespace DallaRa
                     double cd = 0;
                     // A chosen ayanamsa index replaces the default two-part correction.
                     if (GlobalFunction.OptAyanamsaIndex > 0)
-                        cd = np.akx(jd, GlobalFunction.OptAyanamsaIndex);
+                        cd = np.CalcCustomAyanamsa(jd, GlobalFunction.OptAyanamsaIndex);
                     else
-                        cd = np.aky(jd) + np.akz(jd);
-                    pDeg[i * 12 + j] = Astronomy.akx(siderealtime - cd, 360);
+                        cd = np.CalcAyanamsa(jd) + np.CalcNutation(jd);
+                    pDeg[i * 12 + j] = Astronomy.Modulo(siderealtime - cd, 360);
 
                     st += MinNextSet * (1.0 / 60.0);
                 }
@@ -625,7 +625,7 @@ namespace DallaRa
             {
                 for (int j = 0; j < 12; j++)
                 {
-                    st = Astronomy.akx(st, 24);
+                    st = Astronomy.Modulo(st, 24);
                     pSidTime[i * 12 + j] = st;
                     st6 = st * 15;
                     gl = jd / 36525 + 1;
@@ -650,10 +650,10 @@ namespace DallaRa
                     glt7 = System.Math.Atan(System.Math.Sin(glt4) * System.Math.Tan(glt6 + s1));
                     double buf = 0;
                     if (GlobalFunction.OptAyanamsaIndex > 0)
-                        buf = np.akx(jd, GlobalFunction.OptAyanamsaIndex);
+                        buf = np.CalcCustomAyanamsa(jd, GlobalFunction.OptAyanamsaIndex);
                     else
-                        buf = np.aky(jd) + np.akz(jd);
-                    pDeg[i * 12 + j] = Astronomy.akx((glt2 + glt7) * 57.2957795130824 - buf, 360);
+                        buf = np.CalcAyanamsa(jd) + np.CalcNutation(jd);
+                    pDeg[i * 12 + j] = Astronomy.Modulo((glt2 + glt7) * 57.2957795130824 - buf, 360);
 
                     // Stores the last sidereal time used, so a later call continues from here; the
                     // value still has to be wrapped, and the next pass does that.
@@ -699,10 +699,10 @@ namespace DallaRa
                 SunDeg = np.CalcDegreePanchang(1, sunRiseTime);
                 MonDeg = np.CalcDegreePanchang(2, sunRiseTime);
 
-                tith = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 12);
-                naks = (short)System.Math.Floor(Astronomy.akx(MonDeg, 360) * 3.0 / 40.0);
-                paks = (short)System.Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360) * 3.0 / 40.0);
-                ysns = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6.0);
+                tith = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 12);
+                naks = (short)System.Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3.0 / 40.0);
+                paks = (short)System.Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360) * 3.0 / 40.0);
+                ysns = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6.0);
                 sunriseTithi = (short)((tith % 15) + 1); sunriseNakshatra = (short)(naks + 1); sunriseYoga = (short)(paks + 1);
                 moonRasi = (short)System.Math.Floor(MonDeg / 30) + 1;
 
@@ -710,14 +710,14 @@ namespace DallaRa
 
                 sunriseKarana = (short)(ysns + 1);
 
-                ysns = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6.0);
+                ysns = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6.0);
                 // The next karana slot wraps at 60 before the same mapping is applied.
                 ysns = (short)((ysns + 1) % 60);
                 if (ysns == 0) ysns = 10; else if (ysns > 56) ysns = (short)(ysns - 50); else ysns = (short)((ysns - 1) % 7);
                 nextKarana = (short)(ysns + 1);
-                ysns = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6.0);
+                ysns = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6.0);
 
-                double dur = Astronomy.akx(MonDeg - SunDeg, 360);
+                double dur = Astronomy.Modulo(MonDeg - SunDeg, 360);
                 if (dur > 180) dur = dur - 360;
                 double cal1 = sunRiseTime;
                 for (short q11 = 1; q11 <= 10; q11++)
@@ -776,11 +776,11 @@ namespace DallaRa
                 pVal1[3] = (short)(paksha - 1);
                 pVal1[4] = sunriseTithi;
                 np.Days(piday, t);
-                weekDay = (short)(Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                weekDay = (short)(Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
 
                 tithiEndTime = sunRiseTime; nakshatraEndTime = sunRiseTime; yogaEndTime = sunRiseTime; karanaEndTime = sunRiseTime; rasiEndTime = sunRiseTime - 0.00001;
 
-                cal3 = Astronomy.akx(tith + 1, 30);
+                cal3 = Astronomy.Modulo(tith + 1, 30);
                 cal1 = CalculateTransit(tithiEndTime, cal3 * 12, 3, 1);
                 tithiEndTime = ccd(ref cal1);
 
@@ -801,10 +801,10 @@ namespace DallaRa
                 pTithi[3] = ts;
 
 
-                cal3 = Astronomy.akx(naks + 1, 27);
+                cal3 = Astronomy.Modulo(naks + 1, 27);
                 cal1 = CalculateTransit(nakshatraEndTime, cal3 * 40 / 3, 2, 1);
                 nakshatraEndTime = ccd(ref cal1);
-                np.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref pMoonRise, ref pMoonSet);
+                np.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref pMoonRise, ref pMoonSet);
 
                 pVal1[6] = (short)(sunriseNakshatra - 1);
                 if (cal1 < nextSunRiseTime)
@@ -817,7 +817,7 @@ namespace DallaRa
                     pTithi[4] = 0;
                 }
 
-                cal3 = Astronomy.akx(paks + 1, 27);
+                cal3 = Astronomy.Modulo(paks + 1, 27);
                 cal1 = CalculateTransit(yogaEndTime, cal3 * 40 / 3, 4, 1);
                 yogaEndTime = ccd(ref cal1);
                 pVal1[7] = (short)(sunriseYoga - 1);
@@ -830,7 +830,7 @@ namespace DallaRa
                 {
                     pTithi[5] = 0;
                 }
-                cal3 = Astronomy.akx(ysns + 1, 60);
+                cal3 = Astronomy.Modulo(ysns + 1, 60);
                 cal1 = CalculateTransit(karanaEndTime, cal3 * 6, 3, 1);
                 karanaEndTime = ccd(ref cal1);
 
@@ -847,7 +847,7 @@ namespace DallaRa
 
                 // The end of the next karana is searched from the end of the current one, one slot
                 // (6°) further on.
-                cal3 = Astronomy.akx(ysns + 2, 60);
+                cal3 = Astronomy.Modulo(ysns + 2, 60);
                 cal1 = CalculateTransit(cal1, cal3 * 6, 3, 1);
                 nextKaranaEndTime = ccd(ref cal1);
                 pVal1[9] = (short)(nextKarana - 1);
@@ -861,7 +861,7 @@ namespace DallaRa
                     pTithi[7] = 0;
                 }
 
-                cal3 = Astronomy.akx(moonRasi, 12);
+                cal3 = Astronomy.Modulo(moonRasi, 12);
                 cal1 = CalculateTransit(rasiEndTime, cal3 * 30, 2, 1);
                 rasiEndTime = ccd(ref cal1);
                 // If the Moon changes sign before the next sunrise, the reported rasi index is the
@@ -885,7 +885,7 @@ namespace DallaRa
                 SunDeg = np.CalcDegreePanchang(1, nextSunRiseTime);
                 MonDeg = np.CalcDegreePanchang(2, nextSunRiseTime);
 
-                ysns = (short)System.Math.Floor(Astronomy.akx(MonDeg - SunDeg, 360) / 6.0);
+                ysns = (short)System.Math.Floor(Astronomy.Modulo(MonDeg - SunDeg, 360) / 6.0);
                 if (ysns == 0) ysns = 10; else if (ysns > 56) ysns = (short)(ysns - 50); else ysns = (short)((ysns - 1) % 7);
                 nextKarana = (short)(ysns + 1);
 
@@ -956,12 +956,12 @@ namespace DallaRa
                 {
                     jd = np.Days(piday, t1);
                     pDayArr[i][0] = (short)piday.Day;
-                    pDayArr[i][1] = (short)(Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    pDayArr[i][1] = (short)(Astronomy.Modulo(jd + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
 
                     pRiseSet[i][0] = np.SunRise(jd);
                     pRiseSet[i][1] = np.SunSet(jd);
 
-                    piday = np.akx(piday, 1);
+                    piday = np.AddDays(piday, 1);
                 }
             }
             catch (Exception)
@@ -972,7 +972,7 @@ namespace DallaRa
 
         /// <summary>
         /// Moonrise and moonset strings for 10 consecutive days from local noon; a day that has no
-        /// event keeps whatever string np.akx returns. PlnNo is not used.
+        /// event keeps whatever string np.CalculateSunTimes returns. PlnNo is not used.
         /// </summary>
         public void CallMoonRise(DtType piday, byte PlnNo, out short[][] pDayArr, out String[][] pRiseSet)
         {
@@ -1002,14 +1002,14 @@ namespace DallaRa
                 {
                     jd = np.Days(piday, t1);
                     pDayArr[i][0] = (short)piday.Day;
-                    pDayArr[i][1] = (short)(Astronomy.akx(jd + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
+                    pDayArr[i][1] = (short)(Astronomy.Modulo(jd + GlobalFunction.ActiveSet.dZone / 360 - 1, 7));
 
-                    np.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref str1, ref str2);
+                    np.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref str1, ref str2);
 
                     pRiseSet[i][0] = str1;
                     pRiseSet[i][1] = str2;
 
-                    piday = np.akx(piday, 1);
+                    piday = np.AddDays(piday, 1);
                 }
             }
             catch (Exception)

@@ -66,7 +66,7 @@ namespace DallaRa
 					// First estimate of the day count for the target month, which the loops below
 					// refine. Each unit of spareInt6 adds one sidereal-length year of 365.2564 days, so
 					// spareInt6 2058 starts 365.2564 days later than spareInt6 2057.
-					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(spareInt3 - 2, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.Modulo(spareInt3 - 2, 12); 
 					// In mode 6, month 1 with spareInt9 1 falls in the previous solar year, so the
 					// estimate steps back one year.
 					if (spareInt3 == 1 && spareInt9 == 1)
@@ -74,10 +74,10 @@ namespace DallaRa
 				}
 				else
 				{
-					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(spareInt3 - 8, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.Modulo(spareInt3 - 8, 12); 
 				}
 
-				spareDouble1 = Astronomy.akx(spareInt3 - 2, 12) * 30;
+				spareDouble1 = Astronomy.Modulo(spareInt3 - 2, 12) * 30;
 
 				/* compute the time to a dergee of error of 0.0001 */
 				SunDeg = AstrologicalTools.CalcDegree(1,x);
@@ -113,7 +113,7 @@ namespace DallaRa
 				MonDeg = AstrologicalTools.CalcDegree(2,x);
 				// Moon-Sun elongation at the solar crossing. It decides below whether the lunar
 				// month starts a solar month later.
-				pBoardDay = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
+				pBoardDay = Astronomy.Modulo(MonDeg - SunDeg, 360); // current angle
 				// Keeps the first solar crossing; the lunar search at the end always starts from
 				// it, not from the later crossing found next.
 				pBoardDay1 = x;
@@ -121,7 +121,7 @@ namespace DallaRa
 				// degrees. The test can set spareInt8 to 1.
 				if(spareInt8 == 0 && pBoardDay < 30)
 				{
-					spareDouble1 = Astronomy.akx(spareDouble1 + 30, 360);
+					spareDouble1 = Astronomy.Modulo(spareDouble1 + 30, 360);
 
 					/* compute the time to a dergee of error of 0.0001 */
 					y = -30;
@@ -146,7 +146,7 @@ namespace DallaRa
 					}
 					// end of computation of d. (MyDays)
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
+					y = Astronomy.Modulo(MonDeg - SunDeg, 360); // current angle
 
 					// An elongation under 60 degrees at the next crossing sets spareInt8 to 1; the later
 					// target-angle logic reads spareInt8.
@@ -177,7 +177,7 @@ namespace DallaRa
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = -Astronomy.akx(SunDeg - MonDeg, 360) - spareDouble1;
+					y = -Astronomy.Modulo(SunDeg - MonDeg, 360) - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -226,16 +226,16 @@ namespace DallaRa
 				//Find day of Lunar new month				
 				if(GlobalFunction.OptCalanderMode == 6)
 				{
-					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(spareInt3 - 2, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.Modulo(spareInt3 - 2, 12); 
 					if (spareInt3 == 1 && spareInt9 == 1)
 						x -= 365.256;
 				}
 				else
 				{
-					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(spareInt3 - 8, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.Modulo(spareInt3 - 8, 12); 
 				}
 
-				spareDouble1 = Astronomy.akx(spareInt3 - 2, 12) * 30;
+				spareDouble1 = Astronomy.Modulo(spareInt3 - 2, 12) * 30;
 
 				/* compute the time to a dergee of error of 0.0001 */
 				SunDeg = AstrologicalTools.CalcDegree(1,x);
@@ -262,11 +262,11 @@ namespace DallaRa
 				// end of computation of d. (MyDays)
 	
 				MonDeg = AstrologicalTools.CalcDegree(2,x);
-				pBoardDay = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
+				pBoardDay = Astronomy.Modulo(MonDeg - SunDeg, 360); // current angle
 				pBoardDay1 = x;
 				if(spareInt8 == 0 && pBoardDay < 30)
 				{
-					spareDouble1 = Astronomy.akx(spareDouble1 + 30, 360);
+					spareDouble1 = Astronomy.Modulo(spareDouble1 + 30, 360);
 
 					/* compute the time to a dergee of error of 0.0001 */
 					y = -30;
@@ -291,7 +291,7 @@ namespace DallaRa
 					}
 					// end of computation of d. (MyDays)
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
+					y = Astronomy.Modulo(MonDeg - SunDeg, 360); // current angle
 
 					if(y < 60)
 						spareInt8 = 1;
@@ -314,7 +314,7 @@ namespace DallaRa
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = -Astronomy.akx(SunDeg - MonDeg, 360) - spareDouble1;
+					y = -Astronomy.Modulo(SunDeg - MonDeg, 360) - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -361,16 +361,16 @@ namespace DallaRa
 				//Find day of Lunar new month				
 				if(GlobalFunction.OptCalanderMode == 6)
 				{
-					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.akx(spareInt3 - 2, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 104 + 30.5 * Astronomy.Modulo(spareInt3 - 2, 12); 
 					if (spareInt3 == 1 && spareInt9 == 1)
 						x -= 365.256;
 				}
 				else
 				{
-					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.akx(spareInt3 - 8, 12); 
+					x = (spareInt6 - 2057) * 365.2564 + 290 + 30.5 * Astronomy.Modulo(spareInt3 - 8, 12); 
 				}
 
-				spareDouble1 = Astronomy.akx(spareInt3 - 2, 12) * 30;
+				spareDouble1 = Astronomy.Modulo(spareInt3 - 2, 12) * 30;
 
 				/* compute the time to a dergee of error of 0.0001 */
 				SunDeg = AstrologicalTools.CalcDegree(1,x);
@@ -397,11 +397,11 @@ namespace DallaRa
 				// end of computation of d. (MyDays)
 	
 				MonDeg = AstrologicalTools.CalcDegree(2,x);
-				pBoardDay = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
+				pBoardDay = Astronomy.Modulo(MonDeg - SunDeg, 360); // current angle
 				pBoardDay1 = x;
 				if(spareInt8 == 0 && pBoardDay < 30)
 				{
-					spareDouble1 = Astronomy.akx(spareDouble1 + 30, 360);
+					spareDouble1 = Astronomy.Modulo(spareDouble1 + 30, 360);
 
 					/* compute the time to a dergee of error of 0.0001 */
 					y = -30;
@@ -426,7 +426,7 @@ namespace DallaRa
 					}
 					// end of computation of d. (MyDays)
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = Astronomy.akx(MonDeg - SunDeg, 360); // current angle
+					y = Astronomy.Modulo(MonDeg - SunDeg, 360); // current angle
 
 					if(y < 60)
 						spareInt8 = 1;
@@ -449,7 +449,7 @@ namespace DallaRa
 
 					SunDeg = AstrologicalTools.CalcDegree(1,x);
 					MonDeg = AstrologicalTools.CalcDegree(2,x);
-					y = -Astronomy.akx(SunDeg - MonDeg, 360) - spareDouble1;
+					y = -Astronomy.Modulo(SunDeg - MonDeg, 360) - spareDouble1;
 
 					if(y > 180)
 						y = 360 - y;
@@ -613,8 +613,8 @@ namespace DallaRa
 					//Find Date and do finetune
 					onDays=astro.Days(onDayMon,tmTimeZone);
 					onDaySunRise=astro.SunRise(onDays+chkFest);
-                    spareDouble1 = (int)(Astronomy.akx(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
-                    spareDouble1 = Astronomy.akx(spareInt4 - 1 + chkFest - spareDouble1, 15);
+                    spareDouble1 = (int)(Astronomy.Modulo(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
+                    spareDouble1 = Astronomy.Modulo(spareInt4 - 1 + chkFest - spareDouble1, 15);
 					if(spareDouble1>7)
 						spareDouble1-=15;
 
@@ -627,8 +627,8 @@ namespace DallaRa
 						//Find Date and do finetune
 						onDays=astro.Days(onDayMon,tmTimeZone);
 						onDaySunRise=astro.SunRise(onDays);
-                        spareDouble1 = (int)(Astronomy.akx(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
-                        spareDouble1 = Astronomy.akx(spareInt4 - 1 + chkFest - spareDouble1, 15);
+                        spareDouble1 = (int)(Astronomy.Modulo(astro.moon1(onDaySunRise) - astro.earth(onDaySunRise), 360) / 12);
+                        spareDouble1 = Astronomy.Modulo(spareInt4 - 1 + chkFest - spareDouble1, 15);
 						if(spareDouble1>0)
 							onDayMon.Day -= 1;
 					}

@@ -41,7 +41,7 @@ namespace DallaRa
 
                 double targetDeg = GlobalFunction.aox.CalcPlanetDegreeRetro((dayNum + GlobalFunction.apc), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
-                    targetDeg = targetDeg + astro.aky(dayNum) + astro.akz(dayNum) - astro.akx(dayNum, GlobalFunction.OptAyanamsaIndex);
+                    targetDeg = targetDeg + astro.CalcAyanamsa(dayNum) + astro.CalcNutation(dayNum) - astro.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
                 Byte direction = default(Byte);
                 // Taking one day off here means the first station lookup at startDay + 1 starts
                 // from the original start day.
@@ -52,18 +52,18 @@ namespace DallaRa
                 // ahead.
                 if (speed < 0)
                 {
-                    targetDeg = Astronomy.akx(targetDeg + 1, 360);
+                    targetDeg = Astronomy.Modulo(targetDeg + 1, 360);
                 }
                 else
                 {
-                    targetDeg = Astronomy.akx(targetDeg - 1, 360);
+                    targetDeg = Astronomy.Modulo(targetDeg - 1, 360);
                 }
 
                 while (idx < count)
                 {
                     // Finds the next station after startDay, along with its degree and the
                     // direction of motion leading up to it.
-                    astro.aky(planetNo, (startDay + 1), ref direction, ref stationDay, ref stationDeg);
+                    astro.FindStation(planetNo, (startDay + 1), ref direction, ref stationDay, ref stationDeg);
                     // For modes above 2 with stations requested, only the stations are recorded.
                     // The direction value is flipped so that flags come out as 3 after forward
                     // motion and 2 after backward motion.
@@ -84,14 +84,14 @@ namespace DallaRa
                     {
                         if (direction == 1)
                         {
-                            targetDeg = astro.akz(targetDeg, mode);
+                            targetDeg = astro.DivisionEnd(targetDeg, mode);
                             // Keeps recording while the target lies between prevDeg and the
                             // station degree, going forward and allowing for the wrap at 360. For
                             // planets 3 and 6 the loop also goes on while the station is more than
                             // 90 days past dayNum.
                             while (((((((stationDeg - targetDeg) > 0) & ((stationDeg - targetDeg) < 180)) || ((stationDeg - targetDeg) < -180)) & ((((prevDeg - targetDeg) < 0) & ((prevDeg - targetDeg) > -180)) || ((prevDeg - targetDeg) > 180))) || (((planetNo == 3) || (planetNo == 6)) && ((stationDay - dayNum) > 90))))
                             {
-                                astro.aky(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
+                                astro.RefineTransitTime(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
                                 degrees[idx] = targetDeg;
                                 days[idx] = dayNum;
                                 if ((planetNo == 3) || (planetNo == 6))
@@ -104,7 +104,7 @@ namespace DallaRa
                                 }
                                 flags[idx] = direction;
                                 idx = (short)(idx + 1);
-                                targetDeg = astro.akz(targetDeg, mode);
+                                targetDeg = astro.DivisionEnd(targetDeg, mode);
                                 if (idx >= count)
                                     break;
                             }
@@ -122,17 +122,17 @@ namespace DallaRa
                         }
                         else
                         {
-                            targetDeg = astro.aky(targetDeg, mode);
+                            targetDeg = astro.DivisionStart(targetDeg, mode);
                             // This is the backward-motion version of the window test. The target
                             // must lie below prevDeg and above the station degree.
                             while ((((((stationDeg - targetDeg) < 0) & ((stationDeg - targetDeg) > -180)) || ((stationDeg - targetDeg) > 180)) & ((((prevDeg - targetDeg) > 0) & ((prevDeg - targetDeg) < 180)) || ((prevDeg - targetDeg) < -180))))
                             {
-                                astro.aky(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
+                                astro.RefineTransitTime(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
                                 degrees[idx] = targetDeg;
                                 days[idx] = dayNum;
                                 flags[idx] = direction;
                                 idx = (short)(idx + 1);
-                                targetDeg = astro.aky(targetDeg, mode);
+                                targetDeg = astro.DivisionStart(targetDeg, mode);
                                 if (idx >= count)
                                     break;
                             }
@@ -168,21 +168,21 @@ namespace DallaRa
 
             double prevDeg = 0;
             if (planet == 0)
-                prevDeg = astro.akx(dayNum);
+                prevDeg = astro.CalcAscendant(dayNum);
             else
                 prevDeg = GlobalFunction.aox.CalcPlanetDegreeRetro((dayNum + GlobalFunction.apc), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
-                prevDeg = prevDeg + astro.aky(dayNum) + astro.akz(dayNum) - astro.akx(dayNum, GlobalFunction.OptAyanamsaIndex);
+                prevDeg = prevDeg + astro.CalcAyanamsa(dayNum) + astro.CalcNutation(dayNum) - astro.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
 
             Int16 idx = 0;
             // Backing off 0.1 degree first means a body sitting exactly on a boundary still
             // reports that boundary, because NextBoundary adds the 0.1 back before rounding up.
-            targetDeg = Astronomy.akx((prevDeg - 0.1), 360);
+            targetDeg = Astronomy.Modulo((prevDeg - 0.1), 360);
             for (; idx < count; ++idx)
             {
                 targetDeg = NextBoundary(targetDeg, mode);
                 degrees[idx] = targetDeg;
-                astro.aky(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
+                astro.RefineTransitTime(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
                 days[idx] = dayNum;
                 startDay = dayNum;
                 prevDeg = targetDeg;
@@ -197,12 +197,12 @@ namespace DallaRa
         private double NextBoundary(double deg, Byte mode)
         {
             if (mode == 3L)
-                deg = Astronomy.akx((Math.Floor(deg + 0.1) + 1), 360);
+                deg = Astronomy.Modulo((Math.Floor(deg + 0.1) + 1), 360);
             else
             {
-                deg = Astronomy.akx((deg + 0.1), 360);
-                double nakshatraEnd = Astronomy.akx((((int)((deg * 3D) / 40D) + 1) * 40D) / 3D, 360);
-                double signEnd = Astronomy.akx((((int)(deg / 30D) + 1) * 30D), 360);
+                deg = Astronomy.Modulo((deg + 0.1), 360);
+                double nakshatraEnd = Astronomy.Modulo((((int)((deg * 3D) / 40D) + 1) * 40D) / 3D, 360);
+                double signEnd = Astronomy.Modulo((((int)(deg / 30D) + 1) * 30D), 360);
                 if (mode == 0L)
                     deg = signEnd;
                 if (mode == 1L)
@@ -220,7 +220,7 @@ namespace DallaRa
                         deg = signEnd;
                 }
                 if (mode == 4L)
-                    deg = Astronomy.akx((((int)((deg * 3D) / 10D) + 1) * 10D) / 3D, 360);
+                    deg = Astronomy.Modulo((((int)((deg * 3D) / 10D) + 1) * 10D) / 3D, 360);
             }
             return deg;
         }
@@ -235,16 +235,16 @@ namespace DallaRa
             Byte planetNo = planet;
             double speed = 0.0, dayNum = startDay, stationDay = 0, stationDeg = 0, targetDeg = 0; Int32 retroOpt = 1; double prevDeg = GlobalFunction.aox.CalcPlanetDegreeRetro((dayNum + GlobalFunction.apc), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
-                prevDeg = prevDeg + astro.aky(dayNum) + astro.akz(dayNum) - astro.akx(dayNum, GlobalFunction.OptAyanamsaIndex);
+                prevDeg = prevDeg + astro.CalcAyanamsa(dayNum) + astro.CalcNutation(dayNum) - astro.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
             Int16 idx = 0;
             // Adding 0.1 here cancels the 0.1 that PrevBoundary subtracts, so a body sitting on a
             // boundary finds that same boundary first.
-            targetDeg = Astronomy.akx((prevDeg + 0.1), 360);
+            targetDeg = Astronomy.Modulo((prevDeg + 0.1), 360);
             for (; idx < count; ++idx)
             {
                 targetDeg = PrevBoundary(targetDeg, mode);
                 degrees[idx] = targetDeg;
-                astro.aky(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
+                astro.RefineTransitTime(startDay, prevDeg, stationDay, stationDeg, ref dayNum, targetDeg, planetNo);
                 days[idx] = dayNum;
                 startDay = dayNum;
                 prevDeg = targetDeg;
@@ -258,12 +258,12 @@ namespace DallaRa
         private double PrevBoundary(double deg, Byte mode)
         {
             if (mode == 3L)
-                deg = Astronomy.akx(Math.Floor(deg - 0.1), 360);
+                deg = Astronomy.Modulo(Math.Floor(deg - 0.1), 360);
             else
             {
-                deg = Astronomy.akx((deg - 0.1), 360);
-                double nakshatraStart = Astronomy.akx(((int)((deg * 3D) / 40D)) * 40D / 3D, 360);
-                double signStart = Astronomy.akx(((int)(deg / 30D)) * 30D, 360);
+                deg = Astronomy.Modulo((deg - 0.1), 360);
+                double nakshatraStart = Astronomy.Modulo(((int)((deg * 3D) / 40D)) * 40D / 3D, 360);
+                double signStart = Astronomy.Modulo(((int)(deg / 30D)) * 30D, 360);
                 if (mode == 0L)
                     deg = signStart;
                 if (mode == 1L)
@@ -276,7 +276,7 @@ namespace DallaRa
                         deg = signStart;
                 }
                 if (mode == 4L)
-                    deg = Astronomy.akx(((int)((deg * 3D) / 10D)) * 10D / 3D, 360);
+                    deg = Astronomy.Modulo(((int)((deg * 3D) / 10D)) * 10D / 3D, 360);
             }
             return deg;
         }
@@ -317,7 +317,7 @@ namespace DallaRa
 
             double dayNum = astro.Days(piday, GlobalFunction.ActiveSet.TOB), offset = 0;
             double retroValue = 0;
-            Byte pdRetrogress = astro.akx(dayNum, PlnNo, ref retroValue);
+            Byte pdRetrogress = astro.CombustAndRetroStatus(dayNum, PlnNo, ref retroValue);
             // When the planet starts out retrograde, the first approximation begins 25 days
             // earlier, so that the event in progress is not skipped.
             if (pdRetrogress == 1)
@@ -330,7 +330,7 @@ namespace DallaRa
             {
                 dayNum = astro.NextRiseSet(dayNum, PlnNo);
                 pdayNum[i] = dayNum;
-                pRetroFlag[i] = astro.ako[PlnNo];
+                pRetroFlag[i] = astro.RetrogradeStates[PlnNo];
             }
         }
 
@@ -366,7 +366,7 @@ namespace DallaRa
                     dayLength = astro.TimeNum(sunSet) - astro.TimeNum(sunRise);
                     // The weekday comes out in the range 1 to 7. The zone correction turns degrees
                     // into days.
-                    weekDay = (Int16)(Astronomy.akx(dayNum + GlobalFunction.ActiveSet.dZone / 360D - 1, 7) + 1);
+                    weekDay = (Int16)(Astronomy.Modulo(dayNum + GlobalFunction.ActiveSet.dZone / 360D - 1, 7) + 1);
                     RahuKalStart[i] = (dayLength / 8D) * rahuOrder[weekDay] + astro.TimeNum(astro.SunRise(dayNum));
                     RahuKalEnd[i] = (RahuKalStart[i] + (dayLength / 8));
                     // Gulika Kaal falls in slot 7 - weekDay. For example, weekday 1 gives slot 6.
@@ -375,7 +375,7 @@ namespace DallaRa
                     pDate[i] = (Byte)piday.Day;
                     // pDay is zero-based, from 0 to 6.
                     pDay[i] = (Byte)(weekDay - 1);
-                    piday = astro.akx(piday, 1);
+                    piday = astro.AddDays(piday, 1);
                 }
             }
             catch (Exception)
@@ -405,11 +405,11 @@ namespace DallaRa
                 horaTime = astro.TimeNum(astro.SunRise(hDay)); riseTime = horaTime;
                 // horaLength is riseTime + 24 - horaTime over 24. Because riseTime equals horaTime
                 // at this point, it always works out to exactly 1 hour.
-                Int32 hDy = (Int32)Astronomy.akx(hDay + GlobalFunction.ActiveSet.dZone / 360D - 1, 7) + 1; horaLength = ((riseTime + 24 - horaTime) / 24);
+                Int32 hDy = (Int32)Astronomy.Modulo(hDay + GlobalFunction.ActiveSet.dZone / 360D - 1, 7) + 1; horaLength = ((riseTime + 24 - horaTime) / 24);
                 for (hora = 1; hora <= 24; hora++)
                 {
                     lord = hora;
-                    lord = (Int16)Astronomy.akx((double)(hDy + (5 * (lord - 1))), 7);
+                    lord = (Int16)Astronomy.Modulo((double)(hDy + (5 * (lord - 1))), 7);
                     if (lord == 0)
                         lord = 7;
                     pHoraNo[hora] = (Byte)lord;
@@ -444,7 +444,7 @@ namespace DallaRa
                 slotTime = astro.TimeNum(astro.SunRise(hDay));
                 setTime = astro.TimeNum(astro.SunSet(hDay));
                 riseTime = slotTime;
-                Int32 _day = (Int32)Astronomy.akx(hDay + GlobalFunction.ActiveSet.dZone / 360D - 1, 7);
+                Int32 _day = (Int32)Astronomy.Modulo(hDay + GlobalFunction.ActiveSet.dZone / 360D - 1, 7);
                 Int32 _hor = 0;
                 for (half = 0; half < 2; half++)
                 {
@@ -459,7 +459,7 @@ namespace DallaRa
                         slotTime = setTime;
                         step = 4;
                         // For the night half, the day lord shifts back by 3, kept within 1 to 7.
-                        _day = (Int32)Astronomy.akx((double)(_day - 3), 7);
+                        _day = (Int32)Astronomy.Modulo((double)(_day - 3), 7);
                         if (_day == 0)
                             _day = 7;
                     }
@@ -470,7 +470,7 @@ namespace DallaRa
                         slotTime = slotTime + slotLength;
                         if (lord == 0)
                             lord = 7;
-                        lord = (Int16)Astronomy.akx((double)(_day + (step * (lord - 1))), 7);
+                        lord = (Int16)Astronomy.Modulo((double)(_day + (step * (lord - 1))), 7);
                         pChaugharia[_hor] = (Byte)lord;
                         pSunRise[_hor] = (double)slotTime;
                         _hor = _hor + 1;
@@ -499,11 +499,11 @@ namespace DallaRa
                 Tithi = (UInt16)(Tithi + 1);
                 // This is a first estimate: about 365.2564 days per year from the base samvat,
                 // plus 30.5 days per month.
-                dayNum = (Samvat - 2057) * (365.2564) + 104 + 30.5 * Astronomy.akx(Mah - 2, 12);
+                dayNum = (Samvat - 2057) * (365.2564) + 104 + 30.5 * Astronomy.Modulo(Mah - 2, 12);
                 if (Mah == 1 && Paksh == 1)
                     dayNum = dayNum - 365.256;
 
-                double targetDeg = Astronomy.akx(Mah - 2, 12) * 30;
+                double targetDeg = Astronomy.Modulo(Mah - 2, 12) * 30;
                 SunDeg = astro.CalcDegreePanchang(1, dayNum);
                 double diff = SunDeg - targetDeg;
                 // Newton-style refinement of the Sun's longitude toward targetDeg. Setting i to 99
@@ -519,14 +519,14 @@ namespace DallaRa
                 }
 
                 MonDeg = astro.CalcDegreePanchang(2, dayNum);
-                double sunMoonGap = Astronomy.akx(SunDeg - MonDeg, 360);
+                double sunMoonGap = Astronomy.Modulo(SunDeg - MonDeg, 360);
                 double baseDay = dayNum;
                 // If the Moon is less than 30 degrees behind the Sun, the next ingress is checked
                 // as well. Finding the Moon less than 60 degrees ahead of the Sun there marks the
                 // month as adhik.
                 if (Adhik == 0 && sunMoonGap < 30)
                 {
-                    targetDeg = Astronomy.akx(targetDeg + 30, 360);
+                    targetDeg = Astronomy.Modulo(targetDeg + 30, 360);
                     diff = -30;
 
                     for (short i = 1; i <= 10; i++)
@@ -540,7 +540,7 @@ namespace DallaRa
                     }
 
                     MonDeg = astro.CalcDegreePanchang(2, dayNum);
-                    diff = Astronomy.akx(MonDeg - SunDeg, 360);
+                    diff = Astronomy.Modulo(MonDeg - SunDeg, 360);
                     if (diff < 60)
                         Adhik = 1;
                 }
@@ -557,7 +557,7 @@ namespace DallaRa
                     dayNum = dayNum - diff * 29.53 / 360;
                     SunDeg = astro.CalcDegreePanchang(1, dayNum);
                     MonDeg = astro.CalcDegreePanchang(2, dayNum);
-                    diff = -Astronomy.akx(SunDeg - MonDeg, 360) - targetDeg;
+                    diff = -Astronomy.Modulo(SunDeg - MonDeg, 360) - targetDeg;
                     if (diff > 180) diff = 360 - diff;
                     else if (diff < -180) diff = diff + 360;
                     if (Math.Abs(diff) < 0.0001) i = 99;
@@ -584,13 +584,13 @@ namespace DallaRa
                 short pass = 0;
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
-                    GlobalFunction.ActiveSet.Dayan = astro.akx(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
-                    AscDeg = astro.akx(MyDateTime) + astro.aky(MyDateTime) + astro.akz(MyDateTime) - GlobalFunction.ActiveSet.Dayan;
+                    GlobalFunction.ActiveSet.Dayan = astro.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
+                    AscDeg = astro.CalcAscendant(MyDateTime) + astro.CalcAyanamsa(MyDateTime) + astro.CalcNutation(MyDateTime) - GlobalFunction.ActiveSet.Dayan;
                 }
                 else
                 {
-                    GlobalFunction.ActiveSet.Dayan = astro.aky(MyDateTime) + astro.akz(MyDateTime);
-                    AscDeg = astro.akx(MyDateTime);
+                    GlobalFunction.ActiveSet.Dayan = astro.CalcAyanamsa(MyDateTime) + astro.CalcNutation(MyDateTime);
+                    AscDeg = astro.CalcAscendant(MyDateTime);
                 }
                 // This is 1/361 of a day per degree, which is about how fast the ascendant moves.
                 double dayPerDegree = 0.002770083102493075;
@@ -609,9 +609,9 @@ namespace DallaRa
                     else
                     {
                         if (Dir == 1)
-                            step = Astronomy.akx(EndDegree - AscDeg, 360) * dayPerDegree;
+                            step = Astronomy.Modulo(EndDegree - AscDeg, 360) * dayPerDegree;
                         else
-                            step = Astronomy.akx(AscDeg - EndDegree, 360) * dayPerDegree * -1;
+                            step = Astronomy.Modulo(AscDeg - EndDegree, 360) * dayPerDegree * -1;
                         if (GlobalFunction.ActiveSet.Tr360 != 0)
                             step = GlobalFunction.ActiveSet.Tr360 * dayPerDegree * Dir;
                     }
@@ -620,13 +620,13 @@ namespace DallaRa
                     MyDateTime = MyDateTime + step;
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
-                        GlobalFunction.ActiveSet.Dayan = astro.akx(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
-                        AscDeg = astro.akx(MyDateTime) + astro.aky(MyDateTime) + astro.akz(MyDateTime) - GlobalFunction.ActiveSet.Dayan;
+                        GlobalFunction.ActiveSet.Dayan = astro.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
+                        AscDeg = astro.CalcAscendant(MyDateTime) + astro.CalcAyanamsa(MyDateTime) + astro.CalcNutation(MyDateTime) - GlobalFunction.ActiveSet.Dayan;
                     }
                     else
                     {
-                        GlobalFunction.ActiveSet.Dayan = astro.aky(MyDateTime) + astro.akz(MyDateTime);
-                        AscDeg = astro.akx(MyDateTime);
+                        GlobalFunction.ActiveSet.Dayan = astro.CalcAyanamsa(MyDateTime) + astro.CalcNutation(MyDateTime);
+                        AscDeg = astro.CalcAscendant(MyDateTime);
                     }
                 }
             }
@@ -657,10 +657,10 @@ namespace DallaRa
 
             try
             {
-                // This call appears to fill akq with the month lengths for the given year before
-                // akq is read.
-                astro.akx(piday.Year);
-                int monthDays = astro.akq[piday.Month];
+                // This call appears to fill MonthLengths with the month lengths for the given year before
+                // MonthLengths is read.
+                astro.SetYearMonthLengths(piday.Year);
+                int monthDays = astro.MonthLengths[piday.Month];
                 int dayCount = (monthDays - piday.Day) + 1;
                 double dayNum = 0;
 
@@ -675,12 +675,12 @@ namespace DallaRa
                 {
                     dayNum = astro.Days(piday, oTime);
                     pDayArr.Add(i, piday.DateToStr());
-                    astro.akx(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref moonRise, ref moonSet);
+                    astro.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref moonRise, ref moonSet);
                     pMoonRise.Add(i, moonRise);
                     pSunRise.Add(i, astro.SunRise(dayNum));
                     pMoonSet.Add(i, moonSet);
                     pSunSet.Add(i, astro.SunSet(dayNum));
-                    piday = astro.akx(piday, 1);
+                    piday = astro.AddDays(piday, 1);
                 }
 
             }
@@ -740,8 +740,8 @@ namespace DallaRa
 
             try
             {
-                astro.akx(piday.Year);
-                int monthDays = astro.akq[piday.Month];
+                astro.SetYearMonthLengths(piday.Year);
+                int monthDays = astro.MonthLengths[piday.Month];
                 int dayCount = (monthDays - piday.Day) + 1;
 
                 for (day = 0; day < dayCount; day++)
@@ -759,10 +759,10 @@ namespace DallaRa
                     SunDeg = astro.CalcDegreePanchang(1, sunRiseTime);
                     MonDeg = astro.CalcDegreePanchang(2, sunRiseTime);
 
-                    tithiIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 12);
-                    nakIdx = (Int16)Math.Floor(Astronomy.akx(MonDeg, 360) * 3 / 40);
-                    yogaIdx = (Int16)Math.Floor(Astronomy.akx(MonDeg + SunDeg, 360) * 3 / 40);
-                    karanIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 6);
+                    tithiIdx = (Int16)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360) / 12);
+                    nakIdx = (Int16)Math.Floor(Astronomy.Modulo(MonDeg, 360) * 3 / 40);
+                    yogaIdx = (Int16)Math.Floor(Astronomy.Modulo(MonDeg + SunDeg, 360) * 3 / 40);
+                    karanIdx = (Int16)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360) / 6);
                     sunriseTithi = (Int16)((tithiIdx % 15) + 1);
                     sunriseNakshatra = (Int16)((nakIdx + 1) % 27); if (sunriseNakshatra == 0) sunriseNakshatra = 27;
                     sunriseYoga = (Int16)(yogaIdx + 1);
@@ -775,15 +775,15 @@ namespace DallaRa
                     else if (karanIdx > 56) karanIdx = (Int16)(karanIdx - 50);
                     else karanIdx = (Int16)((karanIdx - 1) % 7);
                     sunriseKarana = (Int16)(karanIdx + 1);
-                    karanIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 6);
+                    karanIdx = (Int16)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360) / 6);
                     karanIdx = (Int16)((karanIdx + 1) % 60);
                     if (karanIdx == 0) karanIdx = 10;
                     else if (karanIdx > 56) karanIdx = (Int16)(karanIdx - 50);
                     else karanIdx = (Int16)((karanIdx - 1) % 7);
                     nextKarana = (Int16)(karanIdx + 1);
 
-                    karanIdx = (Int16)Math.Floor(Astronomy.akx((MonDeg - SunDeg), 360) / 6);
-                    gap = Astronomy.akx(MonDeg - SunDeg, 360);
+                    karanIdx = (Int16)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg), 360) / 6);
+                    gap = Astronomy.Modulo(MonDeg - SunDeg, 360);
                     if (gap > 180)
                         gap = gap - 360;
                     newMoonDay = sunRiseTime;
@@ -842,7 +842,7 @@ namespace DallaRa
                     masa = (Int16)(masa + 1);
                     paksha = (Int16)(paksha + 1);
                     shakaYear = samvatYear - 135;
-                    weekDay = (Int16)Astronomy.akx(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360D - 1, 7);
+                    weekDay = (Int16)Astronomy.Modulo(sunRiseTime + GlobalFunction.ActiveSet.dZone / 360D - 1, 7);
 
                     pTithi.Add(_cnt, sunriseTithi);
                     pDayArr.Add(_cnt, piday.Day);
@@ -853,7 +853,7 @@ namespace DallaRa
 
                     tithiEndTime = sunRiseTime; nakshatraEndTime = sunRiseTime; yogaEndTime = sunRiseTime; karanaEndTime = sunRiseTime; rasiEndTime = sunRiseTime - 0.00001;
 
-                    target = Astronomy.akx((double)(tithiIdx + 1), 30);
+                    target = Astronomy.Modulo((double)(tithiIdx + 1), 30);
                     endTime = CalculateTransit(tithiEndTime, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
 
                     tithiEndTime = ccd(ref endTime);
@@ -871,7 +871,7 @@ namespace DallaRa
                         sunRiseTime = endTime;
                         prevTithi = target;
 
-                        target = Astronomy.akx(target + 1, 30);
+                        target = Astronomy.Modulo(target + 1, 30);
                         endTime = CalculateTransit(sunRiseTime, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
                         tithiEndTime = ccd(ref endTime);
 
@@ -899,7 +899,7 @@ namespace DallaRa
 
                     _cnt = _bkt;
                     pNakshatra.Add(_cnt, sunriseNakshatra - 1);
-                    target = Astronomy.akx((double)(nakIdx + 1), 27);
+                    target = Astronomy.Modulo((double)(nakIdx + 1), 27);
                     endTime = CalculateTransit(nakshatraEndTime, target * 40 / 3, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
                     nakshatraEndTime = ccd(ref endTime);
                     while (endTime < nextSunRiseTime)
@@ -909,7 +909,7 @@ namespace DallaRa
 
                         sunRiseTime = endTime;
 
-                        target = Astronomy.akx(target + 1, 27);
+                        target = Astronomy.Modulo(target + 1, 27);
                         sunriseNakshatra = (Int16)target;
                         if (sunriseNakshatra == 0) sunriseNakshatra = 27;
                         endTime = CalculateTransit(sunRiseTime, target * 40 / 3, 2, 1);
@@ -933,7 +933,7 @@ namespace DallaRa
 
                     _cnt = _bkt;
 
-                    target = Astronomy.akx(((yogaIdx + 1)), 27);
+                    target = Astronomy.Modulo(((yogaIdx + 1)), 27);
 
                     endTime = CalculateTransit(yogaEndTime, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
                     yogaEndTime = ccd(ref endTime);
@@ -946,7 +946,7 @@ namespace DallaRa
                         bcr(ref yogaEndTime);
                         pYEnding.Add(_cnt, yogaEndTime);
                         sunRiseTime = endTime;
-                        target = Astronomy.akx(target + 1, 27);
+                        target = Astronomy.Modulo(target + 1, 27);
 
                         endTime = CalculateTransit(sunRiseTime, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
                         yogaEndTime = ccd(ref endTime);
@@ -970,7 +970,7 @@ namespace DallaRa
                         pYEnding.Add(_cnt, 0);
 
                     _cnt = _bkt;
-                    target = Astronomy.akx((karanIdx + 1), 60);
+                    target = Astronomy.Modulo((karanIdx + 1), 60);
 
                     endTime = CalculateTransit(karanaEndTime, target * 6.0, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
                     karanaEndTime = ccd(ref endTime);
@@ -990,7 +990,7 @@ namespace DallaRa
                         pKEnding.Add(_cnt, 0);
                     }
 
-                    target = Astronomy.akx(moonRasi, 12);
+                    target = Astronomy.Modulo(moonRasi, 12);
                     endTime = CalculateTransit(rasiEndTime, target * 30, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
                     rasiEndTime = ccd(ref endTime);
 
@@ -1010,7 +1010,7 @@ namespace DallaRa
                     {
                         pREnding.Add(_cnt, 0);
                     }
-                    piday = astro.akx(piday, 1);
+                    piday = astro.AddDays(piday, 1);
 
                     // The next day starts after the furthest row used by any of the tables.
                     if (_init > _cnt) _cnt = _init;

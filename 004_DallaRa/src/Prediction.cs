@@ -24,7 +24,7 @@ namespace DallaRa
         private static byte HouseFromMoon(double Degree)
         {
             int moonSign = GlobalFunction.ActiveSet.Rasi[2];
-            return (byte)(Astronomy.akx(Math.Floor(Degree / 30) + 1 - moonSign, 12) + 1);
+            return (byte)(Astronomy.Modulo(Math.Floor(Degree / 30) + 1 - moonSign, 12) + 1);
         }
 
         /// <summary>The transit degrees (index 0..12) at local noon of a date, at the active set's place.</summary>
@@ -140,7 +140,7 @@ namespace DallaRa
             double[] start = TransitDegrees(Year, Month, 1);
             if (Planets == null || Planets.Length < 9) Planets = new byte[9];
             for (int p = 0; p < 9; p++)
-                Planets[p] = (byte)(Astronomy.akx(Math.Floor(start[p + 1] / 30) + 1 - Rashi, 12) + 1);
+                Planets[p] = (byte)(Astronomy.Modulo(Math.Floor(start[p + 1] / 30) + 1 - Rashi, 12) + 1);
             Sign = (byte)(Math.Floor(start[2] / 30) + 1);
             if (Cases == null || Cases.Length < 9) Cases = new byte[9];
             for (int p = 0; p < 9; p++)

@@ -24,7 +24,7 @@ namespace DallaRa
         /// <summary>The houses (1..12 from the ascendant) that a planet 1..7 lords.</summary>
         private static bool Lords(SetClass set, int Planet, int House)
         {
-            int sign = (int)Astronomy.akx(set.Rasi[0] - 1 + House - 1, 12) + 1;
+            int sign = (int)Astronomy.Modulo(set.Rasi[0] - 1 + House - 1, 12) + 1;
             return Planet <= 7 && Astronomy.RLord(sign) == Planet;
         }
 
@@ -48,8 +48,8 @@ namespace DallaRa
             int s = 40;
             if (exalt[Planet] == sign) s += 40;
             else if (Planet <= 7 && Astronomy.RLord(sign) == Planet) s += 30;
-            else if (Astronomy.akx(sign - exalt[Planet], 12) == 6) s -= 30;
-            int house = (int)Astronomy.akx(sign - set.Rasi[0], 12) + 1;
+            else if (Astronomy.Modulo(sign - exalt[Planet], 12) == 6) s -= 30;
+            int house = (int)Astronomy.Modulo(sign - set.Rasi[0], 12) + 1;
             if (house == 1 || house == 4 || house == 7 || house == 10) s += 20;
             else if (house == 6 || house == 8 || house == 12) s -= 20;
             if (set.Combust != null && set.Combust[Planet] == 1) s -= 10;
@@ -70,7 +70,7 @@ namespace DallaRa
             System.Collections.Generic.List<byte[]> list = new System.Collections.Generic.List<byte[]>();
             for (int p = 1; p <= 7; p++)
                 if (Favourable(set, p))
-                    list.Add(new byte[] { (byte)p, (byte)(Strength(set, p) >= 60 ? 1 : Strength(set, p) >= 30 ? 2 : 3), (byte)(Astronomy.akx(set.Rasi[p] - set.Rasi[0], 12) + 1), set.Rasi[p] });
+                    list.Add(new byte[] { (byte)p, (byte)(Strength(set, p) >= 60 ? 1 : Strength(set, p) >= 30 ? 2 : 3), (byte)(Astronomy.Modulo(set.Rasi[p] - set.Rasi[0], 12) + 1), set.Rasi[p] });
             Gems = list.ToArray();
             return Gems.Length;
         }
@@ -168,7 +168,7 @@ namespace DallaRa
         {
             SetClass set = Chart();
             Planet = (byte)Math.Max(1, Math.Min(9, (int)Block));
-            int house = (int)Astronomy.akx(set.Rasi[Planet] - set.Rasi[0], 12) + 1;
+            int house = (int)Astronomy.Modulo(set.Rasi[Planet] - set.Rasi[0], 12) + 1;
             Details = new string[10];
             Details[0] = house.ToString();
             Details[1] = set.Rasi[Planet].ToString();
@@ -211,11 +211,11 @@ namespace DallaRa
             for (int r = 0; r <= 5; r++)
             {
                 DataRow row = dt.NewRow();
-                int sign = r == 0 ? set.Rasi[7] : (int)Astronomy.akx(moon - 1 + offsets[r], 12) + 1;
+                int sign = r == 0 ? set.Rasi[7] : (int)Astronomy.Modulo(moon - 1 + offsets[r], 12) + 1;
                 row["SatRasi"] = sign;
-                row["PositionFromMoonRasi"] = (int)Astronomy.akx(sign - moon, 12) + 1;
+                row["PositionFromMoonRasi"] = (int)Astronomy.Modulo(sign - moon, 12) + 1;
                 row["TypeOfSadesati"] = types[r];
-                row["HouseFromLagna"] = (int)Astronomy.akx(sign - set.Rasi[0], 12) + 1;
+                row["HouseFromLagna"] = (int)Astronomy.Modulo(sign - set.Rasi[0], 12) + 1;
                 row["Area"] = r;
                 row["Result"] = r;
                 foreach (DataColumn c in dt.Columns)
@@ -245,7 +245,7 @@ namespace DallaRa
             int[] offsets = { 0, 11, 0, 1, 3, 7 };
             for (int r = 1; r <= 5; r++)
             {
-                if ((int)Astronomy.akx(moon - 1 + offsets[r], 12) + 1 != sign) continue;
+                if ((int)Astronomy.Modulo(moon - 1 + offsets[r], 12) + 1 != sign) continue;
                 int cycle = Math.Min(3, 1 + (int)((from - birth) / (30 * 365.25)));
                 int n = spans[r][cycle]++;
                 if (n > 2) return;
@@ -363,10 +363,10 @@ namespace DallaRa
             SetClass set = Chart();
             int ahead = 0;
             for (int p = 1; p <= 7; p++)
-                if (Astronomy.akx(set.PlanetDegree[p] - set.PlanetDegree[8], 360) < 180) ahead++;
+                if (Astronomy.Modulo(set.PlanetDegree[p] - set.PlanetDegree[8], 360) < 180) ahead++;
             bool present = ahead == 0 || ahead == 7;
             sarpCode = present ? 0 : 74;
-            kaalSarpType = present ? (int)Astronomy.akx(set.Rasi[8] - set.Rasi[0], 12) + 1 : 0;
+            kaalSarpType = present ? (int)Astronomy.Modulo(set.Rasi[8] - set.Rasi[0], 12) + 1 : 0;
             padaStep = 1;
         }
     }

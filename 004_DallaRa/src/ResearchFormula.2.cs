@@ -1038,8 +1038,8 @@ namespace DallaRa
                             planetRasis_NakshatraOnly[p_x] = (byte)Math.Floor((planetRasis[p_x] * 3) / 40);
                             byte nkt = (byte)(Math.Floor((planetRasis[p_x] * 3) / 40) + 1);
                             // The nakshatra lord repeats every nine nakshatras, so the 1-based
-                            // nakshatra is reduced with akx by 9 before the lord lookup.
-                            planetRasis_NakshatraOnly_Lord[p_x] = Astronomy.nLord((int)Astronomy.akx(nkt - 1, 9) + 1);
+                            // nakshatra is reduced with Modulo by 9 before the lord lookup.
+                            planetRasis_NakshatraOnly_Lord[p_x] = Astronomy.nLord((int)Astronomy.Modulo(nkt - 1, 9) + 1);
                             // Positions 0, 10, 11 and 12 are forced to lord 0 on every pass, so
                             // only positions 1 to 9 keep a real lord.
                             planetRasis_NakshatraOnly_Lord[0] = 0;
@@ -1052,7 +1052,7 @@ namespace DallaRa
                         sbyte firstRasi = Convert.ToSByte(Math.Truncate(planetRasis[0] / 30));
                         for (int p_x = 1; p_x <= 12; p_x++)
                         {
-                            planetRasis_RasiOnly_Lord[p_x] = Astronomy.RLord(Convert.ToByte(Astronomy.akx(firstRasi + p_x - 1, 12) + 1));
+                            planetRasis_RasiOnly_Lord[p_x] = Astronomy.RLord(Convert.ToByte(Astronomy.Modulo(firstRasi + p_x - 1, 12) + 1));
                         }
                     }
 
@@ -1071,7 +1071,7 @@ namespace DallaRa
                         yogaPlnRasi[i] = (byte)Astronomy.MOD12(F1[i] - F1[0], 12);
                         // yogaPlnOwnerRasi[i] is the lord of the i-th sign counted from F1[0]. For
                         // example, with F1[0] = 4 and i = 1, this is the lord of sign 4.
-                        yogaPlnOwnerRasi[i] = Astronomy.RLord(Convert.ToByte(Astronomy.akx((F1[0] + i) - 2, 12) + 1));
+                        yogaPlnOwnerRasi[i] = Astronomy.RLord(Convert.ToByte(Astronomy.Modulo((F1[0] + i) - 2, 12) + 1));
                     }
                     rowLabel = string.Empty;
                     byte sign = 0;
@@ -1099,7 +1099,7 @@ namespace DallaRa
                     {
                         // Mode 3 splits each 30-degree sign into halves at 15 degrees. A sign of 3
                         // in its first half gives 3*2-1 = 5, and in its second half gives 6.
-                        int half = (Astronomy.akx(planetDegrees[planetNo], 30) < 15 ? 1 : 2);
+                        int half = (Astronomy.Modulo(planetDegrees[planetNo], 30) < 15 ? 1 : 2);
                         int k = (half == 2 ? 0 : 1);
                         sign = (byte)(F1[planetNo] * 2 - k);
                         half = (sign % 2 == 0 ? 2 : 1);
@@ -1110,7 +1110,7 @@ namespace DallaRa
                     {
                         // Mode 4 splits each sign into thirds. A position exactly 10 degrees into
                         // the sign is neither below nor above 10, so it gets third 3.
-                        int third = (Astronomy.akx(planetDegrees[planetNo], 30) < 10 ? 1 : (Astronomy.akx(planetDegrees[planetNo], 30) > 10 && Astronomy.akx(planetDegrees[planetNo], 30) < 20 ? 2 : 3));
+                        int third = (Astronomy.Modulo(planetDegrees[planetNo], 30) < 10 ? 1 : (Astronomy.Modulo(planetDegrees[planetNo], 30) > 10 && Astronomy.Modulo(planetDegrees[planetNo], 30) < 20 ? 2 : 3));
                         int k = (third == 3 ? 0 : (third == 2 ? 1 : 2));
                         sign = (byte)(F1[planetNo] * 3 - k);
                         third = (sign % 3 == 0 ? 3 : sign % 3);
@@ -1298,7 +1298,7 @@ namespace DallaRa
                                         // The lord of house index+1 is found from the sign of
                                         // position 0. The lord's sign, or its relative sign in the
                                         // next block, picks the table position.
-                                        byte lord = Astronomy.RLord((byte)(Astronomy.akx((F1[0] + index - 1), 12) + 1));
+                                        byte lord = Astronomy.RLord((byte)(Astronomy.Modulo((F1[0] + index - 1), 12) + 1));
                                         value = F1[lord];
                                         plusval = researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._YogaVariablesForResearch.LordOfHouseInSgn[0][index + 1][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._YogaVariablesForResearch.LordOfHouseInSgn[0][index + 1][0];
                                         total += plusval; sumPlusVal += plusval;
@@ -1321,7 +1321,7 @@ namespace DallaRa
                                 {
                                     for (index = 0; index < 12; index++)
                                     {
-                                        byte lord = Astronomy.RLord((byte)(Astronomy.akx((F1[0] + index - 1), 12) + 1));
+                                        byte lord = Astronomy.RLord((byte)(Astronomy.Modulo((F1[0] + index - 1), 12) + 1));
                                         value = yogaPlnRasi[lord];
                                         plusval = researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._YogaVariablesForResearch.LordOfHouseInHse[0][index + 1][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._YogaVariablesForResearch.LordOfHouseInHse[0][index + 1][0];
                                         total += plusval; sumPlusVal += plusval;
@@ -1597,7 +1597,7 @@ namespace DallaRa
                                             {
                                                 // The nakshatra value, reduced modulo 9, is turned
                                                 // into a planet number through planetToHriin.
-                                                value = (byte)planetToHriin[(int)Astronomy.akx(F3[dashaLords[dashaLevel]], 9)];
+                                                value = (byte)planetToHriin[(int)Astronomy.Modulo(F3[dashaLords[dashaLevel]], 9)];
                                                 plusval = 0;
                                                 plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanet[sex][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanet[sex][dashaLevel][index][0];
                                                 total += plusval;
@@ -1618,7 +1618,7 @@ namespace DallaRa
                                         {
                                             if (Convert.ToBoolean(Convert.ToByte(dhasaCombinationPlanet[index].Split(',')[0])))
                                             {
-                                                int nakLord = planetToHriin[(int)Astronomy.akx(F3[dashaLords[dashaLevel]], 9)];
+                                                int nakLord = planetToHriin[(int)Astronomy.Modulo(F3[dashaLords[dashaLevel]], 9)];
                                                 value = (byte)astronomy.GetHousePosition((byte)nakLord, F1, true);
                                                 plusval = 0;
                                                 plusval += researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[sex][dashaLevel][index][value] * researchRef._ResearchTypeVariables[searchNo][planetNo][sign][cellNo][sexNo]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[sex][dashaLevel][index][0];
@@ -1640,7 +1640,7 @@ namespace DallaRa
                                         {
                                             if (Convert.ToBoolean(Convert.ToByte(dhasaCombinationPlanet[index].Split(',')[0])))
                                             {
-                                                int nakLord = planetToHriin[(int)Astronomy.akx(F3[dashaLords[dashaLevel]], 9)];
+                                                int nakLord = planetToHriin[(int)Astronomy.Modulo(F3[dashaLords[dashaLevel]], 9)];
                                                 int[] lords = astronomy.Lord_of_House((byte)nakLord, F1, true);
                                                 if (lords != null)
                                                 {

@@ -86,9 +86,9 @@ namespace DallaRa
                     GlobalFunction.ActiveSet.Rasi = nl.Select(c => (byte)Math.Floor((c / 30))).ToArray();
                     GlobalFunction.ActiveSet.Nakshatra = nl.Select(c => ModulusV4(c)).ToArray();
                     // 3.3333 degrees is one ninth of a 30 degree sign, so floor(c/3.3333) counts
-                    // ninths of the zodiac and akx(...,9) reduces that count modulo 9. For
+                    // ninths of the zodiac and Modulo(...,9) reduces that count modulo 9. For
                     // example, 75.2 gives 22, and 22 mod 9 gives 4.
-                    nmpls = nl.Select(c => (byte)Astronomy.akx((Math.Floor(c / 3.3333)), 9) ).ToArray();
+                    nmpls = nl.Select(c => (byte)Astronomy.Modulo((Math.Floor(c / 3.3333)), 9) ).ToArray();
 
                     pls = GlobalFunction.ActiveSet.Rasi.Select(c => c).ToArray();                                        
                     // Element 2 of the navamsa longitudes is what the dasa and Calc rules take as
@@ -196,7 +196,7 @@ namespace DallaRa
                             // The mansion number is reduced mod 9 to pick its lord. Slots 0 and
                             // 10..12 are zeroed on every pass, so only the planets 1..9 get a
                             // lord.
-                            plsbt[i] = Astronomy.nLord((int)Astronomy.akx((r - 1), 9) + 1);
+                            plsbt[i] = Astronomy.nLord((int)Astronomy.Modulo((r - 1), 9) + 1);
                             plsbt[0] = 0;
                             plsbt[10] = 0;
                             plsbt[11] = 0;
@@ -208,7 +208,7 @@ namespace DallaRa
                         sbyte ret5 = Convert.ToSByte(Math.Truncate(pgs[0] / 30));
                         for (int i = 1; i <= 12; i++)
                         {
-                            plsbu[i] = Astronomy.RLord(Convert.ToByte(Astronomy.akx((ret5 + i - 1), 12) + 1));
+                            plsbu[i] = Astronomy.RLord(Convert.ToByte(Astronomy.Modulo((ret5 + i - 1), 12) + 1));
                         }
                     }
                     #endregion
@@ -232,7 +232,7 @@ namespace DallaRa
                         // lag_0[0] fixed at 1. lag_1[i] is the lord of the i-th sign counted from
                         // pls[0].
                         lag_0[i] = (byte)Astronomy.MOD12((pls[i] - pls[0]), 12);
-                        lag_1[i] = Astronomy.RLord(Convert.ToByte(Astronomy.akx((pls[0] + i - 2), 12) + 1));
+                        lag_1[i] = Astronomy.RLord(Convert.ToByte(Astronomy.Modulo((pls[0] + i - 2), 12) + 1));
                     }
                     
                     // mamet becomes the third index into the weight table, and the "Calc" column
@@ -257,7 +257,7 @@ namespace DallaRa
                         // This splits the sign into halves at 15 degrees. The first half gives
                         // sign*2-1 and the second half sign*2. For example, sign 4 at 20 degrees
                         // gives 8.
-                        byte b = (Astronomy.akx(nl[Proposed_Research_Away_Family_Blood], 30) < 15) ? (byte)1 : (byte)2;                        
+                        byte b = (Astronomy.Modulo(nl[Proposed_Research_Away_Family_Blood], 30) < 15) ? (byte)1 : (byte)2;                        
                         byte c = ( b == 2 )? (byte)0 : (byte)1;
                         mamet = (byte)(pls[Proposed_Research_Away_Family_Blood] * 2 - c);
                     }
@@ -265,7 +265,7 @@ namespace DallaRa
                     {
                         // This splits the sign into thirds at 10 and 20 degrees, which gives
                         // sign*3-2, sign*3-1 or sign*3. For example, sign 2 at 12 degrees gives 5.
-                        byte b = (Astronomy.akx(nl[Proposed_Research_Away_Family_Blood], 30) < 10) ? (byte)1 : (Astronomy.akx(nl[Proposed_Research_Away_Family_Blood], 30) < 20) ? (byte)2 : (byte)3;
+                        byte b = (Astronomy.Modulo(nl[Proposed_Research_Away_Family_Blood], 30) < 10) ? (byte)1 : (Astronomy.Modulo(nl[Proposed_Research_Away_Family_Blood], 30) < 20) ? (byte)2 : (byte)3;
                         byte c = (b == 3) ? (byte)0 : (b == 2) ? (byte)1 : (byte)2;
                         mamet = (byte)(pls[Proposed_Research_Away_Family_Blood] * 3 - c);
                     }
@@ -406,7 +406,7 @@ namespace DallaRa
                                     {
                                         // This finds the lord of house k+1, counted from the lagna
                                         // sign, and then scores the sign that lord occupies.
-                                        byte lord = Astronomy.RLord((byte)((Astronomy.akx((pls[0] + k - 1), 12)+1)));
+                                        byte lord = Astronomy.RLord((byte)((Astronomy.Modulo((pls[0] + k - 1), 12)+1)));
                                         dm = pls[lord];
                                         subttl += dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._YogaVariablesForResearch.LordOfHouseInSgn[pyear][k + 1][dm] * dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._YogaVariablesForResearch.LordOfHouseInSgn[pyear][k + 1][0];
                                         ScoreMatches += subttl;
@@ -421,7 +421,7 @@ namespace DallaRa
                                 {
                                     for (byte k = 0; k < 12; k++)
                                     {
-                                        byte lord = Astronomy.RLord((byte)((Astronomy.akx((pls[0] + k - 1), 12)+1)));
+                                        byte lord = Astronomy.RLord((byte)((Astronomy.Modulo((pls[0] + k - 1), 12)+1)));
                                         dm = lag_0[lord];
                                         subttl += dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._YogaVariablesForResearch.LordOfHouseInHse[pyear][k + 1][dm] * dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._YogaVariablesForResearch.LordOfHouseInHse[pyear][k + 1][0];
                                         ScoreMatches += subttl;
@@ -634,7 +634,7 @@ namespace DallaRa
                                             {
                                                 // The lord's ninth-part index, reduced mod 9, is
                                                 // mapped through ssss5 to pick a planet number.
-                                                dm = (byte)ssss5[(int)(Astronomy.akx((double)nmpls[dasaLords[dasanumber]], 9))];
+                                                dm = (byte)ssss5[(int)(Astronomy.Modulo((double)nmpls[dasaLords[dasanumber]], 9))];
                                                 subttl = 0;
                                                 subttl += dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._DashaVariablesForResearch.DashaLordInNakofPlanet[pyear][dasanumber][k][dm] * dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._DashaVariablesForResearch.DashaLordInNakofPlanet[pyear][dasanumber][k][0];
                                                 ScoreMatches += subttl;
@@ -648,7 +648,7 @@ namespace DallaRa
                                             string[] e0 = return5[k].Split(',');
                                             if (Convert.ToBoolean(Convert.ToByte(e0[0])))
                                             {
-                                                int x = ssss5[(int)(Astronomy.akx((double)nmpls[dasaLords[dasanumber]], 9))];
+                                                int x = ssss5[(int)(Astronomy.Modulo((double)nmpls[dasaLords[dasanumber]], 9))];
                                                 dm = (byte)ays.GetHousePosition((byte)x, pls, true);
                                                 subttl = 0;
                                                 subttl += dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[pyear][dasanumber][k][(int)dm] * dt._ResearchTypeVariables[Active_Research_Astrologer][Proposed_Research_Away_Family_Blood][Convert.ToInt32(mamet)][Match][Active_Research_Type]._DashaVariablesForResearch.DashaLordInNakofPlanetInHouse[pyear][dasanumber][k][0];
@@ -663,7 +663,7 @@ namespace DallaRa
                                             string[] e0 = return5[k].Split(',');
                                             if (Convert.ToBoolean(Convert.ToByte(e0[0])))
                                             {
-                                                int x = ssss5[(int)(Astronomy.akx((double)nmpls[dasaLords[dasanumber]], 9))];
+                                                int x = ssss5[(int)(Astronomy.Modulo((double)nmpls[dasaLords[dasanumber]], 9))];
                                                 int[] dsm = ays.Lord_of_House((int)(byte)x, pls, true);
                                                 if (dsm != null)
                                                 {

@@ -508,12 +508,12 @@ namespace DallaRa
                     fGrahaForGhr[0] = 1;
                     // fGrahaForGhr[h] is planet h's house counted from ban[0]. sGrahaForGh[h] is
                     // the lord of the sign h - 1 places after ban[0]. For example, with ban[0] =
-                    // 5, h = 1 gives sign akx(4, 12) + 1 = 5 and h = 12 gives sign 4. Slot 0 is
+                    // 5, h = 1 gives sign Modulo(4, 12) + 1 = 5 and h = 12 gives sign 4. Slot 0 is
                     // fixed at 1.
                     for (var h = 1; h <= 12; h++)
                     {
                         fGrahaForGhr[h] = (byte)(Astronomy.MOD12(ban[h] - ban[0], 12));
-                        sGrahaForGh[h] = Astronomy.RLord(Convert.ToByte(Astronomy.akx(ban[0] + h - 2, 12) + 1));
+                        sGrahaForGh[h] = Astronomy.RLord(Convert.ToByte(Astronomy.Modulo(ban[0] + h - 2, 12) + 1));
                     }
 
                     byte[] sGrahaForGhr = new byte[13];
@@ -525,7 +525,7 @@ namespace DallaRa
                     for (var h = 1; h <= 12; h++)
                     {
                         sGrahaForGhr[h] = (byte)(Astronomy.MOD12(lQL[h] - lQL[0], 12));
-                        fGrahaForGh[h] = Astronomy.RLord(Convert.ToByte(Astronomy.akx(lQL[0] + h - 2, 12) + 1));
+                        fGrahaForGh[h] = Astronomy.RLord(Convert.ToByte(Astronomy.Modulo(lQL[0] + h - 2, 12) + 1));
                     }
 
                     bps = string.Empty;
@@ -558,7 +558,7 @@ namespace DallaRa
                         // the sign, which is the first half, so mpq = 2 × 2 - 1 = 3. The text then
                         // becomes ld12[floor(3/2 + 0.5)] = ld12[2] in half 1. At 50°, mpq = 4,
                         // giving half 2 and the same sign.
-                        var half = Astronomy.akx(dPlanetsDegree[p], 30) < 15 ? 1 : 2;
+                        var half = Astronomy.Modulo(dPlanetsDegree[p], 30) < 15 ? 1 : 2;
                         var startSq = half == 2 ? 0 : 1;
                         mpq = (byte)(ban[p] * 2 - startSq);
                         half = mpq % 2 == 0 ? 2 : 1;
@@ -571,7 +571,7 @@ namespace DallaRa
                         // matches neither of the first two tests and counts as part 3. For
                         // example, 5° into sign 3 gives mpq = 9 - 2 = 7, and the text is
                         // ld12[Round(7/3 + 0.4)] = ld12[3] in part 1.
-                        var part = Astronomy.akx(dPlanetsDegree[p], 30) < 10 ? 1 : (Astronomy.akx(dPlanetsDegree[p], 30) > 10 && Astronomy.akx(dPlanetsDegree[p], 30) < 20 ? 2 : 3);
+                        var part = Astronomy.Modulo(dPlanetsDegree[p], 30) < 10 ? 1 : (Astronomy.Modulo(dPlanetsDegree[p], 30) > 10 && Astronomy.Modulo(dPlanetsDegree[p], 30) < 20 ? 2 : 3);
                         var startSq = part == 3 ? 0 : (part == 2 ? 1 : 2);
                         mpq = (byte)((ban[p] * 3) - startSq);
                         part = mpq % 3 == 0 ? 3 : mpq % 3;
@@ -692,20 +692,20 @@ namespace DallaRa
                             if (Convert.ToBoolean(Convert.ToByte(jn[1].Split(',')[0])))
                             {
                                 // Gives the tara count from one nakshatra to the other, 1..9, in
-                                // each direction. For example, nakshatras 10 and 3 give r = akx(7,
-                                // 9) + 1 = 8 and dp = akx(-7, 9) + 1 = 3, akx returning
+                                // each direction. For example, nakshatras 10 and 3 give r = Modulo(7,
+                                // 9) + 1 = 8 and dp = Modulo(-7, 9) + 1 = 3, Modulo returning
                                 // 0..8.
                                 var jQ = (short)(ng[2] - 1);
                                 var mn = (short)(mng[2] - 1);
                                 if (lSex == 0)
                                 {
-                                    r = (byte)(Astronomy.akx(jQ - mn, 9) + 1);
-                                    dp = (byte)(Astronomy.akx(mn - jQ, 9) + 1);
+                                    r = (byte)(Astronomy.Modulo(jQ - mn, 9) + 1);
+                                    dp = (byte)(Astronomy.Modulo(mn - jQ, 9) + 1);
                                 }
                                 else
                                 {
-                                    dp = (byte)(Astronomy.akx(jQ - mn, 9) + 1);
-                                    r = (byte)(Astronomy.akx(mn - jQ, 9) + 1);
+                                    dp = (byte)(Astronomy.Modulo(jQ - mn, 9) + 1);
+                                    r = (byte)(Astronomy.Modulo(mn - jQ, 9) + 1);
                                 }
                                 var matchVars = formulaTable._ResearchTypeVariables[rw][p][mpq][tType][tSex]._MatchVariablesForResearch;
                                 for (gar = 0; gar < bhCalc.Length; gar++)

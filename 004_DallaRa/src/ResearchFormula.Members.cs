@@ -52,7 +52,7 @@ namespace DallaRa
             double[] source = ParseDegrees(ChartNo == 1 ? SayanDegrees : Degrees);
             double[] result = new double[13];
             for (int i = 0; i < result.Length && i < source.Length; i++)
-                result[i] = ChartNo < 2 ? source[i] : Astronomy.akx(source[i] * ChartNo, 360.0);
+                result[i] = ChartNo < 2 ? source[i] : Astronomy.Modulo(source[i] * ChartNo, 360.0);
             return result;
         }
 

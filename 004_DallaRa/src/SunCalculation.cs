@@ -153,7 +153,7 @@ namespace DallaRa
             double result = 0;
             // The position within cycles of 7200 years of 365.258756481482 days, scaled by 108.
             // The branches handle results in -108..108.
-            result = ((d / 365.258756481482 / 7200.0) - (astro.alc(d / 365.258756481482 / 7200))) * 108;
+            result = ((d / 365.258756481482 / 7200.0) - (astro.WholePart(d / 365.258756481482 / 7200))) * 108;
             // Folds the value into a triangle wave within -27..27: 0 → 0, 27 → -27, 54 → 0, 81 →
             // 27, 108 → 0. For example, 40 gives -14 and 90 gives 18.
             if (result > 0 && result <= 27) {
@@ -262,7 +262,7 @@ namespace DallaRa
             double m;
             double alpha;
 
-            m = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 387 - astro.alc((1955880000 + (d / 365.2587564814815)) / 4320000000 * 387)) * 360;
+            m = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 387 - astro.WholePart((1955880000 + (d / 365.2587564814815)) / 4320000000 * 387)) * 360;
             do
             {
                 if (m >= 360)
@@ -341,7 +341,7 @@ namespace DallaRa
         /// <param name="x">double, longitude difference in degree.</param>
         /// <returns>double, result in double.</returns>
         internal double ComputeMeanLongitude(double d, double x) {
-            double w = ((d / 365.2587564814815) - (astro.alc(d / 365.2587564814815))) * 360;
+            double w = ((d / 365.2587564814815) - (astro.WholePart(d / 365.2587564814815))) * 360;
             do {
                 if (w < 0) {
                     w += 360;
@@ -367,8 +367,8 @@ namespace DallaRa
         /// <param name="x">double (ref), longitude of the moon.</param>
         internal void ComputeMoonLongitude(double d, double n, ref double x) {
             double diengo;
-            double pF9 = (((488203000 * ((1955880000 + (d / 365.258756481482)) / 4320000000)) - (astro.alc(488203000 * ((1955880000 + (d / 365.258756481482)) / 4320000000)))) * 360);
-            double l11 = (((d / 27.321674162683866)) - (astro.alc(d / 27.321674162683866))) * 360;
+            double pF9 = (((488203000 * ((1955880000 + (d / 365.258756481482)) / 4320000000)) - (astro.WholePart(488203000 * ((1955880000 + (d / 365.258756481482)) / 4320000000)))) * 360);
+            double l11 = (((d / 27.321674162683866)) - (astro.WholePart(d / 27.321674162683866))) * 360;
             // A drift term linear in the year count, about -1.526° at 1955885000 years.
             diengo = -(780.380064202824 * (1955880000 + (d / 365.2587564814815))) / 1000000000000;
             // n = 36 removes 1.3369° from l11 and 0.0113° from pF9.
@@ -443,7 +443,7 @@ namespace DallaRa
         internal void ComputeMarsPosition(double d, double n, double x, ref double y, ref byte retro) {
             double M0, M2, V, e, f, EMC, Alpha2, ret, X6, NP, Q, CN, vk;
             double SecF = 0;
-            M0 = ((d / 686.9974939394784) - (astro.alc(d / 686.9974939394784))) * 360;
+            M0 = ((d / 686.9974939394784) - (astro.WholePart(d / 686.9974939394784))) * 360;
             // This M2 is only the remainder of the year count after removing 3179 plus a rounded
             // whole number. Convert.ToInt64 rounds to nearest, so it lies in -0.5..0.5. M2 is
             // overwritten below.
@@ -459,7 +459,7 @@ namespace DallaRa
             if (M0 >= 360) {
                 M0 -= 360;
             }
-            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 204 - astro.alc((1955880000 + (d / 365.2587564814815)) / 4320000000 * 204)) * 360;
+            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 204 - astro.WholePart((1955880000 + (d / 365.2587564814815)) / 4320000000 * 204)) * 360;
             if (M2 >= 360) {
                 M2 -= 360;
             }
@@ -615,7 +615,7 @@ namespace DallaRa
         internal void ComputeMercuryPosition(double d, double n, double x, ref double y, ref byte retro) {
             double M0, M2, V, e, f, EMC, Alpha2, ret, X6, NP, Q, CN, vk;
             double SecF = 0;
-            M0 = ((d / 87.96970228119882) - (astro.alc(d / 87.96970228119882))) * 360;
+            M0 = ((d / 87.96970228119882) - (astro.WholePart(d / 87.96970228119882))) * 360;
             M2 = d / 365.2587564814815 - (3179 + Convert.ToInt64((d / 365.258756481482 - 3179)));
             V = 3.1215202568113E-09 * (1955883179 + Convert.ToInt64((d / 365.258756481482 - 3179.0)) + M2);
             M0 = M0 - (n / 360 * 4.152097222222222) + V;
@@ -625,7 +625,7 @@ namespace DallaRa
             if (M0 >= 360) {
                 M0 -= 360;
             }
-            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 368 - astro.alc((1955880000 + (d / 365.2587564814815)) / 4320000000 * 368)) * 360;
+            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 368 - astro.WholePart((1955880000 + (d / 365.2587564814815)) / 4320000000 * 368)) * 360;
             if (M2 >= 360) {
                 M2 -= 360;
             }
@@ -775,7 +775,7 @@ namespace DallaRa
         internal void ComputeJupiterPosition(double d, double n, double x, ref double y, ref byte retro) {
             double M0, M2, V, e, f, EMC, Alpha2, ret, X6, NP, Q, CN, vk;
             double SecF = 0;
-            M0 = ((d / 4332.320652352973) - (astro.alc(d / 4332.320652352973))) * 360;
+            M0 = ((d / 4332.320652352973) - (astro.WholePart(d / 4332.320652352973))) * 360;
             M2 = d / 365.2587564814815 - (3179 + Convert.ToInt64((d / 365.258756481482 - 3179)));
             V = -1.56076012840565E-09 * (1955883179 + Convert.ToInt64((d / 365.258756481482 - 3179.0)) + M2);
             M0 = M0 - (n / 360 * .08431018518518518) + V;
@@ -786,7 +786,7 @@ namespace DallaRa
                 M0 -= 360;
             }
 
-            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 900 - astro.alc((1955880000 + (d / 365.2587564814815)) / 4320000000 * 900)) * 360;
+            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 900 - astro.WholePart((1955880000 + (d / 365.2587564814815)) / 4320000000 * 900)) * 360;
 
             if (M2 >= 360) {
                 M2 -= 360;
@@ -935,7 +935,7 @@ namespace DallaRa
         internal void ComputeVenusPosition(double d, double n, double x, ref double y, ref byte retro) {
             double M0, M2, V, e, f, EMC, Alpha2, ret, X6, NP, Q, CN, vk;
             double SecF = 0;
-            M0 = ((d / 224.6985675503562) - (astro.alc(d / 224.6985675503562))) * 360;
+            M0 = ((d / 224.6985675503562) - (astro.WholePart(d / 224.6985675503562))) * 360;
             M2 = d / 365.2587564814815 - (3179 + Convert.ToInt64((d / 365.258756481482 - 3179)));
             V = -2.34114019260847E-09 * (1955883179 + Convert.ToInt64((d / 365.258756481482 - 3179.0)) + M2);
             M0 = M0 - (n / 360 * 1.62555) + V;
@@ -947,7 +947,7 @@ namespace DallaRa
                 M0 -= 360;
             }
             
-            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 535 - astro.alc((1955880000 + (d / 365.2587564814815)) / 4320000000 * 535)) * 360;
+            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 535 - astro.WholePart((1955880000 + (d / 365.2587564814815)) / 4320000000 * 535)) * 360;
             if (M2 >= 360) {
                 M2 -= 360;
             }
@@ -1102,7 +1102,7 @@ namespace DallaRa
         internal void ComputeSaturnPosition(double d, double n, double x, ref double y, ref byte retro) {
             double M0, M2, V;
             int SecF = 0;
-            M0 = ((d / 10765.773074613831) - (astro.alc(d / 10765.773074613831))) * 360;
+            M0 = ((d / 10765.773074613831) - (astro.WholePart(d / 10765.773074613831))) * 360;
             M2 = d / 365.2587564814815 - (3179 + Convert.ToInt64(d / 365.258756481482 - 3179));
             V = 2.34114019260847E-09 * (1955883179 + Convert.ToInt64(d / 365.258756481482 - 3179) + M2);
             M0 = M0 - (n / 360 * .03392777777777778) + V;
@@ -1113,7 +1113,7 @@ namespace DallaRa
                 M0 -= 360;
             }
 
-            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 39 - astro.alc((1955880000 + (d / 365.2587564814815)) / 4320000000 * 39)) * 360;
+            M2 = ((1955880000 + (d / 365.2587564814815)) / 4320000000 * 39 - astro.WholePart((1955880000 + (d / 365.2587564814815)) / 4320000000 * 39)) * 360;
             if (M2 >= 360) {
                 M2 -= 360;
             }
@@ -1278,7 +1278,7 @@ namespace DallaRa
         internal void ComputeLunarNode(double d, double n, ref double x) {
             double ecl, NendSun, FNS, DNS;
             // A negative period makes the node's longitude decrease as d grows.
-            ecl = ((d / -6794.39983120764) - (astro.alc(d / -6794.39983120764))) * 360;
+            ecl = ((d / -6794.39983120764) - (astro.WholePart(d / -6794.39983120764))) * 360;
             NendSun = d / 365.2587564814815 - (3179 + Convert.ToInt64(d / 365.258756481482 - 3179));
             FNS = -7.80380064202824E-10 * (1955883179 + Convert.ToInt64(d / 365.258756481482 - 3179) + NendSun);
 
@@ -1309,7 +1309,7 @@ namespace DallaRa
         internal void ComputeOppositeLunarNode(double d, double n, ref double x) {
             double s4 = 0, s5;
             ComputeLunarNode(d, n, ref s4);
-            s5 = Astronomy.akx(s4 - 180, 360.0);
+            s5 = Astronomy.Modulo(s4 - 180, 360.0);
 
             x = s5;
         }
@@ -1330,11 +1330,11 @@ namespace DallaRa
 
             vv = d;
 
-            // Runs exactly five passes. Each pass rebuilds d from astro.alc of the previous d plus
+            // Runs exactly five passes. Each pass rebuilds d from astro.WholePart of the previous d plus
             // os/60, so the sun is re-evaluated at the offset found last time. A d beyond the
             // input vv is pulled back one day.
             do {
-                d = astro.alc(d) + os / 60;
+                d = astro.WholePart(d) + os / 60;
 
                 if (d > vv) {
                     d = d - 1;
@@ -1527,7 +1527,7 @@ namespace DallaRa
             // Sun's longitude at telu plus the segment correction X1, which lies within -27..27.
             double Y1 = y + X1;
             if (Y1 >= 360) { Y1 -= 360; }
-            double X3 = 1 + astro.alc(Y1 / 30);
+            double X3 = 1 + astro.WholePart(Y1 / 30);
             
             double X4 = d * 24; 
             // f is -1 for signs 1-3 and 10-12, and +1 for 4-9.
@@ -1549,7 +1549,7 @@ namespace DallaRa
                 Y1 -= 360;
             }
 
-            X3 = 1 + astro.alc(Y1 / 30);
+            X3 = 1 + astro.WholePart(Y1 / 30);
             X4 = d * 24;
             if (X3 <= 3 || X3 > 9) { f = -1; } else { f = 1; }
 
@@ -1600,7 +1600,7 @@ namespace DallaRa
                 double[] AD = new double[13];
                 // AC lists sign numbers 1..12 starting with the current one, wrapping 12 to 1.
                 // Index 0 is unused.
-                AC[1] = 1 + astro.alc(Y1 / 30);
+                AC[1] = 1 + astro.WholePart(Y1 / 30);
                 if (AC[1] > 12) { AC[1] = AC[1] - 12; }
 
                 AC[2] = 1 + AC[1];

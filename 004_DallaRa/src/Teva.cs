@@ -48,18 +48,18 @@ namespace DallaRa
                 }
 
                 // These degree-based overrides must run after the table loop, or the loop would
-                // overwrite them. They test the position within the sign, taken with akx against
+                // overwrite them. They test the position within the sign, taken with Modulo against
                 // 30.
-                if (Rasi[1] == 5 && Astronomy.akx(plnDegree[1], 30) < 20) Placement[1] = 2;
-                if (Rasi[2] == 2 && Astronomy.akx(plnDegree[2], 30) >= 3) Placement[2] = 2;
-                if (Rasi[3] == 1 && Astronomy.akx(plnDegree[3], 30) < 12) Placement[3] = 2;
-                if (Rasi[4] == 6 && Astronomy.akx(plnDegree[4], 30) >= 15) Placement[4] = 2;
+                if (Rasi[1] == 5 && Astronomy.Modulo(plnDegree[1], 30) < 20) Placement[1] = 2;
+                if (Rasi[2] == 2 && Astronomy.Modulo(plnDegree[2], 30) >= 3) Placement[2] = 2;
+                if (Rasi[3] == 1 && Astronomy.Modulo(plnDegree[3], 30) < 12) Placement[3] = 2;
+                if (Rasi[4] == 6 && Astronomy.Modulo(plnDegree[4], 30) >= 15) Placement[4] = 2;
                 // This must come after the line above so that 20 and above ends at 3 and 15 to 20
                 // stays at 2.
-                if (Rasi[4] == 6 && Astronomy.akx(plnDegree[4], 30) >= 20) Placement[4] = 3;
-                if (Rasi[5] == 9 && Astronomy.akx(plnDegree[5], 30) < 5) Placement[5] = 2;
-                if (Rasi[6] == 7 && Astronomy.akx(plnDegree[6], 30) < 20) Placement[6] = 2;
-                if (Rasi[7] == 11 && Astronomy.akx(plnDegree[7], 30) < 20) Placement[7] = 2;
+                if (Rasi[4] == 6 && Astronomy.Modulo(plnDegree[4], 30) >= 20) Placement[4] = 3;
+                if (Rasi[5] == 9 && Astronomy.Modulo(plnDegree[5], 30) < 5) Placement[5] = 2;
+                if (Rasi[6] == 7 && Astronomy.Modulo(plnDegree[6], 30) < 20) Placement[6] = 2;
+                if (Rasi[7] == 11 && Astronomy.Modulo(plnDegree[7], 30) < 20) Placement[7] = 2;
                 // Index 0 is not a planet slot and is always returned as 0.
                 Placement[0] = 0;
             }
@@ -101,10 +101,10 @@ namespace DallaRa
                 for (i = 0; i <= k; ++i)
                 {
                     pRasi[i] = (byte)(GlobalFunction.ActiveSet.Rasi[i] - 1);
-                    pPlanetDeg[i] = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0);
+                    pPlanetDeg[i] = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0);
                     // PlanetDegree*3/10 counts whole 3°20' segments of the zodiac. For example,
-                    // 45° gives floor(13.5) = 13 before akx and the +1.
-                    pCharan[i] = (int)(Astronomy.akx(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[i] * 3.0 / 10.0), 4.0) + 1.0);
+                    // 45° gives floor(13.5) = 13 before Modulo and the +1.
+                    pCharan[i] = (int)(Astronomy.Modulo(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[i] * 3.0 / 10.0), 4.0) + 1.0);
                     pNakshatra[i] = (byte)(GlobalFunction.ActiveSet.Nakshatra[i] - 1);
                 }
 
@@ -115,8 +115,8 @@ namespace DallaRa
                 {
                     ushort ayanIndex = aobj.GetAyanamsaIndex(GlobalFunction.OptAyanamsaName);
 
-                    if (ayanIndex > 0) value = aobj.akx(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
-                    else value = aobj.aky(GlobalFunction.ActiveSet.DayNum) + aobj.akz(GlobalFunction.ActiveSet.DayNum);
+                    if (ayanIndex > 0) value = aobj.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
+                    else value = aobj.CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) + aobj.CalcNutation(GlobalFunction.ActiveSet.DayNum);
                     pAyanIndex = ayanIndex;
                     pAyanDeg = value;
                 }
@@ -153,8 +153,8 @@ namespace DallaRa
                 for (i = 0; i <= k; ++i)
                 {
                     pRasi[i] = (byte)(GlobalFunction.ActiveSet.Rasi[i] - 1);
-                    pPlanetDeg[i] = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0);
-                    pCharan[i] = (int)(Astronomy.akx(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[i] * 3.0 / 10.0), 4.0) + 1.0);
+                    pPlanetDeg[i] = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30.0);
+                    pCharan[i] = (int)(Astronomy.Modulo(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[i] * 3.0 / 10.0), 4.0) + 1.0);
                     pNakshatra[i] = (byte)(GlobalFunction.ActiveSet.Nakshatra[i] - 1);
                     pRasiLord[i] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[i]);                    
                 }                
@@ -202,11 +202,11 @@ namespace DallaRa
                 Astronomy.nLord(w);
 
                 // Multiplying by 3/40 splits 360° into 27 yogas of 13°20' each.
-                yoga = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[1] +
+                yoga = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] +
                     GlobalFunction.ActiveSet.PlanetDegree[2], 360) * 3.0 / 40.0) + 1);
                 // Dividing the Moon-minus-Sun angle by 6 gives 60 half-tithi steps (0..59). Steps
                 // 0 and above 56 are mapped separately from the repeating cycle of seven.
-                r = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[2] -
+                r = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[2] -
                     GlobalFunction.ActiveSet.PlanetDegree[1], 360) / 6.0));
                 b = (byte)((r - 1) % 7);
                 if (r == 0) b = 10; if (r > 56) b = (byte)(r - 50);
@@ -219,7 +219,7 @@ namespace DallaRa
                 v = (byte)((j + 1) % 4 + 1);
                 n1 = pY[j];
                 // This produces an index 0..107 into mm, so mm must keep exactly 108 entries.
-                b = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0, 108.0)));
+                b = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0, 108.0)));
                 b = (byte)((mm[b] - 1) % 8 + 1);
                 s = b;
 
@@ -241,7 +241,7 @@ namespace DallaRa
 
                 // Adding Dayan to the degree at index 1 before dividing into 30° signs gives a
                 // 1-based sign number.
-                b = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360) /
+                b = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360) /
                     30.0) + 1.0);
                 sayanaSunSign = b;
                 values[0] = v;
@@ -288,7 +288,7 @@ namespace DallaRa
                 m = pX[i];
                 v = (byte)((j + 1) % 4 + 1);
                 n1 = pY[j];
-                b = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[index1] * 3.0 / 10.0, 108.0)));
+                b = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[index1] * 3.0 / 10.0, 108.0)));
                 b = (byte)((mm[b] - 1) % 8 + 1);
                 s = b;
 
@@ -303,9 +303,9 @@ namespace DallaRa
                 w = (byte)(i + 1);
                 Astronomy.nLord(w);
 
-                yoga = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[1] +
+                yoga = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] +
                     GlobalFunction.ActiveSet.PlanetDegree[2], 360) * 3.0 / 40.0) + 1);
-                r = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[2] -
+                r = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[2] -
                     GlobalFunction.ActiveSet.PlanetDegree[1], 360) / 6.0));
                 b = (byte)((r - 1) % 7);
                 if (r == 0) b = 10; if (r > 56) b = (byte)(r - 50);
@@ -321,7 +321,7 @@ namespace DallaRa
                 moonHouse = (short)((j - o + 12) % 12 + 1);
                 paya = (short)(pZ[i] + 1);
 
-                b = (byte)(Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360) /
+                b = (byte)(Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360) /
                     30.0) + 1.0);
                 sayanaSunSign = b;
 
@@ -377,7 +377,7 @@ namespace DallaRa
                 yoga = _z[j];
                 karana = _z1[j];
                 prahar = _z2[j];
-                b = (byte)Math.Floor(Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0, 108.0));
+                b = (byte)Math.Floor(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0, 108.0));
                 // The same 108-entry lookup as in the Avakhada calculation, reduced with +3 and %8
                 // to a group from 0 to 7.
                 b = (byte)((Pa[b] + 3) % 8);
@@ -422,7 +422,7 @@ namespace DallaRa
 
                 d2 = GlobalFunction.ActiveSet.TOB.Hour + (GlobalFunction.ActiveSet.TOB.Minute / 60.0) + (GlobalFunction.ActiveSet.TOB.Second / 3600.0);
                 d1 = dobj.TimeNum(dobj.SunRise(GlobalFunction.ActiveSet.DayNum));
-                d = d1; w = (int)Astronomy.akx((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0), 7.0) + 1;
+                d = d1; w = (int)Astronomy.Modulo((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0), 7.0) + 1;
                 // A time earlier than sunrise belongs to the cycle that began at the previous
                 // sunrise, so it is moved forward 24 hours.
                 if (d2 < d) d2 = d2 + 24.0;
@@ -437,7 +437,7 @@ namespace DallaRa
                 }
                 // Each successive hour advances the lord by 5 in a cycle of 7. A result of 0 is
                 // turned into 7, so the range is 1..7.
-                n = (byte)Astronomy.akx(w + 5 * (n - 1), 7);
+                n = (byte)Astronomy.Modulo(w + 5 * (n - 1), 7);
                 if (n == 0) n = 7;
             }
             catch (Exception) { }
@@ -466,7 +466,7 @@ namespace DallaRa
                 d1 = dobj.TimeNum(dobj.SunRise(GlobalFunction.ActiveSet.DayNum));
                 d0 = dobj.TimeNum(dobj.SunSet(GlobalFunction.ActiveSet.DayNum));
 
-                d = d1; w = (int)Astronomy.akx((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0), 7.0) + 1;
+                d = d1; w = (int)Astronomy.Modulo((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0), 7.0) + 1;
                 if (d2 < d) d2 = d2 + 24.0;
 
                 if (d2 <= d0)
@@ -480,7 +480,7 @@ namespace DallaRa
                     d3 = (d + 24.0 - d0) / 8.0;
                     d1 = d0;
                     a = 4;
-                    w = (int)Astronomy.akx((w - 3), 7);
+                    w = (int)Astronomy.Modulo((w - 3), 7);
                     if (w == 0) w = 7;
                 }
 
@@ -489,7 +489,7 @@ namespace DallaRa
                     if (d2 >= d1 && d2 <= d1 + d3) { n = n1; n1 = 8; }
                     else d1 = d1 + d3;
                 }
-                n = (byte)Astronomy.akx((w + a * (n - 1)), 7);
+                n = (byte)Astronomy.Modulo((w + a * (n - 1)), 7);
                 if (n == 0) n = 7;
             }
             catch (Exception) { }
@@ -523,7 +523,7 @@ namespace DallaRa
                 pAvakhadaArray[2] = (byte)(GlobalFunction.ActiveSet.Rasi[2] - 1);
                 pAvakhadaArray[3] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[2]);
                 pAvakhadaArray[4] = (byte)(GlobalFunction.ActiveSet.Nakshatra[2] - 1);
-                pAvakhadaArray[5] = (byte)(Astronomy.akx(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0), 4.0) + 1);
+                pAvakhadaArray[5] = (byte)(Astronomy.Modulo(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0), 4.0) + 1);
                 pAvakhadaArray[6] = Astronomy.nLord(GlobalFunction.ActiveSet.Nakshatra[2]);
                 pAvakhadaArray[7] = (byte)(ad - 1);
                 pAvakhadaArray[8] = (byte)(an - 1);
@@ -572,7 +572,7 @@ namespace DallaRa
                 pAvakhadaArray[2] = (byte)(GlobalFunction.ActiveSet.Rasi[2] - 1);
                 pAvakhadaArray[3] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[2]);
                 pAvakhadaArray[4] = (byte)(GlobalFunction.ActiveSet.Nakshatra[2] - 1);
-                pAvakhadaArray[5] = (byte)(Astronomy.akx(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0), 4.0) + 1);
+                pAvakhadaArray[5] = (byte)(Astronomy.Modulo(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0), 4.0) + 1);
                 pAvakhadaArray[6] = Astronomy.nLord(GlobalFunction.ActiveSet.Nakshatra[2]);
                 pAvakhadaArray[7] = (byte)(ad - 1);
                 pAvakhadaArray[8] = (byte)(an - 1);
@@ -669,7 +669,7 @@ namespace DallaRa
             try
             {
                 Astronomy aobj = new Astronomy();
-                pBirthDetailArray[0] = (short)(Astronomy.akx((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0), 7.0));
+                pBirthDetailArray[0] = (short)(Astronomy.Modulo((GlobalFunction.ActiveSet.DayNum + (GlobalFunction.ActiveSet.dZone / 360.0 - GlobalFunction.ActiveSet.TCor / 24.0) - 1.0), 7.0));
                 pBirthDetailArray[1] = aobj.TimeToGhati(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
 
                 pSRDays = aobj.SunRise(GlobalFunction.ActiveSet.DayNum);
@@ -701,19 +701,19 @@ namespace DallaRa
                 pSunPosArray[4] = aobj.SunRise(GlobalFunction.ActiveSet.DayNum);
                 pSunPosArray[5] = aobj.SunSet(GlobalFunction.ActiveSet.DayNum);
                 pSunPosArray[6] = sdur;
-                sd = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360.0);
+                sd = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[1] + GlobalFunction.ActiveSet.Dayan, 360.0);
                 // The +1.0-1.0 cancels out. The cast truncates: slots 7 and 8 become 0 or 1
                 // (half-circle), and slot 9 becomes 0..5 (60° sectors).
-                pSunPosArray[7] = (short)(Astronomy.akx(sd + 90.0, 360.0) / 180.0 + 1.0 - 1.0);
+                pSunPosArray[7] = (short)(Astronomy.Modulo(sd + 90.0, 360.0) / 180.0 + 1.0 - 1.0);
                 pSunPosArray[8] = (short)(sd / 180.0 + 1.0 - 1.0);
-                pSunPosArray[9] = (short)(Astronomy.akx(sd + 90.0, 360.0) / 60.0 + 1.0 - 1.0);
+                pSunPosArray[9] = (short)(Astronomy.Modulo(sd + 90.0, 360.0) / 60.0 + 1.0 - 1.0);
 
                 double ayanMBAdjustedValue;
 
                 // Here the choice between branches depends on OptAyanamsaIndex, while slot 11
                 // reports the index taken from the name.
-                if (GlobalFunction.OptAyanamsaIndex > 0) ayanMBAdjustedValue = aobj.akx(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
-                else ayanMBAdjustedValue = aobj.aky(GlobalFunction.ActiveSet.DayNum) + aobj.akz(GlobalFunction.ActiveSet.DayNum);
+                if (GlobalFunction.OptAyanamsaIndex > 0) ayanMBAdjustedValue = aobj.CalcCustomAyanamsa(GlobalFunction.ActiveSet.DayNum, GlobalFunction.OptAyanamsaIndex);
+                else ayanMBAdjustedValue = aobj.CalcAyanamsa(GlobalFunction.ActiveSet.DayNum) + aobj.CalcNutation(GlobalFunction.ActiveSet.DayNum);
                 pSunPosArray[10] = ayanMBAdjustedValue;
 
                 pSunPosArray[11] = aobj.GetAyanamsaIndex(GlobalFunction.OptAyanamsaName);
@@ -752,10 +752,10 @@ namespace DallaRa
             try
             {
                 // Index 0 is left as 0. Slots 1..9 hold each point's nakshatra distance from the
-                // Moon, taken with akx against 9.
+                // Moon, taken with Modulo against 9.
                 for (int i = 1; i <= 9; ++i)
                 {
-                    pTara[i] = (byte)(Astronomy.akx((GlobalFunction.ActiveSet.Nakshatra[i] - GlobalFunction.ActiveSet.Nakshatra[2]), 9.0));
+                    pTara[i] = (byte)(Astronomy.Modulo((GlobalFunction.ActiveSet.Nakshatra[i] - GlobalFunction.ActiveSet.Nakshatra[2]), 9.0));
                 }
             }
             catch (Exception) { }
@@ -789,7 +789,7 @@ namespace DallaRa
                 SS = dobj.SunSet(GlobalFunction.ActiveSet.DayNum);
                 DayDur = dobj.TimeNum(SS) - dobj.TimeNum(SR);
                 // Unlike CalcHora and CalcChaugharia, this weekday leaves out TCor.
-                DayNumber = (byte)(Astronomy.akx((GlobalFunction.ActiveSet.DayNum + ((GlobalFunction.ActiveSet.dZone / 360.0) - 1.0)), 7.0) + 1);
+                DayNumber = (byte)(Astronomy.Modulo((GlobalFunction.ActiveSet.DayNum + ((GlobalFunction.ActiveSet.dZone / 360.0) - 1.0)), 7.0) + 1);
                 h = (byte)dobj.SunRise(SR + 1.5);
 
                 RahuKalStart = (DayDur / 8.0 * md[DayNumber] + dobj.TimeNum(dobj.SunRise(GlobalFunction.ActiveSet.DayNum)));
@@ -822,8 +822,8 @@ namespace DallaRa
             {
                 Astronomy aobj = new Astronomy();
 
-                // The friendship tables read below are prepared by ala when bid is false.
-                if (!GlobalFunction.ActiveSet.bid) aobj.ala();
+                // The friendship tables read below are prepared by BuildFriendshipTables when bid is false.
+                if (!GlobalFunction.ActiveSet.bid) aobj.BuildFriendshipTables();
                 for (int i = 1; i <= 9; i++)
                 {
                     for (int j = 1; j <= 9; j++)
@@ -901,7 +901,7 @@ namespace DallaRa
                             else
                             {
                                 // This is the angle from planet n forward to point k.
-                                ds = Astronomy.akx(dm[k] - GlobalFunction.ActiveSet.PlanetDegree[n], 360);
+                                ds = Astronomy.Modulo(dm[k] - GlobalFunction.ActiveSet.PlanetDegree[n], 360);
                                 switch (n)
                                 {
                                     case 3: if (ds >= 75 && ds <= 105) { v = 11; }
@@ -1035,21 +1035,21 @@ namespace DallaRa
                         }
                         else
                         {
-                            ds = Astronomy.akx(dm[k] - GlobalFunction.ActiveSet.PlanetDegree[n], 360);
+                            ds = Astronomy.Modulo(dm[k] - GlobalFunction.ActiveSet.PlanetDegree[n], 360);
                             switch (n)
                             {
                                 // The special aspects of planets 3, 5 and 7 use a 15° orb and a
                                 // weight of 10.
-                                case 3: if (ds >= 75 && ds <= 105) { v = 11; c = Astronomy.akx((ds - 90), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
-                                    else if (ds >= 195 && ds <= 225) { v = 12; c = Astronomy.akx((ds - 210), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
+                                case 3: if (ds >= 75 && ds <= 105) { v = 11; c = Astronomy.Modulo((ds - 90), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
+                                    else if (ds >= 195 && ds <= 225) { v = 12; c = Astronomy.Modulo((ds - 210), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
                                     else { v = 0; pStrnth[n][k] = 0; }
                                     break;
-                                case 5: if (ds >= 105 && ds <= 135) { v = 13; c = Astronomy.akx((ds - 120), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
-                                    else if (ds >= 225 && ds <= 255) { v = 14; c = Astronomy.akx((ds - 240), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
+                                case 5: if (ds >= 105 && ds <= 135) { v = 13; c = Astronomy.Modulo((ds - 120), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
+                                    else if (ds >= 225 && ds <= 255) { v = 14; c = Astronomy.Modulo((ds - 240), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
                                     else { v = 0; pStrnth[n][k] = 0; }
                                     break;
-                                case 7: if (ds >= 45 && ds <= 75) { v = 15; c = Astronomy.akx((ds - 60), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
-                                    else if (ds >= 255 && ds <= 285) { v = 16; c = Astronomy.akx((ds - 270), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
+                                case 7: if (ds >= 45 && ds <= 75) { v = 15; c = Astronomy.Modulo((ds - 60), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
+                                    else if (ds >= 255 && ds <= 285) { v = 16; c = Astronomy.Modulo((ds - 270), 360); i = c * 90 / 15 * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * 10; }
                                     else { v = 0; pStrnth[n][k] = 0; }
                                     break;
                                 default: v = 0; pStrnth[n][k] = 0;
@@ -1066,7 +1066,7 @@ namespace DallaRa
                                     }
                                     if (v != 0)
                                     {
-                                        c = Astronomy.akx((ds - mr[v]), 360);
+                                        c = Astronomy.Modulo((ds - mr[v]), 360);
                                         i = c * 90 / gs[v] * Math.PI / 180; pStrnth[n][k] = Math.Cos(i) * plt[v];
                                     }
                                     if (AType == 1) pm[n][k] = v;
@@ -1091,7 +1091,7 @@ namespace DallaRa
                                 // When nothing matches, the strength is reset and a 0 code is
                                 // stored before moving to the next point.
                                 if (v == 0) { pStrnth[n][k] = 0; if (AType == 1) pm[n][k] = v; else if (AType == 2) jn[n][k] = v; else if (AType == 3) q[n][k] = v; continue; }
-                                c = Astronomy.akx((ds - mr[v]), 360);
+                                c = Astronomy.Modulo((ds - mr[v]), 360);
                                 i = c * 90 / gs[v] * Math.PI / 180;
                                 pStrnth[n][k] = Math.Cos(i) * plt[v];
                             }

@@ -50,7 +50,7 @@ namespace DallaRa
                 GlobalFunction.ActiveSet = moment;
                 new Astronomy().SetAstroData();
                 PlanetDegree = (double[])moment.PlanetDegree.Clone();
-                WeekDay = (short)Astronomy.akx(moment.DayNum + moment.dZone / 360d - 1d, 7d);
+                WeekDay = (short)Astronomy.Modulo(moment.DayNum + moment.dZone / 360d - 1d, 7d);
             }
             finally
             {

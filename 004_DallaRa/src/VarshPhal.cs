@@ -149,11 +149,11 @@ namespace DallaRa
                         GlobalFunction.ActiveSet = null;
                         GlobalFunction.ActiveSet = GlobalFunction.VarshPhalSet;
                         if (GlobalFunction.OptAyanamsaIndex > 0)
-                        { GlobalFunction.VarshPhalSet.Dayan = astro.akx(varshDays,
+                        { GlobalFunction.VarshPhalSet.Dayan = astro.CalcCustomAyanamsa(varshDays,
                         GlobalFunction.OptAyanamsaIndex); }
                         else
-                        { GlobalFunction.VarshPhalSet.Dayan = astro.aky(varshDays) +
-                        astro.akz(varshDays); }
+                        { GlobalFunction.VarshPhalSet.Dayan = astro.CalcAyanamsa(varshDays) +
+                        astro.CalcNutation(varshDays); }
                         sunDiff = natalSun - astro.CalcDegree(1, varshDays);
                         // The first guess converts the remaining Sun gap to days at 360 degrees
                         // per yearDays.
@@ -309,9 +309,9 @@ namespace DallaRa
                 {
                     // Outputs are 0-based, while ActiveSet Rasi and Nakshatra are stored 1-based.
                     pRasi[planet] = (byte)(GlobalFunction.ActiveSet.Rasi[planet] - 1);
-                    pPlanetDeg[planet] = Astronomy.akx(GlobalFunction.ActiveSet.PlanetDegree[planet], 30);
+                    pPlanetDeg[planet] = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[planet], 30);
                     pCharan[planet] =
-                    (int)Astronomy.akx(
+                    (int)Astronomy.Modulo(
                     Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[planet] *
                     3 / 10), 4) + 1;
                     pNakshatra[planet] = (byte)(GlobalFunction.ActiveSet.Nakshatra[planet] - 1);
@@ -320,7 +320,7 @@ namespace DallaRa
                 new SetClass();
                 GlobalFunction.ActiveSet = null; GlobalFunction.ActiveSet = GlobalFunction.VarshPhalSet;
                 VarshphalInit();
-                astro.alb();
+                astro.BuildShodashCharts();
             }
             catch (Exception) { }
         }
@@ -338,9 +338,9 @@ namespace DallaRa
                     else
                     {
                         // The friend code depends only on sign distance, taken from to minus from
-                        // and reduced with akx by 12. Distances 0, 3, 6 and 9 map to 3. The
+                        // and reduced with Modulo by 12. Distances 0, 3, 6 and 9 map to 3. The
                         // diagonal is 0.
-                        byte distance = (byte)Astronomy.akx(varshRasi[to] - varshRasi[from], 12);
+                        byte distance = (byte)Astronomy.Modulo(varshRasi[to] - varshRasi[from], 12);
                         friendship[from][to] = relationByDistance[distance];
                     }
                 }
@@ -454,7 +454,7 @@ namespace DallaRa
                 for (; other <= 7; other++)
                 {
                     pPanchb[1][other] =
-                    (float)Astronomy.akx(
+                    (float)Astronomy.Modulo(
                     GlobalFunction.VarshPhalSet.PlanetDegree[other] -
                     exaltation[other] - 180, 360);
                     if (pPanchb[1][other] > 180f)
@@ -468,7 +468,7 @@ namespace DallaRa
                 {
                     relation = varshRasi[planet];
                     degreeInSign =
-                    Astronomy.akx(
+                    Astronomy.Modulo(
                     GlobalFunction.VarshPhalSet.PlanetDegree[planet], 30);
                     other = 0;
                     for (; other <= 4; other++)
@@ -493,7 +493,7 @@ namespace DallaRa
                     // 10-degree third.
                     relation = drekanaSign[varshRasi[planet] * 3 +
                     (short)Math.Floor(
-                    Astronomy.akx(GlobalFunction.VarshPhalSet.PlanetDegree[planet], 30) / 10)];
+                    Astronomy.Modulo(GlobalFunction.VarshPhalSet.PlanetDegree[planet], 30) / 10)];
                     k = 0;
                     for (; k <= 6; k++)
                     {
@@ -511,7 +511,7 @@ namespace DallaRa
                 planet = 1;
                 for (; planet <= 7; planet++)
                 {
-                    relation = (int)Astronomy.akx(
+                    relation = (int)Astronomy.Modulo(
                     Math.Floor(
                     GlobalFunction.VarshPhalSet.PlanetDegree[planet] * 0.3), 12);
                     k = 0;
@@ -556,8 +556,8 @@ namespace DallaRa
             for (; planet <= 10; planet++)
             {
                 pDwad[0][planet] = varshRasi[planet];
-                oddSign = (byte)Astronomy.akx(varshRasi[planet] + 1, 2);
-                degreeInSign = Astronomy.akx(GlobalFunction.VarshPhalSet.PlanetDegree[planet], 30);
+                oddSign = (byte)Astronomy.Modulo(varshRasi[planet] + 1, 2);
+                degreeInSign = Astronomy.Modulo(GlobalFunction.VarshPhalSet.PlanetDegree[planet], 30);
                 // half becomes 1 only for the second half of an even sign or the first half of an
                 // odd one. Those cases get 4 and the rest get 3.
                 half = (byte)Math.Floor(degreeInSign / 15 + oddSign);
@@ -571,16 +571,16 @@ namespace DallaRa
                 // Row 3 steps 3 signs for each 7.5-degree quarter.
                 sub = (byte)Math.Floor(degreeInSign / 7.5);
                 pDwad[3][planet] =
-                (byte)Astronomy.akx(varshRasi[planet] + sub * 3, 12);
+                (byte)Astronomy.Modulo(varshRasi[planet] + sub * 3, 12);
                 part = (byte)Math.Floor(degreeInSign / 6);
-                sub = (byte)Astronomy.akx(varshRasi[planet] + 1, 2);
+                sub = (byte)Astronomy.Modulo(varshRasi[planet] + 1, 2);
                 if (sub == 1)
                 { pDwad[4][planet] = navamsaSign[part]; } else { pDwad[4][planet] = navamsaSign[part + 5]; }
                 part = (byte)Math.Floor(degreeInSign / 5);
                 if (sub == 1)
                 { pDwad[5][planet] = part; } else { pDwad[5][planet] = (byte)(part + 6); }
                 // Row 6 counts 30/7-degree parts across the whole zodiac.
-                pDwad[6][planet] = (byte)Astronomy.akx((byte)Math.Floor(GlobalFunction.VarshPhalSet.
+                pDwad[6][planet] = (byte)Astronomy.Modulo((byte)Math.Floor(GlobalFunction.VarshPhalSet.
                 PlanetDegree[planet] * 7 / 30), 12);
                 // Row 7 splits into 3.75-degree parts, which are offset by 0, 4 or 1 for movable,
                 // fixed or dual signs.
@@ -595,7 +595,7 @@ namespace DallaRa
                     if (varshRasi[planet] == fixedSigns[k])
                     {
                         pDwad[7][planet] =
-                        (byte)Astronomy.akx(sub + 4, 12);
+                        (byte)Astronomy.Modulo(sub + 4, 12);
                         k = 3;
                     }
                     if (varshRasi[planet] == dualSigns[k])
@@ -605,17 +605,17 @@ namespace DallaRa
                     }
                 }
                 pDwad[8][planet] =
-                (byte)Astronomy.akx(Math.Floor(
+                (byte)Astronomy.Modulo(Math.Floor(
                 GlobalFunction.VarshPhalSet.PlanetDegree[planet] * 0.3), 12);
                 pDwad[9][planet] =
-                (byte)Astronomy.akx(Math.Floor(degreeInSign / 3 + varshRasi[planet] + 8 *
-                Astronomy.akx(varshRasi[planet], 2)), 12);
+                (byte)Astronomy.Modulo(Math.Floor(degreeInSign / 3 + varshRasi[planet] + 8 *
+                Astronomy.Modulo(varshRasi[planet], 2)), 12);
                 // 2.7272... is 30/11, so the sign is split into eleven parts.
                 part = (byte)Math.Floor(degreeInSign / 2.727272727272727);
                 pDwad[10][planet] =
-                (byte)Astronomy.akx(varshRasi[planet] + part - 1, 12);
+                (byte)Astronomy.Modulo(varshRasi[planet] + part - 1, 12);
                 pDwad[11][planet] =
-                (byte)Astronomy.akx(varshRasi[planet] + (byte)Math.Floor(0.4 * degreeInSign), 12);
+                (byte)Astronomy.Modulo(varshRasi[planet] + (byte)Math.Floor(0.4 * degreeInSign), 12);
             }
         }
         public void CallDwadasvargeeya(out byte[][] pDwadasvargeeya)
@@ -756,7 +756,7 @@ namespace DallaRa
                 short house;
                 for (; planet <= 7; planet++)
                 {
-                    house = (byte)Astronomy.akx(varshRasi[planet] - varshRasi[0], 12);
+                    house = (byte)Astronomy.Modulo(varshRasi[planet] - varshRasi[0], 12);
                     if (house == joyHouse[planet - 1])
                     {
                         pHarsh[0][planet] = 5;
@@ -782,7 +782,7 @@ namespace DallaRa
                 // The other loop covers 2, 4, 6 and 7.
                 for (; planet <= 5; planet += 2)
                 {
-                    house = (byte)Astronomy.akx(varshRasi[planet] - varshRasi[0], 12);
+                    house = (byte)Astronomy.Modulo(varshRasi[planet] - varshRasi[0], 12);
                     if (GlobalFunction.VarshPhalSet.TOB.Hour +
                     GlobalFunction.VarshPhalSet.TOB.Minute / 60.0 +
                     GlobalFunction.VarshPhalSet.TOB.Second / 3600.0 >= sunRise &&
@@ -814,7 +814,7 @@ namespace DallaRa
                 planet = 2;
                 for (; planet <= 7; planet += 2)
                 {
-                    house = (short)Astronomy.akx(varshRasi[planet] - varshRasi[0], 12);
+                    house = (short)Astronomy.Modulo(varshRasi[planet] - varshRasi[0], 12);
                     k = 0;
                     for (; k <= 5; k++)
                     {
@@ -909,7 +909,7 @@ namespace DallaRa
                 i = 0;
                 for (; i <= 4; i++)
                 {
-                    house = (short)(Astronomy.akx(varshRasi[pLORD[i]] - varshRasi[0], 12) + 1);
+                    house = (short)(Astronomy.Modulo(varshRasi[pLORD[i]] - varshRasi[0], 12) + 1);
                     pAspect[i] = 4;
                     // House 5 or 9 gives 0, 3 or 11 gives 1, 4 or 10 gives 2, and 7 gives 3.
                     // Anything else stays 4.
@@ -1360,9 +1360,9 @@ namespace DallaRa
                 for (; i <= 11; i++)
                 {
                     riseDay = baseDay;
-                    signDegree = (short)(Astronomy.akx(i + varshRasi[0], 12) * 30);
+                    signDegree = (short)(Astronomy.Modulo(i + varshRasi[0], 12) * 30);
                     CalcSignRiseTime();
-                    riseMinutes[(int)Astronomy.akx(i + varshRasi[0], 12)] =
+                    riseMinutes[(int)Astronomy.Modulo(i + varshRasi[0], 12)] =
                     (riseDay - Math.Floor(riseDay)) * 24 * 2.5 * 60;
                 }
                 // The first sign's rise value is kept before the array is overwritten with
@@ -1371,19 +1371,19 @@ namespace DallaRa
                 i = 0;
                 for (; i <= 10; i++)
                 {
-                    // Each slot becomes the span until the next sign rises, reduced by akx with
+                    // Each slot becomes the span until the next sign rises, reduced by Modulo with
                     // 3600. The spans are indexed by sign, not by house.
                     riseMinutes[i] =
-                    Astronomy.akx(riseMinutes[(int)Astronomy.akx(i + 1, 12)] - riseMinutes[i], 3600);
+                    Astronomy.Modulo(riseMinutes[(int)Astronomy.Modulo(i + 1, 12)] - riseMinutes[i], 3600);
                 }
                 riseMinutes[11] =
-                Astronomy.akx(riseDay - riseMinutes[11], 3600);
+                Astronomy.Modulo(riseDay - riseMinutes[11], 3600);
                 i = 0;
                 for (; i <= 49; i++)
                 {
                     pRasi1[i] = (short)Math.Floor(pSAHAM[i] / 30);
-                    houseIndex = (byte)Astronomy.akx(pRasi1[i] - varshRasi[0], 12);
-                    offset = Astronomy.akx(
+                    houseIndex = (byte)Astronomy.Modulo(pRasi1[i] - varshRasi[0], 12);
+                    offset = Astronomy.Modulo(
                     pSAHAM[i] -
                     GlobalFunction.VarshPhalSet.PlanetDegree[
                     signLord[pRasi1[i]]], 360) * riseMinutes[pRasi1[i]] / 300;
@@ -1427,9 +1427,9 @@ namespace DallaRa
                 { count = 0; }
                 else
                 { count = 30; }
-                // The result is reduced by akx with 360 and left in resultDegree, which each
+                // The result is reduced by Modulo with 360 and left in resultDegree, which each
                 // caller copies out before the next call overwrites it.
-                resultDegree = Astronomy.akx(sahamFirst - sahamSecond + workDegree + count, 360);
+                resultDegree = Astronomy.Modulo(sahamFirst - sahamSecond + workDegree + count, 360);
             }
             #endregion
             catch (Exception) { }
@@ -1444,7 +1444,7 @@ namespace DallaRa
                 double century = (29218.5 + riseDay) / 36525.0;
                 double toRadian = 0.01745329277777778;
                 double toDegree = 57.29577866666166;
-                double longitude = Astronomy.akx(signDegree + GlobalFunction.VarshPhalSet.Dayan, 360);
+                double longitude = Astronomy.Modulo(signDegree + GlobalFunction.VarshPhalSet.Dayan, 360);
                 double obliquity = 23.4522944 -
                 0.0130125 * century;
                 double latitude =
@@ -1479,14 +1479,14 @@ namespace DallaRa
                 if (sahamDate.Year + GlobalFunction.apn < 1900 || sahamDate.Year + GlobalFunction.apn == 1900)
                 { leapDays++; }
                 daysSince = 365 * yearsSince + leapDays;
-                siderealAtStart = Astronomy.akx(17.411472 - daysSince / 365.2422 * 24, 24);
+                siderealAtStart = Astronomy.Modulo(17.411472 - daysSince / 365.2422 * 24, 24);
                 // 1.002738 is the sidereal to solar rate, and 0.0657098 hours is the daily
                 // sidereal gain.
                 localTime = (riseHour + longitudeHours * 0.002738 + siderealAtStart - dayOfYear * 0.0657098) /
                 1.002738;
                 // The 0.0001 hour nudge keeps a value that would land exactly on 24 from wrapping
                 // to 0 too early.
-                riseTime = Astronomy.akx(Math.Floor(localTime / 24) * 0.0657098 / 1.002738 + localTime -
+                riseTime = Astronomy.Modulo(Math.Floor(localTime / 24) * 0.0657098 / 1.002738 + localTime -
                 GlobalFunction.VarshPhalSet.TCor + 0.0001, 24);
                 riseDay += riseTime / 24;
                 localTime = GlobalFunction.VarshPhalSet.TOB.Hour +
@@ -1497,7 +1497,7 @@ namespace DallaRa
                 if (riseTime < localTime)
                 {
                     riseDay += 0.9972696;
-                    riseTime = Astronomy.akx(riseTime + 23.93447, 24);
+                    riseTime = Astronomy.Modulo(riseTime + 23.93447, 24);
                 }
             }
             #endregion
@@ -1510,10 +1510,10 @@ namespace DallaRa
             try
             {
                 VarshphalInit();
-                house = (short)(Astronomy.akx(
+                house = (short)(Astronomy.Modulo(
                 GlobalFunction.VarshPhalSet.Rasi[10] -
                 GlobalFunction.VarshPhalSet.Rasi[0], 12) + 1);
-                lordHouse = (short)(Astronomy.akx(
+                lordHouse = (short)(Astronomy.Modulo(
                 GlobalFunction.VarshPhalSet.Rasi[
                 (int)Astronomy.RLord(GlobalFunction.VarshPhalSet.Rasi[10])] -
                 GlobalFunction.VarshPhalSet.Rasi[0], 12) + 1);
@@ -1536,10 +1536,10 @@ namespace DallaRa
                 byte[] aspects = new byte[5];
                 byte yearLord = 0;
                 CallVarshphalVarsheshwar(out lords, out vimsopak, out aspects, out yearLord);
-                house = (short)(Astronomy.akx(
+                house = (short)(Astronomy.Modulo(
                 GlobalFunction.VarshPhalSet.Rasi[10] -
                 GlobalFunction.VarshPhalSet.Rasi[0], 12) + 1);
-                lordHouse = (short)(Astronomy.akx(
+                lordHouse = (short)(Astronomy.Modulo(
                 GlobalFunction.VarshPhalSet.Rasi[
                 (int)Astronomy.RLord(GlobalFunction.VarshPhalSet.Rasi[0])] -
                 GlobalFunction.VarshPhalSet.Rasi[0], 12) + 1);
@@ -1730,7 +1730,7 @@ namespace DallaRa
                 {
                     planetSign[k] = (short)(
                     GlobalFunction.VarshPhalSet.Rasi[k] - 1);
-                    planetDegreeInSign[k] = Astronomy.akx(
+                    planetDegreeInSign[k] = Astronomy.Modulo(
                     GlobalFunction.VarshPhalSet.PlanetDegree[k], 30);
                     planetRetro[k] = GlobalFunction.VarshPhalSet.Retro[k];
                     // placement has only 10 entries, so slots 10..12 keep their earlier values.
@@ -1743,10 +1743,10 @@ namespace DallaRa
                 {
                     // This is 1 only if no planet 1..7 is in the 3rd, 6th, 9th or 12th sign from
                     // the lagna.
-                    if (planetSign[planet] == (short)Astronomy.akx(planetSign[0] + 2, 12) ||
-                    planetSign[planet] == (short)Astronomy.akx(planetSign[0] + 5, 12) ||
-                    planetSign[planet] == (short)Astronomy.akx(planetSign[0] + 8, 12) ||
-                    planetSign[planet] == (short)Astronomy.akx(planetSign[0] + 11, 12))
+                    if (planetSign[planet] == (short)Astronomy.Modulo(planetSign[0] + 2, 12) ||
+                    planetSign[planet] == (short)Astronomy.Modulo(planetSign[0] + 5, 12) ||
+                    planetSign[planet] == (short)Astronomy.Modulo(planetSign[0] + 8, 12) ||
+                    planetSign[planet] == (short)Astronomy.Modulo(planetSign[0] + 11, 12))
                     {
                         blp[1][1] = 0;
                     }
@@ -1756,10 +1756,10 @@ namespace DallaRa
                 for (; planet <= 7; planet++)
                 {
                     // This is 1 only if every planet 1..7 is in one of those four signs.
-                    if (planetSign[planet] != (short)Astronomy.akx(planetSign[0] + 2, 12) &&
-                    planetSign[planet] != (short)Astronomy.akx(planetSign[0] + 5, 12) &&
-                    planetSign[planet] != (short)Astronomy.akx(planetSign[0] + 8, 12) &&
-                    planetSign[planet] != (short)Astronomy.akx(planetSign[0] + 11, 12))
+                    if (planetSign[planet] != (short)Astronomy.Modulo(planetSign[0] + 2, 12) &&
+                    planetSign[planet] != (short)Astronomy.Modulo(planetSign[0] + 5, 12) &&
+                    planetSign[planet] != (short)Astronomy.Modulo(planetSign[0] + 8, 12) &&
+                    planetSign[planet] != (short)Astronomy.Modulo(planetSign[0] + 11, 12))
                     {
                         blp[2][1] = 0;
                     }
@@ -2324,30 +2324,30 @@ namespace DallaRa
             {
                 // age counts from 1 in the birth year. A remainder of 0 maps to 3 and others to
                 // remainder - 1, giving sign shifts 0, 1, 2, 3 over each four-year cycle.
-                step = (short)Astronomy.akx(age, 4);
+                step = (short)Astronomy.Modulo(age, 4);
                 if (step == 0)
                 {
                     step = 3;
-                    signs[planet] = (short)Astronomy.akx(natalRasi[planet] + step, 12);
+                    signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] + step, 12);
                 }
                 else
                 {
                     step--;
-                    signs[planet] = (short)Astronomy.akx(natalRasi[planet] + step, 12);
+                    signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] + step, 12);
                 }
                 // Planet 2 replaces the four-year shift with a nine-year cycle of 0..8.
                 if (planet == 2)
                 {
-                    step = (short)Astronomy.akx(age, 9);
+                    step = (short)Astronomy.Modulo(age, 9);
                     if (step == 0)
                     {
                         step = 8;
-                        signs[planet] = (short)Astronomy.akx(natalRasi[planet] + step, 12);
+                        signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] + step, 12);
                     }
                     else
                     {
                         step--;
-                        signs[planet] = (short)Astronomy.akx(natalRasi[planet] + step, 12);
+                        signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] + step, 12);
                     }
                 }
                 // Only planets 3, 8 and 9 continue to the six-year cycle. The others keep the
@@ -2361,22 +2361,22 @@ namespace DallaRa
                     default:
                         continue;
                 }
-                step = (short)Astronomy.akx(age, 6);
+                step = (short)Astronomy.Modulo(age, 6);
                 if (step == 0)
                 {
                     step = 5;
                     if (planet == 3)
-                    { signs[planet] = (short)Astronomy.akx(natalRasi[planet] + step, 12); }
+                    { signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] + step, 12); }
                     else
-                    { signs[planet] = (short)Astronomy.akx(natalRasi[planet] - step, 12); }
+                    { signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] - step, 12); }
                 }
                 else
                 {
                     step--;
                     if (planet == 3)
-                    { signs[planet] = (short)Astronomy.akx(natalRasi[planet] + step, 12); }
+                    { signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] + step, 12); }
                     else
-                    { signs[planet] = (short)Astronomy.akx(natalRasi[planet] - step, 12); }
+                    { signs[planet] = (short)Astronomy.Modulo(natalRasi[planet] - step, 12); }
                 }
             }
             signs[10] = varshRasi[10];
@@ -2404,7 +2404,7 @@ namespace DallaRa
                 // degrees per monthOffset. Example: 5 years and month 2 give +150 + 5 = +155
                 // degrees.
                 GlobalFunction.VarshPhalSet.PlanetDegree[10] =
-                Astronomy.akx(
+                Astronomy.Modulo(
                 GlobalFunction.MaleSet.PlanetDegree[0] +
                 30 * (GlobalFunction.VarshPhalSet.OptPredictionYear -
                 GlobalFunction.MaleSet.DOB.Year)
@@ -2420,7 +2420,7 @@ namespace DallaRa
                 GlobalFunction.VarshPhalSet.Nakshatra[10] = (byte)(Math.Floor(
                 GlobalFunction.VarshPhalSet.PlanetDegree[10] * 3 / 40) + 1);
                 GlobalFunction.VarshPhalSet.Combust[10] = 0;
-                resultDegree = Astronomy.akx(GlobalFunction.VarshPhalSet.PlanetDegree[10] -
+                resultDegree = Astronomy.Modulo(GlobalFunction.VarshPhalSet.PlanetDegree[10] -
                 GlobalFunction.VarshPhalSet.PlanetDegree[1], 360);
                 if (resultDegree > 180)
                 { resultDegree = 360 - resultDegree; }
@@ -2448,7 +2448,7 @@ namespace DallaRa
             double[] orb = new double[] { 0, 15, 12, 8, 7, 9, 7, 9 };
             aspectFlag = 0;
             conjunctionFlag = 0;
-            workDegree = Astronomy.akx(
+            workDegree = Astronomy.Modulo(
             planetSign[secondPlanet] * 30 +
             planetDegreeInSign[secondPlanet] - planetSign[firstPlanet] * 30 -
             planetDegreeInSign[firstPlanet], 360);
@@ -3180,7 +3180,7 @@ namespace DallaRa
                 if (GlobalFunction.VarshPhalSet.OptVarshphalMethod == 3)
                 {
                     days += 25 * pMonthNo;
-                    sunTarget = Astronomy.akx(
+                    sunTarget = Astronomy.Modulo(
                     astro.CalcDegree(1, varshDays) + 30 * pMonthNo, 360);
                     days = panchang.CalculateTransit(days, sunTarget, 1, 1);
                 }
@@ -3225,7 +3225,7 @@ namespace DallaRa
                 if (GlobalFunction.VarshPhalSet.OptVarshphalMethod == 3)
                 {
                     days += 25 * pMonthNo;
-                    sunTarget = Astronomy.akx(
+                    sunTarget = Astronomy.Modulo(
                     astro.CalcDegree(1, varshDays) + 30 * pMonthNo, 360);
                     days = panchang.CalculateTransit(days, sunTarget, 1, 1);
                 }

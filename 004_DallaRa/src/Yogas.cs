@@ -21,7 +21,7 @@ namespace DallaRa
         private static bool Strong(SetClass set, int Planet)
         {
             int sign = set.Rasi[Planet];
-            int house = (int)Astronomy.akx(sign - set.Rasi[0], 12);
+            int house = (int)Astronomy.Modulo(sign - set.Rasi[0], 12);
             bool kendra = house % 3 == 0;
             return kendra && (Astronomy.RLord(sign) == Planet || Exalt[Planet] == sign);
         }
@@ -36,7 +36,7 @@ namespace DallaRa
             List<string> planets = new List<string>();
             Action<int, string> add = (y, p) => { if (YogaID == 0 || YogaID == y) { found.Add(y); planets.Add(p); } };
             int moon = set.Rasi[2];
-            if (Astronomy.akx(set.Rasi[5] - moon, 12) % 3 == 0) add(1, "2,5");
+            if (Astronomy.Modulo(set.Rasi[5] - moon, 12) % 3 == 0) add(1, "2,5");
             if (set.Rasi[1] == set.Rasi[4]) add(2, "1,4");
             if (set.Rasi[2] == set.Rasi[3]) add(3, "2,3");
             int[] mahapurusha = { 3, 4, 5, 6, 7 };
@@ -46,7 +46,7 @@ namespace DallaRa
             for (int p = 1; p <= 7; p++)
             {
                 if (p == 2) continue;
-                double d = Astronomy.akx(set.Rasi[p] - moon, 12);
+                double d = Astronomy.Modulo(set.Rasi[p] - moon, 12);
                 if (d == 1 || d == 11) flanked = true;
             }
             if (!flanked) add(9, "2");
