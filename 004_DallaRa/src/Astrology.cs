@@ -154,7 +154,7 @@ namespace DallaRa
 
                 // DayOffset is added to the day count here, so callers pass the plain count.
                 // SweTime is the shared global time.
-                GlobalFunction.swe.swisseph_CalcSpeed(pDays + GlobalFunction.DayOffset, ref _Lat, pGeoCentricFlag, ref GlobalFunction.SweTime);
+                GlobalFunction.SwissEph.swisseph_CalcSpeed(pDays + GlobalFunction.DayOffset, ref _Lat, pGeoCentricFlag, ref GlobalFunction.SweTime);
             }
             catch (Exception exp)
             {

@@ -454,7 +454,7 @@ namespace DallaRa
                     {
                         // ascmc[0] is the ascendant in the Swiss Ephemeris house output. The cusps
                         // are not used further.
-                        GlobalFunction.aox.swe_houses_ex(ref GlobalFunction.aoy, (dayNum + GlobalFunction.apc), HouseSystemCodes.ahw(340676760), ref cusps, ref ascmc, geoFlag);
+                        GlobalFunction.SwissEph.swe_houses_ex(ref GlobalFunction.EphemerisInput, (dayNum + GlobalFunction.DayOffset), HouseSystemCodes.ahw(340676760), ref cusps, ref ascmc, geoFlag);
                         degrees[planet] = ascmc[0];
                         details[0][planet] = 0.0;
                     }
@@ -469,7 +469,7 @@ namespace DallaRa
                             {
                                 if ((planet == 8))
                                 {
-                                    result = GlobalFunction.aox.swissephOther((dayNum + GlobalFunction.apc), 8, geoFlag, ref GlobalFunction.aoy);
+                                    result = GlobalFunction.SwissEph.swissephOther((dayNum + GlobalFunction.DayOffset), 8, geoFlag, ref GlobalFunction.EphemerisInput);
                                     if (result == null)
                                     {
                                         // -1 marks a failed node lookup. With a geoFlag other than
@@ -485,7 +485,7 @@ namespace DallaRa
                                 }
                                 else
                                 {
-                                    result = GlobalFunction.aox.swissephOther((dayNum + GlobalFunction.apc), 8, geoFlag, ref GlobalFunction.aoy);
+                                    result = GlobalFunction.SwissEph.swissephOther((dayNum + GlobalFunction.DayOffset), 8, geoFlag, ref GlobalFunction.EphemerisInput);
                                     if ((geoFlag == 2))
                                     {
                                         if (result == null)
@@ -509,7 +509,7 @@ namespace DallaRa
                             }
                             else if ((planet == 8))
                             {
-                                result = GlobalFunction.aox.swissephOther((dayNum + GlobalFunction.apc), 9, geoFlag, ref GlobalFunction.aoy);
+                                result = GlobalFunction.SwissEph.swissephOther((dayNum + GlobalFunction.DayOffset), 9, geoFlag, ref GlobalFunction.EphemerisInput);
                                 if (result == null)
                                 {
                                     degrees[planet] = -1;
@@ -521,7 +521,7 @@ namespace DallaRa
                             }
                             else
                             {
-                                result = GlobalFunction.aox.swissephOther((dayNum + GlobalFunction.apc), 9, geoFlag, ref GlobalFunction.aoy);
+                                result = GlobalFunction.SwissEph.swissephOther((dayNum + GlobalFunction.DayOffset), 9, geoFlag, ref GlobalFunction.EphemerisInput);
                                 if ((geoFlag == 2))
                                 {
                                     if (result == null)
@@ -545,7 +545,7 @@ namespace DallaRa
                         }
                         else
                         {
-                            result = GlobalFunction.aox.swissephOther((dayNum + GlobalFunction.apc), planet, geoFlag, ref GlobalFunction.aoy);
+                            result = GlobalFunction.SwissEph.swissephOther((dayNum + GlobalFunction.DayOffset), planet, geoFlag, ref GlobalFunction.EphemerisInput);
                             degrees[planet] = result[0];
                         }
 
@@ -627,7 +627,7 @@ namespace DallaRa
                 {
                     if ((planet == 0))
                     {
-                        GlobalFunction.aox.swe_houses_ex(ref GlobalFunction.aoy, (DayNum + GlobalFunction.apc), HouseSystemCodes.ahw(340676760), ref cusps, ref ascmc, geoFlag);
+                        GlobalFunction.SwissEph.swe_houses_ex(ref GlobalFunction.EphemerisInput, (DayNum + GlobalFunction.DayOffset), HouseSystemCodes.ahw(340676760), ref cusps, ref ascmc, geoFlag);
                         degrees[planet] = ascmc[0];
                     }
                     else if (((planet == 8) | (planet == 9)))
@@ -636,7 +636,7 @@ namespace DallaRa
                         {
                             if ((planet == 8))
                             {
-                                result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 8, geoFlag, ref GlobalFunction.aoy);
+                                result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 8, geoFlag, ref GlobalFunction.EphemerisInput);
                                 if (result == null)
                                 {
                                     degrees[planet] = 0;
@@ -648,7 +648,7 @@ namespace DallaRa
                             }
                             else
                             {
-                                result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 8, geoFlag, ref GlobalFunction.aoy);
+                                result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 8, geoFlag, ref GlobalFunction.EphemerisInput);
                                 if ((geoFlag == 2))
                                 {
                                     if (result == null)
@@ -672,7 +672,7 @@ namespace DallaRa
                         }
                         else if ((planet == 8))
                         {
-                            result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 9, geoFlag, ref GlobalFunction.aoy);
+                            result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 9, geoFlag, ref GlobalFunction.EphemerisInput);
                             if (result == null)
                             {
                                 degrees[planet] = 0;
@@ -684,7 +684,7 @@ namespace DallaRa
                         }
                         else
                         {
-                            result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 9, geoFlag, ref GlobalFunction.aoy);
+                            result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 9, geoFlag, ref GlobalFunction.EphemerisInput);
                             if ((geoFlag == 2))
                             {
                                 if (result == null)
@@ -708,7 +708,7 @@ namespace DallaRa
                     }
                     else
                     {
-                        result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), planet, geoFlag, ref GlobalFunction.aoy);
+                        result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), planet, geoFlag, ref GlobalFunction.EphemerisInput);
                         degrees[planet] = result[0];
                     }
                 }
@@ -766,7 +766,7 @@ namespace DallaRa
                 {
                     if ((planet == 0))
                     {
-                        GlobalFunction.aox.swe_houses_ex(ref GlobalFunction.aoy, (DayNum + GlobalFunction.apc), HouseSystemCodes.ahw(340676760), ref cusps, ref ascmc, geoFlag);
+                        GlobalFunction.SwissEph.swe_houses_ex(ref GlobalFunction.EphemerisInput, (DayNum + GlobalFunction.DayOffset), HouseSystemCodes.ahw(340676760), ref cusps, ref ascmc, geoFlag);
                         degrees[planet] = ascmc[0];
                         details[0][planet] = 0.0;
                     }
@@ -778,7 +778,7 @@ namespace DallaRa
                             {
                                 if ((planet == 8))
                                 {
-                                    result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 8, geoFlag, ref GlobalFunction.aoy);
+                                    result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 8, geoFlag, ref GlobalFunction.EphemerisInput);
                                     if (result == null)
                                     {
                                         degrees[planet] = -1;
@@ -790,7 +790,7 @@ namespace DallaRa
                                 }
                                 else
                                 {
-                                    result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 8, geoFlag, ref GlobalFunction.aoy);
+                                    result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 8, geoFlag, ref GlobalFunction.EphemerisInput);
                                     if ((geoFlag == 2))
                                     {
                                         if (result == null)
@@ -814,7 +814,7 @@ namespace DallaRa
                             }
                             else if ((planet == 8))
                             {
-                                result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 9, geoFlag, ref GlobalFunction.aoy);
+                                result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 9, geoFlag, ref GlobalFunction.EphemerisInput);
                                 if (result == null)
                                 {
                                     degrees[planet] = -1;
@@ -826,7 +826,7 @@ namespace DallaRa
                             }
                             else
                             {
-                                result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), 9, geoFlag, ref GlobalFunction.aoy);
+                                result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), 9, geoFlag, ref GlobalFunction.EphemerisInput);
                                 if ((geoFlag == 2))
                                 {
                                     if (result == null)
@@ -850,7 +850,7 @@ namespace DallaRa
                         }
                         else
                         {
-                            result = GlobalFunction.aox.swissephOther((DayNum + GlobalFunction.apc), planet, geoFlag, ref GlobalFunction.aoy);
+                            result = GlobalFunction.SwissEph.swissephOther((DayNum + GlobalFunction.DayOffset), planet, geoFlag, ref GlobalFunction.EphemerisInput);
                             degrees[planet] = result[0];
                         }
 
@@ -928,7 +928,7 @@ namespace DallaRa
                     }
                 }
 
-                GlobalFunction.aox.swisseph_CalcSpeed((dayNum + GlobalFunction.apc), ref speeds, geoFlag, ref GlobalFunction.aoy);
+                GlobalFunction.SwissEph.swisseph_CalcSpeed((dayNum + GlobalFunction.DayOffset), ref speeds, geoFlag, ref GlobalFunction.EphemerisInput);
                 {
                     planet = 1;
                     while ((planet < 13))

@@ -391,16 +391,16 @@ namespace DallaRa
             try
             {
                 double dn, TimeT, L, D, M, Maa, F, dp, dq, dr, Ds, dt, du, dv, dw;
-                DtType[] pdl = new DtType[GlobalFunction.apd.Length / 3];
+                DtType[] pdl = new DtType[GlobalFunction.AyanamsaEpochs.Length / 3];
                 Byte i;
 
-                // apd is read as triples of year, month and day, giving one epoch date for each
+                // AyanamsaEpochs is read as triples of year, month and day, giving one epoch date for each
                 // table entry.
-                for (i = 0; i < GlobalFunction.apd.Length / 3; i++)
+                for (i = 0; i < GlobalFunction.AyanamsaEpochs.Length / 3; i++)
                 {
-                    pdl[i].Year = GlobalFunction.apd[i * 3];
-                    pdl[i].Month = GlobalFunction.apd[i * 3 + 1];
-                    pdl[i].Day = GlobalFunction.apd[i * 3 + 2];
+                    pdl[i].Year = GlobalFunction.AyanamsaEpochs[i * 3];
+                    pdl[i].Month = GlobalFunction.AyanamsaEpochs[i * 3 + 1];
+                    pdl[i].Day = GlobalFunction.AyanamsaEpochs[i * 3 + 2];
                 }
 
                 int pr = 0;
@@ -469,9 +469,9 @@ namespace DallaRa
                         // are both 0, so Dayan becomes 0.
                         if (pr > 0)
                         {
-                            // Table systems are linear in time: the rate apf multiplied by the
-                            // days since the epoch pdl, plus the value ape at the epoch.
-                            GlobalFunction.ActiveSet.Dayan = (DayNum - MidnightDayNum(pdl[pr])) * GlobalFunction.apf[pr] + GlobalFunction.ape[pr];
+                            // Table systems are linear in time: the rate AyanamsaDailyRates multiplied by the
+                            // days since the epoch pdl, plus the value AyanamsaEpochValues at the epoch.
+                            GlobalFunction.ActiveSet.Dayan = (DayNum - MidnightDayNum(pdl[pr])) * GlobalFunction.AyanamsaDailyRates[pr] + GlobalFunction.AyanamsaEpochValues[pr];
 
                         }
                         else
@@ -685,7 +685,7 @@ namespace DallaRa
             // could step over both stations and miss them.
             if (planet == 4) { stepDays = 2; }
             else if (planet == 6) { stepDays = 5; } else if (planet == 8 || planet == 9) { stepDays = 3; } else if (planet == 3) { stepDays = 10; } else { stepDays = 20; }
-            degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, searchMode, GlobalFunction.OptRahu);
+            degree = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(day + GlobalFunction.DayOffset, planet, ref speedLow, searchMode, GlobalFunction.OptRahu);
             // With a selected ayanamsa, the longitude is corrected by the same CalcAyanamsa + CalcNutation - CalcCustomAyanamsa
             // terms used at every evaluation in this file.
             if (GlobalFunction.OptAyanamsaIndex > 0)
@@ -701,7 +701,7 @@ namespace DallaRa
             {
                 day = dayHigh;
                 dayHigh = stepDays + day;
-                degreeHigh = GlobalFunction.aox.CalcPlanetDegreeRetro(dayHigh + GlobalFunction.apc, planet, ref speedHigh, searchMode, GlobalFunction.OptRahu);
+                degreeHigh = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(dayHigh + GlobalFunction.DayOffset, planet, ref speedHigh, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
                     degreeHigh = degreeHigh + CalcAyanamsa(dayHigh) + CalcNutation(dayHigh) - CalcCustomAyanamsa(dayHigh, GlobalFunction.OptAyanamsaIndex);
@@ -713,7 +713,7 @@ namespace DallaRa
             while (dayHigh - day > 0.0001)
             {
                 dayMid = (day + dayHigh) / 2;
-                degreeMid = GlobalFunction.aox.CalcPlanetDegreeRetro(dayMid + GlobalFunction.apc, planet, ref speedMid, searchMode, GlobalFunction.OptRahu);
+                degreeMid = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(dayMid + GlobalFunction.DayOffset, planet, ref speedMid, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
                     degreeMid = degreeMid + CalcAyanamsa(dayMid) + CalcNutation(dayMid) - CalcCustomAyanamsa(dayMid, GlobalFunction.OptAyanamsaIndex);
@@ -739,7 +739,7 @@ namespace DallaRa
             double ratio = Math.Abs(speedLow) / (Math.Abs(speedLow) + Math.Abs(speedHigh));
             day = day + (dayHigh - day) * ratio;
             // The final evaluation uses mode 1 where the search used mode 0.
-            degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, finalMode, GlobalFunction.OptRahu);
+            degree = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(day + GlobalFunction.DayOffset, planet, ref speedLow, finalMode, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
                 degree = degree + CalcAyanamsa(day) + CalcNutation(day) - CalcCustomAyanamsa(day, GlobalFunction.OptAyanamsaIndex);
@@ -770,7 +770,7 @@ namespace DallaRa
             else if (planet == 6) { stepDays = 30; } else if (planet == 8 || planet == 9) { stepDays = 3; } else if (planet == 3) { stepDays = 60; } else { stepDays = 90; }
 
 
-            degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, searchMode, GlobalFunction.OptRahu);
+            degree = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(day + GlobalFunction.DayOffset, planet, ref speedLow, searchMode, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
                 degree = degree + CalcAyanamsa(day) + CalcNutation(day) - CalcCustomAyanamsa(day, GlobalFunction.OptAyanamsaIndex);
@@ -782,7 +782,7 @@ namespace DallaRa
             {
                 day = dayHigh;
                 dayHigh = stepDays + day;
-                degreeHigh = GlobalFunction.aox.CalcPlanetDegreeRetro(dayHigh + GlobalFunction.apc, planet, ref speedHigh, searchMode, GlobalFunction.OptRahu);
+                degreeHigh = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(dayHigh + GlobalFunction.DayOffset, planet, ref speedHigh, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
                     degreeHigh = degreeHigh + CalcAyanamsa(dayHigh) + CalcNutation(dayHigh) - CalcCustomAyanamsa(dayHigh, GlobalFunction.OptAyanamsaIndex);
@@ -793,7 +793,7 @@ namespace DallaRa
             while (dayHigh - day > 0.0001)
             {
                 dayMid = (day + dayHigh) / 2;
-                degreeMid = GlobalFunction.aox.CalcPlanetDegreeRetro(dayMid + GlobalFunction.apc, planet, ref speedMid, searchMode, GlobalFunction.OptRahu);
+                degreeMid = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(dayMid + GlobalFunction.DayOffset, planet, ref speedMid, searchMode, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                 {
                     degreeMid = degreeMid + CalcAyanamsa(dayMid) + CalcNutation(dayMid) - CalcCustomAyanamsa(dayMid, GlobalFunction.OptAyanamsaIndex);
@@ -815,7 +815,7 @@ namespace DallaRa
             if (speedLow < 0) { direction = 0; } else { direction = 1; }
             double ratio = Math.Abs(speedLow) / (Math.Abs(speedLow) + Math.Abs(speedHigh));
             day = day + (dayHigh - day) * ratio;
-            degree = GlobalFunction.aox.CalcPlanetDegreeRetro(day + GlobalFunction.apc, planet, ref speedLow, finalMode, GlobalFunction.OptRahu);
+            degree = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(day + GlobalFunction.DayOffset, planet, ref speedLow, finalMode, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
             {
                 degree = degree + CalcAyanamsa(day) + CalcNutation(day) - CalcCustomAyanamsa(day, GlobalFunction.OptAyanamsaIndex);
@@ -954,7 +954,7 @@ namespace DallaRa
                 if (planet == 0) { longitude1 = calc.CalcAscendant(resultDay); }
                 else
                 {
-                    longitude1 = GlobalFunction.aox.CalcPlanetDegreeRetro(resultDay + GlobalFunction.apc, planet, ref FD, 1, GlobalFunction.OptRahu);
+                    longitude1 = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(resultDay + GlobalFunction.DayOffset, planet, ref FD, 1, GlobalFunction.OptRahu);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
                         longitude1 = longitude1 + CalcAyanamsa(resultDay) + CalcNutation(resultDay) - CalcCustomAyanamsa(resultDay, GlobalFunction.OptAyanamsaIndex);
@@ -1033,7 +1033,7 @@ namespace DallaRa
                 if (planet == 0) { longitude1 = calc.CalcAscendant(resultDay); }
                 else
                 {
-                    longitude1 = GlobalFunction.aox.CalcPlanetDegreeRetro(resultDay + GlobalFunction.apc, planet, ref FD, 1, GlobalFunction.OptRahu);
+                    longitude1 = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(resultDay + GlobalFunction.DayOffset, planet, ref FD, 1, GlobalFunction.OptRahu);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
                         longitude1 = longitude1 + CalcAyanamsa(resultDay) + CalcNutation(resultDay) - CalcCustomAyanamsa(resultDay, GlobalFunction.OptAyanamsaIndex);

@@ -15,20 +15,20 @@ namespace DallaRa
         {
             try
             {
-                GlobalFunction.aoy.lon_deg = GlobalFunction.ActiveSet.Longitude.Deg;
-                GlobalFunction.aoy.lon_min = GlobalFunction.ActiveSet.Longitude.Min;
-                GlobalFunction.aoy.lon_sec = GlobalFunction.ActiveSet.Longitude.Sec;
-                GlobalFunction.aoy.lat_deg = GlobalFunction.ActiveSet.Latitude.Deg;
-                GlobalFunction.aoy.lat_min = GlobalFunction.ActiveSet.Latitude.Min;
-                GlobalFunction.aoy.lat_sec = GlobalFunction.ActiveSet.Latitude.Sec;
+                GlobalFunction.EphemerisInput.lon_deg = GlobalFunction.ActiveSet.Longitude.Deg;
+                GlobalFunction.EphemerisInput.lon_min = GlobalFunction.ActiveSet.Longitude.Min;
+                GlobalFunction.EphemerisInput.lon_sec = GlobalFunction.ActiveSet.Longitude.Sec;
+                GlobalFunction.EphemerisInput.lat_deg = GlobalFunction.ActiveSet.Latitude.Deg;
+                GlobalFunction.EphemerisInput.lat_min = GlobalFunction.ActiveSet.Latitude.Min;
+                GlobalFunction.EphemerisInput.lat_sec = GlobalFunction.ActiveSet.Latitude.Sec;
 
-                GlobalFunction.aoy.ephe = EPHE_PATH_OFFSET;
-                GlobalFunction.aoy.plansel = PLANSEL_OFFSET;
-                GlobalFunction.aoy.ctr = CTR_OFFSET;
-                GlobalFunction.aoy.etut = GlobalFunction.apb[0];
-                GlobalFunction.aoy.lon_e_w = GlobalFunction.ActiveSet.Longitude.Direction.ToString();
-                GlobalFunction.aoy.lat_n_s = GlobalFunction.ActiveSet.Latitude.Direction.ToString();
-                GlobalFunction.aoy.hsysname = GlobalFunction.apa[0];
+                GlobalFunction.EphemerisInput.ephe = EPHE_PATH_OFFSET;
+                GlobalFunction.EphemerisInput.plansel = PLANSEL_OFFSET;
+                GlobalFunction.EphemerisInput.ctr = CTR_OFFSET;
+                GlobalFunction.EphemerisInput.etut = GlobalFunction.TimeScaleNames[0];
+                GlobalFunction.EphemerisInput.lon_e_w = GlobalFunction.ActiveSet.Longitude.Direction.ToString();
+                GlobalFunction.EphemerisInput.lat_n_s = GlobalFunction.ActiveSet.Latitude.Direction.ToString();
+                GlobalFunction.EphemerisInput.hsysname = GlobalFunction.HouseSystemLetters[0];
             }
             catch (Exception)
             {
@@ -73,7 +73,7 @@ namespace DallaRa
 
                 if (GlobalFunction.ModernCalculationFlag == 0)
                 {
-                    ShortPlNo = GlobalFunction.aox.swisseph(tjd_ut + GlobalFunction.apc, Plno, 3, ref GlobalFunction.aoy);
+                    ShortPlNo = GlobalFunction.SwissEph.swisseph(tjd_ut + GlobalFunction.DayOffset, Plno, 3, ref GlobalFunction.EphemerisInput);
                     // A custom ayanamsa replaces the built-in ayanamsa and nutation already in the
                     // ephemeris longitude.
                     if (GlobalFunction.OptAyanamsaIndex > 0)
@@ -83,8 +83,8 @@ namespace DallaRa
                 }
                 else
                 {
-                    double Ahargan = GlobalFunction.aoz.GetAhargan(tjd_ut);
-                    ShortPlNo = GlobalFunction.aoz.CalPlanetDegree(Ahargan, Plno);
+                    double Ahargan = GlobalFunction.SunCalc.GetAhargan(tjd_ut);
+                    ShortPlNo = GlobalFunction.SunCalc.CalPlanetDegree(Ahargan, Plno);
                 }
             }
             catch (Exception)
@@ -109,7 +109,7 @@ namespace DallaRa
 
                 if (GlobalFunction.ModernCalculationFlag == 0)
                 {
-                    ShortPlNo = GlobalFunction.aox.swisseph(tjd_ut + GlobalFunction.apc, Plno, 3, ref GlobalFunction.aoy);
+                    ShortPlNo = GlobalFunction.SwissEph.swisseph(tjd_ut + GlobalFunction.DayOffset, Plno, 3, ref GlobalFunction.EphemerisInput);
                     if (GlobalFunction.OptAyanamsaIndex > 0)
                     {
                         ShortPlNo = ShortPlNo + CalcAyanamsa(tjd_ut) + CalcNutation(tjd_ut) - CalcCustomAyanamsa(tjd_ut, GlobalFunction.OptAyanamsaIndex);
@@ -117,8 +117,8 @@ namespace DallaRa
                 }
                 else
                 {
-                    double Ahargan = GlobalFunction.aoz.GetAhargan(tjd_ut);
-                    ShortPlNo = GlobalFunction.aoz.CalPlanetDegree(Ahargan, Plno);
+                    double Ahargan = GlobalFunction.SunCalc.GetAhargan(tjd_ut);
+                    ShortPlNo = GlobalFunction.SunCalc.CalPlanetDegree(Ahargan, Plno);
                 }
             }
             catch (Exception)
@@ -135,7 +135,7 @@ namespace DallaRa
                 {
                     return 0;
                 }
-                x = GlobalFunction.aox.swisseph(n + GlobalFunction.apc, d, 2, ref GlobalFunction.aoy);
+                x = GlobalFunction.SwissEph.swisseph(n + GlobalFunction.DayOffset, d, 2, ref GlobalFunction.EphemerisInput);
             }
             catch (Exception)
             {
@@ -151,13 +151,13 @@ namespace DallaRa
                     return 0;
                 }
 
-                x = GlobalFunction.aox.swissephOther(n + GlobalFunction.apc, d, 3, ref GlobalFunction.aoy);
+                x = GlobalFunction.SwissEph.swissephOther(n + GlobalFunction.DayOffset, d, 3, ref GlobalFunction.EphemerisInput);
                 // In the other calculation mode only the longitude is replaced. Latitude, distance
                 // and speed still come from the ephemeris.
                 if (GlobalFunction.ModernCalculationFlag == 1)
                 {
-                    double Ahargan = GlobalFunction.aoz.GetAhargan(n);
-                    x[0] = GlobalFunction.aoz.CalPlanetDegree(Ahargan, d);
+                    double Ahargan = GlobalFunction.SunCalc.GetAhargan(n);
+                    x[0] = GlobalFunction.SunCalc.CalPlanetDegree(Ahargan, d);
                 }
             }
             catch (Exception)
@@ -176,7 +176,7 @@ namespace DallaRa
                 }
                 // Flag 0, unlike 3 in PlanetPosition, gives the raw position that the combustion
                 // geometry converts itself.
-                x = GlobalFunction.aox.swissephOther(n + GlobalFunction.apc, d, 0, ref GlobalFunction.aoy);
+                x = GlobalFunction.SwissEph.swissephOther(n + GlobalFunction.DayOffset, d, 0, ref GlobalFunction.EphemerisInput);
             }
             catch (Exception)
             {
@@ -193,7 +193,7 @@ namespace DallaRa
                 {
                     return 0;
                 }
-                position = GlobalFunction.aox.swissephOther(tjd_ut + GlobalFunction.apc, Plno, 0, ref GlobalFunction.aoy);
+                position = GlobalFunction.SwissEph.swissephOther(tjd_ut + GlobalFunction.DayOffset, Plno, 0, ref GlobalFunction.EphemerisInput);
             }
             catch (Exception)
             {
@@ -212,11 +212,11 @@ namespace DallaRa
                 }
                 if (GlobalFunction.ModernCalculationFlag == 0)
                 {
-                    GlobalFunction.aox.swe_houses_ex(ref GlobalFunction.aoy, d + GlobalFunction.apc, FixedVariables.PSZHOUSE, ref GlobalFunction.ActiveSet.Cusp, ref Speed, 3);
+                    GlobalFunction.SwissEph.swe_houses_ex(ref GlobalFunction.EphemerisInput, d + GlobalFunction.DayOffset, FixedVariables.PSZHOUSE, ref GlobalFunction.ActiveSet.Cusp, ref Speed, 3);
                 }
                 else
                 {
-                    Speed[0] = GlobalFunction.aoz.CalcAscendant(d);
+                    Speed[0] = GlobalFunction.SunCalc.CalcAscendant(d);
                 }
                 // House cusps filled just above are handed on for KP house work, with the chart's
                 // KP number only for package type 6.
@@ -245,15 +245,15 @@ namespace DallaRa
                 }
                 if (GlobalFunction.ModernCalculationFlag == 0)
                 {
-                    asc = GlobalFunction.aox.GetAyanamsa(1, d + GlobalFunction.apc);
+                    asc = GlobalFunction.SwissEph.GetAyanamsa(1, d + GlobalFunction.DayOffset);
                     // The ayanamsa is kept signed: a value of 359.5 becomes −0.5.
                     if (asc > 180)
                         asc = asc - 360;
                 }
                 else
                 {
-                    double Ahargan = GlobalFunction.aoz.GetAhargan(d);
-                    asc = Convert.ToDouble(GlobalFunction.aoz.bif(Ahargan));
+                    double Ahargan = GlobalFunction.SunCalc.GetAhargan(d);
+                    asc = Convert.ToDouble(GlobalFunction.SunCalc.bif(Ahargan));
                 }
                 return asc;
             }
@@ -267,21 +267,21 @@ namespace DallaRa
             double ykVal = 0;
             try
             {
-                // apd holds year, month, day triples, one per custom ayanamsa, so n indexes a
-                // triple and the matching apf and ape entries.
-                DtType[] YkArr = new DtType[GlobalFunction.apd.Length / 3];
+                // AyanamsaEpochs holds year, month, day triples, one per custom ayanamsa, so n indexes a
+                // triple and the matching AyanamsaDailyRates and AyanamsaEpochValues entries.
+                DtType[] YkArr = new DtType[GlobalFunction.AyanamsaEpochs.Length / 3];
 
                 // The byte counter limits this to 255 triples.
-                for (byte i = 0; i < GlobalFunction.apd.Length / 3; i++)
+                for (byte i = 0; i < GlobalFunction.AyanamsaEpochs.Length / 3; i++)
                 {
-                    YkArr[i].Year = GlobalFunction.apd[(i * 3) + 0];
-                    YkArr[i].Month = GlobalFunction.apd[(i * 3) + 1];
-                    YkArr[i].Day = GlobalFunction.apd[(i * 3) + 2];
+                    YkArr[i].Year = GlobalFunction.AyanamsaEpochs[(i * 3) + 0];
+                    YkArr[i].Month = GlobalFunction.AyanamsaEpochs[(i * 3) + 1];
+                    YkArr[i].Day = GlobalFunction.AyanamsaEpochs[(i * 3) + 2];
                 }
 
                 // The value grows linearly from the nth reference date: days since that date times
-                // the rate apf[n], plus the base ape[n].
-                ykVal = (d - this.MidnightDayNum(YkArr[n])) * GlobalFunction.apf[n] + GlobalFunction.ape[n];
+                // the rate AyanamsaDailyRates[n], plus the base AyanamsaEpochValues[n].
+                ykVal = (d - this.MidnightDayNum(YkArr[n])) * GlobalFunction.AyanamsaDailyRates[n] + GlobalFunction.AyanamsaEpochValues[n];
             }
             catch (Exception)
             {
@@ -294,7 +294,7 @@ namespace DallaRa
             double l = 0;
             try
             {
-                l = GlobalFunction.aox.GetNutation(d + GlobalFunction.apc);
+                l = GlobalFunction.SwissEph.GetNutation(d + GlobalFunction.DayOffset);
             }
             catch (Exception)
             {
@@ -312,7 +312,7 @@ namespace DallaRa
                 {
                     x[n] = new double[13];
                 }
-                double Ahargan = GlobalFunction.aoz.GetAhargan(d);
+                double Ahargan = GlobalFunction.SunCalc.GetAhargan(d);
                 for (n = 0; n < 13; n++)
                 {
                     // Retrograde is read from the sign of the speed. In the other calculation
@@ -327,7 +327,7 @@ namespace DallaRa
                     }
                     else
                     {
-                        GlobalFunction.ActiveSet.Retro[n] = GlobalFunction.aoz.CalRetro(Ahargan, n);
+                        GlobalFunction.ActiveSet.Retro[n] = GlobalFunction.SunCalc.CalRetro(Ahargan, n);
                     }
                 }
             }
@@ -372,7 +372,7 @@ namespace DallaRa
             s = string.Format("{0}{1:00}\'{2:00}\"", (int)np, (int)min, (int)sec);
             if (sgn < 0)
             {
-                GlobalFunction.aox.strpbrk(s, "-");
+                GlobalFunction.SwissEph.strpbrk(s, "-");
                 s = @"(-)" + s;
             }
             return s;

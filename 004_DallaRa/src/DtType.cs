@@ -9,18 +9,18 @@ namespace DallaRa
         public int Day;
         /// <summary>
         /// Converts a day count relative to 2451545 (the offset added below) into Day, Month and
-        /// Year; o.vv.dZone / 360 is added as a fraction of a day before the split into whole day
+        /// Year; GlobalFunction.ActiveSet.dZone / 360 is added as a fraction of a day before the split into whole day
         /// and fraction.
         /// </summary>
         public void DaysToDate(double Mydaynum)
         {
             double MyDayNumLocal;
-            // When o.vs is true the input is ignored and the day number becomes 0, which is below
+            // When DtSettings.ForceDayZero is true the input is ignored and the day number becomes 0, which is below
             // 2299161, so the Julian branch is taken.
-            if (o.vs == true)
+            if (DtSettings.ForceDayZero == true)
                 MyDayNumLocal = 0;
             else
-                MyDayNumLocal = Mydaynum + o.vv.dZone / 360 + 2451545 + 0.000001;
+                MyDayNumLocal = Mydaynum + GlobalFunction.ActiveSet.dZone / 360 + 2451545 + 0.000001;
             double frac = MyDayNumLocal - Math.Floor(MyDayNumLocal);
             MyDayNumLocal = Math.Floor(MyDayNumLocal);
             double mJulGregorianDay;
@@ -48,7 +48,7 @@ namespace DallaRa
         }
         /// <summary>
         /// Same conversion as the overload above, but the caller's MyOptTCor flag chooses the zero
-        /// day number instead of o.vs.
+        /// day number instead of DtSettings.ForceDayZero.
         /// </summary>
         public void DaysToDate(double Mydaynum, bool MyOptTCor)
         {
@@ -56,7 +56,7 @@ namespace DallaRa
             if (MyOptTCor == true)
                 MyDayNum = 0;
             else
-                MyDayNum = Mydaynum + o.vv.dZone / 360 + 2451545 + 0.000001;
+                MyDayNum = Mydaynum + GlobalFunction.ActiveSet.dZone / 360 + 2451545 + 0.000001;
             double frac = MyDayNum - Math.Floor(MyDayNum);
             MyDayNum = Math.Floor(MyDayNum);
             double mJulGregorianDay;
@@ -128,7 +128,7 @@ namespace DallaRa
         }
         /// <summary>
         /// Sets the local date of a day number (days from Julian day 2451545 less half a day, as
-        /// Astronomy.Days gives it), with the zone of o.vv.
+        /// Astronomy.Days gives it), with the zone of GlobalFunction.ActiveSet.
         /// </summary>
         public void NumToDateType(double Mydaynum)
         {

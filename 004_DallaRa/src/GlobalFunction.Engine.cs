@@ -2,9 +2,8 @@ namespace DallaRa
 {
     public static partial class GlobalFunction
     {
-        /// <summary>The ephemeris (stubs/SwissEph); swe is the same one.</summary>
-        internal static SwissEphemeris aox = new SwissEphemeris();
-        internal static SwissEphemeris swe = aox;
-        internal static SunCalculation aoz = new SunCalculation();
+        /// <summary>The ephemeris (stubs/SwissEph).</summary>
+        internal static SwissEphemeris SwissEph = new SwissEphemeris();
+        internal static SunCalculation SunCalc = new SunCalculation();
     }
 }

@@ -41,7 +41,7 @@ namespace DallaRa
         public static bool OptSunRise;
         public static byte OptLKCalc;
 
-        /// <summary>0: positions through the ephemeris (aox); 1: through the engine's own SunCalculation (aoz).</summary>
+        /// <summary>0: positions through the ephemeris (SwissEph); 1: through the engine's own SunCalculation (SunCalc).</summary>
         public static int ModernCalculationFlag;
         public static double Lmt;
         public static double Lmt1;
@@ -65,7 +65,6 @@ namespace DallaRa
         public static ushort[] Offset = new ushort[0];
         public static LanguageTextLoader LanguageLoader = new LanguageTextLoader();
         public static PredictionReader PredictionDB = new PredictionReader();
-        internal static PredictionReader apg = PredictionDB;
         public static int[] Lk = new int[12];
 
         /// <summary>The prediction font families (PredictionFontFamily).</summary>
@@ -107,27 +106,26 @@ namespace DallaRa
         public static string sds_main_db = "PanchangData";
         public static int LocationIdNagpur = 1;
         public static string TimezoneNagpur = "05:30:00";
-        internal static string apo = "DataBase";
+        internal static string DataBaseFolder = "DataBase";
 
         // ---- ephemeris ----
-        internal static pdStructure aoy;
+        internal static pdStructure EphemerisInput;
         public static pdStructure SweTime;
         /// <summary>Julian day of day number 0 (midnight UT of 1 January 2000).</summary>
-        internal static double apc = 2451544.5;
         public static double DayOffset = 2451544.5;
-        internal static string[] apa = { "P" };
-        internal static string[] apb = { "ut" };
+        internal static string[] HouseSystemLetters = { "P" };
+        internal static string[] TimeScaleNames = { "ut" };
         internal static bool aor;
         internal static bool aos;
         internal static int aot = 500;
         internal static int apn;
         /// <summary>
         /// Epochs of the table ayanamsas (year, month, day for each index), their values at the
-        /// epoch (ape, degrees) and their rates (apf, degrees a day). Index 0 is unused.
+        /// epoch (AyanamsaEpochValues, degrees) and their rates (AyanamsaDailyRates, degrees a day). Index 0 is unused.
         /// </summary>
-        internal static int[] apd = { 2000, 1, 1, 2000, 1, 1 };
-        internal static double[] ape = { 0, 23.853 };
-        internal static double[] apf = { 0, 50.29 / 3600 / 365.25 };
+        internal static int[] AyanamsaEpochs = { 2000, 1, 1, 2000, 1, 1 };
+        internal static double[] AyanamsaEpochValues = { 0, 23.853 };
+        internal static double[] AyanamsaDailyRates = { 0, 50.29 / 3600 / 365.25 };
 
         public static int[] MonthDays = { 0, 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
 
@@ -411,11 +409,6 @@ namespace DallaRa
             }
             object o = DBModule.GetExecuteScalar("select Text from [" + TableName + "] where " + where, names, values, GlobalFunction.PredictionDBName, true);
             return (o == null || o == DBNull.Value) ? string.Empty : o.ToString();
-        }
-
-        internal string aof(string TableName, ushort K1, ushort K2, ushort K3, ushort K4, ushort K5, ushort K6, ushort K7, ushort K8, ushort K9)
-        {
-            return GetDBFieldValue(TableName, K1, K2, K3, K4, K5, K6, K7, K8, K9);
         }
 
         internal string GetCloudSnakeString(string TableName, string ColumnName, int Index)

@@ -530,7 +530,7 @@ namespace DallaRa
                     resIns = ((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) + 1) * lPart2 + lDayIncreament);
                     lTime.NumToTmType(resIns);
                     lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
-                    GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
+                    GlobalFunction.EphemerisInput.hour = lTime.Hour; GlobalFunction.EphemerisInput.min = lTime.Minute; GlobalFunction.EphemerisInput.sec = lTime.Second;
                     // With an ayanamsa chosen, the longitude is the sum of the three CalcAscendant, CalcAyanamsa and
                     // CalcNutation terms minus the ayanamsa term; otherwise CalcAscendant alone is used.
                     if ((GlobalFunction.OptAyanamsaIndex > 0))
@@ -546,7 +546,7 @@ namespace DallaRa
                 resIns = ((((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) * 4.0D) + 2.0D) * lPart2 + lDayIncreament));
                 lTime.NumToTmType(resIns);
                 lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
-                GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
+                GlobalFunction.EphemerisInput.hour = lTime.Hour; GlobalFunction.EphemerisInput.min = lTime.Minute; GlobalFunction.EphemerisInput.sec = lTime.Second;
                 if ((GlobalFunction.OptAyanamsaIndex > 0))
                 {
                     lpPositions[11] = (lAstro.CalcAscendant(lIncreament) + lAstro.CalcAyanamsa(lIncreament) + lAstro.CalcNutation(lIncreament) - lAstro.CalcCustomAyanamsa(lIncreament, GlobalFunction.OptAyanamsaIndex));
@@ -589,7 +589,7 @@ namespace DallaRa
                     }
                 }
 
-                GlobalFunction.aoy.hour = GlobalFunction.ActiveSet.TOB.Hour; GlobalFunction.aoy.min = GlobalFunction.ActiveSet.TOB.Minute; GlobalFunction.aoy.sec = GlobalFunction.ActiveSet.TOB.Second;
+                GlobalFunction.EphemerisInput.hour = GlobalFunction.ActiveSet.TOB.Hour; GlobalFunction.EphemerisInput.min = GlobalFunction.ActiveSet.TOB.Minute; GlobalFunction.EphemerisInput.sec = GlobalFunction.ActiveSet.TOB.Second;
                 resIns = lAstro.Days(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
                 lTemp = lAstro.CalcAscendant(resIns);
             }
@@ -715,7 +715,7 @@ namespace DallaRa
                     resIns = ((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) + 1) * lPart2 + lDayIncreament);
                     lTime.NumToTmType(resIns);
                     lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
-                    GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
+                    GlobalFunction.EphemerisInput.hour = lTime.Hour; GlobalFunction.EphemerisInput.min = lTime.Minute; GlobalFunction.EphemerisInput.sec = lTime.Second;
                     if ((GlobalFunction.OptAyanamsaIndex > 0))
                     {
                         lpPositions[lsh] = (lAstro.CalcAscendant(lIncreament) + lAstro.CalcAyanamsa(lIncreament) + lAstro.CalcNutation(lIncreament) - lAstro.CalcCustomAyanamsa(lIncreament, GlobalFunction.OptAyanamsaIndex));
@@ -727,7 +727,7 @@ namespace DallaRa
                 resIns = ((((Astronomy.Modulo((lpWeek[lsh] - lStart), 7.0D) * 4.0D) + 2.0D) * lPart2 + lDayIncreament));
                 lTime.NumToTmType(resIns);
                 lIncreament = lAstro.Days(GlobalFunction.ActiveSet.DOB, lTime);
-                GlobalFunction.aoy.hour = lTime.Hour; GlobalFunction.aoy.min = lTime.Minute; GlobalFunction.aoy.sec = lTime.Second;
+                GlobalFunction.EphemerisInput.hour = lTime.Hour; GlobalFunction.EphemerisInput.min = lTime.Minute; GlobalFunction.EphemerisInput.sec = lTime.Second;
                 if ((GlobalFunction.OptAyanamsaIndex > 0))
                 {
                     lpPositions[11] = (lAstro.CalcAscendant(lIncreament) + lAstro.CalcAyanamsa(lIncreament) + lAstro.CalcNutation(lIncreament) - lAstro.CalcCustomAyanamsa(lIncreament, GlobalFunction.OptAyanamsaIndex));
@@ -773,7 +773,7 @@ namespace DallaRa
                     }
                 }
 
-                GlobalFunction.aoy.hour = GlobalFunction.ActiveSet.TOB.Hour; GlobalFunction.aoy.min = GlobalFunction.ActiveSet.TOB.Minute; GlobalFunction.aoy.sec = GlobalFunction.ActiveSet.TOB.Second;
+                GlobalFunction.EphemerisInput.hour = GlobalFunction.ActiveSet.TOB.Hour; GlobalFunction.EphemerisInput.min = GlobalFunction.ActiveSet.TOB.Minute; GlobalFunction.EphemerisInput.sec = GlobalFunction.ActiveSet.TOB.Second;
                 resIns = lAstro.Days(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.TOB);
                 lTemp = lAstro.CalcAscendant(resIns);
             }

@@ -2124,7 +2124,7 @@ namespace DallaRa
         {
             var text = string.Empty;
             GlobalFunction.SetLanguageChanges(currentLangCode);
-            text = GlobalFunction.apg.aof(q.ahw(340678807), (ushort)MRashi, (ushort)FRashi, 0, 0,
+            text = GlobalFunction.PredictionDB.GetDBFieldValue(q.ahw(340678807), (ushort)MRashi, (ushort)FRashi, 0, 0,
                 0, 0, 0, 0, 0);
             return text;
         }
@@ -2149,21 +2149,21 @@ namespace DallaRa
                         num2 = (byte) GlobalFunction.MaleSet.MaleArr[6];
                         num3 = (byte) GlobalFunction.MaleSet.FemaleArr[6];
                         text = q.ahw(340678807);
-                        GlobalFunction.gPredictionText = GlobalFunction.apg.aof(text,
+                        GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(text,
                             (ushort)num2, (ushort)num3, 0, 0, 0, 0, 0, 0, 0);
                         break;
                     case 1:
                         GetMatchingFinanceCondition(out array);
                         text = q.ahw(340679035);
                         GlobalFunction.gPredictionText =
-                            GlobalFunction.apg.aof(text,
+                            GlobalFunction.PredictionDB.GetDBFieldValue(text,
                                 (ushort)array[0], (ushort)array[1], (ushort)array[2], 0, 0,
                                 0, 0, 0, 0);
                         break;
                     case 2:
                         GetMatchingHealthCondition(out array);
                         text = q.ahw(340678688);
-                        GlobalFunction.gPredictionText = GlobalFunction.apg.aof(text,
+                        GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(text,
                             (ushort)array[0], (ushort)array[1], (ushort)array[2],
                             (ushort)array[3], (ushort)array[4], 0, 0, 0, 0);
                         break;
@@ -2172,7 +2172,7 @@ namespace DallaRa
                         // the condition array.
                         num = (ushort) (GetMatchingChildrenCondition(out array) + 1);
                         text = q.ahw(340679166);
-                        GlobalFunction.gPredictionText = GlobalFunction.apg.aof(text,
+                        GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(text,
                             (ushort)array[0], (ushort)array[1], (ushort)array[2], (ushort)array[3],
                             0, 0, 0, 0, 0);
                         break;
@@ -2182,7 +2182,7 @@ namespace DallaRa
                         // num2 = 1 selects the female side's in-laws text; 0 in case 5 selects the
                         // male side's.
                         num2 = 1;
-                        GlobalFunction.gPredictionText = GlobalFunction.apg.aof(text,
+                        GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(text,
                             (ushort)array[0], (ushort)array[1], (ushort)array[2], (ushort)array[3],
                             num2, 0, 0, 0, 0);
                         break;
@@ -2190,7 +2190,7 @@ namespace DallaRa
                         num = (ushort) (GetMatchingInLawsMLCondition(out array) + 1);
                         text = q.ahw(340678923);
                         num2 = 0;
-                        GlobalFunction.gPredictionText = GlobalFunction.apg.aof(text,
+                        GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(text,
                             (ushort)array[0], (ushort)array[1], (ushort)array[2], (ushort)array[3],
                             num2, 0, 0, 0, 0);
                         break;
@@ -2198,13 +2198,13 @@ namespace DallaRa
                         num = 33;
                         text = q.ahw(340678842);
                         num2 = 0;
-                        GlobalFunction.gPredictionText = GlobalFunction.apg.aof(text, num, 0, 0, 0, 0, 0, 0, 0, 0);
+                        GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(text, num, 0, 0, 0, 0, 0, 0, 0, 0);
                         break;
                     case 7:
                         num = 34;
                         text = q.ahw(340678842);
                         num2 = 0;
-                        GlobalFunction.gPredictionText = GlobalFunction.apg.aof(text, num, 0, 0, 0, 0, 0, 0, 0, 0);
+                        GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetDBFieldValue(text, num, 0, 0, 0, 0, 0, 0, 0, 0);
                         break;
                 }
                 GlobalFunction.PredictionFromDBFlag = true;
@@ -2733,7 +2733,7 @@ namespace DallaRa
             try
             {
                 gPredictionText = q.ahw(340678842);
-                text = GlobalFunction.apg.aof(gPredictionText,
+                text = GlobalFunction.PredictionDB.GetDBFieldValue(gPredictionText,
                     (ushort)ShlokaNo, 0, 0, 0, 0, 0, 0, 0, 0);
             }
             catch (Exception)
@@ -2757,19 +2757,19 @@ namespace DallaRa
             {
                 case 0:
                     label = q.ahw(340678982);
-                    text = GlobalFunction.apg.aof(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 1:
                     label = q.ahw(340679376);
-                    text = GlobalFunction.apg.aof(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 2:
                     label = q.ahw(340679270);
-                    text = GlobalFunction.apg.aof(label, (ushort)(MVal + 1), 0, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, (ushort)(MVal + 1), 0, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 3:
                     label = q.ahw(340679251);
-                    text = GlobalFunction.apg.aof(label, (ushort)MVal, 0, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, (ushort)MVal, 0, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 4:
                     label = q.ahw(340679240);
@@ -2779,21 +2779,21 @@ namespace DallaRa
                     // 0. The +1 on each index makes the zero-based lord values one-based.
                     firstRelation = relationMarks[friendship[FVal + 1][MVal + 1]];
                     secondRelation = relationMarks[friendship[MVal + 1][FVal + 1]];
-                    text = GlobalFunction.apg.aof(label, firstRelation, secondRelation, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, firstRelation, secondRelation, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 5:
                     label = q.ahw(340679625);
-                    text = GlobalFunction.apg.aof(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 6:
                     label = q.ahw(340679542);
                     // The Bhakoot text key is the sign distance, from 1 to 12.
                     house = (byte)(Astronomy.Modulo(MVal - FVal, 12.0) + 1.0);
-                    text = GlobalFunction.apg.aof(label, house, 0, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, house, 0, 0, 0, 0, 0, 0, 0, 0);
                     break;
                 case 7:
                     label = q.ahw(340679520);
-                    text = GlobalFunction.apg.aof(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
+                    text = GlobalFunction.PredictionDB.GetDBFieldValue(label, (ushort)MVal, (ushort)FVal, 0, 0, 0, 0, 0, 0, 0);
                     break;
             }
             return text;

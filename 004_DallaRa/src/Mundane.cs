@@ -770,7 +770,7 @@ namespace DallaRa
 
         public void CallArdraEntryPrediction(string pTablename, string pColumnName, int IndexVal)
         {
-            GlobalFunction.gPredictionText = GlobalFunction.apg.GetCloudSnakeString(pTablename, pColumnName, IndexVal);
+            GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetCloudSnakeString(pTablename, pColumnName, IndexVal);
         }
 
         /// <summary>
@@ -893,7 +893,7 @@ namespace DallaRa
             topRow[ENTERS.DEGREE.ahw()] = Sun11_20;
             CouncilDT.Rows.Add(topRow);
 
-            strResult = GlobalFunction.apg.GetCloudSnakeString(ENTERS.AGNISTHAUTABLE.ahw(), ENTERS.AGNISTHAUKOLUMN.ahw(), resultIndex);
+            strResult = GlobalFunction.PredictionDB.GetCloudSnakeString(ENTERS.AGNISTHAUTABLE.ahw(), ENTERS.AGNISTHAUKOLUMN.ahw(), resultIndex);
 
             /**************************End  Archa****************************/
         }//CallRohiniChakra()
@@ -926,7 +926,7 @@ namespace DallaRa
             GlobalFunction.SetLanguageChanges(currentLangCode);
             Astro.SetAstroData();
             byte outPhase = CcTrinadi();
-            GlobalFunction.gPredictionText = GlobalFunction.apg.GetCloudSnakeString("TRINADITABLEPRE", ENTERS.AGNISTHAUKOLUMN.ahw(), outPhase);
+            GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetCloudSnakeString("TRINADITABLEPRE", ENTERS.AGNISTHAUKOLUMN.ahw(), outPhase);
         }//CallTrinadiPrediction()
 
         /// <summary>
@@ -1489,7 +1489,7 @@ namespace DallaRa
                         byV2 = k;
                         byV = 1;
                     }
-                    getValue = GlobalFunction.apg.GetSaptnadiPrediction(byV2, byV);
+                    getValue = GlobalFunction.PredictionDB.GetSaptnadiPrediction(byV2, byV);
 
                     break;
                 }
@@ -1660,7 +1660,7 @@ namespace DallaRa
 
             else if (pLordVal[0] == 1 && pSexVal[0] == 2 && pLordVal[1] == 1 && pSexVal[1] == 2) chain = 25;
             // <<
-            GlobalFunction.gPredictionText = GlobalFunction.apg.GetNakshatraData(chain);
+            GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetNakshatraData(chain);
 
         }//CallNakshatraChart()
 
@@ -1702,12 +1702,12 @@ namespace DallaRa
             // so no separator follows the last entry.
             for (byte i = 1; i < 8; i++)
             {
-                GlobalFunction.gPredictionText += GlobalFunction.apg.GetPlanetOnRasiPrediction(i, GlobalFunction.ActiveSet.Rasi[i]) + "\r\n";
+                GlobalFunction.gPredictionText += GlobalFunction.PredictionDB.GetPlanetOnRasiPrediction(i, GlobalFunction.ActiveSet.Rasi[i]) + "\r\n";
 
-                GlobalFunction.gPredictionText += GlobalFunction.apg.GetPlanetOnNakshatraPrediction(i, GlobalFunction.ActiveSet.Nakshatra[i]) + "\r\n";
+                GlobalFunction.gPredictionText += GlobalFunction.PredictionDB.GetPlanetOnNakshatraPrediction(i, GlobalFunction.ActiveSet.Nakshatra[i]) + "\r\n";
             }
 
-            GlobalFunction.gPredictionText += GlobalFunction.apg.GetPlanetOnRasiPrediction(8, GlobalFunction.ActiveSet.Rasi[8]);
+            GlobalFunction.gPredictionText += GlobalFunction.PredictionDB.GetPlanetOnRasiPrediction(8, GlobalFunction.ActiveSet.Rasi[8]);
 
         }//CallResultOfTransit()
 
@@ -1732,14 +1732,14 @@ namespace DallaRa
                 // Get the Samvatsar Cloud Snake
                 cloudSnakeTableIndex = Convert.ToInt32(Astronomy.MyMod(Samvat * 8, 9));
 
-                GlobalFunction.gPredictionText = GlobalFunction.apg.GetCloudSnakeString(ENTERS.PRAMODA.ahw(), ENTERS.CLOUDSNAKE.ahw(), cloudSnakeTableIndex + 1);
+                GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetCloudSnakeString(ENTERS.PRAMODA.ahw(), ENTERS.CLOUDSNAKE.ahw(), cloudSnakeTableIndex + 1);
 
             }
             else
             {
                 cloudSnakeTableIndex = Convert.ToInt32(Astronomy.MyMod(Samvat + 2, 12));
 
-                GlobalFunction.gPredictionText = GlobalFunction.apg.GetCloudSnakeString(ENTERS.ISHWAR.ahw(), ENTERS.RAIN.ahw(), cloudSnakeTableIndex + 1);
+                GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetCloudSnakeString(ENTERS.ISHWAR.ahw(), ENTERS.RAIN.ahw(), cloudSnakeTableIndex + 1);
             }
         }
 
@@ -1906,7 +1906,7 @@ namespace DallaRa
             string ColumnName, byte currentLangCode)
         {
             GlobalFunction.SetLanguageChanges(currentLangCode);
-            GlobalFunction.gPredictionText = GlobalFunction.apg.GetSamvatsarString(pStrength, TableName, ColumnName, pCouncilNo);
+            GlobalFunction.gPredictionText = GlobalFunction.PredictionDB.GetSamvatsarString(pStrength, TableName, ColumnName, pCouncilNo);
         }
 
 

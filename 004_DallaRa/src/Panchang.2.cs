@@ -1080,7 +1080,7 @@ namespace DallaRa
 
                 Double[] s = new double[13];
 
-                GlobalFunction.aox.swisseph_CalcSpeed(d + GlobalFunction.apc, ref p);
+                GlobalFunction.SwissEph.swisseph_CalcSpeed(d + GlobalFunction.DayOffset, ref p);
 
                 for (i = 0; i < 13; i++)
                 {

@@ -52,7 +52,7 @@ public partial class Panchang
 				return count;
 			}
 		}
-		double degree = GlobalFunction.aox.CalcPlanetDegreeRetro(transitDay + GlobalFunction.apc, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
+		double degree = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(transitDay + GlobalFunction.DayOffset, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
 		if (GlobalFunction.OptAyanamsaIndex > 0)
 		{
 			// The ayanamsa terms are added only when a non-default index is chosen, so the
@@ -327,7 +327,7 @@ public partial class Panchang
 				return count;
 			}
 		}
-		double degree = GlobalFunction.aox.CalcPlanetDegreeRetro(transitDay + GlobalFunction.apc, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
+		double degree = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(transitDay + GlobalFunction.DayOffset, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
 		if (GlobalFunction.OptAyanamsaIndex > 0)
 		{
 			degree = degree + astro.CalcAyanamsa(transitDay) + astro.CalcNutation(transitDay) - astro.CalcCustomAyanamsa(transitDay, GlobalFunction.OptAyanamsaIndex);
@@ -557,7 +557,7 @@ public partial class Panchang
 		}
 		else
 		{
-			prevDeg = GlobalFunction.aox.CalcPlanetDegreeRetro(transitDay + GlobalFunction.apc, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
+			prevDeg = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(transitDay + GlobalFunction.DayOffset, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
 		}
 		if (GlobalFunction.OptAyanamsaIndex > 0)
 		{
@@ -592,7 +592,7 @@ public partial class Panchang
 		double stationDeg = 0d;
 		double nextDeg = 0d;
 		int retroMode = 1;
-		double prevDeg = GlobalFunction.aox.CalcPlanetDegreeRetro(transitDay + GlobalFunction.apc, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
+		double prevDeg = GlobalFunction.SwissEph.CalcPlanetDegreeRetro(transitDay + GlobalFunction.DayOffset, planetNo, ref speed, retroMode, GlobalFunction.OptRahu);
 		if (GlobalFunction.OptAyanamsaIndex > 0)
 		{
 			prevDeg = prevDeg + astro.CalcAyanamsa(transitDay) + astro.CalcNutation(transitDay) - astro.CalcCustomAyanamsa(transitDay, GlobalFunction.OptAyanamsaIndex);

@@ -39,7 +39,7 @@ namespace DallaRa
             {
                 Int16 idx = default(Int16);
 
-                double targetDeg = GlobalFunction.aox.CalcPlanetDegreeRetro((dayNum + GlobalFunction.apc), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
+                double targetDeg = GlobalFunction.SwissEph.CalcPlanetDegreeRetro((dayNum + GlobalFunction.DayOffset), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
                 if (GlobalFunction.OptAyanamsaIndex > 0)
                     targetDeg = targetDeg + astro.CalcAyanamsa(dayNum) + astro.CalcNutation(dayNum) - astro.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
                 Byte direction = default(Byte);
@@ -170,7 +170,7 @@ namespace DallaRa
             if (planet == 0)
                 prevDeg = astro.CalcAscendant(dayNum);
             else
-                prevDeg = GlobalFunction.aox.CalcPlanetDegreeRetro((dayNum + GlobalFunction.apc), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
+                prevDeg = GlobalFunction.SwissEph.CalcPlanetDegreeRetro((dayNum + GlobalFunction.DayOffset), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
                 prevDeg = prevDeg + astro.CalcAyanamsa(dayNum) + astro.CalcNutation(dayNum) - astro.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
 
@@ -233,7 +233,7 @@ namespace DallaRa
         {
             Astronomy astro = new Astronomy();
             Byte planetNo = planet;
-            double speed = 0.0, dayNum = startDay, stationDay = 0, stationDeg = 0, targetDeg = 0; Int32 retroOpt = 1; double prevDeg = GlobalFunction.aox.CalcPlanetDegreeRetro((dayNum + GlobalFunction.apc), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
+            double speed = 0.0, dayNum = startDay, stationDay = 0, stationDeg = 0, targetDeg = 0; Int32 retroOpt = 1; double prevDeg = GlobalFunction.SwissEph.CalcPlanetDegreeRetro((dayNum + GlobalFunction.DayOffset), planetNo, ref speed, retroOpt, GlobalFunction.OptRahu);
             if (GlobalFunction.OptAyanamsaIndex > 0)
                 prevDeg = prevDeg + astro.CalcAyanamsa(dayNum) + astro.CalcNutation(dayNum) - astro.CalcCustomAyanamsa(dayNum, GlobalFunction.OptAyanamsaIndex);
             Int16 idx = 0;

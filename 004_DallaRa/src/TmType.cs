@@ -99,7 +99,7 @@ namespace DallaRa
         /// </summary>
         public void NumToLMT(double Mydaynum)
         {
-            double d = Mydaynum + o.vv.dLongitude / 360 + 0.000001;
+            double d = Mydaynum + GlobalFunction.ActiveSet.dLongitude / 360 + 0.000001;
             double secs = Math.Floor((d - Math.Floor(d)) * 86400d);
             Hour = (int)(secs / 3600);
             Minute = (int)((secs % 3600) / 60);
@@ -107,11 +107,11 @@ namespace DallaRa
         }
 
         /// <summary>
-        /// Sets the local clock time of a day number (as Astronomy.Days gives it), with the zone of o.vv.
+        /// Sets the local clock time of a day number (as Astronomy.Days gives it), with the zone of GlobalFunction.ActiveSet.
         /// </summary>
         public void NumToTimeType(double Mydaynum)
         {
-            double d = Mydaynum + o.vv.dZone / 360 + 0.000001;
+            double d = Mydaynum + GlobalFunction.ActiveSet.dZone / 360 + 0.000001;
             double secs = Math.Floor((d - Math.Floor(d)) * 86400d);
             Hour = (int)(secs / 3600);
             Minute = (int)((secs % 3600) / 60);

@@ -286,13 +286,13 @@ namespace DallaRa
             try
             {
                 Astronomy astro = new Astronomy();
-                DtType[] dates = new DtType[GlobalFunction.apd.Length / 3];
+                DtType[] dates = new DtType[GlobalFunction.AyanamsaEpochs.Length / 3];
                 byte i;
-                for (i = 0; i < GlobalFunction.apd.Length / 3; i++)
+                for (i = 0; i < GlobalFunction.AyanamsaEpochs.Length / 3; i++)
                 {
-                    dates[i].Year = GlobalFunction.apd[i * 3];
-                    dates[i].Month = GlobalFunction.apd[i * 3 + 1];
-                    dates[i].Day = GlobalFunction.apd[i * 3 + 2];
+                    dates[i].Year = GlobalFunction.AyanamsaEpochs[i * 3];
+                    dates[i].Month = GlobalFunction.AyanamsaEpochs[i * 3 + 1];
+                    dates[i].Day = GlobalFunction.AyanamsaEpochs[i * 3 + 2];
                 }
                 int planet, lastPlanet;
                 Teva teva = new Teva();
@@ -1584,22 +1584,22 @@ namespace DallaRa
                     case 0:
                         tableName = q.ahw(340674062);
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
                     case 1:
                         tableName = q.ahw(340674478);
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
                     case 2:
                         tableName = q.ahw(340674463);
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
                     case 3:
                         tableName = q.ahw(340674505);
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName, 0, (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
                 }
                 GlobalFunction.PredictionFromDBFlag = true;
@@ -1624,7 +1624,7 @@ namespace DallaRa
                         bmi(1, ref house, ref lordHouse, ref result);
                         tableName = q.ahw(340674062);
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName,
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName,
                         (ushort)GlobalFunction.VarshPhalSet.Sex,
                         (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
@@ -1634,7 +1634,7 @@ namespace DallaRa
                         // The reading uses the lord's house in place of the muntha house.
                         house = lordHouse;
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName,
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName,
                         (ushort)GlobalFunction.VarshPhalSet.Sex,
                         (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
@@ -1642,7 +1642,7 @@ namespace DallaRa
                         bmj(3, ref house, ref lordHouse, ref result);
                         tableName = q.ahw(340674463);
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName,
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName,
                         (ushort)GlobalFunction.VarshPhalSet.Sex,
                         (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
@@ -1651,7 +1651,7 @@ namespace DallaRa
                         tableName = q.ahw(340674505);
                         house = lordHouse;
                         GlobalFunction.gPredictionText =
-                        GlobalFunction.apg.aof(tableName,
+                        GlobalFunction.PredictionDB.GetDBFieldValue(tableName,
                         (ushort)GlobalFunction.VarshPhalSet.Sex,
                         (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
@@ -2303,7 +2303,7 @@ namespace DallaRa
             try
             {
                 GlobalFunction.SetLanguageChanges(currentLangCode);
-                text = GlobalFunction.apg.aof(TableName, (ushort)optsub, 0, 0, 0, 0, 0, 0, 0, 0);
+                text = GlobalFunction.PredictionDB.GetDBFieldValue(TableName, (ushort)optsub, 0, 0, 0, 0, 0, 0, 0, 0);
             }
             #endregion
             catch (Exception) { }
@@ -3255,7 +3255,7 @@ namespace DallaRa
                 // Month numbers are 1-based in the text table, while MonthNo is 0-based.
                 month = MonthNo + 1;
                 GlobalFunction.gPredictionText =
-                GlobalFunction.apg.aof(tableName, (ushort)month, (ushort)HouseNo, 0, 0, 0, 0, 0, 0, 0);
+                GlobalFunction.PredictionDB.GetDBFieldValue(tableName, (ushort)month, (ushort)HouseNo, 0, 0, 0, 0, 0, 0, 0);
                 GlobalFunction.PredictionFromDBFlag =
                 true;
             }

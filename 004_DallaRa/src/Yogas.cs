@@ -66,7 +66,7 @@ namespace DallaRa
     }
 
     /// <summary>Word translation of the reports: a word's form in a language, from the WordTranslation table of LeoMaster.</summary>
-    public static class CW
+    public static class WordTranslator
     {
         public static string TranslateLanguageToSelectedLanguage(string Word, int LanguageCode)
         {

@@ -1,17 +1,12 @@
 namespace DallaRa
 {
     /// <summary>
-    /// The settings that DtType and TmType read: vv is the active set (its zone), vs the flag that
-    /// makes DtType.DaysToDate take day number zero.
+    /// The setting that DtType reads: ForceDayZero, the flag that makes DtType.DaysToDate take
+    /// day number zero.
     /// </summary>
-    internal static class o
+    internal static class DtSettings
     {
-        internal static bool vs;
-
-        internal static SetClass vv
-        {
-            get { return GlobalFunction.ActiveSet; }
-        }
+        internal static bool ForceDayZero;
     }
 
     /// <summary>

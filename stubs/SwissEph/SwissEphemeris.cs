@@ -1,5 +1,5 @@
-// Stand-in for the ephemeris library that the DallaRa engine calls through GlobalFunction.aox
-// and GlobalFunction.swe (swisseph, swissephOther, swe_houses_ex, swisseph_CalcSpeed,
+// Stand-in for the ephemeris library that the DallaRa engine calls through GlobalFunction.SwissEph
+// (swisseph, swissephOther, swe_houses_ex, swisseph_CalcSpeed,
 // CalcPlanetDegreeRetro, GetAyanamsa, GetNutation, strpbrk). The library is not in the sources
 // and no registry serves it. This replacement does the work with the engine's own planetary
 // theory (SunCalculation): longitudes of planets 1..7 (sun to Saturn), the ascending node (Rahu)
@@ -17,7 +17,7 @@ namespace DallaRa
 
         private double DayNum(double tjd_ut)
         {
-            return tjd_ut - GlobalFunction.apc;
+            return tjd_ut - GlobalFunction.DayOffset;
         }
 
         private double Longitude(double tjd_ut, int planet)
