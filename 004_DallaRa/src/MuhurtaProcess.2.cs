@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Data;
 namespace DallaRa {
     public partial class MuhurtaProcess {
-        void axf() {
+        void ReadPlanetStatesFromTable() {
             byte rasi;
             byte nakshatra;
             int index = 0;
-            if (awz.ReadForward((Int16)3, MuFromDate, MuToDate)) {
+            if (TransitFile.ReadForward((Int16)3, MuFromDate, MuToDate)) {
                 // Only planets 3 to 9 come from this table; slots 1 and 2 are left as they are.
                 for (int planet = 3; planet <= 9; planet++) {
                     MuhurtaArray[index].CombustFromTable[planet] = 0;
@@ -15,15 +15,15 @@ namespace DallaRa {
                     // SRNP packs flags into the value: 72 or more means combust, and after taking
                     // off 72, 36 or more means retrograde. Combust must be stripped first or the
                     // retrograde test would fire on every combust value.
-                    if (awz.N3TD.SRNP[planet] >= 72) {
+                    if (TransitFile.N3TD.SRNP[planet] >= 72) {
                         MuhurtaArray[index].CombustFromTable[planet] = 1;
-                        awz.N3TD.SRNP[planet] -= 72;
+                        TransitFile.N3TD.SRNP[planet] -= 72;
                     }
-                    if (awz.N3TD.SRNP[planet] >= 36) {
+                    if (TransitFile.N3TD.SRNP[planet] >= 36) {
                         MuhurtaArray[index].Retro[planet] = 1;
                     }
                     // The remainder mod 36 drops the retrograde offset, leaving the bare position.
-                    byte position = (byte)(awz.N3TD.SRNP[planet] % 36);
+                    byte position = (byte)(TransitFile.N3TD.SRNP[planet] % 36);
                     rasi = (byte)(position / 3);
                     // Packed position 0..35 is spread back over 27 nakshatras by dropping one step
                     // per rasi and adding one per four rasis. Position 7 gives rasi 2 and
@@ -37,7 +37,7 @@ namespace DallaRa {
                 // until the next change.
                 index = 0;
                 for (; index <= Cntr; index++) {
-                    if (awz.N3TD.Date > MuhurtaArray[index].MuDayNum) {
+                    if (TransitFile.N3TD.Date > MuhurtaArray[index].MuDayNum) {
                         if (index < Cntr) {
                             for (int planet = 3; planet <= 9; planet++) {
                                 MuhurtaArray[index + 1].Retro[planet] = MuhurtaArray[index].Retro[planet];
@@ -52,25 +52,25 @@ namespace DallaRa {
                         // at index then starts at the record date and later entries shift right by
                         // one, which is why Cntr grows too.
                         MuhurtaArray.Insert(index, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[index]));
-                        MuhurtaArray[index].MuDayNum = awz.N3TD.Date;
+                        MuhurtaArray[index].MuDayNum = TransitFile.N3TD.Date;
                         Cntr++;
                         index++;
                         // Once the table runs out, no later period receives new values and the
                         // rest stay as they are.
-                        if (awz.ReadForward((Int16)3) == false) {
+                        if (TransitFile.ReadForward((Int16)3) == false) {
                             break;
                         }
                         for (int planet = 3; planet <= 9; planet++) {
                             MuhurtaArray[index].CombustFromTable[planet] = 0;
                             MuhurtaArray[index].Retro[planet] = 0;
-                            if (awz.N3TD.SRNP[planet] >= 72) {
+                            if (TransitFile.N3TD.SRNP[planet] >= 72) {
                                 MuhurtaArray[index].CombustFromTable[planet] = 1;
-                                awz.N3TD.SRNP[planet] -= 72;
+                                TransitFile.N3TD.SRNP[planet] -= 72;
                             }
-                            if (awz.N3TD.SRNP[planet] >= 36) {
+                            if (TransitFile.N3TD.SRNP[planet] >= 36) {
                                 MuhurtaArray[index].Retro[planet] = 1;
                             }
-                            byte position = (byte)(awz.N3TD.SRNP[planet] % 36);
+                            byte position = (byte)(TransitFile.N3TD.SRNP[planet] % 36);
                             rasi = (byte)(position / 3);
                             nakshatra = (byte)(position - rasi + (rasi / 4));
                             MuhurtaArray[index].Nakshatra[planet] = nakshatra;
@@ -83,16 +83,16 @@ namespace DallaRa {
                 }
             }
         }
-        void axg() {
+        void ReadSayanSunSigns() {
             // The sayan sun sign is only built when option 12 is not 4.
             if (mmSuninSign_Sayan[12] != 4) {
                 double sunDeg = 0;
                 int index = 0;
                 int sign = 0;
-                if (awz.ReadForward((Int16)4, MuFromDate, MuToDate)) {
+                if (TransitFile.ReadForward((Int16)4, MuFromDate, MuToDate)) {
                     // The same sun value is written into every planet slot 1 to 9.
                     for (byte planet = 1; planet < 10; planet++) {
-                        sunDeg = Astronomy.Modulo(awz.N4TD.SunDeg, 360);
+                        sunDeg = Astronomy.Modulo(TransitFile.N4TD.SunDeg, 360);
                         // Degrees 0..359 give floor(deg/30)-1, which wraps -1 to 11. So 45 degrees
                         // becomes sign 0 and 10 degrees becomes sign 11.
                         sign = (int)(Math.Floor(sunDeg / 30) - 1);
@@ -103,7 +103,7 @@ namespace DallaRa {
                     }
                     index = 0;
                     for (; index <= Cntr; index++) {
-                        if (awz.N4TD.Date > MuhurtaArray[index].MuDayNum) {
+                        if (TransitFile.N4TD.Date > MuhurtaArray[index].MuDayNum) {
                             if (index < Cntr) {
                                 for (byte planet = 1; planet < 10; planet++) {
                                     MuhurtaArray[index + 1].Rasi_Sayan[planet] =
@@ -112,14 +112,14 @@ namespace DallaRa {
                             }
                         } else {
                             MuhurtaArray.Insert(index, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[index]));
-                            MuhurtaArray[index].MuDayNum = awz.N4TD.Date;
+                            MuhurtaArray[index].MuDayNum = TransitFile.N4TD.Date;
                             Cntr++;
                             index++;
-                            if (awz.ReadForward((Int16)4) == false) {
+                            if (TransitFile.ReadForward((Int16)4) == false) {
                                 break;
                             }
                             for (byte planet = 1; planet < 10; planet++) {
-                                sunDeg = Astronomy.Modulo(awz.N4TD.SunDeg, 360);
+                                sunDeg = Astronomy.Modulo(TransitFile.N4TD.SunDeg, 360);
                                 sign = (int)(Math.Floor(sunDeg / 30) - 1);
                                 if (sign < 0) {
                                     sign = 11;
@@ -134,7 +134,7 @@ namespace DallaRa {
                 }
             }
         }
-        void axh() {
+        void MarkVivahRekhas() {
             byte marsNak;
             byte mercuryNak;
             byte jupiterNak;
@@ -147,8 +147,8 @@ namespace DallaRa {
             // These fields carry state between calls of the yoga check, so they must be reset
             // before the first period.
             awt = 0;
-            awq = 0;
-            awr = 0;
+            LastMoonNak = 0;
+            LastYoga = 0;
             VivahArray = new List<_VivahArray>();
             VivahArray.Add(new _VivahArray());
             // One afflictions record is kept for each period, index 0 to Cntr, so the two lists
@@ -172,7 +172,7 @@ namespace DallaRa {
                 // Each check writes the afflicting planets from slot 1 onward, so the vector is
                 // cleared before each one to stop earlier hits leaking in.
                 DoshVector = new byte[10];
-                if (axb(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, moonNak)) {
+                if (HasLatta(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, moonNak)) {
                     rekhaCount = 1;
                     VivahArray[index].Rekhaye[0] = 1;
                     VivahArray[index].RekhaPlanet[0] = DoshVector[1];
@@ -181,9 +181,9 @@ namespace DallaRa {
                 }
                 // Slot 1 is set inside the yoga tracker and may also mark earlier periods, not
                 // just this one.
-                axb(moonNak, (byte)(MuhurtaArray[index].Yoga + 1), index);
+                TrackPaatYoga(moonNak, (byte)(MuhurtaArray[index].Yoga + 1), index);
                 DoshVector = new byte[10];
-                if (axb(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, ketuNak, moonNak, (byte)(MuhurtaArray[index].Rasi[2] + 1))) {
+                if (HasYuti(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, ketuNak, moonNak, (byte)(MuhurtaArray[index].Rasi[2] + 1))) {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[2] = 1;
                     VivahArray[index].RekhaPlanet[3] = DoshVector[1];
@@ -191,7 +191,7 @@ namespace DallaRa {
                     VivahArray[index].RekhaPlanet[5] = DoshVector[3];
                 }
                 DoshVector = new byte[10];
-                if (axc(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, moonNak)) {
+                if (HasVedha(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, moonNak)) {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[3] = 1;
                     VivahArray[index].RekhaPlanet[6] = DoshVector[1];
@@ -199,18 +199,18 @@ namespace DallaRa {
                     VivahArray[index].RekhaPlanet[8] = DoshVector[3];
                 }
                 DoshVector = new byte[10];
-                if (axb(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, ketuNak, moonNak)) {
+                if (HasJamitra(sunNak, marsNak, mercuryNak, jupiterNak, venusNak, saturnNak, rahuNak, ketuNak, moonNak)) {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[4] = 1;
                     VivahArray[index].RekhaPlanet[9] = DoshVector[1];
                     VivahArray[index].RekhaPlanet[10] = DoshVector[2];
                     VivahArray[index].RekhaPlanet[11] = DoshVector[3];
                 }
-                if (axb(sunNak, moonNak, (byte)(MuhurtaArray[index].Yoga + 1))) {
+                if (HasEkargal(sunNak, moonNak, (byte)(MuhurtaArray[index].Yoga + 1))) {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[6] = 1;
                 }
-                if (cbx(sunNak, moonNak)) {
+                if (HasUpagraha(sunNak, moonNak)) {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[7] = 1;
                 }
@@ -221,7 +221,7 @@ namespace DallaRa {
                     if (MuhurtaArray[index].KrantiSamya == 1) {
                         rekhaCount++;
                     }
-                } else if (axc((byte)(MuhurtaArray[index].Rasi[1] + 1), (byte)(MuhurtaArray[index].Rasi[2] + 1))) {
+                } else if (HasKrantiSamya((byte)(MuhurtaArray[index].Rasi[1] + 1), (byte)(MuhurtaArray[index].Rasi[2] + 1))) {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[8] = 1;
                 }
@@ -230,7 +230,7 @@ namespace DallaRa {
                 if (tithi > 15) {
                     tithi -= 15;
                 }
-                if (axd((byte)(MuhurtaArray[index].Rasi[1] + 1), tithi)) {
+                if (HasDagdhaTithi((byte)(MuhurtaArray[index].Rasi[1] + 1), tithi)) {
                     rekhaCount++;
                     VivahArray[index].Rekhaye[9] = 1;
                 }
@@ -239,7 +239,7 @@ namespace DallaRa {
             }
             // Further splitting of periods happens here, after the counts exist, because inserted
             // entries copy counts that are already filled in.
-            axi();
+            MarkMrityuBaan();
             for (int index = 0; index <= Cntr; index++) {
                 // Up to here slots held afflictions; they are flipped so that 1 means the
                 // affliction is absent, and the total becomes the number of clear checks out of
@@ -265,21 +265,21 @@ namespace DallaRa {
                 }
             }
         }
-        void axi() {
+        void MarkMrityuBaan() {
             // With option 4 set, slot 5 comes from the sun's position in the table records and the
             // periods are split at its edges. Otherwise the stored MrityuBaan flag is used unless
             // option 3 is 4.
             if (mmVivahSpecial[4] == 4) {
-                awz.ReadForward((Int16)2, MuFromDate, MuToDate);
+                TransitFile.ReadForward((Int16)2, MuFromDate, MuToDate);
                 // The record position is saved so the table read position is restored for later
                 // readers.
-                long savedRecord = awz.CurrRec;
+                long savedRecord = TransitFile.CurrRec;
                 int index = 0;
                 double lastDay = MuhurtaArray[Cntr].MuDayNum;
                 // A remainder of 2 means the range already opens inside the marked span, so every
                 // period before the first record date is marked.
-                if ((awz.N2TD.SunDeg % 30) % 9 == 2) {
-                    while (awz.N2TD.Date > MuhurtaArray[index].MuDayNum) {
+                if ((TransitFile.N2TD.SunDeg % 30) % 9 == 2) {
+                    while (TransitFile.N2TD.Date > MuhurtaArray[index].MuDayNum) {
                         VivahArray[index].Rekhaye[5] = 1;
                         VivahArray[index].RekhaTotal++;
                         index++;
@@ -291,7 +291,7 @@ namespace DallaRa {
                     // keeps them aligned.
                     if (index < Cntr + 1) {
                         MuhurtaArray.Insert(index, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[index]));
-                        MuhurtaArray[index].MuDayNum = awz.N2TD.Date;
+                        MuhurtaArray[index].MuDayNum = TransitFile.N2TD.Date;
                         VivahArray.Insert(index, AccessingBinaryFile.CopyVivahArrayObject(VivahArray[index]));
                         VivahArray[index].Rekhaye[5] = 1;
                         VivahArray[index].RekhaTotal++;
@@ -299,22 +299,22 @@ namespace DallaRa {
                         Cntr++;
                     }
                 }
-                while (awz.N2TD.Date < lastDay) {
+                while (TransitFile.N2TD.Date < lastDay) {
                     // A remainder of 1 opens a span: split where it starts, read the next record,
                     // and mark periods up to where the span ends.
-                    if ((awz.N2TD.SunDeg % 30) % 9 == 1) {
-                        while (awz.N2TD.Date > MuhurtaArray[index].MuDayNum) {
+                    if ((TransitFile.N2TD.SunDeg % 30) % 9 == 1) {
+                        while (TransitFile.N2TD.Date > MuhurtaArray[index].MuDayNum) {
                             index++;
                         }
                         MuhurtaArray.Insert(index, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[index]));
-                        MuhurtaArray[index].MuDayNum = awz.N2TD.Date;
+                        MuhurtaArray[index].MuDayNum = TransitFile.N2TD.Date;
                         VivahArray.Insert(index, AccessingBinaryFile.CopyVivahArrayObject(VivahArray[index]));
                         index++;
                         Cntr++;
-                        if (awz.ReadForward((Int16)2) == false) {
+                        if (TransitFile.ReadForward((Int16)2) == false) {
                             break;
                         }
-                        while (awz.N2TD.Date > MuhurtaArray[index].MuDayNum) {
+                        while (TransitFile.N2TD.Date > MuhurtaArray[index].MuDayNum) {
                             VivahArray[index].Rekhaye[5] = 1;
                             VivahArray[index].RekhaTotal++;
                             index++;
@@ -324,7 +324,7 @@ namespace DallaRa {
                         }
                         if (index < Cntr + 1) {
                             MuhurtaArray.Insert(index, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[index]));
-                            MuhurtaArray[index].MuDayNum = awz.N2TD.Date;
+                            MuhurtaArray[index].MuDayNum = TransitFile.N2TD.Date;
                             VivahArray.Insert(index, AccessingBinaryFile.CopyVivahArrayObject(VivahArray[index]));
                             VivahArray[index].Rekhaye[5] = 1;
                             VivahArray[index].RekhaTotal++;
@@ -332,11 +332,11 @@ namespace DallaRa {
                             Cntr++;
                         }
                     }
-                    if (awz.ReadForward((Int16)2) == false) {
+                    if (TransitFile.ReadForward((Int16)2) == false) {
                         break;
                     }
                 }
-                awz.SetPosToRecordNo(savedRecord, 2);
+                TransitFile.SetPosToRecordNo(savedRecord, 2);
             } else if (mmVivahSpecial[3] != 4) {
                 for (int index = 0; index <= Cntr; index++) {
                     if (MuhurtaArray[index].MrityuBaan == 1) {
@@ -346,7 +346,7 @@ namespace DallaRa {
                 }
             }
         }
-        bool axb(byte sun,
+        bool HasLatta(byte sun,
             byte mars, byte mercury, byte jupiter, byte venus, byte saturn, byte rahu, byte moon) {
             byte count;
             bool found = false;
@@ -386,39 +386,39 @@ namespace DallaRa {
         }
         /// <summary>
         /// Tracks the moon nakshatra across calls. awt holds the first period of the current run,
-        /// and aws says the run has already been marked.
+        /// and MoonRunMarked says the run has already been marked.
         /// </summary>
-        void axb(byte moonNak, byte yoga, int index) {
-            if (awq != moonNak) {
-                awq = moonNak;
+        void TrackPaatYoga(byte moonNak, byte yoga, int index) {
+            if (LastMoonNak != moonNak) {
+                LastMoonNak = moonNak;
                 awt = index;
-                aws = false;
+                MoonRunMarked = false;
             } else {
-                if (aws) {
+                if (MoonRunMarked) {
                     VivahArray[index].RekhaTotal++;
                     VivahArray[index].Rekhaye[1] = 1;
                 }
             }
-            if (awr != yoga) {
+            if (LastYoga != yoga) {
                 // When one of these yogas ends, every period from the start of the moon run up to
                 // now is marked.
-                if (awr == 14 || awr == 22 || awr == 9 || awr == 10 || awr == 17 || awr == 27) {
+                if (LastYoga == 14 || LastYoga == 22 || LastYoga == 9 || LastYoga == 10 || LastYoga == 17 || LastYoga == 27) {
                     for (int marked = awt; marked <= index; marked++) {
                         if (VivahArray[marked].Rekhaye[1] != 1) {
                             VivahArray[marked].RekhaTotal++;
                         }
                         VivahArray[marked].Rekhaye[1] = 1;
-                        aws = true;
+                        MoonRunMarked = true;
                     }
                 }
-                awr = yoga;
+                LastYoga = yoga;
             }
         }
         /// <summary>
         /// Conjunction check: any planet sharing the moon's nakshatra. The moon rasi argument is
         /// not read.
         /// </summary>
-        bool axb(byte sun,
+        bool HasYuti(byte sun,
             byte mars, byte mercury, byte jupiter, byte venus, byte saturn, byte rahu, byte ketu, byte moon, byte moonRasi) {
             byte count = 0;
             if (sun == moon || mars == moon || mercury == moon || jupiter == moon || venus == moon || saturn == moon ||
@@ -451,7 +451,7 @@ namespace DallaRa {
             }
             return false;
         }
-        bool axc(byte sun,
+        bool HasVedha(byte sun,
             byte mars, byte mercury, byte jupiter, byte venus, byte saturn, byte rahu, byte moon) {
             byte count = 0;
             bool found = false;
@@ -491,7 +491,7 @@ namespace DallaRa {
             }
             return found;
         }
-        bool axb(byte sun,
+        bool HasJamitra(byte sun,
             byte mars, byte mercury, byte jupiter, byte venus, byte saturn,
             byte rahu, byte ketu, byte moon) {
             bool found = false;
@@ -533,7 +533,7 @@ namespace DallaRa {
             }
             return found;
         }
-        bool axb(byte sunNak, byte moonNak,
+        bool HasEkargal(byte sunNak, byte moonNak,
             byte yoga) {
             switch (yoga) {
                 case 1:
@@ -560,7 +560,7 @@ namespace DallaRa {
             }
             return false;
         }
-        bool cbx(byte fromNak,
+        bool HasUpagraha(byte fromNak,
             byte toNak) {
             // The distance counts from fromNak to toNak, inclusive: from 3 to 9 gives 7, and from
             // 9 to 3 gives 22.
@@ -583,7 +583,7 @@ namespace DallaRa {
             }
             return false;
         }
-        bool axc(byte firstRasi,
+        bool HasKrantiSamya(byte firstRasi,
             byte secondRasi) {
             // True only for these unordered rasi pairs, in either order.
             if (((firstRasi == 1 && secondRasi == 5) || (firstRasi == 5 && secondRasi == 1)) || ((firstRasi == 2 && secondRasi == 10) || (firstRasi == 10 && secondRasi == 2)) ||
@@ -594,7 +594,7 @@ namespace DallaRa {
                 return false;
             }
         }
-        bool axd(byte rasi,
+        bool HasDagdhaTithi(byte rasi,
             byte tithi) {
             if (((rasi == 1 || rasi == 4) && tithi == 6) || ((rasi == 2 || rasi == 11) && tithi == 4) ||
             ((rasi == 3 || rasi == 6) && tithi == 8) || ((rasi == 5 || rasi == 8) && tithi == 10) ||
@@ -639,7 +639,7 @@ namespace DallaRa {
         /// with an accepted period, and mode 2 keeps at most the 12 best by percentage, highest
         /// first.
         /// </summary>
-        void axb(byte mode, ref
+        void ListWeekdayBlocks(byte mode, ref
         DataTable table) {
             DtType date;
             date.Day = 0;
@@ -702,12 +702,12 @@ namespace DallaRa {
                         // A time more than half a day after that day's sunrise but before noon is
                         // past midnight, so 24 is added to keep it on the same Vedic day; for
                         // example 02:30 shows as 26:30.
-                        if (startDay - awn.SunRise(startDay + 0.0001) > 0.5 && time.Hour < 12) {
+                        if (startDay - Astro.SunRise(startDay + 0.0001) > 0.5 && time.Hour < 12) {
                             time.Hour = time.Hour + 24;
                         }
                         row[2] = time.TimeToStr();
                         time.NumToTimeType(endDay);
-                        if (endDay - awn.SunRise(endDay - 0.0001) > 0.5 && time.Hour < 12) {
+                        if (endDay - Astro.SunRise(endDay - 0.0001) > 0.5 && time.Hour < 12) {
                             time.Hour = time.Hour + 24;
                         }
                         row[3] = time.TimeToStr();
@@ -742,12 +742,12 @@ namespace DallaRa {
                 row[0] = dateText;
                 row[1] = weekday;
                 time.NumToTimeType(startDay);
-                if (startDay - awn.SunRise(startDay + 0.0001) > 0.5 && time.Hour < 12) {
+                if (startDay - Astro.SunRise(startDay + 0.0001) > 0.5 && time.Hour < 12) {
                     time.Hour = time.Hour + 24;
                 }
                 row[2] = time.TimeToStr();
                 time.NumToTimeType(endDay);
-                if (endDay - awn.SunRise(endDay - 0.0001) > 0.5 && time.Hour < 12) {
+                if (endDay - Astro.SunRise(endDay - 0.0001) > 0.5 && time.Hour < 12) {
                     time.Hour = time.Hour + 24;
                 }
                 row[3] = time.TimeToStr();

@@ -90,14 +90,14 @@ namespace DallaRa
                             // sunrise and the clock hour is before noon, it is after midnight, so
                             // 24 is added to keep it in the same astrological day (e.g. 02:30
                             // shows as 26:30).
-                            if (fromNum - awn.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
+                            if (fromNum - Astro.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
                                 time.Hour += 24;
                             row[2] = time.TimeToStr();
                             time.NumToTimeType(toNum);
                             // The end is checked against the sunrise just before it (minus a small
                             // offset), so an end that falls exactly on the next sunrise still
                             // belongs to the day being closed.
-                            if (toNum - awn.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
+                            if (toNum - Astro.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
                                 time.Hour += 24;
                             row[3] = time.TimeToStr();
                             if (maxMarks != 0)
@@ -137,11 +137,11 @@ namespace DallaRa
                             row[0] = dateStr;
                             row[1] = vaar;
                             time.NumToTimeType(fromNum);
-                            if (fromNum - awn.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
+                            if (fromNum - Astro.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
                                 time.Hour += 24;
                             row[2] = time.TimeToStr();
                             time.NumToTimeType(toNum);
-                            if (toNum - awn.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
+                            if (toNum - Astro.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
                                 time.Hour += 24;
                             row[3] = time.TimeToStr();
                             if (maxMarks != 0)
@@ -182,11 +182,11 @@ namespace DallaRa
                     row[0] = dateStr;
                     row[1] = vaar;
                     time.NumToTimeType(fromNum);
-                    if (fromNum - awn.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
+                    if (fromNum - Astro.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
                         time.Hour += 24;
                     row[2] = time.TimeToStr();
                     time.NumToTimeType(toNum);
-                    if (toNum - awn.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
+                    if (toNum - Astro.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
                         time.Hour += 24;
                     row[3] = time.TimeToStr();
                     if (maxMarks != 0)
@@ -269,12 +269,12 @@ namespace DallaRa
                         row[1] = vaar;
 
                         time.NumToTimeType(fromNum);
-                        if (fromNum - awn.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
+                        if (fromNum - Astro.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
                             time.Hour += 24;
                         row[2] = time.TimeToStr();
 
                         time.NumToTimeType(toNum);
-                        if (toNum - awn.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
+                        if (toNum - Astro.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
                             time.Hour += 24;
                         row[3] = time.TimeToStr();
                         if (maxMarks != 0)
@@ -310,12 +310,12 @@ namespace DallaRa
                 row[0] = dateStr;
                 row[1] = vaar;
                 time.NumToTimeType(fromNum);
-                if (fromNum - awn.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
+                if (fromNum - Astro.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
                     time.Hour += 24;
                 row[2] = time.TimeToStr();
 
                 time.NumToTimeType(toNum);
-                if (toNum - awn.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
+                if (toNum - Astro.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
                     time.Hour += 24;
                 row[3] = time.TimeToStr();
                 if (maxMarks != 0)
@@ -391,16 +391,16 @@ namespace DallaRa
         /// </summary>
         public int InitializeMuhurtaInputVariables(String input)
         {
-            awu = new DataTable();
-            awu.Columns.AddRange(new DataColumn[] 
+            DatesTable = new DataTable();
+            DatesTable.Columns.AddRange(new DataColumn[] 
                 {
                     new DataColumn("Date",typeof(String)), new DataColumn("Day",typeof(String)), 
                     new DataColumn("Start Time",typeof(String)), new DataColumn("End Time",typeof(String)),
                     new DataColumn("Star Rate",typeof(String)), new DataColumn("Status", typeof(Byte))
                 });
 
-            awv = new DataTable();
-            awv.Columns.AddRange(new DataColumn[] { 
+            TimesTable = new DataTable();
+            TimesTable.Columns.AddRange(new DataColumn[] { 
                     new DataColumn("Start Time",typeof(String)), new DataColumn("End Time",typeof(String)), 
                     new DataColumn("Star Rate",typeof(String)), new DataColumn("Lagna",typeof(String)),
                     new DataColumn("Status", typeof(Byte)) });
@@ -422,41 +422,41 @@ namespace DallaRa
             Input.FromDt.StrToDtType(fields[6]);
             Input.ToDt.StrToDtType(fields[7]);
 
-            Input.FromTime = awy[Convert.ToInt32(fields[8])];
-            Input.ToTime = awx[Convert.ToInt32(fields[9])];
+            Input.FromTime = StartTimeLabels[Convert.ToInt32(fields[8])];
+            Input.ToTime = EndTimeLabels[Convert.ToInt32(fields[9])];
             Input.BirthRasi1 = Convert.ToSByte(fields[10]);
             Input.BirthNak1 = Convert.ToSByte(fields[11]);
             Input.Sex1 = Convert.ToByte(fields[12]);
             Input.BirthRasi2 = Convert.ToSByte(fields[13]);
             Input.BirthNak2 = Convert.ToSByte(fields[14]);
             Input.Sex2 = Convert.ToByte(fields[15]);
-            if (awz == null)
-                awz = new AccessingBinaryFile();
-            awz.ReadFileHeader();
-            axb(Input.MuCategory, Input.MuSubCategory);
+            if (TransitFile == null)
+                TransitFile = new AccessingBinaryFile();
+            TransitFile.ReadFileHeader();
+            ReadRuleSettings(Input.MuCategory, Input.MuSubCategory);
             MakeMuhurtaArray();
             // The count of days covered, rounded to the nearest whole day, between the first and
             // last entries of the built array.
-            aww = (int)(MuhurtaArray[MuhurtaArray.Count - 1].MuDayNum - MuhurtaArray[0].MuDayNum + 0.5);
-            return aww;
+            DaySpan = (int)(MuhurtaArray[MuhurtaArray.Count - 1].MuDayNum - MuhurtaArray[0].MuDayNum + 0.5);
+            return DaySpan;
 
         }
         /// <summary>
-        /// Only flag 3 takes the minor-flag path; every other value goes to axb.
+        /// Only flag 3 takes the minor-flag path; every other value goes to ListWeekdayBlocks.
         /// </summary>
         public DataTable CallFillDates(byte pSelFlag)
         {
             if (pSelFlag == 3)
-                FillDatesWithMinorFlags(pSelFlag, ref awu);
+                FillDatesWithMinorFlags(pSelFlag, ref DatesTable);
             else
-                axb(pSelFlag, ref awu);
-            return awu;
+                ListWeekdayBlocks(pSelFlag, ref DatesTable);
+            return DatesTable;
         }
 
         public DataTable CallFillDatesForPanch(byte pSelFlag)
         {
-            FillDatesForPanch(pSelFlag, ref awu);
-            return awu;
+            FillDatesForPanch(pSelFlag, ref DatesTable);
+            return DatesTable;
         }
         /// <summary>
         /// With selFlag 0 every day is written, even one with no accepted entry (status 1). With
@@ -520,11 +520,11 @@ namespace DallaRa
                         row[0] = dateStr;
                         row[1] = vaar;
                         time.NumToTimeType(fromNum);
-                        if (fromNum - awn.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
+                        if (fromNum - Astro.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
                             time.Hour += 24;
                         row[2] = time.TimeToStr();
                         time.NumToTimeType(toNum);
-                        if (toNum - awn.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
+                        if (toNum - Astro.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
                             time.Hour += 24;
                         row[3] = time.TimeToStr();
                         if (maxMarks != 0)
@@ -558,11 +558,11 @@ namespace DallaRa
                 row[0] = dateStr;
                 row[1] = vaar;
                 time.NumToTimeType(fromNum);
-                if (fromNum - awn.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
+                if (fromNum - Astro.SunRise(fromNum + 0.0001) > 0.5 && time.Hour < 12)
                     time.Hour += 24;
                 row[2] = time.TimeToStr();
                 time.NumToTimeType(toNum);
-                if (toNum - awn.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
+                if (toNum - Astro.SunRise(toNum - 0.0001) > 0.5 && time.Hour < 12)
                     time.Hour += 24;
                 row[3] = time.TimeToStr();
                 if (maxMarks != 0)
@@ -673,7 +673,7 @@ namespace DallaRa
             pDetailRecordNo = null;
             try
             {
-                string dateStr = awu.Rows[pDateCntr][0].ToString();
+                string dateStr = DatesTable.Rows[pDateCntr][0].ToString();
                 string[] dateParts = dateStr.Split('/');
                 // The day comes from the string again; it is the same part as dateParts[0]. Noon
                 // is used so that the chosen day's record is taken whatever the time zone.
@@ -684,7 +684,7 @@ namespace DallaRa
                 int colIndex = 0;
                 int maxRate = -1000;
                 List<int> list = new List<int>();
-                awv.Rows.Clear();
+                TimesTable.Rows.Clear();
                 double fromTime, prevTime;
                 int rate;
                 int flagCount = 0;
@@ -704,15 +704,15 @@ namespace DallaRa
                     if (prefix == "SR" || prefix == "SS")
                     {
                         if (prefix == "SR")
-                            MuFt = axb(TimeStr(awn.SunRise(axb(dayNum) + 0.5)));
+                            MuFt = TimeToHours(TimeStr(Astro.SunRise(DayStart(dayNum) + 0.5)));
                         else if (prefix == "SS")
-                            MuFt = axb(TimeStr(awn.SunSet(axb(dayNum) + 0.5)));
+                            MuFt = TimeToHours(TimeStr(Astro.SunSet(DayStart(dayNum) + 0.5)));
                         if (muFrom.Length > 2)
                             MuFt += Convert.ToInt16(muFrom.Substring(2).Trim());
                     }
                     else
                     {
-                        MuFt = axb(TimeStr(awn.SunRise(axb(dayNum) + 0.5)));
+                        MuFt = TimeToHours(TimeStr(Astro.SunRise(DayStart(dayNum) + 0.5)));
                     }
 
                     prefix = muTo.Substring(0, 2).ToUpper();
@@ -721,15 +721,15 @@ namespace DallaRa
                         // Adding 1.6 days reaches the next day's sunrise, and adding 24 puts that
                         // end on the same extended-hour scale as the start.
                         if (prefix == "SR")
-                            MuTt = axb(TimeStr(awn.SunRise(axb(dayNum) + 1.6))) + 24;
+                            MuTt = TimeToHours(TimeStr(Astro.SunRise(DayStart(dayNum) + 1.6))) + 24;
                         else if (prefix == "SS")
-                            MuTt = axb(TimeStr(awn.SunSet(axb(dayNum) + 0.5)));
+                            MuTt = TimeToHours(TimeStr(Astro.SunSet(DayStart(dayNum) + 0.5)));
                         if (muTo.Length > 2)
                             MuTt += Convert.ToInt16(muTo.Substring(2).Trim());
                     }
                     else
                     {
-                        MuTt = axb(TimeStr(awn.SunRise(axb(dayNum) + 1.6))) + 24;
+                        MuTt = TimeToHours(TimeStr(Astro.SunRise(DayStart(dayNum) + 1.6))) + 24;
                     }
 
 
@@ -747,7 +747,7 @@ namespace DallaRa
                     {
                         if (Alf[i].ToTime != fromTime)
                         {
-                            DataRow row = awv.NewRow();
+                            DataRow row = TimesTable.NewRow();
                             int col = 0;
                             row[col++] = MyDegStr(fromTime);
                             row[col++] = MyDegStr(Alf[i].ToTime);
@@ -760,9 +760,9 @@ namespace DallaRa
                             row[col++] = Alf[i].Lagna;
                             row[col++] = Alf[i].MuArr.FlagReject;
 
-                            if (awv.Rows.Count == 0)
+                            if (TimesTable.Rows.Count == 0)
                             {
-                                awv.Rows.Add(row);
+                                TimesTable.Rows.Add(row);
                                 list.Add(i);
                                 pMyFlagRej[flagCount] = Alf[i].MuArr.FlagReject;
                                 flagCount++;
@@ -773,7 +773,7 @@ namespace DallaRa
                                 // onward. If the lagna and status match, the two rows merge: the
                                 // end time moves forward and the higher rate is kept. Otherwise a
                                 // new row starts.
-                                DataRow lastRow = awv.Rows[awv.Rows.Count - 1];
+                                DataRow lastRow = TimesTable.Rows[TimesTable.Rows.Count - 1];
                                 colIndex = 2;
                                 for (; colIndex < lastRow.ItemArray.Length; colIndex++)
                                 {
@@ -794,7 +794,7 @@ namespace DallaRa
                                 // are merged.
                                 if (colIndex != lastRow.ItemArray.Length)
                                 {
-                                    awv.Rows.Add(row);
+                                    TimesTable.Rows.Add(row);
                                     list.Add(i);
                                     pMyFlagRej[flagCount] = Alf[i].MuArr.FlagReject;
                                     flagCount++;
@@ -819,7 +819,7 @@ namespace DallaRa
             catch (Exception)
             {
             }
-            return awv;
+            return TimesTable;
         }
 
 
@@ -838,10 +838,10 @@ namespace DallaRa
             int index = 0;
             try
             {
-                date.StrToDtType(awu.Rows[pDateCntr][0].ToString());
+                date.StrToDtType(DatesTable.Rows[pDateCntr][0].ToString());
                 // The small offset places the key just after sunrise, so the search lands on the
                 // first entry that begins the day.
-                double sunRise = awn.SunRise(awn.Days(date, selTime)) + 0.0001;
+                double sunRise = Astro.SunRise(Astro.Days(date, selTime)) + 0.0001;
                 if (ScFlag == 2)
                 {
                     double high = MuhurtaArray.Count - 1;
@@ -874,7 +874,7 @@ namespace DallaRa
                 }
                 else if (ScFlag == 7)
                 {
-                    selTime.StrToTmType(awv.Rows[pTimeCntr][0].ToString());
+                    selTime.StrToTmType(TimesTable.Rows[pTimeCntr][0].ToString());
                     for (int k = 0; k < Alf.Count; k++)
                     {
                         alfTime.NumToTmType(Alf[k].ToTime);
@@ -915,28 +915,28 @@ namespace DallaRa
             byte[] rasi = new byte[13];
             try
             {
-                if (awv.Rows.Count > 0)
+                if (TimesTable.Rows.Count > 0)
                 {
-                    axa = SetRecForMuArr(7, pDateCntr, pTimeCntr);
+                    LagnaSpanIndex = SetRecForMuArr(7, pDateCntr, pTimeCntr);
                 }
                 else
-                    axa = -1;
+                    LagnaSpanIndex = -1;
                 // One is added because each Alf entry holds the end of its span. The value is
                 // clamped to 1..Count-1, so an empty table (-1 becomes 0) shows entry 1.
-                axa++;
-                if (axa >= Alf.Count)
-                    axa = Alf.Count - 1;
-                else if (axa <= 0)
-                    axa = 1;
-                for (int i = 0; i < Alf[axa].MuArr.Rasi.Length; i++)
-                    rasi[i] = (byte)(Alf[axa].MuArr.Rasi[i] + 1);
+                LagnaSpanIndex++;
+                if (LagnaSpanIndex >= Alf.Count)
+                    LagnaSpanIndex = Alf.Count - 1;
+                else if (LagnaSpanIndex <= 0)
+                    LagnaSpanIndex = 1;
+                for (int i = 0; i < Alf[LagnaSpanIndex].MuArr.Rasi.Length; i++)
+                    rasi[i] = (byte)(Alf[LagnaSpanIndex].MuArr.Rasi[i] + 1);
                 // Slot 0 carries the lagna. Every value is raised by one, so that 0 in the array
                 // stays free to mean empty.
-                rasi[0] = (byte)(Alf[axa].Lagna + 1);
+                rasi[0] = (byte)(Alf[LagnaSpanIndex].Lagna + 1);
             }
             catch (Exception)
             { }
-            lRasi = rasi; lCounter = axa;
+            lRasi = rasi; lCounter = LagnaSpanIndex;
         }
     }
 }

@@ -6,7 +6,7 @@ namespace DallaRa
 {
     public partial class MuhurtaProcess
     {
-        private void axj()
+        private void ApplySpecialChecks()
         {
             // Every screen in this method is skipped when check byte 20 is 4; within it, each
             // sub-screen is skipped when its own check byte is 4.
@@ -90,17 +90,17 @@ namespace DallaRa
                     // Reads the transit rows for the range; only rows whose PrevNextZero starts
                     // with a multiple of 30 are kept, and the sign number is that value / 30 + 1,
                     // e.g. 60 gives 3.
-                    awz.ReadForward(2, MuFromDate, MuToDate);
+                    TransitFile.ReadForward(2, MuFromDate, MuToDate);
                     z = 0;
-                    for (m = 0; m < awz.aiw.Rows.Count; m++)
+                    for (m = 0; m < TransitFile.aiw.Rows.Count; m++)
                     {
-                        s2 = awz.aiw.Rows[m]["PrevNextZero"].ToString().Split(',');
+                        s2 = TransitFile.aiw.Rows[m]["PrevNextZero"].ToString().Split(',');
                         if (Convert.ToDouble(s2[0]) % 30 == 0)
                         {
                             // Keys in hash_day, hash_date and hash are 0..z-1 in row order, so the
                             // rows are assumed to come back in date order.
                             hash_day.Add(z, Convert.ToDouble(s2[0]) / 30 + 1);
-                            hash_date.Add(z, Convert.ToDouble(awz.aiw.Rows[m]["MuDayNum"]));
+                            hash_date.Add(z, Convert.ToDouble(TransitFile.aiw.Rows[m]["MuDayNum"]));
                             z++;
                         }
                     }
@@ -162,20 +162,20 @@ namespace DallaRa
                 //Screen Gola sandhi day - Check byte 2
                 if (mmSpecialCheck[2] != 4)
                 {
-                    awz.ReadForward(4, MuFromDate, MuToDate);
+                    TransitFile.ReadForward(4, MuFromDate, MuToDate);
                     hash_day = new Hashtable();
                     hash_date = new Hashtable();
                     hash = new Hashtable();
                     f = 0;
-                    for (b3 = 0; b3 < awz.aiw.Rows.Count; b3++)
+                    for (b3 = 0; b3 < TransitFile.aiw.Rows.Count; b3++)
                     {
-                        s1 = awz.aiw.Rows[b3]["PrevNextZero"].ToString();
+                        s1 = TransitFile.aiw.Rows[b3]["PrevNextZero"].ToString();
                         // Only readings that are whole multiples of 90 count as equinox or
                         // solstice points; the stored value is reading / 90 + 1, e.g. 180 gives 3.
                         if (Convert.ToDouble(s1) % 90 == 0)
                         {
                             hash_day.Add(f, Convert.ToDouble(s1) / 90 + 1);
-                            hash_date.Add(f, Convert.ToDouble(awz.aiw.Rows[b3]["MuDayNum"]));
+                            hash_date.Add(f, Convert.ToDouble(TransitFile.aiw.Rows[b3]["MuDayNum"]));
                             f++;
                         }
                     }
@@ -243,7 +243,7 @@ namespace DallaRa
         /// checks. Inserting entries shifts later indices, so every insert must also bump Cntr and
         /// k.
         /// </summary>
-        private void axk()
+        private void CutAtTithiAndNakshatraChanges()
         {
             double t_speMu;
             if (mmSpecialCheck[20] != 4)
@@ -340,7 +340,7 @@ namespace DallaRa
                 {
                     for (int i = 0; i <= Cntr; i++)
                     {
-                        axd(MuhurtaArray[i].Nakshatra[1], MuhurtaArray[i].Nakshatra[3], MuhurtaArray[i].Nakshatra[7],
+                        MarkMaranaMoolaPanchak(MuhurtaArray[i].Nakshatra[1], MuhurtaArray[i].Nakshatra[3], MuhurtaArray[i].Nakshatra[7],
                             MuhurtaArray[i].Nakshatra[8], MuhurtaArray[i].Nakshatra[9], MuhurtaArray[i].Nakshatra[2], i);
                     }
                 }
@@ -350,7 +350,7 @@ namespace DallaRa
                 {
                     for (int i = 0; i <= Cntr; i++)
                     {
-                        axb(MuhurtaArray[i].Nakshatra[3], MuhurtaArray[i].Nakshatra[7], MuhurtaArray[i].Nakshatra[8],
+                        MarkMoonYuti(MuhurtaArray[i].Nakshatra[3], MuhurtaArray[i].Nakshatra[7], MuhurtaArray[i].Nakshatra[8],
                             MuhurtaArray[i].Nakshatra[9], MuhurtaArray[i].Nakshatra[2], MuhurtaArray[i].Rasi[2], i);
                     }
                 }
@@ -375,7 +375,7 @@ namespace DallaRa
                             // from the previous entry.
                             if ((Curr_Nak != MuhurtaArray[i].Nakshatra[g]) || (Curr_Rasi != MuhurtaArray[i].Nakshatra[2]))
                             {
-                                axb(MuhurtaArray[i].Nakshatra[g], MuhurtaArray[i].Nakshatra[2], (byte)(g), i);
+                                CheckPanchakPada(MuhurtaArray[i].Nakshatra[g], MuhurtaArray[i].Nakshatra[2], (byte)(g), i);
                             }
                             Curr_Rasi = MuhurtaArray[i].Nakshatra[2];
                             Curr_Nak = MuhurtaArray[i].Nakshatra[g];
@@ -387,7 +387,7 @@ namespace DallaRa
             }
         }
 
-        private void axl()
+        private void MarkNakshatraGandaant()
         {
             double begGanda, endGanda;
 
@@ -448,7 +448,7 @@ namespace DallaRa
             }
         }
 
-        private void axm()
+        private void MarkTithiGandaant()
         {
             double begGanda, endGanda;
 
@@ -504,7 +504,7 @@ namespace DallaRa
             }
         }
 
-        private void axn()
+        private void MarkSolarEclipses()
         {
             //For Surya Grahan
             if (mmEclipse[4] != 4 && mmEclipse[0] != 4)
@@ -641,7 +641,7 @@ namespace DallaRa
             }
         }
 
-        private void axo()
+        private void MarkNakshatraGrahan()
         {
             //For Nakshtra Grahan
             if (mmEclipse[4] != 4 && mmEclipse[3] != 4)
@@ -700,7 +700,7 @@ namespace DallaRa
             }
         }
 
-        private void axp()
+        private void MarkThirteenDayPaksha()
         {
             //13 Days Paksha
             if ((mmSpecialCheck[20] != 4) && (mmSpecialCheck[5] != 4))
@@ -710,15 +710,15 @@ namespace DallaRa
                 int i;
                 double sunr2, diff;
 
-                // Both bounds come from awn.SunRise, despite the SunSet names.
-                SunSetMPrev = awn.SunRise(MuhurtaArray[0].MuDayNum);
-                SunSetM = awn.SunRise(MuhurtaArray[Cntr].MuDayNum);
-                rstable = axb(SunSetMPrev, SunSetM, (int)MuhurtaArray[0].Tithi);
+                // Both bounds come from Astro.SunRise, despite the SunSet names.
+                SunSetMPrev = Astro.SunRise(MuhurtaArray[0].MuDayNum);
+                SunSetM = Astro.SunRise(MuhurtaArray[Cntr].MuDayNum);
+                rstable = TithiChanges(SunSetMPrev, SunSetM, (int)MuhurtaArray[0].Tithi);
 
                 if (rstable.Rows.Count > 1) { Convert.ToByte(rstable.Rows[1]["TDDayOfWeek"]); }
 
                 //Don't start with 1 AM sunrise
-                SunSetMPrev = awn.SunRise(Convert.ToDouble(rstable.Rows[0]["TD"]) + 1.5);
+                SunSetMPrev = Astro.SunRise(Convert.ToDouble(rstable.Rows[0]["TD"]) + 1.5);
 
                 for (i = 1; i < rstable.Rows.Count; i++)
                 {
@@ -727,7 +727,7 @@ namespace DallaRa
                     if (Convert.ToInt32(rstable.Rows[i]["TString"]) % 15 == 1 &&
                             Convert.ToInt32(rstable.Rows[i - 1]["TString"]) % 15 == 0)
                     {
-                        sunr2 = awn.SunRise(Convert.ToDouble(rstable.Rows[i - 1]["TD"]) + 1.5);
+                        sunr2 = Astro.SunRise(Convert.ToDouble(rstable.Rows[i - 1]["TD"]) + 1.5);
                         diff = Math.Round(sunr2 - SunSetMPrev);
 
                         if (diff == 13)
@@ -744,7 +744,7 @@ namespace DallaRa
             }
         }
 
-        private void axb(byte marsNak, byte satNak, byte rahuNak, byte ketuNak, byte moonNak, byte rasi, int index)
+        private void MarkMoonYuti(byte marsNak, byte satNak, byte rahuNak, byte ketuNak, byte moonNak, byte rasi, int index)
         {
             // rasi becomes one-based; signs 2 to 6 skip the conjunction check.
             rasi++;
@@ -756,7 +756,7 @@ namespace DallaRa
             if (ketuNak == moonNak) { MuhurtaArray[index].KetuYuti = 1; }
         }
 
-        private void axq()
+        private void MarkVivahSpecials()
         {
             //Vivah special Moments
             if (mmVivahSpecial[4] != 4)
@@ -765,18 +765,18 @@ namespace DallaRa
                 {
                     for (int i = 0; i <= Cntr; i++)
                     {
-                        axc(MuhurtaArray[i].Nakshatra[1], MuhurtaArray[i].Nakshatra[3], MuhurtaArray[i].Nakshatra[7],
+                        MarkPanchakShalaka(MuhurtaArray[i].Nakshatra[1], MuhurtaArray[i].Nakshatra[3], MuhurtaArray[i].Nakshatra[7],
                             MuhurtaArray[i].Nakshatra[8], MuhurtaArray[i].Nakshatra[9], MuhurtaArray[i].Nakshatra[2], i);
                     }
                 }
 
                 // Drop Shalaka Yoga
-                if (mmVivahSpecial[3] != 4) { axh(); }
+                if (mmVivahSpecial[3] != 4) { MarkVivahRekhas(); }
             }
         }
 
         //Panchak Shalaka
-        private void axc(byte sunNak, byte marsNak, byte satNak, byte rahuNak, byte ketuNak, byte moonNak, int index)
+        private void MarkPanchakShalaka(byte sunNak, byte marsNak, byte satNak, byte rahuNak, byte ketuNak, byte moonNak, int index)
         {
             byte[] bt = new byte[]{0, 11, 17, 16, 0, 21, 20, 19, 18, 23, 22, 1, 27, 26, 25, 24, 3, 2, 8, 7, 6, 5, 10, 9,
                 15, 14, 13, 12};
@@ -793,7 +793,7 @@ namespace DallaRa
         }
 
         // Marana Moola Panchak
-        private void axd(byte sunNak, byte marsNak, byte satNak, byte rahuNak, byte ketuNak, byte moonNak, int index)
+        private void MarkMaranaMoolaPanchak(byte sunNak, byte marsNak, byte satNak, byte rahuNak, byte ketuNak, byte moonNak, int index)
         {
             byte[] bt = new byte[]{0, 11, 10, 22, 0, 21, 20, 19, 18, 17, 2, 1, 27, 26, 25, 24, 23, 9, 8, 7, 6, 5, 3, 16,
                 15, 14, 13, 12};
@@ -813,7 +813,7 @@ namespace DallaRa
         /// <param name="curr_Nak"></param>
         /// <param name="nakSeq"></param>
         /// <param name="index"></param>
-        private void axb(byte planetNak, byte curr_Nak, byte nakSeq, int index)
+        private void CheckPanchakPada(byte planetNak, byte curr_Nak, byte nakSeq, int index)
         {
             byte[] bt = new byte[]{0, 11, 17, 16, 0, 21, 20, 19, 18, 23, 22, 1, 27, 26, 25, 24, 3, 2, 8, 7, 6, 5, 10, 9,
                 15, 14, 13, 12};

@@ -19,26 +19,26 @@ namespace DallaRa
             // it, so goodOrBad = 3 gives 40, 43.33, 46.67, 50 and 53.33.
             double HrRng = Convert.ToDouble(goodOrBad) * 40 / 3;
             Panchang panchang = new Panchang();
-            awn = new Astronomy();
+            Astro = new Astronomy();
             // Each transit starts from the one before it, so Pc1 <= Pc1A <= Pc2 <= Pc3 <= Pc3A as
             // long as CalculateTransit moves forward. The later blocks rely on this when they scan
             // forward.
             double Pc1 = panchang.CalculateTransit(MuDayNum - 2, HrRng, 2, 1);
-            double MRecord1 = awn.CalcDegreePanchang(PRand, Pc1);
+            double MRecord1 = Astro.CalcDegreePanchang(PRand, Pc1);
             // Quarter index 0..3 of a 10/3-degree step. For example, 50 degrees gives floor(15) =
             // 15, and 15 % 4 = 3.
             int retSomething = Convert.ToInt32(Math.Floor(MRecord1 * 3 / 10)) % 4;
             double Pc1A = panchang.CalculateTransit(Pc1, HrRng + (10.0 / 3), 2, 1);
-            double MRecord1A = awn.CalcDegreePanchang(PRand, Pc1A);
+            double MRecord1A = Astro.CalcDegreePanchang(PRand, Pc1A);
             int retSomething1A = Convert.ToInt32(Math.Floor(MRecord1A * 3 / 10)) % 4;
             double Pc2 = panchang.CalculateTransit(Pc1A, HrRng + (20.0 / 3), 2, 1);
-            double MRecord2 = awn.CalcDegreePanchang(PRand, Pc2);
+            double MRecord2 = Astro.CalcDegreePanchang(PRand, Pc2);
             int retSomething2 = Convert.ToInt32(Math.Floor(MRecord2 * 3 / 10)) % 4;
             double Pc3 = panchang.CalculateTransit(Pc2, HrRng + 10, 2, 1);
-            double MRecord3 = awn.CalcDegreePanchang(PRand, Pc3);
+            double MRecord3 = Astro.CalcDegreePanchang(PRand, Pc3);
             int retSomething3 = Convert.ToInt32(Math.Floor(MRecord3 * 3 / 10)) % 4;
             double Pc3A = panchang.CalculateTransit(Pc3, HrRng + (40.0 / 3), 2, 1);
-            double MRecord3A = awn.CalcDegreePanchang(PRand, Pc3A);
+            double MRecord3A = Astro.CalcDegreePanchang(PRand, Pc3A);
             int retSomething3A = Convert.ToInt32(Math.Floor(MRecord3A * 3 / 10)) % 4;
             DtType pcDate = new DtType();
             TmType pcTime = new TmType();
@@ -149,7 +149,7 @@ namespace DallaRa
         /// </summary>
         void ChoughdyakReset()
         {
-            double fromDate = awn.SunRise(MuhurtaArray[0].MuDayNum); double toDate = awn.SunRise(MuhurtaArray[Cntr].MuDayNum);
+            double fromDate = Astro.SunRise(MuhurtaArray[0].MuDayNum); double toDate = Astro.SunRise(MuhurtaArray[Cntr].MuDayNum);
             DataTable nDt=new DataTable(); double nDate; double xDate;
             string SQLString = string.Empty; int y,ptrStrt;
             // Takes the first stored end after the last sunrise, so an interval still running at
@@ -217,42 +217,42 @@ namespace DallaRa
             long idxPtr;
             int L;
             double RightLimit = MuhurtaArray[Cntr].MuDayNum;
-            awz.ReadForward(2, MuFromDate, MuToDate);
-            idxPtr = awz.CurrRec; L = 0;
+            TransitFile.ReadForward(2, MuFromDate, MuToDate);
+            idxPtr = TransitFile.CurrRec; L = 0;
             // Position within the 30-degree sign, then within 9-degree slices. For example, 47
             // degrees gives 17, and 17 % 9 = 8. A value of 2 here means the range opens inside the
             // marked slice, so marking starts at the first entry.
-            if (awz.N2TD.SunDeg % 30 % 9 == 2)
+            if (TransitFile.N2TD.SunDeg % 30 % 9 == 2)
             {
                 // Marks every entry before the next record's date. The break keeps L from running
                 // past the last index.
-                while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].MrityuBaan = 1; L++; if (L > Cntr) break; }
+                while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].MrityuBaan = 1; L++; if (L > Cntr) break; }
                 if (L < Cntr + 1)
                 {
                     MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L]));
-                    MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].MrityuBaan = 1; L++; Cntr++;
+                    MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].MrityuBaan = 1; L++; Cntr++;
                 }     
             }
-            while (awz.N2TD.Date < RightLimit)
+            while (TransitFile.N2TD.Date < RightLimit)
             {
                 // Slice 1 means the following record begins the marked stretch. The split is made
                 // at this record's date first, then marking continues up to the next record.
-                if (awz.N2TD.SunDeg % 30 % 9 == 1)
+                if (TransitFile.N2TD.SunDeg % 30 % 9 == 1)
                 {
-                    while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
-                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; L++; Cntr++;
+                    while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
+                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; L++; Cntr++;
                     // A false result means no further records, so the open stretch is left as
                     // marked so far.
-                    if (awz.ReadForward(2))
+                    if (TransitFile.ReadForward(2))
                     {
-                        while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].MrityuBaan = 1; L++; if (L > Cntr) break; }
-                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].MrityuBaan = 1; L++; Cntr++; }
+                        while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].MrityuBaan = 1; L++; if (L > Cntr) break; }
+                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].MrityuBaan = 1; L++; Cntr++; }
                     }
                     else break;
                 }
-                if (!awz.ReadForward(2)) break;
+                if (!TransitFile.ReadForward(2)) break;
             }
-            awz.SetPosToRecordNo(idxPtr, 2);
+            TransitFile.SetPosToRecordNo(idxPtr, 2);
         }
 
         void AgniChakraPoints()
@@ -263,73 +263,73 @@ namespace DallaRa
             // unchanged.
             if (mmVastuSpecial[4] == 4 || mmVastuSpecial[3] == 4) return;
             double RightLimit = MuhurtaArray[Cntr].MuDayNum;
-            awz.ReadForward(2, MuFromDate, MuToDate); idxPtr = awz.CurrRec; L = 0;
+            TransitFile.ReadForward(2, MuFromDate, MuToDate); idxPtr = TransitFile.CurrRec; L = 0;
             // Same scheme as MrityuChakraPoints, shifted by one slice: 3 opens inside the marked
             // stretch and 2 precedes it.
-            if (awz.N2TD.SunDeg % 30 % 9 == 3)
+            if (TransitFile.N2TD.SunDeg % 30 % 9 == 3)
             {
-                while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].AgniBaan = 1; L++; if (L > Cntr) break; }
+                while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].AgniBaan = 1; L++; if (L > Cntr) break; }
                 if (L < Cntr + 1)
                 {
                     MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L]));
-                    MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].AgniBaan = 1; L++; Cntr++;
+                    MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].AgniBaan = 1; L++; Cntr++;
                 }
             }
-            while (awz.N2TD.Date < RightLimit)
+            while (TransitFile.N2TD.Date < RightLimit)
             {
-                if (awz.N2TD.SunDeg % 30 % 9 == 2)
+                if (TransitFile.N2TD.SunDeg % 30 % 9 == 2)
                 {
-                    while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
-                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; L++; Cntr++;
-                    if (awz.ReadForward(2))
+                    while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
+                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; L++; Cntr++;
+                    if (TransitFile.ReadForward(2))
                     {
-                        while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].AgniBaan = 1; L++; if (L > Cntr) break; }
+                        while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].AgniBaan = 1; L++; if (L > Cntr) break; }
                         if (L < Cntr + 1)
                         {
                             MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L]));
-                            MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].AgniBaan = 1; L++; Cntr++;
+                            MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].AgniBaan = 1; L++; Cntr++;
                         }
                     }
                     else break;
                 }
-                if (!awz.ReadForward(2)) break;
+                if (!TransitFile.ReadForward(2)) break;
             }
-            awz.SetPosToRecordNo(idxPtr, 2);
+            TransitFile.SetPosToRecordNo(idxPtr, 2);
         }
 
         void NripChakraPoints()
         {
             long idxPtr;
             int L;
-            awz.ReadForward(2, MuFromDate, MuToDate);
-            idxPtr = awz.CurrRec; L = 0;
+            TransitFile.ReadForward(2, MuFromDate, MuToDate);
+            idxPtr = TransitFile.CurrRec; L = 0;
             double RightLimit = MuhurtaArray[Cntr].MuDayNum;
             // Same scheme, with slice 5 marked and slice 4 preceding it. This pass always runs.
-            if (awz.N2TD.SunDeg % 30 % 9 == 5)
+            if (TransitFile.N2TD.SunDeg % 30 % 9 == 5)
             {
-                while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].NripBaan = 1; L++; if (L > Cntr) break; }
+                while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].NripBaan = 1; L++; if (L > Cntr) break; }
                 if (L < Cntr + 1)
                 {
                     MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L]));
-                    MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].NripBaan = 1; L++; Cntr++;
+                    MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].NripBaan = 1; L++; Cntr++;
                 }
             }
-            while (awz.N2TD.Date < RightLimit)
+            while (TransitFile.N2TD.Date < RightLimit)
             {
-                if (awz.N2TD.SunDeg % 30 % 9 == 4)
+                if (TransitFile.N2TD.SunDeg % 30 % 9 == 4)
                 {
-                    while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
-                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; L++; Cntr++;
-                    if (awz.ReadForward(2))
+                    while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
+                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; L++; Cntr++;
+                    if (TransitFile.ReadForward(2))
                     {
-                        while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].NripBaan = 1; L++; if (L > Cntr) break; }
-                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].NripBaan = 1; L++; Cntr++; }
+                        while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].NripBaan = 1; L++; if (L > Cntr) break; }
+                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].NripBaan = 1; L++; Cntr++; }
                     }
                     else break;
                 }
-                if (!awz.ReadForward(2)) break;
+                if (!TransitFile.ReadForward(2)) break;
             }
-            awz.SetPosToRecordNo(idxPtr, 2);
+            TransitFile.SetPosToRecordNo(idxPtr, 2);
         }
 
         void ChorChakraPoints()
@@ -340,33 +340,33 @@ namespace DallaRa
             // unchanged.
             if (mmYatra[6] == 4 || mmYatra[5] == 4) return;
             double RightLimit = MuhurtaArray[Cntr].MuDayNum;
-            awz.ReadForward(2, MuFromDate, MuToDate); idxPtr = awz.CurrRec; L = 0;
+            TransitFile.ReadForward(2, MuFromDate, MuToDate); idxPtr = TransitFile.CurrRec; L = 0;
             // Same scheme, with slice 7 marked and slice 6 preceding it.
-            if (awz.N2TD.SunDeg % 30 % 9 == 7)
+            if (TransitFile.N2TD.SunDeg % 30 % 9 == 7)
             {
-                while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].ChorBaan = 1; L++; if (L > Cntr) break; }
+                while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].ChorBaan = 1; L++; if (L > Cntr) break; }
                 if (L < Cntr + 1)
                 {
                     MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L]));
-                    MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].ChorBaan = 1; L++; Cntr++;
+                    MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].ChorBaan = 1; L++; Cntr++;
                 }
             }
-            while (awz.N2TD.Date < RightLimit)
+            while (TransitFile.N2TD.Date < RightLimit)
             {
-                if (awz.N2TD.SunDeg % 30 % 9 == 6)
+                if (TransitFile.N2TD.SunDeg % 30 % 9 == 6)
                 {
-                    while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
-                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; L++; Cntr++;
-                    if (awz.ReadForward(2))
+                    while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
+                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; L++; Cntr++;
+                    if (TransitFile.ReadForward(2))
                     {
-                        while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].ChorBaan = 1; L++; if (L > Cntr) break; }
-                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].ChorBaan = 1; L++; Cntr++; }
+                        while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].ChorBaan = 1; L++; if (L > Cntr) break; }
+                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].ChorBaan = 1; L++; Cntr++; }
                     }
                     else break;
                 }
-                if (!awz.ReadForward(2)) break;
+                if (!TransitFile.ReadForward(2)) break;
             }
-            awz.SetPosToRecordNo(idxPtr, 2);
+            TransitFile.SetPosToRecordNo(idxPtr, 2);
         }
 
         void RogaChakraPoints()
@@ -374,34 +374,34 @@ namespace DallaRa
             long idxPtr;
             int L;
             double RightLimit = MuhurtaArray[Cntr].MuDayNum;
-            awz.ReadForward(2, MuFromDate, MuToDate); idxPtr = awz.CurrRec; L = 0;
+            TransitFile.ReadForward(2, MuFromDate, MuToDate); idxPtr = TransitFile.CurrRec; L = 0;
             // Same scheme, with the opening test on 0 (the slice after 8) and slice 8 preceding it;
             // degree 0 of a sign follows degree 29 (slice 2), not slice 8, so it does not open.
-            if (awz.N2TD.SunDeg % 30 % 9 == 0 && awz.N2TD.SunDeg % 30 != 0)
+            if (TransitFile.N2TD.SunDeg % 30 % 9 == 0 && TransitFile.N2TD.SunDeg % 30 != 0)
             {
-                while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].RogaBaan = 1; L++; if (L > Cntr) break; }
+                while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].RogaBaan = 1; L++; if (L > Cntr) break; }
                 if (L < Cntr + 1)
                 {
                     MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L]));
-                    MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].RogaBaan = 1; L++; Cntr++;
+                    MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].RogaBaan = 1; L++; Cntr++;
                 }
             }
-            while (awz.N2TD.Date < RightLimit)
+            while (TransitFile.N2TD.Date < RightLimit)
             {
-                if (awz.N2TD.SunDeg % 30 % 9 == 8)
+                if (TransitFile.N2TD.SunDeg % 30 % 9 == 8)
                 {
-                    while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
-                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; L++; Cntr++;
-                    if (awz.ReadForward(2))
+                    while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { L++; }
+                    MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; L++; Cntr++;
+                    if (TransitFile.ReadForward(2))
                     {
-                        while (awz.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].RogaBaan = 1; L++; if (L > Cntr) break; }
-                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = awz.N2TD.Date; MuhurtaArray[L].RogaBaan = 1; L++; Cntr++; }
+                        while (TransitFile.N2TD.Date > MuhurtaArray[L].MuDayNum) { MuhurtaArray[L].RogaBaan = 1; L++; if (L > Cntr) break; }
+                        if (L < Cntr + 1) { MuhurtaArray.Insert(L, AccessingBinaryFile.CopyMuhurtaArrayObject(MuhurtaArray[L])); MuhurtaArray[L].MuDayNum = TransitFile.N2TD.Date; MuhurtaArray[L].RogaBaan = 1; L++; Cntr++; }
                     }
                     else break;
                 }
-                if (!awz.ReadForward(2)) break;
+                if (!TransitFile.ReadForward(2)) break;
             }
-            awz.SetPosToRecordNo(idxPtr, 2);
+            TransitFile.SetPosToRecordNo(idxPtr, 2);
         }
     }
 }

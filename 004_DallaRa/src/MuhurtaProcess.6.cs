@@ -53,7 +53,7 @@ namespace DallaRa
             for (i = 0; i < source.Rows.Count; i++)
             {
                 dayNum = Convert.ToDouble(source.Rows[i]["MuDayNum"]);
-                sunRise = awn.SunRise(dayNum);
+                sunRise = Astro.SunRise(dayNum);
                 // PakshaDay comes from the sunrise of the row's day number, not from the Tower
                 // field.
                 pakshaDay = Convert.ToInt32(Astronomy.Modulo(sunRise, 7.0));
@@ -149,8 +149,8 @@ namespace DallaRa
                     int dimYear;
                     int lastIndex = 0;
                     int step = 0;
-                    double firstSunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
-                    double lastSunRise = awn.SunRise(MuhurtaArray[Cntr].MuDayNum);
+                    double firstSunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
+                    double lastSunRise = Astro.SunRise(MuhurtaArray[Cntr].MuDayNum);
                     DataTable days = LoadMuhurtaTable(firstSunRise, lastSunRise);
                     yoga = Convert.ToByte(days.Rows[0]["Yoga"]);
                     // When the first loaded day already carries yoga 18, its run began before the
@@ -158,7 +158,7 @@ namespace DallaRa
                     // the start time.
                     if (yoga == 18)
                     {
-                        firstSunRise = awn.SunRise(MuhurtaArray[0].MuDayNum - 1);
+                        firstSunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum - 1);
                         days = LoadMuhurtaTable(firstSunRise, lastSunRise);
                     }
                     int shift = 0;
@@ -270,8 +270,8 @@ namespace DallaRa
                     int dimYear;
                     int lastIndex = 0;
                     int step = 0;
-                    double firstSunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
-                    double lastSunRise = awn.SunRise(MuhurtaArray[Cntr].MuDayNum);
+                    double firstSunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
+                    double lastSunRise = Astro.SunRise(MuhurtaArray[Cntr].MuDayNum);
                     DataTable days = LoadMuhurtaTable(firstSunRise, lastSunRise);
                     yoga = Convert.ToByte(days.Rows[0]["Yoga"]);
                     // For these six yogas a run may have started before the range, so the table is
@@ -284,7 +284,7 @@ namespace DallaRa
                         case 9:
                         case 8:
                         case 12:
-                            firstSunRise = awn.SunRise(MuhurtaArray[0].MuDayNum - 1);
+                            firstSunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum - 1);
                             days = LoadMuhurtaTable(firstSunRise, lastSunRise);
                             break;
                     }
@@ -384,8 +384,8 @@ namespace DallaRa
         {
             if (this.mmMahPaksh[26] != 4)
             {
-                double firstSunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
-                double lastSunRise = awn.SunRise(MuhurtaArray[Cntr].MuDayNum);
+                double firstSunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
+                double lastSunRise = Astro.SunRise(MuhurtaArray[Cntr].MuDayNum);
                 DataTable days = LoadMuhurtaTable(firstSunRise, lastSunRise);
                 // The last three entries are left out of this loop. Entries 24, 25 and 26 are read
                 // as switches.
@@ -571,12 +571,12 @@ namespace DallaRa
                     // There are eight entries, one per possible weekDay value. Entries 0 and 7
                     // hold the same part number.
                     byte[] rahuOrder = new byte[] { 2, 7, 1, 6, 4, 5, 3, 2 };
-                    sunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
+                    sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
                     // The next sunrise is found from a point a day and a half ahead, corrected by
                     // the zone, so it lands on the following day rather than the same one.
-                    nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
-                    sunSet = awn.SunSet(sunRise);
-                    dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
+                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                    sunSet = Astro.SunSet(sunRise);
+                    dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                     weekDay = (byte)Astronomy.Modulo(sunRise + (Zone / 360), 7);
                     // This is the sunrise plus the Rahu part number times an eighth of the day
                     // length. Day length is in hours, so dividing by 24 gives days. For example, a
@@ -640,10 +640,10 @@ namespace DallaRa
                         awt = i;
                         // Adding 0.001 day moves past the current entry, so the following day's
                         // sunrise is found.
-                        sunRise = awn.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
-                        nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
-                        sunSet = awn.SunSet(sunRise);
-                        dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
+                        sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
+                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                        sunSet = Astro.SunSet(sunRise);
+                        dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
                         weekDay = (byte)Astronomy.Modulo(sunRise + (Zone / 360), 7);
                         rahuStart = ((dayLength / 8) * rahuOrder[weekDay] / 24) + sunRise;
                         rahuEnd = rahuStart + ((dayLength / 8) / 24);
@@ -651,11 +651,11 @@ namespace DallaRa
                 }
                 if (this.mmChaugharia[8] != 4)
                 {
-                    sunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
-                    nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
-                    sunSet = awn.SunSet(sunRise);
-                    dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                    weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                    sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
+                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                    sunSet = Astro.SunSet(sunRise);
+                    dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
+                    weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
                     // The Gulik part is (13 - weekDay) mod 7 eighths of the day after sunrise. For
                     // example, weekDay 1 gives part 5, which is 7.5 hours into a 12-hour day.
                     gulikStart = ((dayLength / 8) * (((14 - weekDay) - 1) % 7) / 24) + sunRise;
@@ -707,22 +707,22 @@ namespace DallaRa
                             }
                         }
                         awt = i;
-                        sunRise = awn.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
-                        nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
-                        sunSet = awn.SunSet(sunRise);
-                        dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                        weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                        sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
+                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                        sunSet = Astro.SunSet(sunRise);
+                        dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
+                        weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
                         gulikStart = ((dayLength / 8) * (((14 - weekDay) - 1) % 7) / 24) + sunRise;
                         gulikEnd = gulikStart + ((dayLength / 8) / 24);
                     }
                 }
                 if (this.mmChaugharia[9] != 4)
                 {
-                    sunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
-                    nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
-                    sunSet = awn.SunSet(sunRise);
-                    dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                    weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                    sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
+                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                    sunSet = Astro.SunSet(sunRise);
+                    dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
+                    weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
                     // The Yamaghantak part is (11 - weekDay) mod 7. For example, weekDay 1 gives
                     // part 3, and weekDay 5 gives part 6.
                     yamaStart = ((dayLength / 8) * (((12 - weekDay) - 1) % 7) / 24) + sunRise;
@@ -774,11 +774,11 @@ namespace DallaRa
                             }
                         }
                         awt = i;
-                        sunRise = awn.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
-                        nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
-                        sunSet = awn.SunSet(sunRise);
-                        dayLength = awn.TimeNum(sunSet) - awn.TimeNum(sunRise);
-                        weekDay = (byte)(Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7) + 1);
+                        sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
+                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
+                        sunSet = Astro.SunSet(sunRise);
+                        dayLength = Astro.TimeNum(sunSet) - Astro.TimeNum(sunRise);
+                        weekDay = (byte)(Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7) + 1);
                         yamaStart = ((dayLength / 8) * (((12 - weekDay) - 1) % 7) / 24) + sunRise;
                         yamaEnd = yamaStart + ((dayLength / 8) / 24);
                     }
@@ -789,10 +789,10 @@ namespace DallaRa
                     byte slot = 0;
                     byte part;
                     double duration = 0, dayStart = 0;
-                    sunRise = awn.SunRise(MuhurtaArray[0].MuDayNum);
-                    sunSet = awn.SunSet(sunRise);
-                    weekDay = (byte)((Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7)) + 1);
-                    nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
+                    sunRise = Astro.SunRise(MuhurtaArray[0].MuDayNum);
+                    sunSet = Astro.SunSet(sunRise);
+                    weekDay = (byte)((Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7)) + 1);
+                    nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
                     dayStart = sunRise;
                     awt = 0;
                     for (int i = 1; i <= Cntr; i++)
@@ -879,10 +879,10 @@ namespace DallaRa
                         awt = i;
                         // Adding 0.001 day moves the lookup just past the current entry, so the
                         // next day's sunrise is the one used.
-                        sunRise = awn.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
-                        sunSet = awn.SunSet(sunRise);
-                        weekDay = (byte)((Astronomy.Modulo(axb(sunRise + (Zone / 360)) - 2, 7)) + 1);
-                        nextSunRise = awn.SunRise(sunRise + (Zone / 360) + 1.5);
+                        sunRise = Astro.SunRise(MuhurtaArray[i].MuDayNum + 0.001);
+                        sunSet = Astro.SunSet(sunRise);
+                        weekDay = (byte)((Astronomy.Modulo(DayStart(sunRise + (Zone / 360)) - 2, 7)) + 1);
+                        nextSunRise = Astro.SunRise(sunRise + (Zone / 360) + 1.5);
                         dayStart = sunRise;
                     }
                 }

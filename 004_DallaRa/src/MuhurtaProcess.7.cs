@@ -32,14 +32,14 @@ namespace DallaRa {
                 byte hour;
                 double horaLength;
                 double dayStart;
-                time = this.awn.SunRise(this.MuhurtaArray[0].MuDayNum);
+                time = this.Astro.SunRise(this.MuhurtaArray[0].MuDayNum);
                 // The day lord comes from the weekday at sunrise shifted by the zone term. It is
                 // reduced with Modulo by 7 and then made 1-based, so the hour sequence below starts
                 // from it.
-                dayLord = (byte)((DallaRa.Astronomy.Modulo((this.axb((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
+                dayLord = (byte)((DallaRa.Astronomy.Modulo((this.DayStart((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
                 // Adding 1.5 days looks past the current sunrise so the call returns the next one.
                 // Entries at or after that moment move the walk on to a new day.
-                nextSunRise = this.awn.SunRise((double)(time + (this.Zone / 360) + 1.5));
+                nextSunRise = this.Astro.SunRise((double)(time + (this.Zone / 360) + 1.5));
                 dayStart = time;
                 // dayStart equals time here, so the hour length is always 1/24 of a day. For
                 // example, 24 hours span exactly 1.0 in MuDayNum units.
@@ -95,9 +95,9 @@ namespace DallaRa {
                         // Restarts the hour count from the sunrise after this entry. The added
                         // 0.001 day keeps the call from returning the same sunrise again.
                         awt = index;
-                        time = this.awn.SunRise(this.MuhurtaArray[index].MuDayNum + 0.001);
-                        dayLord = (byte)((DallaRa.Astronomy.Modulo((this.axb((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
-                        nextSunRise = this.awn.SunRise((double)(time + (this.Zone / 360) + 1.5));
+                        time = this.Astro.SunRise(this.MuhurtaArray[index].MuDayNum + 0.001);
+                        dayLord = (byte)((DallaRa.Astronomy.Modulo((this.DayStart((double)(time + (this.Zone / 360)))) - 2, 7) + 1));
+                        nextSunRise = this.Astro.SunRise((double)(time + (this.Zone / 360) + 1.5));
                         dayStart = time;
                         horaLength = (dayStart + 1 - time) / 24;
                     }

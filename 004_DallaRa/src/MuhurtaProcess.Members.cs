@@ -33,32 +33,32 @@ namespace DallaRa
             mmDirection, mmMoninSign, mmSpecialCheck, mmEclipse, mmMahPaksh, mmSuninSign_Sayan, mmVastuSpecial;
 
         /// <summary>The time-of-day labels of the search's start and end (list positions of the input).</summary>
-        private string[] awy = new string[] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8",
+        private string[] StartTimeLabels = new string[] { "SR", "SR+1", "SR+2", "SR+3", "SR+4", "SR+5", "SR+6", "SR+7", "SR+8",
             "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS", "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8" };
-        private string[] awx = new string[] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS",
+        private string[] EndTimeLabels = new string[] { "SS-8", "SS-7", "SS-6", "SS-5", "SS-4", "SS-3", "SS-2", "SS-1", "SS",
             "SS+1", "SS+2", "SS+3", "SS+4", "SS+5", "SS+6", "SS+7", "SS+8", "SR-8", "SR-7", "SR-6", "SR-5", "SR-4", "SR-3", "SR-2", "SR-1", "SR" };
 
-        private Astronomy awn = new Astronomy();
-        private AccessingBinaryFile awz;
-        private DataTable awu, awv;
-        private int awt, aww, axa;
-        private byte awl, awm, awq, awr;
-        private bool aws;
+        private Astronomy Astro = new Astronomy();
+        private AccessingBinaryFile TransitFile;
+        private DataTable DatesTable, TimesTable;
+        private int awt, DaySpan, LagnaSpanIndex;
+        private byte YatraDirectionGroup, YatraDirection, LastMoonNak, LastYoga;
+        private bool MoonRunMarked;
         private byte[] DoshVector = new byte[10];
         /// <summary>The zone in degrees east, and the search's first and last day numbers.</summary>
         private double Zone, MuFromDate, MuToDate;
         /// <summary>The allowed start and end of the chosen day, in hours from its midnight.</summary>
         private double MuFt, MuTt;
-        private DateTime awo;
+        private DateTime DesiredDate;
 
         private string MuFromTime { get { return Input.FromTime; } }
         private string MuToTime { get { return Input.ToTime; } }
 
         /// <summary>The day whose lagna spans DesiredDateDetail builds.</summary>
-        private DateTime SetDesiredDate { set { awo = value; } }
+        private DateTime SetDesiredDate { set { DesiredDate = value; } }
 
         /// <summary>Reads the rule settings of a category and subcategory from MuhurthaAccess.</summary>
-        void axb(byte Category, byte SubCategory)
+        void ReadRuleSettings(byte Category, byte SubCategory)
         {
             DataTable dt = DBModule.GetDataTable("select * from MuhurthaAccess where CategoryIndex=@Category and SubIndex=@SubCategory", new[] { "@Category", "@SubCategory" }, new object[] { Category, SubCategory }, "LeoMaster", true);
             DataRow row = dt.Rows.Count > 0 ? dt.Rows[0] : null;
@@ -86,13 +86,13 @@ namespace DallaRa
         }
 
         /// <summary>The day number of the midnight that begins a day number's day.</summary>
-        double axb(double DayNum)
+        double DayStart(double DayNum)
         {
             return Math.Floor(DayNum);
         }
 
         /// <summary>Decimal hours of a clock time "HH:MM" or "HH:MM:SS".</summary>
-        double axb(string Time)
+        double TimeToHours(string Time)
         {
             string[] parts = Time.Split(':');
             double hours = 0;
@@ -120,7 +120,7 @@ namespace DallaRa
         /// The tithi changes between two day numbers, from the tithi in force at the first: TD the
         /// change, TString the tithi (1..30) that begins, TDDayOfWeek its weekday (0 Sunday).
         /// </summary>
-        DataTable axb(double FromDay, double ToDay, int Tithi)
+        DataTable TithiChanges(double FromDay, double ToDay, int Tithi)
         {
             DataTable dt = new DataTable();
             dt.Columns.AddRange(new DataColumn[] { new DataColumn("TD", typeof(double)), new DataColumn("TString", typeof(int)), new DataColumn("TDDayOfWeek", typeof(byte)) });
@@ -145,7 +145,7 @@ namespace DallaRa
 
         private byte WeekDayOf(double DayNum)
         {
-            return (byte)Astronomy.Modulo(axb(DayNum + Zone / 360) + 6, 7);
+            return (byte)Astronomy.Modulo(DayStart(DayNum + Zone / 360) + 6, 7);
         }
 
         /// <summary>
@@ -155,10 +155,10 @@ namespace DallaRa
         /// </summary>
         private int[] PanchangAt(double DayNum)
         {
-            double[] deg = awn.CalcPlnDegreeSayan(DayNum, 1);
+            double[] deg = Astro.CalcPlnDegreeSayan(DayNum, 1);
             double elong = Astronomy.Modulo(deg[2] - deg[1], 360);
-            double rise = awn.SunRise(axb(DayNum) + 0.5);
-            double dayStart = DayNum < rise ? axb(DayNum) - 1 : axb(DayNum);
+            double rise = Astro.SunRise(DayStart(DayNum) + 0.5);
+            double dayStart = DayNum < rise ? DayStart(DayNum) - 1 : DayStart(DayNum);
             return new int[] {
                 WeekDayOf(dayStart + 0.5), (int)(elong / 12) + 1, (int)(deg[2] * 3 / 40),
                 (int)(Astronomy.Modulo(deg[1] + deg[2], 360) * 3 / 40), (int)(elong / 6), (int)(deg[1] / 30) };
@@ -184,8 +184,8 @@ namespace DallaRa
         void MakeMuhurtaArray()
         {
             Zone = Input.zone.StrDeg();
-            MuFromDate = awn.SunRise(awn.MidnightDayNum(Input.FromDt) + 0.5);
-            MuToDate = awn.SunRise(awn.MidnightDayNum(Input.ToDt) + 1.5);
+            MuFromDate = Astro.SunRise(Astro.MidnightDayNum(Input.FromDt) + 0.5);
+            MuToDate = Astro.SunRise(Astro.MidnightDayNum(Input.ToDt) + 1.5);
             MuhurtaArray = new List<_MuhurtaArray>();
             MuhurtaArray.Add(MakeRow(MuFromDate, MuFromDate, null));
             double t = MuFromDate;
@@ -210,16 +210,16 @@ namespace DallaRa
             Cntr = MuhurtaArray.Count - 1;
             VivahArray = MuhurtaArray.Select(r => new _VivahArray()).ToList();
 
-            axf();
-            axg();
-            axj();
-            axk();
-            axl();
-            axm();
-            axn();
-            axo();
-            axp();
-            axq();
+            ReadPlanetStatesFromTable();
+            ReadSayanSunSigns();
+            ApplySpecialChecks();
+            CutAtTithiAndNakshatraChanges();
+            MarkNakshatraGandaant();
+            MarkTithiGandaant();
+            MarkSolarEclipses();
+            MarkNakshatraGrahan();
+            MarkThirteenDayPaksha();
+            MarkVivahSpecials();
             MrityuChakraPoints();
             AgniChakraPoints();
             ChorChakraPoints();
@@ -238,8 +238,8 @@ namespace DallaRa
         private _MuhurtaArray MakeRow(double DayNum, double Moment, int[] State)
         {
             int[] p = State ?? PanchangAt(Moment);
-            double[] deg = awn.CalcPlnDegreeSayan(Moment, 1);
-            double[] sayan = awn.CalcPlnDegreeSayan(Moment, 2);
+            double[] deg = Astro.CalcPlnDegreeSayan(Moment, 1);
+            double[] sayan = Astro.CalcPlnDegreeSayan(Moment, 2);
             _MuhurtaArray row = new _MuhurtaArray();
             row.MuDayNum = DayNum;
             row.Vaar = (byte)p[0];
@@ -275,10 +275,10 @@ namespace DallaRa
             Alf = new List<_AfterLagnaShudhi>();
             AlfTotMaxMarks = new List<int>();
             DtType date = new DtType();
-            date.Day = awo.Day; date.Month = awo.Month; date.Year = awo.Year;
-            double midnight = awn.MidnightDayNum(date);
-            double from = awn.SunRise(midnight + 0.5), to = awn.SunRise(midnight + 1.5);
-            Func<double, int> lagnaAt = d => (int)(Astronomy.Modulo(awn.CalcPlnDegreeSayan(d, 1)[0], 360) / 30);
+            date.Day = DesiredDate.Day; date.Month = DesiredDate.Month; date.Year = DesiredDate.Year;
+            double midnight = Astro.MidnightDayNum(date);
+            double from = Astro.SunRise(midnight + 0.5), to = Astro.SunRise(midnight + 1.5);
+            Func<double, int> lagnaAt = d => (int)(Astronomy.Modulo(Astro.CalcPlnDegreeSayan(d, 1)[0], 360) / 30);
             AddSpan(from, midnight, lagnaAt(from - 0.0001));
             double t = from;
             int lagna = lagnaAt(t + 0.0001);
@@ -324,7 +324,7 @@ namespace DallaRa
             AlfTotMaxMarks.Add((index < TotMaxMarks.Length ? TotMaxMarks[index] : 0) + span.MaxMarks[116] + span.MaxMarks[117]);
         }
 
-        /// <summary>A lagna rule's marks, graded as FR grades the weekday (mode 4 leaves it out).</summary>
+        /// <summary>A lagna rule's marks, graded as MarkWeekdaySlot grades the weekday (mode 4 leaves it out).</summary>
         private static void LagnaMark(_AfterLagnaShudhi Span, int Slot, byte Mode, byte Grade)
         {
             Span.Marks[Slot] = 0; Span.MaxMarks[Slot] = 0; Span.FlagRej[Slot] = 5;

@@ -29,7 +29,7 @@ namespace DallaRa
             for (; ii <= Cntr; ii += 1)
             {
                 /////MARKING//// 0
-                FR((byte)mmVaar[7], (byte)mmVaar[MuhurtaArray[ii].Vaar], MuhurtaArray[ii].Vaar, 3, ii);
+                MarkWeekdaySlot((byte)mmVaar[7], (byte)mmVaar[MuhurtaArray[ii].Vaar], MuhurtaArray[ii].Vaar, 3, ii);
 
                 bool Mula;
 
@@ -699,8 +699,8 @@ namespace DallaRa
                 }
                 /////Direction yatra
 
-                awl = mmDirection[0];
-                awm = mmDirection[1];
+                YatraDirectionGroup = mmDirection[0];
+                YatraDirection = mmDirection[1];
 
                 if (mmYatra[6] != 4)
                 {
@@ -710,43 +710,43 @@ namespace DallaRa
                         switch (MuhurtaArray[ii].Vaar)
                         {
                             case 0:
-                                if ((awm == 8) || (awm == 4))
+                                if ((YatraDirection == 8) || (YatraDirection == 4))
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 1:
-                                if ((awm == 2) || (awm == 6))
+                                if ((YatraDirection == 2) || (YatraDirection == 6))
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 2:
-                                if ((awm == 7) || (awm == 1))
+                                if ((YatraDirection == 7) || (YatraDirection == 1))
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 3:
-                                if (awm == 5)
+                                if (YatraDirection == 5)
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 4:
-                                if ((awm == 3) || (awm == 6))
+                                if ((YatraDirection == 3) || (YatraDirection == 6))
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 5:
-                                if ((awm == 8) || (awm == 4) || (awm == 5))
+                                if ((YatraDirection == 8) || (YatraDirection == 4) || (YatraDirection == 5))
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 6:
-                                if (awm == 2)
+                                if (YatraDirection == 2)
                                 {
                                     Mula = true;
                                 }
@@ -765,43 +765,43 @@ namespace DallaRa
                         switch (MuhurtaArray[ii].Vaar)
                         {
                             case 0:
-                                if (awm == 1)
+                                if (YatraDirection == 1)
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 1:
-                                if (awm == 7)
+                                if (YatraDirection == 7)
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 2:
-                                if (awm == 4)
+                                if (YatraDirection == 4)
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 3:
-                                if (awm == 8)
+                                if (YatraDirection == 8)
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 4:
-                                if (awm == 3)
+                                if (YatraDirection == 3)
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 5:
-                                if (awm == 6)
+                                if (YatraDirection == 6)
                                 {
                                     Mula = true;
                                 }
                                 break;
                             case 6:
-                                if (awm == 2)
+                                if (YatraDirection == 2)
                                 {
                                     Mula = true;
                                 }
@@ -817,7 +817,7 @@ namespace DallaRa
                     if (mmYatra[2] != 4)
                     {
                         Mula = false;
-                        switch (awl)
+                        switch (YatraDirectionGroup)
                         {
                             case 1:
                                 if ((MuhurtaArray[ii].Nakshatra[2] == 10) || (MuhurtaArray[ii].Nakshatra[2] == 11) || (MuhurtaArray[ii].Nakshatra[2] == 12) || (MuhurtaArray[ii].Nakshatra[2] == 15))
@@ -854,7 +854,7 @@ namespace DallaRa
                     if (mmYatra[3] != 4)
                     {
                         Mula = false;
-                        switch (awm)
+                        switch (YatraDirection)
                         {
                             case 1://east
                                 if ((OP == 2) || (OP == 10))
@@ -918,12 +918,12 @@ namespace DallaRa
                     /////Yatra Dakshin gayan(rejection)///////
                     if (mmYatra[4] != 4)
                     {
-                        // The rasi is folded into a cycle of 4 and matched against awl. For
-                        // example, Rasi 5 gives 1, which matches awl 1.
+                        // The rasi is folded into a cycle of 4 and matched against YatraDirectionGroup. For
+                        // example, Rasi 5 gives 1, which matches YatraDirectionGroup 1.
                         jj = (byte)(MuhurtaArray[ii].Rasi[2] % 4);
                         Mula = false;
 
-                        switch (awl)
+                        switch (YatraDirectionGroup)
                         {
                             case 1:
                                 if (jj == 1)
@@ -1003,7 +1003,7 @@ namespace DallaRa
         /// rejection. In mode 0, grade 0 rejects with 0 out of 10, grade 1 gives 5 and any other
         /// grade gives 10. Any other mode clears the slot with flag 5.
         /// </summary>
-        void FR(byte par_1, byte par_2, byte par_3, short par_4, ushort par_5)
+        void MarkWeekdaySlot(byte par_1, byte par_2, byte par_3, short par_4, ushort par_5)
         {
             if (par_1 == 1)
             {
