@@ -119,7 +119,7 @@ namespace DallaRa
                                         // sunrise day. (x - StartCalcTime) * 24 + EndingCalcTime
                                         // then gives hours from that day's midnight. For example,
                                         // 0.25 days after a 6.0 sunrise gives 12.0.
-                                        EndingCalcTime = ccd(ref StartCalcTime);
+                                        EndingCalcTime = BdltoDou(ref StartCalcTime);
                                         if (FinalTr > 0)
                                         {
                                             // The tables share one running row key, so a start row
@@ -231,7 +231,7 @@ namespace DallaRa
                         LastTane = 0;
                         FinalTr = 0;
                     }
-                    EndingCalcTime = ccd(ref StartCalcTime);
+                    EndingCalcTime = BdltoDou(ref StartCalcTime);
                     if (FinalTr > 0)
                     {
                         pDayArr.Add((Object)SRow, (Object)piday);
@@ -418,8 +418,8 @@ namespace DallaRa
             double sunset = cal.SunSet(DayNum);
             double nextday = cal.SunRise(sunrise + 1.5);
 
-            sunrise = ccd(ref sunrise);
-            sunset = ccd(ref sunset);
+            sunrise = BdltoDou(ref sunrise);
+            sunset = BdltoDou(ref sunset);
 
             // Muhurta windows are 0.4 hours either side of the midpoint, 48 minutes in all. For
             // example, sunrise 6.0 and sunset 18.0 give 11.6 to 12.4.
@@ -427,7 +427,7 @@ namespace DallaRa
             startTM = middaymuhurat - 0.4;
             endTM = middaymuhurat + 0.4;
 
-            nextday = ccd(ref nextday);
+            nextday = BdltoDou(ref nextday);
             // The next sunrise is moved onto today's clock by adding 24, so the night midpoint is
             // the mean of sunset and that value. For example, 18 and 30 give midnight at 24.
             nextday += 24;
@@ -473,12 +473,12 @@ namespace DallaRa
                 TithiFinalAz = FirstAz;
                 double YogaDeg = Astronomy.Modulo(q + 1, 30);
                 double TithiP = CalculateTransit(TithiFinalAz, YogaDeg * 12, 3, 1);
-                TithiFinalAz = ccd(ref TithiP);
+                TithiFinalAz = BdltoDou(ref TithiP);
                 while (true)
                 {
                     if (TithiP < nextSunRiseTime)
                     {
-                        bcr(ref TithiFinalAz);
+                        AscdeltoDou(ref TithiFinalAz);
                         pTithiEnding.Add((Object)trFound, (Object)TithiFinalAz);
                         pAgnivaas.Add((Object)trFound, (Object)agni);
                         FirstAz = TithiP;
@@ -486,7 +486,7 @@ namespace DallaRa
                         nagni = (Int16)Astronomy.Modulo(LastPratipada + day + 3, 4);
                         YogaDeg = Astronomy.Modulo(YogaDeg + 1, 30);
                         TithiP = CalculateTransit(FirstAz, YogaDeg * 12, 3, 1);
-                        TithiFinalAz = ccd(ref TithiP);
+                        TithiFinalAz = BdltoDou(ref TithiP);
 
                         if (TithiP >= nextSunRiseTime)
                         {
@@ -522,7 +522,7 @@ namespace DallaRa
                         pAgnivaas.Remove((Object)(trFound - 1));
                         trFound--;
                     }
-                    double CalcSec = ccd(ref e);
+                    double CalcSec = BdltoDou(ref e);
                     TithiFinalAz = (nextSunRiseTime - e) * 24 + CalcSec;
                     pTithiEnding.Add((Object)trFound, (Object)TithiFinalAz);
                     pAgnivaas.Add((Object)trFound, (Object)agni);

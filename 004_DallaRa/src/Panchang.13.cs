@@ -13,7 +13,7 @@ namespace DallaRa
 		/// returns the count reached so far; that is 0 if it happens before the final collection
 		/// loop.
 		/// </summary>
-		private int bcr(ref DallaRa.DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DallaRa.DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
+		private int FindFestivals(ref DallaRa.DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DallaRa.DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
 		{
 			Int32 count = 0;
 			names = new Hashtable();
@@ -159,14 +159,14 @@ namespace DallaRa
 							splitChoice = 0;
 							fullChoice = 0;
 
-							// When a setting string is present, the three-argument bcr call here
-							// is paired with the no-argument bcr call after the kind finishes.
+							// When a setting string is present, the ChanageTimeZone call here
+							// is paired with the RestoreTimeZone call after the kind finishes.
 							// Both checks use the same condition, so they must stay matched. The
 							// split must yield at least five parts.
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							if (festivals[index][q.ahw(340660262)].ToString() != string.Empty)
@@ -1638,7 +1638,7 @@ namespace DallaRa
 
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 						}
 
@@ -1655,7 +1655,7 @@ namespace DallaRa
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							if (festivals[index][q.ahw(340660262)].ToString() != string.Empty)
@@ -2173,7 +2173,7 @@ namespace DallaRa
 
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 						}
 
@@ -2195,7 +2195,7 @@ namespace DallaRa
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							if (festivals[index][q.ahw(340660262)].ToString() != string.Empty)
@@ -2537,7 +2537,7 @@ namespace DallaRa
 
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 						}
 
@@ -2550,7 +2550,7 @@ namespace DallaRa
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							// switch ayanamsa for the calculation
@@ -2598,7 +2598,7 @@ namespace DallaRa
 
 								// Returns the day number of the transit for the number in this
 								// column, searched from the start of this year.
-								transitDay = Convert.ToDouble(bcr(date, rangeEnd, Convert.ToInt32(festivals[index][q.ahw(340660791)])));
+								transitDay = Convert.ToDouble(GetSignEntryDay(date, rangeEnd, Convert.ToInt32(festivals[index][q.ahw(340660791)])));
 
 								bcc = astro.SunRise(transitDay);
 
@@ -2814,7 +2814,7 @@ namespace DallaRa
 							}
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 
 							}
@@ -2850,7 +2850,7 @@ namespace DallaRa
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							if (festivals[index][q.ahw(340660262)].ToString() != string.Empty)
@@ -3075,7 +3075,7 @@ namespace DallaRa
 								}
 
 								moonSet = astro.MoonSetInDouble(workDate);
-								sunSetTime = ccd(ref sunSetTime);
+								sunSetTime = BdltoDou(ref sunSetTime);
 
 								// If the moon sets too soon after sunset, the day moves one later.
 								if (moonSet - sunSetTime < 0.75 + (correction / 60d))
@@ -3138,7 +3138,7 @@ namespace DallaRa
 
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 						}
 
@@ -3160,7 +3160,7 @@ namespace DallaRa
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							if (festivals[index][q.ahw(340660262)].ToString() != string.Empty)
@@ -3836,7 +3836,7 @@ namespace DallaRa
 
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 						}
 
@@ -3867,7 +3867,7 @@ namespace DallaRa
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							if (festivals[index][q.ahw(340660262)].ToString() != string.Empty)
@@ -4257,7 +4257,7 @@ namespace DallaRa
 
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 						}
 
@@ -4282,7 +4282,7 @@ namespace DallaRa
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
 								extraParts = festivals[index][q.ahw(340660266)].ToString().Split(new string[] { separator }, StringSplitOptions.None);
-								bcr(extraParts[2], extraParts[3], extraParts[4]);
+								ChanageTimeZone(extraParts[2], extraParts[3], extraParts[4]);
 							}
 
 							if (festivals[index][q.ahw(340660262)].ToString() != string.Empty)
@@ -4482,10 +4482,10 @@ namespace DallaRa
 								}
 
 								moonSet = astro.MoonSetInDouble(workDate);
-								sunSetTime = ccd(ref sunSetTime);
+								sunSetTime = BdltoDou(ref sunSetTime);
 
 								// 0.75 is compared in the units returned by MoonSetInDouble and
-								// ccd; a smaller gap moves the day one later.
+								// BdltoDou; a smaller gap moves the day one later.
 								if (moonSet - sunSetTime < 0.75)
 								{
 									date = new DateTime(workDate.Year, workDate.Month, workDate.Day);
@@ -4580,7 +4580,7 @@ namespace DallaRa
 
 							if (festivals[index][q.ahw(340660266)].ToString() != string.Empty)
 							{
-								bcr();
+								RestoreTimeZone();
 							}
 						}
 					}

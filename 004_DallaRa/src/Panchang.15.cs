@@ -213,18 +213,18 @@ namespace DallaRa
                         eventTable.Rows.Clear();
                         eventTable = DBModule.GetDataTable(query, q.ahw(340677789), true);
                         // A non-empty place column must split into at least five parts. Parts 2–4
-                        // go to bcr, and a shorter value throws into the catch.
+                        // go to ChanageTimeZone, and a shorter value throws into the catch.
                         if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                         {
                             placeParts = eventTable.Rows[0][q.ahw(340660266)].ToString().Split(new string[1]
                             {
                                 placeSeparator
                             }, StringSplitOptions.None);
-                            // The three-argument bcr call is paired with the no-argument bcr()
+                            // The ChanageTimeZone call is paired with the RestoreTimeZone()
                             // after the loop. The second call runs only when this column was
                             // non-empty, so the two stay matched unless an exception skips the
                             // second.
-                            bcr(placeParts[2], placeParts[3], placeParts[4]);
+                            ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                         }
                         if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                         {
@@ -1678,11 +1678,11 @@ namespace DallaRa
                                 }
                             }
                         }
-                        // Matches the three-argument bcr call above. It is skipped if an exception
+                        // Matches the ChanageTimeZone call above. It is skipped if an exception
                         // left the loop early.
                         if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                         {
-                            bcr();
+                            RestoreTimeZone();
                         }
                         break;
                     // Table lookup by day alone, with no month. Only the first run of consecutive
@@ -1705,7 +1705,7 @@ namespace DallaRa
                                 {
                                     placeSeparator
                                 }, StringSplitOptions.None);
-                                bcr(placeParts[2], placeParts[3], placeParts[4]);
+                                ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                             }
                             if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                             {
@@ -1725,7 +1725,7 @@ namespace DallaRa
                                 else
                                 {
                                     // With no timing row before the first record, the method
-                                    // returns at once with what it has. bcr() is not called on
+                                    // returns at once with what it has. RestoreTimeZone() is not called on
                                     // this path.
                                     return count;
                                 }
@@ -2097,7 +2097,7 @@ namespace DallaRa
                             }
                             if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                             {
-                                bcr();
+                                RestoreTimeZone();
                             }
                             break;
                         }
@@ -2143,7 +2143,7 @@ namespace DallaRa
                                 {
                                     placeSeparator
                                 }, StringSplitOptions.None);
-                                bcr(placeParts[2], placeParts[3], placeParts[4]);
+                                ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                             }
                             if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                             {
@@ -2546,7 +2546,7 @@ namespace DallaRa
                             }
                             if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                             {
-                                bcr();
+                                RestoreTimeZone();
                             }
                             break;
                         }
@@ -2574,7 +2574,7 @@ namespace DallaRa
                                 {
                                     placeSeparator
                                 }, StringSplitOptions.None);
-                                bcr(placeParts[2], placeParts[3], placeParts[4]);
+                                ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                             }
                             if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                             {
@@ -2873,11 +2873,11 @@ namespace DallaRa
                             }
                             if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                             {
-                                bcr();
+                                RestoreTimeZone();
                             }
                             break;
                         }
-                    // The event instant comes from bcr over the whole range, using the ayanamsa
+                    // The event instant comes from GetSignEntryDay over the whole range, using the ayanamsa
                     // given in rule[4] (default 'L'). The date is the sunrise day of that instant,
                     // or the next day when the window has not begun.
                     case 6:
@@ -2903,7 +2903,7 @@ namespace DallaRa
                                 {
                                     placeSeparator
                                 }, StringSplitOptions.None);
-                                bcr(placeParts[2], placeParts[3], placeParts[4]);
+                                ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                             }
                             if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                             {
@@ -2920,13 +2920,13 @@ namespace DallaRa
                                     ayanamsaName = Convert.ToChar(rule[4]);
                                 }
                             }
-                            // Set before the bcr call below, so the event time is computed with
+                            // Set before the GetSignEntryDay call below, so the event time is computed with
                             // the rule's ayanamsa.
                             GlobalFunction.OptAyanamsaIndex = Convert.ToByte(astronomy.GetAyanamsaIndex(ayanamsaName));
                             GlobalFunction.OptAyanamsaName = ayanamsaName;
                             try
                             {
-                            double eventTime = Convert.ToDouble(bcr(rangeStart, rangeEnd, Convert.ToInt32(eventTable.Rows[0][q.ahw(340660791)])));
+                            double eventTime = Convert.ToDouble(GetSignEntryDay(rangeStart, rangeEnd, Convert.ToInt32(eventTable.Rows[0][q.ahw(340660791)])));
                             bcc = astronomy.SunRise(eventTime);
                             date.NumToDateType(bcc);
                             if (rule.Length > 0 && rule[0] != string.Empty)
@@ -3105,7 +3105,7 @@ namespace DallaRa
                             }
                             if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                             {
-                                bcr();
+                                RestoreTimeZone();
                             }
                             }
                             finally
@@ -3143,7 +3143,7 @@ namespace DallaRa
                                 {
                                     placeSeparator
                                 }, StringSplitOptions.None);
-                                bcr(placeParts[2], placeParts[3], placeParts[4]);
+                                ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                             }
                             if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                             {
@@ -3340,8 +3340,8 @@ namespace DallaRa
                                 daySunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                             }
                             moonSet = astronomy.MoonSetInDouble(date);
-                            daySunSet = ccd(ref daySunSet);
-                            // If the moon sets within 0.75 (in the units that ccd returns) after
+                            daySunSet = BdltoDou(ref daySunSet);
+                            // If the moon sets within 0.75 (in the units that BdltoDou returns) after
                             // sunset, the day moves forward by one.
                             if (moonSet - daySunSet < 0.75)
                             {
@@ -3361,7 +3361,7 @@ namespace DallaRa
                             count++;
                             if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                             {
-                                bcr();
+                                RestoreTimeZone();
                             }
                             break;
                         }
@@ -3395,7 +3395,7 @@ namespace DallaRa
                                 {
                                     placeSeparator
                                 }, StringSplitOptions.None);
-                                bcr(placeParts[2], placeParts[3], placeParts[4]);
+                                ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                             }
                             if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                             {
@@ -3844,7 +3844,7 @@ namespace DallaRa
                             }
                             if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                             {
-                                bcr();
+                                RestoreTimeZone();
                             }
                             break;
                         }
@@ -3883,7 +3883,7 @@ namespace DallaRa
                                 {
                                     placeSeparator
                                 }, StringSplitOptions.None);
-                                bcr(placeParts[2], placeParts[3], placeParts[4]);
+                                ChanageTimeZone(placeParts[2], placeParts[3], placeParts[4]);
                             }
                             if (eventTable.Rows[0][q.ahw(340660262)].ToString() != string.Empty)
                             {
@@ -4161,7 +4161,7 @@ namespace DallaRa
                             }
                             if (eventTable.Rows[0][q.ahw(340660266)].ToString() != string.Empty)
                             {
-                                bcr();
+                                RestoreTimeZone();
                             }
                             break;
                         }

@@ -123,12 +123,12 @@ namespace DallaRa
                                 // The current start and end are emitted here, before fSR and EnD
                                 // are overwritten with the next window. Without this, the first
                                 // window of the day would be lost.
-                                StD = ccd(ref suNRise);
+                                StD = BdltoDou(ref suNRise);
                                 if (fSR > 0)
                                 {
                                     pDayArr.Add(yCNT, pidayFrom);
                                     // The offset from sunrise in days is converted to hours and
-                                    // added to the clock hour of sunrise that ccd returns. For
+                                    // added to the clock hour of sunrise that BdltoDou returns. For
                                     // example, 0.25 days past a 6.0 h sunrise gives 12.0.
                                     fSR = ((fSR - suNRise) * 24) + StD;
                                     pYStart.Add(yCNT, fSR);
@@ -200,7 +200,7 @@ namespace DallaRa
                         EnD = 0;
                         fSR = 0;
                     }
-                    EnDN = ccd(ref suNRise);
+                    EnDN = BdltoDou(ref suNRise);
                     // Zero serves as the "no value" marker. Start and end get separate keys, so a
                     // day may add zero, one or two entries. Callers must check which table holds a
                     // given key.
@@ -346,7 +346,7 @@ namespace DallaRa
                             fSR = 0;
                         }
                     }
-                    EnDN = ccd(ref suNRise);
+                    EnDN = BdltoDou(ref suNRise);
                     if (fSR > 0)
                     {
                         pDayArr.Add(yCNT, pidayFrom);
@@ -476,7 +476,7 @@ namespace DallaRa
                             fSR = 0;
                         }
                     }
-                    EnDN = ccd(ref suNRise);
+                    EnDN = BdltoDou(ref suNRise);
                     if (fSR > 0)
                     {
                         pDayArr.Add(yCNT, pidayFrom);
@@ -585,7 +585,7 @@ namespace DallaRa
                             fSR = 0;
                         }
                     }
-                    EnDN = ccd(ref suNRise);
+                    EnDN = BdltoDou(ref suNRise);
                     if (fSR > 0)
                     {
                         pDayArr.Add(yCNT, pidayFrom);

@@ -186,7 +186,7 @@ namespace DallaRa
                         }
                         // The offset is taken once per day from sunrise and applied to both the
                         // start and the end, so both are expressed against the same reference.
-                        offset = ccd(ref sunRise);
+                        offset = BdltoDou(ref sunRise);
                         if (yogaStart > 0.0)
                         {
                             // Both the start and the end of one day share one running key
@@ -195,7 +195,7 @@ namespace DallaRa
                             // because count starts there.
                             pDayArr.Add(count, pidayFrom);
                             // The Julian-day difference from sunrise is turned into hours and
-                            // shifted by the offset from ccd. For example, a start 0.25 day after
+                            // shifted by the offset from BdltoDou. For example, a start 0.25 day after
                             // sunrise becomes 6.0 hours plus that offset.
                             yogaStart = ((yogaStart - sunRise) * 24.0) + offset;
                             pYStart.Add(count, yogaStart);
@@ -361,7 +361,7 @@ namespace DallaRa
                                 }
                             }
                         }
-                        offset = ccd(ref sunRise);
+                        offset = BdltoDou(ref sunRise);
                         if (yogaStart > 0.0)
                         {
                             pDayArr.Add(count, pidayFrom);
@@ -470,7 +470,7 @@ namespace DallaRa
                                 yogaStart = 0.0;
                             }
                         }
-                        offset = ccd(ref sunRise);
+                        offset = BdltoDou(ref sunRise);
                         if (yogaStart > 0.0)
                         {
                             pDayArr.Add(count, pidayFrom);
@@ -578,7 +578,7 @@ namespace DallaRa
                                 yogaStart = 0.0;
                             }
                         }
-                        offset = ccd(ref sunRise);
+                        offset = BdltoDou(ref sunRise);
                         if (yogaStart > 0.0)
                         {
                             pDayArr.Add(count, pidayFrom);
@@ -656,16 +656,16 @@ namespace DallaRa
                     // The first target is the end of the current mansion. After index 26, the wrap
                     // to 0 targets 0 degrees.
                     transit = CalculateTransit(nakshatraEndTime, (nextNakshatra * 40.0) / 3.0, 2, 1);
-                    nakshatraEndTime = ccd(ref transit);
+                    nakshatraEndTime = BdltoDou(ref transit);
                     while (transit < this.nextSunRiseTime)
                     {
-                        bcr(ref nakshatraEndTime);
+                        AscdeltoDou(ref nakshatraEndTime);
                         // Entering mansions 26, 8 or 17 is recorded as a start, and entering 1, 10
                         // or 19 as an end. Each record is a different key.
                         if ((nextNakshatra == 26.0) || (nextNakshatra == 8.0) || (nextNakshatra == 17.0))
                         {
                             pDayArr.Add(count, pidayFrom);
-                            // The value stored is nakshatraEndTime after ccd and bcr, not a raw Julian day.
+                            // The value stored is nakshatraEndTime after BdltoDou and AscdeltoDou, not a raw Julian day.
                             pYStart.Add(count, nakshatraEndTime);
                             pYStartDay.Add(count, weekDay);
                             count++;
@@ -687,7 +687,7 @@ namespace DallaRa
                             this.sunriseNakshatra = 27;
                         }
                         transit = CalculateTransit(nakshatraEndTime, (nextNakshatra * 40.0) / 3.0, 2, 1);
-                        nakshatraEndTime = ccd(ref transit);
+                        nakshatraEndTime = BdltoDou(ref transit);
                     }
                     pidayFrom = astronomy.AddDays(pidayFrom, 1);
                     this.sunRiseTime = this.nextSunRiseTime;
@@ -747,7 +747,7 @@ namespace DallaRa
                     // Sign index 12 wraps to 0, so the target becomes 0 degrees rather than 360
                     // degrees.
                     transit = CalculateTransit(rasiEndTime, sign * 30.0, 2, 1);
-                    rasiEndTime = ccd(ref transit);
+                    rasiEndTime = BdltoDou(ref transit);
                     this.MonDeg = astronomy.CalcDegreePanchang(2, this.nextSunRiseTime);
                     nextSign = (short) (Math.Floor((double) (this.MonDeg / 30.0)) + 1.0);
                     // A start is recorded only when the Moon goes from sign 10 at one sunrise to
@@ -755,7 +755,7 @@ namespace DallaRa
                     // day is looked at.
                     if ((this.moonRasi == 10) && (nextSign == 11))
                     {
-                        bcr(ref rasiEndTime);
+                        AscdeltoDou(ref rasiEndTime);
                         pDayArr.Add(count, pidayFrom);
                         pYStart.Add(count, rasiEndTime);
                         pYStartDay.Add(count, weekDay);
@@ -763,7 +763,7 @@ namespace DallaRa
                     }
                     if ((this.moonRasi == 12) && (nextSign == 1))
                     {
-                        bcr(ref rasiEndTime);
+                        AscdeltoDou(ref rasiEndTime);
                         pDayArr.Add(count, pidayFrom);
                         pYEnding.Add(count, rasiEndTime);
                         pYEndingDay.Add(count, weekDay);
@@ -840,10 +840,10 @@ namespace DallaRa
                     // whose target is 0 degrees.
                     karana = Astronomy.Modulo((double) (karanaIndex + 1), (double) 60.0);
                     transit = CalculateTransit(this.sunRiseTime, karana * 6.0, 3, 1);
-                    karanaEndTime = ccd(ref transit);
+                    karanaEndTime = BdltoDou(ref transit);
                     while (transit < this.nextSunRiseTime)
                     {
-                        bcr(ref karanaEndTime);
+                        AscdeltoDou(ref karanaEndTime);
                         // A half lunar day whose index is a multiple of 7 and above 5 (7, 14 and
                         // so on up to 56) is recorded as a start. The one after it, with a
                         // remainder of 1, is recorded as an end.
@@ -870,7 +870,7 @@ namespace DallaRa
                         karanaIndex = (short) karana;
                         karana = Astronomy.Modulo(karana + 1.0, (double) 60.0);
                         transit = CalculateTransit(this.sunRiseTime, karana * 6.0, 3, 1);
-                        karanaEndTime = ccd(ref transit);
+                        karanaEndTime = BdltoDou(ref transit);
                         // The loop stops at the first crossing that falls after the next sunrise.
                         // Crossings after that point belong to the following day.
                         if (!(transit < this.nextSunRiseTime))

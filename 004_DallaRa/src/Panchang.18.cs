@@ -329,7 +329,7 @@ namespace DallaRa
                 remaningtithi = Astronomy.Modulo(tithiArithDay, 30);
 
                 tithi = CalculateTransit(sunRiseTime, remaningtithi * 12, 3, (short)Transit.Tropicpar);
-                hindutiming = ccd(ref tithi);
+                hindutiming = BdltoDou(ref tithi);
 
                 rxchakra = 0;
                 k = 0;
@@ -367,14 +367,14 @@ namespace DallaRa
 
                     if (tithi < nextSunRiseTime)
                     {
-                        bcr(ref hindutiming);
+                        AscdeltoDou(ref hindutiming);
 
                         pEnding[k] = hindutiming;
                         sunRiseTime = tithi;
                         tithirem = (short)(remaningtithi);
                         remaningtithi = Astronomy.Modulo(remaningtithi + 1, 30);
                         tithi = CalculateTransit(sunRiseTime, remaningtithi * dayt, (short)tint, (short)Transit.Tropicpar);
-                        hindutiming = ccd(ref tithi);
+                        hindutiming = BdltoDou(ref tithi);
 
                         if (tithi < nextSunRiseTime)
                             rxchakra = 1;

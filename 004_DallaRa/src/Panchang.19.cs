@@ -895,7 +895,7 @@ namespace DallaRa
 
 				fullMoonTime = CalculateTransit(tithiEndTime, Tcurr * 12, 3, 1);
 
-				tithiEndTime = ccd(ref fullMoonTime);
+				tithiEndTime = BdltoDou(ref fullMoonTime);
 				sunRiseTime = fullMoonTime;
 
 				int dayFlag = 0;
@@ -920,7 +920,7 @@ namespace DallaRa
 
 					if (fullMoonTime < nextSunRiseTime)
 					{
-						bcr(ref tithiEndTime);
+						AscdeltoDou(ref tithiEndTime);
 						if (paksha == 1 && sunriseTithi == 15)
 						{
 							piday.NumToDateType(objAsh.SunRise(fullMoonTime));
@@ -946,7 +946,7 @@ namespace DallaRa
 						// after each event.
 						Tcurr = Astronomy.Modulo(Tcurr + 15, 30);
 						fullMoonTime = CalculateTransit(sunRiseTime, Tcurr * 12, 3, 1);
-						tithiEndTime = ccd(ref fullMoonTime);
+						tithiEndTime = BdltoDou(ref fullMoonTime);
 
 						sunRiseTime = fullMoonTime;
 

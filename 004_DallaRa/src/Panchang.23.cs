@@ -40,10 +40,10 @@ namespace DallaRa
 
                 if (eventId == 1002)//vaar
                 {
-                    // The name table is indexed through bcs of the value one past FVal, wrapped at
+                    // The name table is indexed through KaranaOfSlot of the value one past FVal, wrapped at
                     // 60. For FVal 59 the wrap gives 0, so the next period after the last one
                     // starts the cycle again.
-                    strVal = bcf[bcs((byte)((FVal + 1) % 60))];
+                    strVal = bcf[KaranaOfSlot((byte)((FVal + 1) % 60))];
                     strVal1 = TimeStr(FDays[0], (byte)0);
 
                     if (FIndex == 1)
@@ -55,7 +55,7 @@ namespace DallaRa
                     }
                     else
                     {
-                        strVal2 = bcf[bcs((byte)((FVal + 2) % 60))];
+                        strVal2 = bcf[KaranaOfSlot((byte)((FVal + 2) % 60))];
                         strVal3 = TimeStr(FDays[1], (byte)1);
 
                         if (FIndex == 2)//ahorater
@@ -69,7 +69,7 @@ namespace DallaRa
                         }
                         else     //hora
                         {
-                            strVal4 = bcf[bcs((byte)((FVal + 3) % 60))];
+                            strVal4 = bcf[KaranaOfSlot((byte)((FVal + 3) % 60))];
                             string strVal5 = TimeStr(FDays[2], (byte)2);
                             // LastIndexOf takes the final variant, which holds placeholders for
                             // three names and three times.
@@ -134,10 +134,10 @@ namespace DallaRa
 
                     if (FIndex == 1)
                     {
-                        // The second variant is used when bcs of the saved Karan value spareByte4 equals
+                        // The second variant is used when KaranaOfSlot of the saved Karan value spareByte4 equals
                         // 6. spareByte4 is set in GetDateDetails, so that method must run before this
                         // branch is reached.
-                        if (bcs(spareByte4) != 6)
+                        if (KaranaOfSlot(spareByte4) != 6)
                         {
                             strRet = strOut.Substring(0, strOut.IndexOf(q.ahw(340662298)));
                             strRet = strRet.Replace(q.ahw(340662285), strVal1);
@@ -415,9 +415,9 @@ namespace DallaRa
             string strRet = string.Empty;
             try
             {
-                // ccd takes Days by ref, so the sunrise calculations below use whatever value it
+                // BdltoDou takes Days by ref, so the sunrise calculations below use whatever value it
                 // leaves.
-                double r = ccd(ref Days);
+                double r = BdltoDou(ref Days);
                 Astronomy ast = new Astronomy();
 
                 //Sunrise
@@ -430,7 +430,7 @@ namespace DallaRa
                 //jd for next day sunrise 
                 nextSunRiseTime = ast.SunRise(m + 1.5);
 
-                bcr(ref r);
+                AscdeltoDou(ref r);
                 double alf = Math.Floor(r);
                 double alg = r - alf;
                 alg = alg * 60;
@@ -453,7 +453,7 @@ namespace DallaRa
         } //TimeStr
 
         /// <summary>
-        /// Formatting is left to bcr, and any failure gives an empty string.
+        /// Formatting is left to FormatClockTime, and any failure gives an empty string.
         /// </summary>
         public string TimeStrForYoga(double Days)
         {
@@ -461,7 +461,7 @@ namespace DallaRa
 
             try
             {
-                bcr(Days, out strRet);
+                FormatClockTime(Days, out strRet);
             }
             catch (Exception)
             {
@@ -664,10 +664,10 @@ namespace DallaRa
                 diwDate1.Month = date2.Month;
                 diwDate1.Year = date2.Year;
 
-                // The binary data must be loaded for the padded range before bcs builds the tables
+                // The binary data must be loaded for the padded range before FindFestivals builds the tables
                 // from it.
                 FillBinaryData(diwDate, diwDate1);
-                num = bcs(ref piday, out strFestival, out strDate, out strFestivalEventVal, out strFestivalType, out strFestivalVaar, langcode, ref diwDate, date1, date2, dateMonth1, date3);
+                num = FindFestivals(ref piday, out strFestival, out strDate, out strFestivalEventVal, out strFestivalType, out strFestivalVaar, langcode, ref diwDate, date1, date2, dateMonth1, date3);
             }
             catch (Exception)
             {

@@ -108,7 +108,7 @@ namespace DallaRa {
 					working = working.AddDays(-1);
 				}
 				periodEnd = working;
-				// startDate is reused to hold the padded start before the data fill and the bcs
+				// startDate is reused to hold the padded start before the data fill and the FindFestivals
 				// call, so it no longer holds the period start.
 				startDate.Day = rangeStart.Day;
 				startDate.Month = rangeStart.Month;
@@ -119,7 +119,7 @@ namespace DallaRa {
 				endDate.Month = rangeEnd.Month;
 				endDate.Year = rangeEnd.Year;
 				FillBinaryData(startDate, endDate);
-				result = bcs(ref piday, out strFestival, out strDate, out strFestivalEventVal, out strFestivalType, out strFestivalVaar, langcode, ref startDate, rangeStart, rangeEnd, periodStart, periodEnd);
+				result = FindFestivals(ref piday, out strFestival, out strDate, out strFestivalEventVal, out strFestivalType, out strFestivalVaar, langcode, ref startDate, rangeStart, rangeEnd, periodStart, periodEnd);
 			}
 
 			catch (Exception) {
@@ -163,8 +163,8 @@ namespace DallaRa {
 			longitudes = new Hashtable();
 			double found;
 			found = 0;
-			// The count returned by bcs replaces the starting value of 12.
-			count = bcs(planet, toDays, fromDays, out entryDays, out longitudes, out retroFlags, false, 0);
+			// The count returned by GetPlanetTransits replaces the starting value of 12.
+			count = GetPlanetTransits(planet, toDays, fromDays, out entryDays, out longitudes, out retroFlags, false, 0);
 			for (int i = 0; (i < count); i++) {
 				// This body number is always 1, so the nudge applies whenever the retro flag is 0.
 				if (((planet < 8) 

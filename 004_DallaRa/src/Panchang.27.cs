@@ -436,9 +436,9 @@ namespace DallaRa
           if ((int) Astronomy.Modulo(moonDegree - sunDegree, 360.0) < 12)
             correction = (12.0 - Convert.ToInt32(Astronomy.Modulo(moonDegree - sunDegree, 360.0))) * 15.0;
           moonSet = astronomy.MoonSetInDouble(MyDate);
-          // sunSet is converted by ccd before it is compared with moonSet. The comparison needs
+          // sunSet is converted by BdltoDou before it is compared with moonSet. The comparison needs
           // both values in the same form.
-          sunSet = ccd(ref sunSet);
+          sunSet = BdltoDou(ref sunSet);
           // If the moon sets less than 0.75 hours plus the correction after sunset, the month start
           // moves one more day.
           if (moonSet - sunSet < 0.75 + correction / 60.0)
@@ -503,7 +503,7 @@ namespace DallaRa
           if ((int) Astronomy.Modulo(moonDegree - sunDegree, 360.0) < 12)
             correction = (12.0 - Convert.ToInt32(Astronomy.Modulo(moonDegree - sunDegree, 360.0))) * 15.0;
           moonSet = astronomy.MoonSetInDouble(MyDate);
-          sunSet = ccd(ref sunSet);
+          sunSet = BdltoDou(ref sunSet);
           if (moonSet - sunSet < 0.75 + correction / 60.0)
           {
             time = new DateTime(MyDate.Year, MyDate.Month, MyDate.Day);

@@ -276,8 +276,8 @@ namespace DallaRa
                 index++;
                 entry += "#Values#";
 
-                // bcr formats a numeric value as text for output, here the day length.
-                bcr(dayLength, out value);
+                // FormatClockTime formats a numeric value as text for output, here the day length.
+                FormatClockTime(dayLength, out value);
                 entry = "Panchangam365#Sun.Diff#" + "#" + value;
                 table.Add(index, entry);
                 index++;
@@ -328,7 +328,7 @@ namespace DallaRa
                 index++;
                 entry += "#Values#";
 
-                bcr(panchangData[5], out value);
+                FormatClockTime(panchangData[5], out value);
                 entry = "Panchangam365#Degree.Moon#Deg" + "#" + value;
                 table.Add(index, entry);
                 index++;
@@ -341,7 +341,7 @@ namespace DallaRa
                 index++;
                 entry += "#Values#";
 
-                bcr(panchangData[10], out value);
+                FormatClockTime(panchangData[10], out value);
                 entry = "Panchangam365#Sun.Nakshtra#Deg" + "#" + value;
                 table.Add(index, entry);
                 index++;
@@ -353,7 +353,7 @@ namespace DallaRa
                 index++;
                 entry += "#Values#";
 
-                bcr(panchangData[13], out value);
+                FormatClockTime(panchangData[13], out value);
                 entry = "Panchangam365#Moon.Nakshatra#Deg" + "#" + value;
                 table.Add(index, entry);
                 index++;
@@ -365,20 +365,20 @@ namespace DallaRa
                 index++;
                 entry += "#Values#";
 
-                bcr(panchangData[16], out value);
+                FormatClockTime(panchangData[16], out value);
                 entry = "Panchangam365#Ahargana.Nakshatra#Deg" + "#" + value;
                 table.Add(index, entry);
                 index++;
 
                 // Only the position within the sign is reported, e.g. 47.5 degrees gives 17.5.
                 sunRiseDegree = Astronomy.Modulo(sunRiseDegree, 30);
-                bcr(sunRiseDegree, out value);
+                FormatClockTime(sunRiseDegree, out value);
                 entry = "Panchangam365#Sun.Combust.Degree#Deg" + "#" + value;
                 table.Add(index, entry);
                 index++;
 
                 moonRiseDegree = Astronomy.Modulo(moonRiseDegree, 30);
-                bcr(moonRiseDegree, out value);
+                FormatClockTime(moonRiseDegree, out value);
                 entry = "Panchangam365#Moon.Combust.Degree#Deg" + "#" + value;
                 table.Add(index, entry);
                 index++;

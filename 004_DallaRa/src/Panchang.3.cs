@@ -406,7 +406,7 @@ namespace DallaRa
 					// target × 12 is the lead, in degrees, at which the current tithi ends.
 					target = Astronomy.Modulo(tithiIndex + 1.0, 30.0);
 					value = CalculateTransit(TithiStartTime, target * 12.0, 3, 1);
-					TithiStartTime = ccd(ref value);
+					TithiStartTime = BdltoDou(ref value);
 					pPaksh.Add(row, PakshaIndex - 1);
 					// savedRow is this day's first row. Extra rows for the day's later tithis
 					// follow it.
@@ -415,7 +415,7 @@ namespace DallaRa
 					{
 						while (true)
 						{
-							bcr(ref TithiStartTime);
+							AscdeltoDou(ref TithiStartTime);
 							pTithiEnding.Add(row, TithiStartTime);
 							// From here SunriseTime holds the last transit found and is the start
 							// of the next search. It no longer holds sunrise.
@@ -423,7 +423,7 @@ namespace DallaRa
 							previousTithi = target;
 							target = Astronomy.Modulo(target + 1.0, 30.0);
 							value = CalculateTransit(SunriseTime, target * 12.0, 3, 1);
-							TithiStartTime = ccd(ref value);
+							TithiStartTime = BdltoDou(ref value);
 							if (!(value < NextSunrise))
 							{
 								break;
@@ -760,20 +760,20 @@ namespace DallaRa
 					pSeason.Add(row, season);
 					target = Astronomy.Modulo(tithiIndex + 1.0, 30.0);
 					value = CalculateTransit(TithiStartTime, target * 12.0, 3, 1);
-					TithiStartTime = ccd(ref value);
+					TithiStartTime = BdltoDou(ref value);
 					pPaksh.Add(row, PakshaIndex - 1);
 					savedRow = row;
 					if (value < NextSunrise)
 					{
 						while (true)
 						{
-							bcr(ref TithiStartTime);
+							AscdeltoDou(ref TithiStartTime);
 							pTithiEnding.Add(row, TithiStartTime);
 							SunriseTime = value;
 							previousTithi = target;
 							target = Astronomy.Modulo(target + 1.0, 30.0);
 							value = CalculateTransit(SunriseTime, target * 12.0, 3, 1);
-							TithiStartTime = ccd(ref value);
+							TithiStartTime = BdltoDou(ref value);
 							if (!(value < NextSunrise))
 							{
 								break;
@@ -802,13 +802,13 @@ namespace DallaRa
 					pNakshatra.Add(row, NakshatraIndex - 1);
 					target = Astronomy.Modulo(nakshatraIndex + 1.0, 27.0);
 					value = CalculateTransit(NakshatraStartTime, target * 40.0 / 3.0, 2, 1);
-					NakshatraStartTime = ccd(ref value);
+					NakshatraStartTime = BdltoDou(ref value);
 					savedRow = row;
 					if (value < NextSunrise)
 					{
 						while (true)
 						{
-							bcr(ref NakshatraStartTime);
+							AscdeltoDou(ref NakshatraStartTime);
 							pNEnding.Add(row, NakshatraStartTime);
 							SunriseTime = value;
 							target = Astronomy.Modulo(target + 1.0, 27.0);
@@ -818,7 +818,7 @@ namespace DallaRa
 								NakshatraIndex = 27;
 							}
 							value = CalculateTransit(SunriseTime, target * 40.0 / 3.0, 2, 1);
-							NakshatraStartTime = ccd(ref value);
+							NakshatraStartTime = BdltoDou(ref value);
 							if (!(value < NextSunrise))
 							{
 								break;
@@ -842,7 +842,7 @@ namespace DallaRa
 					row = savedRow;
 					target = Astronomy.Modulo(yogaIndex + 1.0, 27.0);
 					value = CalculateTransit(YogaStartTime, target * 40.0 / 3.0, 4, 1);
-					YogaStartTime = ccd(ref value);
+					YogaStartTime = BdltoDou(ref value);
 					YogaIndex = (short)target;
 					if (YogaIndex == 0)
 					{
@@ -854,12 +854,12 @@ namespace DallaRa
 					{
 						while (true)
 						{
-							bcr(ref YogaStartTime);
+							AscdeltoDou(ref YogaStartTime);
 							pYEnding.Add(row, YogaStartTime);
 							SunriseTime = value;
 							target = Astronomy.Modulo(target + 1.0, 27.0);
 							value = CalculateTransit(SunriseTime, target * 40.0 / 3.0, 4, 1);
-							YogaStartTime = ccd(ref value);
+							YogaStartTime = BdltoDou(ref value);
 							if (!(value < NextSunrise))
 							{
 								break;
@@ -888,11 +888,11 @@ namespace DallaRa
 					// karanas of the day add no rows.
 					target = Astronomy.Modulo(karanIndex + 1.0, 60.0);
 					value = CalculateTransit(KaranStartTime, target * 6.0, 3, 1);
-					KaranStartTime = ccd(ref value);
+					KaranStartTime = BdltoDou(ref value);
 					pKaran.Add(row, KaranIndex - 1);
 					if (value < NextSunrise)
 					{
-						bcr(ref KaranStartTime);
+						AscdeltoDou(ref KaranStartTime);
 						if (!pKEnding.Contains(row))
 						{
 							pKEnding.Add(row, KaranStartTime);
@@ -909,7 +909,7 @@ namespace DallaRa
 					// RashiNumber is 1..12, so target × 30 is the end of the moon's current sign.
 					target = Astronomy.Modulo(RashiNumber, 12.0);
 					value = CalculateTransit(RashiStartTime, target * 30.0, 2, 1);
-					RashiStartTime = ccd(ref value);
+					RashiStartTime = BdltoDou(ref value);
 					int rashi = 0;
 					// When the moon changes sign before the next sunrise, the new sign is stored
 					// 0-based, so RashiNumber 12 becomes 0. Otherwise the current sign is stored
@@ -925,7 +925,7 @@ namespace DallaRa
 					pRashi.Add(row, rashi);
 					if (value < NextSunrise)
 					{
-						bcr(ref RashiStartTime);
+						AscdeltoDou(ref RashiStartTime);
 						pREnding.Add(row, RashiStartTime);
 					}
 					else

@@ -74,16 +74,16 @@ namespace DallaRa
             try
             {
                 string AgEnd;
-                bcr(rn1, out Ag);
-                bcr(rn2, out AgEnd);
+                FormatClockTime(rn1, out Ag);
+                FormatClockTime(rn2, out AgEnd);
                 dtbl.Rows.Add("RaHu", 0, string.Empty, Ag, AgEnd);
 
-                bcr(yog1, out Ag);
-                bcr(yog2, out AgEnd);
+                FormatClockTime(yog1, out Ag);
+                FormatClockTime(yog2, out AgEnd);
                 dtbl.Rows.Add("GulIk", 0, string.Empty, Ag, AgEnd);
 
-                bcr(rk1, out Ag);
-                bcr(rk2, out AgEnd);
+                FormatClockTime(rk1, out Ag);
+                FormatClockTime(rk2, out AgEnd);
                 dtbl.Rows.Add("YamKi", 0, string.Empty, Ag, AgEnd);
 
                 ////////////////// HOURLY SEGMENTS //////////////////
@@ -106,7 +106,7 @@ namespace DallaRa
                         J1 = 7;
 
                     dT0 += dd;
-                    bcr(dT0, out Ag);
+                    FormatClockTime(dT0, out Ag);
                     dtbl.Rows.Add("CA_" + KC, KC, J1, string.Empty, Ag);
                 }
 
@@ -145,7 +145,7 @@ namespace DallaRa
                         J1 = (short)Astronomy.Modulo((double)(ypd + step * (J1 - 1)), 7d);
                         if (J1 == 0)
                             J1 = 7;
-                        bcr(dT0, out Ag);
+                        FormatClockTime(dT0, out Ag);
                         // Rows are named CH_1 to CH_8 for the day half and CH_9 to CH_16 for the
                         // night half.
                         dtbl.Rows.Add("CH_" + (slot + period * 8), slot + period * 8, J1, string.Empty, Ag);
@@ -153,7 +153,7 @@ namespace DallaRa
                 }
 
                 ////////////////// MUHURAT SPANS //////////////////
-                double hourOffset = ccd(ref dw);
+                double hourOffset = BdltoDou(ref dw);
                 double sunLong = Astro.CalcDegreePanchang(1, dw);
                 double moonLong = Astro.CalcDegreePanchang(2, dw);
                 ypd = (short)Astronomy.Modulo(dw + GlobalFunction.ActiveSet.dZone / 360d - 1d, 7d);
@@ -273,8 +273,8 @@ namespace DallaRa
                 double a2 = 0, a1 = 0;
                 double a3 = 0, a4 = 0;
                 CallAbhijitMuhurat(GlobalFunction.ActiveSet.DOB, out a2, out a1, out a3, out a4);
-                bcr(a2, out Ag);
-                bcr(a1, out AgEnd);
+                FormatClockTime(a2, out Ag);
+                FormatClockTime(a1, out AgEnd);
                 dtbl.Rows.Add("AbMu", 0, string.Empty, Ag, AgEnd);
 
                 Hashtable agniTimes, agniPlaces;
@@ -286,7 +286,7 @@ namespace DallaRa
                 {
                     if (Convert.ToDouble(agniTimes[i]) > 0d)
                     {
-                        bcr(Convert.ToDouble(agniTimes[i]), out Ag);
+                        FormatClockTime(Convert.ToDouble(agniTimes[i]), out Ag);
                         dtbl.Rows.Add("AgniVas", i, Convert.ToInt16(agniPlaces[i]), string.Empty, Ag);
                     }
                 }
@@ -450,14 +450,14 @@ namespace DallaRa
             {
                 // The difference in days from sunrise is converted to hours and then shifted by
                 // hourOffset. For example, 0.25 days gives 6 hours plus the offset.
-                bcr((dtm - dw) * 24d + hourOffset, out Ag);
+                FormatClockTime((dtm - dw) * 24d + hourOffset, out Ag);
                 dr["STime"] = Ag;
             }
             // A row is added only when an end time exists. A start time without an end is never
             // added.
             if (ndv > 0d)
             {
-                bcr((ndv - dw) * 24d + hourOffset, out Ag);
+                FormatClockTime((ndv - dw) * 24d + hourOffset, out Ag);
                 dr["BVal"] = Ag;
                 dtbl.Rows.Add(dr);
             }

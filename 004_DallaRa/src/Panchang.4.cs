@@ -923,7 +923,7 @@ namespace DallaRa
                     double Num1 = Astronomy.Modulo((double)(tithiIdx + 1), 30d);
                     double timenext = CalculateTransit(tithiEndTime, Num1 * 12, 3, 1);
 
-                    tithiEndTime = ccd(ref timenext);
+                    tithiEndTime = BdltoDou(ref timenext);
 
                     pPaksh.Add(knt, paksha - 1);
                     mBak = knt;
@@ -933,7 +933,7 @@ namespace DallaRa
                     // row is opened only when the next boundary is also before sunrise.
                     while (timenext < nextSunRiseTime)
                     {
-                        bcr(ref tithiEndTime);
+                        AscdeltoDou(ref tithiEndTime);
                         pTithiEnding.Add(knt, tithiEndTime);
                         endingSet = true;
 
@@ -941,7 +941,7 @@ namespace DallaRa
                         tmp = Num1;
                         Num1 = Astronomy.Modulo((Num1 + 1), 30d);
                         timenext = CalculateTransit(sunRiseTime, Num1 * 12, 3, 1);
-                        tithiEndTime = ccd(ref timenext);
+                        tithiEndTime = BdltoDou(ref timenext);
                         if (timenext < nextSunRiseTime)
                         {
                             m = knt + 1;

@@ -77,18 +77,18 @@ namespace DallaRa
                     // index 26 the search target is 0 degrees.
                     nextNakshatra = Astronomy.Modulo(nakshatraIndex + 1, 27);
                     transit = CalculateTransit(nakshatraEndTime, nextNakshatra * 40 / 3, 2, 1);
-                    nakshatraEndTime = ccd(ref transit);
+                    nakshatraEndTime = BdltoDou(ref transit);
                     dayStartRow = row;
                     while (transit < nextSunRiseTime)
                     {
-                        bcr(ref nakshatraEndTime);
+                        AscdeltoDou(ref nakshatraEndTime);
                         pNEnding.Add(row, nakshatraEndTime);
                         sunRiseTime = transit;
                         nextNakshatra = Astronomy.Modulo(nextNakshatra + 1, 27);
                         sunriseNakshatra = (short)nextNakshatra;
                         if (sunriseNakshatra == 0) sunriseNakshatra = 27;
                         transit = CalculateTransit(sunRiseTime, nextNakshatra * 40 / 3, 2, 1);
-                        nakshatraEndTime = ccd(ref transit);
+                        nakshatraEndTime = BdltoDou(ref transit);
                         // A transit at or after the next sunrise belongs to the following day, so
                         // no row is opened for it and its ending time is left to that day.
                         if (transit >= nextSunRiseTime) break;
@@ -172,7 +172,7 @@ namespace DallaRa
                     
                     yogaEndTime = sunRiseTime;
                     nextYoga = Astronomy.Modulo(yogaIndex + 1,27);
-                    transit = CalculateTransit(yogaEndTime,nextYoga * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
+                    transit = CalculateTransit(yogaEndTime,nextYoga * 40 / 3,4,1);yogaEndTime = BdltoDou(ref transit);
 
                     sunriseYoga = (short)nextYoga;
                     if(sunriseYoga ==0)sunriseYoga = 27;
@@ -182,11 +182,11 @@ namespace DallaRa
                     dayStartRow = row;
                     while(transit < nextSunRiseTime)
                     {
-                        bcr(ref yogaEndTime);
+                        AscdeltoDou(ref yogaEndTime);
                         pYEnding.Add(row,yogaEndTime);
                         sunRiseTime = transit;
                         nextYoga = Astronomy.Modulo(nextYoga + 1,27);
-                        transit = CalculateTransit(sunRiseTime,nextYoga * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
+                        transit = CalculateTransit(sunRiseTime,nextYoga * 40 / 3,4,1);yogaEndTime = BdltoDou(ref transit);
                         if(transit >= nextSunRiseTime)break;
                         
                         
@@ -276,14 +276,14 @@ namespace DallaRa
 
                     nextKaran = Astronomy.Modulo(karanIndex + 1,60);
                     transit = CalculateTransit(sunRiseTime,nextKaran * 6, 3,1);
-                    karanaEndTime = ccd(ref transit);
+                    karanaEndTime = BdltoDou(ref transit);
                     
                     pKaran.Add(row,sunriseKarana - 1);
                     
                     dayStartRow = row;
                     while(transit < nextSunRiseTime)
                     {
-                        bcr(ref karanaEndTime);
+                        AscdeltoDou(ref karanaEndTime);
                         // The ending time may already exist for this row, so it is overwritten
                         // instead of added.
                         if(!(pKEnding.Contains(row)))
@@ -292,7 +292,7 @@ namespace DallaRa
                             pKEnding[row] = karanaEndTime;
                         sunRiseTime = transit;karanIndex = (short)nextKaran;
                         nextKaran = Astronomy.Modulo(nextKaran + 1,60);
-                        transit = CalculateTransit(sunRiseTime,nextKaran * 6,3,1);karanaEndTime = ccd(ref transit);
+                        transit = CalculateTransit(sunRiseTime,nextKaran * 6,3,1);karanaEndTime = BdltoDou(ref transit);
                         if(transit >= nextSunRiseTime)break;
                         nextRow = row + 1;
                         row ++;
@@ -370,7 +370,7 @@ namespace DallaRa
                     // sunrise is still found.
                     rasiEndTime = sunRiseTime - .00001;
                     nextRashi = Astronomy.Modulo(moonRasi,12);
-                    transit = CalculateTransit(rasiEndTime,nextRashi * 30,2,1);rasiEndTime = ccd(ref transit);
+                    transit = CalculateTransit(rasiEndTime,nextRashi * 30,2,1);rasiEndTime = BdltoDou(ref transit);
 
                     int rashi = 0;
                     // If the moon changes sign before the next sunrise, the row shows the sign it
@@ -385,11 +385,11 @@ namespace DallaRa
                     dayStartRow = row;
                     while(transit < nextSunRiseTime)
                     {
-                        bcr(ref rasiEndTime);
+                        AscdeltoDou(ref rasiEndTime);
                         pREnding.Add(row,rasiEndTime);
                         sunRiseTime = transit;moonRasi = (short)nextRashi;
                         nextRashi = Astronomy.Modulo(nextRashi + 1,12);
-                        transit = CalculateTransit(sunRiseTime,nextRashi * 30,2,1);rasiEndTime = ccd(ref transit);
+                        transit = CalculateTransit(sunRiseTime,nextRashi * 30,2,1);rasiEndTime = BdltoDou(ref transit);
                         if(transit >= nextSunRiseTime)break;
                         
                         nextRow = row + 1;
@@ -547,9 +547,9 @@ namespace DallaRa
                     // karanIndex is reset to the raw 0..59 value because the karan boundary search
                     // below needs it.
                     karanIndex = (short)Math.Floor(Astronomy.Modulo((MonDeg - SunDeg),360 )/6);
-                    // bcr fills masa (the lunar month) and returns the leap-month flag. masa is
+                    // CalculateRashi fills masa (the lunar month) and returns the leap-month flag. masa is
                     // masa+1 wrapped to 0..11 and then raised to 1..12; the tables store masa-1.
-                    adhikMasaFlag = bcr(ref masa,MonDeg,SunDeg,sunRiseTime);
+                    adhikMasaFlag = CalculateRashi(ref masa,MonDeg,SunDeg,sunRiseTime);
                     paksha = (short)Math.Floor(tithiIndex / 15.0);
                     masa = (short)((masa+1.0) % 12);
 
@@ -564,7 +564,7 @@ namespace DallaRa
 					// taken 2.4 hours after sunrise.
 					if(!JainTithiFlag)
                     {
-                        punjabiDate = bcr(julianDay);
+                        punjabiDate = CalculateDayIndex(julianDay);
                         pPunjabiDate.Add(row, punjabiDate);
 					}
                     else
@@ -600,19 +600,19 @@ namespace DallaRa
 					nakshatraEndTime = sunRiseTime;yogaEndTime = sunRiseTime;karanaEndTime = sunRiseTime;
 					rasiEndTime = sunRiseTime - .00001;
 					next = Astronomy.Modulo(tithiIndex + 1,30);
-					transit = CalculateTransit(tithiEndTime,next * 12,3,1);tithiEndTime = ccd(ref transit);
+					transit = CalculateTransit(tithiEndTime,next * 12,3,1);tithiEndTime = BdltoDou(ref transit);
                     pPaksh.Add(row, (paksha - 1));
 					currentPaksh = paksha;
                     currentMonth = (short)(masa - 1);
                     dayStartRow = row;
 					while(transit < nextSunRiseTime)
 					{
-						bcr(ref tithiEndTime);
+						AscdeltoDou(ref tithiEndTime);
 						pTithiEnding.Add(row,tithiEndTime);
 						sunRiseTime = transit;
 						previousTithi = next;
 						next = Astronomy.Modulo(next + 1,30);
-						transit = CalculateTransit(sunRiseTime,next * 12,3,1);tithiEndTime = ccd(ref transit);
+						transit = CalculateTransit(sunRiseTime,next * 12,3,1);tithiEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)
                             break;
 						nextRow = row + 1;
@@ -638,7 +638,7 @@ namespace DallaRa
 					    {
                             transitSunDeg = astro.CalcDegreePanchang(1, transit);
 					        transitMonDeg = astro.CalcDegreePanchang(2,transit);
-					        adhikMasaFlag = bcr(ref transitMasa,transitMonDeg,transitSunDeg,nextSunRiseTime);
+					        adhikMasaFlag = CalculateRashi(ref transitMasa,transitMonDeg,transitSunDeg,nextSunRiseTime);
 					        currentMonth = (short)((transitMasa+1) % 12);
 					    }
                         pChMah.Add(row, currentMonth);
@@ -655,17 +655,17 @@ namespace DallaRa
 
 					next = Astronomy.Modulo(nakshatraIndex + 1,27);
 					
-					transit = CalculateTransit(nakshatraEndTime,next * 40 / 3,2,1);nakshatraEndTime = ccd(ref transit);
+					transit = CalculateTransit(nakshatraEndTime,next * 40 / 3,2,1);nakshatraEndTime = BdltoDou(ref transit);
 					dayStartRow = row;
 					while(transit < nextSunRiseTime)
 					{
-						bcr(ref nakshatraEndTime);
+						AscdeltoDou(ref nakshatraEndTime);
 						pNEnding.Add(row,nakshatraEndTime);
 						sunRiseTime = transit;
 						next = Astronomy.Modulo(next + 1,27);
 						sunriseNakshatra = (short)next;
 						if(sunriseNakshatra ==0)sunriseNakshatra = 27;
-						transit = CalculateTransit(sunRiseTime,next * 40 / 3,2,1);nakshatraEndTime = ccd(ref transit);
+						transit = CalculateTransit(sunRiseTime,next * 40 / 3,2,1);nakshatraEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
 						row ++;
@@ -683,7 +683,7 @@ namespace DallaRa
 					row = dayStartRow;
 					next = Astronomy.Modulo(yogaIndex + 1,27);
 					
-					transit = CalculateTransit(yogaEndTime,next * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
+					transit = CalculateTransit(yogaEndTime,next * 40 / 3,4,1);yogaEndTime = BdltoDou(ref transit);
 					
 						
 					sunriseYoga = (short)next;
@@ -693,11 +693,11 @@ namespace DallaRa
 					dayStartRow = row;
 					while(transit < nextSunRiseTime)
 					{
-						bcr(ref yogaEndTime);
+						AscdeltoDou(ref yogaEndTime);
 						pYEnding.Add(row,yogaEndTime);
 						sunRiseTime = transit;
 						next = Astronomy.Modulo(next + 1,27);
-						transit = CalculateTransit(sunRiseTime,next * 40 / 3,4,1);yogaEndTime = ccd(ref transit);
+						transit = CalculateTransit(sunRiseTime,next * 40 / 3,4,1);yogaEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
 						row ++;
@@ -713,13 +713,13 @@ namespace DallaRa
 					}if(!pYEnding.Contains(row))pYEnding.Add(row,0);
 					row = dayStartRow;
 					next = Astronomy.Modulo(karanIndex + 1,60);
-					transit = CalculateTransit(karanaEndTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
+					transit = CalculateTransit(karanaEndTime,next * 6,3,1);karanaEndTime = BdltoDou(ref transit);
 					// The first karan change gets only one ending time here. A second karan and
 					// any later ones go to pKaran2/pKEnding2.
 					pKaran.Add(row,sunriseKarana - 1);
 					if(transit < nextSunRiseTime)
 					{
-						bcr(ref karanaEndTime);
+						AscdeltoDou(ref karanaEndTime);
 						pKEnding.Add(row,karanaEndTime);
 					}
 					else
@@ -738,11 +738,11 @@ namespace DallaRa
                     
                     sunriseKarana = (short)(nextKarana + 1);
 					next = Astronomy.Modulo(next + 1,60);
-					transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
+					transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = BdltoDou(ref transit);
 					dayStartRow = row;
 					while(transit < nextSunRiseTime)
 					{
-						bcr(ref karanaEndTime);
+						AscdeltoDou(ref karanaEndTime);
 						// The ending time may already exist for this row, so it is overwritten
 						// instead of added twice.
 						if (pKEnding2.Contains(row))
@@ -757,7 +757,7 @@ namespace DallaRa
 						
 						sunriseKarana = (short)(nextKarana + 1);
 						next = Astronomy.Modulo(next + 1,60);
-						transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = ccd(ref transit);
+						transit = CalculateTransit(sunRiseTime,next * 6,3,1);karanaEndTime = BdltoDou(ref transit);
 						if(transit >= nextSunRiseTime)break;
 						nextRow = row + 1;
 						row ++;
@@ -772,7 +772,7 @@ namespace DallaRa
                     
 					row = dayStartRow;
 					next = Astronomy.Modulo(moonRasi,12);
-					transit = CalculateTransit(rasiEndTime,next * 30,2,1);rasiEndTime = ccd(ref transit);
+					transit = CalculateTransit(rasiEndTime,next * 30,2,1);rasiEndTime = BdltoDou(ref transit);
 
                     int rashi = 0;
                     if (transit < nextSunRiseTime)
@@ -785,7 +785,7 @@ namespace DallaRa
                     // loops over every change.
                     if (transit < nextSunRiseTime)
                     {
-                        bcr(ref rasiEndTime);
+                        AscdeltoDou(ref rasiEndTime);
                         pREnding.Add(row,rasiEndTime);
                     }
                     else

@@ -148,7 +148,7 @@ namespace DallaRa
                     temp = (short)Math.Floor((Astronomy.Modulo(MonDeg - SunDeg, 360)) / 6);
                     // Fills jd with the lunar-month index from the elongation and returns the
                     // leap-month flag; jd is overwritten again by the transit searches.
-                    adhikMasaFlag = bcr(ref jd, MonDeg, SunDeg, sunRiseTime);
+                    adhikMasaFlag = CalculateRashi(ref jd, MonDeg, SunDeg, sunRiseTime);
                     paksha = (short)Math.Floor(pTithi1 / (double)15);
                     // Month index is shifted by one and wrapped into 0..11 before the 1-based
                     // increment below.
@@ -168,7 +168,7 @@ namespace DallaRa
                     // places per weekday, wrapped into 0..27.
                     oChaog = (short)(Astronomy.Modulo(oNakshatra - (weekDay * 4), 28));
                     pJainYoga.Add(rec, oChaog);
-                    spareInt4 = bcr(M_JD);
+                    spareInt4 = CalculateDayIndex(M_JD);
                     pPunjabiTithi.Add(rec, spareInt4);
 
                     // The alternate lunar day is taken 2.4 hours (0.1 day) after sunrise, so it
@@ -210,7 +210,7 @@ namespace DallaRa
                     // wrapped at 30 so the last boundary is 0 degrees.
                     tynext = Astronomy.Modulo(pTithi1 + 1, 30);
                     jd = CalculateTransit(tithiEndTime, tynext * 12, 3, 1);
-                    tithiEndTime = ccd(ref jd);
+                    tithiEndTime = BdltoDou(ref jd);
 
                     pPaksh.Add(rec, paksha - 1);
                     oPaksh = paksha;
@@ -225,13 +225,13 @@ namespace DallaRa
                     // into an extra row; nextSunRiseTime itself is never changed by these loops.
                     while (jd < nextSunRiseTime)
                     {
-                        bcr(ref tithiEndTime);
+                        AscdeltoDou(ref tithiEndTime);
                         pTithiEnding.Add(rec, tithiEndTime);
                         sunRiseTime = jd;
                         jdt = tynext;
                         tynext = Astronomy.Modulo(tynext + 1, 30);
                         jd = CalculateTransit(sunRiseTime, tynext * 12, 3, 1);
-                        tithiEndTime = ccd(ref jd);
+                        tithiEndTime = BdltoDou(ref jd);
                         // Only a boundary that still falls before the next sunrise opens a new
                         // row; a later one ends the loop.
                         if (jd < nextSunRiseTime)
@@ -263,7 +263,7 @@ namespace DallaRa
                             {
                                 Sun1 = calc.CalcDegreePanchang(1, jd);
                                 Moon1 = calc.CalcDegreePanchang(2, jd);
-                                adhikMasaFlag = bcr(ref alt, Moon1, Sun1, nextSunRiseTime);
+                                adhikMasaFlag = CalculateRashi(ref alt, Moon1, Sun1, nextSunRiseTime);
                                 chMah = (short)((alt + 1) % 12);
                             }
                             pChMah.Add(rec, chMah);
@@ -280,14 +280,14 @@ namespace DallaRa
                     // The mode argument picks what CalculateTransit follows: 3 for elongation, 2
                     // for Moon longitude, 4 for the Sun-plus-Moon sum.
                     jd = CalculateTransit(nakshatraEndTime, jdt * 40 / (double)3, 2, 1);
-                    nakshatraEndTime = ccd(ref jd);
+                    nakshatraEndTime = BdltoDou(ref jd);
                     if (jd >= nextSunRiseTime)
                     {
                         pNEnding.Add(rec, 0);
                     }
                     while (jd < nextSunRiseTime)
                     {
-                        bcr(ref nakshatraEndTime);
+                        AscdeltoDou(ref nakshatraEndTime);
                         pNEnding.Add(rec, nakshatraEndTime);
                         sunRiseTime = jd;
                         jdt = Astronomy.Modulo(jdt + 1, 27);
@@ -297,7 +297,7 @@ namespace DallaRa
                             sunriseNakshatra = 27;
                         }
                         jd = CalculateTransit(sunRiseTime, jdt * 40 / (double)3, 2, 1);
-                        nakshatraEndTime = ccd(ref jd);
+                        nakshatraEndTime = BdltoDou(ref jd);
                         if (jd < nextSunRiseTime)
                         {
                             rec2 = rec + 1;
@@ -321,7 +321,7 @@ namespace DallaRa
                     rec = recOld;
                     jdt = Astronomy.Modulo(Chaog + 1, 27);
                     jd = CalculateTransit(yogaEndTime, jdt * 40 / (double)3, 4, 1);
-                    yogaEndTime = ccd(ref jd);
+                    yogaEndTime = BdltoDou(ref jd);
                     sunriseYoga = (short)(jdt);
                     if (sunriseYoga == 0) { sunriseYoga = 27; }
 
@@ -332,12 +332,12 @@ namespace DallaRa
                     }
                     while (jd < nextSunRiseTime)
                     {
-                        bcr(ref yogaEndTime);
+                        AscdeltoDou(ref yogaEndTime);
                         pYEnding.Add(rec, yogaEndTime);
                         sunRiseTime = jd;
                         jdt = Astronomy.Modulo(jdt + 1, 27);
                         jd = CalculateTransit(sunRiseTime, jdt * 40 / (double)3, 4, 1);
-                        yogaEndTime = ccd(ref jd);
+                        yogaEndTime = BdltoDou(ref jd);
                         if (jd < nextSunRiseTime)
                         {
                             rec2 = rec + 1;
@@ -362,14 +362,14 @@ namespace DallaRa
                     // Karana boundaries are every 6 degrees of elongation, 60 per cycle.
                     jdt = Astronomy.Modulo(temp + 1, 60);
                     jd = CalculateTransit(karanaEndTime, jdt * 6, 3, 1);
-                    karanaEndTime = ccd(ref jd);
+                    karanaEndTime = BdltoDou(ref jd);
 
                     // The first karana gets only one ending time; any later changes in the day go
                     // into the second karana tables.
                     pKaran.Add(rec, sunriseKarana - 1);
                     if (jd < nextSunRiseTime)
                     {
-                        bcr(ref karanaEndTime);
+                        AscdeltoDou(ref karanaEndTime);
                         pKEnding.Add(rec, karanaEndTime);
                     }
                     else
@@ -387,7 +387,7 @@ namespace DallaRa
 
                     jdt = Astronomy.Modulo(jdt + 1, 60);
                     jd = CalculateTransit(sunRiseTime, jdt * 6, 3, 1);
-                    karanaEndTime = ccd(ref jd);
+                    karanaEndTime = BdltoDou(ref jd);
 
                     if (jd >= nextSunRiseTime)
                     {
@@ -395,7 +395,7 @@ namespace DallaRa
                     }
                     while (jd < nextSunRiseTime)
                     {
-                        bcr(ref karanaEndTime);
+                        AscdeltoDou(ref karanaEndTime);
                         // The second karana ending for the first row is replaced, not added to,
                         // because Hashtable.Add would throw on a repeated key.
                         if (pKEnding2.Contains(rec))
@@ -416,7 +416,7 @@ namespace DallaRa
 
                         jdt = Astronomy.Modulo(jdt + 1, 60);
                         jd = CalculateTransit(sunRiseTime, jdt * 6, 3, 1);
-                        karanaEndTime = ccd(ref jd);
+                        karanaEndTime = BdltoDou(ref jd);
                         if (jd < nextSunRiseTime)
                         {
                             rec2 = rec + 1;
@@ -440,7 +440,7 @@ namespace DallaRa
                     // Sign entry is searched at the next 30-degree multiple of Moon longitude; moonRasi
                     // is 1-based, so Modulo(moonRasi, 12) * 30 is the start of the next sign.
                     jd = CalculateTransit(rasiEndTime, jdt * 30, 2, 1);
-                    rasiEndTime = ccd(ref jd);
+                    rasiEndTime = BdltoDou(ref jd);
 
                     int rashi = 0;
                     // If the Moon changes sign before the next sunrise, the row shows the new
@@ -457,7 +457,7 @@ namespace DallaRa
 
                     if (jd < nextSunRiseTime)
                     {
-                        bcr(ref rasiEndTime);
+                        AscdeltoDou(ref rasiEndTime);
                         pREnding.Add(rec, rasiEndTime);
                     }
                     else
@@ -488,7 +488,7 @@ namespace DallaRa
         /// Sets d to the 0-based lunar-month index from the elongation and returns the leap-month
         /// flag: 1 or 3 near the start of a month, 2 near its end.
         /// </summary>
-        short bcr(ref double d, double n, double x, double y)
+        short CalculateRashi(ref double d, double n, double x, double y)
         {
             double t = 0;
 
@@ -498,7 +498,7 @@ namespace DallaRa
             if (d >= 180) { d = d - 360; }
             double next;
             double ding = y;
-            bcr(ref ding, ref d);
+            FindConjunction(ref ding, ref d);
             t = Astronomy.Modulo(d, 30);
             d = Math.Floor(d / 30);
             adhikMasaFlag = 0;
@@ -509,7 +509,7 @@ namespace DallaRa
             {
                 next = -360;
                 di = ding;
-                bcr(ref ding, ref next);
+                FindConjunction(ref ding, ref next);
                 if (Astronomy.Modulo(next, 30) > 27)
                 {
                     adhikMasaFlag = 1;
@@ -517,7 +517,7 @@ namespace DallaRa
                 ding = di;
 
                 next = 360;
-                bcr(ref ding, ref next);
+                FindConjunction(ref ding, ref next);
                 if (Astronomy.Modulo(next, 30) > 27)
                 {
                     adhikMasaFlag += 3;
@@ -527,7 +527,7 @@ namespace DallaRa
             {
                 next = 360;
                 di = ding;
-                bcr(ref ding, ref next);
+                FindConjunction(ref ding, ref next);
                 if (Astronomy.Modulo(next, 30) < 3)
                 {
                     adhikMasaFlag = 2;
@@ -536,10 +536,10 @@ namespace DallaRa
             return adhikMasaFlag;
         }
         /// <summary>
-        /// Same check as bcr but with different flag values and look-back order for the near-end
+        /// Same check as CalculateRashi but with different flag values and look-back order for the near-end
         /// case.
         /// </summary>
-        short bcs(ref double d, double n, double x, double y)
+        short CalculateKarnaRashi(ref double d, double n, double x, double y)
         {
             double t = 0;
             double next, ding, di;
@@ -547,7 +547,7 @@ namespace DallaRa
 
             d = Astronomy.Modulo(n - x, 360);
             ding = y;
-            bcr(ref ding, ref d);
+            FindConjunction(ref ding, ref d);
             t = Astronomy.Modulo(d, 30);
             d = Math.Floor(d / 30);
             dt = 0;
@@ -555,7 +555,7 @@ namespace DallaRa
             {
                 next = -360;
                 di = ding;
-                bcr(ref ding, ref next);
+                FindConjunction(ref ding, ref next);
                 if (Astronomy.Modulo(next, 30) > 27)
                 {
                     dt = 1;
@@ -565,7 +565,7 @@ namespace DallaRa
             {
                 next = 360;
                 di = ding;
-                bcr(ref ding, ref next);
+                FindConjunction(ref ding, ref next);
                 if (Astronomy.Modulo(next, 30) < 3)
                 {
                     dt = 2;
@@ -574,7 +574,7 @@ namespace DallaRa
                 ding = di;
 
                 next = -360;
-                bcr(ref ding, ref next);
+                FindConjunction(ref ding, ref next);
                 if (Astronomy.Modulo(next, 30) < 3)
                 {
                     dt += 3;
@@ -587,7 +587,7 @@ namespace DallaRa
         /// Returns the day count since the Sun last entered its current sign, with a minimum of 1;
         /// it returns 0 only if an exception is thrown.
         /// </summary>
-        int bcr(double d)
+        int CalculateDayIndex(double d)
         {
             int i;
             int peri = 0;

@@ -828,7 +828,7 @@ public partial class Panchang
 					}
 					// Results are in clock hours from sunrise. For example, 0.25 days after a
 					// sunrise at hour 6.0 gives 12.0.
-					sunriseHour = this.ccd(ref sunrise);
+					sunriseHour = this.BdltoDou(ref sunrise);
 					if (yogaStart > 0d)
 					{
 						pDayArr.Add(count, piday);
@@ -995,7 +995,7 @@ public partial class Panchang
 							}
 						}
 					}
-					sunriseHour = this.ccd(ref sunrise);
+					sunriseHour = this.BdltoDou(ref sunrise);
 					if (yogaStart > 0d)
 					{
 						pDayArr.Add(count, piday);
@@ -1077,10 +1077,10 @@ public partial class Panchang
 				nextTransit = this.CalculateTransit(DallaRa.Panchang.nakshatraEndTime, nextNakshatra * 40d / 3d, 2, 1);
 				// nakshatraEndTime is converted to a clock time here and again at each step, and it is replaced
 				// by the raw transit day before each next search.
-				DallaRa.Panchang.nakshatraEndTime = this.ccd(ref nextTransit);
+				DallaRa.Panchang.nakshatraEndTime = this.BdltoDou(ref nextTransit);
 				while (nextTransit < this.nextSunRiseTime)
 				{
-					this.bcr(ref DallaRa.Panchang.nakshatraEndTime);
+					this.AscdeltoDou(ref DallaRa.Panchang.nakshatraEndTime);
 					if (nextNakshatra == 26d || nextNakshatra == 8d || nextNakshatra == 17d)
 					{
 						pDayArr.Add(count, piday);
@@ -1103,7 +1103,7 @@ public partial class Panchang
 						this.sunriseNakshatra = 27;
 					}
 					nextTransit = this.CalculateTransit(DallaRa.Panchang.nakshatraEndTime, nextNakshatra * 40d / 3d, 2, 1);
-					DallaRa.Panchang.nakshatraEndTime = this.ccd(ref nextTransit);
+					DallaRa.Panchang.nakshatraEndTime = this.BdltoDou(ref nextTransit);
 				}
 				piday = astro.AddDays(piday, 1);
 				this.sunRiseTime = this.nextSunRiseTime;

@@ -80,14 +80,14 @@ namespace DallaRa
 					// which wraps to 0.
 					ffff = Astronomy.Modulo(moonRasi, 12);
                     JDateTime = CalculateTransit(rasiEndTime, ffff * 30, 2, 1);
-					rasiEndTime = ccd(ref JDateTime);
+					rasiEndTime = BdltoDou(ref JDateTime);
 					MonDeg = objAstron.CalcDegreePanchang(2, nextSunRiseTime);
 					short majDays = System.Convert.ToInt16(System.Math.Floor(MonDeg / 30.0) + 1);
 					// The sign is 10 at this sunrise and 11 at the next one, so the entry into
 					// sign 11 falls within this day. That moment is recorded as the start.
 					if (moonRasi == 10 && majDays == 11)
 					{
-						bcr(ref rasiEndTime);
+						AscdeltoDou(ref rasiEndTime);
                         pDayArr.Add(cntDays,piday);
                         pYStart.Add(cntDays,rasiEndTime);
                         pYStartDay.Add(cntDays,day);
@@ -97,7 +97,7 @@ namespace DallaRa
 					// 1 falls within this day. That moment is recorded as the end.
 					if (moonRasi == 12 && majDays == 1)
 					{
-						bcr(ref rasiEndTime);
+						AscdeltoDou(ref rasiEndTime);
                         pDayArr.Add(cntDays, piday);
                         pYEnding.Add(cntDays, rasiEndTime);
                         pYEndingDay.Add(cntDays, day);
@@ -198,12 +198,12 @@ namespace DallaRa
 					// = 0, so the search targets 0 degrees.
 					d3 = Astronomy.Modulo((intDayOfWeek+1), 60);
 					JDateTime = CalculateTransit(sunRiseTime, d3 * 6, 3, 1);
-					karanaEndTime = ccd(ref JDateTime);
+					karanaEndTime = BdltoDou(ref JDateTime);
 					// Walks through every step boundary that falls before the next sunrise. A day
 					// can contain more than one.
 					while (JDateTime < nextSunRiseTime)
 					{
-						bcr(ref karanaEndTime);
+						AscdeltoDou(ref karanaEndTime);
 						// The d3 > 5 test keeps the first steps of the cycle from being recorded,
 						// even where the modulo test would match.
 						if ((d3 % 7) == 0 && d3 > 5)
@@ -229,7 +229,7 @@ namespace DallaRa
 						intDayOfWeek = System.Convert.ToInt16(d3);
 						d3 = Astronomy.Modulo(d3 + 1, 60);
 						JDateTime = CalculateTransit(sunRiseTime, d3 * 6, 3, 1);
-						karanaEndTime = ccd(ref JDateTime);
+						karanaEndTime = BdltoDou(ref JDateTime);
 						if (JDateTime < nextSunRiseTime)
 						{
 							if (intDayOfWeek == 0)
@@ -379,12 +379,12 @@ namespace DallaRa
                                 (weekDay == 5 && (intNakshatra2 == 26 || intNakshatra2 == 16 || intNakshatra2 == 0 || intNakshatra2 == 6 || intNakshatra2 == 21)) ||
                                 (weekDay == 6 && (intNakshatra2 == 21 || intNakshatra2 == 3 || intNakshatra2 == 14)))
                             {
-                                JulianDT2 = ccd(ref sunRiseTime);
+                                JulianDT2 = BdltoDou(ref sunRiseTime);
                                 if (d2 > 0)
                                 {
                                     pDayArr.Add(cntDays, piday);
                                     // Converts the Julian-day offset from sunrise into hours and
-                                    // adds it to the sunrise value returned by ccd. Example: 0.25
+                                    // adds it to the sunrise value returned by BdltoDou. Example: 0.25
                                     // days after sunrise gives 6 hours plus the converted sunrise.
                                     d2 = (d2 - sunRiseTime) *24+ JulianDT2;
                                     pYStart.Add(cntDays, d2);
@@ -474,7 +474,7 @@ namespace DallaRa
                         d2 = 0;
                         d1 = 0;
                     }
-                    JulianDT2 = ccd(ref sunRiseTime);
+                    JulianDT2 = BdltoDou(ref sunRiseTime);
                     if (d2 > 0)
                     {
                         pDayArr.Add(cntDays, piday);
@@ -630,7 +630,7 @@ namespace DallaRa
                             }
                         }
 
-                        JulianDT2 = ccd(ref sunRiseTime);
+                        JulianDT2 = BdltoDou(ref sunRiseTime);
 
 
                         if (d2 > 0)
@@ -779,7 +779,7 @@ namespace DallaRa
                             }
                         }
 
-                        JulianDT2 = ccd(ref sunRiseTime);
+                        JulianDT2 = BdltoDou(ref sunRiseTime);
 
 
                         if (d2 > 0)
@@ -926,7 +926,7 @@ namespace DallaRa
                                 }
                             }
                         }
-                        JulianDT2 = ccd(ref sunRiseTime);
+                        JulianDT2 = BdltoDou(ref sunRiseTime);
                         if (d2 > 0)
                         {
                             pDayArr.Add(cntDays, piday);

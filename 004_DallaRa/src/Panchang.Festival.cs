@@ -10,20 +10,13 @@ namespace DallaRa
     /// </summary>
     public partial class Panchang
     {
-        // The festival finder of Panchang.13 (bcr of twelve arguments), as Panchang.23/.24 (bcs) and
-        // PanchangNew (PanchangMahCalculation) call it.
-        private int bcs(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
-        {
-            return bcr(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
-        }
-
         // Panchang.12's yearly report: its festival table is the finder's match table (bcl, which
         // .23 and .24 set up the same way before the finder runs), RetrieveFestivalList the finder.
         private DataTable festivalTable { get { return bcl; } set { bcl = value; } }
 
         private int RetrieveFestivalList(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
         {
-            return bcr(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
+            return FindFestivals(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
         }
 
         /// <summary>
@@ -39,25 +32,11 @@ namespace DallaRa
 
         private int PanchangMahCalculation(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
         {
-            return bcr(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
-        }
-
-        // Panchang.13 moves the place to a festival's own latitude, longitude and zone (the three
-        // parts of its setting text) and back after it: PanchangNew's ChanageTimeZone/RestoreTimeZone.
-        private void bcr(string latitude, string longitude, string zone) { ChanageTimeZone(latitude, longitude, zone); }
-        private void bcr() { RestoreTimeZone(); }
-
-        // Panchang.13's kind 6 (a sign entry of the sun within the year): Panchang.24's GetSignEntryDay.
-        private double bcr(DateTime fromDate, DateTime toDate, int sign) { return GetSignEntryDay(fromDate, toDate, sign); }
-
-        // Panchang.24's transit list of a planet: Panchang.7's GetPlanetTransits.
-        private int bcs(byte planet, double endDayNum, double dayNum, out Hashtable transitDays, out Hashtable transitDegrees, out Hashtable transitFlags, bool addStations, byte division)
-        {
-            return GetPlanetTransits(planet, endDayNum, dayNum, out transitDays, out transitDegrees, out transitFlags, addStations, division);
+            return FindFestivals(ref startDate, out names, out dates, out months, out orders, out weekdays, language, ref workDate, referenceDate, baseDate, rangeStart, rangeEnd);
         }
 
         /// <summary>The karana of a half-tithi slot 0..59 (0 Kimstughna = 10, 57..59 = 7..9, else the movable 0..6), as Panchang.cs maps it.</summary>
-        private byte bcs(byte slot)
+        private byte KaranaOfSlot(byte slot)
         {
             return (byte)(slot == 0 ? 10 : slot > 56 ? slot - 50 : (slot - 1) % 7);
         }

@@ -23,8 +23,8 @@ namespace DallaRa
         // The time of day at which the day numbers are taken (PanchangNew's, in the same place).
         private const string kFestivalTimeZone = sDefaultTimezone;
 
-        // The place change and its undo around an event with its own place (Panchang.13's bcr
-        // pair, PanchangNew's ChanageTimeZone/RestoreTimeZone).
+        // The place change and its undo around an event with its own place (the pair that Panchang.13 calls,
+        // PanchangNew's ChanageTimeZone/RestoreTimeZone).
         private void StringPathak(string latitude, string longitude, string zone) { ChanageTimeZone(latitude, longitude, zone); }
         private void RestorePathak() { RestoreTimeZone(); }
 

@@ -40,36 +40,28 @@ namespace DallaRa
             return (DayNum + zone - Math.Floor(sunRiseTime + zone)) * 24d;
         }
 
-        internal double ccd(ref double DayNum) { return BdltoDou(ref DayNum); }
-
         /// <summary>Rounds clock hours to the whole minute.</summary>
         internal void AscdeltoDou(ref double Hours)
         {
             Hours = Math.Round(Hours * 60d) / 60d;
         }
 
-        internal void bcr(ref double Hours) { AscdeltoDou(ref Hours); }
-
         // The names under which Panchang.28 (the daily panchang details) takes the same steps as
-        // Panchang.cs's ccd / bcr(ref) / bcr(out): day number to clock hours, rounded to the minute,
+        // BdltoDou / AscdeltoDou / FormatClockTime: day number to clock hours, rounded to the minute,
         // as "HH:MM" text.
         internal double JulianToHours(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void ConvertTime(ref double Hours) { AscdeltoDou(ref Hours); }
-        internal void ConvertTime(double Value, out string Text) { bcr(Value, out Text); }
+        internal void ConvertTime(double Value, out string Text) { FormatClockTime(Value, out Text); }
         // Panchang.30 (the web app's lines of the same day) takes the same three steps as CalcSun and TimeStr.
         internal double CalcSun(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void TimeStr(ref double Hours) { AscdeltoDou(ref Hours); }
-        internal void TimeStr(double Value, out string Text) { bcr(Value, out Text); }
+        internal void TimeStr(double Value, out string Text) { FormatClockTime(Value, out Text); }
         // Panchang.33 (the app's table of the same day) under its own names for the same three steps.
         internal double ConvertTTJDToJD(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void CountTimeZone(ref double Hours) { AscdeltoDou(ref Hours); }
-        internal void Jd2str(double Value, out string Text) { bcr(Value, out Text); }
+        internal void Jd2str(double Value, out string Text) { FormatClockTime(Value, out Text); }
 
-        // The names under which the calendar pieces (.20, .23) call the bodies of Panchang.6 and
-        // the two above.
-        internal short CalculateRashi(ref double Month, double MoonDeg, double SunDeg, double DayNum) { return bcr(ref Month, MoonDeg, SunDeg, DayNum); }
-        internal short CalculateKarnaRashi(ref double Month, double MoonDeg, double SunDeg, double DayNum) { return bcs(ref Month, MoonDeg, SunDeg, DayNum); }
-        internal int CalculateDayIndex(double DayNum) { return bcr(DayNum); }
+        // The names under which the calendar pieces (.20, .23) call the first two above.
         internal double CalculateRashiFirstTime(ref double DayNum) { return BdltoDou(ref DayNum); }
         internal void AdjustEndingTime(ref double Hours) { AscdeltoDou(ref Hours); }
 
@@ -119,7 +111,7 @@ namespace DallaRa
     
 
         /// <summary>A day number (or, below 100, clock hours) as clock time "HH:MM".</summary>
-        internal void bcr(double Value, out string Text)
+        internal void FormatClockTime(double Value, out string Text)
         {
             double hours = Math.Abs(Value) > 100 ? new Astronomy().TimeNum(Value) : Value;
             int minutes = (int)Math.Round(hours * 60);
@@ -145,7 +137,7 @@ namespace DallaRa
         /// (a negative value looks forward; 360 is a whole month): Day becomes its moment and
         /// Elongation the sun's sidereal longitude at it, whose sign names the lunar month.
         /// </summary>
-        internal void bcr(ref double Day, ref double Elongation)
+        internal void FindConjunction(ref double Day, ref double Elongation)
         {
             Astronomy astro = new Astronomy();
             double t = Day - Elongation * 29.530589 / 360;

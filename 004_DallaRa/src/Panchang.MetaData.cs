@@ -67,7 +67,7 @@ namespace DallaRa
     public partial class Panchang
     {
         // Panchang.26's place change around an event with its own place (parts 2..4 of its
-        // reference text), as Panchang.13's bcr pair: ChanageTimeZone/RestoreTimeZone.
+        // reference text), as Panchang.13's ChanageTimeZone/RestoreTimeZone pair.
         private void PreffTextParser(string latitude, string longitude, string zone) { ChanageTimeZone(latitude, longitude, zone); }
         private void PreffTextParser() { RestoreTimeZone(); }
     }

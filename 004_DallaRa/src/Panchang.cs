@@ -234,23 +234,23 @@ namespace DallaRa
                 // slots, so slot 29 aims at 0°.
                 cal3 = Astronomy.Modulo(tith + 1, 30);
                 cal1 = CalculateTransit(tithiEndTime, cal3 * 12, 3, 1);
-                tithiEndTime = ccd(ref cal1);
-                bcr(ref tithiEndTime);
+                tithiEndTime = BdltoDou(ref cal1);
+                AscdeltoDou(ref tithiEndTime);
                 // Ghati count from sunrise at 60 per day; an end 0.5 day after sunrise gives 30.
                 tithiEndGhati = (cal1 - sunRiseTime) * 60;
 
 
                 cal3 = Astronomy.Modulo(naks + 1, 27);
                 cal1 = CalculateTransit(nakshatraEndTime, cal3 * 40 / 3, 2, 1);
-                nakshatraEndTime = ccd(ref cal1);
-                bcr(ref nakshatraEndTime);
+                nakshatraEndTime = BdltoDou(ref cal1);
+                AscdeltoDou(ref nakshatraEndTime);
                 nakshatraEndGhati = (cal1 - sunRiseTime) * 60;
 
 
                 cal3 = Astronomy.Modulo(paks + 1, 27);
                 cal1 = CalculateTransit(yogaEndTime, cal3 * 40 / 3, 4, 1);
-                yogaEndTime = ccd(ref cal1);
-                bcr(ref yogaEndTime);
+                yogaEndTime = BdltoDou(ref cal1);
+                AscdeltoDou(ref yogaEndTime);
                 yogaEndGhati = (cal1 - sunRiseTime) * 60;
 
 
@@ -258,14 +258,14 @@ namespace DallaRa
                 // karana number.
                 cal3 = Astronomy.Modulo(ysns + 1, 60);
                 cal1 = CalculateTransit(karanaEndTime, cal3 * 6, 3, 1);
-                karanaEndTime = ccd(ref cal1);
-                bcr(ref karanaEndTime);
+                karanaEndTime = BdltoDou(ref cal1);
+                AscdeltoDou(ref karanaEndTime);
                 karanaEndGhati = (cal1 - sunRiseTime) * 60;
 
                 cal3 = Astronomy.Modulo(moonRasi, 12);
                 cal1 = CalculateTransit(rasiEndTime, cal3 * 30, 2, 1);
-                rasiEndTime = ccd(ref cal1);
-                bcr(ref rasiEndTime);
+                rasiEndTime = BdltoDou(ref cal1);
+                AscdeltoDou(ref rasiEndTime);
 
             }
             catch (Exception)
@@ -782,11 +782,11 @@ namespace DallaRa
 
                 cal3 = Astronomy.Modulo(tith + 1, 30);
                 cal1 = CalculateTransit(tithiEndTime, cal3 * 12, 3, 1);
-                tithiEndTime = ccd(ref cal1);
+                tithiEndTime = BdltoDou(ref cal1);
 
                 if (cal1 < nextSunRiseTime)
                 {
-                    bcr(ref tithiEndTime);
+                    AscdeltoDou(ref tithiEndTime);
                     pTithi[0] = tithiEndTime;
                 }
                 else
@@ -803,13 +803,13 @@ namespace DallaRa
 
                 cal3 = Astronomy.Modulo(naks + 1, 27);
                 cal1 = CalculateTransit(nakshatraEndTime, cal3 * 40 / 3, 2, 1);
-                nakshatraEndTime = ccd(ref cal1);
+                nakshatraEndTime = BdltoDou(ref cal1);
                 np.CalculateSunTimes(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, piday, ref pMoonRise, ref pMoonSet);
 
                 pVal1[6] = (short)(sunriseNakshatra - 1);
                 if (cal1 < nextSunRiseTime)
                 {
-                    bcr(ref nakshatraEndTime);
+                    AscdeltoDou(ref nakshatraEndTime);
                     pTithi[4] = nakshatraEndTime;
                 }
                 else
@@ -819,11 +819,11 @@ namespace DallaRa
 
                 cal3 = Astronomy.Modulo(paks + 1, 27);
                 cal1 = CalculateTransit(yogaEndTime, cal3 * 40 / 3, 4, 1);
-                yogaEndTime = ccd(ref cal1);
+                yogaEndTime = BdltoDou(ref cal1);
                 pVal1[7] = (short)(sunriseYoga - 1);
                 if (cal1 < nextSunRiseTime)
                 {
-                    bcr(ref yogaEndTime);
+                    AscdeltoDou(ref yogaEndTime);
                     pTithi[5] = yogaEndTime;
                 }
                 else
@@ -832,12 +832,12 @@ namespace DallaRa
                 }
                 cal3 = Astronomy.Modulo(ysns + 1, 60);
                 cal1 = CalculateTransit(karanaEndTime, cal3 * 6, 3, 1);
-                karanaEndTime = ccd(ref cal1);
+                karanaEndTime = BdltoDou(ref cal1);
 
                 pVal1[8] = (short)(sunriseKarana - 1);
                 if (cal1 < nextSunRiseTime)
                 {
-                    bcr(ref karanaEndTime);
+                    AscdeltoDou(ref karanaEndTime);
                     pTithi[6] = karanaEndTime;
                 }
                 else
@@ -849,11 +849,11 @@ namespace DallaRa
                 // (6°) further on.
                 cal3 = Astronomy.Modulo(ysns + 2, 60);
                 cal1 = CalculateTransit(cal1, cal3 * 6, 3, 1);
-                nextKaranaEndTime = ccd(ref cal1);
+                nextKaranaEndTime = BdltoDou(ref cal1);
                 pVal1[9] = (short)(nextKarana - 1);
                 if (cal1 < nextSunRiseTime)
                 {
-                    bcr(ref nextKaranaEndTime);
+                    AscdeltoDou(ref nextKaranaEndTime);
                     pTithi[7] = nextKaranaEndTime;
                 }
                 else
@@ -863,7 +863,7 @@ namespace DallaRa
 
                 cal3 = Astronomy.Modulo(moonRasi, 12);
                 cal1 = CalculateTransit(rasiEndTime, cal3 * 30, 2, 1);
-                rasiEndTime = ccd(ref cal1);
+                rasiEndTime = BdltoDou(ref cal1);
                 // If the Moon changes sign before the next sunrise, the reported rasi index is the
                 // new sign (0-based).
                 if (cal1 < nextSunRiseTime)
@@ -872,7 +872,7 @@ namespace DallaRa
                     pVal1[10] = (short)(moonRasi - 1);
                 if (cal1 < nextSunRiseTime)
                 {
-                    bcr(ref rasiEndTime);
+                    AscdeltoDou(ref rasiEndTime);
                     pTithi[8] = rasiEndTime;
                 }
                 else

@@ -856,7 +856,7 @@ namespace DallaRa
                     target = Astronomy.Modulo((double)(tithiIdx + 1), 30);
                     endTime = CalculateTransit(tithiEndTime, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
 
-                    tithiEndTime = ccd(ref endTime);
+                    tithiEndTime = BdltoDou(ref endTime);
                     pPaksh.Add(_cnt, paksha - 1);
                     // _bkt holds the first row of this day. The nakshatra, yoga and karana tables
                     // restart from it.
@@ -866,14 +866,14 @@ namespace DallaRa
                     // when more follow.
                     while (endTime < nextSunRiseTime)
                     {
-                        bcr(ref tithiEndTime);
+                        AscdeltoDou(ref tithiEndTime);
                         pTithiEnding.Add(_cnt, tithiEndTime);
                         sunRiseTime = endTime;
                         prevTithi = target;
 
                         target = Astronomy.Modulo(target + 1, 30);
                         endTime = CalculateTransit(sunRiseTime, target * 12, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
-                        tithiEndTime = ccd(ref endTime);
+                        tithiEndTime = BdltoDou(ref endTime);
 
                         if (endTime < nextSunRiseTime)
                         {
@@ -901,10 +901,10 @@ namespace DallaRa
                     pNakshatra.Add(_cnt, sunriseNakshatra - 1);
                     target = Astronomy.Modulo((double)(nakIdx + 1), 27);
                     endTime = CalculateTransit(nakshatraEndTime, target * 40 / 3, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
-                    nakshatraEndTime = ccd(ref endTime);
+                    nakshatraEndTime = BdltoDou(ref endTime);
                     while (endTime < nextSunRiseTime)
                     {
-                        bcr(ref nakshatraEndTime);
+                        AscdeltoDou(ref nakshatraEndTime);
                         pNEnding.Add(_cnt, nakshatraEndTime);
 
                         sunRiseTime = endTime;
@@ -913,7 +913,7 @@ namespace DallaRa
                         sunriseNakshatra = (Int16)target;
                         if (sunriseNakshatra == 0) sunriseNakshatra = 27;
                         endTime = CalculateTransit(sunRiseTime, target * 40 / 3, 2, 1);
-                        nakshatraEndTime = ccd(ref endTime);
+                        nakshatraEndTime = BdltoDou(ref endTime);
                         if (endTime < nextSunRiseTime)
                         {
                             _init = _cnt + 1;
@@ -936,20 +936,20 @@ namespace DallaRa
                     target = Astronomy.Modulo(((yogaIdx + 1)), 27);
 
                     endTime = CalculateTransit(yogaEndTime, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
-                    yogaEndTime = ccd(ref endTime);
+                    yogaEndTime = BdltoDou(ref endTime);
                     sunriseYoga = (Int16)(target);
                     if (sunriseYoga == 0) sunriseYoga = 27;
                     pYoga.Add(_cnt, sunriseYoga - 1);
 
                     while (endTime < nextSunRiseTime)
                     {
-                        bcr(ref yogaEndTime);
+                        AscdeltoDou(ref yogaEndTime);
                         pYEnding.Add(_cnt, yogaEndTime);
                         sunRiseTime = endTime;
                         target = Astronomy.Modulo(target + 1, 27);
 
                         endTime = CalculateTransit(sunRiseTime, target * 40D / 3D, (int)Body.SunMoon, (int)Directions.ANY_DIRECTION);
-                        yogaEndTime = ccd(ref endTime);
+                        yogaEndTime = BdltoDou(ref endTime);
 
                         if (endTime < nextSunRiseTime)
                         {
@@ -973,13 +973,13 @@ namespace DallaRa
                     target = Astronomy.Modulo((karanIdx + 1), 60);
 
                     endTime = CalculateTransit(karanaEndTime, target * 6.0, (int)Body.Moon, (int)Directions.ANY_DIRECTION);
-                    karanaEndTime = ccd(ref endTime);
+                    karanaEndTime = BdltoDou(ref endTime);
 
                     pKaran.Add(_cnt, (sunriseKarana - 1));
 
                     if (endTime < nextSunRiseTime)
                     {
-                        bcr(ref karanaEndTime);
+                        AscdeltoDou(ref karanaEndTime);
                         if (!pKEnding.Contains(_cnt))
                             pKEnding.Add(_cnt, karanaEndTime);
                         else
@@ -992,7 +992,7 @@ namespace DallaRa
 
                     target = Astronomy.Modulo(moonRasi, 12);
                     endTime = CalculateTransit(rasiEndTime, target * 30, (int)Body.Nakshatra, (int)Directions.ANY_DIRECTION);
-                    rasiEndTime = ccd(ref endTime);
+                    rasiEndTime = BdltoDou(ref endTime);
 
                     Int32 cntR = 0;
                     if (endTime < nextSunRiseTime)
@@ -1003,7 +1003,7 @@ namespace DallaRa
                     pRashi.Add(_cnt, cntR);
                     if (endTime < nextSunRiseTime)
                     {
-                        bcr(ref rasiEndTime);
+                        AscdeltoDou(ref rasiEndTime);
                         pREnding.Add(_cnt, rasiEndTime);
                     }
                     else
