@@ -7,8 +7,8 @@ namespace DallaRa
 	public partial class Panchang
 	{
 		/// <summary>
-		/// Computes festival dates for every type code in bca between rangeStart and rangeEnd (both
-		/// inclusive) and adds one row per match to bcl. The rows are then de-duplicated into the
+		/// Computes festival dates for every type code in FestivalTypeList between rangeStart and rangeEnd (both
+		/// inclusive) and adds one row per match to FestivalMatches. The rows are then de-duplicated into the
 		/// five out tables, all keyed by the same index 0..count-1. Any exception ends the work and
 		/// returns the count reached so far; that is 0 if it happens before the final collection
 		/// loop.
@@ -36,7 +36,7 @@ namespace DallaRa
 			DataRow[] festivals = null, matchRows = null, timeRows = null, startRows = null, sunRows = null;
 			String[] festivalTypes = null;
 
-			string typeList = bca;
+			string typeList = FestivalTypeList;
 
 			Int32 month = 0, day = 0;
 			DateTime date = new DateTime();
@@ -66,7 +66,7 @@ namespace DallaRa
 			DateTime firstDate = new DateTime(), secondDate = new DateTime();
 			bool restart = false;
 
-			bcb = 0;
+			BinaryFileRow = 0;
 
 			festivalName = String.Empty;
 			double tithiTarget = 0, sunDegree = 0, moonDegree = 0, correction = 0;
@@ -87,7 +87,7 @@ namespace DallaRa
 
 				for (Int32 typeIndex = 0; typeIndex < festivalTypes.Length; typeIndex++)
 				{
-					festivals = bcd.Select(q.ahw(340660469) + festivalTypes[typeIndex], q.ahw(340660454));
+					festivals = SubEventsTable.Select(q.ahw(340660469) + festivalTypes[typeIndex], q.ahw(340660454));
 
 					for (Int32 index = 0; index < festivals.Length; index++)
 					{
@@ -119,7 +119,7 @@ namespace DallaRa
 
 								if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 								{
-									row = bcl.NewRow();
+									row = FestivalMatches.NewRow();
 									row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 									// The sunrise day number, shifted by the zone in degrees over
 									// 360 and minus one, is reduced by Modulo with base 7 to give the
@@ -141,7 +141,7 @@ namespace DallaRa
 									// while most other kinds store a zero-based month.
 									row[q.ahw(340662134)] = monthDay;
 									row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-									bcl.Rows.Add(row);
+									FestivalMatches.Rows.Add(row);
 								}
 								yearCursor.Year = yearCursor.Year + 1;
 							}
@@ -243,9 +243,9 @@ namespace DallaRa
 											// every exit path breaks out of the loop.
 											while (true)
 											{
-												bcc = astro.SunRise(astro.Days(workDate, dayStart));
-												sunRise = bcc;
-												nextSunRise = astro.SunRise(bcc + 1.5);
+												CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+												sunRise = CurrentSunRise;
+												nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 												sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 												sunSetTime = sunSet;
 												nextSunSet = astro.SunSet(sunSet + 1);
@@ -261,7 +261,7 @@ namespace DallaRa
 												nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 												nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-												windowStart = bcc;
+												windowStart = CurrentSunRise;
 
 												// The codes excluded here get their own windows in
 												// the else-if chain below. Every other non-empty
@@ -297,14 +297,14 @@ namespace DallaRa
 														// Starts the window half a day after the clock
 														// midnight of the sunrise day, so it runs from noon
 														// to noon.
-														windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+														windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 														windowEnd = windowStart + 1;
 													}
 													else if (rule[0] == q.ahw(340660516))
 													{
 														// Starts the window at the clock midnight that
 														// follows sunrise and makes it one day long.
-														windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+														windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 														windowEnd = windowStart + 1;
 													}
 													else if (rule[0] == q.ahw(340660498))
@@ -399,7 +399,7 @@ namespace DallaRa
 														if (!rule[0].EndsWith(q.ahw(340660886)))
 														{
 															ruleParts = rule[0].Split('+');
-															windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+															windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 															windowEnd = windowStart + 1;
 														}
 														else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -423,12 +423,12 @@ namespace DallaRa
 												}
 												else if (rule[0] == q.ahw(340660616))
 												{
-													windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+													windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 													windowEnd = windowStart + 1;
 												}
 												else if (rule[0] == q.ahw(340660612))
 												{
-													windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+													windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 													windowEnd = windowStart + 1;
 												}
 												else if (rule[0] == q.ahw(340660650))
@@ -448,7 +448,7 @@ namespace DallaRa
 												}
 												else
 												{
-													windowStart = bcc;
+													windowStart = CurrentSunRise;
 													windowEnd = astro.SunRise(windowStart + 1.5);
 												}
 
@@ -859,7 +859,7 @@ namespace DallaRa
 
 													if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 													{
-														row = bcl.NewRow();
+														row = FestivalMatches.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
@@ -877,7 +877,7 @@ namespace DallaRa
 														// month.
 														row[q.ahw(340662134)] = (month - 1);
 														row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-														bcl.Rows.Add(row);
+														FestivalMatches.Rows.Add(row);
 													}
 													break;
 												}
@@ -1350,7 +1350,7 @@ namespace DallaRa
 
 													if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 													{
-														row = bcl.NewRow();
+														row = FestivalMatches.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
@@ -1366,7 +1366,7 @@ namespace DallaRa
 														}
 														row[q.ahw(340662134)] = (month - 1);
 														row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-														bcl.Rows.Add(row);
+														FestivalMatches.Rows.Add(row);
 													}
 													break;
 												}
@@ -1607,7 +1607,7 @@ namespace DallaRa
 
 												if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 												{
-													row = bcl.NewRow();
+													row = FestivalMatches.NewRow();
 													row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 													row[q.ahw(340684151)] = workDate.Day;
@@ -1623,7 +1623,7 @@ namespace DallaRa
 													}
 													row[q.ahw(340662134)] = (month - 1);
 													row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-													bcl.Rows.Add(row);
+													FestivalMatches.Rows.Add(row);
 												}
 											}
 
@@ -1702,9 +1702,9 @@ namespace DallaRa
 											{
 												if (rule.Length > 0 && rule[0] != string.Empty)
 												{
-													bcc = astro.SunRise(astro.Days(workDate, dayStart));
-													sunRise = bcc;
-													nextSunRise = astro.SunRise(bcc + 1.5);
+													CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+													sunRise = CurrentSunRise;
+													nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 													sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 													sunSetTime = sunSet;
 													nextSunSet = astro.SunSet(sunSet + 1);
@@ -1713,7 +1713,7 @@ namespace DallaRa
 													nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 													nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-													windowStart = bcc;
+													windowStart = CurrentSunRise;
 													if (rule[0] == q.ahw(340681697))
 													{
 														windowEnd = astro.SunRise(windowStart + 1.5);
@@ -1725,12 +1725,12 @@ namespace DallaRa
 													}
 													else if (rule[0] == q.ahw(340682113))
 													{
-														windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+														windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 														windowEnd = windowStart + 1;
 													}
 													else if (rule[0] == q.ahw(340660516))
 													{
-														windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+														windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 														windowEnd = windowStart + 1;
 													}
 													else if (rule[0] == q.ahw(340660498))
@@ -1814,7 +1814,7 @@ namespace DallaRa
 														if (!rule[0].EndsWith(q.ahw(340660886)))
 														{
 															ruleParts = rule[0].Split('+');
-															windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+															windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 															windowEnd = windowStart + 1;
 														}
 														else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -1865,7 +1865,7 @@ namespace DallaRa
 
 													if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 													{
-														row = bcl.NewRow();
+														row = FestivalMatches.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
@@ -1900,7 +1900,7 @@ namespace DallaRa
 															row[q.ahw(340662134)] = monthIndex;
 														}
 														row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-														bcl.Rows.Add(row);
+														FestivalMatches.Rows.Add(row);
 													}
 													break;
 												}
@@ -2066,7 +2066,7 @@ namespace DallaRa
 
 													if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 													{
-														row = bcl.NewRow();
+														row = FestivalMatches.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
@@ -2097,7 +2097,7 @@ namespace DallaRa
 															row[q.ahw(340662134)] = monthIndex;
 														}
 														row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-														bcl.Rows.Add(row);
+														FestivalMatches.Rows.Add(row);
 													}
 													break;
 												}
@@ -2132,7 +2132,7 @@ namespace DallaRa
 
 												if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 												{
-													row = bcl.NewRow();
+													row = FestivalMatches.NewRow();
 													row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 													row[q.ahw(340684151)] = workDate.Day;
@@ -2163,7 +2163,7 @@ namespace DallaRa
 														row[q.ahw(340662134)] = monthIndex;
 													}
 													row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-													bcl.Rows.Add(row);
+													FestivalMatches.Rows.Add(row);
 												}
 											}
 										}
@@ -2237,16 +2237,16 @@ namespace DallaRa
 									workDate.Year = yearCursor.Year + 1;
 								}
 
-								bcc = astro.SunRise(astro.Days(workDate, dayStart));
+								CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
 
 								// Proceeds only when a table row carries this sunrise value
 								// exactly, so a day missing from the table gives no result for
 								// that year.
-								matchRows = DTBinaryFile.Select(q.ahw(340660946) + bcc, q.ahw(340683121));
+								matchRows = DTBinaryFile.Select(q.ahw(340660946) + CurrentSunRise, q.ahw(340683121));
 
 								if (matchRows.Length > 0)
 								{
-									matchRows = DTBinaryFile.Select(q.ahw(340660967) + day + q.ahw(340660931) + bcc, q.ahw(340683121));
+									matchRows = DTBinaryFile.Select(q.ahw(340660967) + day + q.ahw(340660931) + CurrentSunRise, q.ahw(340683121));
 
 									if (matchRows.Length > 0)
 									{
@@ -2278,9 +2278,9 @@ namespace DallaRa
 												{
 													if (rule.Length > 0 && rule[0] != string.Empty)
 													{
-														bcc = astro.SunRise(astro.Days(workDate, dayStart));
-														sunRise = bcc;
-														nextSunRise = astro.SunRise(bcc + 1.5);
+														CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+														sunRise = CurrentSunRise;
+														nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 														sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 														sunSetTime = sunSet;
 														nextSunSet = astro.SunSet(sunSet + 1);
@@ -2289,7 +2289,7 @@ namespace DallaRa
 														nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 														nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-														windowStart = bcc;
+														windowStart = CurrentSunRise;
 														if (rule[0] == q.ahw(340681697))
 														{
 															windowEnd = astro.SunRise(windowStart + 1.5);
@@ -2301,12 +2301,12 @@ namespace DallaRa
 														}
 														else if (rule[0] == q.ahw(340682113))
 														{
-															windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+															windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 															windowEnd = windowStart + 1;
 														}
 														else if (rule[0] == q.ahw(340660516))
 														{
-															windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+															windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 															windowEnd = windowStart + 1;
 														}
 														else if (rule[0] == q.ahw(340660498))
@@ -2390,7 +2390,7 @@ namespace DallaRa
 															if (!rule[0].EndsWith(q.ahw(340660886)))
 															{
 																ruleParts = rule[0].Split('+');
-																windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+																windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 																windowEnd = windowStart + 1;
 															}
 															else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -2509,7 +2509,7 @@ namespace DallaRa
 
 													if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 													{
-														row = bcl.NewRow();
+														row = FestivalMatches.NewRow();
 														row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 														row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 														row[q.ahw(340684151)] = workDate.Day;
@@ -2525,7 +2525,7 @@ namespace DallaRa
 														}
 														row[q.ahw(340662134)] = monthDay;
 														row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-														bcl.Rows.Add(row);
+														FestivalMatches.Rows.Add(row);
 													}
 												}
 											}
@@ -2600,14 +2600,14 @@ namespace DallaRa
 								// column, searched from the start of this year.
 								transitDay = Convert.ToDouble(GetSignEntryDay(date, rangeEnd, Convert.ToInt32(festivals[index][q.ahw(340660791)])));
 
-								bcc = astro.SunRise(transitDay);
+								CurrentSunRise = astro.SunRise(transitDay);
 
-								workDate.NumToDateType(bcc);
+								workDate.NumToDateType(CurrentSunRise);
 								if (rule.Length > 0 && rule[0] != string.Empty)
 								{
-									bcc = astro.SunRise(astro.Days(workDate, dayStart));
-									sunRise = bcc;
-									nextSunRise = astro.SunRise(bcc + 1.5);
+									CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+									sunRise = CurrentSunRise;
+									nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 									sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 									sunSetTime = sunSet;
 									nextSunSet = astro.SunSet(sunSet + 1);
@@ -2616,7 +2616,7 @@ namespace DallaRa
 									nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 									nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-									windowStart = bcc;
+									windowStart = CurrentSunRise;
 									if (rule[0] == q.ahw(340681697))
 									{
 										windowEnd = astro.SunRise(windowStart + 1.5);
@@ -2628,12 +2628,12 @@ namespace DallaRa
 									}
 									else if (rule[0] == q.ahw(340682113))
 									{
-										windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+										windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 										windowEnd = windowStart + 1;
 									}
 									else if (rule[0] == q.ahw(340660516))
 									{
-										windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+										windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 										windowEnd = windowStart + 1;
 									}
 									else if (rule[0] == q.ahw(340660498))
@@ -2656,7 +2656,7 @@ namespace DallaRa
 									{
 										// This code sets only the start; windowEnd keeps whatever
 										// value it had before.
-										windowStart = astro.SunRise(bcc + 1.5);
+										windowStart = astro.SunRise(CurrentSunRise + 1.5);
 									}
 									else if (rule[0] == q.ahw(340660480))
 									{
@@ -2723,7 +2723,7 @@ namespace DallaRa
 										if (!rule[0].EndsWith(q.ahw(340660886)))
 										{
 											ruleParts = rule[0].Split('+');
-											windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+											windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 											windowEnd = windowStart + 1;
 										}
 										else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -2760,7 +2760,7 @@ namespace DallaRa
 
 									if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 									{
-										row = bcl.NewRow();
+										row = FestivalMatches.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
@@ -2776,7 +2776,7 @@ namespace DallaRa
 										}
 										row[q.ahw(340662134)] = monthDay;
 										row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-										bcl.Rows.Add(row);
+										FestivalMatches.Rows.Add(row);
 									}
 								}
 								else
@@ -2790,7 +2790,7 @@ namespace DallaRa
 
 									if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 									{
-										row = bcl.NewRow();
+										row = FestivalMatches.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
@@ -2806,7 +2806,7 @@ namespace DallaRa
 										}
 										row[q.ahw(340662134)] = monthDay;
 										row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-										bcl.Rows.Add(row);
+										FestivalMatches.Rows.Add(row);
 									}
 								}
 
@@ -2884,9 +2884,9 @@ namespace DallaRa
 
 								if (rule.Length > 0 && rule[0] != string.Empty)
 								{
-									bcc = astro.SunRise(astro.Days(workDate, dayStart));
-									sunRise = bcc;
-									nextSunRise = astro.SunRise(bcc + 1.5);
+									CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+									sunRise = CurrentSunRise;
+									nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 									sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 									sunSetTime = sunSet;
 									nextSunSet = astro.SunSet(sunSet + 1);
@@ -2895,7 +2895,7 @@ namespace DallaRa
 									nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 									nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-									windowStart = bcc;
+									windowStart = CurrentSunRise;
 									if (rule[0] == q.ahw(340681697))
 									{
 										windowEnd = astro.SunRise(windowStart + 1.5);
@@ -2907,12 +2907,12 @@ namespace DallaRa
 									}
 									else if (rule[0] == q.ahw(340682113))
 									{
-										windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+										windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 										windowEnd = windowStart + 1;
 									}
 									else if (rule[0] == q.ahw(340660516))
 									{
-										windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+										windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 										windowEnd = windowStart + 1;
 									}
 									else if (rule[0] == q.ahw(340660498))
@@ -2996,7 +2996,7 @@ namespace DallaRa
 										if (!rule[0].EndsWith(q.ahw(340660886)))
 										{
 											ruleParts = rule[0].Split('+');
-											windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+											windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 											windowEnd = windowStart + 1;
 										}
 										else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -3097,7 +3097,7 @@ namespace DallaRa
 
 								if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 								{
-									row = bcl.NewRow();
+									row = FestivalMatches.NewRow();
 									row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 									row[q.ahw(340684151)] = workDate.Day;
@@ -3130,7 +3130,7 @@ namespace DallaRa
 									// month*100+day value.
 									row[q.ahw(340662134)] = Convert.ToInt32(Math.Floor(lunationCount / 12d));
 									row[q.ahw(340662115)] = monthDay;
-									bcl.Rows.Add(row);
+									FestivalMatches.Rows.Add(row);
 								}
 
 								yearCursor.Year = yearCursor.Year + 1;
@@ -3231,9 +3231,9 @@ namespace DallaRa
 													&& rule[0] != q.ahw(340660297)
 													&& rule[0] != q.ahw(340660295))
 													{
-														bcc = astro.SunRise(astro.Days(workDate, dayStart));
-														sunRise = bcc;
-														nextSunRise = astro.SunRise(bcc + 1.5);
+														CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+														sunRise = CurrentSunRise;
+														nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 														sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 														sunSetTime = sunSet;
 														nextSunSet = astro.SunSet(sunSet + 1);
@@ -3242,7 +3242,7 @@ namespace DallaRa
 														nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 														nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-														windowStart = bcc;
+														windowStart = CurrentSunRise;
 														if (rule[0] == q.ahw(340681697))
 														{
 															windowEnd = astro.SunRise(windowStart + 1.5);
@@ -3254,12 +3254,12 @@ namespace DallaRa
 														}
 														else if (rule[0] == q.ahw(340682113))
 														{
-															windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+															windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 															windowEnd = windowStart + 1;
 														}
 														else if (rule[0] == q.ahw(340660516))
 														{
-															windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+															windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 															windowEnd = windowStart + 1;
 														}
 														else if (rule[0] == q.ahw(340660498))
@@ -3343,7 +3343,7 @@ namespace DallaRa
 															if (!rule[0].EndsWith(q.ahw(340660886)))
 															{
 																ruleParts = rule[0].Split('+');
-																windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+																windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 																windowEnd = windowStart + 1;
 															}
 															else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -3364,9 +3364,9 @@ namespace DallaRa
 													}
 													else
 													{
-														bcc = astro.SunRise(astro.Days(workDate, dayStart));
-														sunRise = bcc;
-														nextSunRise = astro.SunRise(bcc + 1.5);
+														CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+														sunRise = CurrentSunRise;
+														nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 														sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 														sunSetTime = sunSet;
 														nextSunSet = astro.SunSet(sunSet + 1);
@@ -3375,7 +3375,7 @@ namespace DallaRa
 														nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 														nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-														windowStart = bcc;
+														windowStart = CurrentSunRise;
 														windowEnd = astro.SunRise(windowStart + 1.5);
 													}
 
@@ -3800,7 +3800,7 @@ namespace DallaRa
 
 												if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 												{
-													row = bcl.NewRow();
+													row = FestivalMatches.NewRow();
 													row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 													row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 													row[q.ahw(340684151)] = workDate.Day;
@@ -3816,7 +3816,7 @@ namespace DallaRa
 													}
 													row[q.ahw(340662134)] = month - 1;
 													row[q.ahw(340662115)] = Convert.ToInt32(festivals[index].ItemArray[6]);
-													bcl.Rows.Add(row);
+													FestivalMatches.Rows.Add(row);
 												}
 
 												if (repeatFlag == 0)
@@ -3906,16 +3906,16 @@ namespace DallaRa
 								starEnd = DallaRa.Astronomy.Modulo((double)(star + 1), 27);
 								starEnd = CalculateTransit(sunRise, starEnd * 40 / 3, 2, 1);
 
-								bcc = astro.SunRise(starStart);
+								CurrentSunRise = astro.SunRise(starStart);
 								sunRows = null;
 
 								while (true)
 								{
-									sunRows = DTBinaryFile.Select(q.ahw(340660946) + bcc, q.ahw(340683121));
+									sunRows = DTBinaryFile.Select(q.ahw(340660946) + CurrentSunRise, q.ahw(340683121));
 
-									sunRise = bcc;
-									nextSunRise = astro.SunRise(bcc + 1.5);
-									sunSet = astro.SunSet(bcc);
+									sunRise = CurrentSunRise;
+									nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
+									sunSet = astro.SunSet(CurrentSunRise);
 									sunSetTime = sunSet;
 									nextSunSet = astro.SunSet(sunSet + 1);
 									dayPart = (astro.TimeNum(sunSetTime) - astro.TimeNum(sunRise)) / 15d / 24d;
@@ -3923,7 +3923,7 @@ namespace DallaRa
 									nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 									nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-									windowStart = bcc;
+									windowStart = CurrentSunRise;
 									if (rule.Length > 0 && rule[0] != string.Empty)
 									{
 										if (rule[0] == q.ahw(340681697))
@@ -3931,7 +3931,7 @@ namespace DallaRa
 											// For this code the window starts at the next sunrise,
 											// unlike the other kinds, where it starts at the same
 											// sunrise.
-											windowStart = astro.SunRise(bcc + 1.5);
+											windowStart = astro.SunRise(CurrentSunRise + 1.5);
 											windowEnd = astro.SunRise(windowStart + 1.5);
 										}
 										else if (rule[0] == q.ahw(340681242))
@@ -3941,12 +3941,12 @@ namespace DallaRa
 										}
 										else if (rule[0] == q.ahw(340682113))
 										{
-											windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+											windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 											windowEnd = windowStart + 1;
 										}
 										else if (rule[0] == q.ahw(340660516))
 										{
-											windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+											windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 											windowEnd = windowStart + 1;
 										}
 										else if (rule[0] == q.ahw(340660498))
@@ -4030,7 +4030,7 @@ namespace DallaRa
 											if (!rule[0].EndsWith(q.ahw(340660886)))
 											{
 												ruleParts = rule[0].Split('+');
-												windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+												windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 												windowEnd = windowStart + 1;
 											}
 											else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -4077,7 +4077,7 @@ namespace DallaRa
 
 										if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 										{
-											row = bcl.NewRow();
+											row = FestivalMatches.NewRow();
 											row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 											row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 											row[q.ahw(340684151)] = workDate.Day;
@@ -4113,7 +4113,7 @@ namespace DallaRa
 											// The order code is fixed at 3 for every row of this
 											// kind.
 											row[q.ahw(340662115)] = 3;
-											bcl.Rows.Add(row);
+											FestivalMatches.Rows.Add(row);
 										}
 										break;
 									}
@@ -4130,7 +4130,7 @@ namespace DallaRa
 									workDate.Month = date.Month;
 									workDate.Year = date.Year;
 
-									bcc = astro.SunRise(astro.Days(workDate, dayStart));
+									CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
 								}
 
 								if (starStart > windowStart && starEnd < windowEnd)
@@ -4153,7 +4153,7 @@ namespace DallaRa
 
 									if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 									{
-										row = bcl.NewRow();
+										row = FestivalMatches.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
@@ -4184,7 +4184,7 @@ namespace DallaRa
 											row[q.ahw(340662134)] = monthIndex;
 										}
 										row[q.ahw(340662115)] = 3;
-										bcl.Rows.Add(row);
+										FestivalMatches.Rows.Add(row);
 									}
 								}
 								else if (starStart < windowStart && starEnd > windowEnd)
@@ -4207,7 +4207,7 @@ namespace DallaRa
 
 									if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 									{
-										row = bcl.NewRow();
+										row = FestivalMatches.NewRow();
 										row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 										row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 										row[q.ahw(340684151)] = workDate.Day;
@@ -4238,7 +4238,7 @@ namespace DallaRa
 											row[q.ahw(340662134)] = monthIndex;
 										}
 										row[q.ahw(340662115)] = 3;
-										bcl.Rows.Add(row);
+										FestivalMatches.Rows.Add(row);
 									}
 								}
 
@@ -4311,9 +4311,9 @@ namespace DallaRa
 
 								if (rule.Length > 0 && rule[0] != string.Empty)
 								{
-									bcc = astro.SunRise(astro.Days(workDate, dayStart));
-									sunRise = bcc;
-									nextSunRise = astro.SunRise(bcc + 1.5);
+									CurrentSunRise = astro.SunRise(astro.Days(workDate, dayStart));
+									sunRise = CurrentSunRise;
+									nextSunRise = astro.SunRise(CurrentSunRise + 1.5);
 									sunSet = astro.SunSet(astro.Days(workDate, dayStart));
 									sunSetTime = sunSet;
 									nextSunSet = astro.SunSet(sunSet + 1);
@@ -4322,7 +4322,7 @@ namespace DallaRa
 									nextDayPart = (astro.TimeNum(nextSunSet) - astro.TimeNum(nextSunRise)) / 15d / 24d;
 									nextNightPart = (astro.TimeNum(nextSunRise) - astro.TimeNum(nextSunSet) + 24) / 15d / 24d;
 
-									windowStart = bcc;
+									windowStart = CurrentSunRise;
 									if (rule[0] == q.ahw(340681697))
 									{
 										windowEnd = astro.SunRise(windowStart + 1.5);
@@ -4334,12 +4334,12 @@ namespace DallaRa
 									}
 									else if (rule[0] == q.ahw(340682113))
 									{
-										windowStart = bcc + 0.5 - dayStart.NumToHours(bcc) / 24d;
+										windowStart = CurrentSunRise + 0.5 - dayStart.NumToHours(CurrentSunRise) / 24d;
 										windowEnd = windowStart + 1;
 									}
 									else if (rule[0] == q.ahw(340660516))
 									{
-										windowStart = bcc + 1 - dayStart.NumToHours(bcc) / 24d;
+										windowStart = CurrentSunRise + 1 - dayStart.NumToHours(CurrentSunRise) / 24d;
 										windowEnd = windowStart + 1;
 									}
 									else if (rule[0] == q.ahw(340660498))
@@ -4423,7 +4423,7 @@ namespace DallaRa
 										if (!rule[0].EndsWith(q.ahw(340660886)))
 										{
 											ruleParts = rule[0].Split('+');
-											windowStart = bcc + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
+											windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(ruleParts[1]) * 0.4) / 24;
 											windowEnd = windowStart + 1;
 										}
 										else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -4551,7 +4551,7 @@ namespace DallaRa
 
 								if (rangeStart.CompareTo(date) <= 0 && rangeEnd.CompareTo(date) >= 0)
 								{
-									row = bcl.NewRow();
+									row = FestivalMatches.NewRow();
 									row[q.ahw(340662050)] = festivals[index].ItemArray[0];
 									row[q.ahw(340683947)] = (int)DallaRa.Astronomy.Modulo(astro.SunRise(astro.Days(workDate, dayStart)) + DallaRa.GlobalFunction.ActiveSet.dZone / 360d - 1, 7);
 									row[q.ahw(340684151)] = workDate.Day;
@@ -4572,7 +4572,7 @@ namespace DallaRa
 									row[q.ahw(340662134)] = Convert.ToInt32(Math.Floor(lunationCount / 12d));
 									// The order code is fixed at 100 for fasting days.
 									row[q.ahw(340662115)] = 100;
-									bcl.Rows.Add(row);
+									FestivalMatches.Rows.Add(row);
 								}
 
 								yearCursor.Year = yearCursor.Year + 1;
@@ -4593,7 +4593,7 @@ namespace DallaRa
 				// decides which duplicate is kept first.
 				string filter = q.ahw(340660742) + (startDate.Year - 1);
 
-				festivals = bcl.Select(filter, q.ahw(340660849));
+				festivals = FestivalMatches.Select(filter, q.ahw(340660849));
 
 				string dateText = String.Empty;
 				for (Int32 resultIndex = 0; resultIndex < festivals.Length; resultIndex++)

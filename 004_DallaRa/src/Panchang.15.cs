@@ -62,7 +62,7 @@ namespace DallaRa
                 // so later code that reads them sees these values.
                 GlobalFunction.Lmt = 12964.0;
                 GlobalFunction.Lmt1 = GlobalFunction.Lmt - 2000.0;
-                bca.Split(',');
+                FestivalTypeList.Split(',');
                 int month = 0;
                 int day = 0;
                 double dayMuhurta = 0.0;
@@ -101,9 +101,9 @@ namespace DallaRa
                 double dayNumber = 0.0;
                 double moonSet = 0.0;
                 char ayanamsaName = 'L';
-                // bcb and bcc are members, not locals. bcc is overwritten with a sunrise instant
+                // BinaryFileRow and CurrentSunRise are members, not locals. CurrentSunRise is overwritten with a sunrise instant
                 // on every pass below, so it does not keep a value between calls.
-                bcb = 0;
+                BinaryFileRow = 0;
                 dateText = string.Empty;
                 double tithiValue = 0.0;
                 int lunationCount = 0;
@@ -309,12 +309,12 @@ namespace DallaRa
                                         // sun times for the current day.
                                         while (true)
                                         {
-                                            bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
-                                            sunRise = bcc;
+                                            CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
+                                            sunRise = CurrentSunRise;
                                             // Adding 1.5 days to a sunrise and asking for the
                                             // sunrise again lands on the next day's sunrise, never
                                             // on the same one.
-                                            nextSunRise = astronomy.SunRise(bcc + 1.5);
+                                            nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
                                             sunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                             daySunSet = sunSet;
                                             nextSunSet = astronomy.SunSet(sunSet + 1.0);
@@ -331,7 +331,7 @@ namespace DallaRa
                                             // The default window runs from this sunrise to the
                                             // next. Each branch below may replace windowStart and
                                             // windowEnd.
-                                            windowStart = bcc;
+                                            windowStart = CurrentSunRise;
                                             // The listed rule[0] values are left out here because
                                             // they get their own windows in the else-if chain
                                             // below, or use the default sunrise-to-sunrise window.
@@ -351,10 +351,10 @@ namespace DallaRa
                                                 else if (rule[0] == q.ahw(340682113))
                                                 {
                                                     // windowStart is moved back from sunrise by the zone
-                                                    // hour offset. NumToHours(bcc)/24 turns that hour
+                                                    // hour offset. NumToHours(CurrentSunRise)/24 turns that hour
                                                     // value into days, and the window then lasts exactly
                                                     // one day.
-                                                    windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                                    windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                     windowEnd = windowStart + 1.0;
                                                 }
                                                 else if (rule[0] == q.ahw(340660516))
@@ -362,7 +362,7 @@ namespace DallaRa
                                                     // Same as the 0.5 form, but a whole day later
                                                     // relative to sunrise before the zone offset is
                                                     // removed.
-                                                    windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                                    windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                     windowEnd = windowStart + 1.0;
                                                 }
                                                 else if (rule[0] == q.ahw(340660498))
@@ -458,7 +458,7 @@ namespace DallaRa
                                                         parts = rule[0].Split('+');
                                                         // The factor 0.4 turns N into hours (N = 1 is 24
                                                         // min), and /24 turns hours into days.
-                                                        windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                                        windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                                         windowEnd = windowStart + 1.0;
                                                     }
                                                     else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -479,12 +479,12 @@ namespace DallaRa
                                             }
                                             else if (rule[0] == q.ahw(340660616))
                                             {
-                                                windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                                windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0] == q.ahw(340660612))
                                             {
-                                                windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                                windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0] == q.ahw(340660650))
@@ -504,7 +504,7 @@ namespace DallaRa
                                             }
                                             else
                                             {
-                                                windowStart = bcc;
+                                                windowStart = CurrentSunRise;
                                                 windowEnd = astronomy.SunRise(windowStart + 1.5);
                                             }
                                             // These are read again on every pass through the day
@@ -1752,9 +1752,9 @@ namespace DallaRa
                                     // this day's sunrise to the next sunrise.
                                     if (rule.Length > 0 && rule[0] != string.Empty)
                                     {
-                                        bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
-                                        sunRise = bcc;
-                                        nextSunRise = astronomy.SunRise(bcc + 1.5);
+                                        CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
+                                        sunRise = CurrentSunRise;
+                                        nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
                                         sunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                         daySunSet = sunSet;
                                         nextSunSet = astronomy.SunSet(sunSet + 1.0);
@@ -1762,7 +1762,7 @@ namespace DallaRa
                                         nightMuhurta = (astronomy.TimeNum(sunRise) - astronomy.TimeNum(daySunSet) + 24.0) / 15.0 / 24.0;
                                         nextDayMuhurta = (astronomy.TimeNum(nextSunSet) - astronomy.TimeNum(nextSunRise)) / 15.0 / 24.0;
                                         nextNightMuhurta = (astronomy.TimeNum(nextSunRise) - astronomy.TimeNum(nextSunSet) + 24.0) / 15.0 / 24.0;
-                                        windowStart = bcc;
+                                        windowStart = CurrentSunRise;
                                         if (rule[0] == q.ahw(340681697))
                                         {
                                             windowEnd = astronomy.SunRise(windowStart + 1.5);
@@ -1776,12 +1776,12 @@ namespace DallaRa
                                         }
                                         else if (rule[0] == q.ahw(340682113))
                                         {
-                                            windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                            windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                             windowEnd = windowStart + 1.0;
                                         }
                                         else if (rule[0] == q.ahw(340660516))
                                         {
-                                            windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                            windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                             windowEnd = windowStart + 1.0;
                                         }
                                         else if (rule[0] == q.ahw(340660498))
@@ -1865,7 +1865,7 @@ namespace DallaRa
                                             if (!rule[0].EndsWith(q.ahw(340660886)))
                                             {
                                                 parts = rule[0].Split('+');
-                                                windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                                windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -2187,9 +2187,9 @@ namespace DallaRa
                                     bool handled = false;
                                     while (true)
                                     {
-                                        bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
-                                        sunRise = bcc;
-                                        nextSunRise = astronomy.SunRise(bcc + 1.5);
+                                        CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
+                                        sunRise = CurrentSunRise;
+                                        nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
                                         sunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                         daySunSet = sunSet;
                                         nextSunSet = astronomy.SunSet(sunSet + 1.0);
@@ -2197,7 +2197,7 @@ namespace DallaRa
                                         nightMuhurta = (astronomy.TimeNum(sunRise) - astronomy.TimeNum(daySunSet) + 24.0) / 15.0 / 24.0;
                                         nextDayMuhurta = (astronomy.TimeNum(nextSunSet) - astronomy.TimeNum(nextSunRise)) / 15.0 / 24.0;
                                         nextNightMuhurta = (astronomy.TimeNum(nextSunRise) - astronomy.TimeNum(nextSunSet) + 24.0) / 15.0 / 24.0;
-                                        windowStart = bcc;
+                                        windowStart = CurrentSunRise;
                                         if (rule.Length > 0 && rule[0] != string.Empty)
                                         {
                                             if (rule[0] == q.ahw(340681697))
@@ -2211,12 +2211,12 @@ namespace DallaRa
                                             }
                                             else if (rule[0] == q.ahw(340682113))
                                             {
-                                                windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                                windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0] == q.ahw(340660516))
                                             {
-                                                windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                                windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0] == q.ahw(340660498))
@@ -2300,7 +2300,7 @@ namespace DallaRa
                                                 if (!rule[0].EndsWith(q.ahw(340660886)))
                                                 {
                                                     parts = rule[0].Split('+');
-                                                    windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                                    windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                                     windowEnd = windowStart + 1.0;
                                                 }
                                                 else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -2321,7 +2321,7 @@ namespace DallaRa
                                         }
                                         else
                                         {
-                                            windowStart = bcc;
+                                            windowStart = CurrentSunRise;
                                             windowEnd = astronomy.SunRise(windowStart + 1.5);
                                         }
                                         if (rule.Length >= 2 && rule[1] != string.Empty)
@@ -2602,15 +2602,15 @@ namespace DallaRa
                             {
                                 date.Year = pidayFrom.Year + 1;
                             }
-                            bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
+                            CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
                             // Checks first that the table has data at or after this sunrise; if
                             // not, nothing is added.
-                            rows = DTBinaryFile.Select(q.ahw(340660946) + bcc, q.ahw(340683121));
+                            rows = DTBinaryFile.Select(q.ahw(340660946) + CurrentSunRise, q.ahw(340683121));
                             if (rows.Length > 0)
                             {
                                 // The first record for the lunar day at or after the chosen
                                 // sunrise.
-                                rows = DTBinaryFile.Select(q.ahw(340660967) + day + q.ahw(340660931) + bcc, q.ahw(340683121));
+                                rows = DTBinaryFile.Select(q.ahw(340660967) + day + q.ahw(340660931) + CurrentSunRise, q.ahw(340683121));
                                 if (rows.Length > 0)
                                 {
                                     recordIndex = Convert.ToInt32(rows[0][q.ahw(340683185)]) - 1;
@@ -2644,9 +2644,9 @@ namespace DallaRa
                                     {
                                         if (rule.Length > 0 && rule[0] != string.Empty)
                                         {
-                                            bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
-                                            sunRise = bcc;
-                                            nextSunRise = astronomy.SunRise(bcc + 1.5);
+                                            CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
+                                            sunRise = CurrentSunRise;
+                                            nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
                                             sunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                             daySunSet = sunSet;
                                             nextSunSet = astronomy.SunSet(sunSet + 1.0);
@@ -2654,7 +2654,7 @@ namespace DallaRa
                                             nightMuhurta = (astronomy.TimeNum(sunRise) - astronomy.TimeNum(daySunSet) + 24.0) / 15.0 / 24.0;
                                             nextDayMuhurta = (astronomy.TimeNum(nextSunSet) - astronomy.TimeNum(nextSunRise)) / 15.0 / 24.0;
                                             nextNightMuhurta = (astronomy.TimeNum(nextSunRise) - astronomy.TimeNum(nextSunSet) + 24.0) / 15.0 / 24.0;
-                                            windowStart = bcc;
+                                            windowStart = CurrentSunRise;
                                             if (rule[0] == q.ahw(340681697))
                                             {
                                                 windowEnd = astronomy.SunRise(windowStart + 1.5);
@@ -2665,12 +2665,12 @@ namespace DallaRa
                                             }
                                             else if (rule[0] == q.ahw(340682113))
                                             {
-                                                windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                                windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0] == q.ahw(340660516))
                                             {
-                                                windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                                windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0] == q.ahw(340660498))
@@ -2754,7 +2754,7 @@ namespace DallaRa
                                                 if (!rule[0].EndsWith(q.ahw(340660886)))
                                                 {
                                                     parts = rule[0].Split('+');
-                                                    windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                                    windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                                     windowEnd = windowStart + 1.0;
                                                 }
                                                 else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -2927,13 +2927,13 @@ namespace DallaRa
                             try
                             {
                             double eventTime = Convert.ToDouble(GetSignEntryDay(rangeStart, rangeEnd, Convert.ToInt32(eventTable.Rows[0][q.ahw(340660791)])));
-                            bcc = astronomy.SunRise(eventTime);
-                            date.NumToDateType(bcc);
+                            CurrentSunRise = astronomy.SunRise(eventTime);
+                            date.NumToDateType(CurrentSunRise);
                             if (rule.Length > 0 && rule[0] != string.Empty)
                             {
-                                bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
-                                sunRise = bcc;
-                                nextSunRise = astronomy.SunRise(bcc + 1.5);
+                                CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
+                                sunRise = CurrentSunRise;
+                                nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
                                 sunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                 daySunSet = sunSet;
                                 nextSunSet = astronomy.SunSet(sunSet + 1.0);
@@ -2941,7 +2941,7 @@ namespace DallaRa
                                 nightMuhurta = (astronomy.TimeNum(sunRise) - astronomy.TimeNum(daySunSet) + 24.0) / 15.0 / 24.0;
                                 nextDayMuhurta = (astronomy.TimeNum(nextSunSet) - astronomy.TimeNum(nextSunRise)) / 15.0 / 24.0;
                                 nextNightMuhurta = (astronomy.TimeNum(nextSunRise) - astronomy.TimeNum(nextSunSet) + 24.0) / 15.0 / 24.0;
-                                windowStart = bcc;
+                                windowStart = CurrentSunRise;
                                 if (rule[0] == q.ahw(340681697))
                                 {
                                     windowEnd = astronomy.SunRise(windowStart + 1.5);
@@ -2952,12 +2952,12 @@ namespace DallaRa
                                 }
                                 else if (rule[0] == q.ahw(340682113))
                                 {
-                                    windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                    windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                     windowEnd = windowStart + 1.0;
                                 }
                                 else if (rule[0] == q.ahw(340660516))
                                 {
-                                    windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                    windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                     windowEnd = windowStart + 1.0;
                                 }
                                 else if (rule[0] == q.ahw(340660498))
@@ -2980,7 +2980,7 @@ namespace DallaRa
                                 {
                                     // This kind is only used here. It moves windowStart to the
                                     // next sunrise and leaves windowEnd unchanged.
-                                    windowStart = astronomy.SunRise(bcc + 1.5);
+                                    windowStart = astronomy.SunRise(CurrentSunRise + 1.5);
                                 }
                                 else if (rule[0] == q.ahw(340660480))
                                 {
@@ -3047,7 +3047,7 @@ namespace DallaRa
                                     if (!rule[0].EndsWith(q.ahw(340660886)))
                                     {
                                         parts = rule[0].Split('+');
-                                        windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                        windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                         windowEnd = windowStart + 1.0;
                                     }
                                     else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -3167,9 +3167,9 @@ namespace DallaRa
                             angaStart = CalculateTransit(dayNumber, tithiValue, 3, 1);
                             dayNumber = angaStart;
                             date.NumToDateType(angaStart);
-                            bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
-                            sunRise = bcc;
-                            nextSunRise = astronomy.SunRise(bcc + 1.5);
+                            CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
+                            sunRise = CurrentSunRise;
+                            nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
                             sunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                             daySunSet = sunSet;
                             nextSunSet = astronomy.SunSet(sunSet + 1.0);
@@ -3177,7 +3177,7 @@ namespace DallaRa
                             nightMuhurta = (astronomy.TimeNum(sunRise) - astronomy.TimeNum(daySunSet) + 24.0) / 15.0 / 24.0;
                             nextDayMuhurta = (astronomy.TimeNum(nextSunSet) - astronomy.TimeNum(nextSunRise)) / 15.0 / 24.0;
                             nextNightMuhurta = (astronomy.TimeNum(nextSunRise) - astronomy.TimeNum(nextSunSet) + 24.0) / 15.0 / 24.0;
-                            windowStart = bcc;
+                            windowStart = CurrentSunRise;
                             if (rule.Length > 0 && rule[0] != string.Empty)
                             {
                                 if (rule[0] == q.ahw(340681697))
@@ -3191,12 +3191,12 @@ namespace DallaRa
                                 }
                                 else if (rule[0] == q.ahw(340682113))
                                 {
-                                    windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                    windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                     windowEnd = windowStart + 1.0;
                                 }
                                 else if (rule[0] == q.ahw(340660516))
                                 {
-                                    windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                    windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                     windowEnd = windowStart + 1.0;
                                 }
                                 else if (rule[0] == q.ahw(340660498))
@@ -3280,7 +3280,7 @@ namespace DallaRa
                                     if (!rule[0].EndsWith(q.ahw(340660886)))
                                     {
                                         parts = rule[0].Split('+');
-                                        windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                        windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                         windowEnd = windowStart + 1.0;
                                     }
                                     else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -3301,7 +3301,7 @@ namespace DallaRa
                             }
                             else
                             {
-                                windowStart = bcc;
+                                windowStart = CurrentSunRise;
                                 windowEnd = astronomy.SunRise(windowStart + 1.5);
                             }
                             if (rule.Length >= 2 && rule[1] != string.Empty)
@@ -3462,9 +3462,9 @@ namespace DallaRa
                                         bool handled = false;
                                         while (true)
                                         {
-                                            bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
-                                            sunRise = bcc;
-                                            nextSunRise = astronomy.SunRise(bcc + 1.5);
+                                            CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
+                                            sunRise = CurrentSunRise;
+                                            nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
                                             sunSet = astronomy.SunSet(astronomy.Days(date, timeZone));
                                             daySunSet = sunSet;
                                             nextSunSet = astronomy.SunSet(sunSet + 1.0);
@@ -3472,7 +3472,7 @@ namespace DallaRa
                                             nightMuhurta = (astronomy.TimeNum(sunRise) - astronomy.TimeNum(daySunSet) + 24.0) / 15.0 / 24.0;
                                             nextDayMuhurta = (astronomy.TimeNum(nextSunSet) - astronomy.TimeNum(nextSunRise)) / 15.0 / 24.0;
                                             nextNightMuhurta = (astronomy.TimeNum(nextSunRise) - astronomy.TimeNum(nextSunSet) + 24.0) / 15.0 / 24.0;
-                                            windowStart = bcc;
+                                            windowStart = CurrentSunRise;
                                             if (rule.Length > 0 && rule[0] != string.Empty)
                                             {
                                                 if (rule[0] == q.ahw(340681697))
@@ -3486,12 +3486,12 @@ namespace DallaRa
                                                 }
                                                 else if (rule[0] == q.ahw(340682113))
                                                 {
-                                                    windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                                    windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                     windowEnd = windowStart + 1.0;
                                                 }
                                                 else if (rule[0] == q.ahw(340660516))
                                                 {
-                                                    windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                                    windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                                     windowEnd = windowStart + 1.0;
                                                 }
                                                 else if (rule[0] == q.ahw(340660498))
@@ -3575,7 +3575,7 @@ namespace DallaRa
                                                     if (!rule[0].EndsWith(q.ahw(340660886)))
                                                     {
                                                         parts = rule[0].Split('+');
-                                                        windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                                        windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                                         windowEnd = windowStart + 1.0;
                                                     }
                                                     else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -3596,7 +3596,7 @@ namespace DallaRa
                                             }
                                             else
                                             {
-                                                windowStart = bcc;
+                                                windowStart = CurrentSunRise;
                                                 windowEnd = astronomy.SunRise(windowStart + 1.5);
                                             }
                                             if (rule.Length >= 2 && rule[1] != string.Empty)
@@ -3916,20 +3916,20 @@ namespace DallaRa
                                 // 1).
                                 transitEnd = Astronomy.Modulo(nakshatra + 1, 27.0);
                                 transitEnd = CalculateTransit(sunRise, transitEnd * 40.0 / 3.0, 2, 1);
-                                bcc = astronomy.SunRise(transit);
+                                CurrentSunRise = astronomy.SunRise(transit);
                                 bool handled = false;
                                 while (true)
                                 {
-                                    sunRise = bcc;
-                                    nextSunRise = astronomy.SunRise(bcc + 1.5);
-                                    sunSet = astronomy.SunSet(bcc);
+                                    sunRise = CurrentSunRise;
+                                    nextSunRise = astronomy.SunRise(CurrentSunRise + 1.5);
+                                    sunSet = astronomy.SunSet(CurrentSunRise);
                                     daySunSet = sunSet;
                                     nextSunSet = astronomy.SunSet(sunSet + 1.0);
                                     dayMuhurta = (astronomy.TimeNum(daySunSet) - astronomy.TimeNum(sunRise)) / 15.0 / 24.0;
                                     nightMuhurta = (astronomy.TimeNum(sunRise) - astronomy.TimeNum(daySunSet) + 24.0) / 15.0 / 24.0;
                                     nextDayMuhurta = (astronomy.TimeNum(nextSunSet) - astronomy.TimeNum(nextSunRise)) / 15.0 / 24.0;
                                     nextNightMuhurta = (astronomy.TimeNum(nextSunRise) - astronomy.TimeNum(nextSunSet) + 24.0) / 15.0 / 24.0;
-                                    windowStart = bcc;
+                                    windowStart = CurrentSunRise;
                                     if (rule.Length > 0 && rule[0] != string.Empty)
                                     {
                                         if (rule[0] == q.ahw(340681697))
@@ -3937,7 +3937,7 @@ namespace DallaRa
                                             // Here this kind moves the window one day later, to
                                             // next sunrise through the sunrise after it, unlike in
                                             // the other cases.
-                                            windowStart = astronomy.SunRise(bcc + 1.5);
+                                            windowStart = astronomy.SunRise(CurrentSunRise + 1.5);
                                             windowEnd = astronomy.SunRise(windowStart + 1.5);
                                         }
                                         else if (rule[0] == q.ahw(340681242))
@@ -3947,12 +3947,12 @@ namespace DallaRa
                                         }
                                         else if (rule[0] == q.ahw(340682113))
                                         {
-                                            windowStart = bcc + 0.5 - timeZone.NumToHours(bcc) / 24.0;
+                                            windowStart = CurrentSunRise + 0.5 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                             windowEnd = windowStart + 1.0;
                                         }
                                         else if (rule[0] == q.ahw(340660516))
                                         {
-                                            windowStart = bcc + 1.0 - timeZone.NumToHours(bcc) / 24.0;
+                                            windowStart = CurrentSunRise + 1.0 - timeZone.NumToHours(CurrentSunRise) / 24.0;
                                             windowEnd = windowStart + 1.0;
                                         }
                                         else if (rule[0] == q.ahw(340660498))
@@ -4036,7 +4036,7 @@ namespace DallaRa
                                             if (!rule[0].EndsWith(q.ahw(340660886)))
                                             {
                                                 parts = rule[0].Split('+');
-                                                windowStart = bcc + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
+                                                windowStart = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(parts[1]) * 0.4) / 24.0;
                                                 windowEnd = windowStart + 1.0;
                                             }
                                             else if (rule[0].StartsWith(q.ahw(340660877)))
@@ -4098,7 +4098,7 @@ namespace DallaRa
                                     date.Year = current.Year;
                                     // A new sunrise is taken for the next civil day while the
                                     // passage still lies after the window.
-                                    bcc = astronomy.SunRise(astronomy.Days(date, timeZone));
+                                    CurrentSunRise = astronomy.SunRise(astronomy.Days(date, timeZone));
                                 }
                                 if (!handled)
                                 {

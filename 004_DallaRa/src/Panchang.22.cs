@@ -519,10 +519,10 @@ namespace DallaRa
             // StrPanchang or languagecode differ.
             if (FillSubEventFlag)
             {
-                return bcd;
+                return SubEventsTable;
             }
-            bcd = new DataTable();
-            DataColumnCollection col = bcd.Columns;
+            SubEventsTable = new DataTable();
+            DataColumnCollection col = SubEventsTable.Columns;
             col.AddRange(new DataColumn[12] { 
                         new DataColumn("Mas", typeof(int)), 
                         new DataColumn("PakDay", typeof(int)), 
@@ -557,7 +557,7 @@ namespace DallaRa
                     char[] delimiterChar = { ',' };
                     festMemo = strMem.Split(delimiterChar);
 
-                    bca = contdt.Rows[i]["FestStrings"].ToString();
+                    FestivalTypeList = contdt.Rows[i]["FestStrings"].ToString();
 
                     for (int j = 0; j < cap.Length; j++)
                     {
@@ -579,7 +579,7 @@ namespace DallaRa
                             dtsubevent = DBModule.GetDataTable(str, "PanchangData", true);
                             if (dtsubevent.Rows.Count > 0)
                             {
-                                DataRow dr = bcd.NewRow();
+                                DataRow dr = SubEventsTable.NewRow();
                                 dr["Mas"] = festMemo[j];
                                 dr["PakDay"] = dtsubevent.Rows[0]["PakDay"];
                                 dr["PakValue"] = strFestName;
@@ -592,7 +592,7 @@ namespace DallaRa
                                 dr["PakDayWD"] = dtsubevent.Rows[0]["PakDayWD"];
                                 dr["Season"] = dtsubevent.Rows[0]["Season"];
                                 dr["SeasonCaption"] = dtsubevent.Rows[0]["SeasonCaption"];
-                                bcd.Rows.Add(dr);
+                                SubEventsTable.Rows.Add(dr);
                                 FillSubEventFlag = true;
                             }
                         }
@@ -602,11 +602,11 @@ namespace DallaRa
             catch (Exception)
             {
             }
-            return bcd;
+            return SubEventsTable;
         }
 
         /// <summary>
-        /// Walks forward from the current row until the next sunrise after bcc, noting the
+        /// Walks forward from the current row until the next sunrise after CurrentSunRise, noting the
         /// jdrisenew of the row just before each change of a tracked value; each array holds at
         /// most 12 change points.
         /// </summary>
@@ -629,10 +629,10 @@ namespace DallaRa
                 bbv = 0;
                 bbx = 0;
 
-                double tday = bcc;
+                double tday = CurrentSunRise;
                 // Bound is the sunrise about a day and a half on, so the scan covers one whole day
                 // from sunrise to sunrise.
-                double tsmjd = ast.SunRise(bcc + 1.5);
+                double tsmjd = ast.SunRise(CurrentSunRise + 1.5);
                 bbl = new double[12];
                 bbm = new double[12];
                 bbo = new double[12];
@@ -643,64 +643,64 @@ namespace DallaRa
 
                 while (tsmjd > tday)
                 {
-                    bcb++;
-                    // bcb carries over between calls, and the end of the table ends the scan
+                    BinaryFileRow++;
+                    // BinaryFileRow carries over between calls, and the end of the table ends the scan
                     // early.
-                    if (bcb >= DTBinaryFile.Rows.Count)
+                    if (BinaryFileRow >= DTBinaryFile.Rows.Count)
                     {
                         break;
                     }
 
-                    if (pra != Convert.ToByte(DTBinaryFile.Rows[bcb]["Weekday"]))
+                    if (pra != Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["Weekday"]))
                     {
-                        bbs[bbt] = Convert.ToDouble(DTBinaryFile.Rows[bcb - 1]["jdrisenew"]);
+                        bbs[bbt] = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow - 1]["jdrisenew"]);
                         bbt++;
-                        pra = Convert.ToByte(DTBinaryFile.Rows[bcb]["Weekday"]);
+                        pra = Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["Weekday"]);
                     }
 
-                    if (wd != Convert.ToByte(DTBinaryFile.Rows[bcb]["mphaseno"]))
+                    if (wd != Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["mphaseno"]))
                     {
-                        bbq[bbr] = Convert.ToDouble(DTBinaryFile.Rows[bcb - 1]["jdrisenew"]);
+                        bbq[bbr] = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow - 1]["jdrisenew"]);
                         bbr++;
-                        wd = Convert.ToByte(DTBinaryFile.Rows[bcb]["mphaseno"]);
+                        wd = Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["mphaseno"]);
                     }
 
-                    if (wdb != Convert.ToByte(DTBinaryFile.Rows[bcb]["TimeRasiPra"]))
+                    if (wdb != Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["TimeRasiPra"]))
                     {
-                        bbo[bbp] = Convert.ToDouble(DTBinaryFile.Rows[bcb - 1]["jdrisenew"]);
+                        bbo[bbp] = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow - 1]["jdrisenew"]);
                         bbp++;
                         // Changes out of values that getyogayagno maps to 5 or 6 are also kept
                         // separately in bbw.
                         if (getyogayagno(wdb) == 6 || getyogayagno(wdb) == 5)
                         {
-                            bbw[bbx] = Convert.ToDouble(DTBinaryFile.Rows[bcb - 1]["jdrisenew"]);
+                            bbw[bbx] = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow - 1]["jdrisenew"]);
                             bbx++;
                         }
-                        wdb = Convert.ToByte(DTBinaryFile.Rows[bcb]["TimeRasiPra"]);
+                        wdb = Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["TimeRasiPra"]);
                     }
 
-                    if (prb != Convert.ToByte(DTBinaryFile.Rows[bcb]["TimeNakshat"]))
+                    if (prb != Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["TimeNakshat"]))
                     {
-                        bbu[bbv] = Convert.ToDouble(DTBinaryFile.Rows[bcb - 1]["jdrisenew"]);
+                        bbu[bbv] = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow - 1]["jdrisenew"]);
                         bbv++;
-                        prb = Convert.ToByte(DTBinaryFile.Rows[bcb]["TimeNakshat"]);
+                        prb = Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["TimeNakshat"]);
                     }
 
-                    if (ktno != Convert.ToByte(DTBinaryFile.Rows[bcb]["RiseRasiBeg"]))
+                    if (ktno != Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["RiseRasiBeg"]))
                     {
                         // Only the last change is kept here; bbl[0] is overwritten each time.
-                        bbl[0] = Convert.ToDouble(DTBinaryFile.Rows[bcb - 1]["jdrisenew"]);
-                        ktno = Convert.ToByte(DTBinaryFile.Rows[bcb]["RiseRasiBeg"]);
+                        bbl[0] = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow - 1]["jdrisenew"]);
+                        ktno = Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["RiseRasiBeg"]);
                     }
 
-                    if (kno != Convert.ToByte(DTBinaryFile.Rows[bcb]["RiseNakshat"]))
+                    if (kno != Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["RiseNakshat"]))
                     {
-                        bbm[bbn] = Convert.ToDouble(DTBinaryFile.Rows[bcb - 1]["jdrisenew"]);
+                        bbm[bbn] = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow - 1]["jdrisenew"]);
                         bbn++;
-                        kno = Convert.ToByte(DTBinaryFile.Rows[bcb]["RiseNakshat"]);
+                        kno = Convert.ToByte(DTBinaryFile.Rows[BinaryFileRow]["RiseNakshat"]);
                     }
 
-                    tday = Convert.ToDouble(DTBinaryFile.Rows[bcb]["jdrisenew"]);
+                    tday = Convert.ToDouble(DTBinaryFile.Rows[BinaryFileRow]["jdrisenew"]);
                 }
             }
             catch (Exception)
@@ -748,12 +748,12 @@ namespace DallaRa
             pd.Month = piday.Month;
             pd.Year = piday.Year;
             pjd = ast.Days(pd, piTime);
-            bcc = ast.SunRise(pjd);
+            CurrentSunRise = ast.SunRise(pjd);
             // The start is moved to the sunrise on or before midnight of the start date, so rows
             // for that date are kept.
-            if (bcc > pjd)
+            if (CurrentSunRise > pjd)
             {
-                bcc = ast.SunRise(pjd - 1);
+                CurrentSunRise = ast.SunRise(pjd - 1);
             }
             pd.Day = pEndDate.Day;
             pd.Month = pEndDate.Month;
@@ -764,37 +764,37 @@ namespace DallaRa
             {
                 pend = ast.SunRise(pjd - 1);
             }
-            str = "SELECT * FROM panchang where Riserasi_New>" + bcc.ToString(CultureInfo.InvariantCulture) + 
+            str = "SELECT * FROM panchang where Riserasi_New>" + CurrentSunRise.ToString(CultureInfo.InvariantCulture) + 
                 " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
-            bce = DBModule.GetDataTable(str, "PanchangData", true);
-            if (bce.Rows.Count == 0)
+            PanchangDataRows = DBModule.GetDataTable(str, "PanchangData", true);
+            if (PanchangDataRows.Rows.Count == 0)
             {
                 str = "Select * from panchangwkd where Riserasi_New>" + 
-                    bcc.ToString(CultureInfo.InvariantCulture) + " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
-                bce = DBModule.GetDataTable(str, "PanchangData", true);
+                    CurrentSunRise.ToString(CultureInfo.InvariantCulture) + " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
+                PanchangDataRows = DBModule.GetDataTable(str, "PanchangData", true);
             }
-            if (bce.Rows.Count == 0)
+            if (PanchangDataRows.Rows.Count == 0)
             {
                 str = "Select * from panchangfull where Riserasi_New>=" + 
-                    bcc.ToString(CultureInfo.InvariantCulture) + " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
-                bce = DBModule.GetDataTable(str, "PanchangData", true);
+                    CurrentSunRise.ToString(CultureInfo.InvariantCulture) + " and Riserasi_New<" + pend.ToString(CultureInfo.InvariantCulture) + " Limit 0,120";
+                PanchangDataRows = DBModule.GetDataTable(str, "PanchangData", true);
             }
             pd.Day = piday.Day;
             pd.Month = piday.Month;
             pd.Year = piday.Year;
             pw = 0;
             exists = false;
-            for (j = 0; j < bce.Rows.Count; j++)
+            for (j = 0; j < PanchangDataRows.Rows.Count; j++)
             {
-                pjd = Convert.ToDouble(bce.Rows[j]["Riserasi_New"]);
-                // bcc ends as the sunrise of the last row read, which is where GetTimeDetails
+                pjd = Convert.ToDouble(PanchangDataRows.Rows[j]["Riserasi_New"]);
+                // CurrentSunRise ends as the sunrise of the last row read, which is where GetTimeDetails
                 // starts.
-                bcc = ast.SunRise(pjd);
+                CurrentSunRise = ast.SunRise(pjd);
 
                 // getdegval(x, 7) reduces the shifted Julian day to 0..6; the +0.25 moves a
                 // sunrise fraction to the same integer day.
-                weekdate = Convert.ToInt32(Astronomy.getdegval((bcc + 0.25), 7));
-                str = bce.Rows[j]["detil"].ToString();
+                weekdate = Convert.ToInt32(Astronomy.getdegval((CurrentSunRise + 0.25), 7));
+                str = PanchangDataRows.Rows[j]["detil"].ToString();
                 char[] delimiterChars = { ',' };
                 // detil holds at least seven comma-separated byte values in a fixed order; fewer,
                 // or values outside 0..255, throw here.
@@ -853,7 +853,7 @@ namespace DallaRa
         {
             set
             {
-                bcf = value;
+                KaranNames = value;
             }
         }
 
@@ -861,7 +861,7 @@ namespace DallaRa
         {
             set
             {
-                bcg = value;
+                YogaNames = value;
             }
         }
 
@@ -869,7 +869,7 @@ namespace DallaRa
         {
             set
             {
-                bch = value;
+                RasiNames3 = value;
             }
         }
 
@@ -877,7 +877,7 @@ namespace DallaRa
         {
             set
             {
-                bci = value;
+                RasiNames = value;
             }
         }
 
@@ -885,7 +885,7 @@ namespace DallaRa
         {
             set
             {
-                bcj = value;
+                NakshatraNames = value;
             }
         }
                 

@@ -43,7 +43,7 @@ namespace DallaRa
                     // The name table is indexed through KaranaOfSlot of the value one past FVal, wrapped at
                     // 60. For FVal 59 the wrap gives 0, so the next period after the last one
                     // starts the cycle again.
-                    strVal = bcf[KaranaOfSlot((byte)((FVal + 1) % 60))];
+                    strVal = KaranNames[KaranaOfSlot((byte)((FVal + 1) % 60))];
                     strVal1 = TimeStr(FDays[0], (byte)0);
 
                     if (FIndex == 1)
@@ -55,7 +55,7 @@ namespace DallaRa
                     }
                     else
                     {
-                        strVal2 = bcf[KaranaOfSlot((byte)((FVal + 2) % 60))];
+                        strVal2 = KaranNames[KaranaOfSlot((byte)((FVal + 2) % 60))];
                         strVal3 = TimeStr(FDays[1], (byte)1);
 
                         if (FIndex == 2)//ahorater
@@ -69,7 +69,7 @@ namespace DallaRa
                         }
                         else     //hora
                         {
-                            strVal4 = bcf[KaranaOfSlot((byte)((FVal + 3) % 60))];
+                            strVal4 = KaranNames[KaranaOfSlot((byte)((FVal + 3) % 60))];
                             string strVal5 = TimeStr(FDays[2], (byte)2);
                             // LastIndexOf takes the final variant, which holds placeholders for
                             // three names and three times.
@@ -83,7 +83,7 @@ namespace DallaRa
                 {
                     // Lunar mansions cycle through 27 names. For FVal 26, the next name wraps to
                     // index 0.
-                    strVal = bcg[(FVal + 1) % 27];
+                    strVal = YogaNames[(FVal + 1) % 27];
                     strVal1 = TimeStr(FDays[0], (byte)0);
 
                     if (FIndex == 1)
@@ -93,7 +93,7 @@ namespace DallaRa
                     }
                     else if (FIndex == 2)
                     {
-                        strVal2 = bcg[(FVal + 2) % 27];
+                        strVal2 = YogaNames[(FVal + 2) % 27];
                         strVal3 = TimeStr(FDays[1], (byte)1);
 
                         strRet = strOut.Substring(strOut.IndexOf(q.ahw(340662298)) + 3);
@@ -266,7 +266,7 @@ namespace DallaRa
                         if ((subaart * 3) == hora)
                         {
                             //prabha hora
-                            strRet = (strOut.Replace(q.ahw(340662716), bch[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
+                            strRet = (strOut.Replace(q.ahw(340662716), RasiNames3[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
                         }
                     }
                     if (eventId == 3011 || eventId == 3013)
@@ -279,7 +279,7 @@ namespace DallaRa
                         // Graha horas skip the group boundaries except multiples of 12. Those are
                         // listed as well, so at hora 12 both kinds of entry can appear.
                         if (hora % 3 != 0 || hora % 12 == 0)//Graha Hora
-                            strRet = strRet + (strOut.Replace(q.ahw(340662716), bcj[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
+                            strRet = strRet + (strOut.Replace(q.ahw(340662716), NakshatraNames[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
                     }
                 }
                 else if (eventId == 4021 || eventId == 4022 || eventId == 4023)
@@ -305,7 +305,7 @@ namespace DallaRa
                             if ((subaart * 3) == hora)
                             {
                                 //prabha hora
-                                strRet = strRet + ((strOut.Replace(q.ahw(340662716), bci[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790));
+                                strRet = strRet + ((strOut.Replace(q.ahw(340662716), RasiNames[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790));
                             }
                         }
                         if (eventId == 4021 || eventId == 4023)
@@ -313,7 +313,7 @@ namespace DallaRa
                             subaart = (byte)(hora + ((Convert.ToInt32(hora / 12)) - (Convert.ToInt32(hora / 3))));
 
                             if (hora % 3 != 0 || hora % 12 == 0)//Graha Hora
-                                strRet = strRet + (strOut.Replace(q.ahw(340662716), bcj[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
+                                strRet = strRet + (strOut.Replace(q.ahw(340662716), NakshatraNames[subaart]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
                         }
                     }
                 }
@@ -333,7 +333,7 @@ namespace DallaRa
                     strRet = string.Empty;
 
                     strVal1 = TimeStr(FDays[0], (byte)0);
-                    strRet = (strOut.Replace(q.ahw(340662716), bch[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
+                    strRet = (strOut.Replace(q.ahw(340662716), RasiNames3[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
                 }
                 else if (eventId == 5033 || eventId == 5043 || eventId == 5053 || eventId == 5063 || eventId == 5073)
                 {
@@ -341,7 +341,7 @@ namespace DallaRa
                     strRet = string.Empty;
 
                     strVal1 = TimeStr(FDays[0], (byte)0);
-                    strRet = (strOut.Replace(q.ahw(340662716), bcj[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
+                    strRet = (strOut.Replace(q.ahw(340662716), NakshatraNames[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
                 }
                 else if (eventId == 5031 || eventId == 5041 || eventId == 5051 || eventId == 5061 || eventId == 5071)
                 {
@@ -350,14 +350,14 @@ namespace DallaRa
                     {
                         strRet = string.Empty;
                         strVal1 = TimeStr(FDays[0], (byte)0);
-                        strRet = (strOut.Replace(q.ahw(340662716), bch[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
+                        strRet = (strOut.Replace(q.ahw(340662716), RasiNames3[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
                     }
 
                     if (FIndex == 1)
                     {
                         strRet = string.Empty;
                         strVal1 = TimeStr(FDays[0], (byte)0);
-                        strRet = (strOut.Replace(q.ahw(340662716), bcj[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
+                        strRet = (strOut.Replace(q.ahw(340662716), NakshatraNames[FVal]).Replace(q.ahw(340662698), strVal1)) + q.ahw(340661790);
                     }
                 }
                 else if ((eventId > 7000 && eventId < 8000) || eventId == 36239)
@@ -470,7 +470,7 @@ namespace DallaRa
         }
 
         /// <summary>
-        /// Loads the record for day bcc into the day fields (lunar day, yoga, karan, month, eclipse
+        /// Loads the record for day CurrentSunRise into the day fields (lunar day, yoga, karan, month, eclipse
         /// and mansions). It opens the data file and reads its header on first use only. Errors are
         /// swallowed, and the fields keep their earlier values.
         /// </summary>
@@ -478,58 +478,58 @@ namespace DallaRa
         {
             Astronomy ast = new Astronomy();
 
-            if (bck == null)
+            if (TransitFile == null)
             {
-                bck = new AccessingBinaryFile();
-                bck.ReadFileHeader();
+                TransitFile = new AccessingBinaryFile();
+                TransitFile.ReadFileHeader();
             }
 
             try
             {
-                bck.ReadForward((short)1, bcc, bcc + 1);
-                // If the first read stops short of bcc, one more record is read to reach the
+                TransitFile.ReadForward((short)1, CurrentSunRise, CurrentSunRise + 1);
+                // If the first read stops short of CurrentSunRise, one more record is read to reach the
                 // wanted day.
-                if (bcc > bck.N1TD.Date)
-                    bck.ReadForward((short)1);
+                if (CurrentSunRise > TransitFile.N1TD.Date)
+                    TransitFile.ReadForward((short)1);
 
-                spareDouble2 = bck.N1TD.Date;
+                spareDouble2 = TransitFile.N1TD.Date;
                 double ue = spareDouble2;
 
                 // Extract Tithi
-                spareByte1 = (byte)((bck.N1TD.Karan / 2) + 1);
+                spareByte1 = (byte)((TransitFile.N1TD.Karan / 2) + 1);
 
                 // Extract Yoga
-                spareByte3 = bck.N1TD.Yoga;
+                spareByte3 = TransitFile.N1TD.Yoga;
 
                 // Save Karan for use afterwards
-                spareByte4 = bck.N1TD.Karan;
+                spareByte4 = TransitFile.N1TD.Karan;
 
                 //Mah
-                if (bck.N1TD.Mah < 12)
-                    spareByte2 = bck.N1TD.Mah;
-                else if (bck.N1TD.Mah < 24)
-                    spareByte2 = (byte)((int)bck.N1TD.Mah - 12);
+                if (TransitFile.N1TD.Mah < 12)
+                    spareByte2 = TransitFile.N1TD.Mah;
+                else if (TransitFile.N1TD.Mah < 24)
+                    spareByte2 = (byte)((int)TransitFile.N1TD.Mah - 12);
                 else
-                    spareByte2 = (byte)((int)bck.N1TD.Mah - 24);
+                    spareByte2 = (byte)((int)TransitFile.N1TD.Mah - 24);
 
                 // Extract Eclipse
-                spareByte5 = bck.N1TD.Eclipse;
+                spareByte5 = TransitFile.N1TD.Eclipse;
 
                 // Extract Sun Moon naksatram
-                spareByte6 = bck.N1TD.SunRasiNx;
-                spareByte7 = bck.N1TD.MonRasiNx;
+                spareByte6 = TransitFile.N1TD.SunRasiNx;
+                spareByte7 = TransitFile.N1TD.MonRasiNx;
 
-                var currentRecord = bck.CurrRec;
+                var currentRecord = TransitFile.CurrRec;
 
                 // Afterwards the reader is moved to the records near the previous and next
                 // sunrise. This leaves the file position and N1TD on the later day.
-                double jd2 = ast.SunRise(bcc - 0.5);
-                bck.ReadForward((short)1, jd2, ue);
-                ue = bck.N1TD.Date;
+                double jd2 = ast.SunRise(CurrentSunRise - 0.5);
+                TransitFile.ReadForward((short)1, jd2, ue);
+                ue = TransitFile.N1TD.Date;
 
-                double jd1 = ast.SunRise(bcc + 1.5);
-                bck.ReadForward((short)1, jd1, jd1 + 1);
-                ue = bck.N1TD.Date;
+                double jd1 = ast.SunRise(CurrentSunRise + 1.5);
+                TransitFile.ReadForward((short)1, jd1, jd1 + 1);
+                ue = TransitFile.N1TD.Date;
             }
             catch (Exception)
             {
@@ -560,8 +560,8 @@ namespace DallaRa
             strFestivalType = new System.Collections.Hashtable();
             strFestivalVaar = new System.Collections.Hashtable();
 
-            bcl = new DataTable();
-            DataColumnCollection colCollection = bcl.Columns;
+            FestivalMatches = new DataTable();
+            DataColumnCollection colCollection = FestivalMatches.Columns;
             colCollection.AddRange(new DataColumn[] { new DataColumn(q.ahw(340662050), typeof(int)), new DataColumn(q.ahw(340664250), typeof(string)), 
                 new DataColumn(q.ahw(340684151), typeof(int)), new DataColumn(q.ahw(340662044), typeof(int)), new DataColumn(q.ahw(340662024), typeof(int)), 
                 new DataColumn(q.ahw(340683947), typeof(int)), new DataColumn(q.ahw(340662021), typeof(string)), new DataColumn(q.ahw(340662134), typeof(string)), 

@@ -16,9 +16,9 @@ namespace DallaRa {
 			strFestivalEventVal = new System.Collections.Hashtable();
 			strFestivalType = new System.Collections.Hashtable();
 			strFestivalVaar = new System.Collections.Hashtable();
-			bcl = new DataTable();
+			FestivalMatches = new DataTable();
 			DataColumnCollection columns;
-			columns = bcl.Columns;
+			columns = FestivalMatches.Columns;
 			columns.Add(q.ahw(340662050), typeof(int));
 			columns.Add(q.ahw(340664250), typeof(string));
 			columns.Add(q.ahw(340684151), typeof(int));

@@ -44,8 +44,8 @@ namespace DallaRa
 			DtType dtPrev = new DtType();
 
 			// Prepare the output datatable
-			bcl = new DataTable();
-			DataColumnCollection cols = bcl.Columns;
+			FestivalMatches = new DataTable();
+			DataColumnCollection cols = FestivalMatches.Columns;
 			// The result table keeps one row per found month start; rows are filtered and sorted
 			// at the end, so column order here does not matter to the caller.
 			cols.AddRange(new DataColumn[] {new DataColumn(DatabaseTable.colCode, typeof(System.Int32)), new DataColumn(DatabaseTable.colFestivalName, typeof(System.String)), new DataColumn(DatabaseTable.colDay,typeof(System.Int32)),new DataColumn(DatabaseTable.colMonth, typeof(System.Int32)), new DataColumn(DatabaseTable.colYear, typeof(System.Int32)),
@@ -152,9 +152,9 @@ namespace DallaRa
 
 				strFestivalName = String.Empty;
 
-				// Each comma-separated key in bca selects a group of event rows, processed in the
+				// Each comma-separated key in FestivalTypeList selects a group of event rows, processed in the
 				// order of colDiff.
-				arrySearchDays = bca.Split(',');
+				arrySearchDays = FestivalTypeList.Split(',');
 
 				double adblevent = 0;
 				double dblTransitBase = 0;
@@ -191,11 +191,11 @@ namespace DallaRa
 				// Separator for the parsed reference text; fields 2, 3 and 4 of the split are
 				// read, so a non-empty reference needs at least five fields.
 				strRecurPReff = "...";
-				bcb = 0;
+				BinaryFileRow = 0;
 
 				for (int i = 0; i < arrySearchDays.Length; i++)
 				{
-					DataRow[] drSelectStrDiwas = bcd.Select(DatabaseTable.colLKey + arrySearchDays[i], DatabaseTable.colDiff);
+					DataRow[] drSelectStrDiwas = SubEventsTable.Select(DatabaseTable.colLKey + arrySearchDays[i], DatabaseTable.colDiff);
 
 					for (int j = 0; j < drSelectStrDiwas.Length; j++)
 					{
@@ -298,11 +298,11 @@ namespace DallaRa
 											if (strRecurParam.Length > 0 && strRecurParam[0] != String.Empty)
 											{
 												// Sunrise and sunset of the day and of the next day
-												bcc = astObj.SunRise(astObj.Days(dtFrom, dt_time));
-												dblSunrise = bcc;
+												CurrentSunRise = astObj.SunRise(astObj.Days(dtFrom, dt_time));
+												dblSunrise = CurrentSunRise;
 												// The next sunrise is sought from 1.5 days ahead so
 												// the search does not land back on the same sunrise.
-												dblNextSunrise = astObj.SunRise(bcc + 1.5);
+												dblNextSunrise = astObj.SunRise(CurrentSunRise + 1.5);
 												dblSunset = astObj.SunSet(astObj.Days(dtFrom, dt_time));
 												dblNextSunset = astObj.SunSet(dblSunset + 1);
 
@@ -315,7 +315,7 @@ namespace DallaRa
 												dblNextDayPart = (astObj.TimeNum(dblNextSunset) - astObj.TimeNum(dblNextSunrise)) / 15d / 24d;
 												dblNextNightPart = (astObj.TimeNum(dblNextSunrise) - astObj.TimeNum(dblNextSunset) + 24) / 15d / 24d;
 
-												dblSr1 = bcc;
+												dblSr1 = CurrentSunRise;
 
 												if (strRecurParam[0] == MetaDataKeyParser.themeBase[1])
 												{
@@ -331,12 +331,12 @@ namespace DallaRa
 													// The window starts at the midpoint of the sunrise
 													// day, by taking the time of day off sunrise and
 													// adding half a day.
-													dblSr1 = bcc + 0.5 - dt_time.NumToHours(bcc) / 24;
+													dblSr1 = CurrentSunRise + 0.5 - dt_time.NumToHours(CurrentSunRise) / 24;
 													dblSr2 = dblSr1 + 1;
 												}
 												else if (strRecurParam[0] == MetaDataKeyParser.themeBase[3])
 												{
-													dblSr1 = bcc + 1 - dt_time.NumToHours(bcc) / 24;
+													dblSr1 = CurrentSunRise + 1 - dt_time.NumToHours(CurrentSunRise) / 24;
 													dblSr2 = dblSr1 + 1;
 												}
 												else if (strRecurParam[0] == MetaDataKeyParser.themeBase[4])
@@ -437,7 +437,7 @@ namespace DallaRa
 														// The number after the plus sign is multiplied by
 														// 0.4 hours. A value of 5 moves the start by 2
 														// hours.
-														dblSr1 = bcc + Convert.ToDouble(Convert.ToDouble(strRecurParam[0].Split('+')[1]) * (0.4)) / 24;
+														dblSr1 = CurrentSunRise + Convert.ToDouble(Convert.ToDouble(strRecurParam[0].Split('+')[1]) * (0.4)) / 24;
 
 														dblSr2 = dblSr1 + 1;
 													}
@@ -538,7 +538,7 @@ namespace DallaRa
 
 														FillBinaryData(dtFrom, dtPrev);
 
-														drInsert = bcl.NewRow();
+														drInsert = FestivalMatches.NewRow();
 														drInsert[DatabaseTable.colCode] = drSelectStrDiwas[j].ItemArray[0];
 														drInsert[DatabaseTable.colFestivalName] = drSelectStrDiwas[j].ItemArray[2].ToString();
 														// Weekday from the sunrise day number corrected by
@@ -550,14 +550,14 @@ namespace DallaRa
 														drInsert[DatabaseTable.colMasa] = Astronomy.Amod(intLunation, 12);
 														drInsert[DatabaseTable.colEventVal] = Convert.ToInt32(intLunation / 12);
 														drInsert[DatabaseTable.colFestivalType] = 100;
-														bcl.Rows.Add(drInsert);
+														FestivalMatches.Rows.Add(drInsert);
 														// Ends the current scan so the outer loop starts
 														// again over the newly loaded data.
 														searchDayAgain = true;
 													}
 													else if (diwaliFlag == true && Convert.ToInt32(Astronomy.Amod(intLunation, 12)) > 0)
 													{
-														drInsert = bcl.NewRow();
+														drInsert = FestivalMatches.NewRow();
 														drInsert[DatabaseTable.colCode] = drSelectStrDiwas[j].ItemArray[0];
 														drInsert[DatabaseTable.colFestivalName] = drSelectStrDiwas[j].ItemArray[2].ToString();
 														drInsert[DatabaseTable.colVaarCode] = (int)(Astronomy.Amod(astObj.SunRise(astObj.Days(dtFrom, dt_time)) + GlobalFunction.ActiveSet.dZone / 360d - 1, 7));
@@ -567,7 +567,7 @@ namespace DallaRa
 														drInsert[DatabaseTable.colMasa] = Astronomy.Amod(intLunation, 12);
 														drInsert[DatabaseTable.colEventVal] = Convert.ToInt32(intLunation / 12);
 														drInsert[DatabaseTable.colFestivalType] = 100;
-														bcl.Rows.Add(drInsert);
+														FestivalMatches.Rows.Add(drInsert);
 													}
 												}
 												break;
@@ -766,7 +766,7 @@ namespace DallaRa
 
 														FillBinaryData(dtFrom, dtPrev);
 
-														drInsert = bcl.NewRow();
+														drInsert = FestivalMatches.NewRow();
 														drInsert[DatabaseTable.colCode] = drSelectStrDiwas[j].ItemArray[0];
 														drInsert[DatabaseTable.colFestivalName] = drSelectStrDiwas[j].ItemArray[2].ToString();
 														drInsert[DatabaseTable.colVaarCode] = (int)(Astronomy.Amod(astObj.SunRise(astObj.Days(dtFrom, dt_time)) + GlobalFunction.ActiveSet.dZone / 360d - 1, 7));
@@ -776,12 +776,12 @@ namespace DallaRa
 														drInsert[DatabaseTable.colMasa] = Astronomy.Amod(intLunation, 12);
 														drInsert[DatabaseTable.colEventVal] = Convert.ToInt32(intLunation / 12);
 														drInsert[DatabaseTable.colFestivalType] = 100;
-														bcl.Rows.Add(drInsert);
+														FestivalMatches.Rows.Add(drInsert);
 														searchDayAgain = true;
 													}
 													else if (diwaliFlag == true && Convert.ToInt32(Astronomy.Amod(intLunation, 12)) > 0)
 													{
-														drInsert = bcl.NewRow();
+														drInsert = FestivalMatches.NewRow();
 														drInsert[DatabaseTable.colCode] = drSelectStrDiwas[j].ItemArray[0];
 														drInsert[DatabaseTable.colFestivalName] = drSelectStrDiwas[j].ItemArray[2].ToString();
 														drInsert[DatabaseTable.colVaarCode] = (int)(Astronomy.Amod(astObj.SunRise(astObj.Days(dtFrom, dt_time)) + GlobalFunction.ActiveSet.dZone / 360d - 1, 7));
@@ -791,7 +791,7 @@ namespace DallaRa
 														drInsert[DatabaseTable.colMasa] = Astronomy.Amod(intLunation, 12);
 														drInsert[DatabaseTable.colEventVal] = Convert.ToInt32(intLunation / 12);
 														drInsert[DatabaseTable.colFestivalType] = 100;
-														bcl.Rows.Add(drInsert);
+														FestivalMatches.Rows.Add(drInsert);
 													}
 												}
 												break;
@@ -861,7 +861,7 @@ namespace DallaRa
 
 													FillBinaryData(dtFrom, dtPrev);
 
-													drInsert = bcl.NewRow();
+													drInsert = FestivalMatches.NewRow();
 													drInsert[DatabaseTable.colCode] = drSelectStrDiwas[j].ItemArray[0];
 													drInsert[DatabaseTable.colFestivalName] = drSelectStrDiwas[j].ItemArray[2].ToString();
 													drInsert[DatabaseTable.colVaarCode] = (int)(Astronomy.Amod(astObj.SunRise(astObj.Days(dtFrom, dt_time)) + GlobalFunction.ActiveSet.dZone / 360d - 1, 7));
@@ -871,12 +871,12 @@ namespace DallaRa
 													drInsert[DatabaseTable.colMasa] = Astronomy.Amod(intLunation, 12);
 													drInsert[DatabaseTable.colEventVal] = Convert.ToInt32(intLunation / 12);
 													drInsert[DatabaseTable.colFestivalType] = 100;
-													bcl.Rows.Add(drInsert);
+													FestivalMatches.Rows.Add(drInsert);
 													searchDayAgain = true;
 												}
 												else if (diwaliFlag == true && Convert.ToInt32(Astronomy.Amod(intLunation, 12)) > 0)
 												{
-													drInsert = bcl.NewRow();
+													drInsert = FestivalMatches.NewRow();
 													drInsert[DatabaseTable.colCode] = drSelectStrDiwas[j].ItemArray[0];
 													drInsert[DatabaseTable.colFestivalName] = drSelectStrDiwas[j].ItemArray[2].ToString();
 													drInsert[DatabaseTable.colVaarCode] = (int)(Astronomy.Amod(astObj.SunRise(astObj.Days(dtFrom, dt_time)) + GlobalFunction.ActiveSet.dZone / 360d - 1, 7));
@@ -886,7 +886,7 @@ namespace DallaRa
 													drInsert[DatabaseTable.colMasa] = Astronomy.Amod(intLunation, 12);
 													drInsert[DatabaseTable.colEventVal] = Convert.ToInt32(intLunation / 12);
 													drInsert[DatabaseTable.colFestivalType] = 100;
-													bcl.Rows.Add(drInsert);
+													FestivalMatches.Rows.Add(drInsert);
 												}
 											}
 										}
@@ -905,7 +905,7 @@ namespace DallaRa
 
 				// Keeps rows from the year before the requested one onward, ordered by date, so
 				// numbering follows the calendar.
-				DataRow[] drFestivalRows = bcl.Select(DatabaseTable.colYear + ">=" + (piday.Year - 1), DatabaseTable.colYear + " ASC, " + DatabaseTable.colMonth + " ASC, " +  DatabaseTable.colDay + " ASC");
+				DataRow[] drFestivalRows = FestivalMatches.Select(DatabaseTable.colYear + ">=" + (piday.Year - 1), DatabaseTable.colYear + " ASC, " + DatabaseTable.colMonth + " ASC, " +  DatabaseTable.colDay + " ASC");
 				string strDayMonth;
 				strDayMonth = String.Empty;
 				for (int i = 0; i < drFestivalRows.Length; i++)

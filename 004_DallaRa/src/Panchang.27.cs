@@ -23,8 +23,8 @@ namespace DallaRa
       strFestivalEventVal = new Hashtable();
       strFestivalType = new Hashtable();
       strFestivalVaar = new Hashtable();
-      this.bcl = new DataTable();
-      this.bcl.Columns.AddRange(new DataColumn[9]
+      this.FestivalMatches = new DataTable();
+      this.FestivalMatches.Columns.AddRange(new DataColumn[9]
       {
         new DataColumn("ValType", typeof (int)),
         new DataColumn("WeekVal", typeof (string)),
@@ -83,7 +83,7 @@ namespace DallaRa
         strFestivalType = new Hashtable();
         SOLAR_DEFAULT_TIME.StrToTmType("NOON;;;0;0;0;;;;1;1.0000;1.0000;0.0000;0.00");
         string Tithi = string.Empty;
-        this.bcb = 0;
+        this.BinaryFileRow = 0;
         double transitSpan = 2.0;
         // With transitSpan 2, the first transit is taken at 24 degrees and the second at 36.
         double transitDegree = transitSpan * 12.0;
@@ -113,7 +113,7 @@ namespace DallaRa
           // compared. Any other mix of timings ends the loop.
           while (true)
           {
-            this.bcc = astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME));
+            this.CurrentSunRise = astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME));
             sunSetToday = astronomy.SunSet(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME));
             sunSetNextDay = astronomy.SunSet(sunSetToday + 1.0);
             // Both transits fall before their sunsets, so the month starts on the current date.
@@ -124,7 +124,7 @@ namespace DallaRa
               MyDate.StrToDtType(time.ToString("dd/MM/yyyy"));
               if (rangeStart.CompareTo(time) <= 0 && rangeEnd.CompareTo(time) >= 0)
               {
-                row = this.bcl.NewRow();
+                row = this.FestivalMatches.NewRow();
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
                 // The weekday is taken from the sunrise shifted by the active time zone.
@@ -137,7 +137,7 @@ namespace DallaRa
                 // example, 18049 / 12 = 1504.
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
                 row["FestivalType"] = 100;
-                this.bcl.Rows.Add(row);
+                this.FestivalMatches.Rows.Add(row);
               }
               break;
             }
@@ -151,7 +151,7 @@ namespace DallaRa
               MyDate.StrToDtType(time.ToString("dd/MM/yyyy"));
               if (rangeStart.CompareTo(time) <= 0 && rangeEnd.CompareTo(time) >= 0)
               {
-                row = this.bcl.NewRow();
+                row = this.FestivalMatches.NewRow();
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
                 row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
@@ -161,7 +161,7 @@ namespace DallaRa
                 row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
                 row["FestivalType"] = 100;
-                this.bcl.Rows.Add(row);
+                this.FestivalMatches.Rows.Add(row);
               }
               break;
             }
@@ -183,7 +183,7 @@ namespace DallaRa
             MyDate.StrToDtType(time.ToString("dd/MM/yyyy"));
             if (rangeStart.CompareTo(time) <= 0 && rangeEnd.CompareTo(time) >= 0)
             {
-              row = this.bcl.NewRow();
+              row = this.FestivalMatches.NewRow();
               row["ValType"] = 1;
               row["WeekVal"] = "1";
               row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
@@ -193,7 +193,7 @@ namespace DallaRa
               row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
               row["MonthVal"] = Convert.ToInt32(lunation / 12);
               row["FestivalType"] = 100;
-              this.bcl.Rows.Add(row);
+              this.FestivalMatches.Rows.Add(row);
             }
           }
         }
@@ -220,7 +220,7 @@ namespace DallaRa
           transitEnd = CalculateTransit(transitStart, transitDegree + 12.0, 3, 1);
           while (true)
           {
-            this.bcc = astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME));
+            this.CurrentSunRise = astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME));
             sunSetToday = astronomy.SunSet(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME));
             sunSetNextDay = astronomy.SunSet(sunSetToday + 1.0);
             if (transitStart < sunSetToday && transitEnd < sunSetNextDay)
@@ -230,7 +230,7 @@ namespace DallaRa
               MyDate.StrToDtType(time.ToString("dd/MM/yyyy"));
               if (rangeStart.CompareTo(time) <= 0 && rangeEnd.CompareTo(time) >= 0)
               {
-                row = this.bcl.NewRow();
+                row = this.FestivalMatches.NewRow();
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
                 row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
@@ -240,7 +240,7 @@ namespace DallaRa
                 row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
                 row["FestivalType"] = 100;
-                this.bcl.Rows.Add(row);
+                this.FestivalMatches.Rows.Add(row);
               }
               break;
             }
@@ -252,7 +252,7 @@ namespace DallaRa
               MyDate.StrToDtType(time.ToString("dd/MM/yyyy"));
               if (rangeStart.CompareTo(time) <= 0 && rangeEnd.CompareTo(time) >= 0)
               {
-                row = this.bcl.NewRow();
+                row = this.FestivalMatches.NewRow();
                 row["ValType"] = 1;
                 row["WeekVal"] = "1";
                 row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
@@ -262,7 +262,7 @@ namespace DallaRa
                 row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
                 row["MonthVal"] = Convert.ToInt32(lunation / 12);
                 row["FestivalType"] = 100;
-                this.bcl.Rows.Add(row);
+                this.FestivalMatches.Rows.Add(row);
               }
               break;
             }
@@ -280,7 +280,7 @@ namespace DallaRa
             MyDate.StrToDtType(time.ToString("dd/MM/yyyy"));
             if (rangeStart.CompareTo(time) <= 0 && rangeEnd.CompareTo(time) >= 0)
             {
-              row = this.bcl.NewRow();
+              row = this.FestivalMatches.NewRow();
               row["ValType"] = 1;
               row["WeekVal"] = "1";
               row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
@@ -290,7 +290,7 @@ namespace DallaRa
               row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
               row["MonthVal"] = Convert.ToInt32(lunation / 12);
               row["FestivalType"] = 100;
-              this.bcl.Rows.Add(row);
+              this.FestivalMatches.Rows.Add(row);
             }
           }
           if (month < 12)
@@ -307,7 +307,7 @@ namespace DallaRa
         festivalIndex = 0;
         Tithi = string.Empty;
         // All rows inside the accepted range are kept, sorted by year, month and day.
-        DataRow[] rows = this.bcl.Select(string.Empty, "Year,Month,Day");
+        DataRow[] rows = this.FestivalMatches.Select(string.Empty, "Year,Month,Day");
         string dateText = string.Empty;
         for (int index = 0; index < rows.Length; ++index)
         {
@@ -348,8 +348,8 @@ namespace DallaRa
       strFestivalEventVal = new Hashtable();
       strFestivalType = new Hashtable();
       strFestivalVaar = new Hashtable();
-      this.bcl = new DataTable();
-      this.bcl.Columns.AddRange(new DataColumn[9]
+      this.FestivalMatches = new DataTable();
+      this.FestivalMatches.Columns.AddRange(new DataColumn[9]
       {
         new DataColumn("ValType", typeof (int)),
         new DataColumn("WeekVal", typeof (string)),
@@ -396,7 +396,7 @@ namespace DallaRa
         strFestivalEventVal = new Hashtable();
         strFestivalType = new Hashtable();
         SOLAR_DEFAULT_TIME.StrToTmType("NOON;;;0;0;0;;;;1;1.0000;1.0000;0.0000;0.00");
-        this.bcb = 0;
+        this.BinaryFileRow = 0;
         Tithi = string.Empty;
         double moonSet = 0.0;
         double correction = 0.0;
@@ -455,7 +455,7 @@ namespace DallaRa
           MyDate.Day = time.Day;
           MyDate.Month = time.Month;
           MyDate.Year = time.Year;
-          row = this.bcl.NewRow();
+          row = this.FestivalMatches.NewRow();
           row["ValType"] = 1;
           row["WeekVal"] = "1";
           row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
@@ -465,7 +465,7 @@ namespace DallaRa
           row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
           row["MonthVal"] = Convert.ToInt32(lunation / 12);
           row["FestivalType"] = 100;
-          this.bcl.Rows.Add(row);
+          this.FestivalMatches.Rows.Add(row);
         }
         if (!FirstMonthCalc)
         {
@@ -517,7 +517,7 @@ namespace DallaRa
           MyDate.Day = time.Day;
           MyDate.Month = time.Month;
           MyDate.Year = time.Year;
-          row = this.bcl.NewRow();
+          row = this.FestivalMatches.NewRow();
           row["ValType"] = 1;
           row["WeekVal"] = "1";
           row["JD"] = (int) Astronomy.Modulo(astronomy.SunRise(astronomy.Days(MyDate, SOLAR_DEFAULT_TIME)) + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
@@ -527,7 +527,7 @@ namespace DallaRa
           row["Extype"] = Astronomy.Modulo((double) lunation, 12.0);
           row["MonthVal"] = Convert.ToInt32(lunation / 12);
           row["FestivalType"] = 100;
-          this.bcl.Rows.Add(row);
+          this.FestivalMatches.Rows.Add(row);
           if (month < 12)
           {
             monthNumber = Convert.ToInt32(Astronomy.Modulo((double) monthNumber, 12.0) + 1.0);
@@ -539,7 +539,7 @@ namespace DallaRa
         currentDate.NumToDateType(MyDayNum);
         festivalIndex = 0;
         Tithi = string.Empty;
-        DataRow[] rows = this.bcl.Select(string.Empty, "Year,Month,Day");
+        DataRow[] rows = this.FestivalMatches.Select(string.Empty, "Year,Month,Day");
         string dateText = string.Empty;
         for (int index = 0; index < rows.Length; ++index)
         {

@@ -13,9 +13,9 @@ namespace DallaRa
         /// </summary>
         public void ComputeTransit(double TrDegree, byte rasi, int Deg, int Min, int Sec, double TrDays, out DtType tDOB, out double TEnding)
         {
-            // bcq keeps the incoming degree so the direction test below can compare the requested
+            // TransitStartDegree keeps the incoming degree so the direction test below can compare the requested
             // target against it.
-            bcq = TrDegree;
+            TransitStartDegree = TrDegree;
             double rasiValue = rasi;
             double degValue = Deg;
             double minValue = Min;
@@ -30,7 +30,7 @@ namespace DallaRa
 
             // A forward gap under 180 degrees means searching forward; otherwise backward. E.g.
             // from 350 to 10 the wrapped difference is 20, so direction is +1.
-            if (Astronomy.Modulo(TrDegree - bcq, 360) < 180)
+            if (Astronomy.Modulo(TrDegree - TransitStartDegree, 360) < 180)
             {
                 direction = 1;
             }

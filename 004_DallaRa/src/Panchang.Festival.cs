@@ -10,9 +10,9 @@ namespace DallaRa
     /// </summary>
     public partial class Panchang
     {
-        // Panchang.12's yearly report: its festival table is the finder's match table (bcl, which
+        // Panchang.12's yearly report: its festival table is the finder's match table (FestivalMatches, which
         // .23 and .24 set up the same way before the finder runs), RetrieveFestivalList the finder.
-        private DataTable festivalTable { get { return bcl; } set { bcl = value; } }
+        private DataTable festivalTable { get { return FestivalMatches; } set { FestivalMatches = value; } }
 
         private int RetrieveFestivalList(ref DtType startDate, out Hashtable names, out Hashtable dates, out Hashtable months, out Hashtable orders, out Hashtable weekdays, byte language, ref DtType workDate, DateTime referenceDate, DateTime baseDate, DateTime rangeStart, DateTime rangeEnd)
         {

@@ -12,20 +12,20 @@ namespace DallaRa
         internal double[] bbl = new double[12], bbm = new double[12], bbo = new double[12], bbq = new double[12], bbs = new double[12], bbu = new double[12], bbw = new double[12];
         internal int bbn, bbp, bbr, bbt, bbv, bbx;
         /// <summary>The festival strings of the current row.</summary>
-        internal string bca = string.Empty;
+        internal string FestivalTypeList = string.Empty;
         /// <summary>The row of DTBinaryFile that the last read reached, and its sunrise.</summary>
-        internal int bcb;
-        internal double bcc;
-        /// <summary>Working tables: festivals found (bcd), rows read from PanchangData (bce), matches (bcl).</summary>
-        internal DataTable bcd = new DataTable(), bce = new DataTable(), bcl = new DataTable();
+        internal int BinaryFileRow;
+        internal double CurrentSunRise;
+        /// <summary>Working tables: the sub-events (SubEventsTable), rows read from PanchangData (PanchangDataRows), matches (FestivalMatches).</summary>
+        internal DataTable SubEventsTable = new DataTable(), PanchangDataRows = new DataTable(), FestivalMatches = new DataTable();
         /// <summary>Name lists (samvatsara, nakshatra, ...) that the string properties set.</summary>
-        internal string[] bcf, bcg, bch, bci, bcj;
+        internal string[] KaranNames, YogaNames, RasiNames3, RasiNames, NakshatraNames;
         /// <summary>The reader of the transit data.</summary>
-        internal AccessingBinaryFile bck;
+        internal AccessingBinaryFile TransitFile;
         internal byte bcm;
         /// <summary>The active set's latitude, longitude and zone as text, kept while another place is used.</summary>
-        internal string bcn, bco, bcp;
-        internal double bcq;
+        internal string SavedLatitude, SavedLongitude, SavedZone;
+        internal double TransitStartDegree;
         /// <summary>The sunrise that the current search starts from.</summary>
         internal double dblSunRise;
     

@@ -2,7 +2,7 @@ namespace DallaRa
 {
     /// <summary>
     /// The column names of Panchang.26's festival tables (PanchangMuslimCalendar_1, another
-    /// version's piece). Its result table bcl is Panchang.27's (PanchangMuslimCalendar): the same
+    /// version's piece). Its result table FestivalMatches is Panchang.27's (PanchangMuslimCalendar): the same
     /// nine columns in the same order and types, read back the same way (Extype as the festival,
     /// MonthVal, FestivalType, JD, Day/Month/Year as the date). The sub-event and binary-row names
     /// after them belong to tables that this version builds otherwise (FillSubEvents, FillBinaryData

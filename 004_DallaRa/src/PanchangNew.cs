@@ -488,9 +488,9 @@ namespace DallaRa
 			strFestivalType = new Hashtable();
 			strFestivalVaar = new Hashtable();
 
-			// bcl is replaced on every call; the three report methods build the same 9 columns.
-			bcl = new DataTable();
-			DataColumnCollection dclCols = bcl.Columns;
+			// FestivalMatches is replaced on every call; the three report methods build the same 9 columns.
+			FestivalMatches = new DataTable();
+			DataColumnCollection dclCols = FestivalMatches.Columns;
 			DataColumn[] dclArray = new DataColumn[]
 			{
 				new DataColumn("Column0", typeof(int)),
@@ -692,8 +692,8 @@ namespace DallaRa
 			strFestivalType = new Hashtable();
 			strFestivalVaar = new Hashtable();
 
-			bcl = new DataTable();
-			DataColumnCollection dclCols = bcl.Columns;
+			FestivalMatches = new DataTable();
+			DataColumnCollection dclCols = FestivalMatches.Columns;
 			DataColumn[] dclArray = new DataColumn[]
 			{
 				new DataColumn("Column0", typeof(int)),
@@ -814,8 +814,8 @@ namespace DallaRa
 			strFestivalType = new Hashtable();
 			strFestivalVaar = new Hashtable();
 
-			bcl = new DataTable();
-			DataColumnCollection dclCols = bcl.Columns;
+			FestivalMatches = new DataTable();
+			DataColumnCollection dclCols = FestivalMatches.Columns;
 			DataColumn[] dclArray = new DataColumn[]
 			{
 				new DataColumn("Column0", typeof(int)),
@@ -949,14 +949,14 @@ namespace DallaRa
 		}
 
 		/// <summary>
-		/// Saves the active location into bcn, bco and bcp before overwriting it. A second call
+		/// Saves the active location into SavedLatitude, SavedLongitude and SavedZone before overwriting it. A second call
 		/// before RestoreTimeZone replaces the saved values.
 		/// </summary>
 		private void ChanageTimeZone(string pLat, string pLog, string pZone)
 		{
-			bcn = GlobalFunction.ActiveSet.Latitude.LatLongToStrFull();
-			bco = GlobalFunction.ActiveSet.Longitude.LatLongToStrFull();
-			bcp = GlobalFunction.ActiveSet.Zone.LatLongToStrFull();
+			SavedLatitude = GlobalFunction.ActiveSet.Latitude.LatLongToStrFull();
+			SavedLongitude = GlobalFunction.ActiveSet.Longitude.LatLongToStrFull();
+			SavedZone = GlobalFunction.ActiveSet.Zone.LatLongToStrFull();
 
 			GlobalFunction.ActiveSet.Latitude.StrToLatLongType(pLat);
 			GlobalFunction.ActiveSet.Longitude.StrToLatLongType(pLog);
@@ -971,9 +971,9 @@ namespace DallaRa
 
 		private void RestoreTimeZone()
 		{
-			GlobalFunction.ActiveSet.Latitude.StrToLatLongType(bcn);
-			GlobalFunction.ActiveSet.Longitude.StrToLatLongType(bco);
-			GlobalFunction.ActiveSet.Zone.StrToLatLongType(bcp);
+			GlobalFunction.ActiveSet.Latitude.StrToLatLongType(SavedLatitude);
+			GlobalFunction.ActiveSet.Longitude.StrToLatLongType(SavedLongitude);
+			GlobalFunction.ActiveSet.Zone.StrToLatLongType(SavedZone);
 
 			GlobalFunction.ActiveSet.dZone = GlobalFunction.ActiveSet.Zone.StrDeg();
 			GlobalFunction.ActiveSet.dLongitude = GlobalFunction.ActiveSet.Longitude.StrDeg();
@@ -1012,11 +1012,11 @@ namespace DallaRa
 			enDayCalendarDays = astro.Days(onDayMon, tmTimeZone);
 
             // Start calculation			
-            bcc = astro.SunRise(enDayCalendarDays);
+            CurrentSunRise = astro.SunRise(enDayCalendarDays);
             // A sunrise later than the given instant belongs to the next day, so the previous
             // day's sunrise is used.
-            if (bcc > enDayCalendarDays)
-                bcc = astro.SunRise(enDayCalendarDays - 1);
+            if (CurrentSunRise > enDayCalendarDays)
+                CurrentSunRise = astro.SunRise(enDayCalendarDays - 1);
 
             // End Date
             onDayMon.Day = pEndDate.Day;
@@ -1029,7 +1029,7 @@ namespace DallaRa
             if (enSunRise > enDayCalendarDays)
                 enSunRise = astro.SunRise(enDayCalendarDays - 1);
 
-            strQuery = "SELECT METDAYS,METSAVREDHACHIT,METADHIKMAASH FROM UJJAINMETRONOME WHERE METDAYS>=" + bcc +
+            strQuery = "SELECT METDAYS,METSAVREDHACHIT,METADHIKMAASH FROM UJJAINMETRONOME WHERE METDAYS>=" + CurrentSunRise +
                       " AND METDAYS<=" + enSunRise + " ORDER BY METDAYS";
 
 			System.Data.DataTable dbTable = DBModule.GetDataTable(strQuery, "Time Metronome", true);		
