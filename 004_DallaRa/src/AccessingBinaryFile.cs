@@ -40,7 +40,7 @@ namespace DallaRa
         /// <summary>The record number (within its kind) last read.</summary>
         public long CurrRec;
         /// <summary>The kind 2 records of the range of the last ReadForward(2, from, to): MuDayNum and "degree,next degree".</summary>
-        public DataTable aiw = new DataTable();
+        public DataTable Type2Rows = new DataTable();
 
         private readonly int[] count = new int[5];
         private readonly long[] offset = new long[5];
@@ -70,7 +70,7 @@ namespace DallaRa
 
         /// <summary>
         /// Goes to the record of a kind in force at FromDate (the last one at or before it, else
-        /// the first) and reads it; for kind 2 also lists the records up to ToDate in aiw. False
+        /// the first) and reads it; for kind 2 also lists the records up to ToDate in Type2Rows. False
         /// when the kind has no record or that record lies after ToDate.
         /// </summary>
         public bool ReadForward(short Kind, double FromDate, double ToDate)
@@ -82,15 +82,15 @@ namespace DallaRa
                 record++;
             if (Kind == 2)
             {
-                aiw = new DataTable();
-                aiw.Columns.Add("MuDayNum", typeof(double));
-                aiw.Columns.Add("PrevNextZero", typeof(string));
+                Type2Rows = new DataTable();
+                Type2Rows.Columns.Add("MuDayNum", typeof(double));
+                Type2Rows.Columns.Add("PrevNextZero", typeof(string));
                 for (long r = record; r < count[2] && DateOf(2, r) <= ToDate; r++)
                 {
                     Read(2, r);
                     short degree = N2TD.SunDeg;
                     short next = r + 1 < count[2] ? Read(2, r + 1).N2TD.SunDeg : degree;
-                    aiw.Rows.Add(DateOf(2, r), degree + "," + next);
+                    Type2Rows.Rows.Add(DateOf(2, r), degree + "," + next);
                 }
             }
             Read(Kind, record);

@@ -38,22 +38,20 @@ namespace DallaRa
         /// <summary>The indexes of every item equal to Value (FindAllIndexof under the programs' names).</summary>
         public static int[] IndexesOf<T>(IEnumerable<T> Items, T Value) { return FindAllIndexof(Items, Value); }
         public static int[] IndicesOf<T>(IEnumerable<T> Items, T Value) { return FindAllIndexof(Items, Value); }
-        public static int[] qfu<T>(IEnumerable<T> Items, T Value) { return FindAllIndexof(Items, Value); }
 
         /// <summary>Calls Action with each item and its index (ForEachWithIndex under the programs' names).</summary>
         public static void ForEach<T>(T[] Items, Action<T, int> Action) { ForEachWithIndex(Items, Action); }
         public static void ForEachIndexed<T>(T[] Items, Action<T, int> Action) { ForEachWithIndex(Items, Action); }
         public static void EnumerateArray<T>(T[] Items, Action<T, int> Action) { ForEachWithIndex(Items, Action); }
-        public static void qge<T>(T[] Items, Action<T, int> Action) { ForEachWithIndex(Items, Action); }
 
         /// <summary>Calls Action with each item, in order.</summary>
-        public static void qgd<T>(IEnumerable<T> Items, Action<T> Action)
+        public static void ForEachItem<T>(IEnumerable<T> Items, Action<T> Action)
         {
             foreach (T item in Items)
                 Action(item);
         }
 
-        public static void ForEach<T>(IEnumerable<T> Items, Action<T> Action) { qgd(Items, Action); }
+        public static void ForEach<T>(IEnumerable<T> Items, Action<T> Action) { ForEachItem(Items, Action); }
 
         /// <summary>Calls Action with each item of a list or sequence and its index, in order (ChartDataBuilder passes a List).</summary>
         public static void ForEach<T>(IEnumerable<T> Items, Action<T, int> Action)
@@ -75,16 +73,15 @@ namespace DallaRa
 
         /// <summary>True when Value equals one of Values.</summary>
         public static bool ContainsInAny<T>(T Value, params T[] Values) { return Values.Contains(Value); }
-        public static bool qgj<T>(T Value, params T[] Values) { return ContainsInAny(Value, Values); }
 
         /// <summary>True when Value lies between Low and High, both included.</summary>
-        public static bool qgl<T, TLow, THigh>(T Value, TLow Low, THigh High) where T : IComparable
+        public static bool IsBetween<T, TLow, THigh>(T Value, TLow Low, THigh High) where T : IComparable
         {
             return Value.CompareTo(Convert.ChangeType(Low, typeof(T))) >= 0 && Value.CompareTo(Convert.ChangeType(High, typeof(T))) <= 0;
         }
 
         /// <summary>True when the key pressed is no digit (of the top row or the number pad): numeric boxes block it.</summary>
-        public static bool qgm(System.Windows.Input.KeyEventArgs e)
+        public static bool IsNonDigitKey(System.Windows.Input.KeyEventArgs e)
         {
             System.Windows.Input.Key k = e.Key;
             return !((k >= System.Windows.Input.Key.D0 && k <= System.Windows.Input.Key.D9) || (k >= System.Windows.Input.Key.NumPad0 && k <= System.Windows.Input.Key.NumPad9));
@@ -106,7 +103,6 @@ namespace DallaRa
             int n = ((Count % items.Length) + items.Length) % items.Length;
             return items.Skip(n).Concat(items.Take(n));
         }
-        public static IEnumerable<T> qfq<T>(IEnumerable<T> Items, int Count) { return Rotate(Items, Count); }
 
         private static DependencyObject ParentOf(DependencyObject Child)
         {
@@ -125,7 +121,7 @@ namespace DallaRa
         public static T FindParent<T>(DependencyObject Child) where T : DependencyObject { return FindAncestor<T>(Child); }
 
         /// <summary>The type name of Child or of its nearest ancestor of type T, or "" when there is none.</summary>
-        public static string qfw<T>(DependencyObject Child) where T : DependencyObject
+        public static string AncestorTypeName<T>(DependencyObject Child) where T : DependencyObject
         {
             T found = Child as T ?? FindAncestor<T>(Child);
             return found == null ? string.Empty : found.GetType().Name;
@@ -148,7 +144,6 @@ namespace DallaRa
             return null;
         }
         public static T lFindChild<T>(DependencyObject Parent) where T : DependencyObject { return GetVisualChild<T>(Parent); }
-        public static T qfx<T>(DependencyObject Parent) where T : DependencyObject { return GetVisualChild<T>(Parent); }
 
         /// <summary>A WPF image of a bitmap (through PNG).</summary>
         public static BitmapImage BitmapToBitmapImage(System.Drawing.Bitmap Bitmap)
@@ -170,7 +165,6 @@ namespace DallaRa
         }
         public static ImageSource BitmapToImageSource(System.Drawing.Bitmap Bitmap) { return BitmapToBitmapImage(Bitmap); }
         public static ImageSource ToImageSource(System.Drawing.Bitmap Bitmap) { return BitmapToBitmapImage(Bitmap); }
-        public static ImageSource qgy(System.Drawing.Bitmap Bitmap) { return BitmapToBitmapImage(Bitmap); }
         public static BitmapSource ConvertBack(System.Drawing.Bitmap Bitmap) { return BitmapToBitmapImage(Bitmap); }
 
         /// <summary>A bitmap of a WPF image (through PNG).</summary>
@@ -196,18 +190,16 @@ namespace DallaRa
         public static IEnumerable<T> Reorder<T>(IEnumerable<T> Items) { return AsSequence(Items); }
         /// <summary>The items read from position Count on, wrapping (Rotate under FrmShow's name).</summary>
         public static IEnumerable<T> ReorderFrom<T>(IEnumerable<T> Items, int Count) { return Rotate(Items, Count); }
-        public static IEnumerable<T> qgr<T>(IEnumerable<T> Items) { return AsSequence(Items); }
-        public static IEnumerable<T> qfo<T>(IEnumerable<T> Items) { return AsSequence(Items); }
 
         /// <summary>
-        /// The time boxes' key filter (e.Handled = qgo(e)): true (blocked) for a key that is no digit
+        /// The time boxes' key filter (e.Handled = IsBlockedTimeKey(e)): true (blocked) for a key that is no digit
         /// and no editing key (Back, Delete, Tab, Home, End), as the numeric boxes let those through
-        /// before qgm; the arrow keys are blocked here, the handler steps the time with them.
+        /// before IsNonDigitKey; the arrow keys are blocked here, the handler steps the time with them.
         /// </summary>
-        public static bool qgo(System.Windows.Input.KeyEventArgs e)
+        public static bool IsBlockedTimeKey(System.Windows.Input.KeyEventArgs e)
         {
             System.Windows.Input.Key k = e.Key;
-            return qgm(e) && !qgj(k, System.Windows.Input.Key.Back, System.Windows.Input.Key.Delete, System.Windows.Input.Key.Tab, System.Windows.Input.Key.Home, System.Windows.Input.Key.End);
+            return IsNonDigitKey(e) && !ContainsInAny(k, System.Windows.Input.Key.Back, System.Windows.Input.Key.Delete, System.Windows.Input.Key.Tab, System.Windows.Input.Key.Home, System.Windows.Input.Key.End);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace DallaRa
         /// <summary>
         /// Fills SHAD rows 0 to 24, columns 1 to 7, and Bhava rows 0 to 5, entries 0 to 11, of
         /// GlobalFunction.ActiveSet. Every per-planet array here has eight slots with slot 0
-        /// unused, so planet columns run 1 to 7. If any step throws, bib keeps its old value and
+        /// unused, so planet columns run 1 to 7. If any step throws, StrengthsCalculated keeps its old value and
         /// rows already written stay as they are.
         /// </summary>
         internal void CalculateChartStrengths()
@@ -82,11 +82,11 @@ namespace DallaRa
                 dayCount = MidnightDayNum((GlobalFunction.ActiveSet.DOB)) + 7306;
                 dayCount = dayCount + ((hour + ((minute + (second / 60)) / 60) + ((GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone)/15) +
                               GlobalFunction.ActiveSet.TCor)/24);
-                if (!GlobalFunction.ActiveSet.bic)
+                if (!GlobalFunction.ActiveSet.ShodashChartsBuilt)
                 {
                     BuildShodashCharts();
                 }
-                if (!GlobalFunction.ActiveSet.bid)
+                if (!GlobalFunction.ActiveSet.FriendshipTablesBuilt)
                 {
                     BuildFriendshipTables();
                 }
@@ -811,7 +811,7 @@ namespace DallaRa
                     i = (byte) (i + 1);
                 }
                 // This is set only after every step above has finished without throwing.
-                GlobalFunction.ActiveSet.bib = true;
+                GlobalFunction.ActiveSet.StrengthsCalculated = true;
             }
             catch (System.Exception)
             {

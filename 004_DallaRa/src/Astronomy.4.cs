@@ -6,7 +6,7 @@ namespace DallaRa
     {
         /// <summary>
         /// Fills ChartMatrix with sixteen rows of sign numbers, one row per division, for planet
-        /// indices 0 to 9, then sets bic. It reads ActiveSet.Rasi and PlanetDegree at indices 0 to
+        /// indices 0 to 9, then sets ShodashChartsBuilt. It reads ActiveSet.Rasi and PlanetDegree at indices 0 to
         /// 12.
         /// </summary>
         internal bool BuildShodashCharts()
@@ -241,9 +241,9 @@ namespace DallaRa
                     }
                 }
 
-                // This is reached only when every row was written. A throw above leaves bic
+                // This is reached only when every row was written. A throw above leaves ShodashChartsBuilt
                 // unchanged and ChartMatrix partly or wholly zero.
-                GlobalFunction.ActiveSet.bic = true;
+                GlobalFunction.ActiveSet.ShodashChartsBuilt = true;
             }
             catch (Exception ex)
             {
@@ -406,7 +406,7 @@ namespace DallaRa
                     }
                 }
 
-                GlobalFunction.ActiveSet.bid = true;
+                GlobalFunction.ActiveSet.FriendshipTablesBuilt = true;
             }
             catch (Exception ex)
             {
@@ -1181,9 +1181,9 @@ namespace DallaRa
         {
             try
             {
-                // Charts are built only while bic is false. Anything that changes the ActiveSet
-                // planet data needs bic cleared, or the old ChartMatrix is reused.
-                if ((!GlobalFunction.ActiveSet.bic))
+                // Charts are built only while ShodashChartsBuilt is false. Anything that changes the ActiveSet
+                // planet data needs ShodashChartsBuilt cleared, or the old ChartMatrix is reused.
+                if ((!GlobalFunction.ActiveSet.ShodashChartsBuilt))
                 {
                     BuildShodashCharts();
                 }
@@ -1213,7 +1213,7 @@ namespace DallaRa
 
             try
             {
-                if ((!GlobalFunction.ActiveSet.bic))
+                if ((!GlobalFunction.ActiveSet.ShodashChartsBuilt))
                 {
                     BuildShodashCharts();
                 }

@@ -222,11 +222,11 @@ namespace DallaRa
                 // KP number only for package type 6.
                 if (GlobalFunction.gPackageType == 6)
                 {
-                    new House_KP().atk((short)GlobalFunction.ActiveSet.KPNo);
+                    new House_KP().SaveCusps((short)GlobalFunction.ActiveSet.KPNo);
                 }
                 else
                 {
-                    new House_KP().atk((short)0);
+                    new House_KP().SaveCusps((short)0);
                 }
             }
             catch (Exception)
@@ -253,7 +253,7 @@ namespace DallaRa
                 else
                 {
                     double Ahargan = GlobalFunction.SunCalc.GetAhargan(d);
-                    asc = Convert.ToDouble(GlobalFunction.SunCalc.bif(Ahargan));
+                    asc = Convert.ToDouble(GlobalFunction.SunCalc.AyanamsaAtAhargan(Ahargan));
                 }
                 return asc;
             }

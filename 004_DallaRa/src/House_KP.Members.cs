@@ -3,7 +3,7 @@ using System;
 namespace DallaRa
 {
     /// <summary>
-    /// Members of House_KP that its callers use: short names of its named
+    /// Members of House_KP that its callers use: other names of its named
     /// methods, and the equal-house placing.
     /// </summary>
     public partial class House_KP
@@ -13,22 +13,6 @@ namespace DallaRa
         {
             get { return chalitRasi; }
         }
-
-        /// <summary>The bhava starts, after FillBhava.</summary>
-        internal double[] ast
-        {
-            get { return bhavaStart; }
-        }
-
-        /// <summary>The bhava chalit sign of each planet, after atj.</summary>
-        internal byte[] asz
-        {
-            get { return chalitRasi; }
-        }
-
-        internal void atj() { CalcChalitRasi(); }
-
-        internal void atk(short KPNo) { SaveCusps(KPNo); }
 
         /// <summary>The sign of each cusp 1..12 (slot 0 the first cusp's), after CalculatePlanetInCusp.</summary>
         internal byte[] arrCuspRasi = new byte[13];
@@ -64,7 +48,6 @@ namespace DallaRa
             for (int p = 1; p <= 12; p++)
                 GlobalFunction.ActiveSet.PlanetIncusp[p] = HouseBetweenCusps(GlobalFunction.ActiveSet.PlanetDegree[p]);
         }
-        internal void atl() { CalcCuspTables(); }
         internal void Calc() { CalcChalitRasi(); }
 
         /// <summary>Equal houses from cusp 1: the cusps 30 degrees apart, and the house (1..12) of each planet.</summary>

@@ -861,7 +861,7 @@ namespace DallaRa
 			
 			try
 			{
-				atl();
+				CalcCuspTables();
 				pCuspSignLord = cuspSignLord;
 				pCuspStarLord = cuspStarLord;
 			}
@@ -897,7 +897,7 @@ namespace DallaRa
 			
 			try
 			{
-				atl();
+				CalcCuspTables();
 				int i;
 				for (i = 1; i <= 9; i += 1)
 				{
@@ -921,7 +921,7 @@ namespace DallaRa
 			
 			try
 			{
-				atl();
+				CalcCuspTables();
 				int i;
 				for (i = 1; i <= 9; i += 1)
 				{

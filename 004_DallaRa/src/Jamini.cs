@@ -206,7 +206,7 @@ namespace DallaRa
                 // is read, so those values come from the current chart.
                 Astronomy1.SetAstroData();
                 Teva1.GetPlacement(ref lpPrapta, GlobalFunction.ActiveSet.Rasi, GlobalFunction.ActiveSet.PlanetDegree);
-                if ((GlobalFunction.ActiveSet.bib == false))
+                if ((GlobalFunction.ActiveSet.StrengthsCalculated == false))
                     Astronomy1.CalculateChartStrengths();
                 House_KP1.FillBhava(GlobalFunction.ActiveSet.Cusp[1], GlobalFunction.ActiveSet.Cusp[10]);
                 for (k = 0; k < 7; k++)
@@ -259,7 +259,7 @@ namespace DallaRa
                 {
                     for (j = 0; j <= 11; j++)
                     {
-                        lTemp = Astronomy.Modulo((GlobalFunction.ActiveSet.PlanetDegree[k] - House_KP1.ast[j + 1]), 360.0D);
+                        lTemp = Astronomy.Modulo((GlobalFunction.ActiveSet.PlanetDegree[k] - House_KP1.bhavaStart[j + 1]), 360.0D);
                         r = Astronomy.Modulo((House_KP1.BhavaMiddle[j + 1] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
                         // A planet lies in a house's first half when it is at most 30 degrees past
                         // the house start and at most 30 degrees short of the middle; the distance
@@ -269,7 +269,7 @@ namespace DallaRa
                         {
                             // Example: a half-house of 15 degrees with the planet 6 degrees short
                             // of the middle gives Floor(600 / 15) = 40.
-                            lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.Modulo((House_KP1.BhavaMiddle[j + 1] - House_KP1.ast[j + 1]), 360.0D));
+                            lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.Modulo((House_KP1.BhavaMiddle[j + 1] - House_KP1.bhavaStart[j + 1]), 360.0D));
                             break;
                         }
                         else
@@ -280,11 +280,11 @@ namespace DallaRa
                             i = (byte)(Astronomy.Modulo(j + 1, 12.0D) + 1);
                             if (i <= 12)
                             {
-                                r = Astronomy.Modulo((House_KP1.ast[i] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
+                                r = Astronomy.Modulo((House_KP1.bhavaStart[i] - GlobalFunction.ActiveSet.PlanetDegree[k]), 360.0D);
                                 if (((lTemp <= 30)
                                             && (r <= 30)))
                                 {
-                                    lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.Modulo((House_KP1.ast[i] - House_KP1.BhavaMiddle[j + 1]), 360.0D));
+                                    lpObjDist[k] = System.Math.Floor((r * 100.0D) / Astronomy.Modulo((House_KP1.bhavaStart[i] - House_KP1.BhavaMiddle[j + 1]), 360.0D));
                                     break;
                                 }
                             }

@@ -1308,9 +1308,9 @@ namespace DallaRa
                 activeSet = GlobalFunction.ActiveSet;
                 GlobalFunction.ActiveSet = null;
                 GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
-                houseKp.atj();
-                maleChalitAsc = houseKp.asz[0];
-                maleChalitMars = houseKp.asz[3];
+                houseKp.CalcChalitRasi();
+                maleChalitAsc = houseKp.chalitRasi[0];
+                maleChalitMars = houseKp.chalitRasi[3];
                 for (loopIndex = 0; loopIndex <= 12; loopIndex++)
                     fHouse[loopIndex] =
                         (short)(Astronomy.Modulo(femaleRasi[loopIndex] - (Math.Floor(GlobalFunction.FemaleSet.PlanetDegree[0] / 30.0) + 1.0), 12.0) +
@@ -1323,9 +1323,9 @@ namespace DallaRa
                 femaleVenusDignity = placement[6];
                 GlobalFunction.ActiveSet = null;
                 GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
-                houseKp.atj();
-                femaleChalitAsc = houseKp.asz[0];
-                femaleChalitMars = houseKp.asz[3];
+                houseKp.CalcChalitRasi();
+                femaleChalitAsc = houseKp.chalitRasi[0];
+                femaleChalitMars = houseKp.chalitRasi[3];
                 GlobalFunction.ActiveSet = null;
                 GlobalFunction.ActiveSet = activeSet;
                 activeSet = null;

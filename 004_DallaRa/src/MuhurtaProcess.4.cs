@@ -92,15 +92,15 @@ namespace DallaRa
                     // e.g. 60 gives 3.
                     TransitFile.ReadForward(2, MuFromDate, MuToDate);
                     z = 0;
-                    for (m = 0; m < TransitFile.aiw.Rows.Count; m++)
+                    for (m = 0; m < TransitFile.Type2Rows.Rows.Count; m++)
                     {
-                        s2 = TransitFile.aiw.Rows[m]["PrevNextZero"].ToString().Split(',');
+                        s2 = TransitFile.Type2Rows.Rows[m]["PrevNextZero"].ToString().Split(',');
                         if (Convert.ToDouble(s2[0]) % 30 == 0)
                         {
                             // Keys in hash_day, hash_date and hash are 0..z-1 in row order, so the
                             // rows are assumed to come back in date order.
                             hash_day.Add(z, Convert.ToDouble(s2[0]) / 30 + 1);
-                            hash_date.Add(z, Convert.ToDouble(TransitFile.aiw.Rows[m]["MuDayNum"]));
+                            hash_date.Add(z, Convert.ToDouble(TransitFile.Type2Rows.Rows[m]["MuDayNum"]));
                             z++;
                         }
                     }
@@ -167,15 +167,15 @@ namespace DallaRa
                     hash_date = new Hashtable();
                     hash = new Hashtable();
                     f = 0;
-                    for (b3 = 0; b3 < TransitFile.aiw.Rows.Count; b3++)
+                    for (b3 = 0; b3 < TransitFile.Type2Rows.Rows.Count; b3++)
                     {
-                        s1 = TransitFile.aiw.Rows[b3]["PrevNextZero"].ToString();
+                        s1 = TransitFile.Type2Rows.Rows[b3]["PrevNextZero"].ToString();
                         // Only readings that are whole multiples of 90 count as equinox or
                         // solstice points; the stored value is reading / 90 + 1, e.g. 180 gives 3.
                         if (Convert.ToDouble(s1) % 90 == 0)
                         {
                             hash_day.Add(f, Convert.ToDouble(s1) / 90 + 1);
-                            hash_date.Add(f, Convert.ToDouble(TransitFile.aiw.Rows[b3]["MuDayNum"]));
+                            hash_date.Add(f, Convert.ToDouble(TransitFile.Type2Rows.Rows[b3]["MuDayNum"]));
                             f++;
                         }
                     }

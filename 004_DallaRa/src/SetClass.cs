@@ -131,7 +131,7 @@ namespace DallaRa
         public byte KPNo;
         public double[][] SHAD;
         public double[][] Bhava;
-        internal bool bib = false;
+        internal bool StrengthsCalculated = false;
         public short[][][] PPOS;
         public int[][] SarvAshtak;
         public int[,] Trikona;
@@ -158,12 +158,12 @@ namespace DallaRa
         public string VarshStateTimeCorr = String.Empty;
         public string VarshCountryTimeCorr = String.Empty;
         public byte[][] ChartMatrix;
-        internal bool bic = false;
+        internal bool ShodashChartsBuilt = false;
         public int[][] FriendTemporary;
         public int[][] FriendPermanent;
         public int[][] FriendFiveFold;
         public int[][] ttklk;
-        internal bool bid = false;
+        internal bool FriendshipTablesBuilt = false;
         public float[] Melapak;
         public string[] Dosha;
         public short[] MaleArr;
@@ -211,7 +211,7 @@ namespace DallaRa
             Bhava = new double[6][];
             for (int iCounter = 0; iCounter < Bhava.Length; iCounter++)
                 Bhava[iCounter] = new double[12];
-            bib = false;
+            StrengthsCalculated = false;
             PPOS = new short[8][][];
             SarvAshtak = new int[10][];
             for (int Counter = 0; Counter < 10; Counter++) SarvAshtak[Counter] = new int[14];
@@ -226,7 +226,7 @@ namespace DallaRa
             AshtakVargaCalcFlag = false;
             ChartMatrix = new byte[16][];
             for (byte Counter = 0; Counter < 16; Counter++) ChartMatrix[Counter] = new byte[10];
-            bic = false;
+            ShodashChartsBuilt = false;
             FriendFiveFold = new int[10][];
             for (int i = 0; i < FriendFiveFold.Length; i++) FriendFiveFold[i] = new int[10];
             FriendPermanent = new int[10][];
@@ -235,7 +235,7 @@ namespace DallaRa
             for (int i = 0; i < FriendTemporary.Length; i++) FriendTemporary[i] = new int[10];
             ttklk = new int[10][];
             for (int i = 0; i < ttklk.Length; i++) ttklk[i] = new int[10];
-            bid = false;
+            FriendshipTablesBuilt = false;
             Melapak = new float[8];
             Dosha = new string[8];
             MaleArr = new short[9];
@@ -415,7 +415,7 @@ namespace DallaRa
                 for (int Counter1 = 0; Counter1 < 6; Counter1++)
                     for (int Counter2 = 0; Counter2 < 12; Counter2++)
                         Bhava[Counter1][Counter2] = obj.Bhava[Counter1][Counter2];
-                bib = obj.bib;
+                StrengthsCalculated = obj.StrengthsCalculated;
                 // SARVASHTAK INITIALIZATION
                 for (byte Counter = 0; Counter < 10; Counter++)
                     for (byte Counter1 = 0; Counter1 < 14; Counter1++)
@@ -444,7 +444,7 @@ namespace DallaRa
                 for (byte Counter = 0; Counter < 16; Counter++)
                     for (byte Counter1 = 0; Counter1 < 10; Counter1++)
                         ChartMatrix[Counter][Counter1] = obj.ChartMatrix[Counter][Counter1];
-                bic = obj.bic;
+                ShodashChartsBuilt = obj.ShodashChartsBuilt;
                 // INITILIZATION OF FRIENDSHIP TABLE
                 FriendFiveFold = new int[10][];
                 for (int i = 0; i < FriendFiveFold.Length; i++) FriendFiveFold[i] = new int[10];
@@ -464,7 +464,7 @@ namespace DallaRa
                         ttklk[Counter][Counter1] = obj.ttklk[Counter][Counter1];
 
                     }
-                bid = obj.bid;
+                FriendshipTablesBuilt = obj.FriendshipTablesBuilt;
                 // MANGLIK DOSHA INITIALIZATION
                 for (byte Counter = 0; Counter < 8; Counter++)
                 {
@@ -527,9 +527,9 @@ namespace DallaRa
         {
             PlanetDegreeCalcFlag = false;
             AshtakVargaCalcFlag = false;
-            bic = false;
-            bid = false;
-            bib = false;
+            ShodashChartsBuilt = false;
+            FriendshipTablesBuilt = false;
+            StrengthsCalculated = false;
             ForceCalcFlag = false;
         }
 

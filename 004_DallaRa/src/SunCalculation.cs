@@ -187,7 +187,7 @@ namespace DallaRa
         /// <summary>
         /// The ayanamsa (degrees) at an Ahargan: 23.853 at 1 January 2000, growing 50.29" a year.
         /// </summary>
-        internal double bif(double Ahargan)
+        internal double AyanamsaAtAhargan(double Ahargan)
         {
             double dayNum = Ahargan - 1863079 - (5.5 / 24);
             return 23.853 + dayNum * 50.29 / 3600 / 365.25;

@@ -822,8 +822,8 @@ namespace DallaRa
             {
                 Astronomy aobj = new Astronomy();
 
-                // The friendship tables read below are prepared by BuildFriendshipTables when bid is false.
-                if (!GlobalFunction.ActiveSet.bid) aobj.BuildFriendshipTables();
+                // The friendship tables read below are prepared by BuildFriendshipTables when FriendshipTablesBuilt is false.
+                if (!GlobalFunction.ActiveSet.FriendshipTablesBuilt) aobj.BuildFriendshipTables();
                 for (int i = 1; i <= 9; i++)
                 {
                     for (int j = 1; j <= 9; j++)

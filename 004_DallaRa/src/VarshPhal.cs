@@ -26,7 +26,7 @@ namespace DallaRa
         private short[] planetRetro;
         private short[] planetPlacement;
         private double[] planetDegreeInSign;
-        internal short[][] blp;
+        internal short[][] VarshYogaTable;
         private byte lagnaLord;
         private byte aspectFlag;
         private byte orbFlag;
@@ -73,12 +73,12 @@ namespace DallaRa
                 yogaRasi[i] = new short[2];
                 yogaDegree[i] = new double[2];
             }
-            // blp has 17 rows by 8 columns, so planets 1..7 index it directly with column 0
+            // VarshYogaTable has 17 rows by 8 columns, so planets 1..7 index it directly with column 0
             // unused.
-            blp = new short[17][];
+            VarshYogaTable = new short[17][];
             for (byte i = 0; i < 17; i++)
             {
-                blp[i] = new short[8];
+                VarshYogaTable[i] = new short[8];
             }
         }
         public void SetVarshphalDateTime()
@@ -1503,7 +1503,7 @@ namespace DallaRa
             #endregion
             catch (Exception) { }
         }
-        internal void bmi(short option, ref short house, ref short lordHouse,
+        internal void GetMunthaHouses(short option, ref short house, ref short lordHouse,
         ref short result)
         {
             #region "Try Block"
@@ -1526,7 +1526,7 @@ namespace DallaRa
             #endregion
             catch (Exception) { }
         }
-        internal void bmj(short option, ref short house, ref short lordHouse, ref short result)
+        internal void GetMunthaAndLagnaLordHouses(short option, ref short house, ref short lordHouse, ref short result)
         {
             #region "Try Block"
             try
@@ -1544,7 +1544,7 @@ namespace DallaRa
                 (int)Astronomy.RLord(GlobalFunction.VarshPhalSet.Rasi[0])] -
                 GlobalFunction.VarshPhalSet.Rasi[0], 12) + 1);
                 // Option 3 grades the house in three levels. Other options use the same two-level
-                // rule as bmi.
+                // rule as GetMunthaHouses.
                 if (option == 3)
                 {
                     if (house == 7 || house == 8 || house == 12)
@@ -1621,7 +1621,7 @@ namespace DallaRa
                 switch (option)
                 {
                     case 0:
-                        bmi(1, ref house, ref lordHouse, ref result);
+                        GetMunthaHouses(1, ref house, ref lordHouse, ref result);
                         tableName = q.ahw(340674062);
                         GlobalFunction.gPredictionText =
                         GlobalFunction.PredictionDB.GetDBFieldValue(tableName,
@@ -1629,7 +1629,7 @@ namespace DallaRa
                         (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
                     case 1:
-                        bmi(2, ref house, ref lordHouse, ref result);
+                        GetMunthaHouses(2, ref house, ref lordHouse, ref result);
                         tableName = q.ahw(340674478);
                         // The reading uses the lord's house in place of the muntha house.
                         house = lordHouse;
@@ -1639,7 +1639,7 @@ namespace DallaRa
                         (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
                     case 2:
-                        bmj(3, ref house, ref lordHouse, ref result);
+                        GetMunthaAndLagnaLordHouses(3, ref house, ref lordHouse, ref result);
                         tableName = q.ahw(340674463);
                         GlobalFunction.gPredictionText =
                         GlobalFunction.PredictionDB.GetDBFieldValue(tableName,
@@ -1647,7 +1647,7 @@ namespace DallaRa
                         (ushort)house, 0, 0, 0, 0, 0, 0, (ushort)result);
                         break;
                     case 3:
-                        bmj(4, ref house, ref lordHouse, ref result);
+                        GetMunthaAndLagnaLordHouses(4, ref house, ref lordHouse, ref result);
                         tableName = q.ahw(340674505);
                         house = lordHouse;
                         GlobalFunction.gPredictionText =
@@ -1705,11 +1705,11 @@ namespace DallaRa
         public void FillVarshYoga(out short[][] pVPYoga)
         {
             pVPYoga = null;
-            // blp is rebuilt on every call. Rows are yoga kinds, columns are planets 1..7, and
+            // VarshYogaTable is rebuilt on every call. Rows are yoga kinds, columns are planets 1..7, and
             // values are codes or planet numbers.
-            blp = new short[17][];
+            VarshYogaTable = new short[17][];
             for (byte i = 0; i < 17; i++)
-            { blp[i] = new short[8]; }
+            { VarshYogaTable[i] = new short[8]; }
             #region "Try Block"
             try
             {
@@ -1737,7 +1737,7 @@ namespace DallaRa
                     if (k < 10)
                     { planetPlacement[k] = placement[k]; }
                 }
-                blp[1][1] = 1;
+                VarshYogaTable[1][1] = 1;
                 planet = 1;
                 for (; planet <= 7; planet++)
                 {
@@ -1748,10 +1748,10 @@ namespace DallaRa
                     planetSign[planet] == (short)Astronomy.Modulo(planetSign[0] + 8, 12) ||
                     planetSign[planet] == (short)Astronomy.Modulo(planetSign[0] + 11, 12))
                     {
-                        blp[1][1] = 0;
+                        VarshYogaTable[1][1] = 0;
                     }
                 }
-                blp[2][1] = 1;
+                VarshYogaTable[2][1] = 1;
                 planet = 1;
                 for (; planet <= 7; planet++)
                 {
@@ -1761,7 +1761,7 @@ namespace DallaRa
                     planetSign[planet] != (short)Astronomy.Modulo(planetSign[0] + 8, 12) &&
                     planetSign[planet] != (short)Astronomy.Modulo(planetSign[0] + 11, 12))
                     {
-                        blp[2][1] = 0;
+                        VarshYogaTable[2][1] = 0;
                     }
                 }
                 lagnaLord = signLord[planetSign[0]];
@@ -1789,16 +1789,16 @@ namespace DallaRa
                             }
                             else if (applyingFlag == 0)
                             {
-                                blp[4][secondPlanet] = 1;
+                                VarshYogaTable[4][secondPlanet] = 1;
                             }
                             else
                             {
                                 SetIthasalaKind();
                                 // A conjunction with kind 3 is moved from row 3 to row 14.
-                                if (conjunctionFlag == 1 && blp[3][secondPlanet] == 3)
+                                if (conjunctionFlag == 1 && VarshYogaTable[3][secondPlanet] == 3)
                                 {
-                                    blp[14][secondPlanet] = 1;
-                                    blp[3][secondPlanet] = 0;
+                                    VarshYogaTable[14][secondPlanet] = 1;
+                                    VarshYogaTable[3][secondPlanet] = 0;
                                 }
                                 CheckMaleficAspect(); CheckMoonYoga(); CheckSunYoga();
                                 // The helpers overwrite firstPlanet and secondPlanet. Restoring
@@ -1823,7 +1823,7 @@ namespace DallaRa
                     {
                         if (otherPlanet != firstPlanet && planetPlacement[otherPlanet] > 0 && planetPlacement[otherPlanet] < 5)
                         {
-                            blp[15][otherPlanet] = 1;
+                            VarshYogaTable[15][otherPlanet] = 1;
                             break;
                         }
                         otherPlanet++;
@@ -1833,7 +1833,7 @@ namespace DallaRa
                 }
                 otherPlanet = 1;
                 // This runs only when no planet is flagged in row 15.
-                if (Array.IndexOf(blp[15], (short)1) < 0)
+                if (Array.IndexOf(VarshYogaTable[15], (short)1) < 0)
                 {
                     savedFirst = firstPlanet; savedSecond = secondPlanet;
                     secondPlanet = 1;
@@ -1856,7 +1856,7 @@ namespace DallaRa
                                 if (conjunctionFlag == 1 || planetRetro[otherPlanet] > 0 ||
                                 planetPlacement[otherPlanet] == 6 || planetPlacement[otherPlanet] == 7)
                                 {
-                                    blp[16][otherPlanet] = 1;
+                                    VarshYogaTable[16][otherPlanet] = 1;
                                     break;
                                 }
                             }
@@ -1867,7 +1867,7 @@ namespace DallaRa
                     }
                 }
                 firstPlanet = savedFirst; secondPlanet = savedSecond;
-                pVPYoga = blp;
+                pVPYoga = VarshYogaTable;
             }
             #endregion
             catch (Exception) { }
@@ -1877,11 +1877,11 @@ namespace DallaRa
             #region "Try Block"
             try
             {
-                if (blp[1][1] == 1)
+                if (VarshYogaTable[1][1] == 1)
                 {
                     yogaFormed[0] = 1;
                 }
-                if (blp[2][1] == 1)
+                if (VarshYogaTable[2][1] == 1)
                 {
                     yogaFormed[1] = 1;
                 }
@@ -1889,11 +1889,11 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[3][otherPlanet] != 0)
+                    if (VarshYogaTable[3][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
-                        yogaPlanet[index][2] = blp[3][secondPlanet];
+                        yogaPlanet[index][2] = VarshYogaTable[3][secondPlanet];
                         CheckSpeed();
                         // The faster planet is written first for display. The pair is swapped back
                         // before the prediction number is computed.
@@ -1925,7 +1925,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[4][otherPlanet] != 0)
+                    if (VarshYogaTable[4][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -1962,7 +1962,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[5][otherPlanet] != 0)
+                    if (VarshYogaTable[5][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -1973,7 +1973,7 @@ namespace DallaRa
                 {
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
-                    yogaPlanet[index][2] = blp[5][secondPlanet];
+                    yogaPlanet[index][2] = VarshYogaTable[5][secondPlanet];
                     CalcYogaPredictionNo();
                     yogaPredictionNo[index] = predictionNo;
                 }
@@ -1981,7 +1981,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[6][otherPlanet] != 0)
+                    if (VarshYogaTable[6][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -1992,8 +1992,8 @@ namespace DallaRa
                 {
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
-                    yogaPlanet[index][2] = blp[6][secondPlanet];
-                    if (blp[5][secondPlanet] == 0)
+                    yogaPlanet[index][2] = VarshYogaTable[6][secondPlanet];
+                    if (VarshYogaTable[5][secondPlanet] == 0)
                     { CalcYogaPredictionNo(); }
                     else
                     { predictionNo = 154; }
@@ -2003,7 +2003,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[7][otherPlanet] != 0)
+                    if (VarshYogaTable[7][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2014,15 +2014,15 @@ namespace DallaRa
                 {
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
-                    if (blp[7][secondPlanet] == 3 || blp[7][secondPlanet] == 7)
+                    if (VarshYogaTable[7][secondPlanet] == 3 || VarshYogaTable[7][secondPlanet] == 7)
                     {
                         yogaPlanet[index][3] = firstPlanet;
-                        yogaPlanet[index][2] = blp[7][secondPlanet];
+                        yogaPlanet[index][2] = VarshYogaTable[7][secondPlanet];
                     }
                     else
                     {
                         yogaPlanet[index][3] = secondPlanet;
-                        yogaPlanet[index][2] = (short)(blp[7][secondPlanet] - 1);
+                        yogaPlanet[index][2] = (short)(VarshYogaTable[7][secondPlanet] - 1);
                     }
                     predictionNo = 147;
                     yogaPredictionNo[index] = predictionNo;
@@ -2031,7 +2031,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[8][otherPlanet] != 0)
+                    if (VarshYogaTable[8][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2042,7 +2042,7 @@ namespace DallaRa
                 {
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
-                    yogaPlanet[index][2] = blp[8][secondPlanet];
+                    yogaPlanet[index][2] = VarshYogaTable[8][secondPlanet];
                     predictionNo = 148;
                     yogaPredictionNo[index] = predictionNo;
                 }
@@ -2050,7 +2050,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[9][otherPlanet] != 0)
+                    if (VarshYogaTable[9][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2061,7 +2061,7 @@ namespace DallaRa
                 {
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
-                    yogaPlanet[index][2] = blp[9][secondPlanet];
+                    yogaPlanet[index][2] = VarshYogaTable[9][secondPlanet];
                     predictionNo = 149;
                     yogaPredictionNo[index] = predictionNo;
                 }
@@ -2069,7 +2069,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[10][otherPlanet] != 0)
+                    if (VarshYogaTable[10][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2087,7 +2087,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[11][otherPlanet] != 0)
+                    if (VarshYogaTable[11][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2098,39 +2098,39 @@ namespace DallaRa
                 {
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
-                    if (blp[11][secondPlanet] < 8)
+                    if (VarshYogaTable[11][secondPlanet] < 8)
                     {
-                        yogaPlanet[index][2] = blp[11][secondPlanet];
+                        yogaPlanet[index][2] = VarshYogaTable[11][secondPlanet];
                         yogaPosition[index][0] = 4;
                     }
                     else
                     {
-                        if (blp[11][secondPlanet] == 8)
+                        if (VarshYogaTable[11][secondPlanet] == 8)
                         {
                             yogaPlanet[index][2] = firstPlanet;
                             yogaPosition[index][0] = 5;
                         }
-                        if (blp[11][secondPlanet] == 9)
+                        if (VarshYogaTable[11][secondPlanet] == 9)
                         {
                             yogaPlanet[index][2] = secondPlanet;
                             yogaPosition[index][0] = 5;
                         }
-                        if (blp[11][secondPlanet] == 10)
+                        if (VarshYogaTable[11][secondPlanet] == 10)
                         {
                             yogaPlanet[index][2] = firstPlanet;
                             yogaPosition[index][0] = 6;
                         }
-                        if (blp[11][secondPlanet] == 11)
+                        if (VarshYogaTable[11][secondPlanet] == 11)
                         {
                             yogaPlanet[index][2] = secondPlanet;
                             yogaPosition[index][0] = 6;
                         }
-                        if (blp[11][secondPlanet] == 12)
+                        if (VarshYogaTable[11][secondPlanet] == 12)
                         {
                             yogaPlanet[index][2] = firstPlanet;
                             yogaPosition[index][0] = 7;
                         }
-                        if (blp[11][secondPlanet] == 13)
+                        if (VarshYogaTable[11][secondPlanet] == 13)
                         {
                             yogaPlanet[index][2] = secondPlanet;
                             yogaPosition[index][0] = 7;
@@ -2143,7 +2143,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[12][otherPlanet] != 0)
+                    if (VarshYogaTable[12][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2162,11 +2162,11 @@ namespace DallaRa
                         secondPlanet = swap;
                     }
                     yogaPlanet[index][2] = firstPlanet;
-                    if (blp[12][secondPlanet] == 1)
+                    if (VarshYogaTable[12][secondPlanet] == 1)
                     {
                         yogaPosition[index][0] = 3;
                     }
-                    if (blp[12][secondPlanet] == 2)
+                    if (VarshYogaTable[12][secondPlanet] == 2)
                     {
                         if (planetRetro[firstPlanet] > 0)
                         { yogaPosition[index][0] = 5; }
@@ -2191,7 +2191,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[13][otherPlanet] != 0)
+                    if (VarshYogaTable[13][otherPlanet] != 0)
                     {
                         // Row 13 holds 8 when both planets are weak, or the helping planet;
                         // either forms slot 26.
@@ -2204,14 +2204,14 @@ namespace DallaRa
                 {
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
-                    if (blp[13][secondPlanet] == 8)
+                    if (VarshYogaTable[13][secondPlanet] == 8)
                     {
                         yogaPosition[index][0] = 1;
                     }
                     else
                     {
                         yogaPosition[index][1] = 1;
-                        yogaPlanet[index][2] = blp[13][secondPlanet];
+                        yogaPlanet[index][2] = VarshYogaTable[13][secondPlanet];
                         yogaPlanet[index][3] = secondPlanet;
                     }
                     predictionNo = 153;
@@ -2221,7 +2221,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[14][otherPlanet] != 0)
+                    if (VarshYogaTable[14][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2233,23 +2233,23 @@ namespace DallaRa
                     yogaPlanet[index][0] = firstPlanet;
                     yogaPlanet[index][1] = secondPlanet;
                     yogaPlanet[index][2] = secondPlanet;
-                    yogaPlanet[index][3] = blp[14][secondPlanet];
-                    if (planetPlacement[blp[14][secondPlanet]] == 1)
+                    yogaPlanet[index][3] = VarshYogaTable[14][secondPlanet];
+                    if (planetPlacement[VarshYogaTable[14][secondPlanet]] == 1)
                     { yogaPosition[index][0] = 8; }
-                    else if (planetPlacement[blp[14][secondPlanet]] == 2)
+                    else if (planetPlacement[VarshYogaTable[14][secondPlanet]] == 2)
                     { yogaPosition[index][0] = 9; }
-                    else if (planetPlacement[blp[14][secondPlanet]] == 3)
+                    else if (planetPlacement[VarshYogaTable[14][secondPlanet]] == 3)
                     { yogaPosition[index][0] = 10; }
-                    else if (planetPlacement[blp[14][secondPlanet]] == 4)
+                    else if (planetPlacement[VarshYogaTable[14][secondPlanet]] == 4)
                     { yogaPosition[index][0] = 11; }
                     // A transfer in row 5 or row 6 overrides the text with 154 or 155.
-                    if (blp[5][secondPlanet] == 0 && blp[6][secondPlanet] == 0)
+                    if (VarshYogaTable[5][secondPlanet] == 0 && VarshYogaTable[6][secondPlanet] == 0)
                     { CalcYogaPredictionNo(); }
-                    if (blp[5][secondPlanet] != 0)
+                    if (VarshYogaTable[5][secondPlanet] != 0)
                     {
                         predictionNo = 154;
                     }
-                    else if (blp[6][secondPlanet] != 0)
+                    else if (VarshYogaTable[6][secondPlanet] != 0)
                     {
                         predictionNo = 155;
                     }
@@ -2259,7 +2259,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[15][otherPlanet] != 0)
+                    if (VarshYogaTable[15][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2277,7 +2277,7 @@ namespace DallaRa
                 otherPlanet = 1;
                 while (otherPlanet <= 7)
                 {
-                    if (blp[16][otherPlanet] != 0)
+                    if (VarshYogaTable[16][otherPlanet] != 0)
                     {
                         yogaFormed[index] = 1;
                         secondPlanet = otherPlanet;
@@ -2533,18 +2533,18 @@ namespace DallaRa
             secondIsFaster = 0;
             // secondIsFaster is zeroed here and then used as the threshold, so kind 1 applies only
             // when workDegree is at most 0. Kind 2 covers separations under 15 and kind 3
-            // everything else. The value lands in blp[3] for the current second planet.
+            // everything else. The value lands in VarshYogaTable[3] for the current second planet.
             if (workDegree <= secondIsFaster)
             {
-                blp[3][secondPlanet] = 1;
+                VarshYogaTable[3][secondPlanet] = 1;
             }
             else if (workDegree < 15)
             {
-                blp[3][secondPlanet] = 2;
+                VarshYogaTable[3][secondPlanet] = 2;
             }
             else
             {
-                blp[3][secondPlanet] = 3;
+                VarshYogaTable[3][secondPlanet] = 3;
             }
         }
         private void CheckTransferByFaster()
@@ -2583,7 +2583,7 @@ namespace DallaRa
                                             // Row 5 records a third planet faster than both that
                                             // aspects each within orb. Row 6, in the slower
                                             // version, records one slower than both.
-                                            blp[5][savedSecond] = otherPlanet;
+                                            VarshYogaTable[5][savedSecond] = otherPlanet;
                                         }
                                     }
                                 }
@@ -2630,7 +2630,7 @@ namespace DallaRa
                                         CheckOrb();
                                         if (orbFlag != 0)
                                         {
-                                            blp[6][savedSecond] = otherPlanet;
+                                            VarshYogaTable[6][savedSecond] = otherPlanet;
                                         }
                                     }
                                 }
@@ -2662,7 +2662,7 @@ namespace DallaRa
                     CheckOrb();
                     if (orbFlag == 1)
                     {
-                        blp[7][savedSecond] = 3;
+                        VarshYogaTable[7][savedSecond] = 3;
                         secondPlanet = savedSecond;
                         return;
                     }
@@ -2678,7 +2678,7 @@ namespace DallaRa
                     CheckOrb();
                     if (orbFlag == 1)
                     {
-                        blp[7][savedSecond] = 7;
+                        VarshYogaTable[7][savedSecond] = 7;
                         secondPlanet = savedSecond;
                         return;
                     }
@@ -2694,7 +2694,7 @@ namespace DallaRa
                     CheckOrb();
                     if (orbFlag == 1)
                     {
-                        blp[7][savedSecond] = 4;
+                        VarshYogaTable[7][savedSecond] = 4;
                         firstPlanet = savedFirst;
                         secondPlanet = savedSecond;
                         return;
@@ -2711,7 +2711,7 @@ namespace DallaRa
                     CheckOrb();
                     if (orbFlag == 1)
                     {
-                        blp[7][savedSecond] = 8;
+                        VarshYogaTable[7][savedSecond] = 8;
                         firstPlanet = savedFirst;
                         secondPlanet = savedSecond;
                         return;
@@ -2746,7 +2746,7 @@ namespace DallaRa
                         if (orbFlag == 1)
                         {
                             foundPlanet = savedFirst;
-                            blp[8][savedSecond] = foundPlanet;
+                            VarshYogaTable[8][savedSecond] = foundPlanet;
                             firstPlanet = savedFirst;
                             secondPlanet = savedSecond;
                             return;
@@ -2765,7 +2765,7 @@ namespace DallaRa
                         if (orbFlag == 1)
                         {
                             foundPlanet = savedSecond;
-                            blp[8][savedSecond] = foundPlanet;
+                            VarshYogaTable[8][savedSecond] = foundPlanet;
                             firstPlanet = savedFirst;
                             secondPlanet = savedSecond;
                             return;
@@ -2797,7 +2797,7 @@ namespace DallaRa
                                 CheckOrb();
                                 if (orbFlag != 0)
                                 {
-                                    blp[9][savedSecond] = otherPlanet;
+                                    VarshYogaTable[9][savedSecond] = otherPlanet;
                                     foundFlag = 1;
                                     break;
                                 }
@@ -2808,14 +2808,14 @@ namespace DallaRa
                 }
                 if (foundFlag == 0)
                 {
-                    blp[10][savedSecond] = 1;
+                    VarshYogaTable[10][savedSecond] = 1;
                 }
                 firstPlanet = savedFirst;
                 secondPlanet = savedSecond;
                 foundFlag = 0;
                 return;
             }
-            blp[10][savedSecond] = 1;
+            VarshYogaTable[10][savedSecond] = 1;
         }
         private void CheckSunYoga()
         {
@@ -2834,7 +2834,7 @@ namespace DallaRa
                     {
                         // The Sun row stores the planet conjunct the Sun, which is the first
                         // planet in this case and the second in the next.
-                        blp[11][savedSecond] = savedFirst;
+                        VarshYogaTable[11][savedSecond] = savedFirst;
                         return;
                     }
                 }
@@ -2845,7 +2845,7 @@ namespace DallaRa
                     CheckAspect();
                     if (conjunctionFlag == 1)
                     {
-                        blp[11][savedSecond] = savedSecond;
+                        VarshYogaTable[11][savedSecond] = savedSecond;
                         return;
                     }
                 }
@@ -2855,29 +2855,29 @@ namespace DallaRa
                 houseIndex = 1;
                 if (planetRetro[savedFirst] > 0)
                 {
-                    blp[11][savedSecond] = 8;
+                    VarshYogaTable[11][savedSecond] = 8;
                 }
                 else if (planetPlacement[savedFirst] == 7)
                 {
-                    blp[11][savedSecond] = 10;
+                    VarshYogaTable[11][savedSecond] = 10;
                 }
                 else if (planetPlacement[savedFirst] == 6)
                 {
-                    blp[11][savedSecond] = 12;
+                    VarshYogaTable[11][savedSecond] = 12;
                 }
                 if (planetRetro[savedSecond] > 0)
                 {
-                    blp[11][savedSecond] = 9;
+                    VarshYogaTable[11][savedSecond] = 9;
                     return;
                 }
                 if (planetPlacement[savedSecond] == 7)
                 {
-                    blp[11][savedSecond] = 11;
+                    VarshYogaTable[11][savedSecond] = 11;
                     return;
                 }
                 if (planetPlacement[savedSecond] == 6)
                 {
-                    blp[11][savedSecond] = 13;
+                    VarshYogaTable[11][savedSecond] = 13;
                 }
             }
         }
@@ -2910,11 +2910,11 @@ namespace DallaRa
                     {
                         if (conjunctionFlag == 1)
                         {
-                            blp[12][savedSecond] = 1;
+                            VarshYogaTable[12][savedSecond] = 1;
                         }
                         else
                         {
-                            blp[12][savedSecond] = 2;
+                            VarshYogaTable[12][savedSecond] = 2;
                         }
                     }
                 }
@@ -2944,10 +2944,10 @@ namespace DallaRa
                     {
                         if (conjunctionFlag == 1)
                         {
-                            blp[12][savedSecond] = 1;
+                            VarshYogaTable[12][savedSecond] = 1;
                             return;
                         }
-                        blp[12][savedSecond] = 2;
+                        VarshYogaTable[12][savedSecond] = 2;
                     }
                 }
             }
@@ -2987,7 +2987,7 @@ namespace DallaRa
                 {
                     // Code 8 marks both planets as weak through Sun conjunction, retrogression, or
                     // placement 6 or 7.
-                    blp[13][savedSecond] = 8;
+                    VarshYogaTable[13][savedSecond] = 8;
                     return;
                 }
             }
@@ -3023,7 +3023,7 @@ namespace DallaRa
                                     CheckOrb();
                                     if (orbFlag != 0)
                                     {
-                                        blp[13][savedFirst] = otherPlanet;
+                                        VarshYogaTable[13][savedFirst] = otherPlanet;
                                         break;
                                     }
                                 }
@@ -3038,7 +3038,7 @@ namespace DallaRa
                                     CheckOrb();
                                     if (orbFlag != 0)
                                     {
-                                        blp[13][savedSecond] = otherPlanet;
+                                        VarshYogaTable[13][savedSecond] = otherPlanet;
                                         break;
                                     }
                                 }
@@ -3065,7 +3065,7 @@ namespace DallaRa
                 FindApplyingPlanet();
                 if (foundFlag == 1)
                 {
-                    blp[14][foundPlanet] = otherPlanet;
+                    VarshYogaTable[14][foundPlanet] = otherPlanet;
                     foundFlag = 0;
                     return;
                 }
@@ -3075,7 +3075,7 @@ namespace DallaRa
                     FindApplyingPlanet();
                     if (foundFlag == 1)
                     {
-                        blp[14][foundPlanet] = otherPlanet;
+                        VarshYogaTable[14][foundPlanet] = otherPlanet;
                         foundFlag = 0;
                     }
                 }

@@ -58,7 +58,7 @@ namespace Horoscope
 		/// </summary>
 		private void txtTime_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
 		{
-			e.Handled = ArrayHelpers.qgo(e);
+			e.Handled = ArrayHelpers.IsBlockedTimeKey(e);
 			// The flag is held for the whole handler so the auto-advance TextChanged handlers do
 			// not jump focus while fields are rewritten.
 			this.IsLoadingDetails = true;
@@ -357,7 +357,7 @@ namespace Horoscope
 			int num = int.Parse(this.hourTextBox.Text);
 			this.IsLoadingDetails = true;
 			// FloorRemainder is given a non-negative value here, so it acts as a plain mod 12.
-			this.hourTextBox.Text = (ArrayHelpers.qgl<int, int, int>(num, 0, 11) ? this.NumberToString(num + 12, true) : this.NumberToString((int)CalculationHelpers.FloorRemainder((double)(num + 12), (double)12), true));
+			this.hourTextBox.Text = (ArrayHelpers.IsBetween<int, int, int>(num, 0, 11) ? this.NumberToString(num + 12, true) : this.NumberToString((int)CalculationHelpers.FloorRemainder((double)(num + 12), (double)12), true));
 			num = int.Parse(this.hourTextBox.Text);
 			this.meridiemIndex = (num > 11 ? 1 : 0);
 			this.BirthMeridiemButton.Content = this.meridiemLabels[this.meridiemIndex + 1];
@@ -490,7 +490,7 @@ namespace Horoscope
 				using (MemoryStream memoryStream = new MemoryStream(GlobalState.ExtraCodes))
 				{
 					System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(memoryStream);
-					this.birthImage.Source = ArrayHelpers.qgy(bitmap);
+					this.birthImage.Source = ArrayHelpers.BitmapToImageSource(bitmap);
 				}
 			}
 		}

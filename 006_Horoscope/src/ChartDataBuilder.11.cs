@@ -48,19 +48,19 @@ public sealed partial class ChartDataBuilder
         else if (i == 2)
         {
             string[] a = CalculationHelpers.BuildSignPairs();
-            ArrayHelpers.qge(a, entryList.AddEntry);
+            ArrayHelpers.ForEachWithIndex(a, entryList.AddEntry);
         }
         else if (i == 3)
         {
             // The pair and triple lists start with the first sign name before the generated
             // entries.
             entryList.Entries.Add(rasiNames[0]);
-            ArrayHelpers.qge(rasiNames, entryList.AddPairs);
+            ArrayHelpers.ForEachWithIndex(rasiNames, entryList.AddPairs);
         }
         else if (i == 4)
         {
             entryList.Entries.Add(rasiNames[0]);
-            ArrayHelpers.qge(rasiNames, entryList.AddTriples);
+            ArrayHelpers.ForEachWithIndex(rasiNames, entryList.AddTriples);
         }
         return entryList.Entries;
     }

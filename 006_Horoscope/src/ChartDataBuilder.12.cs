@@ -788,7 +788,7 @@ public sealed partial class ChartDataBuilder
                                                             int[] lords = astronomy.Lord_of_House(chartInfo.Bytes[state.Kind], signs, true);
                                                             if (lords != null)
                                                             {
-                                                                ArrayHelpers.qge<int>(lords, bundle.AddDashaLordRow);
+                                                                ArrayHelpers.ForEachWithIndex<int>(lords, bundle.AddDashaLordRow);
                                                             }
                                                         }
                                                     }
@@ -813,7 +813,7 @@ public sealed partial class ChartDataBuilder
                                                             int[] lords = astronomy.Lord_of_House(writer.lordIndex, signs, true);
                                                             if (lords != null)
                                                             {
-                                                                ArrayHelpers.qge<int>(lords, writer.WriteDashaLordRow);
+                                                                ArrayHelpers.ForEachWithIndex<int>(lords, writer.WriteDashaLordRow);
                                                             }
                                                         }
                                                     }
@@ -855,9 +855,9 @@ public sealed partial class ChartDataBuilder
                                                             // shares the period planet's sign. The stored check
                                                             // then filters those matches before each one is
                                                             // accumulated.
-                                                            int[] matches = ArrayHelpers.qfu<byte>(signs.Take(10), signs[chartInfo.Bytes[state.Kind]]);
+                                                            int[] matches = ArrayHelpers.FindAllIndexof<byte>(signs.Take(10), signs[chartInfo.Bytes[state.Kind]]);
                                                             visitor.Values = matches.Where<int>(chartInfo.DiffersFromStored).ToArray();
-                                                            ArrayHelpers.qge<int>(visitor.Values, visitor.Accumulate);
+                                                            ArrayHelpers.ForEachWithIndex<int>(visitor.Values, visitor.Accumulate);
                                                         }
                                                     }
                                                 }
@@ -933,7 +933,7 @@ public sealed partial class ChartDataBuilder
                                                             int[] lords = astronomy.Lord_of_House(nakLord, signs, true);
                                                             if (lords != null)
                                                             {
-                                                                ArrayHelpers.qge<int>(lords, nakLordRows.AddDashaLordInNakLordRow);
+                                                                ArrayHelpers.ForEachWithIndex<int>(lords, nakLordRows.AddDashaLordInNakLordRow);
                                                             }
                                                         }
                                                     }
@@ -1004,7 +1004,7 @@ public sealed partial class ChartDataBuilder
                                                                             int[] lords = astronomy.Lord_of_House(planet, signs, true);
                                                                             if (lords != null)
                                                                             {
-                                                                                ArrayHelpers.qge<int>(lords, houseVisitor.AddAspectLordRow);
+                                                                                ArrayHelpers.ForEachWithIndex<int>(lords, houseVisitor.AddAspectLordRow);
                                                                             }
                                                                         }
                                                                     }
@@ -1069,7 +1069,7 @@ public sealed partial class ChartDataBuilder
                                                                         int[] lords = astronomy.Lord_of_House(other, signs, true);
                                                                         if (lords != null)
                                                                         {
-                                                                            ArrayHelpers.qge<int>(lords, planetVisitor.AccumulateAspectedByLord);
+                                                                            ArrayHelpers.ForEachWithIndex<int>(lords, planetVisitor.AccumulateAspectedByLord);
                                                                         }
                                                                     }
                                                                 }

@@ -62,19 +62,19 @@ public sealed partial class ChartDataBuilder
 			GlobalState.ReportCache.SignDegrees[m] = astronomy.GetHousePosition(GlobalState.ReportCache.SignBytes[m][0], array3, true);
 			GlobalState.ReportCache.HouseMatrixOne[m] = astronomy.Lord_of_House(GlobalState.ReportCache.SignBytes[m][0], array3, true);
 			GlobalState.ReportCache.HouseIndexList[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][0]]) + 1);
-			GlobalState.ReportCache.HouseMatrixTwo[m] = ArrayHelpers.qfu<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][0]])).Where(new Func<int, bool>(houseCounter.DiffersFromFirst)).ToArray();
+			GlobalState.ReportCache.HouseMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][0]])).Where(new Func<int, bool>(houseCounter.DiffersFromFirst)).ToArray();
 			// The value is wrapped by 9 before it indexes PlanetOrder. The same wrapping is
 			// applied for the second and third positions further down.
 			GlobalState.ReportCache.HouseOffsets[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][0]], 9f)];
 			GlobalState.ReportCache.HouseRulers[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][1]]) + 1);
-			GlobalState.ReportCache.HouseMatrixThree[m] = ArrayHelpers.qfu<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][1]])).Where(new Func<int, bool>(houseCounter.DiffersFromSecond)).ToArray();
+			GlobalState.ReportCache.HouseMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][1]])).Where(new Func<int, bool>(houseCounter.DiffersFromSecond)).ToArray();
 			GlobalState.ReportCache.HouseSignList[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][1]], 9f)];
 			GlobalState.ReportCache.AspectOrbs[m] = astronomy.Lord_of_Planet(Convert.ToInt32(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][2]]) + 1);
-			GlobalState.ReportCache.HouseMatrixFour[m] = ArrayHelpers.qfu<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][2]])).Where(new Func<int, bool>(houseCounter.DiffersFromThird)).ToArray();
+			GlobalState.ReportCache.HouseMatrixFour[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesOne[m].Take(10), Convert.ToByte(GlobalState.ReportCache.SymbolBytesOne[m][GlobalState.ReportCache.SignBytes[m][2]])).Where(new Func<int, bool>(houseCounter.DiffersFromThird)).ToArray();
 			GlobalState.ReportCache.AspectIndexes[m] = CalculationHelpers.PlanetOrder[(int)CalculationHelpers.FloorRemainderFloat(GlobalState.ReportCache.SymbolBytesTwo[m][GlobalState.ReportCache.SignBytes[m][2]], 9f)];
-			GlobalState.ReportCache.AspectMatrixOne[m] = ArrayHelpers.qfu<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][0]);
-			GlobalState.ReportCache.AspectMatrixTwo[m] = ArrayHelpers.qfu<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][1]);
-			GlobalState.ReportCache.AspectMatrixThree[m] = ArrayHelpers.qfu<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][2]);
+			GlobalState.ReportCache.AspectMatrixOne[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][0]);
+			GlobalState.ReportCache.AspectMatrixTwo[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][1]);
+			GlobalState.ReportCache.AspectMatrixThree[m] = ArrayHelpers.FindAllIndexof<byte>(GlobalState.ReportCache.SymbolBytesThree[m], GlobalState.ReportCache.SignBytes[m][2]);
 			GlobalState.ReportCache.AspectWeights[m] = astronomy.GetHousePosition(GlobalState.ReportCache.SignBytes[m][1], array3, true);
 			GlobalState.ReportCache.AspectMatrixFive[m] = astronomy.Lord_of_House(GlobalState.ReportCache.SignBytes[m][1], array3, true);
 			GlobalState.ReportCache.AspectFactors[m] = astronomy.GetHousePosition(GlobalState.ReportCache.SignBytes[m][2], array3, true);
@@ -174,7 +174,7 @@ public sealed partial class ChartDataBuilder
 		{
 			return;
 		}
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseMatrixOne, delegate(int[] dispositor, int row)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseMatrixOne, delegate(int[] dispositor, int row)
 		{
 			// Only indexes 0..8 are read, so each dispositor array needs at least 9 entries.
 			for (int j = 0; j < 9; j++)
@@ -182,14 +182,14 @@ public sealed partial class ChartDataBuilder
 				GlobalState.ReportCache.syu[j][dispositor[j]] = GlobalState.ReportCache.syu[j][dispositor[j]] + 1;
 			}
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectMatrixFive, delegate(int[] dispositor, int row)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectMatrixFive, delegate(int[] dispositor, int row)
 		{
 			for (int j = 0; j < 9; j++)
 			{
 				GlobalState.ReportCache.syv[j][dispositor[j]] = GlobalState.ReportCache.syv[j][dispositor[j]] + 1;
 			}
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectMatrixSix, delegate(int[] dispositor, int row)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectMatrixSix, delegate(int[] dispositor, int row)
 		{
 			for (int j = 0; j < 9; j++)
 			{
@@ -207,9 +207,9 @@ public sealed partial class ChartDataBuilder
 		}
 		ConjunctionCounter conjunctionCounter = new ConjunctionCounter();
 		conjunctionCounter.Calculator = new Astronomy();
-		ArrayHelpers.qge(GlobalState.ReportCache.SignDegrees, new Action<double, int>(conjunctionCounter.CountFirstConjunction));
-		ArrayHelpers.qge(GlobalState.ReportCache.SignDegrees, new Action<double, int>(conjunctionCounter.CountSecondConjunction));
-		ArrayHelpers.qge(GlobalState.ReportCache.SignDegrees, new Action<double, int>(conjunctionCounter.CountThirdConjunction));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.SignDegrees, new Action<double, int>(conjunctionCounter.CountFirstConjunction));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.SignDegrees, new Action<double, int>(conjunctionCounter.CountSecondConjunction));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.SignDegrees, new Action<double, int>(conjunctionCounter.CountThirdConjunction));
 		GlobalState.ReportCache.ShowFortune = true;
 	}
 
@@ -223,15 +223,15 @@ public sealed partial class ChartDataBuilder
 		{
 			return;
 		}
-		ArrayHelpers.qge(GlobalState.ReportCache.SignDegrees, delegate(double lagna, int i)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.SignDegrees, delegate(double lagna, int i)
 		{
 			GlobalState.ReportCache.szd[i] = lagna;
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectWeights, delegate(double lagna, int i)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectWeights, delegate(double lagna, int i)
 		{
 			GlobalState.ReportCache.sze[i] = lagna;
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectFactors, delegate(double lagna, int i)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectFactors, delegate(double lagna, int i)
 		{
 			GlobalState.ReportCache.szf[i] = lagna;
 		});
@@ -248,21 +248,21 @@ public sealed partial class ChartDataBuilder
 		{
 			return;
 		}
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseMatrixTwo, delegate(int[] trial, int i)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseMatrixTwo, delegate(int[] trial, int i)
 		{
 			for (int j = 0; j < trial.Length; j++)
 			{
 				GlobalState.ReportCache.syw[trial[j]][i] = GlobalState.ReportCache.syw[trial[j]][i] + 1;
 			}
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseMatrixThree, delegate(int[] trial, int i)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseMatrixThree, delegate(int[] trial, int i)
 		{
 			for (int j = 0; j < trial.Length; j++)
 			{
 				GlobalState.ReportCache.syx[trial[j]][i] = GlobalState.ReportCache.syx[trial[j]][i] + 1;
 			}
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseMatrixFour, delegate(int[] trial, int i)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseMatrixFour, delegate(int[] trial, int i)
 		{
 			for (int j = 0; j < trial.Length; j++)
 			{
@@ -282,17 +282,17 @@ public sealed partial class ChartDataBuilder
 		{
 			return;
 		}
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseIndexList, delegate(int lord, int i1)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseIndexList, delegate(int lord, int i1)
 		{
 			GlobalState.ReportCache.szj[i1][lord]++;
 			GlobalState.ReportCache.szk[i1]++;
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseRulers, delegate(int lord, int i2)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseRulers, delegate(int lord, int i2)
 		{
 			GlobalState.ReportCache.szj[i2][lord]++;
 			GlobalState.ReportCache.szk[i2]++;
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectOrbs, delegate(int lord, int i3)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectOrbs, delegate(int lord, int i3)
 		{
 			GlobalState.ReportCache.szj[i3][lord]++;
 			GlobalState.ReportCache.szk[i3]++;
@@ -310,15 +310,15 @@ public sealed partial class ChartDataBuilder
 		{
 			return;
 		}
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseOffsets, delegate(int lord, int i1)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseOffsets, delegate(int lord, int i1)
 		{
 			GlobalState.ReportCache.szh[i1][lord]++;
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseSignList, delegate(int lord, int i2)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseSignList, delegate(int lord, int i2)
 		{
 			GlobalState.ReportCache.szh[i2][lord]++;
 		});
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectIndexes, delegate(int lord, int i3)
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectIndexes, delegate(int lord, int i3)
 		{
 			GlobalState.ReportCache.szh[i3][lord]++;
 		});
@@ -333,9 +333,9 @@ public sealed partial class ChartDataBuilder
 		}
 		HousePositionTallier tallier = new HousePositionTallier();
 		tallier.astronomy = new Astronomy();
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseOffsets, new Action<int, int>(tallier.TallyHousePositionOne));
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseSignList, new Action<int, int>(tallier.TallyHousePositionTwo));
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectIndexes, new Action<int, int>(tallier.TallyHousePositionThree));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseOffsets, new Action<int, int>(tallier.TallyHousePositionOne));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseSignList, new Action<int, int>(tallier.TallyHousePositionTwo));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectIndexes, new Action<int, int>(tallier.TallyHousePositionThree));
 		GlobalState.ReportCache.ShowVertex = true;
 	}
 
@@ -347,9 +347,9 @@ public sealed partial class ChartDataBuilder
 		}
 		LordOfHouseFinder finder = new LordOfHouseFinder();
 		finder.Calculator = new Astronomy();
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseOffsets, new Action<int, int>(finder.FindLordZero));
-		ArrayHelpers.qge(GlobalState.ReportCache.HouseSignList, new Action<int, int>(finder.FindLordOne));
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectIndexes, new Action<int, int>(finder.FindLordTwo));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseOffsets, new Action<int, int>(finder.FindLordZero));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseSignList, new Action<int, int>(finder.FindLordOne));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectIndexes, new Action<int, int>(finder.FindLordTwo));
 		GlobalState.ReportCache.ShowPartOfSpirit = true;
 	}
 
@@ -364,9 +364,9 @@ public sealed partial class ChartDataBuilder
 		new Astronomy();
 		// Reset before the three passes so counting starts from the first sign.
 		writer.SignNumber = 0;
-		ArrayHelpers.qge(GlobalState.ReportCache.SignDegrees, new Action<double, int>(writer.CountSigns));
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectWeights, new Action<double, int>(writer.WriteDashaLordOne));
-		ArrayHelpers.qge(GlobalState.ReportCache.AspectFactors, new Action<double, int>(writer.WriteDashaLordTwo));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.SignDegrees, new Action<double, int>(writer.CountSigns));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectWeights, new Action<double, int>(writer.WriteDashaLordOne));
+		ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.AspectFactors, new Action<double, int>(writer.WriteDashaLordTwo));
 		GlobalState.ReportCache.ShowIC = true;
 	}
 
@@ -392,7 +392,7 @@ public sealed partial class ChartDataBuilder
 			{
 				action = recorder.MatchPlanetLords;
 			}
-			ArrayHelpers.qge(GlobalState.ReportCache.HouseIndexList, action);
+			ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseIndexList, action);
 		}
 		GlobalState.ReportCache.ShowSun = true;
 	}
@@ -417,7 +417,7 @@ public sealed partial class ChartDataBuilder
 			{
 				action = state.TallySubGroups;
 			}
-			ArrayHelpers.qge(GlobalState.ReportCache.HouseIndexList, action);
+			ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseIndexList, action);
 		}
 		GlobalState.ReportCache.ShowMoon = true;
 	}
@@ -442,7 +442,7 @@ public sealed partial class ChartDataBuilder
 			{
 				action = tally.CountLords;
 			}
-			ArrayHelpers.qge(GlobalState.ReportCache.HouseIndexList, action);
+			ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseIndexList, action);
 		}
 		GlobalState.ReportCache.ShowMercury = true;
 	}
@@ -466,7 +466,7 @@ public sealed partial class ChartDataBuilder
 			{
 				action = state.ScanSignSubGroups;
 			}
-			ArrayHelpers.qge(GlobalState.ReportCache.HouseIndexList, action);
+			ArrayHelpers.ForEachWithIndex(GlobalState.ReportCache.HouseIndexList, action);
 		}
 		GlobalState.ReportCache.ShowVenus = true;
 	}

@@ -248,7 +248,7 @@ public sealed partial class ChartDataBuilder
 
     /// <summary>
     /// BuildPositionTables (ChartDataBuilder.8) lists, for row PlanetIndex, the planets standing in
-    /// the sign of each of its three positions (the indexes qfu finds) and keeps those that differ
+    /// the sign of each of its three positions (the indexes FindAllIndexof finds) and keeps those that differ
     /// from the position's own planet (SignBytes[row][0..2]), as DiffersFromStored does in .15.
     /// </summary>
     private sealed class HouseCounter

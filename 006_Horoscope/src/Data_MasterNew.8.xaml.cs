@@ -237,7 +237,7 @@ namespace Horoscope
                                 {
                                     System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(ms);
 
-                                    img.Source = ArrayHelpers.qgy(bmp);
+                                    img.Source = ArrayHelpers.BitmapToImageSource(bmp);
                                     img.Height = 25;
                                     img.Width = 25;
                                 }
@@ -332,7 +332,7 @@ namespace Horoscope
                             {
                                 System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(ms);
 
-                                img.Source = ArrayHelpers.qgy(bmp);
+                                img.Source = ArrayHelpers.BitmapToImageSource(bmp);
                                 img.Height = 25;
                                 img.Width = 25;
                             }
@@ -589,7 +589,7 @@ namespace Horoscope
             {
                 StackPanel itemPanel = new StackPanel();
                 itemPanel = (StackPanel)v;
-                Label itemLabel = ArrayHelpers.qfx<Label>(itemPanel);
+                Label itemLabel = ArrayHelpers.GetVisualChild<Label>(itemPanel);
                 str = itemLabel.Content.ToString();
             }
             else

@@ -221,7 +221,7 @@ namespace Horoscope
                                 using (MemoryStream stream = new MemoryStream(imageBytes))
                                 {
                                     System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(stream);
-                                    img.Source = ArrayHelpers.qgy(bitmap);
+                                    img.Source = ArrayHelpers.BitmapToImageSource(bitmap);
                                     img.Height = 25;
                                     img.Width = 25;
                                 }
@@ -303,7 +303,7 @@ namespace Horoscope
                             using (MemoryStream stream = new MemoryStream(imageBytes))
                             {
                                 System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(stream);
-                                img.Source = ArrayHelpers.qgy(bitmap);
+                                img.Source = ArrayHelpers.BitmapToImageSource(bitmap);
                                 img.Height = 25;
                                 img.Width = 25;
                             }
@@ -530,7 +530,7 @@ namespace Horoscope
             {
                 StackPanel panel = new StackPanel();
                 panel = (StackPanel)header;
-                Label label = ArrayHelpers.qfx<Label>(panel);
+                Label label = ArrayHelpers.GetVisualChild<Label>(panel);
                 return label.Content.ToString();
             }
             else

@@ -13,7 +13,7 @@ namespace Horoscope
     {
         public void RecalculateChart(int tabViewNo)
         {
-            if (ArrayHelpers.qgj<bool>(true, new bool[] { isUpdating, LayoutControls.AspectCombo.SelectedItem == null }))
+            if (ArrayHelpers.ContainsInAny<bool>(true, new bool[] { isUpdating, LayoutControls.AspectCombo.SelectedItem == null }))
             {
                 return;
             }
@@ -736,7 +736,7 @@ namespace Horoscope
             DataTable myDataTable = DBModule.GetDataTable(mySQL, "LeoMaster", true);
             acrc = true;
             LayoutControls.DetailsSecondCombo.Items.Clear();
-            ArrayHelpers.qgd<DataRow>(myDataTable.Select(), AddParticularsRow);
+            ArrayHelpers.ForEachItem<DataRow>(myDataTable.Select(), AddParticularsRow);
             // The first template is selected only when the query returned rows. Otherwise the
             // combo stays empty and ayev is left unchanged.
             if (myDataTable.Rows.Count > 0)
@@ -764,7 +764,7 @@ namespace Horoscope
             {
                 acrc = true;
                 LayoutControls.ayey.Items.Clear();
-                ArrayHelpers.qgd<DataRow>(myDataTable.Select(), AddParticularsRowB);
+                ArrayHelpers.ForEachItem<DataRow>(myDataTable.Select(), AddParticularsRowB);
                 if (groupname == "")
                 {
                     LayoutControls.ayey.SelectedIndex = 0;
@@ -792,7 +792,7 @@ namespace Horoscope
             {
                 acrc = true;
                 LayoutControls.ayey.Items.Clear();
-                ArrayHelpers.qgd<DataRow>(myDataTable.Select(), AddParticularsRowC);
+                ArrayHelpers.ForEachItem<DataRow>(myDataTable.Select(), AddParticularsRowC);
                 if (groupname == "")
                 {
                     LayoutControls.ayey.SelectedIndex = 0;

@@ -411,7 +411,7 @@ namespace Horoscope
             {
                 formAction = new Action<FrmShow>(ShowStatisticsForPackage);
             }
-            ArrayHelpers.qgd<FrmShow>(source, formAction);
+            ArrayHelpers.ForEachItem<FrmShow>(source, formAction);
         }
 
         public void ShowYogaMasterView()

@@ -326,7 +326,7 @@ namespace Horoscope
                 // Package type 11 identifies the frame holding the birth-details form.
                 if ((this.acre.Children[i].GetType() == typeof(FrmShow)) && (((FrmShow)this.acre.Children[i]).gPackageType == (byte)11))
                 {
-                    BirthDetails gFormBd = ArrayHelpers.qfx<BirthDetails>((FrmShow)this.acre.Children[i]);
+                    BirthDetails gFormBd = ArrayHelpers.GetVisualChild<BirthDetails>((FrmShow)this.acre.Children[i]);
                     // Focus goes to the city box first, then after a 300 ms pause on the UI thread
                     // to the name box.
                     gFormBd.CityTextBox.Focus();
@@ -454,7 +454,7 @@ namespace Horoscope
             A.FileNames = new System.Collections.Generic.List<string>();
 
             // Each .db file in the Data folder is passed to AddFileStem before the list is sorted.
-            ArrayHelpers.qgd<string>(System.IO.Directory.GetFiles(System.IO.Path.Combine(DallaRa.GlobalFunction.SetDBPath, "Data"), "*.db"), A.AddFileStem);
+            ArrayHelpers.ForEachItem<string>(System.IO.Directory.GetFiles(System.IO.Path.Combine(DallaRa.GlobalFunction.SetDBPath, "Data"), "*.db"), A.AddFileStem);
             A.FileNames.Sort();
 
             // SuppressEvents stops HandleFileSelection from reacting while ItemsSource is swapped;

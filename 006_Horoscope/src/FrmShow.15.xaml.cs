@@ -20,7 +20,7 @@ namespace Horoscope
 			ResultMatrix = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) => new double[labels.Length]).ToArray();
 			for (int row = 0; row < table.Rows.Count; row++) {
 				double[] rowCounts = new double[labels.Length];
-				ArrayHelpers.qge<string>(labels, (item, index) => {
+				ArrayHelpers.ForEachWithIndex<string>(labels, (item, index) => {
 					string probability = table.Rows[row]["Probability"].ToString();
 					// The row gains a count at this label whenever its
 					// Probability is not the value paired with the label. The pairs run 100 down
@@ -51,7 +51,7 @@ namespace Horoscope
 			{
 				ColumnIndexer indexer = new ColumnIndexer();
 				indexer.Index = img;
-				return ArrayHelpers.qgr(ResultMatrix[indexer.Index].Select<double, double>(indexer.NormalizeByColumn)).ToArray<double>();
+				return ArrayHelpers.AsSequence(ResultMatrix[indexer.Index].Select<double, double>(indexer.NormalizeByColumn)).ToArray<double>();
 			}).ToArray<double[]>();
 			percentageValues = Enumerable.Range(0, GlobalState.ReportCache.rxp.Count).Select((int group) =>
 			{

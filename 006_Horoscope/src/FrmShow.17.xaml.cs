@@ -272,12 +272,12 @@ namespace Horoscope
 		{
 			// Skip(1) drops the first element of each sbx row, so the result is one shorter than
 			// the row. An empty row yields an empty array rather than an error.
-			return ArrayHelpers.qfo<double>(GlobalState.ChartData.sbx[index].Skip(1)).ToArray();
+			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.sbx[index].Skip(1)).ToArray();
 		}
 
 		private static double[] ToFilteredArrayA(double[] values)
 		{
-			return ArrayHelpers.qfo<double>(values).ToArray();
+			return ArrayHelpers.AsSequence<double>(values).ToArray();
 		}
 
 		private static double[] CreateBasisBufferB(int index)
@@ -290,7 +290,7 @@ namespace Horoscope
 			// The row is chosen by optSub, but the shift passed on is optSub - 1. optSub must be a
 			// valid index into sca[index], and the two uses must stay one apart. Skip(1) drops the
 			// first element of the row before the call.
-			return ArrayHelpers.qfq<double>(GlobalState.ChartData.sca[index][optSub].Skip(1), optSub - 1).ToArray();
+			return ArrayHelpers.Rotate<double>(GlobalState.ChartData.sca[index][optSub].Skip(1), optSub - 1).ToArray();
 		}
 
 		/// <summary>
@@ -314,12 +314,12 @@ namespace Horoscope
 
 		private static double[] RowTailsFromSby(int index)
 		{
-			return ArrayHelpers.qfo<double>(GlobalState.ChartData.sby[index].Skip(1)).ToArray();
+			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.sby[index].Skip(1)).ToArray();
 		}
 
 		private static double[] ToFilteredArrayB(double[] values)
 		{
-			return ArrayHelpers.qfo<double>(values).ToArray();
+			return ArrayHelpers.AsSequence<double>(values).ToArray();
 		}
 
 		private static double[] CreateBasisBufferD(int index)
@@ -333,7 +333,7 @@ namespace Horoscope
 		/// </summary>
 		private double[] ShiftByPlanet(double[] values)
 		{
-			return ArrayHelpers.qfq<double>(values, optsubsubsubPlanet).ToArray();
+			return ArrayHelpers.Rotate<double>(values, optsubsubsubPlanet).ToArray();
 		}
 
 		/// <summary>
@@ -361,12 +361,12 @@ namespace Horoscope
 
 		private static double[] RowTailsFromSbz(int index)
 		{
-			return ArrayHelpers.qfo<double>(GlobalState.ChartData.sbz[index].Skip(1)).ToArray();
+			return ArrayHelpers.AsSequence<double>(GlobalState.ChartData.sbz[index].Skip(1)).ToArray();
 		}
 
 		private static double[] ToFilteredArrayC(double[] values)
 		{
-			return ArrayHelpers.qfo<double>(values).ToArray();
+			return ArrayHelpers.AsSequence<double>(values).ToArray();
 		}
 
 		private static double[] CreateBasisBufferF(int index)
@@ -376,7 +376,7 @@ namespace Horoscope
 
 		private double[] ShiftBySubIndex(double[] values)
 		{
-			return ArrayHelpers.qfq<double>(values, optSub - 1).ToArray();
+			return ArrayHelpers.Rotate<double>(values, optSub - 1).ToArray();
 		}
 
 		private static IEnumerable<double[]> AsSequenceOfRowsC(double[][] rows)
@@ -398,7 +398,7 @@ namespace Horoscope
 		{
 			// This reads the cell at [index][ryp][optSub] of scj. ryp is cast to int before
 			// indexing, so it must land inside the second dimension.
-			return ArrayHelpers.qgr(GlobalState.ChartData.scj[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.scj[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickSckRow(int index)
@@ -410,7 +410,7 @@ namespace Horoscope
 
 		private double[] PickSclRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.scl[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.scl[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickSclRow(int index)
@@ -420,7 +420,7 @@ namespace Horoscope
 
 		private double[] PickScrRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.scr[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.scr[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScrRow(int index)
@@ -430,7 +430,7 @@ namespace Horoscope
 
 		private double[] PickSctRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.sct[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.sct[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickSctRow(int index)
@@ -440,12 +440,12 @@ namespace Horoscope
 
 		private double[] PickScmRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.scm[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.scm[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScpRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.scp[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.scp[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScpRow(int index)
@@ -455,7 +455,7 @@ namespace Horoscope
 
 		private double[] PickScuRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.scu[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.scu[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScuRow(int index)
@@ -465,7 +465,7 @@ namespace Horoscope
 
 		private double[] PickScoRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.sco[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.sco[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScoRow(int index)
@@ -480,7 +480,7 @@ namespace Horoscope
 
 		private double[] PickScvRowSmoothed(int index)
 		{
-			return ArrayHelpers.qgr(GlobalState.ChartData.scv[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
+			return ArrayHelpers.AsSequence(GlobalState.ChartData.scv[index][(int)GlobalState.ChartData.ryp][optSub]).ToArray();
 		}
 
 		private double[] PickScvRow(int index)

@@ -788,8 +788,8 @@ namespace Horoscope
                 getTableNames.Add(str.ToString());
             };
 
-            ArrayHelpers.qgd(GlobalState.PlanetTypeNames, An1);
-            ArrayHelpers.qgd(GlobalState.OutputFieldNames, An1);
+            ArrayHelpers.ForEachItem(GlobalState.PlanetTypeNames, An1);
+            ArrayHelpers.ForEachItem(GlobalState.OutputFieldNames, An1);
         }
 
         private void TableComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -1195,10 +1195,10 @@ namespace Horoscope
 
             blnInit = true;
             BoldComboBox.Items.Clear();
-            ArrayHelpers.qgd(options, new Action<string>(AddBoldItem));
+            ArrayHelpers.ForEachItem(options, new Action<string>(AddBoldItem));
             BoldComboBox.SelectedIndex = 0;
             ItalicComboBox.Items.Clear();
-            ArrayHelpers.qgd(options, new Action<string>(AddItalicItem));
+            ArrayHelpers.ForEachItem(options, new Action<string>(AddItalicItem));
             ItalicComboBox.SelectedIndex = 0;
             blnInit = false;
         }
@@ -1215,7 +1215,7 @@ namespace Horoscope
                 LanguageComboBox.Items.Add(str);
             };
 
-            ArrayHelpers.qgd(types, An1);
+            ArrayHelpers.ForEachItem(types, An1);
             LanguageComboBox.SelectedIndex = 0;
             blnInit = false;
         }

@@ -2080,7 +2080,7 @@ namespace Horoscope {
             autoTimeChange = true;
             // Hours the range test accepts get 12 added. Any other hour becomes (hour + 12) mod
             // 12, so 15 becomes 3.
-            txtHH.Text = ArrayHelpers.qgl<int, int, int>(temp, 0, 11) ? FormatNumber(temp + 12, true) : FormatNumber((int)CalculationHelpers.FloorRemainder(temp + 12d, 12d), true);
+            txtHH.Text = ArrayHelpers.IsBetween<int, int, int>(temp, 0, 11) ? FormatNumber(temp + 12, true) : FormatNumber((int)CalculationHelpers.FloorRemainder(temp + 12d, 12d), true);
             temp = int.Parse(txtHH.Text);
             meridianButton.Content = temp > 11 ? "PM" : "AM";
             autoTimeChange = false;
@@ -2095,11 +2095,11 @@ namespace Horoscope {
         private void OnTimeBoxPreviewKeyDown(object sender, KeyEventArgs e)
         {
             // <Up>, <Down>, <Left>, <Right> move between or change the hour, minute and second fields
-            e.Handled = ArrayHelpers.qgo(e);
+            e.Handled = ArrayHelpers.IsBlockedTimeKey(e);
             // The flag stops the TextChanged handlers from moving focus while the boxes are
             // rewritten below.
             autoTimeChange = true;
-            if (ArrayHelpers.qgj<Key>(e.Key, new Key[] { Key.Left, Key.Right, Key.Up, Key.Down }))
+            if (ArrayHelpers.ContainsInAny<Key>(e.Key, new Key[] { Key.Left, Key.Right, Key.Up, Key.Down }))
             {
                 string tbx = ((TextBox)sender).Name;
                 // Empty fields count as 00 so the parse succeeds. The value on display must still

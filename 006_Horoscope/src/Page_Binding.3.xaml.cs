@@ -362,7 +362,7 @@ namespace Horoscope
                 }
                 else
                 {
-                    if (ArrayHelpers.qgm(e))
+                    if (ArrayHelpers.IsNonDigitKey(e))
                         e.Handled = true;
                 }
             }

@@ -617,7 +617,7 @@ namespace Horoscope {
                 else if (e.Key == System.Windows.Input.Key.Right | e.Key == System.Windows.Input.Key.Left | e.Key == System.Windows.Input.Key.Home | e.Key == System.Windows.Input.Key.End | e.Key == System.Windows.Input.Key.Delete) {
                     e.Handled = false;
                 }
-                else if (ArrayHelpers.qgm(e)) {
+                else if (ArrayHelpers.IsNonDigitKey(e)) {
                     e.Handled = true;
                 }
             }

@@ -533,7 +533,7 @@ namespace Horoscope
             try
             {
                 if (ModelPagesList.SelectedItem == null) { return; }
-                if (ArrayHelpers.qfw<ListBoxItem>(e.OriginalSource as DependencyObject) == "ListBoxItem")
+                if (ArrayHelpers.AncestorTypeName<ListBoxItem>(e.OriginalSource as DependencyObject) == "ListBoxItem")
                 {
                     RemovePage_Click((object)sender, (RoutedEventArgs)e);
                 }
@@ -711,7 +711,7 @@ namespace Horoscope
             try
             {
                 if (suppressEvents == true || AvailablePagesList.SelectedItem == null) return;
-                if (ArrayHelpers.qfw<ListBoxItem>(e.OriginalSource as DependencyObject) == "ListBoxItem")
+                if (ArrayHelpers.AncestorTypeName<ListBoxItem>(e.OriginalSource as DependencyObject) == "ListBoxItem")
                 {
                     AddPage_Click((object)sender, (RoutedEventArgs)e);
                 }

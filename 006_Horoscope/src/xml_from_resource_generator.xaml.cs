@@ -247,9 +247,9 @@ namespace Horoscope
         {
             string result = b;
             if (e)
-                ArrayHelpers.qgd<KeyValuePair<string, string>>(replacements, ReplaceForward);
+                ArrayHelpers.ForEachItem<KeyValuePair<string, string>>(replacements, ReplaceForward);
             else
-                ArrayHelpers.qgd<KeyValuePair<string, string>>(replacements, ReplaceBackward);
+                ArrayHelpers.ForEachItem<KeyValuePair<string, string>>(replacements, ReplaceBackward);
             return result;
             void ReplaceForward(KeyValuePair<string, string> j)
             {

@@ -124,7 +124,7 @@ namespace DallaRa
         /// <summary>The ayanamsa at a Julian day, from the engine's own one.</summary>
         public double GetAyanamsa(int mode, double tjd_ut)
         {
-            return calc.bif(calc.GetAhargan(DayNum(tjd_ut)));
+            return calc.AyanamsaAtAhargan(calc.GetAhargan(DayNum(tjd_ut)));
         }
 
         /// <summary>Nutation in longitude: none in this theory.</summary>
