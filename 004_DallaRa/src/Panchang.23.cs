@@ -431,18 +431,18 @@ namespace DallaRa
                 nextSunRiseTime = ast.SunRise(m + 1.5);
 
                 AscdeltoDou(ref r);
-                double alf = Math.Floor(r);
-                double alg = r - alf;
-                alg = alg * 60;
+                double hours = Math.Floor(r);
+                double minutes = r - hours;
+                minutes = minutes * 60;
                 // Fractional hours become rounded minutes. Rounding can give 60, which carries
                 // into the hour; for example, 5.999 becomes 6:00 rather than 5:60.
-                double alh = Math.Round(alg);
-                if (alh > 59)
+                double roundedMinutes = Math.Round(minutes);
+                if (roundedMinutes > 59)
                 {
-                    alf++;
-                    alh = alh - 60;
+                    hours++;
+                    roundedMinutes = roundedMinutes - 60;
                 }
-                strRet = string.Format(q.ahw(340682346), (int)alf, (int)alh);
+                strRet = string.Format(q.ahw(340682346), (int)hours, (int)roundedMinutes);
 
             }
             catch (Exception)

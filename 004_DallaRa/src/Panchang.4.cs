@@ -30,7 +30,7 @@ namespace DallaRa
             dmax=csAstrology.MonthLengths[piday.Month];
             // Rows run from the given day to the month's end inclusive, e.g. day 20 of a 31-day
             // month gives 12 rows.
-            int cem=dmax-piday.Day+1;
+            int dayCount=dmax-piday.Day+1;
 
             // These global settings stay changed after the method returns; later callers see
             // OptSunRise false and the new limit.
@@ -51,7 +51,7 @@ namespace DallaRa
             {
                 pAyanDeg = csAstrology.CalcAyanamsa(dayNum) + csAstrology.CalcNutation(dayNum);
             }
-            for (int d=0;d<cem;d++)
+            for (int d=0;d<dayCount;d++)
             {
                 dayNum=csAstrology.Days(piday,GlobalFunction.ActiveSet.TOB);
                 // dZone/360 shifts the day number by the zone offset before the weekday is taken;
@@ -145,7 +145,7 @@ namespace DallaRa
             double[] pAyan = new double[4];
             csAstrology.SetYearMonthLengths(piday.Year);
             dmax = csAstrology.MonthLengths[piday.Month];
-            int cem = dmax - piday.Day + 1;
+            int dayCount = dmax - piday.Day + 1;
 
             GlobalFunction.ActiveSet.OptSunRise = false;
             GlobalFunction.Lmt1 = 10964;
@@ -168,7 +168,7 @@ namespace DallaRa
             {
                 pAyanDeg = csAstrology.CalcAyanamsa(dayNum) + csAstrology.CalcNutation(dayNum);
             }
-            for (int d = 0; d < cem; d++)
+            for (int d = 0; d < dayCount; d++)
             {
                 dayNum = csAstrology.Days(piday, GlobalFunction.ActiveSet.TOB);
                 double dayNum1 = dayNum + (GlobalFunction.ActiveSet.dZone / 360d) - 1;
@@ -275,7 +275,7 @@ namespace DallaRa
             double[] pAyan = new double[4];
             csAstrology.SetYearMonthLengths(piday.Year);
             dmax = csAstrology.MonthLengths[piday.Month];
-            int cem = dmax - piday.Day + 1;
+            int dayCount = dmax - piday.Day + 1;
 
             GlobalFunction.ActiveSet.OptSunRise = false;
             GlobalFunction.Lmt1 = 10964;
@@ -298,7 +298,7 @@ namespace DallaRa
             {
                 pAyanDeg = csAstrology.CalcAyanamsa(dayNum) + csAstrology.CalcNutation(dayNum);
             }
-            for (int d = 0; d < cem; d++)
+            for (int d = 0; d < dayCount; d++)
             {
                 dayNum = csAstrology.Days(piday, GlobalFunction.ActiveSet.TOB);
                 double dayNum1 = dayNum + (GlobalFunction.ActiveSet.dZone / 360d) - 1;
@@ -690,12 +690,12 @@ namespace DallaRa
 
             csAst.SetYearMonthLengths(piday.Year);
             dmax=csAst.MonthLengths[piday.Month];
-            int cem=dmax-piday.Day+1;
+            int dayCount=dmax-piday.Day+1;
 
-            pDayArr=new short[cem][];
-            pRiseSet=new double[cem][];
+            pDayArr=new short[dayCount][];
+            pRiseSet=new double[dayCount][];
 
-            for (i=0;i<cem;i++)
+            for (i=0;i<dayCount;i++)
             {
                 pDayArr[i]=new short[2];
                 pRiseSet[i]=new double[2];
@@ -710,7 +710,7 @@ namespace DallaRa
                 TOB.Minute = 0;
                 TOB.Second = 0;
 
-                for(i=0;i<cem;i++)
+                for(i=0;i<dayCount;i++)
                 {
                     double dayno = csAst.Days(piday, TOB);
 
@@ -741,11 +741,11 @@ namespace DallaRa
 
             csAst.SetYearMonthLengths(piday.Year);
             dmax = csAst.MonthLengths[piday.Month];
-            int cem = dmax - piday.Day + 1;
+            int dayCount = dmax - piday.Day + 1;
 
-            pDayArr = new short[cem][];
-            pRiseSet = new string[cem][];
-            for (i = 0; i < cem; i++)
+            pDayArr = new short[dayCount][];
+            pRiseSet = new string[dayCount][];
+            for (i = 0; i < dayCount; i++)
             {
                 pDayArr[i] = new short[2];
                 pRiseSet[i] = new string[2];
@@ -760,7 +760,7 @@ namespace DallaRa
                 TOB.Minute = 0;
                 TOB.Second = 0;
 
-                for (i = 0; i < cem; i++)
+                for (i = 0; i < dayCount; i++)
                 {
                     double dayno = csAst.Days(piday, TOB);
 
@@ -796,7 +796,7 @@ namespace DallaRa
         {
             Astronomy csAstrology = new Astronomy();			
             double SunRise, SunSet;
-            int dmax, cem, m = 0;
+            int dmax, dayCount, m = 0;
             TmType TOB;
             pDayArr = new Hashtable();   // The day of month a particular Tithi starts
             pDay = new Hashtable();     // Day of the week
@@ -826,9 +826,9 @@ namespace DallaRa
             {
                 csAstrology.SetYearMonthLengths(piday.Year);
                 dmax = csAstrology.MonthLengths[piday.Month];
-                cem = dmax - piday.Day + 1;
+                dayCount = dmax - piday.Day + 1;
 
-                for (int d = 0; d < cem; d++)
+                for (int d = 0; d < dayCount; d++)
                 {
                     dayNum = csAstrology.Days(piday, TOB);
 

@@ -524,20 +524,20 @@ namespace DallaRa
 
             jtrs = jtr + 0.5;
 
-            double ccd;
+            double hourOffset;
             for (i = 0; i < 12; i++)
             {
                 pDates[i] = piday.Day.ToString();
 
                 // Local correction in hours: longitude minus zone over 15, plus TCor.
-                ccd = ((GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor);
+                hourOffset = ((GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor);
 
-                pVal1[i] = Astronomy.Modulo(((jtr + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
-                ccd = 12 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor;
-                pVal2[i] = Astronomy.Modulo(((jtrs + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
+                pVal1[i] = Astronomy.Modulo(((jtr + i + 1) / 365.2422) * 24 - 17.401211 + hourOffset, 24);
+                hourOffset = 12 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor;
+                pVal2[i] = Astronomy.Modulo(((jtrs + i + 1) / 365.2422) * 24 - 17.401211 + hourOffset, 24);
 
-                ccd = t.Hour + t.Minute / 60.0 + t.Second / 3600.0 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor;
-                pVal3[i] = Astronomy.Modulo(((jd + i + 1) / 365.2422) * 24 - 17.401211 + ccd, 24);
+                hourOffset = t.Hour + t.Minute / 60.0 + t.Second / 3600.0 + (GlobalFunction.ActiveSet.dLongitude - GlobalFunction.ActiveSet.dZone) / 15 + GlobalFunction.ActiveSet.TCor;
+                pVal3[i] = Astronomy.Modulo(((jd + i + 1) / 365.2422) * 24 - 17.401211 + hourOffset, 24);
 
                 piday = np.AddDays(piday, 1);
             }

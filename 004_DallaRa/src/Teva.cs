@@ -506,17 +506,17 @@ namespace DallaRa
 
             try
             {
-                short ad = 0;
-                short an = 0;
-                short ax = 0;
-                short ay = 0;
-                short az = 0;
-                short aba = 0;
-                short adb = 0;
-                short adc = 0;
-                short[] adz = new short[6];
+                short yoga = 0;
+                short karana = 0;
+                short yunja = 0;
+                short tatva = 0;
+                short pada = 0;
+                short moonHouse = 0;
+                short paya = 0;
+                short sayanaSunSign = 0;
+                short[] values = new short[6];
 
-                CalcAvakhadaDetails(ref adz, ref ad, ref an, ref ax, ref ay, ref az, ref aba, ref adb, ref adc);
+                CalcAvakhadaDetails(ref values, ref yoga, ref karana, ref yunja, ref tatva, ref pada, ref moonHouse, ref paya, ref sayanaSunSign);
 
                 pAvakhadaArray[0] = (byte)(GlobalFunction.ActiveSet.Rasi[0] - 1);
                 pAvakhadaArray[1] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[0]);
@@ -525,20 +525,20 @@ namespace DallaRa
                 pAvakhadaArray[4] = (byte)(GlobalFunction.ActiveSet.Nakshatra[2] - 1);
                 pAvakhadaArray[5] = (byte)(Astronomy.Modulo(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0), 4.0) + 1);
                 pAvakhadaArray[6] = Astronomy.nLord(GlobalFunction.ActiveSet.Nakshatra[2]);
-                pAvakhadaArray[7] = (byte)(ad - 1);
-                pAvakhadaArray[8] = (byte)(an - 1);
-                pAvakhadaArray[9] = (byte)(adz[3] - 1);
-                pAvakhadaArray[10] = (byte)(adz[2] - 1);
-                pAvakhadaArray[11] = (byte)(adz[4] - 1);
-                pAvakhadaArray[12] = (byte)(adz[0] - 1);
-                pAvakhadaArray[13] = (byte)(adz[1] - 1);
-                pAvakhadaArray[14] = (byte)(adz[5] - 1);
-                pAvakhadaArray[15] = (byte)(ax - 1);
-                pAvakhadaArray[16] = (byte)(ay - 1);
-                pAvakhadaArray[17] = (byte)(az - 1);
-                pAvakhadaArray[18] = (byte)(aba - 1);
-                pAvakhadaArray[19] = (byte)(adb - 1);
-                pAvakhadaArray[20] = (byte)(adc - 1);
+                pAvakhadaArray[7] = (byte)(yoga - 1);
+                pAvakhadaArray[8] = (byte)(karana - 1);
+                pAvakhadaArray[9] = (byte)(values[3] - 1);
+                pAvakhadaArray[10] = (byte)(values[2] - 1);
+                pAvakhadaArray[11] = (byte)(values[4] - 1);
+                pAvakhadaArray[12] = (byte)(values[0] - 1);
+                pAvakhadaArray[13] = (byte)(values[1] - 1);
+                pAvakhadaArray[14] = (byte)(values[5] - 1);
+                pAvakhadaArray[15] = (byte)(yunja - 1);
+                pAvakhadaArray[16] = (byte)(tatva - 1);
+                pAvakhadaArray[17] = (byte)(pada - 1);
+                pAvakhadaArray[18] = (byte)(moonHouse - 1);
+                pAvakhadaArray[19] = (byte)(paya - 1);
+                pAvakhadaArray[20] = (byte)(sayanaSunSign - 1);
             }
             catch (Exception) { }
         }
@@ -555,17 +555,17 @@ namespace DallaRa
 
             try
             {
-                short ad = 0;
-                short an = 0;
-                short ax = 0;
-                short ay = 0;
-                short az = 0;
-                short aba = 0;
-                short adb = 0;
-                short adc = 0;
-                short[] adz = new short[6];
+                short yoga = 0;
+                short karana = 0;
+                short yunja = 0;
+                short tatva = 0;
+                short pada = 0;
+                short moonHouse = 0;
+                short paya = 0;
+                short sayanaSunSign = 0;
+                short[] values = new short[6];
 
-                CalcAvakhadaDetailsResearch(ref adz, ref ad, ref an, ref ax, ref ay, ref az, ref aba, ref adb, ref adc);
+                CalcAvakhadaDetailsResearch(ref values, ref yoga, ref karana, ref yunja, ref tatva, ref pada, ref moonHouse, ref paya, ref sayanaSunSign);
 
                 pAvakhadaArray[0] = (byte)(GlobalFunction.ActiveSet.Rasi[0] - 1);
                 pAvakhadaArray[1] = Astronomy.RLord(GlobalFunction.ActiveSet.Rasi[0]);
@@ -574,20 +574,20 @@ namespace DallaRa
                 pAvakhadaArray[4] = (byte)(GlobalFunction.ActiveSet.Nakshatra[2] - 1);
                 pAvakhadaArray[5] = (byte)(Astronomy.Modulo(Math.Floor(GlobalFunction.ActiveSet.PlanetDegree[2] * 3.0 / 10.0), 4.0) + 1);
                 pAvakhadaArray[6] = Astronomy.nLord(GlobalFunction.ActiveSet.Nakshatra[2]);
-                pAvakhadaArray[7] = (byte)(ad - 1);
-                pAvakhadaArray[8] = (byte)(an - 1);
-                pAvakhadaArray[9] = (byte)(adz[3] - 1);
-                pAvakhadaArray[10] = (byte)(adz[2] - 1);
-                pAvakhadaArray[11] = (byte)(adz[4] - 1);
-                pAvakhadaArray[12] = (byte)(adz[0] - 1);
-                pAvakhadaArray[13] = (byte)(adz[1] - 1);
-                pAvakhadaArray[14] = (byte)(adz[5] - 1);
-                pAvakhadaArray[15] = (byte)(ax - 1);
-                pAvakhadaArray[16] = (byte)(ay - 1);
-                pAvakhadaArray[17] = (byte)(az - 1);
-                pAvakhadaArray[18] = (byte)(aba - 1);
-                pAvakhadaArray[19] = (byte)(adb - 1);
-                pAvakhadaArray[20] = (byte)(adc - 1);
+                pAvakhadaArray[7] = (byte)(yoga - 1);
+                pAvakhadaArray[8] = (byte)(karana - 1);
+                pAvakhadaArray[9] = (byte)(values[3] - 1);
+                pAvakhadaArray[10] = (byte)(values[2] - 1);
+                pAvakhadaArray[11] = (byte)(values[4] - 1);
+                pAvakhadaArray[12] = (byte)(values[0] - 1);
+                pAvakhadaArray[13] = (byte)(values[1] - 1);
+                pAvakhadaArray[14] = (byte)(values[5] - 1);
+                pAvakhadaArray[15] = (byte)(yunja - 1);
+                pAvakhadaArray[16] = (byte)(tatva - 1);
+                pAvakhadaArray[17] = (byte)(pada - 1);
+                pAvakhadaArray[18] = (byte)(moonHouse - 1);
+                pAvakhadaArray[19] = (byte)(paya - 1);
+                pAvakhadaArray[20] = (byte)(sayanaSunSign - 1);
             }
             catch (Exception) { }
         }
