@@ -16,7 +16,7 @@ namespace CityDB
         /// region##latitude#longitude#optional-code, where the region may be empty, and latitude
         /// and longitude are degrees with optional :minutes and a hemisphere letter.
         /// </summary>
-        string[] AlpinkHatsu;
+        string[] cityData;
         /// <summary>
         /// Code used to select the built-in arrays and to filter user-added rows from the file.
         /// </summary>
@@ -43,20 +43,20 @@ namespace CityDB
                 // pairing needed by CopyCityCData.
                 CityCArray = new string[3] { "Bambari", "Bangui", "Bouar" };
 
-                AlpinkHatsu = new string[3] 
+                cityData = new string[3] 
                 { "##5:40N#20:35E#","##4:23N#18:35E#","##6N#15:40E#"};
             }
             else if (MyCountryCode == "C.Is")
             {
 
                 CityCArray = new string[1] { "Santa Cruz De Tenerife" };
-                AlpinkHatsu = new string[1] { "##28:28N#16:16W#" };
+                cityData = new string[1] { "##28:28N#16:16W#" };
             }
             else if (MyCountryCode == "C.V.")
             {
 
                 CityCArray = new string[1] { "Praia" };
-                AlpinkHatsu = new string[1] { "##14:56N#23:31W#" };
+                cityData = new string[1] { "##14:56N#23:31W#" };
             }
             else if (MyCountryCode == "Camb")
             {
@@ -75,7 +75,7 @@ namespace CityDB
                 };
 
 
-                AlpinkHatsu = new string[10]
+                cityData = new string[10]
                 {
                 "##13:07N#103:12E#",
                 "##10:36N#104:10E#",
@@ -101,7 +101,7 @@ namespace CityDB
                 "Yaounde"                };
 
 
-                AlpinkHatsu = new string[4] 
+                cityData = new string[4] 
                 {"##7:20N#12:20E#",
                  "##4N#9:45E#"    ,
                  "##4:02N#12:01E#",
@@ -215,7 +215,7 @@ namespace CityDB
                 // Records here carry a province prefix before ## and a region code after the final
                 // #. Some omit the code and two omit the province; readers must accept empty
                 // fields.
-                AlpinkHatsu = new string[95] 
+                cityData = new string[95] 
                 {
 "Que.##49:30N#63W#QU0001",
 "Alta##58:40N#110:50W#ALB001",
@@ -318,7 +318,7 @@ namespace CityDB
             {
 
                 CityCArray = new string[1] { "Ceuta" };
-                AlpinkHatsu = new string[1] { "##35:53N#5:19W#" };
+                cityData = new string[1] { "##35:53N#5:19W#" };
             }
             else if (MyCountryCode == "Chad")
             {
@@ -330,7 +330,7 @@ namespace CityDB
                 "Tibesti"                };
 
 
-                AlpinkHatsu = new string[4] 
+                cityData = new string[4] 
                 {"##13:30N#14:30E#",
                  "##12:10N#14:59E#",
                  "##9:05N#18:23E#" ,
@@ -341,7 +341,7 @@ namespace CityDB
             {
 
                 CityCArray = new string[1] { "Georgetown" };
-                AlpinkHatsu = new string[1] { "##6:50N#58:12W#" };
+                cityData = new string[1] { "##6:50N#58:12W#" };
             }
             else if (MyCountryCode == "Chil")
             {
@@ -377,7 +377,7 @@ namespace CityDB
                 };
 
 
-                AlpinkHatsu = new string[26] 
+                cityData = new string[26] 
                 {
 "##23:50S#70:30W#",
 "##18:32S#70:20W#",
@@ -619,7 +619,7 @@ namespace CityDB
 
                 // Record k is the location for CityCArray[k]; reordering either array alone
                 // silently mismatches names and coordinates.
-                AlpinkHatsu = new string[201] 
+                cityData = new string[201] 
                 {
 "##41:10N#80:20E#",
 "##40N#104E#",
@@ -828,25 +828,25 @@ namespace CityDB
             {
 
                 CityCArray = new string[1] { "Flying Fish Cove" };
-                AlpinkHatsu = new string[1] { "##10:25S#105:40E#" };
+                cityData = new string[1] { "##10:25S#105:40E#" };
             }
             else if (MyCountryCode == "Cisk")
             {
 
                 CityCArray = new string[1] { "Berlin" };
-                AlpinkHatsu = new string[1] { "##32:54S#27:35E#" };
+                cityData = new string[1] { "##32:54S#27:35E#" };
             }
             else if (MyCountryCode == "Cck.")
             {
 
                 CityCArray = new string[1] { "West Island" };
-                AlpinkHatsu = new string[1] { "##12:11S#96:49E#" };
+                cityData = new string[1] { "##12:11S#96:49E#" };
             }
             else if (MyCountryCode == "Cnry")
             {
 
                 CityCArray = new string[1] { "Las Palmas" };
-                AlpinkHatsu = new string[1] { "##28:15N#15:42W#" };
+                cityData = new string[1] { "##28:15N#15:42W#" };
             }
             else if (MyCountryCode == "Col.")
             {
@@ -877,7 +877,7 @@ namespace CityDB
 	"Sincelejo"};
 
 
-                AlpinkHatsu = new string[22] 
+                cityData = new string[22] 
                 {
 "##7N#70:40W#",
 "##11N#74:50W#",
@@ -908,25 +908,25 @@ namespace CityDB
 
                 // Names in these short lists are still in ascending order, as the merge requires.
                 CityCArray = new string[2] { "Mornoni", "Moroni" };
-                AlpinkHatsu = new string[2] { "##2:04S#43:03E#","##11:40S#43:16E#"};
+                cityData = new string[2] { "##2:04S#43:03E#","##11:40S#43:16E#"};
             }
             else if (MyCountryCode == "Cong")
             {
 
                 CityCArray = new string[1] { "Brazzaville" };
-                AlpinkHatsu = new string[1] { "##4:09S#15:12E#" };
+                cityData = new string[1] { "##4:09S#15:12E#" };
             }
             else if (MyCountryCode == "Cook")
             {
 
                 CityCArray = new string[2] { "Manihiki", "Rarotonga" };
-                AlpinkHatsu = new string[2] { "##10:24S#161:01W#", "##21:30S#160W#" };
+                cityData = new string[2] { "##10:24S#161:01W#", "##21:30S#160W#" };
             }
             else if (MyCountryCode == "Cost")
             {
 
                 CityCArray = new string[2] { "Nicoya Penin.", "San Jose" };
-                AlpinkHatsu = new string[2] { "##9:45N#85:40W#", "##10N#84:02W#" };
+                cityData = new string[2] { "##9:45N#85:40W#", "##10N#84:02W#" };
             }
             else if (MyCountryCode == "Cro.")
             {
@@ -946,7 +946,7 @@ namespace CityDB
                 };
 
 
-                AlpinkHatsu = new string[11] 
+                cityData = new string[11] 
                 {
 "##44N#16:30E#",
 "##45:30N#15:54E#",
@@ -987,7 +987,7 @@ namespace CityDB
                 };
 
 
-                AlpinkHatsu = new string[18] 
+                cityData = new string[18] 
                 {
 "##20:20N#76:40W#",
 "##21:20N#78W#",
@@ -1013,7 +1013,7 @@ namespace CityDB
             {
 
                 CityCArray = new string[1] { "Willemstad" };
-                AlpinkHatsu = new string[1] { "##12:07N#68:56W#" };
+                cityData = new string[1] { "##12:07N#68:56W#" };
             }
             else if (MyCountryCode == "Cymn")
             {
@@ -1022,13 +1022,13 @@ namespace CityDB
                 // user-added place that sorts between the two names is emitted before the first of
                 // them.
                 CityCArray = new string[2] { "Kingstown", "Cayman ls."};
-                AlpinkHatsu = new string[2] { "##18N#76:50W#", "##19:30N#80:40W#"};
+                cityData = new string[2] { "##18N#76:50W#", "##19:30N#80:40W#"};
             }
             else if (MyCountryCode == "Cypr")
             {
 
                 CityCArray = new string[2] { "Limassol", "Nicosia" };
-                AlpinkHatsu = new string[2] { "##34:42N#33:01E#", "##35:10N#33:25E#" };
+                cityData = new string[2] { "##34:42N#33:01E#", "##35:10N#33:25E#" };
             }
             else if (MyCountryCode == "Czec")
             {
@@ -1047,7 +1047,7 @@ namespace CityDB
                 };
 
 
-                AlpinkHatsu = new string[10] 
+                cityData = new string[10] 
                 {
 "##49:20N#13E#",
 "##49:10N#16:35E#",
@@ -1119,7 +1119,7 @@ namespace CityDB
                 // The built-in entry is appended after any file rows that sort before it, keeping
                 // GlobalCityName and GlobalCityData index-aligned one to one.
                 GCity.GlobalCityName.Add(CityCArray[i]);
-                GCity.GlobalCityData.Add(AlpinkHatsu[i]);
+                GCity.GlobalCityData.Add(cityData[i]);
 
 
             }

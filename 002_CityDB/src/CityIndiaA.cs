@@ -15,28 +15,28 @@ namespace CityDB
         /// Place names, sorted so that the merge with file rows can rely on alphabetical order. The
         /// order follows culture comparison, so "AGCR Enclave" sits among the "Ag" names. Names
         /// repeat, as with three "Adarsh Nagar" entries, when they are different places. Each index
-        /// pairs with the same index in ad, so the two arrays must keep equal length and the same
+        /// pairs with the same index in cityData, so the two arrays must keep equal length and the same
         /// order.
         /// </summary>
-        string[] ac;
+        string[] cityNames;
         /// <summary>
-        /// Detail strings, one per entry in ac at the same index, in the form
+        /// Detail strings, one per entry in cityNames at the same index, in the form
         /// "State#District#Latitude#Longitude#" with a trailing '#'. State and district may be
         /// empty, giving "##" at the start, as in "##26:20N#90:40E#". Coordinates are
         /// degrees:minutes with a hemisphere letter. The minutes part is left out when it is zero,
         /// so "19N" means 19 degrees 0 minutes north and "80E" means 80 degrees east. Parsers must
         /// accept both forms.
         /// </summary>
-        string[] ad;
+        string[] cityData;
 
         /// <summary>
         /// Loads both arrays. This must happen before CopyCityInData.
         /// </summary>
         public void InitializeCityInArray(int Lmt1)
         {
-            // Only this exact argument fills the tables. Any other value returns with ac and ad
+            // Only this exact argument fills the tables. Any other value returns with cityNames and cityData
             // left unassigned, and a later CopyCityInData then fails with a NullReferenceException
-            // on ac.Length. A second accepted call replaces both arrays with fresh copies.
+            // on cityNames.Length. A second accepted call replaces both arrays with fresh copies.
             if (Lmt1 != 15026574)
                 return;
 
@@ -44,7 +44,7 @@ namespace CityDB
             // String.CompareTo in CopyCityInData. An out-of-order name makes file rows land in the
             // wrong position in the merged list. Duplicates are allowed and are kept as separate
             // entries.
-            this.ac = new string[]{
+            this.cityNames = new string[]{
             "A K Mukherjee Road"
             ,"A P Stadium Farm"
             ,"A. F. C."
@@ -583,12 +583,12 @@ namespace CityDB
             ,"Azimganj"
         	};
 
-            // Must stay index-aligned with ac. Inserting or removing a line here without doing the
-            // same in ac shifts every later detail onto the wrong place name, and nothing checks
-            // this. The trailing comment on each line names the ac entry it belongs to. Repeated
+            // Must stay index-aligned with cityNames. Inserting or removing a line here without doing the
+            // same in cityNames shifts every later detail onto the wrong place name, and nothing checks
+            // this. The trailing comment on each line names the cityNames entry it belongs to. Repeated
             // names, such as Akbarpur or Aurangabad, are told apart only by their details here,
             // often by the district field.
-            this.ad = new string[]{
+            this.cityData = new string[]{
             "W.B.#Calcutta#22:39N#88:23E#"	// A K Mukherjee Road
             ,"Tel.#Hyderabad#17:21N#78:32E#"	// A P Stadium Farm
             ,"Del.#Delhi#28:37N#77:12E#"	// A. F. C.
@@ -1132,7 +1132,7 @@ namespace CityDB
         /// one always pairs with index k of the other, because every Add to one list is immediately
         /// followed by the matching Add to the other. The built-in names come out in array order,
         /// with file rows interleaved before the first built-in name that sorts after them.
-        /// InitializeCityInArray must have run with the accepted value first, because ac and ad are
+        /// InitializeCityInArray must have run with the accepted value first, because cityNames and cityData are
         /// read without a null check.
         /// </summary>
         public void CopyCityInData(ref GlobalCityVar GCity)
@@ -1143,7 +1143,7 @@ namespace CityDB
             GCity.GlobalCityData.Clear();
 
             // Starts as an empty table with no rows. When no city file exists, the inner loop runs
-            // zero times and the output is exactly the built-in ac/ad pairs in order.
+            // zero times and the output is exactly the built-in cityNames/cityData pairs in order.
             DataTable TDataTable = new DataTable();
             if (GlobalCityVar.CityFileExists == true)
             {
@@ -1160,28 +1160,28 @@ namespace CityDB
             // Index of the first file row not yet emitted. It only ever increases during one call.
             int starttemp = 0;
 
-            for (int i = 0; i < ac.Length; i++)
+            for (int i = 0; i < cityNames.Length; i++)
             {
                 // The scan restarts at starttemp, the count of file rows already emitted. Each row
                 // is therefore output at most once across all values of i, provided the rows are
-                // sorted ascending by Place under the same comparison as ac. With unsorted rows,
+                // sorted ascending by Place under the same comparison as cityNames. With unsorted rows,
                 // an earlier row that is not yet due sits at index starttemp. A later row emitted
                 // in the same pass then advances starttemp past the waiting row, so the two
-                // indexes drift apart. For example, with rows "Agra2", "Abc" and ac[i] "Abd",
+                // indexes drift apart. For example, with rows "Agra2", "Abc" and cityNames[i] "Abd",
                 // "Abc" is added and starttemp becomes 1, which points at "Abc" again instead of
                 // "Agra2".
                 for (int tempi = starttemp; tempi < TDataTable.Rows.Count; tempi++)
                 {
-                    // This is the merge step. A file row is emitted ahead of ac[i] only when ac[i]
+                    // This is the merge step. A file row is emitted ahead of cityNames[i] only when cityNames[i]
                     // sorts strictly after its Place under culture-sensitive string comparison, so
                     // the output order follows CompareTo rather than ordinal order. A Place equal
-                    // to ac[i] gives zero and is not emitted here. It waits until a later built-in
+                    // to cityNames[i] gives zero and is not emitted here. It waits until a later built-in
                     // name sorts after it, which puts the built-in entry first for equal names.
-                    if (ac[i].CompareTo(TDataTable.Rows[tempi]["Place"].ToString()) > 0)
+                    if (cityNames[i].CompareTo(TDataTable.Rows[tempi]["Place"].ToString()) > 0)
                     {
                         GCity.GlobalCityName.Add(TDataTable.Rows[tempi]["Place"].ToString());
                         // Builds the same "Code#district#Latitude#Longitude#" layout as the
-                        // built-in ad strings, trailing '#' included, so consumers can split file
+                        // built-in cityData strings, trailing '#' included, so consumers can split file
                         // rows and built-in rows alike. A null cell (DBNull) converts to an empty
                         // string, which yields an empty field just like the built-in entries with
                         // no state or district.
@@ -1196,12 +1196,12 @@ namespace CityDB
                     }
                 }
 
-                // Added after all file rows that sort before ac[i]. Built-in entries are never
+                // Added after all file rows that sort before cityNames[i]. Built-in entries are never
                 // skipped or merged with file rows, even when a file row has the same name.
-                GCity.GlobalCityName.Add(ac[i]);
+                GCity.GlobalCityName.Add(cityNames[i]);
                 // Taken at the same index i as the name, which keeps the parallel lists aligned as
-                // long as ad is at least as long as ac.
-                GCity.GlobalCityData.Add(ad[i]);
+                // long as cityData is at least as long as cityNames.
+                GCity.GlobalCityData.Add(cityData[i]);
             }
 
             for (int tempi = starttemp; tempi < TDataTable.Rows.Count; tempi++)

@@ -4,23 +4,23 @@ using System.Data;
 namespace CityDB
 {
     /// <summary>
-    /// Holds the built-in place names beginning with "T" and their matching data strings. Pp1 and
-    /// pp2 are parallel arrays, so entry i of one always belongs with entry i of the other.
+    /// Holds the built-in place names beginning with "T" and their matching data strings. cityNames and
+    /// cityData are parallel arrays, so entry i of one always belongs with entry i of the other.
     /// </summary>
     public class CityIndiaT
     {
         /// <summary>
         /// Place names in ascending order. The list keeps repeated names such as "Tala" and "Tanda"
-        /// as separate entries, because each one has its own data string at the same index in pp2.
+        /// as separate entries, because each one has its own data string at the same index in cityData.
         /// </summary>
-        string[] Pp1;
+        string[] cityNames;
         /// <summary>
         /// Data strings in the form "state#district#latitude#longitude#", for example
         /// "T.N.#Chennai#13:05N#80:17E#". The state or district part may be empty, as in
         /// "##16:50N#81:30E#". Coordinates are degrees and minutes, and the minutes are left out
         /// when they are zero, as in "21N".
         /// </summary>
-        string[] pp2;
+        string[] cityData;
 
         /// <summary>
         /// Fills both arrays only when Lmt1 equals the expected unlock number. For any other value
@@ -28,13 +28,13 @@ namespace CityDB
         /// </summary>
         public void InitializeCityInArray(int Lmt1)
         {
-            // The unlock check must pass before CopyCityInData runs. Otherwise Pp1 is still null
-            // there, and reading Pp1.Length throws a NullReferenceException.
+            // The unlock check must pass before CopyCityInData runs. Otherwise cityNames is still null
+            // there, and reading cityNames.Length throws a NullReferenceException.
             if (Lmt1 == 15026574)
             {
                 // Any name added, removed or reordered here needs the same change at the same
-                // index in pp2. Otherwise every later name gets paired with the wrong data.
-                Pp1 = new string[]{
+                // index in cityData. Otherwise every later name gets paired with the wrong data.
+                cityNames = new string[]{
                 "T T C Bus Depo.","T T D C","Tadepalligudem","Tadpatri",
                 "Tadwale","Tagore Garden","Tagore Garden","Taiabpur",
                 "Taimur Nagar","Taipudia","Tajobum","Tajpur",
@@ -131,9 +131,9 @@ namespace CityDB
                 "Turtipar","Turuvanur","Tuticorin"
             };
 
-                // Entry i describes Pp1[i]. Each string ends with "#", which is the same shape
+                // Entry i describes cityNames[i]. Each string ends with "#", which is the same shape
                 // CopyCityInData builds for the rows read from the file.
-                pp2 = new string[]{"T.N.#Chennai#13:05N#80:17E#","T.N.#Chennai#13:02N#80:16E#","##16:50N#81:30E#","A.P.##14:55N#77:59E#",
+                cityData = new string[]{"T.N.#Chennai#13:05N#80:17E#","T.N.#Chennai#13:02N#80:16E#","##16:50N#81:30E#","A.P.##14:55N#77:59E#",
             "Mah.##18:26N#76:10E#","Mah.#Mumbai#19:08N#72:56E#","Del.#Delhi#28:39N#77:07E#",
             "Bih.##26:22N#88:13E#","Del.#Delhi#28:35N#77:16E#","Ass.##27:41N#94:25E#","Ass.##28:22N#96:34E#","Bih.##25:51N#85:41E#",
             "M.P.##21:43N#76:32E#","A.P.##15:55N#79:16E#","Raj.#Jaipur#26:55N#75:50E#","M.P.##22:02N#81:55E#",
@@ -266,7 +266,7 @@ namespace CityDB
             // IndOn is the number of file rows already placed in the lists. Each outer pass starts
             // scanning at that row, so a row that has already been inserted is not checked again.
             int IndOn = 0;
-            for (int iC = 0; iC < Pp1.Length; iC++)
+            for (int iC = 0; iC < cityNames.Length; iC++)
             {
                 // Each built-in name is emitted only after every remaining file row that sorts
                 // before it. For example, with file rows "Taa" and "Tab", both are added ahead of
@@ -278,11 +278,11 @@ namespace CityDB
                     // order follows the current culture rather than ordinal character codes. The
                     // test is strict: a file row whose name equals a built-in name is not placed
                     // before it here.
-                    if (Pp1[iC].CompareTo(dt1.Rows[i1]["Place"].ToString()) > 0)
+                    if (cityNames[iC].CompareTo(dt1.Rows[i1]["Place"].ToString()) > 0)
                     {
                         GCity.GlobalCityName.Add(dt1.Rows[i1]["Place"].ToString());
                         // This builds the same "state#district#latitude#longitude#" layout as the
-                        // pp2 strings, so consumers can split both kinds of entry the same way.
+                        // cityData strings, so consumers can split both kinds of entry the same way.
                         // The column names Code, district, Latitude and Longitude must exist in
                         // the returned table, or the row indexer throws.
                         GCity.GlobalCityData.Add(dt1.Rows[i1]["Code"].ToString() + "#" + dt1.Rows[i1]["district"].ToString() + "#" + dt1.Rows[i1]["Latitude"].ToString() + "#" + dt1.Rows[i1]["Longitude"].ToString() + "#");
@@ -293,8 +293,8 @@ namespace CityDB
                 }
                 // The name and its data are added in the same step, which keeps the two lists
                 // index-aligned.
-                GCity.GlobalCityName.Add(Pp1[iC]);
-                GCity.GlobalCityData.Add(pp2[iC]);
+                GCity.GlobalCityName.Add(cityNames[iC]);
+                GCity.GlobalCityData.Add(cityData[iC]);
             }
             // Any file rows that sort after the last built-in name are added at the end.
             for (int i1 = IndOn; i1 < dt1.Rows.Count; i1++)

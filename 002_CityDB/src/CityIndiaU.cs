@@ -11,25 +11,25 @@ namespace CityDB
     public class CityIndiaU
     {
         /// <summary>
-        /// Place names in ascending order; each index pairs with the same index in GN.
+        /// Place names in ascending order; each index pairs with the same index in cityData.
         /// </summary>
-        string[] GM;
+        string[] cityNames;
         /// <summary>
         /// Per-place data as "state#district#latitude#longitude#", with an empty field where a
         /// value is not known.
         /// </summary>
-        string[] GN;
+        string[] cityData;
         /// <summary>
         /// Fills the arrays only when Lmt1 equals the expected value; with any other value they
-        /// stay null and CopyCityInData then throws on GM.Length.
+        /// stay null and CopyCityInData then throws on cityNames.Length.
         /// </summary>
         public void InitializeCityInArray(int Lmt1)
         {
             if (Lmt1 == 15026574)
 			{
-                // Repeated names such as "Udaipur" are separate places; GN tells them apart, for
+                // Repeated names such as "Udaipur" are separate places; cityData tells them apart, for
                 // example "Raj.#Udaipur#24:36N#73:47E#" against "Raj.#Jhunjhunu#27:40N#75:32E#".
-                GM = new string[]{"Ubaidullah Ganj", "Uchana", "Udagamandalam", "Udai Park", "Udainagar", "Udaipur", "Udaipur", "Udaipur", 
+                cityNames = new string[]{"Ubaidullah Ganj", "Uchana", "Udagamandalam", "Udai Park", "Udainagar", "Udaipur", "Udaipur", "Udaipur", 
                 "Udaipur", "Udaiyarpalayam", "Udala", "Udalguri", "Udamalpet", "Udankudi", "Udayagiri", "Udayagiri", "Udayagiri", "Udayagiri Hill", 
                 "Udayapur", "Udgir", "Udhampur", "Udi", "Udipi", "Udit River", "Udumalaipettai", "Udyog Nagar", "Udyog Vihar", "Ugu", 
                 "Ujhani", "Ujjain", "Ukadapalya", "Ukhimat", "Ukhra", "Ukhrul", "Ula", "Uldan", "Ulhasnagar", "Ulsoor", "Ultadanga", 
@@ -42,9 +42,9 @@ namespace CityDB
                 "Uttar Bantra", "Uttarkashi", "Uttarpara"};
 				
                 // The declared size of 102 makes the compiler reject a different number of
-                // entries, so adding a name to GM needs a matching entry here in the same
+                // entries, so adding a name to cityNames needs a matching entry here in the same
                 // position.
-                GN = new string[102] {"##22:59N#77:36E#", "##29:28N#76:10E#", "T.N.##11:28N#76:42E#", "Del.#Delhi#28:34N#77:13E#", "M.P.##22:33N#76:13E#", 
+                cityData = new string[102] {"##22:59N#77:36E#", "##29:28N#76:10E#", "T.N.##11:28N#76:42E#", "Del.#Delhi#28:34N#77:13E#", "M.P.##22:33N#76:13E#", 
                 "Raj.#Udaipur#24:36N#73:47E#", "Raj.#Jhunjhunu#27:40N#75:32E#", "Ori.##21:41N#85:58E#", "Raj.##24:30N#75:50E#", "T.N.##11:15N#79:20E#", 
                 "##21:35N#86:34E#", "Ass.##26:46N#92:08E#", "T.N.##10:37N#77:16E#", "##8:26N#78:01E#", "Ori.##19:08N#84:25E#", 
                 "A.P.##14:54N#79:18E#", "M.P.##23:31N#77:47E#", "Ori.##20:18N#85:51E#", "M.P.##23:55N#78:03E#", "##18:26N#77:11E#", 
@@ -89,24 +89,24 @@ namespace CityDB
             // j counts the file rows already added, so later names do not take them again; the
             // merge assumes the file rows come sorted by Place.
             int j = 0;
-            for (int i = 0; i < GM.Length; i++)
+            for (int i = 0; i < cityNames.Length; i++)
             {
                 for(int k = j; k < dt.Rows.Count; k++)
                 {
                     // CompareTo uses the current culture's string order, which decides where a
                     // user place goes among the built-in names.
-                    if (GM[i].CompareTo(dt.Rows[k]["Place"].ToString()) > 0)
+                    if (cityNames[i].CompareTo(dt.Rows[k]["Place"].ToString()) > 0)
                     {
                         GCity.GlobalCityName.Add(dt.Rows[k]["Place"].ToString());
-                        // Builds the same "code#district#latitude#longitude#" form as the GN
+                        // Builds the same "code#district#latitude#longitude#" form as the cityData
                         // entries.
                         GCity.GlobalCityData.Add(dt.Rows[k]["Code"].ToString() + "#" + dt.Rows[k]["district"].ToString() + "#" + dt.Rows[k]["Latitude"].ToString() + "#" + dt.Rows[k]["Longitude"].ToString() + "#");
                         j += 1;
                     }   
                 }
                 // Each built-in name goes in after the file rows that sort before it.
-                GCity.GlobalCityName.Add(GM[i]);
-                GCity.GlobalCityData.Add(GN[i]);
+                GCity.GlobalCityName.Add(cityNames[i]);
+                GCity.GlobalCityData.Add(cityData[i]);
             }
             for (int k = j; k < dt.Rows.Count; k++)
             {

@@ -12,16 +12,16 @@ namespace CityDB
     {
         /// <summary>
         /// Place names in ascending order by the list's own order; each index pairs with the same
-        /// index in GP.
+        /// index in cityData.
         /// </summary>
-        string[] GO;
+        string[] cityNames;
         /// <summary>
         /// Per-place data as "state#district#latitude#longitude#"; an unknown state or district
         /// leaves an empty field, as in "##18:56N#73:06E#".
         /// </summary>
-        string[] GP;
+        string[] cityData;
         /// <summary>
-        /// Fills GO and GP only when Lmt1 equals the expected value; otherwise both stay null and a
+        /// Fills cityNames and cityData only when Lmt1 equals the expected value; otherwise both stay null and a
         /// later CopyCityInData call throws a NullReferenceException.
         /// </summary>
         public void InitializeCityInArray(int Lmt1)
@@ -30,7 +30,7 @@ namespace CityDB
 			{
                 // Names that appear twice, such as "Vijayawada", stay as two entries, each paired
                 // by position with its own data string.
-                GO = new string[]{"V Nagar", "Vada", "Vadapalani", "Vadarpalya", "Vadi", "Vadnagar", "Vadodara", "Vagra", "Vaidik Ashram", 
+                cityNames = new string[]{"V Nagar", "Vada", "Vadapalani", "Vadarpalya", "Vadi", "Vadnagar", "Vadodara", "Vagra", "Vaidik Ashram", 
                 "Vaijapur", "Vaikam", "Vairowal", "Vaishali Enclave", "Vaishnav Devi", "Vaiyalikaval", "Vaiyampatti", "Vajpur", "Vakaner", 
                 "Vaklan", "Vakola", "Vala Ull", "Valap", "Valdavur", "Valha", "Vallabhipur", "Vallikodu", "Valluvar Kottam", "Valmiki Nagar", 
                 "Valparai", "Valpoy", "Valsad", "Vandavasi", "Vanganahalli", "Vaniyambadi", "Vannarpet", "Vansada", "Vanthali", "Varahi", 
@@ -54,8 +54,8 @@ namespace CityDB
                 "Vriddhachalam", "Vrindavan", "Vuyyuru", "Vyara", "Vyasarpadi"};
 				
                 // The declared size of 171 must equal the number of entries listed, or the code
-                // does not compile; every entry must stay in the same position as its name in GO.
-                GP = new string[171] {"T.N.#Chennai#13:06N#80:17E#", "Mah.##19:40N#73:11E#", "T.N.#Chennai#13:03N#80:13E#", "Kar.#Bangalore#13:01N#77:32E#", "##18:56N#73:06E#", 
+                // does not compile; every entry must stay in the same position as its name in cityNames.
+                cityData = new string[171] {"T.N.#Chennai#13:06N#80:17E#", "Mah.##19:40N#73:11E#", "T.N.#Chennai#13:03N#80:13E#", "Kar.#Bangalore#13:01N#77:32E#", "##18:56N#73:06E#", 
                 "Guj.##23:48N#72:40E#", "Guj.##22:19N#73:14E#", "Guj.##21:46N#72:48E#", "Tel.#Hyderabad#17:25N#78:28E#", "Mah.##19:58N#74:46E#", 
                 "Ker.##9:46N#76:24E#", "Pun.##31:22N#75:10E#", "Del.#Delhi#28:43N#77:08E#", "J&K.##33N#74:59E#", "Kar.#Bangalore#13N#77:34E#", 
                 "##10:33N#78:19E#", "Guj.##21:21N#73:43E#", "##22:35N#71E#", "##19:07N#73:06E#", "Mah.#Mumbai#19:05N#72:51E#", 
@@ -117,7 +117,7 @@ namespace CityDB
             // j is the first file row not yet added; it goes up once for each row added, so a row
             // placed before one built-in name is not added again before the next.
             int j = 0;
-            for (int i = 0; i < GO.Length; i++)
+            for (int i = 0; i < cityNames.Length; i++)
             {
                 // Rows are expected in ascending Place order; the merge uses that order to place
                 // each one before the first built-in name that sorts after it.
@@ -125,11 +125,11 @@ namespace CityDB
                 {
                     // CompareTo orders strings by the current culture, so a user place sits where
                     // that order puts it among names like "Vadodara" and "Vaidik Ashram".
-                    if (GO[i].CompareTo(dt.Rows[k]["Place"].ToString()) > 0)
+                    if (cityNames[i].CompareTo(dt.Rows[k]["Place"].ToString()) > 0)
                     {
                         GCity.GlobalCityName.Add(dt.Rows[k]["Place"].ToString());
                         // Joins the row's fields into the same "code#district#latitude#longitude#"
-                        // form as the GP entries, so every string in the data list can be read the
+                        // form as the cityData entries, so every string in the data list can be read the
                         // same way.
                         GCity.GlobalCityData.Add(dt.Rows[k]["Code"].ToString() + "#" + dt.Rows[k]["district"].ToString() + "#" + dt.Rows[k]["Latitude"].ToString() + "#" + dt.Rows[k]["Longitude"].ToString() + "#");
                         j += 1;                        
@@ -137,8 +137,8 @@ namespace CityDB
                 }
                 // The built-in name goes in after every file row that sorts before it, keeping the
                 // combined list in order.
-                GCity.GlobalCityName.Add(GO[i]);
-                GCity.GlobalCityData.Add(GP[i]);
+                GCity.GlobalCityName.Add(cityNames[i]);
+                GCity.GlobalCityData.Add(cityData[i]);
             }
             // File rows that sort after the last built-in name go in at the end.
             for (int k = j; k < dt.Rows.Count; k++)
