@@ -268,7 +268,7 @@ namespace DallaRa
                         }
                         if (Mula == true)
                         {
-                            FR3((byte)mmYogaAusp[0], 25, ii);
+                            MarkAuspiciousYoga((byte)mmYogaAusp[0], 25, ii);
                         }
                     }
 
@@ -323,7 +323,7 @@ namespace DallaRa
                         }
                         if (Mula == true)
                         {
-                            FR3((byte)mmYogaAusp[1], 26, ii);
+                            MarkAuspiciousYoga((byte)mmYogaAusp[1], 26, ii);
                         }
                     }
 
@@ -378,7 +378,7 @@ namespace DallaRa
                         }
                         if (Mula == true)
                         {
-                            FR3((byte)mmYogaAusp[2], 27, ii);
+                            MarkAuspiciousYoga((byte)mmYogaAusp[2], 27, ii);
                         }
                     }
 
@@ -391,7 +391,7 @@ namespace DallaRa
                             {
                                 if ((MuhurtaArray[ii].Nakshatra[2] == 2) || (MuhurtaArray[ii].Nakshatra[2] == 6) || (MuhurtaArray[ii].Nakshatra[2] == 11) || (MuhurtaArray[ii].Nakshatra[2] == 15) || (MuhurtaArray[ii].Nakshatra[2] == 20) || (MuhurtaArray[ii].Nakshatra[2] == 24))
                                 {
-                                    FR3((byte)mmYogaAusp[3], 28, ii);
+                                    MarkAuspiciousYoga((byte)mmYogaAusp[3], 28, ii);
                                 }
                             }
                         }
@@ -406,7 +406,7 @@ namespace DallaRa
                             {
                                 if ((MuhurtaArray[ii].Nakshatra[2] == 4) || (MuhurtaArray[ii].Nakshatra[2] == 13) || (MuhurtaArray[ii].Nakshatra[2] == 22))
                                 {
-                                    FR3((byte)mmYogaAusp[4], 29, ii);
+                                    MarkAuspiciousYoga((byte)mmYogaAusp[4], 29, ii);
                                 }
                             }
                         }
@@ -417,7 +417,7 @@ namespace DallaRa
                     {
                         if ((MuhurtaArray[ii].Vaar == 0) && (MuhurtaArray[ii].Nakshatra[2] == 7))
                         {
-                            FR3((byte)mmYogaAusp[5], 30, ii);
+                            MarkAuspiciousYoga((byte)mmYogaAusp[5], 30, ii);
                         }
                     }
 
@@ -426,7 +426,7 @@ namespace DallaRa
                     {
                         if ((MuhurtaArray[ii].Vaar == 4) && (MuhurtaArray[ii].Nakshatra[2] == 7))
                         {
-                            FR3((byte)mmYogaAusp[6], 31, ii);
+                            MarkAuspiciousYoga((byte)mmYogaAusp[6], 31, ii);
                         }
                     }
 
@@ -437,7 +437,7 @@ namespace DallaRa
                         {
                             if (TF == 4)
                             {
-                                FR3((byte)mmYogaAusp[7], 32, ii);
+                                MarkAuspiciousYoga((byte)mmYogaAusp[7], 32, ii);
                             }
                         }
                     }
@@ -448,7 +448,7 @@ namespace DallaRa
                     {
                         if ((jj == 3) || (jj == 5) || (jj == 8) || (jj == 9) || (jj == 12) || (jj == 19))
                         {
-                            FR3((byte)mmYogaAusp[8], 33, ii);
+                            MarkAuspiciousYoga((byte)mmYogaAusp[8], 33, ii);
                         }
                     }
                 }
@@ -506,7 +506,7 @@ namespace DallaRa
                         }
                         if (Mula == true)
                         {
-                            FR2((byte)mmYogaInausp[0], 34, ii);
+                            MarkInauspiciousYoga((byte)mmYogaInausp[0], 34, ii);
                         }
                     }
 
@@ -559,7 +559,7 @@ namespace DallaRa
                         }
                         if (Mula == true)
                         {
-                            FR2((byte)mmYogaInausp[1], 35, ii);
+                            MarkInauspiciousYoga((byte)mmYogaInausp[1], 35, ii);
                         }
                     }
 
@@ -614,7 +614,7 @@ namespace DallaRa
                         }
                         if (Mula == true)
                         {
-                            FR2((byte)mmYogaInausp[2], 36, ii);
+                            MarkInauspiciousYoga((byte)mmYogaInausp[2], 36, ii);
                         }
                     }
 
@@ -624,7 +624,7 @@ namespace DallaRa
                         // OP runs from 1 to 15 and Vaar from 0 to 6, so this matches OP 5 to 11.
                         if ((OP) == (MuhurtaArray[ii].Vaar + 5))
                         {
-                            FR2((byte)mmYogaInausp[3], 37, ii);
+                            MarkInauspiciousYoga((byte)mmYogaInausp[3], 37, ii);
                         }
                     }
 
@@ -638,7 +638,7 @@ namespace DallaRa
                         { jj = 7; }
                         if ((OP) == jj + 5)
                         {
-                            FR2((byte)mmYogaInausp[4], 38, ii);
+                            MarkInauspiciousYoga((byte)mmYogaInausp[4], 38, ii);
                         }
                     }
 
@@ -693,7 +693,7 @@ namespace DallaRa
                         }
                         if (Mula == true)
                         {
-                            FR2((byte)mmYogaInausp[5], 39, ii);
+                            MarkInauspiciousYoga((byte)mmYogaInausp[5], 39, ii);
                         }
                     }
                 }
@@ -998,61 +998,61 @@ namespace DallaRa
 
 
         /// <summary>
-        /// Marks the weekday slot. par_1 is the mode, par_2 the grade, par_4 the slot and par_5 the
-        /// slot index. In mode 1, grades 0, 1 and other give 0, 3 and 5 out of 5, with no
+        /// Marks the weekday slot (slot, of row index) by mode and grade; weekDay is not read.
+        /// In mode 1, grades 0, 1 and other give 0, 3 and 5 out of 5, with no
         /// rejection. In mode 0, grade 0 rejects with 0 out of 10, grade 1 gives 5 and any other
         /// grade gives 10. Any other mode clears the slot with flag 5.
         /// </summary>
-        void MarkWeekdaySlot(byte par_1, byte par_2, byte par_3, short par_4, ushort par_5)
+        void MarkWeekdaySlot(byte mode, byte grade, byte weekDay, short slot, ushort index)
         {
-            if (par_1 == 1)
+            if (mode == 1)
             {
-                if (par_2 == 0)
+                if (grade == 0)
                 {
-                    MuhurtaArray[par_5].FlagRej[par_4] = 2;
-                    MuhurtaArray[par_5].Marks[par_4] = 0;
+                    MuhurtaArray[index].FlagRej[slot] = 2;
+                    MuhurtaArray[index].Marks[slot] = 0;
 
                 }
-                else if (par_2 == 1)
+                else if (grade == 1)
                 {
-                    MuhurtaArray[par_5].FlagRej[par_4] = 2;
-                    MuhurtaArray[par_5].Marks[par_4] = 3;
+                    MuhurtaArray[index].FlagRej[slot] = 2;
+                    MuhurtaArray[index].Marks[slot] = 3;
 
                 }
                 else
                 {
-                    MuhurtaArray[par_5].FlagRej[par_4] = 2;
-                    MuhurtaArray[par_5].Marks[par_4] = 5;
+                    MuhurtaArray[index].FlagRej[slot] = 2;
+                    MuhurtaArray[index].Marks[slot] = 5;
                 }
-                MuhurtaArray[par_5].MaxMarks[par_4] = 5;
+                MuhurtaArray[index].MaxMarks[slot] = 5;
             }
-            else if (par_1 == 0)
+            else if (mode == 0)
             {
-                if (par_2 == 0)
+                if (grade == 0)
                 {
-                    MuhurtaArray[par_5].FlagRej[par_4] = 1;
-                    MuhurtaArray[par_5].Marks[par_4] = 0;
+                    MuhurtaArray[index].FlagRej[slot] = 1;
+                    MuhurtaArray[index].Marks[slot] = 0;
                 }
-                else if (par_2 == 1)
+                else if (grade == 1)
                 {
-                    MuhurtaArray[par_5].FlagRej[par_4] = 2;
-                    MuhurtaArray[par_5].Marks[par_4] = 5;
+                    MuhurtaArray[index].FlagRej[slot] = 2;
+                    MuhurtaArray[index].Marks[slot] = 5;
 
                 }
                 else
                 {
-                    MuhurtaArray[par_5].FlagRej[par_4] = 3;
-                    MuhurtaArray[par_5].Marks[par_4] = 10;
+                    MuhurtaArray[index].FlagRej[slot] = 3;
+                    MuhurtaArray[index].Marks[slot] = 10;
                 }
-                MuhurtaArray[par_5].MaxMarks[par_4] = 10;
+                MuhurtaArray[index].MaxMarks[slot] = 10;
             }
             else
             {
                 // A disabled or unknown mode adds nothing to the totals, and flag 5 does not
                 // reject.
-                MuhurtaArray[par_5].Marks[par_4] = 0;
-                MuhurtaArray[par_5].MaxMarks[par_4] = 0;
-                MuhurtaArray[par_5].FlagRej[par_4] = 5;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 0;
+                MuhurtaArray[index].FlagRej[slot] = 5;
             }
 
         }
@@ -1062,25 +1062,25 @@ namespace DallaRa
         /// and is not rejected. With 0 it scores 0 out of 20 and rejects. Any other value clears
         /// the slot with flag 5.
         /// </summary>
-        void SPT(byte par_1, short par_2, ushort par_3)
+        void SPT(byte setting, short slot, ushort index)
         {
-            if (par_1 == 1)
+            if (setting == 1)
             {
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 5;
-                MuhurtaArray[par_3].FlagRej[par_2] = 2;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 5;
+                MuhurtaArray[index].FlagRej[slot] = 2;
             }
-            else if (par_1 == 0)
+            else if (setting == 0)
             {
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 20;
-                MuhurtaArray[par_3].FlagRej[par_2] = 1;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 20;
+                MuhurtaArray[index].FlagRej[slot] = 1;
             }
             else
             {
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 0;
-                MuhurtaArray[par_3].FlagRej[par_2] = 5;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 0;
+                MuhurtaArray[index].FlagRej[slot] = 5;
             }
         }
 
@@ -1088,20 +1088,20 @@ namespace DallaRa
         /// This is a bonus-only marker. Only a config value of 2 awards 2 out of 2. Anything else,
         /// including 0 and 1, clears the slot with flag 5.
         /// </summary>
-        void FR3(byte par_1, short par_2, ushort par_3)//for 2 marking high
+        void MarkAuspiciousYoga(byte setting, short slot, ushort index)//for 2 marking high
         {
-            if (par_1 == 2)
+            if (setting == 2)
             {
-                MuhurtaArray[par_3].FlagRej[par_2] = 3;
-                MuhurtaArray[par_3].Marks[par_2] = 2;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 2;
+                MuhurtaArray[index].FlagRej[slot] = 3;
+                MuhurtaArray[index].Marks[slot] = 2;
+                MuhurtaArray[index].MaxMarks[slot] = 2;
 
             }
             else
             {
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 0;
-                MuhurtaArray[par_3].FlagRej[par_2] = 5;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 0;
+                MuhurtaArray[index].FlagRej[slot] = 5;
             }
         }
 
@@ -1109,25 +1109,25 @@ namespace DallaRa
         /// With 2 the slot scores 5 out of 5 and gets flag 3. With 3 it scores 10 out of 10 and
         /// gets flag 4. Anything else clears the slot. No branch sets flag 1, so it never rejects.
         /// </summary>
-        void FRW(byte par_1, short par_2, ushort par_3)
+        void FRW(byte setting, short slot, ushort index)
         {
-            if (par_1 == 2)//assign 3 where really not recommended
+            if (setting == 2)//assign 3 where really not recommended
             {
-                MuhurtaArray[par_3].FlagRej[par_2] = 3;
-                MuhurtaArray[par_3].Marks[par_2] = 5;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 5;
+                MuhurtaArray[index].FlagRej[slot] = 3;
+                MuhurtaArray[index].Marks[slot] = 5;
+                MuhurtaArray[index].MaxMarks[slot] = 5;
             }
-            else if (par_1 == 3)
+            else if (setting == 3)
             {
-                MuhurtaArray[par_3].Marks[par_2] = 10;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 10;
-                MuhurtaArray[par_3].FlagRej[par_2] = 4;
+                MuhurtaArray[index].Marks[slot] = 10;
+                MuhurtaArray[index].MaxMarks[slot] = 10;
+                MuhurtaArray[index].FlagRej[slot] = 4;
             }
             else
             {
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 0;
-                MuhurtaArray[par_3].FlagRej[par_2] = 5;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 0;
+                MuhurtaArray[index].FlagRej[slot] = 5;
             }
         }
 
@@ -1135,26 +1135,26 @@ namespace DallaRa
         /// A small-weight penalty marker. With 1 the slot scores 0 out of 1 without rejecting. With
         /// 0 it scores 0 out of 2 and rejects. Any other value clears the slot with flag 5.
         /// </summary>
-        void FR2(byte par_1, short par_2, ushort par_3)
+        void MarkInauspiciousYoga(byte setting, short slot, ushort index)
         {
-            if (par_1 == 1)
+            if (setting == 1)
             {
-                MuhurtaArray[par_3].FlagRej[par_2] = 2;
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 1;
+                MuhurtaArray[index].FlagRej[slot] = 2;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 1;
 
             }
-            else if (par_1 == 0)
+            else if (setting == 0)
             {
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 2;
-                MuhurtaArray[par_3].FlagRej[par_2] = 1;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 2;
+                MuhurtaArray[index].FlagRej[slot] = 1;
             }
             else
             {
-                MuhurtaArray[par_3].Marks[par_2] = 0;
-                MuhurtaArray[par_3].MaxMarks[par_2] = 0;
-                MuhurtaArray[par_3].FlagRej[par_2] = 5;
+                MuhurtaArray[index].Marks[slot] = 0;
+                MuhurtaArray[index].MaxMarks[slot] = 0;
+                MuhurtaArray[index].FlagRej[slot] = 5;
             }
         }
     }
