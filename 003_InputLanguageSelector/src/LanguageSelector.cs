@@ -34,10 +34,10 @@ namespace InputLanguageSelector
 
         // Methods
         [DllImport("user32.dll", EntryPoint = "LoadKeyboardLayout")]
-        private static extern long LoadKeyboardLayout(string p0, uint p1);
+        private static extern long LoadKeyboardLayout(string pwszKLID, uint Flags);
 
         [DllImport("user32.dll", EntryPoint = "GetKeyboardLayoutName")]
-        private static extern long GetKeyboardLayoutName(StringBuilder p0);
+        private static extern long GetKeyboardLayoutName(StringBuilder pwszKLID);
 
         /// <summary>
         /// Returns the identifier of the layout active for the calling thread, not the value last
