@@ -31,15 +31,10 @@ namespace DallaRa
         }
 
         public static double Amod(double a, double b) { return Modulo(a, b); }
-        public static double Range(double a, double b) { return Modulo(a, b); }
         public static double amod(double a, double b) { return Modulo(a, b); }
         public static double mod(double a, double b) { return Modulo(a, b); }
         public static double MyMod(double a, double b) { return Modulo(a, b); }
-        public static double EvenMod(double a, double b) { return Modulo(a, b); }
-        public static double getdegval(double a, double b) { return Modulo(a, b); }
-        public static double CDegree360(double a, double b) { return Modulo(a, b); }
         public static double ModDiv(double a, double b) { return Modulo(a, b); }
-        public static double ROUND(double a, double b) { return Modulo(a, b); }
 
         /// <summary>The whole part (floor) of x.</summary>
         internal double WholePart(double x)

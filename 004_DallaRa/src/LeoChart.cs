@@ -114,7 +114,7 @@ namespace DallaRa
                                 // Each planet's house number is moved by the sign index of the
                                 // first cusp. A result of 0 becomes 12, which keeps the values in
                                 // 1..12.
-                                arrD[i] = (byte)Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetIncusp[i] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30), 12);
+                                arrD[i] = (byte)Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetIncusp[i] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30), 12);
 
                                 if (arrD[i] == 0)
                                 { arrD[i] = 12; }
@@ -175,8 +175,8 @@ namespace DallaRa
                                 // from the planet's own sign. Example: 15 degrees into sign 1
                                 // gives 15/10 = 1, then 0 + 4 = 4, and +1 gives sign 5. The +1
                                 // turns the 0..11 result into a sign number from 1 to 12.
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1
-                                                             + 4 * (int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) / 10), 12)
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1
+                                                             + 4 * (int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) / 10), 12)
                                              + 1);
                             }
                             break;
@@ -186,8 +186,8 @@ namespace DallaRa
                                 // The sign is split into quarters of 7.5 degrees, and each quarter
                                 // moves 3 signs on. Example: 15 degrees gives 15*4/30 = 2, and 3*2
                                 // = 6 signs on.
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1
-                                                             + 3 * (int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 4 / 30), 12)
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1
+                                                             + 3 * (int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 4 / 30), 12)
                                              + 1);
                             }
                             break;
@@ -198,7 +198,7 @@ namespace DallaRa
                                 // starts from offset 6 and an odd value from offset 1, and one
                                 // sign is added for each 6-degree fifth. Example: 13 degrees into
                                 // sign 1 gives 13*5/30 = 2, then 2+6 = 8, and +1 gives sign 9.
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 5 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 5 / 30)
                                                              + (((arrRashi[i] - 1) % 2 == 0) ? 6 : 1), 12)
                                              + 1);
                             }
@@ -209,19 +209,19 @@ namespace DallaRa
                                 // Whole longitude is used, not the degree within the sign, so
                                 // successive parts run on across sign boundaries. Example: a
                                 // longitude of 40 gives 240/30 = 8, and +1 gives sign 9.
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 6) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 6) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D7:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 7) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 7) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D8:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 8) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 8) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D9:
@@ -230,7 +230,7 @@ namespace DallaRa
                                 // The same pattern as above with 9 parts to a sign. Example: a
                                 // longitude of 100 gives 900/30 = 30, which wraps to 6 on the
                                 // 12-sign circle, and +1 gives sign 7.
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 9) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 9) / 30), 12) + 1);
                             }
                             // For the KP system with a non-zero KPNo, slot 0 comes from the first
                             // cusp's longitude instead of PlanetDegree[0], so the first house
@@ -238,7 +238,7 @@ namespace DallaRa
                             if (GlobalFunction.gPackageType == (byte)PackageType.KP &&
                                 GlobalFunction.ActiveSet.KPNo != 0)
                             {
-                                arrD[0] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.Cusp[1] * 9) / 30), 12) + 1);
+                                arrD[0] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.Cusp[1] * 9) / 30), 12) + 1);
                             }
 
                             break;
@@ -248,7 +248,7 @@ namespace DallaRa
                                 // The offset from the own sign is (sign-1) when (sign-1) is even,
                                 // and (sign-1)+8 when it is odd. Example: sign 2 at 6 degrees
                                 // gives 6*10/30 = 2, then 2 + 8 + 1 = 11, and +1 gives sign 12.
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 10 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 10 / 30)
                                                              + (((arrRashi[i] - 1) % 2) * 8 + (arrRashi[i] - 1)), 12)
                                              + 1);
                             }
@@ -256,7 +256,7 @@ namespace DallaRa
                         case (byte)ChartTypeN.D11:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 11) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 11) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D12:
@@ -265,20 +265,20 @@ namespace DallaRa
                                 // Counting starts from the planet's own sign and moves one sign
                                 // per 2.5 degrees. Example: sign 3 at 10 degrees gives 2 + 4 = 6,
                                 // and +1 gives sign 7.
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1 + (int)((Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 12) / 30), 12)
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1 + (int)((Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 12) / 30), 12)
                                              + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D16:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 16) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 16) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D20:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 20) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 20) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D24:
@@ -286,7 +286,7 @@ namespace DallaRa
                             {
                                 // The count starts from offset 4 when (sign-1) is even and from 3
                                 // when it is odd, and each 1.25 degrees moves one sign.
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 24 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 24 / 30)
                                                              + (((arrRashi[i] - 1) % 2) == 0 ? 4 : 3), 12)
                                              + 1);
                             }
@@ -294,14 +294,14 @@ namespace DallaRa
                         case (byte)ChartTypeN.D27:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 27) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 27) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D30:
                             double deg;
                             for (i = 0; i <= 12; i++)
                             {
-                                deg = Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30);
+                                deg = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30);
                                 rasi = arrRashi[i] - 1;
 
                                 // The degree bands and their signs differ for even and odd
@@ -339,7 +339,7 @@ namespace DallaRa
                             {
                                 // There are 40 parts of 0.75 degrees each. The count starts at
                                 // offset 0 for even (sign-1) and at 6 for odd.
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 40 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 40 / 30)
                                                              + (((arrRashi[i] - 1) % 2) == 0 ? 0 : 6), 12)
                                              + 1);
                             }
@@ -349,7 +349,7 @@ namespace DallaRa
                             {
                                 // The starting offset cycles through 0, 4 and 8 with (sign-1) mod
                                 // 3. Each part is 30/45 of a degree.
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 45 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 45 / 30)
                                                              + ((arrRashi[i] - 1) % 3) * 4, 12)
                                              + 1);
                             }
@@ -360,7 +360,7 @@ namespace DallaRa
                                 // The degree is doubled and truncated, so each half-degree is one
                                 // part counted on from the planet's own sign. Example: sign 1 at
                                 // 12.7 degrees gives 25, which wraps to 1, and +1 gives sign 2.
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1 + (int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 2), 12) +
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1 + (int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 2), 12) +
                                                  1);
                             }
                             break;
@@ -380,7 +380,7 @@ namespace DallaRa
                             // held by slot 0. Every body in slots 1 to 9 is shifted by the same
                             // amount. Example: Rasi[0] = 5 and Rasi[2] = 9 give an offset of 8,
                             // and 9+8 wraps to 5.
-                            rasi = (int)Astronomy.ROUND(arrRashi[0] - arrRashi[2], 12);
+                            rasi = (int)Astronomy.Modulo(arrRashi[0] - arrRashi[2], 12);
 
                             // Slot 0 is fixed at 1, so this chart always starts from the first
                             // sign. Slots 10 to 12 are cleared so only nine bodies are drawn.
@@ -388,7 +388,7 @@ namespace DallaRa
 
                             for (i = 1; i <= 9; i++)
                             {
-                                z2 = (int)Astronomy.ROUND(arrRashi[i] + rasi, 12);
+                                z2 = (int)Astronomy.Modulo(arrRashi[i] + rasi, 12);
                                 // A result of 0 on the 12-sign circle stands for sign 12.
                                 if (z2 == 0)
                                 { z2 = 12; }
@@ -423,13 +423,13 @@ namespace DallaRa
                             // This applies the same slot-2-to-slot-0 rotation as the chart above,
                             // but to the annual placements in sid instead of the birth signs.
                             // Slots 10 to 12 keep their initial zero.
-                            rasi = (int)Astronomy.ROUND(sid[0] - sid[2], 12);
+                            rasi = (int)Astronomy.Modulo(sid[0] - sid[2], 12);
 
                             arrD[0] = 1;
 
                             for (i = 1; i <= 9; i++)
                             {
-                                z2 = (int)Astronomy.ROUND(sid[i] + rasi, 12);
+                                z2 = (int)Astronomy.Modulo(sid[i] + rasi, 12);
                                 if (z2 == 0)
                                 { z2 = 12; }
                                 arrD[i] = (byte)z2;
@@ -443,13 +443,13 @@ namespace DallaRa
                                 // For house i, this takes the sign i-1 places on from the first
                                 // house, then finds that sign's lord through RLord. The result is
                                 // used as an index into Rasi.
-                                rasi = (int)Astronomy.ROUND(arrRashi[0] - 1 + i - 1, 12);
+                                rasi = (int)Astronomy.Modulo(arrRashi[0] - 1 + i - 1, 12);
                                 rasi = Astronomy.RLord((byte)(rasi + 1));
                                 // z2 is the distance from the house's sign to the sign of its
                                 // lord. The final sign is the lord's sign moved on by that same
                                 // distance.
-                                z2 = (int)Astronomy.ROUND(arrRashi[rasi] - (arrRashi[0] + i - 1), 12);
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[rasi] - 1 + z2, 12) + 1);
+                                z2 = (int)Astronomy.Modulo(arrRashi[rasi] - (arrRashi[0] + i - 1), 12);
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[rasi] - 1 + z2, 12) + 1);
 
                             }
 
@@ -617,7 +617,7 @@ namespace DallaRa
                             objHKP.CalculatePlanetHouse();
                             for (i = 0; i < 13; i++)
                             {
-                                arrD[i] = (byte)Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetIncusp[i] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30), 12);
+                                arrD[i] = (byte)Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetIncusp[i] + Math.Floor(GlobalFunction.ActiveSet.Cusp[1] / 30), 12);
 
                                 if (arrD[i] == 0)
                                 { arrD[i] = 12; }
@@ -664,23 +664,23 @@ namespace DallaRa
                         case (byte)ChartTypeN.D3:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1
-                                                             + 4 * (int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) / 10), 12)
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1
+                                                             + 4 * (int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) / 10), 12)
                                              + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D4:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1
-                                                             + 3 * (int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 4 / 30), 12)
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1
+                                                             + 3 * (int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 4 / 30), 12)
                                              + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D5:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 5 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 5 / 30)
                                                              + (((arrRashi[i] - 1) % 2 == 0) ? 6 : 1), 12)
                                              + 1);
                             }
@@ -688,37 +688,37 @@ namespace DallaRa
                         case (byte)ChartTypeN.D6:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 6) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 6) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D7:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 7) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 7) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D8:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 8) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 8) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D9:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 9) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 9) / 30), 12) + 1);
                             }
                             if (GlobalFunction.gPackageType == (byte)PackageType.KP &&
                                 GlobalFunction.ActiveSet.KPNo != 0)
                             {
-                                arrD[0] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.Cusp[1] * 9) / 30), 12) + 1);
+                                arrD[0] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.Cusp[1] * 9) / 30), 12) + 1);
                             }
 
                             break;
                         case (byte)ChartTypeN.D10:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 10 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 10 / 30)
                                                              + (((arrRashi[i] - 1) % 2) * 8 + (arrRashi[i] - 1)), 12)
                                              + 1);
                             }
@@ -726,32 +726,32 @@ namespace DallaRa
                         case (byte)ChartTypeN.D11:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 11) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 11) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D12:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1 + (int)((Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 12) / 30), 12)
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1 + (int)((Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 12) / 30), 12)
                                              + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D16:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 16) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 16) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D20:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 20) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 20) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D24:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 24 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 24 / 30)
                                                              + (((arrRashi[i] - 1) % 2) == 0 ? 4 : 3), 12)
                                              + 1);
                             }
@@ -759,14 +759,14 @@ namespace DallaRa
                         case (byte)ChartTypeN.D27:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 27) / 30), 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo((int)((GlobalFunction.ActiveSet.PlanetDegree[i] * 27) / 30), 12) + 1);
                             }
                             break;
                         case (byte)ChartTypeN.D30:
                             double deg;
                             for (i = 0; i <= 12; i++)
                             {
-                                deg = Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30);
+                                deg = Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30);
                                 rasi = arrRashi[i] - 1;
 
                                 if ((rasi % 2) == 0)
@@ -798,7 +798,7 @@ namespace DallaRa
                         case (byte)ChartTypeN.D40:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 40 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 40 / 30)
                                                              + (((arrRashi[i] - 1) % 2) == 0 ? 0 : 6), 12)
                                              + 1);
                             }
@@ -806,7 +806,7 @@ namespace DallaRa
                         case (byte)ChartTypeN.D45:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND((int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 45 / 30)
+                                arrD[i] = (byte)(Astronomy.Modulo((int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 45 / 30)
                                                              + ((arrRashi[i] - 1) % 3) * 4, 12)
                                              + 1);
                             }
@@ -814,7 +814,7 @@ namespace DallaRa
                         case (byte)ChartTypeN.D60:
                             for (i = 0; i <= 12; i++)
                             {
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - 1 + (int)(Astronomy.ROUND(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 2), 12) +
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - 1 + (int)(Astronomy.Modulo(GlobalFunction.ActiveSet.PlanetDegree[i], 30) * 2), 12) +
                                                  1);
                             }
                             break;
@@ -825,7 +825,7 @@ namespace DallaRa
                                 // Each body's sign is counted from the ascendant sign, so the
                                 // ascendant itself always becomes 1. Example: Rasi[0] = 4 and
                                 // Rasi[i] = 2 give -2, which wraps to 10, and +1 gives 11.
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[i] - arrRashi[0], 12) + 1);
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[i] - arrRashi[0], 12) + 1);
                             }
                             for (i = 10; i <= 12; i++)
                             {
@@ -834,13 +834,13 @@ namespace DallaRa
 
                             break;
                         case (byte)ChartTypeN.D32:
-                            rasi = (int)Astronomy.ROUND(arrRashi[0] - arrRashi[2], 12);
+                            rasi = (int)Astronomy.Modulo(arrRashi[0] - arrRashi[2], 12);
 
                             arrD[0] = 1;
 
                             for (i = 1; i <= 9; i++)
                             {
-                                z2 = (int)Astronomy.ROUND(arrRashi[i] + rasi, 12);
+                                z2 = (int)Astronomy.Modulo(arrRashi[i] + rasi, 12);
                                 if (z2 == 0)
                                 { z2 = 12; }
                                 arrD[i] = (byte)z2;
@@ -869,13 +869,13 @@ namespace DallaRa
                             break;
                         case (byte)ChartTypeN.D34:
                             objLK.CalculatePlanetBhavaRashiAry(sid, GlobalFunction.LKVarshYear);
-                            rasi = (int)Astronomy.ROUND(sid[0] - sid[2], 12);
+                            rasi = (int)Astronomy.Modulo(sid[0] - sid[2], 12);
 
                             arrD[0] = 1;
 
                             for (i = 1; i <= 9; i++)
                             {
-                                z2 = (int)Astronomy.ROUND(sid[i] + rasi, 12);
+                                z2 = (int)Astronomy.Modulo(sid[i] + rasi, 12);
                                 if (z2 == 0)
                                 { z2 = 12; }
                                 arrD[i] = (byte)z2;
@@ -886,10 +886,10 @@ namespace DallaRa
                             arrD[0] = arrRashi[0];
                             for (i = 1; i <= 12; i++)
                             {
-                                rasi = (int)Astronomy.ROUND(arrRashi[0] - 1 + i - 1, 12);
+                                rasi = (int)Astronomy.Modulo(arrRashi[0] - 1 + i - 1, 12);
                                 rasi = Astronomy.RLord((byte)(rasi + 1));
-                                z2 = (int)Astronomy.ROUND(arrRashi[rasi] - (arrRashi[0] + i - 1), 12);
-                                arrD[i] = (byte)(Astronomy.ROUND(arrRashi[rasi] - 1 + z2, 12) + 1);
+                                z2 = (int)Astronomy.Modulo(arrRashi[rasi] - (arrRashi[0] + i - 1), 12);
+                                arrD[i] = (byte)(Astronomy.Modulo(arrRashi[rasi] - 1 + z2, 12) + 1);
 
                             }
 

@@ -134,11 +134,11 @@ namespace DallaRa
                 {
                     // Tamil and Telugu number the month from the current sign; the other modes use
                     // the next sign, so there month 1 falls back one era year.
-                    spareInt3 = Convert.ToInt32(Astronomy.getdegval(spareDouble1, 12) + 1);  
+                    spareInt3 = Convert.ToInt32(Astronomy.Modulo(spareDouble1, 12) + 1);  
                 }
                 else
                 {
-                    spareInt3 = Convert.ToInt32(Astronomy.getdegval(spareDouble1 + 1, 12) + 1);
+                    spareInt3 = Convert.ToInt32(Astronomy.Modulo(spareDouble1 + 1, 12) + 1);
                     if (spareInt3 == 1)
                     {
                         spareInt6 = spareInt6 - 1;
@@ -296,7 +296,7 @@ namespace DallaRa
 
                 // Moon minus Sun elongation in 0..360; divided by 12 it gives the tithi index, 0
                 // to 29, with the fraction showing how far into the tithi sunrise falls.
-                spareDouble1 = Astronomy.getdegval(ast.CalcDegree(2, jdn1) - ast.CalcDegree(1, jdn1), 360); 
+                spareDouble1 = Astronomy.Modulo(ast.CalcDegree(2, jdn1) - ast.CalcDegree(1, jdn1), 360); 
                 jdnMid = jdn1;
 
                 spareDouble1 = spareDouble1 / 12;
@@ -307,7 +307,7 @@ namespace DallaRa
                 if (spareDouble1 - spareInt4 < 0.2)
                 {
                     jdn1s = ast.SunRise(tday + 1);
-                    ddd = Astronomy.getdegval(
+                    ddd = Astronomy.Modulo(
                         ast.CalcDegree(2, jdn1s) - ast.CalcDegree(1, jdn1s), 360) / 12;
                     sh = Convert.ToInt32(Math.Floor(ddd));
                     if (spareInt4 == sh)
@@ -318,7 +318,7 @@ namespace DallaRa
                 else if (spareDouble1 - spareInt4 > 0.8)
                 {
                     jdn1s = ast.SunRise(tday - 1);
-                    ddd = Astronomy.getdegval(
+                    ddd = Astronomy.Modulo(
                         ast.CalcDegree(2, jdn1s) - ast.CalcDegree(1, jdn1s), 360) / 12;
                     sh = Convert.ToInt32(Math.Floor(ddd));
                     if (spareInt4 == sh)
@@ -328,14 +328,14 @@ namespace DallaRa
                     else
                     {
                         jdn1s = ast.SunRise(tday + 1);
-                        ddd = Astronomy.getdegval(
+                        ddd = Astronomy.Modulo(
                             ast.CalcDegree(2, jdn1s) - ast.CalcDegree(1, jdn1s), 360) / 12;
                         sh = Convert.ToInt32(Math.Floor(ddd));
-                        if (spareInt4 == Astronomy.getdegval(sh - 2, 30))
+                        if (spareInt4 == Astronomy.Modulo(sh - 2, 30))
                         {
                             spareInt10 = 3;
                             jdnMid = jdnMid + 0.5;
-                            ddd = Astronomy.getdegval(
+                            ddd = Astronomy.Modulo(
                                 ast.CalcDegree(2, jdnMid) - ast.CalcDegree(1, jdnMid), 360);
                         }
                     }
@@ -355,7 +355,7 @@ namespace DallaRa
                 // it.
                 GetMPK(ref jdn1, ref spareDouble1); 
                 dtn.NumToDateType(jdn1);
-                degInRasi = Astronomy.getdegval(spareDouble1, 30);
+                degInRasi = Astronomy.Modulo(spareDouble1, 30);
                 spareDouble1 = Math.Floor(spareDouble1 / 30);
 
                 spareInt8 = 0;
@@ -367,7 +367,7 @@ namespace DallaRa
                     asd = -360;
                     asd1 = jdn1;
                     GetMPK(ref jdn1, ref asd);
-                    if (Astronomy.getdegval(asd, 30) > 27)
+                    if (Astronomy.Modulo(asd, 30) > 27)
                     {
                         spareInt8 = 1;
                     }
@@ -376,7 +376,7 @@ namespace DallaRa
                         jdn1 = asd1;
                         asd = 360;
                         GetMPK(ref jdn1, ref asd);
-                        if (Astronomy.getdegval(asd, 30) > 27)
+                        if (Astronomy.Modulo(asd, 30) > 27)
                         {
                             spareInt8 = spareInt8 + 3;
                         }
@@ -387,7 +387,7 @@ namespace DallaRa
                     asd = 360;
                     asd1 = jdn1;
                     GetMPK(ref jdn1, ref asd);
-                    if (Astronomy.getdegval(asd, 30) < 3)
+                    if (Astronomy.Modulo(asd, 30) < 3)
                     {
                         spareInt8 = 2;
                     }
@@ -396,7 +396,7 @@ namespace DallaRa
                         jdn1 = asd1;
                         asd = -360;
                         GetMPK(ref jdn1, ref asd);
-                        if (Astronomy.getdegval(asd, 30) < 3)
+                        if (Astronomy.Modulo(asd, 30) < 3)
                         {
                             spareInt8 = spareInt8 + 3;
                         }
@@ -791,9 +791,9 @@ namespace DallaRa
                 // starts.
                 CurrentSunRise = ast.SunRise(pjd);
 
-                // getdegval(x, 7) reduces the shifted Julian day to 0..6; the +0.25 moves a
+                // Modulo(x, 7) reduces the shifted Julian day to 0..6; the +0.25 moves a
                 // sunrise fraction to the same integer day.
-                weekdate = Convert.ToInt32(Astronomy.getdegval((CurrentSunRise + 0.25), 7));
+                weekdate = Convert.ToInt32(Astronomy.Modulo((CurrentSunRise + 0.25), 7));
                 str = PanchangDataRows.Rows[j]["detil"].ToString();
                 char[] delimiterChars = { ',' };
                 // detil holds at least seven comma-separated byte values in a fixed order; fewer,

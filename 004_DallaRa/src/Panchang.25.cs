@@ -372,7 +372,7 @@ namespace DallaRa
                                                 // begins; a transit after the next sunrise but
                                                 // before the tithi ends moves the festival to that
                                                 // sunrise.
-                                                double transit = CalculateTransit(pilastro.SunRise(pilastro.Days(earlier, TzUTC)), Astronomy.EvenMod(21d, 27d) * 40d / 3d, 2, 1);
+                                                double transit = CalculateTransit(pilastro.SunRise(pilastro.Days(earlier, TzUTC)), Astronomy.Modulo(21d, 27d) * 40d / 3d, 2, 1);
                                                 double nextSunrise = pilastro.SunRise(pilastro.SunRise(tithiStart) + 1.5);
                                                 if (transit > nextSunrise && transit < tithiEnd)
                                                 {
@@ -887,11 +887,11 @@ namespace DallaRa
                                 // counts months so the target month can be reached by stepping
                                 // forward.
                                 int lunation = Convert.ToInt32(dayNum / 29.531) + 9 + 17040;
-                                int monthIndex = Convert.ToInt32(Astronomy.EvenMod(lunation, 12d)) + 1;
+                                int monthIndex = Convert.ToInt32(Astronomy.Modulo(lunation, 12d)) + 1;
                                 // The search jumps ahead by whole months to reach evtMonthNum, one
                                 // month short, plus ten days, so the next transit found belongs to
                                 // that month.
-                                dayNum = dayNum + (Astronomy.EvenMod(evtMonthNum - monthIndex, 12d) - 1d) * 29.531 + 10d;
+                                dayNum = dayNum + (Astronomy.Modulo(evtMonthNum - monthIndex, 12d) - 1d) * 29.531 + 10d;
                                 tithiStart = CalculateTransit(dayNum, targetDegree, 3, 1);
                                 evtDate.NumToDateType(tithiStart);
                                 double sunsetTime = pilastro.SunSet(pilastro.Days(evtDate, TzUTC));
@@ -1040,8 +1040,8 @@ namespace DallaRa
                                     // month.
                                     if (evtDateNum > 30)
                                     {
-                                        evtMonthNum = Convert.ToInt32(Astronomy.EvenMod(evtMonthNum, 12d)) + 1;
-                                        evtDateNum = Convert.ToInt32(Astronomy.EvenMod(evtDateNum, 30d));
+                                        evtMonthNum = Convert.ToInt32(Astronomy.Modulo(evtMonthNum, 12d)) + 1;
+                                        evtDateNum = Convert.ToInt32(Astronomy.Modulo(evtDateNum, 30d));
                                     }
                                     firstPassDate = new DateTime(evtDate.Year, evtDate.Month, evtDate.Day);
                                     passCount++;
@@ -1075,8 +1075,8 @@ namespace DallaRa
                                     double sunrise = pilastro.SunRise(pilastro.Days(evtDate, TzUTC));
                                     // Nakshatra 3 begins at 3 times 40/3 = 40 degrees and ends
                                     // where nakshatra 4 begins at 53.33 degrees.
-                                    double transit = CalculateTransit(sunrise, Astronomy.EvenMod(3d, 27d) * 40d / 3d, 2, 1);
-                                    double transitEnd = CalculateTransit(sunrise, Astronomy.EvenMod(4d, 27d) * 40d / 3d, 2, 1);
+                                    double transit = CalculateTransit(sunrise, Astronomy.Modulo(3d, 27d) * 40d / 3d, 2, 1);
+                                    double transitEnd = CalculateTransit(sunrise, Astronomy.Modulo(4d, 27d) * 40d / 3d, 2, 1);
                                     CurrentSunrise = pilastro.SunRise(transit);
 
                                     while (true)
@@ -1339,7 +1339,7 @@ namespace DallaRa
             // Each nakshatra spans 40/3 degrees of the 360, so multiplying by 3/40 gives a
             // zero-based index and adding 1 makes it 1 to 27; 100 degrees gives floor(7.5) + 1 =
             // 8.
-            return (byte)(Math.Floor(Astronomy.EvenMod(degree, 360d) * 3d / 40d) + 1d);
+            return (byte)(Math.Floor(Astronomy.Modulo(degree, 360d) * 3d / 40d) + 1d);
         }
 
         private bool IsAdjustedRule(string rule)
@@ -1613,7 +1613,7 @@ namespace DallaRa
             // before the tithi.
             ShiftDate(ref date, -3);
             double sunrise = astro.SunRise(astro.Days(date, tz));
-            double transit = CalculateTransit(sunrise, Astronomy.EvenMod(3d, 27d) * 40d / 3d, 2, 1);
+            double transit = CalculateTransit(sunrise, Astronomy.Modulo(3d, 27d) * 40d / 3d, 2, 1);
             // A transit inside the tithi puts the festival on the sunrise after the transit; if
             // the tithi starts later it uses the sunrise after the tithi start instead.
             if (transit > tithiStart && transit < tithiEnd)
@@ -1637,7 +1637,7 @@ namespace DallaRa
             double dayPart = (astro.TimeNum(sunset) - astro.TimeNum(sunrise)) / 15d / 24d;
             // The target longitude is the nakshatra number times 40/3 degrees after taking it
             // modulo 27, so nakshatra 21 asks for the transit at 280 degrees.
-            double transit = CalculateTransit(sunrise, Astronomy.EvenMod(nakshatra, 27d) * 40d / 3d, 2, 1);
+            double transit = CalculateTransit(sunrise, Astronomy.Modulo(nakshatra, 27d) * 40d / 3d, 2, 1);
             sunrise = astro.SunRise(transit);
             sunset = astro.SunSet(sunrise);
             // The date is moved to the sunrise that follows the transit even when the method
@@ -1666,7 +1666,7 @@ namespace DallaRa
             DtType earlier = new DtType();
             SetDate(ref earlier, DateAfter(date, -3));
             double sunrise = astro.SunRise(astro.Days(earlier, tz));
-            double transit = CalculateTransit(sunrise, Astronomy.EvenMod(22d, 27d) * 40d / 3d, 2, 1);
+            double transit = CalculateTransit(sunrise, Astronomy.Modulo(22d, 27d) * 40d / 3d, 2, 1);
             // Only a nakshatra 22 transit falling between the previous tithi's start and this
             // tithi's start moves the festival one day earlier.
             if (transit < tithiStart && transit > adjStart)

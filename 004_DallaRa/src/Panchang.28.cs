@@ -73,13 +73,13 @@ namespace DallaRa
 
             dSunDeg = astronomy.CalcDegreePanchang(1, dSunRise);
 
-            dSunDeg = Astronomy.Range(dSunDeg, 360);
+            dSunDeg = Astronomy.Modulo(dSunDeg, 360);
             // Ayana, gola and ritu come from sidereal Sun longitude. Example: Sun at 100°: (100 +
             // 90) / 180 + 1 = 2.05, so ayana 2; 100 / 180 + 1 = 1.55, so gola 1; 190 / 60 + 1 =
             // 4.17, so ritu 4.
-            shAyana = (short)(Astronomy.Range(dSunDeg + 90.0, 360) / 180.0 + 1.0);
+            shAyana = (short)(Astronomy.Modulo(dSunDeg + 90.0, 360) / 180.0 + 1.0);
             shGola = (short)(dSunDeg / 180.0 + 1.0);
-            shRitu = (short)(Astronomy.Range(dSunDeg + 90.0, 360) / 60.0 + 1.0);
+            shRitu = (short)(Astronomy.Modulo(dSunDeg + 90.0, 360) / 60.0 + 1.0);
 
             // This restore must follow line 60. Moving later degree calculations above it would
             // run them with 'Z'.
@@ -88,7 +88,7 @@ namespace DallaRa
 
             // Day number plus the zone fraction gives a weekday of 1..7. It indexes shRahuSlot,
             // which has eight entries, so index 0 is never used.
-            shWeekDay = (short)(Astronomy.Range(dSunRise + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0) + 1.0);
+            shWeekDay = (short)(Astronomy.Modulo(dSunRise + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0) + 1.0);
             // Slot number, counted in eighths of daylight after sunrise, at which Rahu Kaal opens
             // for weekdays 1..7.
             short[] shRahuSlot = { 2, 7, 1, 6, 4, 5, 3, 2 };
@@ -118,8 +118,8 @@ namespace DallaRa
             astronomy.SunRiseSet_Lalkitab(GlobalFunction.ActiveSet.Latitude, GlobalFunction.ActiveSet.Longitude, GlobalFunction.ActiveSet.DOB, ref sMoonRizeTime, ref sMoonSetTime);
 
             // Values for this sunrise. They are taken again, without wrapping, at line 678.
-            dSunDegree = Astronomy.Range(astronomy.CalcDegreePanchang(1, dSunRise), 360.0);
-            dMoonDegree = Astronomy.Range(astronomy.CalcDegreePanchang(2, dSunRise), 360.0);
+            dSunDegree = Astronomy.Modulo(astronomy.CalcDegreePanchang(1, dSunRise), 360.0);
+            dMoonDegree = Astronomy.Modulo(astronomy.CalcDegreePanchang(2, dSunRise), 360.0);
 
             TmType timeType = new TmType();
 
@@ -223,11 +223,11 @@ namespace DallaRa
 
                 iSamvat = Convert.ToInt32(DTBinaryFile.Rows[0]["SAMVAT"]);
                 // The stored month is 0-based. In the second fortnight (SAMVAT above 15) a month
-                // of 1..12 is moved on by one. Example: 5 becomes Range(5, 12) + 1 = 6. Values of
+                // of 1..12 is moved on by one. Example: 5 becomes Modulo(5, 12) + 1 = 6. Values of
                 // 13 or more are left for the adhik check at line 521.
                 iMonth = Convert.ToInt32(DTBinaryFile.Rows[0]["MONTH"]) + 1;
                 if (iSamvat > 15 && iMonth < 13)
-                    iMonth = (int)Astronomy.Range(iMonth, 12) + 1;
+                    iMonth = (int)Astronomy.Modulo(iMonth, 12) + 1;
 
                 int iTithi = Convert.ToInt32(DTBinaryFile.Rows[0]["THITHI"]);
                 int iYoga = Convert.ToInt32(DTBinaryFile.Rows[0]["YOGA"]);
@@ -453,7 +453,7 @@ namespace DallaRa
                             {
                                 // Second-fortnight values are shown as 1..15, with 0 shown as 30.
                                 // Example: 20 gives 5.
-                                iSamvat = (int)Astronomy.Range(iSamvat, 15);
+                                iSamvat = (int)Astronomy.Modulo(iSamvat, 15);
                                 if (iSamvat == 0)
                                     iSamvat = 30;
                             }
@@ -476,7 +476,7 @@ namespace DallaRa
 
                             if (iSamvat > 15)
                             {
-                                iSamvat = (int)Astronomy.Range(iSamvat, 15);
+                                iSamvat = (int)Astronomy.Modulo(iSamvat, 15);
                                 if (iSamvat == 0)
                                     iSamvat = 30;
                             }
@@ -759,7 +759,7 @@ namespace DallaRa
                 // Searches from about 0.86 s before sunrise, so a sign change exactly at sunrise
                 // is still found.
                 double dTime = dSunRise - 0.00001;
-                double dTarget = Astronomy.Range(iMoonSign, 12);
+                double dTarget = Astronomy.Modulo(iMoonSign, 12);
                 dTransit = CalculateTransit(dTime, dTarget * 30, 2, 1);
                 dTime = JulianToHours(ref dTransit);
 
@@ -822,8 +822,8 @@ namespace DallaRa
 
                 // Counts 6° steps of elongation, 60 per cycle. Each loop pass moves to the next
                 // step boundary until the next sunrise.
-                int iKarana = (short)Math.Floor(Astronomy.Range(dMoonDegree - dSunDegree, 360) / 6);
-                dTarget = Astronomy.Range(iKarana + 1, 60);
+                int iKarana = (short)Math.Floor(Astronomy.Modulo(dMoonDegree - dSunDegree, 360) / 6);
+                dTarget = Astronomy.Modulo(iKarana + 1, 60);
                 dTransit = CalculateTransit(dSunRise, dTarget * 6, 3, 1);
                 dTime = JulianToHours(ref dTransit);
 
@@ -864,18 +864,18 @@ namespace DallaRa
                         dtPanchang.Rows.Add(dataRow);
                     }
 
-                    dTarget = Astronomy.Range(dTarget + 1, 60);
+                    dTarget = Astronomy.Modulo(dTarget + 1, 60);
                     dTransit = CalculateTransit(dTransit, dTarget * 6, 3, 1);
                     dTime = JulianToHours(ref dTransit);
                 }
 
                 // Nakshatra index 0..26 in steps of 40/3 (13.33)°. Example: Moon at 200° gives
                 // floor(200 * 3 / 40) = 15.
-                int iNakshatra = (short)Math.Floor(Astronomy.Range(dMoonDegree, 360) * 3 / 40);
+                int iNakshatra = (short)Math.Floor(Astronomy.Modulo(dMoonDegree, 360) * 3 / 40);
 
                 dTime = dSunRise;
 
-                dTarget = Astronomy.Range(iNakshatra + 1, 27);
+                dTarget = Astronomy.Modulo(iNakshatra + 1, 27);
                 dTransit = CalculateTransit(dTime, dTarget * 40 / 3, 2, 1);
                 dTime = JulianToHours(ref dTransit);
 
@@ -934,7 +934,7 @@ namespace DallaRa
                     // The next search starts from the last boundary, so each boundary is found
                     // once and the loop ends after the next sunrise.
                     dTime = dTransit;
-                    dTarget = Astronomy.Range(dTarget + 1, 27);
+                    dTarget = Astronomy.Modulo(dTarget + 1, 27);
                     dTransit = CalculateTransit(dTime, dTarget * 40 / 3, 2, 1);
                     dTime = JulianToHours(ref dTransit);
                 }
@@ -1026,21 +1026,21 @@ namespace DallaRa
                 // The weekday is recomputed here without the +1 used at line 70, so it runs 0..6.
                 // Every weekday table from here on is keyed on 0..6, while the Rahu, Yama and
                 // Gulik slots above use the 1..7 value.
-                shWeekDay = (short)Astronomy.Range(dSunRise + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
+                shWeekDay = (short)Astronomy.Modulo(dSunRise + GlobalFunction.ActiveSet.dZone / 360.0 - 1.0, 7.0);
                 double dNextSunDegree = astronomy.CalcDegreePanchang(1, dNextSunRise);
                 double dNextMoonDegree = astronomy.CalcDegreePanchang(2, dNextSunRise);
-                int iNak = (short)Math.Floor(Astronomy.Range(dMoonDegree, 360) * 3 / 40);
-                int iNextNak = (int)Math.Floor(Astronomy.Range(dNextMoonDegree, 360) * 3 / 40);
+                int iNak = (short)Math.Floor(Astronomy.Modulo(dMoonDegree, 360) * 3 / 40);
+                int iNextNak = (int)Math.Floor(Astronomy.Modulo(dNextMoonDegree, 360) * 3 / 40);
                 // A tithi spans 12° of Moon-minus-Sun elongation, so there are 30 per cycle
                 // (0..29). Paksha is 0 for the first fifteen and 1 for the rest, and the tithi is
                 // then folded to 0..14. Example: elongation 190° gives 15, so paksha 1 and tithi
                 // 0.
-                short shTithi = (short)Math.Floor(Astronomy.Range(dMoonDegree - dSunDegree, 360) / 12);
+                short shTithi = (short)Math.Floor(Astronomy.Modulo(dMoonDegree - dSunDegree, 360) / 12);
                 short shPaksha = (short)(shTithi / 15);
                 shTithi %= 15;
                 // The same values at the next sunrise. The weekday tables below test both the
                 // sunrise tithi and the next-sunrise tithi.
-                short shNextTithi = (short)Math.Floor(Astronomy.Range(dNextMoonDegree - dNextSunDegree, 360) / 12);
+                short shNextTithi = (short)Math.Floor(Astronomy.Modulo(dNextMoonDegree - dNextSunDegree, 360) / 12);
                 short shNextPaksha = (short)(shNextTithi / 15);
                 shNextTithi %= 15;
                 short shEndTithi = 0;
@@ -1380,7 +1380,7 @@ namespace DallaRa
                     {
                         dSunDeg2 = astronomy.CalcDegreePanchang(1, dStart);
                         dMoonDeg2 = astronomy.CalcDegreePanchang(2, dStart);
-                        shStartTithi = (short)Math.Floor(Astronomy.Range(dMoonDeg2 - dSunDeg2, 360) / 12);
+                        shStartTithi = (short)Math.Floor(Astronomy.Modulo(dMoonDeg2 - dSunDeg2, 360) / 12);
                         shStartPaksha = (short)(shStartTithi / 15);
                         shStartTithi %= 15;
 
@@ -1396,7 +1396,7 @@ namespace DallaRa
                         {
                             dSunDeg2 = astronomy.CalcDegreePanchang(1, dEnd);
                             dMoonDeg2 = astronomy.CalcDegreePanchang(2, dEnd);
-                            shEndTithi = (short)Math.Floor(Astronomy.Range(dMoonDeg2 - dSunDeg2, 360) / 12);
+                            shEndTithi = (short)Math.Floor(Astronomy.Modulo(dMoonDeg2 - dSunDeg2, 360) / 12);
                             shEndPaksha = (short)(shEndTithi / 15);
                             shEndTithi %= 15;
 
@@ -1504,7 +1504,7 @@ namespace DallaRa
                     {
                         dSunDeg2 = astronomy.CalcDegreePanchang(1, dStart);
                         dMoonDeg2 = astronomy.CalcDegreePanchang(2, dStart);
-                        shStartTithi = (short)Math.Floor(Astronomy.Range(dMoonDeg2 - dSunDeg2, 360) / 12);
+                        shStartTithi = (short)Math.Floor(Astronomy.Modulo(dMoonDeg2 - dSunDeg2, 360) / 12);
                         shStartPaksha = (short)(shStartTithi / 15);
                         shStartTithi %= 15;
 
@@ -1518,7 +1518,7 @@ namespace DallaRa
                         {
                             dSunDeg2 = astronomy.CalcDegreePanchang(1, dEnd);
                             dMoonDeg2 = astronomy.CalcDegreePanchang(2, dEnd);
-                            shEndTithi = (short)Math.Floor(Astronomy.Range(dMoonDeg2 - dSunDeg2, 360) / 12);
+                            shEndTithi = (short)Math.Floor(Astronomy.Modulo(dMoonDeg2 - dSunDeg2, 360) / 12);
                             shEndPaksha = (short)(shEndTithi / 15);
                             shEndTithi %= 15;
 
