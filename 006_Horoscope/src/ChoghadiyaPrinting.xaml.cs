@@ -39,7 +39,7 @@ namespace Horoscope
             String strRC = RId[0]["SubCategory"].ToString();
             strb.Append(strRC + "\r\n\r\n");
 
-            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0] };
+            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0] };
 
             for (byte bx = 0; bx < Latitudes.Length; bx++)
                 strb.Append(Latitudes[bx] + "\t");
@@ -59,15 +59,15 @@ namespace Horoscope
                 if (dtTP.Month != monthLastXW || dtTP.Year != yearLastXW)
                 {
                     monthLastXW = dtTP.Month; yearLastXW = dtTP.Year;
-                    // akst is indexed by month - 1, so dtTP.Month must be in the range 1 to 12.
-                    strb.Append(akst[monthLastXW - 1] + akte + yearLastXW + "\r\n");
+                    // MonthNames is indexed by month - 1, so dtTP.Month must be in the range 1 to 12.
+                    strb.Append(MonthNames[monthLastXW - 1] + separatorText + yearLastXW + "\r\n");
                 }
 
-                bestTimeIndex = 0; akze = intx;
+                bestTimeIndex = 0; SelectedDateIndex = intx;
                 // Loads the candidate time rows for date intx. timeBuffer holds one flag per row:
                 // 0 means the row belongs to a window, and 1 closes an open window.
-                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
-                recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
+                recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
                 // The window state and the per-date window count restart for each date, so a
                 // window never spans two dates.
@@ -138,7 +138,7 @@ namespace Horoscope
             String strRC = RId[0]["SubCategory"].ToString();
             strb.Append(strRC + "\r\n\r\n");
 
-            Latitudes = new string[3] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+            Latitudes = new string[3] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
 
             for (byte bx = 0; bx < Latitudes.Length; bx++)
             {
@@ -163,12 +163,12 @@ namespace Horoscope
                     monthLastXW = dtTP.Month; yearLastXW = dtTP.Year;
                     // Each month header is written on a new line after the previous rows, indented
                     // two tabs.
-                    strb.Append("\r\n\t\t"); strb.Append(akst[monthLastXW - 1] + akte + yearLastXW + "\r\n");
+                    strb.Append("\r\n\t\t"); strb.Append(MonthNames[monthLastXW - 1] + separatorText + yearLastXW + "\r\n");
                 }
 
-                bestTimeIndex = 0; akze = intx;
-                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
-                recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+                bestTimeIndex = 0; SelectedDateIndex = intx;
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
+                recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
                 bIni = false; bStOrEd = false; intTrue = 0; MaxPer = 0;
                 for (int intx1 = 0; intx1 < timeTable.Rows.Count; intx1++)
@@ -191,9 +191,9 @@ namespace Horoscope
                             if (bStOrEd)
                             {
                                 strDate = strSTm + Separator + strETm;
-                                // Colons in the time range become akth, the same substitution used
+                                // Colons in the time range become Colon, the same substitution used
                                 // in the other tables.
-                                strDate = strDate.Replace(":", akth);
+                                strDate = strDate.Replace(":", Colon);
                                 intTrue = intTrue + 1;
                                 if (intTrue == 1)
                                 {
@@ -218,7 +218,7 @@ namespace Horoscope
                             if (bStOrEd)
                             {
                                 strDate = strSTm + Separator + strETm;
-                                strDate = strDate.Replace(":", akth);
+                                strDate = strDate.Replace(":", Colon);
                                 intTrue = intTrue + 1;
                                 if (intTrue == 1)
                                 {
@@ -260,15 +260,15 @@ namespace Horoscope
             // LmLt is the number of days from dtT.Day to month end. Since Day is always 1 here, it
             // equals the month length, for example 31 for March.
             int Lmt = CalculationHelpers.MonthDays[dtT.Month]; int LmLt = Lmt - dtT.Day + 1; CalculationHelpers calc = new CalculationHelpers(); string str4 = "";
-            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1] };
-            str4 = GlobalState.ExpandTemplateSegments(akum.GetString("PanchangOptNm"), ref akum)[2].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[dtT.Month - 1] + akte + "   " + dtT.Year;
+            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1] };
+            str4 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangOptNm"), ref LanguageResources)[2].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[dtT.Month - 1] + separatorText + "   " + dtT.Year;
             b.Append(str4 + "\r\n");
-            str4 = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " " + akth + " " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] +
-                "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " " + akth + " " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] +
-                "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " " + akth + " " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            str4 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " " + Colon + " " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] +
+                "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " " + Colon + " " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] +
+                "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " " + Colon + " " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
             b.Append(str4 + "\r\n"); str4 = "";
             calc.FormatHourMinuteSecondRound(delT, out str4);
-            str4 = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[14].Trim() + " " + akth + " " + str4 + "  " + GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + " " + GlobalFunction.ActiveSet.TOB.TimeToStr();
+            str4 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim() + " " + Colon + " " + str4 + "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + " " + GlobalFunction.ActiveSet.TOB.TimeToStr();
             b.Append(str4 + "\r\n\r\n");
 
             for (byte bx = 0; bx < 2; bx++)
@@ -292,9 +292,9 @@ namespace Horoscope
                 for (int x = 1; x < 13; x++)
                 {
                     // Each cell is min[x] padded to two digits, followed by the
-                    // degree-minute-second text, with every colon then replaced by akth. For
+                    // degree-minute-second text, with every colon then replaced by Colon. For
                     // example, min 5 gives "05" in front.
-                    calc.FormatDegreeMinuteSecond(dTm[x], out str4); str4 = String.Format("{0:D2}", Convert.ToInt32(min[x])) + ":" + str4; str4 = str4.Replace(":", akth);
+                    calc.FormatDegreeMinuteSecond(dTm[x], out str4); str4 = String.Format("{0:D2}", Convert.ToInt32(min[x])) + ":" + str4; str4 = str4.Replace(":", Colon);
                     b.Append(str4 + "\t");
                 }
             }
@@ -319,15 +319,15 @@ namespace Horoscope
             string strLoc;
             // Both headers come from resource strings. The first joins the date and sunrise labels
             // with DateSeparator.
-            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0] + DateSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[5] };
-            str4 = GlobalState.ExpandTemplateSegments(akum.GetString("PanchangOptNm"), ref akum)[2].Trim() + "- " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[dtT.Month - 1] + ",   " + dtT.Year;
+            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0] + DateSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[5] };
+            str4 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangOptNm"), ref LanguageResources)[2].Trim() + "- " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[dtT.Month - 1] + ",   " + dtT.Year;
             b.Append(str4 + "\r\n");
 
-            strLoc = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
-            strLoc = strLoc + "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
-            strLoc = strLoc + "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            strLoc = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+            strLoc = strLoc + "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+            strLoc = strLoc + "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
 
-            calc.FormatHourMinuteSecondRound(dlT, out str4); str4 = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[14].Trim() + " : " + str4 + "  " + GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + " " + GlobalFunction.ActiveSet.TOB.TimeToStr() + "  " + strLoc;
+            calc.FormatHourMinuteSecondRound(dlT, out str4); str4 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim() + " : " + str4 + "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + " " + GlobalFunction.ActiveSet.TOB.TimeToStr() + "  " + strLoc;
             b.Append(str4 + "\r\n\r\n");
 
             b.Append(Latitudes[0] + "\t");
@@ -373,7 +373,7 @@ namespace Horoscope
             String strRC = RId[0]["SubCategory"].ToString();
             strb.Append(strRC + "\r\n\r\n");
 
-            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+            Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
             for (byte bx = 0; bx < Latitudes.Length; bx++)
             {
                 strb.Append(Latitudes[bx] + "\t");
@@ -391,12 +391,12 @@ namespace Horoscope
                 if (dtTP.Month != monthLastXW || dtTP.Year != yearLastXW)
                 {
                     monthLastXW = dtTP.Month; yearLastXW = dtTP.Year;
-                    strb.Append(akst[monthLastXW - 1] + akte + yearLastXW + "\r\n");
+                    strb.Append(MonthNames[monthLastXW - 1] + separatorText + yearLastXW + "\r\n");
                 }
                 
-                bestTimeIndex = 0; akze = intx;
-                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
-                recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+                bestTimeIndex = 0; SelectedDateIndex = intx;
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes); //Dates and Indices From MuSearch
+                recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
                 bIni = false; bStOrEd = false; intTrue = 0;
                 for (int intx1 = 0; intx1 < timeTable.Rows.Count; intx1++)
@@ -415,7 +415,7 @@ namespace Horoscope
                             if (bStOrEd)
                             {
                                 strDate = strSTm + Separator + strETm;
-                                strDate = strDate.Replace(":", akth);
+                                strDate = strDate.Replace(":", Colon);
                                 intTrue = intTrue + 1;
                                 if (intTrue == 1)
                                 {
@@ -434,7 +434,7 @@ namespace Horoscope
                             if (bStOrEd)
                             {
                                 strDate = strSTm + Separator + strETm;
-                                strDate = strDate.Replace(":", akth);
+                                strDate = strDate.Replace(":", Colon);
                                 intTrue = intTrue + 1;
                                 if (intTrue == 1)
                                 {

@@ -283,8 +283,8 @@ namespace Horoscope
 			}
 			else
 			{
-				ArrayHelpers.FindAncestor<LeoPrinting>(this).aldf.Visibility = System.Windows.Visibility.Visible;
-				ArrayHelpers.FindAncestor<LeoPrinting>(this).alde.Children.Remove(this);
+				ArrayHelpers.FindAncestor<LeoPrinting>(this).DocumentHost.Visibility = System.Windows.Visibility.Visible;
+				ArrayHelpers.FindAncestor<LeoPrinting>(this).LayoutRoot.Children.Remove(this);
 			}
 		}
         

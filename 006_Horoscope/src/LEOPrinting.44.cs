@@ -23,64 +23,64 @@ namespace Horoscope
             double bottomMargin = bottom;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double leftOffset = amrx(leftMargin);
-            double topOffset = amry(top);
-            double scale = alck;
-            // Both panels scale text by the smaller of alck and alcl, while column widths use alck
+            double leftOffset = ScaleHorizontal(leftMargin);
+            double topOffset = ScaleVertical(top);
+            double scale = PaddingUnit;
+            // Both panels scale text by the smaller of PaddingUnit and MarginUnit, while column widths use PaddingUnit
             // alone. This keeps the text no larger than either factor allows.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // The cast to int drops the fraction rather than rounding. For example, (10 + 2) *
             // 0.75 gives 9, and a product of 9.9 would also give 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             CalculationHelpers formatter = new CalculationHelpers();
             Grid table = new Grid();
             // The segment at index 3 of the astro header is joined with the chalit label, and the
             // result is expanded again. HeaderTexts[0] becomes the title and [1] to [3] the column
             // labels, so the expansion must yield at least four entries.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[3] + GlobalState.SegmentSeparator + akum.GetString("tBhavaChalitDegree"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[3] + GlobalState.SegmentSeparator + LanguageResources.GetString("tBhavaChalitDegree"), ref LanguageResources);
 
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
 
-            // The nine widths are 65, 70, 65, 70, 50, 70, 65, 70, 65, which is 590 * alck in
+            // The nine widths are 65, 70, 65, 70, 50, 70, 65, 70, 65, which is 590 * PaddingUnit in
             // total. They mirror around the narrow house-number column in the middle, so a change
             // on one side needs the matching change on the other.
             ColumnDefinition column;
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * alck);
+            column.Width = new GridLength(65 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * alck);
+            column.Width = new GridLength(70 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * alck);
+            column.Width = new GridLength(65 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * alck);
+            column.Width = new GridLength(70 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(50 * alck);
+            column.Width = new GridLength(50 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * alck);
+            column.Width = new GridLength(70 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * alck);
+            column.Width = new GridLength(65 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * alck);
+            column.Width = new GridLength(70 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * alck);
+            column.Width = new GridLength(65 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             TextBlock cell;
@@ -96,7 +96,7 @@ namespace Horoscope
             box.Stretch = Stretch.Fill;
 
             frame.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            frame.Width = width * alci;
+            frame.Width = width * WidthScale;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -209,7 +209,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 // Each sign byte is used directly as an index into SignNames, so it must be below
                 // that array's length.
                 cell.Text = SignNames[maleSignsA[house]];
@@ -224,7 +224,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = result;
                 table.Children.Add(cell);
                 cell = new TextBlock();
@@ -235,7 +235,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = SignNames[maleSignsB[house]];
                 table.Children.Add(cell);
 
@@ -248,7 +248,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = result;
                 table.Children.Add(cell);
                 cell = new TextBlock();
@@ -269,7 +269,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = SignNames[femaleSignsB[house]];
                 table.Children.Add(cell);
 
@@ -282,7 +282,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = result;
                 table.Children.Add(cell);
                 cell = new TextBlock();
@@ -293,7 +293,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = SignNames[femaleSignsA[house]];
                 table.Children.Add(cell);
 
@@ -306,18 +306,18 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = result;
                 table.Children.Add(cell);
             }
-            // Grid rules and the rounded border are added only when albc is set; otherwise the
+            // Grid rules and the rounded border are added only when BordersEnabled is set; otherwise the
             // table goes into the viewbox bare.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int rows = 8;
                 // row + 1 is the total row count, 15 here, so the vertical rules run to the bottom
                 // of the table.
@@ -345,46 +345,46 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double leftOffset = amrx(leftMargin);
-            double topOffset = amry(top);
+            ComputeScale(width, height);
+            double leftOffset = ScaleHorizontal(leftMargin);
+            double topOffset = ScaleVertical(top);
 
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 
 
             Grid table = new Grid();
-            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[5] + GlobalState.SegmentSeparator + akum.GetString("AstroTaraNm1"), ref akum);
-            table.Width = width * alci;
+            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[5] + GlobalState.SegmentSeparator + LanguageResources.GetString("AstroTaraNm1"), ref LanguageResources);
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             // The seven widths are 60, 60, 60, 90, 60, 60, 60. The wider centre column holds the
             // names, and the sides are equal so the two people line up.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(90 * alck);
+            column.Width = new GridLength(90 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
 
@@ -400,7 +400,7 @@ namespace Horoscope
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox box = new Viewbox();
             frame.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            frame.Width = width * alci;
+            frame.Width = width * WidthScale;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -451,7 +451,7 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // Male columns run C, B, A from left to right, while the female columns run A, B,
@@ -465,7 +465,7 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = NakshatraNames3[maleStarsB[i]];
@@ -476,7 +476,7 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = NakshatraNames3[maleStarsA[i]];
@@ -488,7 +488,7 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, albe, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 // StarNames is indexed 0 to 8 here, so it needs at least nine entries.
@@ -502,7 +502,7 @@ namespace Horoscope
                 // Female cells are right-aligned with a right margin, mirroring the left-aligned
                 // male cells.
                 cell.HorizontalAlignment = HorizontalAlignment.Right;
-                cell.Margin = new Thickness(0, 0, albe, 0);
+                cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = NakshatraNames3[femaleStarsA[i]];
@@ -513,7 +513,7 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = HorizontalAlignment.Right;
-                cell.Margin = new Thickness(0, 0, albe, 0);
+                cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = NakshatraNames3[femaleStarsB[i]];
@@ -524,20 +524,20 @@ namespace Horoscope
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = HorizontalAlignment.Right;
-                cell.Margin = new Thickness(0, 0, albe, 0);
+                cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = NakshatraNames3[femaleStarsC[i]];
                 table.Children.Add(cell);
             }
             // Unlike the house panel, the border always wraps the table here, and the grid rules
-            // are always drawn. Only the border's stroke and corner radius depend on albc.
+            // are always drawn. Only the border's stroke and corner radius depend on BordersEnabled.
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int rows = 3;
             // row + 1 is 11 here, the total number of grid rows.
@@ -556,8 +556,8 @@ namespace Horoscope
         /// </summary>
         private void ShowMatchingHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            string header = akum.GetString("PrnMatchingHeader");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref akum)[3], left, right, top, bottom, width, height);
+            string header = LanguageResources.GetString("PrnMatchingHeader");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref LanguageResources)[3], left, right, top, bottom, width, height);
         }
 
         /// <summary>

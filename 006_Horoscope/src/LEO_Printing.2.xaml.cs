@@ -238,27 +238,27 @@ namespace Horoscope
             double left = ToPageX(marL);
             double top = ToPageY(marT);
 
-            // The scale factor is capped at alcl, so fonts stop growing on large pages. For
+            // The scale factor is capped at MarginUnit, so fonts stop growing on large pages. For
             // example, with BaseSize 10, Padding 2 and ar 1.5, the size is (int)18 = 18.
             double ar = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                ar = alcl;
+                ar = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * ar);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * ar);
-            LabelFontSize = (int)((akub + Padding) * ar);
-            TitleFontSize2 = (int)((akty + Padding) * ar);
-            CellFontSize = (int)((akty + Padding) * ar);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * ar);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * ar);
+            CellFontSize = (int)((TitleBaseSize + Padding) * ar);
             // For chart types other than 0 and 11, the cell font is 3 points smaller before
             // scaling.
             if (ChartType != 0 && ChartType != 11)
             {
-                CellFontSize = (int)((akty - 3 + Padding) * ar);
+                CellFontSize = (int)((TitleBaseSize - 3 + Padding) * ar);
             }
             Grid grMain = new Grid();
 
-            grMain.Width = width * alci;
+            grMain.Width = width * WidthScale;
             grMain.Height = height * HeightScale;
             ColumnDefinition DefaultColumn = new ColumnDefinition();
             // All ten columns share a fixed width of 64 * paddingUnit. The Viewbox below then
@@ -309,7 +309,7 @@ namespace Horoscope
             grx.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vbx = new Viewbox();
             grx.Margin = new System.Windows.Thickness(left, top, marR, marB);
-            grx.Width = width * alci;
+            grx.Width = width * WidthScale;
             grx.Height = height * HeightScale;
             grx.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbx, 0);
@@ -340,7 +340,7 @@ namespace Horoscope
             runn.FontSize = TitleFontSize2;
             runn.FontFamily = Fonts.TextFamily06;
             runn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            runn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[10];
+            runn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[10];
             tb.Inlines.Add(runn);
             runn = new Run();
             runn.FontFamily = Fonts.TextFamily25;
@@ -358,7 +358,7 @@ namespace Horoscope
             // Each friendship code from y is used as an index into u. Codes 1 to 5 pick the
             // localized PrnFriendship labels, and codes 0 and 6 show a triple Separator. Any code
             // above 6 would be out of range.
-            string[] u = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[4], Separator + Separator + Separator };
+            string[] u = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[4], Separator + Separator + Separator };
             grMain.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             rc++;
             tb = new TextBlock();
@@ -424,12 +424,12 @@ namespace Horoscope
                     grMain.Children.Add(tb);
                 }
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 Border borderw = new Border();
                 borderw.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderw.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderw.CornerRadius = new CornerRadius(albg);
+                borderw.CornerRadius = new CornerRadius(BorderRadius);
                 int col = 9;
                 // The rules start at row 2, below the title, and end at the last row, rc + 1 being
                 // the row count. Horizontal rules go under rows 1 and 2 and then under every data
@@ -460,23 +460,23 @@ namespace Horoscope
             double top = ToPageY(marT);
 
             double ar = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                ar = alcl;
+                ar = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * ar);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * ar);
-            LabelFontSize = (int)((akub + Padding) * ar);
-            TitleFontSize2 = (int)((akty + Padding) * ar);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * ar);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * ar);
             CellFontSize = (int)((ValueBaseSize + Padding) * ar);
-            FooterFontSize = (int)((akua + Padding) * ar);
-            AdjustedFontSize = (int)((akua + Padding) * ar);
+            FooterFontSize = (int)((BaseSize + Padding) * ar);
+            AdjustedFontSize = (int)((BaseSize + Padding) * ar);
             if (ChartType != 0 && ChartType != 11)
             {
-                AdjustedFontSize = (int)((akua - 3 + Padding) * ar);
+                AdjustedFontSize = (int)((BaseSize - 3 + Padding) * ar);
             }
             Grid grMain = new Grid();
-            grMain.Width = width * alci;
+            grMain.Width = width * WidthScale;
             grMain.Height = height * HeightScale;
 
             ColumnDefinition co = new ColumnDefinition();
@@ -548,7 +548,7 @@ namespace Horoscope
             gr.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
             gr.Margin = new System.Windows.Thickness(left, top, marR, marB);
-            gr.Width = width * alci;
+            gr.Width = width * WidthScale;
             gr.Height = height * HeightScale;
             gr.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -582,7 +582,7 @@ namespace Horoscope
 
             grMain.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             rc++;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
             // flt to nhb picks which entries of the order array q are shown. With OptAshtakVarga
             // off, or on with any order other than 1, entries 0 to 7 are shown (8 rows). With
             // order 1, entries 1 to 7 are shown; with order 0 and the option on, entries 0 to 6
@@ -621,7 +621,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Left;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.Text = PlanetNames2[q[qsl]];
                 grMain.Children.Add(tb);
             }
@@ -638,7 +638,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(albd, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Text = Latitudes[0];
             grMain.Children.Add(tb);
 
@@ -654,7 +654,7 @@ namespace Horoscope
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(albd, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.Text = Latitudes[1];
             grMain.Children.Add(tb);
 
@@ -675,7 +675,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, qk);
                 tb.HorizontalAlignment = HorizontalAlignment.Right;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Margin = new Thickness(0, 0, albe, 0);
+                tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // Column 13 shows the total label (Latitudes[3]); columns 1 to 12 show
                 // HouseNames[0..11].
                 if (qk < 13)
@@ -702,7 +702,7 @@ namespace Horoscope
                     Grid.SetColumn(tb, qk);
                     tb.HorizontalAlignment = HorizontalAlignment.Right;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(0, 0, albe, 0);
+                    tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     // Scores are looked up through q, so row order follows the chosen planet
                     // order, and the label in column 0 uses the same q index.
                     tb.Text = GlobalFunction.ActiveSet.SarvAshtak[q[ab]][qk].ToString();
@@ -726,20 +726,20 @@ namespace Horoscope
                     Grid.SetColumn(tb, qk);
                     tb.HorizontalAlignment = HorizontalAlignment.Right;
                     tb.VerticalAlignment = VerticalAlignment.Center;
-                    tb.Margin = new Thickness(0, 0, albe, 0);
+                    tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tb.Text = GlobalFunction.ActiveSet.SarvAshtak[ab][qk].ToString();
                     grMain.Children.Add(tb);
 
                 }
 
             }
-            if (albc == true)
+            if (BordersEnabled == true)
             {
 
                 Border borderx = new Border();
                 borderx.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderx.CornerRadius = new CornerRadius(albg);
+                borderx.CornerRadius = new CornerRadius(BorderRadius);
                 int rx = 13;
 
 

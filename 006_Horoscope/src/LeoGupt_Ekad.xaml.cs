@@ -42,12 +42,12 @@ namespace Horoscope
             double bottom = marginBottom;
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double scaledLeft = amrx(left);
-            double scaledTop = amry(marginTop);
+            ComputeScale(pageWidth, pageHeight);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(marginTop);
             double scale = paddingUnit;
-            // The scale is paddingUnit capped at alcl, so fonts stop growing past that factor.
-            if (paddingUnit > alcl) { scale = alcl; }
+            // The scale is paddingUnit capped at MarginUnit, so fonts stop growing past that factor.
+            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
             // Chart types 0 and 11 take one set of font sizes and every other type takes the
             // second set. The same split chooses the city label further down. Sizes are truncated
             // to int after scaling.
@@ -62,7 +62,7 @@ namespace Horoscope
             {
                 SmallFontSize2 = (int)((BaseSize - 2 + Padding) * scale);
                 TitleFontSize = (int)((HeaderFontBase - 1) * scale);
-                TitleFontSize2 = (int)((akty - 1) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 1) * scale);
                 CellFontSize = (int)((ValueBaseSize - 2 + Padding) * scale);
             }
             new Panchang();
@@ -79,7 +79,7 @@ namespace Horoscope
             // adding or removing a column means changing those spans too. Widths are only
             // relative, because the Viewbox stretches the table to the container.
             var table = new Grid();
-            table.Width = pageWidth * alci;
+            table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             var column = new System.Windows.Controls.ColumnDefinition();
             column.Width = new System.Windows.GridLength((double)((42d) * paddingUnit));
@@ -132,9 +132,9 @@ namespace Horoscope
             container.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             var viewBox = new Viewbox();
-            // Only left and top pass through amrx and amry; right and bottom are used as given.
+            // Only left and top pass through ScaleHorizontal and ScaleVertical; right and bottom are used as given.
             container.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
-            container.Width = (pageWidth * alci);
+            container.Width = (pageWidth * WidthScale);
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -150,7 +150,7 @@ namespace Horoscope
             fnt += 1;
             clr = new TextBlock();
             clr.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; clr.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            clr.Margin = new Thickness((double)(albd), 0, (double)(albe), 0);
+            clr.Margin = new Thickness((double)(BorderPadLeft), 0, (double)(BorderPadRight), 0);
             // fnt is 1 here, so the title starts at row 0 and covers rows 0 and 1.
             Grid.SetRow(clr, (fnt - 1));
             Grid.SetRowSpan(clr, 2);
@@ -168,14 +168,14 @@ namespace Horoscope
             // below.
             if (ChartType == 1)
             {
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[1];
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[1];
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize);
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                img.Text = " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize - 3);
@@ -189,7 +189,7 @@ namespace Horoscope
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 clr.Inlines.Add(img);
                 img = new Run();
                 img.FontSize = (double)(TitleFontSize - 3);
@@ -203,7 +203,7 @@ namespace Horoscope
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 clr.Inlines.Add(img);
                 table.Children.Add(clr);
             }
@@ -214,7 +214,7 @@ namespace Horoscope
                 img.FontWeight = System.Windows.FontWeights.Bold;
                 img.FontFamily = Fonts.zbp;
                 img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-                img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[1] + " - " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + rc.Year + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (rc.Year + 49);
+                img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[1] + " - " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + rc.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (rc.Year + 49);
                 clr.Inlines.Add(img);
                 table.Children.Add(clr);
             }
@@ -230,7 +230,7 @@ namespace Horoscope
                 if (ChartType != 0 && ChartType != 11) { cty = "mTtSu"; }
                 timG = " : 23:11 ";
                 timN = " : 82:30 ";
-                noT = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[1];
+                noT = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else
             {
@@ -257,7 +257,7 @@ namespace Horoscope
             img.FontWeight = System.Windows.FontWeights.Bold;
             img.FontFamily = Fonts.zby;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = cty + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            img.Text = cty + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(CellFontSize);
@@ -271,7 +271,7 @@ namespace Horoscope
             img.FontWeight = System.Windows.FontWeights.Bold;
             img.FontFamily = Fonts.zby;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[0] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             clr.Inlines.Add(img);
             img = new Run();
             img.FontSize = (double)(CellFontSize);
@@ -285,7 +285,7 @@ namespace Horoscope
             img.FontWeight = System.Windows.FontWeights.Bold;
             img.FontFamily = Fonts.zby;
             img.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-            img.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[2];
+            img.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2];
             clr.Inlines.Add(img);
             table.Children.Add(clr);
             clr = new TextBlock();
@@ -323,7 +323,7 @@ namespace Horoscope
             clr.TextWrapping = System.Windows.TextWrapping.Wrap;
             Grid.SetRow(clr, fnt);
             Grid.SetColumn(clr, 0);
-            clr.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            clr.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             table.Children.Add(clr);
             for (int i = 0; i < 13; i++)
             {
@@ -407,7 +407,7 @@ namespace Horoscope
                     // The first data column is month 9 read with the plain "_0" key. The
                     // thirteenth column, also month 9, uses the "1_0" key below.
                     krfks = mn1;
-                    kk = alal[krfks] + "_0";
+                    kk = MonthColumnKeys[krfks] + "_0";
                     // A value must split on spaces into exactly two parts, a day number and a
                     // month name. Anything else, such as an empty value or extra spaces, falls to
                     // the "----" branch.
@@ -491,13 +491,13 @@ namespace Horoscope
                     // row.
                     if (mn1 == 9)
                     {
-                        kk = alal[krfks] + "1_0";
-                        ss = alal[krfks] + "1_1";
+                        kk = MonthColumnKeys[krfks] + "1_0";
+                        ss = MonthColumnKeys[krfks] + "1_1";
                     }
                     else
                     {
-                        kk = alal[krfks] + "_0";
-                        ss = alal[krfks] + "_1";
+                        kk = MonthColumnKeys[krfks] + "_0";
+                        ss = MonthColumnKeys[krfks] + "_1";
                     }
                     var LA = dtArya.Rows[0][kk].ToString().Split(' ');
                     var LN = dtNaya.Rows[0][kk].ToString().Split(' ');
@@ -683,7 +683,7 @@ namespace Horoscope
             }
             var bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+            bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
             bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             // These are the rules under the city line (row 2) and under the month header (row 3).
@@ -693,7 +693,7 @@ namespace Horoscope
             table.Children.Add(bkt);
             bkt = new Border();
             bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+            bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
             bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(bkt, 3);
@@ -707,7 +707,7 @@ namespace Horoscope
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 0.5);
-                bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
                 bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.zab);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                 Grid.SetRow(bkt, ((i * 5) + 4));
@@ -739,10 +739,10 @@ namespace Horoscope
                 Grid.SetRowSpan(bkt, fnt);
                 table.Children.Add(bkt);
             }
-            // When albc is false, the outer frame is drawn as separate rules: right of column 13,
-            // left of column 0, and bottom of the last row. When albc is true, the enclosing
+            // When BordersEnabled is false, the outer frame is drawn as separate rules: right of column 13,
+            // left of column 0, and bottom of the last row. When BordersEnabled is true, the enclosing
             // Border draws the frame instead, so only one of the two frames appears.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
@@ -762,7 +762,7 @@ namespace Horoscope
                 table.Children.Add(bkt);
                 bkt = new Border();
                 bkt.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                bkt.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bkt.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
                 bkt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                 bkt.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; bkt.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(bkt, fnt);
@@ -770,14 +770,14 @@ namespace Horoscope
                 Grid.SetColumnSpan(bkt, 14);
                 table.Children.Add(bkt);
             }
-            // bl wraps the table in both cases. Without albc it has no thickness and only passes
+            // bl wraps the table in both cases. Without BordersEnabled it has no thickness and only passes
             // the table on to the Viewbox.
             var bl = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 bl.BorderThickness = new Thickness((double)(1), 1, (double)(1), 1);
                 bl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
-                bl.CornerRadius = new System.Windows.CornerRadius((double)(albg));
+                bl.CornerRadius = new System.Windows.CornerRadius((double)(BorderRadius));
             }
             int sd = 14;
             AddRangeRowRules(ref table, 2, (sd + 1), fnt);

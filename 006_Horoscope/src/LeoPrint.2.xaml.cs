@@ -19,9 +19,9 @@ namespace Horoscope {
     private void amde(double left, double right, double top, double bottom, double width, double height) {
       if (IsDisabled) return;
       BaseOffset = 0;
-      amrt(width, height);
-      double marginLeft = amrx(left);
-      double marginTop = amry(top);
+      ComputeScale(width, height);
+      double marginLeft = ScaleHorizontal(left);
+      double marginTop = ScaleVertical(top);
       ScaleMuhurtaFonts();
       // rc starts at -1 and is raised to 0 here. The title is placed at rc - 1 after the next
       // increment, so it occupies rows 0 and 1, the headers go in rows 2 and 3, and body rows
@@ -41,8 +41,8 @@ namespace Horoscope {
       // throws.
       DataRow[] subRows = subCategories.Select("SubIndex=" + subIndex);
       string text = subRows[0]["SubCategory"].ToString();
-      string[] pakshaNames = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
-      string[] tithiNames = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
+      string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+      string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
       Grid table;
       // These two category and sub-index pairs use the nine-column layout with the extra rekha
       // column. Every other pair uses eight columns.
@@ -57,11 +57,11 @@ namespace Horoscope {
         Grid.SetColumnSpan(title, 9);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         rc++;
-        Latitudes = new string[9] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
-          GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratLagnaTithiNm"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
+        Latitudes = new string[9] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratLagnaTithiNm"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
         AddMuhurtaHeaderRow(table, rc);
         AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.zdx, "%");
         rc++;
@@ -110,9 +110,9 @@ namespace Horoscope {
           // CallFillTime and SetRecForMuArr fill timeTable, timeBuffer and the Alf records for
           // this date. They must run before the time loop reads them.
           bestTimeIndex = 0;
-          akze = dateIndex;
-          timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-          recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+          SelectedDateIndex = dateIndex;
+          timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+          recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
           started = false;
           hasEnd = false;
           // The date and weekday are printed only on the first row of each date, which is when
@@ -126,8 +126,8 @@ namespace Horoscope {
             // ShowTimesKundli moves CurrentIndex to this time slot's records. Alf[CurrentIndex -
             // 1].ToTime is used as the slot's start, so CurrentIndex must be at least 1 after this
             // call.
-            muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
-            recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+            muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+            recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
             time.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
             text = time.TimeToStr();
             // A timeBuffer value of 0 opens or extends a window. A value of 1 closes an open
@@ -385,10 +385,10 @@ namespace Horoscope {
         Grid.SetColumnSpan(title, 8);
         title.VerticalAlignment = System.Windows.VerticalAlignment.Center;
         rc++;
-        Latitudes = new string[8] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
-          GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
-          GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9], GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10] };
+        Latitudes = new string[8] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
+          GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10] };
         AddMuhurtaHeaderRow(table, rc);
         AddMuhurtaHeaderCell(table, rc, 4, CellFontSize, Fonts.zdx, "%");
         rc++;
@@ -429,9 +429,9 @@ namespace Horoscope {
             rc++;
           }
           bestTimeIndex = 0;
-          akze = dateIndex;
-          timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-          recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+          SelectedDateIndex = dateIndex;
+          timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+          recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
           started = false;
           hasEnd = false;
           dateRowCount = 0;
@@ -440,8 +440,8 @@ namespace Horoscope {
           {
             if (!EnsureMuhurtaRow(ref rc, maxRows, ref table, ref pageGrid, ref viewbox, left, right, top, bottom, width, height, MuhurtaGeneralColumns)) return;
             bestTimeIndex = timeIndex;
-            muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
-            recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+            muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+            recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
             time.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
             text = time.TimeToStr();
             if (timeBuffer[timeIndex] == 0)
@@ -657,24 +657,24 @@ namespace Horoscope {
       pageGrid.Children.Add(viewbox);
       Page.Children.Add(pageGrid);
       GlobalFunction.ActiveSet = null;
-      aldv.Visibility = System.Windows.Visibility.Visible;
+      PrintButton.Visibility = System.Windows.Visibility.Visible;
     }
 
     /// <summary>
-    /// Fonts are scaled by the smaller of alck and alcl and truncated to whole points. For example,
+    /// Fonts are scaled by the smaller of PaddingUnit and MarginUnit and truncated to whole points. For example,
     /// 12 + Padding 2 at scale 0.75 gives 10.
     /// </summary>
     private void ScaleMuhurtaFonts()
     {
-      double scale = alck;
-      if (alck > alcl) scale = alcl;
+      double scale = PaddingUnit;
+      if (PaddingUnit > MarginUnit) scale = MarginUnit;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-      TitleFontSize2 = (int)((akty + Padding) * scale);
+      TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
       CellFontSize = (int)((ValueBaseSize + Padding) * scale);
     }
 
     /// <summary>
-    /// The page grid has a single cell. Its size is the paper size multiplied by alci for width and
+    /// The page grid has a single cell. Its size is the paper size multiplied by WidthScale for width and
     /// by HeightScale for height, the same factors CreateMuhurtaTable uses.
     /// </summary>
     private Grid CreateMuhurtaPageGrid(double marginLeft, double marginTop, double marginRight, double marginBottom, double width, double height)
@@ -683,7 +683,7 @@ namespace Horoscope {
       pageGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
       pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
       pageGrid.Margin = new System.Windows.Thickness(marginLeft, marginTop, marginRight, marginBottom);
-      pageGrid.Width = width * alci;
+      pageGrid.Width = width * WidthScale;
       pageGrid.Height = height * HeightScale;
       pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       return pageGrid;
@@ -692,17 +692,17 @@ namespace Horoscope {
     /// <summary>
     /// Builds one page's table with exactly rowCount rows of default star height, so every row
     /// takes 1/rowCount of the page height whether it is filled or not. Column widths are
-    /// multiplied by alck, the same factor used for fonts.
+    /// multiplied by PaddingUnit, the same factor used for fonts.
     /// </summary>
     private Grid CreateMuhurtaTable(double width, double height, double[] columnWidths, int rowCount)
     {
       Grid table = new System.Windows.Controls.Grid();
-      table.Width = width * alci;
+      table.Width = width * WidthScale;
       table.Height = height * HeightScale;
       foreach (double columnWidth in columnWidths)
       {
         ColumnDefinition coldef = new ColumnDefinition();
-        coldef.Width = new GridLength(columnWidth * alck);
+        coldef.Width = new GridLength(columnWidth * PaddingUnit);
         table.ColumnDefinitions.Add(coldef);
       }
       for (int i = 0; i < rowCount; i++)
@@ -738,12 +738,12 @@ namespace Horoscope {
         PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
       }
       // StartPage and the layout recalculation must run before the new table is built, because
-      // CreateMuhurtaTable and ScaleMuhurtaFonts read the scale values that amrt sets.
+      // CreateMuhurtaTable and ScaleMuhurtaFonts read the scale values that ComputeScale sets.
       StartPage();
       BaseOffset = 0;
-      amrt(width, height);
-      double marginLeft = amrx(left);
-      double marginTop = amry(top);
+      ComputeScale(width, height);
+      double marginLeft = ScaleHorizontal(left);
+      double marginTop = ScaleVertical(top);
       ScaleMuhurtaFonts();
       table = CreateMuhurtaTable(width, height, columnWidths, rowCount);
       pageGrid = CreateMuhurtaPageGrid(marginLeft, marginTop, right, bottom, width, height);
@@ -799,7 +799,7 @@ namespace Horoscope {
     }
 
     /// <summary>
-    /// Month heading spanning the whole table. akst is indexed by month - 1, so month must be
+    /// Month heading spanning the whole table. MonthNames is indexed by month - 1, so month must be
     /// between 1 and 12. The year is drawn in the number font, separated by a comma.
     /// </summary>
     private void AddMuhurtaMonthRow(Grid table, int row, int columnSpan, int month, int year)
@@ -811,7 +811,7 @@ namespace Horoscope {
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
       Run mTxt = new Run();
       mTxt.FontFamily = Fonts.zch;
-      mTxt.Text = akst[month - 1];
+      mTxt.Text = MonthNames[month - 1];
       mTxt.FontSize = SmallFontSize2;
       mTxt.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
       cell.Inlines.Add(mTxt);

@@ -23,21 +23,21 @@ namespace Horoscope
             double mymr44 = mypc44, mymr45 = my45;
             double mymr46 = r;
             BaseOffset = 0;
-            amrt(my46, my47);
-            double mymr47 = amrx(mymr44);
-            double mymr48 = amry(trigtp);
-            // The scale factor is the smaller of alck and alcl, read after amrt has run. Each font
+            ComputeScale(my46, my47);
+            double mymr47 = ScaleHorizontal(mymr44);
+            double mymr48 = ScaleVertical(trigtp);
+            // The scale factor is the smaller of PaddingUnit and MarginUnit, read after ComputeScale has run. Each font
             // size below is (base + Padding) times this factor, truncated to int. For example,
             // base 10, Padding 2 and factor 0.75 give 9.
-            double mymr49 = alck;
-            if (alck > alcl)
+            double mymr49 = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                mymr49 = alcl;
+                mymr49 = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * mymr49);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * mymr49);
-            LabelFontSize = (int)((akub + Padding) * mymr49);
-            TitleFontSize2 = (int)((akty + Padding) * mymr49);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * mymr49);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * mymr49);
             CellFontSize = (int)((ValueBaseSize + Padding) * mymr49);
             Panchang m400 = new Panchang();
 
@@ -56,30 +56,30 @@ namespace Horoscope
             int m402 = m400.PanchangYearlyFestivalReport(m401, st400, 2, out hs000, out hs110, out hs202, out tt511, out mt420, ChartType);
 
             Grid m403 = new Grid();
-            m403.Width = my46 * alci;
+            m403.Width = my46 * WidthScale;
             m403.Height = my47 * HeightScale;
 
             // Six columns form three name/date pairs. Name columns are 163, 163 and 164 wide and
-            // date columns 50, all multiplied by alck.
+            // date columns 50, all multiplied by PaddingUnit.
             ColumnDefinition m404 = new ColumnDefinition();
-            m404.Width = new GridLength(163 * alck);
+            m404.Width = new GridLength(163 * PaddingUnit);
             m403.ColumnDefinitions.Add(m404);
             m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * alck);
-            m403.ColumnDefinitions.Add(m404);
-
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(163 * alck);
-            m403.ColumnDefinitions.Add(m404);
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * alck);
+            m404.Width = new GridLength(50 * PaddingUnit);
             m403.ColumnDefinitions.Add(m404);
 
             m404 = new ColumnDefinition();
-            m404.Width = new GridLength(164 * alck);
+            m404.Width = new GridLength(163 * PaddingUnit);
             m403.ColumnDefinitions.Add(m404);
             m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * alck);
+            m404.Width = new GridLength(50 * PaddingUnit);
+            m403.ColumnDefinitions.Add(m404);
+
+            m404 = new ColumnDefinition();
+            m404.Width = new GridLength(164 * PaddingUnit);
+            m403.ColumnDefinitions.Add(m404);
+            m404 = new ColumnDefinition();
+            m404.Width = new GridLength(50 * PaddingUnit);
             m403.ColumnDefinitions.Add(m404);
 
             TextBlock m405;
@@ -97,10 +97,10 @@ namespace Horoscope
             m409.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox v400 = new Viewbox();
 
-            // Left and top pass through amrx and amry, while right and bottom are used exactly as
+            // Left and top pass through ScaleHorizontal and ScaleVertical, while right and bottom are used exactly as
             // passed in.
             m409.Margin = new Thickness(mymr47, mymr48, mymr45, mymr46);
-            m409.Width = my46 * alci;
+            m409.Width = my46 * WidthScale;
             m409.Height = my47 * HeightScale;
             m409.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(v400, 0);
@@ -121,7 +121,7 @@ namespace Horoscope
             m405 = new TextBlock();
             m405.HorizontalAlignment = HorizontalAlignment.Center;
             m405.VerticalAlignment = VerticalAlignment.Center;
-            m405.Margin = new Thickness(albd, 0, albe, 0);
+            m405.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(m405, m406);
             Grid.SetColumn(m405, 0);
             Grid.SetColumnSpan(m405, 6);
@@ -139,7 +139,7 @@ namespace Horoscope
             r400.FontFamily = Fonts.TextFamily08;
             r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Segment 7 of the birth-details label set follows pelnetix name.
-            r400.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             m405.Inlines.Add(r400);
 
             r400 = new Run();
@@ -157,7 +157,7 @@ namespace Horoscope
             r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The direction label is chosen by the index DirectionLbl returns for the latitude's
             // direction, followed by segment 8 of the birth-details label set.
-            r400.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             m405.Inlines.Add(r400);
 
             r400 = new Run();
@@ -173,9 +173,9 @@ namespace Horoscope
             r400.FontWeight = FontWeights.Bold;
             r400.FontFamily = Fonts.TextFamily08;
             r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            // As for latitude, but using the longitude's direction, then akte and segment 9 of the
+            // As for latitude, but using the longitude's direction, then separatorText and segment 9 of the
             // birth-details label set.
-            r400.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + akte + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9];
+            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)] + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9];
             m405.Inlines.Add(r400);
 
             r400 = new Run();
@@ -192,7 +192,7 @@ namespace Horoscope
             r400.FontFamily = Fonts.TextFamily08;
             r400.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Unlike the coordinates, the zone line ends with its direction label alone.
-            r400.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            r400.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
             m405.Inlines.Add(r400);
 
             m403.Children.Add(m405);
@@ -210,7 +210,7 @@ namespace Horoscope
                 Grid.SetRow(m405, m406);
                 Grid.SetColumn(m405, i * 2);
                 // All three column pairs get the same heading text, one run per pass of this loop.
-                m405.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TablesRemark"), ref akum)[1];
+                m405.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesRemark"), ref LanguageResources)[1];
                 m405.Margin = new Thickness(3, 0, 0, 0);
                 m403.Children.Add(m405);
 
@@ -223,7 +223,7 @@ namespace Horoscope
                 m405.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(m405, m406);
                 Grid.SetColumn(m405, i * 2 + 1);
-                m405.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0];
+                m405.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
                 m405.Margin = new Thickness(0, 0, 3, 0);
                 m403.Children.Add(m405);
             }
@@ -281,8 +281,8 @@ namespace Horoscope
                 }
                 else
                 {
-                    // akss is indexed by month minus one, so Month must be 1 to 12 here.
-                    mon1 = akss[m410.Month - 1];
+                    // AlternateMonthNames is indexed by month minus one, so Month must be 1 to 12 here.
+                    mon1 = AlternateMonthNames[m410.Month - 1];
                     com1 = m410.Month.ToString();
 
                     m405 = new TextBlock();
@@ -330,7 +330,7 @@ namespace Horoscope
             // These two borders sit under rows 0 and 1 and set the place line and headings apart
             // from the festival rows.
             br00.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br00.CornerRadius = new CornerRadius(albg);
+            br00.CornerRadius = new CornerRadius(BorderRadius);
             br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br00.HorizontalAlignment = HorizontalAlignment.Stretch;
             br00.VerticalAlignment = VerticalAlignment.Bottom;
@@ -340,7 +340,7 @@ namespace Horoscope
             m403.Children.Add(br00);
             br00 = new Border();
             br00.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            br00.CornerRadius = new CornerRadius(albg);
+            br00.CornerRadius = new CornerRadius(BorderRadius);
             br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br00.HorizontalAlignment = HorizontalAlignment.Stretch;
             br00.VerticalAlignment = VerticalAlignment.Bottom;
@@ -364,9 +364,9 @@ namespace Horoscope
                 Grid.SetRowSpan(br00, m406);
                 m403.Children.Add(br00);
             }
-            // When albc is false, the left edge, right edge and bottom rule are drawn as separate
+            // When BordersEnabled is false, the left edge, right edge and bottom rule are drawn as separate
             // borders. When it is true, br999 draws the whole outer box instead.
-            if (albc == false)
+            if (BordersEnabled == false)
             {
                 br00 = new Border();
                 br00.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -390,7 +390,7 @@ namespace Horoscope
 
                 br00 = new Border();
                 br00.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                br00.CornerRadius = new CornerRadius(albg);
+                br00.CornerRadius = new CornerRadius(BorderRadius);
                 br00.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 br00.HorizontalAlignment = HorizontalAlignment.Stretch;
                 br00.VerticalAlignment = VerticalAlignment.Bottom;
@@ -402,11 +402,11 @@ namespace Horoscope
 
             Border br999 = new Border();
 
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 br999.BorderThickness = new Thickness(1, 1, 1, 1);
                 br999.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br999.CornerRadius = new CornerRadius(albg);
+                br999.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int my9999 = 5;
@@ -435,21 +435,21 @@ namespace Horoscope
             double mymr46 = r;
 
             BaseOffset = 0;
-            amrt(my46, my47);
-            double mymr49 = alck;
-            if (alck > alcl)
+            ComputeScale(my46, my47);
+            double mymr49 = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                mymr49 = alcl;
+                mymr49 = MarginUnit;
             }
-            // Title size follows the same rule as the grid fonts, (akuf + Padding) times the
-            // smaller of alck and alcl, truncated.
-            TitleFontSize = (int)((akuf + Padding) * mymr49);
+            // Title size follows the same rule as the grid fonts, (HeaderFontBase + Padding) times the
+            // smaller of PaddingUnit and MarginUnit, truncated.
+            TitleFontSize = (int)((HeaderFontBase + Padding) * mymr49);
 
-            double mymr410 = amrx(mymr44);
-            double mymr411 = amry(trigtp);
+            double mymr410 = ScaleHorizontal(mymr44);
+            double mymr411 = ScaleVertical(trigtp);
 
             StackPanel m403 = new StackPanel();
-            m403.Width = my46 * alci;
+            m403.Width = my46 * WidthScale;
             m403.Height = my47 * HeightScale;
             m403.Margin = new Thickness(mymr410, mymr411, mymr45, mymr46);
             m403.HorizontalAlignment = HorizontalAlignment.Center;
@@ -484,7 +484,7 @@ namespace Horoscope
 
             TextBlock tb000;
             StackPanel s400 = new StackPanel();
-            s400.Width = my46 * alci;
+            s400.Width = my46 * WidthScale;
             s400.Height = my47 * HeightScale;
             s400.HorizontalAlignment = HorizontalAlignment.Center;
 
@@ -503,7 +503,7 @@ namespace Horoscope
             r110.FontWeight = FontWeights.Bold;
             r110.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // Segment 3 of this label set comes before the calendar year.
-            r110.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + StartYear.ToString();
+            r110.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + StartYear.ToString();
             tb000.Inlines.Add(r110);
 
             r110 = new Run();
@@ -522,7 +522,7 @@ namespace Horoscope
             // Prints the era year, Separator, and then the next year with its first two characters
             // removed. With p101 = 2080 the text is 2080, Separator, "81". Substring(2) throws
             // when p101 + 1 has fewer than two characters.
-            r110.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0] + " " + p101 + Separator + (p101 + 1).ToString().Substring(2);
+            r110.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + p101 + Separator + (p101 + 1).ToString().Substring(2);
             tb000.Inlines.Add(r110);
 
             r110 = new Run();

@@ -33,50 +33,50 @@ namespace Horoscope
 			this.ComputeScale(width, height);
 			double leftMargin = this.ScaleLeft(leftValue);
 			double topMargin = this.ScaleTop(top);
-			double scale = this.alck;
+			double scale = this.PaddingUnit;
 			// Taking the smaller factor keeps text within both the horizontal and the vertical
 			// scaling, so a wide page does not enlarge fonts past what the height allows.
-			if (this.alck > this.alcl)
+			if (this.PaddingUnit > this.MarginUnit)
 			{
-				scale = this.alcl;
+				scale = this.MarginUnit;
 			}
 			// Each size adds Padding before scaling. For example, a base of 10, padding 2 and
 			// scale 0.5 give (int)(12 * 0.5) = 6. The cast truncates toward zero, so it never
 			// rounds up.
 			this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * scale);
 			this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * scale);
-			this.LabelFontSize = (int)((double)(this.akub + this.Padding) * scale);
+			this.LabelFontSize = (int)((double)(this.LabelBaseSize + this.Padding) * scale);
 			this.CellFontSize = (int)((double)(this.ValueBaseSize + this.Padding) * scale);
 			// OptCalanderMode is global state that the loop overwrites. It is saved here and
 			// restored after the loop so that the rest of the program sees the mode the user
 			// chose. An exception inside the loop would skip the restore.
 			byte savedCalendarMode = GlobalFunction.OptCalanderMode;
 			new CalculationHelpers();
-			this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchang1Str"), ref this.akum);
+			this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchang1Str"), ref this.LanguageResources);
 			string calendarName = "";
 			// Element 2 of this option list is appended to the tithi column heading after
 			// DateSeparator.
-			string tithiSuffix = GlobalState.ExpandTemplateSegments(this.akum.GetString("PanchRpt3OptNm"), ref this.akum)[2];
+			string tithiSuffix = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PanchRpt3OptNm"), ref this.LanguageResources)[2];
 			string sakaLabel = "";
 			string samvatLabel = "";
 			Grid table = new Grid();
 			string text = "";
 			string yearText = "";
-			table.Width = width * this.alci;
+			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			// Column widths scale with alck only, not with the smaller factor used for fonts. The
+			// Column widths scale with PaddingUnit only, not with the smaller factor used for fonts. The
 			// Viewbox stretches the whole grid to the container afterwards.
-			column.Width = new GridLength(70 * this.alck);
+			column.Width = new GridLength(70 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(110 * this.alck);
+			column.Width = new GridLength(110 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80 * this.alck);
+			column.Width = new GridLength(80 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(100 * this.alck);
+			column.Width = new GridLength(100 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			TextBlock cell;
 			// Starts at -1 so the first increment places the header row at index 0. Afterwards,
@@ -87,7 +87,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * this.alci;
+			container.Width = width * this.WidthScale;
 			container.Height = height * this.HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
@@ -110,12 +110,12 @@ namespace Horoscope
 			cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
 			cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-			cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+			cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 0);
-			cell.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("Calc"), ref this.akum)[0];
+			cell.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Calc"), ref this.LanguageResources)[0];
 			table.Children.Add(cell);
 			cell = new TextBlock();
 			cell.FontSize = (double)this.HeaderFontSize;
@@ -123,12 +123,12 @@ namespace Horoscope
 			cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
 			cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-			cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+			cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 1);
-			cell.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("Year1"), ref this.akum)[0];
+			cell.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Year1"), ref this.LanguageResources)[0];
 			table.Children.Add(cell);
 			cell = new TextBlock();
 			cell.FontSize = (double)this.HeaderFontSize;
@@ -136,12 +136,12 @@ namespace Horoscope
 			cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
 			cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-			cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+			cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 2);
-			cell.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("Mah"), ref this.akum)[0];
+			cell.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Mah"), ref this.LanguageResources)[0];
 			table.Children.Add(cell);
 			cell = new TextBlock();
 			cell.FontSize = (double)this.HeaderFontSize;
@@ -149,12 +149,12 @@ namespace Horoscope
 			cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
 			cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-			cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+			cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 			cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(cell, row);
 			Grid.SetColumn(cell, 3);
-			cell.Text = string.Concat(GlobalState.ExpandTemplateSegments(this.akum.GetString("Tithi"), ref this.akum)[0], this.DateSeparator, tithiSuffix);
+			cell.Text = string.Concat(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Tithi"), ref this.LanguageResources)[0], this.DateSeparator, tithiSuffix);
 			table.Children.Add(cell);
 			// The mode must be set before the panchang calls. CallPanchangCalc and
 			// CallAfterCalanderChange read it through GlobalFunction, so both are repeated for
@@ -164,9 +164,9 @@ namespace Horoscope
 				GlobalFunction.OptCalanderMode = (byte)mode;
 				// The calendar's name is picked from the list by the current mode, so that list
 				// needs at least eight entries.
-				calendarName = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroCalendarTypeNm"), ref this.akum)[GlobalFunction.OptCalanderMode];
-				samvatLabel = GlobalState.ExpandTemplateSegments(this.akum.GetString("Samvat"), ref this.akum)[0];
-				sakaLabel = GlobalState.ExpandTemplateSegments(this.akum.GetString("Saka"), ref this.akum)[0];
+				calendarName = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroCalendarTypeNm"), ref this.LanguageResources)[GlobalFunction.OptCalanderMode];
+				samvatLabel = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Samvat"), ref this.LanguageResources)[0];
+				sakaLabel = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Saka"), ref this.LanguageResources)[0];
 				panchang.CallPanchangCalc(GlobalFunction.ActiveSet.DOB, out panchangValues);
 				panchang.CallAfterCalanderChange(GlobalFunction.ActiveSet.DOB, out dayValue, out tithiNumber, out samvatYear, out eraYear, out monthIndex, out extraValue);
 				table.RowDefinitions.Add(new RowDefinition());
@@ -177,7 +177,7 @@ namespace Horoscope
 				cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
 				cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
 				cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+				cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				Grid.SetRow(cell, row);
@@ -200,17 +200,17 @@ namespace Horoscope
 				}
 				else if (GlobalFunction.OptCalanderMode == 2)
 				{
-					text = GlobalState.ExpandTemplateSegments(this.akum.GetString("San"), ref this.akum)[0];
+					text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("San"), ref this.LanguageResources)[0];
 					yearText = string.Concat(" : ", eraYear.ToString());
 				}
 				else if (GlobalFunction.OptCalanderMode == 4)
 				{
-					text = GlobalState.ExpandTemplateSegments(this.akum.GetString("Kollam"), ref this.akum)[0];
+					text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Kollam"), ref this.LanguageResources)[0];
 					yearText = string.Concat(" : ", eraYear.ToString());
 				}
 				cell = new TextBlock();
 				cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+				cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(cell, row);
@@ -236,11 +236,11 @@ namespace Horoscope
 				text = this.FestivalNames[monthIndex - 1];
 				if (GlobalFunction.OptCalanderMode == 3)
 				{
-					text = GlobalState.ExpandTemplateSegments(this.akum.GetString("DBTamilMahNm"), ref this.akum)[monthIndex - 1];
+					text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DBTamilMahNm"), ref this.LanguageResources)[monthIndex - 1];
 				}
 				if (GlobalFunction.OptCalanderMode == 4)
 				{
-					text = GlobalState.ExpandTemplateSegments(this.akum.GetString("DBKeralaMahNm"), ref this.akum)[monthIndex - 1];
+					text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DBKeralaMahNm"), ref this.LanguageResources)[monthIndex - 1];
 				}
 				cell = new TextBlock();
 				cell.FontSize = (double)this.SmallFontSize2;
@@ -248,7 +248,7 @@ namespace Horoscope
 				cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
 				cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
 				cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+				cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 				cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(cell, row);
@@ -263,7 +263,7 @@ namespace Horoscope
 					text = this.PakshaNames[(int)panchangValues[3]];
 					cell = new TextBlock();
 					cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+					cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 					cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 					cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					Grid.SetRow(cell, row);
@@ -294,7 +294,7 @@ namespace Horoscope
 					cell.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
 					cell.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
 					cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					cell.Margin = new Thickness(LeoPrinting.albd, 0, 0, 0);
+					cell.Margin = new Thickness(LeoPrinting.BorderPadLeft, 0, 0, 0);
 					cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 					cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					Grid.SetRow(cell, row);
@@ -306,15 +306,15 @@ namespace Horoscope
 			// The saved mode is put back before the border and rules are drawn, and before the
 			// method returns.
 			GlobalFunction.OptCalanderMode = savedCalendarMode;
-			// When albc is set, rules are drawn across all row + 1 rows with one header row, and
+			// When BordersEnabled is set, rules are drawn across all row + 1 rows with one header row, and
 			// the grid is wrapped in a rounded border. Otherwise the bare grid goes into the
 			// Viewbox.
-			if (LeoPrinting.albc)
+			if (LeoPrinting.BordersEnabled)
 			{
 				Border border = new Border();
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(LeoPrinting.albg);
+				border.CornerRadius = new CornerRadius(LeoPrinting.BorderRadius);
 				int headerRowCount = 1;
 				this.AddVerticalRules(ref table, 0, row + 1, headerRowCount);
 				this.AddRangeRowRules(ref table, 0, headerRowCount + 1, row);
@@ -334,16 +334,16 @@ namespace Horoscope
 		/// </summary>
 		private void RenderHeaderPrimary(double left, double right, double top, double bottom, double width, double height)
 		{
-			string headers = this.akum.GetString("PrnAstroHeader");
-			this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref this.akum)[15], left, right, top, bottom, width, height);
+			string headers = this.LanguageResources.GetString("PrnAstroHeader");
+			this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref this.LanguageResources)[15], left, right, top, bottom, width, height);
 		}
 		/// <summary>
 		/// Same as the primary heading, but uses index 16 of the list.
 		/// </summary>
 		private void RenderHeaderSecondary(double left, double right, double top, double bottom, double width, double height)
 		{
-			string headers = this.akum.GetString("PrnAstroHeader");
-			this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref this.akum)[16], left, right, top, bottom, width, height);
+			string headers = this.LanguageResources.GetString("PrnAstroHeader");
+			this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref this.LanguageResources)[16], left, right, top, bottom, width, height);
 		}
 	}
 }

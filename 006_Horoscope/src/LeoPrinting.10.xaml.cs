@@ -19,18 +19,18 @@ namespace Horoscope
       double leftEdge = left, rightEdge = right, bottomEdge = bottom;
       BaseOffset = 0;
 
-      // This runs before amrx and amry are called and before alck and alcl are read below.
-      amrt(width, height);
+      // This runs before ScaleHorizontal and ScaleVertical are called and before PaddingUnit and MarginUnit are read below.
+      ComputeScale(width, height);
 
-      double marginLeft = amrx(leftEdge);
-      double marginTop = amry(top);
+      double marginLeft = ScaleHorizontal(leftEdge);
+      double marginTop = ScaleVertical(top);
 
-      // Font sizes use the smaller of alck and alcl so that text fits both directions. For
-      // example, alck 1.2 and alcl 0.8 give 0.8.
-      double scale = alck;
-      if (alck > alcl)
+      // Font sizes use the smaller of PaddingUnit and MarginUnit so that text fits both directions. For
+      // example, PaddingUnit 1.2 and MarginUnit 0.8 give 0.8.
+      double scale = PaddingUnit;
+      if (PaddingUnit > MarginUnit)
       {
-        scale = alcl;
+        scale = MarginUnit;
       }
 
       // The int cast truncates rather than rounds: (10 + 2) * 0.8 = 9.6 becomes 9.
@@ -48,15 +48,15 @@ namespace Horoscope
       rc = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[3] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tIshtaphal"), ref LanguageStrings2)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[5] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[6] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[8] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[9] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[10] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lBirthDetails"), ref LanguageStrings2)[11] + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("State"), ref LanguageStrings2)[0], ref LanguageStrings2);
 
       System.Windows.Controls.Grid gr0 = new System.Windows.Controls.Grid();
-      gr0.Width = width * alci;
+      gr0.Width = width * WidthScale;
       gr0.Height = height * HeightScale;
       System.Windows.Controls.ColumnDefinition xcw = new System.Windows.Controls.ColumnDefinition();
-      // Column widths scale by alck alone, unlike the fonts, which use the smaller of the two
+      // Column widths scale by PaddingUnit alone, unlike the fonts, which use the smaller of the two
       // factors.
-      xcw.Width = new System.Windows.GridLength(130 * alck);
+      xcw.Width = new System.Windows.GridLength(130 * PaddingUnit);
       gr0.ColumnDefinitions.Add(xcw);
       xcw = new System.Windows.Controls.ColumnDefinition();
-      xcw.Width = new System.Windows.GridLength(140 * alck);
+      xcw.Width = new System.Windows.GridLength(140 * PaddingUnit);
       gr0.ColumnDefinitions.Add(xcw);
 
       // Every row increments clr before using it, so starting at -1 makes the first row index 0.
@@ -68,10 +68,10 @@ namespace Horoscope
 
       System.Windows.Controls.Viewbox vb = new System.Windows.Controls.Viewbox();
 
-      // Left and top are converted through amrx and amry, while right and bottom pass into the
+      // Left and top are converted through ScaleHorizontal and ScaleVertical, while right and bottom pass into the
       // margin unchanged.
       gr1.Margin = new System.Windows.Thickness(marginLeft, marginTop, rightEdge, bottomEdge);
-      gr1.Width = width * alci;
+      gr1.Width = width * WidthScale;
       gr1.Height = height * HeightScale;
       gr1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -93,7 +93,7 @@ namespace Horoscope
       tb0.FontWeight = System.Windows.FontWeights.Bold;
       tb0.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb0.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb0.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb0.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb0.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb0, clr);
       System.Windows.Controls.Grid.SetColumn(tb0, 0);
@@ -105,7 +105,7 @@ namespace Horoscope
       tb1.FontFamily = Fonts.zch;
       tb1.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb1.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb1.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb1, clr);
       System.Windows.Controls.Grid.SetColumn(tb1, 1);
@@ -123,7 +123,7 @@ namespace Horoscope
       tb2.FontWeight = System.Windows.FontWeights.Bold;
       tb2.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb2.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb2.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb2.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb2, clr);
       System.Windows.Controls.Grid.SetColumn(tb2, 0);
@@ -167,7 +167,7 @@ namespace Horoscope
       tb3.FontFamily = Fonts.zdx;
       tb3.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb3.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb3.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb3.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb3.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb3, clr);
       System.Windows.Controls.Grid.SetColumn(tb3, 1);
@@ -184,7 +184,7 @@ namespace Horoscope
       tb4.FontWeight = System.Windows.FontWeights.Bold;
       tb4.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb4.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb4.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb4.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb4.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb4, clr);
       System.Windows.Controls.Grid.SetColumn(tb4, 0);
@@ -225,7 +225,7 @@ namespace Horoscope
       tb5.FontFamily = Fonts.zch;
       tb5.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb5.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb5.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb5.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb5.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb5, clr);
       System.Windows.Controls.Grid.SetColumn(tb5, 1);
@@ -241,7 +241,7 @@ namespace Horoscope
       tb6.FontWeight = System.Windows.FontWeights.Bold;
       tb6.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb6.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb6.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb6.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb6, clr);
       System.Windows.Controls.Grid.SetColumn(tb6, 0);
@@ -251,7 +251,7 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb7 = new System.Windows.Controls.TextBlock();
       tb7.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb7.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb7.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb7.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb7, clr);
       System.Windows.Controls.Grid.SetColumn(tb7, 1);
 
@@ -284,7 +284,7 @@ namespace Horoscope
       tb8.FontWeight = System.Windows.FontWeights.Bold;
       tb8.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb8.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb8.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb8.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb8.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb8, clr);
       System.Windows.Controls.Grid.SetColumn(tb8, 0);
@@ -300,7 +300,7 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb9 = new System.Windows.Controls.TextBlock();
       tb9.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb9.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb9.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb9.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb9, clr);
       System.Windows.Controls.Grid.SetColumn(tb9, 1);
 
@@ -329,7 +329,7 @@ namespace Horoscope
       tb10.FontWeight = System.Windows.FontWeights.Bold;
       tb10.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb10.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb10.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb10.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb10.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb10, clr);
       System.Windows.Controls.Grid.SetColumn(tb10, 0);
@@ -341,7 +341,7 @@ namespace Horoscope
       tb11.FontFamily = Fonts.zdx;
       tb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb11.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb11.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb11.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb11.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb11, clr);
       System.Windows.Controls.Grid.SetColumn(tb11, 1);
@@ -360,7 +360,7 @@ namespace Horoscope
         tb12.FontFamily = Fonts.zch;
         tb12.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         tb12.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        tb12.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        tb12.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         tb12.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
         System.Windows.Controls.Grid.SetRow(tb12, clr);
         System.Windows.Controls.Grid.SetColumn(tb12, 0);
@@ -372,7 +372,7 @@ namespace Horoscope
         tb13.FontFamily = Fonts.zdx;
         tb13.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         tb13.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        tb13.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        tb13.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         tb13.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
         System.Windows.Controls.Grid.SetRow(tb13, clr);
         System.Windows.Controls.Grid.SetColumn(tb13, 1);
@@ -388,7 +388,7 @@ namespace Horoscope
       tb14.FontWeight = System.Windows.FontWeights.Bold;
       tb14.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb14.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb14.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb14.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb14.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb14, clr);
       System.Windows.Controls.Grid.SetColumn(tb14, 0);
@@ -400,7 +400,7 @@ namespace Horoscope
       tb15.FontFamily = Fonts.zdx;
       tb15.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb15.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb15.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb15.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb15.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       System.Windows.Controls.Grid.SetRow(tb15, clr);
       System.Windows.Controls.Grid.SetColumn(tb15, 1);
@@ -415,7 +415,7 @@ namespace Horoscope
       tb16.FontWeight = System.Windows.FontWeights.Bold;
       tb16.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb16.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb16.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb16.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb16.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb16, clr);
       System.Windows.Controls.Grid.SetColumn(tb16, 0);
@@ -427,7 +427,7 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb17 = new System.Windows.Controls.TextBlock();
       tb17.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb17.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb17.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb17.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb17, clr);
       System.Windows.Controls.Grid.SetColumn(tb17, 1);
 
@@ -457,7 +457,7 @@ namespace Horoscope
       tb18.FontWeight = System.Windows.FontWeights.Bold;
       tb18.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb18.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb18.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb18.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb18.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb18, clr);
       System.Windows.Controls.Grid.SetColumn(tb18, 0);
@@ -469,7 +469,7 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb19 = new System.Windows.Controls.TextBlock();
       tb19.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb19.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb19.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb19.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb19, clr);
       System.Windows.Controls.Grid.SetColumn(tb19, 1);
 
@@ -497,7 +497,7 @@ namespace Horoscope
       tb20.FontWeight = System.Windows.FontWeights.Bold;
       tb20.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb20.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb20.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb20.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb20.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb20, clr);
       System.Windows.Controls.Grid.SetColumn(tb20, 0);
@@ -509,7 +509,7 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb21 = new System.Windows.Controls.TextBlock();
       tb21.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb21.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb21.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb21.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb21, clr);
       System.Windows.Controls.Grid.SetColumn(tb21, 1);
 
@@ -538,7 +538,7 @@ namespace Horoscope
       tb22.FontWeight = System.Windows.FontWeights.Bold;
       tb22.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb22.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb22.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb22.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb22.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb22, clr);
       System.Windows.Controls.Grid.SetColumn(tb22, 0);
@@ -553,7 +553,7 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb23 = new System.Windows.Controls.TextBlock();
       tb23.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb23.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb23.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb23.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb23, clr);
       System.Windows.Controls.Grid.SetColumn(tb23, 1);
 
@@ -581,7 +581,7 @@ namespace Horoscope
       tb24.FontWeight = System.Windows.FontWeights.Bold;
       tb24.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb24.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb24.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb24.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb24.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb24, clr);
       System.Windows.Controls.Grid.SetColumn(tb24, 0);
@@ -593,7 +593,7 @@ namespace Horoscope
       System.Windows.Controls.TextBlock tb25 = new System.Windows.Controls.TextBlock();
       tb25.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb25.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb25.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb25.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       System.Windows.Controls.Grid.SetRow(tb25, clr);
       System.Windows.Controls.Grid.SetColumn(tb25, 1);
 
@@ -645,7 +645,7 @@ namespace Horoscope
       tb26.FontWeight = System.Windows.FontWeights.Bold;
       tb26.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb26.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb26.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb26.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb26.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
       System.Windows.Controls.Grid.SetRow(tb26, clr);
       System.Windows.Controls.Grid.SetColumn(tb26, 0);
@@ -661,7 +661,7 @@ namespace Horoscope
       tb27.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.TextColor);
       tb27.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       tb27.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb27.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+      tb27.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
       tb27.Text = msg;
       System.Windows.Controls.Grid.SetRow(tb27, clr);
       System.Windows.Controls.Grid.SetColumn(tb27, 1);

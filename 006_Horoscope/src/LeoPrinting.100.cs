@@ -29,16 +29,16 @@ namespace Horoscope
 	
 			StartPage();
 			BaseOffset = (int)0;
-			amrt(width, height);
-			double lft = amrx(leftValue);
-			double top = amry(topMargin);
+			ComputeScale(width, height);
+			double lft = ScaleHorizontal(leftValue);
+			double top = ScaleVertical(topMargin);
 
 			double scale = (double)paddingUnit; 
-			// scale is the smaller of paddingUnit and alcl, so the fonts never grow past the alcl
+			// scale is the smaller of paddingUnit and MarginUnit, so the fonts never grow past the MarginUnit
 			// factor.
-			if (paddingUnit > alcl)
+			if (paddingUnit > MarginUnit)
 			{
-				scale = (double)alcl;
+				scale = (double)MarginUnit;
 			}
 
 			// The int cast truncates. For example, BaseSize 12, Padding 0 and scale 1.25 give (12
@@ -46,7 +46,7 @@ namespace Horoscope
 			SmallFontSize2 = (int)((double)(BaseSize - 2 + (double)Padding) * scale); //font size
 			TitleFontSize = (int)((double)(dashaOffset - 2 + (double)Padding) * scale); //font size
 			HeaderFontSize = (int)((double)(HeaderFontBase + (double)Padding) * scale); //font size
-			TitleFontSize2 = (int)((double)(akty - 3 + (double)Padding) * scale); //font size
+			TitleFontSize2 = (int)((double)(TitleBaseSize - 3 + (double)Padding) * scale); //font size
 			CellFontSize = (int)((double)(ValueBaseSize - 3 + (double)Padding) * scale); //font size
 
 
@@ -69,7 +69,7 @@ namespace Horoscope
 
 
 
-			ctl.Width = (double)(width * alci);
+			ctl.Width = (double)(width * WidthScale);
 			ctl.Height = (double)(height * HeightScale);
 
 			ColumnDefinition col = new ColumnDefinition();
@@ -127,7 +127,7 @@ namespace Horoscope
 
 
 			pan0000.Margin = new Thickness(lft, top, rightValue, bottomValue);
-			pan0000.Width = (double)(width * alci);
+			pan0000.Width = (double)(width * WidthScale);
 			pan0000.Height = (double)(height * HeightScale);
 			pan0000.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -139,8 +139,8 @@ namespace Horoscope
 			#region START_PRINT_STRING
 			// Latitudes[0] heads column 0 and reappears in each month title. Latitudes[1] heads
 			// column 1.
-			Latitudes = new string[] { (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0],
-					(GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum))[1] };
+			Latitudes = new string[] { (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0],
+					(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources))[1] };
 			#endregion
 
 			#region panchang header
@@ -162,7 +162,7 @@ namespace Horoscope
 
 			Run titleRun = new Run();
 			titleRun.FontFamily = Fonts.zch;
-			titleRun.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("PanchangOptNm"), ref akum))[2].Trim() + " " + Separator + " ";
+			titleRun.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangOptNm"), ref LanguageResources))[2].Trim() + " " + Separator + " ";
 			titleRun.FontSize = (double)TitleFontSize;
 			titleRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 			sntxt.Inlines.Add(titleRun);
@@ -216,18 +216,18 @@ namespace Horoscope
 				}
 			}
 			#region START_PRINT_STRING
-			tstr = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum))[1];
+			tstr = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources))[1];
 			// Segment [2] is used from 12:00 onward and segment [1] before.
 			if (DallaRa.GlobalFunction.ActiveSet.TOB.Hour >= 12)
 			{
-				tstr = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum))[2];
+				tstr = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources))[2];
 			}
 			#endregion
 			paar = new Run();
 			paar.FontSize = (double)TitleFontSize;
 			paar.FontFamily = Fonts.zbs;
 			paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
-			paar.Text = separatorText + " " + (GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]) + " " + tstr;
+			paar.Text = separatorText + " " + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]) + " " + tstr;
 			sntxt.Inlines.Add(paar);
 
 			paar = new Run();
@@ -244,7 +244,7 @@ namespace Horoscope
 			#region planet names
 			ctl.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * alcl);
+			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * MarginUnit);
 
 
 			for (i = 0; i < 2; i++)
@@ -286,7 +286,7 @@ namespace Horoscope
 			Border brd = new Border();
 			// This rule draws the top edge of the planet-name row.
 			brd.BorderThickness = new Thickness(0, 1, 0, 0);
-			brd.CornerRadius = new CornerRadius(albg);
+			brd.CornerRadius = new CornerRadius(BorderRadius);
 			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -299,7 +299,7 @@ namespace Horoscope
 
 			ctl.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(16 * alcl);
+			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(16 * MarginUnit);
 
 			// The unit row sits under each planet name in the same columns.
 			for (i = 1; i < 9; i++)
@@ -310,14 +310,14 @@ namespace Horoscope
 
 				sntxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				sntxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				sntxt.Margin = new Thickness(albd, 0, albe, 0);
+				sntxt.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 
 				paar = new Run();
 				sntxt.FontSize = (double)SmallFontSize2;
 				sntxt.FontFamily = Fonts.zch;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				#region START_PRINT_STRING
-				paar.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
+				paar.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
 				#endregion
 				sntxt.Inlines.Add(paar);
 
@@ -334,7 +334,7 @@ namespace Horoscope
 			//horizontal line separator for ephemeris
 			brd = new Border();
 			brd.BorderThickness = new Thickness(0, 1, 0, 0);
-			brd.CornerRadius = new CornerRadius(albg);
+			brd.CornerRadius = new CornerRadius(BorderRadius);
 			brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 			brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -420,7 +420,7 @@ namespace Horoscope
 
 				ctl.RowDefinitions.Add(new RowDefinition());
 				rowIndex++;
-				(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * alcl);
+				(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * MarginUnit);
 
 
 				sntxt = new TextBlock();
@@ -437,7 +437,7 @@ namespace Horoscope
 				paar = new Run();
 				paar.FontFamily = Fonts.zch;
 				// DBMonthNm segments are zero-based, hence Month - 1.
-				paar.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum))[dt.Month - 1]
+				paar.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources))[dt.Month - 1]
                     + separatorText + " " + dt.Year + " ";
 				paar.FontSize = (double)TitleFontSize2;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -473,7 +473,7 @@ namespace Horoscope
 
 				paar = new Run();
 				paar.FontFamily = Fonts.zch;
-				paar.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum))[14].Trim();
+				paar.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources))[14].Trim();
 				paar.FontSize = (double)SmallFontSize2;
 				paar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
 				sntxt.Inlines.Add(paar);
@@ -555,7 +555,7 @@ namespace Horoscope
 				//horizontal line separator for ephemeris
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0, 1, 0, 0);
-				brd.CornerRadius = new CornerRadius(albg);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -633,7 +633,7 @@ namespace Horoscope
 					{
 						brd = new Border();
 						brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						brd.CornerRadius = new CornerRadius(albg);
+						brd.CornerRadius = new CornerRadius(BorderRadius);
 						brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 						brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						brd.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -667,7 +667,7 @@ namespace Horoscope
 				// This closes each month block with a full-width bottom rule.
 				brd = new Border();
 				brd.BorderThickness = new Thickness(0, 1, 0, 0);
-				brd.CornerRadius = new CornerRadius(albg);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 				brd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
 				brd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				brd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -711,12 +711,12 @@ namespace Horoscope
 
 			Border bordr = new Border();
 
-			// The outer frame is drawn only when albc is set. Otherwise bordr has no border.
-			if (albc == true)
+			// The outer frame is drawn only when BordersEnabled is set. Otherwise bordr has no border.
+			if (BordersEnabled == true)
 			{
 				bordr.BorderThickness = new Thickness(1, 1, 1, 1);
 				bordr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.BorderColor);
-				bordr.CornerRadius = new CornerRadius(albg);
+				bordr.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			timChar = "13";
 			AddVerticalRules(ref ctl, 3, rowIndex + 1, Convert.ToInt32(timChar));

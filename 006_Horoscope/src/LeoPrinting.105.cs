@@ -17,19 +17,19 @@ namespace Horoscope
             double t = bottom;
             int ruleindex;
             BaseOffset = 0;
-            amrt(pw, ph);
-            double wc = amrx(l);
-            double hc = amry(top);
+            ComputeScale(pw, ph);
+            double wc = ScaleHorizontal(l);
+            double hc = ScaleVertical(top);
             // Fonts scale by the smaller of the two factors, so text still fits along the tighter
             // axis.
-            double z = alck;
-            if (alck > alcl) z = alcl;
+            double z = PaddingUnit;
+            if (PaddingUnit > MarginUnit) z = MarginUnit;
             // The casts truncate. For example, BaseSize 12, Padding 0 and z 0.75 give 7.5, which
             // becomes 7.
             SmallFontSize2 = (int)((BaseSize - 2 + Padding) * z);
-            TitleFontSize = (int)((akue - 2 + Padding) * z);
+            TitleFontSize = (int)((TitleFontBase - 2 + Padding) * z);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * z);
-            TitleFontSize2 = (int)((akty - 3 + Padding) * z);
+            TitleFontSize2 = (int)((TitleBaseSize - 3 + Padding) * z);
             CellFontSize = (int)((ValueBaseSize - 3 + Padding) * z);
             Panchang pchart = new Panchang();
             DtType WeekdayLordDt = new DtType();
@@ -46,39 +46,39 @@ namespace Horoscope
             Grid gpg = new Grid();
             // The table is given the same nominal size as its host gx before the Viewbox rescales
             // it.
-            gpg.Width = pw * alci;
+            gpg.Width = pw * WidthScale;
             gpg.Height = (double)ph * HeightScale;
             ColumnDefinition cldf = new ColumnDefinition();
             // Ten columns: date (40), weekday (40), then eight planet columns of 70 each, all
-            // scaled by alck. Planet k lands in column k + 1.
-            cldf.Width = new GridLength(40 * alck);
+            // scaled by PaddingUnit. Planet k lands in column k + 1.
+            cldf.Width = new GridLength(40 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(40 * alck);
+            cldf.Width = new GridLength(40 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * alck);
+            cldf.Width = new GridLength(70 * PaddingUnit);
             gpg.ColumnDefinitions.Add(cldf);
             string stP = "";
             TextBlock textBoxg;
@@ -87,9 +87,9 @@ namespace Horoscope
             gx.RowDefinitions.Add(new RowDefinition());
             gx.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
-            // Only left and top go through amrx and amry. Right and bottom are passed on as given.
+            // Only left and top go through ScaleHorizontal and ScaleVertical. Right and bottom are passed on as given.
             gx.Margin = new Thickness(wc, hc, r, t);
-            gx.Width = pw * alci;
+            gx.Width = pw * WidthScale;
             gx.Height = (double)ph * HeightScale;
             gx.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -99,8 +99,8 @@ namespace Horoscope
             string[] naxrs = new string[2];
             // Latitudes is overwritten with the two labels for the date and weekday columns. Index
             // 0 is reused later in the summary row.
-            naxrs[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0];
-            naxrs[1] = GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1];
+            naxrs[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0];
+            naxrs[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1];
             Latitudes = naxrs;
             gpg.RowDefinitions.Add(new RowDefinition());
             // aRy starts at -1, so after these two increments the title spans rows 0 and 1.
@@ -119,7 +119,7 @@ namespace Horoscope
             textBoxg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             Run runx = new Run();
             runx.FontFamily = Fonts.TextFamily11;
-            runx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchangOptNm"), ref akum)[2].Trim() + " " + Separator + " ";
+            runx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangOptNm"), ref LanguageResources)[2].Trim() + " " + Separator + " ";
             runx.FontSize = (double)TitleFontSize;
             runx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBoxg.Inlines.Add(runx);
@@ -160,14 +160,14 @@ namespace Horoscope
                 runx.Text = GlobalFunction.MaleSet.City;
                 textBoxg.Inlines.Add(runx);
             }
-            ss = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[1];
+            ss = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
             // An hour of 12 or later switches to segment 2 of the same template.
-            if (GlobalFunction.ActiveSet.TOB.Hour >= 12) ss = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[2];
+            if (GlobalFunction.ActiveSet.TOB.Hour >= 12) ss = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
             runx = new Run();
             runx.FontSize = (double)TitleFontSize;
             runx.FontFamily = Fonts.TextFamily06;
             runx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            runx.Text =  akte + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + " "+ss;
+            runx.Text =  separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + " "+ss;
             textBoxg.Inlines.Add(runx);
             runx = new Run();
             runx.FontSize = (double)efonsize;
@@ -182,7 +182,7 @@ namespace Horoscope
 
             gpg.RowDefinitions.Add(new RowDefinition());
             aRy++;
-            gpg.RowDefinitions[aRy].Height = new GridLength(16 * alcl);
+            gpg.RowDefinitions[aRy].Height = new GridLength(16 * MarginUnit);
             for (byte col = 0; col < 2; col++)
             {
                 textBoxg = new TextBlock();
@@ -218,7 +218,7 @@ namespace Horoscope
 
             bbh = new Border();
             bbh.BorderThickness = new Thickness(0, 1, 0, 0);
-            bbh.CornerRadius = new System.Windows.CornerRadius(albg);
+            bbh.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bbh.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bbh.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bbh.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -231,7 +231,7 @@ namespace Horoscope
             // formatted remainder.
             gpg.RowDefinitions.Add(new RowDefinition());
             aRy++;
-            gpg.RowDefinitions[aRy].Height = new GridLength(14 * alcl);
+            gpg.RowDefinitions[aRy].Height = new GridLength(14 * MarginUnit);
             for (byte col2 = 1; col2 < 9; col2++)
             {
                 textBoxg = new TextBlock();
@@ -239,12 +239,12 @@ namespace Horoscope
                 Grid.SetColumn(textBoxg, col2 + 1);
                 textBoxg.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBoxg.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBoxg.Margin = new Thickness(albd, 0, albe, 0);
+                textBoxg.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 Run r2 = new Run();
                 textBoxg.FontSize = (double)SmallFontSize2;
                 textBoxg.FontFamily = Fonts.TextFamily11;
                 r2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                r2.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
+                r2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
                 textBoxg.Inlines.Add(r2);
                 r2 = new Run();
                 r2.FontSize = (double)SmallFontSize2;
@@ -257,7 +257,7 @@ namespace Horoscope
 
             bbh = new Border();
             bbh.BorderThickness = new Thickness(0, 1, 0, 0);
-            bbh.CornerRadius = new System.Windows.CornerRadius(albg);
+            bbh.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bbh.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bbh.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bbh.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -310,7 +310,7 @@ namespace Horoscope
 
             gpg.RowDefinitions.Add(new RowDefinition());
             aRy++;
-            gpg.RowDefinitions[aRy].Height = new GridLength(14 * alcl);
+            gpg.RowDefinitions[aRy].Height = new GridLength(14 * MarginUnit);
             textBoxg = new TextBlock();
             textBoxg.FontWeight = FontWeights.Bold;
             textBoxg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -343,7 +343,7 @@ namespace Horoscope
             calc.FormatHourMinuteSecondRound(Elapsed, out ss);
             runx = new Run();
             runx.FontFamily = Fonts.TextFamily11;
-            runx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[14].Trim();
+            runx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim();
             runx.FontSize = (double)SmallFontSize2;
             runx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBoxg.Inlines.Add(runx);
@@ -411,7 +411,7 @@ namespace Horoscope
 
             bbh = new Border();
             bbh.BorderThickness = new Thickness(0, 1, 0, 0);
-            bbh.CornerRadius = new System.Windows.CornerRadius(albg);
+            bbh.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bbh.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bbh.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bbh.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -483,7 +483,7 @@ namespace Horoscope
                 {
                     bbh = new Border();
                     bbh.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                    bbh.CornerRadius = new System.Windows.CornerRadius(albg);
+                    bbh.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                     bbh.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     bbh.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     bbh.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -516,7 +516,7 @@ namespace Horoscope
 
             bbh = new Border();
             bbh.BorderThickness = new Thickness(0, 1, 0, 0);
-            bbh.CornerRadius = new System.Windows.CornerRadius(albg);
+            bbh.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bbh.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bbh.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bbh.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -552,12 +552,12 @@ namespace Horoscope
 
 
             Border brdRuleBorder = new Border();
-            // When albc is false, the Border still wraps the table but draws nothing.
-            if (albc)
+            // When BordersEnabled is false, the Border still wraps the table but draws nothing.
+            if (BordersEnabled)
             {
                 brdRuleBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdRuleBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdRuleBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+                brdRuleBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             int rows = 13;
             // These run after the last day row is added, so aRy + 1 is the final row count.

@@ -21,18 +21,18 @@ namespace Horoscope
             double il = GetNewWidth(l);
             double it = GetNewHeight(top);
 
-            // Fonts scale by the smaller of alck and alcl, so text fits in both directions.
-            double m = alck;
-            if (alck > alcl)
-                m = alcl;
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text fits in both directions.
+            double m = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                m = MarginUnit;
 
             // ChartType 0 and 11 share one set of base sizes, and every other type uses the other
             // set.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)(((BaseSize - 1) + Padding) * m);
-                TitleFontSize = (int)(((akue) + Padding) * m);
-                TitleFontSize2 = (int)(((akty - 2) + Padding) * m);
+                TitleFontSize = (int)(((TitleFontBase) + Padding) * m);
+                TitleFontSize2 = (int)(((TitleBaseSize - 2) + Padding) * m);
                 CellFontSize = (int)(((BaseSize - 5) + Padding) * m);
             }
             else
@@ -48,15 +48,15 @@ namespace Horoscope
             // One 108-wide column plus fourteen 38-wide columns gives 15 columns. This must match
             // the 15 header labels in Latitudes.
             Grid g = new Grid();
-            g.Width = w * alci;
+            g.Width = w * WidthScale;
             g.Height = h * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(108 * alck);
+            cd.Width = new GridLength(108 * PaddingUnit);
             g.ColumnDefinitions.Add(cd);
             for (int c = 1; c < 15; c++)
             {
                 cd = new ColumnDefinition();
-                cd.Width = new GridLength(38 * alck);
+                cd.Width = new GridLength(38 * PaddingUnit);
                 g.ColumnDefinitions.Add(cd);
             }
 
@@ -70,7 +70,7 @@ namespace Horoscope
             Viewbox v = new Viewbox();
 
             outer.Margin = new Thickness(il, it, r, b);
-            outer.Width = w * alci;
+            outer.Width = w * WidthScale;
             outer.Height = h * HeightScale;
             outer.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(v, 0);
@@ -81,9 +81,9 @@ namespace Horoscope
             // Three labels from template segments 6 to 8 fill the city, latitude and longitude
             // columns. The twelve sign names then fill columns 3 to 14.
             string[] spal1eng = new string[15];
-            spal1eng[0] = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[6];
-            spal1eng[1] = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
-            spal1eng[2] = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            spal1eng[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[6];
+            spal1eng[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
+            spal1eng[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             spal1eng[3] = SignNames[0];
             spal1eng[4] = SignNames[1];
             spal1eng[5] = SignNames[2];
@@ -169,7 +169,7 @@ namespace Horoscope
             // Header row is row 2, so data rows start at row 3.
             g.RowDefinitions.Add(new RowDefinition());
             tn++;
-            g.RowDefinitions[tn].Height = new GridLength(18 * alcl);
+            g.RowDefinitions[tn].Height = new GridLength(18 * MarginUnit);
 
             for (int v1 = 0; v1 < Latitudes.Length; v1++)
             {
@@ -283,7 +283,7 @@ namespace Horoscope
             // This rule and the next sit on the top edges of rows 2 and 3, framing the header row.
             br = new Border();
             br.BorderThickness = new Thickness(0, 0, 0, 1);
-            br.CornerRadius = new CornerRadius(albg);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Top;
@@ -294,7 +294,7 @@ namespace Horoscope
 
             br = new Border();
             br.BorderThickness = new Thickness(0, 0, 0, 1);
-            br.CornerRadius = new CornerRadius(albg);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br.HorizontalAlignment = HorizontalAlignment.Stretch;
             br.VerticalAlignment = VerticalAlignment.Top;
@@ -310,7 +310,7 @@ namespace Horoscope
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                br.CornerRadius = new CornerRadius(albg);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 br.HorizontalAlignment = HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -335,9 +335,9 @@ namespace Horoscope
                 g.Children.Add(br);
             }
 
-            // Without albc the outline is drawn from separate left, right and bottom borders. With
-            // albc the frame border supplies the outline instead.
-            if (albc == false)
+            // Without BordersEnabled the outline is drawn from separate left, right and bottom borders. With
+            // BordersEnabled the frame border supplies the outline instead.
+            if (BordersEnabled == false)
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -361,7 +361,7 @@ namespace Horoscope
 
                 br = new Border();
                 br.BorderThickness = new Thickness(0, 0, 0, 1);
-                br.CornerRadius = new CornerRadius(albg);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 br.HorizontalAlignment = HorizontalAlignment.Stretch;
                 br.VerticalAlignment = VerticalAlignment.Bottom;
@@ -372,11 +372,11 @@ namespace Horoscope
             }
 
             Border frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             row = 13;

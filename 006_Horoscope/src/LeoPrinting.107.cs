@@ -26,37 +26,37 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			this.BaseOffset = 0;
-			this.amrt(width, height);
-			double leftMargin = this.amrx(leftOffset);
-			double topMargin = this.amry(top);
-			// Fonts scale by the smaller of alck and alcl, while column widths below use alck
+			this.ComputeScale(width, height);
+			double leftMargin = this.ScaleHorizontal(leftOffset);
+			double topMargin = this.ScaleVertical(top);
+			// Fonts scale by the smaller of PaddingUnit and MarginUnit, while column widths below use PaddingUnit
 			// alone.
-			double scale = (double)this.alck;
-			if (this.alck > this.alcl)
+			double scale = (double)this.PaddingUnit;
+			if (this.PaddingUnit > this.MarginUnit)
 			{
-				scale = (double)this.alcl;
+				scale = (double)this.MarginUnit;
 			}
 			// The int cast truncates: with BaseSize 10, Padding 0 and scale 0.95, (10 + 1) * 0.95
 			// = 10.45 gives 10.
 			this.SmallFontSize2 = (int)((float)(this.BaseSize + 1 + this.Padding) * scale);
-			this.TitleFontSize = (int)((float)(this.akue - 1 + this.Padding) * scale);
+			this.TitleFontSize = (int)((float)(this.TitleFontBase - 1 + this.Padding) * scale);
 			this.HeaderFontSize = (int)((float)(this.HeaderFontBase + 1 + this.Padding) * scale);
-			this.TitleFontSize2 = (int)((float)(this.akty - 1 + this.Padding) * scale);
+			this.TitleFontSize2 = (int)((float)(this.TitleBaseSize - 1 + this.Padding) * scale);
 			this.CellFontSize = (int)((float)(this.BaseSize - 4 + this.Padding) * scale);
 			Grid grid = new Grid();
-			grid.Width = width * (double)this.alci;
+			grid.Width = width * (double)this.WidthScale;
 			grid.Height = height * (double)this.HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(45.0 * (double)this.alck);
+			columnDefinition.Width = new GridLength(45.0 * (double)this.PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(50.0 * (double)this.alck);
+			columnDefinition.Width = new GridLength(50.0 * (double)this.PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(55.0 * (double)this.alck);
+			columnDefinition.Width = new GridLength(55.0 * (double)this.PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(40.0 * (double)this.alck);
+			columnDefinition.Width = new GridLength(40.0 * (double)this.PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			string cellText = "";
 			TextBlock textBlock;
@@ -68,22 +68,22 @@ namespace Horoscope
 			outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			outerGrid.Width = width * (double)this.alci;
+			outerGrid.Width = width * (double)this.WidthScale;
 			outerGrid.Height = height * (double)this.HeightScale;
 			outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
 			Grid.SetColumn(viewbox, 0);
 			viewbox.HorizontalAlignment = HorizontalAlignment.Left;
 			viewbox.Stretch = Stretch.Fill;
-			ChartData.SplitResourceText(this.akum.GetString("DayNm2"), ref this.akum);
+			ChartData.SplitResourceText(this.LanguageResources.GetString("DayNm2"), ref this.LanguageResources);
 			// One caption per column; the header loop puts Latitudes[i] in column i, so this must
 			// stay in step with the four columns.
 			this.Latitudes = new string[]
 			{
-				ChartData.SplitResourceText(this.akum.GetString("tPlanetDegree"), ref this.akum)[0],
-				ChartData.SplitResourceText(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
-				ChartData.SplitResourceText(this.akum.GetString("RetroTopHead"), ref this.akum)[0],
-				ChartData.SplitResourceText(this.akum.GetString("RetroTopHead"), ref this.akum)[1]
+				ChartData.SplitResourceText(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[0],
+				ChartData.SplitResourceText(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
+				ChartData.SplitResourceText(this.LanguageResources.GetString("RetroTopHead"), ref this.LanguageResources)[0],
+				ChartData.SplitResourceText(this.LanguageResources.GetString("RetroTopHead"), ref this.LanguageResources)[1]
 			};
 			grid.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -101,12 +101,12 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 5);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
-			textBlock.Text = ChartData.SplitResourceText(this.akum.GetString("PrnPunchPlanetEntryRpt"), ref this.akum)[0];
+			textBlock.Text = ChartData.SplitResourceText(this.LanguageResources.GetString("PrnPunchPlanetEntryRpt"), ref this.LanguageResources)[0];
 			grid.Children.Add(textBlock);
 			new Run();
 			Border border = new Border();
 			border.BorderThickness = new Thickness(0.0, 1.0, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
 			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -124,9 +124,9 @@ namespace Horoscope
 			}
 			grid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			// The header row gets a fixed height scaled by alcl; the planet rows are left to share
+			// The header row gets a fixed height scaled by MarginUnit; the planet rows are left to share
 			// the remaining height.
-			grid.RowDefinitions[row].Height = new GridLength(18.0 * (double)this.alcl);
+			grid.RowDefinitions[row].Height = new GridLength(18.0 * (double)this.MarginUnit);
 			int i;
 			for (i = 0; i < this.Latitudes.Length; i++)
 			{
@@ -144,7 +144,7 @@ namespace Horoscope
 			}
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
 			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -187,7 +187,7 @@ namespace Horoscope
 				openMark = "¼";
 				closeMark = "½";
 			}
-			string[] retroNames = ChartData.SplitResourceText(this.akum.GetString("RetroDirNm"), ref this.akum);
+			string[] retroNames = ChartData.SplitResourceText(this.LanguageResources.GetString("RetroDirNm"), ref this.LanguageResources);
 			byte planet;
 			// Planets are numbered 1 to 9; 8 and 9 take their names from AstroPlanetPanchang
 			// entries 0 and 2 instead of PlanetNames.
@@ -199,11 +199,11 @@ namespace Horoscope
 				planetName = this.PlanetNames[(int)planet];
 				if ((int)planet == 8)
 				{
-					planetName = ChartData.SplitResourceText(this.akum.GetString("AstroPlanetPanchang"), ref this.akum)[0];
+					planetName = ChartData.SplitResourceText(this.LanguageResources.GetString("AstroPlanetPanchang"), ref this.LanguageResources)[0];
 				}
 				else if ((int)planet == 9)
 				{
-					planetName = ChartData.SplitResourceText(this.akum.GetString("AstroPlanetPanchang"), ref this.akum)[2];
+					planetName = ChartData.SplitResourceText(this.LanguageResources.GetString("AstroPlanetPanchang"), ref this.LanguageResources)[2];
 				}
 				// No entry: one row with the name, the sign read from entrySigns[0], and a doubled
 				// Separator in the date and time columns. entrySigns[0] is read even though the
@@ -223,7 +223,7 @@ namespace Horoscope
 					textBlock.VerticalAlignment = VerticalAlignment.Center;
 					textBlock.Text = planetName;
 					grid.Children.Add(textBlock);
-					cellText = this.akpr[Convert.ToInt32(entrySigns[0])];
+					cellText = this.RasiNames[Convert.ToInt32(entrySigns[0])];
 					textBlock = new TextBlock();
 					textBlock.FontSize = (double)this.SmallFontSize2;
 					textBlock.FontFamily = this.Fonts.TextFamily11;
@@ -295,15 +295,15 @@ namespace Horoscope
 									// Direction 0 is labelled with retroNames[0], and the sign
 									// shown is the previous one, taken modulo 12 with floor: sign
 									// 5 shows 4 and sign 0 shows 11. Other directions show the
-									// sign unchanged, so akpr must cover indices 0 to 11 as well
+									// sign unchanged, so RasiNames must cover indices 0 to 11 as well
 									// as any sign value passed through.
 									if (Convert.ToInt32(entryDirections[j]) == 0)
 									{
-										cellText = this.akpr[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(entrySigns[j]) - 1, 12f))] + openMark + retroNames[0] + closeMark;
+										cellText = this.RasiNames[Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(Convert.ToInt32(entrySigns[j]) - 1, 12f))] + openMark + retroNames[0] + closeMark;
 									}
 									else
 									{
-										cellText = this.akpr[Convert.ToInt32(entrySigns[j])];
+										cellText = this.RasiNames[Convert.ToInt32(entrySigns[j])];
 									}
 									textBlock = new TextBlock();
 									textBlock.FontSize = (double)this.SmallFontSize2;
@@ -325,9 +325,9 @@ namespace Horoscope
 									textBlock.Margin = new Thickness(3.0, 0.0, 0.0, 0.0);
 									textBlock.HorizontalAlignment = HorizontalAlignment.Left;
 									textBlock.VerticalAlignment = VerticalAlignment.Center;
-									// akss is indexed by Month - 1, so it needs twelve month
+									// AlternateMonthNames is indexed by Month - 1, so it needs twelve month
 									// names.
-									textBlock.Text = string.Format("{0:D2}", entryDate.Day) + " " + this.akss[entryDate.Month - 1];
+									textBlock.Text = string.Format("{0:D2}", entryDate.Day) + " " + this.AlternateMonthNames[entryDate.Month - 1];
 									grid.Children.Add(textBlock);
 									// The time comes from the same numeric value as the date.
 									entryTime.NumToTimeType(Convert.ToDouble(entryTimes[j]));
@@ -359,7 +359,7 @@ namespace Horoscope
 				// rows.
 				border = new Border();
 				border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-				border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+				border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
 				border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				border.HorizontalAlignment = HorizontalAlignment.Stretch;
 				border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -391,7 +391,7 @@ namespace Horoscope
 			}
 			border = new Border();
 			border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+			border.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
 			border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			border.HorizontalAlignment = HorizontalAlignment.Stretch;
 			border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -399,9 +399,9 @@ namespace Horoscope
 			Grid.SetColumn(border, 0);
 			Grid.SetColumnSpan(border, 14);
 			grid.Children.Add(border);
-			// When albc is false, the side edges are drawn as rules; when it is true, the frame
+			// When BordersEnabled is false, the side edges are drawn as rules; when it is true, the frame
 			// below draws all four edges.
-			if (!Horoscope.LeoPrinting.albc)
+			if (!Horoscope.LeoPrinting.BordersEnabled)
 			{
 				border = new Border();
 				border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -441,11 +441,11 @@ namespace Horoscope
 			Grid.SetRowSpan(border, row + 1);
 			grid.Children.Add(border);
 			Border frame = new Border();
-			if (Horoscope.LeoPrinting.albc)
+			if (Horoscope.LeoPrinting.BordersEnabled)
 			{
 				frame.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 				frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-				frame.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.albg);
+				frame.CornerRadius = new CornerRadius((double)Horoscope.LeoPrinting.BorderRadius);
 			}
 			int columnCount = 3;
 			this.AddVerticalRules(ref grid, 3, row + 1, columnCount);

@@ -38,57 +38,57 @@ namespace Horoscope
             // BaseOffset is reset for this page section before the layout is built.
             BaseOffset = 0;
 
-            // amrt must run before amrx and amry because it takes the page width and height that
+            // ComputeScale must run before ScaleHorizontal and ScaleVertical because it takes the page width and height that
             // those conversions appear to depend on.
-            amrt(width, height);
+            ComputeScale(width, height);
 
             double leftMargin;
-            leftMargin = amrx(leftPos);
+            leftMargin = ScaleHorizontal(leftPos);
 
             double topMargin;
-            topMargin = amry(top);
+            topMargin = ScaleVertical(top);
 
-            // The smaller of the two scale factors alck and alcl is used, so that fonts fit
+            // The smaller of the two scale factors PaddingUnit and MarginUnit is used, so that fonts fit
             // whichever dimension is tighter.
             double scale;
-            scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             // Each size adds Padding to a base offset and then multiplies by scale before
             // truncating to int. For example, a BaseSize of 10, a Padding of 0 and a scale of 0.8
             // give SmallFontSize2 (10 + 1) * 0.8 = 8.8, which becomes 8.
             SmallFontSize2 = (int)((double)(BaseSize + 1 + Padding) * scale);
-            TitleFontSize = (int)((double)(akue - 2 + Padding) * scale);
+            TitleFontSize = (int)((double)(TitleFontBase - 2 + Padding) * scale);
             HeaderFontSize = (int)((double)(HeaderFontBase + 1 + Padding) * scale);
-            TitleFontSize2 = (int)((double)(akty - 1 + Padding) * scale);
+            TitleFontSize2 = (int)((double)(TitleBaseSize - 1 + Padding) * scale);
 
             CellFontSize = (int)((double)(BaseSize - 4 + Padding) * scale);
 
             //to define the size of the grid
             Grid table;
             table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
 
             // The table has four columns: planet, date, time and status. The first column is
-            // narrower at 40 units against 50, and all widths scale by alck.
+            // narrower at 40 units against 50, and all widths scale by PaddingUnit.
             ColumnDefinition rc;
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(40 * alck);
+            rc.Width = new GridLength(40 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * alck);
+            rc.Width = new GridLength(50 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * alck);
+            rc.Width = new GridLength(50 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * alck);
+            rc.Width = new GridLength(50 * PaddingUnit);
             table.ColumnDefinitions.Add(rc);
 
             string tx;
@@ -105,10 +105,10 @@ namespace Horoscope
 
             Viewbox agrid_vb = new Viewbox();
 
-            // The agrid margin uses leftMargin and topMargin converted through amrx and amry, but
+            // The agrid margin uses leftMargin and topMargin converted through ScaleHorizontal and ScaleVertical, but
             // the raw right and bottom values passed in.
             agrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin); //Thickness(left,top,right,bottom)
-            agrid.Width = width * alci;
+            agrid.Width = width * WidthScale;
             agrid.Height = height * HeightScale;
             agrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -120,9 +120,9 @@ namespace Horoscope
             //column headings
             string[] heads;
             heads = new string[3];
-            heads[0] = ChartData.nfs(akum.GetString("tPlanetDegree"), ref akum)[0];
-            heads[1] = ChartData.nfs(akum.GetString("RetroTopHead"), ref akum)[0];
-            heads[2] = ChartData.nfs(akum.GetString("RetroTopHead"), ref akum)[1];
+            heads[0] = ChartData.nfs(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0];
+            heads[1] = ChartData.nfs(LanguageResources.GetString("RetroTopHead"), ref LanguageResources)[0];
+            heads[2] = ChartData.nfs(LanguageResources.GetString("RetroTopHead"), ref LanguageResources)[1];
             // The three localized headings are stored in Latitudes and fill columns 0 to 2 of the
             // header row. Column 3 gets the separate "Position" heading.
             Latitudes = heads;
@@ -131,11 +131,11 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
+            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
 
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
+            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
 
             //DG: title
             tx = "Planet Combustion and Retrogression";
@@ -173,7 +173,7 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 1, 0, 0);
-            bd.CornerRadius = new CornerRadius(albg);
+            bd.CornerRadius = new CornerRadius(BorderRadius);
             bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -198,7 +198,7 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * alcl);
+            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
 
             for (int col = 0; col < Latitudes.Length; col++)
             {
@@ -238,7 +238,7 @@ namespace Horoscope
             // Create border below row of column headers.
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new CornerRadius(albg);
+            bd.CornerRadius = new CornerRadius(BorderRadius);
             bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -275,10 +275,10 @@ namespace Horoscope
             dtk.Year = dta.Year;
 
             string[] directRetro;
-            directRetro = ChartData.nfs(akum.GetString("RetroDirectStr"), ref akum);
+            directRetro = ChartData.nfs(LanguageResources.GetString("RetroDirectStr"), ref LanguageResources);
 
             string[] riseSet;
-            riseSet = new[] { ChartData.nfs(akum.GetString("PanchangRiseSet"), ref akum)[1], ChartData.nfs(akum.GetString("PanchangRiseSet"), ref akum)[2] };
+            riseSet = new[] { ChartData.nfs(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[1], ChartData.nfs(LanguageResources.GetString("PanchangRiseSet"), ref LanguageResources)[2] };
 
             int retroCount, combustCount;
             retroCount = 0;
@@ -298,7 +298,7 @@ namespace Horoscope
             }
 
             string[] retroNames;
-            retroNames = ChartData.nfs(akum.GetString("RetroDirNm"), ref akum);
+            retroNames = ChartData.nfs(LanguageResources.GetString("RetroDirNm"), ref LanguageResources);
 
             Hashtable htb_retrograde, htb_retrograde_statnum, htb_retrograd_status;
             Hashtable htb_combust, htb_combust_planet_type, htb_combust_sun_position;
@@ -370,10 +370,10 @@ namespace Horoscope
                                 tb.Margin = new Thickness(4, 0, 0, 0);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                // akss is indexed by month minus 1, so it must hold twelve
+                                // AlternateMonthNames is indexed by month minus 1, so it must hold twelve
                                 // entries. The day is zero-padded to two digits, so day 5 prints
                                 // as "05".
-                                tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                 table.Children.Add(tb);
 
                                 ti2.NumToTimeType(Convert.ToDouble(htb_combust[k]));
@@ -470,7 +470,7 @@ namespace Horoscope
                                 tb.Margin = new Thickness(4, 0, 0, 0);
                                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                 table.Children.Add(tb);
 
                                 //time
@@ -588,7 +588,7 @@ namespace Horoscope
                                         tb.Margin = new Thickness(4, 0, 0, 0);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                         table.Children.Add(tb);
 
                                         //dg: time
@@ -673,7 +673,7 @@ namespace Horoscope
                                         tb.Margin = new Thickness(4, 0, 0, 0);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                         table.Children.Add(tb);
 
                                         //time
@@ -762,7 +762,7 @@ namespace Horoscope
                                         tb.Margin = new Thickness(4, 0, 0, 0);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                         table.Children.Add(tb);
 
                                         //time
@@ -847,7 +847,7 @@ namespace Horoscope
                                         tb.Margin = new Thickness(4, 0, 0, 0);
                                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                         tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                        tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                         table.Children.Add(tb);
 
                                         //time
@@ -937,7 +937,7 @@ namespace Horoscope
                                     tb.Margin = new Thickness(4, 0, 0, 0);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                    tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                    tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                     table.Children.Add(tb);
 
                                     //time
@@ -1026,7 +1026,7 @@ namespace Horoscope
                                     tb.Margin = new Thickness(4, 0, 0, 0);
                                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                                    tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + akss[dtdd.Month - 1];
+                                    tb.Text = string.Format("{0:D2}", dtdd.Day) + " " + AlternateMonthNames[dtdd.Month - 1];
                                     table.Children.Add(tb);
 
                                     //time
@@ -1084,7 +1084,7 @@ namespace Horoscope
                     // Create border below the rows of this planet.
                     bd = new Border();
                     bd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                    bd.CornerRadius = new CornerRadius(albg);
+                    bd.CornerRadius = new CornerRadius(BorderRadius);
                     bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                     bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1113,7 +1113,7 @@ namespace Horoscope
 
             bd = new Border();
             bd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bd.CornerRadius = new CornerRadius(albg);
+            bd.CornerRadius = new CornerRadius(BorderRadius);
             bd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
             bd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1123,7 +1123,7 @@ namespace Horoscope
             table.Children.Add(bd);
 
             //border left and right
-            if (!albc)
+            if (!BordersEnabled)
             {
                 bd = new Border();
                 bd.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1173,11 +1173,11 @@ namespace Horoscope
             //-----------------------outer rectangular border--------------------
             Border bd_main;
             bd_main = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 bd_main.BorderThickness = new Thickness(1, 1, 1, 1);
                 bd_main.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
-                bd_main.CornerRadius = new CornerRadius(albg);
+                bd_main.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int ruleCount;

@@ -38,18 +38,18 @@ namespace Horoscope
             InitializePage();
             LayoutCells(pageWidth, pageHeight);
             BaseOffset = 1;
-            double offsetLeft = amsb(marginLeft);
-            double offsetTop = amsc(top);
-            // fontScale is the smaller of alck and alcl, e.g. 1.2 and 0.9 give 0.9. Sizes are
+            double offsetLeft = ScaleHorizontal(marginLeft);
+            double offsetTop = ScaleVertical(top);
+            // fontScale is the smaller of PaddingUnit and MarginUnit, e.g. 1.2 and 0.9 give 0.9. Sizes are
             // truncated to int: (10 + 2) * 0.9 = 10.8 becomes 10.
-            double fontScale = alck;
-            if (alck > alcl)
+            double fontScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                fontScale = alcl;
+                fontScale = MarginUnit;
             }
             SmallFontSize2 = (int)(((double)BaseSize + (double)Padding) * fontScale);
-            TitleFontSize = (int)(((double)akuf + (double)Padding) * fontScale);
-            TitleFontSize2 = (int)(((double)akty + (double)Padding) * fontScale);
+            TitleFontSize = (int)(((double)HeaderFontBase + (double)Padding) * fontScale);
+            TitleFontSize2 = (int)(((double)TitleBaseSize + (double)Padding) * fontScale);
             CellFontSize = (int)(((double)ValueBaseSize + (double)Padding) * fontScale);
             // Only ChartType 0 and 11 keep the full cell size; every other type prints values 2
             // points smaller.
@@ -64,61 +64,61 @@ namespace Horoscope
             // There are eighteen columns: 0 is the date, 1 the weekday, then a start and an end
             // column for each of the eight cities, with city c in 2c + 2 and 2c + 3. The spans of
             // 18 and the column arithmetic below depend on this count.
-            table.Width = pageWidth * alci;
+            table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(30 * alck);
+            column.Width = new GridLength(30 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock text;
             // row starts at -1 so the first increment gives row 0. The title takes rows 0 and 1,
@@ -128,10 +128,10 @@ namespace Horoscope
             frame.RowDefinitions.Add(new RowDefinition());
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox box = new Viewbox();
-            // Left and top pass through amsb and amsc, while right and bottom are used as passed
+            // Left and top pass through ScaleHorizontal and ScaleVertical, while right and bottom are used as passed
             // in.
             frame.Margin = new Thickness(offsetLeft, offsetTop, marginRight, marginBottom);
-            frame.Width = pageWidth * alci;
+            frame.Width = pageWidth * WidthScale;
             frame.Height = pageHeight * HeightScale;
             frame.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -162,8 +162,8 @@ namespace Horoscope
             string[] headers = new string[2];
             // Latitudes holds these two headings here; index 1 becomes the weekday column heading
             // below.
-            headers[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0];
-            headers[1] = GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0];
+            headers[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+            headers[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0];
             Latitudes = headers;
             monthStart = new DallaRa.DtType();
             firstDay = new DateTime();
@@ -199,7 +199,7 @@ namespace Horoscope
             run = new Run();
             run.FontFamily = Fonts.TextFamily11;
             // Month names are indexed from 0 while monthStart.Month runs 1 to 12, hence the - 1.
-            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[6].Trim() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[monthStart.Month - 1];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[6].Trim() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[monthStart.Month - 1];
             run.FontSize = (double)TitleFontSize;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             text.Inlines.Add(run);
@@ -294,7 +294,7 @@ namespace Horoscope
                 Grid.SetColumn(text, headerColumn + 2);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEclipseRpt"), ref akum)[3];
+                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
                 table.Children.Add(text);
                 text = new TextBlock();
                 text.FontSize = (double)SmallFontSize2;
@@ -305,7 +305,7 @@ namespace Horoscope
                 Grid.SetColumn(text, headerColumn + 3);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[1];
                 table.Children.Add(text);
             }
             citySet = new DallaRa.SetClass();
@@ -507,7 +507,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                line.CornerRadius = new CornerRadius(albg);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -518,7 +518,7 @@ namespace Horoscope
             }
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(albg);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             line.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -528,7 +528,7 @@ namespace Horoscope
             table.Children.Add(line);
             line = new Border();
             line.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            line.CornerRadius = new CornerRadius(albg);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             line.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -574,7 +574,7 @@ namespace Horoscope
             frameBorder = new Border();
             frameBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            frameBorder.CornerRadius = new CornerRadius(albg);
+            frameBorder.CornerRadius = new CornerRadius(BorderRadius);
             frameBorder.Child = table;
             // Viewbox with Stretch.Fill scales the finished table to the frame size without
             // keeping its aspect ratio.

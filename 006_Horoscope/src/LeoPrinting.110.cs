@@ -18,7 +18,7 @@ namespace Horoscope
         private void RenderChart(double left, double right, double top, double bottom, double width, double height)
         {
 
-            // The left margin and top are passed through amrx and amry after amrt sets the page
+            // The left margin and top are passed through ScaleHorizontal and ScaleVertical after ComputeScale sets the page
             // size; the right and bottom margins are used unscaled.
             double marginLeft = left;
             double marginRight = right;
@@ -27,15 +27,15 @@ namespace Horoscope
             StartPage();
 
             BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(marginLeft);
-            double scaledTop = amry(top);
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(marginLeft);
+            double scaledTop = ScaleVertical(top);
 
-            // scale is the smaller of paddingUnit and alcl, so fonts never grow beyond the alcl
+            // scale is the smaller of paddingUnit and MarginUnit, so fonts never grow beyond the MarginUnit
             // factor even when the padding unit is larger.
             double scale = paddingUnit;
-            if (paddingUnit > alcl)
-                scale = alcl;
+            if (paddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             // ChartType 0 and 11 use a smaller heading font and a larger cell font than other
             // types. The int casts truncate; for example, (8 + 3 + 1) × 1.1 = 13.2 becomes 13.
@@ -43,7 +43,7 @@ namespace Horoscope
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
                 TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
@@ -56,7 +56,7 @@ namespace Horoscope
 
             CalculationHelpers helper = new CalculationHelpers();
             Grid grid = new Grid();
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             // There are seven columns: a 40-unit minute-label column and six 100-unit columns, one
             // per sign column. The widths total 640 × paddingUnit, and the Viewbox later stretches
@@ -92,7 +92,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(scaledLeft, scaledTop, marginRight, marginBottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -174,12 +174,12 @@ namespace Horoscope
             {
                 grid.RowDefinitions.Add(new RowDefinition());
                 row++;
-                // The latitude heading takes two fixed-height rows scaled by alcl. Its bottom rule
+                // The latitude heading takes two fixed-height rows scaled by MarginUnit. Its bottom rule
                 // is drawn on the second of those rows.
-                grid.RowDefinitions[row].Height = new GridLength(16.0 * alcl);
+                grid.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
                 grid.RowDefinitions.Add(new RowDefinition());
                 row++;
-                grid.RowDefinitions[row].Height = new GridLength(16.0 * alcl);
+                grid.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
 
                 textBlock = new TextBlock();
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -191,7 +191,7 @@ namespace Horoscope
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
 
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = (int)TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -213,7 +213,7 @@ namespace Horoscope
 
                 run = new Run();
                 settings.Latitude.StrToLatLongType(Latitudes[latIndex]);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = (int)TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -248,7 +248,7 @@ namespace Horoscope
 
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -282,7 +282,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
 
-                textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
 
                 grid.Children.Add(textBlock);
 
@@ -366,7 +366,7 @@ namespace Horoscope
 
                         rule = new Border();
                         rule.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        rule.CornerRadius = new CornerRadius(albg);
+                        rule.CornerRadius = new CornerRadius(BorderRadius);
                         rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rule.VerticalAlignment = VerticalAlignment.Top;
@@ -377,7 +377,7 @@ namespace Horoscope
 
                         rule = new Border();
                         rule.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                        rule.CornerRadius = new CornerRadius(albg);
+                        rule.CornerRadius = new CornerRadius(BorderRadius);
                         rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                         rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -545,7 +545,7 @@ namespace Horoscope
             // The rule below closes the table on the row after the last data row.
             rule = new Border();
             rule.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -556,7 +556,7 @@ namespace Horoscope
 
             rule = new Border();
             rule.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -565,9 +565,9 @@ namespace Horoscope
             Grid.SetColumnSpan(rule, 7);
             grid.Children.Add(rule);
 
-            // When albc is set, the outer Border draws the frame. Otherwise, side rules are drawn
+            // When BordersEnabled is set, the outer Border draws the frame. Otherwise, side rules are drawn
             // on the grid instead, so the frame is never drawn twice.
-            if (!LeoPrinting.albc)
+            if (!LeoPrinting.BordersEnabled)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
@@ -591,11 +591,11 @@ namespace Horoscope
             }
 
             Border border = new Border();
-            if (LeoPrinting.albc)
+            if (LeoPrinting.BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int ruleRow = 9;
             AddVerticalRules(ref grid, 4, row + 1, ruleRow);

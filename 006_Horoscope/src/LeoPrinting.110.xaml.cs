@@ -20,11 +20,11 @@ namespace Horoscope
         {
             double left = b, right = e, bottom = s;
             InitializePage(); LayoutCells(th, tw); BaseOffset = 1;
-            double xleft = amsb(left), xbottom = amsc(p);
+            double xleft = ScaleHorizontal(left), xbottom = ScaleVertical(p);
             // Fonts scale by the smaller of the two ratios, so text fits the tighter dimension.
-            double maxratio = alck; if (alck > alcl) maxratio = alcl;
+            double maxratio = PaddingUnit; if (PaddingUnit > MarginUnit) maxratio = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxratio); TitleFontSize = (int)((HeaderFontBase + Padding) * maxratio);
-            TitleFontSize2 = (int)((akty + Padding) * maxratio); CellFontSize = (int)((ValueBaseSize + Padding) * maxratio);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * maxratio); CellFontSize = (int)((ValueBaseSize + Padding) * maxratio);
             DallaRa.Panchang pgp = new DallaRa.Panchang(); DallaRa.DtType rc = default(DallaRa.DtType);
             DateTime prt; prt = default(DateTime);
             // For BC dates the year passes through 1 - Year. The result must fall in 1 to 9999, or
@@ -47,23 +47,23 @@ namespace Horoscope
             // month: a 30-day month gives 30 day rows.
             int mdays = CalculationHelpers.MonthDays[rc.Month]; int pd = mdays - rc.Day + 1;
             CalculationHelpers at = new CalculationHelpers();
-            Grid wtrk = new Grid { Width = th * alci, Height = tw * alcj };
+            Grid wtrk = new Grid { Width = th * WidthScale, Height = tw * HeightScale };
             // The date and weekday columns are 33 units wide and the twelve planet columns 77
-            // each, so 990 units times alck in all.
+            // each, so 990 units times PaddingUnit in all.
             for (int col = 0; col < 14; col++)
-                wtrk.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength((col < 2 ? 33d : 77d) * alck) });
+                wtrk.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength((col < 2 ? 33d : 77d) * PaddingUnit) });
             string stgb = ""; TextBlock txblk; int wtrck = -1;
             Grid pg = new Grid(); pg.RowDefinitions.Add(new RowDefinition()); pg.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox mbx = new Viewbox();
-            pg.Margin = new Thickness(xleft, xbottom, right, bottom); pg.Width = th * alci; pg.Height = tw * alcj;
+            pg.Margin = new Thickness(xleft, xbottom, right, bottom); pg.Width = th * WidthScale; pg.Height = tw * HeightScale;
             pg.HorizontalAlignment = HorizontalAlignment.Stretch;
             // Fill stretches the table to the page cell without keeping its aspect ratio.
             Grid.SetRow(mbx, 0); Grid.SetColumn(mbx, 0); mbx.HorizontalAlignment = HorizontalAlignment.Left; mbx.Stretch = Stretch.Fill;
             // These are the row numbers that get a bottom rule below: the second title row, the
             // sunrise row and the header row.
             Run rtx; Border brk; int iw; double[] wr = new double[3]; wr[0] = 1d; wr[1] = 2d; wr[2] = 3d;
-            Latitudes = new string[2]; Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0];
-            Latitudes[1] = GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1];
+            Latitudes = new string[2]; Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0];
+            Latitudes[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1];
             wtrk.RowDefinitions.Add(new RowDefinition());
             wtrck++; wtrk.RowDefinitions.Add(new RowDefinition()); wtrck++;
             txblk = new TextBlock { FontWeight = FontWeights.Bold };
@@ -71,8 +71,8 @@ namespace Horoscope
             Grid.SetRow(txblk, wtrck - 1); Grid.SetRowSpan(txblk, 2); Grid.SetColumn(txblk, 0); Grid.SetColumnSpan(txblk, 14);
             txblk.HorizontalAlignment = HorizontalAlignment.Center; txblk.VerticalAlignment = VerticalAlignment.Center;
             // Month names are zero-based, so month 1 reads entry 0.
-            rtx = new Run(); rtx.FontFamily = Fonts.TextFamily11; rtx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchangOptNm"), ref akum)[2].Trim()
-            + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[rc.Month - 1] + akte + "   ";
+            rtx = new Run(); rtx.FontFamily = Fonts.TextFamily11; rtx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangOptNm"), ref LanguageResources)[2].Trim()
+            + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[rc.Month - 1] + separatorText + "   ";
             rtx.FontSize = TitleFontSize; rtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); txblk.Inlines.Add(rtx);
             rtx = new Run(); rtx.FontFamily = Fonts.TextFamily25; rtx.Text = rc.Year.ToString();
             // Chart types other than 0 and 11 print the year 3 base points smaller before scaling.
@@ -82,15 +82,15 @@ namespace Horoscope
             txblk = new TextBlock { FontWeight = FontWeights.Bold };
             Grid.SetRow(txblk, wtrck); Grid.SetColumn(txblk, 0); Grid.SetColumnSpan(txblk, 14);
             txblk.HorizontalAlignment = HorizontalAlignment.Center; txblk.VerticalAlignment = VerticalAlignment.Center;
-            rtx = new Run(); rtx.FontFamily = Fonts.TextFamily11; rtx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[14].Trim();
+            rtx = new Run(); rtx.FontFamily = Fonts.TextFamily11; rtx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim();
             rtx.FontSize = TitleFontSize2; rtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); txblk.Inlines.Add(rtx);
             rtx = new Run(); rtx.FontFamily = Fonts.TextFamily25; rtx.Text = " : " + stgb + "  ";
-            if (ChartType != 0 && ChartType != 11) rtx.FontSize = (int)((akty - 3) * maxratio); else rtx.FontSize = TitleFontSize2; rtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            if (ChartType != 0 && ChartType != 11) rtx.FontSize = (int)((TitleBaseSize - 3) * maxratio); else rtx.FontSize = TitleFontSize2; rtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txblk.Inlines.Add(rtx);
-            rtx = new Run(); rtx.FontFamily = Fonts.TextFamily11; rtx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + " ";
+            rtx = new Run(); rtx.FontFamily = Fonts.TextFamily11; rtx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + " ";
             rtx.FontSize = TitleFontSize2; rtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); txblk.Inlines.Add(rtx);
             rtx = new Run(); rtx.FontFamily = Fonts.TextFamily25; rtx.Text = DallaRa.GlobalFunction.ActiveSet.TOB.TimeToStr();
-            if (ChartType != 0 && ChartType != 11) rtx.FontSize = (int)((akty - 3) * maxratio); else rtx.FontSize = TitleFontSize2; rtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
+            if (ChartType != 0 && ChartType != 11) rtx.FontSize = (int)((TitleBaseSize - 3) * maxratio); else rtx.FontSize = TitleFontSize2; rtx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txblk.Inlines.Add(rtx); wtrk.Children.Add(txblk); wtrk.RowDefinitions.Add(new RowDefinition()); wtrck++;
             for (byte hx = 0; hx < 2; hx++)
             {
@@ -146,7 +146,7 @@ namespace Horoscope
             {
                 brk = new Border {
                     BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5),
-                    CornerRadius = new CornerRadius(albg),
+                    CornerRadius = new CornerRadius(BorderRadius),
                     BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31),
                     HorizontalAlignment = HorizontalAlignment.Stretch,
                     VerticalAlignment = VerticalAlignment.Bottom
@@ -154,10 +154,10 @@ namespace Horoscope
                 Grid.SetColumnSpan(brk, 14); wtrk.Children.Add(brk);
             }
             brk = new Border();
-            // The outer frame is drawn only when albc is set. Otherwise the border has no
+            // The outer frame is drawn only when BordersEnabled is set. Otherwise the border has no
             // thickness.
-            if (albc) { brk.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0); brk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brk.CornerRadius = new CornerRadius(albg); }
+            if (BordersEnabled) { brk.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0); brk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
+                brk.CornerRadius = new CornerRadius(BorderRadius); }
             // wtrck is the last row index here, so wtrck + 1 is the row count. Row rules start at
             // row 4, the first day row.
             iw = 13; AddVerticalRules(ref wtrk, 3, wtrck + 1, iw); AddRangeRowRules(ref wtrk, 4, iw + 1, wtrck); brk.Child = wtrk;

@@ -35,16 +35,16 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
 
-            // This runs before the margins are converted with amrx/amry and before alck and alcl
+            // This runs before the margins are converted with ScaleHorizontal/ScaleVertical and before PaddingUnit and MarginUnit
             // are read below, so keep it first.
-            amrt(width, height);
-            double leftMargin = amrx(leftArg);
-            double topMargin = amry(top);
-            double scale = alck;
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftArg);
+            double topMargin = ScaleVertical(top);
+            double scale = PaddingUnit;
 
             // The font scale is the smaller of the two factors, so text fits the tighter axis.
-            // Column widths below still use alck.
-            if (alck > alcl) { scale = alcl; }
+            // Column widths below still use PaddingUnit.
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
 
             // Chart types 0 and 11 get larger cell and small fonts. Every other type gets a larger
             // small font and a smaller cell font.
@@ -53,14 +53,14 @@ namespace Horoscope
                 // The (int) cast truncates. For example, BaseSize 10, Padding 0 and scale 0.75
                 // give (10+5)*0.75 = 11.25, which becomes 11.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }
@@ -70,35 +70,35 @@ namespace Horoscope
             Grid table = new Grid();
             // The container is given the same size below, so the Viewbox fills the table into
             // exactly this box.
-            table.Width = width * alci; table.Height = height * HeightScale;
+            table.Width = width * WidthScale; table.Height = height * HeightScale;
             // Column 0 is the narrow minute-label column at 40 units. Columns 1 to 8 below are one
             // hour each at 75 units.
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(40 * alck);
+            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * alck);
+            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             TextBlock text;
@@ -113,9 +113,9 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
 
-            // Only left and top go through amrx/amry. Right and bottom are applied as passed in.
+            // Only left and top go through ScaleHorizontal/ScaleVertical. Right and bottom are applied as passed in.
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = width * alci; container.Height = height * HeightScale;
+            container.Width = width * WidthScale; container.Height = height * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0); Grid.SetColumn(viewbox, 0);
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -163,12 +163,12 @@ namespace Horoscope
                 text.Text = label; 
                 table.Children.Add(text);
 
-                // Rows 2 and 3 have a fixed height of 16*alcl and hold the subtitle. The top frame
+                // Rows 2 and 3 have a fixed height of 16*MarginUnit and hold the subtitle. The top frame
                 // rule is later drawn on row 2.
                 table.RowDefinitions.Add(new RowDefinition()); row += 1;
-                table.RowDefinitions[row].Height = new GridLength(16 * alcl);
+                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
                 table.RowDefinitions.Add(new RowDefinition()); row += 1;
-                table.RowDefinitions[row].Height = new GridLength(16 * alcl);
+                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
 
                 label = (ChartType != 0) ? (label = "lEiw.kZ i`Foh ds fy,") : (label = "For Entire Earth"); 
 
@@ -188,7 +188,7 @@ namespace Horoscope
 
                 Border rule = new Border(); 
                 rule.BorderThickness = new Thickness(0, 0.25, 0, 0); 
-                rule.CornerRadius = new CornerRadius(albg); 
+                rule.CornerRadius = new CornerRadius(BorderRadius); 
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); 
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom; 
@@ -214,7 +214,7 @@ namespace Horoscope
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; 
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center; 
                 // This caption goes only in column 0 of the first band's header row.
-                text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 table.Children.Add(text);
 
                 settings = new DallaRa.SetClass();
@@ -281,7 +281,7 @@ namespace Horoscope
                         // the same row.
                         rule = new Border(); 
                         rule.BorderThickness = new Thickness(0, 0.25, 0, 0); 
-                        rule.CornerRadius = new CornerRadius(albg); 
+                        rule.CornerRadius = new CornerRadius(BorderRadius); 
                         rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); 
                         rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
                         rule.VerticalAlignment = System.Windows.VerticalAlignment.Top; 
@@ -293,7 +293,7 @@ namespace Horoscope
 
                         rule = new Border(); 
                         rule.BorderThickness = new Thickness(0, 0.25, 0, 0); 
-                        rule.CornerRadius = new CornerRadius(albg); 
+                        rule.CornerRadius = new CornerRadius(BorderRadius); 
                         rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); 
                         rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
                         rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom; 
@@ -477,7 +477,7 @@ namespace Horoscope
             // the frame.
             Border frameRule = new Border(); 
             frameRule.BorderThickness = new Thickness(0, 0.5, 0, 0); 
-            frameRule.CornerRadius = new CornerRadius(albg); 
+            frameRule.CornerRadius = new CornerRadius(BorderRadius); 
             frameRule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); 
             frameRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
             frameRule.VerticalAlignment = System.Windows.VerticalAlignment.Top; 
@@ -489,7 +489,7 @@ namespace Horoscope
 
             frameRule = new Border(); 
             frameRule.BorderThickness = new Thickness(0, 0.5, 0, 0); 
-            frameRule.CornerRadius = new CornerRadius(albg); 
+            frameRule.CornerRadius = new CornerRadius(BorderRadius); 
             frameRule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); 
             frameRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch; 
             frameRule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom; 
@@ -498,9 +498,9 @@ namespace Horoscope
             Grid.SetColumnSpan(frameRule, 9); 
             table.Children.Add(frameRule);
 
-            // Without albc, the sides are drawn as separate rules. With albc, the outer Border
+            // Without BordersEnabled, the sides are drawn as separate rules. With BordersEnabled, the outer Border
             // below draws the whole frame with rounded corners.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 frameRule = new Border(); frameRule.BorderThickness = new Thickness(0.5, 0, 0.5, 0); frameRule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frameRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Left; frameRule.VerticalAlignment = System.Windows.VerticalAlignment.Stretch; Grid.SetRow(frameRule, 2); Grid.SetColumn(frameRule, 0); Grid.SetRowSpan(frameRule, row + 1);
 
@@ -513,11 +513,11 @@ namespace Horoscope
 
             Border frame = new Border();
 
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             columnCount = 9; 

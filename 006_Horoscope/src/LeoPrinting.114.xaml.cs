@@ -32,22 +32,22 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(widthFactor, heightFactor);
-            double leftMargin = amrx(leftValue);
-            double topMargin = amry(top);
-            // The scale is the smaller of paddingUnit and alcl, so fonts never grow past either
+            ComputeScale(widthFactor, heightFactor);
+            double leftMargin = ScaleHorizontal(leftValue);
+            double topMargin = ScaleVertical(top);
+            // The scale is the smaller of paddingUnit and MarginUnit, so fonts never grow past either
             // factor.
             double scale = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The int cast truncates: a base sum of 10 at scale 0.85 gives 8.5, which becomes font
             // size 8.
             SmallFontSize2 = (int)((BaseSize + Padding)*scale);
             HeaderFontSize = (int)((HeaderFontBase + 1 + Padding)*scale);
-            LabelFontSize = (int)((akub + Padding)*scale);
-            TitleFontSize2 = (int)((akty + Padding)*scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding)*scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding)*scale);
             CellFontSize = (int)((ValueBaseSize - 1 + Padding)*scale);
             new Panchang();
             DtType yearStart = default(DtType);
@@ -75,7 +75,7 @@ namespace Horoscope
 
             }
             var table = new Grid();
-            table.Width = widthFactor*alci;
+            table.Width = widthFactor*WidthScale;
             table.Height = heightFactor*HeightScale;
             var column = new ColumnDefinition();
             // Each half is 80 + 80 + 160 = 320 units wide; at paddingUnit 1 the table is 640 wide.
@@ -111,7 +111,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(containerColumn);
             var viewbox = new Viewbox();
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = widthFactor*alci;
+            container.Width = widthFactor*WidthScale;
             container.Height = heightFactor*HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -123,7 +123,7 @@ namespace Horoscope
             string text = "";
             // The title and heading rows get a fixed height. Data rows keep the default star
             // height, so they share whatever height remains equally.
-            table.RowDefinitions[row].Height = new GridLength(18d*alcl);
+            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontWeight = FontWeights.Bold;
@@ -135,7 +135,7 @@ namespace Horoscope
             Grid.SetColumnSpan(cell, 3);
             // SplitResourceText parts are used by position: [1] and [2] are the half titles,
             // [3]-[5] the column headings. The resource must split into at least six parts.
-            cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[1];
+            cell.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[1];
             cell.VerticalAlignment = VerticalAlignment.Center;
             table.Children.Add(cell);
             cell = new TextBlock();
@@ -147,13 +147,13 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 3);
             Grid.SetColumnSpan(cell, 3);
-            cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[2];
+            cell.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[2];
             cell.VerticalAlignment = VerticalAlignment.Center;
             table.Children.Add(cell);
             rowDefinition = new RowDefinition();
             table.RowDefinitions.Add(rowDefinition);
             row++;
-            table.RowDefinitions[row].Height = new GridLength(18d*alcl);
+            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
             int half;
             // half 0 writes headings into columns 0-2 and half 1 into columns 3-5, so both halves
             // carry the same three headings.
@@ -168,7 +168,7 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, (half*3));
-                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[3];
+                cell.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
@@ -179,7 +179,7 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, ((half*3) + 1));
-                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[4];
+                cell.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
@@ -190,7 +190,7 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, ((half*3) + 2));
-                cell.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEclipseRpt"), ref akum)[5];
+                cell.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[5];
                 table.Children.Add(cell);
             }
             // date and time are reused for every row. When a time field is empty, time is not
@@ -413,7 +413,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-                line.CornerRadius = new CornerRadius(albg);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -459,7 +459,7 @@ namespace Horoscope
             }
             // Without the frame, the outer right, left and bottom edges are drawn as separate
             // lines. The top edge is not drawn here.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -481,7 +481,7 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new Border();
                 line.BorderThickness = new Thickness(0d, 0.5, 0d, 0.5);
-                line.CornerRadius = new CornerRadius(albg);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -491,13 +491,13 @@ namespace Horoscope
                 table.Children.Add(line);
             }
             frame = new Border();
-            // With albc set, the frame draws the whole rounded outline instead, so the edge lines
+            // With BordersEnabled set, the frame draws the whole rounded outline instead, so the edge lines
             // above are left out to avoid doubling.
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             lastColumn = 5;
             // lastColumn + 1 passes the column count, 6.

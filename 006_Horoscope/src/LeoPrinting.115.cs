@@ -47,27 +47,27 @@ namespace Horoscope
             double xscale = ExecuteGetX(x);
 
             double yscale = ExecuteGetY(avePan);
-            // Uses the smaller of alck and alcl. For example, with alck = 1.2, alcl = 0.9,
+            // Uses the smaller of PaddingUnit and MarginUnit. For example, with PaddingUnit = 1.2, MarginUnit = 0.9,
             // BaseSize = 10 and Padding = 0, CellFontSize for a chart type other than 0 or 11 is
             // (int)(11 * 0.9) = 9. The cast truncates.
-            double zoomfactor = alck;
-            if (alck > alcl)
+            double zoomfactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                zoomfactor = alcl;
+                zoomfactor = MarginUnit;
             }
             // ChartType 11 shares type 0's font sizes, but only type 0 gets the English heading
             // below.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * zoomfactor);
-                TitleFontSize = (int)((akue + 2 + Padding) * zoomfactor);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * zoomfactor);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * zoomfactor);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * zoomfactor);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * zoomfactor);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * zoomfactor);
-                TitleFontSize = (int)((akue + 2 + Padding) * zoomfactor);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * zoomfactor);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * zoomfactor);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * zoomfactor);
             }
@@ -75,37 +75,37 @@ namespace Horoscope
             CalculationHelpers calcHelper = new CalculationHelpers();
 
             System.Windows.Controls.Grid gridCanvas = new System.Windows.Controls.Grid();
-            gridCanvas.Width = wd * alci;
+            gridCanvas.Width = wd * WidthScale;
             gridCanvas.Height = hgt * HeightScale;
 
             System.Windows.Controls.ColumnDefinition gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
             // Column 0 holds the minute labels and is narrower than the eight hour columns. All
-            // widths scale with alck.
-            gridClmn1Rgion.Width = new System.Windows.GridLength(40 * alck);
+            // widths scale with PaddingUnit.
+            gridClmn1Rgion.Width = new System.Windows.GridLength(40 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * alck);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             System.Windows.Controls.TextBlock tBlck;
 
@@ -118,7 +118,7 @@ namespace Horoscope
             // Thickness takes left, top, right, bottom. Left and top are mapped through
             // ExecuteGetX and ExecuteGetY; right and bottom are used as passed.
             g0.Margin = new System.Windows.Thickness(xscale, yscale, y, sm);
-            g0.Width = wd * alci;
+            g0.Width = wd * WidthScale;
             g0.Height = hgt * HeightScale;
 
             g0.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -186,11 +186,11 @@ namespace Horoscope
                 j++;
                 // Rows 2 and 3 have a fixed height for the subtitle; rows 0 and 1, which carry the
                 // heading, stay star-sized.
-                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * alcl);
+                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * MarginUnit);
 
                 gridCanvas.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 j++;
-                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * alcl);
+                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * MarginUnit);
 
                 tBlck = new System.Windows.Controls.TextBlock();
                 tBlck.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -203,7 +203,7 @@ namespace Horoscope
                 tBlck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 run1 = new System.Windows.Documents.Run();
-                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
@@ -230,7 +230,7 @@ namespace Horoscope
                 run1 = new System.Windows.Documents.Run();
                 // The direction label comes from the latitude this table is computed for.
                 Setz.Latitude.StrToLatLongType(Latitudes[0]);
-                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(Setz.Latitude.Direction)];
+                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(Setz.Latitude.Direction)];
 
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
@@ -241,7 +241,7 @@ namespace Horoscope
 
                 System.Windows.Controls.Border bOne = new System.Windows.Controls.Border();
                 bOne.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                bOne.CornerRadius = new System.Windows.CornerRadius(albg);
+                bOne.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 bOne.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 bOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 bOne.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -254,7 +254,7 @@ namespace Horoscope
 
                 // 24 rows are added in one go: 3 bands x 8 rows (time row, header row, six value
                 // rows). They occupy rows 4 to 27 and keep the default star height, so they share
-                // the space left after the two fixed 16 * alcl rows.
+                // the space left after the two fixed 16 * MarginUnit rows.
                 for (int l = 0; l < 24; l++)
                 {
                     gridCanvas.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -277,7 +277,7 @@ namespace Horoscope
                 tBlck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // This header sits in column 0 of band 0's time row only; bands 1 and 2 leave that
                 // cell empty.
-                tBlck.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                tBlck.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 gridCanvas.Children.Add(tBlck);
 
                 Setz = new SetClass();
@@ -357,7 +357,7 @@ namespace Horoscope
                         // is re-added for every column of the band.
                         bOne = new System.Windows.Controls.Border();
                         bOne.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bOne.CornerRadius = new System.Windows.CornerRadius(albg);
+                        bOne.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         bOne.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bOne.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -368,7 +368,7 @@ namespace Horoscope
 
                         bOne = new System.Windows.Controls.Border();
                         bOne.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bOne.CornerRadius = new System.Windows.CornerRadius(albg);
+                        bOne.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         bOne.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         bOne.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -563,7 +563,7 @@ namespace Horoscope
             // A heavier rule along the top of row 2 separates the heading from the subtitle.
             System.Windows.Controls.Border bTwo = new System.Windows.Controls.Border();
             bTwo.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            bTwo.CornerRadius = new System.Windows.CornerRadius(albg);
+            bTwo.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bTwo.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bTwo.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bTwo.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -574,7 +574,7 @@ namespace Horoscope
 
             bTwo = new System.Windows.Controls.Border();
             bTwo.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bTwo.CornerRadius = new System.Windows.CornerRadius(albg);
+            bTwo.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             bTwo.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bTwo.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bTwo.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -583,9 +583,9 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(bTwo, 9);
             gridCanvas.Children.Add(bTwo);
 
-            // Without albc the sides are drawn as separate rules. With albc, bMirror draws a full
+            // Without BordersEnabled the sides are drawn as separate rules. With BordersEnabled, bMirror draws a full
             // rounded border instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 bTwo = new System.Windows.Controls.Border();
                 bTwo.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -609,11 +609,11 @@ namespace Horoscope
             }
             System.Windows.Controls.Border bMirror = new System.Windows.Controls.Border();
 
-            if (albc)
+            if (BordersEnabled)
             {
                 bMirror.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bMirror.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bMirror.CornerRadius = new System.Windows.CornerRadius(albg);
+                bMirror.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             int intRowMargin = 9;

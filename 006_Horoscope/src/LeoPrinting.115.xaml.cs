@@ -31,14 +31,14 @@ namespace Horoscope
             setViewportContents(pageWidth, pageHeight);
             double leftMARGIN = leftOfPage(pageLMargin);
             double topMARGIN = topOfPage(topMargin);
-            double topMarginAdjustment = alck;
+            double topMarginAdjustment = PaddingUnit;
             // The smaller of the two scale factors is used, so the fonts fit whichever page
             // dimension is tighter.
-            if (alck > alcl) { topMarginAdjustment = alcl; };
+            if (PaddingUnit > MarginUnit) { topMarginAdjustment = MarginUnit; };
             // The font sizes are truncated to whole numbers after scaling.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * topMarginAdjustment);
             TitleFontSize = (int)((HeaderFontBase + Padding) * topMarginAdjustment);
-            TitleFontSize2 = (int)((akty + Padding) * topMarginAdjustment);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * topMarginAdjustment);
             CellFontSize = (int)((ValueBaseSize + Padding) * topMarginAdjustment);
 
             DallaRa.Panchang pgPanchang = new DallaRa.Panchang();
@@ -52,24 +52,24 @@ namespace Horoscope
             Hashtable mphNames = null, tIthi = null, mphases = null, tIthi_1 = null, tIthi_2 = null;
 
             Grid grid1 = new Grid();
-            grid1.Width = pageWidth * alci;
+            grid1.Width = pageWidth * WidthScale;
             grid1.Height = pageHeight * HeightScale;
             // There are fourteen fixed columns: a 42-unit year column and thirteen 46-unit month
-            // columns. Together they are 42 + 13 × 46 = 640 units, scaled by alck.
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
+            // columns. Together they are 42 + 13 × 46 = 640 units, scaled by PaddingUnit.
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
 
             TextBlock textTable1;
             int textGridRow = -1;
@@ -79,7 +79,7 @@ namespace Horoscope
 
             Viewbox textBoxTable = new Viewbox();
             textGrid.Margin = new Thickness(leftMARGIN, topMARGIN, pageRMargin, pageBMargin);
-            textGrid.Width = pageWidth * alci;
+            textGrid.Width = pageWidth * WidthScale;
             textGrid.Height = pageHeight * HeightScale;
             textGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -99,12 +99,12 @@ namespace Horoscope
             textTable1.FontFamily = Fonts.TextFamily05;
             textTable1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textTable1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-            textTable1.Margin = new Thickness(albd, 0, albe, 0);
+            textTable1.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             textTable1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(textTable1, textGridRow);
             Grid.SetColumn(textTable1, 0);
             Grid.SetColumnSpan(textTable1, 13);
-            textTable1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[1];
+            textTable1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[1];
             grid1.Children.Add(textTable1);
 
             // Year range
@@ -113,7 +113,7 @@ namespace Horoscope
             textTable1 = new TextBlock();
             textTable1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textTable1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            textTable1.Margin = new Thickness(albd, 0, albe, 0);
+            textTable1.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(textTable1, textGridRow);
             Grid.SetColumn(textTable1, 0);
             Grid.SetColumnSpan(textTable1, 13);
@@ -135,7 +135,7 @@ namespace Horoscope
                 textRun.FontWeight = FontWeights.Bold;
                 textRun.FontFamily = Fonts.TextFamily05;
                 textRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                textRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                textRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 textTable1.Inlines.Add(textRun);
 
                 textRun = new Run();
@@ -151,7 +151,7 @@ namespace Horoscope
                 textRun.FontWeight = FontWeights.Bold;
                 textRun.FontFamily = Fonts.TextFamily05;
                 textRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                textRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                textRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 textTable1.Inlines.Add(textRun);
 
                 textRun = new Run();
@@ -169,7 +169,7 @@ namespace Horoscope
                 textRun.FontWeight = FontWeights.Bold;
                 textRun.FontFamily = Fonts.TextFamily05;
                 textRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                textRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                textRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 textTable1.Inlines.Add(textRun);
 
                 textRun = new Run();
@@ -188,9 +188,9 @@ namespace Horoscope
                 textRun.FontSize = SmallFontSize2;
                 textRun.FontFamily = Fonts.TextFamily05;
                 textRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                textRun.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + 
-                    " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + startDate.Year.ToString() + 
-                    " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (startDate.Year + 49).ToString()+ ")";
+                textRun.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + 
+                    " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year.ToString() + 
+                    " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49).ToString()+ ")";
                 textTable1.Inlines.Add(textRun);
 
                 grid1.Children.Add(textTable1);
@@ -212,7 +212,7 @@ namespace Horoscope
             Grid.SetRow(textTable1,0); 
             Grid.SetRowSpan(textTable1, 3);
             Grid.SetColumn(textTable1, 0);
-            textTable1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4]+" "+GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            textTable1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4]+" "+GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grid1.Children.Add(textTable1);
 
             for (int horzIdx = 0; horzIdx < 13; horzIdx++)
@@ -314,8 +314,8 @@ namespace Horoscope
                 {
                     tempDt.StrToDtType(tIthi[ijk].ToString());
                     // The short month name comes from the date's own calendar month, which is
-                    // zero-based in akss.
-                    eventShort = akss[tempDt.Month - 1];
+                    // zero-based in AlternateMonthNames.
+                    eventShort = AlternateMonthNames[tempDt.Month - 1];
 
                     pgPanchang.GetMah(tempDt, out mN, out chitGu, out arIndam, out mbm);
                     // A chitGu above zero marks a date the lunar-month lookup flags. Such a date
@@ -327,7 +327,7 @@ namespace Horoscope
                     if (chitGu > 0)
                     {
                         // Flagged dates use the alternate month names, indexed the same way as
-                        // akss.
+                        // AlternateMonthNames.
                         eventShort = AlternateMonthNames[tempDt.Month - 1];
                         Viewbox tempVB = new Viewbox();
                         tempVB.Stretch = System.Windows.Media.Stretch.Fill;
@@ -432,7 +432,7 @@ namespace Horoscope
 
             borderA = new Border();
             borderA.BorderThickness = new Thickness(0, 0, 0, 1);
-            borderA.CornerRadius = new System.Windows.CornerRadius(albg);
+            borderA.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             borderA.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             borderA.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             borderA.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -443,7 +443,7 @@ namespace Horoscope
 
             borderA = new Border();
             borderA.BorderThickness = new Thickness(0, 0, 0, 1);
-            borderA.CornerRadius = new System.Windows.CornerRadius(albg);
+            borderA.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             borderA.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             borderA.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             borderA.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -454,7 +454,7 @@ namespace Horoscope
 
             borderA = new Border();
             borderA.BorderThickness = new Thickness(0, 0, 0, 1);
-            borderA.CornerRadius = new System.Windows.CornerRadius(albg);
+            borderA.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             borderA.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             borderA.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             borderA.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -470,7 +470,7 @@ namespace Horoscope
             {
                 borderA = new Border();
                 borderA.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                borderA.CornerRadius = new System.Windows.CornerRadius(albg);
+                borderA.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 borderA.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 borderA.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 borderA.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -514,7 +514,7 @@ namespace Horoscope
 
             // Without the outer frame, the right, left and bottom edges are drawn as separate
             // rules. With the frame, borderOuter draws all four sides instead.
-            if (albc == false)
+            if (BordersEnabled == false)
             {   borderA = new Border();
                 borderA.BorderThickness = new Thickness(1, 0, 0, 0);
                 borderA.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -537,7 +537,7 @@ namespace Horoscope
 
                 borderA = new Border();
                 borderA.BorderThickness = new Thickness(0, 0, 0, 1);
-                borderA.CornerRadius = new System.Windows.CornerRadius(albg);
+                borderA.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 borderA.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 borderA.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 borderA.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -548,11 +548,11 @@ namespace Horoscope
             };
 
             Border borderOuter = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 borderOuter.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderOuter.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderOuter.CornerRadius = new System.Windows.CornerRadius(albg);
+                borderOuter.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             };
 
             int outputWidth = 14;

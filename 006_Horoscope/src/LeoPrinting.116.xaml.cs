@@ -25,19 +25,19 @@ namespace Horoscope
             StartPage();
 
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double leftMargin = amrx(leftValue), topMargin = amry(top);
+            ComputeScale(pageWidth, pageHeight);
+            double leftMargin = ScaleHorizontal(leftValue), topMargin = ScaleVertical(top);
 
-            double scale = this.alck;
-            // The scale is the smaller of alck and alcl, so text keeps within whichever dimension
+            double scale = this.PaddingUnit;
+            // The scale is the smaller of PaddingUnit and MarginUnit, so text keeps within whichever dimension
             // is tighter.
-            if (this.alck > this.alcl) scale = this.alcl;
+            if (this.PaddingUnit > this.MarginUnit) scale = this.MarginUnit;
 
             // Each font size is truncated to a whole number after scaling, so small scales can
             // lower it by up to one point.
             SmallFontSize2 = (int)((this.BaseSize + 2 + this.Padding) * scale);
             TitleFontSize = (int)((this.HeaderFontBase + this.Padding) * scale);
-            TitleFontSize2 = (int)((this.akty + this.Padding) * scale);
+            TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * scale);
             CellFontSize = (int)((this.ValueBaseSize + this.Padding) * scale);
 
             DallaRa.Panchang pang = new DallaRa.Panchang();
@@ -51,52 +51,52 @@ namespace Horoscope
             string tithiName = "Amavasya";
             Hashtable ht = null, htcl = null, htsp = null, htnk = null, htKinds = null;
             Grid grd = new Grid();
-            grd.Width = pageWidth * this.alci;
+            grd.Width = pageWidth * this.WidthScale;
             grd.Height = pageHeight * this.HeightScale;
             ColumnDefinition cdf = new ColumnDefinition();
-            // The year column is 42 * alck wide and each of the 13 month columns is 46 * alck.
-            // These widths use alck, not the clamped scale, because the Viewbox rescales the whole
+            // The year column is 42 * PaddingUnit wide and each of the 13 month columns is 46 * PaddingUnit.
+            // These widths use PaddingUnit, not the clamped scale, because the Viewbox rescales the whole
             // grid afterwards.
-            cdf.Width = new GridLength(42 * this.alck);
+            cdf.Width = new GridLength(42 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.alck);
+            cdf.Width = new GridLength(46 * this.PaddingUnit);
             grd.ColumnDefinitions.Add(cdf);
             TextBlock tb;
             int row = -1;
@@ -108,7 +108,7 @@ namespace Horoscope
             // The page margins go on the outer container, so the Viewbox fills only the area
             // inside them.
             grdcont.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            grdcont.Width = pageWidth * this.alci;
+            grdcont.Width = pageWidth * this.WidthScale;
             grdcont.Height = pageHeight * this.HeightScale;
             grdcont.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -130,20 +130,20 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily05;
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Bottom;
-            tb.Margin = new Thickness(albd, 0, albe, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(tb, row);
             Grid.SetColumn(tb, 0);
             // The title spans columns 0 to 12. The fourteenth column is not covered.
             Grid.SetColumnSpan(tb, 13);
-            tb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[3];
             grd.Children.Add(tb);
             grd.RowDefinitions.Add(new RowDefinition());
             row++;
             tb = new System.Windows.Controls.TextBlock();
             tb.HorizontalAlignment = HorizontalAlignment.Center;
             tb.VerticalAlignment = VerticalAlignment.Center;
-            tb.Margin = new Thickness(albd, 0, albe, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tb, row);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 13);
@@ -163,7 +163,7 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tb.Inlines.Add(rn);
                 rn = new Run();
                 rn.FontSize = CellFontSize;
@@ -177,7 +177,7 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tb.Inlines.Add(rn);
                 rn = new Run();
                 rn.FontSize = CellFontSize;
@@ -194,7 +194,7 @@ namespace Horoscope
                 rn.FontWeight = FontWeights.Bold;
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tb.Inlines.Add(rn);
 
                 rn = new Run();
@@ -214,8 +214,8 @@ namespace Horoscope
 
                 rn.FontFamily = Fonts.TextFamily05;
                 rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                rn.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + dat.Year.ToString() + " " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (dat.Year + 49).ToString() + ")";
+                rn.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dat.Year.ToString() + " " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (dat.Year + 49).ToString() + ")";
                 tb.Inlines.Add(rn);
 
             }
@@ -236,7 +236,7 @@ namespace Horoscope
             Grid.SetRow(tb, 0);
             Grid.SetRowSpan(tb, 3);
             Grid.SetColumn(tb, 0);
-            tb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grd.Children.Add(tb);
             for (int month = 0; month < 13; month++)
             {
@@ -342,9 +342,9 @@ namespace Horoscope
                 {
                     spanValue = Convert.ToInt32(htsp[n4]);
                     entryDate.StrToDtType(htcl[n4].ToString());
-                    // The default month name comes from akss, indexed by the entry's calendar
+                    // The default month name comes from AlternateMonthNames, indexed by the entry's calendar
                     // month (1 to 12, hence the - 1).
-                    monthName = this.akss[entryDate.Month - 1];
+                    monthName = this.AlternateMonthNames[entryDate.Month - 1];
 
 
                     int mil, tp, ampm, sino;
@@ -475,7 +475,7 @@ namespace Horoscope
             Border border;
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -488,7 +488,7 @@ namespace Horoscope
 
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -500,7 +500,7 @@ namespace Horoscope
             grd.Children.Add(border);
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -515,7 +515,7 @@ namespace Horoscope
             {
                 border = new System.Windows.Controls.Border();
                 border.BorderThickness = new Thickness(0d, 0, 0, 0.5d);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Top;
@@ -553,9 +553,9 @@ namespace Horoscope
                 Grid.SetRowSpan(border, row);
                 grd.Children.Add(border);
             }
-            // When albc is false, the outer frame is drawn as separate left, right and bottom
+            // When BordersEnabled is false, the outer frame is drawn as separate left, right and bottom
             // rules. When it is true, the enclosing Border supplies a rounded frame instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new System.Windows.Controls.Border();
                 border.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -577,7 +577,7 @@ namespace Horoscope
                 grd.Children.Add(border);
                 border = new System.Windows.Controls.Border();
                 border.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -587,11 +587,11 @@ namespace Horoscope
                 grd.Children.Add(border);
             }
             border = new System.Windows.Controls.Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int columnCount = 14;
             // The rules begin at row 2, and one past the 14 columns is passed as the bound.

@@ -12,57 +12,57 @@ namespace Horoscope
         private void BuildLayout4(double mLeft, double mRight, double mtop, double mBottom, double Lit1Width, double Lit1Height)
         {
             BaseOffset = 0;
-            amrt(Lit1Width, Lit1Height);
-            double left = amrx(mLeft);
-            double top = amry(mtop);
+            ComputeScale(Lit1Width, Lit1Height);
+            double left = ScaleHorizontal(mLeft);
+            double top = ScaleVertical(mtop);
             // Fonts scale by the smaller of the two factors, so text never outgrows either
             // direction. The int cast truncates: with BaseSize 10, Padding 0 and scale 1.5,
             // SmallFontSize2 for ChartType 0 is (10 + 3) × 1.5 = 19.5, stored as 19.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // ChartType 11 shares the ChartType 0 sizes here and in the heading. Only ChartType 0
             // gets the separator-and-superscript unit row below; 11 gets the hms labels.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }
             CalculationHelpers _calc = new CalculationHelpers();
             Grid rc = new Grid();
-            rc.Width = Lit1Width * alci;
+            rc.Width = Lit1Width * WidthScale;
             rc.Height = Lit1Height * HeightScale;
-            // One 40-wide label column plus eight 75-wide value columns, all multiplied by alck:
-            // 640 × alck in total, e.g. 640 at alck 1. Nine columns is why every full-width span
+            // One 40-wide label column plus eight 75-wide value columns, all multiplied by PaddingUnit:
+            // 640 × PaddingUnit in total, e.g. 640 at PaddingUnit 1. Nine columns is why every full-width span
             // below is 9.
             ColumnDefinition lcol = new ColumnDefinition();
-            lcol.Width = new GridLength(40 * alck);
+            lcol.Width = new GridLength(40 * PaddingUnit);
             rc.ColumnDefinitions.Add(lcol);
             for (int colNo = 0; colNo < 8; colNo++)
             {
                 lcol = new ColumnDefinition();
-                lcol.Width = new GridLength(75 * alck);
+                lcol.Width = new GridLength(75 * PaddingUnit);
                 rc.ColumnDefinitions.Add(lcol);
             }
             Grid lGrid = new Grid();
             lGrid.RowDefinitions.Add(new RowDefinition());
             lGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox _vbx = new Viewbox();
-            // lGrid carries the page margins. Left and top pass through amrx and amry; right and
+            // lGrid carries the page margins. Left and top pass through ScaleHorizontal and ScaleVertical; right and
             // bottom are used as given.
             lGrid.Margin = new Thickness(left, top, mRight, mBottom);
-            lGrid.Width = Lit1Width * alci;
+            lGrid.Width = Lit1Width * WidthScale;
             lGrid.Height = Lit1Height * HeightScale;
             lGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(_vbx, 0);
@@ -113,10 +113,10 @@ namespace Horoscope
             {
                 rc.RowDefinitions.Add(new RowDefinition());
                 lblRw = lblRw + 1;
-                rc.RowDefinitions[lblRw].Height = new GridLength((16) * alcl);
+                rc.RowDefinitions[lblRw].Height = new GridLength((16) * MarginUnit);
                 rc.RowDefinitions.Add(new RowDefinition());
                 lblRw = lblRw + 1;
-                rc.RowDefinitions[lblRw].Height = new GridLength((16) * alcl);
+                rc.RowDefinitions[lblRw].Height = new GridLength((16) * MarginUnit);
 
                 TextBlock _titleDate1 = new TextBlock();
                 _titleDate1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -128,7 +128,7 @@ namespace Horoscope
                 _titleDate1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 _titleDate1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 Run lrun = new Run();
-                lrun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                lrun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 lrun.FontFamily = this.Fonts.TextFamily11;
                 lrun.FontSize = TitleFontSize2;
                 lrun.FontWeight = FontWeights.Bold;
@@ -144,7 +144,7 @@ namespace Horoscope
                 lrun = new Run();
                 // The direction label comes from the latitude this table is computed for.
                 tmpSet.Latitude.StrToLatLongType(Latitudes[i]);
-                lrun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(tmpSet.Latitude.Direction)];
+                lrun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(tmpSet.Latitude.Direction)];
                 lrun.FontFamily = this.Fonts.TextFamily11;
                 lrun.FontSize = TitleFontSize2;
                 lrun.FontWeight = FontWeights.Bold;
@@ -154,7 +154,7 @@ namespace Horoscope
                 if (strBsName[i] != "")
                 {
                     lrun = new Run();
-                    lrun.Text = akte + " " + strBsName[i];
+                    lrun.Text = separatorText + " " + strBsName[i];
                     lrun.FontFamily = this.Fonts.TextFamily11;
                     lrun.FontSize = TitleFontSize2;
                     lrun.FontWeight = FontWeights.Bold;
@@ -175,7 +175,7 @@ namespace Horoscope
                 rc.Children.Add(_titleDate1);
                 Border lBrd = new Border();
                 lBrd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                lBrd.CornerRadius = new CornerRadius(albg);
+                lBrd.CornerRadius = new CornerRadius(BorderRadius);
                 lBrd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 lBrd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lBrd.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -186,7 +186,7 @@ namespace Horoscope
                 // These are the unit labels for ChartType values other than 0, drawn with
                 // TextFamily06 in the order hms[0] : hms[1] : hms[2].
                 string[] hms = new string[3] { "jk", "d", "fo" };
-                // These are default star-sized rows. After the two fixed 16 * alcl header rows,
+                // These are default star-sized rows. After the two fixed 16 * MarginUnit header rows,
                 // these 24 split the rest of rc.Height equally. 24 = 3 blocks × 8 rows, matching
                 // the loops below.
                 for (int nextHour = 0; nextHour < 24; nextHour++)
@@ -207,7 +207,7 @@ namespace Horoscope
                 Grid.SetColumn(_eaDATE1, 0);
                 _eaDATE1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 _eaDATE1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                _eaDATE1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                _eaDATE1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 rc.Children.Add(_eaDATE1);
                 tmpSet = new DallaRa.SetClass();
                 tmpSet.DOB.StrToDtType("01/01/2001");
@@ -273,7 +273,7 @@ namespace Horoscope
                         // hour row.
                         Border _eaBRD = new Border();
                         _eaBRD.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        _eaBRD.CornerRadius = new CornerRadius(albg);
+                        _eaBRD.CornerRadius = new CornerRadius(BorderRadius);
                         _eaBRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         _eaBRD.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         _eaBRD.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -283,7 +283,7 @@ namespace Horoscope
                         rc.Children.Add(_eaBRD);
                         _eaBRD = new Border();
                         _eaBRD.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        _eaBRD.CornerRadius = new CornerRadius(albg);
+                        _eaBRD.CornerRadius = new CornerRadius(BorderRadius);
                         _eaBRD.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         _eaBRD.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         _eaBRD.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -448,7 +448,7 @@ namespace Horoscope
             Border bdr_ChartBorder1;
             bdr_ChartBorder1 = new Border();
             bdr_ChartBorder1.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bdr_ChartBorder1.CornerRadius = new CornerRadius(albg);
+            bdr_ChartBorder1.CornerRadius = new CornerRadius(BorderRadius);
             bdr_ChartBorder1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bdr_ChartBorder1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr_ChartBorder1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -461,7 +461,7 @@ namespace Horoscope
 
             bdr_ChartBorder1 = new Border();
             bdr_ChartBorder1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            bdr_ChartBorder1.CornerRadius = new CornerRadius(albg);
+            bdr_ChartBorder1.CornerRadius = new CornerRadius(BorderRadius);
             bdr_ChartBorder1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bdr_ChartBorder1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bdr_ChartBorder1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -469,9 +469,9 @@ namespace Horoscope
             Grid.SetColumn(bdr_ChartBorder1, 0);
             Grid.SetColumnSpan(bdr_ChartBorder1, 9);
             rc.Children.Add(bdr_ChartBorder1);
-            // albc chooses the frame. When it is set, chk draws a full border around the grid;
+            // BordersEnabled chooses the frame. When it is set, chk draws a full border around the grid;
             // otherwise only side lines are drawn inside the grid.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 bdr_ChartBorder1 = new Border();
                 bdr_ChartBorder1.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -495,12 +495,12 @@ namespace Horoscope
             }
 
             Border chk = new Border();
-            // chk always wraps rc. Without albc it has no thickness and adds no line.
-            if (albc)
+            // chk always wraps rc. Without BordersEnabled it has no thickness and adds no line.
+            if (BordersEnabled)
             {
                 chk.BorderThickness = new Thickness(1, 1, 1, 1);
                 chk.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                chk.CornerRadius = new CornerRadius(albg);
+                chk.CornerRadius = new CornerRadius(BorderRadius);
             }
 
 

@@ -24,20 +24,20 @@ namespace Horoscope
             var bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            // amrt must run before amrx/amry, since the margin conversions and the alck/alcl
+            // ComputeScale must run before ScaleHorizontal/ScaleVertical, since the margin conversions and the PaddingUnit/MarginUnit
             // factors used below depend on the page size it receives.
-            amrt(width, height);
-            var leftMargin = amrx(leftValue);
-            var topMargin = amry(top);
+            ComputeScale(width, height);
+            var leftMargin = ScaleHorizontal(leftValue);
+            var topMargin = ScaleVertical(top);
             // The smaller of the two factors is used for fonts so text never grows past the
-            // tighter dimension; e.g. alck 1.2 and alcl 0.9 give scale 0.9.
-            var scale = alck;
-            if (alck > alcl) scale = alcl;
+            // tighter dimension; e.g. PaddingUnit 1.2 and MarginUnit 0.9 give scale 0.9.
+            var scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             // Sizes are truncated to int, so at small scales a few points can be lost; e.g. (10 +
             // 2 + 1) * 0.9 = 11.7 becomes 11.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             var panchang = new DallaRa.Panchang();
             DallaRa.DtType startDate = default(DallaRa.DtType);
@@ -52,53 +52,53 @@ namespace Horoscope
             Hashtable resultTable = null, dateTable = null, codeTable = null, extraTable = null, detailTable = null;
             var grid = new Grid
             {
-                Width = width * alci,
+                Width = width * WidthScale,
                 Height = height * HeightScale
             };
             ColumnDefinition column;
             column = new ColumnDefinition();
-            // Column widths scale with alck only, not with the smaller font scale; the Viewbox
+            // Column widths scale with PaddingUnit only, not with the smaller font scale; the Viewbox
             // absorbs any mismatch.
-            column.Width = new GridLength(42.0 * alck);
+            column.Width = new GridLength(42.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * alck);
+            column.Width = new GridLength(46.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             TextBlock textBlock;
             // row starts at -1 so that each "add row, then row++" pair leaves row pointing at the
@@ -109,7 +109,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             var viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -126,21 +126,21 @@ namespace Horoscope
             textBlock.FontFamily = Fonts.TextFamily05;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Bottom;
-            textBlock.Margin = new Thickness(albd, 0.0, albe, 0.0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             Grid.SetColumnSpan(textBlock, 13);
             // The title spans columns 0 to 12 only, while the grid has 14 columns; the Viewbox
             // centres it within those 13.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[10];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[10];
             grid.Children.Add(textBlock);
             grid.RowDefinitions.Add(new RowDefinition());
             row++;
             textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(albd, 0.0, albe, 0.0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             Grid.SetColumnSpan(textBlock, 13);
@@ -161,7 +161,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -175,7 +175,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -191,7 +191,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -208,7 +208,7 @@ namespace Horoscope
                 run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + startDate.Year + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (startDate.Year + 49) + ")";
+                run.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49) + ")";
                 textBlock.Inlines.Add(run);
                 grid.Children.Add(textBlock);
             }
@@ -227,7 +227,7 @@ namespace Horoscope
             Grid.SetRow(textBlock, 0);
             Grid.SetRowSpan(textBlock, 3);
             Grid.SetColumn(textBlock, 0);
-            textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grid.Children.Add(textBlock);
             // Thirteen month headers fill columns 1 to 13; the thirteenth column leaves room for a
             // year that holds an extra leap month.
@@ -333,7 +333,7 @@ namespace Horoscope
                     Convert.ToInt32(Math.Floor(code / 100.0));
                     Convert.ToInt32(code % 100);
                     eventDate.StrToDtType(dateTable[eventIndex].ToString());
-                    monthName = akss[eventDate.Month - 1];
+                    monthName = AlternateMonthNames[eventDate.Month - 1];
                     panchang.GetMah(eventDate, out int _, out int monthKind, out int _, out int _);
                     // A non-zero month kind marks a leap-month event and switches to the alternate
                     // month names.
@@ -434,7 +434,7 @@ namespace Horoscope
             Border rule;
             rule = new Border();
             rule.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Top;
@@ -446,7 +446,7 @@ namespace Horoscope
             grid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -456,7 +456,7 @@ namespace Horoscope
             grid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -470,7 +470,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Top;
@@ -526,7 +526,7 @@ namespace Horoscope
             }
             // Without the rounded frame the outer edges are drawn as separate rules: right of
             // column 13, left of column 0 and under the last row.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -548,7 +548,7 @@ namespace Horoscope
                 grid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -558,13 +558,13 @@ namespace Horoscope
                 grid.Children.Add(rule);
             }
             var frame = new Border();
-            // With albc set the outer frame draws the border instead, so the separate edge rules
+            // With BordersEnabled set the outer frame draws the border instead, so the separate edge rules
             // above are skipped to avoid doubling it.
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             // Passed as columnCount + 1, i.e. 15, one more than the grid has.
             var columnCount = 14;

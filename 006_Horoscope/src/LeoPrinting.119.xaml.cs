@@ -24,23 +24,23 @@ namespace Horoscope
             double bottomMargin = marginBottom;
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            // Only the left and top margins go through amrx and amry. The right and bottom margins
+            ComputeScale(pageWidth, pageHeight);
+            // Only the left and top margins go through ScaleHorizontal and ScaleVertical. The right and bottom margins
             // are used as given.
-            double leftOffset = amrx(leftMargin);
-            double topOffset = amry(marginTop);
-            // Fonts use paddingUnit capped at alcl, while column widths use paddingUnit uncapped.
-            // For example, paddingUnit 1.5 and alcl 1.2 give 69-unit columns but fonts scaled by
+            double leftOffset = ScaleHorizontal(leftMargin);
+            double topOffset = ScaleVertical(marginTop);
+            // Fonts use paddingUnit capped at MarginUnit, while column widths use paddingUnit uncapped.
+            // For example, paddingUnit 1.5 and MarginUnit 1.2 give 69-unit columns but fonts scaled by
             // 1.2.
             double scale = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // Sizes are truncated to int. For example, (10 + 2 + 0) * 1.2 = 14.4 gives 14.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             DallaRa.Panchang panchang = new DallaRa.Panchang();
             DallaRa.DtType startDate;
@@ -57,7 +57,7 @@ namespace Horoscope
             // Column 0 holds the year and columns 1 to 13 are fortnight columns. The total width
             // is 42 + 13 * 46 = 640 times paddingUnit.
             Grid firstGrid = new Grid();
-            firstGrid.Width = pageWidth * alci;
+            firstGrid.Width = pageWidth * WidthScale;
             firstGrid.Height = pageHeight * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             column.Width = new GridLength(42d * paddingUnit);
@@ -102,7 +102,7 @@ namespace Horoscope
             column.Width = new GridLength(46d * paddingUnit);
             firstGrid.ColumnDefinitions.Add(column);
             Grid secondGrid = new Grid();
-            secondGrid.Width = pageWidth * alci;
+            secondGrid.Width = pageWidth * WidthScale;
             secondGrid.Height = pageHeight * HeightScale;
             column = new ColumnDefinition();
             column.Width = new GridLength(42d * paddingUnit);
@@ -156,7 +156,7 @@ namespace Horoscope
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            pageGrid.Width = pageWidth * alci;
+            pageGrid.Width = pageWidth * WidthScale;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -176,14 +176,14 @@ namespace Horoscope
             text.FontFamily = Fonts.zbp;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0d, albe, 0d);
+            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
             // The two grids carry different titles, taken from entries 4 and 5 of the same
             // resource.
-            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[4];
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[4];
             firstGrid.Children.Add(text);
             secondGrid.RowDefinitions.Add(new RowDefinition());
             secondRow++;
@@ -193,19 +193,19 @@ namespace Horoscope
             text.FontFamily = Fonts.zbp;
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0d, albe, 0d);
+            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
-            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[5];
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[5];
             secondGrid.Children.Add(text);
             firstGrid.RowDefinitions.Add(new RowDefinition());
             firstRow++;
             text = new TextBlock();
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0d, albe, 0d);
+            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
@@ -226,7 +226,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -240,7 +240,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -254,7 +254,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -271,7 +271,7 @@ namespace Horoscope
                 run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = "("+ ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[8] +" "+ ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +" " +startDate.Year.ToString()+" "+ ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[9]+" "+(startDate.Year + 49).ToString() + ")";
+                run.Text = "("+ ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] +" "+ ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +" " +startDate.Year.ToString()+" "+ ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]+" "+(startDate.Year + 49).ToString() + ")";
                 text.Inlines.Add(run);
                 firstGrid.Children.Add(text);
             }
@@ -280,7 +280,7 @@ namespace Horoscope
             text = new TextBlock();
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0d, albe, 0d);
+            text.Margin = new Thickness(BorderPadLeft, 0d, BorderPadRight, 0d);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
@@ -298,7 +298,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -312,7 +312,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -326,7 +326,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = CellFontSize;
@@ -343,7 +343,7 @@ namespace Horoscope
                 run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.zbp;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = "(" + ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[8] + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + startDate.Year.ToString() + " " + ChartData.SplitResourceText(akum.GetString("tKPTable"), ref akum)[9] + " " + (startDate.Year + 49).ToString() + ")";
+                run.Text = "(" + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year.ToString() + " " + ChartData.SplitResourceText(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49).ToString() + ")";
                 text.Inlines.Add(run);
                 secondGrid.Children.Add(text);
             }
@@ -358,7 +358,7 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
-            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4];
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             firstGrid.Children.Add(text);
             secondGrid.RowDefinitions.Add(new RowDefinition());
             secondRow++;
@@ -371,7 +371,7 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
-            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4];
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4];
             secondGrid.Children.Add(text);
             // Month headers wrap through FestivalNames with a floor remainder. Indices 9 to 15 map
             // to 9, 10, 11, 0, 1, 2, 3, each spanning two columns from column 1, so the last month
@@ -436,7 +436,7 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, firstRow);
             Grid.SetColumn(text, 0);
-            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             firstGrid.Children.Add(text);
             // Odd columns carry fortnight name [1] and even columns carry [0]. Column 13 gets only
             // [1], since the month's other half is column 1 of the second grid.
@@ -451,7 +451,7 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, firstRow);
                 Grid.SetColumn(text, i * 2 + 1);
-                text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[1];
+                text.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                 firstGrid.Children.Add(text);
                 if (i < 6)
                 {
@@ -464,7 +464,7 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(text, firstRow);
                     Grid.SetColumn(text, i * 2 + 2);
-                    text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[0];
+                    text.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                     firstGrid.Children.Add(text);
                 }
             }
@@ -479,7 +479,7 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, secondRow);
             Grid.SetColumn(text, 0);
-            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             secondGrid.Children.Add(text);
             // The order is reversed from the first grid because each month here starts on an even
             // column. Column 1 holds [0], completing the month that was split at the first grid's
@@ -495,7 +495,7 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(text, secondRow);
                 Grid.SetColumn(text, i * 2 + 1);
-                text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[0];
+                text.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[0];
                 secondGrid.Children.Add(text);
                 if (i < 6)
                 {
@@ -508,7 +508,7 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                     Grid.SetRow(text, secondRow);
                     Grid.SetColumn(text, i * 2 + 2);
-                    text.Text = ChartData.SplitResourceText(akum.GetString("AstroPakshaNm"), ref akum)[1];
+                    text.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroPakshaNm"), ref LanguageResources)[1];
                     secondGrid.Children.Add(text);
                 }
             }
@@ -637,9 +637,9 @@ namespace Horoscope
                     eventCode = Convert.ToInt32(codesTable[eventIndex]);
                     tithi = Convert.ToInt32(eventCode % 100);
                     eventDate.StrToDtType(datesTable[eventIndex].ToString());
-                    // eventDate.Month must be between 1 and 12, because it indexes akss and
+                    // eventDate.Month must be between 1 and 12, because it indexes AlternateMonthNames and
                     // AlternateMonthNames directly.
-                    monthName = akss[eventDate.Month - 1];
+                    monthName = AlternateMonthNames[eventDate.Month - 1];
                     panchang.GetMah(eventDate, out mahMonth, out adhikType, out mahValue1, out mahValue2);
                     // Any positive adhikType switches to AlternateMonthNames, but only types 1 and
                     // 2 build a cell.
@@ -853,7 +853,7 @@ namespace Horoscope
             Border border;
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -863,7 +863,7 @@ namespace Horoscope
             firstGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -873,7 +873,7 @@ namespace Horoscope
             firstGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -885,7 +885,7 @@ namespace Horoscope
             firstGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -900,7 +900,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 0.5);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.zab);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -955,10 +955,10 @@ namespace Horoscope
                 Grid.SetRowSpan(border, firstRow);
                 firstGrid.Children.Add(border);
             }
-            // When albc is false, the outer left, right and bottom lines are drawn here. When albc
+            // When BordersEnabled is false, the outer left, right and bottom lines are drawn here. When BordersEnabled
             // is true, the frame set up below draws all four sides instead, so the table is closed
             // either way.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -980,7 +980,7 @@ namespace Horoscope
                 firstGrid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -991,7 +991,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1001,7 +1001,7 @@ namespace Horoscope
             secondGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1011,7 +1011,7 @@ namespace Horoscope
             secondGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1021,7 +1021,7 @@ namespace Horoscope
             secondGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1033,7 +1033,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 0.5);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.zab);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1084,7 +1084,7 @@ namespace Horoscope
                 Grid.SetRowSpan(border, secondRow);
                 secondGrid.Children.Add(border);
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -1106,7 +1106,7 @@ namespace Horoscope
                 secondGrid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1116,11 +1116,11 @@ namespace Horoscope
                 secondGrid.Children.Add(border);
             }
             Border frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int ruleRow = 5;
             AddRangeRowRules(ref firstGrid, 2, ruleRow + 1, firstRow);
@@ -1157,13 +1157,13 @@ namespace Horoscope
             // The second grid gets a fresh page, set up the same way as the first.
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            pageGrid.Width = pageWidth * alci;
+            pageGrid.Width = pageWidth * WidthScale;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -1171,11 +1171,11 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = Stretch.Fill;
             frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             ruleRow = 5;
             // firstRow is passed for the second grid as well. Both counters advanced together from

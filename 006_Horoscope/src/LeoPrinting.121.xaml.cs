@@ -21,12 +21,12 @@ namespace Horoscope
 			double topId = top;
 			double bottomId = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
-			// scl is the smaller of alck and alcl. This keeps text from growing past the tighter
+			ComputeScale(width, height);
+			// scl is the smaller of PaddingUnit and MarginUnit. This keeps text from growing past the tighter
 			// of the two scales.
-			double scl = alck;
-			if (alck > alcl)
-				scl = alcl;
+			double scl = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
+				scl = MarginUnit;
 			// ChartType 0 and 11 use the branch with smaller offsets. Every other ChartType uses
 			// this one. The same test picks the caption strings further down, so the two must stay
 			// in step.
@@ -35,21 +35,21 @@ namespace Horoscope
 				// The int cast truncates rather than rounds. For example, (10 + 2) * 0.75 = 9.0
 				// gives 9, but 9.9 would also give 9.
 				SmallFontSize2 = (int)((BaseSize + Padding) * scl);
-				TitleFontSize = (int)((akue - 1 + Padding) * scl);
-				TitleFontSize2 = (int)((akty - 2) * scl);
+				TitleFontSize = (int)((TitleFontBase - 1 + Padding) * scl);
+				TitleFontSize2 = (int)((TitleBaseSize - 2) * scl);
 				CellFontSize = (int)((ValueBaseSize + Padding) * scl);
 			}
 			else
 			{
 				SmallFontSize2 = (int)((BaseSize - 2 + Padding) * scl);
 				TitleFontSize = (int)((HeaderFontBase - 1) * scl);
-				TitleFontSize2 = (int)((akty - 1) * scl);
+				TitleFontSize2 = (int)((TitleBaseSize - 1) * scl);
 				CellFontSize = (int)((ValueBaseSize - 2 + Padding) * scl);
 			}
-			double leftSecId = amrx(margId);
-			double topSecId = amry(topId);
+			double leftSecId = ScaleHorizontal(margId);
+			double topSecId = ScaleVertical(topId);
 			System.Windows.Controls.StackPanel stckPanl = new System.Windows.Controls.StackPanel();
-			stckPanl.Width = width * this.alci;
+			stckPanl.Width = width * this.WidthScale;
 			stckPanl.Height = height * this.HeightScale;
 			
 			stckPanl.Margin = new System.Windows.Thickness(leftSecId, topSecId, leftId, bottomId);
@@ -83,7 +83,7 @@ namespace Horoscope
 
 			System.Windows.Controls.Viewbox viImg = new System.Windows.Controls.Viewbox();
 			grdSts.Margin = new System.Windows.Thickness(leftSecId, topSecId, leftId, bottomId);
-			grdSts.Width = (width * this.alci);
+			grdSts.Width = (width * this.WidthScale);
 			grdSts.Height = height * this.HeightScale;
 			grdSts.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			System.Windows.Controls.Grid.SetRow(viImg, 0);
@@ -93,27 +93,27 @@ namespace Horoscope
 			// caption row is 1.
 			int rowIdx = -1;
 			System.Windows.Controls.Grid grdIn = new System.Windows.Controls.Grid();
-			grdIn.Width = width * this.alci;
+			grdIn.Width = width * this.WidthScale;
 			grdIn.Height = height * this.HeightScale;
 			System.Windows.Controls.ColumnDefinition colIn = new System.Windows.Controls.ColumnDefinition();
-			// The five columns are 40, 120, 320, 120 and 40 units, 640 * alck in all. The Viewbox
+			// The five columns are 40, 120, 320, 120 and 40 units, 640 * PaddingUnit in all. The Viewbox
 			// below stretches uniformly, so the whole grid is scaled to fit. Only the ratios
 			// between the columns decide the layout, not the absolute widths.
-			colIn.Width = new System.Windows.GridLength((double)(40 * this.alck));
+			colIn.Width = new System.Windows.GridLength((double)(40 * this.PaddingUnit));
 			grdIn.ColumnDefinitions.Add(colIn);
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(120 * this.alck));
+			colIn.Width = new System.Windows.GridLength((double)(120 * this.PaddingUnit));
 			grdIn.ColumnDefinitions.Add(colIn);
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(320 * this.alck));
-			grdIn.ColumnDefinitions.Add(colIn);
-
-			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(120 * this.alck));
+			colIn.Width = new System.Windows.GridLength((double)(320 * this.PaddingUnit));
 			grdIn.ColumnDefinitions.Add(colIn);
 
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(40 * this.alck));
+			colIn.Width = new System.Windows.GridLength((double)(120 * this.PaddingUnit));
+			grdIn.ColumnDefinitions.Add(colIn);
+
+			colIn = new System.Windows.Controls.ColumnDefinition();
+			colIn.Width = new System.Windows.GridLength((double)(40 * this.PaddingUnit));
 			grdIn.ColumnDefinitions.Add(colIn);
 
 			grdIn.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -134,10 +134,10 @@ namespace Horoscope
 			rnSts.FontFamily = this.Fonts.TextFamily11;
 			rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
-			// akst is indexed from 0, hence Month - 1 (0 to 11). AddMonths wraps December to
+			// MonthNames is indexed from 0, hence Month - 1 (0 to 11). AddMonths wraps December to
 			// January, so the index stays in range even across a year boundary.
-			rnSts.Text = akst[curDt.Month - 1] + " " + Separator + " ";
-            rnSts.Text += akst[curDt.AddMonths(1).Month - 1];
+			rnSts.Text = MonthNames[curDt.Month - 1] + " " + Separator + " ";
+            rnSts.Text += MonthNames[curDt.AddMonths(1).Month - 1];
             cav.Inlines.Add(rnSts);
 			grdIn.Children.Add(cav);
 			cav = new System.Windows.Controls.TextBlock();
@@ -152,7 +152,7 @@ namespace Horoscope
 			rnSts.FontFamily = Fonts.TextFamily11;
 			// Entry 7 of the expanded DBPackageTypeNm template is used as the label before the
 			// year. The resource must expand to at least eight segments.
-			rnSts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[7].Trim() + " ";
+			rnSts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + " ";
 
 			rnSts.FontSize = this.TitleFontSize;
 			rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -186,7 +186,7 @@ namespace Horoscope
 				// last two digits of the next year. For example, ref_Samvat 2080 gives "2080" +
 				// Separator + "81". Substring(2) keeps everything after the first two characters,
 				// so this assumes a Samvat of at least three digits; a shorter value would throw.
-				rnSts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0] + " " + ref_Samvat + this.Separator + (ref_Samvat + 1).ToString().Substring(2);
+				rnSts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + ref_Samvat + this.Separator + (ref_Samvat + 1).ToString().Substring(2);
 				cav.Inlines.Add(rnSts);
 			}
 			else
@@ -196,7 +196,7 @@ namespace Horoscope
 				rnSts.FontFamily = Fonts.TextFamily09;
 				rnSts.FontWeight = FontWeights.Bold;
 				rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				rnSts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0] + " " + ref_Samvat;
+				rnSts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + ref_Samvat;
 				cav.Inlines.Add(rnSts);
 			}
                 rnSts = new System.Windows.Documents.Run();
@@ -223,7 +223,7 @@ namespace Horoscope
                 rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 // These are the third and fourth months of the page, shown on the right. Together
                 // with the left pair they name all four months in order.
-                rnSts.Text = akst[curDt.AddMonths(2).Month - 1] + " " + Separator + " " + akst[curDt.AddMonths(3).Month - 1];
+                rnSts.Text = MonthNames[curDt.AddMonths(2).Month - 1] + " " + Separator + " " + MonthNames[curDt.AddMonths(3).Month - 1];
                 cav.Inlines.Add(rnSts);
                 grdIn.Children.Add(cav);
                 string sCap;
@@ -342,7 +342,7 @@ namespace Horoscope
                 rnSts.FontFamily = this.Fonts.TextFamily08;
                 rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 rnSts.Text = 
-					GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
+					GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Latitude.Direction)];
                 cav.Inlines.Add(rnSts);
                 rnSts = new System.Windows.Documents.Run();
                 rnSts.FontSize = CellFontSize;
@@ -357,7 +357,7 @@ namespace Horoscope
                 rnSts.FontFamily = this.Fonts.TextFamily08;
                 rnSts.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 rnSts.Text = 
-					GlobalState.ExpandTemplateSegments(this.akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
+					GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.MaleSet.Longitude.Direction)];
                 cav.Inlines.Add(rnSts);
                 grdIn.Children.Add(cav);
 

@@ -17,65 +17,65 @@ namespace Horoscope
 			double marginRight = right;
 			double marginBottom = bottom;
 			this.BaseOffset = 0;
-			this.amrt(width, height);
-			double scaledLeft = this.amrx(marginLeft);
-			double scaledTop = this.amry(top);
+			this.ComputeScale(width, height);
+			double scaledLeft = this.ScaleHorizontal(marginLeft);
+			double scaledTop = this.ScaleVertical(top);
 			// Fonts use the smaller of the two axis scales so that text fits in both directions.
 			// For example, BaseSize 10, Padding 0 and scale 0.8 give a cell font of (10+1)*0.8 =
 			// 8.8, truncated to 8 for types other than 0 and 11.
-			double scale = this.alck;
-			if (this.alck > this.alcl)
+			double scale = this.PaddingUnit;
+			if (this.PaddingUnit > this.MarginUnit)
 			{
-				scale = this.alcl;
+				scale = this.MarginUnit;
 			}
 			// Types 0 and 11 share these font sizes, but only type 0 gets the English title and
 			// the superscript unit header.
 			if (this.ChartType != 0 && this.ChartType != 11)
 			{
 				this.SmallFontSize2 = (int)(((double)(this.BaseSize + 5 + this.Padding) * scale));
-				this.TitleFontSize = (int)(((double)(this.akue + 2 + this.Padding) * scale));
-				this.TitleFontSize2 = (int)(((double)(this.akty + 1 + this.Padding) * scale));
+				this.TitleFontSize = (int)(((double)(this.TitleFontBase + 2 + this.Padding) * scale));
+				this.TitleFontSize2 = (int)(((double)(this.TitleBaseSize + 1 + this.Padding) * scale));
 				this.CellFontSize = (int)(((double)(this.BaseSize + 1 + this.Padding) * scale));
 			}
 			else
 			{
 				this.SmallFontSize2 = (int)(((double)(this.BaseSize + 3 + this.Padding) * scale));
-				this.TitleFontSize = (int)(((double)(this.akue + 2 + this.Padding) * scale));
+				this.TitleFontSize = (int)(((double)(this.TitleFontBase + 2 + this.Padding) * scale));
 				this.TitleFontSize2 = (int)(((double)(this.BaseSize + 1 + this.Padding) * scale));
 				this.CellFontSize = (int)(((double)(this.BaseSize + 3 + this.Padding) * scale));
 			}
 			CalculationHelpers formatter = new CalculationHelpers();
 			Grid table = new Grid();
-			table.Width = width * this.alci;
+			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
 			// The narrow first column holds the minute labels. Each of the eight wider columns
 			// holds one hour, so three blocks cover 24 hours.
-			column.Width = new GridLength(40.0 * this.alck);
+			column.Width = new GridLength(40.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.alck);
+			column.Width = new GridLength(75.0 * this.PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			TextBlock textBlock;
 			Border line;
@@ -85,7 +85,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(scaledLeft, scaledTop, marginRight, marginBottom);
-			container.Width = width * this.alci;
+			container.Width = width * this.WidthScale;
 			container.Height = height * this.HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
@@ -138,10 +138,10 @@ namespace Horoscope
 			{
 				table.RowDefinitions.Add(new RowDefinition());
 				row++;
-				table.RowDefinitions[row].Height = new GridLength(16.0 * this.alcl);
+				table.RowDefinitions[row].Height = new GridLength(16.0 * this.MarginUnit);
 				table.RowDefinitions.Add(new RowDefinition());
 				row++;
-				table.RowDefinitions[row].Height = new GridLength(16.0 * this.alcl);
+				table.RowDefinitions[row].Height = new GridLength(16.0 * this.MarginUnit);
 				textBlock = new TextBlock();
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				Grid.SetRow(textBlock, row - 1);
@@ -151,7 +151,7 @@ namespace Horoscope
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				Run run = new Run();
-				run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[7];
+				run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[7];
 				run.FontFamily = this.Fonts.TextFamily11;
 				run.FontSize = (double)this.TitleFontSize2;
 				run.FontWeight = FontWeights.Bold;
@@ -173,7 +173,7 @@ namespace Horoscope
 				textBlock.Inlines.Add(run);
 				run = new Run();
 				settings.Latitude.StrToLatLongType(this.Latitudes[i]);
-				run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[(int)GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
+				run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[(int)GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
 				run.FontFamily = this.Fonts.TextFamily11;
 				run.FontSize = (double)this.TitleFontSize2;
 				run.FontWeight = FontWeights.Bold;
@@ -181,7 +181,7 @@ namespace Horoscope
 				table.Children.Add(textBlock);
 				line = new Border();
 				line.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-				line.CornerRadius = new CornerRadius(albg);
+				line.CornerRadius = new CornerRadius(BorderRadius);
 				line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				line.HorizontalAlignment = HorizontalAlignment.Stretch;
 				line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -214,7 +214,7 @@ namespace Horoscope
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PanchHMS"), ref this.akum)[1];
+				textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PanchHMS"), ref this.LanguageResources)[1];
 				table.Children.Add(textBlock);
 				settings = new SetClass();
 				settings.DOB.StrToDtType("01/01/2001");
@@ -271,7 +271,7 @@ namespace Horoscope
 						table.Children.Add(textBlock);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-						line.CornerRadius = new CornerRadius(albg);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Top;
@@ -281,7 +281,7 @@ namespace Horoscope
 						table.Children.Add(line);
 						line = new Border();
 						line.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-						line.CornerRadius = new CornerRadius(albg);
+						line.CornerRadius = new CornerRadius(BorderRadius);
 						line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						line.HorizontalAlignment = HorizontalAlignment.Stretch;
 						line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -440,7 +440,7 @@ namespace Horoscope
 			}
 			line = new Border();
 			line.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.0);
-			line.CornerRadius = new CornerRadius(albg);
+			line.CornerRadius = new CornerRadius(BorderRadius);
 			line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			line.HorizontalAlignment = HorizontalAlignment.Stretch;
 			line.VerticalAlignment = VerticalAlignment.Top;
@@ -451,7 +451,7 @@ namespace Horoscope
 			table.Children.Add(line);
 			line = new Border();
 			line.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-			line.CornerRadius = new CornerRadius(albg);
+			line.CornerRadius = new CornerRadius(BorderRadius);
 			line.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			line.HorizontalAlignment = HorizontalAlignment.Stretch;
 			line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -461,7 +461,7 @@ namespace Horoscope
 			table.Children.Add(line);
 			// When there is no outer frame, the table's left and right edges are drawn as rules
 			// instead.
-			if (!LeoPrinting.albc)
+			if (!LeoPrinting.BordersEnabled)
 			{
 				line = new Border();
 				line.BorderThickness = new Thickness(0.5, 0.0, 0.5, 0.0);
@@ -483,11 +483,11 @@ namespace Horoscope
 				table.Children.Add(line);
 			}
 			Border frame = new Border();
-			if (LeoPrinting.albc)
+			if (LeoPrinting.BordersEnabled)
 			{
 				frame.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 				frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				frame.CornerRadius = new CornerRadius(albg);
+				frame.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
 			ruleOffset = 9;

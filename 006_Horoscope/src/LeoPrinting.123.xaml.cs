@@ -53,19 +53,19 @@ namespace Horoscope
             double theBot = bot;
 
             StartPage();
-            amrt(width, height);
+            ComputeScale(width, height);
             BaseOffset = 0;
 
-            double pchtLeft = amrx(theLeft);
-            double pchtTop = amry(top);
+            double pchtLeft = ScaleHorizontal(theLeft);
+            double pchtTop = ScaleVertical(top);
 
-            double scale = alck;
+            double scale = PaddingUnit;
 
             // Fonts use the smaller of the two scale factors. The int casts truncate, so small
             // scales can drop a size by almost one point.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             //
@@ -74,14 +74,14 @@ namespace Horoscope
             HeaderFontSize =
                 (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize =
-                (int)((akub + Padding) * scale);
+                (int)((LabelBaseSize + Padding) * scale);
             TitleFontSize2 =
-                (int)((akty + Padding) * scale);
+                (int)((TitleBaseSize + Padding) * scale);
 
             CellFontSize =
                 (int)((ValueBaseSize + Padding) * scale);
             TitleFontSize =
-                (int)(akuf * scale);
+                (int)(HeaderFontBase * scale);
 
             DallaRa.Panchang p = new DallaRa.Panchang();
             DallaRa.DtType d = default(DallaRa.DtType);
@@ -134,43 +134,43 @@ namespace Horoscope
             CalculationHelpers fmt = new CalculationHelpers();
 
             Grid Grid_Top = new Grid();
-            Grid_Top.Width = width * alci;
+            Grid_Top.Width = width * WidthScale;
             Grid_Top.Height = height * HeightScale;
             ColumnDefinition Col = new ColumnDefinition();
             //
             // Ephemeris margins, (Date), (Moon Degree), (Time) row of print page
 
-            Col.Width = new GridLength(41 * alck);
+            Col.Width = new GridLength(41 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(30 * alck);
+            Col.Width = new GridLength(30 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(41 * alck);
+            Col.Width = new GridLength(41 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(30 * alck);
+            Col.Width = new GridLength(30 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * alck);
+            Col.Width = new GridLength(71 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * alck);
+            Col.Width = new GridLength(71 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * alck);
+            Col.Width = new GridLength(71 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * alck);
+            Col.Width = new GridLength(71 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * alck);
+            Col.Width = new GridLength(71 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * alck);
+            Col.Width = new GridLength(71 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(72 * alck);
+            Col.Width = new GridLength(72 * PaddingUnit);
             Grid_Top.ColumnDefinitions.Add(Col);
 
             string Pln = "";
@@ -183,14 +183,14 @@ namespace Horoscope
             Grid_Page.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox pViewbox1 = new Viewbox();
 
-            // Left and top are converted through amrx/amry, while right and bottom are used as
+            // Left and top are converted through ScaleHorizontal/ScaleVertical, while right and bottom are used as
             // given.
             Grid_Page.Margin = new Thickness(
                 pchtLeft,
                 pchtTop,
                 theRight,
                 theBot);
-            Grid_Page.Width = width * alci;
+            Grid_Page.Width = width * WidthScale;
             Grid_Page.Height = height * HeightScale;
             Grid_Page.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -207,7 +207,7 @@ namespace Horoscope
             // Only the title row gets a fixed height. Every other row keeps the default star
             // height and shares the rest of Grid_Top.Height equally, so more rows make each row
             // shorter.
-            Grid_Top.RowDefinitions[pR].Height = new GridLength(20 * alcl);
+            Grid_Top.RowDefinitions[pR].Height = new GridLength(20 * MarginUnit);
 
             Run W;
 
@@ -229,10 +229,10 @@ namespace Horoscope
             W.FontFamily = Fonts.TextFamily09;
             W.FontWeight = System.Windows.FontWeights.Bold;
             W.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            W.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[0] +
+            W.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[0] +
                      " " +
                      Separator + " " +
-                     GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
+                     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
                      " " + d.Year;
             Text.Inlines.Add(W);
 
@@ -254,7 +254,7 @@ namespace Horoscope
             // The second year keeps only the digits from the third one on. Example: 2080 prints as
             // "2080" + Separator + "81". Value + 1 must have at least two digits, or Substring(2)
             // throws.
-            W.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0] + " " +
+            W.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " +
                      Value.ToString() + Separator + (Value + 1).ToString().Substring(2);
             Text.Inlines.Add(W);
 
@@ -295,12 +295,12 @@ namespace Horoscope
 
             string tz;
 
-            tz = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[1];
+            tz = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
 
             // A birth hour of 12 or more switches to the other time-of-day label segment.
             if (DallaRa.GlobalFunction.ActiveSet.TOB.Hour >= 12)
             {
-                tz = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[2];
+                tz = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
             }
             
             wAROW =  HeaderFontSize;
@@ -358,7 +358,7 @@ namespace Horoscope
 
             Border Wbor = new Border();
             Wbor.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            Wbor.CornerRadius = new CornerRadius(albg);
+            Wbor.CornerRadius = new CornerRadius(BorderRadius);
             Wbor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             Wbor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Wbor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -373,8 +373,8 @@ namespace Horoscope
             //=====================================================
             //
             // column titles
-            Latitudes = new string[] {  GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0] ,
-                                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[5]};
+            Latitudes = new string[] {  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0] ,
+                                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[5]};
             Text = new TextBlock();
             Text.FontSize = HeaderFontSize;
             Text.FontFamily = Fonts.TextFamily08;
@@ -430,7 +430,7 @@ namespace Horoscope
             Grid.SetColumn(Text, 2);
             Grid.SetColumnSpan(Text, 2);
             Text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            Text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[6];
+            Text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[6];
             Grid_Top.Children.Add(Text);
 
             for (int j = 1; j < 8; j++)
@@ -440,14 +440,14 @@ namespace Horoscope
                 Grid.SetColumn(Text, j + 3);
                 Text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                Text.Margin = new Thickness(albd, 0.0, albe, 0.0);
+                Text.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
 
                 W = new Run();
                 W.FontSize = HeaderFontSize;
                 W.FontFamily = Fonts.TextFamily08;
                 W.FontWeight = System.Windows.FontWeights.Bold;
                 W.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                W.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
+                W.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
                 Text.Inlines.Add(W);
 
                 W = new Run();
@@ -480,7 +480,7 @@ namespace Horoscope
                 //
                 curDay = (DtType)rdt[r];
                 // Month is 1-based, so 1 to 12 maps to indices 0 to 11.
-                pmDate = akss[curDay.Month - 1].ToString();
+                pmDate = AlternateMonthNames[curDay.Month - 1].ToString();
                 pmPln = SignNames3[Convert.ToInt32(rdn[r])] + Pln;
                 // The month name is printed only on the first row of each month. pDat is left
                 // unchanged here because the rule choice further down depends on it.
@@ -589,7 +589,7 @@ namespace Horoscope
                     pDat = pmDate;
                     Wbor = new Border();
                     Wbor.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
-                    Wbor.CornerRadius = new CornerRadius(albg);
+                    Wbor.CornerRadius = new CornerRadius(BorderRadius);
                     Wbor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     Wbor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     Wbor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -607,7 +607,7 @@ namespace Horoscope
             // panchang border
             // vertical lines
             //
-            if (!albc)
+            if (!BordersEnabled)
             {
                 // With no outer frame, vertical rules are drawn at the right edge of columns 1, 3
                 // and 10. They start at row 2 and span pR - 1 rows, which reaches the last data
@@ -642,7 +642,7 @@ namespace Horoscope
                 Wbor = new Border();
                 // This is the bottom rule under the last data row.
                 Wbor.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-                Wbor.CornerRadius = new CornerRadius(albg);
+                Wbor.CornerRadius = new CornerRadius(BorderRadius);
                 Wbor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 Wbor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Wbor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -657,13 +657,13 @@ namespace Horoscope
             //
             Border WB = new Border();
 
-            // The outer frame is drawn only when albc is set. Otherwise WB has zero thickness and
+            // The outer frame is drawn only when BordersEnabled is set. Otherwise WB has zero thickness and
             // the rules above stand in for it.
-            if (albc)
+            if (BordersEnabled)
             {
                 WB.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 WB.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                WB.CornerRadius = new CornerRadius(albg);
+                WB.CornerRadius = new CornerRadius(BorderRadius);
             }
             //ephemeris
             int[] pcpj = new int[] { 1, 2};

@@ -8,65 +8,65 @@ public sealed partial class LeoPrinting
 		double rightMargin = right;
 		double bottomMargin = bottom;
 		BaseOffset = 0;
-		amrt(width, height);
-		double leftMargin = amrx(leftEdge);
-		double topMargin = amry(top);
-		// The scale is the smaller of alck and alcl. Font sizes are truncated to int. For example,
+		ComputeScale(width, height);
+		double leftMargin = ScaleHorizontal(leftEdge);
+		double topMargin = ScaleVertical(top);
+		// The scale is the smaller of PaddingUnit and MarginUnit. Font sizes are truncated to int. For example,
 		// with BaseSize 8, Padding 0 and scale 0.9, the cell font is (8 + 3) × 0.9 = 9.9, which
 		// becomes 9.
-		double scale = alck;
-		if (alck > alcl)
+		double scale = PaddingUnit;
+		if (PaddingUnit > MarginUnit)
 		{
-			scale = alcl;
+			scale = MarginUnit;
 		}
 		// Chart types 0 and 11 share the larger cell font. They use the plain base size for the
 		// second title font.
 		if (ChartType != 0 && ChartType != 11)
 		{
 			SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-			TitleFontSize = (int)((akue + 2 + Padding) * scale);
-			TitleFontSize2 = (int)((akty + 1 + Padding) * scale);
+			TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale);
 			CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
 		}
 		else
 		{
 			SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-			TitleFontSize = (int)((akue + 2 + Padding) * scale);
+			TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
 			TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
 			CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
 		}
 		CalculationHelpers formatter = new CalculationHelpers();
 		System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-		table.Width = width * alci;
+		table.Width = width * WidthScale;
 		table.Height = height * HeightScale;
-		// Column 0 is 40 × alck wide and the eight value columns are 75 × alck each. The total is
-		// 640 × alck; at alck 1 that is 40 + 8 × 75 = 640.
+		// Column 0 is 40 × PaddingUnit wide and the eight value columns are 75 × PaddingUnit each. The total is
+		// 640 × PaddingUnit; at PaddingUnit 1 that is 40 + 8 × 75 = 640.
 		System.Windows.Controls.ColumnDefinition columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(40d * alck);
+		columnDef.Width = new System.Windows.GridLength(40d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * alck);
+		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
 		table.ColumnDefinitions.Add(columnDef);
 		System.Windows.Controls.TextBlock text;
 		// The row counter starts at -1 so that the first increment lands on row 0. Rows 0 and 1
@@ -77,7 +77,7 @@ public sealed partial class LeoPrinting
 		host.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 		System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 		host.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-		host.Width = width * alci;
+		host.Width = width * WidthScale;
 		host.Height = height * HeightScale;
 		host.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 		System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -122,10 +122,10 @@ public sealed partial class LeoPrinting
 		{
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
-			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * alcl);
+			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * MarginUnit);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
-			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * alcl);
+			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * MarginUnit);
 			text = new System.Windows.Controls.TextBlock();
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			System.Windows.Controls.Grid.SetRow(text, row - 1);
@@ -135,7 +135,7 @@ public sealed partial class LeoPrinting
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			System.Windows.Documents.Run run = new System.Windows.Documents.Run();
-			run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+			run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			run.FontFamily = Fonts.TextFamily11;
 			run.FontSize = TitleFontSize2;
 			run.FontWeight = System.Windows.FontWeights.Bold;
@@ -158,7 +158,7 @@ public sealed partial class LeoPrinting
 			run = new System.Windows.Documents.Run();
 			// The direction word comes from the latitude this table is computed for.
 			settings.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
-			run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
+			run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
 			run.FontFamily = Fonts.TextFamily11;
 			run.FontSize = TitleFontSize2;
 			run.FontWeight = System.Windows.FontWeights.Bold;
@@ -166,7 +166,7 @@ public sealed partial class LeoPrinting
 			table.Children.Add(text);
 			System.Windows.Controls.Border rowBorder = new System.Windows.Controls.Border();
 			rowBorder.BorderThickness = new System.Windows.Thickness(0d, 0.25, 0d, 0d);
-			rowBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+			rowBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			rowBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			rowBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rowBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -193,7 +193,7 @@ public sealed partial class LeoPrinting
 			System.Windows.Controls.Grid.SetColumn(text, 0);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
 			table.Children.Add(text);
 			settings = new DallaRa.SetClass();
 			settings.DOB.StrToDtType("01/01/2001");
@@ -252,7 +252,7 @@ public sealed partial class LeoPrinting
 					table.Children.Add(text);
 					rowBorder = new System.Windows.Controls.Border();
 					rowBorder.BorderThickness = new System.Windows.Thickness(0d, 0.25, 0d, 0d);
-					rowBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+					rowBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 					rowBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 					rowBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					rowBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -262,7 +262,7 @@ public sealed partial class LeoPrinting
 					table.Children.Add(rowBorder);
 					rowBorder = new System.Windows.Controls.Border();
 					rowBorder.BorderThickness = new System.Windows.Thickness(0d, 0.25, 0d, 0d);
-					rowBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+					rowBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 					rowBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 					rowBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					rowBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -421,7 +421,7 @@ public sealed partial class LeoPrinting
 		// The top rule sits on row 2, so it separates the title rows from the first data block.
 		System.Windows.Controls.Border frameBorder = new System.Windows.Controls.Border();
 		frameBorder.BorderThickness = new System.Windows.Thickness(0d, 0.5, 0d, 0d);
-		frameBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+		frameBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 		frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 		frameBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 		frameBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -431,7 +431,7 @@ public sealed partial class LeoPrinting
 		table.Children.Add(frameBorder);
 		frameBorder = new System.Windows.Controls.Border();
 		frameBorder.BorderThickness = new System.Windows.Thickness(0d, 0.5, 0d, 0.5);
-		frameBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+		frameBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 		frameBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 		frameBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 		frameBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -439,9 +439,9 @@ public sealed partial class LeoPrinting
 		System.Windows.Controls.Grid.SetColumn(frameBorder, 0);
 		System.Windows.Controls.Grid.SetColumnSpan(frameBorder, 9);
 		table.Children.Add(frameBorder);
-		// When albc is set, an outer border of width 1 frames the whole table. Otherwise only side
+		// When BordersEnabled is set, an outer border of width 1 frames the whole table. Otherwise only side
 		// rules of width 0.5 are drawn, and they start at the first data row.
-		if (!albc)
+		if (!BordersEnabled)
 		{
 			frameBorder = new System.Windows.Controls.Border();
 			frameBorder.BorderThickness = new System.Windows.Thickness(0.5, 0d, 0.5, 0d);
@@ -463,11 +463,11 @@ public sealed partial class LeoPrinting
 			table.Children.Add(frameBorder);
 		}
 		System.Windows.Controls.Border outerBorder = new System.Windows.Controls.Border();
-		if (albc)
+		if (BordersEnabled)
 		{
 			outerBorder.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
 			outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-			outerBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+			outerBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 		}
 		columnCount = 9;
 		AddVerticalRules(ref table, 4, row + 1, columnCount);

@@ -30,18 +30,18 @@ namespace Horoscope
             BaseOffset = 0;
             double xoffset = AdjustToScreen_14(left);
             double yoffset = AdjustToScreen_15(topMargin);
-            // Uses the smaller of alck and alcl so text fits whichever way the page is squeezed.
-            double scaleBox=alck;
-            if (alck > alcl)
-            { scaleBox = alcl; }
+            // Uses the smaller of PaddingUnit and MarginUnit so text fits whichever way the page is squeezed.
+            double scaleBox=PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+            { scaleBox = MarginUnit; }
             // Sizes are truncated, not rounded. For example, (10 + 2) * 0.8 = 9.6 gives 9.
             SmallFontSize2 = (Int32)((BaseSize+Padding) * scaleBox);
             HeaderFontSize = (Int32)((HeaderFontBase + Padding) * scaleBox);
-            LabelFontSize = (Int32)((akub + Padding) * scaleBox);
-            TitleFontSize2 = (Int32)((akty + Padding) * scaleBox);
+            LabelFontSize = (Int32)((LabelBaseSize + Padding) * scaleBox);
+            TitleFontSize2 = (Int32)((TitleBaseSize + Padding) * scaleBox);
             CellFontSize = (Int32)((ValueBaseSize + Padding) * scaleBox);
             // Unlike the sizes above, the title size does not add Padding.
-            TitleFontSize = (Int32)(akuf * scaleBox);
+            TitleFontSize = (Int32)(HeaderFontBase * scaleBox);
 
             Panchang pc = new Panchang();
 			DtType dob = default(DtType);
@@ -86,51 +86,51 @@ namespace Horoscope
 
 			DegreeFormatter ud = new DegreeFormatter();
             Grid grid = new Grid();
-			grid.Width = pageWidth*alci;
+			grid.Width = pageWidth*WidthScale;
 			grid.Height = pageHeight * HeightScale;
 			ColumnDefinition c;
 			// Thirteen columns: 0 month, 1 day number, 2 and 3 lunar sign and its value, 4 and 5
 			// solar sign and its value, and 6 to 12 one per weekday. The widths add up to 640 *
-			// alck.
+			// PaddingUnit.
 			c = new ColumnDefinition();
             
-			c.Width = new GridLength(41*alck);
+			c.Width = new GridLength(41*PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * alck);
+			c.Width = new GridLength(23 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(41 * alck);
+			c.Width = new GridLength(41 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * alck);
+			c.Width = new GridLength(23 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(41 * alck);
+			c.Width = new GridLength(41 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * alck);
+			c.Width = new GridLength(23 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * alck);
+			c.Width = new GridLength(64 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * alck);
+			c.Width = new GridLength(64 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * alck);
+			c.Width = new GridLength(64 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * alck);
+			c.Width = new GridLength(64 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * alck);
+			c.Width = new GridLength(64 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * alck);
+			c.Width = new GridLength(64 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * alck);
+			c.Width = new GridLength(64 * PaddingUnit);
 			grid.ColumnDefinitions.Add(c);
 			String s = "";
             TextBlock SN;
@@ -142,7 +142,7 @@ namespace Horoscope
 
 			
 			ugrid0.Margin = new Thickness(xoffset, yoffset, right, bottom);
-			ugrid0.Width = pageWidth * alci;
+			ugrid0.Width = pageWidth * WidthScale;
 			ugrid0.Height = pageHeight * HeightScale;
 			ugrid0.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			
@@ -157,7 +157,7 @@ namespace Horoscope
 			a++;
 			// Only the title row gets a fixed height. Every other row keeps the default star
 			// height and shares the remaining space.
-			grid.RowDefinitions[a].Height = new GridLength(20 * alcl);
+			grid.RowDefinitions[a].Height = new GridLength(20 * MarginUnit);
             Int32 Ppfs;
             Ppfs = TitleFontSize;
             // Chart types other than 0 and 11 draw the TextFamily25 runs 3 points smaller. The
@@ -178,7 +178,7 @@ namespace Horoscope
                 mhl1.FontFamily = Fonts.TextFamily09;
                 mhl1.FontWeight = FontWeights.Bold;
                 mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                mhl1.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[0] + " " + Separator + " " + ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + dob.Year;
+                mhl1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[0] + " " + Separator + " " + ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + dob.Year;
                 SN.Inlines.Add(mhl1);
                 mhl1 = new Run();
                 mhl1.FontSize = Ppfs;
@@ -194,7 +194,7 @@ namespace Horoscope
                 mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 // The era is printed as the full year followed by the last two digits of the next
                 // year. For example, sv 2080 gives "2080" + Separator + "81".
-                mhl1.Text = ChartData.SplitResourceText(akum.GetString("Samvat"), ref akum)[0] + " " + sv + Separator + (sv + 1).ToString().Substring(2);
+                mhl1.Text = ChartData.SplitResourceText(LanguageResources.GetString("Samvat"), ref LanguageResources)[0] + " " + sv + Separator + (sv + 1).ToString().Substring(2);
                 SN.Inlines.Add(mhl1);
                 mhl1 = new Run();
                 mhl1.FontSize = Ppfs;
@@ -217,11 +217,11 @@ namespace Horoscope
 
 
 			ud.FormatMinuteSecondOffset(DecHour, out s);
-			String am = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[1];
+			String am = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
 			// The time is fixed at 05:30 above, so this branch is never taken here.
 			if (GlobalFunction.ActiveSet.TOB.Hour >= 12)
 			{
-				am = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[2];
+				am = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
 			}
             Ppfs = HeaderFontSize;
             if (ChartType != 0 && ChartType != 11)
@@ -270,7 +270,7 @@ namespace Horoscope
 
 			Border BorderBox = new System.Windows.Controls.Border();
             BorderBox.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			BorderBox.CornerRadius = new CornerRadius(albg);
+			BorderBox.CornerRadius = new CornerRadius(BorderRadius);
 			BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 			BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -282,8 +282,8 @@ namespace Horoscope
 
 			LeoPrinting owb = this;
 			String[] temstr = new String[2];
-			temstr[0] = ChartData.SplitResourceText(akum.GetString("PrnAstroGraph"), ref akum)[0];
-			temstr[1] = ChartData.SplitResourceText(akum.GetString("PrnPanchCompareRpt"), ref akum)[5];
+			temstr[0] = ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+			temstr[1] = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[5];
 
 			owb.Latitudes = temstr;
 
@@ -320,7 +320,7 @@ namespace Horoscope
 			Grid.SetColumn(SN, 4);
 			Grid.SetColumnSpan(SN, 2);
 			SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			SN.Text = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[5];
+			SN.Text = ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[5];
 			grid.Children.Add(SN);
 
 			// Weekday headings fill columns 6 to 12 from WeekdayNames[0] to [6].
@@ -350,7 +350,7 @@ namespace Horoscope
 			Grid.SetColumn(SN, 2);
 			Grid.SetColumnSpan(SN, 2);
 			SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			SN.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchCompareRpt"), ref akum)[6];
+			SN.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[6];
 			grid.Children.Add(SN);
 
 			SN = new TextBlock();
@@ -362,7 +362,7 @@ namespace Horoscope
 			Grid.SetColumn(SN, 4);
 			Grid.SetColumnSpan(SN, 2);
 			SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-			SN.Text = ChartData.SplitResourceText(akum.GetString("PrnPanchCompareRpt"), ref akum)[6];
+			SN.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[6];
 			grid.Children.Add(SN);
             for (Byte ul = 1; ul < 8; ul++)
             {
@@ -371,13 +371,13 @@ namespace Horoscope
                 Grid.SetColumn(SN, ul + 5);
                 SN.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 SN.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                SN.Margin = new Thickness(albd, 0, albe, 0);
+                SN.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 mhl1 = new Run();
                 mhl1.FontSize = HeaderFontSize;
                 mhl1.FontFamily = Fonts.TextFamily08;
                 mhl1.FontWeight = FontWeights.Bold;
                 mhl1.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-				mhl1.Text = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
+				mhl1.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
                 SN.Inlines.Add(mhl1);
                 mhl1 = new Run();
                 mhl1.FontSize = HeaderFontSize;
@@ -408,8 +408,8 @@ namespace Horoscope
 				s = "";
 
 				uDOB = (DtType)ephDt[i];
-				// weekday holds the akss entry for the month (Month is 1 to 12), not a day name.
-				weekday = akss[uDOB.Month - 1].ToString();
+				// weekday holds the AlternateMonthNames entry for the month (Month is 1 to 12), not a day name.
+				weekday = AlternateMonthNames[uDOB.Month - 1].ToString();
                 temp2 = Convert.ToString(SignNames3[Convert.ToInt32(lngt[i])]) + s;
                 // The month, lunar sign and solar sign columns are only written when the value
                 // differs from the previous row. Repeats stay blank.
@@ -528,7 +528,7 @@ namespace Horoscope
                     // boundary above the current row. This marks the start of a new month.
                     BorderBox = new System.Windows.Controls.Border();
                     BorderBox.BorderThickness = new Thickness(0, 0.25, 0, 0);
-					BorderBox.CornerRadius = new CornerRadius(albg);
+					BorderBox.CornerRadius = new CornerRadius(BorderRadius);
 					BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 					BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -542,9 +542,9 @@ namespace Horoscope
 					AddRangeRowRules(ref grid, a - 1, PrevRows + 1, a);
 				}
 			}
-			// Without the outer frame (albc), interior vertical rules, a left edge and a closing
+			// Without the outer frame (BordersEnabled), interior vertical rules, a left edge and a closing
 			// bottom rule are drawn instead.
-			if (!albc)
+			if (!BordersEnabled)
 			{
 				// The rules sit on the right edge of the day, lunar value, solar value and last
 				// weekday columns.
@@ -576,7 +576,7 @@ namespace Horoscope
 
 				BorderBox = new System.Windows.Controls.Border();
 				BorderBox.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-				BorderBox.CornerRadius = new CornerRadius(albg);
+				BorderBox.CornerRadius = new CornerRadius(BorderRadius);
 				BorderBox.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
 				BorderBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				BorderBox.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -586,13 +586,13 @@ namespace Horoscope
 				grid.Children.Add(BorderBox);
 			}
             Border by1 = new Border();
-            // With albc the grid gets a single rounded outer frame instead of the separate rules
+            // With BordersEnabled the grid gets a single rounded outer frame instead of the separate rules
             // above.
-            if (albc)
+            if (BordersEnabled)
             {
                 by1.BorderThickness = new Thickness(1, 1, 1, 1);
                 by1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-		        by1.CornerRadius = new CornerRadius(albg);
+		        by1.CornerRadius = new CornerRadius(BorderRadius);
             }
 
 			Int32[] dPrevRows = new Int32[] {1,2};

@@ -27,24 +27,24 @@ namespace Horoscope
             double leftMargin = left;
             double rightMargin = right;
             double bottomMargin = bottom;
-            amrt(width, height);
+            ComputeScale(width, height);
             BaseOffset = 0;
-            double leftOffset = amrx(leftMargin);
-            double topOffset = amry(top);
-            // Fonts scale by the smaller of paddingUnit and alcl. Column widths below still use
+            double leftOffset = ScaleHorizontal(leftMargin);
+            double topOffset = ScaleVertical(top);
+            // Fonts scale by the smaller of paddingUnit and MarginUnit. Column widths below still use
             // paddingUnit unclamped.
             double scale = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             // The title size alone is scaled without Padding added.
-            TitleFontSize = (int)(akuf * scale);
+            TitleFontSize = (int)(HeaderFontBase * scale);
             Panchang panchang = new Panchang();
             DtType startDate;
             startDate = default(DtType);
@@ -93,7 +93,7 @@ namespace Horoscope
             int rowLimit = 76;
             CalculationHelpers formatter = new CalculationHelpers();
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // Three label/value pairs of 41 + 23 = 64 units, then seven planet columns of 64. That
@@ -145,7 +145,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(leftOffset, topOffset, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -165,7 +165,7 @@ namespace Horoscope
             }
             // Only the title row gets a fixed height. Rows added with a default RowDefinition are
             // star-sized and share the rest of the height equally.
-            table.RowDefinitions[row].Height = new GridLength(20d * alcl);
+            table.RowDefinitions[row].Height = new GridLength(20d * MarginUnit);
             text = new TextBlock();
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);
@@ -173,7 +173,7 @@ namespace Horoscope
             Grid.SetColumnSpan(text, 13);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, albe, 0);
+            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Run run = new Run();
             run.FontSize = (double)TitleFontSize;
             run.FontFamily = Fonts.zcb;
@@ -194,11 +194,11 @@ namespace Horoscope
             object[] titleParts = new object[7];
             // Only element 0 of the split resource text is used here. The title ends with the
             // Gregorian year, and the era year follows in brackets.
-            titleParts[0] = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[0];
+            titleParts[0] = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[0];
             titleParts[1] = " ";
             titleParts[2] = Separator;
             titleParts[3] = " ";
-            titleParts[4] = ChartData.SplitResourceText(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            titleParts[4] = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             titleParts[5] = " ";
             titleParts[6] = startDate.Year;
             titleRun.Text = string.Concat(titleParts);
@@ -217,7 +217,7 @@ namespace Horoscope
             run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Run samvatRun = run;
             object[] samvatParts = new object[5];
-            samvatParts[0] = ChartData.SplitResourceText(akum.GetString("Samvat"), ref akum)[0];
+            samvatParts[0] = ChartData.SplitResourceText(LanguageResources.GetString("Samvat"), ref LanguageResources)[0];
             samvatParts[1] = " ";
             samvatParts[2] = samvatYear;
             samvatParts[3] = Separator;
@@ -249,10 +249,10 @@ namespace Horoscope
             formatter.FormatMinuteSecondOffset(universalTime, out formatted);
             // Element 1 is the label before noon and element 2 from 12:00 on. With the 05:30
             // reference time, element 1 is the one shown.
-            meridiemLabel = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[1];
+            meridiemLabel = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[1];
             if (GlobalFunction.ActiveSet.TOB.Hour >= 12)
             {
-                meridiemLabel = ChartData.SplitResourceText(akum.GetString("PrnPanchEphMoonRpt"), ref akum)[2];
+                meridiemLabel = ChartData.SplitResourceText(LanguageResources.GetString("PrnPanchEphMoonRpt"), ref LanguageResources)[2];
             }
             reducedSize = HeaderFontSize;
             if (ChartType != 0 && ChartType != 11)
@@ -299,13 +299,13 @@ namespace Horoscope
             table.Children.Add(text);
             table.RowDefinitions.Add(new RowDefinition());
             row++;
-            // albc chooses between two styles. When false, rules are drawn across and down the
+            // BordersEnabled chooses between two styles. When false, rules are drawn across and down the
             // table. When true, the outer frame gets a full border instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.5, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -318,9 +318,9 @@ namespace Horoscope
             }
             LeoPrinting self = this;
             string[] headings = new string[3];
-            headings[0] = ChartData.SplitResourceText(akum.GetString("PrnAstroGraph"), ref akum)[0];
-            headings[1] = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[1];
-            headings[2] = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[2];
+            headings[0] = ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+            headings[1] = ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[1];
+            headings[2] = ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[2];
             // The heading texts are stored in Latitudes before it is read below, so this
             // assignment must stay ahead of the heading cells.
             self.Latitudes = headings;
@@ -334,7 +334,7 @@ namespace Horoscope
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, albe, 0);
+            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             text.Text = Latitudes[0];
             table.Children.Add(text);
             text = new TextBlock();
@@ -347,7 +347,7 @@ namespace Horoscope
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, albe, 0);
+            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             text.Text = Latitudes[1];
             table.Children.Add(text);
             text = new TextBlock();
@@ -360,7 +360,7 @@ namespace Horoscope
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, albe, 0);
+            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             text.Text = Latitudes[2];
             table.Children.Add(text);
             // These name indices must stay in step with the degree and sign indices read for
@@ -379,7 +379,7 @@ namespace Horoscope
                 Grid.SetColumn(text, planetIndex + 5);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 text.Text = PlanetNames2[planetOrder[planetIndex - 1]];
                 table.Children.Add(text);
             }
@@ -392,8 +392,8 @@ namespace Horoscope
             Grid.SetColumn(text, 12);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, albe, 0);
-            text.Text = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[4];
+            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[4];
             table.Children.Add(text);
             // This second heading row carries unit labels over the value columns 2 and 4 and over
             // all seven planet columns.
@@ -409,8 +409,8 @@ namespace Horoscope
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, albe, 0);
-            text.Text = ChartData.SplitResourceText(akum.GetString("lGhatak"), ref akum)[1];
+            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
             table.Children.Add(text);
             text = new TextBlock();
             text.FontSize = HeaderFontSize;
@@ -422,8 +422,8 @@ namespace Horoscope
             Grid.SetColumnSpan(text, 2);
             text.HorizontalAlignment = HorizontalAlignment.Center;
             text.VerticalAlignment = VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, albe, 0);
-            text.Text = ChartData.SplitResourceText(akum.GetString("lGhatak"), ref akum)[1];
+            text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
+            text.Text = ChartData.SplitResourceText(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
             table.Children.Add(text);
             // columnIndex 1 to 7 maps to columns 6 to 12, one unit label per planet column
             // including the last.
@@ -434,13 +434,13 @@ namespace Horoscope
                 Grid.SetColumn(text, columnIndex + 5);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 run = new Run();
                 text.FontSize = HeaderFontSize;
                 text.FontFamily = Fonts.zby;
                 text.FontWeight = FontWeights.Bold;
                 run.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
-                run.Text = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[5];
+                run.Text = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[5];
                 text.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = HeaderFontSize;
@@ -456,7 +456,7 @@ namespace Horoscope
             // The rule closing the heading block sits at the bottom of the unit row.
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -478,8 +478,8 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                // Months are 1-based, so akss is read with index 0 to 11.
-                monthName = akss[rowDates[index].Month - 1].ToString();
+                // Months are 1-based, so AlternateMonthNames is read with index 0 to 11.
+                monthName = AlternateMonthNames[rowDates[index].Month - 1].ToString();
                 // The sign entries are numeric strings holding 1-based sign numbers. A non-numeric
                 // entry makes Convert.ToInt32 throw, and 0 gives index -1.
                 signName = SignNames3[Convert.ToInt32(secondSignIndexes[index]) - 1].ToString();
@@ -496,7 +496,7 @@ namespace Horoscope
                     Grid.SetColumn(text, 0);
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Margin = new Thickness(albd, 0, albe, 0);
+                    text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                     text.Text = string.Concat(monthName, " ");
                     table.Children.Add(text);
                 }
@@ -513,7 +513,7 @@ namespace Horoscope
                     Grid.SetColumn(text, 2);
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Margin = new Thickness(albd, 0, albe, 0);
+                    text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                     text.Text = string.Concat(signName, " ");
                     table.Children.Add(text);
                 }
@@ -553,7 +553,7 @@ namespace Horoscope
                     Grid.SetColumn(text, 4);
                     text.HorizontalAlignment = HorizontalAlignment.Right;
                     text.VerticalAlignment = VerticalAlignment.Center;
-                    text.Margin = new Thickness(albd, 0, albe, 0);
+                    text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                     text.Text = string.Concat(signName2, " ");
                     table.Children.Add(text);
                 }
@@ -582,7 +582,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 6);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 // D2 pads the sign number to two digits, e.g. sign 3 with its formatted degrees
                 // gives "03:" followed by that text.
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[1])), ":", formatted);
@@ -596,7 +596,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 7);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[3])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[5], out formatted);
@@ -608,7 +608,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 8);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[5])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[6], out formatted);
@@ -620,7 +620,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 9);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[6])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[7], out formatted);
@@ -632,7 +632,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 10);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[7])), ":", formatted);
                 table.Children.Add(text);
                 formatter.FormatDegreeMinuteSecond(degrees[4], out formatted);
@@ -644,7 +644,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 11);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[4])), ":", formatted);
                 table.Children.Add(text);
                 // Column 12 reads from entry index + 1, the odd entry the loop otherwise steps
@@ -661,7 +661,7 @@ namespace Horoscope
                 Grid.SetColumn(text, 12);
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, albe, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 text.Text = string.Concat(string.Format("{0:D2}", Convert.ToInt32(signs[4])), ":", formatted);
                 table.Children.Add(text);
                 // On a month change the rule goes on the bottom of row - 1, i.e. above this row.
@@ -671,7 +671,7 @@ namespace Horoscope
                     lastMonth = monthName;
                     border = new Border();
                     border.BorderThickness = new Thickness(0, 0.25, 0.0, 0.0);
-                    border.CornerRadius = new CornerRadius(albg);
+                    border.CornerRadius = new CornerRadius(BorderRadius);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                     border.HorizontalAlignment = HorizontalAlignment.Stretch;
                     border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -687,7 +687,7 @@ namespace Horoscope
                     AddRangeRowRules(ref table, row - 1, lastColumn + 1, row);
                 }
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 // The rules go on the right edge of each label/value pair (columns 1, 3, 5), after
                 // column 10 and on the table's right edge. The left edge of column 0 is added
@@ -719,7 +719,7 @@ namespace Horoscope
                 // This rule closes the table under the last data row.
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.5, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -728,18 +728,18 @@ namespace Horoscope
                 Grid.SetColumnSpan(border, 13);
                 table.Children.Add(border);
             }
-            // The frame always wraps the table. It only draws a border in the albc style.
+            // The frame always wraps the table. It only draws a border in the BordersEnabled style.
             frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int[] rowRuleColumns = new int[2];
             rowRuleColumns[0] = 1;
             rowRuleColumns[1] = 2;
-            // These helpers run in both styles, unlike the rules inside the albc checks above.
+            // These helpers run in both styles, unlike the rules inside the BordersEnabled checks above.
             AddRowRules(ref table, rowRuleColumns, lastColumn + 1, 2);
             AddVerticalRulesAt(ref table, 3, new int[] { 1, 3, 4, 5, 6, 7, 8, 9 }, row);
             frame.Child = table;

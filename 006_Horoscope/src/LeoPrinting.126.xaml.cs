@@ -29,84 +29,84 @@ namespace Horoscope
             double q = bottom;
             StartPage();
             BaseOffset      = 0;
-            amrt(width, height);
-            double x = amrx(l);
-            double y = amry(top);
-            // The font scale is the smaller of alck and alcl, so text fits whichever direction is
+            ComputeScale(width, height);
+            double x = ScaleHorizontal(l);
+            double y = ScaleVertical(top);
+            // The font scale is the smaller of PaddingUnit and MarginUnit, so text fits whichever direction is
             // the tighter one.
-            double m = alck;
-            if (alck > alcl)
+            double m = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                m = alcl;
+                m = MarginUnit;
             }
             // Chart types 0 and 11 use the base sizes. Every other type uses a slightly larger
             // small font and a smaller title and cell font, all multiplied by the same scale m.
             if (ChartType != 0 & ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 2 + Padding) * m);
-                TitleFontSize = (int)((akue + Padding) * m);
-                TitleFontSize2 = (int)((akty - 2 + Padding) * m);
+                TitleFontSize = (int)((TitleFontBase + Padding) * m);
+                TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * m);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * m);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * m);
-                TitleFontSize = (int)((akue + Padding) * m);
+                TitleFontSize = (int)((TitleFontBase + Padding) * m);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * m);
                 CellFontSize = (int)((ValueBaseSize + Padding) * m);
             }
             new CalculationHelpers();
             Grid gt = new Grid();
-            gt.Width  = width * alci;
+            gt.Width  = width * WidthScale;
             gt.Height = height * HeightScale;
             ColumnDefinition c;
             c       = new ColumnDefinition();
             // There are 15 columns in all: a narrow day column of 31 units, then 14 columns
             // alternating 43 and 44 units, giving two per city. The column-span values of 15 and
             // the last index of 14 used below depend on this count.
-            c.Width = new GridLength(31 * alck);
+            c.Width = new GridLength(31 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * alck);
+            c.Width = new GridLength(43 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * alck);
+            c.Width = new GridLength(44 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * alck);
+            c.Width = new GridLength(43 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * alck);
+            c.Width = new GridLength(44 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * alck);
+            c.Width = new GridLength(43 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * alck);
+            c.Width = new GridLength(44 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * alck);
+            c.Width = new GridLength(43 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * alck);
+            c.Width = new GridLength(44 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * alck);
+            c.Width = new GridLength(43 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * alck);
+            c.Width = new GridLength(44 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * alck);
+            c.Width = new GridLength(43 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * alck);
+            c.Width = new GridLength(44 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * alck);
+            c.Width = new GridLength(43 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * alck);
+            c.Width = new GridLength(44 * PaddingUnit);
             gt.ColumnDefinitions.Add(c);
             TextBlock tx = null;
             // k always holds the index of the newest row added to gt. It starts at -1 so that the
@@ -117,7 +117,7 @@ namespace Horoscope
             gv.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
             gv.Margin              = new Thickness(x, y, r, q);
-            gv.Width               = width * alci;
+            gv.Width               = width * WidthScale;
             gv.Height              = height * HeightScale;
             gv.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -128,7 +128,7 @@ namespace Horoscope
             vb.Stretch             = System.Windows.Media.Stretch.Fill;
             // One name per expanded segment. The heading loop below puts name i in column 2*i+1,
             // so at most 7 names fit inside the 15 columns.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSunRisePlaceNm"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSunRisePlaceNm"), ref LanguageResources);
             DateTime z;
             // The page shows months in pairs counted from January 2001. For example, MonthOffset2
             // = 3 gives nm = 6, so the table covers July and August 2001.
@@ -157,12 +157,12 @@ namespace Horoscope
             Grid.SetColumnSpan(tx, 15);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment   = VerticalAlignment.Center;
-            tx.Text                = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSunRiseHeader"), ref akum)[0];
+            tx.Text                = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSunRiseHeader"), ref LanguageResources)[0];
             gt.Children.Add(tx);
             gt.RowDefinitions.Add(new RowDefinition());
             k++;
             // Row 2 holds the city names, each spanning its sunrise and sunset columns.
-            gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
+            gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
             il                          = -1;
             for(int i = 0; i < Latitudes.Length; i++)
             {
@@ -186,7 +186,7 @@ namespace Horoscope
             k++;
             // Row 3 holds the column labels: the date heading in column 0 and the sunrise/sunset
             // labels under every city.
-            gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
+            gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
             tx                          = new TextBlock();
             tx.FontSize                 = SmallFontSize2;
             tx.FontFamily               = Fonts.zby;
@@ -197,13 +197,13 @@ namespace Horoscope
             tx.VerticalAlignment        = VerticalAlignment.Center;
             // PrnPanchRpt4 must expand to at least three segments: [0] is the date heading, and
             // [1] and [2] are the two labels repeated for each city.
-            tx.Text                     = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0];
+            tx.Text                     = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0];
             gt.Children.Add(tx);
             // Latitudes is reused here as a two-slot holder for the labels. The city names are no
             // longer needed once row 2 is built.
             Latitudes    = new string[2];
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[1];
-            Latitudes[1] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[2];
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[1];
+            Latitudes[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[2];
             il      = 0;
             for(int j = 0; j < 7; j++)
             {
@@ -683,7 +683,7 @@ namespace Horoscope
                 {
                     b1                      = new Border();
                     b1.BorderThickness      = new Thickness(0, 0.5, 0, 0);
-                    b1.CornerRadius         = new CornerRadius(albg);
+                    b1.CornerRadius         = new CornerRadius(BorderRadius);
                     b1.BorderBrush          = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                     b1.HorizontalAlignment  = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment    = VerticalAlignment.Bottom;
@@ -708,7 +708,7 @@ namespace Horoscope
                     month = d.Month;
                     gt.RowDefinitions.Add(new RowDefinition());
                     k++;
-                    gt.RowDefinitions[k].Height = new GridLength(18 * alcl);
+                    gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
                     tx                          = new TextBlock();
                     tx.FontSize                 = TitleFontSize2;
                     tx.FontFamily               = Fonts.zbp;
@@ -719,15 +719,15 @@ namespace Horoscope
                     Grid.SetColumnSpan(tx, 15);
                     tx.HorizontalAlignment      = HorizontalAlignment.Center;
                     tx.VerticalAlignment        = VerticalAlignment.Center;
-                    // d.Month ranges from 1 to 12, so akst is indexed from 0 to 11.
-                    tx.Text                     = akst[month - 1];
+                    // d.Month ranges from 1 to 12, so MonthNames is indexed from 0 to 11.
+                    tx.Text                     = MonthNames[month - 1];
                     gt.Children.Add(tx);
                     // The new block's rules start just below the month heading, so the heading row
                     // has no vertical separators.
                     mn                          = k + 1;
                     b1                          = new Border();
                     b1.BorderThickness          = new Thickness(0, 0.5, 0, 0);
-                    b1.CornerRadius             = new CornerRadius(albg);
+                    b1.CornerRadius             = new CornerRadius(BorderRadius);
                     b1.BorderBrush              = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                     b1.HorizontalAlignment      = HorizontalAlignment.Stretch;
                     b1.VerticalAlignment        = VerticalAlignment.Top;
@@ -923,7 +923,7 @@ namespace Horoscope
             }
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
-            b1.CornerRadius            = new CornerRadius(albg);
+            b1.CornerRadius            = new CornerRadius(BorderRadius);
             b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Top;
@@ -935,7 +935,7 @@ namespace Horoscope
             gt.Children.Add(b1);
             b1                         = new Border();
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0);
-            b1.CornerRadius            = new CornerRadius(albg);
+            b1.CornerRadius            = new CornerRadius(BorderRadius);
             b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
@@ -946,7 +946,7 @@ namespace Horoscope
             b1                         = new Border();
             // This border is on the last data row k, with VerticalAlignment Bottom.
             b1.BorderThickness         = new Thickness(0, 0.5, 0, 0.5);
-            b1.CornerRadius            = new CornerRadius(albg);
+            b1.CornerRadius            = new CornerRadius(BorderRadius);
             b1.BorderBrush             = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
             b1.HorizontalAlignment     = HorizontalAlignment.Stretch;
             b1.VerticalAlignment       = VerticalAlignment.Bottom;
@@ -955,8 +955,8 @@ namespace Horoscope
             Grid.SetColumnSpan(b1, 15);
             gt.Children.Add(b1);
             // Without the outer border, the left and right page edges are drawn as single vertical
-            // lines from row 2 down. With albc set, b2 draws a full rounded box instead.
-            if(!albc)
+            // lines from row 2 down. With BordersEnabled set, b2 draws a full rounded box instead.
+            if(!BordersEnabled)
             {
                 b1                     = new Border();
                 b1.BorderThickness     = new Thickness(0.5, 0, 0.5, 0);
@@ -978,11 +978,11 @@ namespace Horoscope
                 gt.Children.Add(b1);
             }
             Border b2 = new Border();
-            if(albc)
+            if(BordersEnabled)
             {
                 b2.BorderThickness     = new Thickness(1, 1, 1, 1);
                 b2.BorderBrush         = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
-                b2.CornerRadius        = new CornerRadius(albg);
+                b2.CornerRadius        = new CornerRadius(BorderRadius);
             }
             rx = 9;
             // The grid is finished here and the helper rules are added to it. These calls run

@@ -31,27 +31,27 @@ namespace Horoscope
             if (GlobalFunction.MaleSet.City == "Delhi")
             {
                 isDelhi = true;
-                // alao[0] marks a primary date earlier than the comparison date, and alao[1] marks
+                // ComparisonSymbols[0] marks a primary date earlier than the comparison date, and ComparisonSymbols[1] marks
                 // a later one. The symbols are swapped per city so that each symbol keeps its
                 // meaning relative to the fixed pair of cities, whichever of them is primary.
-                alao = new string[] { "*", "+" };
+                ComparisonSymbols = new string[] { "*", "+" };
             }
             else
             {
-                alao = new string[] { "+", "*" };
+                ComparisonSymbols = new string[] { "+", "*" };
             }
             double marginLeft = left;
             double marginRight = right;
             double marginBottom = bottom;
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
-            double leftOffset = amrx(marginLeft);
-            double topOffset = amry(top);
+            ComputeScale(width, height);
+            double leftOffset = ScaleHorizontal(marginLeft);
+            double topOffset = ScaleVertical(top);
             double scale = paddingUnit;
-            // The font scale is the padding unit, capped at alcl. Text therefore stops growing on
+            // The font scale is the padding unit, capped at MarginUnit. Text therefore stops growing on
             // large pages while still shrinking on small ones.
-            if (paddingUnit > alcl) { scale = alcl; }
+            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
             // Chart types other than 0 and 11 get their font sizes from a different set of base
             // values.
             if (ChartType != 0 && ChartType != 11)
@@ -65,7 +65,7 @@ namespace Horoscope
             {
                 SmallFontSize2 = (int)((BaseSize - 2 + Padding) * scale);
                 TitleFontSize = (int)((HeaderFontBase - 1) * scale);
-                TitleFontSize2 = (int)((akty - 1) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 1) * scale);
                 CellFontSize = (int)((ValueBaseSize - 2 + Padding) * scale);
             }
             new Panchang();
@@ -80,13 +80,13 @@ namespace Horoscope
             // The two grids must share the same column layout: one 42-unit year column followed by
             // thirteen 46-unit date columns. A cell moved to the overflow grid keeps its column
             // index.
-            Grid dataGrid = new Grid { Width = width * alci, Height = height * HeightScale };
+            Grid dataGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
             dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
             for (int i = 0; i < 13; i++)
             {
                 dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(46 * paddingUnit) });
             }
-            Grid overflowGrid = new Grid { Width = width * alci, Height = height * HeightScale };
+            Grid overflowGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
             overflowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
             for (int i = 0; i < 13; i++)
             {
@@ -102,7 +102,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -118,7 +118,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, albe, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(cell, row - 1);
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
@@ -165,7 +165,7 @@ namespace Horoscope
             cell = new TextBlock();
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, albe, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(cell, row2 - 1);
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
@@ -542,7 +542,7 @@ namespace Horoscope
                     monthIndex = monthCursor;
                     for (int pakshaIndex = 0; pakshaIndex < 2; pakshaIndex++)
                     {
-                        firstKey = alal[monthIndex] + "_0_" + alan[pakshaIndex];
+                        firstKey = MonthColumnKeys[monthIndex] + "_0_" + PakshaColumnKeys[pakshaIndex];
                         // Stored values are expected in the form "day month". Any value that does
                         // not split into exactly two parts is treated as having no date.
                         primaryParts = primaryTable.Rows[0][firstKey].ToString().Split(' ');
@@ -558,11 +558,11 @@ namespace Horoscope
                                 secondaryDate = new DateTime(Convert.ToInt32(date.Year), IndexOfMonth(secondaryParts[1]) + 1, Convert.ToInt32(secondaryParts[0]));
                                 marker = "";
                                 // Equal dates leave the marker empty. A comparison source with no
-                                // date gets the "later" marker alao[1].
-                                if (primaryDate.CompareTo(secondaryDate) < 0) { marker = alao[0]; }
-                                else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = alao[1]; }
+                                // date gets the "later" marker ComparisonSymbols[1].
+                                if (primaryDate.CompareTo(secondaryDate) < 0) { marker = ComparisonSymbols[0]; }
+                                else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = ComparisonSymbols[1]; }
                             }
-                            else { marker = alao[1]; }
+                            else { marker = ComparisonSymbols[1]; }
                             column++;
                             cell = new TextBlock();
                             cell.HorizontalAlignment = HorizontalAlignment.Right;
@@ -615,13 +615,13 @@ namespace Horoscope
                         // so it reads different columns from the first occurrence.
                         if (monthCursor == 9)
                         {
-                            firstKey = alal[monthIndex] + "1_0_" + alan[k];
-                            secondKey = alal[monthIndex] + "1_1_" + alan[k];
+                            firstKey = MonthColumnKeys[monthIndex] + "1_0_" + PakshaColumnKeys[k];
+                            secondKey = MonthColumnKeys[monthIndex] + "1_1_" + PakshaColumnKeys[k];
                         }
                         else
                         {
-                            firstKey = alal[monthIndex] + "_0_" + alan[k];
-                            secondKey = alal[monthIndex] + "_1_" + alan[k];
+                            firstKey = MonthColumnKeys[monthIndex] + "_0_" + PakshaColumnKeys[k];
+                            secondKey = MonthColumnKeys[monthIndex] + "_1_" + PakshaColumnKeys[k];
                         }
                         // A half without a date in the primary source still takes its column,
                         // shown as "----".
@@ -639,10 +639,10 @@ namespace Horoscope
                                     primaryDate = new DateTime(Convert.ToInt32(date.Year), IndexOfMonth(primaryParts[1]) + 1, Convert.ToInt32(primaryParts[0]));
                                     secondaryDate = new DateTime(Convert.ToInt32(date.Year), IndexOfMonth(secondaryParts[1]) + 1, Convert.ToInt32(secondaryParts[0]));
                                     marker = "";
-                                    if (primaryDate.CompareTo(secondaryDate) < 0) { marker = alao[0]; }
-                                    else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = alao[1]; }
+                                    if (primaryDate.CompareTo(secondaryDate) < 0) { marker = ComparisonSymbols[0]; }
+                                    else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = ComparisonSymbols[1]; }
                                 }
-                                else { marker = alao[1]; }
+                                else { marker = ComparisonSymbols[1]; }
                                 column++;
                                 cell = new TextBlock();
                                 cell.HorizontalAlignment = HorizontalAlignment.Right;
@@ -677,10 +677,10 @@ namespace Horoscope
                                     primaryDate = new DateTime(Convert.ToInt32(date.Year), IndexOfMonth(primaryParts[1]) + 1, Convert.ToInt32(primaryParts[0]));
                                     secondaryDate = new DateTime(Convert.ToInt32(date.Year), IndexOfMonth(secondaryParts[1]) + 1, Convert.ToInt32(secondaryParts[0]));
                                     marker = "";
-                                    if (primaryDate.CompareTo(secondaryDate) < 0) { marker = alao[0]; }
-                                    else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = alao[1]; }
+                                    if (primaryDate.CompareTo(secondaryDate) < 0) { marker = ComparisonSymbols[0]; }
+                                    else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = ComparisonSymbols[1]; }
                                 }
-                                else { marker = alao[1]; }
+                                else { marker = ComparisonSymbols[1]; }
                                 column++;
                                 pairBlock = new TextBlock();
                                 pairBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -709,10 +709,10 @@ namespace Horoscope
                                     primaryDate = new DateTime(Convert.ToInt32(date.Year), IndexOfMonth(primaryParts[1]) + 1, Convert.ToInt32(primaryParts[0]));
                                     secondaryDate = new DateTime(Convert.ToInt32(date.Year), IndexOfMonth(secondaryParts[1]) + 1, Convert.ToInt32(secondaryParts[0]));
                                     marker = "";
-                                    if (primaryDate.CompareTo(secondaryDate) < 0) { marker = alao[0]; }
-                                    else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = alao[1]; }
+                                    if (primaryDate.CompareTo(secondaryDate) < 0) { marker = ComparisonSymbols[0]; }
+                                    else if (primaryDate.CompareTo(secondaryDate) > 0) { marker = ComparisonSymbols[1]; }
                                 }
-                                else { marker = alao[1]; }
+                                else { marker = ComparisonSymbols[1]; }
                                 Viewbox pairBox = new Viewbox();
                                 pairBox.Stretch = Stretch.Fill;
                                 // Only chart type 0 gives the two-date box a vertical margin.
@@ -797,7 +797,7 @@ namespace Horoscope
             // month row starts at column 1, leaving the year heading unbroken.
             Border rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -805,7 +805,7 @@ namespace Horoscope
             dataGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -813,7 +813,7 @@ namespace Horoscope
             dataGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -826,7 +826,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -872,9 +872,9 @@ namespace Horoscope
                 Grid.SetRow(rule, 4); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row);
                 dataGrid.Children.Add(rule);
             }
-            // The side and bottom rules are drawn only when albc is false. When albc is true, the
+            // The side and bottom rules are drawn only when BordersEnabled is false. When BordersEnabled is true, the
             // surrounding frame draws the outline instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -892,7 +892,7 @@ namespace Horoscope
                 dataGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -901,7 +901,7 @@ namespace Horoscope
             }
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -909,7 +909,7 @@ namespace Horoscope
             overflowGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -917,7 +917,7 @@ namespace Horoscope
             overflowGrid.Children.Add(rule);
             rule = new Border();
             rule.BorderThickness = new Thickness(0, 0, 0, 1);
-            rule.CornerRadius = new CornerRadius(albg);
+            rule.CornerRadius = new CornerRadius(BorderRadius);
             rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             rule.HorizontalAlignment = HorizontalAlignment.Stretch;
             rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -927,7 +927,7 @@ namespace Horoscope
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -970,7 +970,7 @@ namespace Horoscope
                 Grid.SetRow(rule, 3); Grid.SetColumn(rule, ruleColumn); Grid.SetRowSpan(rule, row2);
                 overflowGrid.Children.Add(rule);
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 rule = new Border();
                 rule.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -988,7 +988,7 @@ namespace Horoscope
                 overflowGrid.Children.Add(rule);
                 rule = new Border();
                 rule.BorderThickness = new Thickness(0, 0, 0, 1);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 rule.HorizontalAlignment = HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = VerticalAlignment.Bottom;
@@ -996,11 +996,11 @@ namespace Horoscope
                 overflowGrid.Children.Add(rule);
             }
             Border frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int headerRows = 5;
             // The header has five rows, so the extra row rules start after row 6.
@@ -1033,13 +1033,13 @@ namespace Horoscope
             }
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -1047,11 +1047,11 @@ namespace Horoscope
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox.Stretch = Stretch.Fill;
             frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             headerRows = 5;
             // Passing row here is correct because row and row2 advanced together and are equal

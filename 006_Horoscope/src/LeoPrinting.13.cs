@@ -27,45 +27,45 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double pageLeft = amrx(marginLeft);
-            double pageTop = amry(top);
-            // Fonts use the smaller of alck and alcl. For example, alck 1.2 and alcl 0.9 give 0.9,
+            ComputeScale(width, height);
+            double pageLeft = ScaleHorizontal(marginLeft);
+            double pageTop = ScaleVertical(top);
+            // Fonts use the smaller of PaddingUnit and MarginUnit. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9,
             // and a base plus padding of 12 becomes (int)10.8 = 10 because the cast truncates.
-            // Column widths below still use alck alone.
-            double scale = alck;
-            if (alck > alcl)
+            // Column widths below still use PaddingUnit alone.
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)(((BaseSize + Padding) * scale));
             HeaderFontSize = (int)(((HeaderFontBase + Padding) * scale));
-            LabelFontSize = (int)(((akub + Padding) * scale));
-            TitleFontSize2 = (int)(((akty + Padding) * scale));
+            LabelFontSize = (int)(((LabelBaseSize + Padding) * scale));
+            TitleFontSize2 = (int)(((TitleBaseSize + Padding) * scale));
             CellFontSize = (int)(((ValueBaseSize + Padding) * scale));
             DegreeFormatter formatter = new DegreeFormatter();
             Grid table = new Grid();
             // HeaderTexts is rebuilt from the fourth piece of PrnAstroHeader joined to the pieces
             // of tBhavaChalitDegree. The heading loop below reads entries 1 to 3, so the combined
             // split must give at least four pieces. Entry 0 is never shown in this table.
-            this.HeaderTexts = ChartData.SplitResourceText(string.Concat(ChartData.SplitResourceText(akum.GetString("PrnAstroHeader"), ref akum)[3], ChartData.Separator, akum.GetString("tBhavaChalitDegree")), ref akum);
+            this.HeaderTexts = ChartData.SplitResourceText(string.Concat(ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[3], ChartData.Separator, LanguageResources.GetString("tBhavaChalitDegree")), ref LanguageResources);
 
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * alck);
+            column.Width = new GridLength(40.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * alck);
+            column.Width = new GridLength(40.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * alck);
+            column.Width = new GridLength(70.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * alck);
+            column.Width = new GridLength(40.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * alck);
+            column.Width = new GridLength(70.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             // row starts at -1 and is bumped after each RowDefinition is added, so it always holds
@@ -83,7 +83,7 @@ namespace Horoscope
             // is not kept. The frame is given the same size as the table.
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
             frame.Margin = new Thickness(pageLeft, pageTop, marginRight, marginBottom);
-            frame.Width = width * alci;
+            frame.Width = width * WidthScale;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -107,8 +107,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontFamily = Fonts.zby;
-                cell.FontWeight = this.amsk(Fonts.zca);
-                cell.FontStyle = this.amsj(Fonts.zca);
+                cell.FontWeight = this.GetFontWeight(Fonts.zca);
+                cell.FontStyle = this.GetFontStyle(Fonts.zca);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 if (col == 1)
@@ -137,8 +137,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbl);
-                cell.FontStyle = this.amsj(Fonts.zbl);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbl);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbl);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -149,12 +149,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.zbp;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbr);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 // firstSigns[house] must be a valid index into SignNames. The second pair uses
@@ -167,12 +167,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbr);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.Text = degreeText;
@@ -181,12 +181,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.zbp;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbr);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.Text = this.SignNames[secondSigns[house]];
@@ -195,24 +195,24 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbr);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                cell.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.Text = degreeText;
                 table.Children.Add(cell);
                 house++;
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int headerRows = 5;
                 int[] verticalPattern = new int[] { 0, 1, 0, 1 };
                 // row + 1 is the row count: one heading row plus twelve houses gives 13.
@@ -246,37 +246,37 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double pageLeft = amrx(marginLeft);
-            double pageTop = amry(top);
-            // Same scale rule as the bhava chalit table: the smaller of alck and alcl drives font
-            // sizes, while the column widths (50, 75, 75) use alck.
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double pageLeft = ScaleHorizontal(marginLeft);
+            double pageTop = ScaleVertical(top);
+            // Same scale rule as the bhava chalit table: the smaller of PaddingUnit and MarginUnit drives font
+            // sizes, while the column widths (50, 75, 75) use PaddingUnit.
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)(((BaseSize + Padding) * scale));
             HeaderFontSize = (int)(((HeaderFontBase + Padding) * scale));
-            LabelFontSize = (int)(((akub + Padding) * scale));
-            TitleFontSize2 = (int)(((akty + Padding) * scale));
+            LabelFontSize = (int)(((LabelBaseSize + Padding) * scale));
+            TitleFontSize2 = (int)(((TitleBaseSize + Padding) * scale));
             CellFontSize = (int)(((ValueBaseSize + Padding) * scale));
             DegreeFormatter formatter = new DegreeFormatter();
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             // Four parts are joined and split again. Entry 0 becomes the title and entries 1 to 3
             // the column headings, so the split must give at least four pieces. Each inner split
             // takes a fixed piece of its resource.
-            this.HeaderTexts = ChartData.SplitResourceText(string.Concat(new string[] { ChartData.SplitResourceText(akum.GetString("PrnAstroHeader"), ref akum)[4], ChartData.Separator, akum.GetString("tKPSignDetail"), ChartData.Separator, ChartData.SplitResourceText(akum.GetString("tAstakvargaShodya"), ref akum)[0], ChartData.Separator, ChartData.SplitResourceText(akum.GetString("tPlanetDegree"), ref akum)[4] }), ref akum);
+            this.HeaderTexts = ChartData.SplitResourceText(string.Concat(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[4], ChartData.Separator, LanguageResources.GetString("tKPSignDetail"), ChartData.Separator, ChartData.SplitResourceText(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources)[0], ChartData.Separator, ChartData.SplitResourceText(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] }), ref LanguageResources);
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(50.0 * alck);
+            column.Width = new GridLength(50.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(75.0 * alck);
+            column.Width = new GridLength(75.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(75.0 * alck);
+            column.Width = new GridLength(75.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
 
@@ -289,7 +289,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
             frame.Margin = new Thickness(pageLeft, pageTop, marginRight, marginBottom);
-            frame.Width = width * alci;
+            frame.Width = width * WidthScale;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -309,8 +309,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.zbs;
-            cell.FontWeight = this.amsk(Fonts.zbu);
-            cell.FontStyle = this.amsj(Fonts.zbu);
+            cell.FontWeight = this.GetFontWeight(Fonts.zbu);
+            cell.FontStyle = this.GetFontStyle(Fonts.zbu);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -329,12 +329,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontFamily = Fonts.zby;
-                cell.FontWeight = this.amsk(Fonts.zca);
-                cell.FontStyle = this.amsj(Fonts.zca);
+                cell.FontWeight = this.GetFontWeight(Fonts.zca);
+                cell.FontStyle = this.GetFontStyle(Fonts.zca);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 // Only the number column is centred. The other headings are right-aligned with
-                // right margin albe, the same as the sign and degree cells below, so each heading
+                // right margin BorderPadRight, the same as the sign and degree cells below, so each heading
                 // lines up over its values.
                 if (col == 0)
                 {
@@ -343,7 +343,7 @@ namespace Horoscope
                 else
                 {
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    cell.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+                    cell.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
                 }
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -361,8 +361,8 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbr);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -373,39 +373,39 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.zbp;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbr);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new Thickness(0.0, 0.0, albe, 0.0);
-                // The sign name comes from akpr here, not from SignNames as in the bhava chalit
+                cell.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
+                // The sign name comes from RasiNames here, not from SignNames as in the bhava chalit
                 // table. The byte in signs must be a valid index into it.
-                cell.Text = this.akpr[signs[house]];
+                cell.Text = this.RasiNames[signs[house]];
                 table.Children.Add(cell);
                 formatter.xdu(degrees[house], out string degreeText);
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.zdx;
-                cell.FontWeight = this.amsk(Fonts.zbr);
-                cell.FontStyle = this.amsj(Fonts.zbr);
+                cell.FontWeight = this.GetFontWeight(Fonts.zbr);
+                cell.FontStyle = this.GetFontStyle(Fonts.zbr);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 cell.Foreground = new SolidColorBrush(ChartData.ChartColors.TextColor);
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+                cell.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
                 cell.Text = degreeText;
                 table.Children.Add(cell);
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int headerRows = 2;
                 // row + 1 is the row count here: two title rows, one heading row and twelve houses
                 // give 15.

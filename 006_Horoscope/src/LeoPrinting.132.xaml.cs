@@ -31,21 +31,21 @@ namespace Horoscope
             StartPage();
             // BaseOffset is reset so this page does not inherit an offset from an earlier page.
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
+            ComputeScale(pageWidth, pageHeight);
             // The font scale takes the smaller of the two factors, so text shrinks to fit the
-            // tighter dimension. Column widths still use alck.
-            double scaledLeft = amrx(left), scaledTop = amry(marginTop), scale = alck;
-            if (alck > alcl)
+            // tighter dimension. Column widths still use PaddingUnit.
+            double scaledLeft = ScaleHorizontal(left), scaledTop = ScaleVertical(marginTop), scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // ChartType 0 and 11 use the base font sizes; every other type shifts the small, title
             // and subtitle sizes. CellFontSize is the same in both branches.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
-                TitleFontSize = (int)((akue + Padding) * scale);
-                TitleFontSize2 = (int)((akty - 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             }
             else
@@ -55,27 +55,27 @@ namespace Horoscope
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             }
-            // The table's size is scaled from the page size by alci and HeightScale. The container
+            // The table's size is scaled from the page size by WidthScale and HeightScale. The container
             // below uses the same factors so the two stay the same size.
             var helper =
                         new CalculationHelpers(); var table = new Grid()
             {
                 Width =
-                        pageWidth * alci,
+                        pageWidth * WidthScale,
 
                 Height =
                         pageHeight * HeightScale
             };
             // Seven columns: a narrow minute-label column followed by six equal data columns, all
-            // scaled by alck.
-            var columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(40d * alck) };
+            // scaled by PaddingUnit.
+            var columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(40d * PaddingUnit) };
             table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * alck) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
             TextBlock text;
             int row = -1;
             Grid container = new Grid();
@@ -83,7 +83,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
-            container.Width = pageWidth * alci;
+            container.Width = pageWidth * WidthScale;
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -171,7 +171,7 @@ namespace Horoscope
                 Run run = new Run();
                 // The label is taken from segment 7 of the expanded lBirthDetails resource, so
                 // that resource must contain at least eight segments.
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -185,7 +185,7 @@ namespace Horoscope
                 run = new Run();
                 // The direction word comes from the latitude this table is computed for.
                 settings.Latitude.StrToLatLongType(Latitudes[block]);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -194,7 +194,7 @@ namespace Horoscope
                 if (cityNames[block] != "")
                 {
                     run = new Run();
-                    run.Text = akte + " " + cityNames[block]; run.FontFamily = Fonts.TextFamily11;
+                    run.Text = separatorText + " " + cityNames[block]; run.FontFamily = Fonts.TextFamily11;
                     run.FontSize = TitleFontSize2;
                     run.FontWeight = FontWeights.Bold;
                     text.Inlines.Add(run);
@@ -212,7 +212,7 @@ namespace Horoscope
                     BorderThickness = new System.Windows.Thickness(0d, 0.25, 0d, 0d),
 
 
-                    CornerRadius = new System.Windows.CornerRadius(albg),
+                    CornerRadius = new System.Windows.CornerRadius(BorderRadius),
 
 
                     BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31),
@@ -344,7 +344,7 @@ namespace Horoscope
                 text.HorizontalAlignment = HorizontalAlignment.Center;
                 text.VerticalAlignment = VerticalAlignment.Center;
                 // The column 0 heading is segment 1 of the PanchHMS resource.
-                text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 table.Children.Add(text);
                 settings = new SetClass();
                 // The fixed date, time and longitude make both blocks come from the same reference
@@ -427,7 +427,7 @@ namespace Horoscope
 
 
 
-                            CornerRadius = new System.Windows.CornerRadius(albg),
+                            CornerRadius = new System.Windows.CornerRadius(BorderRadius),
 
 
 
@@ -451,7 +451,7 @@ namespace Horoscope
 
 
 
-                            CornerRadius = new System.Windows.CornerRadius(albg),
+                            CornerRadius = new System.Windows.CornerRadius(BorderRadius),
 
 
 
@@ -573,7 +573,7 @@ namespace Horoscope
 
 
 
-                        CornerRadius = new System.Windows.CornerRadius(albg),
+                        CornerRadius = new System.Windows.CornerRadius(BorderRadius),
 
 
 
@@ -599,7 +599,7 @@ namespace Horoscope
 
 
 
-                CornerRadius = new System.Windows.CornerRadius(albg),
+                CornerRadius = new System.Windows.CornerRadius(BorderRadius),
 
 
 
@@ -624,7 +624,7 @@ namespace Horoscope
 
 
 
-                CornerRadius = new System.Windows.CornerRadius(albg),
+                CornerRadius = new System.Windows.CornerRadius(BorderRadius),
 
 
 
@@ -641,9 +641,9 @@ namespace Horoscope
             Grid.SetColumn(border, 0);
             Grid.SetColumnSpan(border, 7);
             table.Children.Add(border);
-            // When albc is false, side rules are drawn individually. When it is true, the single
+            // When BordersEnabled is false, side rules are drawn individually. When it is true, the single
             // outer frame below draws the border instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new System.Windows.Controls.Border()
                 {
@@ -673,14 +673,14 @@ namespace Horoscope
                 Grid.SetRowSpan(border, row + 1);
                 table.Children.Add(border);
             }
-            // Without albc the frame keeps its default zero thickness and acts only as a holder
+            // Without BordersEnabled the frame keeps its default zero thickness and acts only as a holder
             // for the table.
-            var frame = new System.Windows.Controls.Border(); if (albc)
+            var frame = new System.Windows.Controls.Border(); if (BordersEnabled)
             {
                 frame.BorderThickness = new System.Windows.Thickness(1d, 1d, 1d, 1d);
 
 
-                frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new System.Windows.CornerRadius(albg);
+                frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             } ruleStart = 9;
             AddVerticalRules(
                             ref table, 4, row + 1, ruleStart);

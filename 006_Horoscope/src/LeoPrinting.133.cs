@@ -32,8 +32,8 @@ namespace Horoscope
 			// AstroSexNm segments.
 			Latitudes = new string[2]
 			{
-				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
-				GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[0]
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0]
 			};
 			for (byte b2 = 0; b2 < Latitudes.Length; b2++)
 			{
@@ -80,16 +80,16 @@ namespace Horoscope
 				// month label. Only the month is compared, not the year.
 				num = 0;
 				num2 = 0;
-				text2 = text2 + akpr[i] + "\r\n";
-				text3 = text3 + akpr[i] + "\r\n";
+				text2 = text2 + RasiNames[i] + "\r\n";
+				text3 = text3 + RasiNames[i] + "\r\n";
 				for (int j = 0; j < dateTable.Rows.Count; j++)
 				{
 					flag = false;
 					flag2 = false;
 					bestTimeIndex = 0;
-					akze = j;
-					timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-					recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+					SelectedDateIndex = j;
+					timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+					recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 					for (int k = 0; k < timeTable.Rows.Count; k++)
 					{
 						// Windows whose timeBuffer entry is 1 take no part in the per-sign lists.
@@ -98,8 +98,8 @@ namespace Horoscope
 							continue;
 						}
 						bestTimeIndex = k;
-						muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
-						recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+						muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+						recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
 						// A date goes into the first list when the moon sign (Rasi[2] + 1) is not
 						// in array2[i], and the sign Rasi[1] + 1 is not in array3[i % 4].
 						if (!("," + array2[i] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2] + 1) + ",") && !("," + array3[Convert.ToInt32(i % 4)] + ",").Contains("," + Convert.ToString(muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1] + 1) + ","))
@@ -113,10 +113,10 @@ namespace Horoscope
 								if (dtType.Month != num)
 								{
 									num = dtType.Month;
-									// akst is indexed by Month - 1, so Month must be 1..12.
-									text2 = text2 + akst[num - 1] + Separator;
+									// MonthNames is indexed by Month - 1, so Month must be 1..12.
+									text2 = text2 + MonthNames[num - 1] + Separator;
 								}
-								text2 = text2 + dtType.Day + akte + " ";
+								text2 = text2 + dtType.Day + separatorText + " ";
 								flag = true;
 							}
 						}
@@ -129,9 +129,9 @@ namespace Horoscope
 							if (dtType.Month != num2)
 							{
 								num2 = dtType.Month;
-								text3 = text3 + akst[num2 - 1] + Separator;
+								text3 = text3 + MonthNames[num2 - 1] + Separator;
 							}
-							text3 = text3 + dtType.Day + akte + " ";
+							text3 = text3 + dtType.Day + separatorText + " ";
 							flag2 = true;
 						}
 					}
@@ -142,8 +142,8 @@ namespace Horoscope
 			b.Append(text2);
 			Latitudes = new string[2]
 			{
-				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
-				GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[1]
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1]
 			};
 			b.Append("\r\n");
 			for (byte b3 = 0; b3 < Latitudes.Length; b3++)
@@ -165,57 +165,57 @@ namespace Horoscope
 			{
 				text = _VivahArray.RekhaTotal.ToString();
 				text = text + Separator + _VivahArray.Rekhaye[0];
-				// A planet index of 0 means the slot is empty, so akpo[0] is never printed here.
+				// A planet index of 0 means the slot is empty, so PlanetNames[0] is never printed here.
 				if (_VivahArray.RekhaPlanet[0] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[0]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[0]];
 				}
 				if (_VivahArray.RekhaPlanet[1] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[1]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[1]];
 				}
 				if (_VivahArray.RekhaPlanet[2] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[2]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[2]];
 				}
 				text = text + _VivahArray.Rekhaye[1] + _VivahArray.Rekhaye[2];
 				if (_VivahArray.RekhaPlanet[3] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[3]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[3]];
 				}
 				if (_VivahArray.RekhaPlanet[4] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[4]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[4]];
 				}
 				if (_VivahArray.RekhaPlanet[5] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[5]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[5]];
 				}
 				text = text + _VivahArray.Rekhaye[3];
 				if (_VivahArray.RekhaPlanet[6] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[6]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[6]];
 				}
 				if (_VivahArray.RekhaPlanet[7] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[7]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[7]];
 				}
 				if (_VivahArray.RekhaPlanet[8] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[8]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[8]];
 				}
 				text = text + _VivahArray.Rekhaye[4];
 				if (_VivahArray.RekhaPlanet[9] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[9]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[9]];
 				}
 				if (_VivahArray.RekhaPlanet[10] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[10]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[10]];
 				}
 				if (_VivahArray.RekhaPlanet[11] > 0)
 				{
-					text += akpo[_VivahArray.RekhaPlanet[11]];
+					text += PlanetNames[_VivahArray.RekhaPlanet[11]];
 				}
 				text = text + _VivahArray.Rekhaye[5] + _VivahArray.Rekhaye[6] + _VivahArray.Rekhaye[7] + _VivahArray.Rekhaye[8] + _VivahArray.Rekhaye[9];
 			}
@@ -261,8 +261,8 @@ namespace Horoscope
 			System.Data.DataRow[] array = dataTable.Select("SubIndex=" + subIndex);
 			string text = array[0]["SubCategory"].ToString();
 			b.Append(text + "\r\n\r\n");
-			string[] array2 = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
-			string[] array3 = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
+			string[] array2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+			string[] array3 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
 			DallaRa.DtType dtType;
 			DallaRa.TmType tmType;
 			int num;
@@ -280,22 +280,22 @@ namespace Horoscope
 				{
 					Latitudes = new string[16]
 					{
-						GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
-						GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8],
-						GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
-						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
-						GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
-						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[0],
-						GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[10],
-						GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[1],
-						GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[2],
-						GlobalState.ExpandTemplateSegments(akum.GetString("MuhurtaLegend"), ref akum)[1],
-						GlobalState.ExpandTemplateSegments(akum.GetString("tPanchNumerologyTableSubSub3to6"), ref akum)[8],
-						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
-						GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10],
-						GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[3],
-						GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum)[0]
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhurtaLegend"), ref LanguageResources)[1],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchNumerologyTableSubSub3to6"), ref LanguageResources)[8],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3],
+						GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[0]
 					};
 					int b2 = 0;
 					byte b3 = 0;
@@ -341,20 +341,20 @@ namespace Horoscope
 						{
 							num = dtType.Month;
 							num2 = dtType.Year;
-							b.Append(akst[num - 1] + akte + num2 + "\r\n");
+							b.Append(MonthNames[num - 1] + separatorText + num2 + "\r\n");
 						}
 						bestTimeIndex = 0;
-						akze = b2;
-						timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-						recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+						SelectedDateIndex = b2;
+						timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+						recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 						num3 = 0;
 						for (int i = 0; i < timeTable.Rows.Count; i++)
 						{
 							text2 = "";
 							text3 = "";
 							bestTimeIndex = i;
-							muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
-							recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+							muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+							recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
 							text = timeTable.Rows[i][0].ToString();
 							num3++;
 							// Date and weekday are printed only on a date's first window. Later
@@ -380,10 +380,10 @@ namespace Horoscope
 							// The window's start is the ToTime of the previous Alf entry, so
 							// CurrentIndex must be at least 1.
 							tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
-							text = tmType.TimeToStr().Replace(":", akth);
+							text = tmType.TimeToStr().Replace(":", Colon);
 							b.Append(text + "\t");
 							tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
-							text = tmType.TimeToStr().Replace(":", akth);
+							text = tmType.TimeToStr().Replace(":", Colon);
 							b.Append(text + "\t");
 							text = timeTable.Rows[i][2].ToString() + "%";
 							b.Append(text + "\t");
@@ -422,7 +422,7 @@ namespace Horoscope
 							{
 								text2 += "4,";
 							}
-							b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
+							b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[51] == 1)
 							{
 								text2 += "5,";
@@ -442,7 +442,7 @@ namespace Horoscope
 							{
 								text2 += "8,";
 							}
-							b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
+							b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
 							if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[11] == 1)
 							{
 								text2 += "9,";
@@ -458,12 +458,12 @@ namespace Horoscope
 								text2 += "10,";
 							}
 							// Every code ends with a comma, so any non-empty list has a length of
-							// at least 2. The last comma is dropped before commas become akte.
+							// at least 2. The last comma is dropped before commas become separatorText.
 							if (text2.Length > 1)
 							{
 								text2 = text2.Substring(0, text2.Length - 1);
 							}
-							b.Append(text2.Replace(",", akte) + "\t");
+							b.Append(text2.Replace(",", separatorText) + "\t");
 							b.Append(text3 + "\r\n");
 						}
 						b2++;
@@ -473,23 +473,23 @@ namespace Horoscope
 			}
 			Latitudes = new string[17]
 			{
-				GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
-				GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[8],
-				GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum)[0],
-				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
-				GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5],
-				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[0],
-				GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[10],
-				GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[1],
-				GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum)[2],
-				GlobalState.ExpandTemplateSegments(akum.GetString("MuOptionStr1"), ref akum)[30],
-				GlobalState.ExpandTemplateSegments(akum.GetString("MuhurtaLegend"), ref akum)[1],
-				GlobalState.ExpandTemplateSegments(akum.GetString("tPanchNumerologyTableSubSub3to6"), ref akum)[8],
-				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[9],
-				GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum)[10],
-				GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[3],
-				GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum)[0]
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[8],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources)[0],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[0],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[10],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[1],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources)[2],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptionStr1"), ref LanguageResources)[30],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhurtaLegend"), ref LanguageResources)[1],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchNumerologyTableSubSub3to6"), ref LanguageResources)[8],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[9],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources)[10],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[3],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[0]
 			};
 			int b4 = 0;
 			for (byte b3 = 0; b3 < Latitudes.Length - 4; b3++)
@@ -531,20 +531,20 @@ namespace Horoscope
 				{
 					num = dtType.Month;
 					num2 = dtType.Year;
-					b.Append(akst[num - 1] + akte + num2 + "\r\n");
+					b.Append(MonthNames[num - 1] + separatorText + num2 + "\r\n");
 				}
 				bestTimeIndex = 0;
-				akze = b4;
-				timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-				recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+				SelectedDateIndex = b4;
+				timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+				recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 				num3 = 0;
 				for (int i = 0; i < timeTable.Rows.Count; i++)
 				{
 					text2 = "";
 					text3 = "";
 					bestTimeIndex = i;
-					muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
-					recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+					muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+					recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
 					text = timeTable.Rows[i][0].ToString();
 					num3++;
 					if (num3 == 1)
@@ -563,10 +563,10 @@ namespace Horoscope
 						text2 += "1,";
 					}
 					tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex - 1].ToTime);
-					text = tmType.TimeToStr().Replace(":", akth);
+					text = tmType.TimeToStr().Replace(":", Colon);
 					b.Append(text + "\t");
 					tmType.NumToTmType(muhurtaProcess.Alf[CurrentIndex].ToTime);
-					text = tmType.TimeToStr().Replace(":", akth);
+					text = tmType.TimeToStr().Replace(":", Colon);
 					b.Append(text + "\t");
 					text = timeTable.Rows[i][2].ToString() + "%";
 					b.Append(text + "\t");
@@ -598,7 +598,7 @@ namespace Horoscope
 					{
 						text2 += "4,";
 					}
-					b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
+					b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[2]] + "\t\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[51] == 1)
 					{
 						text2 += "5,";
@@ -618,7 +618,7 @@ namespace Horoscope
 					{
 						text2 += "8,";
 					}
-					b.Append(akpr[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
+					b.Append(RasiNames[muhurtaProcess.Alf[CurrentIndex].MuArr.Rasi[1]] + "\t\t");
 					if (muhurtaProcess.Alf[CurrentIndex].MuArr.FlagRej[11] == 1)
 					{
 						text2 += "9,";
@@ -637,7 +637,7 @@ namespace Horoscope
 					{
 						text2 = text2.Substring(0, text2.Length - 1);
 					}
-					b.Append(text2.Replace(",", akte) + "\t");
+					b.Append(text2.Replace(",", separatorText) + "\t");
 					b.Append(text3 + "\r\n");
 				}
 				b4++;

@@ -27,15 +27,15 @@ namespace Horoscope
             double right = rightPos;
             double bottom = bottomPos;
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             // The smaller of the two fit factors is used, so the text fits in both directions of
             // the block.
-            double scale = alck;
-            if (alck > alcl) scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((HeaderFontBase + Padding) * scale);
             // Every chart type except 0 and 11 gets a cell font three points smaller before
             // scaling. With HeaderFontBase 12, Padding 2 and scale 1.5, that is (9 + 2) * 1.5 =
@@ -47,19 +47,19 @@ namespace Horoscope
                     CellFontSize = (int)((HeaderFontBase - 3 + Padding) * scale);
                 }
             }
-            double leftMargin = amrx(left);
-            double topMargin = amry(topPos);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
+            double leftMargin = ScaleHorizontal(left);
+            double topMargin = ScaleVertical(topPos);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
             Grid dashaGrid = new Grid
             {
-                Width = width * alci,
+                Width = width * WidthScale,
                 Height = height * HeightScale
             };
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(30 * alck);
+            column.Width = new GridLength(30 * PaddingUnit);
             dashaGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * alck);
+            column.Width = new GridLength(60 * PaddingUnit);
             dashaGrid.ColumnDefinitions.Add(column);
 
             RowDefinition rowDefinition = new RowDefinition();
@@ -79,7 +79,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftMargin, topMargin, right, bottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(dashaGrid, 0);
@@ -102,16 +102,16 @@ namespace Horoscope
             {
                 DallaRa.GlobalFunction.ActiveSet = null;
                 GlobalState.SelectSet(setIndex);
-                akus = null;
-                akus = new SetClass();
-                akus = GlobalState.CurrentSet;
+                WorkingSet = null;
+                WorkingSet = new SetClass();
+                WorkingSet = GlobalState.CurrentSet;
 
-                DallaRa.GlobalFunction.ActiveSet = akus;
+                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
 
                 // Positions are computed only when the selected set has not computed them yet.
                 // InitReq is cleared afterwards, so the set is not treated as needing
                 // initialisation again.
-                if (akus.PlanetDegreeCalcFlag == false)
+                if (WorkingSet.PlanetDegreeCalcFlag == false)
                 {
                     if (Astronomy == null)
                     {
@@ -120,14 +120,14 @@ namespace Horoscope
 
                     Astronomy.SetAstroData();
 
-                    akus.InitReq = false;
+                    WorkingSet.InitReq = false;
                 }
             }
 
-            akyo = new Dashas();
-            akyp = 1;
+            DashaData = new Dashas();
+            DashaMode = 1;
             Dashas.FlagPrint = false;
-            akyo.CallDashaCalc(akyp, periodIndex, level, dashaType, ref DashaResults, ref akyr);
+            DashaData.CallDashaCalc(DashaMode, periodIndex, level, dashaType, ref DashaResults, ref DashaCount);
 
             TextBlock textBlock = new TextBlock();
 
@@ -145,44 +145,44 @@ namespace Horoscope
 
             // Type 7 fills entries 1 to 8, and types 8 and 9 fill entries 1 to 12. All other types
             // fill 0 to 12. Every index read from DashaResults later must fall inside the range
-            // filled here. Below level 3 the short forms go into akys.
+            // filled here. Below level 3 the short forms go into DisplayNames.
             if (dashaType == 7)
             {
                 for (index = 1; index <= 8; index++)
                 {
-                    akyt[index] = DashaNames[index - 1];
-                    if (level < 3) { akys[index] = DashaAbbrevs[index - 1]; }
-                    else { akys[index] = DashaNames[index - 1]; }
+                    LongNames[index] = DashaNames[index - 1];
+                    if (level < 3) { DisplayNames[index] = DashaAbbrevs[index - 1]; }
+                    else { DisplayNames[index] = DashaNames[index - 1]; }
                 }
             }
             else if (dashaType > 7 && dashaType < 10)
             {
                 for (index = 1; index <= 12; index++)
                 {
-                    akyt[index] = SignNames[index - 1];
-                    if (level < 3) { akys[index] = akpr[index - 1]; }
-                    else { akys[index] = SignNames[index - 1]; }
+                    LongNames[index] = SignNames[index - 1];
+                    if (level < 3) { DisplayNames[index] = RasiNames[index - 1]; }
+                    else { DisplayNames[index] = SignNames[index - 1]; }
                 }
             }
             else
             {
                 for (index = 0; index <= 12; index++)
                 {
-                    akyt[index] = PlanetNames2[index];
-                    if (level < 3) { akys[index] = PlanetNames[index]; }
-                    else { akys[index] = PlanetNames2[index]; }
+                    LongNames[index] = PlanetNames2[index];
+                    if (level < 3) { DisplayNames[index] = PlanetNames[index]; }
+                    else { DisplayNames[index] = PlanetNames2[index]; }
                 }
             }
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
 
             row++;
             textBlock = new TextBlock();
             textBlock.FontSize = HeaderFontSize;
             textBlock.FontFamily = Fonts.TextFamily08;
-            textBlock.FontWeight = amsk(Fonts.TextStyle08);
-            textBlock.FontStyle = amsj(Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 0);
             Grid.SetColumnSpan(textBlock, 2);
@@ -196,10 +196,10 @@ namespace Horoscope
             string text = "";
             textBlock = new TextBlock();
 
-            // DashaResults[14] is the main period lord and is used as an index into akys. Entries
+            // DashaResults[14] is the main period lord and is used as an index into DisplayNames. Entries
             // 6, 7 and 8 are printed between the three tDasha segments.
             index = (int)DashaResults[14];
-            text = akys[index];
+            text = DisplayNames[index];
             text += " ";
             run = new Run();
             run.FontFamily = Fonts.TextFamily08;
@@ -267,8 +267,8 @@ namespace Horoscope
 
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
-            textBlock.FontWeight = amsk(Fonts.TextStyle08);
-            textBlock.FontStyle = amsj(Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
             periodViewbox.Child = textBlock;
             dashaGrid.Children.Add(periodViewbox);
@@ -279,24 +279,24 @@ namespace Horoscope
             switch (level)
             {
                 case 3:
-                    text = akys[(int)DashaResults[15]] + Separator + akys[(int)DashaResults[16]];
+                    text = DisplayNames[(int)DashaResults[15]] + Separator + DisplayNames[(int)DashaResults[16]];
                     break;
                 case 4:
-                    text = akys[(int)DashaResults[15]] + Separator + akys[(int)DashaResults[16]] + Separator + akys[(int)DashaResults[17]];
+                    text = DisplayNames[(int)DashaResults[15]] + Separator + DisplayNames[(int)DashaResults[16]] + Separator + DisplayNames[(int)DashaResults[17]];
                     break;
                 case 5:
-                    text = akys[(int)DashaResults[15]] + Separator + akys[(int)DashaResults[16]] + Separator + akys[(int)DashaResults[17]] + Separator + akys[(int)DashaResults[18]];
+                    text = DisplayNames[(int)DashaResults[15]] + Separator + DisplayNames[(int)DashaResults[16]] + Separator + DisplayNames[(int)DashaResults[17]] + Separator + DisplayNames[(int)DashaResults[18]];
                     break;
                 default:
-                    text = akys[(int)DashaResults[15]];
+                    text = DisplayNames[(int)DashaResults[15]];
                     break;
             }
 
             textBlock = new TextBlock();
             textBlock.FontSize = HeaderFontSize;
             textBlock.FontFamily = Fonts.TextFamily08;
-            textBlock.FontWeight = amsk(Fonts.TextStyle08);
-            textBlock.FontStyle = amsj(Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
             run = new Run();
             run.Text = text;
@@ -314,7 +314,7 @@ namespace Horoscope
             // lastIndex picks which start date is printed as the end of the span. Type 8 always
             // uses slot 12, and type 11 above level 1 uses slot 3. Everything else uses the count
             // returned by CallDashaCalc.
-            int lastIndex = akyr;
+            int lastIndex = DashaCount;
             if (dashaType == 8)
             {
                 lastIndex = 12;
@@ -343,8 +343,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -359,8 +359,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -380,8 +380,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 Grid.SetColumnSpan(textBlock, 2);
@@ -396,8 +396,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
@@ -408,7 +408,7 @@ namespace Horoscope
             // Bhukti
             slot = 1;
             // The odd entries 21 to 43 hold the sub-period lords, and slot pairs each lord with
-            // its start date, from 1 to 12. The loop stops once slot passes either akyr or
+            // its start date, from 1 to 12. The loop stops once slot passes either DashaCount or
             // lastIndex, so there are never more than 12 rows.
             for (index = 21; index <= 43; index += 2)
             {
@@ -419,12 +419,12 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                    textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     // The lord name is left blank when the date is the zero placeholder or equals
@@ -436,19 +436,19 @@ namespace Horoscope
                     }
                     else
                     {
-                        textBlock.Text = akyt[(int)DashaResults[index]];
+                        textBlock.Text = LongNames[(int)DashaResults[index]];
                     }
                     dashaGrid.Children.Add(textBlock);
 
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Right;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(0, 0, albe, 0);
+                    textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.Text = DateStrings[slot];
@@ -461,12 +461,12 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                    textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     // The lord name is blanked for a zero date or a date equal to the active set's
@@ -477,19 +477,19 @@ namespace Horoscope
                     }
                     else
                     {
-                        textBlock.Text = akyt[(int)DashaResults[index]];
+                        textBlock.Text = LongNames[(int)DashaResults[index]];
                     }
                     dashaGrid.Children.Add(textBlock);
 
                     textBlock = new TextBlock();
                     textBlock.HorizontalAlignment = HorizontalAlignment.Right;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(0, 0, albe, 0);
+                    textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.Text = DateStrings[slot] + " " + TimeStrings[slot];
@@ -497,7 +497,7 @@ namespace Horoscope
 
                 }
                 slot += 1;
-                if ((slot > akyr) || (slot > lastIndex)) { break; };
+                if ((slot > DashaCount) || (slot > lastIndex)) { break; };
             }
 
             // Rows 0 to 4 are the title, the period line, the lord chain, the start date and the
@@ -518,12 +518,12 @@ namespace Horoscope
                 dashaGrid.Children.Add(rule);
             }
 
-            if (albc)
+            if (BordersEnabled)
             {
                 Border frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
 
                 int firstRow = 1;
                 // row + 1 is the total row count, because row holds the index of the last row
@@ -546,13 +546,13 @@ namespace Horoscope
 
             Page.Children.Add(outerGrid);
 
-            // ActiveSet is cleared here, and akus is rebuilt from the snapshot taken on entry.
+            // ActiveSet is cleared here, and WorkingSet is rebuilt from the snapshot taken on entry.
             DallaRa.GlobalFunction.ActiveSet = null;
-            akus = null;
-            akus = new SetClass();
-            akus.CopyInputVars(ref savedSet);
-            akus.CopyCalculations(ref savedSet);
-            akus.CopyAstroOptions(ref savedSet);
+            WorkingSet = null;
+            WorkingSet = new SetClass();
+            WorkingSet.CopyInputVars(ref savedSet);
+            WorkingSet.CopyCalculations(ref savedSet);
+            WorkingSet.CopyAstroOptions(ref savedSet);
         }
         /// <summary>
         /// Builds a titled chart box on Page. It switches to the set keyed MonthOffset + 1 when one
@@ -566,15 +566,15 @@ namespace Horoscope
             double bottom = bottomPos;
 
             BaseOffset = 0;
-            amrt(width, height);
-            double leftMargin = amrx(left);
-            double topMargin = amry(topPos);
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(left);
+            double topMargin = ScaleVertical(topPos);
             // Unlike the dasha table, this takes the larger factor and then snaps it into bands.
             // Values below 1 become 1, values between 1 and 1.6 become 1.6, and values above 2.8
             // become 2.8. Exactly 1, and anything from 1.6 to 2.8, is kept. For example, 1.3
             // becomes 1.6 and 2.0 stays 2.0.
-            double scale = alck;
-            if (alcl > alck) scale = alcl;
+            double scale = PaddingUnit;
+            if (MarginUnit > PaddingUnit) scale = MarginUnit;
 
             if (scale < 1)
             {
@@ -596,7 +596,7 @@ namespace Horoscope
             string title = GetChartLabel(chartType);
             // When albu starts with "Varsh", segment 3 of PrnVarshPhalHeader is put before the
             // chart label.
-            if (albu.StartsWith("Varsh")) { title = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVarshPhalHeader"), ref akum)[3] + " " + title; }
+            if (albu.StartsWith("Varsh")) { title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarshPhalHeader"), ref LanguageResources)[3] + " " + title; }
 
             Grid chartGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -618,7 +618,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
             outerGrid.Margin = new Thickness(leftMargin, topMargin, right, bottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Left;
 
@@ -642,15 +642,15 @@ namespace Horoscope
             {
                 DallaRa.GlobalFunction.ActiveSet = null;
                 GlobalState.SelectSet(setIndex);
-                akus = null;
-                akus = new SetClass();
-                akus = GlobalState.CurrentSet;
+                WorkingSet = null;
+                WorkingSet = new SetClass();
+                WorkingSet = GlobalState.CurrentSet;
 
-                DallaRa.GlobalFunction.ActiveSet = akus;
+                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
 
                 // Positions are computed only when the selected set lacks them. InitReq is cleared
                 // afterwards so the set is not re-initialised.
-                if (akus.PlanetDegreeCalcFlag == false)
+                if (WorkingSet.PlanetDegreeCalcFlag == false)
                 {
                     if (Astronomy == null)
                     {
@@ -659,7 +659,7 @@ namespace Horoscope
 
                     Astronomy.SetAstroData();
 
-                    akus.InitReq = false;
+                    WorkingSet.InitReq = false;
                 }
             }
 
@@ -720,7 +720,7 @@ namespace Horoscope
 
             LeoChart chart = new LeoChart();
 
-            chart.SetDesignWidth(width * alci);
+            chart.SetDesignWidth(width * WidthScale);
             // The design height leaves out the title row, which uses the same SmallFontSize2 + 2
             // as the row height above. That keeps the drawn chart inside the second row.
             chart.SetDesignHeight((height - (SmallFontSize2 + 2)) * HeightScale);
@@ -740,7 +740,7 @@ namespace Horoscope
             chart.SetPackageType((byte)DallaRa.GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
             chart.SetChartLayout(layout);
-            chart.SetTransitFlag(akul);
+            chart.SetTransitFlag(TransitFlag);
             chart.SetVarshYear(StartYear);
             chart.SetChartType(chartType);
 
@@ -766,15 +766,15 @@ namespace Horoscope
 
             Page.Children.Add(outerGrid);
 
-            // ActiveSet is cleared here, and akus is rebuilt from the entry snapshot.
+            // ActiveSet is cleared here, and WorkingSet is rebuilt from the entry snapshot.
             DallaRa.GlobalFunction.ActiveSet = null;
-            akus = null;
+            WorkingSet = null;
 
-            akus = new SetClass();
+            WorkingSet = new SetClass();
 
-            akus.CopyInputVars(ref savedSet);
-            akus.CopyCalculations(ref savedSet);
-            akus.CopyAstroOptions(ref savedSet);
+            WorkingSet.CopyInputVars(ref savedSet);
+            WorkingSet.CopyCalculations(ref savedSet);
+            WorkingSet.CopyAstroOptions(ref savedSet);
         }
     }
 }

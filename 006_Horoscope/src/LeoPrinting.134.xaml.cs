@@ -17,15 +17,15 @@ namespace Horoscope
             double bottom = yp;
             StartPage();
             BaseOffset = 0;
-            amrt(xr, yr);
-            double x = amrx(left);
-            double y = amry(ye);
+            ComputeScale(xr, yr);
+            double x = ScaleHorizontal(left);
+            double y = ScaleVertical(ye);
             // Uses the smaller of the two scale factors, so fonts sized from it fit in both
             // directions.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // ChartType 0 and 11 share the smaller header sizes. All other types size from
             // different bases.
@@ -34,8 +34,8 @@ namespace Horoscope
                 // Sizes are truncated to int after scaling. For example, (10 + 1 + 2) × 0.9 = 11.7
                 // becomes 11.
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
-                TitleFontSize = (int)((akue + Padding) * scale);
-                TitleFontSize2 = (int)((akty - 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             }
             else
@@ -47,30 +47,30 @@ namespace Horoscope
             }
             CalculationHelpers md = new CalculationHelpers();
             var table = new System.Windows.Controls.Grid();
-            table.Width = xr * alci;
+            table.Width = xr * WidthScale;
             table.Height = yr * HeightScale;
             var column = new System.Windows.Controls.ColumnDefinition();
             // Column 0 holds the minute labels and is narrower. The six 100-unit columns hold
             // data. All spans of 7 assume exactly these seven columns.
-            column.Width = new System.Windows.GridLength(40 * alck);
+            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * alck);
+            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * alck);
+            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * alck);
+            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * alck);
+            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * alck);
+            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * alck);
+            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock text;
             // Starts at -1 so the two increments below land on rows 0 and 1 for the title.
@@ -80,7 +80,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             var viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(x, y, right, bottom);
-            container.Width = xr * alci;
+            container.Width = xr * WidthScale;
             container.Height = yr * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -171,7 +171,7 @@ namespace Horoscope
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 System.Windows.Documents.Run run1 = new System.Windows.Documents.Run();
-                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -186,7 +186,7 @@ namespace Horoscope
                 run1 = new System.Windows.Documents.Run();
                 // The direction word comes from the latitude this table is computed for.
                 settings.Latitude.StrToLatLongType(Latitudes[latIndex]);
-                run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
+                run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(settings.Latitude.Direction)];
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
                 run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -195,7 +195,7 @@ namespace Horoscope
                 if (cityNames[latIndex] != "")
                 {
                     run1 = new System.Windows.Documents.Run();
-                    run1.Text = akte + " " + cityNames[latIndex];
+                    run1.Text = separatorText + " " + cityNames[latIndex];
                     run1.FontFamily = Fonts.TextFamily11;
                     run1.FontSize = TitleFontSize2;
                     run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -212,7 +212,7 @@ namespace Horoscope
                 table.Children.Add(text);
                 var headerRule = new System.Windows.Controls.Border();
                 headerRule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                headerRule.CornerRadius = new System.Windows.CornerRadius(albg);
+                headerRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 headerRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 headerRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 headerRule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -320,7 +320,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 table.Children.Add(text);
                 // A fresh settings object is built on each pass, so nothing carries over between
                 // latitudes except the latitude string applied below.
@@ -390,7 +390,7 @@ namespace Horoscope
 
                         cellRule = new System.Windows.Controls.Border();
                         cellRule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        cellRule.CornerRadius = new System.Windows.CornerRadius(albg);
+                        cellRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         cellRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         cellRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         cellRule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -401,7 +401,7 @@ namespace Horoscope
 
                         cellRule = new System.Windows.Controls.Border();
                         cellRule.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        cellRule.CornerRadius = new System.Windows.CornerRadius(albg);
+                        cellRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         cellRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         cellRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         cellRule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -478,7 +478,7 @@ namespace Horoscope
                 {
                     cellRule = new System.Windows.Controls.Border();
                     cellRule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-                    cellRule.CornerRadius = new System.Windows.CornerRadius(albg);
+                    cellRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                     cellRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     cellRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                     cellRule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -490,7 +490,7 @@ namespace Horoscope
             }
             var frameRule = new System.Windows.Controls.Border();
             frameRule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            frameRule.CornerRadius = new System.Windows.CornerRadius(albg);
+            frameRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             frameRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             frameRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             frameRule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -500,7 +500,7 @@ namespace Horoscope
             table.Children.Add(frameRule);
             frameRule = new System.Windows.Controls.Border();
             frameRule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            frameRule.CornerRadius = new System.Windows.CornerRadius(albg);
+            frameRule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             frameRule.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             frameRule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             frameRule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -509,7 +509,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(frameRule, 7);
             table.Children.Add(frameRule);
 
-            if (!albc)
+            if (!BordersEnabled)
             {
                 frameRule = new System.Windows.Controls.Border();
                 frameRule.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -532,13 +532,13 @@ namespace Horoscope
                 table.Children.Add(frameRule);
             }
             var frame = new System.Windows.Controls.Border();
-            // The full border is drawn only when albc is set. Otherwise the side rules above stand
+            // The full border is drawn only when BordersEnabled is set. Otherwise the side rules above stand
             // in for it.
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new System.Windows.CornerRadius(albg);
+                frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             ruleRow = 9;

@@ -14,9 +14,9 @@ namespace Horoscope
         /// <summary>
         /// Adds one two-column table to Page: a title row spanning both columns, then twelve
         /// label/value rows. Rows 1 to 10 come from the Avakhada values of chart MonthOffset + 1,
-        /// and rows 11 and 12 from the day-period values. left and top pass through amrx and amry
+        /// and rows 11 and 12 from the day-period values. left and top pass through ScaleHorizontal and ScaleVertical
         /// before becoming the margin, while right and bottom are used as given. width is scaled by
-        /// alci and height by HeightScale. Any exception is caught and shown in a message box, so
+        /// WidthScale and height by HeightScale. Any exception is caught and shown in a message box, so
         /// nothing propagates to the caller.
         /// </summary>
         private void BuildAvakhadaPanel2(
@@ -40,25 +40,25 @@ namespace Horoscope
             {
                 BaseOffset = 0;
 
-                amrt(width, height);
-                marginLeft = amrx(left);
-                marginTop = amry(top);
+                ComputeScale(width, height);
+                marginLeft = ScaleHorizontal(left);
+                marginTop = ScaleVertical(top);
 
-                // Fonts scale by the smaller of alck and alcl. For example, alck 1.2 and alcl 0.9
-                // give 0.9. Column and rule widths below use alck alone, so they do not shrink
+                // Fonts scale by the smaller of PaddingUnit and MarginUnit. For example, PaddingUnit 1.2 and MarginUnit 0.9
+                // give 0.9. Column and rule widths below use PaddingUnit alone, so they do not shrink
                 // with the fonts.
-                scale = alck;
-                if (alck > alcl)
+                scale = PaddingUnit;
+                if (PaddingUnit > MarginUnit)
                 {
-                    scale = alcl;
+                    scale = MarginUnit;
                 }
 
                 // The int cast truncates toward zero. For example, (10 + 2) * 0.9 = 10.8 becomes
                 // 10, so a scale below 1 can lose up to a point per size.
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                 HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-                LabelFontSize = (int)((akub + Padding) * scale);
-                TitleFontSize2 = (int)((akty + Padding) * scale);
+                LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
                 // Chart keys in SetCharts run one ahead of MonthOffset, so MonthOffset 0 reads
@@ -81,20 +81,20 @@ namespace Horoscope
                     DallaRa.GlobalFunction.ActiveSet = null;
 
                     GlobalState.SelectSet(setIndex);
-                    akus = null;
-                    akus = new DallaRa.SetClass();
+                    WorkingSet = null;
+                    WorkingSet = new DallaRa.SetClass();
 
-                    // akus now refers to the object CurrentSet returns; no copy is made at this
-                    // point. Any flag written through akus below lands on that object.
-                    akus = GlobalState.CurrentSet;
+                    // WorkingSet now refers to the object CurrentSet returns; no copy is made at this
+                    // point. Any flag written through WorkingSet below lands on that object.
+                    WorkingSet = GlobalState.CurrentSet;
 
                     // The calculations below read DallaRa.GlobalFunction.ActiveSet, so the switch
                     // must happen before CallAvakhadaCalc and CallRahuKaalCalc.
-                    DallaRa.GlobalFunction.ActiveSet = akus;
+                    DallaRa.GlobalFunction.ActiveSet = WorkingSet;
 
                     // Planet data is computed only when the chart has not yet done it. Astronomy
                     // is created on first need and reused on later calls.
-                    if (akus.PlanetDegreeCalcFlag == false)
+                    if (WorkingSet.PlanetDegreeCalcFlag == false)
                     {
                         if (Astronomy == null)
                         {
@@ -103,8 +103,8 @@ namespace Horoscope
 
                         Astronomy.SetAstroData();
 
-                        // Written on the selected chart itself, because akus shares that object.
-                        akus.InitReq = false;
+                        // Written on the selected chart itself, because WorkingSet shares that object.
+                        WorkingSet.InitReq = false;
 
                     }
                             
@@ -136,27 +136,27 @@ namespace Horoscope
                 // Minus text, or reading part [1] throws. When the text occurs more than once,
                 // only the first two parts are kept. The segment order here fixes which label sits
                 // on which row below.
-                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[8] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[5].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[5].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[6].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[6].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[7].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[7].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[8].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lAvakhada"), ref akum)[8].Split(new String[] {
-                    GlobalState.ExpandTemplateSegments(akum.GetString("Minus"), ref akum)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchangStr"), ref akum)[4] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchangStr"), ref akum)[5] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[7] + GlobalState.SegmentSeparator +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[8], ref akum);
+                HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[8] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[5].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[6].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[7].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[0] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAvakhada"), ref LanguageResources)[8].Split(new String[] {
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Minus"), ref LanguageResources)[0]}, StringSplitOptions.None)[1] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchangStr"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[8], ref LanguageResources);
 
                 StackPanel sp1 = new StackPanel();
                 sp1.Orientation = System.Windows.Controls.Orientation.Vertical;
@@ -171,7 +171,7 @@ namespace Horoscope
                 // Only left and top are converted. right and bottom go into the margin
                 // unconverted.
                 gd.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-                gd.Width = width * alci;
+                gd.Width = width * WidthScale;
                 gd.Height = height * HeightScale;
                 gd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -188,18 +188,18 @@ namespace Horoscope
                 gd2.VerticalAlignment = VerticalAlignment.Top;
                 // gd2 gets the same size as gd, so the Fill stretch maps close to one to one
                 // unless the margins shrink the cell.
-                gd2.Width = width * alci;
+                gd2.Width = width * WidthScale;
                 gd2.Height = height * HeightScale;
 
                 ColumnDefinition cd2 = new ColumnDefinition();
-                // Label column width, 85 * alck. The inline rule in each label is 80 * alck wide
+                // Label column width, 85 * PaddingUnit. The inline rule in each label is 80 * PaddingUnit wide
                 // plus 4 of margin, which is close to this width.
-                cd2.Width = new GridLength(85 * alck);
+                cd2.Width = new GridLength(85 * PaddingUnit);
                 gd2.ColumnDefinitions.Add(cd2);
 
                 cd2 = new ColumnDefinition();
-                // The value column is 105 * alck wide.
-                cd2.Width = new GridLength(105 * alck);
+                // The value column is 105 * PaddingUnit wide.
+                cd2.Width = new GridLength(105 * PaddingUnit);
                 gd2.ColumnDefinitions.Add(cd2);
 
 
@@ -213,8 +213,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)HeaderFontSize;
                 tb.FontFamily = Fonts.zby;
-                tb.FontWeight = amsk(Fonts.zca);
-                tb.FontStyle = amsj(Fonts.zca);
+                tb.FontWeight = GetFontWeight(Fonts.zca);
+                tb.FontStyle = GetFontStyle(Fonts.zca);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -228,7 +228,7 @@ namespace Horoscope
 
                 // Title text is HeaderTexts[0]. The label rows use entries 1 to 12 in order.
                 tb.Text = HeaderTexts[0];
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 gd2.Children.Add(tb);
 
@@ -240,12 +240,12 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
 
@@ -263,7 +263,7 @@ namespace Horoscope
                 // top line. Adding a UIElement to Inlines wraps it in an InlineUIContainer, so the
                 // line flows on the same text line, right after the label.
                 Border bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -278,13 +278,13 @@ namespace Horoscope
                 // CellFontSize for the colon and SmallFontSize2 for the value.
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -315,8 +315,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -324,7 +324,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -334,7 +334,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -347,13 +347,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -383,8 +383,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -392,7 +392,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -402,7 +402,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -415,13 +415,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -451,8 +451,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -460,7 +460,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -470,7 +470,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -483,14 +483,14 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzb);
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -521,8 +521,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -530,7 +530,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -540,7 +540,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -553,13 +553,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -589,8 +589,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -598,7 +598,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -608,7 +608,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -621,13 +621,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -657,8 +657,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -666,7 +666,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -676,7 +676,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -689,13 +689,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -725,8 +725,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -734,7 +734,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -744,7 +744,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -757,13 +757,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -793,8 +793,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -802,7 +802,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -812,7 +812,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -826,13 +826,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -873,8 +873,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -882,7 +882,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -892,7 +892,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -906,13 +906,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -948,8 +948,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -957,7 +957,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -967,7 +967,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -980,13 +980,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -1016,8 +1016,8 @@ namespace Horoscope
 
                 tb.FontSize = (int)LabelFontSize;
                 tb.FontFamily = Fonts.zbj;
-                tb.FontWeight = amsk(Fonts.zbl);
-                tb.FontStyle = amsj(Fonts.zbl);
+                tb.FontWeight = GetFontWeight(Fonts.zbl);
+                tb.FontStyle = GetFontStyle(Fonts.zbl);
 
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -1025,7 +1025,7 @@ namespace Horoscope
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 0);
 
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -1035,7 +1035,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * alck;
+                bd2.Width = 80 * PaddingUnit;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -1049,13 +1049,13 @@ namespace Horoscope
 
                 tb = new TextBlock();
 
-                tb.FontWeight = amsk(Fonts.zbr);
-                tb.FontStyle = amsj(Fonts.zbr);
+                tb.FontWeight = GetFontWeight(Fonts.zbr);
+                tb.FontStyle = GetFontStyle(Fonts.zbr);
 
                 Grid.SetRow(tb, fontcounter);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tb.Margin = new Thickness(albd, 0, 0, 0);
+                tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 r = new Run();
@@ -1077,15 +1077,15 @@ namespace Horoscope
 
                 gd2.Children.Add(tb);
 
-                // gd3 always wraps gd2. When albc is false it draws nothing, but it still sits
+                // gd3 always wraps gd2. When BordersEnabled is false it draws nothing, but it still sits
                 // between the Viewbox and the table.
                 Border gd3 = new Border();
 
-                if (albc == true)
+                if (BordersEnabled == true)
                 {
                     gd3.BorderThickness = new Thickness(1, 1, 1, 1);
                     gd3.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yzw);
-                    gd3.CornerRadius = new CornerRadius(albg);
+                    gd3.CornerRadius = new CornerRadius(BorderRadius);
                 }
 
                 // fontcounter + 1 equals the row count, 13, including the title row.
@@ -1108,17 +1108,17 @@ namespace Horoscope
                 // twice.
                 Page.Children.Add(gd);
 
-                // From here ActiveSet stays null, and akus becomes a new set filled from the entry
+                // From here ActiveSet stays null, and WorkingSet becomes a new set filled from the entry
                 // snapshot. An exception earlier in the try skips these steps, leaving ActiveSet
                 // on the chart selected above.
                 DallaRa.GlobalFunction.ActiveSet = null;
 
-                akus = null;
-                akus = new DallaRa.SetClass();
+                WorkingSet = null;
+                WorkingSet = new DallaRa.SetClass();
 
-                akus.CopyInputVars(ref savedSet);
-                akus.CopyCalculations(ref savedSet);
-                akus.CopyAstroOptions(ref savedSet);
+                WorkingSet.CopyInputVars(ref savedSet);
+                WorkingSet.CopyCalculations(ref savedSet);
+                WorkingSet.CopyAstroOptions(ref savedSet);
 
             }
             catch (Exception EX)

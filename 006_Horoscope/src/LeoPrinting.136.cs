@@ -15,7 +15,7 @@ namespace Horoscope
 
         /// <summary>
         /// Draws an outlined, unfilled frame with rounded corners at a printer-scaled position and
-        /// adds it to Page. Sizes are multiplied by alci across and HeightScale down.
+        /// adds it to Page. Sizes are multiplied by WidthScale across and HeightScale down.
         /// </summary>
         private void DrawBorderFrame(double XPos, double YPosFont, double YPos, double XPadding, double Width, double Height)
         {
@@ -27,20 +27,20 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            // This call must stay ahead of the FRate line, because FRate reads alck and alcl
+            // This call must stay ahead of the FRate line, because FRate reads PaddingUnit and MarginUnit
             // straight after it.
             SetPrinterRatio(Width, Height);
 
             // Frames take the smaller of the two ratios, while the labels below take the larger.
             // Changing one without the other alters how the font fields scale between frames and
             // labels.
-            double FRate = alck <= alcl ? alck : alcl;
+            double FRate = PaddingUnit <= MarginUnit ? PaddingUnit : MarginUnit;
 
             // The (int) cast truncates toward zero. For example, 12 * 0.75 gives 9, and 10 * 0.95
             // = 9.5 also gives 9.
             SmallFontSize2 = (int)(BaseSize * FRate);
             TitleFontSize = (int)((HeaderFontBase + Padding) * FRate);
-            TitleFontSize2 = (int)((akty + Padding) * FRate);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * FRate);
 
             #endregion
             #region "Draw"
@@ -51,13 +51,13 @@ namespace Horoscope
             // right margin and XPadding the bottom margin, not the other way round.
             StackPanel sp = new StackPanel()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale,
                 Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub)
             };
             Grid grid = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             // Stretch.Fill scales the grid to the StackPanel on each axis independently, so the
@@ -65,11 +65,11 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox() { Stretch = Stretch.Fill };
             Border border = new Border()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale,
                 BorderThickness = new Thickness(1),
                 BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31),
-                CornerRadius = new CornerRadius(albg),
+                CornerRadius = new CornerRadius(BorderRadius),
             };
 
             // The border sits alone in the grid's single implicit cell.
@@ -102,11 +102,11 @@ namespace Horoscope
             SetPrinterRatio(Width, Height);
 
             // Frames use the smaller ratio, labels the larger.
-            double FRate = alck <= alcl ? alck : alcl;
+            double FRate = PaddingUnit <= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             TitleFontSize = (int)((HeaderFontBase + Padding) * FRate);
-            TitleFontSize2 = (int)((akty + Padding) * FRate);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * FRate);
 
             double Translate = GetTranslateFromXPos(XPosDub);
             double TranslateY = GetTranslateFromYPos(YPos);
@@ -116,23 +116,23 @@ namespace Horoscope
 
             StackPanel sp = new StackPanel()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale,
                 Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub)
             };
             Grid grid = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             Viewbox viewbox = new Viewbox() { Stretch = Stretch.Fill };
             Border border = new Border()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale,
                 BorderThickness = new Thickness(1),
                 BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31),
-                CornerRadius = new CornerRadius(albg),
+                CornerRadius = new CornerRadius(BorderRadius),
                 Background = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor15)
             };
 
@@ -166,11 +166,11 @@ namespace Horoscope
             SetPageRatio(Width, Height);
 
             // The font fields are updated here even when the early return below draws nothing.
-            double FRate = alck <= alcl ? alck : alcl;
+            double FRate = PaddingUnit <= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             TitleFontSize = (int)((HeaderFontBase + Padding) * FRate);
-            TitleFontSize2 = (int)((akty + Padding) * FRate);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * FRate);
 
             #endregion
             #region "Draw"
@@ -179,7 +179,7 @@ namespace Horoscope
             double TranslateY = GetPageTranslateFromYPos(YPos);
             StackPanel sp = new StackPanel()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale,
                 Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub)
             };
@@ -189,7 +189,7 @@ namespace Horoscope
             Grid grid = new Grid();
             Border border = new Border()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = TotalHeight
             };
             // The path ends in a backslash so that alaz can be appended directly as a file name.
@@ -244,7 +244,7 @@ namespace Horoscope
             SetPrinterRatio(Width, Height);
 
             // Labels take the larger of the two ratios, unlike the frames.
-            double FRate = alck >= alcl ? alck : alcl;
+            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             // CellFontSize is the size the text below uses. SmallFontSize2 is set but not read in
@@ -262,7 +262,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             // The margin order is left, top, right, bottom, as in the frame methods.
             container.Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub);
-            container.Width = Width * alci;
+            container.Width = Width * WidthScale;
             container.Height = Height * HeightScale;
             // Left alignment lets the margin's left value act as the X position. Stretch alignment
             // would centre the fixed-width grid instead.
@@ -276,7 +276,7 @@ namespace Horoscope
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             Grid content = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             content.RowDefinitions.Add(new RowDefinition());
@@ -333,7 +333,7 @@ namespace Horoscope
 
             SetPrinterRatio(Width, Height);
 
-            double FRate = alck >= alcl ? alck : alcl;
+            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -348,7 +348,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub);
-            container.Width = Width * alci;
+            container.Width = Width * WidthScale;
             container.Height = Height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -358,7 +358,7 @@ namespace Horoscope
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             Grid content = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             content.RowDefinitions.Add(new RowDefinition());
@@ -405,7 +405,7 @@ namespace Horoscope
             SetPrinterRatio(Width, Height);
 
             // Labels take the larger ratio.
-            double FRate = alck >= alcl ? alck : alcl;
+            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -421,7 +421,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub);
-            container.Width = Width * alci;
+            container.Width = Width * WidthScale;
             container.Height = Height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -431,7 +431,7 @@ namespace Horoscope
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             Grid content = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             content.RowDefinitions.Add(new RowDefinition());
@@ -476,7 +476,7 @@ namespace Horoscope
 
             SetPrinterRatio(Width, Height);
 
-            double FRate = alck >= alcl ? alck : alcl;
+            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -492,7 +492,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub);
-            container.Width = Width * alci;
+            container.Width = Width * WidthScale;
             container.Height = Height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -502,7 +502,7 @@ namespace Horoscope
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             Grid sp = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             // There are three star rows of equal height. The row indices 0, 1 and 2 set below
@@ -592,7 +592,7 @@ namespace Horoscope
             SetPageRatio(Width, Height);
 
             // Labels take the larger ratio.
-            double FRate = alck >= alcl ? alck : alcl;
+            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -607,7 +607,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub);
-            container.Width = Width * alci;
+            container.Width = Width * WidthScale;
             container.Height = Height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -617,7 +617,7 @@ namespace Horoscope
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             Grid content = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             content.RowDefinitions.Add(new RowDefinition());
@@ -665,7 +665,7 @@ namespace Horoscope
             // Page ratio, paired with the page translation below.
             SetPageRatio(Width, Height);
 
-            double FRate = alck >= alcl ? alck : alcl;
+            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -680,7 +680,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub);
-            container.Width = Width * alci;
+            container.Width = Width * WidthScale;
             container.Height = Height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -690,7 +690,7 @@ namespace Horoscope
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             Grid content = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             content.RowDefinitions.Add(new RowDefinition());
@@ -739,7 +739,7 @@ namespace Horoscope
             SetPageRatio(Width, Height);
 
             // Labels take the larger ratio.
-            double FRate = alck >= alcl ? alck : alcl;
+            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -755,7 +755,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(Translate, TranslateY, YPosFontDub, XPaddingDub);
-            container.Width = Width * alci;
+            container.Width = Width * WidthScale;
             container.Height = Height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -765,7 +765,7 @@ namespace Horoscope
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             Grid content = new Grid()
             {
-                Width = Width * alci,
+                Width = Width * WidthScale,
                 Height = Height * HeightScale
             };
             content.RowDefinitions.Add(new RowDefinition());

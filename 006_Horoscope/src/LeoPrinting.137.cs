@@ -37,10 +37,10 @@ namespace Horoscope
 
             // Take the larger of the two ratios, so the names scale with the wider axis. The date
             // stamp uses the smaller one.
-            double b = alck;
-            if (alck < alcl)
+            double b = PaddingUnit;
+            if (PaddingUnit < MarginUnit)
             {
-                b = alcl;
+                b = MarginUnit;
             }
 
             ThemePalette tmpFontType;
@@ -84,13 +84,13 @@ namespace Horoscope
             }
 
             StackPanel stpanel = new StackPanel();
-            stpanel.Width = width * alci;
+            stpanel.Width = width * WidthScale;
             stpanel.Height = height * HeightScale;
             stpanel.Margin = new Thickness(pgLeft, pgTop, right1, bottom1);
 
 
             StackPanel stpanel2 = new StackPanel();
-            stpanel2.Width = width * alci;
+            stpanel2.Width = width * WidthScale;
             stpanel2.Height = height * HeightScale;
             stpanel2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
@@ -99,7 +99,7 @@ namespace Horoscope
             // Three equal rows hold the first name, the symbol and the second name, top to bottom.
             Grid mainGrid = new Grid
             {
-                Width = width * alci,
+                Width = width * WidthScale,
                 Height = height * HeightScale
             };
 
@@ -202,12 +202,12 @@ namespace Horoscope
             // in using setPageRatio with setX and setY.
             setPrintRatio(width, height);
 
-            // Take the smaller ratio so the date text fits both axes. For example, alck 1.2 and
-            // alcl 0.9 give 0.9.
-            double b = alck;
-            if (alck > alcl)
+            // Take the smaller ratio so the date text fits both axes. For example, PaddingUnit 1.2 and
+            // MarginUnit 0.9 give 0.9.
+            double b = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                b = alcl;
+                b = MarginUnit;
             }
 
             ThemePalette tmpFontType;
@@ -242,7 +242,7 @@ namespace Horoscope
             }
 
             StackPanel stpanel = new StackPanel();
-            stpanel.Width = width * alci;
+            stpanel.Width = width * WidthScale;
             stpanel.Height = height * HeightScale;
             stpanel.Margin = new Thickness(pgLeft, pgTop, right1, bottom1);
 
@@ -258,7 +258,7 @@ namespace Horoscope
             spd.Year = DateTime.Now.Year;
 
             StackPanel stpanel2 = new StackPanel();
-            stpanel2.Width = width * alci;
+            stpanel2.Width = width * WidthScale;
             stpanel2.Height = height * HeightScale;
             stpanel2.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
@@ -286,10 +286,10 @@ namespace Horoscope
             setPageRatio(width, height);
 
             // Take the smaller ratio so the date text fits both axes.
-            double b = alck;
-            if (alck > alcl)
+            double b = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                b = alcl;
+                b = MarginUnit;
             }
 
             ThemePalette tmpFontType;
@@ -325,7 +325,7 @@ namespace Horoscope
             }
 
             StackPanel stpanel = new StackPanel();
-            stpanel.Width = width * alci;
+            stpanel.Width = width * WidthScale;
             stpanel.Height = height * HeightScale;
             stpanel.Margin = new Thickness(pgLeft, pgTop, right1, bottom1);
 
@@ -340,7 +340,7 @@ namespace Horoscope
             spd.Year = DateTime.Now.Year;
 
             StackPanel stpanel2 = new StackPanel();
-            stpanel2.Width = width * alci;
+            stpanel2.Width = width * WidthScale;
             stpanel2.Height = height * HeightScale;
             stpanel2.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
@@ -395,7 +395,7 @@ namespace Horoscope
                 PredictionFont = pH.TextFamily16;
             }
 
-            // Layout must be set before ResetMeasure and before akyd.Width is read below.
+            // Layout must be set before ResetMeasure and before ContentPanel.Width is read below.
             SetupColumnLayout(left, right, top, bottom, width, height);
             ResetMeasure();
 
@@ -403,14 +403,14 @@ namespace Horoscope
             string temp;
             string[] tmpPrintText = null;
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
             // Weight and style come from the control's Fonts, not the scheme loaded above.
-            akye.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
 
             // Splitting with StringSplitOptions.None keeps empty entries, so a doubled CRLF
             // survives as a paragraph gap.
@@ -431,13 +431,13 @@ namespace Horoscope
                     // Only non-empty lines are measured. The line break is put back because the
                     // Split below removed it.
                     if (fulltxt.Length > 0)
-                        AppendFittedLine(width * alck, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
+                        AppendFittedLine(width * PaddingUnit, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
                     else
                         temp = "";
 
                     // The colour here is DefaultScheme ThemeColor27, independent of the colour
                     // scheme lookup.
-                    TextLayout.FormatText(temp, fulltxt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                    TextLayout.FormatText(temp, fulltxt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 }
             }
 
@@ -453,17 +453,17 @@ namespace Horoscope
             htb1.Text = temp;
             // With LineSpacing 20 and FontScale 1, the spacer takes 10 units of height.
             htb1.LineHeight = LineSpacing * FontScale / 2d;
-            htb1.Width = akyd.Width;
-            akye.Inlines.Add(htb1);
+            htb1.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(htb1);
 
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void AddPredictionBody(double left, double right, double top, double bottom, double width, double height)
         {
-            // The column layout sets akyd and its size before the text block reads akyd.Width.
+            // The column layout sets ContentPanel and its size before the text block reads ContentPanel.Width.
             SetupColumnLayout(left, right, top, bottom, width, height);
 
             int leftOutText = 0;
@@ -505,16 +505,16 @@ namespace Horoscope
 
             ResetMeasure();
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.Foreground = new SolidColorBrush(Pcolor.ThemeColor10);
-            akye.FontSize = SmallFontSize2;
-            akye.FontFamily = PredictionFont;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = textFormatFontWeight(pH.TextStyle05);
-            akye.FontStyle = textFormatFontStyle(pH.TextStyle05);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(Pcolor.ThemeColor10);
+            PredictionBlock.FontSize = SmallFontSize2;
+            PredictionBlock.FontFamily = PredictionFont;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle05);
+            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle05);
 
             string temp1 = "";
             string temp2 = "";
@@ -537,11 +537,11 @@ namespace Horoscope
                         // Only non-empty text is measured. The "\r\n" is restored so the placed
                         // line ends in a break.
                         if (temp1.Length > 0)
-                            AppendFittedLine(width * alck, BlockHeight2, temp1 + "\r\n", LineSpacing2, out temp2, ref OverflowState, tmpSingleLine.Length);
+                            AppendFittedLine(width * PaddingUnit, BlockHeight2, temp1 + "\r\n", LineSpacing2, out temp2, ref OverflowState, tmpSingleLine.Length);
                         else
                             temp2 = "";
 
-                        leftOutText = TextLayout.FormatText(temp2, temp1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, Pcolor.ThemeColor10, akye);
+                        leftOutText = TextLayout.FormatText(temp2, temp1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, Pcolor.ThemeColor10, PredictionBlock);
                         // FormatText returns how many characters it placed. Cutting them off
                         // leaves the overflow for the next page. For example, 120 characters with
                         // 80 placed leaves 40 to carry over.
@@ -561,9 +561,9 @@ namespace Horoscope
                     } while (temp1.Length > 0);
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void AddPredictionLines(double left, double right, double top, double bottom, double width, double height)
@@ -610,16 +610,16 @@ namespace Horoscope
 
             ResetMeasure();
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.Foreground = new SolidColorBrush(Pcolor.ThemeColor10);
-            akye.FontSize = SmallFontSize2;
-            akye.FontFamily = PredictionFont;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = textFormatFontWeight(pH.TextStyle05);
-            akye.FontStyle = textFormatFontStyle(pH.TextStyle05);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(Pcolor.ThemeColor10);
+            PredictionBlock.FontSize = SmallFontSize2;
+            PredictionBlock.FontFamily = PredictionFont;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle05);
+            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle05);
 
             string temp2 = "";
             string temp1 = "";
@@ -639,12 +639,12 @@ namespace Horoscope
                 else
                     temp2 = "";
 
-                TextLayout.FormatText(temp2, temp1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, Pcolor.ThemeColor10, akye);
+                TextLayout.FormatText(temp2, temp1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, Pcolor.ThemeColor10, PredictionBlock);
             }
 
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void AddPredictionHeader(double left, double right, double top, double bottom, double width, double height)
@@ -674,18 +674,18 @@ namespace Horoscope
 
             ResetMeasure();
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
             // Fixing the height to BlockHeight2 keeps the header one block tall. Longer text is
             // clipped, not wrapped.
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.Foreground = new SolidColorBrush(Pcolor.ThemeColor03);
-            akye.FontSize = TitleFontSize;
-            akye.FontFamily = pH.TextFamily09;
-            akye.TextAlignment = TextAlignment.Center;
-            akye.FontWeight = textFormatFontWeight(pH.TextStyle09);
-            akye.FontStyle = textFormatFontStyle(pH.TextStyle09);
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.Foreground = new SolidColorBrush(Pcolor.ThemeColor03);
+            PredictionBlock.FontSize = TitleFontSize;
+            PredictionBlock.FontFamily = pH.TextFamily09;
+            PredictionBlock.TextAlignment = TextAlignment.Center;
+            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle09);
+            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle09);
 
             string tmpQuery = "";
             string wholeColumn = "Strings";
@@ -694,10 +694,10 @@ namespace Horoscope
             // The result arrives through the shared gPredictionText, not a return value.
             GlobalFunction.GetUserPrediction(tmpQuery, wholeColumn, ChartType);
 
-            akye.Text = GlobalFunction.gPredictionText;
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            PredictionBlock.Text = GlobalFunction.gPredictionText;
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         private void AddRightAlignedHeader(double left, double right, double top, double bottom, double width, double height)
@@ -733,17 +733,17 @@ namespace Horoscope
 
             ResetMeasure();
 
-            akye = new TextBlock();
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.Foreground = new SolidColorBrush(Pcolor.ThemeColor03);
-            akye.FontSize = TitleFontSize;
-            akye.FontFamily = pH.TextFamily09;
-            akye.TextAlignment = TextAlignment.Right;
-            akye.FontWeight = textFormatFontWeight(pH.TextStyle09);
-            akye.FontStyle = textFormatFontStyle(pH.TextStyle09);
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(Pcolor.ThemeColor03);
+            PredictionBlock.FontSize = TitleFontSize;
+            PredictionBlock.FontFamily = pH.TextFamily09;
+            PredictionBlock.TextAlignment = TextAlignment.Right;
+            PredictionBlock.FontWeight = textFormatFontWeight(pH.TextStyle09);
+            PredictionBlock.FontStyle = textFormatFontStyle(pH.TextStyle09);
             // A fixed line height of 6 packs wrapped header lines tightly regardless of font size.
-            akye.LineHeight = 6;
+            PredictionBlock.LineHeight = 6;
 
             string tmpQuery = "";
             string wholeColumn = "Strings";
@@ -751,10 +751,10 @@ namespace Horoscope
 
             GlobalFunction.GetUserPrediction(tmpQuery, wholeColumn, ChartType);
 
-            akye.Text = GlobalFunction.gPredictionText;
-            // This header goes into akyd directly, with no inner StackPanel.
-            akyd.Children.Add(akye);
-            Page.Children.Add(akyd);
+            PredictionBlock.Text = GlobalFunction.gPredictionText;
+            // This header goes into ContentPanel directly, with no inner StackPanel.
+            ContentPanel.Children.Add(PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         private void AddSelectionHeader(double left, double right, double top, double bottom, double width, double height)
@@ -798,14 +798,14 @@ namespace Horoscope
             string temp;
             string[] tmpPrintText = null;
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
             // Weight and style come from the control's Fonts, not the scheme loaded above.
-            akye.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
-            akye.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
+            PredictionBlock.FontWeight = textFormatFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = textFormatFontStyle(Fonts.TextStyle11);
 
             tmpPrintText = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
@@ -824,11 +824,11 @@ namespace Horoscope
                     // Only non-empty lines are measured. The line break is put back because the
                     // Split below removed it.
                     if (fulltxt.Length > 0)
-                        AppendFittedLine(width * alck, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
+                        AppendFittedLine(width * PaddingUnit, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
                     else
                         temp = "";
 
-                    TextLayout.FormatText(temp, fulltxt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                    TextLayout.FormatText(temp, fulltxt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 }
             }
 
@@ -841,12 +841,12 @@ namespace Horoscope
             htb1.FontSize = 6d * FontScale;
             htb1.Text = temp;
             htb1.LineHeight = LineSpacing * FontScale / 2d;
-            htb1.Width = akyd.Width;
-            akye.Inlines.Add(htb1);
+            htb1.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(htb1);
 
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
     }
 }

@@ -21,19 +21,19 @@ namespace Horoscope
             SetMarginValues(pWidth, pHeight);
             double offsetX = CoordX(leftEdge);
             double offsetY = CoordY(top);
-            double scale = alck;
-            // The smaller of alck and alcl is used as the font scale, so text fits whichever axis
-            // is tighter. Column widths below still use alck alone.
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            // The smaller of PaddingUnit and MarginUnit is used as the font scale, so text fits whichever axis
+            // is tighter. Column widths below still use PaddingUnit alone.
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // Each size is truncated to int after scaling. For example, with a base of 10, a
             // Padding of 2 and a scale of 0.9, (10 + 2) * 0.9 = 10.8 gives 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             // The header strings are flattened into one separator-joined string and split again,
             // so HeaderTexts ends up with 12 entries in this order: indices 0–2 from JaiminiOptNm,
@@ -42,59 +42,59 @@ namespace Horoscope
             // source string must have enough segments or the indexing throws.
             HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(new string[]
 			{
-				GlobalState.ExpandTemplateSegments(akum.GetString("JaiminiOptNm"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("JaiminiOptNm"), ref LanguageResources)[0],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("JaiminiOptNm"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("JaiminiOptNm"), ref LanguageResources)[1],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("JaiminiOptNm"), ref akum)[2],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("JaiminiOptNm"), ref LanguageResources)[2],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[0],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[0],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[2],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[1],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tAvasta"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAvasta"), ref LanguageResources)[1],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tAvasta"), ref akum)[2],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAvasta"), ref LanguageResources)[2],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tAvasta"), ref akum)[3],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAvasta"), ref LanguageResources)[3],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[1],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[1],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[3],
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[3],
 				GlobalState.SegmentSeparator,
-				GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[4]
-			}), ref akum);
+				GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[4]
+			}), ref LanguageResources);
             // There are eight columns: planet, karaka, the karaka column 2, three avastha columns,
             // rashmi value and rashmi percent. Column 5 is 85 units wide and the rest are 65, all
-            // multiplied by alck.
+            // multiplied by PaddingUnit.
             Grid table = new Grid();
-            table.Width = pWidth * alci;
+            table.Width = pWidth * WidthScale;
             table.Height = pHeight * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * alck);
+            column.Width = new GridLength(65.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * alck);
+            column.Width = new GridLength(65.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * alck);
+            column.Width = new GridLength(65.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * alck);
+            column.Width = new GridLength(65.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * alck);
+            column.Width = new GridLength(65.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(85.0 * alck);
+            column.Width = new GridLength(85.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * alck);
+            column.Width = new GridLength(65.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * alck);
+            column.Width = new GridLength(65.0 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             // row starts at -1 and is incremented right after each RowDefinition is added, so it
             // always holds the index of the row currently being filled.
@@ -107,7 +107,7 @@ namespace Horoscope
             // The outer grid carries the page placement and size. The Viewbox stretches the
             // fixed-width table to fill that box without keeping its aspect ratio.
             grid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-            grid.Width = pWidth * alci;
+            grid.Width = pWidth * WidthScale;
             grid.Height = pHeight * HeightScale;
             grid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -135,7 +135,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
             textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(textBlock, row);
@@ -220,7 +220,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
@@ -233,7 +233,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
@@ -253,7 +253,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
@@ -269,7 +269,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
@@ -282,7 +282,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
@@ -300,12 +300,12 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 6);
-                textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[1];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[1];
                 table.Children.Add(textBlock);
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)HeaderFontSize;
@@ -313,12 +313,12 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 7);
-                textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[2];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[2];
                 table.Children.Add(textBlock);
             }
             float rashmiTotal = 0f;
@@ -336,7 +336,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
@@ -349,7 +349,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -364,7 +364,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -377,7 +377,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -390,7 +390,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -403,7 +403,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -416,7 +416,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -432,7 +432,7 @@ namespace Horoscope
                 textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
@@ -446,13 +446,13 @@ namespace Horoscope
             }
             // Font sizes are reassigned for the total row after the loop, so the planet rows keep
             // the earlier sizes.
-            SmallFontSize2 = (int)((akua + Padding) * scale);
-            CellFontSize = (int)((akua + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale);
+            CellFontSize = (int)((BaseSize + Padding) * scale);
             // For chart types other than 0 and 11, the total figure is three points smaller before
             // scaling.
             if (ChartType != 0 && ChartType != 11)
             {
-                CellFontSize = (int)((akua - 3 + Padding) * scale);
+                CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
             }
             table.RowDefinitions.Add(new RowDefinition());
             row++;
@@ -462,7 +462,7 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
             textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
             Grid.SetRow(textBlock, row);
@@ -477,21 +477,21 @@ namespace Horoscope
             textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
             textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
             textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-            textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
             Grid.SetRow(textBlock, row);
             Grid.SetColumn(textBlock, 6);
             textBlock.Text = string.Format("{0:F2}", rashmiTotal);
             table.Children.Add(textBlock);
-            // The frame and rule lines are drawn only when albc is set. Otherwise the table goes
+            // The frame and rule lines are drawn only when BordersEnabled is set. Otherwise the table goes
             // into the Viewbox with no border.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 // The rule helpers use lastColumn as the last column index, and lastColumn + 1 as
                 // the column count for spans. Changing the eight-column layout means updating this
                 // value.

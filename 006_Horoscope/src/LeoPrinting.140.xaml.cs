@@ -57,15 +57,15 @@ namespace Horoscope
             double LeftMarginA = GrMgLy(TopMarginA);
             double UpMarginA = UpMcLy(b1);
 
-            // Fonts scale by the smaller of the two factors: alck sizes the columns and alcl the
+            // Fonts scale by the smaller of the two factors: PaddingUnit sizes the columns and MarginUnit the
             // fixed gap rows, so text shrinks with whichever direction is tighter.
-            double minValue = alck;
-            if (alck > alcl) { minValue = alcl; }
+            double minValue = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { minValue = MarginUnit; }
             //--
             SmallFontSize2 = (int)(((BaseSize - 2) + Padding) * minValue);
-            TitleFontSize = (int)(((akue - 2) + Padding) * minValue);
+            TitleFontSize = (int)(((TitleFontBase - 2) + Padding) * minValue);
             HeaderFontSize = (int)(((HeaderFontBase + 0) + Padding) * minValue);
-            TitleFontSize2 = (int)(((akty - 3) + Padding) * minValue);
+            TitleFontSize2 = (int)(((TitleBaseSize - 3) + Padding) * minValue);
             CellFontSize = (int)(((ValueBaseSize - 3) + Padding) * minValue);
             // Must equal the number of ColumnDefinitions added below (2 + 8 cities x 2 = 18).
             // Spans and the outer right border use it.
@@ -73,63 +73,63 @@ namespace Horoscope
             //----------------------------------------------------------
             System.Windows.Controls.Grid tcPinLayoutNoGnarl_Row_1 = new System.Windows.Controls.Grid();
             // Same size as the root grid below, which the Viewbox then fills.
-            tcPinLayoutNoGnarl_Row_1.Width = a_width * alci;
+            tcPinLayoutNoGnarl_Row_1.Width = a_width * WidthScale;
             tcPinLayoutNoGnarl_Row_1.Height = a_height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition colDef1 = new System.Windows.Controls.ColumnDefinition();
             // Columns 0 and 1 hold the date and weekday. Columns 2 to 17 hold two columns per
-            // city, in the order of uarrayotCols. Total width is (2 x 32 + 16 x 36) x alck = 640 x
-            // alck.
-            colDef1.Width = new System.Windows.GridLength(32d * alck); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 1
+            // city, in the order of uarrayotCols. Total width is (2 x 32 + 16 x 36) x PaddingUnit = 640 x
+            // PaddingUnit.
+            colDef1.Width = new System.Windows.GridLength(32d * PaddingUnit); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 1
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(32d * alck); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 2
+            colDef1.Width = new System.Windows.GridLength(32d * PaddingUnit); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 2
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 3
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 4
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 5
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 6
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 7
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 8
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 9
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 10
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 11
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 12
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 13
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 14
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 15
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 16
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 17
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * alck);
+            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 18
             //--
             System.Windows.Controls.TextBlock DrawText_1;
@@ -148,7 +148,7 @@ namespace Horoscope
             // Thickness order is left, top, right, bottom. Left comes from a1 through GrMgLy, top
             // from b1 through UpMcLy, and right and bottom are a2 and b2 unchanged.
             tcPinLayoutNoGnarl_Root.Margin = new Thickness(LeftMarginA, UpMarginA, SideMarginA, BottomMarginA);//--
-            tcPinLayoutNoGnarl_Root.Width = a_width * alci; //Width
+            tcPinLayoutNoGnarl_Root.Width = a_width * WidthScale; //Width
             tcPinLayoutNoGnarl_Root.Height = a_height * HeightScale; //Height
             tcPinLayoutNoGnarl_Root.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(tcPinLayoutNoGnarl_Row_1_0_0, 0);
@@ -160,8 +160,8 @@ namespace Horoscope
             Latitudes = new string[2];
             // The index picks one segment of the expanded resource string, so each index here must
             // match the layout of that resource text.
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0];
-            Latitudes[1] = GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0];
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+            Latitudes[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0];
             Panchang BasePanchangModule = new Panchang();
             DtType aiInpDate = new DtType();
             //Row 1: Title
@@ -184,7 +184,7 @@ namespace Horoscope
             DrawText_1.VerticalAlignment = VerticalAlignment.Center;
             Run Runpp3 = new Run();
             Runpp3.FontFamily = Fonts.TextFamily11;
-            Runpp3.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[6].Trim();
+            Runpp3.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[6].Trim();
             Runpp3.FontSize = TitleFontSize;
             Runpp3.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             DrawText_1.Inlines.Add(Runpp3);
@@ -198,7 +198,7 @@ namespace Horoscope
             // without an explicit height is star-sized, so the title and day rows divide whatever
             // height the two fixed rows leave. A 31-day month therefore gets thinner rows than a
             // 28-day one.
-            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * alcl);
+            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * MarginUnit);
             //End Row 1 Gap
             //Row 2
             //City names, each spanning 2 columns starting at column 2
@@ -242,7 +242,7 @@ namespace Horoscope
             tcPinLayoutNoGnarl_Row_1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             // Row 3 holds the date, weekday and per-city column headings.
             uiRow = uiRow + 1;
-            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * alcl);
+            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * MarginUnit);
 
             // Now put "Date" in Row 3
             string SDate = "";
@@ -286,7 +286,7 @@ namespace Horoscope
                 Grid.SetColumn(DrawText_1, uisdeet + 2);
                 DrawText_1.HorizontalAlignment = HorizontalAlignment.Center;
                 DrawText_1.VerticalAlignment = VerticalAlignment.Center;
-                DrawText_1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEclipseRpt"), ref akum)[3];
+                DrawText_1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3];
                 tcPinLayoutNoGnarl_Row_1.Children.Add(DrawText_1);
 
                 DrawText_1 = new System.Windows.Controls.TextBlock();
@@ -298,7 +298,7 @@ namespace Horoscope
                 Grid.SetColumn(DrawText_1, uisdeet + 3);
                 DrawText_1.HorizontalAlignment = HorizontalAlignment.Center;
                 DrawText_1.VerticalAlignment = VerticalAlignment.Center;
-                DrawText_1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[1];
+                DrawText_1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[1];
                 tcPinLayoutNoGnarl_Row_1.Children.Add(DrawText_1);
             }
             //Line below row 1
@@ -306,7 +306,7 @@ namespace Horoscope
             {
                 Border gnBorder1 = new Border();
                 gnBorder1.BorderThickness = new Thickness(0, 0.5, 0, 0.5); //left,top,right,bottom
-                gnBorder1.CornerRadius = new CornerRadius(albg);
+                gnBorder1.CornerRadius = new CornerRadius(BorderRadius);
                 gnBorder1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 gnBorder1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 gnBorder1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -320,7 +320,7 @@ namespace Horoscope
             // the same for row 3.
             Border gBorder1 = new Border();
             gBorder1.BorderThickness = new Thickness(0, 1, 0, 0); //left,top,right,bottom
-            gBorder1.CornerRadius = new CornerRadius(albg);
+            gBorder1.CornerRadius = new CornerRadius(BorderRadius);
             gBorder1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             gBorder1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gBorder1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -331,7 +331,7 @@ namespace Horoscope
 
             Border g2Border1 = new Border();
             g2Border1.BorderThickness = new Thickness(0, 1, 0, 0); //left,top,right,bottom
-            g2Border1.CornerRadius = new CornerRadius(albg);
+            g2Border1.CornerRadius = new CornerRadius(BorderRadius);
             g2Border1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             g2Border1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             g2Border1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -647,7 +647,7 @@ namespace Horoscope
                     {
                         Border gBorder2 = new Border();
                         gBorder2.BorderThickness = new Thickness(0, 0.25, 0, 0); //left,top,right,bottom
-                        gBorder2.CornerRadius = new CornerRadius(albg);
+                        gBorder2.CornerRadius = new CornerRadius(BorderRadius);
                         gBorder2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         gBorder2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         gBorder2.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -664,7 +664,7 @@ namespace Horoscope
             // uiRow now holds the last day row, 3 + uiDays (34 for 31 days). This draws the bottom
             // rule under it.
             gBorder3.BorderThickness = new Thickness(0, 1, 0, 0); //left,top,right,bottom
-            gBorder3.CornerRadius = new CornerRadius(albg);
+            gBorder3.CornerRadius = new CornerRadius(BorderRadius);
             gBorder3.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             gBorder3.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             gBorder3.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;

@@ -28,79 +28,79 @@ namespace Horoscope
 
 
 
-            amrt(width, height);
-            double leftMargin = amrx(leftValue);
-            double topMargin = amry(top);
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftValue);
+            double topMargin = ScaleVertical(top);
             // The smaller of the two axis scales sizes every font, so text fits whichever
             // direction is tighter.
-            double minScale = alck;
-            if (alck > alcl)
+            double minScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                minScale = alcl;
+                minScale = MarginUnit;
             }
             // Chart types 0 and 11 get a larger cell font (BaseSize + 1) than the rest (BaseSize -
             // 2); title sizes are the same in both branches.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 2 + Padding) * minScale);
-                TitleFontSize = (int)((akue + Padding) * minScale);
-                TitleFontSize2 = (int)((akty + Padding) * minScale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * minScale);
+                TitleFontSize2 = (int)((TitleBaseSize + Padding) * minScale);
                 CellFontSize = (int)((BaseSize - 2 + Padding) * minScale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * minScale);
-                TitleFontSize = (int)((akue + Padding) * minScale);
-                TitleFontSize2 = (int)((akty + Padding) * minScale);
+                TitleFontSize = (int)((TitleFontBase + Padding) * minScale);
+                TitleFontSize2 = (int)((TitleBaseSize + Padding) * minScale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * minScale);
             }
             CalculationHelpers helpers = new CalculationHelpers();
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             // Column 0 is wider (52 units) for the latitude label; the 13 columns after it are 49
-            // units each, 689 units in all, scaled by alck.
+            // units each, 689 units in all, scaled by PaddingUnit.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(52 * alck);
+            column.Width = new GridLength(52 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * alck);
+            column.Width = new GridLength(49 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
 
@@ -118,7 +118,7 @@ namespace Horoscope
 
             outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
 
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -130,11 +130,11 @@ namespace Horoscope
             // before the row loop. The header loop must run before that replacement.
             if (ChartType != 0 && ChartType != 11)
             {
-                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };
+                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };
             }
             else
             {
-                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("tAngularDistance"), ref akum)[1], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };
+                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAngularDistance"), ref LanguageResources)[1], SignNames[0], SignNames[1], SignNames[2], SignNames[3], SignNames[4], SignNames[5], SignNames[6], SignNames[7], SignNames[8], SignNames[9], SignNames[10], SignNames[11] };
             }
 
 
@@ -225,7 +225,7 @@ namespace Horoscope
 
             // Only the column header row has a fixed height. Every other row keeps the default
             // star height and shares the rest of the table height.
-            table.RowDefinitions[rowIndex].Height = new GridLength(18 * alcl);
+            table.RowDefinitions[rowIndex].Height = new GridLength(18 * MarginUnit);
 
             for (int col = 0; col < Latitudes.Length; col++)
             {
@@ -316,7 +316,7 @@ namespace Horoscope
 
                 run = new Run();
 
-                run.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[0];
+                run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0];
 
                 run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.TextFamily05;
@@ -371,7 +371,7 @@ namespace Horoscope
             // Rules at the top of rows 2 and 3 bracket the column header row.
             Border line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(albg);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = (new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -384,7 +384,7 @@ namespace Horoscope
 
             line = new Border();
             line.BorderThickness = new Thickness(0, 0, 0, 1);
-            line.CornerRadius = new CornerRadius(albg);
+            line.CornerRadius = new CornerRadius(BorderRadius);
             line.BorderBrush = (new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
             line.HorizontalAlignment = HorizontalAlignment.Stretch;
             line.VerticalAlignment = VerticalAlignment.Top;
@@ -401,7 +401,7 @@ namespace Horoscope
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                line.CornerRadius = new CornerRadius(albg);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = (new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34));
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -428,8 +428,8 @@ namespace Horoscope
             }
 
             // Without the frame, the outer right, left and bottom edges are drawn as separate
-            // rules. With albc set, the frame border below supplies them instead.
-            if (!albc)
+            // rules. With BordersEnabled set, the frame border below supplies them instead.
+            if (!BordersEnabled)
             {
                 line = new Border();
                 line.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -454,7 +454,7 @@ namespace Horoscope
 
                 line = new Border();
                 line.BorderThickness = new Thickness(0, 0, 0, 1);
-                line.CornerRadius = new CornerRadius(albg);
+                line.CornerRadius = new CornerRadius(BorderRadius);
                 line.BorderBrush = (new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
                 line.HorizontalAlignment = HorizontalAlignment.Stretch;
                 line.VerticalAlignment = VerticalAlignment.Bottom;
@@ -467,11 +467,11 @@ namespace Horoscope
 
 
             Border frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = (new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
 
             }
 

@@ -30,15 +30,15 @@ namespace Horoscope
             double ll = Col1;
             StartPage();
             BaseOffset = 0;
-            amrt(Wid, Hei);
-            double M_Left = amrx(leftrt);
-            double M_Top = amry(Row1);
-            double Zoom = alck;
-            // Zoom is the smaller of alck and alcl, so text follows the tighter of the two scales.
-            // For example, alck 1.2 and alcl 0.9 give 0.9.
-            if (alck > alcl)
+            ComputeScale(Wid, Hei);
+            double M_Left = ScaleHorizontal(leftrt);
+            double M_Top = ScaleVertical(Row1);
+            double Zoom = PaddingUnit;
+            // Zoom is the smaller of PaddingUnit and MarginUnit, so text follows the tighter of the two scales.
+            // For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9.
+            if (PaddingUnit > MarginUnit)
             {
-                Zoom = alcl;
+                Zoom = MarginUnit;
             }
             // ChartType 0 and 11 share one set of sizes, and every other chart type gets this one.
             // Sizes are truncated to int: with BaseSize 10, Padding 0 and Zoom 0.9, CellFontSize
@@ -46,48 +46,48 @@ namespace Horoscope
             if ((ChartType != 0) && (ChartType != 11))
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * Zoom);
-                TitleFontSize = (int)((akue + 2 + Padding) * Zoom);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * Zoom);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * Zoom);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * Zoom);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * Zoom);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * Zoom);
-                TitleFontSize = (int)((akue + 2 + Padding) * Zoom);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * Zoom);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * Zoom);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * Zoom);
             }
             CalculationHelpers mlt = new CalculationHelpers();
             Grid MainGrid = new Grid();
-            MainGrid.Width = Wid * alci;
+            MainGrid.Width = Wid * WidthScale;
             MainGrid.Height = Hei * HeightScale;
             ColumnDefinition cDef = new ColumnDefinition();
             // Column 0 holds the row labels and columns 1–6 are the hour columns, giving 40 + 6 ×
-            // 100 = 640 × alck in all before the Viewbox rescales it.
-            cDef.Width = new GridLength(40 * alck);
+            // 100 = 640 × PaddingUnit in all before the Viewbox rescales it.
+            cDef.Width = new GridLength(40 * PaddingUnit);
             MainGrid.ColumnDefinitions.Add(cDef);
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * alck);
-            MainGrid.ColumnDefinitions.Add(cDef);
-
-            cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * alck);
+            cDef.Width = new GridLength(100 * PaddingUnit);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * alck);
+            cDef.Width = new GridLength(100 * PaddingUnit);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * alck);
+            cDef.Width = new GridLength(100 * PaddingUnit);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * alck);
+            cDef.Width = new GridLength(100 * PaddingUnit);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * alck);
+            cDef.Width = new GridLength(100 * PaddingUnit);
+            MainGrid.ColumnDefinitions.Add(cDef);
+
+            cDef = new ColumnDefinition();
+            cDef.Width = new GridLength(100 * PaddingUnit);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             TextBlock newTextBlock;
@@ -99,10 +99,10 @@ namespace Horoscope
             ColumnDefinition ColDef = new ColumnDefinition();
             GridLoc.ColumnDefinitions.Add(ColDef);
             Viewbox GridViewBox = new Viewbox();
-            // Thickness runs left, top, right, bottom. Only left and top go through amrx and amry;
+            // Thickness runs left, top, right, bottom. Only left and top go through ScaleHorizontal and ScaleVertical;
             // High and Col1 are used unscaled as the right and bottom margins.
             GridLoc.Margin = new Thickness(M_Left, M_Top, tptop, ll);
-            GridLoc.Width = Wid * alci;
+            GridLoc.Width = Wid * WidthScale;
             GridLoc.Height = Hei * HeightScale;
             GridLoc.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(GridViewBox, 0);
@@ -167,12 +167,12 @@ namespace Horoscope
 
                 MainGrid.RowDefinitions.Add(new RowDefinition());
                 MainRowCount++;
-                // Rows 2 and 3 are fixed at 16 × alcl. All other rows are star-sized and share the
+                // Rows 2 and 3 are fixed at 16 × MarginUnit. All other rows are star-sized and share the
                 // remaining height.
-                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * alcl);
+                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * MarginUnit);
                 MainGrid.RowDefinitions.Add(new RowDefinition());
                 MainRowCount++;
-                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * alcl);
+                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * MarginUnit);
 
                 newTextBlock = new TextBlock();
                 newTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -185,7 +185,7 @@ namespace Horoscope
                 newTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 newTextBlock.VerticalAlignment = VerticalAlignment.Center;
                 Run newRun = new Run();
-                newRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                newRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 
                 newRun.FontFamily = Fonts.TextFamily11;
                 newRun.FontSize = TitleFontSize2;
@@ -209,7 +209,7 @@ namespace Horoscope
                 newRun.FontWeight = FontWeights.Bold;
                 newTextBlock.Inlines.Add(newRun);
                 newRun = new Run();
-                newRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+                newRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
                 newRun.FontFamily = Fonts.TextFamily11;
                 newRun.FontSize = TitleFontSize2;
                 newRun.FontWeight = FontWeights.Bold;
@@ -218,7 +218,7 @@ namespace Horoscope
 
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -255,7 +255,7 @@ namespace Horoscope
 
                 newTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
                 newTextBlock.VerticalAlignment = VerticalAlignment.Center;
-                newTextBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                newTextBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 MainGrid.Children.Add(newTextBlock);
                 setReport = new SetClass();
                 // The table is always computed for this fixed date, midnight and the place set
@@ -318,7 +318,7 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        brd.CornerRadius = new CornerRadius(albg);
+                        brd.CornerRadius = new CornerRadius(BorderRadius);
                         brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Top;
@@ -329,7 +329,7 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        brd.CornerRadius = new CornerRadius(albg);
+                        brd.CornerRadius = new CornerRadius(BorderRadius);
                         brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -496,7 +496,7 @@ namespace Horoscope
 
                 brd = new Border();
                 brd.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brd.VerticalAlignment = VerticalAlignment.Top;
@@ -509,7 +509,7 @@ namespace Horoscope
 
                 brd = new Border();
                 brd.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -518,9 +518,9 @@ namespace Horoscope
                 Grid.SetColumnSpan(brd, 7);
                 MainGrid.Children.Add(brd);
 
-                // Without albc only side rules frame the table. With albc, cbrMain draws a full
+                // Without BordersEnabled only side rules frame the table. With BordersEnabled, cbrMain draws a full
                 // rounded border instead, so the two framings never appear together.
-                if (!albc)
+                if (!BordersEnabled)
                 {
                     brd = new Border();
                     brd.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -543,11 +543,11 @@ namespace Horoscope
                     MainGrid.Children.Add(brd);
                 }
                 Border cbrMain = new Border();
-                if (albc)
+                if (BordersEnabled)
                 {
                     cbrMain.BorderThickness = new Thickness(1, 1, 1, 1);
                     cbrMain.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                    cbrMain.CornerRadius = new CornerRadius(albg);
+                    cbrMain.CornerRadius = new CornerRadius(BorderRadius);
                 }
 
                 int ruleStart = 9;

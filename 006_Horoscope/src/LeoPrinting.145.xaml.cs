@@ -31,10 +31,10 @@ namespace Horoscope
             double l1 = calcMillimeterTopixels(l);
             double t1 = calcMillimeterTopixelsY(p);
             
-            // The scale factor follows alck but never exceeds alcl.
-            double fontratio = alck;
+            // The scale factor follows PaddingUnit but never exceeds MarginUnit.
+            double fontratio = PaddingUnit;
             
-            if (fontratio > alcl) fontratio = alcl;
+            if (fontratio > MarginUnit) fontratio = MarginUnit;
 
             // Sizes are truncated to int after scaling. For example, a base of 13 with ratio 1.25
             // gives 16.25, which becomes 16. Chart types 0 and 11 take the second set, and every
@@ -42,14 +42,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * fontratio);
-                TitleFontSize = (int)((akue + 2 + Padding) * fontratio);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * fontratio);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontratio);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * fontratio);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * fontratio);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * fontratio);
-                TitleFontSize = (int)((akue + 2 + Padding) * fontratio);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * fontratio);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * fontratio);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * fontratio);
             }
@@ -57,36 +57,36 @@ namespace Horoscope
             CalculationHelpers calc = new CalculationHelpers();
 
             Grid grid = new Grid();
-            grid.Width = @as * alci;
+            grid.Width = @as * WidthScale;
             grid.Height = by * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            // Column 0 holds the minute labels and columns 1–6 the table. With alck = 1 the grid
+            // Column 0 holds the minute labels and columns 1–6 the table. With PaddingUnit = 1 the grid
             // is 40 + 6 × 100 = 640 units wide before the Viewbox scales it.
-            column.Width = new GridLength(40 * alck);
+            column.Width = new GridLength(40 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             // indx tracks the last row added. Starting at -1 makes the first added row 0, so the
@@ -99,7 +99,7 @@ namespace Horoscope
             
             Viewbox viewbox = new Viewbox();            
             pGrid.Margin = new Thickness(l1, t1, t, b1);
-            pGrid.Width = @as * alci;
+            pGrid.Width = @as * WidthScale;
             pGrid.Height = by * HeightScale;
             pGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             
@@ -192,13 +192,13 @@ namespace Horoscope
 
             grid.RowDefinitions.Add(new RowDefinition());
             indx = indx + 1;
-            // Rows 2 and 3 get a fixed height of 16 × alcl. All other rows keep the default star
+            // Rows 2 and 3 get a fixed height of 16 × MarginUnit. All other rows keep the default star
             // height and share the remaining space equally.
-            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * alcl));
+            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * MarginUnit));
 
             grid.RowDefinitions.Add(new RowDefinition());
             indx = indx + 1;
-            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * alcl));
+            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * MarginUnit));
 
 
             textblock = new TextBlock();
@@ -213,7 +213,7 @@ namespace Horoscope
 
             
             run = new Run();
-            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;
             run.FontWeight = FontWeights.Bold;            
@@ -235,7 +235,7 @@ namespace Horoscope
             textblock.Inlines.Add(run);
             run = new Run();
             world.Latitude.StrToLatLongType(Latitudes[0]);
-            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int) GlobalFunction.DirectionLbl(world.Latitude.Direction)];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int) GlobalFunction.DirectionLbl(world.Latitude.Direction)];
             
             run.FontFamily = Fonts.TextFamily11;
             run.FontSize = TitleFontSize2;
@@ -245,7 +245,7 @@ namespace Horoscope
             if (img[0] != "")
             {
                 run = new Run();
-                run.Text = akte + " " + img[0];
+                run.Text = separatorText + " " + img[0];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -265,7 +265,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, .25, 0, 0);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
 
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
@@ -300,7 +300,7 @@ namespace Horoscope
             textblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // The column 0 caption sits on the first hour row only.
-            textblock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+            textblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
             grid.Children.Add(textblock);
             // The table uses a fixed date, time, longitude and zone. Only the latitude varies,
             // taken from Latitudes[0] below. This set becomes GlobalFunction.ActiveSet before
@@ -372,7 +372,7 @@ namespace Horoscope
                     // Later columns draw the same lines again over the same rows.
                     border = new Border();
                     border.BorderThickness = new Thickness(0, .25, 0, 0);
-                    border.CornerRadius = new CornerRadius(albg);
+                    border.CornerRadius = new CornerRadius(BorderRadius);
 
                     border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -384,7 +384,7 @@ namespace Horoscope
                     grid.Children.Add(border);
                     border = new Border();
                     border.BorderThickness = new Thickness(0, .25, 0, 0);
-                    border.CornerRadius = new CornerRadius(albg);
+                    border.CornerRadius = new CornerRadius(BorderRadius);
 
                     border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     
@@ -542,7 +542,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0, .5, 0, 0);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
 
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -554,7 +554,7 @@ namespace Horoscope
             grid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, .5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
 
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
@@ -565,9 +565,9 @@ namespace Horoscope
             Grid.SetColumnSpan(border, 7);
             grid.Children.Add(border);
 
-            // Outer frame: when albc is false, left and right lines are drawn from row 2 down.
-            // When albc is true, border1 draws a full rounded frame around the grid instead.
-            if (albc == false)
+            // Outer frame: when BordersEnabled is false, left and right lines are drawn from row 2 down.
+            // When BordersEnabled is true, border1 draws a full rounded frame around the grid instead.
+            if (BordersEnabled == false)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(.5, 0, .5, 0);
@@ -593,12 +593,12 @@ namespace Horoscope
             }
 
             Border border1 = new Border();
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 border1.BorderThickness = new Thickness(1, 1, 1, 1);
 
                 border1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border1.CornerRadius = new CornerRadius(albg);
+                border1.CornerRadius = new CornerRadius(BorderRadius);
             }
             ph = 9;
             AddVerticalRules(ref grid, 4, (indx + 1), ph);

@@ -46,24 +46,24 @@ namespace Horoscope
             double rawLeft = left, rightMargin = right, bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            // Fonts use the smaller of alck and alcl, so text never grows past either factor.
-            // Column widths use alck alone and row heights use alcl alone.
-            double leftMargin = amrx(rawLeft), topMargin = amry(top), scale = alck;
-            if (alck > alcl) scale = alcl;
+            ComputeScale(pageWidth, pageHeight);
+            // Fonts use the smaller of PaddingUnit and MarginUnit, so text never grows past either factor.
+            // Column widths use PaddingUnit alone and row heights use MarginUnit alone.
+            double leftMargin = ScaleHorizontal(rawLeft), topMargin = ScaleVertical(top), scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             if (ChartType != 0 && ChartType != 11)
             {
                 // The (int) cast truncates. For example, BaseSize 8, Padding 0 and scale 1.5 give
                 // (8 + 1) * 1.5 = 13.5, so the size is 13.
                 SmallFontSize2 = (int) ((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int) ((akue + 2 + Padding) * scale);
-                TitleFontSize2 = (int) ((akty + 1 + Padding) * scale);
+                TitleFontSize = (int) ((TitleFontBase + 2 + Padding) * scale);
+                TitleFontSize2 = (int) ((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int) ((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int) ((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int) ((akue + 2 + Padding) * scale);
+                TitleFontSize = (int) ((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int) ((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int) ((BaseSize + 3 + Padding) * scale);
             }
@@ -71,37 +71,37 @@ namespace Horoscope
 
             var helpers = new CalculationHelpers();
             var table = new Grid();
-            table.Width = pageWidth * alci;
+            table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
 
             var columnDef = new ColumnDefinition();
             // Column widths are 40 + 6 * 100 = 640 units before scaling. Column 0 holds the 00..50
             // row labels and columns 1-6 hold the values.
-            columnDef.Width = new GridLength(40 * alck);
+            columnDef.Width = new GridLength(40 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * alck);
+            columnDef.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * alck);
+            columnDef.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * alck);
+            columnDef.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * alck);
+            columnDef.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * alck);
+            columnDef.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * alck);
+            columnDef.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             TextBlock cell;
             // The row counter starts at -1 so that the first row++ lands on row 0. Every cell
@@ -112,9 +112,9 @@ namespace Horoscope
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             var viewbox = new Viewbox();
-            // Left and top go through amrx/amry, but right and bottom are used as passed in.
+            // Left and top go through ScaleHorizontal/ScaleVertical, but right and bottom are used as passed in.
             pageGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            pageGrid.Width = pageWidth * alci;
+            pageGrid.Width = pageWidth * WidthScale;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -189,11 +189,11 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                // Rows 2 and 3 hold the latitude heading at a fixed height of 16 * alcl each.
-                table.RowDefinitions[row].Height = new GridLength(16 * alcl);
+                // Rows 2 and 3 hold the latitude heading at a fixed height of 16 * MarginUnit each.
+                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16 * alcl);
+                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
                 cell = new TextBlock();
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(cell, row - 1);
@@ -203,7 +203,7 @@ namespace Horoscope
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 run = new Run();
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
                 run.FontWeight = FontWeights.Bold;
@@ -222,7 +222,7 @@ namespace Horoscope
                 // The direction is read from the table's own latitude.
                 SetClass hdrSet = new SetClass();
                 hdrSet.Latitude.StrToLatLongType(Latitudes[latitudeIndex]);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[
                     (int) GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
                 run.FontFamily = Fonts.TextFamily11;
                 run.FontSize = TitleFontSize2;
@@ -232,7 +232,7 @@ namespace Horoscope
                 if (suffixes[latitudeIndex] != "")
                 {
                     run = new Run();
-                    run.Text = string.Format("{0} {1}", akte, suffixes[latitudeIndex]);
+                    run.Text = string.Format("{0} {1}", separatorText, suffixes[latitudeIndex]);
                     run.FontFamily = Fonts.TextFamily11;
                     run.FontSize = TitleFontSize2;
                     run.FontWeight = FontWeights.Bold;
@@ -254,7 +254,7 @@ namespace Horoscope
                 table.Children.Add(cell);
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -284,7 +284,7 @@ namespace Horoscope
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Center;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 table.Children.Add(cell);
                 // The values are computed for a fixed date and time (01/01/2001, 00:00:00) and
                 // fixed coordinates. Only the latitude changes per pass.
@@ -350,7 +350,7 @@ namespace Horoscope
                         // across all 7 columns.
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(albg);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Top;
@@ -360,7 +360,7 @@ namespace Horoscope
                         table.Children.Add(border);
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(albg);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -521,7 +521,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -532,7 +532,7 @@ namespace Horoscope
             table.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -540,9 +540,9 @@ namespace Horoscope
             Grid.SetColumn(border, 0);
             Grid.SetColumnSpan(border, 7);
             table.Children.Add(border);
-            // The outer side rules are drawn only when no frame border is used. When albc is set,
+            // The outer side rules are drawn only when no frame border is used. When BordersEnabled is set,
             // the 1-unit frame below draws the edge instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -565,12 +565,12 @@ namespace Horoscope
             }
 
             var frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
 

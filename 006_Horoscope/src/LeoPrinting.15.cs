@@ -12,22 +12,22 @@ namespace Horoscope
         {
             /* Karaka, Avastha, Rashmi */
             BaseOffset = 0;
-            // amrt is given the panel size before the offsets and scale factors are read.
-            amrt(w, h);
+            // ComputeScale is given the panel size before the offsets and scale factors are read.
+            ComputeScale(w, h);
 
-            double tmz1 = amrx(op);
-            double tmz2 = amry(p);
-            double frcscl = alck;
+            double tmz1 = ScaleHorizontal(op);
+            double tmz2 = ScaleVertical(p);
+            double frcscl = PaddingUnit;
             // Takes the smaller of the two scale factors so the table text fits in the tighter
             // direction.
-            if (alck > alcl) { frcscl = alcl; }
+            if (PaddingUnit > MarginUnit) { frcscl = MarginUnit; }
             // The cast truncates rather than rounds. For example, (10 + 2) * 0.75 = 9 and (10 + 2)
             // * 0.8 = 9.6 both give 9. Padding is added before scaling, so any change to Padding
             // also changes every font size here.
             SmallFontSize2 = (int)((BaseSize + Padding) * frcscl);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * frcscl);
-            LabelFontSize = (int)((akub + Padding) * frcscl);
-            TitleFontSize2 = (int)((akty + Padding) * frcscl);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * frcscl);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * frcscl);
             CellFontSize = (int)((ValueBaseSize + Padding) * frcscl);
 
             Grid gd = new Grid();
@@ -37,26 +37,26 @@ namespace Horoscope
             // tKarak[0], 4 tKarak[2], 5 tKarak[1], 6–8 tAvasta and 9–11 tRashmi. Column headers
             // read 3, 4 and 5, so reordering the join moves the headers.
             HeaderTexts = GlobalState.ExpandTemplateSegments(
-                GlobalState.ExpandTemplateSegments(akum.GetString("JaiminiOptNm"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("JaiminiOptNm"), ref akum)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("JaiminiOptNm"), ref akum)[2] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[2] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tAvasta"), ref akum)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tAvasta"), ref akum)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tAvasta"), ref akum)[3] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[3] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[4], ref akum);
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("JaiminiOptNm"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("JaiminiOptNm"), ref LanguageResources)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("JaiminiOptNm"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAvasta"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAvasta"), ref LanguageResources)[2] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAvasta"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[4], ref LanguageResources);
 
             // Matches gmvp's size so the Fill Viewbox does not distort the table beyond the
             // panel's own aspect.
-            gd.Width = (w * alci);
+            gd.Width = (w * WidthScale);
             gd.Height = (h * HeightScale);
             ColumnDefinition Rdf = new ColumnDefinition();
-            // The column widths 94 + 93 + 93 give a 280-unit design width times alck. The Viewbox
+            // The column widths 94 + 93 + 93 give a 280-unit design width times PaddingUnit. The Viewbox
             // then stretches the grid to the panel.
-            Rdf.Width = new GridLength(94*alck); gd.ColumnDefinitions.Add(Rdf);
+            Rdf.Width = new GridLength(94*PaddingUnit); gd.ColumnDefinitions.Add(Rdf);
             Rdf = new ColumnDefinition();
-            Rdf.Width = new GridLength(93*alck); gd.ColumnDefinitions.Add(Rdf);
+            Rdf.Width = new GridLength(93*PaddingUnit); gd.ColumnDefinitions.Add(Rdf);
             Rdf = new ColumnDefinition();
-            Rdf.Width = new GridLength(93*alck); gd.ColumnDefinitions.Add(Rdf);
+            Rdf.Width = new GridLength(93*PaddingUnit); gd.ColumnDefinitions.Add(Rdf);
 
             // djr always holds the index of the last row added. It starts at -1 so the first row
             // added is row 0.
@@ -67,10 +67,10 @@ namespace Horoscope
             Viewbox vb = new Viewbox();
             vb.Stretch = Stretch.Fill;
 
-            // The left and top margins are converted from page coordinates by amrx and amry, while
+            // The left and top margins are converted from page coordinates by ScaleHorizontal and ScaleVertical, while
             // the right and bottom margins are used as given.
             gmvp.Margin = new Thickness(tmz1, tmz2, po, s);
-            gmvp.Width = w * alci; gmvp.Height = h * HeightScale;gmvp.HorizontalAlignment = HorizontalAlignment.Stretch;
+            gmvp.Width = w * WidthScale; gmvp.Height = h * HeightScale;gmvp.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0); Grid.SetColumn(vb, 0);
 
             vb.HorizontalAlignment = HorizontalAlignment.Left;vb.Stretch = Stretch.Fill;
@@ -86,7 +86,7 @@ namespace Horoscope
             gd.RowDefinitions.Add(new RowDefinition()); djr += 1;
             gd.RowDefinitions.Add(new RowDefinition()); djr += 1;
             TextBlock tb = new TextBlock();
-            tb.FontSize = TitleFontSize2; tb.FontFamily = Fonts.TextFamily06; tb.FontWeight = amsk(Fonts.TextStyle06); tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontSize = TitleFontSize2; tb.FontFamily = Fonts.TextFamily06; tb.FontWeight = GetFontWeight(Fonts.TextStyle06); tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             // The title spans rows 0–1 and all three columns.
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); Grid.SetRow(tb, 0); Grid.SetColumn(tb, 0); Grid.SetColumnSpan(tb, 3); Grid.SetRowSpan(tb, 2);
@@ -94,7 +94,7 @@ namespace Horoscope
             gd.Children.Add(tb);
             gd.RowDefinitions.Add(new RowDefinition());djr += 1;
             tb = new TextBlock();
-            tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = amsk(Fonts.TextStyle08); tb.FontStyle = amsj(Fonts.TextStyle08);
+            tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = GetFontWeight(Fonts.TextStyle08); tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 0);
             tb.Text = HeaderTexts[3];
@@ -104,7 +104,7 @@ namespace Horoscope
             for (byte bx = 4; bx < 6; bx += 1)
             {
                 tb = new TextBlock();
-                tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = amsk(Fonts.TextStyle08);tb.FontStyle = amsj(Fonts.TextStyle08);
+                tb.FontSize = HeaderFontSize; tb.FontFamily = Fonts.TextFamily08; tb.FontWeight = GetFontWeight(Fonts.TextStyle08);tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); Grid.SetRow(tb, djr); Grid.SetColumn(tb, bx - 3);
                 tb.Text = HeaderTexts[bx];
@@ -117,13 +117,13 @@ namespace Horoscope
             {
                 gd.RowDefinitions.Add(new RowDefinition());djr += 1;
                 tb = new TextBlock();
-                tb.FontSize = LabelFontSize; tb.FontFamily = Fonts.TextFamily03; tb.FontWeight = amsk(Fonts.TextStyle03); tb.FontStyle = amsj(Fonts.TextStyle03);
+                tb.FontSize = LabelFontSize; tb.FontFamily = Fonts.TextFamily03; tb.FontWeight = GetFontWeight(Fonts.TextStyle03); tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 0);
                 tb.Text = PlanetNames2[bx];
                 gd.Children.Add(tb);
                 tb = new TextBlock();
-                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = amsk(Fonts.TextStyle05); tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = GetFontWeight(Fonts.TextStyle05); tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 1);
                 // karak values are 1-based while KarakNames is 0-based, so a karak value of 0
@@ -131,20 +131,20 @@ namespace Horoscope
                 tb.Text = KarakNames[karak[bx] - 1];
                 gd.Children.Add(tb);
                 tb = new TextBlock();
-                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = amsk(Fonts.TextStyle05); tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily05; tb.FontWeight = GetFontWeight(Fonts.TextStyle05); tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); Grid.SetRow(tb, djr); Grid.SetColumn(tb, 2);
                 // PlanetNames4 is 0-based here, while PlanetNames2 above is read at bx directly.
                 tb.Text = PlanetNames4[bx - 1];
                 gd.Children.Add(tb);
             }
-            // With albc set, the grid is wrapped in a rounded border and divided by rules.
+            // With BordersEnabled set, the grid is wrapped in a rounded border and divided by rules.
             // Otherwise it is placed bare.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
-                br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); br.CornerRadius = new CornerRadius(albg);
+                br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); br.CornerRadius = new CornerRadius(BorderRadius);
                 byte rxx = 2;
                 // The rule helpers take the total row count djr + 1 and start below the two title
                 // rows (rxx = 2).
@@ -171,25 +171,25 @@ namespace Horoscope
             double mb = w;
             double mc = dm;
             BaseOffset = 0;
-            // amrt gets p and asc, which are used as the panel width and height below. The
+            // ComputeScale gets p and asc, which are used as the panel width and height below. The
             // argument names do not match their roles.
-            amrt(p, asc);
+            ComputeScale(p, asc);
 
-            double mdz1 = amrx(ma);
-            double mdz2 = amry(h);
-            double frcscl = alck;
-            // Unlike BuildChartGrid, this keeps the larger of alck and alcl before snapping it to
+            double mdz1 = ScaleHorizontal(ma);
+            double mdz2 = ScaleVertical(h);
+            double frcscl = PaddingUnit;
+            // Unlike BuildChartGrid, this keeps the larger of PaddingUnit and MarginUnit before snapping it to
             // a step.
-            if (alcl > alck) { frcscl = alcl; }
+            if (MarginUnit > PaddingUnit) { frcscl = MarginUnit; }
             // Snaps the scale to fixed steps so chart titles come in a few sizes: below 0.6
             // becomes 0.6, 0.6–1.1 becomes 1.0, 1.1–1.6 becomes 1.3, 1.6–2.0 becomes 1.5, and
-            // above 2.0 is capped at 2.0. For example, 1.2 gives 1.3, and with akuc = 10 the title
+            // above 2.0 is capped at 2.0. For example, 1.2 gives 1.3, and with BaseSize = 10 the title
             // font is 13.
             if (frcscl < 0.6) { frcscl = 0.6; } else if(frcscl > 0.6  && frcscl < 1.1) { frcscl = 1.0; } else if(frcscl > 1.1 && frcscl < 1.6) { frcscl = 1.3; } else if(frcscl > 1.6 && frcscl < 2.0) { frcscl = 1.5; } else if(frcscl > 2.0) { frcscl = 2.0; } 
-            SmallFontSize2 = (int)(akuc * frcscl);
+            SmallFontSize2 = (int)(BaseSize * frcscl);
             string prnttl = GetChartLabel(chr);
             // For an annual-return (Varsh) report, the title gets a localized prefix.
-            if (albu.StartsWith("Varsh")) { prnttl = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVarshPhalHeader"), ref akum)[2] + " " + prnttl; }
+            if (albu.StartsWith("Varsh")) { prnttl = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarshPhalHeader"), ref LanguageResources)[2] + " " + prnttl; }
             Grid gd = new Grid();
             // The title row height is font size + 2. The chart height below subtracts the same
             // amount, so the two must change together.
@@ -203,12 +203,12 @@ namespace Horoscope
             alu.RowDefinitions.Add(new RowDefinition());
             alu.ColumnDefinitions.Add(new ColumnDefinition());
             alu.Margin = new Thickness(mdz1, mdz2, mb, mc);
-            alu.Width = p * alci; alu.Height = asc * HeightScale;alu.HorizontalAlignment = HorizontalAlignment.Left;
+            alu.Width = p * WidthScale; alu.Height = asc * HeightScale;alu.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(gd, 0); Grid.SetColumn(gd, 0);
             Viewbox img = new Viewbox();
             sp = new StackPanel(); 
             tb = new TextBlock();
-            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = amsk(Fonts.TextStyle13); tb.FontStyle = amsj(Fonts.TextStyle13);
+            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = GetFontWeight(Fonts.TextStyle13); tb.FontStyle = GetFontStyle(Fonts.TextStyle13);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); tb.Margin = new Thickness(0.0, 0.0, 0.0, 2);
             tb.Text = prnttl;
@@ -229,7 +229,7 @@ namespace Horoscope
             img = new Viewbox();
             Grid.SetRow(img, 1); Grid.SetColumn(img, 0); img.Stretch = Stretch.Fill; //Fill
             LeoChart lctr = new LeoChart();
-            lctr.SetDesignWidth((p-0) * alci);
+            lctr.SetDesignWidth((p-0) * WidthScale);
             // The drawing height excludes the title row, while the layout height keeps the full
             // panel height.
             lctr.SetDesignHeight(((asc-0) - (SmallFontSize2 + 2)) * HeightScale); lctr.SetLayoutHeight(asc * HeightScale);
@@ -239,7 +239,7 @@ namespace Horoscope
             lctr.SetLanguage(ChartType); 
             // A non-zero LabelHeight overrides opt, with the layout set to LabelHeight + 1.
             if (LabelHeight == 0) { lctr.SetChartLayout(opt); } else { lctr.SetChartLayout((byte)(LabelHeight + 1)); }
-            lctr.SetTransitFlag(akul); lctr.SetVarshYear(StartYear);
+            lctr.SetTransitFlag(TransitFlag); lctr.SetVarshYear(StartYear);
             // Padding is a field, and this adds to it without resetting it. Each call for chart 0,
             // 63 or 64 raises it by another 5, and later panels and font sizes see the raised
             // value.
@@ -259,17 +259,17 @@ namespace Horoscope
             double mb = w;
             double mc = dm;
             BaseOffset = 0;
-            amrt(p, asc);
+            ComputeScale(p, asc);
 
-            double mdz1 = amrx(ma);
-            double mdz2 = amry(h);
-            double frcscl = alck;
-            if (alcl > alck) { frcscl = alcl; }
+            double mdz1 = ScaleHorizontal(ma);
+            double mdz2 = ScaleVertical(h);
+            double frcscl = PaddingUnit;
+            if (MarginUnit > PaddingUnit) { frcscl = MarginUnit; }
             if (frcscl < 0.6) { frcscl = 0.6; } else if (frcscl > 0.6 && frcscl < 1.1) { frcscl = 1.0; } else if (frcscl > 1.1 && frcscl < 1.6) { frcscl = 1.3; } else if (frcscl > 1.6 && frcscl < 2.0) { frcscl = 1.5; } else if (frcscl > 2.0) { frcscl = 2.0; } 
-            SmallFontSize2 = (int)(akuc * frcscl);
+            SmallFontSize2 = (int)(BaseSize * frcscl);
             // The transit panel always uses the same title, taken from segment 1 of
             // AstroTransitOptNm.
-            string prnttl = GlobalState.ExpandTemplateSegments(akum.GetString("AstroTransitOptNm"), ref akum)[1];
+            string prnttl = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroTransitOptNm"), ref LanguageResources)[1];
             Grid gd = new Grid();
             // As in the natal panel, the title row and the chart height below both depend on
             // SmallFontSize2 + 2.
@@ -283,12 +283,12 @@ namespace Horoscope
             alu.RowDefinitions.Add(new RowDefinition());
             alu.ColumnDefinitions.Add(new ColumnDefinition());
             alu.Margin = new Thickness(mdz1, mdz2, mb, mc);
-            alu.Width = p * alci; alu.Height = asc * HeightScale; alu.HorizontalAlignment = HorizontalAlignment.Left;
+            alu.Width = p * WidthScale; alu.Height = asc * HeightScale; alu.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(gd, 0); Grid.SetColumn(gd, 0);
             Viewbox img = new Viewbox();
             sp = new StackPanel();
             tb = new TextBlock();
-            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = amsk(Fonts.TextStyle13); tb.FontStyle = amsj(Fonts.TextStyle13);
+            tb.FontSize = SmallFontSize2; tb.FontFamily = Fonts.TextFamily13; tb.FontWeight = GetFontWeight(Fonts.TextStyle13); tb.FontStyle = GetFontStyle(Fonts.TextStyle13);
             tb.HorizontalAlignment = HorizontalAlignment.Center; tb.VerticalAlignment = VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); tb.Margin = new Thickness(0.0, 0.0, 0.0, 2);
             tb.Text = prnttl;
@@ -303,15 +303,15 @@ namespace Horoscope
             Grid.SetRow(img, 1); Grid.SetColumn(img, 0); img.Stretch = Stretch.Fill; 
             //*** Used Transit chart
             LeoTransitChart lctr = new LeoTransitChart();
-            lctr.SetChartWidth(p * alci);
+            lctr.SetChartWidth(p * WidthScale);
             lctr.SetChartHeight(((asc - 0) - (SmallFontSize2 + 2)) * HeightScale); lctr.SetBaseHeight(asc * HeightScale);
             lctr.SetLanguageId(ChartType);
-            lctr.SetRefreshMode(akul);
-            // Calculations, inputs and options are copied from akus before LoadInput, which reads
-            // akus.Rasi.
-            lctr.PlanetSet.CopyCalculations(ref akus);
-            lctr.PlanetSet.CopyInputVars(ref akus);
-            lctr.PlanetSet.CopyAstroOptions(ref akus);
+            lctr.SetRefreshMode(TransitFlag);
+            // Calculations, inputs and options are copied from WorkingSet before LoadInput, which reads
+            // WorkingSet.Rasi.
+            lctr.PlanetSet.CopyCalculations(ref WorkingSet);
+            lctr.PlanetSet.CopyInputVars(ref WorkingSet);
+            lctr.PlanetSet.CopyAstroOptions(ref WorkingSet);
             lctr.SetOriginX(0.0);
             lctr.SetOriginY(0.0);
             lctr.SetChartStyle(opt);
@@ -322,7 +322,7 @@ namespace Horoscope
             lctr.SetAdjustUnit(2);
             // The calls from here on run in this sequence: load the input, show the view, draw the
             // border, build the chart, update the degrees, then recalculate.
-            lctr.LoadInput(akus.Rasi);
+            lctr.LoadInput(WorkingSet.Rasi);
             lctr.ShowChartView();
             lctr.UpdateChartBorder();
             lctr.BuildChart();

@@ -23,12 +23,12 @@ namespace Horoscope
             double scale_size = paddingUnit > scaleY ? scaleY : paddingUnit;
 
             // Types 0 and 11 share the same font sizes. Every other type gets larger small and
-            // cell fonts, and TitleFontSize2 is based on akty instead of BaseSize.
+            // cell fonts, and TitleFontSize2 is based on TitleBaseSize instead of BaseSize.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale_size);
                 TitleFontSize = (int)((dashaOffset + 2 + Padding) * scale_size);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * scale_size);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale_size);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale_size);
             }
             else
@@ -41,7 +41,7 @@ namespace Horoscope
 
             CalculationHelpers formatter = new CalculationHelpers();
             Grid mainGrid = new Grid();
-            mainGrid.Width = w * alci;
+            mainGrid.Width = w * WidthScale;
             mainGrid.Height = h * HeightScale;
             // Column 0 is a narrow 40-unit column for the minute labels. Columns 1 to 6 are 100
             // units each and hold four hours apiece.
@@ -77,7 +77,7 @@ namespace Horoscope
             FixedPageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox G = new Viewbox();
             FixedPageGrid.Margin = new Thickness(leftMargin, topMargin, right, bottom);
-            FixedPageGrid.Width = w * alci;
+            FixedPageGrid.Width = w * WidthScale;
             FixedPageGrid.Height = h * HeightScale;
             FixedPageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(G, 0);
@@ -172,7 +172,7 @@ namespace Horoscope
                 T.VerticalAlignment = VerticalAlignment.Center;
                 Run R = new Run();
                 // Element 7 of the expanded template is the label that precedes the latitude.
-                R.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[k];
+                R.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[k];
                 R.FontFamily = Fonts.TextFamily11;
                 R.FontSize = TitleFontSize2;
                 R.FontWeight = FontWeights.Bold;
@@ -191,7 +191,7 @@ namespace Horoscope
                 R = new Run();
                 SetClass hdrSet = new SetClass();
                 hdrSet.Latitude.StrToLatLongType(Latitudes[i]);
-                R.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
+                R.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)];
                 R.FontFamily = Fonts.TextFamily11;
                 R.FontSize = TitleFontSize2;
                 R.FontWeight = FontWeights.Bold;
@@ -227,7 +227,7 @@ namespace Horoscope
                 // The rule is drawn only on the top edge, with the border aligned to the bottom of
                 // the row.
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -261,7 +261,7 @@ namespace Horoscope
                 T.HorizontalAlignment = HorizontalAlignment.Center;
                 T.VerticalAlignment = VerticalAlignment.Center;
 
-                T.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                T.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 mainGrid.Children.Add(T);
 
                 SetClass TempSet = new SetClass();
@@ -337,7 +337,7 @@ namespace Horoscope
                         // Each hour row gets two full-width rules, one at its top and one at its
                         // bottom, which brackets the hour label.
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(albg);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Top;
@@ -348,7 +348,7 @@ namespace Horoscope
                         //----------border------------------------
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(albg);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -514,7 +514,7 @@ namespace Horoscope
             //----------------
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -526,7 +526,7 @@ namespace Horoscope
             mainGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -536,9 +536,9 @@ namespace Horoscope
             Grid.SetColumnSpan(border, 7);
             mainGrid.Children.Add(border);
 
-            // When albc is false, rules are drawn only at the sides. When it is true, the whole
+            // When BordersEnabled is false, rules are drawn only at the sides. When it is true, the whole
             // table is framed by BorderFixedPageGrid instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -563,11 +563,11 @@ namespace Horoscope
             //--
             Border BorderFixedPageGrid = new Border();
 
-            if (albc)
+            if (BordersEnabled)
             {
                 BorderFixedPageGrid.BorderThickness = new Thickness(1, 1, 1, 1);
                 BorderFixedPageGrid.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BorderFixedPageGrid.CornerRadius = new CornerRadius(albg);
+                BorderFixedPageGrid.CornerRadius = new CornerRadius(BorderRadius);
             }
             
             // The rule helpers below count their row positions from this row.

@@ -29,14 +29,14 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            amrt(wPr, hPr);
+            ComputeScale(wPr, hPr);
 
-            double ML = amrx(bp);
-            double MT = amry(tp);
+            double ML = ScaleHorizontal(bp);
+            double MT = ScaleVertical(tp);
             // The smaller of the two scale factors drives all font sizes, so text fits both
-            // dimensions. For example, alck 1.2 and alcl 0.9 give 0.9.
-            double scFact = alck;
-            if (alck > alcl) scFact = alcl;
+            // dimensions. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9.
+            double scFact = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scFact = MarginUnit;
 
             // Types 0 and 11 share the second set of sizes. Only type 0 gets the English text
             // below.
@@ -45,14 +45,14 @@ namespace Horoscope
                 // The (int) casts truncate. A base of 14 at scale 0.9 gives 12.6, which becomes
                 // 12.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scFact);
-                TitleFontSize = (int)((akue + 2 + Padding) * scFact);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * scFact);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scFact);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scFact);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scFact);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scFact);
-                TitleFontSize = (int)((akue + 2 + Padding) * scFact);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scFact);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scFact);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scFact);
             }
@@ -62,33 +62,33 @@ namespace Horoscope
             // Set Default Grid
 
             System.Windows.Controls.Grid grid1 = new System.Windows.Controls.Grid();
-            grid1.Width = wPr * alci;
+            grid1.Width = wPr * WidthScale;
             grid1.Height = hPr * HeightScale;
             // Set Default 7 Col
 
             System.Windows.Controls.ColumnDefinition objCol = new System.Windows.Controls.ColumnDefinition();
             // Column 0 (40 units) holds the ten-minute labels. Columns 1–6 (100 units each) hold
-            // one group of four hours each. All widths scale with alck.
-            objCol.Width = new System.Windows.GridLength(40 * alck);
+            // one group of four hours each. All widths scale with PaddingUnit.
+            objCol.Width = new System.Windows.GridLength(40 * PaddingUnit);
             grid1.ColumnDefinitions.Add(objCol);
 
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * alck);
+            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * alck);
+            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * alck);
+            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * alck);
+            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * alck);
+            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * alck);
+            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
             grid1.ColumnDefinitions.Add(objCol);
 
             TextBlock objTxt;
@@ -102,9 +102,9 @@ namespace Horoscope
             prPage.ColumnDefinitions.Add(new ColumnDefinition());
 
             Viewbox vbar = new Viewbox();
-            // Left and top margins go through amrx and amry. Right and bottom use the raw values.
+            // Left and top margins go through ScaleHorizontal and ScaleVertical. Right and bottom use the raw values.
             prPage.Margin = new Thickness(ML, MT, brPr, bt);
-            prPage.Width = wPr * alci;
+            prPage.Width = wPr * WidthScale;
             prPage.Height = hPr * HeightScale;
             prPage.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vbar, 0);
@@ -181,10 +181,10 @@ namespace Horoscope
 			{
                 grid1.RowDefinitions.Add(new RowDefinition());
                 i+=1;
-				grid1.RowDefinitions[i].Height = new GridLength(16*alcl);
+				grid1.RowDefinitions[i].Height = new GridLength(16*MarginUnit);
                 grid1.RowDefinitions.Add(new RowDefinition());
                 i+=1;
-				grid1.RowDefinitions[i].Height = new GridLength(16*alcl);
+				grid1.RowDefinitions[i].Height = new GridLength(16*MarginUnit);
 
                 objTxt = new TextBlock();
                 objTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -196,7 +196,7 @@ namespace Horoscope
                 objTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				
 				Run arvm=new System.Windows.Documents.Run();
-                arvm.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                arvm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 arvm.FontFamily = Fonts.TextFamily11;
                 arvm.FontSize = TitleFontSize2;
                 arvm.FontWeight = FontWeights.Bold;
@@ -218,7 +218,7 @@ namespace Horoscope
 				objTxt.Inlines.Add(arvm);
                 arvm = new System.Windows.Documents.Run();
                 ST.Latitude.StrToLatLongType(Latitudes[k1]);
-                arvm.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(ST.Latitude.Direction)];
+                arvm.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(ST.Latitude.Direction)];
                 arvm.FontFamily = Fonts.TextFamily11;
                 arvm.FontSize = TitleFontSize2;
 				arvm.FontWeight =FontWeights.Bold;
@@ -228,7 +228,7 @@ namespace Horoscope
                 if (strg[k1] != "")
                 {
                     arvm = new System.Windows.Documents.Run();
-                    arvm.Text = akte + " " + strg[k1];
+                    arvm.Text = separatorText + " " + strg[k1];
                     arvm.FontFamily = Fonts.TextFamily11;
                     arvm.FontSize = TitleFontSize2;
                     arvm.FontWeight = FontWeights.Bold;
@@ -254,7 +254,7 @@ namespace Horoscope
                 objBor = new System.Windows.Controls.Border();
                 // A thin rule under the latitude heading separates it from the table.
                 objBor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                objBor.CornerRadius = new CornerRadius(albg);
+                objBor.CornerRadius = new CornerRadius(BorderRadius);
                 objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
                 objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 objBor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -284,7 +284,7 @@ namespace Horoscope
                 Grid.SetColumn(objTxt, 0);
                 objTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 objTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				objTxt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+				objTxt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
 				grid1.Children.Add(objTxt);
 
                 ST = new SetClass();
@@ -360,7 +360,7 @@ namespace Horoscope
                         // the ten-minute rows.
                         objBor = new System.Windows.Controls.Border();
                         objBor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBor.CornerRadius = new CornerRadius(albg);
+                        objBor.CornerRadius = new CornerRadius(BorderRadius);
                         objBor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         objBor.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -371,7 +371,7 @@ namespace Horoscope
 
                         objBor = new System.Windows.Controls.Border();
                         objBor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBor.CornerRadius = new CornerRadius(albg);
+                        objBor.CornerRadius = new CornerRadius(BorderRadius);
                         objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
                         objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         objBor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -526,7 +526,7 @@ namespace Horoscope
              }
             objBor = new System.Windows.Controls.Border();
             objBor.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            objBor.CornerRadius = new CornerRadius(albg);
+            objBor.CornerRadius = new CornerRadius(BorderRadius);
             objBor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             objBor.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -539,7 +539,7 @@ namespace Horoscope
 
             objBor = new System.Windows.Controls.Border();
             objBor.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBor.CornerRadius = new CornerRadius(albg);
+            objBor.CornerRadius = new CornerRadius(BorderRadius);
             objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
             objBor.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             objBor.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -550,7 +550,7 @@ namespace Horoscope
 
             // Without the frame, two side borders outline the table from the latitude heading
             // down.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 objBor = new System.Windows.Controls.Border();
                 objBor.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -572,14 +572,14 @@ namespace Horoscope
                 Grid.SetRowSpan(objBor, i + 1);
                 grid1.Children.Add(objBor);
             }
-            // With albc the outer border draws a 1-unit frame with rounded corners. Otherwise it
+            // With BordersEnabled the outer border draws a 1-unit frame with rounded corners. Otherwise it
             // keeps zero thickness and only wraps the grid.
             objBor = new System.Windows.Controls.Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 objBor.BorderThickness = new Thickness(1, 1, 1, 1);
                 objBor.BorderBrush = new SolidColorBrush (GlobalState.DefaultScheme.ThemeColor31);
-                objBor.CornerRadius = new CornerRadius(albg);
+                objBor.CornerRadius = new CornerRadius(BorderRadius);
             }
             int sM = 9;
 

@@ -22,21 +22,21 @@ namespace Horoscope
             OriBottom = BottomMargin;
             StartPage();
             BaseOffset = 0;
-            amrt(MyPageWidth, MyPageHeight);
-            double X1 = amrx(OriX);
-            double Y1 = amry(Y);
-            // The zoom used for fonts is capped at alcl, but the column widths below still scale
-            // by the uncapped alck.
-            double dblZoom = alck;
-            if (dblZoom > alcl)
-                dblZoom = alcl;
+            ComputeScale(MyPageWidth, MyPageHeight);
+            double X1 = ScaleHorizontal(OriX);
+            double Y1 = ScaleVertical(Y);
+            // The zoom used for fonts is capped at MarginUnit, but the column widths below still scale
+            // by the uncapped PaddingUnit.
+            double dblZoom = PaddingUnit;
+            if (dblZoom > MarginUnit)
+                dblZoom = MarginUnit;
             if (ChartType != 0 && ChartType != 11)
             {
                 // Sizes are truncated to int. For example, BaseSize 10, Padding 0 and zoom 1.5
                 // give (10 + 5) * 1.5 = 22.5, which prints at 22.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * dblZoom);
-                TitleFontSize = (int)((akue + 2 + Padding) * dblZoom);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * dblZoom);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * dblZoom);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * dblZoom);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * dblZoom);
             }
             else
@@ -44,7 +44,7 @@ namespace Horoscope
                 // ChartType 0 and 11 share this smaller set of font offsets, but only ChartType 0
                 // gets the English text below.
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * dblZoom);
-                TitleFontSize = (int)((akue + 2 + Padding) * dblZoom);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * dblZoom);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * dblZoom);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * dblZoom);
             }
@@ -52,30 +52,30 @@ namespace Horoscope
             Grid grPrintT = new Grid();
             // The grid has the same size as gridvb1, and the Viewbox with Stretch.Fill then scales
             // it to that box, so the content is not kept in proportion.
-            grPrintT.Width = MyPageWidth * alci;
+            grPrintT.Width = MyPageWidth * WidthScale;
             grPrintT.Height = MyPageHeight * HeightScale;
             // Column 0 (40 wide) holds the minute labels, and columns 1 to 6 (100 wide each) each
             // hold four hours of the table.
             ColumnDefinition blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(40 * alck);
+            blankColumn.Width = new GridLength(40 * PaddingUnit);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * alck);
+            blankColumn.Width = new GridLength(100 * PaddingUnit);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * alck);
+            blankColumn.Width = new GridLength(100 * PaddingUnit);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * alck);
+            blankColumn.Width = new GridLength(100 * PaddingUnit);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * alck);
+            blankColumn.Width = new GridLength(100 * PaddingUnit);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * alck);
+            blankColumn.Width = new GridLength(100 * PaddingUnit);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * alck);
+            blankColumn.Width = new GridLength(100 * PaddingUnit);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             TextBlock txbTitle;
             int intRow = -1;
@@ -83,10 +83,10 @@ namespace Horoscope
             gridvb1.RowDefinitions.Add(new RowDefinition());
             gridvb1.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vbox1 = new Viewbox();
-            // Left and top go through amrx/amry, while the right and bottom margins are used
+            // Left and top go through ScaleHorizontal/ScaleVertical, while the right and bottom margins are used
             // exactly as passed in.
             gridvb1.Margin = new Thickness(X1, Y1, OriRight, OriBottom);
-            gridvb1.Width = MyPageWidth * alci;
+            gridvb1.Width = MyPageWidth * WidthScale;
             gridvb1.Height = MyPageHeight * HeightScale;
             gridvb1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbox1, 0);
@@ -162,12 +162,12 @@ namespace Horoscope
             {
                 grPrintT.RowDefinitions.Add(new RowDefinition());
                 intRow++;
-                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * alcl);
+                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * MarginUnit);
                 grPrintT.RowDefinitions.Add(new RowDefinition());
                 intRow++;
                 // Rows 2 and 3 hold the caption with the latitude, the direction and the place
                 // names.
-                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * alcl);
+                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * MarginUnit);
 
                 txbTitle = new TextBlock();
                 txbTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -179,7 +179,7 @@ namespace Horoscope
                 txbTitle.HorizontalAlignment = HorizontalAlignment.Center;
                 txbTitle.VerticalAlignment = VerticalAlignment.Center;
                 Run myrun1 = new Run();
-                myrun1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                myrun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 myrun1.FontFamily = Fonts.TextFamily11;
                 myrun1.FontSize = TitleFontSize2;
                 myrun1.FontWeight = FontWeights.Bold;
@@ -196,7 +196,7 @@ namespace Horoscope
                 myrun1 = new Run();
                 // The direction is read from the table's own latitude.
                 objSet.Latitude.StrToLatLongType(Latitudes[i]);
-                myrun1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(objSet.Latitude.Direction)];
+                myrun1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(objSet.Latitude.Direction)];
                 myrun1.FontFamily = Fonts.TextFamily11;
                 myrun1.FontSize = TitleFontSize2;
                 myrun1.FontWeight = FontWeights.Bold;
@@ -206,7 +206,7 @@ namespace Horoscope
                 if (strGender[i] != "")
                 {
                     myrun1 = new Run();
-                    myrun1.Text = akte + " " + strGender[i];
+                    myrun1.Text = separatorText + " " + strGender[i];
                     myrun1.FontFamily = Fonts.TextFamily11;
                     myrun1.FontSize = TitleFontSize2;
                     myrun1.FontWeight = FontWeights.Bold;
@@ -230,7 +230,7 @@ namespace Horoscope
 
                 Border objBorder1 = new Border();
                 objBorder1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                objBorder1.CornerRadius = new CornerRadius(albg);
+                objBorder1.CornerRadius = new CornerRadius(BorderRadius);
                 objBorder1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 objBorder1.HorizontalAlignment = HorizontalAlignment.Stretch;
                 objBorder1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -262,7 +262,7 @@ namespace Horoscope
                 Grid.SetColumn(txbTitle, 0);
                 txbTitle.HorizontalAlignment = HorizontalAlignment.Center;
                 txbTitle.VerticalAlignment = VerticalAlignment.Center;
-                txbTitle.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                txbTitle.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 grPrintT.Children.Add(txbTitle);
                 #endregion Header Row Drawing
 
@@ -331,7 +331,7 @@ namespace Horoscope
                         // columns, landing on the same rows.
                         Border objBorder2 = new Border();
                         objBorder2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBorder2.CornerRadius = new CornerRadius(albg);
+                        objBorder2.CornerRadius = new CornerRadius(BorderRadius);
                         objBorder2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         objBorder2.HorizontalAlignment = HorizontalAlignment.Stretch;
                         objBorder2.VerticalAlignment = VerticalAlignment.Top;
@@ -342,7 +342,7 @@ namespace Horoscope
 
                         Border objBorder3 = new Border();
                         objBorder3.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBorder3.CornerRadius = new CornerRadius(albg);
+                        objBorder3.CornerRadius = new CornerRadius(BorderRadius);
                         objBorder3.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         objBorder3.HorizontalAlignment = HorizontalAlignment.Stretch;
                         objBorder3.VerticalAlignment = VerticalAlignment.Bottom;
@@ -509,7 +509,7 @@ namespace Horoscope
             // The heavier rule at the top of row 2 separates the main title from the caption.
             Border obBorder = new Border();
             obBorder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            obBorder.CornerRadius = new CornerRadius(albg);
+            obBorder.CornerRadius = new CornerRadius(BorderRadius);
             obBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             obBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             obBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -520,7 +520,7 @@ namespace Horoscope
 
             Border objBorder5 = new Border();
             objBorder5.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBorder5.CornerRadius = new CornerRadius(albg);
+            objBorder5.CornerRadius = new CornerRadius(BorderRadius);
             objBorder5.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             objBorder5.HorizontalAlignment = HorizontalAlignment.Stretch;
             objBorder5.VerticalAlignment = VerticalAlignment.Bottom;
@@ -532,9 +532,9 @@ namespace Horoscope
             grPrintT.Children.Add(objBorder5);
 
 
-            // When albc is true, the outer Border draws the full box. Otherwise only these side
+            // When BordersEnabled is true, the outer Border draws the full box. Otherwise only these side
             // rules frame the table.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 Border obBorder6 = new Border();
                 obBorder6.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -559,14 +559,14 @@ namespace Horoscope
                 grPrintT.Children.Add(objBorder7);
             }
 
-            // The Border always wraps the grid. It only gets thickness and corners when albc is
+            // The Border always wraps the grid. It only gets thickness and corners when BordersEnabled is
             // true.
             Border objBorder0 = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 objBorder0.BorderThickness = new Thickness(1, 1, 1, 1);
                 objBorder0.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                objBorder0.CornerRadius = new CornerRadius(albg);
+                objBorder0.CornerRadius = new CornerRadius(BorderRadius);
             }
             int intHeadRow1 = 9;
             AddVerticalRules(ref grPrintT, 4, intRow + 1, intHeadRow1);

@@ -21,26 +21,26 @@ namespace Horoscope
             ss1 = width;
             st1 = height;
             BaseOffset = 0;
-            amrt(ss1, st1);
-            st = amrx(b1);
-            ss = amry(p1);
+            ComputeScale(ss1, st1);
+            st = ScaleHorizontal(b1);
+            ss = ScaleVertical(p1);
 
             // The larger of the width and height scales, averaged with 1; e.g. 1.4 becomes 1.2, so
             // the text grows by half the page scale.
-            double kof = alci;
-            if (HeightScale > alci) kof = HeightScale;
+            double kof = WidthScale;
+            if (HeightScale > WidthScale) kof = HeightScale;
             kof = (kof + 1) / 2;
-            SmallFontSize2 = (int)((akua + Padding) * kof);
+            SmallFontSize2 = (int)((BaseSize + Padding) * kof);
             // Limits the body font to 10..26 so the text stays readable on very small or very
             // large pages.
             if (SmallFontSize2 < 10) SmallFontSize2 = 10;
             else if (SmallFontSize2 > 26) SmallFontSize2 = 26;
-            double kof2 = alcl;
+            double kof2 = MarginUnit;
             if (kof2 > 2) kof2 = 1.8;
             else if (kof2 < 0.6) kof2 = 0.8;
 
             System.Windows.Controls.StackPanel stackPanelm = new System.Windows.Controls.StackPanel();
-            stackPanelm.Width = ss1 * alci;
+            stackPanelm.Width = ss1 * WidthScale;
             stackPanelm.Height = st1 * HeightScale;
             stackPanelm.Margin = new System.Windows.Thickness(st, ss, e1, s1);
             stackPanelm.HorizontalAlignment = HorizontalAlignment.Center;
@@ -49,7 +49,7 @@ namespace Horoscope
 
             // Expects at least 11 segments: [0] intro text, [1..8] "label:value" pairs for the
             // table, [9] and [10] closing text.
-            string[] strMas = GlobalState.ExpandTemplateSegments(akum.GetString("PrnYoginiDashaComment"), ref akum);
+            string[] strMas = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYoginiDashaComment"), ref LanguageResources);
             string str1 = strMas[0];
             // The vertical space is split 15% intro, 30% table and 55% closing text.
             double kof3 = st1 * 0.15;
@@ -57,7 +57,7 @@ namespace Horoscope
             #region step1
             TextBlock text22;
             StackPanel stackPanel22 = new StackPanel();
-            stackPanel22.Width = ss1 * alci;
+            stackPanel22.Width = ss1 * WidthScale;
             stackPanel22.Height = kof3;
             stackPanel22.HorizontalAlignment = HorizontalAlignment.Center;
             text22 = new TextBlock();
@@ -67,8 +67,8 @@ namespace Horoscope
             text22.TextWrapping = TextWrapping.Wrap;
             text22.FontSize = SmallFontSize2;
             text22.FontFamily = Fonts.TextFamily01;
-            text22.FontWeight = amsk(Fonts.TextStyle01);
-            text22.FontStyle = amsj(Fonts.TextStyle01);
+            text22.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            text22.FontStyle = GetFontStyle(Fonts.TextStyle01);
             text22.HorizontalAlignment = HorizontalAlignment.Center;
             text22.VerticalAlignment = VerticalAlignment.Top;
             text22.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -80,54 +80,54 @@ namespace Horoscope
             #region step2
             // Columns go in triples of label, colon and value. Extra columns have no content.
             Grid tableAspecta = new Grid();
-            tableAspecta.Width = ss1 * alci;
+            tableAspecta.Width = ss1 * WidthScale;
             tableAspecta.Height = st1 * 0.3 * HeightScale;
             System.Windows.Controls.ColumnDefinition neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * alck);
+            neww0.Width = new GridLength(40 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * alck);
+            neww0.Width = new GridLength(5 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(45 * alck);
+            neww0.Width = new GridLength(45 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(35 * alck);
+            neww0.Width = new GridLength(35 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * alck);
+            neww0.Width = new GridLength(5 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * alck);
+            neww0.Width = new GridLength(40 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * alck);
+            neww0.Width = new GridLength(40 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * alck);
+            neww0.Width = new GridLength(5 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * alck);
+            neww0.Width = new GridLength(40 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * alck);
+            neww0.Width = new GridLength(40 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * alck);
+            neww0.Width = new GridLength(5 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(100 * alck);
+            neww0.Width = new GridLength(100 * PaddingUnit);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             TextBlock textBlock;
@@ -135,7 +135,7 @@ namespace Horoscope
             Grid tableAspecta16 = new Grid();
             tableAspecta16.RowDefinitions.Add(new RowDefinition());
             tableAspecta16.ColumnDefinitions.Add(new ColumnDefinition());
-            tableAspecta16.Width = ss1 * alci;
+            tableAspecta16.Width = ss1 * WidthScale;
             tableAspecta16.Height = st1 * 0.3 * HeightScale;
             tableAspecta16.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(tableAspecta, 0);
@@ -160,8 +160,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily01;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -172,8 +172,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
 
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
@@ -185,8 +185,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily01;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row11);
                 Grid.SetColumn(textBlock, col11);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
@@ -208,7 +208,7 @@ namespace Horoscope
             double kof2Tmp = st1 * 0.55;
             kof2Tmp *= HeightScale;
             StackPanel stackPanel23 = new StackPanel();
-            stackPanel23.Width = ss1 * alci;
+            stackPanel23.Width = ss1 * WidthScale;
             stackPanel23.Height = kof2Tmp;
             stackPanel23.HorizontalAlignment = HorizontalAlignment.Center;
             stackPanel23.VerticalAlignment = VerticalAlignment.Top;
@@ -218,8 +218,8 @@ namespace Horoscope
             text23.TextWrapping = TextWrapping.Wrap;
             text23.TextAlignment = TextAlignment.Justify;
             text23.VerticalAlignment = VerticalAlignment.Top;
-            text23.FontWeight = amsk(Fonts.TextStyle01);
-            text23.FontStyle = amsj(Fonts.TextStyle01);
+            text23.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            text23.FontStyle = GetFontStyle(Fonts.TextStyle01);
             text23.FontFamily = Fonts.TextFamily01;
             text23.FontSize = SmallFontSize2;
             text23.Margin = new Thickness(0, 2, 0, 0);
@@ -236,32 +236,32 @@ namespace Horoscope
         /// </summary>
         private void PrintDashaSequenceZero(sbyte step, byte dashaNumber, int maxDepth, byte startLevel, double left, double right, double top, double bottom, double width, double height)
         {
-            // In print mode 3 the active set is switched to akus before the calculation.
+            // In print mode 3 the active set is switched to WorkingSet before the calculation.
             if (printMode == 3)
             {
                 GlobalFunction.ActiveSet = null;
-                GlobalFunction.ActiveSet = akus;
+                GlobalFunction.ActiveSet = WorkingSet;
             }
-            akyo = new Dashas();
-            akyp = 0;
+            DashaData = new Dashas();
+            DashaMode = 0;
             Dashas.FlagPrint = true;
-            // The first call runs with FlagPrint set and akyp 0; the loop then makes ChartMonth+1
-            // more calls, all with akyp -1, so the dasha results move forward step by step.
-            akyo.CallDashaCalc(akyp, step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
+            // The first call runs with FlagPrint set and DashaMode 0; the loop then makes ChartMonth+1
+            // more calls, all with DashaMode -1, so the dasha results move forward step by step.
+            DashaData.CallDashaCalc(DashaMode, step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
             for (int l = 0; l <= ChartMonth; l++)
             {
                 Dashas.FlagPrint = false;
-                if (akyp == -1)
-                    akyo.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
+                if (DashaMode == -1)
+                    DashaData.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
                 else
-                    akyo.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
                 // After the first call the step is fixed at +1.
                 step = 1;
-                akyp = -1;
+                DashaMode = -1;
                 Dashas.FlagPrint = false;
             }
             // Uses step as the loop left it, which is ±1 whenever the loop ran.
-            alvh(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
+            BuildDashaGrid(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
             Dashas.FlagPrint = false;
         }
 
@@ -273,22 +273,22 @@ namespace Horoscope
             if (printMode == 3)
             {
                 GlobalFunction.ActiveSet = null;
-                GlobalFunction.ActiveSet = akus;
+                GlobalFunction.ActiveSet = WorkingSet;
             }
-            akyo = new Dashas();
-            akyp = 0;
+            DashaData = new Dashas();
+            DashaMode = 0;
             Dashas.FlagPrint = true;
-            akyo.CallDashaCalc(akyp, step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
+            DashaData.CallDashaCalc(DashaMode, step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
             for (int l = 0; l <= ChartMonth; l++)
             {
                 Dashas.FlagPrint = false;
-                if (akyp == -1) akyo.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                else akyo.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref akyr);
+                if (DashaMode == -1) DashaData.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                else DashaData.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
                 step = 1;
-                akyp = -1;
+                DashaMode = -1;
                 Dashas.FlagPrint = false;
             }
-            alvh(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
+            BuildDashaGrid(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
             Dashas.FlagPrint = false;
 
         }
@@ -300,10 +300,10 @@ namespace Horoscope
             if (printMode == 3)
             {
                 GlobalFunction.ActiveSet = null;
-                GlobalFunction.ActiveSet = akus;
+                GlobalFunction.ActiveSet = WorkingSet;
             }
-            akyo = new Dashas();
-            akyp = 1;
+            DashaData = new Dashas();
+            DashaMode = 1;
             Dashas.FlagPrint = false;
             // A negative ChartMonth moves backward with step -1 for |ChartMonth|+1 calls;
             // otherwise it moves forward with step +1.
@@ -311,13 +311,13 @@ namespace Horoscope
             {
                 for (int l = 0; l <= Math.Abs(ChartMonth); l++)
                 {
-                    // Only the first call has akyp >= 0; after that akyp is -1, so the last branch
+                    // Only the first call has DashaMode >= 0; after that DashaMode is -1, so the last branch
                     // is never taken in this loop.
-                    if (akyp >= 0) akyo.CallDashaCalc(akyp, step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else if (akyp == -1) akyo.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else akyo.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref akyr);
+                    if (DashaMode >= 0) DashaData.CallDashaCalc(DashaMode, step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else if (DashaMode == -1) DashaData.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else DashaData.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
                     step = -1;
-                    akyp = -1;
+                    DashaMode = -1;
                     Dashas.FlagPrint = false;
                 }
             }
@@ -325,15 +325,15 @@ namespace Horoscope
             {
                 for (int l = 0; l <= ChartMonth; l++)
                 {
-                    if (akyp >= 0) akyo.CallDashaCalc(akyp, step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else if (akyp == -1) akyo.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else akyo.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref akyr);
+                    if (DashaMode >= 0) DashaData.CallDashaCalc(DashaMode, step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else if (DashaMode == -1) DashaData.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else DashaData.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
                     step = 1;
-                    akyp = -1;
+                    DashaMode = -1;
                     Dashas.FlagPrint = false;
                 }
             }
-            alvh(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
+            BuildDashaGrid(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
             Dashas.FlagPrint = false;
         }
 
@@ -345,22 +345,22 @@ namespace Horoscope
             if (printMode == 3)
             {
                 GlobalFunction.ActiveSet = null;
-                GlobalFunction.ActiveSet = akus;
+                GlobalFunction.ActiveSet = WorkingSet;
             }
 
-            akyo = new Dashas();
-            akyp = 1;
+            DashaData = new Dashas();
+            DashaMode = 1;
             Dashas.FlagPrint = false;
             if (ChartMonth < 0)
             {
                 // Same backward and forward stepping as PrintDashaCycleNegative.
                 for (int l = 0; l <= Math.Abs(ChartMonth); l++)
                 {
-                    if (akyp >= 0) akyo.CallDashaCalc(akyp, step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else if (akyp == -1) akyo.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else akyo.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref akyr);
+                    if (DashaMode >= 0) DashaData.CallDashaCalc(DashaMode, step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else if (DashaMode == -1) DashaData.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else DashaData.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
                     step = -1;
-                    akyp = -1;
+                    DashaMode = -1;
                     Dashas.FlagPrint = false;
                 }
             }
@@ -368,15 +368,15 @@ namespace Horoscope
             {
                 for (int l = 0; l <= ChartMonth; l++)
                 {
-                    if (akyp >= 0) akyo.CallDashaCalc(akyp, step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else if (akyp == -1) akyo.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref akyr);
-                    else akyo.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref akyr);
+                    if (DashaMode >= 0) DashaData.CallDashaCalc(DashaMode, step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else if (DashaMode == -1) DashaData.CallDashaCalc(step, dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
+                    else DashaData.CallDashaCalc(dashaNumber, maxDepth, ref DashaResults, ref DashaCount);
                     step = 1;
-                    akyp = -1;
+                    DashaMode = -1;
                     Dashas.FlagPrint = false;
                 }
             }
-            alvh(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
+            BuildDashaGrid(step, dashaNumber, maxDepth, startLevel, left, right, top, bottom, width, height);
             Dashas.FlagPrint = false;
         }
 
@@ -385,9 +385,9 @@ namespace Horoscope
         /// </summary>
         private void PrintRemediesOption(double left, double right, double top, double bottom, double width, double height)
         {
-            string str = this.akum.GetString("RemediesOptNm");
+            string str = this.LanguageResources.GetString("RemediesOptNm");
             // Only the first segment of the expanded template is used as the title.
-            this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(str, ref this.akum)[0], left, right, top, bottom, width, height);
+            this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(str, ref this.LanguageResources)[0], left, right, top, bottom, width, height);
         }
         /// <summary>
         /// Печать рекомендаций по камням
@@ -398,24 +398,24 @@ namespace Horoscope
             double top = 0;
             double bottom = 0;
             BaseOffset = 0;
-            amrt(width, height);
-            double as1 = amrx(left);
-            double by1 = amry(top);
+            ComputeScale(width, height);
+            double as1 = ScaleHorizontal(left);
+            double by1 = ScaleVertical(top);
             System.Windows.Controls.StackPanel stackPanel = new System.Windows.Controls.StackPanel();
             stackPanel.Orientation = Orientation.Vertical;
             stackPanel.Margin = new Thickness(as1, by1, top, bottom);
-            double ss = height * alcl;
+            double ss = height * MarginUnit;
 
 
             // Uses the smaller of the two scales, averaged with 1 to soften the change: scales 0.8
             // and 1.2 give (0.8+1)/2 = 0.9.
-            double kof = alck;
-            if (alck > alcl) kof = alcl;
+            double kof = PaddingUnit;
+            if (PaddingUnit > MarginUnit) kof = MarginUnit;
             kof = (kof + 1) / 2;
             FontScale = kof;
-            stackPanel.Width = width * alci;
-            SmallFontSize2 = (int)((akty + Padding) * kof);
-            TitleFontSize = (int)(akuf * kof);
+            stackPanel.Width = width * WidthScale;
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * kof);
+            TitleFontSize = (int)(HeaderFontBase * kof);
             // Font sizes are held within 10..26, and the title is set to match at each limit.
             if (SmallFontSize2 < 10)
             {
@@ -429,7 +429,7 @@ namespace Horoscope
             }
             // kof2 is limited the same way as in PrintDashaComment; it is computed but not read
             // here.
-            double kof2 = alcl;
+            double kof2 = MarginUnit;
             if (kof2 > 2) kof2 = 1.8;
             else if (kof2 < 0.6) kof2 = 0.8;
 
@@ -442,7 +442,7 @@ namespace Horoscope
             MyText.HorizontalAlignment = HorizontalAlignment.Center;
             MyText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             MyText.Margin = new Thickness(0, 0, 0, 5);
-            MyText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("RemediesOptNm"), ref akum)[0];
+            MyText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemediesOptNm"), ref LanguageResources)[0];
             MyText.TextAlignment = TextAlignment.Justify;
             MyStack.Children.Add(MyText);
             stackPanel.Children.Add(MyStack);
@@ -452,7 +452,7 @@ namespace Horoscope
             // Takes the title height out of the space the body text may use.
             ss -= TitleFontSize;
             string rm;
-            rm = GlobalState.ExpandTemplateSegments(akum.GetString("PrnGemRemedie"), ref akum)[0];
+            rm = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnGemRemedie"), ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily11;
             double LineH = LineSpacing * FontScale;
             if (rm.Contains("<LineHeight="))
@@ -491,20 +491,20 @@ namespace Horoscope
             SetupColumnLayout(left, right, top, bottom, width, height);
             string rm;
             string[] sr;
-            rm = GlobalState.ExpandTemplateSegments(akum.GetString("PrnGemRemedie"), ref akum)[0];
+            rm = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnGemRemedie"), ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily02;
             ResetMeasure();
             sr = rm.Split(new[] { "\r\n" }, StringSplitOptions.None);
             string strGemR = "";
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
             int i = 0;
             double heitTmp = 0;
             bool flag = false;
@@ -524,13 +524,13 @@ namespace Horoscope
                         if (strLine.Length == 0) EmptyLineCount++;
                         if (strLine.Length > 0)
                         {
-                            heitTmp = AppendFittedLine(width * alck, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
+                            heitTmp = AppendFittedLine(width * PaddingUnit, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
                         }
                         else
                         {
                             strGemR = "";
                         }
-                        i = TextLayout.qdx(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                        i = TextLayout.qdx(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         // qdx returns how many characters were placed; any remainder means the
                         // line did not fit in the block.
                         strLine = strLine.Substring(i);
@@ -578,18 +578,18 @@ namespace Horoscope
                     break;
                 }
             }
-            // The measuring passes filled akye with trial text, so the state is reset and fresh
+            // The measuring passes filled PredictionBlock with trial text, so the state is reset and fresh
             // controls are built for the final pass with the chosen spacing.
             ResetMeasure();
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
             // The final pass uses the same steps as the measuring loop but makes no changes to
             // spacing, so the output matches the last layout that fitted.
             for (int j = 0; j < sr.Length; j++)
@@ -600,19 +600,19 @@ namespace Horoscope
                     if (strLine.Length == 0) EmptyLineCount++;
                     if (strLine.Length > 0)
                     {
-                        heitTmp = AppendFittedLine(width * alck, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
+                        heitTmp = AppendFittedLine(width * PaddingUnit, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
                     }
                     else
                     {
                         strGemR = "";
                     }
-                    i = TextLayout.qdx(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                    i = TextLayout.qdx(strGemR, strLine, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     strLine = strLine.Substring(i);
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // Puts LineSpacing back to 22, as this method changed the shared value, so later
             // sections do not inherit the adjusted spacing.
             LineSpacing = 22;

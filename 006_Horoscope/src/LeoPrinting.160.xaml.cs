@@ -23,33 +23,33 @@ namespace Horoscope
         {
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
-            double leftOffset = amrx(marginLeft);
-            double topOffset = amry(marginTop);
-            // All font sizes use the smaller of alck and alcl, and the (int) casts round down. For
-            // example, with alck 1.2, alcl 0.9, BaseSize 10 and Padding 0, a type-0 cell font is
+            ComputeScale(width, height);
+            double leftOffset = ScaleHorizontal(marginLeft);
+            double topOffset = ScaleVertical(marginTop);
+            // All font sizes use the smaller of PaddingUnit and MarginUnit, and the (int) casts round down. For
+            // example, with PaddingUnit 1.2, MarginUnit 0.9, BaseSize 10 and Padding 0, a type-0 cell font is
             // (int)(13 × 0.9) = 11.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // Types 0 and 11 share one size set, while the heading and cell-header choices further
             // down test only type 0, so type 11 gets these sizes with the non-English text. The
-            // other types use a larger small font, a smaller cell font, and akty as the base for
+            // other types use a larger small font, a smaller cell font, and TitleBaseSize as the base for
             // the second title size.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int) ((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int) ((akue + 2 + Padding) * scale);
-                TitleFontSize2 = (int) ((akty + 1 + Padding) * scale);
+                TitleFontSize = (int) ((TitleFontBase + 2 + Padding) * scale);
+                TitleFontSize2 = (int) ((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int) ((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int) ((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int) ((akue + 2 + Padding) * scale);
+                TitleFontSize = (int) ((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int) ((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int) ((BaseSize + 3 + Padding) * scale);
             }
@@ -57,17 +57,17 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             System.Windows.Controls.Grid rc = new System.Windows.Controls.Grid();
-            rc.Width = width * alci;
+            rc.Width = width * WidthScale;
             rc.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition tx = new System.Windows.Controls.ColumnDefinition();
             // There are seven columns: a 40-unit column for minute labels and six 100-unit data
-            // columns, all scaled by alck. The title and the full-width rules span all seven.
-            tx.Width = new System.Windows.GridLength(40 * alck);
+            // columns, all scaled by PaddingUnit. The title and the full-width rules span all seven.
+            tx.Width = new System.Windows.GridLength(40 * PaddingUnit);
             rc.ColumnDefinitions.Add(tx);
             for (int c = 0; c < 6; c++)
             {
                 tx = new System.Windows.Controls.ColumnDefinition();
-                tx.Width = new System.Windows.GridLength(100 * alck);
+                tx.Width = new System.Windows.GridLength(100 * PaddingUnit);
                 rc.ColumnDefinitions.Add(tx);
             }
 
@@ -80,7 +80,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Viewbox1 = new System.Windows.Controls.Viewbox();
 
             TabGrid.Margin = new System.Windows.Thickness(leftOffset, topOffset, marginRight, marginBottom);
-            TabGrid.Width = width * alci;
+            TabGrid.Width = width * WidthScale;
             TabGrid.Height = height * HeightScale;
 
             TabGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -161,10 +161,10 @@ namespace Horoscope
                 ln += 1;
                 // The latitude line gets a fixed height. The title and data rows keep the default
                 // star height and share whatever space is left.
-                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * alcl);
+                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * MarginUnit);
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 ln += 1;
-                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * alcl);
+                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * MarginUnit);
 
                 Txtblock1 = new TextBlock();
                 Txtblock1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -176,7 +176,7 @@ namespace Horoscope
                 Txtblock1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 Run1 = new System.Windows.Documents.Run();
-                Run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                Run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 Run1.FontFamily = Fonts.TextFamily11;
                 Run1.FontSize = TitleFontSize2;
                 Run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -201,17 +201,17 @@ namespace Horoscope
                 Run1 = new System.Windows.Documents.Run();
                 // The direction is read from the table's own latitude.
                 SetData.Latitude.StrToLatLongType(Latitudes[i]);
-                Run1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(SetData.Latitude.Direction)];
+                Run1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(SetData.Latitude.Direction)];
                 Run1.FontFamily = Fonts.TextFamily11;
                 Run1.FontSize = TitleFontSize2;
                 Run1.FontWeight = System.Windows.FontWeights.Bold;
                 Txtblock1.Inlines.Add(Run1);
 
-                // The note run is added only for a non-empty entry, prefixed with akte.
+                // The note run is added only for a non-empty entry, prefixed with separatorText.
                 if (notes[i] != "")
                 {
                     Run1 = new System.Windows.Documents.Run();
-                    Run1.Text = akte + " " + notes[i];
+                    Run1.Text = separatorText + " " + notes[i];
                     Run1.FontFamily = Fonts.TextFamily11;
                     Run1.FontSize = TitleFontSize2;
                     Run1.FontWeight = System.Windows.FontWeights.Bold;
@@ -241,7 +241,7 @@ namespace Horoscope
                 // from the data.
                 System.Windows.Controls.Border Bor1 = new System.Windows.Controls.Border();
                 Bor1.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                Bor1.CornerRadius = new System.Windows.CornerRadius(albg);
+                Bor1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 Bor1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 Bor1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Bor1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -274,7 +274,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(Txtblock1, 0);
                 Txtblock1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Txtblock1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                Txtblock1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                Txtblock1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 rc.Children.Add(Txtblock1);
 
                 SetData = new DallaRa.SetClass();
@@ -346,7 +346,7 @@ namespace Horoscope
                         // is added again for every data column at the same row.
                         Bor1 = new System.Windows.Controls.Border();
                         Bor1.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        Bor1.CornerRadius = new System.Windows.CornerRadius(albg);
+                        Bor1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         Bor1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         Bor1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         Bor1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -357,7 +357,7 @@ namespace Horoscope
 
                         Bor1 = new System.Windows.Controls.Border();
                         Bor1.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        Bor1.CornerRadius = new System.Windows.CornerRadius(albg);
+                        Bor1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                         Bor1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         Bor1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         Bor1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -516,7 +516,7 @@ namespace Horoscope
             // This heavier rule sits at the top of row 2, between the title and the latitude line.
             System.Windows.Controls.Border Bor2 = new System.Windows.Controls.Border();
             Bor2.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            Bor2.CornerRadius = new System.Windows.CornerRadius(albg);
+            Bor2.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             Bor2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             Bor2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Bor2.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -527,7 +527,7 @@ namespace Horoscope
 
             Bor2 = new System.Windows.Controls.Border();
             Bor2.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            Bor2.CornerRadius = new System.Windows.CornerRadius(albg);
+            Bor2.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             Bor2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             Bor2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Bor2.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -535,9 +535,9 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(Bor2, 0);
             System.Windows.Controls.Grid.SetColumnSpan(Bor2, 7);
             rc.Children.Add(Bor2);
-            // Without the outer frame, left and right side rules are drawn instead. When albc is
+            // Without the outer frame, left and right side rules are drawn instead. When BordersEnabled is
             // set, the OuterBorder below supplies all four sides.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 Bor2 = new System.Windows.Controls.Border();
                 Bor2.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -562,11 +562,11 @@ namespace Horoscope
 
             System.Windows.Controls.Border OuterBorder;
             OuterBorder = new System.Windows.Controls.Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 OuterBorder.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 OuterBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                OuterBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+                OuterBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             int ruleStart = 9;
             AddVerticalRules(ref rc, 4, (ln + 1), ruleStart);

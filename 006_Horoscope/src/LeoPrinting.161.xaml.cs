@@ -31,10 +31,10 @@ namespace Horoscope
             OptSize(pWidth, pHeight);
             double _Lmargin = rzLeft(_LmarginDob);
             double _Tmargin = rzTop(m3);
-            // The font scale is the smaller of alcl and alck, so text never grows past either
+            // The font scale is the smaller of MarginUnit and PaddingUnit, so text never grows past either
             // factor.
-            double _scale = alcl;
-          if (_scale > alck) _scale = alck;
+            double _scale = MarginUnit;
+          if (_scale > PaddingUnit) _scale = PaddingUnit;
 
             // ChartType 11 uses the same font sizes as 0 but gets the non-English heading below.
             // Only ChartType 0 is treated as English.
@@ -43,14 +43,14 @@ namespace Horoscope
                 // The cast to int truncates. For example, BaseSize 10, Padding 0 and scale 1.25
                 // give (10 + 5) * 1.25 = 18.75, which becomes 18.
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * _scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * _scale);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * _scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * _scale);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * _scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * _scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * _scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * _scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * _scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * _scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * _scale);
             }
@@ -61,35 +61,35 @@ namespace Horoscope
 
             Grid grd = new Grid();
 
-            // The columns have fixed widths totalling 640 * alck (40 + 6 * 100). The Viewbox below
+            // The columns have fixed widths totalling 640 * PaddingUnit (40 + 6 * 100). The Viewbox below
             // stretches the grid to fill gv2, so these widths only set proportions.
-            grd.Width = pWidth * alci;
+            grd.Width = pWidth * WidthScale;
             grd.Height = pHeight * HeightScale;
             ColumnDefinition cl = new ColumnDefinition();
-            cl.Width = new GridLength(40 * alck);
+            cl.Width = new GridLength(40 * PaddingUnit);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * alck);
+            cl.Width = new GridLength(100 * PaddingUnit);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * alck);
+            cl.Width = new GridLength(100 * PaddingUnit);
             grd.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * alck);
-            grd.ColumnDefinitions.Add(cl);
-
-            cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * alck);
+            cl.Width = new GridLength(100 * PaddingUnit);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * alck);
+            cl.Width = new GridLength(100 * PaddingUnit);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * alck);
+            cl.Width = new GridLength(100 * PaddingUnit);
+            grd.ColumnDefinitions.Add(cl);
+
+            cl = new ColumnDefinition();
+            cl.Width = new GridLength(100 * PaddingUnit);
             grd.ColumnDefinitions.Add(cl);
 
             TextBlock tbl;
@@ -108,7 +108,7 @@ namespace Horoscope
             Viewbox vb_lr = new Viewbox();
 
             gv2.Margin = new Thickness(_Lmargin, _Tmargin, _RmarginDob, _BmarginDob);
-            gv2.Width = pWidth * alci;
+            gv2.Width = pWidth * WidthScale;
             gv2.Height = pHeight * HeightScale;
             gv2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb_lr, 0);
@@ -198,13 +198,13 @@ namespace Horoscope
                 rd = new RowDefinition();
                 grd.RowDefinitions.Add(rd);
                 stKol++;
-                // Place-line rows 2 and 3 get a fixed height of 16 * alcl. All later rows stay
+                // Place-line rows 2 and 3 get a fixed height of 16 * MarginUnit. All later rows stay
                 // star-sized.
-                grd.RowDefinitions[stKol].Height = new GridLength(16 * alcl);
+                grd.RowDefinitions[stKol].Height = new GridLength(16 * MarginUnit);
                 rd = new RowDefinition();
                 grd.RowDefinitions.Add(rd);
                 stKol++;
-                grd.RowDefinitions[stKol].Height = new GridLength(16 * alcl);
+                grd.RowDefinitions[stKol].Height = new GridLength(16 * MarginUnit);
                 tbl = new TextBlock();
 
                 tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -215,7 +215,7 @@ namespace Horoscope
                 tbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 rn = new Run();
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -232,7 +232,7 @@ namespace Horoscope
                 tbl.Inlines.Add(rn);
                 rn = new Run();
                 _si.Latitude.StrToLatLongType(Latitudes[_i]);
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)(GlobalFunction.DirectionLbl(_si.Latitude.Direction))];
+                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)(GlobalFunction.DirectionLbl(_si.Latitude.Direction))];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -241,7 +241,7 @@ namespace Horoscope
                 if (_lat[_i] != "")
                 {
                     rn = new Run();
-                    rn.Text = akte + " " + _lat[_i];
+                    rn.Text = separatorText + " " + _lat[_i];
                     rn.FontFamily = Fonts.TextFamily11;
                     rn.FontSize = TitleFontSize2;
                     rn.FontWeight = FontWeights.Bold;
@@ -260,7 +260,7 @@ namespace Horoscope
                 brdr = new Border();
                 // 25 * 0.01 gives a 0.25-unit hairline. The outer frame further down uses 0.5.
                 brdr.BorderThickness = new Thickness(0, 25 * 0.01, 0, 0);
-                brdr.CornerRadius = new CornerRadius(albg);
+                brdr.CornerRadius = new CornerRadius(BorderRadius);
                 brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -289,7 +289,7 @@ namespace Horoscope
                 Grid.SetColumn(tbl, 0);
                 tbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tbl.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                tbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 grd.Children.Add(tbl);
 
 
@@ -358,7 +358,7 @@ namespace Horoscope
                         // added again for every column, in the same place.
                         brdr = new Border();
                         brdr.BorderThickness = new Thickness(0, 25 * 0.01, 0, 0);
-                        brdr.CornerRadius = new CornerRadius(albg);
+                        brdr.CornerRadius = new CornerRadius(BorderRadius);
                         brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -368,7 +368,7 @@ namespace Horoscope
                         grd.Children.Add(brdr);
                         brdr = new Border();
                         brdr.BorderThickness = new Thickness(0, 25 * 0.01, 0, 0);
-                        brdr.CornerRadius = new CornerRadius(albg);
+                        brdr.CornerRadius = new CornerRadius(BorderRadius);
                         brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -533,7 +533,7 @@ namespace Horoscope
             }
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 50 * 0.01, 0, 0);
-            brdr.CornerRadius = new CornerRadius(albg);
+            brdr.CornerRadius = new CornerRadius(BorderRadius);
             brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -544,7 +544,7 @@ namespace Horoscope
             grd.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 50 * 0.01, 0, 50 * 0.01);
-            brdr.CornerRadius = new CornerRadius(albg);
+            brdr.CornerRadius = new CornerRadius(BorderRadius);
             brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -554,9 +554,9 @@ namespace Horoscope
             Grid.SetColumn(brdr, 0);
             Grid.SetColumnSpan(brdr, 7);
             grd.Children.Add(brdr);
-            // When albc is false, the table gets 0.5 side rules. When it is true, outBr draws a
+            // When BordersEnabled is false, the table gets 0.5 side rules. When it is true, outBr draws a
             // 1-unit rounded frame instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brdr = new Border();
 
@@ -586,11 +586,11 @@ namespace Horoscope
             }
 
             Border outBr = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 outBr.BorderThickness = new Thickness(1, 1, 1, 1);
                 outBr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                outBr.CornerRadius = new CornerRadius(albg);
+                outBr.CornerRadius = new CornerRadius(BorderRadius);
             }
             // _st1 is passed to the rule helpers below as the starting row and column offset.
             _st1 = 9;

@@ -25,56 +25,56 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
-            double x = amrx(leftMargin);
-            double y = amry(top);
+            ComputeScale(width, height);
+            double x = ScaleHorizontal(leftMargin);
+            double y = ScaleVertical(top);
             // Every font is sized by the smaller of the two scale factors. Example for chart type
-            // 0: alck 1.2, alcl 0.9, BaseSize 10, Padding 0 gives CellFontSize (10 + 3) × 0.9 =
+            // 0: PaddingUnit 1.2, MarginUnit 0.9, BaseSize 10, Padding 0 gives CellFontSize (10 + 3) × 0.9 =
             // 11.7, which the int cast cuts to 11.
-            double scale = alck;
-            if (alck > alcl) { scale = alcl; }
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
             // Chart types 0 and 11 share one size set. Type 11 still gets the non-English title
             // and label row, because those tests check for 0 alone.
             if ((ChartType != 0) && (ChartType != 11))
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }
             CalculationHelpers fmt = new CalculationHelpers();
             Grid rc = new Grid();
-            rc.Width = width * alci;
+            rc.Width = width * WidthScale;
             rc.Height = height * HeightScale;
-            // Column 0 is 40 × alck wide and each of the six data columns 100 × alck, 640 × alck
+            // Column 0 is 40 × PaddingUnit wide and each of the six data columns 100 × PaddingUnit, 640 × PaddingUnit
             // in all. rc.Width is set separately, above.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * alck);
+            cd.Width = new GridLength(100 * PaddingUnit);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * alck);
+            cd.Width = new GridLength(100 * PaddingUnit);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * alck);
+            cd.Width = new GridLength(100 * PaddingUnit);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * alck);
+            cd.Width = new GridLength(100 * PaddingUnit);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * alck);
+            cd.Width = new GridLength(100 * PaddingUnit);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * alck);
+            cd.Width = new GridLength(100 * PaddingUnit);
             rc.ColumnDefinitions.Add(cd);
             TextBlock tb;
             int r = -1;
@@ -84,7 +84,7 @@ namespace Horoscope
             gb.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             Viewbox vb = new Viewbox();
             gb.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
-            gb.Width = width * alci;
+            gb.Width = width * WidthScale;
             gb.Height = height * HeightScale;
             gb.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -149,12 +149,12 @@ namespace Horoscope
             for (int z = 0; z < 1; z++) {
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 r++;
-                // The two caption rows get a fixed 16 × alcl height. All other rows keep the
+                // The two caption rows get a fixed 16 × MarginUnit height. All other rows keep the
                 // default star sizing and share the remaining height equally.
-                rc.RowDefinitions[r].Height = new GridLength(16 * alcl);
+                rc.RowDefinitions[r].Height = new GridLength(16 * MarginUnit);
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 r++;
-                rc.RowDefinitions[r].Height = new GridLength(16 * alcl);
+                rc.RowDefinitions[r].Height = new GridLength(16 * MarginUnit);
                 tb = new TextBlock();
                 tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, r - 1);
@@ -165,7 +165,7 @@ namespace Horoscope
                 tb.VerticalAlignment = VerticalAlignment.Center;
                 var run0 = new System.Windows.Documents.Run()
                 {
-                    Text = ((ChartData.SplitResourceText((akum.GetString("lBirthDetails")), ref akum))[7])
+                    Text = ((ChartData.SplitResourceText((LanguageResources.GetString("lBirthDetails")), ref LanguageResources))[7])
                 };
                 run0.FontFamily = Fonts.TextFamily11;
                 run0.FontSize = TitleFontSize2;
@@ -188,7 +188,7 @@ namespace Horoscope
                 sc.Latitude.StrToLatLongType(Latitudes[z]);
                 var run1 = new System.Windows.Documents.Run()
                 {
-                    Text = ((ChartData.SplitResourceText((akum.GetString("DirectionLabelsFullNm")), ref akum))[(int)DallaRa.GlobalFunction.DirectionLbl(sc.Latitude.Direction)])
+                    Text = ((ChartData.SplitResourceText((LanguageResources.GetString("DirectionLabelsFullNm")), ref LanguageResources))[(int)DallaRa.GlobalFunction.DirectionLbl(sc.Latitude.Direction)])
                 };
                 run1.FontFamily = Fonts.TextFamily11;
                 run1.FontSize = TitleFontSize2;
@@ -199,7 +199,7 @@ namespace Horoscope
 
                 bdr = new Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                bdr.CornerRadius = new CornerRadius(albg);
+                bdr.CornerRadius = new CornerRadius(BorderRadius);
                 bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -232,7 +232,7 @@ namespace Horoscope
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = HorizontalAlignment.Center;
                 tb.VerticalAlignment = VerticalAlignment.Center;
-                tb.Text = (ChartData.SplitResourceText((akum.GetString("PanchHMS")), ref akum))[1];
+                tb.Text = (ChartData.SplitResourceText((LanguageResources.GetString("PanchHMS")), ref LanguageResources))[1];
                 rc.Children.Add(tb);
 
                 // A fresh set with fixed inputs replaces the one made above. Its date, 01/01/2001,
@@ -305,7 +305,7 @@ namespace Horoscope
 
                         bdr = new Border();
                         bdr.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bdr.CornerRadius = new CornerRadius(albg);
+                        bdr.CornerRadius = new CornerRadius(BorderRadius);
                         bdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bdr.VerticalAlignment = VerticalAlignment.Top;
@@ -316,7 +316,7 @@ namespace Horoscope
 
                         bdr = new Border();
                         bdr.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
-                        bdr.CornerRadius = new CornerRadius(albg);
+                        bdr.CornerRadius = new CornerRadius(BorderRadius);
                         bdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -470,7 +470,7 @@ namespace Horoscope
             }
             bdr = new Border();
             bdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            bdr.CornerRadius = new CornerRadius(albg);
+            bdr.CornerRadius = new CornerRadius(BorderRadius);
             bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = VerticalAlignment.Top;
@@ -483,7 +483,7 @@ namespace Horoscope
 
             bdr = new Border();
             bdr.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            bdr.CornerRadius = new CornerRadius(albg);
+            bdr.CornerRadius = new CornerRadius(BorderRadius);
             bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
             bdr.HorizontalAlignment = HorizontalAlignment.Stretch;
             bdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -492,9 +492,9 @@ namespace Horoscope
             Grid.SetColumnSpan(bdr, 7);
             rc.Children.Add(bdr);
 
-            // These two side rules stand in for the outer frame. When albc is set, sbdr draws a
+            // These two side rules stand in for the outer frame. When BordersEnabled is set, sbdr draws a
             // full border instead.
-            if (!albc) {
+            if (!BordersEnabled) {
                 bdr = new Border();
                 bdr.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
                 bdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
@@ -516,12 +516,12 @@ namespace Horoscope
                 rc.Children.Add(bdr);
             }
 
-            // sbdr always wraps the grid but shows a border only when albc is set.
+            // sbdr always wraps the grid but shows a border only when BordersEnabled is set.
             Border sbdr = new Border();
-            if (albc) {
+            if (BordersEnabled) {
                 sbdr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 sbdr.BorderBrush= new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                sbdr.CornerRadius = new CornerRadius(albg);
+                sbdr.CornerRadius = new CornerRadius(BorderRadius);
             }
             // gap 9 goes to the vertical-rule helper, and gap + 1 = 10 to both row-rule helpers.
             int gap = 9;

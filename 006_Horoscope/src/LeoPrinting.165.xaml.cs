@@ -25,14 +25,14 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            amrt(pageWidth, pageHeight);
-            var t = amrx(X);
-            var n = amry(topMargin);
-            // The scale factor is the smaller of alck and alcl, so fonts fit the tighter of the
+            ComputeScale(pageWidth, pageHeight);
+            var t = ScaleHorizontal(X);
+            var n = ScaleVertical(topMargin);
+            // The scale factor is the smaller of PaddingUnit and MarginUnit, so fonts fit the tighter of the
             // two dimensions.
-            var nt = alck;
-            if (alck > alcl)
-                nt = alcl;
+            var nt = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                nt = MarginUnit;
             // Chart types 0 and 11 share one set of font sizes. Every other type gets the
             // alternate set, which uses different bases for the small, subtitle and cell sizes.
             if (ChartType == 0 || ChartType == 11)
@@ -40,27 +40,27 @@ namespace Horoscope
                 // The result is truncated, not rounded. For example, with BaseSize 8, Padding 0
                 // and nt 1.5, (8 + 3) × 1.5 = 16.5 becomes 16.
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * nt);
-                TitleFontSize = (int)((akue + 2 + Padding) * nt);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * nt);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * nt);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * nt);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * nt);
-                TitleFontSize = (int)((akue + 2 + Padding) * nt);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * nt);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * nt);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * nt);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * nt);
             }
 
             CalculationHelpers formatter = new CalculationHelpers();
 
-            Grid grdMain = new Grid() { Width = pageWidth * alci, Height = pageHeight * HeightScale };
+            Grid grdMain = new Grid() { Width = pageWidth * WidthScale, Height = pageHeight * HeightScale };
             // Column 0 holds the minute labels and columns 1–8 hold one hour each. Column spans
             // use Column = 9 to cover all of them.
-            grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40d * alck) });
+            grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40d * PaddingUnit) });
             for (int c = 0; c < 8; c++)
             {
-                grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75d * alck) });
+                grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75d * PaddingUnit) });
             }
 
             TextBlock tblkTitle;
@@ -73,10 +73,10 @@ namespace Horoscope
             grdPage.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 
             Viewbox vwb = new Viewbox();
-            // Only the left and top margins pass through amrx and amry. The right and bottom
+            // Only the left and top margins pass through ScaleHorizontal and ScaleVertical. The right and bottom
             // margins are used as given.
             grdPage.Margin = new Thickness(t, n, XR, L);
-            grdPage.Width = pageWidth * alci;
+            grdPage.Width = pageWidth * WidthScale;
             grdPage.Height = pageHeight * HeightScale;
             grdPage.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vwb, 0);
@@ -167,11 +167,11 @@ namespace Horoscope
                 Rw += 1;
                 // The latitude heading takes rows 2 and 3 at a fixed height, while the table rows
                 // share the remaining height.
-                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * alcl);
+                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * MarginUnit);
 
                 grdMain.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 Rw += 1;
-                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * alcl);
+                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * MarginUnit);
 
                 tblkTitle = new TextBlock();
                 tblkTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -183,7 +183,7 @@ namespace Horoscope
                 tblkTitle.VerticalAlignment = VerticalAlignment.Center;
                 // Index 7 selects one segment of the expanded lBirthDetails template as the label
                 // before the latitude value.
-                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] };
+                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] };
                 inl.FontFamily = Fonts.TextFamily11;
                 inl.FontSize = TitleFontSize2;
                 inl.FontWeight = FontWeights.Bold;
@@ -204,14 +204,14 @@ namespace Horoscope
                 tblkTitle.Inlines.Add(inl);
                 // The direction is read from the table's own latitude.
                 SetItms.Latitude.StrToLatLongType(Latitudes[j]);
-                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(SetItms.Latitude.Direction)] };
+                inl = new System.Windows.Documents.Run() { Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(SetItms.Latitude.Direction)] };
                 inl.FontFamily = Fonts.TextFamily11;
                 inl.FontSize = TitleFontSize2;
                 inl.FontWeight = FontWeights.Bold;
                 tblkTitle.Inlines.Add(inl);
                 if (Img[j] != "")
                 {
-                    inl = new System.Windows.Documents.Run() { Text = akte + " " + Img[j] };
+                    inl = new System.Windows.Documents.Run() { Text = separatorText + " " + Img[j] };
                     inl.FontFamily = Fonts.TextFamily11;
                     inl.FontSize = TitleFontSize2;
                     inl.FontWeight = FontWeights.Bold;
@@ -237,7 +237,7 @@ namespace Horoscope
 
                 brd = new Border();
                 brd.BorderThickness = new Thickness(0d, 0.25d, 0d, 0d);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -268,7 +268,7 @@ namespace Horoscope
                 Grid.SetColumn(tblkTitle, 0);
                 tblkTitle.HorizontalAlignment = HorizontalAlignment.Center;
                 tblkTitle.VerticalAlignment = VerticalAlignment.Center;
-                tblkTitle.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                tblkTitle.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 grdMain.Children.Add(tblkTitle);
 
                 // A fresh set is built with a fixed date and midnight time. Only its latitude
@@ -337,7 +337,7 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0d, 0.25d, 0d, 0d);
-                        brd.CornerRadius = new CornerRadius(albg);
+                        brd.CornerRadius = new CornerRadius(BorderRadius);
                         brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Top;
@@ -348,7 +348,7 @@ namespace Horoscope
 
                         brd = new Border();
                         brd.BorderThickness = new Thickness(0d, 0.25d, 0d, 0d);
-                        brd.CornerRadius = new CornerRadius(albg);
+                        brd.CornerRadius = new CornerRadius(BorderRadius);
                         brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         brd.HorizontalAlignment = HorizontalAlignment.Stretch;
                         brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -519,7 +519,7 @@ namespace Horoscope
             // under the page title.
             brd = new Border();
             brd.BorderThickness = new Thickness(0d, 0.5d, 0d, 0d);
-            brd.CornerRadius = new CornerRadius(albg);
+            brd.CornerRadius = new CornerRadius(BorderRadius);
             brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Top;
@@ -530,7 +530,7 @@ namespace Horoscope
 
             brd = new Border();
             brd.BorderThickness = new Thickness(0d, 0.5d, 0d, 0.5d);
-            brd.CornerRadius = new CornerRadius(albg);
+            brd.CornerRadius = new CornerRadius(BorderRadius);
             brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brd.HorizontalAlignment = HorizontalAlignment.Stretch;
             brd.VerticalAlignment = VerticalAlignment.Bottom;
@@ -539,9 +539,9 @@ namespace Horoscope
             Grid.SetColumnSpan(brd, Column);
             grdMain.Children.Add(brd);
 
-            // When albc is set, the grid gets a full 1-unit frame from the wrapping Border below
+            // When BordersEnabled is set, the grid gets a full 1-unit frame from the wrapping Border below
             // instead of separate left and right rules.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brd = new Border();
                 brd.BorderThickness = new Thickness(0.5d, 0d, 0.5d, 0d);
@@ -566,11 +566,11 @@ namespace Horoscope
 
             brd = new Border();
 
-            if (albc)
+            if (BordersEnabled)
             {
                 brd.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // Column is set back to 9 so the rule helpers below receive the same span used for the
@@ -584,7 +584,7 @@ namespace Horoscope
 
             AddVerticalRulesAt(ref grdMain, 3, new int[] { 17, 20, 23 }, 1);
 
-            // The Border is created even when albc is false. In that case it has no stroke and
+            // The Border is created even when BordersEnabled is false. In that case it has no stroke and
             // only wraps the grid.
             brd.Child = grdMain;
             vwb.Child = brd;

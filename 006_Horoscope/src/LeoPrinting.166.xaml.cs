@@ -23,16 +23,16 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            amrt(W, H);
+            ComputeScale(W, H);
 
-            double LM = amrx(CLef);
-            double TM = amry(T);
+            double LM = ScaleHorizontal(CLef);
+            double TM = ScaleVertical(T);
 
             // Fonts use the smaller of the two scale factors so text fits both page dimensions.
-            // For example, with alck 1.2 and alcl 0.9 the scale is 0.9. With BaseSize 10 and
+            // For example, with PaddingUnit 1.2 and MarginUnit 0.9 the scale is 0.9. With BaseSize 10 and
             // Padding 0, CellFontSize becomes (int)(13 × 0.9) = 11, because the cast truncates.
-            double scale = alck;
-            if (alck > alcl) scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
 
             // ChartType 0 and 11 share one set of sizes and every other type gets the other set.
             // The heading runs further down test the same two values, so keep the two places in
@@ -40,14 +40,14 @@ namespace Horoscope
             if ((this.ChartType != 0) && (this.ChartType != 11))
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }
@@ -55,38 +55,38 @@ namespace Horoscope
             CalculationHelpers calc = new CalculationHelpers();
 
             Grid grdMain = new Grid();
-            grdMain.Width = W * alci;
-            grdMain.Height = H * alcj;
+            grdMain.Width = W * WidthScale;
+            grdMain.Height = H * HeightScale;
 
-            // The label column is 40 × alck wide and the eight hour columns are 75 × alck each.
-            // The total width is 640 × alck before the Viewbox stretches the grid.
+            // The label column is 40 × PaddingUnit wide and the eight hour columns are 75 × PaddingUnit each.
+            // The total width is 640 × PaddingUnit before the Viewbox stretches the grid.
             ColumnDefinition colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(40.0 * alck);
+            colDef1.Width = new GridLength(40.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
 
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * alck);
+            colDef1.Width = new GridLength(75.0 * PaddingUnit);
             grdMain.ColumnDefinitions.Add(colDef1);
 
             TextBlock txt;
@@ -100,8 +100,8 @@ namespace Horoscope
             Viewbox vbx = new Viewbox();
 
             grd1.Margin = new Thickness(LM, TM, CRig, CBom);
-            grd1.Width = W * alci;
-            grd1.Height = H * alcj;
+            grd1.Width = W * WidthScale;
+            grd1.Height = H * HeightScale;
             grd1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vbx, 0);
             Grid.SetColumn(vbx, 0);
@@ -161,13 +161,13 @@ namespace Horoscope
             {
                 grdMain.RowDefinitions.Add(new RowDefinition());
                 rm = rm + 1;
-                // Only the two heading rows get a fixed height of 16 × alcl. The 24 data rows
+                // Only the two heading rows get a fixed height of 16 × MarginUnit. The 24 data rows
                 // added later keep the default star sizing and share the remaining grid height
                 // equally.
-                grdMain.RowDefinitions[rm].Height = new GridLength(16 * alcl);
+                grdMain.RowDefinitions[rm].Height = new GridLength(16 * MarginUnit);
                 grdMain.RowDefinitions.Add(new RowDefinition());
                 rm = rm + 1;
-                grdMain.RowDefinitions[rm].Height = new GridLength(16 * alcl);
+                grdMain.RowDefinitions[rm].Height = new GridLength(16 * MarginUnit);
                 txt = new TextBlock();
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 // The heading text starts one row above rm and spans both heading rows across
@@ -179,7 +179,7 @@ namespace Horoscope
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 Run rn = new Run();
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -195,7 +195,7 @@ namespace Horoscope
                 rn = new Run();
                 // The direction label comes from the latitude this table is computed for.
                 SC.Latitude.StrToLatLongType(Latitudes[xi]);
-                rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(SC.Latitude.Direction)];
+                rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(SC.Latitude.Direction)];
                 rn.FontFamily = Fonts.TextFamily11;
                 rn.FontSize = TitleFontSize2;
                 rn.FontWeight = FontWeights.Bold;
@@ -205,7 +205,7 @@ namespace Horoscope
                 if (sgOldSunr1[xi] != "")
                 {
                     rn = new Run();
-                    rn.Text = akte + " " + sgOldSunr1[xi];
+                    rn.Text = separatorText + " " + sgOldSunr1[xi];
                     rn.FontFamily = Fonts.TextFamily11;
                     rn.FontSize = TitleFontSize2;
                     rn.FontWeight = FontWeights.Bold;
@@ -226,7 +226,7 @@ namespace Horoscope
 
                 bor = new Border();
                 bor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                bor.CornerRadius = new CornerRadius(albg);
+                bor.CornerRadius = new CornerRadius(BorderRadius);
                 bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                 bor.VerticalAlignment = VerticalAlignment.Bottom;
@@ -257,7 +257,7 @@ namespace Horoscope
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 grdMain.Children.Add(txt);
 
                 SC = new SetClass();
@@ -325,7 +325,7 @@ namespace Horoscope
                         // stands apart from the band above and from the caption row below.
                         bor = new Border();
                         bor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        bor.CornerRadius = new CornerRadius(albg);
+                        bor.CornerRadius = new CornerRadius(BorderRadius);
                         bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bor.VerticalAlignment = VerticalAlignment.Top;
@@ -336,7 +336,7 @@ namespace Horoscope
 
                         bor = new Border();
                         bor.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        bor.CornerRadius = new CornerRadius(albg);
+                        bor.CornerRadius = new CornerRadius(BorderRadius);
                         bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         bor.HorizontalAlignment = HorizontalAlignment.Stretch;
                         bor.VerticalAlignment = VerticalAlignment.Bottom;
@@ -505,7 +505,7 @@ namespace Horoscope
             // table body.
             bor = new Border();
             bor.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bor.CornerRadius = new CornerRadius(albg);
+            bor.CornerRadius = new CornerRadius(BorderRadius);
             bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bor.HorizontalAlignment = HorizontalAlignment.Stretch;
             bor.VerticalAlignment = VerticalAlignment.Top;
@@ -516,7 +516,7 @@ namespace Horoscope
 
             bor = new Border();
             bor.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            bor.CornerRadius = new CornerRadius(albg);
+            bor.CornerRadius = new CornerRadius(BorderRadius);
             bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bor.HorizontalAlignment = HorizontalAlignment.Stretch;
             bor.VerticalAlignment = VerticalAlignment.Bottom;
@@ -528,7 +528,7 @@ namespace Horoscope
             Grid.SetColumnSpan(bor, RwG);
             grdMain.Children.Add(bor);
 
-            if (!albc)
+            if (!BordersEnabled)
             {
                 bor = new Border();
                 bor.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -551,13 +551,13 @@ namespace Horoscope
             }
 
             Border abor = new Border();
-            // When albc is set, the outer border draws the frame and the separate side rules above
+            // When BordersEnabled is set, the outer border draws the frame and the separate side rules above
             // are skipped.
-            if (albc)
+            if (BordersEnabled)
             {
                 abor.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 abor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                abor.CornerRadius = new CornerRadius(albg);
+                abor.CornerRadius = new CornerRadius(BorderRadius);
             }
             RwG = 9;
 

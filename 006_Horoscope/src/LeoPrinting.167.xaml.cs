@@ -26,59 +26,59 @@ namespace Horoscope
             Double l = b, w = e, t = s;
             BaseOffset = 0;
             setpage(width, height);
-            Double L = ToPageX(l), T = ToPageY(p), minsizefactor = alck;
+            Double L = ToPageX(l), T = ToPageY(p), minsizefactor = PaddingUnit;
             // minsizefactor is the smaller of the two scale factors, so the fonts fit the tighter
             // page dimension.
-            if (alck > alcl)
-                minsizefactor = alcl;
+            if (PaddingUnit > MarginUnit)
+                minsizefactor = MarginUnit;
             // Chart types 0 and 11 use the English layout sizes; every other type takes slightly
             // different font offsets.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (Int32)((BaseSize + 5 + Padding) * minsizefactor);
-                TitleFontSize = (Int32)((akue + 2 + Padding) * minsizefactor);
-                TitleFontSize2 = (Int32)((akty + 1 + Padding) * minsizefactor);
+                TitleFontSize = (Int32)((TitleFontBase + 2 + Padding) * minsizefactor);
+                TitleFontSize2 = (Int32)((TitleBaseSize + 1 + Padding) * minsizefactor);
                 CellFontSize = (Int32)((BaseSize + 1 + Padding) * minsizefactor);
             }
             else
             {
                 SmallFontSize2 = (Int32)((BaseSize + 3 + Padding) * minsizefactor);
-                TitleFontSize = (Int32)((akue + 2 + Padding) * minsizefactor);
+                TitleFontSize = (Int32)((TitleFontBase + 2 + Padding) * minsizefactor);
                 TitleFontSize2 = (Int32)((BaseSize + 1 + Padding) * minsizefactor);
                 CellFontSize = (Int32)((BaseSize + 3 + Padding) * minsizefactor);
             }
             CalculationHelpers formatter = new CalculationHelpers();
             Grid grd = new Grid();
-            grd.Width = width * alci;
+            grd.Width = width * WidthScale;
             grd.Height = height * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             // Column 0 holds the minute labels and is narrower; the eight columns after it are the
             // sign columns.
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             grd.ColumnDefinitions.Add(cd);
             TextBlock wins;
             Int32 row = -1;
@@ -92,7 +92,7 @@ namespace Horoscope
             // The outer grid is offset from the page by the converted left and top, and by the raw
             // e and s for right and bottom.
             totgrid.Margin = new Thickness(L, T, w, t);
-            totgrid.Width = width * alci;
+            totgrid.Width = width * WidthScale;
             totgrid.Height = height * HeightScale;
             totgrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(canvasViewBox, 0);
@@ -152,13 +152,13 @@ namespace Horoscope
             for (Int32 i = 0; i < 1; i++)
             {
                 rd2 = new RowDefinition();
-                rd2.Height = new GridLength(16 * alcl);
+                rd2.Height = new GridLength(16 * MarginUnit);
                 grd.RowDefinitions.Add(rd2);
                 row++;
 
 
                 rd2 = new RowDefinition();
-                rd2.Height = new GridLength(16 * alcl);
+                rd2.Height = new GridLength(16 * MarginUnit);
                 grd.RowDefinitions.Add(rd2);
                 row++;
                 wins = new TextBlock();
@@ -172,7 +172,7 @@ namespace Horoscope
                 wins.VerticalAlignment = VerticalAlignment.Center;
                 Run drun = new Run();
 
-                drun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                drun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 drun.FontFamily = Fonts.TextFamily11;
                 drun.FontSize = TitleFontSize2;
                 drun.FontWeight = FontWeights.Bold;
@@ -193,7 +193,7 @@ namespace Horoscope
                 drun = new Run();
                 // The direction is read from the table's own latitude.
                 so1.Latitude.StrToLatLongType(Latitudes[i]);
-                drun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(so1.Latitude.Direction)];
+                drun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(so1.Latitude.Direction)];
                 drun.FontFamily = Fonts.TextFamily11;
                 drun.FontSize = TitleFontSize2;
                 drun.FontWeight = FontWeights.Bold;
@@ -204,7 +204,7 @@ namespace Horoscope
                 if (maivale[i] != "")
                 {
                     drun = new Run();
-                    drun.Text = akte + " " + maivale[i];
+                    drun.Text = separatorText + " " + maivale[i];
                     drun.FontFamily = Fonts.TextFamily11;
                     drun.FontSize = TitleFontSize2;
                     drun.FontWeight = FontWeights.Bold;
@@ -226,7 +226,7 @@ namespace Horoscope
 
                 border = new Border();
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -255,7 +255,7 @@ namespace Horoscope
                 Grid.SetColumn(wins, 0);
                 wins.HorizontalAlignment = HorizontalAlignment.Center;
                 wins.VerticalAlignment = VerticalAlignment.Center;
-                wins.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                wins.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 grd.Children.Add(wins);
 
                 so1 = new SetClass();
@@ -321,7 +321,7 @@ namespace Horoscope
                         // at full width, so they overlap rather than add up.
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(albg);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Top;
@@ -332,7 +332,7 @@ namespace Horoscope
 
                         border = new Border();
                         border.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        border.CornerRadius = new CornerRadius(albg);
+                        border.CornerRadius = new CornerRadius(BorderRadius);
                         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         border.HorizontalAlignment = HorizontalAlignment.Stretch;
                         border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -501,7 +501,7 @@ namespace Horoscope
             }
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -513,7 +513,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -523,9 +523,9 @@ namespace Horoscope
             Grid.SetColumnSpan(border, clit);
             grd.Children.Add(border);
 
-            // With no outer frame, left and right edge rules are drawn instead; when albc is set,
+            // With no outer frame, left and right edge rules are drawn instead; when BordersEnabled is set,
             // WithBorder draws the frame.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -552,11 +552,11 @@ namespace Horoscope
             Border WithBorder = new Border();
 
 
-            if (albc)
+            if (BordersEnabled)
             {
                 WithBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 WithBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                WithBorder.CornerRadius = new CornerRadius(albg);
+                WithBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
             // clit is reset to 9 so the rule helpers below span all nine columns.
             clit = 9;

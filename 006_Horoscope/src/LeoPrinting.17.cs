@@ -17,7 +17,7 @@ namespace Horoscope
 
         /// <summary>
         /// Builds the gem panel: a title, then for each of up to three headings the favourable
-        /// stone and, on the row below, its three alternatives. b and p go through amrx and amry
+        /// stone and, on the row below, its three alternatives. b and p go through ScaleHorizontal and ScaleVertical
         /// before use as the left and top margins, while e and s are used as given. lf and lh size
         /// both the grid and its host.
         /// </summary>
@@ -25,34 +25,34 @@ namespace Horoscope
         {
             double left = b, right = e, bottom = s;
             BaseOffset = 0;
-            amrt(lf, lh);
-            double marginLeft = amrx(left);
-            double marginTop = amry(p);
+            ComputeScale(lf, lh);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(p);
 
-            // Fonts scale by the smaller of alck and alcl. The cast truncates: with BaseSize +
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit. The cast truncates: with BaseSize +
             // Padding = 10 and h = 0.95, the size is 9, not 9.5.
-            double h = alck;
-            if (alck > alcl)
-                h = alcl;
+            double h = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                h = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * h);
-            LabelFontSize = (int)((akub + Padding) * h);
-            TitleFontSize2 = (int)((akty + Padding) * h);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * h);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * h);
             _ = new CalculationHelpers();
             Latitudes = new string[10];
             var kries = new System.Windows.Controls.Grid();
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
 
-            kries.Width = lf * alci;
+            kries.Width = lf * WidthScale;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
-            // Both columns are fixed pixel widths, so with alck = 1.2 they are 120 and 300.
-            gridCol1.Width = new GridLength(100 * alck);
+            // Both columns are fixed pixel widths, so with PaddingUnit = 1.2 they are 120 and 300.
+            gridCol1.Width = new GridLength(100 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(250 * alck);
+            gridCol1.Width = new GridLength(250 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             int icrw = -1;
@@ -66,7 +66,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Vb = new System.Windows.Controls.Viewbox();
             Vb.Stretch = System.Windows.Media.Stretch.Uniform;
             Vh.Margin = new System.Windows.Thickness(marginLeft, marginTop, right, bottom);
-            Vh.Width = lf * alci;
+            Vh.Width = lf * WidthScale;
             Vh.Height = lh * HeightScale;
             Vh.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(Vb, 0);
@@ -75,13 +75,13 @@ namespace Horoscope
             // This replaces the Uniform set above. Fill scales width and height independently to
             // the host size, so the aspect ratio is not kept.
             Vb.Stretch = System.Windows.Media.Stretch.Fill;
-            akyo = new DallaRa.Dashas();
+            DashaData = new DallaRa.Dashas();
             double[] TmpARR = new double[0];
             int TmpBitRR = 0;
             // The planet indices sit at every second slot from 21, so entries 21, 23 … 37 are
             // read. TmpARR must hold at least 38 values.
             int arri = 21;
-            akyo.CallDashaCalc(0, 0, 1, 0, ref TmpARR, ref TmpBitRR);
+            DashaData.CallDashaCalc(0, 0, 1, 0, ref TmpARR, ref TmpBitRR);
             int i;
             for (i = 1; i <= 9; i++)//no of dasha
             {
@@ -98,8 +98,8 @@ namespace Horoscope
             Ct = new TextBlock();
             Ct.FontSize = TitleFontSize2;
             Ct.FontFamily = Fonts.TextFamily06;
-            Ct.FontWeight = amsk(Fonts.TextStyle06);
-            Ct.FontStyle = amsj(Fonts.TextStyle06);
+            Ct.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            Ct.FontStyle = GetFontStyle(Fonts.TextStyle06);
             System.Windows.Controls.Grid.SetRow(Ct, icrw - 1);
             System.Windows.Controls.Grid.SetRowSpan(Ct, 2);
             System.Windows.Controls.Grid.SetColumn(Ct, 0);
@@ -123,13 +123,13 @@ namespace Horoscope
                     Ct = new TextBlock();
                     Ct.FontSize = LabelFontSize;
                     Ct.FontFamily = Fonts.TextFamily03;
-                    Ct.FontWeight = amsk(Fonts.TextStyle03);
-                    Ct.FontStyle = amsj(Fonts.TextStyle03);
+                    Ct.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    Ct.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     System.Windows.Controls.Grid.SetRow(Ct, icrw);
                     System.Windows.Controls.Grid.SetColumn(Ct, 0);
                     Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     Ct.VerticalAlignment = VerticalAlignment.Center;
-                    Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                    Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                     Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     Ct.Text = HeaderTexts[RIC];
                     kries.Children.Add(Ct);
@@ -143,13 +143,13 @@ namespace Horoscope
                 Ct = new TextBlock();
                 Ct.FontSize = SmallFontSize2;
                 Ct.FontFamily = Fonts.TextFamily05;
-                Ct.FontWeight = amsk(Fonts.TextStyle05);
-                Ct.FontStyle = amsj(Fonts.TextStyle05);
+                Ct.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                Ct.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(Ct, icrw);
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Ct.VerticalAlignment = VerticalAlignment.Center;
-                Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Ct.Margin = new System.Windows.Thickness(5, 0, 0, 0);
                 Ct.Text = StoneNames[gFav[RIC][0]];
@@ -159,30 +159,30 @@ namespace Horoscope
                 for (byte j = 1; j <= 3; j++)
                 {
                     rc += akrs[gFav[RIC][j]];
-                    if (j < 3) rc += akte;
+                    if (j < 3) rc += separatorText;
                 }
                 Ct = new TextBlock();
                 Ct.FontSize = SmallFontSize2;
                 Ct.FontFamily = Fonts.TextFamily05;
-                Ct.FontWeight = amsk(Fonts.TextStyle05);
-                Ct.FontStyle = amsj(Fonts.TextStyle05);
+                Ct.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                Ct.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(Ct, icrw + 1);
                 System.Windows.Controls.Grid.SetColumn(Ct, 1);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 Ct.VerticalAlignment = VerticalAlignment.Center;
-                Ct.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                Ct.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 Ct.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Ct.Text = rc;
                 kries.Children.Add(Ct);
                 icrw++;
             }
-            // Without albc the border has no thickness or brush and only wraps the grid.
+            // Without BordersEnabled the border has no thickness or brush and only wraps the grid.
             Border bdr = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 bdr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdr.CornerRadius = new System.Windows.CornerRadius(albg);
+                bdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             int maxc = 1;
             // Here icrw is the index of the last filled row, so icrw + 1 counts the rows from 0
@@ -208,29 +208,29 @@ namespace Horoscope
         {
             double left = b, right = e, bottom = s;
             BaseOffset = 0;
-            amrt(lf, lh);
-            double marginLeft = amrx(left);
-            double marginTop = amry(p);
+            ComputeScale(lf, lh);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(p);
 
-            double h = alck;
-            if (alck > alcl)
-                h = alcl;
+            double h = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                h = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             TitleFontSize = (int)((HeaderFontBase + Padding) * h);
-            TitleFontSize2 = (int)((akty + Padding) * h);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * h);
             _ = new CalculationHelpers();
             Latitudes = new string[10];
             var kries = new System.Windows.Controls.Grid();
-            Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
-            kries.Width = lf * alci;
+            Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+            kries.Width = lf * WidthScale;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(120 * alck);
+            gridCol1.Width = new GridLength(120 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(160 * alck);
+            gridCol1.Width = new GridLength(160 * PaddingUnit);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             // There is no title row here, so the first pass makes icrw 0.
@@ -242,7 +242,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox Vb = new System.Windows.Controls.Viewbox();
             Vb.Stretch = System.Windows.Media.Stretch.Uniform;
             Vh.Margin = new System.Windows.Thickness(marginLeft, marginTop, right, bottom);
-            Vh.Width = lf * alci;
+            Vh.Width = lf * WidthScale;
             Vh.Height = lh * HeightScale;
             Vh.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(Vb, 0);
@@ -250,11 +250,11 @@ namespace Horoscope
             Vb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Vb.Stretch = System.Windows.Media.Stretch.Uniform;
 
-            akyo = new DallaRa.Dashas();
+            DashaData = new DallaRa.Dashas();
             double[] TmpARR = new double[0];
             int TmpBitRR = 0;
             int arri = 21;
-            akyo.CallDashaCalc(0, 0, 1, 0, ref TmpARR, ref TmpBitRR);
+            DashaData.CallDashaCalc(0, 0, 1, 0, ref TmpARR, ref TmpBitRR);
             int i;
             for (i = 1; i <= 9; i += 1)//no of dasha
             {
@@ -301,19 +301,19 @@ namespace Horoscope
                 for (byte j = 1; j <= 3; j += 1)
                 {
                     rc += akrs[gFav[RIC][j]];
-                    if (j < 3) rc += akte;
+                    if (j < 3) rc += separatorText;
                 }
                 // Removes one trailing character. The loop never appends a separator after the
                 // last name, so this fires only when the third alternative's text itself ends with
-                // akte.
-                if (rc.EndsWith(akte))
+                // separatorText.
+                if (rc.EndsWith(separatorText))
                     rc = rc.Substring(0, rc.Length - 1);
                 Ct = new TextBlock();
                 Ct.FontSize = SmallFontSize2;
                 Ct.FontFamily = Fonts.TextFamily11;
                 System.Windows.Controls.Grid.SetRow(Ct, icrw + 1);
                 System.Windows.Controls.Grid.SetColumn(Ct, 0);
-                // Spanning both fixed-width columns bounds the text to 280 * alck pixels, which is
+                // Spanning both fixed-width columns bounds the text to 280 * PaddingUnit pixels, which is
                 // what lets wrapping take effect.
                 System.Windows.Controls.Grid.SetColumnSpan(Ct,2);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

@@ -16,7 +16,7 @@ namespace Horoscope
 
         /// <summary>
         /// Builds the rising-sign table for the single latitude in Latitudes and adds it to Page. x
-        /// and mx feed the left and top margins (through amrx and amry), y and my become the right
+        /// and mx feed the left and top margins (through ScaleHorizontal and ScaleVertical), y and my become the right
         /// and bottom margins unchanged, and ImgWidth/ImgHeight size both the outer panel and the
         /// table grid.
         /// </summary>
@@ -27,16 +27,16 @@ namespace Horoscope
             double my1 = my;
             StartPage();
             BaseOffset = 0;
-            amrt(ImgWidth, ImgHeight);
-            double tLeft = amrx(xx);
-            double tSpacing1 = amry(mx);
+            ComputeScale(ImgWidth, ImgHeight);
+            double tLeft = ScaleHorizontal(xx);
+            double tSpacing1 = ScaleVertical(mx);
 
             // The smaller of the two scale factors is used for fonts so text fits in both
             // directions.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // ChartType 0 and 11 use one set of font sizes and every other type uses larger
@@ -45,14 +45,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
-                TitleFontSize2 = (int)((akty + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * scale);
             }
@@ -62,18 +62,18 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             Grid G = new Grid();
-            G.Width = ImgWidth * alci;
+            G.Width = ImgWidth * WidthScale;
             G.Height = ImgHeight * HeightScale;
 
             // One narrow label column plus eight value columns gives the 9 columns that the
             // ColumnSpan(9) elements stretch across.
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * alck);
+            colDef.Width = new GridLength(40 * PaddingUnit);
             G.ColumnDefinitions.Add(colDef);
             for (int col = 0; col < 8; col++)
             {
                 colDef = new ColumnDefinition();
-                colDef.Width = new GridLength(75 * alck);
+                colDef.Width = new GridLength(75 * PaddingUnit);
                 G.ColumnDefinitions.Add(colDef);
             }
 
@@ -85,7 +85,7 @@ namespace Horoscope
             Viewbox VB = new Viewbox();
 
             FP.Margin = new Thickness(tLeft, tSpacing1, yy, my1);
-            FP.Width = ImgWidth * alci;
+            FP.Width = ImgWidth * WidthScale;
             FP.Height = ImgHeight * HeightScale;
             FP.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(VB, 0);
@@ -164,14 +164,14 @@ namespace Horoscope
                 RowDefinition abc1 = new RowDefinition();
                 G.RowDefinitions.Add(abc1);
                 rowCount++;
-                // The two latitude-heading rows get fixed heights scaled by alcl; the body rows
+                // The two latitude-heading rows get fixed heights scaled by MarginUnit; the body rows
                 // keep their default sizing.
-                G.RowDefinitions[rowCount].Height = new GridLength(16 * alcl);
+                G.RowDefinitions[rowCount].Height = new GridLength(16 * MarginUnit);
 
                 RowDefinition abc2 = new RowDefinition();
                 G.RowDefinitions.Add(abc2);
                 rowCount++;
-                G.RowDefinitions[rowCount].Height = new GridLength(16 * alcl);
+                G.RowDefinitions[rowCount].Height = new GridLength(16 * MarginUnit);
 
                 TextBlock txt2 = new TextBlock();
                 txt2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -183,7 +183,7 @@ namespace Horoscope
                 txt2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 Run r1 = new Run();
-                r1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
@@ -201,7 +201,7 @@ namespace Horoscope
 
                 r1 = new Run();
                 cs1.Latitude.StrToLatLongType(Latitudes[i]);
-                r1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(cs1.Latitude.Direction)];
+                r1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(cs1.Latitude.Direction)];
                 r1.FontFamily = Fonts.TextFamily11;
                 r1.FontSize = TitleFontSize2;
                 r1.FontWeight = FontWeights.Bold;
@@ -212,7 +212,7 @@ namespace Horoscope
                 if (reasi1[i] != "")
                 {
                     r1 = new Run();
-                    r1.Text = akte + " " + reasi1[i];
+                    r1.Text = separatorText + " " + reasi1[i];
                     r1.FontFamily = Fonts.TextFamily11;
                     r1.FontSize = TitleFontSize2;
                     r1.FontWeight = FontWeights.Bold;
@@ -237,7 +237,7 @@ namespace Horoscope
 
                 Border lineBorder = new Border();
                 lineBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                lineBorder.CornerRadius = new CornerRadius(albg);
+                lineBorder.CornerRadius = new CornerRadius(BorderRadius);
                 lineBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 lineBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 lineBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -271,7 +271,7 @@ namespace Horoscope
                 txt1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txt1.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-                txt1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                txt1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 G.Children.Add(txt1);
 
                 cs1 = new SetClass();
@@ -346,7 +346,7 @@ namespace Horoscope
                         // top line
                         Border h_aBorder = new Border();
                         h_aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        h_aBorder.CornerRadius = new CornerRadius(albg);
+                        h_aBorder.CornerRadius = new CornerRadius(BorderRadius);
                         h_aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         h_aBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         h_aBorder.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -358,7 +358,7 @@ namespace Horoscope
                         // bottom line
                         Border h_bBorder = new Border();
                         h_bBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        h_bBorder.CornerRadius = new CornerRadius(albg);
+                        h_bBorder.CornerRadius = new CornerRadius(BorderRadius);
                         h_bBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         h_bBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         h_bBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -536,7 +536,7 @@ namespace Horoscope
             }
             Border bBorder2 = new Border();
             bBorder2.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            bBorder2.CornerRadius = new CornerRadius(albg);
+            bBorder2.CornerRadius = new CornerRadius(BorderRadius);
             bBorder2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bBorder2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bBorder2.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -549,7 +549,7 @@ namespace Horoscope
 
             Border bBorder3a = new Border();
             bBorder3a.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            bBorder3a.CornerRadius = new CornerRadius(albg);
+            bBorder3a.CornerRadius = new CornerRadius(BorderRadius);
             bBorder3a.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bBorder3a.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             bBorder3a.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -561,7 +561,7 @@ namespace Horoscope
             G.Children.Add(bBorder3a);
 
 
-            if (!albc)
+            if (!BordersEnabled)
             {
                 Border bBorder3 = new Border();
                 bBorder3.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -585,12 +585,12 @@ namespace Horoscope
             }
 
             Border bBorder = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 // surrounding border
                 bBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 bBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bBorder.CornerRadius = new CornerRadius(albg);
+                bBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // fntSize is passed to the rule helpers below; it is not used as a text size here.

@@ -14,7 +14,7 @@ namespace Horoscope {
 
 		/// <summary>
 		/// Builds one ascendant-table page: a 9-column grid (a 40-wide label column and eight
-		/// 75-wide data columns, all scaled by alck) with a title, a latitude heading and three
+		/// 75-wide data columns, all scaled by PaddingUnit) with a title, a latitude heading and three
 		/// bands of eight columns each, then adds it to Page inside a Viewbox.
 		/// </summary>
 		void BuildChartLayout3(double ww, double ts, double la, double le, double tw, double th) {
@@ -24,24 +24,24 @@ namespace Horoscope {
 			double @do = la;
 			StartPage();
 			BaseOffset = 0;
-			amrt(tw, th);
-			double hs = amrx(hm);
-			double ps = amry(@do);
-			// Fonts scale by the smaller of alck and alcl, so text fits in whichever direction is
+			ComputeScale(tw, th);
+			double hs = ScaleHorizontal(hm);
+			double ps = ScaleVertical(@do);
+			// Fonts scale by the smaller of PaddingUnit and MarginUnit, so text fits in whichever direction is
 			// tighter.
-			double pn = alck;
-			if (alck > alcl)
-				pn = alcl;
+			double pn = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
+				pn = MarginUnit;
 
 			// ChartType 0 and 11 share one set of font sizes. Every other type uses the other set.
 			if (ChartType != 0 && ChartType != 11) {
 				SmallFontSize2 = (int)((BaseSize  + 5 + Padding) * pn);
-				TitleFontSize = (int)((akue + 2 + Padding) * pn);
-				TitleFontSize2 = (int)((akty + 1 + Padding) * pn);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * pn);
+				TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * pn);
 				CellFontSize = (int)((BaseSize + 1 + Padding) * pn);
 			} else {
 				SmallFontSize2 = (int)((BaseSize + 3 + Padding) * pn);
-				TitleFontSize = (int)((akue + 2 + Padding) * pn);
+				TitleFontSize = (int)((TitleFontBase + 2 + Padding) * pn);
 				TitleFontSize2 = (int)((BaseSize + 1 + Padding) * pn);
 				CellFontSize = (int)((BaseSize + 3 + Padding) * pn);
 			}
@@ -49,34 +49,34 @@ namespace Horoscope {
 			CalculationHelpers calcHelper = new CalculationHelpers();
 
 			Grid gridOuter = new Grid();
-			gridOuter.Width = tw * alci;
+			gridOuter.Width = tw * WidthScale;
 			gridOuter.Height = th * HeightScale;
 			ColumnDefinition aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(40 * alck);
+			aCol.Width = new GridLength(40 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * alck);
+			aCol.Width = new GridLength(75 * PaddingUnit);
 			gridOuter.ColumnDefinitions.Add(aCol);
 
 			TextBlock tblckDt;
@@ -96,7 +96,7 @@ namespace Horoscope {
 			// aspect ratio.
 			Viewbox vbx1 = new Viewbox();
 			grdPage.Margin = new Thickness(hs, ps, be, bm);
-			grdPage.Width = tw * alci;
+			grdPage.Width = tw * WidthScale;
 			grdPage.Height = th * HeightScale;
 			grdPage.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -162,11 +162,11 @@ namespace Horoscope {
 				row++;
 				// The two heading rows get a fixed height. Rows without a height keep star sizing
 				// and share the remaining space.
-				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * alcl);
+				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * MarginUnit);
 				dRow = new RowDefinition();
 				gridOuter.RowDefinitions.Add(dRow);
 				row++;
-				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * alcl);
+				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * MarginUnit);
 				tblckDt = new TextBlock();
 				tblckDt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				Grid.SetRow(tblckDt, row - 1);
@@ -176,7 +176,7 @@ namespace Horoscope {
 				tblckDt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				tblckDt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				Run runTimeZoneLbl = new Run();
-				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 				runTimeZoneLbl.FontFamily = Fonts.TextFamily11;
 				runTimeZoneLbl.FontSize = TitleFontSize2;
 				runTimeZoneLbl.FontWeight = FontWeights.Bold;
@@ -192,7 +192,7 @@ namespace Horoscope {
 				tblckDt.Inlines.Add(runTimeZoneLbl);
 				runTimeZoneLbl = new Run();
 				sc1.Latitude.StrToLatLongType(Latitudes[RowPrintingNo]);
-				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(sc1.Latitude.Direction)];
+				runTimeZoneLbl.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(sc1.Latitude.Direction)];
 				runTimeZoneLbl.FontFamily = Fonts.TextFamily11;
 				runTimeZoneLbl.FontSize = TitleFontSize2;
 				runTimeZoneLbl.FontWeight = FontWeights.Bold;
@@ -201,7 +201,7 @@ namespace Horoscope {
 
 				Border aL = new Border();
 				aL.BorderThickness = new Thickness(0, 0.25, 0, 0);
-				aL.CornerRadius = new System.Windows.CornerRadius(albg);
+				aL.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 				aL.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				aL.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				aL.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -230,7 +230,7 @@ namespace Horoscope {
 				Grid.SetColumn(tblckDt, 0);
 				tblckDt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 				tblckDt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				tblckDt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1]; ;
+				tblckDt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1]; ;
 				gridOuter.Children.Add(tblckDt);
 				sc1 = new SetClass();
 				// These are fixed placeholder inputs. The latitude set here is overwritten a few
@@ -285,7 +285,7 @@ namespace Horoscope {
 						gridOuter.Children.Add(tblckDt);
 						Border aL1 = new Border();
 						aL1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						aL1.CornerRadius = new System.Windows.CornerRadius(albg);
+						aL1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 						aL1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						aL1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						aL1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -295,7 +295,7 @@ namespace Horoscope {
 						gridOuter.Children.Add(aL1);
 						Border aB1 = new Border();
 						aB1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-						aB1.CornerRadius = new System.Windows.CornerRadius(albg);
+						aB1.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 						aB1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 						aB1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 						aB1.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -443,7 +443,7 @@ namespace Horoscope {
 			}
 			Border aTL = new Border();
 			aTL.BorderThickness = new Thickness(0, 0.5, 0, 0);
-			aTL.CornerRadius = new System.Windows.CornerRadius(albg);
+			aTL.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			aTL.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			aTL.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			aTL.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -454,7 +454,7 @@ namespace Horoscope {
 			gridOuter.Children.Add(aTL);
 			Border aM = new Border();
 			aM.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-			aM.CornerRadius = new System.Windows.CornerRadius(albg);
+			aM.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			aM.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			aM.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			aM.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -462,7 +462,7 @@ namespace Horoscope {
 			Grid.SetColumn(aM, 0);
 			Grid.SetColumnSpan(aM, 9);
 			gridOuter.Children.Add(aM);
-			if (!albc) {
+			if (!BordersEnabled) {
 				Border aL1 = new Border();
 				aL1.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
 				aL1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -482,13 +482,13 @@ namespace Horoscope {
 				Grid.SetRowSpan(aR1, row + 1);
 				gridOuter.Children.Add(aR1);
 			}
-			// aOL always wraps the grid. It draws an outer frame only when albc is set; otherwise
+			// aOL always wraps the grid. It draws an outer frame only when BordersEnabled is set; otherwise
 			// the side rules above are used.
 			Border aOL = new Border();
-			if (albc) {
+			if (BordersEnabled) {
 				aOL.BorderThickness = new Thickness(1, 1, 1, 1);
 				aOL.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				aOL.CornerRadius = new System.Windows.CornerRadius(albg);
+				aOL.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			}
 			gCol = 9;
 			AddVerticalRules(ref gridOuter, 4, row + 1, gCol);

@@ -132,7 +132,7 @@ namespace Horoscope
                     {
                         // This is where two touching periods are merged. The end of period i and
                         // the start of period i+1 are both written as "DD text time": the
-                        // two-digit day, the alak entry for the month, and the formatted time. If
+                        // two-digit day, the MonthNamesShort entry for the month, and the formatted time. If
                         // the two texts match, the period runs straight on into the next one. No
                         // row is written for i, skipNext hides the start of i+1, and the row
                         // written at i+1 shows the start of i with the end of i+1. Example: if i
@@ -143,15 +143,15 @@ namespace Horoscope
                         if (sarvarthStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(sarvarthStarts[i + 1]), out timeText);
-                            // Month − 1 is used because Month runs from 1 to 12 and alak is
+                            // Month − 1 is used because Month runs from 1 to 12 and MonthNamesShort is
                             // indexed from zero.
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)sarvarthDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)sarvarthDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)sarvarthDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)sarvarthDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(sarvarthEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)sarvarthDates[i];
                             // timeText is reused here for the end of i together with its date,
                             // purely for the comparison. The plain end time is formatted again
                             // below for the printed row.
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -221,10 +221,10 @@ namespace Horoscope
                         if (siddhiStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(siddhiStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)siddhiDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)siddhiDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)siddhiDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)siddhiDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(siddhiEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)siddhiDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -284,10 +284,10 @@ namespace Horoscope
                         if (amritStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(amritStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)amritDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)amritDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)amritDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)amritDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(amritEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)amritDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -347,10 +347,10 @@ namespace Horoscope
                         if (amritSiddhiStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(amritSiddhiStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)amritSiddhiDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)amritSiddhiDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)amritSiddhiDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)amritSiddhiDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(amritSiddhiEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)amritSiddhiDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -410,10 +410,10 @@ namespace Horoscope
                         if (dwipushkarStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(dwipushkarStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)dwipushkarDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)dwipushkarDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)dwipushkarDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)dwipushkarDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(dwipushkarEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)dwipushkarDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -473,10 +473,10 @@ namespace Horoscope
                         if (tripushkarStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(tripushkarStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)tripushkarDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)tripushkarDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)tripushkarDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)tripushkarDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(tripushkarEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)tripushkarDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -536,10 +536,10 @@ namespace Horoscope
                         if (guruPushyaStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(guruPushyaStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)guruPushyaDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)guruPushyaDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)guruPushyaDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)guruPushyaDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(guruPushyaEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)guruPushyaDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -599,10 +599,10 @@ namespace Horoscope
                         if (raviPushyaStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(raviPushyaStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)raviPushyaDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)raviPushyaDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)raviPushyaDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)raviPushyaDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(raviPushyaEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)raviPushyaDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -662,10 +662,10 @@ namespace Horoscope
                         if (raviYogaStarts.Contains(i + 1))
                         {
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(raviYogaStarts[i + 1]), out timeText);
-                            endText = string.Format("{0:D2}", ((DallaRa.DtType)raviYogaDates[i + 1]).Day) + " " + alak[((DallaRa.DtType)raviYogaDates[i + 1]).Month - 1] + " " + timeText;
+                            endText = string.Format("{0:D2}", ((DallaRa.DtType)raviYogaDates[i + 1]).Day) + " " + MonthNamesShort[((DallaRa.DtType)raviYogaDates[i + 1]).Month - 1] + " " + timeText;
                             formatter.FormatDegreeMinuteSecond(System.Convert.ToDouble(raviYogaEnds[i]), out timeText);
                             currentDate = (DallaRa.DtType)raviYogaDates[i];
-                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + alak[currentDate.Month - 1] + " " + timeText;
+                            timeText = string.Format("{0:D2}", currentDate.Day) + " " + MonthNamesShort[currentDate.Month - 1] + " " + timeText;
                             if (timeText == endText)
                             {
                                 skipNext = true;
@@ -747,28 +747,28 @@ namespace Horoscope
                     column4Rows += 1;
             }
 
-            // Only left and top are converted by amrx and amry before being used as margins. right
+            // Only left and top are converted by ScaleHorizontal and ScaleVertical before being used as margins. right
             // and bottom go into the margin as given.
             double pageLeft, pageRight, pageBottom;
             pageLeft = left;
             pageRight = right;
             pageBottom = bottom;
-            // This begins the first page. The same StartPage, BaseOffset, amrt, amrx and amry
+            // This begins the first page. The same StartPage, BaseOffset, ComputeScale, ScaleHorizontal and ScaleVertical
             // sequence is repeated each time a later page is begun.
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             double marginLeft;
-            marginLeft = amrx(pageLeft);
+            marginLeft = ScaleHorizontal(pageLeft);
             double marginTop;
-            marginTop = amry(top);
+            marginTop = ScaleVertical(top);
             double scale;
-            // scale is the smaller of alck and alcl, so fonts shrink with whichever factor is
-            // tighter. Column widths use alck directly and row heights use alcl directly.
-            scale = alck;
-            if (alck > alcl)
+            // scale is the smaller of PaddingUnit and MarginUnit, so fonts shrink with whichever factor is
+            // tighter. Column widths use PaddingUnit directly and row heights use MarginUnit directly.
+            scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // ChartType 0 and 11 take the second branch, with the English title. Any other value
@@ -778,14 +778,14 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                TitleFontSize = (int)((akue + 2d + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2d + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1d + Padding) * scale);
                 CellFontSize = (int)((BaseSize - 4d + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
-                TitleFontSize = (int)((akue - 1d + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase - 1d + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize - 1d + Padding) * scale);
             }
@@ -796,26 +796,26 @@ namespace Horoscope
             // from it.
             var table = new Grid();
             ColumnDefinition columnDef = null;
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             columnDef = new ColumnDefinition();
-            // Each table column is 160·alck wide. This matches the 20 + 40 + 100 = 160 of a column
+            // Each table column is 160·PaddingUnit wide. This matches the 20 + 40 + 100 = 160 of a column
             // grid's date, weekday and time cells, so a column grid exactly fills its column.
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * alck);
+            columnDef.Width = new GridLength(160d * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             int rowIndex = -1;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+            table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
             var pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -823,7 +823,7 @@ namespace Horoscope
             // left-aligned. It receives its child only when the page is closed.
             var viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-            pageGrid.Width = width * alci;
+            pageGrid.Width = width * WidthScale;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -832,7 +832,7 @@ namespace Horoscope
             viewbox.Stretch = Stretch.Uniform;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+            table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
             // The title is chosen by the same ChartType test as the fonts, so the title text and
             // its font stay matched.
             timeText = "SarvarthSiddhi and Other Yogas";
@@ -884,11 +884,11 @@ namespace Horoscope
 
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[2].Height = new GridLength(16d * alcl);
+            table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
             // Three column captions are taken from resource strings, each as one segment of the
             // expanded template. The same three captions are shown above every one of the four
             // columns. Latitudes is a shared field and is rebuilt on each page.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
             StackPanel headerPanel = null;
             for (int column = 0; column < columnCount; column++)
             {
@@ -932,13 +932,13 @@ namespace Horoscope
             Grid column1, column2, column3, column4;
             column1 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column1.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column1Rows; n++)
             {
@@ -947,13 +947,13 @@ namespace Horoscope
 
             column2 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column2.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column2Rows; n++)
             {
@@ -962,13 +962,13 @@ namespace Horoscope
 
             column3 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column3.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column3Rows; n++)
             {
@@ -977,13 +977,13 @@ namespace Horoscope
 
             column4 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * alck);
+            columnDef.Width = new GridLength(20d * PaddingUnit);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * alck);
+            columnDef.Width = new GridLength(40d * PaddingUnit);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * alck);
+            columnDef.Width = new GridLength(100d * PaddingUnit);
             column4.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column4Rows; n++)
             {
@@ -1008,7 +1008,7 @@ namespace Horoscope
             // sarvarth, siddhi, amrit, amritSiddhi, dwipushkar, tripushkar, guruPushya,
             // raviPushya, raviYoga. Each heading is looked up as yogaNames[Type − 1], so moving an
             // entry here changes which name a kind is printed under.
-            string[] yogaNames = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[5], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[4], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PanchOthersYogaNm"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PanchOthersYogaNm"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[7] };
+            string[] yogaNames = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[4], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[7] };
             int[] ruleColumns = null;
             int pageCount = 1;
             Border cell = null;
@@ -1048,11 +1048,11 @@ namespace Horoscope
                         Grid.SetColumn(cell, 0);
                         Grid.SetRow(cell, columnRow);
                         Grid.SetColumnSpan(cell, 3);
-                        // Heading rows get a fixed height of 16·alcl. Period rows keep the default
+                        // Heading rows get a fixed height of 16·MarginUnit. Period rows keep the default
                         // star height and share whatever is left of the column.
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column1.Children.Add(cell);
                             columnRow += 1;
                             // A column grid is added to the table when its last row is filled, and
@@ -1066,7 +1066,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column2.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column2Rows)
@@ -1078,7 +1078,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column3.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column3Rows)
@@ -1090,7 +1090,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                             column4.Children.Add(cell);
                             columnRow += 1;
                             // Filling column 4 closes the page. The rules, frame and scaling are
@@ -1106,7 +1106,7 @@ namespace Horoscope
                                 table.Children.Add(column4);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1119,7 +1119,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1129,7 +1129,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1154,10 +1154,10 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                 }
 
-                                // Without albc, the outer sides and bottom are drawn as separate
-                                // lines. With albc, the frame border below draws the whole
-                                // outline, with corners rounded by albg.
-                                if (!albc)
+                                // Without BordersEnabled, the outer sides and bottom are drawn as separate
+                                // lines. With BordersEnabled, the frame border below draws the whole
+                                // outline, with corners rounded by BorderRadius.
+                                if (!BordersEnabled)
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -1179,7 +1179,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                    rule.CornerRadius = new CornerRadius(albg);
+                                    rule.CornerRadius = new CornerRadius(BorderRadius);
                                     rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1190,11 +1190,11 @@ namespace Horoscope
                                 }
 
                                 frame = new Border();
-                                if (albc)
+                                if (BordersEnabled)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                                     frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
-                                    frame.CornerRadius = new CornerRadius(albg);
+                                    frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 // Further rules come from AddRangeRowRules and AddVerticalRulesAt,
@@ -1295,26 +1295,26 @@ namespace Horoscope
                                     pageBottom = bottom;
                                     StartPage();
                                     BaseOffset = 0;
-                                    amrt(width, height);
-                                    marginLeft = amrx(pageLeft);
-                                    marginTop = amry(top);
-                                    scale = alck;
-                                    if (alck > alcl)
+                                    ComputeScale(width, height);
+                                    marginLeft = ScaleHorizontal(pageLeft);
+                                    marginTop = ScaleVertical(top);
+                                    scale = PaddingUnit;
+                                    if (PaddingUnit > MarginUnit)
                                     {
-                                        scale = alcl;
+                                        scale = MarginUnit;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                                        TitleFontSize = (int)((akue + 2d + Padding) * scale);
+                                        TitleFontSize = (int)((TitleFontBase + 2d + Padding) * scale);
                                         TitleFontSize2 = (int)((BaseSize + 1d + Padding) * scale);
                                         CellFontSize = (int)((BaseSize - 4d + Padding) * scale);
                                     }
                                     else
                                     {
                                         SmallFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
-                                        TitleFontSize = (int)((akue - 1d + Padding) * scale);
+                                        TitleFontSize = (int)((TitleFontBase - 1d + Padding) * scale);
                                         TitleFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
                                         CellFontSize = (int)((ValueBaseSize - 1d + Padding) * scale);
                                     }
@@ -1323,32 +1323,32 @@ namespace Horoscope
                                     // the first. columnIndex is already 0 from the close, and
                                     // columnRow is reset further down.
                                     table = new Grid();
-                                    table.Width = width * alci;
+                                    table.Width = width * WidthScale;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     // rowIndex restarts at −1 so the rows added below are numbered
                                     // 0 to 3 again, as the rule placement at page close expects.
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                     viewbox = new Viewbox();
                                     pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                    pageGrid.Width = width * alci;
+                                    pageGrid.Width = width * WidthScale;
                                     pageGrid.Height = height * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewbox, 0);
@@ -1357,7 +1357,7 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
@@ -1396,8 +1396,8 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * alcl);
-                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1432,13 +1432,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1447,13 +1447,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -1462,13 +1462,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -1477,13 +1477,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -1503,8 +1503,8 @@ namespace Horoscope
                         }
                     }
 
-                    // A change of MonthNo makes this row a month heading. The text is the akst
-                    // entry for the month, then akte, then the year of this heading row.
+                    // A change of MonthNo makes this row a month heading. The text is the MonthNames
+                    // entry for the month, then separatorText, then the year of this heading row.
                     // Heading rows are placed by the shared block at the end of the loop.
                     // Period rows are placed inside the else branch and leave by continue.
                     if (monthNo != System.Convert.ToInt32(rows[position]["MonthNo"]))
@@ -1519,26 +1519,26 @@ namespace Horoscope
                         textBlock.FontWeight = FontWeights.Bold;
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Text = akst[monthNo - 1] + akte + " " + rows[position]["Year"].ToString();
+                        textBlock.Text = MonthNames[monthNo - 1] + separatorText + " " + rows[position]["Year"].ToString();
                         cell.Child = textBlock;
                         Grid.SetColumn(cell, 0);
                         Grid.SetRow(cell, columnRow);
                         Grid.SetColumnSpan(cell, 3);
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * alcl);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
                         }
                     }
                     else
@@ -1683,7 +1683,7 @@ namespace Horoscope
                                 table.Children.Add(column4);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1693,7 +1693,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1703,7 +1703,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1725,7 +1725,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                 }
 
-                                if (!albc)
+                                if (!BordersEnabled)
                                 {
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -1747,7 +1747,7 @@ namespace Horoscope
                                     table.Children.Add(rule);
                                     rule = new Border();
                                     rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                    rule.CornerRadius = new CornerRadius(albg);
+                                    rule.CornerRadius = new CornerRadius(BorderRadius);
                                     rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                     rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1758,11 +1758,11 @@ namespace Horoscope
                                 }
 
                                 frame = new Border();
-                                if (albc)
+                                if (BordersEnabled)
                                 {
                                     frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                                     frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
-                                    frame.CornerRadius = new CornerRadius(albg);
+                                    frame.CornerRadius = new CornerRadius(BorderRadius);
                                 }
 
                                 int firstRule = 1;
@@ -1838,55 +1838,55 @@ namespace Horoscope
                                     pageBottom = bottom;
                                     StartPage();
                                     BaseOffset = 0;
-                                    amrt(width, height);
-                                    marginLeft = amrx(pageLeft);
-                                    marginTop = amry(top);
-                                    scale = alck;
-                                    if (alck > alcl)
+                                    ComputeScale(width, height);
+                                    marginLeft = ScaleHorizontal(pageLeft);
+                                    marginTop = ScaleVertical(top);
+                                    scale = PaddingUnit;
+                                    if (PaddingUnit > MarginUnit)
                                     {
-                                        scale = alcl;
+                                        scale = MarginUnit;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                                        TitleFontSize = (int)((akue + 2d + Padding) * scale);
+                                        TitleFontSize = (int)((TitleFontBase + 2d + Padding) * scale);
                                         TitleFontSize2 = (int)((BaseSize + 1d + Padding) * scale);
                                         CellFontSize = (int)((BaseSize - 4d + Padding) * scale);
                                     }
                                     else
                                     {
                                         SmallFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
-                                        TitleFontSize = (int)((akue - 1d + Padding) * scale);
+                                        TitleFontSize = (int)((TitleFontBase - 1d + Padding) * scale);
                                         TitleFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
                                         CellFontSize = (int)((ValueBaseSize - 1d + Padding) * scale);
                                     }
 
                                     table = new Grid();
-                                    table.Width = width * alci;
+                                    table.Width = width * WidthScale;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * alck);
+                                    columnDef.Width = new GridLength(160d * PaddingUnit);
                                     table.ColumnDefinitions.Add(columnDef);
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                     viewbox = new Viewbox();
                                     pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                    pageGrid.Width = width * alci;
+                                    pageGrid.Width = width * WidthScale;
                                     pageGrid.Height = height * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewbox, 0);
@@ -1895,7 +1895,7 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
@@ -1934,8 +1934,8 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * alcl);
-                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                    Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
                                         headerPanel = new StackPanel();
@@ -1970,13 +1970,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1985,13 +1985,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -2000,13 +2000,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -2015,13 +2015,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * alck);
+                                    columnDef.Width = new GridLength(20d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * alck);
+                                    columnDef.Width = new GridLength(40d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * alck);
+                                    columnDef.Width = new GridLength(100d * PaddingUnit);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -2096,7 +2096,7 @@ namespace Horoscope
                             table.Children.Add(column4);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.CornerRadius = new CornerRadius(BorderRadius);
                             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -2106,7 +2106,7 @@ namespace Horoscope
                             table.Children.Add(rule);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.CornerRadius = new CornerRadius(BorderRadius);
                             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -2116,7 +2116,7 @@ namespace Horoscope
                             table.Children.Add(rule);
                             rule = new Border();
                             rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                            rule.CornerRadius = new CornerRadius(albg);
+                            rule.CornerRadius = new CornerRadius(BorderRadius);
                             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -2138,7 +2138,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                             }
 
-                            if (!albc)
+                            if (!BordersEnabled)
                             {
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -2160,7 +2160,7 @@ namespace Horoscope
                                 table.Children.Add(rule);
                                 rule = new Border();
                                 rule.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-                                rule.CornerRadius = new CornerRadius(albg);
+                                rule.CornerRadius = new CornerRadius(BorderRadius);
                                 rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
                                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -2171,11 +2171,11 @@ namespace Horoscope
                             }
 
                             frame = new Border();
-                            if (albc)
+                            if (BordersEnabled)
                             {
                                 frame.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.yzw);
-                                frame.CornerRadius = new CornerRadius(albg);
+                                frame.CornerRadius = new CornerRadius(BorderRadius);
                             }
 
                             int firstRule = 1;
@@ -2251,55 +2251,55 @@ namespace Horoscope
                                 pageBottom = bottom;
                                 StartPage();
                                 BaseOffset = 0;
-                                amrt(width, height);
-                                marginLeft = amrx(pageLeft);
-                                marginTop = amry(top);
-                                scale = alck;
-                                if (alck > alcl)
+                                ComputeScale(width, height);
+                                marginLeft = ScaleHorizontal(pageLeft);
+                                marginTop = ScaleVertical(top);
+                                scale = PaddingUnit;
+                                if (PaddingUnit > MarginUnit)
                                 {
-                                    scale = alcl;
+                                    scale = MarginUnit;
                                 }
 
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                                    TitleFontSize = (int)((akue + 2d + Padding) * scale);
+                                    TitleFontSize = (int)((TitleFontBase + 2d + Padding) * scale);
                                     TitleFontSize2 = (int)((BaseSize + 1d + Padding) * scale);
                                     CellFontSize = (int)((BaseSize - 4d + Padding) * scale);
                                 }
                                 else
                                 {
                                     SmallFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
-                                    TitleFontSize = (int)((akue - 1d + Padding) * scale);
+                                    TitleFontSize = (int)((TitleFontBase - 1d + Padding) * scale);
                                     TitleFontSize2 = (int)((BaseSize - 1d + Padding) * scale);
                                     CellFontSize = (int)((ValueBaseSize - 1d + Padding) * scale);
                                 }
 
                                 table = new Grid();
-                                table.Width = width * alci;
+                                table.Width = width * WidthScale;
                                 table.Height = height * HeightScale;
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * alck);
+                                columnDef.Width = new GridLength(160d * PaddingUnit);
                                 table.ColumnDefinitions.Add(columnDef);
                                 rowIndex = -1;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[0].Height = new GridLength(18d * alcl);
+                                table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
                                 pageGrid = new Grid();
                                 pageGrid.RowDefinitions.Add(new RowDefinition());
                                 pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
                                 viewbox = new Viewbox();
                                 pageGrid.Margin = new Thickness(marginLeft, marginTop, pageRight, pageBottom);
-                                pageGrid.Width = width * alci;
+                                pageGrid.Width = width * WidthScale;
                                 pageGrid.Height = height * HeightScale;
                                 pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(viewbox, 0);
@@ -2308,7 +2308,7 @@ namespace Horoscope
                                 viewbox.Stretch = Stretch.Uniform;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[1].Height = new GridLength(18d * alcl);
+                                table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     textBlock = new TextBlock();
@@ -2347,8 +2347,8 @@ namespace Horoscope
 
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[2].Height = new GridLength(16d * alcl);
-                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] };
+                                table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                 for (int column = 0; column < columnCount; column++)
                                 {
                                     headerPanel = new StackPanel();
@@ -2383,13 +2383,13 @@ namespace Horoscope
                                 columnRow = 0;
                                 column1 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column1Rows; n++)
                                 {
@@ -2398,13 +2398,13 @@ namespace Horoscope
 
                                 column2 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column2Rows; n++)
                                 {
@@ -2413,13 +2413,13 @@ namespace Horoscope
 
                                 column3 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column3Rows; n++)
                                 {
@@ -2428,13 +2428,13 @@ namespace Horoscope
 
                                 column4 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * alck);
+                                columnDef.Width = new GridLength(20d * PaddingUnit);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * alck);
+                                columnDef.Width = new GridLength(40d * PaddingUnit);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * alck);
+                                columnDef.Width = new GridLength(100d * PaddingUnit);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column4Rows; n++)
                                 {

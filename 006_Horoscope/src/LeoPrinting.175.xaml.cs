@@ -342,10 +342,10 @@ namespace Horoscope
                     if (festivalDates.Count > 0)
                     {
                         // Each date is read as "day/month/year" text, and the month (1-12) indexes
-                        // akss. For example, "5/3/2024" gives "05 " + akss[2] + " 2024": the day
+                        // AlternateMonthNames. For example, "5/3/2024" gives "05 " + AlternateMonthNames[2] + " 2024": the day
                         // is padded to two digits and the year is printed as a number.
                         monthIndex = Convert.ToInt32(festivalDates[0].ToString().Split('/')[1]);
-                        row[eventIndex + 5] = string.Format("{0:D2}", Convert.ToInt32(festivalDates[0].ToString().Split('/')[0])) + " " + akss[monthIndex - 1] + " " + Convert.ToInt32(festivalDates[0].ToString().Split('/')[2]);
+                        row[eventIndex + 5] = string.Format("{0:D2}", Convert.ToInt32(festivalDates[0].ToString().Split('/')[0])) + " " + AlternateMonthNames[monthIndex - 1] + " " + Convert.ToInt32(festivalDates[0].ToString().Split('/')[2]);
                     }
                     else
                     {
@@ -356,78 +356,78 @@ namespace Horoscope
                 }
                 festivalTable.Rows.Add(row);
             }
-            // These margins are applied to outerGrid further down. left goes through amrx first,
+            // These margins are applied to outerGrid further down. left goes through ScaleHorizontal first,
             // while right and bottom are used as given.
             double leftEdge = left;
             double rightMargin = right;
             double bottomMargin = bottom;
 
-            // The page is started and measured with amrt before the margins and scales below are
+            // The page is started and measured with ComputeScale before the margins and scales below are
             // read, because those are computed from that setup.
             StartPage();
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftEdge);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftEdge);
+            double marginTop = ScaleVertical(top);
             // The smaller of the two scale factors is used, so the fonts fit whichever dimension
             // is tighter.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // ChartType 0 (English) and 11 use the smaller font set. All other chart types get
             // larger sizes, with CellFontSize based on BaseSize instead of ValueBaseSize.
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                TitleFontSize = (int)((akue + 2 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
                 CellFontSize = (int)((BaseSize - 3 + Padding) * scale);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
-                TitleFontSize = (int)((akue - 1 + Padding) * scale);
+                TitleFontSize = (int)((TitleFontBase - 1 + Padding) * scale);
                 TitleFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * scale);
             }
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // There are ten columns: 30 units for the serial number, 98 for the name and 64 for
-            // each of the other eight. All of them are scaled by alck. For example, with alck = 1
+            // each of the other eight. All of them are scaled by PaddingUnit. For example, with PaddingUnit = 1
             // the table is 30 + 98 + 8 × 64 = 640 units wide before the Viewbox scales it.
-            column.Width = new GridLength(30 * alck);
+            column.Width = new GridLength(30 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(98 * alck);
+            column.Width = new GridLength(98 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * alck);
+            column.Width = new GridLength(64 * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             // Starts at -1 so the first increment puts the header in row 0. After the loop it
@@ -441,7 +441,7 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -605,7 +605,7 @@ namespace Horoscope
                 // A thin rule along the bottom of each data row that spans all ten columns.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -616,7 +616,7 @@ namespace Horoscope
             }
             // Draws vertical rules on the right edge of columns 0 to 8, full height from the
             // header to the last row. The right edge of column 9 is only drawn further down, when
-            // albc is false.
+            // BordersEnabled is false.
             ruleColumns = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 };
             int ruleIndex;
             for (ruleIndex = 0; ruleIndex < ruleColumns.Length; ruleIndex = ruleIndex + 1)
@@ -638,7 +638,7 @@ namespace Horoscope
                 // A heavier rule on top of the header row.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -652,7 +652,7 @@ namespace Horoscope
                 // no thin row rule of its own.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -665,7 +665,7 @@ namespace Horoscope
                 // A heavier rule under the last data row.
                 System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new Thickness(0, 1, 0, 0);
-                rule.CornerRadius = new CornerRadius(albg);
+                rule.CornerRadius = new CornerRadius(BorderRadius);
                 rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -675,8 +675,8 @@ namespace Horoscope
                 grid.Children.Add(rule);
             }
             // Without the framed style, the outer left and right edges are drawn as rules. With
-            // albc, the frame border below draws all four sides instead.
-            if (!albc)
+            // BordersEnabled, the frame border below draws all four sides instead.
+            if (!BordersEnabled)
             {
                 {
                     System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
@@ -704,13 +704,13 @@ namespace Horoscope
             {
                 System.Windows.Controls.Border frame;
                 frame = new System.Windows.Controls.Border();
-                // The frame stays an empty Border with no border drawn unless albc is set. It
+                // The frame stays an empty Border with no border drawn unless BordersEnabled is set. It
                 // still wraps the grid either way.
-                if (albc)
+                if (BordersEnabled)
                 {
                     frame.BorderThickness = new Thickness(1, 1, 1, 1);
                     frame.BorderBrush = new SolidColorBrush(ChartData.ChartColors.yzw);
-                    frame.CornerRadius = new CornerRadius(albg);
+                    frame.CornerRadius = new CornerRadius(BorderRadius);
                 }
 
                 // The rows are split at row 13 for the two helper calls that follow. One uses rows

@@ -16,7 +16,7 @@ namespace Horoscope
         /// Builds the printable festival pages between StartDate and EndDate. As the layout below
         /// treats them, rowCount is the number of pages, colCount the columns per page, maxRows the
         /// columns on the first page and maxCols the columns on the last page. Left and top margins
-        /// go through amrx and amry; right and bottom are applied as passed in.
+        /// go through ScaleHorizontal and ScaleVertical; right and bottom are applied as passed in.
         /// </summary>
         private void LayoutFestivalPages(byte rowCount, byte colCount, byte maxRows, byte maxCols, double marginLeft,
             double marginRight, double marginTop, double marginBottom,
@@ -301,14 +301,14 @@ namespace Horoscope
             double originalPrintMarginBottom = marginBottom;
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double pageMarginLeft = amrx(originalPrintMarginLeft);
-            double pageMarginTop = amry(marginTop);
+            ComputeScale(pageWidth, pageHeight);
+            double pageMarginLeft = ScaleHorizontal(originalPrintMarginLeft);
+            double pageMarginTop = ScaleVertical(marginTop);
             double fontFactor = paddingUnit;
-            // Fonts scale by the smaller of paddingUnit and alcl; 1.5 and 1.2 give 1.2.
-            if (paddingUnit > alcl)
+            // Fonts scale by the smaller of paddingUnit and MarginUnit; 1.5 and 1.2 give 1.2.
+            if (paddingUnit > MarginUnit)
             {
-                fontFactor = alcl;
+                fontFactor = MarginUnit;
             }
 
             if (ChartType != 0 && ChartType != 11)
@@ -349,7 +349,7 @@ namespace Horoscope
             }
 
             ui = new Grid();
-            ui.Width = pageWidth * alci;
+            ui.Width = pageWidth * WidthScale;
             ui.Height = pageHeight * HeightScale;
 
             ColumnDefinition c1;
@@ -371,7 +371,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox viewBox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                 originalPrintMarginRight, originalPrintMarginBottom);
-            pageGrid.Width = pageWidth * alci;
+            pageGrid.Width = pageWidth * WidthScale;
             pageGrid.Height = pageHeight * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -384,10 +384,10 @@ namespace Horoscope
             rowIndex++;
             // Rows 0 and 1 hold the title, which spans both of them and every column. Row 2, added
             // below, holds the column grids, and the ruled borders are placed against it.
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * alcl);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
             ui.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * alcl);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
             headingText = "Important Festivals";
             if (ChartType != 0 && ChartType != 11)
             {
@@ -512,7 +512,7 @@ namespace Horoscope
             currentMM = 0;
             var doeVaarLoop = 1;
 
-            ChartData.SplitResourceText(akum.GetString("DayNm2"), ref akum);
+            ChartData.SplitResourceText(LanguageResources.GetString("DayNm2"), ref LanguageResources);
             festivalType = 0;
             // Festival types are visited in query order, one for each festival heading. Each
             // Select returns one type's rows ordered by SNo, which is insertion order, so every
@@ -551,9 +551,9 @@ namespace Horoscope
                         Grid.SetColumn(td1, 0);
                         Grid.SetRow(td1, headingIndex);
                         Grid.SetColumnSpan(td1, 3);
-                        // This slot gets a fixed height of 16 * alcl. The other rows keep the
+                        // This slot gets a fixed height of 16 * MarginUnit. The other rows keep the
                         // default star height and share the rest of the column.
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * alcl);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
                         tdGrid.Children.Add(td1);
                         headingIndex++;
                         if (headingIndex >= tdRow)
@@ -599,7 +599,7 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(albg);
+                                    new CornerRadius(BorderRadius);
                                 pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
@@ -614,7 +614,7 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(albg);
+                                    new CornerRadius(BorderRadius);
                                 pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
@@ -627,7 +627,7 @@ namespace Horoscope
                                 pqrs = new Border();
                                 pqrs.BorderThickness = new Thickness(0, 0, 0, 1);
                                 pqrs.CornerRadius =
-                                    new CornerRadius(albg);
+                                    new CornerRadius(BorderRadius);
                                 pqrs.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pqrs.HorizontalAlignment =
                                     System.Windows.HorizontalAlignment.Stretch;
@@ -658,10 +658,10 @@ namespace Horoscope
                                     ui.Children.Add(pqrs);
                                 }
 
-                                // Without albc, the outer left and right edges get explicit rules.
-                                // With albc, the whole page is framed instead by one rounded
-                                // border of radius albg.
-                                if (!albc)
+                                // Without BordersEnabled, the outer left and right edges get explicit rules.
+                                // With BordersEnabled, the whole page is framed instead by one rounded
+                                // border of radius BorderRadius.
+                                if (!BordersEnabled)
                                 {
                                     pqrs = new Border();
                                     pqrs.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -689,14 +689,14 @@ namespace Horoscope
                                 }
 
                                 var violtBorder = new Border();
-                                if (albc)
+                                if (BordersEnabled)
                                 {
                                     violtBorder.BorderThickness =
                                         new Thickness(1, 1, 1, 1);
                                     violtBorder.BorderBrush =
                                         new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                     violtBorder.CornerRadius =
-                                        new CornerRadius(albg);
+                                        new CornerRadius(BorderRadius);
                                 }
 
                                 violtBorder.Child = ui;
@@ -733,14 +733,14 @@ namespace Horoscope
                                     }
 
                                     // The new page repeats the first page's setup, except that its
-                                    // title rows are 12 * alcl high instead of 14 and its column
+                                    // title rows are 12 * MarginUnit high instead of 14 and its column
                                     // grids start at column 0.
                                     pageNo = pageNo + 1;
                                     StartPage();
                                     BaseOffset = 0;
-                                    amrt(pageWidth, pageHeight);
+                                    ComputeScale(pageWidth, pageHeight);
                                     ui = new Grid();
-                                    ui.Width = pageWidth * alci;
+                                    ui.Width = pageWidth * WidthScale;
                                     ui.Height = pageHeight * HeightScale;
                                     for (int cd = 0; cd < columnCount; cd++)
                                     {
@@ -755,7 +755,7 @@ namespace Horoscope
                                     viewBox = new System.Windows.Controls.Viewbox();
                                     pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                                         originalPrintMarginRight, originalPrintMarginBottom);
-                                    pageGrid.Width = pageWidth * alci;
+                                    pageGrid.Width = pageWidth * WidthScale;
                                     pageGrid.Height = pageHeight * HeightScale;
                                     pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewBox, 0);
@@ -765,10 +765,10 @@ namespace Horoscope
                                     rowIndex = -1;
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                     headingText = "Important Festivals";
                                     if (ChartType != 0 && ChartType != 11)
                                     {
@@ -870,7 +870,7 @@ namespace Horoscope
                     // Month header rows are recognised by a change of MonthNo. The table build
                     // used the same test to insert them, and currentMM is cleared at each type
                     // heading. So this branch fires exactly on the Date 0 marker rows, and the
-                    // entry branch never sees one. currentMM must be 1 to 12 to index akst.
+                    // entry branch never sees one. currentMM must be 1 to 12 to index MonthNames.
                     if (currentMM != Convert.ToInt32(dr1[xrow]["MonthNo"]))
                     {
                         currentMM = Convert.ToInt32(dr1[xrow]["MonthNo"]);
@@ -887,15 +887,15 @@ namespace Horoscope
                         txt.FontWeight = System.Windows.FontWeights.Bold;
                         txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         txt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        // The month header is the akst entry for the month plus the year stored on
+                        // The month header is the MonthNames entry for the month plus the year stored on
                         // the marker row. That year comes from the first festival of the month.
-                        txt.Text = akst[currentMM - 1] + " " +
+                        txt.Text = MonthNames[currentMM - 1] + " " +
                                    Convert.ToInt32(dr1[xrow]["Year"]);
                         td1.Child = txt;
                         Grid.SetColumn(td1, 0);
                         Grid.SetRow(td1, headingIndex);
                         Grid.SetColumnSpan(td1, 3);
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * alcl);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
                     }
                     else
                     {
@@ -1003,7 +1003,7 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(albg);
+                            new CornerRadius(BorderRadius);
                         pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
@@ -1016,7 +1016,7 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(albg);
+                            new CornerRadius(BorderRadius);
                         pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
@@ -1029,7 +1029,7 @@ namespace Horoscope
                         pqrs1 = new Border();
                         pqrs1.BorderThickness = new Thickness(0, 0, 0, 1);
                         pqrs1.CornerRadius =
-                            new CornerRadius(albg);
+                            new CornerRadius(BorderRadius);
                         pqrs1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         pqrs1.HorizontalAlignment =
                             System.Windows.HorizontalAlignment.Stretch;
@@ -1056,7 +1056,7 @@ namespace Horoscope
                             ui.Children.Add(pqrs1);
                         }
 
-                        if (!albc)
+                        if (!BordersEnabled)
                         {
                             pqrs1 = new Border();
                             pqrs1.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1080,14 +1080,14 @@ namespace Horoscope
                         }
 
                         var ppqrs = new Border();
-                        if (albc)
+                        if (BordersEnabled)
                         {
                             ppqrs.BorderThickness =
                                 new Thickness(1, 1, 1, 1);
                             ppqrs.BorderBrush =
                                 new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             ppqrs.CornerRadius =
-                                new CornerRadius(albg);
+                                new CornerRadius(BorderRadius);
                         }
 
                         ppqrs.Child = ui;
@@ -1122,9 +1122,9 @@ namespace Horoscope
                         pageNo = pageNo + 1;
                         StartPage();
                         BaseOffset = 0;
-                        amrt(pageWidth, pageHeight);
+                        ComputeScale(pageWidth, pageHeight);
                         ui = new Grid();
-                        ui.Width = pageWidth * alci;
+                        ui.Width = pageWidth * WidthScale;
                         ui.Height = pageHeight * HeightScale;
                         for (int pqrs = 0; pqrs < columnCount; pqrs++)
                         {
@@ -1139,7 +1139,7 @@ namespace Horoscope
                         viewBox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                             originalPrintMarginRight, originalPrintMarginBottom);
-                        pageGrid.Width = pageWidth * alci;
+                        pageGrid.Width = pageWidth * WidthScale;
                         pageGrid.Height = pageHeight * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         Grid.SetRow(viewBox, 0);
@@ -1149,10 +1149,10 @@ namespace Horoscope
                         rowIndex = -1;
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                         headingText = "Important Festivals";
                         if (ChartType != 0 && ChartType != 11)
                         {
@@ -1284,7 +1284,7 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(albg);
+                                new CornerRadius(BorderRadius);
                             pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
@@ -1297,7 +1297,7 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(albg);
+                                new CornerRadius(BorderRadius);
                             pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
@@ -1310,7 +1310,7 @@ namespace Horoscope
                             pqrs2 = new Border();
                             pqrs2.BorderThickness = new Thickness(0, 0, 0, 1);
                             pqrs2.CornerRadius =
-                                new CornerRadius(albg);
+                                new CornerRadius(BorderRadius);
                             pqrs2.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                             pqrs2.HorizontalAlignment =
                                 System.Windows.HorizontalAlignment.Stretch;
@@ -1336,7 +1336,7 @@ namespace Horoscope
                                 ui.Children.Add(pqrs2);
                             }
 
-                            if (!albc)
+                            if (!BordersEnabled)
                             {
                                 pqrs2 = new Border();
                                 pqrs2.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1360,14 +1360,14 @@ namespace Horoscope
                             }
 
                             var pageBorder = new Border();
-                            if (albc)
+                            if (BordersEnabled)
                             {
                                 pageBorder.BorderThickness =
                                     new Thickness(1, 1, 1, 1);
                                 pageBorder.BorderBrush =
                                     new SolidColorBrush(ChartData.ChartColors.BorderColor);
                                 pageBorder.CornerRadius =
-                                    new CornerRadius(albg);
+                                    new CornerRadius(BorderRadius);
                             }
 
                             pageBorder.Child = ui;
@@ -1398,9 +1398,9 @@ namespace Horoscope
                                 pageNo = pageNo + 1;
                                 StartPage();
                                 BaseOffset = 0;
-                                amrt(pageWidth, pageHeight);
+                                ComputeScale(pageWidth, pageHeight);
                                 ui = new Grid();
-                                ui.Width = pageWidth * alci;
+                                ui.Width = pageWidth * WidthScale;
                                 ui.Height = pageHeight * HeightScale;
                                 for (int cd = 0; cd < columnCount; cd++)
                                 {
@@ -1415,7 +1415,7 @@ namespace Horoscope
                                 viewBox = new System.Windows.Controls.Viewbox();
                                 pageGrid.Margin = new Thickness(pageMarginLeft, pageMarginTop,
                                     originalPrintMarginRight, originalPrintMarginBottom);
-                                pageGrid.Width = pageWidth * alci;
+                                pageGrid.Width = pageWidth * WidthScale;
                                 pageGrid.Height = pageHeight * HeightScale;
                                 pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(viewBox, 0);
@@ -1425,10 +1425,10 @@ namespace Horoscope
                                 rowIndex = -1;
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * alcl);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
                                 headingText = "Important Festivals";
                                 if (ChartType != 0 && ChartType != 11)
                                 {

@@ -3,21 +3,21 @@ namespace Horoscope
 	public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, System.Windows.Markup.IComponentConnector
 	{
 		/// <summary>
-		/// Finds monthKey in alak by exact, case-sensitive match and returns the entry at the same
-		/// position in akss; akss must be at least as long as alak. An unmatched key returns "Jan".
+		/// Finds monthKey in MonthNamesShort by exact, case-sensitive match and returns the entry at the same
+		/// position in AlternateMonthNames; AlternateMonthNames must be at least as long as MonthNamesShort. An unmatched key returns "Jan".
 		/// </summary>
 		private string LookupMonthName(string monthKey)
 		{
 			string result = "Jan";
 			for (int index = 0;; index++)
 			{
-				if (index >= alak.Length)
+				if (index >= MonthNamesShort.Length)
 				{
 					break;
 				}
-				if (alak[index] == monthKey)
+				if (MonthNamesShort[index] == monthKey)
 				{
-					result = akss[index];
+					result = AlternateMonthNames[index];
 					break;
 				}
 			}
@@ -31,11 +31,11 @@ namespace Horoscope
 			aktr = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchMonthNm2"), ref LanguageStrings2);
 			for (int index = 0;; index++)
 			{
-				if (index >= alak.Length)
+				if (index >= MonthNamesShort.Length)
 				{
 					break;
 				}
-				if (alak[index] == monthKey)
+				if (MonthNamesShort[index] == monthKey)
 				{
 					result = aktr[index];
 					break;
@@ -49,11 +49,11 @@ namespace Horoscope
 			int index;
 			for (index = 0;; index++)
 			{
-				if (index >= alak.Length)
+				if (index >= MonthNamesShort.Length)
 				{
 					break;
 				}
-				if (alak[index] == monthKey)
+				if (MonthNamesShort[index] == monthKey)
 				{
 					// Returns the 1-based position as text, e.g. index 2 gives "3"; an unmatched
 					// key still returns "Jan", not a number.
@@ -68,9 +68,9 @@ namespace Horoscope
 			// An unmatched key returns 0, the same as a match on the first entry.
 			int result = 0;
 			int index;
-			for (index = 0; index < alak.Length; index++)
+			for (index = 0; index < MonthNamesShort.Length; index++)
 			{
-				if (alak[index] == monthKey)
+				if (MonthNamesShort[index] == monthKey)
 				{
 					result = index;
 					break;

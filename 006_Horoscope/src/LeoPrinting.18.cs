@@ -9,8 +9,8 @@ namespace Horoscope
 	{
 		/// <summary>
 		/// Builds the remedies page: one table with five blocks, one per period, each with seven
-		/// labelled rows. Font sizes scale by the smaller of alck and alcl, while column widths
-		/// scale by alck alone.
+		/// labelled rows. Font sizes scale by the smaller of PaddingUnit and MarginUnit, while column widths
+		/// scale by PaddingUnit alone.
 		/// </summary>
 		private void BuildHoroscopePage3(double left, double right, double top, double bottom, double width,
 			double height)
@@ -19,47 +19,47 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
-			double marginLeft = amrx(leftMargin);
-			double marginTop = amry(top);
-			// Take the smaller of the two factors so text fits both ways. For example, alck 1.2
-			// and alcl 0.9 give a scale of 0.9.
-			double scale = alck;
-			if (alck > alcl)
+			ComputeScale(width, height);
+			double marginLeft = ScaleHorizontal(leftMargin);
+			double marginTop = ScaleVertical(top);
+			// Take the smaller of the two factors so text fits both ways. For example, PaddingUnit 1.2
+			// and MarginUnit 0.9 give a scale of 0.9.
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			// The cast truncates rather than rounds. For example, a base plus padding of 10 at
 			// scale 0.85 gives 8.5, which becomes font size 8.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			new CalculationHelpers();
 			// Ten slots: slot 0 holds the first segment of GemsOptNm, and slots 1 to 9 are filled
 			// from the dasha results below.
 			Latitudes = new string[10];
 			System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-			Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-			StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
-			table.Width = width * alci;
+			Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+			StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+			table.Width = width * WidthScale;
 			table.Height = height * HeightScale;
 			string text;
 			System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
 			// Four columns: a label column 70 wide and three value columns 100 wide, all
-			// multiplied by alck.
-			column.Width = new System.Windows.GridLength(70d * alck);
+			// multiplied by PaddingUnit.
+			column.Width = new System.Windows.GridLength(70d * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * alck);
+			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * alck);
+			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * alck);
+			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			System.Windows.Controls.TextBlock cell;
 			int row = -1;
@@ -69,7 +69,7 @@ namespace Horoscope
 			System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 			viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
 			container.Margin = new System.Windows.Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -78,14 +78,14 @@ namespace Horoscope
 			// This replaces the Uniform value set above, so the table is stretched to the
 			// container without keeping its aspect ratio.
 			viewbox.Stretch = System.Windows.Media.Stretch.Fill;
-			akyo = new DallaRa.Dashas();
+			DashaData = new DallaRa.Dashas();
 			double[] dashaValues = null;
 			int dashaCount = 0;
 			// Planet codes are read from every second entry starting at 21, so indices 21, 23, up
 			// to 37 are used. dashaValues must hold at least 38 entries, and each value, cast to
 			// int, must index PlanetNames.
 			int dashaIndex = 21;
-			akyo.CallDashaCalc(0, 0, 1, 0, ref dashaValues, ref dashaCount);
+			DashaData.CallDashaCalc(0, 0, 1, 0, ref dashaValues, ref dashaCount);
 			int slot;
 			for (slot = 1; slot <= 9; slot++)
 			{
@@ -103,11 +103,11 @@ namespace Horoscope
 			DallaRa.Remedies remedies = new DallaRa.Remedies();
 			byte[][] dashaGems = null;
 			remedies.DashaGems(ref dashaGems);
-			string[] remedyHeaders = GlobalState.ExpandTemplateSegments(akum.GetString("tPrintDashaRemedies"), ref akum);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRemDashaPlanets"), ref akum);
-			CerealNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstCerealsNm"), ref akum);
-			LiquidNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstLiquidsNm"), ref akum);
-			ItemNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstItemNm"), ref akum);
+			string[] remedyHeaders = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPrintDashaRemedies"), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRemDashaPlanets"), ref LanguageResources);
+			CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
+			LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
+			ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
 			string[] dayLabels;
 			// Labels are the remedy headers followed by the dasha-planet headers. Only entries 0
 			// to 6 are read, one per line of a block, so the combined array needs at least seven
@@ -146,13 +146,13 @@ namespace Horoscope
 						cell = new System.Windows.Controls.TextBlock();
 						cell.FontSize = HeaderFontSize;
 						cell.FontFamily = Fonts.TextFamily08;
-						cell.FontWeight = amsk(Fonts.TextStyle08);
-						cell.FontStyle = amsj(Fonts.TextStyle08);
+						cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+						cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
 						System.Windows.Controls.Grid.SetRow(cell, row);
 						System.Windows.Controls.Grid.SetColumn(cell, 0);
 						cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 						cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-						cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+						cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 						cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 						cell.Text = rowLabels[line];
 						table.Children.Add(cell);
@@ -161,13 +161,13 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = LabelFontSize;
 							cell.FontFamily = Fonts.TextFamily03;
-							cell.FontWeight = amsk(Fonts.TextStyle03);
-							cell.FontStyle = amsj(Fonts.TextStyle03);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 							// periodPlanet must be a valid index into PlanetNames.
 							cell.Text = PlanetNames[periodPlanet];
@@ -175,26 +175,26 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 2);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = gemTexts[0];
 							table.Children.Add(cell);
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = gemTexts[1];
 							table.Children.Add(cell);
@@ -204,13 +204,13 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							// stoneIndices needs three entries, each a valid index into
 							// StoneNames.
@@ -219,26 +219,26 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 2);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = StoneNames[stoneIndices[1]];
 							table.Children.Add(cell);
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = StoneNames[stoneIndices[2]];
 							table.Children.Add(cell);
@@ -248,13 +248,13 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							// remedyTexts needs at least three entries.
 							cell.Text = remedyTexts[0];
@@ -262,26 +262,26 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 2);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = remedyTexts[1];
 							table.Children.Add(cell);
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = CellFontSize;
 							cell.FontFamily = Fonts.TextFamily25;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = remedyTexts[2];
 							table.Children.Add(cell);
@@ -294,13 +294,13 @@ namespace Horoscope
 						cell = new System.Windows.Controls.TextBlock();
 						cell.FontSize = HeaderFontSize;
 						cell.FontFamily = Fonts.TextFamily08;
-						cell.FontWeight = amsk(Fonts.TextStyle08);
-						cell.FontStyle = amsj(Fonts.TextStyle08);
+						cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+						cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
 						System.Windows.Controls.Grid.SetRow(cell, row);
 						System.Windows.Controls.Grid.SetColumn(cell, 0);
 						cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 						cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-						cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+						cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 						cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 						cell.Text = rowLabels[line];
 						table.Children.Add(cell);
@@ -316,9 +316,9 @@ namespace Horoscope
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							run = new System.Windows.Documents.Run();
 							run.FontSize = SmallFontSize2;
 							run.FontFamily = Fonts.TextFamily05;
@@ -350,14 +350,14 @@ namespace Horoscope
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							// dayIndex selects from the nine labels built above.
 							cell.Text = dayLabels[dayIndex];
@@ -365,12 +365,12 @@ namespace Horoscope
 						}
 						if (line == 5)
 						{
-							// Builds cereal, three items and a liquid, each separated by akte and
+							// Builds cereal, three items and a liquid, each separated by separatorText and
 							// a space. offeringIndices needs five entries: 0 is a cereal, 1 to 3
 							// are items and 4 is a liquid.
 							text = "";
 							text += CerealNames[offeringIndices[0]];
-							text = text + akte + " ";
+							text = text + separatorText + " ";
 							for (itemIndex = 0; itemIndex < 3; itemIndex++)
 							{
 								text += ItemNames[offeringIndices[itemIndex + 1]];
@@ -379,22 +379,22 @@ namespace Horoscope
 								// text.
 								if (itemIndex < 2)
 								{
-									text = text + akte + " ";
+									text = text + separatorText + " ";
 								}
 							}
-							text = text + akte + " ";
+							text = text + separatorText + " ";
 							text += LiquidNames[offeringIndices[4]];
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = text;
 							table.Children.Add(cell);
@@ -402,23 +402,23 @@ namespace Horoscope
 						if (line == 6)
 						{
 							// metaIndices needs three entries, each a valid index into akrs,
-							// joined with akte and a space.
+							// joined with separatorText and a space.
 							text = akrs[metaIndices[0]];
-							text = text + akte + " ";
+							text = text + separatorText + " ";
 							text += akrs[metaIndices[1]];
-							text = text + akte + " ";
+							text = text + separatorText + " ";
 							text += akrs[metaIndices[2]];
 							cell = new System.Windows.Controls.TextBlock();
 							cell.FontSize = SmallFontSize2;
 							cell.FontFamily = Fonts.TextFamily05;
-							cell.FontWeight = amsk(Fonts.TextStyle05);
-							cell.FontStyle = amsj(Fonts.TextStyle05);
+							cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+							cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
 							System.Windows.Controls.Grid.SetRow(cell, row);
 							System.Windows.Controls.Grid.SetColumn(cell, 1);
 							System.Windows.Controls.Grid.SetColumnSpan(cell, 3);
 							cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 							cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-							cell.Margin = new System.Windows.Thickness(albd, 0d, 0d, 0d);
+							cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0d, 0d, 0d);
 							cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 							cell.Text = text;
 							table.Children.Add(cell);
@@ -434,12 +434,12 @@ namespace Horoscope
 			}
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
 			// The border always wraps the table, but it has thickness, colour and rounded corners
-			// only when albc is set.
-			if (albc)
+			// only when BordersEnabled is set.
+			if (BordersEnabled)
 			{
 				border.BorderThickness = new System.Windows.Thickness(1d, 1d, 1d, 1d);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new System.Windows.CornerRadius(albg);
+				border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			}
 			int lastColumn;
 			int fullRuleRow;
@@ -494,8 +494,8 @@ namespace Horoscope
 			double top, double bottom,
 			double width, double height)
 		{
-			string headers = akum.GetString("PrnPocketSizeHeaders");
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref akum)[1], left, right, top, bottom, width, height);
+			string headers = LanguageResources.GetString("PrnPocketSizeHeaders");
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(headers, ref LanguageResources)[1], left, right, top, bottom, width, height);
 		}
 	}
 }

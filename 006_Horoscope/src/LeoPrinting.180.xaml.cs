@@ -41,13 +41,13 @@ namespace Horoscope
             this.StartPage();
             this.BaseOffset = 0;
             
-            this.amrt(pageWidth, pageHeight);
-            double scaledLeft = this.amrx(leftMargin);
-            double scaledTop = this.amry(marginTop);
-            // The scale is the smaller of paddingUnit and alcl.
+            this.ComputeScale(pageWidth, pageHeight);
+            double scaledLeft = this.ScaleHorizontal(leftMargin);
+            double scaledTop = this.ScaleVertical(marginTop);
+            // The scale is the smaller of paddingUnit and MarginUnit.
             double scale = paddingUnit;
-            if ((paddingUnit > alcl)) {
-                scale = alcl;
+            if ((paddingUnit > MarginUnit)) {
+                scale = MarginUnit;
             }
             // Chart types 0 and 11 share one set of font sizes, and every other type uses the
             // other set. Each size is cut to an int, e.g. (12 + 1 + 0) × 1.5 = 19.5 becomes 19.
@@ -62,7 +62,7 @@ namespace Horoscope
             {
                 this.SmallFontSize2 = ((int)(((this.BaseSize - 2 + this.Padding) * scale)));
                 this.TitleFontSize = ((int)(((this.HeaderFontBase - 1) * scale)));
-                this.TitleFontSize2 = ((int)(((this.akty - 1) * scale)));
+                this.TitleFontSize2 = ((int)(((this.TitleBaseSize - 1) * scale)));
                 this.CellFontSize = ((int)(((this.ValueBaseSize - 2 + this.Padding) * scale)));
             }
             DallaRa.Panchang panchang = new DallaRa.Panchang();
@@ -75,7 +75,7 @@ namespace Horoscope
             startDate.Year = (new System.DateTime(((int)(this.StartYear)), 4, 1).Year);
 
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = (pageWidth * this.alci);
+            table.Width = (pageWidth * this.WidthScale);
             table.Height = (pageHeight * this.HeightScale);
             
             // Column 0 holds the year label at 76 units. It is followed by twelve month columns of
@@ -139,9 +139,9 @@ namespace Horoscope
             frame.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             frame.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
-            // Left and top pass through amrx and amry, while right and bottom are used as given.
+            // Left and top pass through ScaleHorizontal and ScaleVertical, while right and bottom are used as given.
             frame.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            frame.Width = ((pageWidth * this.alci));
+            frame.Width = ((pageWidth * this.WidthScale));
             frame.Height = ((pageHeight * this.HeightScale));
             frame.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -156,7 +156,7 @@ namespace Horoscope
             cell = new System.Windows.Controls.TextBlock();
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             System.Windows.Controls.Grid.SetRow(cell, ((int)((row - 1))));
             System.Windows.Controls.Grid.SetRowSpan(cell, 2);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
@@ -170,7 +170,7 @@ namespace Horoscope
                 run.FontWeight = System.Windows.FontWeights.Bold;
                 run.FontFamily = this.Fonts.TextFamily05;
                 run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
-                run.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[0]);
+                run.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[0]);
                 cell.Inlines.Add(run);
                 run = new System.Windows.Documents.Run();
                 run.FontSize = ((double)(this.TitleFontSize));
@@ -179,7 +179,7 @@ namespace Horoscope
                 run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
                 run.Text = (" " 
                             + (this.Separator + (" " 
-                            + (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " "))));
+                            + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " "))));
                 cell.Inlines.Add(run);
                 
                 run = new System.Windows.Documents.Run();
@@ -194,7 +194,7 @@ namespace Horoscope
                 run.FontWeight = System.Windows.FontWeights.Bold;
                 run.FontFamily = this.Fonts.TextFamily05;
                 run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
-                run.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ");
+                run.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ");
                 cell.Inlines.Add(run);
                 
                 run = new System.Windows.Documents.Run();
@@ -211,7 +211,7 @@ namespace Horoscope
                 run.FontWeight = System.Windows.FontWeights.Bold;
                 run.FontFamily = this.Fonts.TextFamily05;
                 run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
-                run.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + (" " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6]));
+                run.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + (" " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6]));
                 cell.Inlines.Add(run);
                 table.Children.Add(cell);
             }
@@ -223,14 +223,14 @@ namespace Horoscope
                 run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
                 // Every chart type except 1 builds the whole title as one run at TitleFontSize2.
                 run.Text = (
-                            GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[0]
+                            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[0]
                             + (" - " 
-                            + (GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8]
+                            + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8]
                             + (" " 
-                            + (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3]
+                            + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]
                             + (" " 
                             + (startDate.Year + (" " 
-                                        + (GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9]
+                                        + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9]
                                         + (" " 
                                 + (startDate.Year + 49)))))))))));
                 cell.Inlines.Add(run);
@@ -250,7 +250,7 @@ namespace Horoscope
                 }
                 latitudeText = " : 23:11 ";
                 longitudeText = " : 82:30 ";
-                noteText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[1];
+                noteText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[1];
             }
             else {
                 cityName = "Delhi";
@@ -277,7 +277,7 @@ namespace Horoscope
             run.FontFamily = this.Fonts.TextFamily08;
             run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
             run.Text = (cityName + (this.separatorText + (" " 
-                            + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7])));
+                            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7])));
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.CellFontSize));
@@ -291,8 +291,8 @@ namespace Horoscope
             run.FontWeight = System.Windows.FontWeights.Bold;
             run.FontFamily = this.Fonts.TextFamily08;
             run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
-            run.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[0] + (" " 
-                            + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8]));
+            run.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0] + (" " 
+                            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8]));
             cell.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.CellFontSize));
@@ -306,7 +306,7 @@ namespace Horoscope
             run.FontWeight = System.Windows.FontWeights.Bold;
             run.FontFamily = this.Fonts.TextFamily08;
             run.Foreground = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03));
-            run.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[2]);
+            run.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[2]);
             cell.Inlines.Add(run);
             table.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
@@ -346,13 +346,13 @@ namespace Horoscope
             cell.TextWrapping = System.Windows.TextWrapping.Wrap;
             System.Windows.Controls.Grid.SetRow(cell, row);
             System.Windows.Controls.Grid.SetColumn(cell, 0);
-            cell.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + (" " 
-                            + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3]));
+            cell.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + (" " 
+                            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3]));
             table.Children.Add(cell);
             int sign;
-            // Headings go into columns 1 to 12, so akpr should have at most twelve entries. For
-            // chart type 0, SignNames needs at least as many entries as akpr.
-            for (sign = 0; (sign < this.akpr.Length); sign = ((int)((sign + 1)))) {
+            // Headings go into columns 1 to 12, so RasiNames should have at most twelve entries. For
+            // chart type 0, SignNames needs at least as many entries as RasiNames.
+            for (sign = 0; (sign < this.RasiNames.Length); sign = ((int)((sign + 1)))) {
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = ((double)(this.SmallFontSize2));
                 cell.FontWeight = System.Windows.FontWeights.Bold;
@@ -366,7 +366,7 @@ namespace Horoscope
                     cell.Text = this.SignNames[sign];
                 } 
                 else {
-                    cell.Text = this.akpr[sign];
+                    cell.Text = this.RasiNames[sign];
                 }
                 table.Children.Add(cell);
             }
@@ -444,9 +444,9 @@ namespace Horoscope
 
                 for (month = 0; (System.Math.Min(primaryTable.Rows.Count, compareTable.Rows.Count) > 0) && (month < 12); month = ((int)((month + 1)))) {
                     monthColumn = ((int)((monthColumn + 1)));
-                    // alam must supply twelve column names that exist in both tables. The "_0_K"
+                    // MonthColumnKeys must supply twelve column names that exist in both tables. The "_0_K"
                     // default is always overwritten before use.
-                    columnName = this.alam[month];
+                    columnName = this.MonthColumnKeys[month];
                     // A DBNull or empty value splits into one empty part. It fails the two-part
                     // test below, so that month gets no cell at all.
                     primaryParts = primaryTable.Rows[0][columnName].ToString().Split(' ');
@@ -515,7 +515,7 @@ namespace Horoscope
             }
             System.Windows.Controls.Border line = new System.Windows.Controls.Border();
             line.BorderThickness = (new System.Windows.Thickness(0, 0.5, 0, 0.5));
-            line.CornerRadius = (new System.Windows.CornerRadius(albg));
+            line.CornerRadius = (new System.Windows.CornerRadius(BorderRadius));
             line.BorderBrush = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
             line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             line.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -527,7 +527,7 @@ namespace Horoscope
             table.Children.Add(line);
             line = new System.Windows.Controls.Border();
             line.BorderThickness = (new System.Windows.Thickness(0, 0.5, 0, 0.5));
-            line.CornerRadius = (new System.Windows.CornerRadius(albg));
+            line.CornerRadius = (new System.Windows.CornerRadius(BorderRadius));
             line.BorderBrush = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
             line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             line.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -542,7 +542,7 @@ namespace Horoscope
             for (band = 1; (band < (row / 5)); band = ((int)((band + 1)))) {
                 line = new System.Windows.Controls.Border();
                 line.BorderThickness = (new System.Windows.Thickness(0, 0, 0, 0.5));
-                line.CornerRadius = (new System.Windows.CornerRadius(albg));
+                line.CornerRadius = (new System.Windows.CornerRadius(BorderRadius));
                 line.BorderBrush = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34));
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -595,10 +595,10 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetRowSpan(line, row);
                 table.Children.Add(line);
             }
-            // When albc is false, the right, left and bottom edges are drawn as separate rules.
-            // When albc is true, the outer Border frames the table instead, so only one of the two
+            // When BordersEnabled is false, the right, left and bottom edges are drawn as separate rules.
+            // When BordersEnabled is true, the outer Border frames the table instead, so only one of the two
             // frames is drawn.
-            if ((albc == false)) {
+            if ((BordersEnabled == false)) {
                 line = new System.Windows.Controls.Border();
                 line.BorderThickness = (new System.Windows.Thickness(1, 0, 0, 0));
                 line.BorderBrush = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
@@ -621,7 +621,7 @@ namespace Horoscope
                 table.Children.Add(line);
                 line = new System.Windows.Controls.Border();
                 line.BorderThickness = (new System.Windows.Thickness(0, 0.5, 0, 0.5));
-                line.CornerRadius = (new System.Windows.CornerRadius(albg));
+                line.CornerRadius = (new System.Windows.CornerRadius(BorderRadius));
                 line.BorderBrush = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
                 line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 line.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -632,12 +632,12 @@ namespace Horoscope
                 table.Children.Add(line);
             }
             System.Windows.Controls.Border outerBorder = new System.Windows.Controls.Border();
-            // The border is styled only when albc is true. Otherwise it keeps zero thickness and
+            // The border is styled only when BordersEnabled is true. Otherwise it keeps zero thickness and
             // only hosts the table.
-            if ((albc == true)) {
+            if ((BordersEnabled == true)) {
                 outerBorder.BorderThickness = (new System.Windows.Thickness(1, 1, 1, 1));
                 outerBorder.BorderBrush = (new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31));
-                outerBorder.CornerRadius = (new System.Windows.CornerRadius(albg));
+                outerBorder.CornerRadius = (new System.Windows.CornerRadius(BorderRadius));
             }
             int columnCount = 14;
             // These run after every cell and rule is added, so anything they add comes later in

@@ -32,16 +32,16 @@ namespace Horoscope
             double bottomMargin = bottom;
             this.StartPage();
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            // Only left and top are converted, and only after amrt has received the region size.
+            this.ComputeScale(width, height);
+            // Only left and top are converted, and only after ComputeScale has received the region size.
             // The right and bottom margins are applied as passed.
-            double leftMargin = this.amrx(leftValue);
-            double topMargin = this.amry(top);
-            // The font scale is the smaller of paddingUnit and alcl.
+            double leftMargin = this.ScaleHorizontal(leftValue);
+            double topMargin = this.ScaleVertical(top);
+            // The font scale is the smaller of paddingUnit and MarginUnit.
             double scale = this.paddingUnit;
-            if (this.paddingUnit > this.alcl)
+            if (this.paddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             // ChartType 0 and 11 take a separate set of font sizes. The same test below picks the
             // city label for these two types.
@@ -71,7 +71,7 @@ namespace Horoscope
             startDate.Month = dateTime.Month;
             startDate.Year = dateTime.Year;
             Grid tableGrid = new Grid();
-            tableGrid.Width = width * this.alci;
+            tableGrid.Width = width * this.WidthScale;
             tableGrid.Height = height * this.HeightScale;
             // Fourteen columns: 60 for the year range, 40 for the Hijri year, then twelve month
             // columns of 45. That totals 640 units, scaled by paddingUnit. The spans of 14 and the
@@ -131,7 +131,7 @@ namespace Horoscope
             // The outer grid and the table grid are given the same size, so the Viewbox fill
             // changes proportions only when the content's own desired size differs.
             outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = width * this.alci;
+            outerGrid.Width = width * this.WidthScale;
             outerGrid.Height = height * this.HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -146,7 +146,7 @@ namespace Horoscope
             textBlock.FontWeight = FontWeights.Bold;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
-            textBlock.Margin = new Thickness(albd, 0.0, albe, 0.0);
+            textBlock.Margin = new Thickness(BorderPadLeft, 0.0, BorderPadRight, 0.0);
             // After two increments rowIndex is 1, so the title spans rows 0 and 1 across all 14
             // columns.
             Grid.SetRow(textBlock, rowIndex - 1);
@@ -162,7 +162,7 @@ namespace Horoscope
                 run.FontSize = (double)this.TitleFontSize;
                 run.FontFamily = this.Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchSankrantiRpt"), ref this.akum)[19] + " " + this.Separator + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchEkadashiRpt"), ref this.akum)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchSankrantiRpt"), ref this.LanguageResources)[19] + " " + this.Separator + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3] + " ";
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (double)(this.TitleFontSize - 3);
@@ -174,7 +174,7 @@ namespace Horoscope
                 run.FontSize = (double)this.TitleFontSize;
                 run.FontFamily = this.Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchEkadashiRpt"), ref this.akum)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[5] + " ";
                 textBlock.Inlines.Add(run);
                 run = new Run();
                 run.FontSize = (double)(this.TitleFontSize - 3);
@@ -188,7 +188,7 @@ namespace Horoscope
                 run.FontSize = (double)this.TitleFontSize;
                 run.FontFamily = this.Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchEkadashiRpt"), ref this.akum)[4] + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchEkadashiRpt"), ref this.akum)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[6];
                 textBlock.Inlines.Add(run);
                 tableGrid.Children.Add(textBlock);
                 
@@ -199,7 +199,7 @@ namespace Horoscope
                 run.FontSize = (double)this.TitleFontSize2;
                 run.FontFamily = this.Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchSankrantiRpt"), ref this.akum)[17] + " - " + GlobalState.ExpandTemplateSegments(this.akum.GetString("tKPTable"), ref this.akum)[8] + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchEkadashiRpt"), ref this.akum)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("tKPTable"), ref this.akum)[9] + " " + (startDate.Year + 49).ToString();
+                run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchSankrantiRpt"), ref this.LanguageResources)[17] + " - " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tKPTable"), ref this.LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tKPTable"), ref this.LanguageResources)[9] + " " + (startDate.Year + 49).ToString();
                 textBlock.Inlines.Add(run);
                 tableGrid.Children.Add(textBlock);
             }
@@ -220,7 +220,7 @@ namespace Horoscope
                 }
                 latitudeText = " : 23:11 ";
                 longitudeText = " : 82:30 ";
-                string compareLabel = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchCompareRpt"), ref this.akum)[1];
+                string compareLabel = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchCompareRpt"), ref this.LanguageResources)[1];
             }
             else
             {
@@ -247,7 +247,7 @@ namespace Horoscope
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The location line uses two font sizes: labels in TextFamily08 and the coordinate
             // values in TextFamily25.
-            run.Text = cellText + this.separatorText + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[7];
+            run.Text = cellText + this.separatorText + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[7];
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = (double)this.CellFontSize;
@@ -261,7 +261,7 @@ namespace Horoscope
             run.FontWeight = FontWeights.Bold;
             run.FontFamily = this.Fonts.TextFamily08;
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("DirectionLabels"), ref this.akum)[0] + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[8];
+            run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[0] + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[8];
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = (double)this.CellFontSize;
@@ -275,7 +275,7 @@ namespace Horoscope
             run.FontWeight = FontWeights.Bold;
             run.FontFamily = this.Fonts.TextFamily08;
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("DirectionLabels"), ref this.akum)[2];
+            run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DirectionLabels"), ref this.LanguageResources)[2];
             textBlock.Inlines.Add(run);
             tableGrid.Children.Add(textBlock);
             tableGrid.RowDefinitions.Add(new RowDefinition());
@@ -296,7 +296,7 @@ namespace Horoscope
             Grid.SetRow(textBlock, rowIndex - 1);
             Grid.SetRowSpan(textBlock, 2);
             Grid.SetColumn(textBlock, 0);
-            textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchEkadashiRpt"), ref this.akum)[3];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3];
             tableGrid.Children.Add(textBlock);
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.SmallFontSize2;
@@ -313,11 +313,11 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 1);
             // The Hijri-year header is split onto two lines so it fits the narrower 40-unit
             // column.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuslimSamvat"), ref this.akum)[0] + "\r\n" + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPanchEkadashiRpt"), ref this.akum)[3];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuslimSamvat"), ref this.LanguageResources)[0] + "\r\n" + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPanchEkadashiRpt"), ref this.LanguageResources)[3];
             tableGrid.Children.Add(textBlock);
             ResourceManager englishResources = GlobalState.GetLanguageResourceManager("English");
             string[] englishMonths = GlobalState.ExpandTemplateSegments(englishResources.GetString("PrnMuslimMonthNm"), ref englishResources);
-            string[] localMonths = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuslimMonthNm"), ref this.akum);
+            string[] localMonths = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuslimMonthNm"), ref this.LanguageResources);
             cellText = "";
             for (int i = 0; i < localMonths.Length; i++)
             {
@@ -448,8 +448,8 @@ namespace Horoscope
                             run2 = new Run();
                             run2.FontSize = (double)this.SmallFontSize2;
                             run2.FontFamily = this.Fonts.TextFamily05;
-                            // akss is indexed by month - 1, so it needs at least 12 entries.
-                            run2.Text = this.akss[monthDate.Month - 1];
+                            // AlternateMonthNames is indexed by month - 1, so it needs at least 12 entries.
+                            run2.Text = this.AlternateMonthNames[monthDate.Month - 1];
                             textBlock3.Inlines.Add(run2);
                         }
                         else
@@ -471,7 +471,7 @@ namespace Horoscope
             // This Border has no child and is top-aligned, so its bottom edge draws a rule along
             // the top of header row 3.
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -481,7 +481,7 @@ namespace Horoscope
             tableGrid.Children.Add(border);
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -498,7 +498,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -521,9 +521,9 @@ namespace Horoscope
                 Grid.SetRowSpan(border, rowIndex + 1);
                 tableGrid.Children.Add(border);
             }
-            // When albc is set, a single outer box with rounded corners replaces the separate
+            // When BordersEnabled is set, a single outer box with rounded corners replaces the separate
             // left, right and bottom edge lines.
-            if (!LeoPrinting.albc)
+            if (!LeoPrinting.BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -545,7 +545,7 @@ namespace Horoscope
                 tableGrid.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 1.0);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -555,11 +555,11 @@ namespace Horoscope
                 tableGrid.Children.Add(border);
             }
             Border border2 = new Border();
-            if (LeoPrinting.albc)
+            if (LeoPrinting.BordersEnabled)
             {
                 border2.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border2.CornerRadius = new CornerRadius(albg);
+                border2.CornerRadius = new CornerRadius(BorderRadius);
             }
             int lastColumn = 13;
             // lastColumn + 1 is the column count, 14. The rules cover rows 3 through rowIndex.

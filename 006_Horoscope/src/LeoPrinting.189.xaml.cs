@@ -17,8 +17,8 @@ namespace Horoscope
         /// 13-column grid: column 0 holds the years and columns 1..12 hold one occasion each. Rows
         /// 0..1 hold the title, row 2 the place line, rows 3..9 the rotated headings and rows
         /// 10..59 one row per year. All five grids are filled side by side first and placed on
-        /// pages one after another at the end. left and top are mapped through amrx and amry, right
-        /// and bottom become margins unchanged, and width and height size each grid through alci
+        /// pages one after another at the end. left and top are mapped through ScaleHorizontal and ScaleVertical, right
+        /// and bottom become margins unchanged, and width and height size each grid through WidthScale
         /// and HeightScale.
         /// </summary>
         private void BuildPanchangLayout3(double left, double right, double top, double bottom, double width, double height)
@@ -29,15 +29,15 @@ namespace Horoscope
             double tp = right;
             double rt = bottom;
             // StartPage comes before anything is added to the page. The same StartPage, BaseOffset
-            // and amrt sequence is repeated for each later page with the same width and height.
-            StartPage(); BaseOffset = 0; amrt(width, height);
-            // Only left and top pass through amrx and amry; right and bottom go into the margin as
+            // and ComputeScale sequence is repeated for each later page with the same width and height.
+            StartPage(); BaseOffset = 0; ComputeScale(width, height);
+            // Only left and top pass through ScaleHorizontal and ScaleVertical; right and bottom go into the margin as
             // given.
-            double lf1 = amrx(lf); double tp1 = amry(top);
+            double lf1 = ScaleHorizontal(lf); double tp1 = ScaleVertical(top);
             double fc = paddingUnit;
-            // fc is the smaller of paddingUnit and alcl. Fonts stop growing once paddingUnit
-            // passes alcl, while the column widths keep using paddingUnit itself.
-            if (paddingUnit > alcl) { fc = alcl; }
+            // fc is the smaller of paddingUnit and MarginUnit. Fonts stop growing once paddingUnit
+            // passes MarginUnit, while the column widths keep using paddingUnit itself.
+            if (paddingUnit > MarginUnit) { fc = MarginUnit; }
             // Chart types 0 and 11 share one set of font sizes and the "Delhi" place label. Every
             // other type uses the other sizes and the other label string.
             if (ChartType != 0 && ChartType != 11)
@@ -72,7 +72,7 @@ namespace Horoscope
             // Each of the five grids has the same columns: column 0 at 40 units for the years,
             // then twelve columns at 50 units each. That makes 40 + 12 × 50 = 640 units times
             // paddingUnit in all. This grid holds occasions 0..11.
-            System.Windows.Controls.Grid grLeft = new Grid(); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
+            System.Windows.Controls.Grid grLeft = new Grid(); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition cd11 = new System.Windows.Controls.ColumnDefinition();
             cd11.Width = new GridLength(40 * paddingUnit); grLeft.ColumnDefinitions.Add(cd11);
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -89,7 +89,7 @@ namespace Horoscope
             grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grLeft.ColumnDefinitions.Add(cd11);
             // Same column layout as grLeft; this grid holds occasions 12..23.
-            System.Windows.Controls.Grid grRight1 = new Grid(); grRight1.Width = width * alci; grRight1.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight1 = new Grid(); grRight1.Width = width * WidthScale; grRight1.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -105,7 +105,7 @@ namespace Horoscope
             grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight1.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasions 24..35.
-            System.Windows.Controls.Grid grRight2 = new Grid(); grRight2.Width = width * alci; grRight2.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight2 = new Grid(); grRight2.Width = width * WidthScale; grRight2.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -121,7 +121,7 @@ namespace Horoscope
             grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight2.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasions 36..47.
-            System.Windows.Controls.Grid grRight3 = new Grid(); grRight3.Width = width * alci; grRight3.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight3 = new Grid(); grRight3.Width = width * WidthScale; grRight3.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -137,7 +137,7 @@ namespace Horoscope
             grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight3.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasion 48 and whatever follows it.
-            System.Windows.Controls.Grid grRight4 = new Grid(); grRight4.Width = width * alci; grRight4.Height = height * HeightScale;
+            System.Windows.Controls.Grid grRight4 = new Grid(); grRight4.Width = width * WidthScale; grRight4.Height = height * HeightScale;
             cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
             grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
             grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
@@ -166,7 +166,7 @@ namespace Horoscope
             // grtital11 is the outer container of the first page. The table grid goes inside a
             // Viewbox inside it, and Stretch.Fill scales the table to this size without keeping
             // its aspect ratio.
-            grtital11.Margin = new Thickness(lf1, tp1, tp, rt); grtital11.Width = width * alci; grtital11.Height = height * HeightScale;
+            grtital11.Margin = new Thickness(lf1, tp1, tp, rt); grtital11.Width = width * WidthScale; grtital11.Height = height * HeightScale;
             grtital11.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -180,7 +180,7 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tbCts, tr - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             Run rnEle11;
@@ -197,7 +197,7 @@ namespace Horoscope
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                 // PrnPanchSankrantiRpt entry 21 is this page's title. The next pages use entries
                 // 22, 23, 24 and 25 in the same place.
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[21] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[21] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -209,7 +209,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -223,8 +223,8 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grLeft.Children.Add(tbCts);
             }
@@ -234,9 +234,9 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize2;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[21] + " - " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[21] + " - " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grLeft.Children.Add(tbCts);
@@ -250,7 +250,7 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tbCts, jra1 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
@@ -259,7 +259,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[22] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[22] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -271,7 +271,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -284,8 +284,8 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight1.Children.Add(tbCts);
             }
@@ -295,9 +295,9 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize2;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[22] + " - " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[22] + " - " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight1.Children.Add(tbCts);
@@ -313,7 +313,7 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tbCts, jro1 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
@@ -322,7 +322,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[23] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[23] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -334,7 +334,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -347,8 +347,8 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight2.Children.Add(tbCts);
             }
@@ -358,9 +358,9 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize2;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[23] + " - " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[23] + " - " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight2.Children.Add(tbCts);
@@ -372,7 +372,7 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tbCts, jro2 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
@@ -381,7 +381,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[24] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[24] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -393,7 +393,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -406,8 +406,8 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight3.Children.Add(tbCts);
             }
@@ -417,9 +417,9 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize2;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[24] + " - " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[24] + " - " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight3.Children.Add(tbCts);
@@ -431,7 +431,7 @@ namespace Horoscope
             tbCts.FontWeight = System.Windows.FontWeights.Bold;
             tbCts.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tbCts.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tbCts.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            tbCts.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(tbCts, jro3 - 1); Grid.SetRowSpan(tbCts, 2);
             Grid.SetColumn(tbCts, 0); Grid.SetColumnSpan(tbCts, 13);
             if (ChartType == 1)
@@ -440,7 +440,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[25] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[25] + " " + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -452,7 +452,7 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tbCts.Inlines.Add(rnEle11);
                 rnEle11 = new Run();
                 rnEle11.FontSize = TitleFontSize - 3;
@@ -465,8 +465,8 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tbCts.Inlines.Add(rnEle11);
                 grRight4.Children.Add(tbCts);
             }
@@ -476,9 +476,9 @@ namespace Horoscope
                 rnEle11.FontSize = TitleFontSize2;
                 rnEle11.FontFamily = Fonts.zbp;
                 rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-                rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[25] + " - " +
-                    GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
-                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
+                rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[25] + " - " +
+                    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
+                    " " + tx.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
                     " " + (tx.Year + 49).ToString();
                 tbCts.Inlines.Add(rnEle11);
                 grRight4.Children.Add(tbCts);
@@ -499,7 +499,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -517,7 +517,7 @@ namespace Horoscope
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             // DirectionLbl's result is cast to int and used as an index into the DirectionLabels
             // entries.
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -531,7 +531,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grLeft.Children.Add(tbCts);
 
@@ -548,7 +548,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -562,7 +562,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -576,7 +576,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight1.Children.Add(tbCts);
 
@@ -592,7 +592,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -606,7 +606,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -620,7 +620,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight2.Children.Add(tbCts);
 
@@ -636,7 +636,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -650,7 +650,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -664,7 +664,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight3.Children.Add(tbCts);
 
@@ -680,7 +680,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+            rnEle11.Text = sFrom + separatorText + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -694,7 +694,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8];
             tbCts.Inlines.Add(rnEle11);
             rnEle11 = new Run();
             rnEle11.FontSize = CellFontSize;
@@ -708,7 +708,7 @@ namespace Horoscope
             rnEle11.FontWeight = System.Windows.FontWeights.Bold;
             rnEle11.FontFamily = Fonts.zby;
             rnEle11.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
-            rnEle11.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
+            rnEle11.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)];
             tbCts.Inlines.Add(rnEle11);
             grRight4.Children.Add(tbCts);
 
@@ -775,7 +775,7 @@ namespace Horoscope
             // borders at rows 3 and 9.
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grLeft.Children.Add(tbCts);
 
             grRight1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jra1 = jra1 + 1;
@@ -790,7 +790,7 @@ namespace Horoscope
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grRight1.Children.Add(tbCts);
 
             grRight2.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro1 = jro1 + 1;
@@ -805,7 +805,7 @@ namespace Horoscope
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grRight2.Children.Add(tbCts);
 
 
@@ -821,7 +821,7 @@ namespace Horoscope
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grRight3.Children.Add(tbCts);
 
             grRight4.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); jro3 = jro3 + 1;
@@ -836,7 +836,7 @@ namespace Horoscope
             tbCts.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
             Grid.SetRow(tbCts, 3); Grid.SetRowSpan(tbCts, 7);
             Grid.SetColumn(tbCts, 0);
-            tbCts.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            tbCts.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             grRight4.Children.Add(tbCts);
 
 
@@ -872,8 +872,8 @@ namespace Horoscope
                         // else branch: a non-zero remainder picks PakshaNames[1] above 15 and
                         // PakshaNames[0] otherwise, and then appends the remainder.
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -947,8 +947,8 @@ namespace Horoscope
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -982,8 +982,8 @@ namespace Horoscope
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -1016,8 +1016,8 @@ namespace Horoscope
                     gpk = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(gri, 15)); if (gpk == 0)
                     {
                         if (gri > 15)
-                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[3]; }
-                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("MuhuratPakshAmavasPurnima"), ref akum)[1]; }
+                        { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[3]; }
+                        else { sb = "\r\n" + FestivalNames[hu - 1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuhuratPakshAmavasPurnima"), ref LanguageResources)[1]; }
                     }
                     else { if (gri > 15) { hu = Convert.ToInt32(CalculationHelpers.FloorRemainderFloat(hu, 12)); sb = "\r\n" + FestivalNames[hu] + " " + PakshaNames[1]; } else { sb = "\r\n" + FestivalNames[hu - 1] + " " + PakshaNames[0]; } sb = sb + " " + gpk; }
                 }
@@ -1199,9 +1199,9 @@ namespace Horoscope
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
                             ON.FontFamily = Fonts.zbp;
-                            // akss is indexed by month 1..12 minus one, so it needs at least
+                            // AlternateMonthNames is indexed by month 1..12 minus one, so it needs at least
                             // twelve entries.
-                            ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
+                            ON.Text = AlternateMonthNames[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         // Several dates are placed in a Viewbox with Stretch.Fill, which scales
                         // its content to whatever size the Viewbox is given. A single date is
@@ -1279,7 +1279,7 @@ namespace Horoscope
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
                             ON.FontFamily = Fonts.zbp;
-                            ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
+                            ON.Text = AlternateMonthNames[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
                         {
@@ -1346,7 +1346,7 @@ namespace Horoscope
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
                             ON.FontFamily = Fonts.zbp;
-                            ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
+                            ON.Text = AlternateMonthNames[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
                         {
@@ -1412,7 +1412,7 @@ namespace Horoscope
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
                             ON.FontFamily = Fonts.zbp;
-                            ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
+                            ON.Text = AlternateMonthNames[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
                         {
@@ -1481,7 +1481,7 @@ namespace Horoscope
                             ON = new Run();
                             ON.FontSize = SmallFontSize2;
                             ON.FontFamily = Fonts.zbp;
-                            ON.Text = akss[dp.Month - 1]; twBl.Inlines.Add(ON);
+                            ON.Text = AlternateMonthNames[dp.Month - 1]; twBl.Inlines.Add(ON);
                         }
                         if (dts.Length > 1)
                         {
@@ -1537,7 +1537,7 @@ namespace Horoscope
             // on row 9 and separates the headings from the first year row.
             Border brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1545,7 +1545,7 @@ namespace Horoscope
             grLeft.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1557,7 +1557,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 // (i * 5) + 9 puts the first line under row 14, the fifth year row, because year
@@ -1579,11 +1579,11 @@ namespace Horoscope
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, (tr + 1));
                 grLeft.Children.Add(brdr);
             }
-            // Without albc, the outer frame is drawn from separate lines: a right line, a left
-            // line and a bottom line on the last year row. With albc, brMain draws one rounded
+            // Without BordersEnabled, the outer frame is drawn from separate lines: a right line, a left
+            // line and a bottom line on the last year row. With BordersEnabled, brMain draws one rounded
             // frame instead, so exactly one of the two frames appears. The top line on row 3 is
             // drawn either way.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1603,7 +1603,7 @@ namespace Horoscope
                 grLeft.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, tr);
@@ -1614,7 +1614,7 @@ namespace Horoscope
             // last row.
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1622,7 +1622,7 @@ namespace Horoscope
             grRight1.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1632,7 +1632,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1650,7 +1650,7 @@ namespace Horoscope
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jra1 + 1);
                 grRight1.Children.Add(brdr);
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1670,7 +1670,7 @@ namespace Horoscope
                 grRight1.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jra1);
@@ -1680,7 +1680,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1688,7 +1688,7 @@ namespace Horoscope
             grRight2.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1698,7 +1698,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1716,7 +1716,7 @@ namespace Horoscope
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro1 + 1);
                 grRight2.Children.Add(brdr);
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1736,7 +1736,7 @@ namespace Horoscope
                 grRight2.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro1);
@@ -1745,7 +1745,7 @@ namespace Horoscope
             }
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1753,7 +1753,7 @@ namespace Horoscope
             grRight3.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1763,7 +1763,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1781,7 +1781,7 @@ namespace Horoscope
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro2 + 1);
                 grRight3.Children.Add(brdr);
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1801,7 +1801,7 @@ namespace Horoscope
                 grRight3.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro2);
@@ -1811,7 +1811,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Grid.SetRow(brdr, 3);
@@ -1819,7 +1819,7 @@ namespace Horoscope
             grRight4.Children.Add(brdr);
             brdr = new Border();
             brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+            brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             Grid.SetRow(brdr, 9);
@@ -1829,7 +1829,7 @@ namespace Horoscope
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.zab);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, (i * 5) + 9);
@@ -1847,7 +1847,7 @@ namespace Horoscope
                 Grid.SetColumn(brdr, i); Grid.SetRowSpan(brdr, jro3 + 1);
                 grRight4.Children.Add(brdr);
             }
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -1867,7 +1867,7 @@ namespace Horoscope
                 grRight4.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
+                brdr.CornerRadius = new CornerRadius(BorderRadius); brdr.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                 Grid.SetRow(brdr, jro3);
@@ -1877,14 +1877,14 @@ namespace Horoscope
 
 
 
-            // brMain gets a visible rounded edge only when albc is set. Otherwise it wraps the
+            // brMain gets a visible rounded edge only when BordersEnabled is set. Otherwise it wraps the
             // grid with no border, and the separate outer lines drawn earlier act as the frame.
             Border brMain = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
-                brMain.CornerRadius = new CornerRadius(albg);
+                brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int a1 = 5; int a2 = 2;
@@ -1913,22 +1913,22 @@ namespace Horoscope
             // From here the variable grLeft is reused as the outer container of each later page.
             // The first table grid is already placed on the previous page, so reassigning the
             // variable leaves that page as it is.
-            StartPage(); BaseOffset = 0; amrt(width, height); 
+            StartPage(); BaseOffset = 0; ComputeScale(width, height); 
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
-                brMain.CornerRadius = new CornerRadius(albg);
+                brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             // a1 is set back to 5 before each use. Each grid passes its own counter as the last
             // row.
@@ -1948,22 +1948,22 @@ namespace Horoscope
                 PageNumber++; AddCurrentPage(); PageNumber2++; PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
             }
 
-            StartPage(); BaseOffset = 0; amrt(width, height);
+            StartPage(); BaseOffset = 0; ComputeScale(width, height);
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
-                brMain.CornerRadius = new CornerRadius(albg);
+                brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             a1 = 5; AddRangeRowRules(ref grRight2, a2, a1 + 1, jro1);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight2, r11, row11, jro1);
@@ -1981,22 +1981,22 @@ namespace Horoscope
                 PageNumber++; AddCurrentPage(); PageNumber2++; PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
             }
 
-            StartPage(); BaseOffset = 0; amrt(width, height);
+            StartPage(); BaseOffset = 0; ComputeScale(width, height);
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
-                brMain.CornerRadius = new CornerRadius(albg);
+                brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             a1 = 5; AddRangeRowRules(ref grRight3, a2, a1 + 1, jro2);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight3, r11, row11, jro2);
@@ -2014,22 +2014,22 @@ namespace Horoscope
                 PageNumber++; AddCurrentPage(); PageNumber2++; PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
             }
 
-            StartPage(); BaseOffset = 0; amrt(width, height);
+            StartPage(); BaseOffset = 0; ComputeScale(width, height);
             grLeft = new Grid();
             grLeft.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grLeft.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             vb11 = new Viewbox();
-            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * alci; grLeft.Height = height * HeightScale;
+            grLeft.Margin = new Thickness(lf1, tp1, tp, rt); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             grLeft.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb11, 0); Grid.SetColumn(vb11, 0);
             vb11.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb11.Stretch = System.Windows.Media.Stretch.Fill;
             brMain = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brMain.BorderThickness = new Thickness(1, 1, 1, 1);
                 brMain.BorderBrush = new SolidColorBrush(GlobalState.Palette.yzw);
-                brMain.CornerRadius = new CornerRadius(albg);
+                brMain.CornerRadius = new CornerRadius(BorderRadius);
             }
             a1 = 5; AddRangeRowRules(ref grRight4, a2, a1 + 1, jro3);
             row11 = new Int32[] { 0, 2, 4 }; r11 = 1; AddVerticalRulesAt(ref grRight4, r11, row11, jro3);

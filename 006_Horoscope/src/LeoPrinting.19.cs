@@ -20,26 +20,26 @@ namespace Horoscope
             double RightMargin = Right;
             double BottomMargin = Bottom;
             BaseOffset = 0;
-            // SetConstants must run before anything reads paddingUnit, alcl, alci or HeightScale,
+            // SetConstants must run before anything reads paddingUnit, MarginUnit, WidthScale or HeightScale,
             // because all column widths and font sizes below are derived from them.
             SetConstants(pageWidth, pageHeight);
 
             double pgLeft = PpLeftToHMM(LeftMargin);
             double pgTop = PpTopToVMM(Top);
 
-            // The font scale follows paddingUnit but is capped at alcl, so fonts stop growing on
+            // The font scale follows paddingUnit but is capped at MarginUnit, so fonts stop growing on
             // large pages while column widths keep scaling.
             double fontSzFctr = paddingUnit;
 
-            if (paddingUnit > alcl)
-            { fontSzFctr = alcl; }
+            if (paddingUnit > MarginUnit)
+            { fontSzFctr = MarginUnit; }
 
             // Each size is (base + Padding) * factor, truncated to int. For example, (10 + 2) *
             // 0.95 = 11.4 becomes 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontSzFctr);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontSzFctr);
-            LabelFontSize = (int)((akub + Padding) * fontSzFctr);
-            TitleFontSize2 = (int)((akty + Padding) * fontSzFctr);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontSzFctr);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontSzFctr);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontSzFctr);
 
             DallaRa.Remedies objRem = new DallaRa.Remedies();
@@ -57,7 +57,7 @@ namespace Horoscope
 
             // The inner grid and the outer grid get the same size, and the Viewbox with
             // Stretch.Fill scales the table to fit that box.
-            gdFavPoints.Width = pageWidth * alci;
+            gdFavPoints.Width = pageWidth * WidthScale;
             gdFavPoints.Height = pageHeight * HeightScale;
 
             ColumnDefinition colFavPoints = new ColumnDefinition();
@@ -87,7 +87,7 @@ namespace Horoscope
             Viewbox ImgBlkFav = new Viewbox();
 
             grdMainFav.Margin = new System.Windows.Thickness(pgLeft, pgTop, RightMargin, BottomMargin);
-            grdMainFav.Width = pageWidth * alci;
+            grdMainFav.Width = pageWidth * WidthScale;
             grdMainFav.Height = pageHeight * HeightScale;
             grdMainFav.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -102,12 +102,12 @@ namespace Horoscope
             // StoneNames serves as both the row labels and the lookup table for the
             // conflicting-stone indexes further down, so its order must match the indexes returned
             // by the Calc methods.
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
 
             gdFavPoints.RowDefinitions.Add(new RowDefinition());
             iRowCntr++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemMantra"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemMantra"), ref LanguageResources);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
@@ -117,7 +117,7 @@ namespace Horoscope
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -134,7 +134,7 @@ namespace Horoscope
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -142,7 +142,7 @@ namespace Horoscope
 
             gdFavPoints.Children.Add(LabelTxt);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemContradictory"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemContradictory"), ref LanguageResources);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
@@ -152,7 +152,7 @@ namespace Horoscope
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -160,7 +160,7 @@ namespace Horoscope
 
             gdFavPoints.Children.Add(LabelTxt);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemItems"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemItems"), ref LanguageResources);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
@@ -170,7 +170,7 @@ namespace Horoscope
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 3);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -193,7 +193,7 @@ namespace Horoscope
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -209,7 +209,7 @@ namespace Horoscope
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -268,7 +268,7 @@ namespace Horoscope
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -315,7 +315,7 @@ namespace Horoscope
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 3);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -324,12 +324,12 @@ namespace Horoscope
                 gdFavPoints.Children.Add(LabelTxt);
             }
 
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 Border brdRem = new Border();
                 brdRem.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdRem.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdRem.CornerRadius = new CornerRadius(albg);
+                brdRem.CornerRadius = new CornerRadius(BorderRadius);
                 // RemInc equals the index of the last column: 3 in this four-column table and 2 in
                 // the compact three-column one.
                 int RemInc = 3;
@@ -369,12 +369,12 @@ namespace Horoscope
 
             double fontSzFctr = paddingUnit;
 
-            if (paddingUnit > alcl)
-            { fontSzFctr = alcl; }
+            if (paddingUnit > MarginUnit)
+            { fontSzFctr = MarginUnit; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * fontSzFctr);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontSzFctr);
-            LabelFontSize = (int)((akub + Padding) * fontSzFctr);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontSzFctr);
 
             DallaRa.Remedies objRem = new DallaRa.Remedies();
 
@@ -385,7 +385,7 @@ namespace Horoscope
 
             Grid gdFavPoints = new Grid();
 
-            gdFavPoints.Width = pageWidth * alci;
+            gdFavPoints.Width = pageWidth * WidthScale;
             gdFavPoints.Height = pageHeight * HeightScale;
 
             ColumnDefinition colFavPoints = new ColumnDefinition();
@@ -411,7 +411,7 @@ namespace Horoscope
             Viewbox ImgBlkFav = new Viewbox();
 
             grdMainFav.Margin = new System.Windows.Thickness(pgLeft, pgTop, RightMargin, BottomMargin);
-            grdMainFav.Width = pageWidth * alci;
+            grdMainFav.Width = pageWidth * WidthScale;
             grdMainFav.Height = pageHeight * HeightScale;
             grdMainFav.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -421,12 +421,12 @@ namespace Horoscope
             ImgBlkFav.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             ImgBlkFav.Stretch = System.Windows.Media.Stretch.Fill;
 
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
 
             gdFavPoints.RowDefinitions.Add(new RowDefinition());
             iRowCntr++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemMantra"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemMantra"), ref LanguageResources);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
@@ -436,7 +436,7 @@ namespace Horoscope
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 0);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -452,7 +452,7 @@ namespace Horoscope
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 1);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -460,7 +460,7 @@ namespace Horoscope
 
             gdFavPoints.Children.Add(LabelTxt);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemContradictory"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemContradictory"), ref LanguageResources);
 
             LabelTxt = new TextBlock();
             LabelTxt.FontSize = HeaderFontSize;
@@ -470,7 +470,7 @@ namespace Horoscope
             Grid.SetRow(LabelTxt, iRowCntr);
             Grid.SetColumn(LabelTxt, 2);
             LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+            LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
             LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -491,7 +491,7 @@ namespace Horoscope
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 0);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -507,7 +507,7 @@ namespace Horoscope
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 1);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -558,7 +558,7 @@ namespace Horoscope
                 Grid.SetRow(LabelTxt, iRowCntr);
                 Grid.SetColumn(LabelTxt, 2);
                 LabelTxt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                LabelTxt.Margin = new Thickness(albd, 0, 0, 0);
+                LabelTxt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 LabelTxt.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                 LabelTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -567,16 +567,16 @@ namespace Horoscope
                 gdFavPoints.Children.Add(LabelTxt);
             }
 
-            // The Border is always created and always wraps the grid. The albc flag only controls
+            // The Border is always created and always wraps the grid. The BordersEnabled flag only controls
             // whether it gets a visible outline and corner radius.
             Border brdRem = new Border();
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 brdRem.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdRem.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdRem.CornerRadius = new CornerRadius(albg);
+                brdRem.CornerRadius = new CornerRadius(BorderRadius);
             }
-            // Rules are drawn here whether or not albc is set, unlike in the four-column table.
+            // Rules are drawn here whether or not BordersEnabled is set, unlike in the four-column table.
             int RemInc = 2;
             AddVerticalRules(ref gdFavPoints, 0, iRowCntr + 1, RemInc);
             int[] Rem = new int[1];
@@ -591,7 +591,7 @@ namespace Horoscope
         private void RenderSadeSatiOption(double Left, double Right, double Top, double Bottom, double pageWidth, double pageHeight)
         {
             // Only segment 4 of the expanded option names is used as the title.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("SadeSatiOptNm"), ref akum)[4], Left, Right, Top, Bottom, pageWidth, pageHeight);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources)[4], Left, Right, Top, Bottom, pageWidth, pageHeight);
         }
 
         //Sade Sati
@@ -599,7 +599,7 @@ namespace Horoscope
         {
             SetupColumnLayout(Left, Right, Top, Bottom, pageWidth, pageHeight);
 
-            string strValues11 = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSadesatiConsider"), ref akum)[0];
+            string strValues11 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSadesatiConsider"), ref LanguageResources)[0];
 
             PredictionFont = Fonts.TextFamily02;
             // The measuring state must be cleared before every layout attempt, or earlier attempts

@@ -17,7 +17,7 @@ namespace Horoscope
         /// </summary>
         private void PrintPocketSizeHeaders(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPocketSizeHeaders"), ref akum);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPocketSizeHeaders"), ref LanguageResources);
             AddStretchedTitle(tmpPkt[0], left, right, top, bottom, width, height);
         }
         
@@ -25,7 +25,7 @@ namespace Horoscope
         {
             // The birth-detail template must yield at least 13 segments, because index 12 is
             // printed.
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBirthDetailStr"), ref akum);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources);
             AddStretchedTitle(tmpPkt[12], left, right, top, bottom, width, height);
         }
         
@@ -33,7 +33,7 @@ namespace Horoscope
         {
             // Uses segment 7 of the same PrnAstroHeader template that the sub-header and title
             // read at indices 8 and 2.
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
             AddStretchedTitle(tmpPkt[7], left, right, top, bottom, width, height);
         }
         
@@ -41,25 +41,25 @@ namespace Horoscope
         {
             // Uses segment 7 of TevaAvakhadaOptNm. PrintAvakhadaTitle reads segment 5 of the same
             // template.
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources);
             AddStretchedTitle(tmpPkt[7], left, right, top, bottom, width, height);
         }
         
         private void PrintAstroSubHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
             AddStretchedTitle(tmpPkt[8], left, right, top, bottom, width, height);
         }
 
         private void PrintAstroTitle(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources);
             AddStretchedTitle(tmpPkt[2], left, right, top, bottom, width, height);
         }
         
         private void PrintAvakhadaTitle(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] tmpPkt = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum);
+            string[] tmpPkt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources);
             AddStretchedTitle(tmpPkt[5], left, right, top, bottom, width, height);
         }
         
@@ -71,21 +71,21 @@ namespace Horoscope
         {
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double cal_Ratio = alck;
-            if (alck > alcl)
-                cal_Ratio = alcl;
-            SmallFontSize2 = (int)((akua + Padding) * cal_Ratio);
+            ComputeScale(width, height);
+            double cal_Ratio = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                cal_Ratio = MarginUnit;
+            SmallFontSize2 = (int)((BaseSize + Padding) * cal_Ratio);
             // For chart types other than 0 and 11, the value font uses a base four points smaller.
             if ((ChartType != 0) && (ChartType != 11))
             {
-                CellFontSize = (int)((akua - 4 + Padding) * cal_Ratio);
+                CellFontSize = (int)((BaseSize - 4 + Padding) * cal_Ratio);
             }
             else
             {
-                CellFontSize = (int)((akua + Padding) * cal_Ratio);
+                CellFontSize = (int)((BaseSize + Padding) * cal_Ratio);
             }
-            double mx = amrx(ml), my = amry(top);
+            double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
 
             Grid g_Rah_Ret_Sts = new Grid();
             g_Rah_Ret_Sts.RowDefinitions.Add(new RowDefinition());
@@ -94,7 +94,7 @@ namespace Horoscope
             Viewbox v_Rah_Ret_Sts = new Viewbox();
 
             g_Rah_Ret_Sts.Margin = new Thickness(mx, my, mr, mb);
-            g_Rah_Ret_Sts.Width = width * alci;
+            g_Rah_Ret_Sts.Width = width * WidthScale;
             g_Rah_Ret_Sts.Height = height * HeightScale;
             g_Rah_Ret_Sts.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -130,8 +130,8 @@ namespace Horoscope
 
             s_Rah_Retro_Status.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             TextBlock t_Rah_Retro_Status = new TextBlock();
-            t_Rah_Retro_Status.FontWeight = amsk(Fonts.TextStyle01);
-            t_Rah_Retro_Status.FontStyle = amsj(Fonts.TextStyle01);
+            t_Rah_Retro_Status.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            t_Rah_Retro_Status.FontStyle = GetFontStyle(Fonts.TextStyle01);
             t_Rah_Retro_Status.HorizontalAlignment = HorizontalAlignment.Center;
             Run Rhu_Retorg_1 = new Run();
             Rhu_Retorg_1.FontFamily = Fonts.TextFamily01;
@@ -165,25 +165,25 @@ namespace Horoscope
         {
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double cal_Ratio = alck;
-            if (alck > alcl)
-                cal_Ratio = alcl;
-            SmallFontSize2 = (int)((akua + Padding) * cal_Ratio);
-            double mx = amrx(ml), my = amry(top);
+            ComputeScale(width, height);
+            double cal_Ratio = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                cal_Ratio = MarginUnit;
+            SmallFontSize2 = (int)((BaseSize + Padding) * cal_Ratio);
+            double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
             // The template must split into at least four segments, because indices 0 to 3 are
             // joined in pairs below.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnRetroCombustRahuStr"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnRetroCombustRahuStr"), ref LanguageResources);
 
             Grid gRetroRahu = new Grid();
-            gRetroRahu.Width = width * alci;
+            gRetroRahu.Width = width * WidthScale;
             gRetroRahu.Height = height * HeightScale;
 
             Grid g_RetroRahu = new Grid();
             g_RetroRahu.RowDefinitions.Add(new RowDefinition());
             g_RetroRahu.ColumnDefinitions.Add(new ColumnDefinition());
             g_RetroRahu.Margin = new Thickness(mx, my, mr, mb);
-            g_RetroRahu.Width = width * alci;
+            g_RetroRahu.Width = width * WidthScale;
             g_RetroRahu.Height = height * HeightScale;
             g_RetroRahu.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             g_RetroRahu.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -196,7 +196,7 @@ namespace Horoscope
             string[] statusLines = new string[] {
                 HeaderTexts[0] + "  " + HeaderTexts[1],
                 HeaderTexts[2] + "  " + HeaderTexts[3],
-                PlanetNames[8] + " " + akth + " " + rahuName
+                PlanetNames[8] + " " + Colon + " " + rahuName
             };
 
             // One row is added per line, so the row count always equals statusLines.Length.
@@ -206,8 +206,8 @@ namespace Horoscope
                 TextBlock txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily01;
-                txtblck.FontWeight = amsk(Fonts.TextStyle01);
-                txtblck.FontStyle = amsj(Fonts.TextStyle01);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 txtblck.HorizontalAlignment = HorizontalAlignment.Center;
                 // Only the first two lines are vertically centred in their rows. The third keeps
                 // the default alignment.
@@ -234,18 +234,18 @@ namespace Horoscope
         {
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double mx = amrx(ml), my = amry(top);
-            double cal_Ratio = alck;
+            ComputeScale(width, height);
+            double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
+            double cal_Ratio = PaddingUnit;
 
-            if (alck > alcl)
-                cal_Ratio = alcl;
+            if (PaddingUnit > MarginUnit)
+                cal_Ratio = MarginUnit;
 
             // The casts to int truncate. For example, (10 + 2) * 0.9 = 10.8 gives font size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * cal_Ratio);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * cal_Ratio);
-            LabelFontSize = (int)((akub + Padding) * cal_Ratio);
-            TitleFontSize2 = (int)((akty + Padding) * cal_Ratio);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * cal_Ratio);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * cal_Ratio);
             CellFontSize = (int)((ValueBaseSize + Padding) * cal_Ratio);
 
             CalculationHelpers mVaastu = new CalculationHelpers();
@@ -253,26 +253,26 @@ namespace Horoscope
             // segment separator and then split again. This makes HeaderTexts[0] the table title
             // and HeaderTexts[1..3] the three column headings, so the combined text must yield at
             // least four segments.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[3], GlobalState.SegmentSeparator, akum.GetString("tBhavaChalitDegree")), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[3], GlobalState.SegmentSeparator, LanguageResources.GetString("tBhavaChalitDegree")), ref LanguageResources);
             Grid gBChalit = new Grid();
 
-            gBChalit.Width = width * alci;
+            gBChalit.Width = width * WidthScale;
             gBChalit.Height = height * HeightScale;
 
             ColumnDefinition col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(50 * alck);
+            col_Httl.Width = new GridLength(50 * PaddingUnit);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(70 * alck);
+            col_Httl.Width = new GridLength(70 * PaddingUnit);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(65 * alck);
+            col_Httl.Width = new GridLength(65 * PaddingUnit);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(70 * alck);
+            col_Httl.Width = new GridLength(70 * PaddingUnit);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(65 * alck);
+            col_Httl.Width = new GridLength(65 * PaddingUnit);
             gBChalit.ColumnDefinitions.Add(col_Httl);
 
             TextBlock txtblck;
@@ -290,7 +290,7 @@ namespace Horoscope
             v_BChalit.Stretch = Stretch.Fill;
             g_BChalit.Margin = new Thickness(mx, my, mr, mb);
 
-            g_BChalit.Width = width * alci;
+            g_BChalit.Width = width * WidthScale;
             g_BChalit.Height = height * HeightScale;
             g_BChalit.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -313,8 +313,8 @@ namespace Horoscope
             txtblck = new TextBlock();
             txtblck.FontSize = TitleFontSize2;
             txtblck.FontFamily = Fonts.TextFamily06;
-            txtblck.FontWeight = amsk(Fonts.TextStyle06);
-            txtblck.FontStyle = amsj(Fonts.TextStyle06);
+            txtblck.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtblck.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txtblck.HorizontalAlignment = HorizontalAlignment.Center;
             txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -338,8 +338,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = HeaderFontSize;
                 txtblck.FontFamily = Fonts.TextFamily08;
-                txtblck.FontWeight = amsk(Fonts.TextStyle08);
-                txtblck.FontStyle = amsj(Fonts.TextStyle08);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, i);
@@ -363,8 +363,8 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 0);
@@ -378,18 +378,18 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily05;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 1);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, albe, 0);
-                // HouseNum[i] is used as an index into akpr, so each value must be a valid index
+                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
+                // HouseNum[i] is used as an index into RasiNames, so each value must be a valid index
                 // into that array.
-                txtblck.Text = akpr[(HouseNum[i])];
+                txtblck.Text = RasiNames[(HouseNum[i])];
                 gBChalit.Children.Add(txtblck);
                 
                 // Chalit Bhava Degree
@@ -399,33 +399,33 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 2);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, albe, 0);
+                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtblck.Text = s_deg;
                 gBChalit.Children.Add(txtblck);
                 // Bhava Cusps Sign
                 txtblck = new TextBlock();
                 txtblck.FontSize = SmallFontSize2;
                 txtblck.FontFamily = Fonts.TextFamily05;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 3);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, albe, 0);
+                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
 
-                // ChalitSign[i] indexes akpr in the same way and must stay within its bounds.
-                txtblck.Text = akpr[(ChalitSign[i])];
+                // ChalitSign[i] indexes RasiNames in the same way and must stay within its bounds.
+                txtblck.Text = RasiNames[(ChalitSign[i])];
                 gBChalit.Children.Add(txtblck);
 
                 //   Bhava Cusps  Degree
@@ -434,27 +434,27 @@ namespace Horoscope
                 txtblck = new TextBlock();
                 txtblck.FontSize = CellFontSize;
                 txtblck.FontFamily = Fonts.TextFamily25;
-                txtblck.FontWeight = amsk(Fonts.TextStyle05);
-                txtblck.FontStyle = amsj(Fonts.TextStyle05);
+                txtblck.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtblck.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtblck, rownum);
                 Grid.SetColumn(txtblck, 4);
                 txtblck.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 txtblck.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtblck.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtblck.Margin = new Thickness(0, 0, albe, 0);
+                txtblck.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtblck.Text = s_deg;
                 gBChalit.Children.Add(txtblck);
             }
 
-            // The border and rule lines are drawn only when albc is set. Otherwise the bare grid
+            // The border and rule lines are drawn only when BordersEnabled is set. Otherwise the bare grid
             // goes straight into the Viewbox.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border bor_chalit_grid = new Border();
                 bor_chalit_grid.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 bor_chalit_grid.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bor_chalit_grid.CornerRadius = new CornerRadius(albg);
+                bor_chalit_grid.CornerRadius = new CornerRadius(BorderRadius);
                 int cnt_of_col = 4;
                 // rownum + 1 is the total row count, 15 after the loop, so the vertical rules
                 // reach the last house row.

@@ -54,22 +54,22 @@ namespace Horoscope
             // With Day fixed at 1, this equals the number of days in the month. For example, a
             // 31-day month gives 31 - 1 + 1 = 31 rows.
             int daysdelt = daysg - CurDt_Ascend_Panchanga1.Day + 1;
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1] };
             string strOut;
             // DBMonthNm is indexed from zero, so January (Month 1) maps to entry 0.
-            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[1].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[CurDt_Ascend_Panchanga1.Month - 1] + separatorText + "   " + CurDt_Ascend_Panchanga1.Year;
+            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[1].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[CurDt_Ascend_Panchanga1.Month - 1] + separatorText + "   " + CurDt_Ascend_Panchanga1.Year;
             b.Append(strOut + "\r\n");
             // dbmoonas is an output of CallAscEndingReport, so that call has to run before this
             // line formats it.
             mn1.FormatHourMinuteSecondRound(dbmoonas, out strOut);
-            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[14].Trim() + " " + akth + " " + strOut;
+            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim() + " " + Colon + " " + strOut;
             b.Append(strOut + "\r\n");
-            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
-                   + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
-                   "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
-                   + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
-                   "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " " + akth + " " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
-                   + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " " + Colon + " " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
+                   + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
+                   "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " " + Colon + " " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
+                   + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
+                   "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " " + Colon + " " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
+                   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
             b.Append(strOut + "\r\n\r\n");
             // Two tabs follow the date heading because every data row has two cells before the
             // sign times: the date and the weekday. The second heading lines up over the first
@@ -127,9 +127,9 @@ namespace Horoscope
                     {
                         mn1.FormatDegreeMinuteSecond(dbtarray[bloop], out strOut);
                     }
-                    // Colons in the formatted time are replaced with akth, the same separator used
+                    // Colons in the formatted time are replaced with Colon, the same separator used
                     // in the header lines.
-                    strOut = strOut.Replace(":", akth);
+                    strOut = strOut.Replace(":", Colon);
                     b.Append(strOut + "\t");
                 }
             }
@@ -162,42 +162,42 @@ namespace Horoscope
             // The order of these headings is the order in which the row cells are written below.
             // Adding or moving a column means changing both places together.
             Latitudes = new string[15] {
-            GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0],						/*! (1), Astro Graphics !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1],					/*! (2), Sunrise  !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[2],					/*! (3), Sunset  !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[3],					/*! (4), Noon  !*/
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0],						/*! (1), Astro Graphics !*/
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1],					/*! (2), Sunrise  !*/
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2],					/*! (3), Sunset  !*/
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3],					/*! (4), Noon  !*/
 
 		   /*! (5), Nakshatra nada prEndovati  !*/
-		   GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[3],
+		   GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3],
 		    /*! (6), Nak nadi ghatika   !*/
-		  GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[1],
+		  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1],
 		    /*! (7), Ending  !*/
-		     GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
+		     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
 		    /*! (8), Saka   !*/
-		     GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[7] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
+		     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
 		    /*! (9), Maha  !*/
-		     GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
+		     GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
 		    /*! (10), Vikrama   !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[6] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0],
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[6] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
 		    /*! (11), Saka   !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
 		    /*! (12), Maha   !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
 		    /*! (13), Ayanam   !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[2],
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[2],
 		     /*! (14), Rtuhu / Season  !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[3],
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[3],
 		   /*! (15), Maasam   !*/
-		    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[4]};
+		    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[4]};
             string strOut;
-            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[CurDt_Ascend_Panchanga1.Month - 1] + ",   " + CurDt_Ascend_Panchanga1.Year;
+            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[CurDt_Ascend_Panchanga1.Month - 1] + ",   " + CurDt_Ascend_Panchanga1.Year;
             b.Append(strOut + "\r\n");
-            strOut = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
-              + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
-              "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
-              + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
-              "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
-              + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+            strOut = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
+              + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
+              "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
+              + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
+              "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
+              + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
             b.Append(strOut + "\r\n\r\n");
             // Headings are separated by single tabs. Rows below sometimes write a double tab,
             // which leaves an empty cell after the era-year column.
@@ -323,23 +323,23 @@ namespace Horoscope
                     strOut = "";
 
                 b.Append(strOut + "\t");
-                // The indices in tables 13, 15 and 14 select entries from akre, akto and akrd.
+                // The indices in tables 13, 15 and 14 select entries from SeasonNames, AyanNames and GolaNames.
                 // Each value must fall within the bounds of its array.
                 if (htarraylist[13].Contains(iloop))
-                    strOut = akre[Convert.ToInt32(htarraylist[13][iloop])];
+                    strOut = SeasonNames[Convert.ToInt32(htarraylist[13][iloop])];
                 else
                     strOut = "";
 
                 b.Append(strOut + "\t");
                 if (htarraylist[15].Contains(iloop))
-                    strOut = akto[Convert.ToInt32(htarraylist[15][iloop])];
+                    strOut = AyanNames[Convert.ToInt32(htarraylist[15][iloop])];
                 else
                     strOut = "";
 
                 b.Append(strOut + "\t");
                 strOut = "";
                 if (htarraylist[14].Contains(iloop))
-                    strOut = akrd[Convert.ToInt32(htarraylist[14][iloop])];
+                    strOut = GolaNames[Convert.ToInt32(htarraylist[14][iloop])];
 
                 b.Append(strOut + "\t");
             }
@@ -381,71 +381,71 @@ namespace Horoscope
 
             string strName;
             Latitudes = new string[27] {
-            GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0],			/*! (1), Astro Graphics !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1],		/*! (2), Sunrise  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[2],		/*! (3), Sunset  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[3],		/*! (4), NOON  !*/
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0],			/*! (1), Astro Graphics !*/
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1],		/*! (2), Sunrise  !*/
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2],		/*! (3), Sunset  !*/
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3],		/*! (4), NOON  !*/
 
 			/*! (5), NakNada   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[8],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[8],
 			/*! (6), nadi   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[3],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3],
 			/*! (7), Ngatiaka   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[1],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1],
 			 /*! (8), Ending  !*/
-			 GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
+			 GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
 			  /*! (9), Nakshatra Day   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangNakshatra"), ref akum)[3],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangNakshatra"), ref LanguageResources)[3],
 			 /*! (10), Ending  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
 			 /*! (11), Day Lord  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[5],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[5],
 			 /*! (12), Ending  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
 			 /*! (13), Moon Rasi  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[6],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[6],
 			 /*! (14), Ending  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
 			 /*! (15), Aarambam  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],
 
 			/*! (16), Vedanta Navari  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[9],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[9],
 			/*! (17), Moon Rise  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangMoonRise"), ref akum)[2],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[2],
 			/*! (18), Moon Set  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangMoonRise"), ref akum)[3],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[3],
 
 			 /*! (19), Shaka   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[7] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[7] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
 			/*! (20), Saka   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
 			/*! (21), Maha   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
 
 			 /*! (22), Vikrama   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("AstroCalendarTypeNm"), ref akum)[6]  + " " + GlobalState.ExpandTemplateSegments(akum.GetString("Samvat"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[6]  + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Samvat"), ref LanguageResources)[0],
 			/*! (23), Saka   !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("Saka"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Saka"), ref LanguageResources)[0],
 			/*! (24), Maha  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("Mah"), ref akum)[0],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Mah"), ref LanguageResources)[0],
 
 			      /*! (25), Ayanam  !*/
-			    GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[2],
+			    GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[2],
 			     /*! (26), Rutuhu  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[3],
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[3],
 				 /*! (27), Maasam  !*/
-			GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[4]};
+			GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[4]};
 
-            strName = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[CurDt_Ascend_Panchanga2.Month - 1] + ",   " + CurDt_Ascend_Panchanga2.Year;
+            strName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[CurDt_Ascend_Panchanga2.Month - 1] + ",   " + CurDt_Ascend_Panchanga2.Year;
 
             b.Append(strName + "\r\n");
-            strName = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
-                  + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
-                  "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
-                  + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
-                  "  " + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
-                  + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
+            strName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + DallaRa.GlobalFunction.ActiveSet.Latitude.LatLongToStrShort()
+                  + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Latitude.Direction)] +
+                  "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + DallaRa.GlobalFunction.ActiveSet.Longitude.LatLongToStrShort()
+                  + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Longitude.Direction)] +
+                  "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + DallaRa.GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " "
+                  + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(DallaRa.GlobalFunction.ActiveSet.Zone.Direction)];
             b.Append(strName + "\r\n\r\n");
             for (byte bloop = 0; bloop < Latitudes.Length; bloop++)
             {
@@ -612,12 +612,12 @@ namespace Horoscope
 
                 if (htarraylist[15].Contains(iloop))
                 {
-                    // The name from akpr is looked up by the table 14 index, but it is gated by a
+                    // The name from RasiNames is looked up by the table 14 index, but it is gated by a
                     // nonzero time in table 15.
                     if (Math.Abs(Convert.ToDouble(htarraylist[15][iloop])) > 0)
                     {
                         if (htarraylist[14].Contains(iloop))
-                            strName = akpr[Convert.ToInt32(htarraylist[14][iloop])];
+                            strName = RasiNames[Convert.ToInt32(htarraylist[14][iloop])];
                         else
                             strName = "";
                     }
@@ -694,19 +694,19 @@ namespace Horoscope
                 b.Append(strName + "\t");
 
                 if (htarraylist[22].Contains(iloop))
-                    strName = akre[Convert.ToInt32(htarraylist[22][iloop])];
+                    strName = SeasonNames[Convert.ToInt32(htarraylist[22][iloop])];
                 else
                     strName = "";
                 b.Append(strName + "\t");
 
                 if (htarraylist[24].Contains(iloop))
-                    strName = akto[Convert.ToInt32(htarraylist[24][iloop])];
+                    strName = AyanNames[Convert.ToInt32(htarraylist[24][iloop])];
                 else
                     strName = "";
                 b.Append(strName + "\t");
                 strName = "";
                 if (htarraylist[23].Contains(iloop))
-                    strName = akrd[Convert.ToInt32(htarraylist[23][iloop])];
+                    strName = GolaNames[Convert.ToInt32(htarraylist[23][iloop])];
                 else
                     strName = "";
                 b.Append(strName + "\t");

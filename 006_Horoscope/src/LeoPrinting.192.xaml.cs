@@ -32,8 +32,8 @@ namespace Horoscope
             System.Data.DataRow[] subCategoryRows = subCategoryTable.Select(("SubIndex=" + this.subIndex));
             string subCategory = subCategoryRows[0]["SubCategory"].ToString();
             b.Append((subCategory + "\r\n\r\n"));
-            string[] pakshaNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("TablesPakshaNm"), ref this.akum);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("PanchKaranTithiNm3"), ref this.akum);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TablesPakshaNm"), ref this.LanguageResources);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PanchKaranTithiNm3"), ref this.LanguageResources);
             // Only the pairs (1,4) and (20,1) skip this block and fall through to the score layout
             // after it.
             if (((this.CategoryIndex != 1) || (this.subIndex != 4)))
@@ -43,20 +43,20 @@ namespace Horoscope
                     // Fourteen headings: ten go on the first header line and the last four (10 to
                     // 13) on the second, which is why the loop below stops at Length - 4.
                     this.Latitudes = new string[] {
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("Date"), ref this.akum)[0],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("Day1"), ref this.akum)[0],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[8],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("Tithi"), ref this.akum)[0],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[7],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[5],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[0],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[10],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[1],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[2],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[9],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[10],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
-                            GlobalState.ExpandTemplateSegments(this.akum.GetString("tHouseSignificators"), ref this.akum)[0]};
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Date"), ref this.LanguageResources)[0],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[8],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Tithi"), ref this.LanguageResources)[0],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[7],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[5],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[0],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[10],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[1],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[2],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[9],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[10],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
+                            GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tHouseSignificators"), ref this.LanguageResources)[0]};
                     int dateRow = 0;
                     for (byte column = 0; (column < (this.Latitudes.Length - 4)); column = ((byte)(column + 1)))
                     {
@@ -100,17 +100,17 @@ namespace Horoscope
                         {
                             month = date.Month;
                             year = date.Year;
-                            // akst is indexed by month - 1, so the parsed month is expected to run
+                            // MonthNames is indexed by month - 1, so the parsed month is expected to run
                             // from 1 to 12.
-                            b.Append((((this.akst[(month - 1)] + this.akte) + year) + "\r\n"));
+                            b.Append((((this.MonthNames[(month - 1)] + this.separatorText) + year) + "\r\n"));
                         }
                         this.bestTimeIndex = 0;
-                        this.akze = dateRow;
+                        this.SelectedDateIndex = dateRow;
                         // Filling the time table for this date also fills timeBuffer and
                         // timeIndexes, which the inner loop reads per slot; this call must come
                         // before that loop.
-                        this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, out this.timeIndexes);
-                        this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.akze, 0);
+                        this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
+                        this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.SelectedDateIndex, 0);
                         // The count restarts per date so only the first usable slot of the day
                         // prints the date and weekday; later slots get four blank cells in their
                         // place.
@@ -125,8 +125,8 @@ namespace Horoscope
                                 // Sets CurrentIndex to the Alf entry for this slot; the start time
                                 // is read from the entry before it (CurrentIndex - 1) and the end
                                 // time from this one, so CurrentIndex must be at least 1 here.
-                                this.muhurtaProcess.ShowTimesKundli(this.akze, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
-                                this.recordResult = this.muhurtaProcess.SetRecForMuArr(7, this.akze, this.bestTimeIndex);
+                                this.muhurtaProcess.ShowTimesKundli(this.SelectedDateIndex, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
+                                this.recordResult = this.muhurtaProcess.SetRecForMuArr(7, this.SelectedDateIndex, this.bestTimeIndex);
                                 text = this.timeTable.Rows[slot][0].ToString();
                                 slotCount = ((slotCount + 1));
                                 if ((slotCount == 1))
@@ -140,11 +140,11 @@ namespace Horoscope
                                 }
                                 time.NumToTmType(this.muhurtaProcess.Alf[(this.CurrentIndex - 1)].ToTime);
                                 text = time.TimeToStr();
-                                text = text.Replace(":", this.akth);
+                                text = text.Replace(":", this.Colon);
                                 b.Append((text + "\t"));
                                 time.NumToTmType(this.muhurtaProcess.Alf[this.CurrentIndex].ToTime);
                                 text = time.TimeToStr();
-                                text = text.Replace(":", this.akth);
+                                text = text.Replace(":", this.Colon);
                                 b.Append((text + "\t"));
                                 text = (this.timeTable.Rows[slot][2].ToString() + "%");
                                 b.Append((text + "\t"));
@@ -176,11 +176,11 @@ namespace Horoscope
                                     text = (text + (" " + number.ToString()));
                                 }
                                 b.Append((text + "\t"));
-                                b.Append((this.akpr[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[2]] + "\t\t"));
+                                b.Append((this.RasiNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[2]] + "\t\t"));
                                 b.Append((this.NakshatraNames3[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Nakshatra[2]] + "\t\t"));
                                 b.Append((this.YogaNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Yoga] + "\t\t"));
                                 b.Append((this.KaranNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Karan] + "\t\t"));
-                                b.Append((this.akpr[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[1]] + "\t\t"));
+                                b.Append((this.RasiNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[1]] + "\t\t"));
                                 // The house is counted from the lagna to the sign at Rasi[2],
                                 // wrapping round twelve signs and shown starting at 1; for example
                                 // sign 2 with lagna 10 gives (2 - 10 + 12) % 12 = 4, printed as
@@ -198,21 +198,21 @@ namespace Horoscope
             // index 10, so the second-line headings move to 11 through 14 while the first line
             // still takes Length - 4 of them.
             this.Latitudes = new string[] {
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("Date"), ref this.akum)[0],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("Day1"), ref this.akum)[0],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[8],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("Tithi"), ref this.akum)[0],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[7],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[5],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[0],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaCommonStr"), ref this.akum)[10],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[1],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroPlanetNm3"), ref this.akum)[2],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("MuOptionStr1"), ref this.akum)[30],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[9],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuTimesTopHead"), ref this.akum)[10],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("tPlanetDegree"), ref this.akum)[3],
-                    GlobalState.ExpandTemplateSegments(this.akum.GetString("tHouseSignificators"), ref this.akum)[0]};
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Date"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[8],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("Tithi"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[7],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[5],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[0],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaCommonStr"), ref this.LanguageResources)[10],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[1],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroPlanetNm3"), ref this.LanguageResources)[2],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MuOptionStr1"), ref this.LanguageResources)[30],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[9],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuTimesTopHead"), ref this.LanguageResources)[10],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[3],
+                    GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tHouseSignificators"), ref this.LanguageResources)[0]};
             int rowIndex = 0;
             for (byte headerIndex = 0; (headerIndex < (this.Latitudes.Length - 4)); headerIndex = ((byte)(headerIndex + 1)))
             {
@@ -253,20 +253,20 @@ namespace Horoscope
                 {
                     currentMonth = rowDate.Month;
                     currentYear = rowDate.Year;
-                    b.Append((((this.akst[(currentMonth - 1)] + this.akte) + currentYear) + "\r\n"));
+                    b.Append((((this.MonthNames[(currentMonth - 1)] + this.separatorText) + currentYear) + "\r\n"));
                 }
                 this.bestTimeIndex = 0;
-                this.akze = rowIndex;
-                this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, out this.timeIndexes);
-                this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.akze, 0);
+                this.SelectedDateIndex = rowIndex;
+                this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
+                this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.SelectedDateIndex, 0);
                 slotNumber = 0;
                 for (int timeRow = 0; (timeRow < this.timeTable.Rows.Count); timeRow = ((timeRow + 1)))
                 {
                     if ((this.timeBuffer[timeRow] != 1))
                     {
                         this.bestTimeIndex = timeRow;
-                        this.muhurtaProcess.ShowTimesKundli(this.akze, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
-                        this.recordResult = this.muhurtaProcess.SetRecForMuArr(7, this.akze, this.bestTimeIndex);
+                        this.muhurtaProcess.ShowTimesKundli(this.SelectedDateIndex, this.bestTimeIndex, out this.kundliBuffer, out this.CurrentIndex);
+                        this.recordResult = this.muhurtaProcess.SetRecForMuArr(7, this.SelectedDateIndex, this.bestTimeIndex);
                         cellText = this.timeTable.Rows[timeRow][0].ToString();
                         slotNumber = ((slotNumber + 1));
                         if ((slotNumber == 1))
@@ -280,11 +280,11 @@ namespace Horoscope
                         }
                         rowTime.NumToTmType(this.muhurtaProcess.Alf[(this.CurrentIndex - 1)].ToTime);
                         cellText = rowTime.TimeToStr();
-                        cellText = cellText.Replace(":", this.akth);
+                        cellText = cellText.Replace(":", this.Colon);
                         b.Append((cellText + "\t"));
                         rowTime.NumToTmType(this.muhurtaProcess.Alf[this.CurrentIndex].ToTime);
                         cellText = rowTime.TimeToStr();
-                        cellText = cellText.Replace(":", this.akth);
+                        cellText = cellText.Replace(":", this.Colon);
                         b.Append((cellText + "\t"));
                         cellText = (this.timeTable.Rows[timeRow][2].ToString() + "%");
                         b.Append((cellText + "\t"));
@@ -314,11 +314,11 @@ namespace Horoscope
                             cellText = (cellText + (" " + tithiNumber.ToString()));
                         }
                         b.Append((cellText + "\t"));
-                        b.Append((this.akpr[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[2]] + "\t\t"));
+                        b.Append((this.RasiNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[2]] + "\t\t"));
                         b.Append((this.NakshatraNames3[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Nakshatra[2]] + "\t\t"));
                         b.Append((this.YogaNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Yoga] + "\t\t"));
                         b.Append((this.KaranNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Karan] + "\t\t"));
-                        b.Append((this.akpr[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[1]] + "\t\t"));
+                        b.Append((this.RasiNames[this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[1]] + "\t\t"));
                         // This reuses tithiNumber to hold the house offset, which is the same
                         // lagna-relative count, wrapped to 0 to 11 and printed from 1.
                         tithiNumber = ((((this.muhurtaProcess.Alf[this.CurrentIndex].MuArr.Rasi[2] - this.muhurtaProcess.Alf[this.CurrentIndex].Lagna) + 12) % 12));

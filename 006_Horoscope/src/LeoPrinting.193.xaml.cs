@@ -104,7 +104,7 @@ namespace Horoscope
                         rowNo += 1;
                         DtType value = (DtType)result[srNo];
                         // FormatDegreeMinuteSecond turns the numeric start value into
-                        // colon-separated text. Colons are later replaced with akth when printing.
+                        // colon-separated text. Colons are later replaced with Colon when printing.
                         myMapper.FormatDegreeMinuteSecond(Convert.ToDouble(result_valueS[srNo]), out strValue);
                         dr["Month"] = value.Month;
                         dr["Year"] = value.Year;
@@ -669,19 +669,19 @@ namespace Horoscope
 
 
 
-            // The month name is indexed from zero, so month 1 uses akst[0]. The header line has
+            // The month name is indexed from zero, so month 1 uses MonthNames[0]. The header line has
             // the form "month separator year", followed by a blank line.
-            b.Append(akst[inp.Month - 1] + " " + Separator + " " + inp.Year + "\r\n\r\n");
+            b.Append(MonthNames[inp.Month - 1] + " " + Separator + " " + inp.Year + "\r\n\r\n");
             // Latitudes is reused here as a scratch array for header text. It holds two captions
             // taken from segments 3 and 4 of the PrnPanchEclipseRpt template, and each is followed
             // by three tabs.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEclipseRpt"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEclipseRpt"), ref akum)[4] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEclipseRpt"), ref LanguageResources)[4] };
             for (int i = 0; i < Latitudes.Length; i++)
                 b.Append(Latitudes[i] + "\t\t\t");
             b.Append("\r\n");
             // These are three column captions, for date, day and time, built from template
             // segments.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("GhatiStrings"), ref akum)[1] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("GhatiStrings"), ref akum)[2] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GhatiStrings"), ref LanguageResources)[2] };
             // j % 3 runs 0, 1, 2, 0, 1, 2, so the three captions are written twice: once for the
             // start half and once for the end half of each line.
             for (int j = 0; j < 6; j++)
@@ -690,9 +690,9 @@ namespace Horoscope
             // The position of each heading must match the myBit value of its block. Index 0 heads
             // Type 1, the Bhadra rows, and index 8 heads Type 9. Reordering either list without
             // the other mislabels the sections.
-            string[] Reprts = new string[] {GlobalState.ExpandTemplateSegments(akum.GetString("ReportsOptNm"), ref akum)[11],GlobalState.ExpandTemplateSegments(akum.GetString("ReportsOptNm"), ref akum)[12],GlobalState.ExpandTemplateSegments(akum.GetString("ReportsOptNm"), ref akum)[10],
-                   GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[0],GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[2],GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[4],
-                   GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[3],GlobalState.ExpandTemplateSegments(akum.GetString("TablesGoodYoga"), ref akum)[5],GlobalState.ExpandTemplateSegments(akum.GetString("PanchOthersYogaNm"), ref akum)[0]};
+            string[] Reprts = new string[] {GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[11],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[12],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ReportsOptNm"), ref LanguageResources)[10],
+                   GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[0],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[2],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[4],
+                   GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[3],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesGoodYoga"), ref LanguageResources)[5],GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchOthersYogaNm"), ref LanguageResources)[0]};
             // Sections print in fixed Type order, from 1 to 9. A Type with no rows gets no heading
             // and no lines.
             for (VarNo = 1; VarNo <= 9; VarNo++)
@@ -725,9 +725,9 @@ namespace Horoscope
                         strValue = Separator+Separator+Separator;
                     }
                     b.Append(strValue + "\t");
-                    // The colons in the formatted time are swapped for the akth marker. For
-                    // example, a time of 10:25:30 prints with akth between its parts.
-                    strValue = dRow[_cnt]["StartTime"].ToString().Replace(":", akth);
+                    // The colons in the formatted time are swapped for the Colon marker. For
+                    // example, a time of 10:25:30 prints with Colon between its parts.
+                    strValue = dRow[_cnt]["StartTime"].ToString().Replace(":", Colon);
                     if (dRow[_cnt]["StartTime"].ToString() == "")
                     {
                         strValue = Separator+Separator+Separator;
@@ -746,7 +746,7 @@ namespace Horoscope
                         strValue = Separator+Separator+Separator;
                     }
                     b.Append(strValue + "\t");
-                    strValue = dRow[_cnt]["EndTime"].ToString().Replace(":", akth);
+                    strValue = dRow[_cnt]["EndTime"].ToString().Replace(":", Colon);
                     if (dRow[_cnt]["EndTime"].ToString() == "")
                     {
                         strValue =Separator+Separator+Separator;

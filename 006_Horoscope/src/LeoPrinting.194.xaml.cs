@@ -120,7 +120,7 @@ namespace Horoscope
             lTithi = Convert.ToInt32(r[0]["Value"]);
             if (lTithi == 30)
                 lTithi = 16;
-            b.Append("\r\n" + Latitudes[0] + "\t\t" + lTithis[lTithi - 1] + "\t\t" + r[0]["Time"].ToString().Replace(":", akth) + " " + lRd + " " + lThen + " ");
+            b.Append("\r\n" + Latitudes[0] + "\t\t" + lTithis[lTithi - 1] + "\t\t" + r[0]["Time"].ToString().Replace(":", Colon) + " " + lRd + " " + lThen + " ");
             // The next lunar day wraps within one fortnight. For example, 15 + 1 = 16 gives 16 mod
             // 15 = 1, and 30 + 1 = 31 gives 1. Values of 15 or less after the increment are used
             // unchanged.
@@ -131,48 +131,48 @@ namespace Horoscope
             // A second row carries the end time of the following lunar day. Without it the line
             // stops after that day's name.
             if (r.Length > 1)
-                b.Append(r[1]["Time"].ToString().Replace(":", akth) + " " + lRd);
+                b.Append(r[1]["Time"].ToString().Replace(":", Colon) + " " + lRd);
 
             r = lPanchDailyTable.Select("Category='Nakshatra' and Name='Moon'", "SNO ASC");
             // Mansion values index NakshatraNames3 directly, from 0, unlike the 1-based day, month
             // and fortnight lookups above.
             int lNak = Convert.ToInt32(r[0]["Value"]);
-            b.Append("\r\n" + Latitudes[1] + "\t\t" + NakshatraNames3[lNak] + "\t\t" + r[0]["Time"].ToString().Replace(":", akth) + " " + lRd + " " + lThen + " ");
+            b.Append("\r\n" + Latitudes[1] + "\t\t" + NakshatraNames3[lNak] + "\t\t" + r[0]["Time"].ToString().Replace(":", Colon) + " " + lRd + " " + lThen + " ");
             lNak = Convert.ToInt32(r[0]["Value"]) + 1;
             // Wraps the following mansion into the range 0..26. For example, 26 + 1 = 27 becomes
             // 0, so the first name follows the last.
             lNak = (int)CalculationHelpers.FloorRemainderFloat(lNak, 27f);
             b.Append(NakshatraNames3[lNak] + " ");
             if (r.Length > 1)
-                b.Append(r[1]["Time"].ToString().Replace(":", akth) + " " + lRd);
+                b.Append(r[1]["Time"].ToString().Replace(":", Colon) + " " + lRd);
 
             r = lPanchDailyTable.Select("Category='Yoga'", "SNO ASC");
             int lYoga = Convert.ToInt32(r[0]["Value"]);
-            b.Append("\r\n" + Latitudes[2] + "\t\t" + YogaNames[lYoga] + "\t\t" + r[0]["Time"].ToString().Replace(":", akth) + " " + lRd + " " + lThen + " ");
+            b.Append("\r\n" + Latitudes[2] + "\t\t" + YogaNames[lYoga] + "\t\t" + r[0]["Time"].ToString().Replace(":", Colon) + " " + lRd + " " + lThen + " ");
             lYoga = Convert.ToInt32(r[0]["Value"]) + 1;
             // Wraps the same way as the mansion: 26 + 1 becomes 0.
             lYoga = (int)CalculationHelpers.FloorRemainderFloat(lYoga, 27f);
             b.Append(YogaNames[lYoga] + " ");
             if (r.Length > 1)
-                b.Append(r[1]["Time"].ToString().Replace(":", akth) + " " + lRd);
+                b.Append(r[1]["Time"].ToString().Replace(":", Colon) + " " + lRd);
 
             r = lPanchDailyTable.Select("Category='Karan'", "SNO ASC");
             int lKaran = Convert.ToInt32(r[0]["Value"]);
-            b.Append("\r\n" + Latitudes[3] + "\t\t" + KaranNames[lKaran - 1] + "\t\t" + r[0]["Time"].ToString().Replace(":", akth) + " " + lRd + " " + lThen + " ");
+            b.Append("\r\n" + Latitudes[3] + "\t\t" + KaranNames[lKaran - 1] + "\t\t" + r[0]["Time"].ToString().Replace(":", Colon) + " " + lRd + " " + lThen + " ");
             // The karana line always reads a second row, so this category must return at least two
             // rows. A third row adds one more "then" step.
             lKaran = Convert.ToInt32(r[1]["Value"]);
-            b.Append(KaranNames[lKaran - 1] + " " + r[1]["Time"].ToString().Replace(":", akth) + " " + lRd);
+            b.Append(KaranNames[lKaran - 1] + " " + r[1]["Time"].ToString().Replace(":", Colon) + " " + lRd);
             if (r.Length > 2)
             {
                 lKaran = Convert.ToInt32(r[2]["Value"]);
-                b.Append(" " + lThen + " " + KaranNames[lKaran - 1] + " " + r[2]["Time"].ToString().Replace(":", akth) + " " + lRd);
+                b.Append(" " + lThen + " " + KaranNames[lKaran - 1] + " " + r[2]["Time"].ToString().Replace(":", Colon) + " " + lRd);
             }
 
             r = lPanchDailyTable.Select("Category='Rasi' and Name='Moon'", "SNO ASC");
             int lRasi = Convert.ToInt32(r[0]["Value"]);
-            b.Append("\r\n" + Latitudes[4] + "\t\t" + akpr[lRasi] + "\t\t");
-            string lVarjyam = r[0]["Time"].ToString().Replace(":", akth);
+            b.Append("\r\n" + Latitudes[4] + "\t\t" + RasiNames[lRasi] + "\t\t");
+            string lVarjyam = r[0]["Time"].ToString().Replace(":", Colon);
             // An empty time means the moon stays in one sign all day. In that case "---" is
             // printed and the following sign is left out.
             if (lVarjyam == "")
@@ -184,17 +184,17 @@ namespace Horoscope
                 lRasi = Convert.ToInt32(r[0]["Value"]) + 1;
                 // The following sign wraps within 12. For example, 11 + 1 = 12 becomes 0.
                 lRasi = (int)CalculationHelpers.FloorRemainderFloat(lRasi, 12f);
-                b.Append(akpr[lRasi] + " ");
+                b.Append(RasiNames[lRasi] + " ");
                 if (r.Length > 1)
-                    b.Append(r[1]["Time"].ToString().Replace(":", akth) + " " + lRd);
+                    b.Append(r[1]["Time"].ToString().Replace(":", Colon) + " " + lRd);
             }
 
             r = lPanchDailyTable.Select("Category='SunRasi' and Name='Niryan'", "SNO ASC");
             lRasi = Convert.ToInt32(r[0]["Value"]);
-            b.Append("\r\n" + Latitudes[5] + Separator + akpr[lRasi] + "\t\t");
+            b.Append("\r\n" + Latitudes[5] + Separator + RasiNames[lRasi] + "\t\t");
             r = lPanchDailyTable.Select("Category='SunRasi' and Name='Sayan'", "SNO ASC");
             lRasi = Convert.ToInt32(r[0]["Value"]);
-            b.Append(Latitudes[6] + Separator + akpr[lRasi]);
+            b.Append(Latitudes[6] + Separator + RasiNames[lRasi]);
 
             r = lPanchDailyTable.Select("Category='Nakshatra' and Name='Sun'", "SNO ASC");
             lNak = Convert.ToInt32(r[0]["Value"]);
@@ -206,11 +206,11 @@ namespace Horoscope
 
             r = lPanchDailyTable.Select("Category='Gola'", "SNO ASC");
             lNak = Convert.ToInt32(r[0]["Value"]);
-            b.Append("\r\n" + Latitudes[9] + "\t\t" + akrd[lNak - 1] + " " + Latitudes[9]);
+            b.Append("\r\n" + Latitudes[9] + "\t\t" + GolaNames[lNak - 1] + " " + Latitudes[9]);
 
             r = lPanchDailyTable.Select("Category='Season'", "SNO ASC");
             lNak = Convert.ToInt32(r[0]["Value"]);
-            b.Append("\r\n" + Latitudes[10] + "\t\t" + akre[lNak - 1] + " " + Latitudes[10]);
+            b.Append("\r\n" + Latitudes[10] + "\t\t" + SeasonNames[lNak - 1] + " " + Latitudes[10]);
 
 
             string lLable = "GandMool, Bhadra and Panchak";
@@ -231,12 +231,12 @@ namespace Horoscope
                 // with no time.
                 if (r[0]["Name"].ToString() == "GandmoolStart")
                 {
-                    lGandmool = r[0]["Time"].ToString().Replace(":", akth);
+                    lGandmool = r[0]["Time"].ToString().Replace(":", Colon);
                     lGandmool = lPanchLable[0] + " " + lGandmool;
                 }
                 else if (r[0]["Name"].ToString() == "GandmoolEnd")
                 {
-                    lGandmool = r[0]["Time"].ToString().Replace(":", akth);
+                    lGandmool = r[0]["Time"].ToString().Replace(":", Colon);
                     lGandmool = lGandmool + " " + lPanchLable[1];
                 }
                 else
@@ -249,18 +249,18 @@ namespace Horoscope
             // only when it is named BhadraStart; otherwise it is taken as an end.
             if (r.Length > 1)
             {
-                lBhadra = r[0]["Time"].ToString().Replace(":", akth) + Separator + r[1]["Time"].ToString().Replace(":", akth);
+                lBhadra = r[0]["Time"].ToString().Replace(":", Colon) + Separator + r[1]["Time"].ToString().Replace(":", Colon);
             }
             else if (r.Length > 0)
             {
                 if (r[0]["Name"].ToString() == "BhadraStart")
                 {
-                    lBhadra = r[0]["Time"].ToString().Replace(":", akth);
+                    lBhadra = r[0]["Time"].ToString().Replace(":", Colon);
                     lBhadra = lPanchLable[0] + " " + lBhadra;
                 }
                 else
                 {
-                    lBhadra = r[0]["Time"].ToString().Replace(":", akth);
+                    lBhadra = r[0]["Time"].ToString().Replace(":", Colon);
                     lBhadra = lBhadra + " " + lPanchLable[1];
                 }
             }
@@ -272,12 +272,12 @@ namespace Horoscope
 
                 if (r[0]["Name"].ToString() == "PanchakStart")
                 {
-                    lPanchak = r[0]["Time"].ToString().Replace(":", akth);
+                    lPanchak = r[0]["Time"].ToString().Replace(":", Colon);
                     lPanchak = lPanchLable[0] + " " + lPanchak;
                 }
                 else if (r[0]["Name"].ToString() == "PanchakEnd")
                 {
-                    lPanchak = r[0]["Time"].ToString().Replace(":", akth);
+                    lPanchak = r[0]["Time"].ToString().Replace(":", Colon);
                     lPanchak = lPanchak + " " + lPanchLable[1];
                 }
                 else
@@ -292,17 +292,17 @@ namespace Horoscope
             b.Append("\r\n\r\n" + "\t\t\t\t" + lLable);
             Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lSeasons"), ref LanguageStrings2)[3], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[2], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("tPanchangMoonRise"), ref LanguageStrings2)[3] };
             r = lPanchDailyTable.Select("Category='SunRise'", "SNO ASC");
-            lVarjyam = r[0]["Time"].ToString().Replace(":", akth);
+            lVarjyam = r[0]["Time"].ToString().Replace(":", Colon);
             b.Append("\r\n" + Latitudes[0] + "\t\t" + lVarjyam);
             r = lPanchDailyTable.Select("Category='SunSet'", "SNO ASC");
-            lVarjyam = r[0]["Time"].ToString().Replace(":", akth);
+            lVarjyam = r[0]["Time"].ToString().Replace(":", Colon);
             b.Append("\r\n" + Latitudes[1] + "\t\t" + lVarjyam);
 
             r = lPanchDailyTable.Select("Category='MoonRise'", "SNO ASC");
-            lVarjyam = r[0]["Time"].ToString().Replace(":", akth);
+            lVarjyam = r[0]["Time"].ToString().Replace(":", Colon);
             b.Append("\r\n" + Latitudes[2] + "\t\t" + lVarjyam);
             r = lPanchDailyTable.Select("Category='MoonSet'", "SNO ASC");
-            lVarjyam = r[0]["Time"].ToString().Replace(":", akth);
+            lVarjyam = r[0]["Time"].ToString().Replace(":", Colon);
             b.Append("\r\n" + Latitudes[3] + "\t\t" + lVarjyam);
 
 
@@ -315,14 +315,14 @@ namespace Horoscope
             r = lPanchDailyTable.Select("Category='RahuKaal'", "SNO ASC");
             // These three periods always need a start row and an end row; they are not guarded
             // like the yoga entries below.
-            lVarjyam = r[0]["Time"].ToString().Replace(":", akth) + Separator + r[1]["Time"].ToString().Replace(":", akth);
+            lVarjyam = r[0]["Time"].ToString().Replace(":", Colon) + Separator + r[1]["Time"].ToString().Replace(":", Colon);
             b.Append("\r\n" + Latitudes[0] + "\t\t" + lVarjyam);
             r = lPanchDailyTable.Select("Category='GulikKaal'", "SNO ASC");
-            lVarjyam = r[0]["Time"].ToString().Replace(":", akth) + Separator + r[1]["Time"].ToString().Replace(":", akth);
+            lVarjyam = r[0]["Time"].ToString().Replace(":", Colon) + Separator + r[1]["Time"].ToString().Replace(":", Colon);
             b.Append("\r\n" + Latitudes[1] + "\t\t" + lVarjyam);
             r = lPanchDailyTable.Select("Category='YamKaal'", "SNO ASC");
             lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-            b.Append("\r\n" + Latitudes[2] + "\t\t" + lVarjyam.Replace(":", akth));
+            b.Append("\r\n" + Latitudes[2] + "\t\t" + lVarjyam.Replace(":", Colon));
 
             r = lPanchDailyTable.Select("Category='Mrityu'", "SNO ASC");
             // Each optional period is printed only when exactly two rows, a start and an end, are
@@ -330,37 +330,37 @@ namespace Horoscope
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[0] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[0] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='KaalYoga'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[1] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[1] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Dagdha'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[2] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[2] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Vish'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Hutashan'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[4] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[4] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
             r = lPanchDailyTable.Select("Category='Yamghant'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[5] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append("\r\n" + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesBadYoga"), ref LanguageStrings2)[5] + "\t\t" + lVarjyam.Replace(":", Colon));
             }
 
 
@@ -380,88 +380,88 @@ namespace Horoscope
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(Latitudes[0] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(Latitudes[0] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Siddhi'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(Latitudes[1] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(Latitudes[1] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Amrit'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(Latitudes[2] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(Latitudes[2] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Tripuskar'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(Latitudes[3] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(Latitudes[3] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Dwipuskar'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(Latitudes[4] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(Latitudes[4] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='AmritSiddhi'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(Latitudes[5] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(Latitudes[5] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='RaviPushya'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[0] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='GuruPushya'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[1] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='RajPrad'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[2] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[2] + " " + GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PanchOthersYogaNm"), ref LanguageStrings2)[3] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Prashast'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(Latitudes[6] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(Latitudes[6] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='SidhiNakshtra'", "SNO ASC");
             if (r.Length == 2)
             {
                 lVarjyam = r[0]["Time"].ToString() + Separator + r[1]["Time"].ToString();
-                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[9] + "\t\t" + lVarjyam.Replace(":", akth));
+                b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("TablesGoodYoga"), ref LanguageStrings2)[9] + "\t\t" + lVarjyam.Replace(":", Colon));
                 b.Append("\r\n");
             }
             r = lPanchDailyTable.Select("Category='Abhijit' and Name='Day'", "SNO ASC");
             // For Abhijit the Value column holds the start time and the Time column holds the end
             // time of a single row.
             lVarjyam = r[0]["Value"].ToString() + Separator + r[0]["Time"].ToString();
-            b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[12] + "\t\t" + lVarjyam.Replace(":", akth));
+            b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[12] + "\t\t" + lVarjyam.Replace(":", Colon));
             b.Append("\r\n");
             r = lPanchDailyTable.Select("Category='Abhijit' and Name='Night'", "SNO ASC");
             lVarjyam = r[0]["Value"].ToString() + Separator + r[0]["Time"].ToString();
-            b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[13] + "\t\t" + lVarjyam.Replace(":", akth));
+            b.Append(GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("lRahuKaal"), ref LanguageStrings2)[13] + "\t\t" + lVarjyam.Replace(":", Colon));
 
             Hashtable lKaranSet = new Hashtable();
             Hashtable lNakshatraSet = new Hashtable();
@@ -491,7 +491,7 @@ namespace Horoscope
             {
                 lPanchang.SetKaranNm = KaranNames;
                 lPanchang.SetNakshatraNm = NakshatraNames2;
-                lPanchang.SetRasiNm = akpr;
+                lPanchang.SetRasiNm = RasiNames;
                 lPanchang.SetRasiNm3 = SignNames;
                 lPanchang.SetYogaNm = YogaNames;
             }
@@ -511,7 +511,7 @@ namespace Horoscope
                     // Only chart type 1 swaps the time colon and the commas inside each entry. The
                     // other types append the entries unchanged.
                     if (ChartType == 1)
-                        lString += lKaranSet[i].ToString().Replace(":", akth).Replace(",", separatorText) + separatorText + " ";
+                        lString += lKaranSet[i].ToString().Replace(":", Colon).Replace(",", separatorText) + separatorText + " ";
                     else
                         lString += lKaranSet[i].ToString() + separatorText + " ";
                 }
@@ -521,7 +521,7 @@ namespace Horoscope
                 for (int i = 0; i < lNakshatraSet.Count; i++)
                 {
                     if (ChartType == 1)
-                        lString += lNakshatraSet[i].ToString().Replace(":", akth).Replace(",", separatorText) + separatorText + " ";
+                        lString += lNakshatraSet[i].ToString().Replace(":", Colon).Replace(",", separatorText) + separatorText + " ";
                     else
                         lString += lNakshatraSet[i].ToString() + separatorText + " ";
                 }
@@ -531,7 +531,7 @@ namespace Horoscope
                 for (int i = 0; i < lRasiSet.Count; i++)
                 {
                     if (ChartType == 1)
-                        lString += lRasiSet[i].ToString().Replace(":", akth).Replace(",", separatorText) + separatorText + " ";
+                        lString += lRasiSet[i].ToString().Replace(":", Colon).Replace(",", separatorText) + separatorText + " ";
                     else
                         lString += lRasiSet[i].ToString() + separatorText + " ";
                 }
@@ -541,7 +541,7 @@ namespace Horoscope
                 for (int i = 0; i < lRasi3Set.Count; i++)
                 {
                     if (ChartType == 1)
-                        lString += lRasi3Set[i].ToString().Replace(":", akth).Replace(",", separatorText) + separatorText + " ";
+                        lString += lRasi3Set[i].ToString().Replace(":", Colon).Replace(",", separatorText) + separatorText + " ";
                     else
 
                         lString += lRasi3Set[i].ToString() + separatorText + " ";
@@ -552,7 +552,7 @@ namespace Horoscope
                 for (int i = 0; i < lYogaSet.Count; i++)
                 {
                     if (ChartType == 1)
-                        lString += lYogaSet[i].ToString().Replace(":", akth).Replace(",", separatorText) + separatorText + " ";
+                        lString += lYogaSet[i].ToString().Replace(":", Colon).Replace(",", separatorText) + separatorText + " ";
                     else
                         lString += lYogaSet[i].ToString() + separatorText + " ";
                 }

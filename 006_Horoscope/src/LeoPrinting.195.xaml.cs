@@ -589,8 +589,8 @@ namespace Horoscope {
 						// An entry line holds the name, weekday and date, separated by double
 						// tabs. The weekday comes from WeekdayNames indexed by Vaar. The day is
 						// padded to two digits, so 5 prints as "05". The month name comes from
-						// akst, indexed MonthNo-1, so MonthNo is expected to be 1 to 12.
-						b.Append(drLst[j]["FestivalValue"].ToString() + "\t\t" + WeekdayNames[System.Convert.ToInt32(drLst[j]["Vaar"])] + "\t\t" + string.Format("{0:D2}", System.Convert.ToInt32(drLst[j]["Date"])) + " " + akst[System.Convert.ToInt32(drLst[j]["MonthNo"]) - 1] + "\r\n");
+						// MonthNames, indexed MonthNo-1, so MonthNo is expected to be 1 to 12.
+						b.Append(drLst[j]["FestivalValue"].ToString() + "\t\t" + WeekdayNames[System.Convert.ToInt32(drLst[j]["Vaar"])] + "\t\t" + string.Format("{0:D2}", System.Convert.ToInt32(drLst[j]["Date"])) + " " + MonthNames[System.Convert.ToInt32(drLst[j]["MonthNo"]) - 1] + "\r\n");
 					}
 				}
 			} 

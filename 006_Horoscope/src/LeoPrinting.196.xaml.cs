@@ -27,13 +27,13 @@ namespace Horoscope
 			int festivalCount = 0;
 			this.LoadDtTypes();
 			DallaRa.DtType startDate = default(DallaRa.DtType);
-			startDate.Day = this.alaa.Day;
-			startDate.Month = this.alaa.Month;
-			startDate.Year = this.alaa.Year;
+			startDate.Day = this.StartDate.Day;
+			startDate.Month = this.StartDate.Month;
+			startDate.Year = this.StartDate.Year;
 			DallaRa.DtType endDate = default(DallaRa.DtType);
-			endDate.Day = this.alab.Day;
-			endDate.Month = this.alab.Month;
-			endDate.Year = this.alab.Year;
+			endDate.Day = this.EndDate.Day;
+			endDate.Month = this.EndDate.Month;
+			endDate.Year = this.EndDate.Year;
 			string reportKey = "";
 			DallaRa.Panchang panchang = new DallaRa.Panchang();
 			DataTable dataTable = new DataTable();
@@ -123,7 +123,7 @@ namespace Horoscope
 			currentMonth = 0;
 			for (int j = 0; j < dataTable.Rows.Count; j++)
 			{
-				// Column 3 is MonthNo and column 4 is Year. The month heading text comes from akst
+				// Column 3 is MonthNo and column 4 is Year. The month heading text comes from MonthNames
 				// with a zero-based index, so MonthNo must be 1..12.
 				if (currentMonth != Convert.ToInt32(dataTable.Rows[j][3]))
 				{
@@ -132,7 +132,7 @@ namespace Horoscope
 					object[] monthParts = new object[5]
 					{
 						"\r\n",
-						this.akst[currentMonth - 1],
+						this.MonthNames[currentMonth - 1],
 						" ",
 						Convert.ToInt32(monthRow[4]),
 						"\r\n"
@@ -603,15 +603,15 @@ namespace Horoscope
 		private void RenderPredictionBlock(double left, double right, double top, double bottom, double width, double height, string template)
 		{
 			BaseOffset = 0;
-			amrt(width, height);
-			double scale = alck;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
 			// Uses the smaller of the two scale factors so the block fits both directions.
-			if (alck > alcl)
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
-			double offsetX = amrx(left);
-			double offsetY = amry(top);
+			double offsetX = ScaleHorizontal(left);
+			double offsetY = ScaleVertical(top);
 			string blockSeparator = "*#*";
 			string[] array = template.Split(new string[1] { blockSeparator }, StringSplitOptions.None);
 			// The shared prediction text is reset first, so a short template renders an empty
@@ -712,17 +712,17 @@ namespace Horoscope
 			// Each size is (base + extraSize) * scale, truncated. For example, (10 + 2) * 0.75 =
 			// 9.
 			SmallFontSize2 = (int)((double)(BaseSize + extraSize) * scale);
-			TitleFontSize = (int)((double)(akuf + extraSize) * scale);
-			TitleFontSize2 = (int)((double)(akue + extraSize) * scale);
+			TitleFontSize = (int)((double)(HeaderFontBase + extraSize) * scale);
+			TitleFontSize2 = (int)((double)(TitleFontBase + extraSize) * scale);
 			FontFamily font = new FontFamily(fontName);
 			StackPanel stackPanel = new StackPanel();
-			stackPanel.Width = width * alci;
+			stackPanel.Width = width * WidthScale;
 			stackPanel.Height = height * HeightScale;
 			stackPanel.Margin = new Thickness(offsetX, offsetY, right, bottom);
 			Viewbox viewbox = new Viewbox();
 			viewbox.Stretch = Stretch.Uniform;
 			StackPanel innerPanel = new StackPanel();
-			innerPanel.Width = width * alci;
+			innerPanel.Width = width * WidthScale;
 			innerPanel.Height = height * HeightScale;
 			innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
 			TextBlock textBlock = new TextBlock();
@@ -741,7 +741,7 @@ namespace Horoscope
 				run.FontFamily = font;
 				run.FontWeight = fontWeight;
 				run.FontStyle = fontStyle;
-				wordText = ReplacePredictionYear(words[i], width * alck, Fonts.TextFamily09, left, top, width, height);
+				wordText = ReplacePredictionYear(words[i], width * PaddingUnit, Fonts.TextFamily09, left, top, width, height);
 				run.Text = wordText + " ";
 				textBlock.Inlines.Add(run);
 			}

@@ -34,14 +34,14 @@ namespace Horoscope
             string sql8 = "Select * from [PageDesign_SetUpMaster] where PaperName='" + EscapeSqlLiteral(b) + "' and PageType='" + EscapeSqlLiteral(e) + "'";
             DataTable selDT8 = new DataTable();
             selDT8 = DallaRa.DBModule.GetDataTable(sql8, "LeoMaster", true);
-            akus = null;
+            WorkingSet = null;
             // Slot 1 of GlobalState becomes the active set while the astronomy data is set up.
             // Right after that, ActiveSet is cleared again, and PrintElement picks a set for each
             // element.
             GlobalState.SelectSet(1);
-            akus = GlobalState.CurrentSet;
+            WorkingSet = GlobalState.CurrentSet;
             DallaRa.GlobalFunction.ActiveSet = null;
-            DallaRa.GlobalFunction.ActiveSet = akus;
+            DallaRa.GlobalFunction.ActiveSet = WorkingSet;
 
             // The flag is forced false here, so the astronomy setup below always runs.
             DallaRa.GlobalFunction.ActiveSet.PlanetDegreeCalcFlag = false;
@@ -249,15 +249,15 @@ namespace Horoscope
                 add = Convert.ToDouble(by[0]);
                 for2 = Convert.ToDouble(by[1]);
                 // The screen size stored as "width,height" for this element name gives ScaleWidth
-                // and alcr. LIKE is used, so wildcard characters in the name act as a pattern.
+                // and ScaleHeight. LIKE is used, so wildcard characters in the name act as a pattern.
                 string get = "Select distinct ScreenSize from [ScreenMaster] where Screens like '" + EscapeSqlLiteral(s[0]) + "'";
                 get = DallaRa.DBModule.GetExecuteScalar(get, "LeoMaster", true).ToString();
                 var img = get.Split(',');
                 ScaleWidth = Convert.ToDouble(img[0]);
-                alcr = Convert.ToDouble(img[1]);
+                ScaleHeight = Convert.ToDouble(img[1]);
                 // In mode 2, person 0 prints the male chart and person 1 the female chart. Mode 3
                 // always prints VarshPhalSet whatever the index. Every other case falls back to
-                // akus. The index must still parse as a byte, or the element is skipped by the
+                // WorkingSet. The index must still parse as a byte, or the element is skipped by the
                 // catch below.
                 if (Convert.ToByte(s[1]) == 0 && printMode == 2)
                 {
@@ -277,7 +277,7 @@ namespace Horoscope
                 else
                 {
                     DallaRa.GlobalFunction.ActiveSet = null;
-                    DallaRa.GlobalFunction.ActiveSet = akus;
+                    DallaRa.GlobalFunction.ActiveSet = WorkingSet;
                 }
                 // Every routine gets x, 0, y, 0, width and height, in that order. An unknown name
                 // draws nothing.

@@ -43,7 +43,7 @@ namespace Horoscope
                 }
 
                 // Runs even when no size was found, reusing the current PageWidth and akve.
-                aldn.DocumentPaginator.PageSize = new Size(this.PageWidth, this.akve);
+                PrintDocument.DocumentPaginator.PageSize = new Size(this.PageWidth, this.akve);
 
             }
             catch (Exception ex)

@@ -27,26 +27,26 @@ namespace Horoscope
             double bottomMargin = bottom;
 
             BaseOffset = 0;
-            // amrt runs before amrx and amry so that the margins below use this call's width and
+            // ComputeScale runs before ScaleHorizontal and ScaleVertical so that the margins below use this call's width and
             // height. BaseOffset is reset first.
-            amrt(width, height);
-            double leftMargin = amrx(leftInput);
-            double topMargin = amry(top);
-            // The font scale is the smaller of alck and alcl. Column widths below use alck alone.
-            double scale = alck;
-            if (alck > alcl) { scale = alcl; }
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftInput);
+            double topMargin = ScaleVertical(top);
+            // The font scale is the smaller of PaddingUnit and MarginUnit. Column widths below use PaddingUnit alone.
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
 
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            string[] titles = GlobalState.ExpandTemplateSegments(akum.GetString("tSadesati"), ref akum);
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("SadeSatiOptNm"), ref akum);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lSadesati"), ref akum);
+            string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSadesati"), ref LanguageResources);
 
             // The casts to int truncate. If BaseSize + Padding were 16 and scale 0.5,
             // SmallFontSize2 would be 8, and the clamp below would lift it to 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * (scale));
             HeaderFontSize = (int)((HeaderFontBase + Padding) * (scale));
-            LabelFontSize = (int)((akub + Padding) * (scale));
-            TitleFontSize2 = (int)((akty + Padding) * (scale));
+            LabelFontSize = (int)((LabelBaseSize + Padding) * (scale));
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * (scale));
             CellFontSize = (int)((ValueBaseSize + Padding) * (scale));
             // Only SmallFontSize2 is tested. When it falls outside 10..26, every size is
             // overwritten together, so the other sizes are not clamped on their own.
@@ -68,18 +68,18 @@ namespace Horoscope
                 TitleFontSize2 = 30;
                 if (ChartType != 0 && ChartType != 11) { CellFontSize = 24; } else { CellFontSize = 26; }
             }
-            double clampedScale = alcl;
+            double clampedScale = MarginUnit;
             if (clampedScale > 2) { clampedScale = 1.8; } else if (clampedScale < 0.6) { clampedScale = 0.8; }
             // The table and outerGrid get the same size, so the Fill Viewbox only compensates for
             // the content's natural size.
-            table.Width = (width) * alci;
+            table.Width = (width) * WidthScale;
             table.Height = (height) * HeightScale;
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(180 * alck); table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(180 * PaddingUnit); table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(50 * alck);  table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(50 * PaddingUnit);  table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(160 * alck); table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(160 * PaddingUnit); table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock text;
             // Starts at -1 so the first "+= 1" gives row 0. After all four sections, rowIndex is
             // 28, and the ruling code relies on that numbering.
@@ -92,10 +92,10 @@ namespace Horoscope
             // Fill stretches the table to outerGrid without keeping its aspect ratio.
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
-            // Left and top go through amrx and amry, but right and bottom are used exactly as
+            // Left and top go through ScaleHorizontal and ScaleVertical, but right and bottom are used exactly as
             // passed in.
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width) * alci;
+            outerGrid.Width = (width) * WidthScale;
             outerGrid.Height = (height) * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -131,8 +131,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = TitleFontSize2;
                     text.FontFamily = Fonts.TextFamily06;
-                    text.FontWeight = amsk(Fonts.TextStyle06);
-                    text.FontStyle = amsj(Fonts.TextStyle06);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle06);
                     // The title is placed at the first of the two rows just added and spans both
                     // rows and all three columns.
                     System.Windows.Controls.Grid.SetRow(text, rowIndex - 1);
@@ -157,8 +157,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = TitleFontSize2;
                     text.FontFamily = Fonts.TextFamily06;
-                    text.FontWeight = amsk(Fonts.TextStyle06);
-                    text.FontStyle = amsj(Fonts.TextStyle06);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle06);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex - 1);
                     System.Windows.Controls.Grid.SetColumn(text, 0);
                     System.Windows.Controls.Grid.SetColumnSpan(text, 3);
@@ -177,8 +177,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = LabelFontSize;
                         text.FontFamily = Fonts.TextFamily03; ;
-                        text.FontWeight = amsk(Fonts.TextStyle03);
-                        text.FontStyle = amsj(Fonts.TextStyle03);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 0);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -191,8 +191,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = CellFontSize;
                         text.FontFamily = Fonts.TextFamily25;
-                        text.FontWeight = amsk(Fonts.TextStyle05);
-                        text.FontStyle = amsj(Fonts.TextStyle05);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 1);
                         System.Windows.Controls.Grid.SetColumnSpan(text, 2);
@@ -213,8 +213,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = HeaderFontSize;
                     text.FontFamily = Fonts.TextFamily08;
-                    text.FontWeight = amsk(Fonts.TextStyle08);
-                    text.FontStyle = amsj(Fonts.TextStyle08);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(text, 0);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -226,8 +226,8 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = HeaderFontSize;
                     text.FontFamily = Fonts.TextFamily08;
-                    text.FontWeight = amsk(Fonts.TextStyle08);
-                    text.FontStyle = amsj(Fonts.TextStyle08);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(text, 1);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -239,12 +239,12 @@ namespace Horoscope
                     text = new System.Windows.Controls.TextBlock();
                     text.FontSize = HeaderFontSize;
                     text.FontFamily = Fonts.TextFamily08;
-                    text.FontWeight = amsk(Fonts.TextStyle08);
-                    text.FontStyle = amsj(Fonts.TextStyle08);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     System.Windows.Controls.Grid.SetRow(text, rowIndex);
                     System.Windows.Controls.Grid.SetColumn(text, 2);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                    text.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                    text.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     text.Text = titles[5];
@@ -258,8 +258,8 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = LabelFontSize;
                         text.FontFamily = Fonts.TextFamily03; ;
-                        text.FontWeight = amsk(Fonts.TextStyle03);
-                        text.FontStyle = amsj(Fonts.TextStyle03);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 0);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -270,32 +270,32 @@ namespace Horoscope
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = SmallFontSize2;
                         text.FontFamily = Fonts.TextFamily05;
-                        text.FontWeight = amsk(Fonts.TextStyle05);
-                        text.FontStyle = amsj(Fonts.TextStyle05);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 1);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         // For section 3, firstValues and secondValues are numeric strings used as
-                        // indexes into aksd and akse. A non-numeric string throws FormatException,
+                        // indexes into SadesatiResultNames and SadesatiAreaNames. A non-numeric string throws FormatException,
                         // and a null string converts to 0.
-                        text.Text = aksd[System.Convert.ToInt32(firstValues[row])];
+                        text.Text = SadesatiResultNames[System.Convert.ToInt32(firstValues[row])];
                         table.Children.Add(text);
                         text = new System.Windows.Controls.TextBlock();
                         text.FontSize = SmallFontSize2;
                         text.FontFamily = Fonts.TextFamily05;
-                        text.FontWeight = amsk(Fonts.TextStyle05);
-                        text.FontStyle = amsj(Fonts.TextStyle05);
+                        text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         System.Windows.Controls.Grid.SetRow(text, rowIndex);
                         System.Windows.Controls.Grid.SetColumn(text, 2);
                         text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                        // Uses the same albd left inset as the column 2 header, so the values line
+                        // Uses the same BorderPadLeft left inset as the column 2 header, so the values line
                         // up under it.
-                        text.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                        text.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                         text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                        text.Text = akse[System.Convert.ToInt32(secondValues[row])];
+                        text.Text = SadesatiAreaNames[System.Convert.ToInt32(secondValues[row])];
                         table.Children.Add(text);
                     }
 
@@ -303,14 +303,14 @@ namespace Horoscope
                 }
             }
 
-            // Ruling only happens when albc is set. The row numbers below are fixed, so they match
+            // Ruling only happens when BordersEnabled is set. The row numbers below are fixed, so they match
             // only the 29-row layout built above.
-            if (albc)
+            if (BordersEnabled)
             {
                 System.Windows.Controls.Border border = new System.Windows.Controls.Border();
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
                 int ruleOffset = 2;
                 // 23 and rowIndex + 1 (29) are passed as row positions. This is the section 3
@@ -336,7 +336,7 @@ namespace Horoscope
                 // here, because this block has three separate columns.
                 AddRangeRowRules(ref table, 24, ruleOffset + 1, rowIndex);
 
-                // The border wraps the table, so the corner radius albg is scaled along with the
+                // The border wraps the table, so the corner radius BorderRadius is scaled along with the
                 // table by the Viewbox.
                 border.Child = table;
                 viewbox.Child = border;

@@ -10,28 +10,28 @@ namespace Horoscope
             double ri = r;
             double tp = t;
             double bt = b;
-            // BaseOffset is reset before amrt runs, so the scaling factors are computed from a
+            // BaseOffset is reset before ComputeScale runs, so the scaling factors are computed from a
             // zero offset.
             BaseOffset = 0;
 
-            amrt(w, h);
+            ComputeScale(w, h);
             // The smaller of the two scale factors is used, so text sized from it fits in both
             // directions.
-            double fmin = alck;
-            if (alck > alcl) fmin = alcl;
+            double fmin = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fmin = MarginUnit;
 
             // The int cast truncates. For example, a base plus padding of 20 at a factor of 0.75
             // gives 15, and a factor of 0.79 also gives 15.
             TitleFontSize = (int)((HeaderFontBase + Padding) * fmin);
 
-            // Only the left and top margins go through amrx and amry. The right and bottom margins
+            // Only the left and top margins go through ScaleHorizontal and ScaleVertical. The right and bottom margins
             // are used as passed in.
-            double dl = amrx(li);
-            double dt = amry(tp);
+            double dl = ScaleHorizontal(li);
+            double dt = ScaleVertical(tp);
 
             System.Windows.Controls.StackPanel vi = new System.Windows.Controls.StackPanel();
 
-            vi.Width = w * alci;
+            vi.Width = w * WidthScale;
             vi.Height = h * HeightScale;
             vi.Margin = new System.Windows.Thickness(dl, dt, ri, bt);
             vi.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -44,7 +44,7 @@ namespace Horoscope
             System.Windows.Controls.TextBlock tx1;
             System.Windows.Controls.StackPanel st1 = new System.Windows.Controls.StackPanel();
 
-            st1.Width = w * alci;
+            st1.Width = w * WidthScale;
             st1.Height = h * HeightScale;
             st1.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
@@ -57,7 +57,7 @@ namespace Horoscope
 
             // Segment 12 of the expanded template is used as the title, so the template must
             // expand to at least 13 segments.
-            tx1.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBirthDetailStr"), ref akum)[12];
+            tx1.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBirthDetailStr"), ref LanguageResources)[12];
 
             st1.Children.Add(tx1);
             vb1.Child = st1;
@@ -73,17 +73,17 @@ namespace Horoscope
             double tp = t;
             double bt = b;
             BaseOffset = 0;
-            amrt(w, h);
-            double fmin = alck;
-            if (alck > alcl) fmin = alcl;
+            ComputeScale(w, h);
+            double fmin = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fmin = MarginUnit;
 
             // Labels and values get separate sizes, so each value can stand out from the label
             // before it.
             SmallFontSize2 = (int)((BaseSize + Padding) * fmin);
             CellFontSize = (int)((ValueBaseSize + Padding) * fmin);
 
-            double dl = amrx(li);
-            double dt = amry(tp);
+            double dl = ScaleHorizontal(li);
+            double dt = ScaleVertical(tp);
 
             string tmp1;
             string tmp2;
@@ -92,15 +92,15 @@ namespace Horoscope
             // HeaderTexts indices 0..8 therefore follow this order: Name, Date, Time, Day1, City,
             // Latitude, Longitude, Zone, TimeCorrection. If a label's own text contains the
             // separator, every later index shifts.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("Name"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("City"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("Latitude"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("Longitude"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("Zone"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("TimeCorrection"), ref akum)[0], ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Name"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("City"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Latitude"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Longitude"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Zone"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TimeCorrection"), ref LanguageResources)[0], ref LanguageResources);
 
             // The chart to print is looked up under MonthOffset + 1. The current active set is
             // copied into SD first, so it can be put back once the lines below have read the
@@ -112,29 +112,29 @@ namespace Horoscope
             SD.CopyAstroOptions(ref DallaRa.GlobalFunction.ActiveSet);
 
             // When no chart is stored under that key, nothing is switched. The text below then
-            // reads whatever akus and ActiveSet already hold.
+            // reads whatever WorkingSet and ActiveSet already hold.
             if (GlobalState.SetCharts.ContainsKey(xnb))
             {
                 // ActiveSet is cleared before SelectSet runs and is only pointed at the new
                 // current set afterwards.
                 DallaRa.GlobalFunction.ActiveSet = null;
                 GlobalState.SelectSet(xnb);
-                akus = null;
-                akus = new DallaRa.SetClass();
-                // akus and ActiveSet end up as the same object. This keeps the name read from
-                // ActiveSet consistent with the other fields read from akus.
-                akus = GlobalState.CurrentSet;
-                DallaRa.GlobalFunction.ActiveSet = akus;
+                WorkingSet = null;
+                WorkingSet = new DallaRa.SetClass();
+                // WorkingSet and ActiveSet end up as the same object. This keeps the name read from
+                // ActiveSet consistent with the other fields read from WorkingSet.
+                WorkingSet = GlobalState.CurrentSet;
+                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
                 // Planet positions are computed only when the chosen set does not already have
                 // them. The Astronomy instance is created once and reused on later calls.
-                if (!akus.PlanetDegreeCalcFlag)
+                if (!WorkingSet.PlanetDegreeCalcFlag)
                 {
                     if (Astronomy == null)
                     {
                         Astronomy = new DallaRa.Astronomy();
                     }
                     Astronomy.SetAstroData();
-                    akus.InitReq = false;
+                    WorkingSet.InitReq = false;
                 }
             }
 
@@ -150,7 +150,7 @@ namespace Horoscope
             vb1.Stretch = System.Windows.Media.Stretch.Uniform;
 
             gr.Margin = new System.Windows.Thickness(dl, dt, ri, bt);
-            gr.Width = w * alci;
+            gr.Width = w * WidthScale;
             gr.Height = h * HeightScale;
             gr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(vb1, 0);
@@ -170,12 +170,12 @@ namespace Horoscope
             System.Windows.Documents.Run tr;
 
             tr = new System.Windows.Documents.Run();
-            // The first line holds only the name label and the value, separated by akth.
-            tr.Text = HeaderTexts[0] + " " + akth + " ";
+            // The first line holds only the name label and the value, separated by Colon.
+            tr.Text = HeaderTexts[0] + " " + Colon + " ";
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -186,8 +186,8 @@ namespace Horoscope
             // place.
             o6.Text = DallaRa.GlobalFunction.ActiveSet.Name;
             o6.FontSize = (double)CellFontSize;
-            o6.FontWeight = amsk(Fonts.TextStyle05);
-            o6.FontStyle = amsj(Fonts.TextStyle05);
+            o6.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            o6.FontStyle = GetFontStyle(Fonts.TextStyle05);
             o6.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(o6);
 
@@ -222,17 +222,17 @@ namespace Horoscope
             tr.Text = HeaderTexts[1] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
             tr = new System.Windows.Documents.Run();
-            tr.Text = akus.DOB.DateToStr() + CMB;
+            tr.Text = WorkingSet.DOB.DateToStr() + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -240,17 +240,17 @@ namespace Horoscope
             tr.Text = HeaderTexts[2] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
             tr = new System.Windows.Documents.Run();
-            tr.Text = akus.TOB.TimeToStrFull() + CMB;
+            tr.Text = WorkingSet.TOB.TimeToStrFull() + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -258,8 +258,8 @@ namespace Horoscope
             tr.Text = HeaderTexts[3] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
@@ -268,14 +268,14 @@ namespace Horoscope
             // fraction of a day, minus one, taken modulo 7. For example, DayNum 10 with dZone 0
             // gives 9 mod 7 = 2. The floor remainder keeps negative inputs in 0..6, so -1 gives 6.
             // The short cast drops any fraction, so 2.25 gives 2. DayNames needs seven entries.
-            wk = (short)CalculationHelpers.FloorRemainder(akus.DayNum + akus.dZone / 360d - 1d, 7d);
+            wk = (short)CalculationHelpers.FloorRemainder(WorkingSet.DayNum + WorkingSet.dZone / 360d - 1d, 7d);
 
             tr = new System.Windows.Documents.Run();
             tr.Text = DayNames[wk] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -283,18 +283,18 @@ namespace Horoscope
             tr.Text = HeaderTexts[4] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
             tr = new System.Windows.Documents.Run();
             // The city is the last run on its line, so no spacer is added after it.
-            tr.Text = akus.City;
+            tr.Text = WorkingSet.City;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -326,33 +326,33 @@ namespace Horoscope
             tr.Text = HeaderTexts[5] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
             // Latitude, longitude and zone all use the same short formatter, each followed by its
             // direction word.
-            tmp1 = akus.Latitude.LatLongToStrShort();
+            tmp1 = WorkingSet.Latitude.LatLongToStrShort();
 
             tr = new System.Windows.Documents.Run();
             tr.Text = tmp1 + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
             // The direction word is picked by the index DirectionLbl returns. The segment order of
             // DirectionLabelsFullNm has to match that index.
-            tmp2 = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(akus.Latitude.Direction)];
+            tmp2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Latitude.Direction)];
             tr = new System.Windows.Documents.Run();
             tr.Text = tmp2 + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -360,30 +360,30 @@ namespace Horoscope
             tr.Text = HeaderTexts[6] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
-            tmp1 = akus.Longitude.LatLongToStrShort();
+            tmp1 = WorkingSet.Longitude.LatLongToStrShort();
 
             tr = new System.Windows.Documents.Run();
             tr.Text = tmp1 + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
-            tmp2 = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(akus.Longitude.Direction)];
+            tmp2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Longitude.Direction)];
 
             tr = new System.Windows.Documents.Run();
             tr.Text = tmp2 + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -391,29 +391,29 @@ namespace Horoscope
             tr.Text = HeaderTexts[7] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
-            tmp1 = akus.Zone.LatLongToStrShort();
+            tmp1 = WorkingSet.Zone.LatLongToStrShort();
 
             tr = new System.Windows.Documents.Run();
             tr.Text = tmp1 + CMB;
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
-            tmp2 = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(akus.Zone.Direction)];
+            tmp2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Zone.Direction)];
             tr = new System.Windows.Documents.Run();
             tr.Text = tmp2 + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -421,15 +421,15 @@ namespace Horoscope
             tr.Text = HeaderTexts[8] + CMB;
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily03;
-            tr.FontWeight = amsk(Fonts.TextStyle03);
-            tr.FontStyle = amsj(Fonts.TextStyle03);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle03);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             Rms.Add(tr);
 
             double ctot;
             CalculationHelpers ofiSName = new CalculationHelpers();
 
-            ctot = akus.TotCor;
+            ctot = WorkingSet.TotCor;
             // FormatSignedHms writes the signed correction into tmp1, which replaces the longitude
             // text held there before.
             ofiSName.FormatSignedHms(ctot, out tmp1);
@@ -439,8 +439,8 @@ namespace Horoscope
             tr.Text = tmp1 + " ";
             tr.FontSize = (double)CellFontSize;
             tr.FontFamily = Fonts.TextFamily25;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -449,8 +449,8 @@ namespace Horoscope
             tr.Text = TimeUnitLabels[0];
             tr.FontSize = (double)SmallFontSize2;
             tr.FontFamily = Fonts.TextFamily05;
-            tr.FontWeight = amsk(Fonts.TextStyle05);
-            tr.FontStyle = amsj(Fonts.TextStyle05);
+            tr.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tr.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tr.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Rms.Add(tr);
 
@@ -468,18 +468,18 @@ namespace Horoscope
             // their strings, so restoring afterwards does not change the printed text.
             Page.Children.Add(gr);
 
-            // This restores the data snapshotted before the switch. akus gets a fresh instance
+            // This restores the data snapshotted before the switch. WorkingSet gets a fresh instance
             // filled from SD, but ActiveSet stays null after this method returns, because nothing
             // assigns it again here.
             DallaRa.GlobalFunction.ActiveSet = null;
-            akus = null;
-            akus = new DallaRa.SetClass();
-            akus.CopyInputVars(ref SD);
+            WorkingSet = null;
+            WorkingSet = new DallaRa.SetClass();
+            WorkingSet.CopyInputVars(ref SD);
 
             // Calculations and astro options are restored along with the input values, matching
             // the three parts copied into SD.
-            akus.CopyCalculations(ref SD);
-            akus.CopyAstroOptions(ref SD);
+            WorkingSet.CopyCalculations(ref SD);
+            WorkingSet.CopyAstroOptions(ref SD);
         }
     }
 }

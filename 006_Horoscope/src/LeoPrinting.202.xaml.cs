@@ -45,16 +45,16 @@ namespace Horoscope
 			bottomEdge = bottom;
 
             BaseOffset = 0;
-			amrt(widthScale, heightScale);
+			ComputeScale(widthScale, heightScale);
 
-			marginLeft = amrx(leftEdge);
-			marginTop = amry(top);
+			marginLeft = ScaleHorizontal(leftEdge);
+			marginTop = ScaleVertical(top);
 
 			// Takes the smaller of the two scale factors so text and columns grow evenly and never
 			// overflow the tighter axis.
-			scale = alck;
-			if (alck > alcl)
-				scale = alcl;
+			scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -66,7 +66,7 @@ namespace Horoscope
 			rc = MonthOffset + 1;
 
 			// Snapshot of the global ActiveSet before it is swapped for the selected chart. The
-			// end of the method copies it back into akus from this snapshot.
+			// end of the method copies it back into WorkingSet from this snapshot.
 			DallaRa.SetClass tempActiveSet = new DallaRa.SetClass();
 			tempActiveSet.CopyInputVars(ref DallaRa.GlobalFunction.ActiveSet);
 			tempActiveSet.CopyCalculations(ref DallaRa.GlobalFunction.ActiveSet);
@@ -80,22 +80,22 @@ namespace Horoscope
 				// sees no active set in between.
 				DallaRa.GlobalFunction.ActiveSet = null;
 				GlobalState.SelectSet(rc);
-				akus = null;
-				// This new SetClass is replaced at once by CurrentSet, so akus and ActiveSet end
+				WorkingSet = null;
+				// This new SetClass is replaced at once by CurrentSet, so WorkingSet and ActiveSet end
 				// up as the same object as GlobalState.CurrentSet.
-				akus = new DallaRa.SetClass();
-				akus = GlobalState.CurrentSet;
-				DallaRa.GlobalFunction.ActiveSet = akus;
+				WorkingSet = new DallaRa.SetClass();
+				WorkingSet = GlobalState.CurrentSet;
+				DallaRa.GlobalFunction.ActiveSet = WorkingSet;
 				// Degree data is computed only once per set. After SetAstroData runs, InitReq is
 				// cleared so later passes skip the recalculation.
-				if (!akus.PlanetDegreeCalcFlag)
+				if (!WorkingSet.PlanetDegreeCalcFlag)
 				{
 					if (Astronomy == null)
 					{
 						Astronomy = new DallaRa.Astronomy();
 					}
 					Astronomy.SetAstroData();
-					akus.InitReq = false;
+					WorkingSet.InitReq = false;
 				}
 			}
 			// The package type is a global setting and stays at 12 after this method returns,
@@ -160,7 +160,7 @@ namespace Horoscope
 			Viewbox vb = new Viewbox();
 
 			grd.Margin = new Thickness(marginLeft, marginTop, rightEdge, bottomEdge);
-			grd.Width = widthScale * alci;
+			grd.Width = widthScale * WidthScale;
 			grd.Height = heightScale * HeightScale;
 			grd.HorizontalAlignment = HorizontalAlignment.Left;
 
@@ -170,61 +170,61 @@ namespace Horoscope
 			vb.VerticalAlignment = VerticalAlignment.Top;
 
 			grid.VerticalAlignment = VerticalAlignment.Top;
-			grid.Width = widthScale * alci;
+			grid.Width = widthScale * WidthScale;
 			grid.Height = heightScale * HeightScale;
 
 			string str = "";
 
 			ColumnDefinition grd3 = new ColumnDefinition();
 
-			// Column widths are relative units times alck, giving twelve columns numbered 0 to 11.
+			// Column widths are relative units times PaddingUnit, giving twelve columns numbered 0 to 11.
 			// The cell writes below use these index numbers, so adding or reordering a column
 			// means updating every SetColumn call.
-			grd3.Width = new GridLength(30 * alck);
+			grd3.Width = new GridLength(30 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(10 * alck);
+			grd3.Width = new GridLength(10 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(15 * alck);
+			grd3.Width = new GridLength(15 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(60 * alck);
+			grd3.Width = new GridLength(60 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * alck);
+			grd3.Width = new GridLength(35 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * alck);
+			grd3.Width = new GridLength(35 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(30 * alck);
+			grd3.Width = new GridLength(30 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(40 * alck);
+			grd3.Width = new GridLength(40 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(40 * alck);
+			grd3.Width = new GridLength(40 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(70 * alck);
+			grd3.Width = new GridLength(70 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * alck);
+			grd3.Width = new GridLength(35 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(50 * alck);
+			grd3.Width = new GridLength(50 * PaddingUnit);
 			grid.ColumnDefinitions.Add(grd3);
 			// stat is computed but never read here. The call may still matter if it updates shared
 			// state.
@@ -288,7 +288,7 @@ namespace Horoscope
 				Grid.SetColumnSpan(tbx, 2);
 				tbx.HorizontalAlignment = HorizontalAlignment.Left;
 				tbx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tbx.Text = akps[DallaRa.GlobalFunction.ActiveSet.Retro[k]];
+				tbx.Text = RetroNames[DallaRa.GlobalFunction.ActiveSet.Retro[k]];
 				grid.Children.Add(tbx);
 
 				tbx = new TextBlock();
@@ -298,7 +298,7 @@ namespace Horoscope
 				Grid.SetColumn(tbx, 2);
 				tbx.HorizontalAlignment = HorizontalAlignment.Left;
 				tbx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tbx.Text = akpt[DallaRa.GlobalFunction.ActiveSet.Combust[k]];
+				tbx.Text = CombustNames[DallaRa.GlobalFunction.ActiveSet.Combust[k]];
 				grid.Children.Add(tbx);
 
 				tbx = new TextBlock();
@@ -430,14 +430,14 @@ namespace Horoscope
 			grd.Children.Add(vb);
 			Page.Children.Add(grd);
 
-			// Only akus receives a copy of the snapshot. ActiveSet stays null after this method
+			// Only WorkingSet receives a copy of the snapshot. ActiveSet stays null after this method
 			// returns, and the earlier global state is not put back into it here.
 			DallaRa.GlobalFunction.ActiveSet = null;
-			akus = null;
-			akus = new DallaRa.SetClass();
-			akus.CopyInputVars(ref tempActiveSet);
-			akus.CopyCalculations(ref tempActiveSet);
-			akus.CopyAstroOptions(ref tempActiveSet);
+			WorkingSet = null;
+			WorkingSet = new DallaRa.SetClass();
+			WorkingSet.CopyInputVars(ref tempActiveSet);
+			WorkingSet.CopyCalculations(ref tempActiveSet);
+			WorkingSet.CopyAstroOptions(ref tempActiveSet);
 		}
 
 		#endregion Planet degree table

@@ -26,32 +26,32 @@ namespace Horoscope
 			Double x1 = left, x2 = right, x3 = bottom;
 			// initialize
 			BaseOffset = 0;
-			amrt(pWidth, pHeight);
-			Double XPos = amrx(x1);
-			Double YPos = amry(top);
-			// Use the smaller of the two scale factors so text fits both ways; with alck 1.2 and
-			// alcl 0.9, scaleFact1 is 0.9.
-			double scaleFact1 = alck;
-			if (alck > alcl)
+			ComputeScale(pWidth, pHeight);
+			Double XPos = ScaleHorizontal(x1);
+			Double YPos = ScaleVertical(top);
+			// Use the smaller of the two scale factors so text fits both ways; with PaddingUnit 1.2 and
+			// MarginUnit 0.9, scaleFact1 is 0.9.
+			double scaleFact1 = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scaleFact1 = alcl;
+				scaleFact1 = MarginUnit;
 			}
 			// Font sizes are truncated to whole points, so (10 + 2) * 0.9 = 10.8 becomes 10.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scaleFact1);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scaleFact1);
 			LeoPrinting wi = this;
 			// get the header labels
-			string headerDetails = (GlobalState.ExpandTemplateSegments(akum.GetString("Name"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("City"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Latitude"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Longitude"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("Zone"), ref akum)[0]);
+			string headerDetails = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Name"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("City"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Latitude"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Longitude"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Zone"), ref LanguageResources)[0]);
 			// HeaderTexts keeps the order the labels were joined in: 0 Name, 1 Date, 2 Time, 3
 			// City, 4 Latitude, 5 Longitude, 6 Zone. The rows below index into it by that order,
 			// so changing the join order relabels the fields.
-			wi.HeaderTexts = GlobalState.ExpandTemplateSegments(headerDetails, ref akum);
+			wi.HeaderTexts = GlobalState.ExpandTemplateSegments(headerDetails, ref LanguageResources);
 			Grid synthesis = new Grid();
 			synthesis.RowDefinitions.Add(new RowDefinition());
 			synthesis.RowDefinitions.Add(new RowDefinition());
@@ -66,10 +66,10 @@ namespace Horoscope
 
 
 
-			// The left and top margins are converted through amrx and amry, but right and bottom
+			// The left and top margins are converted through ScaleHorizontal and ScaleVertical, but right and bottom
 			// are used as given.
 			synthesis.Margin = new Thickness(XPos, YPos, right, bottom);
-			synthesis.Width = pWidth * alci;
+			synthesis.Width = pWidth * WidthScale;
 			synthesis.Height = pHeight * HeightScale;
 			synthesis.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -88,24 +88,24 @@ namespace Horoscope
 
 			SetClass fnt = new SetClass();
 			// Snapshot the current active chart into fnt before switching, so its inputs,
-			// calculations and options can be restored into akus at the end.
+			// calculations and options can be restored into WorkingSet at the end.
 			fnt.CopyInputVars(ref GlobalFunction.ActiveSet);
 			fnt.CopyCalculations(ref GlobalFunction.ActiveSet);
 			fnt.CopyAstroOptions(ref GlobalFunction.ActiveSet);
 			// Chart keys are looked up one above MonthOffset. If no chart has that key, nothing is
-			// switched and the header reads whatever akus and GlobalFunction.ActiveSet already
+			// switched and the header reads whatever WorkingSet and GlobalFunction.ActiveSet already
 			// hold.
 			if ((GlobalState.SetCharts.ContainsKey(MonthOffset + 1)))
 			{
 				GlobalFunction.ActiveSet = null;
 				GlobalState.SelectSet(MonthOffset + 1);
-				akus = null;
-				akus = new SetClass();
-				akus = GlobalState.CurrentSet;
-				GlobalFunction.ActiveSet = akus;
+				WorkingSet = null;
+				WorkingSet = new SetClass();
+				WorkingSet = GlobalState.CurrentSet;
+				GlobalFunction.ActiveSet = WorkingSet;
 				// Positions are calculated only when the selected chart has not been calculated
 				// yet. Astronomy is created on first use and shared by later pages.
-				if (akus.PlanetDegreeCalcFlag == false)
+				if (WorkingSet.PlanetDegreeCalcFlag == false)
 				{
 					if (Astronomy == null)
 					{
@@ -113,7 +113,7 @@ namespace Horoscope
 					}
 
 					Astronomy.SetAstroData();
-					akus.InitReq = false;
+					WorkingSet.InitReq = false;
 				}
 			}
 
@@ -124,23 +124,23 @@ namespace Horoscope
 			Run text;
 
 			text = new Run();
-			text.Text = HeaderTexts[0] + " " + akth + " ";
+			text.Text = HeaderTexts[0] + " " + Colon + " ";
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			Run Userdetail;
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			// The name comes from GlobalFunction.ActiveSet while the other fields come from akus.
+			// The name comes from GlobalFunction.ActiveSet while the other fields come from WorkingSet.
 			// They are the same chart only when the switch above ran.
 			Userdetail.Text = GlobalFunction.ActiveSet.Name;
 			Userdetail.FontWeight = FontWeights.Bold;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -175,17 +175,17 @@ namespace Horoscope
 			text.Text = HeaderTexts[1] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			//
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.Text = akus.DOB.DateToStr() + space;
+			Userdetail.Text = WorkingSet.DOB.DateToStr() + space;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 			//
@@ -193,16 +193,16 @@ namespace Horoscope
 			text.Text = HeaderTexts[2] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.Text = akus.TOB.TimeToStrFull() + space;
+			Userdetail.Text = WorkingSet.TOB.TimeToStrFull() + space;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 			//Label place
@@ -210,16 +210,16 @@ namespace Horoscope
 			text.Text = HeaderTexts[3] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			Userdetail = new Run();
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.Text = akus.City;
+			Userdetail.Text = WorkingSet.City;
 			Userdetail.FontSize = CellFontSize;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -255,32 +255,32 @@ namespace Horoscope
 			text = new Run();
 			text.Text = HeaderTexts[4] + space;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.FontSize = SmallFontSize2;
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 
 			//GPS
-			string latiStr = akus.Latitude.LatLongToStrShort();
+			string latiStr = WorkingSet.Latitude.LatLongToStrShort();
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = latiStr + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 			//Direction
-			string dirStr = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(akus.Latitude.Direction)];
+			string dirStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Latitude.Direction)];
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = dirStr + space;
 			Userdetail.FontSize = SmallFontSize2;
 			Userdetail.FontFamily = Fonts.TextFamily05;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -290,31 +290,31 @@ namespace Horoscope
 			text.Text = HeaderTexts[5] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
-			string lngStr = akus.Longitude.LatLongToStrShort();
+			string lngStr = WorkingSet.Longitude.LatLongToStrShort();
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = lngStr + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
 			//Direction
 
-			dirStr = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(akus.Longitude.Direction)];
+			dirStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Longitude.Direction)];
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = dirStr + space;
 			Userdetail.FontSize = SmallFontSize2;
 			Userdetail.FontFamily = Fonts.TextFamily05;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -324,33 +324,33 @@ namespace Horoscope
 			text.Text = HeaderTexts[6] + space;
 			text.FontSize = SmallFontSize2;
 			text.FontFamily = Fonts.TextFamily03;
-			text.FontWeight = amsk(Fonts.TextStyle03);
-			text.FontStyle = amsj(Fonts.TextStyle03);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			texts.Add(text);
 			// The zone is formatted with the same short latitude/longitude formatter, and it gets
 			// a direction label like the coordinates do.
-			string zoneStr = akus.Zone.LatLongToStrShort();
+			string zoneStr = WorkingSet.Zone.LatLongToStrShort();
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = zoneStr + space;
 			Userdetail.FontSize = CellFontSize;
 			Userdetail.FontFamily = Fonts.TextFamily25;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
 			//Direction
 
-			dirStr = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(akus.Zone.Direction)];
+			dirStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(WorkingSet.Zone.Direction)];
 			//Label
 			Userdetail = new Run();
 			Userdetail.Text = dirStr + space;
 			Userdetail.FontSize = SmallFontSize2;
 			Userdetail.FontFamily = Fonts.TextFamily05;
-			Userdetail.FontWeight = amsk(Fonts.TextStyle05);
-			Userdetail.FontStyle = amsj(Fonts.TextStyle05);
+			Userdetail.FontWeight = GetFontWeight(Fonts.TextStyle05);
+			Userdetail.FontStyle = GetFontStyle(Fonts.TextStyle05);
 			Userdetail.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 			texts.Add(Userdetail);
 
@@ -369,11 +369,11 @@ namespace Horoscope
 			Page.Children.Add(synthesis);
 			// clean up
 			GlobalFunction.ActiveSet = null;
-			akus = null;
-			akus = new SetClass();
-			akus.CopyInputVars(ref fnt);
-			akus.CopyCalculations(ref fnt);
-			akus.CopyAstroOptions(ref fnt);
+			WorkingSet = null;
+			WorkingSet = new SetClass();
+			WorkingSet.CopyInputVars(ref fnt);
+			WorkingSet.CopyCalculations(ref fnt);
+			WorkingSet.CopyAstroOptions(ref fnt);
 		}
 		#endregion method to Add a heading Header with user and other astro details
 
@@ -387,13 +387,13 @@ namespace Horoscope
 			Double x1 = left, x2 = right, x3 = bottom;
 			// initialize
 			BaseOffset = 0;
-			amrt(pWidth, pHeight);
-			Double XPos = amrx(x1);
-			Double YPos = amry(top);
-			double scaleFact1 = alck;
-			if (alck > alcl)
+			ComputeScale(pWidth, pHeight);
+			Double XPos = ScaleHorizontal(x1);
+			Double YPos = ScaleVertical(top);
+			double scaleFact1 = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scaleFact1 = alcl;
+				scaleFact1 = MarginUnit;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scaleFact1);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scaleFact1);
@@ -409,11 +409,11 @@ namespace Horoscope
 			{
 				GlobalFunction.ActiveSet = null;
 				GlobalState.SelectSet(MonthOffset + 1);
-				akus = null;
-				akus = new SetClass();
-				akus = GlobalState.CurrentSet;
-				GlobalFunction.ActiveSet = akus;
-				if (akus.PlanetDegreeCalcFlag == false)
+				WorkingSet = null;
+				WorkingSet = new SetClass();
+				WorkingSet = GlobalState.CurrentSet;
+				GlobalFunction.ActiveSet = WorkingSet;
+				if (WorkingSet.PlanetDegreeCalcFlag == false)
 				{
 					if (Astronomy == null)
 					{
@@ -421,7 +421,7 @@ namespace Horoscope
 					}
 
 					Astronomy.SetAstroData();
-					akus.InitReq = false;
+					WorkingSet.InitReq = false;
 				}
 			}
 			LeoPrinting gi = this;
@@ -434,7 +434,7 @@ namespace Horoscope
 			header = new Viewbox();
 			header.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			synthesis.Margin = new Thickness(XPos, YPos, right, bottom);
-			synthesis.Width = pWidth * alci;
+			synthesis.Width = pWidth * WidthScale;
 			synthesis.Height = pHeight * HeightScale;
 			synthesis.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			//
@@ -444,35 +444,35 @@ namespace Horoscope
 			header.VerticalAlignment = VerticalAlignment.Top;
 			Grid rasiContent = new Grid();
 			rasiContent.VerticalAlignment = VerticalAlignment.Top;
-			rasiContent.Width = pWidth * alci;
+			rasiContent.Width = pWidth * WidthScale;
 			rasiContent.Height = pHeight * HeightScale;
 			//
 			string space = "  ";
 			// Grids for planet table
 			ColumnDefinition newCol = new ColumnDefinition();
-			// Column widths scale with alck only, not the smaller factor: 30, 10, 15, 60, 35 and
-			// 35 units. With alck 2 they become 60, 20, 30, 120, 70 and 70.
-			newCol.Width = new GridLength(30 * alck);
+			// Column widths scale with PaddingUnit only, not the smaller factor: 30, 10, 15, 60, 35 and
+			// 35 units. With PaddingUnit 2 they become 60, 20, 30, 120, 70 and 70.
+			newCol.Width = new GridLength(30 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(10 * alck);
+			newCol.Width = new GridLength(10 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(15 * alck);
+			newCol.Width = new GridLength(15 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(60 * alck);
+			newCol.Width = new GridLength(60 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(35 * alck);
+			newCol.Width = new GridLength(35 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(35 * alck);
+			newCol.Width = new GridLength(35 * PaddingUnit);
 			rasiContent.ColumnDefinitions.Add(newCol);
 			byte[] grahaTara;
 			// The package type is set before the calculations below are called.
@@ -483,16 +483,16 @@ namespace Horoscope
 			// each must hold at least ten entries.
 			planetDegCal.CallPlanetDegreeCalc(out double[] planetDegrees, out byte[] rasiIndex, out byte[] nakshatraIndex, out byte[] thirdIndex, out int[] intResults, out int intResult, out double doubleResult);
 			// create a line with the column headings
-			string planetDetails = (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator // Retro
-		   + space + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0] + GlobalState.SegmentSeparator
-		   + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5]);
+			string planetDetails = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator // Retro
+		   + space + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+		   + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5]);
 
 			// The column headings are kept in Latitudes, and the header row makes one column per
 			// entry. Any extra segment past six lands beyond the defined columns.
-			gi.Latitudes = GlobalState.ExpandTemplateSegments(planetDetails, ref akum);
+			gi.Latitudes = GlobalState.ExpandTemplateSegments(planetDetails, ref LanguageResources);
 
 			TextBlock textContent;
 			// Row 0 holds the headings, and planets take rows 1 to 10. Ypos is raised each time a
@@ -517,8 +517,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily08;
-				textContent.FontWeight = amsk(Fonts.TextStyle08);
-				textContent.FontStyle = amsj(Fonts.TextStyle08);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, xPos);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -536,8 +536,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily03;
-				textContent.FontWeight = amsk(Fonts.TextStyle03);
-				textContent.FontStyle = amsj(Fonts.TextStyle03);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 0);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -550,8 +550,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 1);
 				// The retro mark spans columns 1 and 2. The combust mark is also placed in column
@@ -559,30 +559,30 @@ namespace Horoscope
 				Grid.SetColumnSpan(textContent, 2);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textContent.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				// The Retro value is used directly as an index into akps, so every value it can
+				// The Retro value is used directly as an index into RetroNames, so every value it can
 				// hold needs an entry there.
-				textContent.Text = akps[GlobalFunction.ActiveSet.Retro[xPos]];
+				textContent.Text = RetroNames[GlobalFunction.ActiveSet.Retro[xPos]];
 				rasiContent.Children.Add(textContent);
 				// Comb
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 2);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				textContent.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				// The Combust value is likewise an index into akpt.
-				textContent.Text = akpt[GlobalFunction.ActiveSet.Combust[xPos]];
+				// The Combust value is likewise an index into CombustNames.
+				textContent.Text = CombustNames[GlobalFunction.ActiveSet.Combust[xPos]];
 				rasiContent.Children.Add(textContent);
 				// planet degree
 				formatter.FormatHourMinuteSecondRound(planetDegrees[xPos], out temp);
 				textContent = new TextBlock();
 				textContent.FontSize = CellFontSize;
 				textContent.FontFamily = Fonts.TextFamily25;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 3);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -594,8 +594,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 4);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -609,8 +609,8 @@ namespace Horoscope
 				textContent = new TextBlock();
 				textContent.FontSize = SmallFontSize2;
 				textContent.FontFamily = Fonts.TextFamily05;
-				textContent.FontWeight = amsk(Fonts.TextStyle05);
-				textContent.FontStyle = amsj(Fonts.TextStyle05);
+				textContent.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textContent.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textContent, Ypos);
 				Grid.SetColumn(textContent, 5);
 				textContent.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -629,11 +629,11 @@ namespace Horoscope
 
 			// clean up
 			GlobalFunction.ActiveSet = null;
-			akus = null;
-			akus = new SetClass();
-			akus.CopyInputVars(ref fnt);
-			akus.CopyCalculations(ref fnt);
-			akus.CopyAstroOptions(ref fnt);
+			WorkingSet = null;
+			WorkingSet = new SetClass();
+			WorkingSet.CopyInputVars(ref fnt);
+			WorkingSet.CopyCalculations(ref fnt);
+			WorkingSet.CopyAstroOptions(ref fnt);
 		}
 		#endregion method to Add a Planet Grid
 	}

@@ -43,7 +43,7 @@ namespace Horoscope
 
         /// <summary>
         /// Builds the table of contents: one numbered row per section group, each with the group
-        /// name and a page number. Layout values are saved to fields first, because amrx and amry
+        /// name and a page number. Layout values are saved to fields first, because ScaleHorizontal and ScaleVertical
         /// read them.
         /// </summary>
         private void PrintIndexTable(double b, double e, double p, double s, double @as,
@@ -57,31 +57,31 @@ namespace Horoscope
 
                 double x3 = s;
 
-                this.albh = b;
-                this.albi = e;
-                this.albj = p;
+                this.BoxLeft = b;
+                this.BoxTop = e;
+                this.BoxRight = p;
                 this.BoxBottom = s;
-                this.albl = @as;
-                this.albm = by;
-                // The base offset is reset before amrt so that this block is not shifted by an
+                this.BoxCenterX = @as;
+                this.BoxCenterY = by;
+                // The base offset is reset before ComputeScale so that this block is not shifted by an
                 // offset left over from the previous block.
                 this.BaseOffset = 0;
-                amrt(@as, by);
-                double num = amrx(x);
-                double num2 = amry(p);
+                ComputeScale(@as, by);
+                double num = ScaleHorizontal(x);
+                double num2 = ScaleVertical(p);
                 // The smaller of the two scale factors is used so the text fits in both
                 // directions. For example, scales of 1.2 and 0.9 give 0.9.
-                double scale = this.alck;
-                if (this.alck > this.alcl) scale = this.alcl;
+                double scale = this.PaddingUnit;
+                if (this.PaddingUnit > this.MarginUnit) scale = this.MarginUnit;
 
-                this.SmallFontSize2 = (int)((this.akud + this.Padding) * scale);
-                this.LabelFontSize = (int)((this.akud + this.Padding) * scale);
-                this.TitleFontSize2 = (int)((this.akuf + this.Padding) * scale);
+                this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
+                this.LabelFontSize = (int)((this.BaseSize + this.Padding) * scale);
+                this.TitleFontSize2 = (int)((this.HeaderFontBase + this.Padding) * scale);
                 // Chart types other than 0 and 11 use a cell font four points smaller.
                 if (this.ChartType != 0 && this.ChartType != 11)
-                    this.CellFontSize = (int)((this.akud - 4 + this.Padding) * scale);
+                    this.CellFontSize = (int)((this.BaseSize - 4 + this.Padding) * scale);
                 else
-                    this.CellFontSize = (int)((this.akud + this.Padding) * scale);
+                    this.CellFontSize = (int)((this.BaseSize + this.Padding) * scale);
 
 
                 int num4 = -1;
@@ -102,7 +102,7 @@ namespace Horoscope
 
                 var viewbox = new System.Windows.Controls.Viewbox();
                 grid.Margin = new Thickness(num, num2, x2, x3);
-                grid.Width = @as * this.alci;
+                grid.Width = @as * this.WidthScale;
                 grid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
                 System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -116,17 +116,17 @@ namespace Horoscope
 
                 viewbox.VerticalAlignment = VerticalAlignment.Top;
                 nestedGrid.VerticalAlignment = VerticalAlignment.Top;
-                nestedGrid.Width = @as * this.alci;
+                nestedGrid.Width = @as * this.WidthScale;
                 ColumnDefinition columnDefinition = new ColumnDefinition();
                 // Three columns in the ratio 30:420:50, for number, title and page. The middle
                 // width also sets the rule line drawn under each title.
-                columnDefinition.Width = new GridLength(30.0 * this.alck);
+                columnDefinition.Width = new GridLength(30.0 * this.PaddingUnit);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = new GridLength(420.0 * this.alck);
+                columnDefinition.Width = new GridLength(420.0 * this.PaddingUnit);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = new GridLength(50.0 * this.alck);
+                columnDefinition.Width = new GridLength(50.0 * this.PaddingUnit);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 int num5 = 0;
                 string text = "";
@@ -172,8 +172,8 @@ namespace Horoscope
                             {
                                 FontSize = this.CellFontSize,
                                 FontFamily = Fonts.TextFamily25,
-                                FontWeight = amsk(Fonts.TextStyle25),
-                                FontStyle = amsj(Fonts.TextStyle25),
+                                FontWeight = GetFontWeight(Fonts.TextStyle25),
+                                FontStyle = GetFontStyle(Fonts.TextStyle25),
                                 HorizontalAlignment = HorizontalAlignment.Right,
                                 VerticalAlignment = VerticalAlignment.Center,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
@@ -192,10 +192,10 @@ namespace Horoscope
                             {
                                 FontSize = this.SmallFontSize2,
                                 FontFamily = Fonts.TextFamily05,
-                                FontWeight = amsk(Fonts.TextStyle05),
-                                FontStyle = amsj(Fonts.TextStyle05),
+                                FontWeight = GetFontWeight(Fonts.TextStyle05),
+                                FontStyle = GetFontStyle(Fonts.TextStyle05),
                                 HorizontalAlignment = HorizontalAlignment.Left,
-                                Margin = new Thickness(albd, 0.0, 0.0, 0.0),
+                                Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0),
                                 VerticalAlignment = VerticalAlignment.Center,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
@@ -212,7 +212,7 @@ namespace Horoscope
                             textBlock.Inlines.Add(run);
 
                             var border = new System.Windows.Controls.Border();
-                            border.Width = 420.0 * this.alck;
+                            border.Width = 420.0 * this.PaddingUnit;
                             border.Height = 1.0;
                             border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -232,8 +232,8 @@ namespace Horoscope
                             {
                                 FontSize = this.CellFontSize,
                                 FontFamily = Fonts.TextFamily25,
-                                FontWeight = amsk(Fonts.TextStyle25),
-                                FontStyle = amsj(Fonts.TextStyle25),
+                                FontWeight = GetFontWeight(Fonts.TextStyle25),
+                                FontStyle = GetFontStyle(Fonts.TextStyle25),
                                 HorizontalAlignment = HorizontalAlignment.Right,
                                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10)
                             };
@@ -244,7 +244,7 @@ namespace Horoscope
                             // j is the label index, and it is printed as the page number.
                             textBlock.Text = j.ToString();
 
-                            textBlock.Margin = new Thickness(albd, 0, 0.0, 0.0);
+                            textBlock.Margin = new Thickness(BorderPadLeft, 0, 0.0, 0.0);
                             textBlock.VerticalAlignment = VerticalAlignment.Center;
                             nestedGrid.Children.Add(textBlock);
                         }
@@ -277,7 +277,7 @@ namespace Horoscope
             double by)
         {
             this.SetupColumnLayout(b, e, p, s, @as, by);
-            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var systemFontInfo = default(ThemePalette);
             systemFontInfo = this.Fonts;
             this.PredictionFont = systemFontInfo.TextFamily05;
@@ -301,23 +301,23 @@ namespace Horoscope
             // affect this one's measuring.
             ResetMeasure();
 
-            this.akyc = new System.Windows.Controls.StackPanel();
-            this.akye = new System.Windows.Controls.TextBlock();
+            this.SectionStack = new System.Windows.Controls.StackPanel();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
 
-            // akyd was sized by SetupColumnLayout, and the text block takes its width so that
+            // ContentPanel was sized by SetupColumnLayout, and the text block takes its width so that
             // wrapping follows the column.
-            this.akye.Width = this.akyd.Width;
-            this.akye.TextWrapping = TextWrapping.Wrap;
-            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
-            this.akye.FontSize = this.SmallFontSize2;
-            this.akye.FontFamily = this.PredictionFont;
-            this.akye.TextAlignment = TextAlignment.Justify;
-            this.akye.FontWeight = amsk(systemFontInfo.TextStyle05);
-            this.akye.FontStyle = amsj(systemFontInfo.TextStyle05);
-            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
-            this.akyc.Children.Add(this.akye);
-            this.akyd.Children.Add(this.akyc);
-            Page.Children.Add(akyd);
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.PredictionBlock.FontSize = this.SmallFontSize2;
+            this.PredictionBlock.FontFamily = this.PredictionFont;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+            this.PredictionBlock.FontWeight = GetFontWeight(systemFontInfo.TextStyle05);
+            this.PredictionBlock.FontStyle = GetFontStyle(systemFontInfo.TextStyle05);
+            this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace Horoscope
             double by)
         {
             this.SetupColumnLayoutA(b, e, p, s, @as, by);
-            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             // The font scheme is named after alct with "1" appended and must exist for the current
             // table language. If it does not, the control's own palette is used.
@@ -385,25 +385,25 @@ namespace Horoscope
                         DallaRa.GlobalFunction.gPredictionText.Length - 2);
             ResetMeasure();
 
-            this.akyc = new System.Windows.Controls.StackPanel();
-            this.akye = new System.Windows.Controls.TextBlock();
+            this.SectionStack = new System.Windows.Controls.StackPanel();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
 
-            this.akye.Width = this.akyd.Width;
-            this.akye.TextWrapping = TextWrapping.Wrap;
-            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor27);
-            this.akye.FontSize = this.TitleFontSize;
-            this.akye.FontFamily = this.PredictionFont;
-            this.akye.TextAlignment = TextAlignment.Center;
-            this.akye.FontWeight = amsk(result.TextStyle09);
-            this.akye.FontStyle = amsj(result.TextStyle09);
-            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
-            this.akyc.Children.Add(this.akye);
-            this.akyd.Children.Add(this.akyc);
-            Page.Children.Add(akyd);
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor27);
+            this.PredictionBlock.FontSize = this.TitleFontSize;
+            this.PredictionBlock.FontFamily = this.PredictionFont;
+            this.PredictionBlock.TextAlignment = TextAlignment.Center;
+            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle09);
+            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle09);
+            this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
-        /// Shows the image at path albb, scaled uniformly to fit a box the size of the block. An
+        /// Shows the image at path ImagePath, scaled uniformly to fit a box the size of the block. An
         /// image that fails to load leaves an empty box of the same size.
         /// </summary>
         private void PrintImageBlock(double b, double e, double p, double s, double @as,
@@ -413,19 +413,19 @@ namespace Horoscope
             var left = e;
             var num2 = s;
             this.BaseOffset = 0;
-            amrt(@as, by);
-            var num5 = this.alck;
+            ComputeScale(@as, by);
+            var num5 = this.PaddingUnit;
             // This uses the same rule as the index: the smaller scale factor keeps the block in
             // proportion.
-            if (this.alck > this.alcl) num5 = this.alcl;
+            if (this.PaddingUnit > this.MarginUnit) num5 = this.MarginUnit;
 
             this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
             this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
-            this.TitleFontSize2 = (int)((double)(this.akty + this.Padding) * num5);
-            var num6 = amrx(x);
-            var top = amry(p);
+            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * num5);
+            var num6 = ScaleHorizontal(x);
+            var top = ScaleVertical(p);
             var stackPanel = new System.Windows.Controls.StackPanel();
-            stackPanel.Width = @as * this.alci;
+            stackPanel.Width = @as * this.WidthScale;
             stackPanel.Height = by * this.HeightScale;
             stackPanel.Margin = new Thickness(num6, top, left, num2);
             var num7 = by * this.HeightScale;
@@ -434,16 +434,16 @@ namespace Horoscope
             stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
             stackPanel2.VerticalAlignment = VerticalAlignment.Top;
             var border = new System.Windows.Controls.Border();
-            border.Width = @as * this.alci;
+            border.Width = @as * this.WidthScale;
             border.Height = num7;
             var imageBrush = new ImageBrush();
-            // An image is loaded only when alba is 0 and albb is not empty. Otherwise the border
+            // An image is loaded only when alba is 0 and ImagePath is not empty. Otherwise the border
             // stays with no picture.
-            if (Horoscope.LeoPrinting.alba == 0 && this.albb != "")
+            if (Horoscope.LeoPrinting.alba == 0 && this.ImagePath != "")
                 try
                 {
                     imageBrush.ImageSource =
-                        new BitmapImage(new Uri(this.albb));
+                        new BitmapImage(new Uri(this.ImagePath));
                     // Uniform keeps the aspect ratio, so the image may not fill the whole box.
                     imageBrush.Stretch = Stretch.Uniform;
                     imageBrush.TileMode = TileMode.None;
@@ -463,7 +463,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Like PrintImageBlock, but the placement comes from amrv, amrz and amsa. The image fills
+        /// Like PrintImageBlock, but the placement comes from ComputeScale, ScaleHorizontal and ScaleVertical. The image fills
         /// the box, so it may be distorted, and it gets a 2-unit frame in ThemeColor56.
         /// </summary>
         private void PrintBorderedImage(double b, double e, double p, double s, double @as,
@@ -473,17 +473,17 @@ namespace Horoscope
             var left = e;
             var num2 = s;
             this.BaseOffset = 0;
-            amrv(@as, by);
-            var num5 = this.alck;
-            if (this.alck > this.alcl) num5 = this.alcl;
+            ComputeScale(@as, by);
+            var num5 = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit) num5 = this.MarginUnit;
 
             this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
             this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
-            this.TitleFontSize2 = (int)((double)(this.akty + this.Padding) * num5);
-            var num6 = amrz(x);
-            var top = amsa(p);
+            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * num5);
+            var num6 = ScaleHorizontal(x);
+            var top = ScaleVertical(p);
             var stackPanel = new System.Windows.Controls.StackPanel();
-            stackPanel.Width = @as * this.alci;
+            stackPanel.Width = @as * this.WidthScale;
             stackPanel.Height = by * this.HeightScale;
             stackPanel.Margin = new Thickness(num6, top, left, num2);
             var num7 = by * this.HeightScale;
@@ -491,14 +491,14 @@ namespace Horoscope
             stackPanel2.HorizontalAlignment = HorizontalAlignment.Center;
             stackPanel2.VerticalAlignment = VerticalAlignment.Top;
             var border = new System.Windows.Controls.Border();
-            border.Width = @as * this.alci;
+            border.Width = @as * this.WidthScale;
             border.Height = num7;
             var imageBrush = new ImageBrush();
-            if (Horoscope.LeoPrinting.alba == 0 && this.albb != "")
+            if (Horoscope.LeoPrinting.alba == 0 && this.ImagePath != "")
                 try
                 {
                     imageBrush.ImageSource =
-                        new BitmapImage(new Uri(this.albb));
+                        new BitmapImage(new Uri(this.ImagePath));
                     imageBrush.Stretch = Stretch.Fill;
                     imageBrush.TileMode = TileMode.None;
                     // The frame is set inside the try block, so a failed load leaves neither
@@ -524,7 +524,7 @@ namespace Horoscope
         private void PrintRightAligned(double b, double e, double p, double s, double @as,
             double by)
         {
-            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -559,19 +559,19 @@ namespace Horoscope
                 cl = GlobalState.LoadColorSettings(cn);
             this.ResetMeasure();
 
-            this.akye = new System.Windows.Controls.TextBlock();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
 
-            this.akye.Width = this.akyd.Width;
-            this.akye.TextWrapping = TextWrapping.Wrap;
-            this.akye.Foreground = new SolidColorBrush(cl.ThemeColor03);
-            this.akye.FontSize = this.TitleFontSize;
-            this.akye.FontFamily = result.TextFamily09;
-            this.akye.TextAlignment = TextAlignment.Right;
-            this.akye.FontWeight = amsk(result.TextStyle09);
-            this.akye.FontStyle = amsj(result.TextStyle09);
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.Foreground = new SolidColorBrush(cl.ThemeColor03);
+            this.PredictionBlock.FontSize = this.TitleFontSize;
+            this.PredictionBlock.FontFamily = result.TextFamily09;
+            this.PredictionBlock.TextAlignment = TextAlignment.Right;
+            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle09);
+            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle09);
             // A line height of 6 is far below the font size, so wrapped lines sit very close
             // together or overlap. Only short, single-line headers print cleanly.
-            this.akye.LineHeight = 6.0;
+            this.PredictionBlock.LineHeight = 6.0;
 
             string str = "";
             string str3 = "Strings";
@@ -579,9 +579,9 @@ namespace Horoscope
                   " where SelectionType like '" + EscapeSql(albr) + "'";
             DallaRa.GlobalFunction.GetUserPrediction(str, str3,
                 ChartType);
-            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
-            this.akyd.Children.Add(this.akye);
-            Page.Children.Add(akyd);
+            this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.ContentPanel.Children.Add(this.PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -592,7 +592,7 @@ namespace Horoscope
             double by)
         {
             this.SetupColumnLayout(b, e, p, s, @as, by);
-            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -635,22 +635,22 @@ namespace Horoscope
                         DallaRa.GlobalFunction.gPredictionText.Length - 2);
             ResetMeasure();
 
-            this.akyc = new System.Windows.Controls.StackPanel();
-            this.akye = new System.Windows.Controls.TextBlock();
+            this.SectionStack = new System.Windows.Controls.StackPanel();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
 
-            this.akye.Width = this.akyd.Width;
-            this.akye.TextWrapping = TextWrapping.Wrap;
-            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
-            this.akye.FontSize = this.SmallFontSize2;
-            this.akye.LineHeight = 30.0;
-            this.akye.FontFamily = this.PredictionFont;
-            this.akye.TextAlignment = TextAlignment.Center;
-            this.akye.FontWeight = amsk(result.TextStyle06);
-            this.akye.FontStyle = amsj(result.TextStyle06);
-            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
-            this.akyc.Children.Add(this.akye);
-            this.akyd.Children.Add(this.akyc);
-            Page.Children.Add(akyd);
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.PredictionBlock.FontSize = this.SmallFontSize2;
+            this.PredictionBlock.LineHeight = 30.0;
+            this.PredictionBlock.FontFamily = this.PredictionFont;
+            this.PredictionBlock.TextAlignment = TextAlignment.Center;
+            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle06);
+            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle06);
+            this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -663,7 +663,7 @@ namespace Horoscope
             this.SetupColumnLayout(b, e, p, s, @as, by);
             int num = 0;
             
-            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -705,17 +705,17 @@ namespace Horoscope
                     DallaRa.GlobalFunction.gPredictionText.Substring(0,
                         DallaRa.GlobalFunction.gPredictionText.Length - 2);
             ResetMeasure();
-            this.akyc = new System.Windows.Controls.StackPanel();
-            this.akye = new System.Windows.Controls.TextBlock();
+            this.SectionStack = new System.Windows.Controls.StackPanel();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
 
-            this.akye.Width = this.akyd.Width;
-            this.akye.TextWrapping = TextWrapping.Wrap;
-            this.akye.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
-            this.akye.FontSize = this.SmallFontSize2;
-            this.akye.FontFamily = this.PredictionFont;
-            this.akye.TextAlignment = TextAlignment.Justify;
-            this.akye.FontWeight = amsk(result.TextStyle03);
-            this.akye.FontStyle = amsj(result.TextStyle03);
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.Foreground = new SolidColorBrush(systemFontInfo2.ThemeColor10);
+            this.PredictionBlock.FontSize = this.SmallFontSize2;
+            this.PredictionBlock.FontFamily = this.PredictionFont;
+            this.PredictionBlock.TextAlignment = TextAlignment.Justify;
+            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle03);
+            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle03);
             string str3 = "";
             string empty = "";
             // Splitting with None keeps empty entries, so blank lines survive as paragraph breaks
@@ -729,14 +729,14 @@ namespace Horoscope
                 do
                 {
                     if (str3.Length > 0)
-                        this.AppendFittedLine(this.alck * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
+                        this.AppendFittedLine(this.PaddingUnit * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
                     else
                         empty = "";
                     // qdx returns how many characters of str3 were placed. The placed part is cut
                     // off and the rest is carried to the next page.
                     var num2 = TextLayout.qdx(empty, str3,
                         this.PredictionFont.Source, this.SmallFontSize2, 26.0 * this.FontScale,
-                        systemFontInfo2.ThemeColor10, this.akye);
+                        systemFontInfo2.ThemeColor10, this.PredictionBlock);
                     str3 = str3.Substring(num2);
                     // The loop stops when the paragraph is used up, unless the block reported
                     // overflow (100) and more paragraphs still follow. In that case a new page is
@@ -752,9 +752,9 @@ namespace Horoscope
                 num++;
             }
 
-            this.akyc.Children.Add(this.akye);
-            this.akyd.Children.Add(this.akyc);
-            Page.Children.Add(akyd);
+            this.SectionStack.Children.Add(this.PredictionBlock);
+            this.ContentPanel.Children.Add(this.SectionStack);
+            Page.Children.Add(ContentPanel);
         }
 
         /// <summary>
@@ -764,7 +764,7 @@ namespace Horoscope
         private void PrintRotatedText(double b, double e, double p, double s, double @as,
             double by)
         {
-            this.akum = GlobalState.SetLanguageByIndex(this.ChartType);
+            this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
             string sname = this.alct + "1";
             var dt = new System.Data.DataTable();
@@ -797,21 +797,21 @@ namespace Horoscope
                 cl = GlobalState.LoadColorSettings(cn);
             this.ResetMeasure();
 
-            this.akye = new System.Windows.Controls.TextBlock();
+            this.PredictionBlock = new System.Windows.Controls.TextBlock();
 
-            this.akye.Width = this.akyd.Width;
-            this.akye.TextWrapping = TextWrapping.Wrap;
+            this.PredictionBlock.Width = this.ContentPanel.Width;
+            this.PredictionBlock.TextWrapping = TextWrapping.Wrap;
 
-            this.akye.Foreground = new SolidColorBrush(cl.ThemeColor03);
-            this.akye.FontSize = this.TitleFontSize;
-            this.akye.FontFamily = result.TextFamily08;
-            this.akye.TextAlignment = TextAlignment.Right;
-            this.akye.FontWeight = amsk(result.TextStyle08);
-            this.akye.FontStyle = amsj(result.TextStyle08);
+            this.PredictionBlock.Foreground = new SolidColorBrush(cl.ThemeColor03);
+            this.PredictionBlock.FontSize = this.TitleFontSize;
+            this.PredictionBlock.FontFamily = result.TextFamily08;
+            this.PredictionBlock.TextAlignment = TextAlignment.Right;
+            this.PredictionBlock.FontWeight = GetFontWeight(result.TextStyle08);
+            this.PredictionBlock.FontStyle = GetFontStyle(result.TextStyle08);
             // A LayoutTransform takes part in layout, unlike a RenderTransform, so the rotated
             // block takes up its turned size in the page.
-            this.akye.LayoutTransform = new RotateTransform(-90.0);
-            this.akye.LineHeight = 6.0;
+            this.PredictionBlock.LayoutTransform = new RotateTransform(-90.0);
+            this.PredictionBlock.LineHeight = 6.0;
 
             string str = "";
             string str3 = "Strings";
@@ -819,9 +819,9 @@ namespace Horoscope
                   " where SelectionType like '" + EscapeSql(albr) + "'";
             DallaRa.GlobalFunction.GetUserPrediction(str, str3,
                 ChartType);
-            this.akye.Text = DallaRa.GlobalFunction.gPredictionText;
-            this.akyd.Children.Add(this.akye);
-            Page.Children.Add(akyd);
+            this.PredictionBlock.Text = DallaRa.GlobalFunction.gPredictionText;
+            this.ContentPanel.Children.Add(this.PredictionBlock);
+            Page.Children.Add(ContentPanel);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Horoscope
         /// </summary>
         private void PrintHeaderLeft(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -85,8 +85,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = fonts.TextFamily09,
                 TextAlignment = TextAlignment.Left,
-                FontWeight = amsk(fonts.TextStyle08),
-                FontStyle = amsj(fonts.TextStyle08),
+                FontWeight = GetFontWeight(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 LineHeight = 6.0
             };
@@ -113,7 +113,7 @@ namespace Horoscope
         /// </summary>
         private void PrintSetNameRight(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -161,7 +161,7 @@ namespace Horoscope
                 FontFamily = fonts.TextFamily25,
                 TextAlignment = TextAlignment.Right,
                 FontWeight = FontWeights.Bold,
-                FontStyle = amsj(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.ActiveSet.Name
             };
@@ -175,7 +175,7 @@ namespace Horoscope
         /// </summary>
         private void PrintGendersCentered(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -221,7 +221,7 @@ namespace Horoscope
                 FontFamily = fonts.TextFamily25,
                 TextAlignment = TextAlignment.Center,
                 FontWeight = FontWeights.Bold,
-                FontStyle = amsj(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.MaleSet.Name + "\r\n" + GlobalFunction.FemaleSet.Name
             };
@@ -235,7 +235,7 @@ namespace Horoscope
         /// </summary>
         private void PrintPalmSetName(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -279,8 +279,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = new FontFamily("LeoPalmEng05"),
                 TextAlignment = TextAlignment.Left,
-                FontWeight = amsk(fonts.TextStyle08),
-                FontStyle = amsj(fonts.TextStyle08),
+                FontWeight = GetFontWeight(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.ActiveSet.Name
             };
@@ -294,7 +294,7 @@ namespace Horoscope
         /// </summary>
         private void PrintPalmGenders(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -337,8 +337,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = new FontFamily("LeoPalmEng05"),
                 TextAlignment = TextAlignment.Left,
-                FontWeight = amsk(fonts.TextStyle08),
-                FontStyle = amsj(fonts.TextStyle08),
+                FontWeight = GetFontWeight(fonts.TextStyle08),
+                FontStyle = GetFontStyle(fonts.TextStyle08),
                 LayoutTransform = new RotateTransform(90.0),
                 Text = GlobalFunction.MaleSet.Name + "\r\n" + GlobalFunction.FemaleSet.Name
             };
@@ -352,7 +352,7 @@ namespace Horoscope
         /// </summary>
         private void PrintHeaderRight(double left, double top, double width, double height, double spanX, double spanY)
         {
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -396,8 +396,8 @@ namespace Horoscope
                 FontSize = TitleFontSize,
                 FontFamily = fonts.TextFamily09,
                 TextAlignment = TextAlignment.Right,
-                FontWeight = amsk(fonts.TextStyle09),
-                FontStyle = amsj(fonts.TextStyle09),
+                FontWeight = GetFontWeight(fonts.TextStyle09),
+                FontStyle = GetFontStyle(fonts.TextStyle09),
                 LineHeight = 6.0
             };
 
@@ -425,7 +425,7 @@ namespace Horoscope
         private void PrintCenteredText2(double left, double top, double width, double height, double spanX, double spanY)
         {
             SetupColumnLayout(left, top, width, height, spanX, spanY);
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -492,8 +492,8 @@ namespace Horoscope
                 LineHeight = 30.0,
                 FontFamily = PredictionFont,
                 TextAlignment = TextAlignment.Center,
-                FontWeight = amsk(fonts.TextStyle06),
-                FontStyle = amsj(fonts.TextStyle06),
+                FontWeight = GetFontWeight(fonts.TextStyle06),
+                FontStyle = GetFontStyle(fonts.TextStyle06),
                 Text = GlobalFunction.gPredictionText
             };
 
@@ -510,7 +510,7 @@ namespace Horoscope
         {
             SetupColumnLayout(left, top, width, height, spanX, spanY);
             int consumed = 0;
-            akum = GlobalState.SetLanguageByIndex(ChartType);
+            LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
             string fontSchemeName = alct + "1";
             DataTable dataTable = new DataTable();
@@ -574,8 +574,8 @@ namespace Horoscope
                 FontSize = SmallFontSize2,
                 FontFamily = PredictionFont,
                 TextAlignment = TextAlignment.Justify,
-                FontWeight = amsk(fonts.TextStyle03),
-                FontStyle = amsj(fonts.TextStyle03)
+                FontWeight = GetFontWeight(fonts.TextStyle03),
+                FontStyle = GetFontStyle(fonts.TextStyle03)
             };
 
             string line = "";

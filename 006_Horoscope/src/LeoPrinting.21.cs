@@ -18,31 +18,31 @@ namespace Horoscope
             pp_calc(MaxWidth, MaxHeight);
             double LeftMar = xx_left(MarginLeft);
             double TopMar = xx_top(top);
-            double _scaleFact1 = alck;
-            // The fonts use the smaller of alck and alcl, so text fits both ways. For example,
-            // with alck 1.2 and alcl 0.9 the factor is 0.9. With BaseSize 10 and Padding 2 that
+            double _scaleFact1 = PaddingUnit;
+            // The fonts use the smaller of PaddingUnit and MarginUnit, so text fits both ways. For example,
+            // with PaddingUnit 1.2 and MarginUnit 0.9 the factor is 0.9. With BaseSize 10 and Padding 2 that
             // gives (12 * 0.9) = 10.8, which the int cast cuts to 10.
-            if (alck > alcl) _scaleFact1 = alcl;
+            if (PaddingUnit > MarginUnit) _scaleFact1 = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * _scaleFact1);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * _scaleFact1);
-            LabelFontSize = (int)((akub + Padding) * _scaleFact1);
-            TitleFontSize2 = (int)((akty + Padding) * _scaleFact1);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * _scaleFact1);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * _scaleFact1);
             Grid holder = new Grid();
-            holder.Width = MaxWidth * alci;
+            holder.Width = MaxWidth * WidthScale;
             holder.Height = Height * HeightScale;
-            // There is one label column and ten body columns, all scaled by alck. At alck 1 the
+            // There is one label column and ten body columns, all scaled by PaddingUnit. At PaddingUnit 1 the
             // table is 120 + 10 * 52 = 640 wide.
-            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(120 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * alck); holder.ColumnDefinitions.Add(mycol);
+            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(120 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
             // This starts at -1 so that each "add row, then increment" pair leaves RowStartFrom
             // equal to the row just added.
             int RowStartFrom = -1;
@@ -56,7 +56,7 @@ namespace Horoscope
             pdfr.RowDefinitions.Add(new RowDefinition()); pdfr.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox printit = new Viewbox();
             pdfr.Margin = new Thickness(LeftMar, TopMar, MarginRight, MarginBottom);
-            pdfr.Width = MaxWidth * alci;
+            pdfr.Width = MaxWidth * WidthScale;
             pdfr.Height = Height * HeightScale;
             pdfr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(printit, 0); Grid.SetColumn(printit, 0);
@@ -82,7 +82,7 @@ namespace Horoscope
             // all eleven columns.
             Grid.SetRow(mytt, RowStartFrom - 1); Grid.SetRowSpan(mytt, 2);
             Grid.SetColumn(mytt, 0); Grid.SetColumnSpan(mytt, 11);
-            mytt.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnShodashTableStr"), ref this.akum)[0];
+            mytt.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnShodashTableStr"), ref this.LanguageResources)[0];
             holder.Children.Add(mytt);
             //::Row Space.
             holder.RowDefinitions.Add(new RowDefinition());
@@ -95,15 +95,15 @@ namespace Horoscope
             // of ChartMatrix, because row ii takes HeaderTexts[ii]. The indices pick entries from
             // the expanded resource strings, so those strings must have at least that many
             // segments.
-            String[] listvb2 = new String[]{GlobalState.ExpandTemplateSegments(this.akum.GetString("PanchangSubOptNm"), ref this.akum)[7], 
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[6],GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[7],  
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[8],GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[11], 
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[13],GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[14], 
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[16],GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[17], 
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[18],GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[19], 
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[20],GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[21], 
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[22],GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[23], 
-                GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[24]};
+            String[] listvb2 = new String[]{GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PanchangSubOptNm"), ref this.LanguageResources)[7], 
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[6],GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[7],  
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[8],GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[11], 
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[13],GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[14], 
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[16],GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[17], 
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[18],GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[19], 
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[20],GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[21], 
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[22],GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[23], 
+                GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[24]};
             this.HeaderTexts = listvb2;
             // There are ten body headings in columns 1 to 10. PlanetNames2 needs at least ten
             // entries.
@@ -162,23 +162,23 @@ namespace Horoscope
             pp_calc(MaxWidth, MaxHeight);
             double LeftMar = xx_left(MarginLeft);
             double TopMar = xx_top(top);
-            double _scaleFact1 = alck;
-            if (alck > alcl) _scaleFact1 = alcl;
+            double _scaleFact1 = PaddingUnit;
+            if (PaddingUnit > MarginUnit) _scaleFact1 = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * _scaleFact1);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * _scaleFact1);
-            LabelFontSize = (int)((akub + Padding) * _scaleFact1);
-            TitleFontSize2 = (int)((akty + Padding) * _scaleFact1);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * _scaleFact1);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * _scaleFact1);
             // Only this page sets CellFontSize. It is the size of the numeric score runs.
             CellFontSize = (int)((ValueBaseSize + Padding) * _scaleFact1);
             Grid holder = new Grid();
-            holder.Width = MaxWidth * alci;
+            holder.Width = MaxWidth * WidthScale;
             holder.Height = Height * HeightScale;
-            // There is one body-name column and four score columns, each 128 * alck wide.
-            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * alck); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * alck); holder.ColumnDefinitions.Add(mycol);
+            // There is one body-name column and four score columns, each 128 * PaddingUnit wide.
+            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
             int RowStartFrom = -1;
             //HEADER::
             holder.RowDefinitions.Add(new RowDefinition());//0
@@ -190,7 +190,7 @@ namespace Horoscope
             pdfr.RowDefinitions.Add(new RowDefinition()); pdfr.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox printit = new Viewbox();
             pdfr.Margin = new Thickness(LeftMar, TopMar, MarginRight, MarginBottom);
-            pdfr.Width = MaxWidth * alci;
+            pdfr.Width = MaxWidth * WidthScale;
             pdfr.Height = Height * HeightScale;
             pdfr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(printit, 0); Grid.SetColumn(printit, 0);
@@ -214,14 +214,14 @@ namespace Horoscope
             // RowStartFrom is 1 here, so the title covers rows 0 and 1 across all five columns.
             Grid.SetRow(mytt, RowStartFrom - 1); Grid.SetRowSpan(mytt, 2);
             Grid.SetColumn(mytt, 0); Grid.SetColumnSpan(mytt, 5);
-            mytt.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("ShodashvargaOptNm"), ref this.akum)[2];
+            mytt.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("ShodashvargaOptNm"), ref this.LanguageResources)[2];
             holder.Children.Add(mytt);
             //::Second Heading/Structure::  
             holder.RowDefinitions.Add(new RowDefinition());
             RowStartFrom += 1;//2
             // Segments 1 to 4 name the four groupings, and segment 5 is a suffix added to each
             // heading. The expanded string needs at least six segments.
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tVarga&Vimsopaka"), ref this.akum);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tVarga&Vimsopaka"), ref this.LanguageResources);
             // Heading i sits over column i, so Latitudes[3] heads the column filled from vb4 and
             // Latitudes[4] heads the column filled from vb3.
             for (byte i = 1; i <= 4; i++)
@@ -233,7 +233,7 @@ namespace Horoscope
                 mytt.FontStyle = FntForItl(this.Fonts.TextStyle08);
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, i);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mytt.Margin = new Thickness(albd, 0, 0, 0);
+                mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mytt.VerticalAlignment = VerticalAlignment.Center;
                 mytt.Text = this.Latitudes[i] + this.Latitudes[5];
                 holder.Children.Add(mytt);
@@ -251,14 +251,14 @@ namespace Horoscope
                 mytt.FontStyle = FntForItl(this.Fonts.TextStyle03);
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 0);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mytt.Margin = new Thickness(albd, 0, 0, 0);
+                mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mytt.VerticalAlignment = VerticalAlignment.Center;
                 mytt.Text = this.PlanetNames[(int)i];
                 holder.Children.Add(mytt);
                 mytt = new TextBlock();
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 1);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mytt.Margin = new Thickness(albd, 0, 0, 0);
+                mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mytt.VerticalAlignment = VerticalAlignment.Center;
                 // Each cell holds two runs: the score in TextFamily25 at CellFontSize, then the
                 // class name in TextFamily05 at the smaller SmallFontSize2.
@@ -282,7 +282,7 @@ namespace Horoscope
                 mytt = new TextBlock();
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 2);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mytt.Margin = new Thickness(albd, 0, 0, 0);
+                mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mytt.VerticalAlignment = VerticalAlignment.Center;
                 fromBhedas = new Run();
                 fromBhedas.FontFamily = this.Fonts.TextFamily25;
@@ -304,7 +304,7 @@ namespace Horoscope
                 mytt = new TextBlock();
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 3);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mytt.Margin = new Thickness(albd, 0, 0, 0);
+                mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mytt.VerticalAlignment = VerticalAlignment.Center;
                 fromBhedas = new Run();
                 fromBhedas.FontFamily = this.Fonts.TextFamily25;
@@ -329,7 +329,7 @@ namespace Horoscope
                 mytt = new TextBlock();
                 Grid.SetRow(mytt, RowStartFrom); Grid.SetColumn(mytt, 4);
                 mytt.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mytt.Margin = new Thickness(albd, 0, 0, 0);
+                mytt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mytt.VerticalAlignment = VerticalAlignment.Center;
                 fromBhedas = new Run();
                 fromBhedas.FontFamily = this.Fonts.TextFamily25;
@@ -348,14 +348,14 @@ namespace Horoscope
                 mytt.Inlines.Add(fromBhedas); holder.Children.Add(mytt);
             }
 
-            // When albc is set, the rules are added to the grid before it is wrapped in the
+            // When BordersEnabled is set, the rules are added to the grid before it is wrapped in the
             // rounded Border, so they draw inside it.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border myborder = new Border();
                 myborder.BorderThickness = new Thickness(1, 1, 1, 1);
                 myborder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                myborder.CornerRadius = new CornerRadius(albg);
+                myborder.CornerRadius = new CornerRadius(BorderRadius);
                 int col = 4;
                 // Vertical rules start at column 2 and run RowStartFrom + 1 rows. After the loop
                 // that is 12, the full row count.

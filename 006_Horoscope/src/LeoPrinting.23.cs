@@ -23,57 +23,57 @@ namespace Horoscope
       double pRightMargin = rightMargin;
       double pBottomMargin = bottomMargin;
       this.BaseOffset = 0;
-      this.amrt(widthBlock, heightBlock);
-      double xMargin = this.amrx(pLeftMargin);
-      double yMargin = this.amry(topMargin);
-      double zzm = this.alck;
+      this.ComputeScale(widthBlock, heightBlock);
+      double xMargin = this.ScaleHorizontal(pLeftMargin);
+      double yMargin = this.ScaleVertical(topMargin);
+      double zzm = this.PaddingUnit;
       // The font scale is the smaller of the two factors, so text never grows beyond the tighter
-      // direction. Column widths still use alck alone.
-      if (this.alck > this.alcl)
+      // direction. Column widths still use PaddingUnit alone.
+      if (this.PaddingUnit > this.MarginUnit)
       {
-        zzm = this.alcl;
+        zzm = this.MarginUnit;
       }
       // Each size is (base + Padding) * scale, truncated toward zero by the int cast. For example,
       // base 10, Padding 2 and scale 0.85 give 10.2, which becomes 10.
       this.SmallFontSize2 = (int)(((double)(this.BaseSize + this.Padding)) * zzm);
       this.HeaderFontSize = (int)(((double)(this.HeaderFontBase + this.Padding)) * zzm);
-      this.LabelFontSize = (int)(((double)(this.akub + this.Padding)) * zzm);
-      this.TitleFontSize2 = (int)(((double)(this.akty + this.Padding)) * zzm);
+      this.LabelFontSize = (int)(((double)(this.LabelBaseSize + this.Padding)) * zzm);
+      this.TitleFontSize2 = (int)(((double)(this.TitleBaseSize + this.Padding)) * zzm);
       System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-      grid.Width = widthBlock * this.alci;
+      grid.Width = widthBlock * this.WidthScale;
       grid.Height = heightBlock * this.HeightScale;
       System.Windows.Controls.ColumnDefinition columnDefinition;
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
       // Ten equal columns: column 0 holds the row planet names and columns 1 to 9 hold the nine
       // planets. The index 10 used for the title span depends on this count.
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       int rIndex = -1;
       System.Windows.Controls.TextBlock tb;
@@ -85,10 +85,10 @@ namespace Horoscope
       pageGrid.ColumnDefinitions.Add(columnDefinition);
       System.Windows.Controls.Viewbox pageGridBox;
       pageGridBox = new System.Windows.Controls.Viewbox();
-      // Only the left and top margins go through amrx and amry; the right and bottom margins are
+      // Only the left and top margins go through ScaleHorizontal and ScaleVertical; the right and bottom margins are
       // applied as passed in.
       pageGrid.Margin = new System.Windows.Thickness(xMargin, yMargin, pRightMargin, pBottomMargin);
-      pageGrid.Width = widthBlock * this.alci;
+      pageGrid.Width = widthBlock * this.WidthScale;
       pageGrid.Height = heightBlock * this.HeightScale;
       pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       System.Windows.Controls.Grid.SetRow(pageGridBox, 0);
@@ -109,8 +109,8 @@ namespace Horoscope
       tb = new System.Windows.Controls.TextBlock();
       tb.FontSize = (double)this.TitleFontSize2;
       tb.FontFamily = this.Fonts.TextFamily06;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle06);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle06);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       System.Windows.Controls.Grid.SetRow(tb, 0);
       System.Windows.Controls.Grid.SetRowSpan(tb, 2);
@@ -120,7 +120,7 @@ namespace Horoscope
       tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       // This takes segment 8 of the expanded template and needs at least nine segments.
       // RenderHeaderPage reads the same segment, so the heading page and this title stay in step.
-      tb.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("TevaAvakhadaOptNm"), ref this.akum)[8];
+      tb.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("TevaAvakhadaOptNm"), ref this.LanguageResources)[8];
       grid.Children.Add(tb);
 
       // Only rows 1 to 9 are read below, so the outer array needs at least ten rows, each with at
@@ -132,18 +132,18 @@ namespace Horoscope
       leoProfile.CallFriendShipCalc('P', out frArr);
 
       // Fill the rows for FreindShip
-      string[] sFsNum = new string[7] { this.Separator + this.Separator + this.Separator, GlobalState.ExpandTemplateSegments(this.akum.GetString("tFriendship3"), ref this.akum)[1], GlobalState.ExpandTemplateSegments(this.akum.GetString("tFriendship3"), ref this.akum)[2], GlobalState.ExpandTemplateSegments(this.akum.GetString("tFriendship3"), ref this.akum)[3], this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator };
+      string[] sFsNum = new string[7] { this.Separator + this.Separator + this.Separator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tFriendship3"), ref this.LanguageResources)[1], GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tFriendship3"), ref this.LanguageResources)[2], GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tFriendship3"), ref this.LanguageResources)[3], this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator };
 
       rd = new System.Windows.Controls.RowDefinition();
       grid.RowDefinitions.Add(rd);
       rIndex++;
-      Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnFriendship"), ref this.akum);
+      Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnFriendship"), ref this.LanguageResources);
       tb = new System.Windows.Controls.TextBlock();
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 0);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -158,8 +158,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         tb.FontSize = (double)this.HeaderFontSize;
         tb.FontFamily = this.Fonts.TextFamily08;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, (int)b);
         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -180,8 +180,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         tb.FontSize = (double)this.LabelFontSize;
         tb.FontFamily = this.Fonts.TextFamily03;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle03);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle03);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 0);
         tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -196,8 +196,8 @@ namespace Horoscope
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             tb.FontSize = (double)this.SmallFontSize2;
             tb.FontFamily = this.Fonts.TextFamily05;
-            tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             System.Windows.Controls.Grid.SetRow(tb, rIndex);
             System.Windows.Controls.Grid.SetColumn(tb, (int)b2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -212,14 +212,14 @@ namespace Horoscope
           }
         }
       }
-      // The Border always wraps the grid, but it is only drawn when albc is set; otherwise it
+      // The Border always wraps the grid, but it is only drawn when BordersEnabled is set; otherwise it
       // carries no thickness or brush.
       System.Windows.Controls.Border myGrid = new System.Windows.Controls.Border();
-      if (albc)
+      if (BordersEnabled)
       {
         myGrid.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
         myGrid.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        myGrid.CornerRadius = new System.Windows.CornerRadius(albg);
+        myGrid.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
       }
       // 9 is the index of the last column and is passed to all three rule helpers along with the
       // header row index 2. The arguments must change if the column or title-row counts change.
@@ -244,8 +244,8 @@ namespace Horoscope
     /// </summary>
     private void RenderHeaderPage(double leftMargin, double rightMargin, double topMargin, double bottomMargin, double widthBlock, double heightBlock)
     {
-      string titleTemplate = this.akum.GetString("TevaAvakhadaOptNm");
-      this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(titleTemplate, ref this.akum)[8], leftMargin, rightMargin, topMargin, bottomMargin, widthBlock, heightBlock);
+      string titleTemplate = this.LanguageResources.GetString("TevaAvakhadaOptNm");
+      this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(titleTemplate, ref this.LanguageResources)[8], leftMargin, rightMargin, topMargin, bottomMargin, widthBlock, heightBlock);
     }
 
     /// <summary>
@@ -258,38 +258,38 @@ namespace Horoscope
       double pRightMargin = rightMargin;
       double pBottomMargin = bottomMargin;
       this.BaseOffset = 0;
-      this.amrt(widthBlock, heightBlock);
-      double xMargin = this.amrx(pLeftMargin);
-      double yMargin = this.amry(topMargin);
-      double zzm = this.alck;
-      if (this.alck > this.alcl)
+      this.ComputeScale(widthBlock, heightBlock);
+      double xMargin = this.ScaleHorizontal(pLeftMargin);
+      double yMargin = this.ScaleVertical(topMargin);
+      double zzm = this.PaddingUnit;
+      if (this.PaddingUnit > this.MarginUnit)
       {
-        zzm = this.alcl;
+        zzm = this.MarginUnit;
       }
       this.SmallFontSize2 = (int)(((double)(this.BaseSize + this.Padding)) * zzm);
       this.HeaderFontSize = (int)(((double)(this.HeaderFontBase + this.Padding)) * zzm);
-      this.LabelFontSize = (int)(((double)(this.akub + this.Padding)) * zzm);
-      this.TitleFontSize2 = (int)(((double)(this.akty + this.Padding)) * zzm);
+      this.LabelFontSize = (int)(((double)(this.LabelBaseSize + this.Padding)) * zzm);
+      this.TitleFontSize2 = (int)(((double)(this.TitleBaseSize + this.Padding)) * zzm);
       // CellFontSize is set here but not by the grid table, so its value depends on which table
       // was rendered last.
       this.CellFontSize = (int)(((double)(this.ValueBaseSize + this.Padding)) * zzm);
       System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-      grid.Width = widthBlock * this.alci;
+      grid.Width = widthBlock * this.WidthScale;
       grid.Height = heightBlock * this.HeightScale;
       System.Windows.Controls.ColumnDefinition columnDefinition;
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
       // The name column is 50 units wide and the three list columns are 90 units each, scaled by
-      // alck. The wider list columns give room for several names per cell.
-      columnDefinition.Width = new System.Windows.GridLength(50d * this.alck);
+      // PaddingUnit. The wider list columns give room for several names per cell.
+      columnDefinition.Width = new System.Windows.GridLength(50d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(90d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(90d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(90d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(90d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(90d * this.alck);
+      columnDefinition.Width = new System.Windows.GridLength(90d * this.PaddingUnit);
       grid.ColumnDefinitions.Add(columnDefinition);
       int rIndex = -1;
       System.Windows.Controls.TextBlock tb;
@@ -302,7 +302,7 @@ namespace Horoscope
       System.Windows.Controls.Viewbox pageGridBox;
       pageGridBox = new System.Windows.Controls.Viewbox();
       pageGrid.Margin = new System.Windows.Thickness(xMargin, yMargin, pRightMargin, pBottomMargin);
-      pageGrid.Width = widthBlock * this.alci;
+      pageGrid.Width = widthBlock * this.WidthScale;
       pageGrid.Height = heightBlock * this.HeightScale;
       pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       System.Windows.Controls.Grid.SetRow(pageGridBox, 0);
@@ -315,7 +315,7 @@ namespace Horoscope
       leoProfile.CallFriendShipCalc('P', out frArr);
 
       // Fill the rows for FreindShip
-      string[] sFsNum = new string[7] { this.Separator + this.Separator + this.Separator, GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnFriendship"), ref this.akum)[1], GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnFriendship"), ref this.akum)[2], GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnFriendship"), ref this.akum)[3], this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator };
+      string[] sFsNum = new string[7] { this.Separator + this.Separator + this.Separator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnFriendship"), ref this.LanguageResources)[1], GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnFriendship"), ref this.LanguageResources)[2], GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnFriendship"), ref this.LanguageResources)[3], this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator, this.Separator + this.Separator + this.Separator };
 
 
       // There are no title rows here, so the header is row 0 and the planet rows are 1 to 9. After
@@ -323,26 +323,26 @@ namespace Horoscope
       rd = new System.Windows.Controls.RowDefinition();
       grid.RowDefinitions.Add(rd);
       rIndex++;
-      Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnFriendship"), ref this.akum);
+      Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnFriendship"), ref this.LanguageResources);
       tb = new System.Windows.Controls.TextBlock();
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 0);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
       tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-      tb.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("tHouseSignificators"), ref this.akum)[1];
+      tb.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tHouseSignificators"), ref this.LanguageResources)[1];
       grid.Children.Add(tb);
 
       tb = new System.Windows.Controls.TextBlock();
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 1);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -354,8 +354,8 @@ namespace Horoscope
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 2);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -367,8 +367,8 @@ namespace Horoscope
       tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       tb.FontSize = (double)this.HeaderFontSize;
       tb.FontFamily = this.Fonts.TextFamily08;
-      tb.FontWeight = this.amsk(this.Fonts.TextStyle08);
-      tb.FontStyle = this.amsj(this.Fonts.TextStyle08);
+      tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+      tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
       System.Windows.Controls.Grid.SetRow(tb, rIndex);
       System.Windows.Controls.Grid.SetColumn(tb, 3);
       tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -386,14 +386,14 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         tb.FontSize = (double)this.LabelFontSize;
         tb.FontFamily = this.Fonts.TextFamily03;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle03);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle03);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 0);
-        // Names are left-aligned with an inset of albd + 3, unlike the centred names in the grid
+        // Names are left-aligned with an inset of BorderPadLeft + 3, unlike the centred names in the grid
         // table.
         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-        tb.Margin = new Thickness(albd + 3, 0, 0, 0);
+        tb.Margin = new Thickness(BorderPadLeft + 3, 0, 0, 0);
         tb.Text = PlanetNames2[(int)b1];
         grid.Children.Add(tb);
         string sos = "";
@@ -406,18 +406,18 @@ namespace Horoscope
           // so a planet can appear in at most one list per row, and a row with no matches leaves
           // all three cells empty.
           if ((int)frArr[(int)b2][(int)b1] == 1)
-            sos += this.akpo[(int)b2] + " ";
+            sos += this.PlanetNames[(int)b2] + " ";
           else if ((int)frArr[(int)b2][(int)b1] == 2)
-            savv += this.akpo[(int)b2] + " ";
+            savv += this.PlanetNames[(int)b2] + " ";
           else if ((int)frArr[(int)b2][(int)b1] == 3)
-            coplem += this.akpo[(int)b2] + " ";
+            coplem += this.PlanetNames[(int)b2] + " ";
         }
         tb = new System.Windows.Controls.TextBlock();
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         tb.FontSize = (double)this.SmallFontSize2;
         tb.FontFamily = this.Fonts.TextFamily05;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         // Column 1 holds code 3, column 2 holds code 2 and column 3 holds code 1, matching the
         // headers sFsNum[3], sFsNum[2] and sFsNum[1]. Reordering either the headers or these cells
@@ -437,8 +437,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         tb.FontSize = (double)this.SmallFontSize2;
         tb.FontFamily = this.Fonts.TextFamily05;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 2);
         tb.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -450,8 +450,8 @@ namespace Horoscope
         tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         tb.FontSize = (double)this.SmallFontSize2;
         tb.FontFamily = this.Fonts.TextFamily05;
-        tb.FontWeight = this.amsk(this.Fonts.TextStyle05);
-        tb.FontStyle = this.amsj(this.Fonts.TextStyle05);
+        tb.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+        tb.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
         System.Windows.Controls.Grid.SetRow(tb, rIndex);
         System.Windows.Controls.Grid.SetColumn(tb, 3);
         tb.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -461,14 +461,14 @@ namespace Horoscope
         grid.Children.Add(tb);
       }
 
-      // With albc set, the rule helpers draw the lines and a Border frames the grid. Otherwise the
+      // With BordersEnabled set, the rule helpers draw the lines and a Border frames the grid. Otherwise the
       // GridSplitter lines below are added directly and there is no Border.
-      if (albc)
+      if (BordersEnabled)
       {
         System.Windows.Controls.Border myGrid = new System.Windows.Controls.Border();
         myGrid.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
         myGrid.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        myGrid.CornerRadius = new System.Windows.CornerRadius(albg);
+        myGrid.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
         // 3 is the index of the last column. Header row 0 is passed where the grid table passes 2,
         // because this table has no title rows.
         int newIdx = 3;

@@ -20,54 +20,54 @@ namespace Horoscope
         void BuildWideTableT(double tpLeft, double tpRight, double tpTop, double tpBottom, double tableWidth, double tableHeight)
         {
             BaseOffset = 0;
-            amrt(tableWidth, tableHeight);
-            double mLeft = amrx(tpLeft);
-            double mTop = amry(tpTop);
-            // Fonts scale by the smaller of alck and alcl, so text never grows faster than either
-            // factor. For example, alck 1.2 and alcl 0.9 give zz 0.9.
-            double zz = alck;
-            if (alck > alcl) { zz = alcl; }
+            ComputeScale(tableWidth, tableHeight);
+            double mLeft = ScaleHorizontal(tpLeft);
+            double mTop = ScaleVertical(tpTop);
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text never grows faster than either
+            // factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give zz 0.9.
+            double zz = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { zz = MarginUnit; }
             // The cast truncates: (10 + 2) * 0.9 = 10.8 becomes 10. Sizes round down and never up.
             SmallFontSize2 = (int)((BaseSize + Padding) * zz);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zz);
-            LabelFontSize = (int)((akub + Padding) * zz);
-            TitleFontSize2 = (int)((akty + Padding) * zz);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * zz);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * zz);
             CellFontSize = (int)((ValueBaseSize + Padding) * zz);
             //Grid objects initiated
             Grid TAPage = new Grid();
-            TAPage.Width = tableWidth * alci;
+            TAPage.Width = tableWidth * WidthScale;
             TAPage.Height = tableHeight * HeightScale;
             ColumnDefinition col = new ColumnDefinition();
             // Ten equal columns: column 0 holds the row labels and columns 1..9 the planets. Every
             // span of 10 and every loop bound of 9 below depends on this count.
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             Viewbox symbolViewbox;
             TextBlock tx;
@@ -78,10 +78,10 @@ namespace Horoscope
             gridPosCell.RowDefinitions.Add(new RowDefinition());
             gridPosCell.ColumnDefinitions.Add(new ColumnDefinition());
             symbolViewbox = new Viewbox();
-            // Only left and top go through amrx and amry; right and bottom are passed through
+            // Only left and top go through ScaleHorizontal and ScaleVertical; right and bottom are passed through
             // unscaled.
             gridPosCell.Margin = new Thickness(mLeft, mTop, tpRight, tpBottom);
-            gridPosCell.Width = tableWidth * alci;
+            gridPosCell.Width = tableWidth * WidthScale;
             gridPosCell.Height = tableHeight * HeightScale;
             gridPosCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -100,8 +100,8 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(tx, 0); Grid.SetRowSpan(tx, 2);
             Grid.SetColumn(tx, 0); Grid.SetColumnSpan(tx, 10);
@@ -109,7 +109,7 @@ namespace Horoscope
             tx.VerticalAlignment = VerticalAlignment.Center;
             // Element 9 of the expanded TevaAvakhadaOptNm template is the title. The resource
             // needs at least 10 segments.
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[9];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[9];
             TAPage.Children.Add(tx);
 
             byte[][] baBoM;
@@ -121,7 +121,7 @@ namespace Horoscope
             // rmType has six slots, so every byte in baBoM for 'T' must be in 0..5 or the lookup
             // throws. Codes 1 and 3 get labels 1 and 3 from PrnFriendship, and codes 0, 2, 4 and 5
             // print as three Separators.
-            string[] rmType = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[1], Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[3], Separator + Separator + Separator, Separator + Separator + Separator };
+            string[] rmType = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1], Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3], Separator + Separator + Separator, Separator + Separator + Separator };
             byte i, j, k;
             Border cellBorder;
             int leftLimit;
@@ -129,14 +129,14 @@ namespace Horoscope
             TAPage.RowDefinitions.Add(new RowDefinition()); row++;
 
             // Latitudes is set here as shared state but is not read in this method.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources);
 
             tx = new TextBlock();
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tx, row); Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
@@ -152,8 +152,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tx, row); Grid.SetColumn(tx, i);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = VerticalAlignment.Center;
@@ -168,8 +168,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, row); Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = VerticalAlignment.Center;
@@ -182,8 +182,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = SmallFontSize2;
                     tx.FontFamily = Fonts.TextFamily05;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, row); Grid.SetColumn(tx, k);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = VerticalAlignment.Center;
@@ -194,14 +194,14 @@ namespace Horoscope
                     TAPage.Children.Add(tx);
                 }
             }
-            // Rules are drawn only when albc is set. Otherwise the grid goes straight into the
+            // Rules are drawn only when BordersEnabled is set. Otherwise the grid goes straight into the
             // Viewbox with no border.
-            if (albc)
+            if (BordersEnabled)
             {
                 cellBorder = new Border();
                 cellBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                cellBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+                cellBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 // leftLimit 9 is the last column index, and leftLimit + 1 is the column count
                 // passed for row rules.
                 leftLimit = 9;
@@ -236,50 +236,50 @@ namespace Horoscope
         void BuildWideTableF(double tpLeft, double tpRight, double tpTop, double tpBottom, double tableWidth, double tableHeight)
         {
             BaseOffset = 0;
-            amrt(tableWidth, tableHeight);
-            double mLeft = amrx(tpLeft);
-            double mTop = amry(tpTop);
-            double zz = alck;
-            if (alck > alcl) { zz = alcl; }
+            ComputeScale(tableWidth, tableHeight);
+            double mLeft = ScaleHorizontal(tpLeft);
+            double mTop = ScaleVertical(tpTop);
+            double zz = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { zz = MarginUnit; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * zz);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zz);
-            LabelFontSize = (int)((akub + Padding) * zz);
-            TitleFontSize2 = (int)((akty + Padding) * zz);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * zz);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * zz);
             CellFontSize = (int)((ValueBaseSize + Padding) * zz);
             //Grid objects initiated
             Grid TAPage = new Grid();
-            TAPage.Width = tableWidth * alci;
+            TAPage.Width = tableWidth * WidthScale;
             TAPage.Height = tableHeight * HeightScale;
             ColumnDefinition col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * alck);
+            col.Width = new GridLength(64 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             Viewbox symbolViewbox;
             TextBlock tx;
@@ -289,7 +289,7 @@ namespace Horoscope
             gridPosCell.ColumnDefinitions.Add(new ColumnDefinition());
             symbolViewbox = new Viewbox();
             gridPosCell.Margin = new Thickness(mLeft, mTop, tpRight, tpBottom);
-            gridPosCell.Width = tableWidth * alci;
+            gridPosCell.Width = tableWidth * WidthScale;
             gridPosCell.Height = tableHeight * HeightScale;
             gridPosCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -305,15 +305,15 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(tx, 0); Grid.SetRowSpan(tx, 2);
             Grid.SetColumn(tx, 0); Grid.SetColumnSpan(tx, 10);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             // Segment 10 of TevaAvakhadaOptNm, so the resource needs at least 11 segments.
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[10];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[10];
             TAPage.Children.Add(tx);
 
             byte[][] baBoM;
@@ -322,7 +322,7 @@ namespace Horoscope
 
             // The full scale maps codes 1..5 to PrnFriendship labels 0..4, one below the code.
             // Code 0 and code 6 print as three Separators, so baBoM for 'F' must hold values 0..6.
-            string[] rmType = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[4], Separator + Separator + Separator };
+            string[] rmType = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[4], Separator + Separator + Separator };
             byte i, j, k;
             Border cellBorder;
             int leftLimit;
@@ -333,8 +333,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tx, row); Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
@@ -347,8 +347,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tx, row); Grid.SetColumn(tx, i);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = VerticalAlignment.Center;
@@ -363,8 +363,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, row); Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = VerticalAlignment.Center;
@@ -377,8 +377,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = SmallFontSize2;
                     tx.FontFamily = Fonts.TextFamily05;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, row); Grid.SetColumn(tx, k);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = VerticalAlignment.Center;
@@ -388,12 +388,12 @@ namespace Horoscope
                     TAPage.Children.Add(tx);
                 }
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 cellBorder = new Border();
                 cellBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                cellBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+                cellBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 leftLimit = 9;
                 AddVerticalRules(ref TAPage, 2, row + 1, leftLimit);
                 int[] executableRows = new int[] { 1, 2 };
@@ -413,57 +413,57 @@ namespace Horoscope
         
         /// <summary>
         /// Narrow version of the 'T' table: the same rows and rules, with 35-unit columns instead
-        /// of 64. The Viewbox then stretches it to tableWidth * alci.
+        /// of 64. The Viewbox then stretches it to tableWidth * WidthScale.
         /// </summary>
         void BuildNarrowTableT(double tpLeft, double tpRight, double tpTop, double tpBottom, double tableWidth, double tableHeight)
         {
             BaseOffset = 0;
-            amrt(tableWidth, tableHeight);
-            double mLeft = amrx(tpLeft);
-            double mTop = amry(tpTop);
-            double zz = alck;
-            if (alck > alcl) { zz = alcl; }
+            ComputeScale(tableWidth, tableHeight);
+            double mLeft = ScaleHorizontal(tpLeft);
+            double mTop = ScaleVertical(tpTop);
+            double zz = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { zz = MarginUnit; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * zz);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zz);
-            LabelFontSize = (int)((akub + Padding) * zz);
-            TitleFontSize2 = (int)((akty + Padding) * zz);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * zz);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * zz);
             CellFontSize = (int)((ValueBaseSize + Padding) * zz);
             //Grid objects initiated
             Grid TAPage = new Grid();
-            TAPage.Width = tableWidth * alci;
+            TAPage.Width = tableWidth * WidthScale;
             TAPage.Height = tableHeight * HeightScale;
             ColumnDefinition col = new ColumnDefinition();
             // The column width changes only the grid's proportions before the Viewbox scaling; the
             // fonts still come from zz.
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * alck);
+            col.Width = new GridLength(35 * PaddingUnit);
             TAPage.ColumnDefinitions.Add(col);
             Viewbox symbolViewbox;
             TextBlock tx;
@@ -473,7 +473,7 @@ namespace Horoscope
             gridPosCell.ColumnDefinitions.Add(new ColumnDefinition());
             symbolViewbox = new Viewbox();
             gridPosCell.Margin = new Thickness(mLeft, mTop, tpRight, tpBottom);
-            gridPosCell.Width = tableWidth * alci;
+            gridPosCell.Width = tableWidth * WidthScale;
             gridPosCell.Height = tableHeight * HeightScale;
             gridPosCell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -489,14 +489,14 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(tx, 0); Grid.SetRowSpan(tx, 2);
             Grid.SetColumn(tx, 0); Grid.SetColumnSpan(tx, 10);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[9];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[9];
             TAPage.Children.Add(tx);
 
             byte[][] baBoM;
@@ -506,21 +506,21 @@ namespace Horoscope
             // Same slot layout as the wide 'T' table, but the labels come from tFriendship3
             // instead of PrnFriendship, presumably shorter text for 35-unit columns. Codes outside
             // 0..5 throw.
-            string[] rmType = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("tFriendship3"), ref akum)[1], Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("tFriendship3"), ref akum)[3], Separator + Separator + Separator, Separator + Separator + Separator };
+            string[] rmType = new string[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[1], Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[3], Separator + Separator + Separator, Separator + Separator + Separator };
             byte i, j, k;
             Border cellBorder;
             int leftLimit;
 
             TAPage.RowDefinitions.Add(new RowDefinition()); row++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources);
 
             tx = new TextBlock();
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tx, row); Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
@@ -533,8 +533,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tx, row); Grid.SetColumn(tx, i);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = VerticalAlignment.Center;
@@ -549,8 +549,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, row); Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 tx.VerticalAlignment = VerticalAlignment.Center;
@@ -563,8 +563,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = SmallFontSize2;
                     tx.FontFamily = Fonts.TextFamily05;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, row); Grid.SetColumn(tx, k);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     tx.VerticalAlignment = VerticalAlignment.Center;
@@ -574,12 +574,12 @@ namespace Horoscope
                     TAPage.Children.Add(tx);
                 }
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 cellBorder = new Border();
                 cellBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 cellBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                cellBorder.CornerRadius = new System.Windows.CornerRadius(albg);
+                cellBorder.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 leftLimit = 9;
                 AddVerticalRules(ref TAPage, 2, row + 1, leftLimit);
                 int[] executableRows = new int[] { 1, 2 };

@@ -23,43 +23,43 @@ namespace Horoscope
 			double right = marginRight;
 			double bottom = marginBottom;
 			BaseOffset = 0;
-			amrt(pageWidth, pageHeight);
-			double scaledLeft = amrx(left);
-			double scaledTop = amry(marginTop);
-			double scale = alck;
-			// Uses the smaller of alck and alcl for the fonts. For example, alck 1.2 and alcl 0.9
+			ComputeScale(pageWidth, pageHeight);
+			double scaledLeft = ScaleHorizontal(left);
+			double scaledTop = ScaleVertical(marginTop);
+			double scale = PaddingUnit;
+			// Uses the smaller of PaddingUnit and MarginUnit for the fonts. For example, PaddingUnit 1.2 and MarginUnit 0.9
 			// give a scale of 0.9. The int casts truncate, so a base of 10 at scale 0.95 gives 9,
 			// not 10.
-			if (alck > alcl)
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			SmallFontSize2 = (int)((double)(BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((double)(HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((double)(akub + Padding) * scale);
-			TitleFontSize2 = (int)((double)(akty + Padding) * scale);
+			LabelFontSize = (int)((double)(LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((double)(TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((double)(ValueBaseSize + Padding) * scale);
 			new CalculationHelpers();
 			Latitudes = new string[10];
 			Grid table = new Grid();
-			Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-			StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
-			table.Width = pageWidth * alci;
+			Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+			StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+			table.Width = pageWidth * WidthScale;
 			table.Height = pageHeight * HeightScale;
 			string listText;
             ColumnDefinition column = new ColumnDefinition();
-			// Column widths scale by alck alone, not by the smaller font scale.
-			column.Width = new GridLength(100.0 * alck);
+			// Column widths scale by PaddingUnit alone, not by the smaller font scale.
+			column.Width = new GridLength(100.0 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80.0 * alck);
+			column.Width = new GridLength(80.0 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(60.0 * alck);
+			column.Width = new GridLength(60.0 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(400.0 * alck);
+			column.Width = new GridLength(400.0 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			TextBlock text;
 			// Starts at -1 so the first row++ gives 0. From then on row is always the index of the
@@ -70,9 +70,9 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			viewbox.Stretch = Stretch.Uniform;
-			// Left and top pass through amrx and amry; right and bottom are used as given.
+			// Left and top pass through ScaleHorizontal and ScaleVertical; right and bottom are used as given.
 			container.Margin = new Thickness(scaledLeft, scaledTop, right, bottom);
-			container.Width = pageWidth * alci;
+			container.Width = pageWidth * WidthScale;
 			container.Height = pageHeight * HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -81,14 +81,14 @@ namespace Horoscope
 			// This replaces the Uniform set above. With Fill, the table is scaled to the container
 			// separately in width and height.
 			viewbox.Stretch = Stretch.Fill;
-			akyo = new DallaRa.Dashas();
+			DashaData = new DallaRa.Dashas();
 			double[] dashaValues = null;
 			int dashaCount = 0;
 			// Reads nine values from every second element, starting at 21 (21, 23, … 37), into
 			// Latitudes[1..9], so dashaValues must hold at least 38 entries. Latitudes[0] already
 			// holds the option title.
 			int index = 21;
-			akyo.CallDashaCalc(0, 0, 1, 0, ref dashaValues, ref dashaCount);
+			DashaData.CallDashaCalc(0, 0, 1, 0, ref dashaValues, ref dashaCount);
 			int planet;
 			for (planet = 1; planet <= 9; planet++)
 			{
@@ -119,12 +119,12 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)LabelFontSize;
 					text.FontFamily = Fonts.TextFamily03;
-					text.FontWeight = amsk(Fonts.TextStyle03);
-					text.FontStyle = amsj(Fonts.TextStyle03);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 0);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
-					text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+					text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 					text.VerticalAlignment = VerticalAlignment.Center;
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 					text.Text = HeaderTexts[index];
@@ -139,14 +139,14 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = (double)SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 1);
                 Grid.SetColumnSpan(text, 2);
 				text.HorizontalAlignment = HorizontalAlignment.Left;
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+				text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 				text.VerticalAlignment = VerticalAlignment.Center;
 				text.Text = StoneNames[gemRows[index][0]];
 				table.Children.Add(text);
@@ -158,24 +158,24 @@ namespace Horoscope
 					if (gemRows[index][slot] > 0)
 					{
 						listText += akrs[gemRows[index][slot]];
-						listText = listText + akte + " ";
+						listText = listText + separatorText + " ";
 					}
 					slot += 1;
 				}
 				// Drops the last two characters, which are the trailing separator and space when
-				// akte is one character. At least one slot must be nonzero, or Substring gets a
+				// separatorText is one character. At least one slot must be nonzero, or Substring gets a
 				// negative length and throws.
 				listText = listText.Substring(0, listText.Length - 2);
 				text = new TextBlock();
 				text.FontSize = (double)SmallFontSize2;
 
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 3);
 				text.HorizontalAlignment = HorizontalAlignment.Left;
-				text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+				text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 				text.VerticalAlignment = VerticalAlignment.Center;
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.Text = listText;
@@ -192,12 +192,12 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.FontSize = (double)LabelFontSize;
 				text.FontFamily = Fonts.TextFamily03;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, row);
                 Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = HorizontalAlignment.Left;
-				text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourabllepoints2"), ref akum)[1] + akth;
+				text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourabllepoints2"), ref LanguageResources)[1] + Colon;
 				table.Children.Add(text);
 				index = 3;
 				// The bound is inclusive, so gemRows must hold gemCount + 1 rows. Index 3 reuses
@@ -212,14 +212,14 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 1);
                     Grid.SetColumnSpan(text, 2);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-					text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+					text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 					text.VerticalAlignment = VerticalAlignment.Center;
 					text.Text = StoneNames[gemRows[index][0]];
 					table.Children.Add(text);
@@ -230,7 +230,7 @@ namespace Horoscope
 						if (gemRows[index][gemSlot] > 0)
 						{
 							listText += akrs[gemRows[index][gemSlot]];
-							listText = listText + akte + " ";
+							listText = listText + separatorText + " ";
 						}
 						gemSlot += 1;
 					}
@@ -238,12 +238,12 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 3);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
-					text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+					text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 					text.VerticalAlignment = VerticalAlignment.Center;
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					text.Text = listText;
@@ -253,11 +253,11 @@ namespace Horoscope
 			}
 			// Everything after the gem section is placed, and ruled, relative to this row.
 			gemsLastRow = row;
-			string[] columnHeaders = GlobalState.ExpandTemplateSegments(akum.GetString("tPrintDashaRemedies"), ref akum);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRemDashaPlanets"), ref akum);
-			CerealNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstCerealsNm"), ref akum);
-			LiquidNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstLiquidsNm"), ref akum);
-			ItemNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstItemNm"), ref akum);
+			string[] columnHeaders = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPrintDashaRemedies"), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRemDashaPlanets"), ref LanguageResources);
+			CerealNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstCerealsNm"), ref LanguageResources);
+			LiquidNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstLiquidsNm"), ref LanguageResources);
+			ItemNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstItemNm"), ref LanguageResources);
 			// Two rows are added together because each column header spans both (row - 1, span 2).
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -270,13 +270,13 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = (double)HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(text, row - 1);
                 Grid.SetRowSpan(text, 2);
                 Grid.SetColumn(text, (int)headerColumn);
 				text.HorizontalAlignment = HorizontalAlignment.Left;
-				text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+				text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 				text.VerticalAlignment = VerticalAlignment.Center;
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				text.Text = columnHeaders[headerColumn];
@@ -286,13 +286,13 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = (double)HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(text, row - 1);
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 3);
 			text.HorizontalAlignment = HorizontalAlignment.Left;
-			text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+			text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 			text.VerticalAlignment = VerticalAlignment.Center;
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			planetsHeader = text;
@@ -327,12 +327,12 @@ namespace Horoscope
 						text = new TextBlock();
 						text.FontSize = (double)LabelFontSize;
 						text.FontFamily = Fonts.TextFamily03;
-						text.FontWeight = amsk(Fonts.TextStyle03);
-						text.FontStyle = amsj(Fonts.TextStyle03);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 0);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
-						text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+						text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 						text.VerticalAlignment = VerticalAlignment.Center;
 						text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 						text.Text = PlanetNames[planetIndex];
@@ -343,12 +343,12 @@ namespace Horoscope
 						text = new TextBlock();
 						text.FontSize = (double)CellFontSize;
 						text.FontFamily = Fonts.TextFamily25;
-						text.FontWeight = amsk(Fonts.TextStyle05);
-						text.FontStyle = amsj(Fonts.TextStyle05);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 0);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
-						text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+						text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 						text.VerticalAlignment = VerticalAlignment.Center;
 						text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						text.Text = periodLabels[line - 1];
@@ -357,12 +357,12 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 1);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
-					text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+					text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 					text.VerticalAlignment = VerticalAlignment.Center;
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					// stoneIndexes and stoneDetails need three entries each, one per line.
@@ -371,12 +371,12 @@ namespace Horoscope
 					text = new TextBlock();
 					text.FontSize = (double)CellFontSize;
 					text.FontFamily = Fonts.TextFamily25;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, row);
                     Grid.SetColumn(text, 2);
 					text.HorizontalAlignment = HorizontalAlignment.Left;
-					text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+					text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 					text.VerticalAlignment = VerticalAlignment.Center;
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					text.Text = stoneDetails[line];
@@ -387,13 +387,13 @@ namespace Horoscope
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 3);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
-						text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+						text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 						text.VerticalAlignment = VerticalAlignment.Center;
 						Run run = new Run();
 						run.FontSize = (double)SmallFontSize2;
 						run.FontFamily = Fonts.TextFamily05;
-						run.FontWeight = amsk(Fonts.TextStyle05);
-						run.FontStyle = amsj(Fonts.TextStyle05);
+						run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						run.FontStyle = GetFontStyle(Fonts.TextStyle05);
 						run.Text = ColorNames[colorIndex];
 						run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						text.Inlines.Add(run);
@@ -401,8 +401,8 @@ namespace Horoscope
 						run.FontFamily = Fonts.TextFamily25;
 						run.Text = " (" + colorNote + ")";
 						run.FontSize = (double)CellFontSize;
-						run.FontWeight = amsk(Fonts.TextStyle05);
-						run.FontStyle = amsj(Fonts.TextStyle05);
+						run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						run.FontStyle = GetFontStyle(Fonts.TextStyle05);
 						run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						text.Inlines.Add(run);
 						table.Children.Add(text);
@@ -410,35 +410,35 @@ namespace Horoscope
 					else if (line == 1)
 					{
 						// itemIndexes layout: [0] cereal, [1..3] items, [4] liquid. These are
-						// joined with akte and a space, e.g. "cereal, item, item, item, liquid"
-						// when akte is a comma.
+						// joined with separatorText and a space, e.g. "cereal, item, item, item, liquid"
+						// when separatorText is a comma.
 						listText = "";
 						listText += CerealNames[itemIndexes[0]];
-						listText = listText + akte + " ";
+						listText = listText + separatorText + " ";
 						byte item;
 						for (item = 0; item < 3; item++)
 						{
 							listText += ItemNames[itemIndexes[item + 1]];
 							if (item < 2)
 							{
-								listText = listText + akte + " ";
+								listText = listText + separatorText + " ";
 							}
 						}
-						listText = listText + akte + " ";
+						listText = listText + separatorText + " ";
 						listText += LiquidNames[itemIndexes[4]];
 						text = new TextBlock();
 						text.FontSize = (double)SmallFontSize2;
 						text.FontFamily = Fonts.TextFamily05;
-						text.FontWeight = amsk(Fonts.TextStyle05);
-						text.FontStyle = amsj(Fonts.TextStyle05);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 3);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
-						text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+						text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 						text.VerticalAlignment = VerticalAlignment.Center;
 						text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-						// The day name comes first, with akte but no space before the cereal.
-						text.Text = dayNames[dayIndex] + akte + listText;
+						// The day name comes first, with separatorText but no space before the cereal.
+						text.Text = dayNames[dayIndex] + separatorText + listText;
 						table.Children.Add(text);
 					}
 					else if (line == 2)
@@ -446,19 +446,19 @@ namespace Horoscope
 						// Unlike the gem table above, all three gem indexes are used here without
 						// skipping zeros.
 						listText = akrs[gemIndexes[0]];
-						listText = listText + akte + " ";
+						listText = listText + separatorText + " ";
 						listText += akrs[gemIndexes[1]];
-						listText = listText + akte + " ";
+						listText = listText + separatorText + " ";
 						listText += akrs[gemIndexes[2]];
 						text = new TextBlock();
 						text.FontSize = (double)SmallFontSize2;
 						text.FontFamily = Fonts.TextFamily05;
-						text.FontWeight = amsk(Fonts.TextStyle05);
-						text.FontStyle = amsj(Fonts.TextStyle05);
+						text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+						text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(text, row);
                         Grid.SetColumn(text, 3);
 						text.HorizontalAlignment = HorizontalAlignment.Left;
-						text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+						text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 						text.VerticalAlignment = VerticalAlignment.Center;
 						text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 						text.Text = listText;
@@ -468,14 +468,14 @@ namespace Horoscope
 				}
 				period += 1;
 			}
-			// Borders and rules are drawn only when albc is set. Otherwise the bare table goes
+			// Borders and rules are drawn only when BordersEnabled is set. Otherwise the bare table goes
 			// into the viewbox.
-			if (albc)
+			if (BordersEnabled)
 			{
 				Border border = new Border();
 				border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 				int lastColumn = 3;
 				int firstColumn = 0;
 				// ruleColumns is {0, 2}; element 0 keeps its default zero.

@@ -30,51 +30,51 @@ namespace Horoscope
             double dPageMargin0 = GetTableMarginL(dMargin1);
             double dPageMargin1 = GetTableMarginT(dMargin3);
 
-            // Fonts scale by the smaller of the two factors alck and alcl so text keeps fitting
-            // along the tighter axis. With alck 1.2 and alcl 0.9, the scale is 0.9.
-            double dScaleSize = alck;
-            if (alck > alcl)
-                dScaleSize = alcl;
+            // Fonts scale by the smaller of the two factors PaddingUnit and MarginUnit so text keeps fitting
+            // along the tighter axis. With PaddingUnit 1.2 and MarginUnit 0.9, the scale is 0.9.
+            double dScaleSize = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                dScaleSize = MarginUnit;
 
             // Get Table properties value
             SmallFontSize2 = (int)((BaseSize + Padding) * dScaleSize);
             // Each size adds Padding before scaling and then truncates to int. With a base of 10,
             // Padding 2 and scale 0.9, the result is (int)10.8 = 10, never rounded up.
             HeaderFontSize = (int)((HeaderFontBase + Padding) * dScaleSize);
-            LabelFontSize = (int)((akub + Padding) * dScaleSize);
-            TitleFontSize2 = (int)((akty + Padding) * dScaleSize);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * dScaleSize);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * dScaleSize);
             CellFontSize = (int)((ValueBaseSize + Padding) * dScaleSize);
 
             Grid tableAll = new Grid();
-            // The table's overall size uses alci and HeightScale, while its columns use alck. Any
+            // The table's overall size uses WidthScale and HeightScale, while its columns use PaddingUnit. Any
             // difference is taken up when the Viewbox stretches the whole table.
-            tableAll.Width = dTableWidth * alci;
+            tableAll.Width = dTableWidth * WidthScale;
             tableAll.Height = dTableHeight * HeightScale;
             ColumnDefinition cdx = new ColumnDefinition();
             // Column 0 holds the 25 row labels; columns 1 to 7 hold one planet each. Widths follow
-            // alck only: at alck 1.0 they sum to 170 + 7 × 35 = 415.
-            cdx.Width = new GridLength(170 * alck);
+            // PaddingUnit only: at PaddingUnit 1.0 they sum to 170 + 7 × 35 = 415.
+            cdx.Width = new GridLength(170 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * alck);
+            cdx.Width = new GridLength(35 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * alck);
+            cdx.Width = new GridLength(35 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * alck);
+            cdx.Width = new GridLength(35 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * alck);
+            cdx.Width = new GridLength(35 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * alck);
+            cdx.Width = new GridLength(35 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * alck);
+            cdx.Width = new GridLength(35 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * alck);
+            cdx.Width = new GridLength(35 * PaddingUnit);
             tableAll.ColumnDefinitions.Add(cdx);
             TextBlock txtBlockAll;
 
@@ -97,7 +97,7 @@ namespace Horoscope
             // GetTableMarginL/GetTableMarginT, while right and bottom use the dMonthLen and dSec
             // arguments unchanged.
             TitleTableN.Margin = new Thickness(dPageMargin0, dPageMargin1, dMargin2, dMargin4);
-            TitleTableN.Width = dTableWidth * alci;
+            TitleTableN.Width = dTableWidth * WidthScale;
             TitleTableN.Height = dTableHeight * HeightScale;
             TitleTableN.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ViwTableN, 0);
@@ -130,7 +130,7 @@ namespace Horoscope
             Grid.SetColumn(txtBlockAll, 0);
             Grid.SetColumnSpan(txtBlockAll, 8);
             // Only the first segment of the expanded title template is shown.
-            txtBlockAll.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[0];
+            txtBlockAll.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[0];
             tableAll.Children.Add(txtBlockAll);
 
             // Shadbala Chart Description Columns
@@ -138,7 +138,7 @@ namespace Horoscope
             _TableRow++;
             // HeaderTexts is replaced on every call. The label loop below reads entries 1 to 25,
             // so the expanded template must have at least 26 entries.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBalaStr"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBalaStr"), ref LanguageResources);
             for (int iLoop = 1; iLoop <= 7; iLoop++)
             {
                 txtBlockAll = new TextBlock();
@@ -150,9 +150,9 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                // The right inset albe matches the one on the data cells, so each planet name
+                // The right inset BorderPadRight matches the one on the data cells, so each planet name
                 // lines up over its right-aligned figures.
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 // PlanetNames2 is indexed from 1, so column iLoop carries planet iLoop, and the
                 // array needs at least 8 entries.
@@ -175,9 +175,9 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, 0);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Left;
-                // Labels are left-aligned with the albd inset, in contrast to the right-aligned
+                // Labels are left-aligned with the BorderPadLeft inset, in contrast to the right-aligned
                 // numeric columns.
-                txtBlockAll.Margin = new Thickness(albd, 0, 0, 0);
+                txtBlockAll.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Text = HeaderTexts[iLoop + 1];
                 tableAll.Children.Add(txtBlockAll);
@@ -199,7 +199,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // SHAD is indexed by planet number 1 to 7 directly, so each of its rows needs at
@@ -218,7 +218,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[1][iLoop]);
@@ -233,7 +233,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[2][iLoop]);
@@ -248,7 +248,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[3][iLoop]);
@@ -263,7 +263,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[4][iLoop]);
@@ -278,7 +278,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // Rows 8 and 9 take their figures from the drShadBala result computed at the top
@@ -296,7 +296,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[1][iLoop - 1]);
@@ -311,7 +311,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[6][iLoop]);
@@ -326,7 +326,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[7][iLoop]);
@@ -341,7 +341,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[8][iLoop]);
@@ -356,7 +356,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[9][iLoop]);
@@ -371,7 +371,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[10][iLoop]);
@@ -386,7 +386,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[11][iLoop]);
@@ -401,7 +401,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[12][iLoop]);
@@ -416,7 +416,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[13][iLoop]);
@@ -431,7 +431,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[14][iLoop]);
@@ -446,7 +446,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // Rows 19 to 27 come from drShadBala rows 2 to 10, so CallShadBalCalc must return
@@ -464,7 +464,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[3][iLoop - 1]);
@@ -479,7 +479,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[4][iLoop - 1]);
@@ -494,7 +494,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[5][iLoop - 1]);
@@ -509,7 +509,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[6][iLoop - 1]);
@@ -524,7 +524,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // This row and drShadBala[9] use "F1", one decimal place, where every other figure
@@ -541,7 +541,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[8][iLoop - 1]);
@@ -556,7 +556,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F1}", drShadBala[9][iLoop - 1]);
@@ -571,7 +571,7 @@ namespace Horoscope
                 Grid.SetRow(txtBlockAll, _TableRow);
                 Grid.SetColumn(txtBlockAll, iLoop);
                 txtBlockAll.HorizontalAlignment = HorizontalAlignment.Right;
-                txtBlockAll.Margin = new Thickness(0, 0, albe, 0);
+                txtBlockAll.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txtBlockAll.VerticalAlignment = VerticalAlignment.Center;
                 txtBlockAll.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtBlockAll.Text = string.Format("{0:F0}", drShadBala[10][iLoop - 1]);
@@ -579,15 +579,15 @@ namespace Horoscope
             }
 
             Border b_ShdBala = new Border();
-            // With albc off the Border is still created and keeps the same place in the tree, just
+            // With BordersEnabled off the Border is still created and keeps the same place in the tree, just
             // without a line or rounding.
-            if (albc)
+            if (BordersEnabled)
             {
                 b_ShdBala.BorderThickness = new Thickness(1, 1, 1, 1);
                 b_ShdBala.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                // albg sets the corner rounding. The line stays 1 unit thick whatever the scale,
+                // BorderRadius sets the corner rounding. The line stays 1 unit thick whatever the scale,
                 // before the Viewbox stretches it.
-                b_ShdBala.CornerRadius = new CornerRadius(albg);
+                b_ShdBala.CornerRadius = new CornerRadius(BorderRadius);
             }
             int iCellCol = 7;
             // After the data loop _TableRow is 27, the last label row, so _TableRow + 1 passes 28,

@@ -25,20 +25,20 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 
-            // The check comes before BaseOffset, amrt and the font sizes are set, so a disabled
+            // The check comes before BaseOffset, ComputeScale and the font sizes are set, so a disabled
             // call leaves that shared state as it was.
             if (IsDisabled) { return; }
 
             BaseOffset = 0;
 
-            amrt(width, height);
-			double marginLeft = amrx(leftPos);
-			double marginTop = amry(top);
+            ComputeScale(width, height);
+			double marginLeft = ScaleHorizontal(leftPos);
+			double marginTop = ScaleVertical(top);
 			
-			// The fonts scale by the larger of alci and HeightScale, so text tracks whichever side
+			// The fonts scale by the larger of WidthScale and HeightScale, so text tracks whichever side
 			// is stretched more.
-			double scale = alci;
-            if (HeightScale > alci)
+			double scale = WidthScale;
+            if (HeightScale > WidthScale)
             {
                 scale = HeightScale;
             }
@@ -66,9 +66,9 @@ namespace Horoscope
 			outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 
 			outerGrid.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-			// Width uses alci and height uses HeightScale, so the box can scale unevenly in the
+			// Width uses WidthScale and height uses HeightScale, so the box can scale unevenly in the
 			// two directions.
-			outerGrid.Width = width * alci;
+			outerGrid.Width = width * WidthScale;
 			outerGrid.Height = height * HeightScale;
 			outerGrid.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(layoutGrid, 0);
@@ -88,7 +88,7 @@ namespace Horoscope
 			titleText.Margin = new Thickness(15, 0, 0, 0);
 			// Segment 2 of the expanded PrnAshtakvargaGraphStr is this graph's title.
 			// DrawAshtakvargaGraph uses segment 1 of the same resource.
-			titleText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakvargaGraphStr"), ref akum)[2];
+			titleText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakvargaGraphStr"), ref LanguageResources)[2];
 			panel.Children.Add(titleText);
 
             // Uniform keeps the title's proportions. The graph viewbox below uses Fill and may
@@ -116,7 +116,7 @@ namespace Horoscope
             barGraph.SetSchemaName(alct);
             barGraph.SetPackageType(1);
             barGraph.SetCultureId(ChartType);
-            barGraph.SetChartCultureId(akul);
+            barGraph.SetChartCultureId(TransitFlag);
             barGraph.SetGraphCategory(2);
             barGraph.SetChartType(6);
             barGraph.SetDisplayMode(1);
@@ -132,7 +132,7 @@ namespace Horoscope
 			// Each size passed here is the scaled box plus the small font size. The two label
 			// sizes are the font sizes plus 2. The Fill viewbox then fits the result back into the
 			// graph row.
-			barGraph.ShowRasiValues(width * alci + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
+			barGraph.ShowRasiValues(width * WidthScale + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
 		
 			panel.Children.Add(barGraph);				
 			viewBox.Child = panel;
@@ -148,8 +148,8 @@ namespace Horoscope
         /// </summary>
         private void DrawAshtakvargaGraph(double left, double right, double top, double bottom, double width, double height)
         {
-            string titleTemplate = akum.GetString("PrnAshtakvargaGraphStr");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(titleTemplate, ref akum)[1], left, right, top, bottom, width, height);
+            string titleTemplate = LanguageResources.GetString("PrnAshtakvargaGraphStr");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(titleTemplate, ref LanguageResources)[1], left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -166,13 +166,13 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            amrt(width, height);
+            ComputeScale(width, height);
 			
-			double marginLeft = amrx(leftPos);
-			double marginTop = amry(top);
+			double marginLeft = ScaleHorizontal(leftPos);
+			double marginTop = ScaleVertical(top);
 			
-			double scale = alci;
-			if (HeightScale  > alci) 
+			double scale = WidthScale;
+			if (HeightScale  > WidthScale) 
 			{ 
 				scale = HeightScale;
 			}
@@ -195,7 +195,7 @@ namespace Horoscope
 			outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			
 			outerGrid.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-			outerGrid.Width = width * alci;
+			outerGrid.Width = width * WidthScale;
 			outerGrid.Height = height * HeightScale;
 			outerGrid.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(layoutGrid, 0);
@@ -240,7 +240,7 @@ namespace Horoscope
             barGraph.SetSchemaName(alct);
             barGraph.SetPackageType(1);
             barGraph.SetCultureId(ChartType);
-            barGraph.SetChartCultureId(akul);
+            barGraph.SetChartCultureId(TransitFlag);
             barGraph.SetGraphCategory(2);
             barGraph.SetChartType(6);
             barGraph.SetDisplayMode(1);
@@ -254,7 +254,7 @@ namespace Horoscope
 			// to 8.
 			barGraph.SetEndValue(8);
 			barGraph.SetStepValue(1);
-			barGraph.ShowRasiWeights(width * alci + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
+			barGraph.ShowRasiWeights(width * WidthScale + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
 		
 			panel.Children.Add(barGraph);				
 			viewBox.Child = panel;
@@ -278,54 +278,54 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            amrt(width, height);
+            ComputeScale(width, height);
 			
-			double marginLeft = amrx(leftPos);
-			double marginTop = amry(top);
+			double marginLeft = ScaleHorizontal(leftPos);
+			double marginTop = ScaleVertical(top);
 			
-			// Unlike the graph cells, the table uses the smaller of alck and alcl, so text never
+			// Unlike the graph cells, the table uses the smaller of PaddingUnit and MarginUnit, so text never
 			// exceeds the tighter scale.
-			double scale = alck;
-			if (alck > alcl) 
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit) 
 			{ 
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			
 			Grid Int = new Grid();
 
-            Int.Width = width * alci;
+            Int.Width = width * WidthScale;
             Int.Height = height * HeightScale;
 			ColumnDefinition col = new ColumnDefinition();
 			// The label column is 130 units and each of the six value columns is 35, all times
-			// alck. At alck 1 the total is 340.
-			col.Width = new GridLength(130 * alck);
+			// PaddingUnit. At PaddingUnit 1 the total is 340.
+			col.Width = new GridLength(130 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			TextBlock tx;
 			
@@ -343,7 +343,7 @@ namespace Horoscope
 			Viewbox vbot = new Viewbox();
 			
 			Rows.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-			Rows.Width = width * alci;
+			Rows.Width = width * WidthScale;
 			Rows.Height = height * HeightScale;
 			Rows.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(vbot, 0);
@@ -351,7 +351,7 @@ namespace Horoscope
 			vbot.HorizontalAlignment = HorizontalAlignment.Left;
 			vbot.Stretch = Stretch.Fill;
 
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBhavaBalaStr"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
 
 			Ephemeris.Astronomy astronomy = new Ephemeris.Astronomy();
             astronomy.CallBhavaBalaCalc();
@@ -363,8 +363,8 @@ namespace Horoscope
 			tx = new TextBlock();
 			tx.FontSize = TitleFontSize2;
 			tx.FontFamily = Fonts.TextFamily06;
-			tx.FontWeight = amsk(Fonts.TextStyle06);
-			tx.FontStyle = amsj(Fonts.TextStyle06);
+			tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			tx.HorizontalAlignment = HorizontalAlignment.Center;
 			tx.VerticalAlignment = VerticalAlignment.Center;
 			tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -374,7 +374,7 @@ namespace Horoscope
 			Grid.SetRowSpan(tx, 2);
 			Grid.SetColumn(tx, 0);
 			Grid.SetColumnSpan(tx, 7);
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[2];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[2];
 			Int.Children.Add(tx);						
 			
 			Int.RowDefinitions.Add(new RowDefinition());
@@ -387,12 +387,12 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = amsk(Fonts.TextStyle08);
-				tx.FontStyle = amsj(Fonts.TextStyle08);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, i + 1);
 				tx.HorizontalAlignment = HorizontalAlignment.Right;
-				tx.Margin = new Thickness(0, 0, albe, 0);
+				tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				tx.VerticalAlignment = VerticalAlignment.Center;
 				// The sign headers go in row 2, one column to the right of the label column.
 				tx.Text = SignAbbreviations[i];
@@ -408,12 +408,12 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tx.FontSize = LabelFontSize;
 				tx.FontFamily = Fonts.TextFamily03;
-				tx.FontWeight = amsk(Fonts.TextStyle03);
-				tx.FontStyle = amsj(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, 0);
 				tx.HorizontalAlignment = HorizontalAlignment.Left;
-				tx.Margin = new Thickness(albd, 0, 0, 0);
+				tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tx.VerticalAlignment = VerticalAlignment.Center;
 				tx.Text = Latitudes[i];
 				Int.Children.Add(tx);
@@ -433,12 +433,12 @@ namespace Horoscope
 					tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					tx.FontSize = CellFontSize;
 					tx.FontFamily = Fonts.TextFamily25;
-					tx.FontWeight = amsk(Fonts.TextStyle05);
-					tx.FontStyle = amsj(Fonts.TextStyle05);
+					tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tx, prin);
 					Grid.SetColumn(tx, i + 1);
 					tx.HorizontalAlignment = HorizontalAlignment.Right;
-					tx.Margin = new Thickness(0, 0, albe, 0);
+					tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
 					tx.VerticalAlignment = VerticalAlignment.Center;
 					// Row 4 is shown with one decimal place. The other rows are rounded to whole
 					// numbers.
@@ -457,13 +457,13 @@ namespace Horoscope
 
             // Create a border with color around the grid
 			Border brd= new Border();
-			// Without albc the border adds no outline or rounding. It still wraps the grid so the
+			// Without BordersEnabled the border adds no outline or rounding. It still wraps the grid so the
 			// viewbox always has one child.
-			if (albc)
+			if (BordersEnabled)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				brd.CornerRadius = new CornerRadius(albg);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
             // Once All the rows are added add grid lines
@@ -496,50 +496,50 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            amrt(width, height);
+            ComputeScale(width, height);
 			
-			double marginLeft = amrx(leftPos);
-			double marginTop = amry(top);
+			double marginLeft = ScaleHorizontal(leftPos);
+			double marginTop = ScaleVertical(top);
 			
-			double scale = alck;
-			if (alck > alcl) 
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit) 
 			{ 
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			
 			Grid Int = new Grid();
 
-            Int.Width = width * alci;
+            Int.Width = width * WidthScale;
             Int.Height = height * HeightScale;
 			ColumnDefinition col = new ColumnDefinition();
-			col.Width = new GridLength(130 * alck);
+			col.Width = new GridLength(130 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * alck);
+			col.Width = new GridLength(35 * PaddingUnit);
 			Int.ColumnDefinitions.Add(col);
 			TextBlock tx;
 			
@@ -555,7 +555,7 @@ namespace Horoscope
 			Viewbox vbot = new Viewbox();
 			
 			Rows.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-			Rows.Width = width * alci;
+			Rows.Width = width * WidthScale;
 			Rows.Height = height * HeightScale;
 			Rows.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(vbot, 0);
@@ -563,7 +563,7 @@ namespace Horoscope
 			vbot.HorizontalAlignment = HorizontalAlignment.Left;
 			vbot.Stretch = Stretch.Fill;
 
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBhavaBalaStr"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
 
 			Ephemeris.Astronomy astronomy = new Ephemeris.Astronomy();
             astronomy.CallBhavaBalaCalc();
@@ -579,12 +579,12 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				tx.FontSize = CellFontSize;
 				tx.FontFamily = Fonts.TextFamily25;
-				tx.FontWeight = amsk(Fonts.TextStyle08);
-				tx.FontStyle = amsj(Fonts.TextStyle08);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, i - 6 + 1);
 				tx.HorizontalAlignment = HorizontalAlignment.Right;
-				tx.Margin = new Thickness(0, 0, albe, 0);
+				tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				tx.VerticalAlignment = VerticalAlignment.Center;
 				tx.Text = SignAbbreviations[i];
 				Int.Children.Add(tx);
@@ -599,12 +599,12 @@ namespace Horoscope
 				tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				tx.FontSize = LabelFontSize;
 				tx.FontFamily = Fonts.TextFamily03;
-				tx.FontWeight = amsk(Fonts.TextStyle03);
-				tx.FontStyle = amsj(Fonts.TextStyle03);
+				tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tx, prin);
 				Grid.SetColumn(tx, 0);
 				tx.HorizontalAlignment = HorizontalAlignment.Left;
-				tx.Margin = new Thickness(albd, 0, 0, 0);
+				tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tx.VerticalAlignment = VerticalAlignment.Center;
 				// The labels repeat the first half's six labels so each half of the table can be
 				// read on its own.
@@ -625,12 +625,12 @@ namespace Horoscope
 					tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					tx.FontSize = CellFontSize;
 					tx.FontFamily = Fonts.TextFamily25;
-					tx.FontWeight = amsk(Fonts.TextStyle05);
-					tx.FontStyle = amsj(Fonts.TextStyle05);
+					tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tx, prin);
 					Grid.SetColumn(tx, i - 6 + 1);
 					tx.HorizontalAlignment = HorizontalAlignment.Right;
-					tx.Margin = new Thickness(0, 0, albe, 0);
+					tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
 					tx.VerticalAlignment = VerticalAlignment.Center;
 					// Row 4 uses one decimal place, as in the first half, so both halves format
 					// values the same way.
@@ -649,11 +649,11 @@ namespace Horoscope
 
             // Create a border with color around the grid
 			Border brd= new Border();
-			if (albc)
+			if (BordersEnabled)
 			{
 				brd.BorderThickness = new Thickness(1, 1, 1, 1);
 				brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				brd.CornerRadius = new CornerRadius(albg);
+				brd.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
             // Once All the rows are added add grid lines

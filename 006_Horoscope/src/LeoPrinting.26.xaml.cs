@@ -27,7 +27,7 @@ namespace Horoscope
             // Only the first template segment holds the body text. Trailing CRLFs are removed
             // below so the split does not add empty last lines, which would count as blank lines
             // and use up height.
-            string text = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSati"), ref akum)[0];
+            string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSati"), ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily11;
             while (text.EndsWith("\r\n"))
             {
@@ -37,14 +37,14 @@ namespace Horoscope
             string[] lines = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string line = "";
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             int shlokaIndex = 0;
             double usedHeight = 0d;
@@ -74,8 +74,8 @@ namespace Horoscope
                             // character is read, so this supports verses 1 to 9, and a non-digit
                             // there makes Convert.ToInt32 throw.
                             shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
-                            line = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[shlokaIndex - 1];
-                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
+                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -83,13 +83,13 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
                                     fittedText = "";
                                 }
-                                consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                                consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                                 line = line.Substring(consumed);
                                 if (line.Length <= 0)
                                 {
@@ -144,14 +144,14 @@ namespace Horoscope
             // text for real. Verses go in as headings here, while the fitting pass only measured
             // them.
             ResetMeasure();
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             for (int i = 0; i < lines.Length; i++)
             {
                 line = lines[i];
@@ -164,27 +164,27 @@ namespace Horoscope
                     if (lines[i].Contains("<Shloka("))
                     {
                         shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
-                        line = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[shlokaIndex - 1];
-                        AddHeading(line, pageWidth * alck, left, top, pageWidth, pageHeight);
+                        line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
+                        AddHeading(line, pageWidth * PaddingUnit, left, top, pageWidth, pageHeight);
                     }
                     else
                     {
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
                             fittedText = "";
                         }
-                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         line = line.Substring(consumed);
                     }
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is shared state, and the fitting loop changed it, so it goes back to the
             // default of 22 for the next section.
             LineSpacing = 22;
@@ -192,15 +192,15 @@ namespace Horoscope
 
         private void RenderRemediesOption(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
-            string optionNames = akum.GetString("RemediesOptNm");
+            string optionNames = LanguageResources.GetString("RemediesOptNm");
             // Segment 1 of the remedies option names is the title for this page.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionNames, ref akum)[1], left, right, top, bottom, pageWidth, pageHeight);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(optionNames, ref LanguageResources)[1], left, right, top, bottom, pageWidth, pageHeight);
         }
 
         private void RenderWearStone(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
             SetupColumnLayout(left, right, top, bottom, pageWidth, pageHeight);
-            string text = GlobalState.ExpandTemplateSegments(akum.GetString("RemHowToWearStone"), ref akum)[0];
+            string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemHowToWearStone"), ref LanguageResources)[0];
             while (text.EndsWith("\r\n"))
             {
                 text = text.Substring(0, text.Length - 2);
@@ -211,13 +211,13 @@ namespace Horoscope
             string line = "";
             string fittedText = "";
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             int consumed = 0;
             double usedHeight = 0d;
@@ -239,13 +239,13 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
                             fittedText = "";
                         }
-                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                         line = line.Substring(consumed);
                         // Leftover text means this line did not fit. Shrink the spacing and rescan
                         // from line 0. The continue skips the increment, so the scan truly
@@ -285,16 +285,16 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            akyc = new StackPanel();
-            akye = new TextBlock();
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
             // The measuring TextBlock above has no fixed Height, but the final one is clamped to
             // the block height.
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
             for (int i = 0; i < lines.Length; i++)
             {
                 line = lines[i];
@@ -306,19 +306,19 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        usedHeight = AppendFittedLine(pageWidth * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     }
                     else
                     {
                         fittedText = "";
                     }
-                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     line = line.Substring(consumed);
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // Restore the default spacing that the fitting loop changed.
             LineSpacing = 22;
         }
@@ -326,20 +326,20 @@ namespace Horoscope
         private void RenderStoneTable(double left, double right, double top, double bottom, double pageWidth, double pageHeight)
         {
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double offsetLeft = amrx(left);
-            double offsetTop = amry(top);
-            double scale = alck;
-            // Font sizes scale by the smaller of alck and alcl, so text never outgrows the tighter
+            ComputeScale(pageWidth, pageHeight);
+            double offsetLeft = ScaleHorizontal(left);
+            double offsetTop = ScaleVertical(top);
+            double scale = PaddingUnit;
+            // Font sizes scale by the smaller of PaddingUnit and MarginUnit, so text never outgrows the tighter
             // of the two axes.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             string[] stoneWeights = null;
@@ -351,15 +351,15 @@ namespace Horoscope
             string nakshatras = "";
 
             Grid table = new Grid();
-            table.Width = pageWidth * alci;
+            table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
-            // Eight fixed column widths, each scaled by alck. Column 7 is widest because it holds
+            // Eight fixed column widths, each scaled by PaddingUnit. Column 7 is widest because it holds
             // three joined nakshatra names.
             double[] columnWidths = { 70d, 60d, 40d, 60d, 70d, 80d, 60d, 200d };
             foreach (double columnWidth in columnWidths)
             {
                 ColumnDefinition column = new ColumnDefinition();
-                column.Width = new GridLength(columnWidth * alck);
+                column.Width = new GridLength(columnWidth * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
             }
 
@@ -372,7 +372,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(offsetLeft, offsetTop, right, bottom);
-            container.Width = pageWidth * alci;
+            container.Width = pageWidth * WidthScale;
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -381,23 +381,23 @@ namespace Horoscope
             // Stretch.Fill lets the table scale non-uniformly to fill the fixed container size.
             viewbox.Stretch = Stretch.Fill;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemStoneFinger"), ref akum);
-            StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneFinger"), ref LanguageResources);
+            StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
 
             // The header row uses the finger-template segments. Segment 0 goes in column 0, and
             // segments 1 to 5 go in columns 2 to 6, since segment index = column - 1. Columns 1
             // and 7 come from the nakshatra template below.
-            AddStoneCell(table, row, 0, Latitudes[0], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            AddStoneCell(table, row, 0, Latitudes[0], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
             for (byte column = 2; column < 7; column++)
             {
-                AddStoneCell(table, row, column, Latitudes[column - 1], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+                AddStoneCell(table, row, column, Latitudes[column - 1], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
             }
 
             // This reassignment overwrites the finger headers already placed. Segment 1 heads
             // column 1 and segment 2 heads column 7.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tRemStoneNakshatra"), ref akum);
-            AddStoneCell(table, row, 1, Latitudes[1], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
-            AddStoneCell(table, row, 7, Latitudes[2], HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRemStoneNakshatra"), ref LanguageResources);
+            AddStoneCell(table, row, 1, Latitudes[1], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
+            AddStoneCell(table, row, 7, Latitudes[2], HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), GlobalState.DefaultScheme.ThemeColor03);
 
             // One row per planet, 0 to 8. PlanetNames is offset by one, so its entry 0 is never
             // shown here. Every lookup array must hold at least 9 entries, or this throws.
@@ -405,34 +405,34 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                AddStoneCell(table, row, 0, StoneNames[planet], LabelFontSize, Fonts.TextFamily03, amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), GlobalState.DefaultScheme.ThemeColor05);
-                AddStoneCell(table, row, 1, PlanetNames[planet + 1], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 2, stoneWeights[planet], CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 3, akry[metalIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 4, Ranks[fingerIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 5, DayNames[dayIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
-                AddStoneCell(table, row, 6, aksa[timeIds[planet]], SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 0, StoneNames[planet], LabelFontSize, Fonts.TextFamily03, GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), GlobalState.DefaultScheme.ThemeColor05);
+                AddStoneCell(table, row, 1, PlanetNames[planet + 1], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 2, stoneWeights[planet], CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 3, akry[metalIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 4, Ranks[fingerIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 5, DayNames[dayIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 6, aksa[timeIds[planet]], SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
 
                 nakshatras = string.Empty;
-                // Each planet has exactly three nakshatras, joined as "A<akte> B<akte> C", with no
+                // Each planet has exactly three nakshatras, joined as "A<separatorText> B<separatorText> C", with no
                 // separator after the third.
                 for (byte index = 0; index < 3; index++)
                 {
                     nakshatras += NakshatraNames3[nakshatraIds[planet][index]];
                     if (index < 2)
                     {
-                        nakshatras = string.Concat(nakshatras, akte, " ");
+                        nakshatras = string.Concat(nakshatras, separatorText, " ");
                     }
                 }
-                AddStoneCell(table, row, 7, nakshatras, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
+                AddStoneCell(table, row, 7, nakshatras, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), GlobalState.DefaultScheme.ThemeColor10);
             }
 
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int lastColumn = 7;
                 // Vertical rules span rows 0 to row+1, which covers the header and all nine planet
                 // rows.
@@ -457,7 +457,7 @@ namespace Horoscope
 
         /// <summary>
         /// Adds one left-aligned, vertically centred text cell to the table at the given row and
-        /// column. The left margin albd keeps the text off the cell's left rule.
+        /// column. The left margin BorderPadLeft keeps the text off the cell's left rule.
         /// </summary>
         private void AddStoneCell(Grid table, int row, int column, string text, double fontSize, System.Windows.Media.FontFamily family, FontWeight weight, System.Windows.FontStyle style, System.Windows.Media.Color color)
         {
@@ -469,7 +469,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, column);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(color);
             cell.Text = text;

@@ -25,48 +25,48 @@ namespace Horoscope
             string[] m;
             int j02, k02;
             BaseOffset = 0;
-            amrt(drawCanvasW, drawCanvasH);
-            double aa = amrx(L);
-            double aaa = amry(T);
+            ComputeScale(drawCanvasW, drawCanvasH);
+            double aa = ScaleHorizontal(L);
+            double aaa = ScaleVertical(T);
             // Fonts scale by the smaller of the two factors, so text that fits one axis still fits
-            // the other. With alck 1.2, alcl 0.9, a base of 10 and padding 2, the size is (int)(12
+            // the other. With PaddingUnit 1.2, MarginUnit 0.9, a base of 10 and padding 2, the size is (int)(12
             // * 0.9) = 10, because the cast truncates 10.8.
-            double dblMaxMultFactor = alck;
-            if (alck > alcl)
+            double dblMaxMultFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                dblMaxMultFactor = alcl;
+                dblMaxMultFactor = MarginUnit;
             }
             #region FontSize
             SmallFontSize2 = (int)((BaseSize + Padding) * dblMaxMultFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * dblMaxMultFactor);
-            LabelFontSize = (int)((akub + Padding) * dblMaxMultFactor);
-            TitleFontSize2 = (int)((akty + Padding) * dblMaxMultFactor);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * dblMaxMultFactor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * dblMaxMultFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * dblMaxMultFactor);
             #endregion
             Grid prnGrid = new Grid();
 
-            prnGrid.Width = drawCanvasW * alci;
+            prnGrid.Width = drawCanvasW * WidthScale;
 
             prnGrid.Height = drawCanvasH * HeightScale;
             ColumnDefinition columnWim = new ColumnDefinition();
-            // Column widths scale only by alck. The Viewbox below stretches the whole grid to its
+            // Column widths scale only by PaddingUnit. The Viewbox below stretches the whole grid to its
             // final size anyway.
-            columnWim.Width = new GridLength(50 * alck);
+            columnWim.Width = new GridLength(50 * PaddingUnit);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(55 * alck);
+            columnWim.Width = new GridLength(55 * PaddingUnit);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(45 * alck);
+            columnWim.Width = new GridLength(45 * PaddingUnit);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(50 * alck);
+            columnWim.Width = new GridLength(50 * PaddingUnit);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(50 * alck);
+            columnWim.Width = new GridLength(50 * PaddingUnit);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(50 * alck);
+            columnWim.Width = new GridLength(50 * PaddingUnit);
             prnGrid.ColumnDefinitions.Add(columnWim);
 
             TextBlock tx = default(TextBlock);
@@ -83,7 +83,7 @@ namespace Horoscope
 
             grd.Margin = new Thickness(aa, aaa, R, B);
 
-            grd.Width = drawCanvasW * alci;
+            grd.Width = drawCanvasW * WidthScale;
             grd.Height = drawCanvasH * HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -95,12 +95,12 @@ namespace Horoscope
             // Fill stretches the table to the box on both axes without keeping its aspect ratio.
             vb.Stretch = Stretch.Fill;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBhavaBalaStr"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
             // Six heading segments are joined with the segment separator and split again on the
             // next line, so m holds exactly six headings, one per grid column. Adding a segment
             // without adding a column would index past the six column definitions.
-            string ss = GlobalState.ExpandTemplateSegments(akum.GetString("tBhavabala"), ref akum)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tBhavabala"), ref akum)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tBhavabala"), ref akum)[8] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tRashmi"), ref akum)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("tBhavabala"), ref akum)[5];
-            m = GlobalState.ExpandTemplateSegments(ss, ref akum);
+            string ss = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tBhavabala"), ref LanguageResources)[0] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tBhavabala"), ref LanguageResources)[7] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tBhavabala"), ref LanguageResources)[8] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tRashmi"), ref LanguageResources)[4] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tBhavabala"), ref LanguageResources)[5];
+            m = GlobalState.ExpandTemplateSegments(ss, ref LanguageResources);
 
             DallaRa.Astronomy ast1 = new DallaRa.Astronomy();
             // The calculation has to run before ActiveSet.Bhava is read in the loop below.
@@ -124,8 +124,8 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = CellFontSize;
                 tx.FontFamily = Fonts.TextFamily25;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(tx, j);
                 Grid.SetColumn(tx, 0);
@@ -148,8 +148,8 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(tx, 0);
                 Grid.SetColumn(tx, i);
@@ -183,8 +183,8 @@ namespace Horoscope
                         tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         tx.FontSize = CellFontSize;
                         tx.FontFamily = Fonts.TextFamily25;
-                        tx.FontWeight = amsk(Fonts.TextStyle05);
-                        tx.FontStyle = amsj(Fonts.TextStyle05);
+                        tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                         // The row comes from i + 1 and not from j, so row 0 stays the heading row
                         // and signs 0 to 11 fill rows 1 to 12.
@@ -210,7 +210,7 @@ namespace Horoscope
 
 
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 // j is reset to 12, the last data row, because the loop above left it at 7. cc = 5
                 // is the index of the last of the six columns.
@@ -218,7 +218,7 @@ namespace Horoscope
                 Border br1 = new Border();
                 br1.BorderThickness = new Thickness(1, 1, 1, 1);
                 br1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br1.CornerRadius = new CornerRadius(albg);
+                br1.CornerRadius = new CornerRadius(BorderRadius);
                 int cc = 5;
 
                 // Vertical rules run from row 0 through j + 1 = 13, covering the heading and all
@@ -252,33 +252,33 @@ namespace Horoscope
 
         private void RenderUpagrahaSection(double L, double R, double T, double B, double drawCanvasW, double drawCanvasH)
         {
-            string title = akum.GetString("PrnUpagrahaStr");
+            string title = LanguageResources.GetString("PrnUpagrahaStr");
             // Only the first segment of the resource is used as the section title.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(title, ref akum)[0], L, R, T, B, drawCanvasW, drawCanvasH);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(title, ref LanguageResources)[0], L, R, T, B, drawCanvasW, drawCanvasH);
         }
 
         private void BuildUpagrahaPanel(double L, double R, double T, double B, double drawCanvasW, double drawCanvasH)
         {
             CalculationHelpers helpers = new CalculationHelpers();
             BaseOffset = 0;
-            amrt(drawCanvasW, drawCanvasH);
-            double aa = amrx(L);
-            double aaa = amry(T);
-            double dblMaxMultFactor = alck;
-            if (alck > alcl)
+            ComputeScale(drawCanvasW, drawCanvasH);
+            double aa = ScaleHorizontal(L);
+            double aaa = ScaleVertical(T);
+            double dblMaxMultFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                dblMaxMultFactor = alcl;
+                dblMaxMultFactor = MarginUnit;
             }
             #region FontSize
             SmallFontSize2 = (int)((BaseSize + Padding) * dblMaxMultFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * dblMaxMultFactor);
-            LabelFontSize = (int)((akub + Padding) * dblMaxMultFactor);
-            TitleFontSize2 = (int)((akty + Padding) * dblMaxMultFactor);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * dblMaxMultFactor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * dblMaxMultFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * dblMaxMultFactor);
             #endregion
             Grid prnGrid = new Grid();
 
-            prnGrid.Width = drawCanvasW * alci;
+            prnGrid.Width = drawCanvasW * WidthScale;
 
             prnGrid.Height = drawCanvasH * HeightScale;
 
@@ -288,7 +288,7 @@ namespace Horoscope
             foreach (double columnWidth in columnWidths)
             {
                 ColumnDefinition columnWim = new ColumnDefinition();
-                columnWim.Width = new GridLength(columnWidth * alck);
+                columnWim.Width = new GridLength(columnWidth * PaddingUnit);
                 prnGrid.ColumnDefinitions.Add(columnWim);
             }
 
@@ -307,7 +307,7 @@ namespace Horoscope
 
             grd.Margin = new Thickness(aa, aaa, R, B);
 
-            grd.Width = drawCanvasW * alci;
+            grd.Width = drawCanvasW * WidthScale;
             grd.Height = drawCanvasH * HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -320,17 +320,17 @@ namespace Horoscope
 
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(akum.GetString("tUpgraha"), ref akum)[0],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tUpgraha"), ref akum)[1],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tUpgraha"), ref akum)[2],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tUpgraha"), ref akum)[3],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tUpgraha"), ref akum)[4],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tUpgraha"), ref akum)[5],
-                GlobalState.ExpandTemplateSegments(akum.GetString("PanchangSubOptNm"), ref akum)[4],
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPanchNumerologyTableSubSub3to6"), ref akum)[0]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tUpgraha"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tUpgraha"), ref LanguageResources)[1],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tUpgraha"), ref LanguageResources)[2],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tUpgraha"), ref LanguageResources)[3],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tUpgraha"), ref LanguageResources)[4],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tUpgraha"), ref LanguageResources)[5],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangSubOptNm"), ref LanguageResources)[4],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchNumerologyTableSubSub3to6"), ref LanguageResources)[0]
             };
-            string lastRowText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[14];
+            string lastRowText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[14];
 
             double[] positions = null;
             byte[] signs = null, signLords = null, starLords = null, stars = null;
@@ -340,17 +340,17 @@ namespace Horoscope
             // signLords and starLords index the name tables directly.
             jamini.CallUpagrahaCalc(out positions, out signs, out signLords, out starLords, out stars, out padas);
 
-            Thickness valueMargin = new Thickness(0, 0, albe, 0);
-            Thickness labelMargin = new Thickness(albd, 0, 0, 0);
+            Thickness valueMargin = new Thickness(0, 0, BorderPadRight, 0);
+            Thickness labelMargin = new Thickness(BorderPadLeft, 0, 0, 0);
             Color headerColor = GlobalState.DefaultScheme.ThemeColor03;
             Color valueColor = GlobalState.DefaultScheme.ThemeColor10;
 
             // The first heading is left-aligned with no margin, to sit over the names. The other
             // headings are right-aligned with the same right margin as the values beneath them.
-            AddUpagrahaCell(prnGrid, j, 0, Latitudes[0], headerColor, HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), HorizontalAlignment.Left, new Thickness());
+            AddUpagrahaCell(prnGrid, j, 0, Latitudes[0], headerColor, HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), HorizontalAlignment.Left, new Thickness());
             for (int k = 1; k < 9; k++)
             {
-                AddUpagrahaCell(prnGrid, j, k, Latitudes[k], headerColor, HeaderFontSize, Fonts.TextFamily08, amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, k, Latitudes[k], headerColor, HeaderFontSize, Fonts.TextFamily08, GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), HorizontalAlignment.Right, valueMargin);
             }
 
             for (int i = 0; i < 12; i++)
@@ -363,30 +363,30 @@ namespace Horoscope
                 string name = i < 11 ? UpagrahaNames[i] : lastRowText;
                 string mediumName = i < 11 ? UpagrahaNamesMedium[i] : lastRowText;
 
-                AddUpagrahaCell(prnGrid, j, 0, name, GlobalState.DefaultScheme.ThemeColor05, LabelFontSize, Fonts.TextFamily03, amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), HorizontalAlignment.Left, labelMargin);
-                AddUpagrahaCell(prnGrid, j, 1, mediumName, valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 2, SignNames[signs[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 0, name, GlobalState.DefaultScheme.ThemeColor05, LabelFontSize, Fonts.TextFamily03, GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), HorizontalAlignment.Left, labelMargin);
+                AddUpagrahaCell(prnGrid, j, 1, mediumName, valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 2, SignNames[signs[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
 
                 string degreeText;
                 // The position is formatted as degrees, minutes and seconds, rounded.
                 helpers.FormatHourMinuteSecondRound(positions[i], out degreeText);
-                AddUpagrahaCell(prnGrid, j, 3, degreeText, valueColor, CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 3, degreeText, valueColor, CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
 
-                AddUpagrahaCell(prnGrid, j, 4, planetNames[signLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 5, planetNames[starLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 4, planetNames[signLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 5, planetNames[starLords[i]], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
                 // stars is 1-based, so the name lookup subtracts one while column 8 prints the raw
                 // number. A value of 1 shows NakshatraNames3[0] and "1".
-                AddUpagrahaCell(prnGrid, j, 6, NakshatraNames3[stars[i] - 1], valueColor, SmallFontSize2, Fonts.TextFamily05, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 7, padas[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
-                AddUpagrahaCell(prnGrid, j, 8, stars[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 6, NakshatraNames3[stars[i] - 1], valueColor, SmallFontSize2, Fonts.TextFamily05, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 7, padas[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
+                AddUpagrahaCell(prnGrid, j, 8, stars[i].ToString(), valueColor, CellFontSize, Fonts.TextFamily25, GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), HorizontalAlignment.Right, valueMargin);
             }
 
-            if (albc)
+            if (BordersEnabled)
             {
                 Border br1 = new Border();
                 br1.BorderThickness = new Thickness(1, 1, 1, 1);
                 br1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br1.CornerRadius = new CornerRadius(albg);
+                br1.CornerRadius = new CornerRadius(BorderRadius);
                 // cc = 8 is the index of the last of the nine columns. After the loop j is 12, so
                 // rules span rows 0 to 13 and the range rules cover rows 1 to 12.
                 int cc = 8;

@@ -25,7 +25,7 @@ namespace Horoscope
         /// Builds the point table as a WPF grid inside a Viewbox and adds it to Page. Column 0
         /// holds the row labels and each further column holds one planet. Row 0 and row 1 hold the
         /// title, row 2 the planet names, and rows 3 to 5 the three totals. Rules and the border
-        /// are drawn only when albc is true.
+        /// are drawn only when BordersEnabled is true.
         /// </summary>
         private void DrawAshtakGrid(double left, double right, double top, double bottom, double width, double height)
         {
@@ -36,72 +36,72 @@ namespace Horoscope
             BaseOffset = 0;
 
             #region "Setting Constants"
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double tmX = amrx(leftMargin);
-            double tmZ = amry(top);
+            double tmX = ScaleHorizontal(leftMargin);
+            double tmZ = ScaleVertical(top);
 
-            // The font factor is the smaller of alck and alcl, so text never grows past the alcl
+            // The font factor is the smaller of PaddingUnit and MarginUnit, so text never grows past the MarginUnit
             // cap even when the width factor is larger.
-            double prprY = alck;
+            double prprY = PaddingUnit;
 
-            if (alck > alcl)
-            { prprY = alcl; }
+            if (PaddingUnit > MarginUnit)
+            { prprY = MarginUnit; }
 
             // Sizes are truncated by the int cast. For example, (BaseSize + Padding) = 10 with
             // prprY = 0.85 gives 8.5, which is stored as 8.
             SmallFontSize2 = (int)((BaseSize + Padding) * prprY);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * prprY);
 
-            LabelFontSize = (int)((akub + Padding) * prprY);
-            TitleFontSize2 = (int)((akty + Padding) * prprY);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * prprY);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * prprY);
             CellFontSize = (int)((ValueBaseSize + Padding) * prprY);
 
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-            grid.Width = width * alci; grid.Height = height * HeightScale;
+            grid.Width = width * WidthScale; grid.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition cld;
             // The two layouts keep the same total width, so the table's footprint does not change
-            // with the option. 160 + 8 × 60 = 640 and 150 + 7 × 70 = 640, both multiplied by alck.
+            // with the option. 160 + 8 × 60 = 640 and 150 + 7 × 70 = 640, both multiplied by PaddingUnit.
             // The column count must match the data loop below: 1 label column plus 8 value columns
             // when the option is off, and 1 plus 7 when it is on.
             if (DallaRa.GlobalFunction.ActiveSet.OptAshtakVarga == false)
             {
                 cld = new System.Windows.Controls.ColumnDefinition();
                 // The first column is wider because it holds the row labels built from Latitudes.
-                cld.Width = new System.Windows.GridLength((double)(160 * alck)); // Width Multiply Factor Is Determined By (This Value [160] Multiply With : Total Width)
+                cld.Width = new System.Windows.GridLength((double)(160 * PaddingUnit)); // Width Multiply Factor Is Determined By (This Value [160] Multiply With : Total Width)
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * alck));
+                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
             }
             else
@@ -109,35 +109,35 @@ namespace Horoscope
                 // With the option on, the first planet index is skipped (plkl = 1), so only 7
                 // value columns exist.
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(150 * alck));
+                cld.Width = new System.Windows.GridLength((double)(150 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * alck));
+                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * alck));
+                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * alck));
+                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * alck));
+                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * alck));
+                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * alck));
+                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * alck));
+                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
             }
             #endregion
@@ -158,10 +158,10 @@ namespace Horoscope
 
             System.Windows.Controls.Viewbox vb = new System.Windows.Controls.Viewbox();
 
-            // The outer grid carries the page position. tmX and tmZ come from amrx and amry after
-            // amrt has set the scale for this width and height, so amrt must run first.
+            // The outer grid carries the page position. tmX and tmZ come from ScaleHorizontal and ScaleVertical after
+            // ComputeScale has set the scale for this width and height, so ComputeScale must run first.
             grdV.Margin = new Thickness(tmX, tmZ, rightMargin, bottomMargin);
-            grdV.Width = width * alci;
+            grdV.Width = width * WidthScale;
             grdV.Height = height * HeightScale;
             grdV.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -186,8 +186,8 @@ namespace Horoscope
 
             txb.FontSize = (double)TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -199,7 +199,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(txb, 9);
             // Segment 5 of the expanded resource string is used, so the "PrnAshtakTableStr"
             // resource must expand to at least six segments.
-            txb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum)[5];
+            txb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[5];
 
             grid.Children.Add(txb);
             #endregion
@@ -214,7 +214,7 @@ namespace Horoscope
             #region "Heading Of Shodya Ashtargha"
             // Segments 0 to 2 are the three row labels, and segment 3 is a suffix appended to each
             // one. The resource therefore needs at least four segments.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvargaShodya"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources);
 
             #endregion
 
@@ -241,14 +241,14 @@ namespace Horoscope
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.FontSize = (double)LabelFontSize;
                 txb.FontFamily = Fonts.TextFamily03;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 System.Windows.Controls.Grid.SetRow(txb, rowNo);
                 System.Windows.Controls.Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 txb.Text = Latitudes[i].Trim() + " " + Latitudes[3];
 
@@ -275,13 +275,13 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     txb.FontSize = (double)HeaderFontSize;
                     txb.FontFamily = Fonts.TextFamily08;
-                    txb.FontWeight = amsk(Fonts.TextStyle08);
-                    txb.FontStyle = amsj(Fonts.TextStyle08);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     // PlanetNames2, RASHIPINDA, GRAHAPINDA and SHODYAPINDA are all indexed by
@@ -298,13 +298,13 @@ namespace Horoscope
                     txb.FontSize = (double)CellFontSize;
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     txb.Text = DallaRa.GlobalFunction.ActiveSet.RASHIPINDA[check].ToString();
@@ -319,13 +319,13 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     txb.Text = DallaRa.GlobalFunction.ActiveSet.GRAHAPINDA[check].ToString();
@@ -340,13 +340,13 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     txb.Text = GlobalFunction.ActiveSet.SHODYAPINDA[check].ToString();
@@ -360,12 +360,12 @@ namespace Horoscope
             #region "Border"
             // Rules are added only together with the border. Without it the grid is placed in the
             // Viewbox bare.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 System.Windows.Controls.Border bordr = new System.Windows.Controls.Border();
                 bordr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bordr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bordr.CornerRadius = new System.Windows.CornerRadius(albg);
+                bordr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
                 // end equals the number of value columns: 8 when the option is off and 7 when it
                 // is on.
@@ -402,7 +402,7 @@ namespace Horoscope
 
         /// <summary>
         /// This is the narrower variant of DrawAshtakGrid, with the same rows and data. Unlike
-        /// DrawAshtakGrid, the Border is always present and the rules are always drawn. albc
+        /// DrawAshtakGrid, the Border is always present and the rules are always drawn. BordersEnabled
         /// controls only the border's stroke and corner radius.
         /// </summary>
         private void DrawAshtakStackGrid(double left, double right, double top, double bottom, double width, double height)
@@ -413,99 +413,99 @@ namespace Horoscope
             BaseOffset = 0;
 
             #region "Setting Constants"
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double tmX = amrx(leftMargin);
-            double tmZ = amry(top);
+            double tmX = ScaleHorizontal(leftMargin);
+            double tmZ = ScaleVertical(top);
 
-            double prprY = alck;
+            double prprY = PaddingUnit;
 
-            if (alck > alcl)
-            { prprY = alcl; }
+            if (PaddingUnit > MarginUnit)
+            { prprY = MarginUnit; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * prprY);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * prprY);
 
-            LabelFontSize = (int)((akub + Padding) * prprY);
-            TitleFontSize2 = (int)((akty + Padding) * prprY);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * prprY);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * prprY);
             CellFontSize = (int)((ValueBaseSize + Padding) * prprY);
 
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-            grid.Width = width * alci; grid.Height = height * HeightScale;
+            grid.Width = width * WidthScale; grid.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition cld;
-            // Both layouts total 460 × alck: 140 + 8 × 40 = 460 and 145 + 7 × 45 = 460. The column
+            // Both layouts total 460 × PaddingUnit: 140 + 8 × 40 = 460 and 145 + 7 × 45 = 460. The column
             // count must match the 8 or 7 value columns produced by the loop.
             if (DallaRa.GlobalFunction.ActiveSet.OptAshtakVarga == false)
             {
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(140 * alck));
+                cld.Width = new System.Windows.GridLength((double)(140 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * alck));
+                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
             }
             else
             {
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(145 * alck));
+                cld.Width = new System.Windows.GridLength((double)(145 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * alck));
+                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * alck));
+                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * alck));
+                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * alck));
+                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * alck));
+                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * alck));
+                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * alck));
+                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
                 grid.ColumnDefinitions.Add(cld);
             }
             #endregion
@@ -528,7 +528,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox vb = new System.Windows.Controls.Viewbox();
 
             grdV.Margin = new Thickness(tmX, tmZ, rightMargin, bottomMargin);
-            grdV.Width = width * alci;
+            grdV.Width = width * WidthScale;
             grdV.Height = height * HeightScale;
             grdV.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -549,8 +549,8 @@ namespace Horoscope
 
             txb.FontSize = (double)TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -561,7 +561,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(txb, 0);
             System.Windows.Controls.Grid.SetColumnSpan(txb, 9);
             // This needs at least six segments from the "PrnAshtakTableStr" resource.
-            txb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum)[5];
+            txb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[5];
 
             grid.Children.Add(txb);
             #endregion
@@ -573,7 +573,7 @@ namespace Horoscope
 
             #region "Heading Of Shodya Ashtargha"
             // Segments 0 to 3 are read below, so at least four are required.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvargaShodya"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources);
 
             #endregion
 
@@ -596,14 +596,14 @@ namespace Horoscope
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.FontSize = (double)LabelFontSize;
                 txb.FontFamily = Fonts.TextFamily03;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 System.Windows.Controls.Grid.SetRow(txb, rowNo);
                 System.Windows.Controls.Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 txb.Text = Latitudes[i].Trim() + " " + Latitudes[3];
 
@@ -627,13 +627,13 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     txb.FontSize = (double)HeaderFontSize;
                     txb.FontFamily = Fonts.TextFamily08;
-                    txb.FontWeight = amsk(Fonts.TextStyle08);
-                    txb.FontStyle = amsj(Fonts.TextStyle08);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     txb.Text = PlanetNames2[check];
@@ -648,13 +648,13 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     txb.Text = DallaRa.GlobalFunction.ActiveSet.RASHIPINDA[check].ToString();
@@ -669,13 +669,13 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     txb.Text = DallaRa.GlobalFunction.ActiveSet.GRAHAPINDA[check].ToString();
@@ -690,13 +690,13 @@ namespace Horoscope
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.FontSize = (double)CellFontSize;
                     txb.FontFamily = Fonts.TextFamily25;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     System.Windows.Controls.Grid.SetRow(txb, rowNo);
                     System.Windows.Controls.Grid.SetColumn(txb, k);
                     txb.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    txb.Margin = new Thickness(0, 0, albe, 0);
+                    txb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     txb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
                     txb.Text = GlobalFunction.ActiveSet.SHODYAPINDA[check].ToString();
@@ -707,15 +707,15 @@ namespace Horoscope
             }
             #endregion
 
-            // The Border is created whatever the value of albc. Without the styling set below, it
+            // The Border is created whatever the value of BordersEnabled. Without the styling set below, it
             // has no visible stroke and only wraps the grid.
             System.Windows.Controls.Border bordr = new System.Windows.Controls.Border();
             #region "Border"
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 bordr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bordr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bordr.CornerRadius = new System.Windows.CornerRadius(albg);
+                bordr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             // end matches the number of value columns written by the loop.
             int end = 8;
@@ -745,8 +745,8 @@ namespace Horoscope
         /// </summary>
         private void PrintAspectSection(double left, double right, double top, double bottom, double width, double height)
         {
-            string aspectText = akum.GetString("PrnAspectStr");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectText, ref akum)[0], left, right, top, bottom, width, height);
+            string aspectText = LanguageResources.GetString("PrnAspectStr");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectText, ref LanguageResources)[0], left, right, top, bottom, width, height);
         }
     }
 }

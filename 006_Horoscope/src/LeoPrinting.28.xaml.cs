@@ -22,34 +22,34 @@ namespace Horoscope
             {
                 return;
             }
-            // Copies the margins so that only the left and top pass through amrx and amry; the
+            // Copies the margins so that only the left and top pass through ScaleHorizontal and ScaleVertical; the
             // right and bottom are used as given.
             double local = OLeft;
             double neel = RRight;
             double @as = BBottom;
             BaseOffset = 0;
-            // amrt has to run before amrx and amry, since those two map values using state it sets
+            // ComputeScale has to run before ScaleHorizontal and ScaleVertical, since those two map values using state it sets
             // from the page size.
-            amrt(width, height);
-            double su = amrx(local);
-            double moon = amry(TTop);
-            // The smaller of alck and alcl scales every font, so text does not overflow on the
-            // tighter axis. For example, alck 1.2 and alcl 0.9 gives a factor of 0.9.
-            double mars = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(width, height);
+            double su = ScaleHorizontal(local);
+            double moon = ScaleVertical(TTop);
+            // The smaller of PaddingUnit and MarginUnit scales every font, so text does not overflow on the
+            // tighter axis. For example, PaddingUnit 1.2 and MarginUnit 0.9 gives a factor of 0.9.
+            double mars = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                mars = this.alcl;
+                mars = this.MarginUnit;
             }
             Grid kk = new System.Windows.Controls.Grid();
-            string[] rempheading = GlobalState.ExpandTemplateSegments(akum.GetString("tSadesati"), ref akum);
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("SadeSatiOptNm"), ref akum);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lSadesati"), ref akum);
+            string[] rempheading = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSadesati"), ref LanguageResources);
             // Each size is truncated to int after scaling. For example, (12 + 2) * 0.9 = 12.6
             // becomes 12.
             SmallFontSize2 = (int)((BaseSize + Padding) * mars);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * mars);
-            LabelFontSize = (int)((akub + Padding) * mars);
-            TitleFontSize2 = (int)((akty + Padding) * mars);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * mars);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * mars);
             CellFontSize = (int)((ValueBaseSize + Padding) * mars);
             // Only SmallFontSize2 is tested, but when it falls outside 10..26 the title and cell
             // sizes are forced to fixed values too. The header and label sizes stay as scaled.
@@ -81,22 +81,22 @@ namespace Horoscope
                     CellFontSize = 26;
                 }
             }
-            // The table and its host grid use the same alci and HeightScale factors, so the
+            // The table and its host grid use the same WidthScale and HeightScale factors, so the
             // Viewbox fits the table into a box of the same size.
-            kk.Width = width * alci;
+            kk.Width = width * WidthScale;
             kk.Height = height * HeightScale;
             ColumnDefinition temp = new System.Windows.Controls.ColumnDefinition();
             // There are four equal columns: phase name, first span, second span, third span.
-            temp.Width = new System.Windows.GridLength(160 * alck);
+            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(160 * alck);
+            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(160 * alck);
+            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(160 * alck);
+            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
             kk.ColumnDefinitions.Add(temp);
             TextBlock book;
             // index starts at -1, so after each Add plus increment it equals the row just created.
@@ -110,7 +110,7 @@ namespace Horoscope
             // The right and bottom margins are the raw arguments, while the left and top are the
             // converted values.
             grid1.Margin = new System.Windows.Thickness(su, moon, neel, @as);
-            grid1.Width = width * alci;
+            grid1.Width = width * WidthScale;
             grid1.Height = height * HeightScale;
             grid1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(view, 0);
@@ -144,8 +144,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = TitleFontSize2;
                 book.FontFamily = Fonts.TextFamily06;
-                book.FontWeight = amsk(Fonts.TextStyle06);
-                book.FontStyle = amsj(Fonts.TextStyle06);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 // The title sits on the first of the two rows just added and spans both rows and
                 // all four columns.
                 System.Windows.Controls.Grid.SetRow(book, index - 1);
@@ -164,8 +164,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = LabelFontSize;
                     book.FontFamily = Fonts.TextFamily03;
-                    book.FontWeight = amsk(Fonts.TextStyle03);
-                    book.FontStyle = amsj(Fonts.TextStyle03);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 0);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -199,8 +199,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = CellFontSize;
                     book.FontFamily = Fonts.TextFamily25;
-                    book.FontWeight = amsk(Fonts.TextStyle25);
-                    book.FontStyle = amsj(Fonts.TextStyle25);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle25);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle25);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 1);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -211,8 +211,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = CellFontSize;
                     book.FontFamily = Fonts.TextFamily25;
-                    book.FontWeight = amsk(Fonts.TextStyle25);
-                    book.FontStyle = amsj(Fonts.TextStyle25);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle25);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle25);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 2);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -223,8 +223,8 @@ namespace Horoscope
                     book = new System.Windows.Controls.TextBlock();
                     book.FontSize = CellFontSize;
                     book.FontFamily = Fonts.TextFamily25;
-                    book.FontWeight = amsk(Fonts.TextStyle25);
-                    book.FontStyle = amsj(Fonts.TextStyle25);
+                    book.FontWeight = GetFontWeight(Fonts.TextStyle25);
+                    book.FontStyle = GetFontStyle(Fonts.TextStyle25);
                     System.Windows.Controls.Grid.SetRow(book, index);
                     System.Windows.Controls.Grid.SetColumn(book, 3);
                     book.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -243,8 +243,8 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = TitleFontSize2;
             book.FontFamily = Fonts.TextFamily06;
-            book.FontWeight = amsk(Fonts.TextStyle06);
-            book.FontStyle = amsj(Fonts.TextStyle06);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle06);
             System.Windows.Controls.Grid.SetRow(book, index - 1);
             System.Windows.Controls.Grid.SetColumn(book, 0);
             System.Windows.Controls.Grid.SetColumnSpan(book, 4);
@@ -261,8 +261,8 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = HeaderFontSize;
             book.FontFamily = Fonts.TextFamily08;
-            book.FontWeight = amsk(Fonts.TextStyle08);
-            book.FontStyle = amsj(Fonts.TextStyle08);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(book, index);
             System.Windows.Controls.Grid.SetColumn(book, 0);
             book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -274,8 +274,8 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = HeaderFontSize;
             book.FontFamily = Fonts.TextFamily08;
-            book.FontWeight = amsk(Fonts.TextStyle08);
-            book.FontStyle = amsj(Fonts.TextStyle08);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(book, index);
             System.Windows.Controls.Grid.SetColumn(book, 1);
             // The middle heading spans columns 1-2 and the right one spans 2-3. They overlap in
@@ -289,14 +289,14 @@ namespace Horoscope
             book = new System.Windows.Controls.TextBlock();
             book.FontSize = HeaderFontSize;
             book.FontFamily = Fonts.TextFamily08;
-            book.FontWeight = amsk(Fonts.TextStyle08);
-            book.FontStyle = amsj(Fonts.TextStyle08);
+            book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            book.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(book, index);
             System.Windows.Controls.Grid.SetColumn(book, 2);
             System.Windows.Controls.Grid.SetColumnSpan(book, 2);
             book.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-            // The extra right margin of albe + 30 mirrors the 30-unit left indent of column 0.
-            book.Margin = new System.Windows.Thickness(0, 0, albe + 30, 0);
+            // The extra right margin of BorderPadRight + 30 mirrors the 30-unit left indent of column 0.
+            book.Margin = new System.Windows.Thickness(0, 0, BorderPadRight + 30, 0);
             book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             book.Text = rempheading[5];
@@ -308,8 +308,8 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
@@ -322,39 +322,39 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                // Result and Area are 1-based indexes into aksd and akse, the same as
+                // Result and Area are 1-based indexes into SadesatiResultNames and SadesatiAreaNames, the same as
                 // TypeOfSadesati.
-                book.Text = aksd[Convert.ToInt32(d.Rows[a3]["Result"]) - 1];
+                book.Text = SadesatiResultNames[Convert.ToInt32(d.Rows[a3]["Result"]) - 1];
                 kk.Children.Add(book);
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 2);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                book.Margin = new System.Windows.Thickness(0, 0, albe + 30, 0);
+                book.Margin = new System.Windows.Thickness(0, 0, BorderPadRight + 30, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                book.Text = akse[Convert.ToInt32(d.Rows[a3]["Area"]) - 1];
+                book.Text = SadesatiAreaNames[Convert.ToInt32(d.Rows[a3]["Area"]) - 1];
                 kk.Children.Add(book);
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new System.Windows.Controls.Border();
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 int radius1 = 3;
                 // These row numbers follow the layout above. 1, 8, 15 and 22 are the second title
                 // rows; 6, 13 and 20 are the last phase rows of each cycle; 23 is the heading row.
@@ -387,7 +387,7 @@ namespace Horoscope
                 AddCenterVerticalRule(ref kk, 23, 1, 6);
                 AddCenterVerticalRule(ref kk, 23, 2, 6);
                 AddRangeRowRules(ref kk, 24, (radius1 + 1), index);
-                // With borders on, the grid is wrapped in a rounded Border of radius albg.
+                // With borders on, the grid is wrapped in a rounded Border of radius BorderRadius.
                 // Otherwise the grid goes straight into the Viewbox.
                 border.Child = kk;
                 view.Child = border;
@@ -407,8 +407,8 @@ namespace Horoscope
         /// </summary>
         private void PrintSadeSatiPeriod(double OLeft, double RRight, double TTop, double BBottom, double width, double height)
         {
-            string heading = akum.GetString("PrnSadesatiPeriod");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(heading, ref akum)[0], OLeft, RRight, TTop, BBottom, width, height);
+            string heading = LanguageResources.GetString("PrnSadesatiPeriod");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(heading, ref LanguageResources)[0], OLeft, RRight, TTop, BBottom, width, height);
         }
 
         /// <summary>
@@ -421,28 +421,28 @@ namespace Horoscope
             double neel = RRight;
             double @as = BBottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double su = amrx(local);
-            double moon = amry(TTop);
-            // The smaller of alck and alcl scales the fonts, as in BuildCyclesGrid.
-            double mars = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(width, height);
+            double su = ScaleHorizontal(local);
+            double moon = ScaleVertical(TTop);
+            // The smaller of PaddingUnit and MarginUnit scales the fonts, as in BuildCyclesGrid.
+            double mars = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                mars = this.alcl;
+                mars = this.MarginUnit;
             }
             Grid kk = new System.Windows.Controls.Grid();
             // This label is segment 4 of tSadesati, the same text used as the middle summary
             // heading in BuildCyclesGrid.
-            string y = GlobalState.ExpandTemplateSegments(akum.GetString("tSadesati"), ref akum)[4];
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("SadeSatiOptNm"), ref akum);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lSadesati"), ref akum);
+            string y = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources)[4];
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SadeSatiOptNm"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lSadesati"), ref LanguageResources);
             // Segments 1 and 2 are row labels, and segments 3-7 are per-phase texts, read as
             // rempcv[a + 3].
-            string[] rempcv = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSadesatiPeriod"), ref akum);
+            string[] rempcv = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSadesatiPeriod"), ref LanguageResources);
             SmallFontSize2 = (int)((BaseSize + Padding) * mars);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * mars);
-            LabelFontSize = (int)((akub + Padding) * mars);
-            TitleFontSize2 = (int)((akty + Padding) * mars);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * mars);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * mars);
             CellFontSize = (int)((ValueBaseSize + Padding) * mars);
             // Unlike BuildCyclesGrid, this clamp also sets TitleFontSize (14 or 36), even though
             // this method never reads it.
@@ -474,14 +474,14 @@ namespace Horoscope
                     CellFontSize = 26;
                 }
             }
-            kk.Width = width * alci;
+            kk.Width = width * WidthScale;
             kk.Height = height * HeightScale;
             ColumnDefinition temp = new System.Windows.Controls.ColumnDefinition();
             // The two columns are in a 1:4 ratio, a narrow label column and a wide value column.
-            temp.Width = new System.Windows.GridLength(80 * alck);
+            temp.Width = new System.Windows.GridLength(80 * PaddingUnit);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(320 * alck);
+            temp.Width = new System.Windows.GridLength(320 * PaddingUnit);
             kk.ColumnDefinitions.Add(temp);
             TextBlock book;
             int index = -1;
@@ -493,7 +493,7 @@ namespace Horoscope
             // cycle table.
             view.Stretch = System.Windows.Media.Stretch.Uniform;
             grid1.Margin = new System.Windows.Thickness(su, moon, neel, @as);
-            grid1.Width = width * alci;
+            grid1.Width = width * WidthScale;
             grid1.Height = height * HeightScale;
             grid1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(view, 0);
@@ -517,13 +517,13 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = HeaderFontSize;
                 book.FontFamily = Fonts.TextFamily08;
-                book.FontWeight = amsk(Fonts.TextStyle08);
-                book.FontStyle = amsj(Fonts.TextStyle08);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 System.Windows.Controls.Grid.SetColumnSpan(book, 2);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                book.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 // array3 values index HeaderTexts directly as 0-based, unlike the 1-based
@@ -535,12 +535,12 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                book.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 book.Text = rempcv[1];
@@ -548,12 +548,12 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                book.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 book.Text = rempcv[a + 3];
@@ -563,12 +563,12 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                book.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 book.Text = rempcv[2];
@@ -577,12 +577,12 @@ namespace Horoscope
                 book.FontSize = CellFontSize;
                 book.FontFamily = Fonts.TextFamily25;
                 // The family is TextFamily25, but the weight and style are taken from TextStyle05.
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                book.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 book.Text = array4[a] + "-" + array1[a];
@@ -592,12 +592,12 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = LabelFontSize;
                 book.FontFamily = Fonts.TextFamily03;
-                book.FontWeight = amsk(Fonts.TextStyle03);
-                book.FontStyle = amsj(Fonts.TextStyle03);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 0);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                book.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 book.Text = y;
@@ -605,17 +605,17 @@ namespace Horoscope
                 book = new System.Windows.Controls.TextBlock();
                 book.FontSize = SmallFontSize2;
                 book.FontFamily = Fonts.TextFamily05;
-                book.FontWeight = amsk(Fonts.TextStyle05);
-                book.FontStyle = amsj(Fonts.TextStyle05);
+                book.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                book.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(book, index);
                 System.Windows.Controls.Grid.SetColumn(book, 1);
                 book.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                book.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                book.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 book.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 book.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                // array2 and array5 are used as 0-based indexes into aksd and akse, with no -1 as
+                // array2 and array5 are used as 0-based indexes into SadesatiResultNames and SadesatiAreaNames, with no -1 as
                 // in the cycle table.
-                book.Text = aksd[Convert.ToInt32(array2[a])] + Separator + akse[Convert.ToInt32(array5[a])];
+                book.Text = SadesatiResultNames[Convert.ToInt32(array2[a])] + Separator + SadesatiAreaNames[Convert.ToInt32(array5[a])];
                 kk.Children.Add(book);
                 // Leaving out the spacer after the last phase keeps the row count at 24.
                 if (a < 4)
@@ -624,12 +624,12 @@ namespace Horoscope
                     index++;
                 }
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new System.Windows.Controls.Border();
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 int radius1 = 1;
                 // Each range covers rows 5a+1 through 5a+4 of one phase. The last range ends at
                 // index + 1, one past the final row.

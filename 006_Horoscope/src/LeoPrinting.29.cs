@@ -16,61 +16,61 @@ namespace Horoscope
      double leftInput = left;
      double rightMargin = right;
      double bottomMargin = bottom;
-     // BaseOffset is reset before amrt so the margins from amrx and amry are not skewed by an
+     // BaseOffset is reset before ComputeScale so the margins from ScaleHorizontal and ScaleVertical are not skewed by an
      // offset left behind by an earlier panel.
      BaseOffset = 0;
-     amrt(width, height);
-     double leftMargin = amrx(leftInput);
-     double topMargin = amry(top);
-     // The font scale takes the smaller of alck and alcl, so text never grows past the tighter of
-     // the two factors. Column widths, however, scale by alck alone.
-     double scale = alck;
-     if (alck > alcl)
-         scale = alcl;
+     ComputeScale(width, height);
+     double leftMargin = ScaleHorizontal(leftInput);
+     double topMargin = ScaleVertical(top);
+     // The font scale takes the smaller of PaddingUnit and MarginUnit, so text never grows past the tighter of
+     // the two factors. Column widths, however, scale by PaddingUnit alone.
+     double scale = PaddingUnit;
+     if (PaddingUnit > MarginUnit)
+         scale = MarginUnit;
      // The (int) casts truncate. For example, a base of 10 plus Padding 2 at scale 0.9 gives 10.8,
      // which becomes 10.
      SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
      HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
-     LabelFontSize = (int) ((akub + Padding) * scale);
-     TitleFontSize2 = (int) ((akty + Padding) * scale);
+     LabelFontSize = (int) ((LabelBaseSize + Padding) * scale);
+     TitleFontSize2 = (int) ((TitleBaseSize + Padding) * scale);
      CellFontSize = (int) ((ValueBaseSize + Padding) * scale);
      Grid table = new Grid();
-     table.Width = width * alci;
+     table.Width = width * WidthScale;
      table.Height = height * HeightScale;
      ColumnDefinition columnDef = new ColumnDefinition();
      // There are eleven columns: a planet name, a karaka label, then nine strength columns. The
      // title's column span of 11 and lastColumn = 10 below both depend on this count.
-     columnDef.Width = new GridLength(60.0 * alck);
+     columnDef.Width = new GridLength(60.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(80.0 * alck);
+     columnDef.Width = new GridLength(80.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(40.0 * alck);
+     columnDef.Width = new GridLength(40.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * alck);
+     columnDef.Width = new GridLength(50.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * alck);
+     columnDef.Width = new GridLength(50.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(60.0 * alck);
+     columnDef.Width = new GridLength(60.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * alck);
+     columnDef.Width = new GridLength(50.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * alck);
+     columnDef.Width = new GridLength(50.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * alck);
+     columnDef.Width = new GridLength(50.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(40.0 * alck);
+     columnDef.Width = new GridLength(40.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(40.0 * alck);
+     columnDef.Width = new GridLength(40.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      TextBlock text;
      // row starts at -1 so each "add RowDefinition, then increment" pair leaves row equal to the
@@ -86,7 +86,7 @@ namespace Horoscope
 
      Viewbox viewbox = new Viewbox();
      container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-     container.Width = width * alci;
+     container.Width = width * WidthScale;
      container.Height = height * HeightScale;
      container.HorizontalAlignment = HorizontalAlignment.Stretch;
      Grid.SetRow(viewbox, 0);
@@ -109,8 +109,8 @@ namespace Horoscope
      text = new TextBlock();
      text.FontSize = TitleFontSize2;
      text.FontFamily = Fonts.TextFamily06;
-     text.FontWeight = amsk(Fonts.TextStyle06);
-     text.FontStyle = amsj(Fonts.TextStyle06);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle06);
      text.HorizontalAlignment = HorizontalAlignment.Center;
      text.VerticalAlignment = VerticalAlignment.Center;
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -120,23 +120,23 @@ namespace Horoscope
      Grid.SetColumn(text, 0);
      Grid.SetColumnSpan(text, 11);
      // Only segment [2] of the expanded header template is used here.
-     text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnYogaKarakasHeader"), ref akum)[2];
+     text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakasHeader"), ref LanguageResources)[2];
      table.Children.Add(text);
      // Latitudes is a shared field that now holds the column captions from "tYogaKarka". Indices 4
      // and 5 head the first two columns, so the template must expand to at least 6 segments.
-     Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tYogaKarka"), ref akum);
+     Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tYogaKarka"), ref LanguageResources);
      table.RowDefinitions.Add(new RowDefinition());
      row = row + 1;
      text = new TextBlock();
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 0);
      text.HorizontalAlignment = HorizontalAlignment.Left;
-     text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+     text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
      text.VerticalAlignment = VerticalAlignment.Center;
      text.Text = Latitudes[4];
      table.Children.Add(text);
@@ -144,8 +144,8 @@ namespace Horoscope
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 1);
      text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -161,8 +161,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
          text.FontSize = HeaderFontSize;
          text.FontFamily = Fonts.TextFamily08;
-         text.FontWeight = amsk(Fonts.TextStyle08);
-         text.FontStyle = amsj(Fonts.TextStyle08);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle08);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, index + 1);
          text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -180,12 +180,12 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
          text.FontSize = LabelFontSize;
          text.FontFamily = Fonts.TextFamily03;
-         text.FontWeight = amsk(Fonts.TextStyle03);
-         text.FontStyle = amsj(Fonts.TextStyle03);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle03);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 0);
          text.HorizontalAlignment = HorizontalAlignment.Left;
-         text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+         text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
          text.VerticalAlignment = VerticalAlignment.Center;
          // planetOrder[index - 1] is used as an index into PlanetNames, so every value it holds
          // must be a valid index there.
@@ -195,8 +195,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
          text.FontSize = CellFontSize;
          text.FontFamily = Fonts.TextFamily25;
-         text.FontWeight = amsk(Fonts.TextStyle05);
-         text.FontStyle = amsj(Fonts.TextStyle05);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle05);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 1);
          text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -211,8 +211,8 @@ namespace Horoscope
              text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
              text.FontSize = CellFontSize;
              text.FontFamily = Fonts.TextFamily25;
-             text.FontWeight = amsk(Fonts.TextStyle05);
-             text.FontStyle = amsj(Fonts.TextStyle05);
+             text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+             text.FontStyle = GetFontStyle(Fonts.TextStyle05);
              Grid.SetRow(text, row);
              Grid.SetColumn(text, cell + 1);
              text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -222,12 +222,12 @@ namespace Horoscope
          }
      }
      Border border = new Border();
-     // When albc is false, the border has no thickness or brush and only wraps the table.
-     if (albc)
+     // When BordersEnabled is false, the border has no thickness or brush and only wraps the table.
+     if (BordersEnabled)
      {
          border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
          border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-         border.CornerRadius = new CornerRadius(albg);
+         border.CornerRadius = new CornerRadius(BorderRadius);
      }
      // lastColumn is the zero-based index of the final strength column, which is why lastColumn +
      // 1 is the column count passed to the row rules.
@@ -252,7 +252,7 @@ namespace Horoscope
 		
       /// <summary>
       /// This builds the same table as AddYogaKarakasGridPanel but narrows the columns to 35/90/32.
-      /// It also right-aligns the headers and strength cells with a right margin of albe and uses
+      /// It also right-aligns the headers and strength cells with a right margin of BorderPadRight and uses
       /// PlanetNames2 instead of PlanetNames.
       /// </summary>
       private void AddYogaKarakasRightPanel(double left, double right, double top, double bottom, double width, double height)
@@ -261,54 +261,54 @@ namespace Horoscope
      double rightMargin = right;
      double bottomMargin = bottom;
      BaseOffset = 0;
-     amrt(width, height);
-     double leftMargin = amrx(leftInput);
-     double topMargin = amry(top);
-     double scale = alck;
-     if (alck > alcl)
-         scale = alcl;
+     ComputeScale(width, height);
+     double leftMargin = ScaleHorizontal(leftInput);
+     double topMargin = ScaleVertical(top);
+     double scale = PaddingUnit;
+     if (PaddingUnit > MarginUnit)
+         scale = MarginUnit;
      SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
      HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
-     LabelFontSize = (int) ((akub + Padding) * scale);
-     TitleFontSize2 = (int) ((akty + Padding) * scale);
+     LabelFontSize = (int) ((LabelBaseSize + Padding) * scale);
+     TitleFontSize2 = (int) ((TitleBaseSize + Padding) * scale);
      CellFontSize = (int) ((ValueBaseSize + Padding) * scale);
      Grid table = new Grid();
-     table.Width = width * alci;
+     table.Width = width * WidthScale;
      table.Height = height * HeightScale;
      ColumnDefinition columnDef = new ColumnDefinition();
      // These eleven widths must stay in step with the column span of 11 and lastColumn = 10 used
      // further down.
-     columnDef.Width = new GridLength(35.0 * alck);
+     columnDef.Width = new GridLength(35.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(90.0 * alck);
+     columnDef.Width = new GridLength(90.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * alck);
+     columnDef.Width = new GridLength(32.0 * PaddingUnit);
      table.ColumnDefinitions.Add(columnDef);
      TextBlock text;
      int row = -1;
@@ -320,7 +320,7 @@ namespace Horoscope
 
      Viewbox viewbox = new Viewbox();
      container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-     container.Width = width * alci;
+     container.Width = width * WidthScale;
      container.Height = height * HeightScale;
      container.HorizontalAlignment = HorizontalAlignment.Stretch;
      Grid.SetRow(viewbox, 0);
@@ -338,8 +338,8 @@ namespace Horoscope
      text = new TextBlock();
      text.FontSize = TitleFontSize2;
      text.FontFamily = Fonts.TextFamily06;
-     text.FontWeight = amsk(Fonts.TextStyle06);
-     text.FontStyle = amsj(Fonts.TextStyle06);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle06);
      text.HorizontalAlignment = HorizontalAlignment.Center;
      text.VerticalAlignment = VerticalAlignment.Center;
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -347,21 +347,21 @@ namespace Horoscope
      Grid.SetRowSpan(text, 2);
      Grid.SetColumn(text, 0);
      Grid.SetColumnSpan(text, 11);
-     text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnYogaKarakasHeader"), ref akum)[2];
+     text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakasHeader"), ref LanguageResources)[2];
      table.Children.Add(text);
-     Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tYogaKarka"), ref akum);
+     Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tYogaKarka"), ref LanguageResources);
      table.RowDefinitions.Add(new RowDefinition());
      row = row + 1;
      text = new TextBlock();
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 0);
      text.HorizontalAlignment = HorizontalAlignment.Left;
-     text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+     text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
      text.VerticalAlignment = VerticalAlignment.Center;
      text.Text = Latitudes[4];
      table.Children.Add(text);
@@ -369,8 +369,8 @@ namespace Horoscope
      text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
      text.FontSize = HeaderFontSize;
      text.FontFamily = Fonts.TextFamily08;
-     text.FontWeight = amsk(Fonts.TextStyle08);
-     text.FontStyle = amsj(Fonts.TextStyle08);
+     text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+     text.FontStyle = GetFontStyle(Fonts.TextStyle08);
      Grid.SetRow(text, row);
      Grid.SetColumn(text, 1);
      text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -384,12 +384,12 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
          text.FontSize = HeaderFontSize;
          text.FontFamily = Fonts.TextFamily08;
-         text.FontWeight = amsk(Fonts.TextStyle08);
-         text.FontStyle = amsj(Fonts.TextStyle08);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle08);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, index + 1);
          text.HorizontalAlignment = HorizontalAlignment.Right;
-         text.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+         text.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
          text.VerticalAlignment = VerticalAlignment.Center;
          // PlanetNames2 is read at indices 1..9 here and at planetOrder values below, so it must
          // cover the same index range as PlanetNames.
@@ -406,12 +406,12 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
          text.FontSize = LabelFontSize;
          text.FontFamily = Fonts.TextFamily03;
-         text.FontWeight = amsk(Fonts.TextStyle03);
-         text.FontStyle = amsj(Fonts.TextStyle03);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle03);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 0);
          text.HorizontalAlignment = HorizontalAlignment.Left;
-         text.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+         text.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
          text.VerticalAlignment = VerticalAlignment.Center;
          text.Text = this.PlanetNames2[planetOrder[index - 1]];
          table.Children.Add(text);
@@ -419,8 +419,8 @@ namespace Horoscope
          text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
          text.FontSize = CellFontSize;
          text.FontFamily = Fonts.TextFamily25;
-         text.FontWeight = amsk(Fonts.TextStyle05);
-         text.FontStyle = amsj(Fonts.TextStyle05);
+         text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+         text.FontStyle = GetFontStyle(Fonts.TextStyle05);
          Grid.SetRow(text, row);
          Grid.SetColumn(text, 1);
          text.HorizontalAlignment = HorizontalAlignment.Center;
@@ -433,23 +433,23 @@ namespace Horoscope
              text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
              text.FontSize = CellFontSize;
              text.FontFamily = Fonts.TextFamily25;
-             text.FontWeight = amsk(Fonts.TextStyle05);
-             text.FontStyle = amsj(Fonts.TextStyle05);
+             text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+             text.FontStyle = GetFontStyle(Fonts.TextStyle05);
              Grid.SetRow(text, row);
              Grid.SetColumn(text, cell + 1);
              text.HorizontalAlignment = HorizontalAlignment.Right;
-             text.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+             text.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
              text.VerticalAlignment = VerticalAlignment.Center;
              text.Text = strengths[index - 1][cell - 1].ToString();
              table.Children.Add(text);
          }
      }
      Border border = new Border();
-     if (albc)
+     if (BordersEnabled)
      {
          border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
          border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-         border.CornerRadius = new CornerRadius(albg);
+         border.CornerRadius = new CornerRadius(BorderRadius);
      }
      int lastColumn = 10;
      AddVerticalRules(ref table, 2, row + 1, lastColumn);
@@ -470,8 +470,8 @@ namespace Horoscope
       /// </summary>
       private void AddSudarshanPanel(double left, double right, double top, double bottom, double width, double height)
  {
-     string caption = akum.GetString("PrnSudarshan");
-     AddStretchedTitle(GlobalState.ExpandTemplateSegments(caption, ref akum)[0], left, right, top, bottom, width, height);
+     string caption = LanguageResources.GetString("PrnSudarshan");
+     AddStretchedTitle(GlobalState.ExpandTemplateSegments(caption, ref LanguageResources)[0], left, right, top, bottom, width, height);
  }
 		
       private void AddSudarshanText(double left, double right, double top, double bottom, double width, double height)
@@ -480,13 +480,13 @@ namespace Horoscope
      double rightMargin = right;
      double bottomMargin = bottom;
      BaseOffset = 0;
-     amrt(width, height);
-     double leftMargin = amrx(leftInput);
-     double topMargin = amry(top);
-     // The text scale is the larger of alci and HeightScale, averaged with 1.0 to damp it. For
+     ComputeScale(width, height);
+     double leftMargin = ScaleHorizontal(leftInput);
+     double topMargin = ScaleVertical(top);
+     // The text scale is the larger of WidthScale and HeightScale, averaged with 1.0 to damp it. For
      // example, 1.6 becomes 1.3 and 0.4 becomes 0.7.
-     double scale = alci;
-     if (HeightScale > alci)
+     double scale = WidthScale;
+     if (HeightScale > WidthScale)
          scale = HeightScale;
      scale = (scale + 1.0) / 2.0;
      SmallFontSize2 = (int) ((BaseCaptionSize + Padding) * scale);
@@ -505,14 +505,14 @@ namespace Horoscope
          TitleFontSize2 = 30;
      }
      StackPanel panel = new StackPanel();
-     panel.Width = width * alci;
+     panel.Width = width * WidthScale;
      panel.Height = height * HeightScale;
      panel.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
      panel.VerticalAlignment = VerticalAlignment.Top;
      panel.HorizontalAlignment = HorizontalAlignment.Stretch;
 
      string[] segments = new string[0];
-     segments = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSudarshan"), ref akum);
+     segments = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSudarshan"), ref LanguageResources);
      TextBlock textBlock = new TextBlock();
      textBlock.Width = panel.Width;
      // The TextBlock takes the panel's fixed size, so text longer than that area gets clipped
@@ -527,8 +527,8 @@ namespace Horoscope
      textBlock.HorizontalAlignment = HorizontalAlignment.Center;
      textBlock.VerticalAlignment = VerticalAlignment.Top;
      textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
-     textBlock.FontWeight = amsk(Fonts.TextStyle01);
-     textBlock.FontStyle = amsj(Fonts.TextStyle01);
+     textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+     textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
      // Segment [1] is the body text; segment [0] is the title drawn by AddSudarshanPanel.
      textBlock.Text = segments[1];
      textBlock.TextAlignment = TextAlignment.Justify;
@@ -541,8 +541,8 @@ namespace Horoscope
       /// </summary>
       private void AddPricesOptionPanel(double left, double right, double top, double bottom, double width, double height)
  {
-     string caption = akum.GetString("PricesOpt1");
-     AddStretchedTitle(GlobalState.ExpandTemplateSegments(caption, ref akum)[0], left, right, top, bottom, width, height);
+     string caption = LanguageResources.GetString("PricesOpt1");
+     AddStretchedTitle(GlobalState.ExpandTemplateSegments(caption, ref LanguageResources)[0], left, right, top, bottom, width, height);
  }
 		
       /// <summary>
@@ -555,11 +555,11 @@ namespace Horoscope
      double rightMargin = right;
      double bottomMargin = bottom;
      BaseOffset = 0;
-     amrt(width, height);
-     double leftMargin = amrx(leftInput);
-     double topMargin = amry(top);
-     double scale = alci;
-     if (HeightScale > alci)
+     ComputeScale(width, height);
+     double leftMargin = ScaleHorizontal(leftInput);
+     double topMargin = ScaleVertical(top);
+     double scale = WidthScale;
+     if (HeightScale > WidthScale)
          scale = HeightScale;
      scale = (scale + 1.0) / 2.0;
      SmallFontSize2 = (int) ((BaseCaptionSize + Padding) * scale);
@@ -576,14 +576,14 @@ namespace Horoscope
          TitleFontSize2 = 30;
      }
      StackPanel panel = new StackPanel();
-     panel.Width = width * alci;
+     panel.Width = width * WidthScale;
      panel.Height = height * HeightScale;
      panel.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
      panel.VerticalAlignment = VerticalAlignment.Top;
      panel.HorizontalAlignment = HorizontalAlignment.Stretch;
 
      string[] segments = new string[0];
-     segments = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSarvatobhadraStr"), ref akum);
+     segments = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSarvatobhadraStr"), ref LanguageResources);
      TextBlock textBlock = new TextBlock();
      textBlock.Width = panel.Width;
      textBlock.Height = panel.Height;
@@ -594,8 +594,8 @@ namespace Horoscope
      textBlock.HorizontalAlignment = HorizontalAlignment.Center;
      textBlock.VerticalAlignment = VerticalAlignment.Top;
      textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
-     textBlock.FontWeight = amsk(Fonts.TextStyle01);
-     textBlock.FontStyle = amsj(Fonts.TextStyle01);
+     textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+     textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
      // The body text here is segment [0] of its template, not [1] as in the Sudarshan text.
      textBlock.Text = segments[0];
      textBlock.TextAlignment = TextAlignment.Justify;

@@ -100,8 +100,8 @@ namespace Horoscope
         {
             CurrentPageContent = new System.Windows.Documents.PageContent();
             Page = new System.Windows.Documents.FixedPage();
-            this.Page.Width = aldn.DocumentPaginator.PageSize.Width;
-            this.Page.Height = aldn.DocumentPaginator.PageSize.Height;
+            this.Page.Width = PrintDocument.DocumentPaginator.PageSize.Width;
+            this.Page.Height = PrintDocument.DocumentPaginator.PageSize.Height;
 
             PrintPages();
         }
@@ -110,8 +110,8 @@ namespace Horoscope
         {
             CurrentPageContent = new System.Windows.Documents.PageContent();
             Page = new System.Windows.Documents.FixedPage();
-            this.Page.Width = aldn.DocumentPaginator.PageSize.Width;
-            this.Page.Height = aldn.DocumentPaginator.PageSize.Height;
+            this.Page.Width = PrintDocument.DocumentPaginator.PageSize.Width;
+            this.Page.Height = PrintDocument.DocumentPaginator.PageSize.Height;
             // The page number counts from the start of this run of pages, because Offset grows by
             // one for each page added in RenderPages.
             PageNumber = PageIndex2 - Offset;
@@ -123,8 +123,8 @@ namespace Horoscope
         {
             CurrentPageContent = new System.Windows.Documents.PageContent();
             Page = new System.Windows.Documents.FixedPage();
-            this.Page.Width = aldn.DocumentPaginator.PageSize.Width;
-            this.Page.Height = aldn.DocumentPaginator.PageSize.Height;
+            this.Page.Width = PrintDocument.DocumentPaginator.PageSize.Width;
+            this.Page.Height = PrintDocument.DocumentPaginator.PageSize.Height;
 
             // Even page numbers above 1 use swapped offsets, and all other pages use the defaults,
             // so facing pages mirror their margins.
@@ -287,25 +287,25 @@ namespace Horoscope
                     // correction between the current details and the cached set marks the cached
                     // set stale. Comparing field by field ignores parts of the date and time finer
                     // than a second.
-                    if (akus.DOB.Year != SpareSetData.DOB.Year ||
-                        akus.DOB.Month != SpareSetData.DOB.Month ||
-                        akus.DOB.Day != SpareSetData.DOB.Day ||
-                        akus.TOB.Hour != SpareSetData.TOB.Hour ||
-                        akus.TOB.Minute != SpareSetData.TOB.Minute ||
-                        akus.TOB.Second != SpareSetData.TOB.Second ||
-                        akus.Latitude.Deg != SpareSetData.Latitude.Deg ||
-                        akus.Latitude.Min != SpareSetData.Latitude.Min ||
-                        akus.Latitude.Sec != SpareSetData.Latitude.Sec ||
-                        akus.Latitude.Direction != SpareSetData.Latitude.Direction ||
-                        akus.Longitude.Deg != SpareSetData.Longitude.Deg ||
-                        akus.Longitude.Min != SpareSetData.Longitude.Min ||
-                        akus.Longitude.Sec != SpareSetData.Longitude.Sec ||
-                        akus.Longitude.Direction != SpareSetData.Longitude.Direction ||
-                        akus.Zone.Deg != SpareSetData.Zone.Deg ||
-                        akus.Zone.Min != SpareSetData.Zone.Min ||
-                        akus.Zone.Sec != SpareSetData.Zone.Sec ||
-                        akus.Zone.Direction != SpareSetData.Zone.Direction ||
-                        akus.TCor != SpareSetData.TCor
+                    if (WorkingSet.DOB.Year != SpareSetData.DOB.Year ||
+                        WorkingSet.DOB.Month != SpareSetData.DOB.Month ||
+                        WorkingSet.DOB.Day != SpareSetData.DOB.Day ||
+                        WorkingSet.TOB.Hour != SpareSetData.TOB.Hour ||
+                        WorkingSet.TOB.Minute != SpareSetData.TOB.Minute ||
+                        WorkingSet.TOB.Second != SpareSetData.TOB.Second ||
+                        WorkingSet.Latitude.Deg != SpareSetData.Latitude.Deg ||
+                        WorkingSet.Latitude.Min != SpareSetData.Latitude.Min ||
+                        WorkingSet.Latitude.Sec != SpareSetData.Latitude.Sec ||
+                        WorkingSet.Latitude.Direction != SpareSetData.Latitude.Direction ||
+                        WorkingSet.Longitude.Deg != SpareSetData.Longitude.Deg ||
+                        WorkingSet.Longitude.Min != SpareSetData.Longitude.Min ||
+                        WorkingSet.Longitude.Sec != SpareSetData.Longitude.Sec ||
+                        WorkingSet.Longitude.Direction != SpareSetData.Longitude.Direction ||
+                        WorkingSet.Zone.Deg != SpareSetData.Zone.Deg ||
+                        WorkingSet.Zone.Min != SpareSetData.Zone.Min ||
+                        WorkingSet.Zone.Sec != SpareSetData.Zone.Sec ||
+                        WorkingSet.Zone.Direction != SpareSetData.Zone.Direction ||
+                        WorkingSet.TCor != SpareSetData.TCor
                         )
                     {
                         SpareSetData.InitReq = true;
@@ -316,9 +316,9 @@ namespace Horoscope
                         // calculations are refreshed against the new details. The global set is
                         // assigned only when it is still null; an existing one is never replaced
                         // here.
-                        SpareSetData.CopyInputVars(ref akus);
-                        SpareSetData.CopyAstroOptions(ref akus);
-                        SpareSetData.CopyCalculations(ref akus);
+                        SpareSetData.CopyInputVars(ref WorkingSet);
+                        SpareSetData.CopyAstroOptions(ref WorkingSet);
+                        SpareSetData.CopyCalculations(ref WorkingSet);
                         if (DallaRa.GlobalFunction.VarshPhalSet == null)
                         {
                             DallaRa.GlobalFunction.VarshPhalSet = null;

@@ -10,7 +10,7 @@ namespace Horoscope {
 	public sealed partial class LeoPrinting : UserControl {
 
 		/// <summary>
-		/// Builds the sixteen-row chart table at the given margins and size. When albc is false it
+		/// Builds the sixteen-row chart table at the given margins and size. When BordersEnabled is false it
 		/// draws the plain table with no border and no rule lines. Otherwise it wraps the table in
 		/// a rounded border and adds rule lines.
 		/// </summary>
@@ -24,39 +24,39 @@ namespace Horoscope {
 			SetLeoPrintSettings(wt, ht);
 			double MrgnLeft = GetLeoLeft_Margin_Size(TM);
 			double MrgnTop = GetLeoTop_Margin_Size(mT);
-			// Use the smaller of alck and alcl so the fonts fit both directions. For example, alck
-			// 1.2 and alcl 0.9 give a scale of 0.9.
-			double ScaleSize = alck;
-			if (alck > alcl) {
-				ScaleSize = alcl;
+			// Use the smaller of PaddingUnit and MarginUnit so the fonts fit both directions. For example, PaddingUnit
+			// 1.2 and MarginUnit 0.9 give a scale of 0.9.
+			double ScaleSize = PaddingUnit;
+			if (PaddingUnit > MarginUnit) {
+				ScaleSize = MarginUnit;
 			}
 
 			// The int casts drop the fraction. With a base plus padding of 10 and a scale of 0.95,
 			// the size is 9, not 9.5.
 			SmallFontSize2 = (int)((BaseSize + Padding) * ScaleSize);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * ScaleSize);
-			LabelFontSize = (int)((akub + Padding) * ScaleSize);
-			TitleFontSize2 = (int)((akty + Padding) * ScaleSize);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * ScaleSize);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * ScaleSize);
 			CellFontSize = (int)((ValueBaseSize + Padding) * ScaleSize);
 
 			Grid gd = new Grid();
 
-			gd.Width = wt * alci;
+			gd.Width = wt * WidthScale;
 			gd.Height = ht * HeightScale;
 			// Column 0 holds the row labels. Columns 1 to 10 hold one planet each, so the table
 			// needs 11 columns, which the title span and the j + 1 indexing rely on. The unscaled
 			// width is 120 + 10 × 52 = 640.
-			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * alck); gd.ColumnDefinitions.Add(cd);
+			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
 			TextBlock txt;
 			int SetR = -1;
 
@@ -76,7 +76,7 @@ namespace Horoscope {
 					// margins.
 					Viewbox Grd1_vb = new Viewbox(); Grd1.Margin = new Thickness(MrgnLeft, MrgnTop, TR, TB);
 
-					Grd1.Width = wt * alci;
+					Grd1.Width = wt * WidthScale;
 					Grd1.Height = ht * HeightScale;
 					Grd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 					// With Stretch.Fill the Viewbox scales the table to the full outer grid
@@ -103,7 +103,7 @@ namespace Horoscope {
 					// SetR is 1 here, so the title covers rows 0 and 1 and all 11 columns.
 					Grid.SetRow(txt, (SetR - 1)); Grid.SetRowSpan(txt, 2); Grid.SetColumn(txt, 0); Grid.SetColumnSpan(txt, 11);
 					// Only the first segment of the expanded resource string is used as the title.
-					txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShodashTableStr"), ref akum)[0];
+					txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShodashTableStr"), ref LanguageResources)[0];
 					gd.Children.Add(txt);
 					#endregion
 		
@@ -119,7 +119,7 @@ namespace Horoscope {
 						txt.FontWeight = GetFontWei(Fonts.TextStyle08);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 						txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-						Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((albd), 0, 0, 0);
+						Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
 						// PlanetNames2 needs at least ten entries, indexed 0 to 9.
 						txt.Text = PlanetNames2[j];
 						gd.Children.Add(txt);
@@ -129,8 +129,8 @@ namespace Horoscope {
 			// The label list takes segment 7 of PanchangSubOptNm and selected segments, up to
 			// index 24, of AstroChartTypeNm. The resources must expand to at least 8 and 25
 			// segments, or indexing throws.
-			string[] PanchHeadArr = GlobalState.ExpandTemplateSegments(akum.GetString("PanchangSubOptNm"), ref akum);
-			var AstroChartSubTitle = GlobalState.ExpandTemplateSegments(akum.GetString("AstroChartTypeNm"), ref akum);
+			string[] PanchHeadArr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangSubOptNm"), ref LanguageResources);
+			var AstroChartSubTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroChartTypeNm"), ref LanguageResources);
 			// This holds exactly 16 labels, one for each i from 0 to 15 in the loop below. Keep
 			// the count and the loop bound in step.
 			HeaderTexts = new string[] { PanchHeadArr[7], AstroChartSubTitle[6], AstroChartSubTitle[7], AstroChartSubTitle[8], AstroChartSubTitle[11], 
@@ -149,7 +149,7 @@ namespace Horoscope {
 						txt.FontFamily = Fonts.TextFamily03;
 						txt.FontWeight = GetFontWei(Fonts.TextStyle03);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
-						Grid.SetRow(txt, SetR); Grid.SetColumn(txt, 0); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.Margin = new Thickness((albd), 0, 0, 0); txt.VerticalAlignment = VerticalAlignment.Center;
+						Grid.SetRow(txt, SetR); Grid.SetColumn(txt, 0); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0); txt.VerticalAlignment = VerticalAlignment.Center;
 								txt.Text = HeaderTexts[i];
 								gd.Children.Add(txt);
 
@@ -161,7 +161,7 @@ namespace Horoscope {
 									txt.FontFamily = Fonts.TextFamily05;
 									txt.FontWeight = GetFontWei(Fonts.TextStyle05);
 									txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
-									Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, (j + 1)); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((albd), 0, 0, 0);
+									Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, (j + 1)); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
 											// ChartMatrix holds sign numbers starting at 1, hence
 											// the minus 1 to index SignNames. A value of 0 or
 											// above the SignNames count would throw.
@@ -172,7 +172,7 @@ namespace Horoscope {
 			#endregion
 					// The early return adds the bare table to the page, skipping both the border
 					// and the rule lines.
-					if (!albc) {
+					if (!BordersEnabled) {
 						Grd1_vb.Child = gd;
 						Grd1.Children.Add(Grd1_vb);
 						Page.Children.Add(Grd1);
@@ -181,7 +181,7 @@ namespace Horoscope {
 					Border bdr = new Border();
 					bdr.BorderThickness = new Thickness(1, 1, 1, 1);
 					bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-					bdr.CornerRadius = new CornerRadius(albg);
+					bdr.CornerRadius = new CornerRadius(BorderRadius);
 					int GridRows = 10;
 					// SetR + 1 is the total row count, 19: two title rows, one heading row and
 					// sixteen data rows.
@@ -202,7 +202,7 @@ namespace Horoscope {
 
 		/// <summary>
 		/// Same layout as AddBorderedChartTable, but with narrower planet columns and no cell font
-		/// size. Here the border element and rule lines are always added, and albc only decides
+		/// size. Here the border element and rule lines are always added, and BordersEnabled only decides
 		/// whether the border gets a visible stroke and rounded corners.
 		/// </summary>
 		void AddChartTable(double mL, double mR, double mT, double mB, double wt, double ht)
@@ -215,33 +215,33 @@ namespace Horoscope {
 			SetLeoPrintSettings(wt, ht);
 			double MrgnLeft = GetLeoLeft_Margin_Size(TM);
 			double MrgnTop = GetLeoTop_Margin_Size(mT);
-			double ScaleSize = alck;
-			if (alck > alcl) {
-				ScaleSize = alcl;
+			double ScaleSize = PaddingUnit;
+			if (PaddingUnit > MarginUnit) {
+				ScaleSize = MarginUnit;
 			}
 
 			SmallFontSize2 = (int)((BaseSize + Padding) * ScaleSize);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * ScaleSize);
-			LabelFontSize = (int)((akub + Padding) * ScaleSize);
-			TitleFontSize2 = (int)((akty + Padding) * ScaleSize);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * ScaleSize);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * ScaleSize);
 
 			Grid gd = new Grid();
 
-			gd.Width = wt * alci;
+			gd.Width = wt * WidthScale;
 			gd.Height = ht * HeightScale;
 			// The unscaled width is 120 + 10 × 34 = 460. Grid width and height are still set from
 			// wt and ht, so the Viewbox fill decides the final proportions.
-			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * alck); gd.ColumnDefinitions.Add(cd);
+			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
 			TextBlock txt;
 			int SetR = -1;
 
@@ -257,7 +257,7 @@ namespace Horoscope {
 					Grd1.ColumnDefinitions.Add(new ColumnDefinition());
 					Viewbox Grd1_vb = new Viewbox(); Grd1.Margin = new Thickness(MrgnLeft, MrgnTop, TR, TB);
 
-					Grd1.Width = wt * alci;
+					Grd1.Width = wt * WidthScale;
 					Grd1.Height = ht * HeightScale;
 					Grd1.HorizontalAlignment = HorizontalAlignment.Stretch;
 					Grid.SetRow(Grd1_vb, 0); Grid.SetColumn(Grd1_vb, 0); Grd1_vb.HorizontalAlignment = HorizontalAlignment.Left; Grd1_vb.Stretch = Stretch.Fill;
@@ -278,7 +278,7 @@ namespace Horoscope {
 					txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 					// The title spans rows 0 and 1 and all 11 columns.
 					Grid.SetRow(txt, (SetR - 1)); Grid.SetRowSpan(txt, 2); Grid.SetColumn(txt, 0); Grid.SetColumnSpan(txt, 11);
-					txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShodashTableStr"), ref akum)[0];
+					txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShodashTableStr"), ref LanguageResources)[0];
 					gd.Children.Add(txt);
 					#endregion
 			#region "Desciption_Of_Subject_Programming"
@@ -292,14 +292,14 @@ namespace Horoscope {
 						txt.FontWeight = GetFontWei(Fonts.TextStyle08);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
 						txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-						Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((albd), 0, 0, 0);
+						Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
 						txt.Text = PlanetNames2[j];
 						gd.Children.Add(txt);
 					}
 			#endregion
 			#region "Title_And_Rest_Rows_Programming"
-			string[] PanchHeadArr = GlobalState.ExpandTemplateSegments(akum.GetString("PanchangSubOptNm"), ref akum);
-			var AstroChartSubTitle = GlobalState.ExpandTemplateSegments(akum.GetString("AstroChartTypeNm"), ref akum);
+			string[] PanchHeadArr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchangSubOptNm"), ref LanguageResources);
+			var AstroChartSubTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroChartTypeNm"), ref LanguageResources);
 			// Holds 16 labels, matching the sixteen iterations of the row loop.
 			HeaderTexts = new string[] { PanchHeadArr[7], AstroChartSubTitle[6], AstroChartSubTitle[7], AstroChartSubTitle[8], AstroChartSubTitle[11], 
 					AstroChartSubTitle[13], AstroChartSubTitle[14], AstroChartSubTitle[16], AstroChartSubTitle[17], AstroChartSubTitle[18], 
@@ -316,7 +316,7 @@ namespace Horoscope {
 						txt.FontFamily = Fonts.TextFamily03;
 						txt.FontWeight = GetFontWei(Fonts.TextStyle03);
 						txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
-						Grid.SetRow(txt, SetR); Grid.SetColumn(txt, 0); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(albd, 0, 0, 0);
+						Grid.SetRow(txt, SetR); Grid.SetColumn(txt, 0); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 								txt.Text = HeaderTexts[i];
 								gd.Children.Add(txt);
 
@@ -328,7 +328,7 @@ namespace Horoscope {
 									txt.FontFamily = Fonts.TextFamily05;
 									txt.FontWeight = GetFontWei(Fonts.TextStyle05);
 									txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
-									Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((albd), 0, 0, 0);
+									Grid.SetRow(txt, (SetR)); Grid.SetColumn(txt, j + 1); txt.HorizontalAlignment = HorizontalAlignment.Left; txt.VerticalAlignment = VerticalAlignment.Center; txt.Margin = new Thickness((BorderPadLeft), 0, 0, 0);
 											// Sign numbers start at 1, so subtract 1 to get the
 											// SignNames index. Out-of-range values throw.
 											txt.Text = SignNames[(GlobalFunction.ActiveSet.ChartMatrix[i][j] - 1)];
@@ -337,12 +337,12 @@ namespace Horoscope {
 				}
 			#endregion
 					Border bdr = new Border();
-					// Without albc the Border has no thickness or brush, so it adds nothing
+					// Without BordersEnabled the Border has no thickness or brush, so it adds nothing
 					// visible but still hosts the table.
-					if (albc) {
+					if (BordersEnabled) {
 						bdr.BorderThickness = new Thickness(1, 1, 1, 1);
 						bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-						bdr.CornerRadius = new CornerRadius(albg);
+						bdr.CornerRadius = new CornerRadius(BorderRadius);
 					}
 					int GridRows = 10;
 					// Rules are added whether or not the border is styled. SetR + 1 equals 19 rows

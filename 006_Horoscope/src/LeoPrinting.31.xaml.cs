@@ -22,38 +22,38 @@ namespace Horoscope
             double tTopMrg1 = mPrTopMrg1;
             double tBotMrg2 = mPrBotMrg2;
 
-            // amrt runs before alck and alcl are read below; keep it ahead of them.
-            BaseOffset = 0; amrt(mPrintPageWidth, mPrintPageHeight);
+            // ComputeScale runs before PaddingUnit and MarginUnit are read below; keep it ahead of them.
+            BaseOffset = 0; ComputeScale(mPrintPageWidth, mPrintPageHeight);
             // Thickness takes left, top, right, bottom. So the value derived from mPrTopMrg1
             // becomes the grid's left margin, the one from mPrLeftMrg2 becomes its top, and
             // mPrTopMrg2 is used unscaled as the right margin.
-            double info = amrx(tTopMrg1);
-            double intfh = amry(mPrLeftMrg2);
+            double info = ScaleHorizontal(tTopMrg1);
+            double intfh = ScaleVertical(mPrLeftMrg2);
             // Takes the smaller of the two scale factors so text sized from it fits in both
             // directions.
-            double macmf; if (alck > alcl) { macmf = alcl; } else { macmf = alck; }
+            double macmf; if (PaddingUnit > MarginUnit) { macmf = MarginUnit; } else { macmf = PaddingUnit; }
             // Casting to int truncates: with a base plus padding of 12 and a factor of 0.85 the
             // size is 10, not 10.2. These are shared fields, so each table overwrites the sizes
             // the other set.
             SmallFontSize2 = (int)((BaseSize + Padding) * macmf);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * macmf);
-            LabelFontSize = (int)((akub + Padding) * macmf);
-            TitleFontSize2 = (int)((akty + Padding) * macmf);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * macmf);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * macmf);
             CellFontSize = (int)((ValueBaseSize + Padding) * macmf);
             Grid mDynBlock = new Grid();
-            mDynBlock.Width = mPrintPageWidth * alci; mDynBlock.Height = mPrintPageHeight * HeightScale;
+            mDynBlock.Width = mPrintPageWidth * WidthScale; mDynBlock.Height = mPrintPageHeight * HeightScale;
             ColumnDefinition mCol00 = new ColumnDefinition();
-            // One label column of 80 and four value columns of 95, all scaled by alck: 460 units
+            // One label column of 80 and four value columns of 95, all scaled by PaddingUnit: 460 units
             // at a factor of 1.
-            mCol00.Width = new GridLength(80 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(80 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             TextBlock mTxtBlk;
             // Starts at -1 and is bumped with every added RowDefinition, so it always holds the
             // index of the last row added; the title placement and the rule calls below depend on
@@ -69,7 +69,7 @@ namespace Horoscope
             Viewbox mDynViewbox = new Viewbox();
             // Grid Margin & Size...
             mDynGrid.Margin = new Thickness(info, intfh, mPrTopMrg2, tBotMrg2);
-            mDynGrid.Width = mPrintPageWidth * alci;
+            mDynGrid.Width = mPrintPageWidth * WidthScale;
             mDynGrid.Height = mPrintPageHeight * HeightScale;
             mDynGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             // Grid Row & Column...
@@ -86,7 +86,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.FontSize = TitleFontSize2;
-            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = amsk(Fonts.TextStyle06); mTxtBlk.FontStyle = amsj(Fonts.TextStyle06);
+            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle06); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle06);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Center; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // mRow00 is 1 here, so the title sits in row 0 and spans rows 0 and 1; the header row
@@ -94,20 +94,20 @@ namespace Horoscope
             Grid.SetRow(mTxtBlk, mRow00 - 1); Grid.SetRowSpan(mTxtBlk, 2); Grid.SetColumn(mTxtBlk, 0); Grid.SetColumnSpan(mTxtBlk, 5);
             // Only segment 2 of the expanded resource string is used as the title, so it must
             // expand to at least three segments.
-            mTxtBlk.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShodashvargaOptNm"), ref akum)[2];
+            mTxtBlk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShodashvargaOptNm"), ref LanguageResources)[2];
             mDynBlock.Children.Add(mTxtBlk);
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             // Segments 1 to 4 head the value columns and segment 5 is appended to each, so the
             // expanded string must yield at least six segments.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tVarga&Vimsopaka"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tVarga&Vimsopaka"), ref LanguageResources);
             for (byte mCol01 = 1; mCol01 < 5; mCol01++)
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); mTxtBlk.FontSize = HeaderFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = amsk(Fonts.TextStyle08); mTxtBlk.FontStyle = amsj(Fonts.TextStyle08);
+                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle08); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol01);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtBlk.Text = Latitudes[mCol01] + Latitudes[5];
                 mDynBlock.Children.Add(mTxtBlk);
             }
@@ -116,27 +116,27 @@ namespace Horoscope
                 mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+                mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 // PlanetNames is read at indexes 1 to 9 and so needs at least ten entries.
                 mTxtBlk.Text = PlanetNames[mRow01];
                 mDynBlock.Children.Add(mTxtBlk);
                 mTxtBlk = new TextBlock();
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 1);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 // Each cell is two runs: the number in the cell font, then a space and the sign
                 // name in the smaller font.
                 Run mTxtRun = new Run();
                 mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Text = mBhedak[mRow01].ToString(); mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 // The computed value is used directly as an index into the sign-name table, so
                 // every value the calculation returns must lie inside that table's bounds or this
                 // throws IndexOutOfRangeException.
@@ -147,30 +147,30 @@ namespace Horoscope
                 mTxtBlk = new TextBlock();
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 2);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtRun = new Run();
                 mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.Text = mNakBhagaNo[mRow01].ToString(); mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Text = " " + RashiNamesOne[mNakBhagaNo[mRow01]];
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun); mDynBlock.Children.Add(mTxtBlk);
                 mTxtBlk = new TextBlock();
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 3);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtRun = new Run();
                 mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.Text = bVargaRasiDm[mRow01].ToString(); mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 // The third column reads bVargaRasiDm and names it from RashiNamesTwo; the fourth
                 // reads bVargaRasiNo with RashiNamesThree. Column order is not the order of the
                 // ref arguments, so keep each array paired with its own name table when moving
@@ -180,31 +180,31 @@ namespace Horoscope
                 mTxtBlk = new TextBlock();
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 4);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtRun = new Run();
                 mTxtRun.FontFamily = Fonts.TextFamily25; mTxtRun.Text = bVargaRasiNo[mRow01].ToString(); mTxtRun.FontSize = CellFontSize;
-                mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mTxtRun = new Run();
                 mTxtRun.FontSize = SmallFontSize2;
-                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = amsk(Fonts.TextStyle05); mTxtRun.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtRun.FontFamily = Fonts.TextFamily05; mTxtRun.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtRun.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 mTxtRun.Text = " " + RashiNamesThree[bVargaRasiNo[mRow01]];
                 mTxtRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mTxtBlk.Inlines.Add(mTxtRun);
                 mDynBlock.Children.Add(mTxtBlk);
             }
-            // The border is always the wrapper here; when albc is false it keeps its default zero
+            // The border is always the wrapper here; when BordersEnabled is false it keeps its default zero
             // thickness, so nothing is drawn but the grid still sits inside it.
             Border mOuterBorder = new Border();
-            if (albc)	// For Draft / Colour Specimen Printouts, otherwise Border is not to be printed...
+            if (BordersEnabled)	// For Draft / Colour Specimen Printouts, otherwise Border is not to be printed...
             {
                 mOuterBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 mOuterBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                mOuterBorder.CornerRadius = new CornerRadius(albg);
+                mOuterBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
             int mNoCols = 4;
-            // Rules are added whether or not albc is set. The last row index plus one is the row
+            // Rules are added whether or not BordersEnabled is set. The last row index plus one is the row
             // count, 12 for this table, and mNoCols + 1 is the full column count, five here.
             AddVerticalRules(ref mDynBlock, 2, mRow00 + 1, mNoCols);
             int[] mYears = new int[2]; mYears[0] = 1; mYears[1] = 2;
@@ -228,39 +228,39 @@ namespace Horoscope
             double tTopMrg1 = mPrTopMrg1;
             double tBotMrg2 = mPrBotMrg2;
 
-            BaseOffset = 0; amrt(mPrintPageWidth, mPrintPageHeight);
-            double info = amrx(tTopMrg1);
-            double intfh = amry(mPrLeftMrg2);
-            double macmf; if (alck > alcl) { macmf = alcl; } else { macmf = alck; }
+            BaseOffset = 0; ComputeScale(mPrintPageWidth, mPrintPageHeight);
+            double info = ScaleHorizontal(tTopMrg1);
+            double intfh = ScaleVertical(mPrLeftMrg2);
+            double macmf; if (PaddingUnit > MarginUnit) { macmf = MarginUnit; } else { macmf = PaddingUnit; }
             SmallFontSize2 = (int)((BaseSize + Padding) * macmf);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * macmf);
-            LabelFontSize = (int)((akub + Padding) * macmf);
-            TitleFontSize2 = (int)((akty + Padding) * macmf);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * macmf);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * macmf);
             CellFontSize = (int)((ValueBaseSize + Padding) * macmf);
             Grid mDynBlock = new Grid();
-            mDynBlock.Width = mPrintPageWidth * alci; mDynBlock.Height = mPrintPageHeight * HeightScale;
+            mDynBlock.Width = mPrintPageWidth * WidthScale; mDynBlock.Height = mPrintPageHeight * HeightScale;
             ColumnDefinition mCol00 = new ColumnDefinition();
-            // One label column of 100 and nine planet columns of 60, scaled by alck: 640 units at
+            // One label column of 100 and nine planet columns of 60, scaled by PaddingUnit: 640 units at
             // a factor of 1.
-            mCol00.Width = new GridLength(100 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(100 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * alck); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
             TextBlock mTxtBlk;
             int mRow00 = -1;
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
@@ -273,7 +273,7 @@ namespace Horoscope
             Viewbox mDynViewbox = new Viewbox();
             // Grid Margin & Size...
             mDynGrid.Margin = new Thickness(info, intfh, mPrTopMrg2, tBotMrg2);
-            mDynGrid.Width = mPrintPageWidth * alci;
+            mDynGrid.Width = mPrintPageWidth * WidthScale;
             mDynGrid.Height = mPrintPageHeight * HeightScale;
             mDynGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             // Grid Row & Column...
@@ -291,7 +291,7 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.FontSize = TitleFontSize2;
-            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = amsk(Fonts.TextStyle06); mTxtBlk.FontStyle = amsj(Fonts.TextStyle06);
+            mTxtBlk.FontFamily = Fonts.TextFamily06; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle06); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle06);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Center; mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // As in the placement table, the title covers rows 0 and 1 and spans all ten columns;
@@ -302,20 +302,20 @@ namespace Horoscope
             Grid.SetColumnSpan(mTxtBlk, 10);
             // Segment 1 of this resource string is the title, so it must expand to at least two
             // segments.
-            mTxtBlk.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShodashTableStr"), ref akum)[1];
+            mTxtBlk.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShodashTableStr"), ref LanguageResources)[1];
             mDynBlock.Children.Add(mTxtBlk);
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             // Same label string as the placement table, so labels 1 to 4 name these rows just as
             // they head the placement columns there, each with segment 5 appended.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tVarga&Vimsopaka"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tVarga&Vimsopaka"), ref LanguageResources);
             for (byte mCol01 = 1; mCol01 <= 9; mCol01++)
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); mTxtBlk.FontSize = HeaderFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = amsk(Fonts.TextStyle08); mTxtBlk.FontStyle = amsj(Fonts.TextStyle08);
+                mTxtBlk.FontFamily = Fonts.TextFamily08; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle08); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol01);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
                 // PlanetNames2 is read at indexes 1 to 9 and so needs at least ten entries.
                 mTxtBlk.Text = PlanetNames2[mCol01];
@@ -324,10 +324,10 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-            mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+            mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Text = Latitudes[1] + Latitudes[5];
             mDynBlock.Children.Add(mTxtBlk);
@@ -335,10 +335,10 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol02);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
                 // The totals row is printed first, above the three component rows. F2 rounds to
                 // two decimals and uses the current culture, so 7.5 prints as 7.50, or 7,50 where
@@ -349,10 +349,10 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-            mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+            mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Text = Latitudes[2] + Latitudes[5];
             mDynBlock.Children.Add(mTxtBlk);
@@ -360,10 +360,10 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol03);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
                 mTxtBlk.Text = string.Format("{0:F2}", mSapta[mCol03]);
                 mDynBlock.Children.Add(mTxtBlk);
@@ -371,10 +371,10 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-            mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+            mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Text = Latitudes[3] + Latitudes[5];
             mDynBlock.Children.Add(mTxtBlk);
@@ -382,10 +382,10 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol04);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
                 mTxtBlk.Text = string.Format("{0:F2}", mBudhAdi[mCol04]);
                 mDynBlock.Children.Add(mTxtBlk);
@@ -393,10 +393,10 @@ namespace Horoscope
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;
             mTxtBlk = new TextBlock();
             mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05); mTxtBlk.FontSize = LabelFontSize;
-            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = amsk(Fonts.TextStyle03); mTxtBlk.FontStyle = amsj(Fonts.TextStyle03);
+            mTxtBlk.FontFamily = Fonts.TextFamily03; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle03); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, 0);
             mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-            mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+            mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
             mTxtBlk.Text = Latitudes[4] + Latitudes[5];
             mDynBlock.Children.Add(mTxtBlk);
@@ -404,22 +404,22 @@ namespace Horoscope
             {
                 mTxtBlk = new TextBlock();
                 mTxtBlk.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10); mTxtBlk.FontSize = CellFontSize;
-                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = amsk(Fonts.TextStyle05); mTxtBlk.FontStyle = amsj(Fonts.TextStyle05);
+                mTxtBlk.FontFamily = Fonts.TextFamily25; mTxtBlk.FontWeight = GetFontWeight(Fonts.TextStyle05); mTxtBlk.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mTxtBlk, mRow00); Grid.SetColumn(mTxtBlk, mCol05);
                 mTxtBlk.HorizontalAlignment = HorizontalAlignment.Left;
-                mTxtBlk.Margin = new Thickness(albd, 0, 0, 0);
+                mTxtBlk.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mTxtBlk.VerticalAlignment = VerticalAlignment.Center;
                 mTxtBlk.Text = string.Format("{0:F2}", mGuIca[mCol05]);
                 mDynBlock.Children.Add(mTxtBlk);
             }
             // Unlike the placement table, the rules here are drawn only together with the border;
-            // without albc the grid goes straight into the Viewbox with no lines at all.
-            if (albc)
+            // without BordersEnabled the grid goes straight into the Viewbox with no lines at all.
+            if (BordersEnabled)
             {
                 Border mOuterBorder = new Border();
                 mOuterBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 mOuterBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                mOuterBorder.CornerRadius = new CornerRadius(albg);
+                mOuterBorder.CornerRadius = new CornerRadius(BorderRadius);
                 // Nine value columns plus the label column give the ten passed as mNoCols + 1.
                 int mNoCols = 9;
                 // mRow00 is 6 here, so 7 rows are passed.

@@ -39,45 +39,45 @@ namespace Horoscope
             // 檢測印刷比率是否超值，
             // 如果超值，修改其值，
             // 
-            double scale = alck;
-            // The font scale is the smaller of alck and alcl, so text never grows past either
-            // ratio. Column widths below still use alck directly, so text and columns can scale by
+            double scale = PaddingUnit;
+            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
+            // ratio. Column widths below still use PaddingUnit directly, so text and columns can scale by
             // different amounts.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             //
             // 以螢幕設計爲標準，在印刷頁面時實行
             // 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             // The table grid takes the same width and height as the outer grid gT. The Viewbox
             // that wraps it then stretches it to fit row 1.
-            Grid mG = new Grid { Width = D * alci, Height = Dep * HeightScale };
+            Grid mG = new Grid { Width = D * WidthScale, Height = Dep * HeightScale };
 
             ColumnDefinition mC;
             // Column 0 holds the row labels at 164 units. Columns 1 to 7 hold one planet each at
-            // 68 units. The full width is 164 + 7 * 68 = 640 units, times alck.
-            mC = new ColumnDefinition(); mC.Width = new GridLength(164 * alck);
+            // 68 units. The full width is 164 + 7 * 68 = 640 units, times PaddingUnit.
+            mC = new ColumnDefinition(); mC.Width = new GridLength(164 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * alck);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * alck);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * alck);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * alck);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * alck);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * alck);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * alck);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
             mG.ColumnDefinitions.Add(mC);
 
             TextBlock mT; 
@@ -103,7 +103,7 @@ namespace Horoscope
             // The outer margin places the page content at (l, t) and uses E and S as the right and
             // bottom margins.
             gT.Margin = new Thickness(l, t, E, S);
-            gT.Width = D * alci; gT.Height = Dep * HeightScale;
+            gT.Width = D * WidthScale; gT.Height = Dep * HeightScale;
 
             gT.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -115,10 +115,10 @@ namespace Horoscope
 
             // Each label is picked by position from the expanded template array. The indexes 0, 2
             // and 1 must match how these resource strings are laid out.
-            string s1 = (string)GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0]; //"日期";
-            string s2 = (string)GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]; //"時間";
-            string s4 = (string)GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[2]; //"拉胡卡";
-            string s5 = (string)GlobalState.ExpandTemplateSegments(akum.GetString("AstroChartTypeNm"), ref akum)[1]; //"大運";
+            string s1 = (string)GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0]; //"日期";
+            string s2 = (string)GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]; //"時間";
+            string s4 = (string)GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[2]; //"拉胡卡";
+            string s5 = (string)GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroChartTypeNm"), ref LanguageResources)[1]; //"大運";
             
             // The four labels are joined with commas and then split on commas. If a label itself
             // contains a comma, every later index shifts by one.
@@ -150,7 +150,7 @@ namespace Horoscope
             mT.VerticalAlignment = VerticalAlignment.Center;
             mT.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             mT.Margin = new Thickness(0, 0, 5, 0);
-            mT.Text = akus.DOB.DateToStr();
+            mT.Text = WorkingSet.DOB.DateToStr();
             sP_img.Children.Add(mT);
 
             mT = new TextBlock();	// 時間标题
@@ -174,7 +174,7 @@ namespace Horoscope
             mT.VerticalAlignment = VerticalAlignment.Center;
             mT.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             mT.Margin = new Thickness(0, 0, 5, 0);
-            mT.Text = akus.TOB.TimeToStrFull();
+            mT.Text = WorkingSet.TOB.TimeToStrFull();
             sP_img.Children.Add(mT);
 
             mT = new TextBlock();	// 出生地标题
@@ -200,7 +200,7 @@ namespace Horoscope
             mT.VerticalAlignment = VerticalAlignment.Center;
             mT.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             mT.Margin = new Thickness(0, 0, 5, 0);
-            mT.Text = akus.City;
+            mT.Text = WorkingSet.City;
             sP_img.Children.Add(mT);
 
             // gPackageType is set to 12 before Teva is created and its calculation runs. The value
@@ -241,7 +241,7 @@ namespace Horoscope
             mT.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             mT.Margin = new Thickness(0, 0, 5, 0);
             // Rasi[0] counts from 1, so a value of 1 selects SignNames[0].
-            mT.Text = SignNames[akus.Rasi[0] - 1];
+            mT.Text = SignNames[WorkingSet.Rasi[0] - 1];
             sP_img.Children.Add(mT);
 
             CalculationHelpers aM_common = new CalculationHelpers();
@@ -336,7 +336,7 @@ namespace Horoscope
             // The title sits at row mRow - 1, which is 0. It spans two rows and all eight columns.
             Grid.SetRow(mT, mRow - 1); Grid.SetRowSpan(mT, 2);
             Grid.SetColumn(mT, 0); Grid.SetColumnSpan(mT, 8);
-            mT.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[0];
+            mT.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[0];
             mG.Children.Add(mT);
 	    
             mG.RowDefinitions.Add(new RowDefinition());
@@ -344,7 +344,7 @@ namespace Horoscope
             
             // HeaderTexts is replaced here by the table's label array. From this point the header
             // labels above are no longer in it.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBalaStr"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBalaStr"), ref LanguageResources);
             
 
             int i;
@@ -360,7 +360,7 @@ namespace Horoscope
 
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, i);
                 mT.HorizontalAlignment = HorizontalAlignment.Right;
-                mT.Margin = new Thickness(0, 0, albe, 0);
+                mT.Margin = new Thickness(0, 0, BorderPadRight, 0);
 
                 mT.VerticalAlignment = VerticalAlignment.Center;
                 mT.Text = PlanetNames2[i];
@@ -378,7 +378,7 @@ namespace Horoscope
             Grid.SetRow(mT, mRow); Grid.SetColumn(mT, 0);
             mT.HorizontalAlignment = HorizontalAlignment.Left;
 
-            mT.Margin = new Thickness(albd, 0, 0, 0);
+            mT.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             mT.VerticalAlignment = VerticalAlignment.Center;
             // Row 3 takes its label from HeaderTexts[1].
             mT.Text = HeaderTexts[1];
@@ -400,7 +400,7 @@ namespace Horoscope
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, 0);
                 mT.HorizontalAlignment = HorizontalAlignment.Left;
 
-                mT.Margin = new Thickness(albd, 0, 0, 0);
+                mT.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 mT.VerticalAlignment = VerticalAlignment.Center;
                 mT.Text = HeaderTexts[i + 1];
                 mG.Children.Add(mT);
@@ -420,7 +420,7 @@ namespace Horoscope
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, i);
                 mT.HorizontalAlignment = HorizontalAlignment.Right;
                 mT.VerticalAlignment = VerticalAlignment.Center;
-                mT.Margin = new Thickness(0, 0, albe, 0);
+                mT.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // SHAD[0] is read from index i, counting from 1. The shadbala rows below are read
                 // from i - 1, counting from 0, for the same planet.
                 mT.Text = String.Format("{0:F0}", DallaRa.GlobalFunction.ActiveSet.SHAD[0][i]);
@@ -436,7 +436,7 @@ namespace Horoscope
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, i);
                 mT.HorizontalAlignment = HorizontalAlignment.Right;
                 mT.VerticalAlignment = VerticalAlignment.Center;
-                mT.Margin = new Thickness(0, 0, albe, 0);
+                mT.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // Rows 4 to 8 show shadbala[6] to shadbala[10] in order. Rows 5 and 7 use one
                 // decimal place and the others round to a whole number.
                 mT.Text = String.Format("{0:F0}", shadbala[6][i - 1]);
@@ -452,7 +452,7 @@ namespace Horoscope
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, i);
                 mT.HorizontalAlignment = HorizontalAlignment.Right;
                 mT.VerticalAlignment = VerticalAlignment.Center;
-                mT.Margin = new Thickness(0, 0, albe, 0);
+                mT.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 mT.Text = String.Format("{0:F1}", shadbala[7][i - 1]);
                 mG.Children.Add(mT);
 
@@ -466,7 +466,7 @@ namespace Horoscope
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, i);
                 mT.HorizontalAlignment = HorizontalAlignment.Right;
                 mT.VerticalAlignment = VerticalAlignment.Center;
-                mT.Margin = new Thickness(0, 0, albe, 0);
+                mT.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 mT.Text = String.Format("{0:F0}", shadbala[8][i - 1]);
                 mG.Children.Add(mT);
 
@@ -480,7 +480,7 @@ namespace Horoscope
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, i);
                 mT.HorizontalAlignment = HorizontalAlignment.Right;
                 mT.VerticalAlignment = VerticalAlignment.Center;
-                mT.Margin = new Thickness(0, 0, albe, 0);
+                mT.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 mT.Text = String.Format("{0:F1}", shadbala[9][i - 1]);
                 mG.Children.Add(mT);
 
@@ -494,18 +494,18 @@ namespace Horoscope
                 Grid.SetRow(mT, mRow); Grid.SetColumn(mT, i);
                 mT.HorizontalAlignment = HorizontalAlignment.Right;
                 mT.VerticalAlignment = VerticalAlignment.Center;
-                mT.Margin = new Thickness(0, 0, albe, 0);
+                mT.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 mT.Text = String.Format("{0:F0}", shadbala[10][i - 1]);
                 mG.Children.Add(mT);           
             }
 
-            // albc chooses between a grid with a border and rule lines, or the bare grid.
-            if (albc)
+            // BordersEnabled chooses between a grid with a border and rule lines, or the bare grid.
+            if (BordersEnabled)
             {
                 Border mB = new Border();
                 mB.BorderThickness = new Thickness(1, 1, 1, 1);
                 mB.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);	// border color
-                mB.CornerRadius = new CornerRadius(albg);
+                mB.CornerRadius = new CornerRadius(BorderRadius);
 
                 // High is passed to the rule helpers. High + 1 = 8 matches the eight grid columns.
                 int High = 7;
@@ -523,7 +523,7 @@ namespace Horoscope
             }
             else
             {
-                // Without albc the grid goes straight into the Viewbox, with no border and no
+                // Without BordersEnabled the grid goes straight into the Viewbox, with no border and no
                 // rules.
                 vb.Child = mG;  // 這代表不要畫線                              
             }

@@ -19,7 +19,7 @@ namespace Horoscope
     {
         /// <summary>
         /// Builds one framed grid section on Page: a title, a header row of nine planet names, and
-        /// a 9x9 body of friendship labels. b and p are run through amrx/amry, while e and s go
+        /// a 9x9 body of friendship labels. b and p are run through ScaleHorizontal/ScaleVertical, while e and s go
         /// straight into the outer grid's margin.
         /// </summary>
         void BuildGridCell(double b, double e, double p, double s, double aw, double bm)
@@ -31,66 +31,66 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            // amrt must run before amrx/amry and before alck/alcl are read below, because the
+            // ComputeScale must run before ScaleHorizontal/ScaleVertical and before PaddingUnit/MarginUnit are read below, because the
             // offsets and scale factors come from the state it sets up for aw and bm.
-            amrt(aw, bm);
+            ComputeScale(aw, bm);
 
-            double @in = amrx(@do);
-            double @is = amry(p);
+            double @in = ScaleHorizontal(@do);
+            double @is = ScaleVertical(p);
 
-            // The font scale is the smaller of alck and alcl, so text never grows past either
-            // factor. For example, alck 1.2 and alcl 0.9 give 0.9, and a base of 10 with Padding 2
+            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
+            // factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9, and a base of 10 with Padding 2
             // gives (int)(12*0.9) = 10.
-            double on = alck;
-            if (alck > alcl) on = alcl;
+            double on = PaddingUnit;
+            if (PaddingUnit > MarginUnit) on = MarginUnit;
 
             // The cast to int truncates the size. A small scale can therefore give 0, and WPF
             // rejects a FontSize of zero.
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * on);
-            LabelFontSize = (int)((akub + Padding) * on);
-            TitleFontSize2 = (int)((akty + Padding) * on);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * on);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * on);
 
             byte igm;
             byte ign;
             byte igo;
             //вираховуємо загальний рядок заголовку таблиці
             System.Windows.Controls.Grid auq = new System.Windows.Controls.Grid();
-            // Ten columns of 35*alck each are added below. Their sum can differ from this width,
+            // Ten columns of 35*PaddingUnit each are added below. Their sum can differ from this width,
             // and the Viewbox with Stretch.Fill then distorts the grid to fit.
-            auq.Width = aw * alci;
+            auq.Width = aw * WidthScale;
             auq.Height = bm * HeightScale;
 
             System.Windows.Controls.ColumnDefinition rc;
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * alck);
+            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
             auq.ColumnDefinitions.Add(rc);
             System.Windows.Controls.TextBlock tx;
 
@@ -106,7 +106,7 @@ namespace Horoscope
             System.Windows.Controls.Viewbox ggg;
             ggg = new System.Windows.Controls.Viewbox();
             @as2.Margin = new Thickness(@in, @is, dp, @if);
-            @as2.Width = aw * alci;
+            @as2.Width = aw * WidthScale;
             @as2.Height = bm * HeightScale;
 
             @as2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -126,8 +126,8 @@ namespace Horoscope
             tx = new System.Windows.Controls.TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(tx, 0);
             System.Windows.Controls.Grid.SetRowSpan(tx, 2);
@@ -135,7 +135,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(tx, 10);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[10];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[10];
             auq.Children.Add(tx);
 
             byte[][] @bce;
@@ -149,22 +149,22 @@ namespace Horoscope
 
             // ab is filled here but not used anywhere else in this method.
             string[] @ab = new string[5];
-            ab[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[0];
-            ab[1] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[1];
-            ab[2] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[2];
-            ab[3] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[3];
-            ab[4] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[4];
+            ab[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[0];
+            ab[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1];
+            ab[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2];
+            ab[3] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3];
+            ab[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[4];
 
             //Список фіксованих імен дружби
             string[] nam = new string[7];
             // Entries 0 and 6 are separator placeholders, and 1 to 5 are the five localized
             // relation names. This is why @bce values outside 0..6 throw.
             nam[0] = Separator + Separator + Separator;
-            nam[1] = GlobalState.ExpandTemplateSegments(akum.GetString("tFriendship3"), ref akum)[0];
-            nam[2] = GlobalState.ExpandTemplateSegments(akum.GetString("tFriendship3"), ref akum)[1];
-            nam[3] = GlobalState.ExpandTemplateSegments(akum.GetString("tFriendship3"), ref akum)[2];
-            nam[4] = GlobalState.ExpandTemplateSegments(akum.GetString("tFriendship3"), ref akum)[3];
-            nam[5] = GlobalState.ExpandTemplateSegments(akum.GetString("tFriendship3"), ref akum)[4];
+            nam[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[0];
+            nam[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[1];
+            nam[3] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[2];
+            nam[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[3];
+            nam[5] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tFriendship3"), ref LanguageResources)[4];
             nam[6] = Separator + Separator + Separator;
 
             // Row 2 is the header row. After this increment, aup is 2.
@@ -175,8 +175,8 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             System.Windows.Controls.Grid.SetRow(tx, aup);
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -193,8 +193,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(tx, aup);
                 System.Windows.Controls.Grid.SetColumn(tx, igm);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -213,8 +213,8 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(tx, aup);
                 System.Windows.Controls.Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -228,8 +228,8 @@ namespace Horoscope
                     tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = SmallFontSize2;
                     tx.FontFamily = Fonts.TextFamily05;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(tx, aup);
                     System.Windows.Controls.Grid.SetColumn(tx, ign);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -245,13 +245,13 @@ namespace Horoscope
 
             dc = new System.Windows.Controls.Border();
 
-            // Without albc the Border has no thickness or brush, but it still wraps the grid so
+            // Without BordersEnabled the Border has no thickness or brush, but it still wraps the grid so
             // the visual tree stays the same.
-            if (albc)
+            if (BordersEnabled)
             {
                 dc.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 dc.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                dc.CornerRadius = new CornerRadius(albg);
+                dc.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // @eq is the number of planet columns. @eq+1 is the total column count, including the
@@ -288,7 +288,7 @@ namespace Horoscope
         /// </summary>
         void BuildTitleCell(double b, double e, double p, double s, double @as, double by)
         {
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[10], b, e, p, s, @as, by);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[10], b, e, p, s, @as, by);
         }
     }
 }

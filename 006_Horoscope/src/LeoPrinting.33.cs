@@ -17,85 +17,85 @@ namespace Horoscope
             // section.
             BaseOffset = 0;
             
-            // amrt uses the page size before the margin conversions below.
-            amrt(pageWidth, pageHeight);
+            // ComputeScale uses the page size before the margin conversions below.
+            ComputeScale(pageWidth, pageHeight);
             
-            double lft = amrx(lef);
+            double lft = ScaleHorizontal(lef);
            
-            double top = amry(topMargin);
+            double top = ScaleVertical(topMargin);
 
-            // The font scale is the smaller of alck and alcl. Sizes are then truncated to int, so
+            // The font scale is the smaller of PaddingUnit and MarginUnit. Sizes are then truncated to int, so
             // (10 + 2) * 0.8 = 9.6 gives size 9.
-            double pnscl = alck;
+            double pnscl = PaddingUnit;
 
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                pnscl = alcl;
+                pnscl = MarginUnit;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * pnscl);
             
             HeaderFontSize = (int)((HeaderFontBase + Padding) * pnscl);
             
-            LabelFontSize = (int)((akub + Padding) * pnscl);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * pnscl);
             
-            TitleFontSize2 = (int)((akty + Padding) * pnscl);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * pnscl);
             
             CellFontSize = (int)((ValueBaseSize + Padding) * pnscl);
 
             
             System.Windows.Controls.Grid grd = new System.Windows.Controls.Grid();
            
-            // The columns total 164 + 7 * 68 = 640 units times alck. Column 0 holds the row labels
+            // The columns total 164 + 7 * 68 = 640 units times PaddingUnit. Column 0 holds the row labels
             // and columns 1 to 7 hold the planets.
-            grd.Width = pageWidth * alci;
+            grd.Width = pageWidth * WidthScale;
             
             grd.Height = pageHeight * HeightScale;
 
             System.Windows.Controls.ColumnDefinition c10 = new System.Windows.Controls.ColumnDefinition();
            
-            c10.Width = new System.Windows.GridLength(164d * alck);
+            c10.Width = new System.Windows.GridLength(164d * PaddingUnit);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * alck);
+            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * alck);
+            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * alck);
+            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * alck);
+            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * alck);
+            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * alck);
+            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
-            c10.Width = new System.Windows.GridLength(68d * alck);
+            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
             grd.ColumnDefinitions.Add(c10);
 
             System.Windows.Controls.TextBlock tx;
@@ -114,7 +114,7 @@ namespace Horoscope
 
             grd1.Margin = new System.Windows.Thickness(lft, top, rt, bt);
 
-            grd1.Width = pageWidth * alci;
+            grd1.Width = pageWidth * WidthScale;
         
             grd1.Height = pageHeight * HeightScale;
          
@@ -127,9 +127,9 @@ namespace Horoscope
             // aspect ratio.
             brd1.Stretch = System.Windows.Media.Stretch.Fill;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tIshtaphal"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources);
 
-            double pnt = akus.PlanetDegree[0];
+            double pnt = WorkingSet.PlanetDegree[0];
             
             int dgr = 0;
             int mnt = 0;
@@ -141,7 +141,7 @@ namespace Horoscope
             // The natal sun longitude is split into whole 30-degree signs, then degrees,
             // arc-minutes, arc-seconds and thirds within the sign, each by flooring and
             // multiplying the remainder by 60. For example, 125.5083 gives dgr 4, mnt 5, scndt 30
-            // and thrds 29. This must read akus before ActiveSet is replaced further down.
+            // and thrds 29. This must read WorkingSet before ActiveSet is replaced further down.
             dgr = (int)System.Math.Floor(pnt / 30);
             
             mntr = pnt - dgr * 30;
@@ -169,7 +169,7 @@ namespace Horoscope
 
             // st starts as a copy of the chart inputs, and only its date is moved to the transit
             // day.
-            st.CopyInputVars(ref akus);
+            st.CopyInputVars(ref WorkingSet);
 
             st.DOB = transitDate;
 
@@ -243,9 +243,9 @@ namespace Horoscope
             
             tx.FontFamily = Fonts.TextFamily06;
             
-            tx.FontWeight = amsk(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
             
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             
@@ -262,7 +262,7 @@ namespace Horoscope
            
             System.Windows.Controls.Grid.SetColumnSpan(tx, 8);
 
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[1];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[1];
             
             grd.Children.Add(tx);
 
@@ -284,9 +284,9 @@ namespace Horoscope
                
                 tx.FontFamily = Fonts.TextFamily08;
                 
-                tx.FontWeight = amsk(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
                
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                
@@ -296,7 +296,7 @@ namespace Horoscope
                
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 
-                tx.Margin = new System.Windows.Thickness(0, 0, albe, 0);
+                tx.Margin = new System.Windows.Thickness(0, 0, BorderPadRight, 0);
                 
                 tx.Text = PlanetNames2[clsm];
                 
@@ -315,9 +315,9 @@ namespace Horoscope
             
             tx.FontFamily = Fonts.TextFamily03;
            
-            tx.FontWeight = amsk(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
             
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
             System.Windows.Controls.Grid.SetRow(tx, rws);
             
@@ -325,7 +325,7 @@ namespace Horoscope
             
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             
-            tx.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tx.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
            
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             
@@ -344,12 +344,12 @@ namespace Horoscope
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = amsk(Fonts.TextStyle03);
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
             System.Windows.Controls.Grid.SetRow(tx, rws);
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tx.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tx.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[1] + " " + Latitudes[2];
             grd.Children.Add(tx);
@@ -364,13 +364,13 @@ namespace Horoscope
                 tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tx.FontSize = CellFontSize;
                 tx.FontFamily = Fonts.TextFamily25;
-                tx.FontWeight = amsk(Fonts.TextStyle05);
-                tx.FontStyle = amsj(Fonts.TextStyle05);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                 System.Windows.Controls.Grid.SetColumn(tx, clsm);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                tx.Margin = new System.Windows.Thickness(0, 0, albe, 0);
+                tx.Margin = new System.Windows.Thickness(0, 0, BorderPadRight, 0);
                 // F2 always prints two decimals, which keeps the right-aligned columns lined up.
                 tx.Text = string.Format("{0:F2}",ishtaKashta[0][clsm - 1]);
                 grd.Children.Add(tx);
@@ -385,9 +385,9 @@ namespace Horoscope
                 
                 tx.FontFamily = Fonts.TextFamily25;
                 
-                tx.FontWeight = amsk(Fonts.TextStyle05);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
                 
-                tx.FontStyle = amsj(Fonts.TextStyle05);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 
                 System.Windows.Controls.Grid.SetRow(tx, rws);
                 
@@ -397,14 +397,14 @@ namespace Horoscope
                 
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 
-                tx.Margin = new System.Windows.Thickness(0, 0, albe, 0);
+                tx.Margin = new System.Windows.Thickness(0, 0, BorderPadRight, 0);
                 
                 tx.Text = string.Format("{0:F2}",ishtaKashta[1][clsm - 1]);
                 
                 grd.Children.Add(tx);
             };
 
-            if (albc == true)
+            if (BordersEnabled == true)
             {
               
                 System.Windows.Controls.Border brdr = new System.Windows.Controls.Border();
@@ -413,7 +413,7 @@ namespace Horoscope
 
                 brdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                
-                brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+                brdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
                 // nw is the number of planet columns. nw + 1 also counts the label column.
                 int nw = 7;

@@ -18,47 +18,47 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(marginLeft);
-            double scaledTop = amry(top);
-            // Fonts use the smaller of alck and alcl, while the column widths below use alck
-            // alone. When alcl is the smaller factor, the text therefore shrinks more than the
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(marginLeft);
+            double scaledTop = ScaleVertical(top);
+            // Fonts use the smaller of PaddingUnit and MarginUnit, while the column widths below use PaddingUnit
+            // alone. When MarginUnit is the smaller factor, the text therefore shrinks more than the
             // columns do.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The cast truncates toward zero and does not round. For example, with a base plus
             // padding of 12 and a scale of 0.7, the result is 8.4, which becomes 8.
             SmallFontSize2 = (Int32)((BaseSize + Padding) * scale);
             HeaderFontSize = (Int32)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (Int32)((akub + Padding) * scale);
-            TitleFontSize2 = (Int32)((akty + Padding) * scale);
+            LabelFontSize = (Int32)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (Int32)((TitleBaseSize + Padding) * scale);
             CellFontSize = (Int32)((ValueBaseSize + Padding) * scale);
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
             // The width units are 40 for the label column and 67 for each of the five level
-            // columns, or 375 in total, all times alck. Six columns are defined here, and
+            // columns, or 375 in total, all times PaddingUnit. Six columns are defined here, and
             // lastColumn = 5 and the span of 6 below depend on that count.
-            column.Width = new GridLength(40.0d * alck);
+            column.Width = new GridLength(40.0d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * alck);
+            column.Width = new GridLength(67.0d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * alck);
+            column.Width = new GridLength(67.0d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * alck);
+            column.Width = new GridLength(67.0d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * alck);
+            column.Width = new GridLength(67.0d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * alck);
+            column.Width = new GridLength(67.0d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock cell;
             Int32 row = -1;
@@ -66,10 +66,10 @@ namespace Horoscope
             container.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
-            // Only the left and top margins pass through amrx and amry, which follow amrt(width,
+            // Only the left and top margins pass through ScaleHorizontal and ScaleVertical, which follow ComputeScale(width,
             // height) above. The right and bottom values are used exactly as they are passed in.
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, marginRight, marginBottom);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -86,29 +86,29 @@ namespace Horoscope
             // Indexes 1 to 5 hold template segments 0 to 4, so segment n labels friendship value n
             // + 1. The template must split into at least five segments. Entries 0 and 6 are the
             // separator padding and are never read below.
-            String[] headers = new String[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("PrnFriendship"), ref akum)[4], Separator + Separator + Separator };
+            String[] headers = new String[] { Separator + Separator + Separator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFriendship"), ref LanguageResources)[4], Separator + Separator + Separator };
             table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             row = row + 1;
             cell = new System.Windows.Controls.TextBlock();
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // The label over the planet column is taken from segment 0 of a different template
             // than the level headers use.
-            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("tLatDistSpeed"), ref akum)[0];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLatDistSpeed"), ref LanguageResources)[0];
             table.Children.Add(cell);
             cell = new System.Windows.Controls.TextBlock();
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -122,8 +122,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 2);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -134,8 +134,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 3);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -146,8 +146,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 4);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -158,8 +158,8 @@ namespace Horoscope
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 5);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -168,7 +168,7 @@ namespace Horoscope
             table.Children.Add(cell);
             // Rows 1 to 9 hold one planet each, so after this loop row is 9, the table has ten
             // rows, and row + 1 is the span used for the vertical rules. Planet indexes start at
-            // 1, so PlanetNames2, akpo and both dimensions of friendship must have at least ten
+            // 1, so PlanetNames2, PlanetNames and both dimensions of friendship must have at least ten
             // entries; index 0 is never read.
             for (Byte planet = 1; planet <= 9; planet = (Byte)(planet + 1))
             {
@@ -178,14 +178,14 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = amsk(Fonts.TextStyle03);
-                cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                // The planet name is left-aligned and pushed in by albd + 3, while the header text
+                // The planet name is left-aligned and pushed in by BorderPadLeft + 3, while the header text
                 // above it is centred.
-                cell.Margin = new System.Windows.Thickness(albd + 3, 0, 0, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft + 3, 0, 0, 0);
                 cell.Text = PlanetNames2[planet];
                 table.Children.Add(cell);
                 String level5 = "";
@@ -203,23 +203,23 @@ namespace Horoscope
                     // friendship[planet][planet].
                     if (friendship[other][planet] == 5)
                     {
-                        level5 = level5 + akpo[other] + " ";
+                        level5 = level5 + PlanetNames[other] + " ";
                     }
                     else if (friendship[other][planet] == 4)
                     {
-                        level4 = level4 + akpo[other] + " ";
+                        level4 = level4 + PlanetNames[other] + " ";
                     }
                     else if (friendship[other][planet] == 3)
                     {
-                        level3 = level3 + akpo[other] + " ";
+                        level3 = level3 + PlanetNames[other] + " ";
                     }
                     else if (friendship[other][planet] == 2)
                     {
-                        level2 = level2 + akpo[other] + " ";
+                        level2 = level2 + PlanetNames[other] + " ";
                     }
                     else if (friendship[other][planet] == 1)
                     {
-                        level1 = level1 + akpo[other] + " ";
+                        level1 = level1 + PlanetNames[other] + " ";
                     }
                 }
                 // The five level cells wrap their text, so a long list of planets grows the row
@@ -228,8 +228,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -244,8 +244,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -257,8 +257,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -270,8 +270,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -283,8 +283,8 @@ namespace Horoscope
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -293,15 +293,15 @@ namespace Horoscope
                 cell.Margin = new System.Windows.Thickness(3, 0, 5, 0);
                 table.Children.Add(cell);
             }
-            // With albc set, a rounded Border forms the outer frame and the helper methods draw
+            // With BordersEnabled set, a rounded Border forms the outer frame and the helper methods draw
             // the inner rules. Otherwise, thin GridSplitters serve as the lines, and no border is
             // drawn.
-            if (albc)
+            if (BordersEnabled)
             {
                 System.Windows.Controls.Border border = new System.Windows.Controls.Border();
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 Int32 lastColumn = 5;
                 // The vertical rules run from row 0 across row + 1 rows, so they cover the header
                 // row and all nine planet rows.

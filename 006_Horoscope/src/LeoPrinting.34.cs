@@ -495,13 +495,13 @@ namespace Horoscope
 			string[] SplitArray = null;
 			string tText = "";
 			InnerPage = new StackPanel();
-			act = new TextBlock();
-			act.Height = BlockHeight2;
-			act.Width = OuterPage.Width;
-			act.TextWrapping = System.Windows.TextWrapping.Wrap;
-			act.TextAlignment = TextAlignment.Justify;
-			act.FontWeight = SetBoldStatus(Fonts.TextStyle11);
-			act.FontStyle = SetItalicStatus(Fonts.TextStyle11);
+			PredictionBlock = new TextBlock();
+			PredictionBlock.Height = BlockHeight2;
+			PredictionBlock.Width = OuterPage.Width;
+			PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+			PredictionBlock.TextAlignment = TextAlignment.Justify;
+			PredictionBlock.FontWeight = SetBoldStatus(Fonts.TextStyle11);
+			PredictionBlock.FontStyle = SetItalicStatus(Fonts.TextStyle11);
 			string tTemp;
 			TextBlock Tmp_LB = new TextBlock();
 			for (int I = 0; I < Tmp_Prediction.Length; I++)
@@ -624,12 +624,12 @@ namespace Horoscope
 											Tmp_LB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
 											Tmp_LB.Text = tTemp;
 											Tmp_LB.TextAlignment = TextAlignment.Left;
-											act.Inlines.Add(Tmp_LB);
+											PredictionBlock.Inlines.Add(Tmp_LB);
 											tLength = tTemp.Length;
 										}
 										else
 										{
-											tLength = TextLayout.TextIntoParagraph(tTemp, tText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, act);
+											tLength = TextLayout.TextIntoParagraph(tTemp, tText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 										}
 										tText = tText.Substring(tLength);
 										// The loop stops once the line is fully consumed, unless
@@ -653,7 +653,7 @@ namespace Horoscope
 							Tmp_LB.Text = tTemp;
 							Tmp_LB.LineHeight = LineSpacing * FontScale / 2;
 							Tmp_LB.Width = OuterPage.Width;
-							act.Inlines.Add(Tmp_LB);
+							PredictionBlock.Inlines.Add(Tmp_LB);
 						}
 						else
 						{
@@ -696,12 +696,12 @@ namespace Horoscope
 											Tmp_LB.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 											Tmp_LB.Text = tTemp;
 											Tmp_LB.TextAlignment = TextAlignment.Left;
-											act.Inlines.Add(Tmp_LB);
+											PredictionBlock.Inlines.Add(Tmp_LB);
 											tLength = tTemp.Length;
 										}
 										else
 										{
-											tLength = TextLayout.TextIntoParagraph(tTemp, tText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, act);
+											tLength = TextLayout.TextIntoParagraph(tTemp, tText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 										}
 										tText = tText.Substring(tLength);
 										if (tText.Length <= 0 && (OverflowState != 100 || hh >= SplitArray.Length - 1))
@@ -719,7 +719,7 @@ namespace Horoscope
 							Tmp_LB.Text = tTemp;
 							Tmp_LB.LineHeight = LineSpacing * FontScale / 2;
 							Tmp_LB.Width = OuterPage.Width;
-							act.Inlines.Add(Tmp_LB);
+							PredictionBlock.Inlines.Add(Tmp_LB);
 						}
 					}
 					TextPos++;
@@ -728,7 +728,7 @@ namespace Horoscope
 			// After every prediction is laid out, the single act block goes into InnerPage,
 			// InnerPage into OuterPage, and OuterPage onto the page, in that order.
 			PredictionFont = tFonts;
-			InnerPage.Children.Add(act);
+			InnerPage.Children.Add(PredictionBlock);
 			OuterPage.Children.Add(InnerPage);
 			Page.Children.Add(OuterPage);
 		}

@@ -33,36 +33,36 @@ namespace Horoscope
             double SclLftMrg = GetExX(lcl_pgelft), SclTpMrg = GetExY(tpmrg);
 
             // Determine the Actual Font Size based on Scale Factor
-            double fcty = alck; if (alck > alcl) fcty = alcl;
+            double fcty = PaddingUnit; if (PaddingUnit > MarginUnit) fcty = MarginUnit;
 
-            // fcty is the smaller of alck and alcl, so text follows whichever factor is tighter.
+            // fcty is the smaller of PaddingUnit and MarginUnit, so text follows whichever factor is tighter.
             // The int cast truncates rather than rounds: with Padding 2 and fcty 0.9, (10 + 2) *
             // 0.9 = 10.8 gives size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * fcty);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fcty);
-            LabelFontSize = (int)((akub + Padding) * fcty);
-            TitleFontSize2 = (int)((akty + Padding) * fcty);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fcty);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fcty);
             CellFontSize = (int)((ValueBaseSize + Padding) * fcty);
 
             // Creat a Grid and specify Page height and width
             Grid mygrid = new Grid();
             // This is the unscaled layout size; the Viewbox below stretches the whole grid to its
             // own space, so these sizes set proportions rather than printed size.
-            mygrid.Width = wth * alci;
+            mygrid.Width = wth * WidthScale;
             mygrid.Height = hgt * HeightScale;
 
 
             // The label column is 164 units wide and each planet column is 68, so the table is 164
-            // + 7 × 68 = 640 units times alck, e.g. 768 at alck 1.2. There are eight columns in
+            // + 7 × 68 = 640 units times PaddingUnit, e.g. 768 at PaddingUnit 1.2. There are eight columns in
             // all, and the title span and the rule calls below count on that.
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(164 * alck) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * alck) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(164 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
 
             TextBlock txti;
 
@@ -84,7 +84,7 @@ namespace Horoscope
             // Only the left and top margins pass through GetExX/GetExY; the right and bottom
             // margins are used as given.
             mygridTit.Margin = new Thickness(SclLftMrg, SclTpMrg, lcl_pgertmrg, lcl_pgebtmrg);
-            mygridTit.Width = wth * alci;
+            mygridTit.Width = wth * WidthScale;
             mygridTit.Height = hgt * HeightScale;
             mygridTit.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -128,7 +128,7 @@ namespace Horoscope
             Grid.SetColumnSpan(txti, 8);
 
             // Only the first segment of the expanded template is used as the title.
-            txti.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[0];
+            txti.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[0];
 
             mygrid.Children.Add(txti);
 
@@ -139,7 +139,7 @@ namespace Horoscope
 
             // Segment 0 of this array is not read by the label loop. Segments 1–25 label rows
             // 3–27, so the template must expand to at least 26 segments.
-            string[] lccnt = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBalaStr"), ref akum);
+            string[] lccnt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBalaStr"), ref LanguageResources);
 
             HeaderTexts = lccnt;
 
@@ -157,9 +157,9 @@ namespace Horoscope
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
-                // The right inset albe is the same one used on every value cell, so each planet
+                // The right inset BorderPadRight is the same one used on every value cell, so each planet
                 // name lines up with the numbers under it.
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.VerticalAlignment = VerticalAlignment.Center;
                 txti.Text = PlanetNames2[i];
 
@@ -183,7 +183,7 @@ namespace Horoscope
                 Grid.SetRow(txti, iRow);
                 Grid.SetColumn(txti, 0);
                 txti.HorizontalAlignment = HorizontalAlignment.Left;
-                txti.Margin = new Thickness(albd, 0, 0, 0);
+                txti.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txti.VerticalAlignment = VerticalAlignment.Center;
                 // Label i + 1 goes on row i + 3, e.g. segment 1 on row 3 and segment 25 on row 27.
                 txti.Text = HeaderTexts[i + 1];
@@ -212,7 +212,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // The sources go in this order: SHAD[0]–[4] on rows 3–7, PRNVALS[0]–[1] on rows
                 // 8–9, SHAD[6]–[14] on rows 10–18, and PRNVALS[2]–[10] on rows 19–27. Adding or
                 // removing a cell shifts every later value against its label. F0 rounds to a whole
@@ -233,7 +233,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
 
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[1][i]);
 
@@ -251,7 +251,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[2][i]);
 
                 mygrid.Children.Add(txti);
@@ -268,7 +268,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[3][i]);
 
                 mygrid.Children.Add(txti);
@@ -285,7 +285,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[4][i]);
 
                 mygrid.Children.Add(txti);
@@ -302,7 +302,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // Rows 8 and 9 take their values from PRNVALS rather than SHAD, and SHAD index 5
                 // is not read anywhere in this table.
                 txti.Text = String.Format("{0:F0}", PRNVALS[0][i - 1]);
@@ -321,7 +321,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[1][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -338,7 +338,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[6][i]);
 
                 mygrid.Children.Add(txti);
@@ -355,7 +355,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[7][i]);
 
                 mygrid.Children.Add(txti);
@@ -372,7 +372,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[8][i]);
 
                 mygrid.Children.Add(txti);
@@ -389,7 +389,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[9][i]);
 
                 mygrid.Children.Add(txti);
@@ -406,7 +406,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[10][i]);
 
                 mygrid.Children.Add(txti);
@@ -423,7 +423,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[11][i]);
 
                 mygrid.Children.Add(txti);
@@ -440,7 +440,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[12][i]);
 
                 mygrid.Children.Add(txti);
@@ -457,7 +457,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[13][i]);
 
                 mygrid.Children.Add(txti);
@@ -474,7 +474,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", GlobalFunction.ActiveSet.SHAD[14][i]);
 
                 mygrid.Children.Add(txti);
@@ -491,7 +491,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[2][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -508,7 +508,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[3][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -525,7 +525,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[4][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -542,7 +542,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[5][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -559,7 +559,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[6][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -576,7 +576,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // F1 keeps one decimal for this row, so 12.46 shows as "12.5", where the F0 rows
                 // would show "12".
                 txti.Text = String.Format("{0:F1}", PRNVALS[7][i - 1]);
@@ -595,7 +595,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[8][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -612,7 +612,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // This row also keeps one decimal, the same as the PRNVALS[7] row above.
                 txti.Text = String.Format("{0:F1}", PRNVALS[9][i - 1]);
 
@@ -630,7 +630,7 @@ namespace Horoscope
                 Grid.SetColumn(txti, i);
                 txti.HorizontalAlignment = HorizontalAlignment.Right;
                 txti.VerticalAlignment = VerticalAlignment.Center;
-                txti.Margin = new Thickness(0, 0, albe, 0);
+                txti.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txti.Text = String.Format("{0:F0}", PRNVALS[10][i - 1]);
 
                 mygrid.Children.Add(txti);
@@ -640,14 +640,14 @@ namespace Horoscope
 
             #region "Create a Border and Print"
 
-            // When albc is false the table is printed without a border or ruling lines; only this
+            // When BordersEnabled is false the table is printed without a border or ruling lines; only this
             // branch adds them.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 Border br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br.CornerRadius = new CornerRadius(albg);
+                br.CornerRadius = new CornerRadius(BorderRadius);
 
                 // Planets + 1 gives 8, the number of columns defined above (the label column plus
                 // seven planets).

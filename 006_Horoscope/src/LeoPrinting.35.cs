@@ -12,7 +12,7 @@ namespace Horoscope
     {
         /// <summary>
         /// Fits the start of a text block into the space left on the current page. The hidden
-        /// MeasureBox is filled to find the last visible wrapped line, and aldk is filled with the
+        /// MeasureBox is filled to find the last visible wrapped line, and MeasureText is filled with the
         /// same text to get the line height the page will use. Returns the height taken, and sets
         /// HasMoreText to false when not all lines fit.
         /// </summary>
@@ -26,20 +26,20 @@ namespace Horoscope
             this.MeasureBox.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
             this.MeasureBox.TextAlignment = TextAlignment.Justify;
             this.MeasureBox.AppendText(text);
-            this.aldk.Height = height;
-            this.aldk.Width = width;
-            this.aldk.LineHeight = (double)(this.LineSpacing * this.FontScale);
-            this.aldk.FontFamily = this.PredictionFont;
-            this.aldk.FontSize = fontSize;
-            this.aldk.TextWrapping = TextWrapping.Wrap;
-            this.aldk.TextAlignment = TextAlignment.Justify;
-            this.aldk.Text += text;
-            this.aldf.UpdateLayout();
+            this.MeasureText.Height = height;
+            this.MeasureText.Width = width;
+            this.MeasureText.LineHeight = (double)(this.LineSpacing * this.FontScale);
+            this.MeasureText.FontFamily = this.PredictionFont;
+            this.MeasureText.FontSize = fontSize;
+            this.MeasureText.TextWrapping = TextWrapping.Wrap;
+            this.MeasureText.TextAlignment = TextAlignment.Justify;
+            this.MeasureText.Text += text;
+            this.DocumentHost.UpdateLayout();
             // Usable line count is the box height over the line height, less half a line for every
             // empty line beyond the first, and less one more to give a zero-based index. For
             // example, a height of 200, a line height of 20 and 3 empty lines give floor(10 - 1) -
             // 1 = 8.
-            int maxLine = (int)System.Math.Floor(this.aldk.Height / this.aldk.LineHeight - ((double)this.EmptyLineCount - 1.0) * 0.5) - 1;
+            int maxLine = (int)System.Math.Floor(this.MeasureText.Height / this.MeasureText.LineHeight - ((double)this.EmptyLineCount - 1.0) * 0.5) - 1;
             // This index comes from the wrapped layout of MeasureBox, so it depends on the
             // UpdateLayout call above having run.
             int lastLine = this.MeasureBox.GetLastVisibleLineIndex();
@@ -78,9 +78,9 @@ namespace Horoscope
             // The height includes the last line, because the index is zero-based, plus a margin of
             // 10. For example, a cut-off index of 8 with a line height of 20 gives 9 × 20 + 10 =
             // 190.
-            double usedHeight = (double)(lastLine + 1) * this.aldk.LineHeight + 10.0;
+            double usedHeight = (double)(lastLine + 1) * this.MeasureText.LineHeight + 10.0;
             // The measuring host is hidden again so it never appears on the printed page.
-            this.aldg.Visibility = Visibility.Hidden;
+            this.ToolbarPanel.Visibility = Visibility.Hidden;
             return usedHeight;
         }
 
@@ -99,19 +99,19 @@ namespace Horoscope
             this.MeasureBox.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
             this.MeasureBox.TextAlignment = TextAlignment.Justify;
             this.MeasureBox.AppendText(text);
-            this.aldk.Height = height;
-            this.aldk.Width = width;
-            this.aldk.LineHeight = (double)(this.LineSpacing * this.FontScale);
-            this.aldk.FontFamily = this.PredictionFont;
-            this.aldk.FontSize = (double)this.SmallFontSize2;
-            this.aldk.TextWrapping = TextWrapping.Wrap;
-            this.aldk.TextAlignment = TextAlignment.Justify;
-            this.aldk.Text += text;
-            this.aldf.UpdateLayout();
+            this.MeasureText.Height = height;
+            this.MeasureText.Width = width;
+            this.MeasureText.LineHeight = (double)(this.LineSpacing * this.FontScale);
+            this.MeasureText.FontFamily = this.PredictionFont;
+            this.MeasureText.FontSize = (double)this.SmallFontSize2;
+            this.MeasureText.TextWrapping = TextWrapping.Wrap;
+            this.MeasureText.TextAlignment = TextAlignment.Justify;
+            this.MeasureText.Text += text;
+            this.DocumentHost.UpdateLayout();
             // There is no trailing "- 1" here, so maxLine is a line count rather than an index.
             // For example, a height of 200, a line height of 20 and 2 empty lines give floor(10 -
             // 1) = 9.
-            int maxLine = (int)System.Math.Floor(this.aldk.Height / this.aldk.LineHeight - (double)this.EmptyLineCount * 0.5);
+            int maxLine = (int)System.Math.Floor(this.MeasureText.Height / this.MeasureText.LineHeight - (double)this.EmptyLineCount * 0.5);
             int lastLine = this.MeasureBox.GetLastVisibleLineIndex();
             LeoPrinting.HasMoreText = true;
             fittedText = "";
@@ -147,8 +147,8 @@ namespace Horoscope
             }
             // The height is based on lastLine and not lastLine + 1, which matches maxLine being a
             // count here. No bottom margin is added.
-            double usedHeight = (double)lastLine * this.aldk.LineHeight;
-            this.aldg.Visibility = Visibility.Hidden;
+            double usedHeight = (double)lastLine * this.MeasureText.LineHeight;
+            this.ToolbarPanel.Visibility = Visibility.Hidden;
             return usedHeight;
         }
 
@@ -166,16 +166,16 @@ namespace Horoscope
             this.MeasureBox.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
             this.MeasureBox.TextAlignment = TextAlignment.Justify;
             this.MeasureBox.AppendText(text);
-            this.aldk.Height = height;
-            this.aldk.Width = width;
-            this.aldk.LineHeight = (double)(this.LineSpacing * this.FontScale);
-            this.aldk.FontFamily = this.PredictionFont;
-            this.aldk.FontSize = (double)this.SmallFontSize2;
-            this.aldk.TextWrapping = TextWrapping.Wrap;
-            this.aldk.TextAlignment = TextAlignment.Justify;
-            this.aldk.Text += text;
-            this.aldf.UpdateLayout();
-            int maxLine = (int)System.Math.Floor(this.aldk.Height / this.aldk.LineHeight - ((double)this.EmptyLineCount - 1.0) * 0.5) - 1;
+            this.MeasureText.Height = height;
+            this.MeasureText.Width = width;
+            this.MeasureText.LineHeight = (double)(this.LineSpacing * this.FontScale);
+            this.MeasureText.FontFamily = this.PredictionFont;
+            this.MeasureText.FontSize = (double)this.SmallFontSize2;
+            this.MeasureText.TextWrapping = TextWrapping.Wrap;
+            this.MeasureText.TextAlignment = TextAlignment.Justify;
+            this.MeasureText.Text += text;
+            this.DocumentHost.UpdateLayout();
+            int maxLine = (int)System.Math.Floor(this.MeasureText.Height / this.MeasureText.LineHeight - ((double)this.EmptyLineCount - 1.0) * 0.5) - 1;
             int lastLine = this.MeasureBox.GetLastVisibleLineIndex();
             LeoPrinting.HasMoreText = true;
             fittedText = "";
@@ -201,14 +201,14 @@ namespace Horoscope
                 fittedText = text;
                 startLine = lastLine;
             }
-            double usedHeight = (double)(lastLine + 1) * this.aldk.LineHeight + 10.0;
-            this.aldg.Visibility = Visibility.Hidden;
+            double usedHeight = (double)(lastLine + 1) * this.MeasureText.LineHeight + 10.0;
+            this.ToolbarPanel.Visibility = Visibility.Hidden;
             return usedHeight;
         }
 
         /// <summary>
         /// Measures a text from its first line in a freshly cleared box. The other Fit methods add
-        /// to the text already in MeasureBox and aldk, but this one starts from empty.
+        /// to the text already in MeasureBox and MeasureText, but this one starts from empty.
         /// </summary>
         private double MeasureWholeText(double width, double height, string text, double spacing, out string fittedText)
         {
@@ -223,19 +223,19 @@ namespace Horoscope
             this.MeasureBox.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
             this.MeasureBox.TextAlignment = TextAlignment.Justify;
             this.MeasureBox.AppendText(text);
-            this.aldk.Text = "";
-            this.aldk.Height = height;
-            this.aldk.Width = width;
-            this.aldk.LineHeight = (double)(this.LineSpacing * this.FontScale);
-            this.aldk.FontFamily = this.PredictionFont;
-            this.aldk.FontSize = (double)this.SmallFontSize2;
-            this.aldk.TextWrapping = TextWrapping.Wrap;
-            this.aldk.TextAlignment = TextAlignment.Justify;
-            this.aldk.Text = text;
-            this.aldf.UpdateLayout();
+            this.MeasureText.Text = "";
+            this.MeasureText.Height = height;
+            this.MeasureText.Width = width;
+            this.MeasureText.LineHeight = (double)(this.LineSpacing * this.FontScale);
+            this.MeasureText.FontFamily = this.PredictionFont;
+            this.MeasureText.FontSize = (double)this.SmallFontSize2;
+            this.MeasureText.TextWrapping = TextWrapping.Wrap;
+            this.MeasureText.TextAlignment = TextAlignment.Justify;
+            this.MeasureText.Text = text;
+            this.DocumentHost.UpdateLayout();
             // There is no allowance for empty lines here. The whole box height is available, minus
             // one to turn the count into an index.
-            int maxLine = (int)System.Math.Floor(this.aldk.Height / this.aldk.LineHeight) - 1;
+            int maxLine = (int)System.Math.Floor(this.MeasureText.Height / this.MeasureText.LineHeight) - 1;
             int lastLine = this.MeasureBox.GetLastVisibleLineIndex();
             LeoPrinting.HasMoreText = true;
             if (lastLine > maxLine)
@@ -249,8 +249,8 @@ namespace Horoscope
             {
                 fittedText += this.MeasureBox.GetLineText(line);
             }
-            double usedHeight = (double)(lastLine + 1) * this.aldk.LineHeight + 10.0;
-            this.aldg.Visibility = Visibility.Hidden;
+            double usedHeight = (double)(lastLine + 1) * this.MeasureText.LineHeight + 10.0;
+            this.ToolbarPanel.Visibility = Visibility.Hidden;
             return usedHeight;
         }
 
@@ -380,8 +380,8 @@ namespace Horoscope
             this.predictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             this.predictionBlock.FontFamily = this.Fonts.TextFamily11;
             this.predictionBlock.TextAlignment = TextAlignment.Justify;
-            this.predictionBlock.FontWeight = this.amsk(this.Fonts.TextStyle11);
-            this.predictionBlock.FontStyle = this.amsj(this.Fonts.TextStyle11);
+            this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+            this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
             string remaining;
             string fitted;
             string[] lines;
@@ -629,8 +629,8 @@ namespace Horoscope
             this.predictionBlock.TextAlignment = TextAlignment.Justify;
             // Unlike the planet block, no foreground or font family is set here. The text colour
             // comes from the ThemeColor27 passed to qdx.
-            this.predictionBlock.FontWeight = this.amsk(this.Fonts.TextStyle11);
-            this.predictionBlock.FontStyle = this.amsj(this.Fonts.TextStyle11);
+            this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+            this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
             string fitted;
             for (int i = 0; i < lines.Length; i++)
             {
@@ -700,8 +700,8 @@ namespace Horoscope
             this.predictionBlock.Width = this.contentPanel.Width;
             this.predictionBlock.TextWrapping = TextWrapping.Wrap;
             this.predictionBlock.TextAlignment = TextAlignment.Justify;
-            this.predictionBlock.FontWeight = this.amsk(this.Fonts.TextStyle11);
-            this.predictionBlock.FontStyle = this.amsj(this.Fonts.TextStyle11);
+            this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+            this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
             prediction.GetReading((short)10, 0, this.ChartType);
             while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
             {

@@ -12,11 +12,11 @@ namespace Horoscope
 	{
 		private void PrintShadbalGraph(double left, double right, double top, double bottom, double width, double height)
 		{
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadbalGraphStr"), ref akum)[0], left, right, top, bottom, width, height);
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadbalGraphStr"), ref LanguageResources)[0], left, right, top, bottom, width, height);
 		}
 		private void PrintShadBhavabalaGraph(double left, double right, double top, double bottom, double width, double height)
 		{
-			AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBhavabalaGraphStr"), ref akum)[0], left, right, top, bottom, width, height);
+			AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBhavabalaGraphStr"), ref LanguageResources)[0], left, right, top, bottom, width, height);
 		}
 		/// <summary>
 		/// Adds one titled bar graph for strength component index to the page; does nothing when
@@ -31,16 +31,16 @@ namespace Horoscope
 			{
 				return;
 			}
-			// BaseOffset is reset before amrt recomputes the layout factors that amrx, amry, alci
+			// BaseOffset is reset before ComputeScale recomputes the layout factors that ScaleHorizontal, ScaleVertical, WidthScale
 			// and HeightScale supply below.
 			BaseOffset = 0;
-			amrt(width, height);
-			double leftMargin = amrx(leftValue);
-			double topMargin = amry(top);
-			double scale = alci;
+			ComputeScale(width, height);
+			double leftMargin = ScaleHorizontal(leftValue);
+			double topMargin = ScaleVertical(top);
+			double scale = WidthScale;
 			// The font scale uses the larger of the two axis factors, so text grows with whichever
 			// dimension is stretched more.
-			if (HeightScale > alci)
+			if (HeightScale > WidthScale)
 			{
 				scale = HeightScale;
 			}
@@ -59,14 +59,14 @@ namespace Horoscope
 			cellGrid.RowDefinitions.Add(new RowDefinition());
 			cellGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			cellGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			cellGrid.Width = width * alci;
+			cellGrid.Width = width * WidthScale;
 			cellGrid.Height = height * HeightScale;
 			cellGrid.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(outerGrid, 0);
 			Grid.SetColumn(outerGrid, 0);
 			Viewbox viewbox = new Viewbox();
 			panel = new StackPanel();
-			string[] titles = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadbalGraphStr"), ref akum);
+			string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadbalGraphStr"), ref LanguageResources);
 			TextBlock titleBlock = new TextBlock();
 			titleBlock.FontSize = SmallFontSize2;
 			titleBlock.FontFamily = Fonts.TextFamily11;
@@ -100,7 +100,7 @@ namespace Horoscope
 			graph.SetSchemaName(alct);
 			graph.SetPackageType(1);
 			graph.SetCultureId(ChartType);
-			graph.SetChartCultureId(akul);
+			graph.SetChartCultureId(TransitFlag);
 			graph.SetGraphCategory(2);
 			graph.SetChartType(6);
 			graph.SetDisplayMode(1);
@@ -174,7 +174,7 @@ namespace Horoscope
 			}
 			// The graph area is grown by one title font size in each direction beyond the scaled
 			// cell size before drawing.
-			graph.ShowPlanetStrengths(width * alci + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize);
+			graph.ShowPlanetStrengths(width * WidthScale + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2, CellFontSize);
 			panel.Children.Add(graph);
 			viewbox.Child = panel;
 			outerGrid.Children.Add(viewbox);

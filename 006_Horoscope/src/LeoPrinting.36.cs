@@ -6,11 +6,11 @@ namespace Horoscope
 		private void AddMahaPhalWithSections(double x, double y, double width, double height, double scale, double pageHeight)
 		{
 			byte lordIndex = 0, subIndex = 0;
-			// albr is recorded once in aldc. The check keeps repeated layout passes from adding it
+			// albr is recorded once in RenderedKeys. The check keeps repeated layout passes from adding it
 			// twice.
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			// When an edited prediction exists it replaces the generated text, and none of the
 			// layout below runs.
@@ -22,16 +22,16 @@ namespace Horoscope
 			int consumed = 0;
 			DallaRa.Prediction prediction = new DallaRa.Prediction();
 			ResetMeasure ();
-			akyc = new System.Windows.Controls.StackPanel();							// initialize
-			akye = new System.Windows.Controls.TextBlock(); 
-			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			SectionStack = new System.Windows.Controls.StackPanel();							// initialize
+			PredictionBlock = new System.Windows.Controls.TextBlock(); 
+			PredictionBlock.Height = BlockHeight2; PredictionBlock.Width = ContentPanel.Width; PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap; PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+			PredictionBlock.FontFamily = Fonts.TextFamily11; PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify; PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11); PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
-			// Month and year come from akwe - 1 + MonthOffset2 with a floored remainder and
+			// Month and year come from startMonth - 1 + MonthOffset2 with a floored remainder and
 			// floored division, so the month is always 1..12 and the year carries over. For
-			// example, akwe = 11 and MonthOffset2 = 3 give 13: month (13 mod 12) + 1 = 2 and year
+			// example, startMonth = 11 and MonthOffset2 = 3 give 13: month (13 mod 12) + 1 = 2 and year
 			// offset floor(13 / 12) = 1.
-			string line = ""; string text = ""; byte[] dasaValues = null; ThemePalette palette = new ThemePalette() ; int month = (int)(CalculationHelpers.FloorRemainderFloat(akwe - 1 + MonthOffset2, 12)) + 1; int yearOffset = (int)System.Math.Floor((double)(akwe - 1 + MonthOffset2) / 12); int year = GlobalState.SessionStartTime.Year + yearOffset; palette = new ThemePalette();  prediction.MahPredictionCalc(month, year, ref lordIndex, ref subIndex, ref dasaValues);
+			string line = ""; string text = ""; byte[] dasaValues = null; ThemePalette palette = new ThemePalette() ; int month = (int)(CalculationHelpers.FloorRemainderFloat(startMonth - 1 + MonthOffset2, 12)) + 1; int yearOffset = (int)System.Math.Floor((double)(startMonth - 1 + MonthOffset2) / 12); int year = GlobalState.SessionStartTime.Year + yearOffset; palette = new ThemePalette();  prediction.MahPredictionCalc(month, year, ref lordIndex, ref subIndex, ref dasaValues);
 			for (int section = 1; section <= 8; section++) 
 			{ 
 				// Section 8 is skipped when ActiveSet.Sex is 0. dasaValues[section - 1] still
@@ -45,7 +45,7 @@ namespace Horoscope
 					// runs through the line loop below.
 					if (DallaRa.GlobalFunction.gPredictionText.Length > 10)  
 					{
-						AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
+						AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
 					}
 					// Trailing CRLF pairs are removed before the split; otherwise Split with
 					// StringSplitOptions.None would return empty entries at the end and print
@@ -91,12 +91,12 @@ namespace Horoscope
 												if (line.Length > 0) {
 													// The CRLF is added back so that each source line
 													// ends its own paragraph in the fitted block.
-													AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+													AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 												}
 												else {
 													text = "";
 												}
-												consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+												consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 												// qdx returns how many characters it placed, and the
 												// rest is carried into the next pass. A return of 0
 												// on a non-empty line leaves the line unchanged.
@@ -120,14 +120,14 @@ namespace Horoscope
 					spacer.FontSize = 6 * FontScale;
 					spacer.Text = text;
 					spacer.LineHeight = LineSpacing * FontScale / 2;
-					spacer.Width = akyd.Width; 
-					akye.Inlines.Add(spacer);															 
+					spacer.Width = ContentPanel.Width; 
+					PredictionBlock.Inlines.Add(spacer);															 
 				}
 			}
 			// The nested panels are attached to the page only after every section has been
 			// written, so the final partly filled page is added here.
-			akyc.Children.Add(akye); akyd.Children.Add(akyc);
-		 	Page.Children.Add(akyd);
+			SectionStack.Children.Add(PredictionBlock); ContentPanel.Children.Add(SectionStack);
+		 	Page.Children.Add(ContentPanel);
 		}
 		
 		/// <summary>
@@ -137,9 +137,9 @@ namespace Horoscope
 		private void AddMahaPhalWithWeekly(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -149,14 +149,14 @@ namespace Horoscope
 			int consumed = 0;
 			DallaRa.Prediction prediction = new DallaRa.Prediction();
 			ResetMeasure();
-			akyc = new System.Windows.Controls.StackPanel();	// initialize
-			akye = new System.Windows.Controls.TextBlock(); 
-			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			SectionStack = new System.Windows.Controls.StackPanel();	// initialize
+			PredictionBlock = new System.Windows.Controls.TextBlock(); 
+			PredictionBlock.Height = BlockHeight2; PredictionBlock.Width = ContentPanel.Width; PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap; PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+			PredictionBlock.FontFamily = Fonts.TextFamily11; PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify; PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11); PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 			string line = "";  string text = "";  string[] lines; byte[] dasaValues = null; ThemePalette palette = new ThemePalette() ; 
 			int lineIndex; System.Windows.Controls.TextBlock spacer; int week; 
-			int month = (int)(CalculationHelpers.FloorRemainderFloat(akwe - 1 + MonthOffset2, 12)) + 1; 
-			int yearOffset = (int)System.Math.Floor((double)(akwe - 1 + MonthOffset2) / 12); int year = GlobalState.SessionStartTime.Year + yearOffset; palette = new ThemePalette();  prediction.MahPredictionCalc(month, year, ref lordIndex, ref subIndex, ref dasaValues);
+			int month = (int)(CalculationHelpers.FloorRemainderFloat(startMonth - 1 + MonthOffset2, 12)) + 1; 
+			int yearOffset = (int)System.Math.Floor((double)(startMonth - 1 + MonthOffset2) / 12); int year = GlobalState.SessionStartTime.Year + yearOffset; palette = new ThemePalette();  prediction.MahPredictionCalc(month, year, ref lordIndex, ref subIndex, ref dasaValues);
 			for (int section = 1; section <= 8; section++) 
 			{ 
 				if (!(section == 8 && DallaRa.GlobalFunction.ActiveSet.Sex == 0))
@@ -165,7 +165,7 @@ namespace Horoscope
 					palette = GlobalState.LoadFontSchemeWithCount(); prediction.GetMahPrediction((byte)section, lordIndex, subIndex, dasaValues[section - 1], ChartType);
 					if (DallaRa.GlobalFunction.gPredictionText.Length > 10)  
 					{
-						AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
+						AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
 					}
 					while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))  
 					{
@@ -197,12 +197,12 @@ namespace Horoscope
 												}
 												if (line.Length > 0) 
 												{
-													AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+													AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 												}
 												else {
 													text = "";
 												}
-												consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+												consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 												line = line.Substring(consumed);
 												if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
 													break;											
@@ -217,14 +217,14 @@ namespace Horoscope
 					spacer.FontSize = 6 * FontScale;
 					spacer.Text = text;
 					spacer.LineHeight = LineSpacing * FontScale / 2;
-					spacer.Width = akyd.Width; 
-					akye.Inlines.Add(spacer);															// add a line feed and gather  
+					spacer.Width = ContentPanel.Width; 
+					PredictionBlock.Inlines.Add(spacer);															// add a line feed and gather  
 				}
 			}
 			// so far we added the mahadasa predictions
 			// time to write the weekly predictions
 			text = DallaRa.GlobalFunction.GetTable_Header("WeeklyPredictionText", ChartType, (byte)0);		 
-			palette = GlobalState.LoadFontSchemeWithCount(); AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
+			palette = GlobalState.LoadFontSchemeWithCount(); AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
 			// The week runs from 1 to 4, and header index 0 is kept for the overall weekly heading
 			// printed above.
 			for (week = 1; week < 5; week++) {
@@ -233,7 +233,7 @@ namespace Horoscope
 				palette = GlobalState.LoadFontSchemeWithCount(); prediction.GetWeeklyPrediction(month, year, week, ChartType);
 				if (DallaRa.GlobalFunction.gPredictionText.Length > 10) 
 				{
-					AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
+					AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
 				}
 				while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))  
 				{
@@ -265,12 +265,12 @@ namespace Horoscope
 							}
 							if (line.Length > 0) 
 							{
-								AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else {
 									text = "";
 								}
-							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 							line = line.Substring(consumed);
 							if (line.Length <= 0 && (OverflowState != 100 || weekLineIndex >= lines.Length - 1))
 								break;
@@ -284,12 +284,12 @@ namespace Horoscope
 				weekSpacer.FontSize = 6 * FontScale;
 				weekSpacer.Text = text;
 				weekSpacer.LineHeight = LineSpacing * FontScale / 2;
-				weekSpacer.Width = akyd.Width; 
-				akye.Inlines.Add(weekSpacer);															// add a line feed and gather
+				weekSpacer.Width = ContentPanel.Width; 
+				PredictionBlock.Inlines.Add(weekSpacer);															// add a line feed and gather
 			} // end of Weekly 					
 				
-			akyc.Children.Add(akye); akyd.Children.Add(akyc);
-			Page.Children.Add(akyd);
+			SectionStack.Children.Add(PredictionBlock); ContentPanel.Children.Add(SectionStack);
+			Page.Children.Add(ContentPanel);
 
 		}
 
@@ -309,15 +309,15 @@ namespace Horoscope
 			ThemePalette palette = new ThemePalette(); palette = GlobalState.LoadFontSchemeWithCount();
 			// The year suffix uses a second font family. In charts other than type 0 it is 3
 			// points smaller than the heading.
-			AddStyledRuns(new string[]{ header, " - " + ItemCounter.ToString()}, new System.Windows.Media.FontFamily[]{ palette.TextFamily09, palette.TextFamily25}, new int[]{ akuf, (ChartType == (byte)0 ? akuf : akuf - 3)}, x, y, width, height, scale, pageHeight);
+			AddStyledRuns(new string[]{ header, " - " + ItemCounter.ToString()}, new System.Windows.Media.FontFamily[]{ palette.TextFamily09, palette.TextFamily25}, new int[]{ HeaderFontBase, (ChartType == (byte)0 ? HeaderFontBase : HeaderFontBase - 3)}, x, y, width, height, scale, pageHeight);
 			
 		}
 		
 		private void AddYearlyDetailed(double x, double y, double width, double height, double scale, double pageHeight) 
 		{
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -333,10 +333,10 @@ namespace Horoscope
 			SetupColumnLayout(x, y, width, height, scale, pageHeight);
 			int consumed = 0;
 			ResetMeasure();
-			akyc = new System.Windows.Controls.StackPanel();	// initialize
-			akye = new System.Windows.Controls.TextBlock(); 
-			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			SectionStack = new System.Windows.Controls.StackPanel();	// initialize
+			PredictionBlock = new System.Windows.Controls.TextBlock(); 
+			PredictionBlock.Height = BlockHeight2; PredictionBlock.Width = ContentPanel.Width; PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap; PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+			PredictionBlock.FontFamily = Fonts.TextFamily11; PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify; PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11); PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
 			string line = "";  string text = ""; string[] lines; string tableName = "";
 			// Sections run from 0 to 8. Section 0 is printed with no heading, and the later ones
@@ -362,7 +362,7 @@ namespace Horoscope
 				{
 					tableName = "YearlyPredictionNew";
 					text = DallaRa.GlobalFunction.GetTable_Header(tableName, ChartType, section); palette = new ThemePalette(); palette = GlobalState.LoadFontSchemeWithCount();
-					AddCenteredSection(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
+					AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
 				}
 
 				string predictionText = DallaRa.GlobalFunction.gPredictionText;
@@ -382,13 +382,13 @@ namespace Horoscope
 						{
 							if (line.Length > 0) 
 							{
-								AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else 
 							{
 								text = "";
 							}
-							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 							line = line.Substring(consumed);
 							if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
 								break;											
@@ -402,18 +402,18 @@ namespace Horoscope
 				spacer.FontSize = 6 * FontScale;
 				spacer.Text = text;
 				spacer.LineHeight = LineSpacing * FontScale / 2;
-				spacer.Width = akyd.Width; 
-				akye.Inlines.Add(spacer);
+				spacer.Width = ContentPanel.Width; 
+				PredictionBlock.Inlines.Add(spacer);
 			}
-			akyc.Children.Add(akye); akyd.Children.Add(akyc);
-			Page.Children.Add(akyd);
+			SectionStack.Children.Add(PredictionBlock); ContentPanel.Children.Add(SectionStack);
+			Page.Children.Add(ContentPanel);
 		}
 		
 		private void AddMahaPhalHeader(double x, double y, double width, double height, double scale, double pageHeight, int section)
 		{
 			string header = DallaRa.GlobalFunction.GetTable_Header("MahPhal", ChartType, (byte)section);
 			ThemePalette palette = new ThemePalette(); palette = GlobalState.LoadFontSchemeWithCount();
-			AddStyledRuns(new string[]{ header, " - " + ItemCounter.ToString()}, new System.Windows.Media.FontFamily[]{ palette.TextFamily09, palette.TextFamily25}, new int[]{ akuf, (ChartType == (byte)0 ? akuf : akuf - 3)}, x, y, width, height, scale, pageHeight);
+			AddStyledRuns(new string[]{ header, " - " + ItemCounter.ToString()}, new System.Windows.Media.FontFamily[]{ palette.TextFamily09, palette.TextFamily25}, new int[]{ HeaderFontBase, (ChartType == (byte)0 ? HeaderFontBase : HeaderFontBase - 3)}, x, y, width, height, scale, pageHeight);
 			
 		}
 		
@@ -424,9 +424,9 @@ namespace Horoscope
 		private void AddMonthlyPredictions(double x, double y, double width, double height, double scale, double pageHeight, int sectionIndex) 
 		{
 			byte lordIndex = 0, subIndex = 0;
-			if (!aldc.Contains (albr)) 
+			if (!RenderedKeys.Contains (albr)) 
 			{
-				aldc.Add (albr);
+				RenderedKeys.Add (albr);
 			}
 			if (TryPrintEditedPrediction(x, y, width, height, scale, pageHeight)) 
 			{
@@ -437,10 +437,10 @@ namespace Horoscope
 			int consumed = 0;
 			DallaRa.Prediction prediction = new DallaRa.Prediction();
 			ResetMeasure ();
-			akyc = new System.Windows.Controls.StackPanel();			// initialize
-			akye = new System.Windows.Controls.TextBlock(); 
-			akye.Height = BlockHeight2; akye.Width = akyd.Width; akye.TextWrapping = System.Windows.TextWrapping.Wrap; akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-			akye.FontFamily = Fonts.TextFamily11; akye.TextAlignment = System.Windows.TextAlignment.Justify; akye.FontWeight = amsk(Fonts.TextStyle11); akye.FontStyle = amsj(Fonts.TextStyle11);
+			SectionStack = new System.Windows.Controls.StackPanel();			// initialize
+			PredictionBlock = new System.Windows.Controls.TextBlock(); 
+			PredictionBlock.Height = BlockHeight2; PredictionBlock.Width = ContentPanel.Width; PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap; PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+			PredictionBlock.FontFamily = Fonts.TextFamily11; PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify; PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11); PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
 			string line; string text; string[] lines; byte[] dasaValues = null; int year = StartYear; 
 			// This maps sectionIndex to a yearly prediction code. sectionIndex has to stay within
@@ -482,13 +482,13 @@ namespace Horoscope
 					{
 						if (line.Length > 0) 
 						{
-							AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+							AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 						}
 						else 
 						{
 							text = "";
 						}
-						consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+						consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 						line = line.Substring(consumed);
 						if (line.Length <= 0 && (OverflowState != 100 || lineIndex >= lines.Length - 1))
 							break;											
@@ -500,7 +500,7 @@ namespace Horoscope
 			text = "";
 																// new line after every dasa - no book keeping
 			spacer = new System.Windows.Controls.TextBlock();
-			spacer.FontSize = 6 * FontScale; spacer.Text = text; spacer.LineHeight = LineSpacing * FontScale / 2; spacer.Width = akyd.Width; akye.Inlines.Add(spacer);															// add a line feed and gather
+			spacer.FontSize = 6 * FontScale; spacer.Text = text; spacer.LineHeight = LineSpacing * FontScale / 2; spacer.Width = ContentPanel.Width; PredictionBlock.Inlines.Add(spacer);															// add a line feed and gather
 			
 			// Prepare Month by Month Description
 			section = sectionIndex; monthDate = new System.DateTime((int)StartYear, 1, 1); monthDate = monthDate.AddMonths(0);
@@ -512,9 +512,9 @@ namespace Horoscope
 				MonthNumber = monthDate.Month;
 				text = DallaRa.GlobalFunction.GetTable_Notes("Monthly_Prediction", ChartType, (byte)1);
 				palette = GlobalState.LoadFontSchemeWithCount(); 
-				// akst is indexed by MonthNumber - 1 and so needs 12 month names.
-				text = text.Replace("<MonthYear>", akst[MonthNumber - 1] + " " + monthDate.Year.ToString()); 
-				AddSectionHeading(text, scale * alck, palette.TextFamily04, x, width, scale, pageHeight);
+				// MonthNames is indexed by MonthNumber - 1 and so needs 12 month names.
+				text = text.Replace("<MonthYear>", MonthNames[MonthNumber - 1] + " " + monthDate.Year.ToString()); 
+				AddSectionHeading(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
 
 				prediction.MahPredictionCalc(MonthNumber, monthDate.Year, ref lordIndex, ref subIndex, ref dasaValues);
 				
@@ -548,12 +548,12 @@ namespace Horoscope
 								SmallFontSize2 = (int)((palette.TextSize16 + Padding) * FontScale);
 							}
 							if (line.Length > 0) {
-								AppendFittedLine(scale * alck, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else {
 								text = "";
 							}
-							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+							consumed = TextLayout.qdx(text, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 							line = line.Substring(consumed);
 							if (line.Length <= 0 && (OverflowState != 100 || monthLineIndex >= lines.Length - 1))
 								break;
@@ -568,27 +568,27 @@ namespace Horoscope
 				spacer.FontSize = 6 * FontScale;
 				spacer.Text = text;
 				spacer.LineHeight = LineSpacing * FontScale / 2;
-				spacer.Width = akyd.Width; 
-				akye.Inlines.Add(spacer);
+				spacer.Width = ContentPanel.Width; 
+				PredictionBlock.Inlines.Add(spacer);
 				// add a line feed and gather
 
 			}
-			akyc.Children.Add(akye); akyd.Children.Add(akyc);
-			Page.Children.Add(akyd);
+			SectionStack.Children.Add(PredictionBlock); ContentPanel.Children.Add(SectionStack);
+			Page.Children.Add(ContentPanel);
 		}
 
 		/// <summary>
 		/// This builds markup text for 12 months starting from the date
-		/// ItemCounter/akwe/ColumnCounter. Months with no reading are left out, and each month that
+		/// ItemCounter/startMonth/ColumnCounter. Months with no reading are left out, and each month that
 		/// has one is followed by its daily text.
 		/// </summary>
 		private string BuildMonthlyPredictionText2()
 		{
 			string heading; System.Resources.ResourceManager resources = GlobalState.GetLanguageResourceManager ("English");
 			string result = "";
-			// ItemCounter, akwe and ColumnCounter have to form a valid date, or the DateTime
+			// ItemCounter, startMonth and ColumnCounter have to form a valid date, or the DateTime
 			// constructor throws.
-			System.DateTime startDate = new System.DateTime(ItemCounter, akwe, ColumnCounter);
+			System.DateTime startDate = new System.DateTime(ItemCounter, startMonth, ColumnCounter);
 
 			int rasi = (int) DallaRa.GlobalFunction.ActiveSet.Rasi[0]; double monthPosition = 0;
 			if (varshPhal == null) 

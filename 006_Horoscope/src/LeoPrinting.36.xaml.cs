@@ -18,52 +18,52 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(height, width);
-			double leftMargin = amrx(leftValue);
-			double topMargin = amry(top);
-			// The font scale is the smaller of alck and alcl, so text never grows past either
-			// factor. Column widths below still use alck alone, so text and columns can scale by
+			ComputeScale(height, width);
+			double leftMargin = ScaleHorizontal(leftValue);
+			double topMargin = ScaleVertical(top);
+			// The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
+			// factor. Column widths below still use PaddingUnit alone, so text and columns can scale by
 			// different amounts.
-			double scale = alck;
-			if (alck > alcl)
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			// Font sizes are truncated to whole numbers. For example, a base plus Padding of 11 at
 			// scale 0.75 gives 8.25, which becomes 8.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			Grid grid = new Grid();
-			grid.Width = (double)height * alci;
+			grid.Width = (double)height * WidthScale;
 			grid.Height = (double)width * HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
-			// A 55-unit label column plus seven 35-unit planet columns, all multiplied by alck. At
-			// alck 1.0 that is 55 + 7 × 35 = 300 units.
-			columnDefinition.Width = new GridLength(55.0 * alck);
+			// A 55-unit label column plus seven 35-unit planet columns, all multiplied by PaddingUnit. At
+			// PaddingUnit 1.0 that is 55 + 7 × 35 = 300 units.
+			columnDefinition.Width = new GridLength(55.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * alck);
+			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * alck);
+			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * alck);
+			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * alck);
+			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * alck);
+			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * alck);
+			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * alck);
+			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			int row = -1;
 
@@ -76,7 +76,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = (double)height * alci;
+			container.Width = (double)height * WidthScale;
 			container.Height = (double)width * HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
@@ -93,8 +93,8 @@ namespace Horoscope
 			TextBlock textBlock = new TextBlock();
 			textBlock.FontSize = TitleFontSize2;
 			textBlock.FontFamily = Fonts.TextFamily06;
-			textBlock.FontWeight = amsk(Fonts.TextStyle06);
-			textBlock.FontStyle = amsj(Fonts.TextStyle06);
+			textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
 			textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -106,11 +106,11 @@ namespace Horoscope
 			Grid.SetColumnSpan(textBlock, 8);
 			// Entry 0 of the expanded "ShadbalOptNm" list is this table's title; the other table
 			// uses entry 1.
-			textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[0];
+			textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[0];
 			grid.Children.Add(textBlock);
 			grid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			string[] labels = GlobalState.ExpandTemplateSegments(akum.GetString("lShadbala"), ref akum);
+			string[] labels = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lShadbala"), ref LanguageResources);
 			HeaderTexts = labels;
 			// Columns 1 to 7 take PlanetNames2[1] to [7]. Element 0 is never read, and column 0
 			// stays empty in this row above the labels.
@@ -120,12 +120,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				textBlock.FontSize = HeaderFontSize;
 				textBlock.FontFamily = Fonts.TextFamily08;
-				textBlock.FontWeight = amsk(Fonts.TextStyle08);
-				textBlock.FontStyle = amsj(Fonts.TextStyle08);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = PlanetNames2[i];
 				grid.Children.Add(textBlock);
@@ -140,12 +140,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				textBlock.FontSize = LabelFontSize;
 				textBlock.FontFamily = Fonts.TextFamily03;
-				textBlock.FontWeight = amsk(Fonts.TextStyle03);
-				textBlock.FontStyle = amsj(Fonts.TextStyle03);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, 0);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+				textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = HeaderTexts[i];
 				grid.Children.Add(textBlock);
@@ -160,12 +160,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				// shadbala must hold at least eleven arrays of at least seven values. Array k
 				// fills row 3 + k, and the planet in column i reads element i - 1.
@@ -176,12 +176,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[1][i - 1]:F0}";
 				grid.Children.Add(textBlock);
@@ -190,12 +190,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[2][i - 1]:F0}";
 				grid.Children.Add(textBlock);
@@ -204,12 +204,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[3][i - 1]:F0}";
 				grid.Children.Add(textBlock);
@@ -218,12 +218,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[4][i - 1]:F0}";
 				grid.Children.Add(textBlock);
@@ -232,12 +232,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[5][i - 1]:F0}";
 				grid.Children.Add(textBlock);
@@ -246,12 +246,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[6][i - 1]:F0}";
 				grid.Children.Add(textBlock);
@@ -260,12 +260,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				// Rows 7 and 9 (arrays 7 and 9) show one decimal; every other row is rounded to a
 				// whole number.
@@ -276,12 +276,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[8][i - 1]:F0}";
 				grid.Children.Add(textBlock);
@@ -290,12 +290,12 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[9][i - 1]:F1}";
 				grid.Children.Add(textBlock);
@@ -304,22 +304,22 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, i);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
 				textBlock.Text = $"{shadbala[10][i - 1]:F0}";
 				grid.Children.Add(textBlock);
 			}
-			if (albc)
+			if (BordersEnabled)
 			{
 				Border border = new Border();
 				border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 				int lastColumn = 7;
 				// Rules are drawn only when the border is on. The arguments come from row, which
 				// holds the last data row here: 13 in this table, 4 in the other.
@@ -352,47 +352,47 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(height, width);
-			double leftMargin = amrx(leftValue);
-			double topMargin = amry(top);
-			double scale = alck;
-			if (alck > alcl)
+			ComputeScale(height, width);
+			double leftMargin = ScaleHorizontal(leftValue);
+			double topMargin = ScaleVertical(top);
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			Grid grid = new Grid();
-			grid.Width = (double)height * alci;
+			grid.Width = (double)height * WidthScale;
 			grid.Height = (double)width * HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
 			// The label column is wider here (164 units) than in the strength table, with seven
-			// 68-unit planet columns. At alck 1.0 that is 164 + 7 × 68 = 640 units.
-			columnDefinition.Width = new GridLength(164.0 * alck);
+			// 68-unit planet columns. At PaddingUnit 1.0 that is 164 + 7 × 68 = 640 units.
+			columnDefinition.Width = new GridLength(164.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * alck);
+			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * alck);
+			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * alck);
+			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * alck);
+			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * alck);
+			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * alck);
+			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * alck);
+			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			int row = -1;
 
@@ -404,7 +404,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = (double)height * alci;
+			container.Width = (double)height * WidthScale;
 			container.Height = (double)width * HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
@@ -413,7 +413,7 @@ namespace Horoscope
 			viewbox.Stretch = Stretch.Fill;
 			// The expanded "tIshtaphal" list needs at least three entries. Entries 0 and 1 label
 			// the two value rows and entry 2 is appended to both.
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tIshtaphal"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources);
 			DallaRa.Astronomy astronomy = new DallaRa.Astronomy();
 			double[][] ishtaKashta = null;
 			// ishtaKashta must come back with at least two arrays of at least seven values. Array
@@ -424,8 +424,8 @@ namespace Horoscope
 			TextBlock textBlock = new TextBlock();
 			textBlock.FontSize = TitleFontSize2;
 			textBlock.FontFamily = Fonts.TextFamily06;
-			textBlock.FontWeight = amsk(Fonts.TextStyle06);
-			textBlock.FontStyle = amsj(Fonts.TextStyle06);
+			textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Center;
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
 			textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -434,7 +434,7 @@ namespace Horoscope
 			Grid.SetColumn(textBlock, 0);
 			Grid.SetColumnSpan(textBlock, 8);
 			// Entry 1 of the expanded "ShadbalOptNm" list is this table's title.
-			textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[1];
+			textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[1];
 			grid.Children.Add(textBlock);
 			int column = 0;
 			grid.RowDefinitions.Add(new RowDefinition());
@@ -446,13 +446,13 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				textBlock.FontSize = HeaderFontSize;
 				textBlock.FontFamily = Fonts.TextFamily08;
-				textBlock.FontWeight = amsk(Fonts.TextStyle08);
-				textBlock.FontStyle = amsj(Fonts.TextStyle08);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, column);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.Text = PlanetNames2[column];
 				grid.Children.Add(textBlock);
 				column++;
@@ -463,12 +463,12 @@ namespace Horoscope
 			textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			textBlock.FontSize = LabelFontSize;
 			textBlock.FontFamily = Fonts.TextFamily03;
-			textBlock.FontWeight = amsk(Fonts.TextStyle03);
-			textBlock.FontStyle = amsj(Fonts.TextStyle03);
+			textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			Grid.SetRow(textBlock, row);
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-			textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+			textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
 			// For example, entries "A", "B", "C" give the labels "A C" and "B C".
 			textBlock.Text = Latitudes[0] + " " + Latitudes[2];
@@ -479,12 +479,12 @@ namespace Horoscope
 			textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 			textBlock.FontSize = LabelFontSize;
 			textBlock.FontFamily = Fonts.TextFamily03;
-			textBlock.FontWeight = amsk(Fonts.TextStyle03);
-			textBlock.FontStyle = amsj(Fonts.TextStyle03);
+			textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+			textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
 			Grid.SetRow(textBlock, row);
 			Grid.SetColumn(textBlock, 0);
 			textBlock.HorizontalAlignment = HorizontalAlignment.Left;
-			textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+			textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
 			textBlock.VerticalAlignment = VerticalAlignment.Center;
 			textBlock.Text = Latitudes[1] + " " + Latitudes[2];
 			grid.Children.Add(textBlock);
@@ -498,13 +498,13 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, column);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				// Both value rows show two decimals, unlike the mostly whole-number strength
 				// table.
 				textBlock.Text = $"{ishtaKashta[0][column - 1]:F2}";
@@ -514,23 +514,23 @@ namespace Horoscope
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				textBlock.FontSize = CellFontSize;
 				textBlock.FontFamily = Fonts.TextFamily25;
-				textBlock.FontWeight = amsk(Fonts.TextStyle05);
-				textBlock.FontStyle = amsj(Fonts.TextStyle05);
+				textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(textBlock, row);
 				Grid.SetColumn(textBlock, column);
 				textBlock.HorizontalAlignment = HorizontalAlignment.Right;
 				textBlock.VerticalAlignment = VerticalAlignment.Center;
-				textBlock.Margin = new Thickness(0.0, 0.0, albe, 0.0);
+				textBlock.Margin = new Thickness(0.0, 0.0, BorderPadRight, 0.0);
 				textBlock.Text = $"{ishtaKashta[1][column - 1]:F2}";
 				grid.Children.Add(textBlock);
 				column++;
 			}
-			if (albc)
+			if (BordersEnabled)
 			{
 				Border border = new Border();
 				border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 				int lastColumn = 7;
 				// Same ruling layout as the strength table, with the data range ending at row 4.
 				AddVerticalRules(ref grid, 2, row + 1, lastColumn);

@@ -19,26 +19,26 @@ namespace Horoscope
         private void BuildMatchingRow(double left, double right, double top, double bottom, double width, double height)
         {
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            double marginLeft = this.amrx(left);
-            double marginTop = this.amry(top);
+            this.ComputeScale(width, height);
+            double marginLeft = this.ScaleHorizontal(left);
+            double marginTop = this.ScaleVertical(top);
             double scale = this.paddingUnit;
-            // The scale is the smaller of paddingUnit and alcl, so fonts never grow past the alcl
+            // The scale is the smaller of paddingUnit and MarginUnit, so fonts never grow past the MarginUnit
             // limit.
-            if (this.paddingUnit > this.alcl)
+            if (this.paddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
-            this.SmallFontSize2 = (int) ((this.akua + this.Padding) * scale);
+            this.SmallFontSize2 = (int) ((this.BaseSize + this.Padding) * scale);
             if (this.ChartType == 0)
             {
-                this.CellFontSize = (int) ((this.akua + this.Padding) * scale);
+                this.CellFontSize = (int) ((this.BaseSize + this.Padding) * scale);
             }
             else
             {
                 // For any chart type other than 0, the cell font is computed 3 points smaller
                 // before scaling.
-                this.CellFontSize = (int) ((this.akua - 3.0 + this.Padding) * scale);
+                this.CellFontSize = (int) ((this.BaseSize - 3.0 + this.Padding) * scale);
             }
             Grid table = new Grid();
             table.ColumnDefinitions.Add(new ColumnDefinition());
@@ -50,7 +50,7 @@ namespace Horoscope
             grid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox element = new Viewbox();
             grid.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            grid.Width = width * this.alci;
+            grid.Width = width * this.WidthScale;
             grid.Height = height * this.HeightScale;
             grid.HorizontalAlignment = HorizontalAlignment.Center;
             Grid.SetRow(element, 0);
@@ -133,7 +133,7 @@ namespace Horoscope
             short manglikResult = matrimony.CallManglikMatchingPrediction(out manglikScore, out detail01, out bytes02, out detail03, out bytes04, ref maleMarsHouse, ref detail06, ref femaleMarsHouse, ref detail08, ref maleMarsHouseAlt, ref detail10, ref detail11, ref detail12, ref femaleMarsHouseAlt, ref detail14, ref detail15, ref detail16, ref detail17, ref detail18, ref detail19, ref detail20, ref detail21, ref detail22, ref detail23, ref detail24, ref detail25, ref detail26, ref detail27, ref detail28, ref detail29, ref detail30, ref detail31, ref detail32, ref detail33, ref detail34, ref detail35, ref detail36, ref detail37, ref detail38, ref detail39, ref detail40, ref detail41, ref detail42, ref detail43, ref detail44, ref detail45, ref values46, ref values47, ref detail48, ref detail49);
             // strArray[0] is the "yes" word and strArray[1] is the "no" word, used for Mars
             // status.
-            string[] strArray = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroYesNoNm"), ref this.akum);
+            string[] strArray = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroYesNoNm"), ref this.LanguageResources);
             string text2 = "";
             string text = "";
             // In style 0, a partner is marked afflicted when their Mars house is 1, 4, 7, 8 or 12.
@@ -148,7 +148,7 @@ namespace Horoscope
                 {
                     text2 = strArray[0];
                 }
-                text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[4] + " " + text2;
+                text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[4] + " " + text2;
                 if (((femaleMarsHouse != 1) && (femaleMarsHouse != 4)) && ((femaleMarsHouse != 7) && ((femaleMarsHouse != 8) && (femaleMarsHouse != 12))))
                 {
                     text2 = strArray[1];
@@ -157,18 +157,18 @@ namespace Horoscope
                 {
                     text2 = strArray[0];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[5] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[5] + " " + text2;
                 // A result of 0 picks verdict text [7], and any other value picks [8]. Segment [6]
                 // is the label printed before the verdict.
                 if (manglikResult == 0)
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[7];
+                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[7];
                 }
                 else
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[8];
+                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[8];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[6] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[6] + " " + text2;
             }
             else if (GlobalFunction.ActiveSet.OptMatchingStyle != 0)
             {
@@ -191,7 +191,7 @@ namespace Horoscope
                 {
                     text2 = strArray[1];
                 }
-                text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[4] + " " + text2;
+                text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[4] + " " + text2;
                 // The female result works the same way: whichever way the outer test goes, "yes"
                 // is printed only when femaleMarsHouseAlt is in the house set.
                 if (((femaleMarsHouse != 1) && (femaleMarsHouse != 4)) && ((femaleMarsHouse != 7) && ((femaleMarsHouse != 8) && (femaleMarsHouse != 12))))
@@ -213,16 +213,16 @@ namespace Horoscope
                 {
                     text2 = strArray[0];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[5] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[5] + " " + text2;
                 if (manglikResult == 0)
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[7];
+                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[7];
                 }
                 else
                 {
-                    text2 = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[8];
+                    text2 = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[8];
                 }
-                text = text + " " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMAshtakootStr"), ref this.akum)[6] + " " + text2;
+                text = text + " " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMAshtakootStr"), ref this.LanguageResources)[6] + " " + text2;
             }
             // The table has one column and one row, so row is always 0 at this point.
             table.RowDefinitions.Add(new RowDefinition());
@@ -230,8 +230,8 @@ namespace Horoscope
             TextBlock child = new TextBlock {
                 FontSize = this.SmallFontSize2,
                 FontFamily = this.Fonts.TextFamily01,
-                FontWeight = this.amsk(this.Fonts.TextStyle01),
-                FontStyle = this.amsj(this.Fonts.TextStyle01),
+                FontWeight = this.GetFontWeight(this.Fonts.TextStyle01),
+                FontStyle = this.GetFontStyle(this.Fonts.TextStyle01),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25),
@@ -272,7 +272,7 @@ namespace Horoscope
             if (!this.TryPrintEditedPrediction(left, right, top, bottom, width, height))
             {
                 int consumed = 0;
-                this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("MatchingPredOptNm"), ref this.akum);
+                this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("MatchingPredOptNm"), ref this.LanguageResources);
                 this.SetupColumnLayout(left, right, top, bottom, width, height);
                 this.ResetMeasure();
                 Matrimony matrimony = new Matrimony();
@@ -305,8 +305,8 @@ namespace Horoscope
                 this.predictionBlock.Width = this.contentPanel.Width;
                 this.predictionBlock.TextWrapping = TextWrapping.Wrap;
                 this.predictionBlock.TextAlignment = TextAlignment.Justify;
-                this.predictionBlock.FontWeight = this.amsk(this.Fonts.TextStyle11);
-                this.predictionBlock.FontStyle = this.amsj(this.Fonts.TextStyle11);
+                this.predictionBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle11);
+                this.predictionBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle11);
                 string strPdkaTitle;
                 string bolTitle = "";
                 byte penSum = 1;

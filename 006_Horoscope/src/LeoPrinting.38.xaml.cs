@@ -23,28 +23,28 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             BaseOffset = 0;
-            amrt(ChartWidth, ChartHeight);
-            // amrt must run before amrx and amry, because the margins are converted using the
+            ComputeScale(ChartWidth, ChartHeight);
+            // ComputeScale must run before ScaleHorizontal and ScaleVertical, because the margins are converted using the
             // scale it sets from the chart size.
-            double marginStart = amrx(MarginL);
-            double marginTop = amry(Margin_top);
-            // The font scale is the smaller of alck and alcl. This keeps text from growing past
-            // what the other axis allows. For example, alck 1.2 and alcl 0.9 gives 0.9.
-            double fontFactor = alck;
-            if (alck > alcl) fontFactor = alcl;
+            double marginStart = ScaleHorizontal(MarginL);
+            double marginTop = ScaleVertical(Margin_top);
+            // The font scale is the smaller of PaddingUnit and MarginUnit. This keeps text from growing past
+            // what the other axis allows. For example, PaddingUnit 1.2 and MarginUnit 0.9 gives 0.9.
+            double fontFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
             // Sizes are truncated to whole points. With a base of 10, padding 2 and factor 0.9,
             // (10 + 2) * 0.9 = 10.8 becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontFactor);
-            LabelFontSize = (int)((akub + Padding) * fontFactor);
-            TitleFontSize2 = (int)((akty + Padding) * fontFactor);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontFactor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontFactor);
 
             var grid = new Grid();
-            grid.Width = ChartWidth * alci;
+            grid.Width = ChartWidth * WidthScale;
             grid.Height = ChartHeight * HeightScale;
 
-            // The base widths are multiplied by alck inside AddColumnDefinitions. The four columns
+            // The base widths are multiplied by PaddingUnit inside AddColumnDefinitions. The four columns
             // hold the label, the colon, the sign and the degree text.
             AddColumnDefinitions(grid, new double[] { 120, 10, 60, 70 });
 
@@ -58,7 +58,7 @@ namespace Horoscope
             // The outer grid carries the page margins. The Viewbox with Stretch.Fill then
             // stretches the inner table to the outer grid's full width and height.
             grid2.Margin = new Thickness(marginStart, marginTop, MarginR0, Margin_end0);
-            grid2.Width = ChartWidth * alci;
+            grid2.Width = ChartWidth * WidthScale;
             grid2.Height = ChartHeight * HeightScale;
             grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -68,7 +68,7 @@ namespace Horoscope
             viewbox2.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox2.Stretch = Stretch.Fill;
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lJaminiPranpada"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lJaminiPranpada"), ref LanguageResources);
             byte[] signs = null;
             double[] longitudes = null;
             DallaRa.Jamini minij = new DallaRa.Jamini();
@@ -91,13 +91,13 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txt.FontSize = LabelFontSize;
                 txt.FontFamily = Fonts.TextFamily03;
-                txt.FontWeight = amsk(Fonts.TextStyle03);
-                txt.FontStyle = amsj(Fonts.TextStyle03);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Text = HeaderTexts[i];
                 grid.Children.Add(txt);
@@ -107,13 +107,13 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
                 txt.Text = ":";
@@ -124,18 +124,18 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
                 // signs[i] indexes the sign-name table directly. Each sign value returned by
-                // CallPranpadaCalc must therefore be a valid index into akpr, or this throws.
-                txt.Text = akpr[signs[i]];
+                // CallPranpadaCalc must therefore be a valid index into RasiNames, or this throws.
+                txt.Text = RasiNames[signs[i]];
                 grid.Children.Add(txt);
 
 
@@ -152,13 +152,13 @@ namespace Horoscope
                 // small font, the same as the sign column.
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
-                txt.Margin = new Thickness(0, 0, albe, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
                 txt.Text = jamJialaAyurKaran;
@@ -166,16 +166,16 @@ namespace Horoscope
 
             }
 
-            // The Border is always created and always wraps the grid. With albc false it has no
+            // The Border is always created and always wraps the grid. With BordersEnabled false it has no
             // thickness, so the table appears unframed.
             Border border = new Border();
 
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // Rules are drawn across columns 0 to 4, one past the last column index 3. Vertical
@@ -192,14 +192,14 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Adds one fixed-width column per entry, each width scaled by alck. Column order follows
+        /// Adds one fixed-width column per entry, each width scaled by PaddingUnit. Column order follows
         /// the array order.
         /// </summary>
         private void AddColumnDefinitions(Grid grid, double[] widths)
         {
             foreach(var width in widths)
             {
-                grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(width * alck) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(width * PaddingUnit) });
             }
         }
 
@@ -214,20 +214,20 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             BaseOffset = 0;
-            amrt(ChartWidth, ChartHeight);
-            double marginStart = amrx(MarginL);
-            double marginTop = amry(Margin_top);
-            double fontFactor = alck;
-            if (alck > alcl) fontFactor = alcl;
+            ComputeScale(ChartWidth, ChartHeight);
+            double marginStart = ScaleHorizontal(MarginL);
+            double marginTop = ScaleVertical(Margin_top);
+            double fontFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontFactor);
-            LabelFontSize = (int)((akub + Padding) * fontFactor);
-            TitleFontSize2 = (int)((akty + Padding) * fontFactor);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontFactor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontFactor);
 
             var grid = new Grid();
 
-            grid.Width = ChartWidth * alci;
+            grid.Width = ChartWidth * WidthScale;
             grid.Height = ChartHeight * HeightScale;
 
             AddColumnDefinitions(grid, new double[] { 120, 10, 60, 70 });
@@ -240,7 +240,7 @@ namespace Horoscope
             grid2.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox2 = new Viewbox();
             grid2.Margin = new Thickness(marginStart, marginTop, MarginR0, Margin_end0);
-            grid2.Width = ChartWidth * alci;
+            grid2.Width = ChartWidth * WidthScale;
             grid2.Height = ChartHeight * HeightScale;
             grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -249,7 +249,7 @@ namespace Horoscope
             viewbox2.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox2.Stretch = Stretch.Fill;
 
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lJaminiPranpada"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lJaminiPranpada"), ref LanguageResources);
             byte[] signs = null;
             double[] longitudes = null;
             DallaRa.Jamini minij = new DallaRa.Jamini();
@@ -268,14 +268,14 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txt.FontSize = LabelFontSize;
                 txt.FontFamily = Fonts.TextFamily03;
-                txt.FontWeight = amsk(Fonts.TextStyle03);
-                txt.FontStyle = amsj(Fonts.TextStyle03);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.Text = HeaderTexts[i];
                 grid.Children.Add(txt);
 
@@ -284,14 +284,14 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 1);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.Text = ":";
                 grid.Children.Add(txt);
 
@@ -300,15 +300,15 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = SmallFontSize2;
                 txt.FontFamily = Fonts.TextFamily05;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 2);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
 
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
-                txt.Text = akpr[signs[i]];
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                txt.Text = RasiNames[signs[i]];
                 grid.Children.Add(txt);
 
 
@@ -318,26 +318,26 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txt.FontSize = CellFontSize;
                 txt.FontFamily = Fonts.TextFamily25;
-                txt.FontWeight = amsk(Fonts.TextStyle05);
-                txt.FontStyle = amsj(Fonts.TextStyle05);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 3);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
 
-                txt.Margin = new Thickness(0, 0, albe, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 txt.Text = PrnMes;
                 grid.Children.Add(txt);
             }
 
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             // Rule ranges match the first table, so both halves line up on the page.
             int last_roww = 3;
@@ -359,8 +359,8 @@ namespace Horoscope
         /// </summary>
         private void PrintAshtakChart(double MarginL, double MarginR, double Margin_top, double Margin_end, double ChartWidth, double ChartHeight)
         {
-            string tableTitles = akum.GetString("PrnAshtakTableStr");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(tableTitles, ref akum)[0], MarginL, MarginR, Margin_top, Margin_end, ChartWidth, ChartHeight);
+            string tableTitles = LanguageResources.GetString("PrnAshtakTableStr");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(tableTitles, ref LanguageResources)[0], MarginL, MarginR, Margin_top, Margin_end, ChartWidth, ChartHeight);
         }
 
 
@@ -375,27 +375,27 @@ namespace Horoscope
             double Margin_end0 = Margin_end;
 
             BaseOffset = 0;
-            amrt(ChartWidth, ChartHeight);
-            double marginStart = amrx(MarginL);
-            double marginTop = amry(Margin_top);
-            double fontFactor = alck;
-            if (alck > alcl) fontFactor = alcl;
+            ComputeScale(ChartWidth, ChartHeight);
+            double marginStart = ScaleHorizontal(MarginL);
+            double marginTop = ScaleVertical(Margin_top);
+            double fontFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontFactor);
-            LabelFontSize = (int)((akub + Padding) * fontFactor);
-            TitleFontSize2 = (int)((akty + Padding) * fontFactor);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontFactor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontFactor);
-            FooterFontSize = (int)((akua + Padding) * fontFactor);
-            AdjustedFontSize = (int)((akua + Padding) * fontFactor);
+            FooterFontSize = (int)((BaseSize + Padding) * fontFactor);
+            AdjustedFontSize = (int)((BaseSize + Padding) * fontFactor);
             // Chart types other than 0 and 11 use a total font three base points smaller. This
             // stops the bold totals from overflowing the narrower cells.
             if (ChartType != 0 && ChartType != 11)
             {
-                AdjustedFontSize = (int)((akua - 3 + Padding) * fontFactor);
+                AdjustedFontSize = (int)((BaseSize - 3 + Padding) * fontFactor);
             }
 
             var grid = new Grid();
-            grid.Width = ChartWidth * alci;
+            grid.Width = ChartWidth * WidthScale;
             grid.Height = ChartHeight * HeightScale;
 
             // The first column holds the contributor names. The thirteen 25-wide columns that
@@ -419,7 +419,7 @@ namespace Horoscope
 
             grid2.Margin = new Thickness(marginStart, marginTop, MarginR0, Margin_end0);
 
-            grid2.Width = ChartWidth * alci;
+            grid2.Width = ChartWidth * WidthScale;
             grid2.Height = ChartHeight * HeightScale;
             grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox2, 0);
@@ -440,8 +440,8 @@ namespace Horoscope
             txt = new System.Windows.Controls.TextBlock();
             txt.FontSize = TitleFontSize2;
             txt.FontFamily = Fonts.TextFamily06;
-            txt.FontWeight = amsk(Fonts.TextStyle06);
-            txt.FontStyle = amsj(Fonts.TextStyle06);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle06);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Top;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -451,7 +451,7 @@ namespace Horoscope
             // the contributor's own segment headerval.
             Grid.SetColumnSpan(txt, 14);
 
-            txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[headerval] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[8];
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[headerval] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[8];
 
 
             grid.Children.Add(txt);
@@ -460,7 +460,7 @@ namespace Horoscope
             resstr++;
 
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
             // The contributor names go in rows 2 to 9. The row after them, added below, holds the
             // totals label.
             for (byte p = 0; p <= 7; p++)
@@ -473,12 +473,12 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txt.FontSize = LabelFontSize;
                 txt.FontFamily = Fonts.TextFamily03;
-                txt.FontWeight = amsk(Fonts.TextStyle03);
-                txt.FontStyle = amsj(Fonts.TextStyle03);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, 0);
                 txt.HorizontalAlignment = HorizontalAlignment.Left;
-                txt.Margin = new Thickness(albd, 0, 0, 0);
+                txt.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txt.VerticalAlignment = VerticalAlignment.Center;
                 txt.Text = PlanetNames2[achtakarristr[p]];
                 grid.Children.Add(txt);
@@ -493,14 +493,14 @@ namespace Horoscope
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             txt.FontSize = FooterFontSize;
             txt.FontFamily = Fonts.TextFamily01;
-            txt.FontWeight = amsk(Fonts.TextStyle01);
-            txt.FontStyle = amsj(Fonts.TextStyle01);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
 
             Grid.SetRow(txt, resstr);
             Grid.SetColumn(txt, 0);
             txt.HorizontalAlignment = HorizontalAlignment.Left;
             txt.VerticalAlignment = VerticalAlignment.Center;
-            txt.Margin = new Thickness(0, 0, albe, 0);
+            txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
             txt.Text = Latitudes[3];
             grid.Children.Add(txt);
 
@@ -523,13 +523,13 @@ namespace Horoscope
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txt.FontSize = HeaderFontSize;
                 txt.FontFamily = Fonts.TextFamily08;
-                txt.FontWeight = amsk(Fonts.TextStyle08);
-                txt.FontStyle = amsj(Fonts.TextStyle08);
+                txt.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txt.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txt, resstr);
                 Grid.SetColumn(txt, c);
                 txt.HorizontalAlignment = HorizontalAlignment.Right;
                 txt.VerticalAlignment = VerticalAlignment.Center;
-                txt.Margin = new Thickness(0, 0, albe, 0);
+                txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // HouseNames is indexed with nra - 1 because nra is 1-based.
                 if (c < 13) txt.Text = HouseNames[nra - 1];
                 else txt.Text = Latitudes[3];
@@ -547,7 +547,7 @@ namespace Horoscope
                         Grid.SetColumn(txt, c);
                         txt.HorizontalAlignment = HorizontalAlignment.Right;
                         txt.VerticalAlignment = VerticalAlignment.Center;
-                        txt.Margin = new Thickness(0, 0, albe, 0);
+                        txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         // Rows 0 to 7 take the contributor order from achtakarristr. Index 8 reads
                         // PPOS directly and gives the per-sign total, shown in the total colour.
                         if (q < 8)
@@ -555,8 +555,8 @@ namespace Horoscope
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             txt.FontSize = CellFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle05);
-                            txt.FontStyle = amsj(Fonts.TextStyle05);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][achtakarristr[q]][nra].ToString();
                             grid.Children.Add(txt);
                         }
@@ -565,8 +565,8 @@ namespace Horoscope
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                             txt.FontSize = AdjustedFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle01);
-                            txt.FontStyle = amsj(Fonts.TextStyle01);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][q][nra].ToString();
                             grid.Children.Add(txt);
                         }
@@ -587,14 +587,14 @@ namespace Horoscope
                         Grid.SetColumn(txt, c);
                         txt.HorizontalAlignment = HorizontalAlignment.Right;
                         txt.VerticalAlignment = VerticalAlignment.Center;
-                        txt.Margin = new Thickness(0, 0, albe, 0);
+                        txt.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         if (r < 8)
                         {
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             txt.FontSize = CellFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle05);
-                            txt.FontStyle = amsj(Fonts.TextStyle05);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle05);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][achtakarristr[r]][c].ToString();
                             grid.Children.Add(txt);
                         }
@@ -603,8 +603,8 @@ namespace Horoscope
                             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                             txt.FontSize = AdjustedFontSize;
                             txt.FontFamily = Fonts.TextFamily25;
-                            txt.FontWeight = amsk(Fonts.TextStyle01);
-                            txt.FontStyle = amsj(Fonts.TextStyle01);
+                            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
                             txt.Text = DallaRa.GlobalFunction.ActiveSet.PPOS[headerval][r][c].ToString();
                             grid.Children.Add(txt);
                         }
@@ -621,12 +621,12 @@ namespace Horoscope
             // Rules are drawn only when framed. Vertical rules run from column 1 across all rows.
             // Horizontal rules fall under the title, under the header and above the totals, plus
             // one between each pair of contributor rows.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int last_roww = 13;
                 AddVerticalRules(ref grid, 1, resstr + 1, last_roww);
                 AddRowRules(ref grid, new int[] { 0, 1, resstr - 1 }, last_roww + 1, 3);

@@ -24,33 +24,33 @@ namespace Horoscope
             double dp = e;
             double @if = s;
             BaseOffset = 0;
-            amrt(@as, by);
-            double @in = amrx(@do);
-            double @is = amry(p);
+            ComputeScale(@as, by);
+            double @in = ScaleHorizontal(@do);
+            double @is = ScaleVertical(p);
 
-            // The scale factor is the smaller of alck and alcl, so fonts never grow past either
+            // The scale factor is the smaller of PaddingUnit and MarginUnit, so fonts never grow past either
             // limit.
-            double on = alck;
-            if (alck > alcl)
+            double on = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                on = alcl;
+                on = MarginUnit;
             }
             // Every size is truncated to int after scaling. For example, (10 + 2) * 0.85 = 10.2
             // becomes 10, so small scale changes can leave a size unchanged.
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * on);
-            LabelFontSize = (int)((akub + Padding) * on);
-            TitleFontSize2 = (int)((akty + Padding) * on);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * on);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * on);
             CellFontSize = (int)((ValueBaseSize + Padding) * on);
-            FooterFontSize = (int)((akua + Padding) * on);
-            AdjustedFontSize = (int)((akua + Padding) * on);
+            FooterFontSize = (int)((BaseSize + Padding) * on);
+            AdjustedFontSize = (int)((BaseSize + Padding) * on);
             // AdjustedFontSize is 3 points smaller before scaling for every ChartType except 0 and
             // 11.
             if (ChartType != 0)
             {
                 if (ChartType != 11)
                 {
-                    AdjustedFontSize = (int)((akua - 3 + Padding) * on);
+                    AdjustedFontSize = (int)((BaseSize - 3 + Padding) * on);
                 }
             }
             {
@@ -78,53 +78,53 @@ namespace Horoscope
 
 
                 string[] titleText = new string[5];
-                titleText[0] = akum.GetString("tMatching");
+                titleText[0] = LanguageResources.GetString("tMatching");
                 titleText[1] = GlobalState.SegmentSeparator;
                 // ExpandTemplateSegments is called again for each segment. Entries 1, 2 and 3 of
                 // PrnMatchStr are used, so it must expand to at least four segments.
-                titleText[2] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[1];
+                titleText[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[1];
                 titleText[3] = GlobalState.SegmentSeparator;
-                titleText[4] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[2];
+                titleText[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[2];
 
                 // The joined title text is expanded again, and the result supplies the header
                 // texts as Latitudes.
-                Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(titleText), ref akum);
+                Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(titleText), ref LanguageResources);
 
-                HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lAshtakootMatching"), ref akum);
+                HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAshtakootMatching"), ref LanguageResources);
 
                 // table design.
                 grid = new System.Windows.Controls.Grid();
                 // The grid and tableCanvas use the same width and height factors, so the Viewbox
                 // fills the table without extra space.
-                grid.Width = @as * alci;
+                grid.Width = @as * WidthScale;
                 grid.Height = by * HeightScale;
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(75 * alck);
+                columnInfo.Width = new GridLength(75 * PaddingUnit);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(75 * alck);
+                columnInfo.Width = new GridLength(75 * PaddingUnit);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(80 * alck);
+                columnInfo.Width = new GridLength(80 * PaddingUnit);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(50 * alck);
+                columnInfo.Width = new GridLength(50 * PaddingUnit);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(50 * alck);
+                columnInfo.Width = new GridLength(50 * PaddingUnit);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(50 * alck);
+                columnInfo.Width = new GridLength(50 * PaddingUnit);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(80 * alck);
+                columnInfo.Width = new GridLength(80 * PaddingUnit);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 // row starts at -1 so that adding the first definition brings it to 0. The title
@@ -141,7 +141,7 @@ namespace Horoscope
                 // The margins place the table on the page. Left and top are converted, while right
                 // and bottom are taken directly from e and s.
                 tableCanvas.Margin = new System.Windows.Thickness(@in, @is, dp, @if);
-                tableCanvas.Width = @as * alci;
+                tableCanvas.Width = @as * WidthScale;
                 tableCanvas.Height = by * HeightScale;
                 tableCanvas.HorizontalAlignment = HorizontalAlignment.Stretch;
                 Grid.SetRow(viewBox, 0);
@@ -175,9 +175,9 @@ namespace Horoscope
                 // indexes 0 to 7 below, so each needs at least eight entries. obd is printed as
                 // the obtained total.
                 matrimony.CallAshtakootChartCalc(out pv, out cv, out strr, out img, out obd);
-                tv = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYesNoNm"), ref akum);
+                tv = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYesNoNm"), ref LanguageResources);
 
-                ta = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchArea"), ref akum);
+                ta = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchArea"), ref LanguageResources);
                 cm = "";
                 pm = "";
                 // new table row 1.
@@ -186,8 +186,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = TitleFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily06;
-                textBlock.FontWeight = amsk(Fonts.TextStyle06);
-                textBlock.FontStyle = amsj(Fonts.TextStyle06);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 Grid.SetRow(textBlock, 0);
                 Grid.SetColumn(textBlock, 0);
                 // The title spans all seven columns and the first two rows.
@@ -196,7 +196,7 @@ namespace Horoscope
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[3];
+                textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[3];
                 grid.Children.Add(textBlock);
                 // new table row 2.
                 grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -210,16 +210,16 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = HeaderFontSize;
                     textBlock.FontFamily = Fonts.TextFamily08;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, inloop);
-                    // The first three columns are text, so they are left-aligned with the albd
+                    // The first three columns are text, so they are left-aligned with the BorderPadLeft
                     // inset. The point columns are centred.
                     if (inloop < 3)
                     {
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     }
                     else
                     {
@@ -233,8 +233,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 5);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -245,15 +245,15 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 6);
-                // The last column is right-aligned with the albe inset, and the area cells use the
+                // The last column is right-aligned with the BorderPadRight inset, and the area cells use the
                 // same setting so they line up.
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(0, 0, albe, 0);
+                textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.Text = Latitudes[7];
                 grid.Children.Add(textBlock);
@@ -265,13 +265,13 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = LabelFontSize;
                     textBlock.FontFamily = Fonts.TextFamily03;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 0);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                    textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textBlock.Text = HeaderTexts[inloop];
                     grid.Children.Add(textBlock);
@@ -316,8 +316,8 @@ namespace Horoscope
                             pm = GanNames[cv[inloop]];
                             break;
                         case 6:
-                            cm = akpr[pv[inloop]];
-                            pm = akpr[cv[inloop]];
+                            cm = RasiNames[pv[inloop]];
+                            pm = RasiNames[cv[inloop]];
                             break;
                         case 7:
                             cm = NadiNames[pv[inloop]];
@@ -330,13 +330,13 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                    textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.Text = cm;
                     grid.Children.Add(textBlock);
@@ -344,13 +344,13 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 2);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                    textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.Text = pm;
                     grid.Children.Add(textBlock);
@@ -358,8 +358,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 3);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -373,8 +373,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 4);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -396,8 +396,8 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 5);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -409,13 +409,13 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, 6);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(0, 0, albe, 0);
+                    textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     // The area text comes from PrnMatchArea in factor order, one entry per row.
                     textBlock.Text = ta[inloop];
@@ -429,13 +429,13 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = FooterFontSize;
                 textBlock.FontFamily = Fonts.TextFamily01;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
                 // Latitudes[5] labels the total row.
                 textBlock.Text = Latitudes[5];
@@ -444,8 +444,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -458,8 +458,8 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle01);
-                textBlock.FontStyle = amsj(Fonts.TextStyle01);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -469,13 +469,13 @@ namespace Horoscope
                 grid.Children.Add(textBlock);
 
                 borderBox = new Border();
-                // The outer border is drawn only when albc is set. Otherwise the Border adds no
+                // The outer border is drawn only when BordersEnabled is set. Otherwise the Border adds no
                 // visible line.
-                if (albc)
+                if (BordersEnabled)
                 {
                     borderBox.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                     borderBox.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                    borderBox.CornerRadius = new CornerRadius(albg);
+                    borderBox.CornerRadius = new CornerRadius(BorderRadius);
                 }
                 // vertical line one.
                 inloop = 6;

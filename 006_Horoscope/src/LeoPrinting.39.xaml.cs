@@ -19,63 +19,63 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftPos);
-            double scaledTop = amry(top);
-            double fontScale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftPos);
+            double scaledTop = ScaleVertical(top);
+            double fontScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                fontScale = alcl;
+                fontScale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
-            LabelFontSize = (int)((akub + Padding) * fontScale);
-            TitleFontSize2 = (int)((akty + Padding) * fontScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             var table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             var column = new ColumnDefinition();
-            column.Width = new GridLength(35 * alck);
+            column.Width = new GridLength(35 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(25 * alck);
+            column.Width = new GridLength(25 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             int row = -1;
@@ -86,7 +86,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -101,8 +101,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = amsk(Fonts.TextStyle06);
-            cell.FontStyle = amsj(Fonts.TextStyle06);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -110,11 +110,11 @@ namespace Horoscope
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 14);
-            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[chartIndex] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPrashtaChartStr"), ref akum)[8];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[chartIndex] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPrashtaChartStr"), ref LanguageResources)[8];
             table.Children.Add(cell);
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
             byte planetIndex;
             for (planetIndex = 0; planetIndex <= 7; planetIndex++)
             {
@@ -124,12 +124,12 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = amsk(Fonts.TextStyle03);
-                cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Text = PlanetNames2[planetOrder[planetIndex]];
                 table.Children.Add(cell);
@@ -140,12 +140,12 @@ namespace Horoscope
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = amsk(Fonts.TextStyle03);
-            cell.FontStyle = amsj(Fonts.TextStyle03);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
-            cell.Margin = new Thickness(0, 0, albe, 0);
+            cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Text = Latitudes[3];
             table.Children.Add(cell);
@@ -162,12 +162,12 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 cell.FontSize = HeaderFontSize;
                 cell.FontFamily = Fonts.TextFamily08;
-                cell.FontWeight = amsk(Fonts.TextStyle08);
-                cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = HorizontalAlignment.Right;
-                cell.Margin = new Thickness(0, 0, albe, 0);
+                cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 if (col < 13)
                 {
@@ -187,12 +187,12 @@ namespace Horoscope
                         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         cell.FontSize = CellFontSize;
                         cell.FontFamily = Fonts.TextFamily25;
-                        cell.FontWeight = amsk(Fonts.TextStyle05);
-                        cell.FontStyle = amsj(Fonts.TextStyle05);
+                        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, col);
                         cell.HorizontalAlignment = HorizontalAlignment.Right;
-                        cell.Margin = new Thickness(0, 0, albe, 0);
+                        cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         cell.VerticalAlignment = VerticalAlignment.Center;
                         if (planetRow < 8)
                         {
@@ -214,12 +214,12 @@ namespace Horoscope
                         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         cell.FontSize = CellFontSize;
                         cell.FontFamily = Fonts.TextFamily25;
-                        cell.FontWeight = amsk(Fonts.TextStyle05);
-                        cell.FontStyle = amsj(Fonts.TextStyle05);
+                        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                         Grid.SetRow(cell, row);
                         Grid.SetColumn(cell, col);
                         cell.HorizontalAlignment = HorizontalAlignment.Right;
-                        cell.Margin = new Thickness(0, 0, albe, 0);
+                        cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         cell.VerticalAlignment = VerticalAlignment.Center;
                         if (totalRow < 8)
                         {
@@ -239,11 +239,11 @@ namespace Horoscope
                 }
             }
             var frame = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
             int lastColumn = 13;
             AddVerticalRules(ref table, 2, row + 1, lastColumn);
@@ -257,8 +257,8 @@ namespace Horoscope
         }
         private void RenderAshtakTable(double left, double right, double top, double bottom, double width, double height)
         {
-            string titles = akum.GetString("PrnAshtakTableStr");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(titles, ref akum)[1], left, right, top, bottom, width, height);
+            string titles = LanguageResources.GetString("PrnAshtakTableStr");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(titles, ref LanguageResources)[1], left, right, top, bottom, width, height);
         }
         private void BuildAshtakGrid(double left, double right, double top, double bottom, double width, double height)
         {
@@ -266,63 +266,63 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftPos);
-            double scaledTop = amry(top);
-            double fontScale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftPos);
+            double scaledTop = ScaleVertical(top);
+            double fontScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                fontScale = alcl;
+                fontScale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
-            LabelFontSize = (int)((akub + Padding) * fontScale);
-            TitleFontSize2 = (int)((akty + Padding) * fontScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             var table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             var column = new ColumnDefinition();
-            column.Width = new GridLength(55 * alck);
+            column.Width = new GridLength(55 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(45 * alck);
+            column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             int row = -1;
@@ -333,7 +333,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -348,8 +348,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = amsk(Fonts.TextStyle06);
-            cell.FontStyle = amsj(Fonts.TextStyle06);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -357,11 +357,11 @@ namespace Horoscope
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 14);
-            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum)[2];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[2];
             table.Children.Add(cell);
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
             byte firstPlanet = 0;
             byte lastPlanet = 7;
             if (!GlobalFunction.ActiveSet.OptAshtakVarga)
@@ -387,13 +387,13 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = amsk(Fonts.TextStyle03);
-                cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0, 0, 0);
+                cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 cell.Text = PlanetNames2[planetOrder[planet]];
                 table.Children.Add(cell);
             }
@@ -403,13 +403,13 @@ namespace Horoscope
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = amsk(Fonts.TextStyle03);
-            cell.FontStyle = amsj(Fonts.TextStyle03);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             cell.Text = Latitudes[0];
             table.Children.Add(cell);
             table.RowDefinitions.Add(new RowDefinition());
@@ -418,13 +418,13 @@ namespace Horoscope
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             cell.FontSize = LabelFontSize;
             cell.FontFamily = Fonts.TextFamily03;
-            cell.FontWeight = amsk(Fonts.TextStyle03);
-            cell.FontStyle = amsj(Fonts.TextStyle03);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0, 0, 0);
+            cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             cell.Text = Latitudes[1];
             table.Children.Add(cell);
             for (byte col = 1; col <= 13; col++)
@@ -434,13 +434,13 @@ namespace Horoscope
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 cell.FontSize = HeaderFontSize;
                 cell.FontFamily = Fonts.TextFamily08;
-                cell.FontWeight = amsk(Fonts.TextStyle08);
-                cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = HorizontalAlignment.Right;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(0, 0, albe, 0);
+                cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 if (col < 13)
                 {
                     cell.Text = HouseNames[col - 1];
@@ -457,13 +457,13 @@ namespace Horoscope
                     cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     cell.FontSize = CellFontSize;
                     cell.FontFamily = Fonts.TextFamily25;
-                    cell.FontWeight = amsk(Fonts.TextStyle05);
-                    cell.FontStyle = amsj(Fonts.TextStyle05);
+                    cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, col);
                     cell.HorizontalAlignment = HorizontalAlignment.Right;
                     cell.VerticalAlignment = VerticalAlignment.Center;
-                    cell.Margin = new Thickness(0, 0, albe, 0);
+                    cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     cell.Text = GlobalFunction.ActiveSet.SarvAshtak[planetOrder[planetRow]][col].ToString();
                     table.Children.Add(cell);
                 }
@@ -474,23 +474,23 @@ namespace Horoscope
                     cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     cell.FontSize = CellFontSize;
                     cell.FontFamily = Fonts.TextFamily25;
-                    cell.FontWeight = amsk(Fonts.TextStyle05);
-                    cell.FontStyle = amsj(Fonts.TextStyle05);
+                    cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(cell, row);
                     Grid.SetColumn(cell, col);
                     cell.HorizontalAlignment = HorizontalAlignment.Right;
                     cell.VerticalAlignment = VerticalAlignment.Center;
-                    cell.Margin = new Thickness(0, 0, albe, 0);
+                    cell.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     cell.Text = GlobalFunction.ActiveSet.SarvAshtak[totalRow][col].ToString();
                     table.Children.Add(cell);
                 }
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 var frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
                 int lastColumn = 13;
                 AddVerticalRules(ref table, 2, row + 1, lastColumn);
                 int[] ruleRows = new int[4] { 1, 2, row - 2, row - 1 };

@@ -17,7 +17,7 @@ namespace Horoscope
         /// <summary>
         /// Adds the planet table to Page. The table has a header row and ten planet rows in a
         /// fourteen-column grid, wrapped in an optional border and a Viewbox. The Viewbox fills a
-        /// gridRaw of chartWidth * alci by chartHeight * HeightScale.
+        /// gridRaw of chartWidth * WidthScale by chartHeight * HeightScale.
         /// </summary>
         private void BuildPlanetDegreeChart(double leftMargin, double rightMargin, double topMargin, double bottomMargin, double chartWidth, double chartHeight)
         {
@@ -30,21 +30,21 @@ namespace Horoscope
             double lLeft = PageLeft(bMargin);
             double lTop = PageTop(topMargin);
             double vK;
-            // The fonts scale by the smaller of alck and alcl, so text fits the tighter of the two
-            // factors. With alck = 1.2 and alcl = 0.9, vK is 0.9. A base of 10 plus a Padding of 2
+            // The fonts scale by the smaller of PaddingUnit and MarginUnit, so text fits the tighter of the two
+            // factors. With PaddingUnit = 1.2 and MarginUnit = 0.9, vK is 0.9. A base of 10 plus a Padding of 2
             // then gives (int)(12 * 0.9) = 10, because the cast drops the fraction.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                vK = alcl;
+                vK = MarginUnit;
             }
             else
             {
-                vK = alck;
+                vK = PaddingUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * vK);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vK);
-            LabelFontSize = (int)((akub + Padding) * vK);
-            TitleFontSize2 = (int)((akty + Padding) * vK);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * vK);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * vK);
             CellFontSize = (int)((ValueBaseSize + Padding) * vK);
             CalculationHelpers calcHelper = new CalculationHelpers();
             // This global value is assigned before all the calculation calls below, so any of them
@@ -70,20 +70,20 @@ namespace Horoscope
             // Header texts are built by joining resource segments with SegmentSeparator and then
             // expanding the result again. Header i goes into column i, so the order of the pieces
             // sets the column order and their count must fit the fourteen columns.
-            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator + new string(' ', 2) +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[2] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[3] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[4] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[6] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[2] + new string(' ', 2) + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[1] + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("AstrologyOptNm"), ref akum)[4], ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator + new string(' ', 2) +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[6] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2] + new string(' ', 2) + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstrologyOptNm"), ref LanguageResources)[4], ref LanguageResources);
             StackPanel panelPrinting = new StackPanel();
             panelPrinting.Orientation = Orientation.Vertical;
             Grid gridRaw = new Grid();
@@ -94,7 +94,7 @@ namespace Horoscope
             // The left and top margins go through PageLeft and PageTop, while the right and bottom
             // margins are used as given.
             gridRaw.Margin = new Thickness(lLeft, lTop, eMargin, sMargin);
-            gridRaw.Width = chartWidth * alci;
+            gridRaw.Width = chartWidth * WidthScale;
             gridRaw.Height = chartHeight * HeightScale;
             gridRaw.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(vb, 0);
@@ -104,53 +104,53 @@ namespace Horoscope
             vb.VerticalAlignment = VerticalAlignment.Center;
 
             imgMrNorth.VerticalAlignment = VerticalAlignment.Top;
-            imgMrNorth.Width = chartWidth * alci;
+            imgMrNorth.Width = chartWidth * WidthScale;
             imgMrNorth.Height = chartHeight * HeightScale;
             bN = "";
             colDef = new ColumnDefinition();
             // There are fourteen columns, indexes 0 to 13, and their widths sum to 640 units times
-            // alck. At alck = 1.5 the table is 960 units wide before the Viewbox rescales it.
+            // PaddingUnit. At PaddingUnit = 1.5 the table is 960 units wide before the Viewbox rescales it.
             // Every Grid.SetColumn in the loops below depends on this order.
-            colDef.Width = new GridLength(35 * alck);
+            colDef.Width = new GridLength(35 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(17 * alck);
+            colDef.Width = new GridLength(17 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(18 * alck);
+            colDef.Width = new GridLength(18 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(60 * alck);
+            colDef.Width = new GridLength(60 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(45 * alck);
+            colDef.Width = new GridLength(45 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * alck);
+            colDef.Width = new GridLength(70 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * alck);
+            colDef.Width = new GridLength(40 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * alck);
+            colDef.Width = new GridLength(40 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * alck);
+            colDef.Width = new GridLength(40 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(65 * alck);
+            colDef.Width = new GridLength(65 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * alck);
+            colDef.Width = new GridLength(40 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(50 * alck);
+            colDef.Width = new GridLength(50 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(50 * alck);
+            colDef.Width = new GridLength(50 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * alck);
+            colDef.Width = new GridLength(70 * PaddingUnit);
             imgMrNorth.ColumnDefinitions.Add(colDef);
            
             aktK.CallGrahTaraCalc(out aktD1);
@@ -196,7 +196,7 @@ namespace Horoscope
                     Grid.SetColumnSpan(ctrPeF, 2);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Right;
                 }
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0); ctrPeF.VerticalAlignment = VerticalAlignment.Center;
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0); ctrPeF.VerticalAlignment = VerticalAlignment.Center;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 ctrPeF.Text = Latitudes[i].Trim();
                 imgMrNorth.Children.Add(ctrPeF);
@@ -215,7 +215,7 @@ namespace Horoscope
                 Grid.SetColumn(ctrPeF, 0);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = PlanetNames2[i];
@@ -229,9 +229,9 @@ namespace Horoscope
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
-                // The retrograde value is cast and used as an index into akps, so it must fall
-                // inside that array. The combust value below is used the same way for akpt.
-                ctrPeF.Text = akps[(int)GlobalFunction.ActiveSet.Retro[i]];
+                // The retrograde value is cast and used as an index into RetroNames, so it must fall
+                // inside that array. The combust value below is used the same way for CombustNames.
+                ctrPeF.Text = RetroNames[(int)GlobalFunction.ActiveSet.Retro[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
                 ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
@@ -242,7 +242,7 @@ namespace Horoscope
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
-                ctrPeF.Text = akpt[(int)GlobalFunction.ActiveSet.Combust[i]];
+                ctrPeF.Text = CombustNames[(int)GlobalFunction.ActiveSet.Combust[i]];
                 imgMrNorth.Children.Add(ctrPeF);
                 ctrPeF = new TextBlock(); ctrPeF.FontSize = SmallFontSize2; ctrPeF.FontFamily = Fonts.TextFamily05;
                 ctrPeF.FontWeight = sMFC(Fonts.TextStyle05); ctrPeF.FontStyle = sMFS(Fonts.TextStyle05);
@@ -251,7 +251,7 @@ namespace Horoscope
                 Grid.SetColumn(ctrPeF, 4);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 // aktE[i] indexes SignNames directly, so every value must be a valid index there.
@@ -279,7 +279,7 @@ namespace Horoscope
                 Grid.SetColumn(ctrPeF, 5);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = NakshatraNames3[aktL[i]];
@@ -291,7 +291,7 @@ namespace Horoscope
                 Grid.SetColumn(ctrPeF, 6);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = aktJ[i].ToString();
@@ -303,7 +303,7 @@ namespace Horoscope
                 Grid.SetColumn(ctrPeF, 7);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 // Star and sub lords are planet indexes, so they reuse the PlanetNames2 list that
@@ -317,7 +317,7 @@ namespace Horoscope
                 Grid.SetColumn(ctrPeF, 8);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                 ctrPeF.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.SubLord[i]];
@@ -329,7 +329,7 @@ namespace Horoscope
                 Grid.SetColumn(ctrPeF, 9);
                 ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                 ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 ctrPeF.VerticalAlignment = VerticalAlignment.Center;
                 if (i < 10)
                     ctrPeF.Text = NakshatraNames[(int)aktBh[i]];
@@ -348,7 +348,7 @@ namespace Horoscope
                     Grid.SetColumn(ctrPeF, 10);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                     // Two decimals are formatted in the current culture, so 6.456 prints as 6.46,
@@ -365,7 +365,7 @@ namespace Horoscope
                     Grid.SetColumn(ctrPeF, 10);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                     ctrPeF.Text = "0:00";
@@ -383,7 +383,7 @@ namespace Horoscope
                     Grid.SetColumn(ctrPeF, 12);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
 
                    
@@ -397,7 +397,7 @@ namespace Horoscope
                     Grid.SetColumn(ctrPeF, 11);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Left;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
                 
                     // aktK4 holds 1-based values. A value of 1 selects KarakNames[0], and a value
@@ -418,7 +418,7 @@ namespace Horoscope
                     Grid.SetColumn(ctrPeF, 13);
                     ctrPeF.HorizontalAlignment = HorizontalAlignment.Center;
                     ctrPeF.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    ctrPeF.Margin = new Thickness(albd, 0, 0, 0);
+                    ctrPeF.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     ctrPeF.VerticalAlignment = VerticalAlignment.Center;
               
                     ctrPeF.Text = aktB[i].ToString();
@@ -426,12 +426,12 @@ namespace Horoscope
                 }
             }
             Border rectt = new Border();
-            // Without albc the Border keeps its default zero thickness and only wraps the table.
-            if (albc)
+            // Without BordersEnabled the Border keeps its default zero thickness and only wraps the table.
+            if (BordersEnabled)
             {
                 rectt.BorderThickness = new Thickness(1, 1, 1, 1);
                 rectt.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                rectt.CornerRadius = new CornerRadius(albg);
+                rectt.CornerRadius = new CornerRadius(BorderRadius);
             }
             // imgRow + 1 is the total row count: the header plus ten planet rows gives 11.
             AddVerticalRules(ref imgMrNorth, 0, imgRow + 1, 13);

@@ -49,7 +49,7 @@ namespace Horoscope {
           // contentPanel.Width and the block heights used below come from it.
           SetupColumnLayout (marginLeft, marginTop, marginRight, marginBottom, scale, pageHeight);
           
-          HeaderTexts = GlobalState.ExpandTemplateSegments (akum.GetString ("MatchingPredOptNm"), ref akum);
+          HeaderTexts = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("MatchingPredOptNm"), ref LanguageResources);
           
           DallaRa.Matrimony matrimony = new DallaRa.Matrimony ();
           
@@ -87,7 +87,7 @@ namespace Horoscope {
           // from 1 to 12. Index 0 is left unused by the planet-based lookups.
           short[] primaryHouses=new short[13], secondaryHouses=new short[13];
           
-          string[] severityNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroSeverityNm"), ref akum), reasonNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroReasonNm"), ref akum), ashtakootResultNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroAshtakootResultNm"), ref akum), vargaRelationshipNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroVargaRelationshipNm"), ref akum), houseNames = GlobalState.ExpandTemplateSegments (akum.GetString ("AstroHouseNm"), ref akum);
+          string[] severityNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroSeverityNm"), ref LanguageResources), reasonNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroReasonNm"), ref LanguageResources), ashtakootResultNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroAshtakootResultNm"), ref LanguageResources), vargaRelationshipNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroVargaRelationshipNm"), ref LanguageResources), houseNames = GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("AstroHouseNm"), ref LanguageResources);
           // Every lookup selects a single column of the "Matching" table by [Case] number. "Text1"
           // holds the body text, and where "Text" is also read it is printed as a lead-in before
           // the body.
@@ -107,8 +107,8 @@ namespace Horoscope {
           predictionBlock.Width=contentPanel.Width;
           predictionBlock.TextWrapping=TextWrapping.Wrap;
           predictionBlock.TextAlignment=TextAlignment.Justify;
-          predictionBlock.FontWeight = amsk (Fonts.zcj);
-          predictionBlock.FontStyle = amsj (Fonts.zcj);
+          predictionBlock.FontWeight = GetFontWeight (Fonts.zcj);
+          predictionBlock.FontStyle = GetFontStyle (Fonts.zcj);
           
           TextBlock spacer=new TextBlock();
           
@@ -256,7 +256,7 @@ namespace Horoscope {
                 
              }
              else if (section==2) {
-                sectionTitle=GlobalState.ExpandTemplateSegments (akum.GetString ("PrnMatchStr"), ref akum) [4];
+                sectionTitle=GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("PrnMatchStr"), ref LanguageResources) [4];
                 
                 // This call fills the Mars-affliction values for both charts through ref. Its
                 // return value, manglikResult, selects the branch of case 46 used at the end of
@@ -308,9 +308,9 @@ namespace Horoscope {
                       DallaRa.GlobalFunction.GetUserPredictionWithColumnName(query, tableName, columnName, ref userPrediction, ChartType);
                       predictionText+=DallaRa.GlobalFunction.gPredictionText.Replace ("<Position[MMarsHouseLagna(0)]>", houseNames[maleMarsHouse-1]);
                       // This Replace runs over the whole accumulated text. It fills the remedy
-                      // sign wherever it occurs, using akpr 1-based, so maleParihaarRasi must be 1
+                      // sign wherever it occurs, using RasiNames 1-based, so maleParihaarRasi must be 1
                       // or higher whenever this runs.
-                      predictionText=predictionText.Replace ("<Rasi[MPariharRasi(0)]>", akpr[maleParihaarRasi-1]) + "\r\n\r\n";
+                      predictionText=predictionText.Replace ("<Rasi[MPariharRasi(0)]>", RasiNames[maleParihaarRasi-1]) + "\r\n\r\n";
                    }
                    
                    if (maleHouseCondition>0) {
@@ -412,7 +412,7 @@ namespace Horoscope {
                       query="Select " + columnName + " from [" + tableName + "] where [Case]=7";
                       DallaRa.GlobalFunction.GetUserPredictionWithColumnName(query, tableName, columnName, ref userPrediction, ChartType);
                       // PlanetNames is indexed directly by the planet number with no -1, unlike
-                      // houseNames and akpr.
+                      // houseNames and RasiNames.
                       predictionText+=DallaRa.GlobalFunction.gPredictionText.Replace ("<Planet[MMYuti(0)]>", PlanetNames[maleMarsConjunctPlanet]) + "\r\n\r\n";
                    }
                    
@@ -465,9 +465,9 @@ namespace Horoscope {
                    }
                    
                    if (femaleParihaarCase>0) {
-                      // When akul is 0, the female remedy case number is shifted up by 13, which
+                      // When TransitFlag is 0, the female remedy case number is shifted up by 13, which
                       // selects a different group of rows in the table.
-                      if (akul==0) femaleParihaarCase+=13;
+                      if (TransitFlag==0) femaleParihaarCase+=13;
                       
                       columnName="Text";
                       query="Select " + columnName + " from [" + tableName + "] where [Case]=" + femaleParihaarCase;
@@ -482,7 +482,7 @@ namespace Horoscope {
                       // "\r\n\r\n" added below does not produce an extra blank line.
                       if (DallaRa.GlobalFunction.gPredictionText.EndsWith ("\r\n")) DallaRa.GlobalFunction.gPredictionText=DallaRa.GlobalFunction.gPredictionText.Substring (0, DallaRa.GlobalFunction.gPredictionText.Length-2);
                       predictionText+=DallaRa.GlobalFunction.gPredictionText.Replace ("<Position[FMarsHouseLagna(0)]>", houseNames[femaleMarsHouse-1]);
-                      predictionText=predictionText.Replace ("<Rasi[FPariharRasi(0)]>", akpr[femaleParihaarRasi-1]) + "\r\n\r\n";
+                      predictionText=predictionText.Replace ("<Rasi[FPariharRasi(0)]>", RasiNames[femaleParihaarRasi-1]) + "\r\n\r\n";
                    }
                    
                    if (femaleHouseCondition>0) {
@@ -805,7 +805,7 @@ namespace Horoscope {
                       columnName="Text1";
                       query="Select " + columnName + " from [" + tableName + "] where [Case]=55";
                       DallaRa.GlobalFunction.GetUserPredictionWithColumnName(query, tableName, columnName, ref userPrediction, ChartType);
-                      predictionText+=DallaRa.GlobalFunction.gPredictionText.Replace ("<Rasi[MMarsRasi(0)]>", akpr[maleRasis[3]-1]);
+                      predictionText+=DallaRa.GlobalFunction.gPredictionText.Replace ("<Rasi[MMarsRasi(0)]>", RasiNames[maleRasis[3]-1]);
                       
                       if (maleShift>0) {
                          columnName="Text1";
@@ -902,7 +902,7 @@ namespace Horoscope {
                       columnName="Text1";
                       query="Select " + columnName + " from [" + tableName + "] where [Case]=62";
                       DallaRa.GlobalFunction.GetUserPredictionWithColumnName(query, tableName, columnName, ref userPrediction, ChartType);
-                      predictionText+=DallaRa.GlobalFunction.gPredictionText.Replace ("<Rasi[FMarsRasi(0)]>", akpr[femaleRasis[3]-1]);
+                      predictionText+=DallaRa.GlobalFunction.gPredictionText.Replace ("<Rasi[FMarsRasi(0)]>", RasiNames[femaleRasis[3]-1]);
                       
                       if (femaleShift>0) {
                          columnName="Text1";
@@ -1156,7 +1156,7 @@ namespace Horoscope {
                 
              }
              else if (section==3) {
-                sectionTitle=GlobalState.ExpandTemplateSegments (akum.GetString ("PrnMatchStr"), ref akum) [5];
+                sectionTitle=GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("PrnMatchStr"), ref LanguageResources) [5];
                 
                 AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.zbm, marginLeft, marginRight, scale, pageHeight);
                 

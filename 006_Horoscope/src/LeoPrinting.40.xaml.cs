@@ -29,7 +29,7 @@ namespace Horoscope
         /// <summary>
         /// Builds the wide Ashtakavarga table and adds it to Page. The rows are a two-row title,
         /// the house header, one row per shown planet and a total row. The columns are planet
-        /// labels, twelve houses and a total. Rules and the frame are added only when albc is set.
+        /// labels, twelve houses and a total. Rules and the frame are added only when BordersEnabled is set.
         /// </summary>
         void RenderAshtakVargaWide(double left, double right, double top, double bottom, double widthUnits, double heightUnits)
         {
@@ -39,21 +39,21 @@ namespace Horoscope
             double bottomValue = (double)bottom;
             BaseOffset = 0;
 
-            amrt(widthUnits, heightUnits);
+            ComputeScale(widthUnits, heightUnits);
 
 
-            double leftOffset = amrx(leftValue);
-            double topOffset = amry(top);
+            double leftOffset = ScaleHorizontal(leftValue);
+            double topOffset = ScaleVertical(top);
 
             // Fonts use the smaller of the two factors. Sizes are truncated to int, so (10 + 2) *
             // 0.7 = 8.4 becomes 8.
-            double scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 
 
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -63,67 +63,67 @@ namespace Horoscope
             Grid main = new Grid
             {
 
-                Width = widthUnits * alci,
+                Width = widthUnits * WidthScale,
                 Height = heightUnits * HeightScale,
             };
 
             // There are fourteen columns: a wider label column, then twelve house columns and one
-            // total column of equal width, all proportional to alck. The title span of 14 and the
+            // total column of equal width, all proportional to PaddingUnit. The title span of 14 and the
             // loop bound of 13 depend on this count.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(55 * alck);
+            cd.Width = new GridLength(55 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * alck);
+            cd.Width = new GridLength(45 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             #endregion
@@ -156,7 +156,7 @@ namespace Horoscope
             // The outer grid gets the same size as the table grid; the Viewbox inside it then
             // scales the table to that box.
             bigchar.Margin = new Thickness(leftOffset, topOffset, rightValue, bottomValue);
-            bigchar.Width = widthUnits * alci;
+            bigchar.Width = widthUnits * WidthScale;
             bigchar.Height = heightUnits * HeightScale;
 
             bigchar.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -184,8 +184,8 @@ namespace Horoscope
             {
                 FontSize = (double)TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = amsk(Fonts.TextStyle06),
-                FontStyle = amsj(Fonts.TextStyle06),
+                FontWeight = GetFontWeight(Fonts.TextStyle06),
+                FontStyle = GetFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -198,11 +198,11 @@ namespace Horoscope
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
-            text.Text =  GlobalState.ExpandTemplateSegments( akum.GetString("PrnAshtakTableStr"), ref akum)[4];
+            text.Text =  GlobalState.ExpandTemplateSegments( LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[4];
             main.Children.Add(text);
             main.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             byte firstPlanet = 0;
             byte lastPlanet = 7;
@@ -237,13 +237,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 text.FontSize = (double)LabelFontSize;
                 text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = amsk(Fonts.TextStyle03);
-                text.FontStyle = amsj(Fonts.TextStyle03);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, 0, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 text.Text = PlanetNames2[order[planet]];
                 main.Children.Add(text);
             }
@@ -257,13 +257,13 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             text.FontSize = (double)LabelFontSize;
             text.FontFamily = Fonts.TextFamily03;
-            text.FontWeight = amsk(Fonts.TextStyle03);
-            text.FontStyle = amsj(Fonts.TextStyle03);
+            text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            text.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(text, (int)row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, 0, 0);
+            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             text.Text = Latitudes[2];
             main.Children.Add(text);
 
@@ -279,13 +279,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 text.FontSize = (double)HeaderFontSize;
                 text.FontFamily = Fonts.TextFamily08;
-                text.FontWeight = amsk(Fonts.TextStyle08);
-                text.FontStyle = amsj(Fonts.TextStyle08);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, (int)column);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(0, 0, albe, 0);
+                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 // Columns 1 to 12 are the houses, read from HouseNames[0] to [11]. Column 13 is
                 // the total column.
                 if (column < 13) 
@@ -304,13 +304,13 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    text.Margin = new Thickness(0, 0, albe, 0);
+                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     // order maps a display position to a planet index. The label loop uses the
                     // same mapping to pick the name, so a row's name and values refer to the same
                     // planet. Column 13 of the array is the per-planet total shown under
@@ -328,24 +328,24 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    text.Margin = new Thickness(0, 0, albe, 0);
+                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     text.Text = DallaRa.GlobalFunction.ActiveSet.Ekadhipatya[totalRow, column].ToString();
                     main.Children.Add(text);
                 }
 
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int lastColumn = 13;
                 // These indices follow the fixed row layout. Row 1 is the lower half of the title
                 // and row 2 is the header row. row - 1 is the last planet row, because row now
@@ -389,19 +389,19 @@ namespace Horoscope
             double bottomValue = (double)bottom;
             BaseOffset = 0;
 
-            amrt(widthUnits, heightUnits);
+            ComputeScale(widthUnits, heightUnits);
 
 
-            double leftOffset = amrx(leftValue);
-            double topOffset = amry(top);
+            double leftOffset = ScaleHorizontal(leftValue);
+            double topOffset = ScaleVertical(top);
 
-            double scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 
 
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -411,66 +411,66 @@ namespace Horoscope
             Grid main = new Grid
             {
 
-                Width = widthUnits * alci,
+                Width = widthUnits * WidthScale,
                 Height = heightUnits * HeightScale,
             };
 
-            // Widths are 44 then 32 per unit of alck, against 55 and 45 in the wide layout. There
+            // Widths are 44 then 32 per unit of PaddingUnit, against 55 and 45 in the wide layout. There
             // are still 14 columns, matching the spans and indices below.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(44 * alck);
+            cd.Width = new GridLength(44 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd= new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * alck);
+            cd.Width = new GridLength(32 * PaddingUnit);
             main.ColumnDefinitions.Add(cd);
 
             #endregion
@@ -499,7 +499,7 @@ namespace Horoscope
 
 
             bigchar.Margin = new Thickness(leftOffset, topOffset, rightValue, bottomValue);
-            bigchar.Width = widthUnits * alci;
+            bigchar.Width = widthUnits * WidthScale;
             bigchar.Height = heightUnits * HeightScale;
             bigchar.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -522,8 +522,8 @@ namespace Horoscope
             {
                 FontSize = (double)TitleFontSize2,
                 FontFamily = Fonts.TextFamily06,
-                FontWeight = amsk(Fonts.TextStyle06),
-                FontStyle = amsj(Fonts.TextStyle06),
+                FontWeight = GetFontWeight(Fonts.TextStyle06),
+                FontStyle = GetFontStyle(Fonts.TextStyle06),
                 HorizontalAlignment = System.Windows.HorizontalAlignment.Center,
                 VerticalAlignment = System.Windows.VerticalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03)
@@ -535,11 +535,11 @@ namespace Horoscope
             Grid.SetRowSpan(text, 2);
             Grid.SetColumn(text, 0);
             Grid.SetColumnSpan(text, 14);
-            text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum)[4];
+            text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources)[4];
             main.Children.Add(text);
             main.RowDefinitions.Add(new RowDefinition());
             row++;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             byte firstPlanet=0 ;
             byte lastPlanet = 7;
@@ -573,13 +573,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 text.FontSize = (double)LabelFontSize;
                 text.FontFamily = Fonts.TextFamily03;
-                text.FontWeight = amsk(Fonts.TextStyle03);
-                text.FontStyle = amsj(Fonts.TextStyle03);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, 0);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(albd, 0, 0, 0);
+                text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 text.Text = PlanetNames2[order[planet]];
                 main.Children.Add(text);
             }
@@ -591,13 +591,13 @@ namespace Horoscope
             text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             text.FontSize = (double)LabelFontSize;
             text.FontFamily = Fonts.TextFamily03;
-            text.FontWeight = amsk(Fonts.TextStyle03);
-            text.FontStyle = amsj(Fonts.TextStyle03);
+            text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            text.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(text, (int)row);
             Grid.SetColumn(text, 0);
             text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            text.Margin = new Thickness(albd, 0, 0, 0);
+            text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             text.Text = Latitudes[2];
             main.Children.Add(text);
 
@@ -611,13 +611,13 @@ namespace Horoscope
                 text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 text.FontSize = (double)HeaderFontSize;
                 text.FontFamily = Fonts.TextFamily08;
-                text.FontWeight = amsk(Fonts.TextStyle08);
-                text.FontStyle = amsj(Fonts.TextStyle08);
+                text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                text.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(text, (int)row);
                 Grid.SetColumn(text, (int)column);
                 text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                 text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                text.Margin = new Thickness(0, 0, albe, 0);
+                text.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 if (column < 13)
                 {
                     text.Text = HouseNames[column - 1];
@@ -634,12 +634,12 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    text.Margin = new Thickness(0, 0, albe, 0);
+                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     text.Text = DallaRa.GlobalFunction.ActiveSet.Ekadhipatya[order[planet], column].ToString();
                     main.Children.Add(text);
@@ -652,29 +652,29 @@ namespace Horoscope
                     text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     text.FontSize = (double)CellFontSize;
                     text.FontFamily = Fonts.TextFamily25;
-                    text.FontWeight = amsk(Fonts.TextStyle05);
-                    text.FontStyle = amsj(Fonts.TextStyle05);
+                    text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    text.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(text, (int)row);
                     Grid.SetColumn(text, (int)column);
                     text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    text.Margin = new Thickness(0, 0, albe, 0);
+                    text.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     text.Text = DallaRa.GlobalFunction.ActiveSet.Ekadhipatya[totalRow, column].ToString();
                     main.Children.Add(text);
                 }
                
             }
-            // When albc is false the border keeps the WPF default zero thickness, so it wraps the
+            // When BordersEnabled is false the border keeps the WPF default zero thickness, so it wraps the
             // grid without a visible frame.
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int lastColumn = 13;
-            // Here the rules are drawn whatever albc is; only the frame stroke depends on it. The
+            // Here the rules are drawn whatever BordersEnabled is; only the frame stroke depends on it. The
             // row indices follow the same layout as the wide table: 1, 2 and the last planet row.
             AddVerticalRules(ref main, (int)2, (int)row + 1, lastColumn);
             AddRowRules(ref main, new int[] { (int)1, (int)2, (int)row - 1 }, (int)lastColumn + 1, 3);

@@ -20,33 +20,33 @@ namespace Horoscope
       double right = py;
       double bottom = ps;
       BaseOffset = 0;
-      amrt(pZ, pX);
-      double x = amrx(left);
-      double y = amry(ph);
+      ComputeScale(pZ, pX);
+      double x = ScaleHorizontal(left);
+      double y = ScaleVertical(ph);
       double scale = paddingUnit;
-      // Font scale is capped at alcl, so a large paddingUnit cannot push text sizes past that
+      // Font scale is capped at MarginUnit, so a large paddingUnit cannot push text sizes past that
       // limit.
-      if (paddingUnit > alcl)
-        scale = alcl;
+      if (paddingUnit > MarginUnit)
+        scale = MarginUnit;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
       HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-      LabelFontSize = (int)((akub + Padding) * scale);
-      TitleFontSize2 = (int)((akty + Padding) * scale);
-      CellFontSize = (int)((akty + Padding) * scale);
+      LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+      TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+      CellFontSize = (int)((TitleBaseSize + Padding) * scale);
       // Only chart types 0 and 11 keep the full cell size. Every other chart type draws cells
       // three points smaller, before scaling.
       if (ChartType != 0 && ChartType != 11)
-        CellFontSize = (int)((akty - 3 + Padding) * scale);
+        CellFontSize = (int)((TitleBaseSize - 3 + Padding) * scale);
       // The instance is created and dropped at once; only its constructor runs.
       new CalculationHelpers();
       Latitudes = new string[10];
       Grid table = new Grid();
       // Slot 0 holds the option label. Slots 1 to 9 are filled below with planet names taken from
       // the dasha result.
-      Latitudes[0] = GlobalState.ExpandTemplateSegments(akum.GetString("GemsOptNm"), ref akum)[0];
-      HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourableGems"), ref akum);
-      StoneNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroAstFavStoneNm"), ref akum);
-      table.Width = pZ * alci;
+      Latitudes[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GemsOptNm"), ref LanguageResources)[0];
+      HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourableGems"), ref LanguageResources);
+      StoneNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroAstFavStoneNm"), ref LanguageResources);
+      table.Width = pZ * WidthScale;
       table.Height = pX * HeightScale;
       string days;
       ColumnDefinition column = new ColumnDefinition();
@@ -71,20 +71,20 @@ namespace Horoscope
       Viewbox box = new Viewbox();
       box.Stretch = Stretch.Uniform;
       holder.Margin = new Thickness(x, y, right, bottom);
-      holder.Width = pZ * alci;
+      holder.Width = pZ * WidthScale;
       holder.Height = pX * HeightScale;
       holder.HorizontalAlignment = HorizontalAlignment.Stretch;
       Grid.SetRow(box, 0);
       Grid.SetColumn(box, 0);
       box.HorizontalAlignment = HorizontalAlignment.Left;
       box.Stretch = Stretch.Fill;
-      akyo = new DallaRa.Dashas();
+      DashaData = new DallaRa.Dashas();
       double[] dashaData = null;
       int dashaCount = 0;
       // Planet indices are read from every second value of dashaData, starting at 21. So planets 1
       // to 9 read indices 21, 23, ... 37, and dashaData must hold at least 38 values.
       int index = 21;
-      akyo.CallDashaCalc(0, 0, 1, 0, ref dashaData, ref dashaCount);
+      DashaData.CallDashaCalc(0, 0, 1, 0, ref dashaData, ref dashaCount);
       for (int planet = 1; planet <= 9; planet++)
       {
         Latitudes[planet] = PlanetNames[(int)dashaData[index]];
@@ -100,8 +100,8 @@ namespace Horoscope
       cell = new TextBlock();
       cell.FontSize = CellFontSize;
       cell.FontFamily = Fonts.TextFamily25;
-      cell.FontWeight = amsk(Fonts.TextStyle06);
-      cell.FontStyle = amsj(Fonts.TextStyle06);
+      cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+      cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
       // The name banner starts one row above the current row and spans two rows and four columns,
       // so it covers both rows added so far.
       Grid.SetRow(cell, row - 1);
@@ -123,12 +123,12 @@ namespace Horoscope
           cell = new TextBlock();
           cell.FontSize = LabelFontSize;
           cell.FontFamily = Fonts.TextFamily03;
-          cell.FontWeight = amsk(Fonts.TextStyle03);
-          cell.FontStyle = amsj(Fonts.TextStyle03);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 0);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
-          cell.Margin = new Thickness(albd, 0, 0, 0);
+          cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
           cell.VerticalAlignment = VerticalAlignment.Center;
           cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
           cell.Text = HeaderTexts[index];
@@ -141,13 +141,13 @@ namespace Horoscope
         cell = new TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 1);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-        cell.Margin = new Thickness(albd, 0, 0, 0);
+        cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
         cell.VerticalAlignment = VerticalAlignment.Center;
         cell.Text = StoneNames[gems[index][0]];
         table.Children.Add(cell);
@@ -170,12 +170,12 @@ namespace Horoscope
         cell = new TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 2);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
-        cell.Margin = new Thickness(albd, 0, 0, 0);
+        cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
         cell.VerticalAlignment = VerticalAlignment.Center;
         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         cell.Text = days;
@@ -191,12 +191,12 @@ namespace Horoscope
         cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         Grid.SetRow(cell, row);
         Grid.SetColumn(cell, 0);
         cell.HorizontalAlignment = HorizontalAlignment.Left;
-        cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lFavourabllepoints2"), ref akum)[1] + akth;
+        cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lFavourabllepoints2"), ref LanguageResources)[1] + Colon;
         table.Children.Add(cell);
         for (index = 3; index <= gemCount; index++)
         {
@@ -210,14 +210,14 @@ namespace Horoscope
           cell = new TextBlock();
           cell.FontSize = SmallFontSize2;
           cell.FontFamily = Fonts.TextFamily05;
-          cell.FontWeight = amsk(Fonts.TextStyle05);
-          cell.FontStyle = amsj(Fonts.TextStyle05);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 1);
           Grid.SetColumnSpan(cell, 1);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
           cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-          cell.Margin = new Thickness(albd, 0, 0, 0);
+          cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
           cell.VerticalAlignment = VerticalAlignment.Center;
           cell.Text = StoneNames[gems[index][0]];
           table.Children.Add(cell);
@@ -235,24 +235,24 @@ namespace Horoscope
           cell = new TextBlock();
           cell.FontSize = SmallFontSize2;
           cell.FontFamily = Fonts.TextFamily05;
-          cell.FontWeight = amsk(Fonts.TextStyle05);
-          cell.FontStyle = amsj(Fonts.TextStyle05);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
           Grid.SetRow(cell, row);
           Grid.SetColumn(cell, 2);
           cell.HorizontalAlignment = HorizontalAlignment.Left;
-          cell.Margin = new Thickness(albd, 0, 0, 0);
+          cell.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
           cell.VerticalAlignment = VerticalAlignment.Center;
           cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
           cell.Text = days;
           table.Children.Add(cell);
         }
       }
-      if (albc)
+      if (BordersEnabled)
       {
         Border border = new Border();
         border.BorderThickness = new Thickness(1, 1, 1, 1);
         border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        border.CornerRadius = new CornerRadius(albg);
+        border.CornerRadius = new CornerRadius(BorderRadius);
         // Rules start at grid row 2, below the two banner rows. The range runs to the last filled
         // row, so it must be computed after every row has been added.
         int firstRow = 2;
@@ -294,8 +294,8 @@ namespace Horoscope
       predictionBlock.Width = contentPanel.Width;
       predictionBlock.TextWrapping = TextWrapping.Wrap;
       predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-      predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       // The first call produces the heading text. All trailing CRLF pairs are removed so the
       // heading has no blank lines under it.
       prediction.GetReadingKaalSarp(ChartType, false, 3);
@@ -469,8 +469,8 @@ namespace Horoscope
       predictionBlock.Width = contentPanel.Width;
       predictionBlock.TextWrapping = TextWrapping.Wrap;
       predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-      predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       string line, fitted;
       string[] separators = new string[] { "\r\n" };
       for (byte kind = 0; kind < 3; kind++)
@@ -553,8 +553,8 @@ namespace Horoscope
       predictionBlock.Width = contentPanel.Width;
       predictionBlock.TextWrapping = TextWrapping.Wrap;
       predictionBlock.TextAlignment = TextAlignment.Justify;
-      predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-      predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+      predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       TextBlock spacer = new TextBlock();
       int consumed = 0;
       ResetMeasure();
@@ -637,7 +637,7 @@ namespace Horoscope
       ThemePalette theme = GlobalState.LoadFontSchemeWithCount();
       // Resources are reloaded before the heading is drawn. The language-specific resource is
       // reselected afterwards, so later pages use it.
-      akum = GlobalState.GetCurrentResourceManager();
+      LanguageResources = GlobalState.GetCurrentResourceManager();
       LoadResourceStrings();
       title = title + " " + Separator + " " + subtitle;
       AddCenteredText(theme.TextFamily09, title, px, py, ph, ps, pZ, pX);

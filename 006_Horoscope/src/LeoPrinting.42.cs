@@ -14,9 +14,9 @@ namespace Horoscope
 		{
 			// Added only when absent, so building the page again does not insert the same element
 			// twice.
-			if (!aldc.Contains(albr))
+			if (!RenderedKeys.Contains(albr))
 			{
-				aldc.Add(albr);
+				RenderedKeys.Add(albr);
 			}
 			// A prediction from TryPrintEditedPrediction takes precedence. The computed dasa
 			// forecast below is built only when that call returns false.
@@ -30,15 +30,15 @@ namespace Horoscope
 				string[] femaleDasaDates = new string[10];
 				short[] femaleDasaPlanets = new short[9];
 				Prediction prediction = new Prediction();
-				akyo = new Dashas();
+				DashaData = new Dashas();
 				// ActiveSet is cleared and then set to one partner's set before each
 				// CallDashaPredictionCalc. Each call therefore runs against that partner's chart.
 				GlobalFunction.ActiveSet = null;
 				GlobalFunction.ActiveSet = GlobalFunction.MaleSet;
-				akyo.CallDashaPredictionCalc(1, 0 , ref maleDasaValues, ref startDasaRetnCode, ref maleDasaDates, ref maleDasaPlanets, 1);
+				DashaData.CallDashaPredictionCalc(1, 0 , ref maleDasaValues, ref startDasaRetnCode, ref maleDasaDates, ref maleDasaPlanets, 1);
 				GlobalFunction.ActiveSet = null;
 				GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
-				akyo.CallDashaPredictionCalc(1, 0 , ref femaleDasaValues, ref startDasaRetnCode, ref femaleDasaDates, ref femaleDasaPlanets, 1);
+				DashaData.CallDashaPredictionCalc(1, 0 , ref femaleDasaValues, ref startDasaRetnCode, ref femaleDasaDates, ref femaleDasaPlanets, 1);
 				int lKVarshYear = GlobalFunction.LKVarshYear;
 				int startIndex = 0;
 				int endIndex = 0;
@@ -89,15 +89,15 @@ namespace Horoscope
 				string[] lines = null;
 				string outputText = "";
 				SetupColumnLayout(originX, originY, left, right , top, bottom);
-				string aHeader = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[11];
-				akyc = new StackPanel();
-				akye = new TextBlock();
-				akye.Height = BlockHeight2;
-				akye.Width = akyd.Width;
-				akye.TextWrapping = TextWrapping.Wrap;
-				akye.TextAlignment = TextAlignment.Justify;
-				akye.FontWeight = amsk(Fonts.TextStyle11);
-				akye.FontStyle = amsj(Fonts.TextStyle11);
+				string aHeader = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[11];
+				SectionStack = new StackPanel();
+				PredictionBlock = new TextBlock();
+				PredictionBlock.Height = BlockHeight2;
+				PredictionBlock.Width = ContentPanel.Width;
+				PredictionBlock.TextWrapping = TextWrapping.Wrap;
+				PredictionBlock.TextAlignment = TextAlignment.Justify;
+				PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+				PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 				ResetMeasure();
 				// Pass 0 prints the male set and pass 1 the female set. The index range used by
 				// each pass comes from that partner's own dates.
@@ -116,7 +116,7 @@ namespace Horoscope
 							prediction.GetDasaReading(2, ChartType, dasaIndex, maleDasaPlanets, maleDasaValues);
 							// The resource manager and strings are reloaded after each reading,
 							// before the heading text is filled in.
-							akum = GlobalState.GetCurrentResourceManager();
+							LanguageResources = GlobalState.GetCurrentResourceManager();
 							LoadResourceStrings();
 							SetMahaDasaString2(maleDasaDates, dasaIndex);
 							outputText = outputText.Replace("<Planet1>", PlanetNames[maleDasaPlanets[dasaIndex]]);
@@ -126,12 +126,12 @@ namespace Horoscope
 							GlobalFunction.ActiveSet = null;
 							GlobalFunction.ActiveSet = GlobalFunction.FemaleSet;
 							prediction.GetDasaReading(2, ChartType, dasaIndex, femaleDasaPlanets, femaleDasaValues);
-							akum = GlobalState.GetCurrentResourceManager();
+							LanguageResources = GlobalState.GetCurrentResourceManager();
 							LoadResourceStrings();
 							SetMahaDasaString2(femaleDasaDates, dasaIndex);
 							outputText = outputText.Replace("<Planet1>", PlanetNames[femaleDasaPlanets[dasaIndex]]);
 						}
-						AddCenteredSection(GlobalFunction.ActiveSet.Name, top * alck , Fonts.TextFamily25, originX, left, top, bottom);
+						AddCenteredSection(GlobalFunction.ActiveSet.Name, top * PaddingUnit , Fonts.TextFamily25, originX, left, top, bottom);
 						ThemePalette palette = default(ThemePalette);
 						palette = GlobalState.LoadFontSchemeWithCount();
 						if (GlobalFunction.PredictionFontFamily == 1)
@@ -142,10 +142,10 @@ namespace Horoscope
 						{
 							PredictionFont = palette.TextFamily16;
 						}
-						AddHeadingBlock(outputText, top * alck , palette.TextFamily04, originX, left, top, bottom);
+						AddHeadingBlock(outputText, top * PaddingUnit , palette.TextFamily04, originX, left, top, bottom);
 						// Chart types other than 0 and 11 use a cell font four points smaller
 						// before scaling.
-						CellFontSize = ((ChartType != 0 && ChartType != 11) ? ((int)((akue - 4) * FontScale)) : ((int)(akue * FontScale)));
+						CellFontSize = ((ChartType != 0 && ChartType != 11) ? ((int)((TitleFontBase - 4) * FontScale)) : ((int)(TitleFontBase * FontScale)));
 						outputText = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 2);
 						if (personIndex == 0)
 						{
@@ -155,7 +155,7 @@ namespace Horoscope
 						{
 							outputText = outputText.Replace("<Date1>", femaleDasaDates[dasaIndex]).Replace("<Date2>", femaleDasaDates[dasaIndex + 1]);
 						}
-						AddSizedSection(outputText, top * alck , palette.TextFamily25, CellFontSize, originX, left, top, bottom);
+						AddSizedSection(outputText, top * PaddingUnit , palette.TextFamily25, CellFontSize, originX, left, top, bottom);
 						// Trailing CRLF pairs are stripped so the split does not produce empty
 						// final lines that would be counted as blank output.
 						while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -181,7 +181,7 @@ namespace Horoscope
 							{
 								if (remainingText.Length > 0)
 								{
-									AppendFittedLine(top * alck , BlockHeight2, remainingText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+									AppendFittedLine(top * PaddingUnit , BlockHeight2, remainingText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
 								}
 								else
 								{
@@ -189,7 +189,7 @@ namespace Horoscope
 								}
 								// qdx returns how many characters of the line fit. Only those
 								// characters are removed, and the rest goes on to a new page.
-								int consumed = TextLayout.qdx(outputText, remainingText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+								int consumed = TextLayout.qdx(outputText, remainingText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 								remainingText = remainingText.Substring(consumed);
 								// The loop stops when the line is used up. It also moves to a new
 								// page when OverflowState is 100 and this is not the last line.
@@ -208,8 +208,8 @@ namespace Horoscope
 					spacer.FontSize = 6.0 * FontScale;
 					spacer.Text = outputText;
 					spacer.LineHeight = LineSpacing * FontScale / 2.0;
-					spacer.Width = akyd.Width;
-					akye.Inlines.Add(spacer);
+					spacer.Width = ContentPanel.Width;
+					PredictionBlock.Inlines.Add(spacer);
 					// At the end of the first pass the range is recomputed from the female dates,
 					// ready for the second pass.
 					for (int j = 0; j < 9; j++)
@@ -252,9 +252,9 @@ namespace Horoscope
 				}
 				// Resources are switched back by language only after both partners are printed.
 				SelectResourceByLanguage();
-				akyc.Children.Add(akye);
-				akyd.Children.Add(akyc);
-				Page.Children.Add(akyd);
+				SectionStack.Children.Add(PredictionBlock);
+				ContentPanel.Children.Add(SectionStack);
+				Page.Children.Add(ContentPanel);
 			}
 		}
 
@@ -268,18 +268,18 @@ namespace Horoscope
 				return;
 			}
 			BaseOffset = 0;
-			amrt(width, height);
-			double marginX = amrx(leftEdge);
-			double marginY = amry(top);
-			double scale = alci;
-			// The larger of alci and HeightScale is used as the scale, so fonts follow whichever
+			ComputeScale(width, height);
+			double marginX = ScaleHorizontal(leftEdge);
+			double marginY = ScaleVertical(top);
+			double scale = WidthScale;
+			// The larger of WidthScale and HeightScale is used as the scale, so fonts follow whichever
 			// dimension grows more.
-			if (HeightScale > alci)
+			if (HeightScale > WidthScale)
 			{
 				scale = HeightScale;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-			TitleFontSize = (int)((akty + Padding) * scale);
+			TitleFontSize = (int)((TitleBaseSize + Padding) * scale);
 			Grid chartGrid = new Grid();
 			RowDefinition titleRow = new RowDefinition();
 			// The title row is fixed at the title font size plus 2. The graph row takes the
@@ -288,14 +288,14 @@ namespace Horoscope
 			chartGrid.RowDefinitions.Add(titleRow);
 			chartGrid.RowDefinitions.Add(new RowDefinition());
 			chartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-			chartGrid.Width = width * alci;
+			chartGrid.Width = width * WidthScale;
 			chartGrid.Height = height * HeightScale;
 			StackPanel stackPanel = new StackPanel();
 			Grid outerGrid = new Grid();
 			outerGrid.RowDefinitions.Add(new RowDefinition());
 			outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			outerGrid.Margin = new Thickness(marginX, marginY, rightEdge, bottomEdge);
-			outerGrid.Width = width * alci;
+			outerGrid.Width = width * WidthScale;
 			outerGrid.Height = height * HeightScale;
 			outerGrid.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(chartGrid, 0);
@@ -357,12 +357,12 @@ namespace Horoscope
 			graph.SetGraphCategory(1);
 			graph.SetChartType(chartType);
 			graph.SetDisplayMode(displayMode);
-			graph.SetLineOneText(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[2]);
-			graph.SetLineTwoText(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[3]);
+			graph.SetLineOneText(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[2]);
+			graph.SetLineTwoText(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[3]);
 			graph.SetBirthDate(startDay);
 			graph.SetAddedDayCount(1);
 			graph.SetMonthlyDayCount(daysInMonth);
-			graph.ShowAstroGraph(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
+			graph.ShowAstroGraph(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
 			stackPanel.Children.Add(graph);
 			viewbox.Child = stackPanel;
 			chartGrid.Children.Add(viewbox);

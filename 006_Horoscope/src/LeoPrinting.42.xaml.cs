@@ -27,10 +27,10 @@ namespace Horoscope
         private void PrintAspectPage(double left, double right, double top, double bottom,
         double width, double height)
         {
-            string aspectTemplate = akum.GetString("PrnAspectStr");
+            string aspectTemplate = LanguageResources.GetString("PrnAspectStr");
             // Segment 4 of the template is the page title. The grid title uses segment 3 of the
             // same template.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectTemplate, ref akum)[4],
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(aspectTemplate, ref LanguageResources)[4],
                 left, right, top, bottom, width, height);
         }
 
@@ -38,34 +38,34 @@ namespace Horoscope
         double width, double height, int firstAspect)
         {
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
-            // The smaller of alck and alcl is used as the scale, so fonts shrink to fit the
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
+            // The smaller of PaddingUnit and MarginUnit is used as the scale, so fonts shrink to fit the
             // tighter dimension.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The int cast truncates the size. For example, (10 + 2) * 0.75 gives 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             // There are seven columns: column 0 holds the planet labels and columns 1 to 6 hold
             // this half's six aspects.
             for (int c = 0; c < 7; c++)
             {
                 ColumnDefinition columnDef = new ColumnDefinition();
-                // The column width is scaled by alck alone, not by the clamped scale used for the
+                // The column width is scaled by PaddingUnit alone, not by the clamped scale used for the
                 // fonts.
-                columnDef.Width = new GridLength(60 * alck);
+                columnDef.Width = new GridLength(60 * PaddingUnit);
                 table.ColumnDefinitions.Add(columnDef);
             }
 
@@ -80,7 +80,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox box = new Viewbox();
             container.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -99,9 +99,9 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             TextBlock title = AddCell(table,
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[3],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[3],
                 GlobalState.DefaultScheme.ThemeColor03, TitleFontSize2, Fonts.TextFamily06,
-                amsk(Fonts.TextStyle06), amsj(Fonts.TextStyle06), row - 1, 0);
+                GetFontWeight(Fonts.TextStyle06), GetFontStyle(Fonts.TextStyle06), row - 1, 0);
             // The title cell is placed at row - 1, which is 0, and spans rows 0 and 1 across all
             // seven columns.
             Grid.SetRowSpan(title, 2);
@@ -112,7 +112,7 @@ namespace Horoscope
             table.RowDefinitions.Add(new RowDefinition());
             row++;
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
 
             // Planets are numbered from 1 to 12, so PlanetNames2 and PlanetDegree are read from
             // index 1. Each planet takes two rows, a name row and a degree row, which fills rows 4
@@ -123,13 +123,13 @@ namespace Horoscope
                 row++;
                 AddCell(table, PlanetNames2[planet],
                     GlobalState.DefaultScheme.ThemeColor05, LabelFontSize, Fonts.TextFamily03,
-                    amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), row, 0);
+                    GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), row, 0);
 
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
                 AddCell(table, string.Format("{0:F2}", DallaRa.GlobalFunction.ActiveSet.PlanetDegree[planet]),
                     GlobalState.DefaultScheme.ThemeColor05, CellFontSize, Fonts.TextFamily25,
-                    amsk(Fonts.TextStyle03), amsj(Fonts.TextStyle03), row, 0);
+                    GetFontWeight(Fonts.TextStyle03), GetFontStyle(Fonts.TextStyle03), row, 0);
             }
 
             // Row numbering restarts at 2 for each aspect column so that the header and position
@@ -144,35 +144,35 @@ namespace Horoscope
                 // aspects and orbs arrays are indexed by the aspect number itself.
                 AddCell(table, Latitudes[aspect - 1],
                     GlobalState.DefaultScheme.ThemeColor03, HeaderFontSize, Fonts.TextFamily08,
-                    amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), row, column);
+                    GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), row, column);
 
                 row++;
                 AddCell(table, string.Format("{0:F2}", positions[aspect]),
                     GlobalState.DefaultScheme.ThemeColor03, CellFontSize, Fonts.TextFamily25,
-                    amsk(Fonts.TextStyle08), amsj(Fonts.TextStyle08), row, column);
+                    GetFontWeight(Fonts.TextStyle08), GetFontStyle(Fonts.TextStyle08), row, column);
 
                 for (int planet = 1; planet <= 12; planet++)
                 {
                     row++;
                     AddCell(table, signNames[aspects[planet][aspect]],
                         GlobalState.DefaultScheme.ThemeColor10, SmallFontSize2, Fonts.TextFamily05,
-                        amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), row, column);
+                        GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, column);
 
                     row++;
                     AddCell(table, string.Format("{0:F2}", orbs[planet][aspect]),
                         GlobalState.DefaultScheme.ThemeColor10, CellFontSize, Fonts.TextFamily25,
-                        amsk(Fonts.TextStyle05), amsj(Fonts.TextStyle05), row, column);
+                        GetFontWeight(Fonts.TextStyle05), GetFontStyle(Fonts.TextStyle05), row, column);
                 }
             }
 
             Border frame = new Border();
-            // Without albc, the border is created with no thickness or brush, so it only wraps the
+            // Without BordersEnabled, the border is created with no thickness or brush, so it only wraps the
             // table.
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int lastColumn = 6;

@@ -22,72 +22,72 @@ namespace Horoscope
             double bl = b;
             double ed = e;
             double sd = s;
-            // BaseOffset is zeroed before amrt(@as, by) runs, and the left and top margins below
-            // come from amrx and amry after that call.
+            // BaseOffset is zeroed before ComputeScale(@as, by) runs, and the left and top margins below
+            // come from ScaleHorizontal and ScaleVertical after that call.
             BaseOffset = 0;
-            amrt(@as, by);
-            double bk = amrx(bl);
-            double pk = amry(p);
-            // The font scale is the smaller of alck and alcl, so text never grows past either
-            // factor. Column widths below still use alck alone.
-            double nw = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(@as, by);
+            double bk = ScaleHorizontal(bl);
+            double pk = ScaleVertical(p);
+            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
+            // factor. Column widths below still use PaddingUnit alone.
+            double nw = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                nw = this.alcl;
+                nw = this.MarginUnit;
             }
             // The cast to int truncates. For example, with a base of 10, a Padding of 1 and nw =
             // 0.75, 11 * 0.75 = 8.25 gives a font size of 8.
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * nw);
             this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * nw);
-            this.LabelFontSize = (int)((this.akub + this.Padding) * nw);
-            this.TitleFontSize2 = (int)((this.akty + this.Padding) * nw);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * nw);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * nw);
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
-            gd.Width = @as * this.alci;
+            gd.Width = @as * this.WidthScale;
             gd.Height = by * this.HeightScale;
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            // Column 0 is 52 * alck wide for the labels, and the twelve aspect columns are 49 *
-            // alck each. This column count must match the span of 13 used by the title.
-            cd.Width = new GridLength(52 * this.alck);
+            // Column 0 is 52 * PaddingUnit wide for the labels, and the twelve aspect columns are 49 *
+            // PaddingUnit each. This column count must match the span of 13 used by the title.
+            cd.Width = new GridLength(52 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.alck);
+            cd.Width = new GridLength(49 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
 
             TextBlock tx;
@@ -105,10 +105,10 @@ namespace Horoscope
             grd.ColumnDefinitions.Add(new ColumnDefinition());
 
             System.Windows.Controls.Viewbox img = new System.Windows.Controls.Viewbox();
-            // Only the left and top margins pass through amrx and amry. The right and bottom
+            // Only the left and top margins pass through ScaleHorizontal and ScaleVertical. The right and bottom
             // margins use e and s as they were given.
             grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
-            grd.Width = @as * this.alci;
+            grd.Width = @as * this.WidthScale;
             grd.Height = by * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(img, 0);
@@ -133,8 +133,8 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = this.TitleFontSize2;
             tx.FontFamily = this.Fonts.TextFamily06;
-            tx.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            tx.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -145,7 +145,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             System.Windows.Controls.Grid.SetColumnSpan(tx, 13);
             // Segment 5, the sixth one, of the expanded PrnAspectStr template is the title text.
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[5];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[5];
             gd.Children.Add(tx);
 
             gd.RowDefinitions.Add(new RowDefinition());
@@ -155,7 +155,7 @@ namespace Horoscope
             cic++;
             // Latitudes is read with a zero-based index (cpg - 1), unlike the one-based planet
             // arrays, so it needs at least 12 entries here.
-            this.Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
             int cpg;
             cpg = 1;
             // Each planet takes two rows: its name on even rows 4, 6 and so on up to 26, and its
@@ -170,8 +170,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = this.LabelFontSize;
                 tx.FontFamily = this.Fonts.TextFamily03;
-                tx.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                tx.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -188,8 +188,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = amsk(Fonts.TextStyle03);
-                yu.FontStyle = amsj(Fonts.TextStyle03);
+                yu.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                yu.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, 0);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -213,8 +213,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = this.HeaderFontSize;
                 tx.FontFamily = this.Fonts.TextFamily08;
-                tx.FontWeight = this.amsk(this.Fonts.TextStyle08);
-                tx.FontStyle = this.amsj(this.Fonts.TextStyle08);
+                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, cpg);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -229,8 +229,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = amsk(Fonts.TextStyle08);
-                yu.FontStyle = amsj(Fonts.TextStyle08);
+                yu.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                yu.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, cpg);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -250,8 +250,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = this.SmallFontSize2;
                     tx.FontFamily = this.Fonts.TextFamily05;
-                    tx.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    tx.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(tx, cic);
                     System.Windows.Controls.Grid.SetColumn(tx, cpg);
                     tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -268,8 +268,8 @@ namespace Horoscope
                     yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     yu.FontSize = this.CellFontSize;
                     yu.FontFamily = Fonts.TextFamily25;
-                    yu.FontWeight = amsk(Fonts.TextStyle05);
-                    yu.FontStyle = amsj(Fonts.TextStyle05);
+                    yu.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    yu.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(yu, cic);
                     System.Windows.Controls.Grid.SetColumn(yu, cpg);
                     yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -283,13 +283,13 @@ namespace Horoscope
 
 
             Border bd = new Border();
-            // If albc is false, the Border stays in the tree with no thickness, brush or corner
+            // If BordersEnabled is false, the Border stays in the tree with no thickness, brush or corner
             // radius and only wraps the grid.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 bd.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bd.CornerRadius = new CornerRadius(albg);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // The rules below rely on cic being the last row index (27), so cic + 1 is the total
@@ -320,48 +320,48 @@ namespace Horoscope
             double ed = e;
             double sd = s;
             BaseOffset = 0;
-            amrt(@as, by);
-            double bk = amrx(bl);
-            double pk = amry(p);
-            // The font scale is the smaller of alck and alcl, the same as in the full table.
-            double nw = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(@as, by);
+            double bk = ScaleHorizontal(bl);
+            double pk = ScaleVertical(p);
+            // The font scale is the smaller of PaddingUnit and MarginUnit, the same as in the full table.
+            double nw = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                nw = this.alcl;
+                nw = this.MarginUnit;
             }
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * nw);
             this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * nw);
-            this.LabelFontSize = (int)((this.akub + this.Padding) * nw);
-            this.TitleFontSize2 = (int)((this.akty + this.Padding) * nw);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * nw);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * nw);
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * nw);
             System.Windows.Controls.Grid gd;
             gd = new Grid();
-            gd.Width = @as * this.alci;
+            gd.Width = @as * this.WidthScale;
             gd.Height = by * this.HeightScale;
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            // All seven columns are 60 * alck wide, label column included, which is wider than in
+            // All seven columns are 60 * PaddingUnit wide, label column included, which is wider than in
             // the full table. The column count must match the title span of 7.
-            cd.Width = new GridLength(60 * this.alck);
+            cd.Width = new GridLength(60 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.alck);
+            cd.Width = new GridLength(60 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.alck);
+            cd.Width = new GridLength(60 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.alck);
+            cd.Width = new GridLength(60 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.alck);
+            cd.Width = new GridLength(60 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.alck);
+            cd.Width = new GridLength(60 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.alck);
+            cd.Width = new GridLength(60 * this.PaddingUnit);
             gd.ColumnDefinitions.Add(cd);
 
 
@@ -379,10 +379,10 @@ namespace Horoscope
             grd.ColumnDefinitions.Add(new ColumnDefinition());
 
             System.Windows.Controls.Viewbox img = new System.Windows.Controls.Viewbox();
-            // Only the left and top margins go through amrx and amry. The right and bottom margins
+            // Only the left and top margins go through ScaleHorizontal and ScaleVertical. The right and bottom margins
             // use e and s unchanged.
             grd.Margin = new System.Windows.Thickness(bk, pk, ed, sd);
-            grd.Width = @as * this.alci;
+            grd.Width = @as * this.WidthScale;
             grd.Height = by * this.HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(img, 0);
@@ -405,8 +405,8 @@ namespace Horoscope
             tx = new TextBlock();
             tx.FontSize = this.TitleFontSize2;
             tx.FontFamily = this.Fonts.TextFamily06;
-            tx.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            tx.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -416,7 +416,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn(tx, 0);
             System.Windows.Controls.Grid.SetColumnSpan(tx, 7);
             // Segment 5 of the expanded PrnAspectStr template is the title text.
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[5];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[5];
             gd.Children.Add(tx);
 
             gd.RowDefinitions.Add(new RowDefinition());
@@ -425,7 +425,7 @@ namespace Horoscope
             gd.RowDefinitions.Add(new RowDefinition());
             cic++;
             // Only Latitudes[0] to Latitudes[5] are read in this layout.
-            this.Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
             int cpg;
             cpg = 1;
             // This adds 24 rows for planet names and degrees, rows 4 to 27, and leaves cic at 27.
@@ -439,8 +439,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = this.LabelFontSize;
                 tx.FontFamily = this.Fonts.TextFamily03;
-                tx.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                tx.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -455,8 +455,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = amsk(Fonts.TextStyle03);
-                yu.FontStyle = amsj(Fonts.TextStyle03);
+                yu.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                yu.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, 0);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -478,8 +478,8 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = this.HeaderFontSize;
                 tx.FontFamily = this.Fonts.TextFamily08;
-                tx.FontWeight = this.amsk(this.Fonts.TextStyle08);
-                tx.FontStyle = this.amsj(this.Fonts.TextStyle08);
+                tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+                tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(tx, cic);
                 System.Windows.Controls.Grid.SetColumn(tx, cpg);
                 tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -494,8 +494,8 @@ namespace Horoscope
                 yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 yu.FontSize = this.CellFontSize;
                 yu.FontFamily = Fonts.TextFamily25;
-                yu.FontWeight = amsk(Fonts.TextStyle08);
-                yu.FontStyle = amsj(Fonts.TextStyle08);
+                yu.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                yu.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(yu, cic);
                 System.Windows.Controls.Grid.SetColumn(yu, cpg);
                 yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -514,8 +514,8 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = this.SmallFontSize2;
                     tx.FontFamily = this.Fonts.TextFamily05;
-                    tx.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    tx.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    tx.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    tx.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(tx, cic);
                     System.Windows.Controls.Grid.SetColumn(tx, cpg);
                     tx.HorizontalAlignment = HorizontalAlignment.Center;
@@ -531,8 +531,8 @@ namespace Horoscope
                     yu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     yu.FontSize = this.CellFontSize;
                     yu.FontFamily = Fonts.TextFamily25;
-                    yu.FontWeight = amsk(Fonts.TextStyle05);
-                    yu.FontStyle = amsj(Fonts.TextStyle05);
+                    yu.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    yu.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     System.Windows.Controls.Grid.SetRow(yu, cic);
                     System.Windows.Controls.Grid.SetColumn(yu, cpg);
                     yu.HorizontalAlignment = HorizontalAlignment.Center;
@@ -546,11 +546,11 @@ namespace Horoscope
 
 
             Border bd = new Border();
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 bd.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bd.CornerRadius = new CornerRadius(albg);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // cl = 6 aspect columns plus the label column matches the seven ColumnDefinitions, and

@@ -27,53 +27,53 @@ namespace Horoscope
 			double leftMargin, topMargin, scale;
 
 			BaseOffset = 0;
-			amrt(width, height);
-			leftMargin = amrx(leftPos);
-			topMargin = amry(top);
+			ComputeScale(width, height);
+			leftMargin = ScaleHorizontal(leftPos);
+			topMargin = ScaleVertical(top);
 
-			// The font scale is the smaller of alck and alcl. Column widths below still use alck
+			// The font scale is the smaller of PaddingUnit and MarginUnit. Column widths below still use PaddingUnit
 			// alone.
-			scale = alck;
-			if(alck > alcl)
-				scale = alcl;
+			scale = PaddingUnit;
+			if(PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 			// Sizes are truncated to whole points, so with a sum of 12 and a scale of 0.75 the
 			// size is 9. A small scale can give 0.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
 			System.Windows.Controls.Grid table = new Grid();
-			table.Width = width * alci;
+			table.Width = width * WidthScale;
 			table.Height = height * HeightScale;
 
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			System.Windows.Controls.TextBlock text;
@@ -87,7 +87,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			System.Windows.Controls.Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -109,8 +109,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = TitleFontSize2;
 			text.FontFamily = Fonts.TextFamily06;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -120,14 +120,14 @@ namespace Horoscope
 			System.Windows.Controls.Grid.SetRowSpan(text, 2);
 			System.Windows.Controls.Grid.SetColumn(text, 0);
 			System.Windows.Controls.Grid.SetColumnSpan(text, 7);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[5];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[5];
 			table.Children.Add(text);
 
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
 			// Planets are indexed 1 to 12, so PlanetNames2 and PlanetDegree need index 12 and
 			// index 0 is not shown. Each planet takes two rows, its name then its degree, which
 			// fills rows 4 to 27 of column 0.
@@ -138,8 +138,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.FontSize = LabelFontSize;
 				text.FontFamily = Fonts.TextFamily03;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -154,8 +154,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -174,8 +174,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				text.FontSize = HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -190,8 +190,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -208,8 +208,8 @@ namespace Horoscope
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					text.FontSize = SmallFontSize2;
 					text.FontFamily = Fonts.TextFamily05;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					System.Windows.Controls.Grid.SetRow(text, row);
 					System.Windows.Controls.Grid.SetColumn(text, col);
 					text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -224,8 +224,8 @@ namespace Horoscope
 					text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 					text.FontSize = CellFontSize;
 					text.FontFamily = Fonts.TextFamily25;
-					text.FontWeight = amsk(Fonts.TextStyle05);
-					text.FontStyle = amsj(Fonts.TextStyle05);
+					text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					System.Windows.Controls.Grid.SetRow(text, row);
 					System.Windows.Controls.Grid.SetColumn(text, col);
 					text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -236,10 +236,10 @@ namespace Horoscope
 			}
 
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			if(albc == true) {
+			if(BordersEnabled == true) {
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int lastColumn = 6;
 			// row + 1 is the total row count (28). The rules are added before the table is
@@ -263,13 +263,13 @@ namespace Horoscope
 			double leftMargin, topMargin, scale;
 
 			BaseOffset = 0;
-			amrt(width, height);
-			leftMargin = amrx(leftPos);
-			topMargin = amry(top);
+			ComputeScale(width, height);
+			leftMargin = ScaleHorizontal(leftPos);
+			topMargin = ScaleVertical(top);
 
-			scale = alck;
-			if(alck > alcl)
-				scale = alcl;
+			scale = PaddingUnit;
+			if(PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 
 			// The comment under Aspect only need half size
 			scale = (scale + 1) / 2;
@@ -277,26 +277,26 @@ namespace Horoscope
 			FontScale = scale;
 			// === end half size ===
 
-			SmallFontSize2 = (int)((akua + Padding) * scale);
+			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
 			LabelFontSize = (int)((BaseSize + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
 			System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
-			panel.Width = width * alci;
+			panel.Width = width * WidthScale;
 			panel.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
 			panel.HorizontalAlignment = HorizontalAlignment.Center;
 			panel.VerticalAlignment = VerticalAlignment.Top;
 			panel.Orientation = System.Windows.Controls.Orientation.Vertical;
 
-			string comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectComment"), ref akum)[0];
+			string comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectComment"), ref LanguageResources)[0];
 			System.Windows.Controls.TextBlock text;
 
 			System.Windows.Controls.StackPanel commentPanel;
 
 			commentPanel = new System.Windows.Controls.StackPanel();
-			commentPanel.Width = width * alci;
+			commentPanel.Width = width * WidthScale;
 			commentPanel.HorizontalAlignment = HorizontalAlignment.Center;
 			text = new TextBlock();
 			text.Width = panel.Width;
@@ -310,8 +310,8 @@ namespace Horoscope
 			part.Width = panel.Width;
 			part.FontSize = SmallFontSize2;
 			part.FontFamily = Fonts.TextFamily01;
-			part.FontWeight = amsk(Fonts.TextStyle01);
-			part.FontStyle = amsj(Fonts.TextStyle01);
+			part.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			part.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			part.HorizontalAlignment = HorizontalAlignment.Center;
 			part.VerticalAlignment = VerticalAlignment.Top;
 			part.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
@@ -331,37 +331,37 @@ namespace Horoscope
 			panel.Children.Add(commentPanel);
 
 			System.Windows.Controls.Grid table = new Grid();
-			table.Width = width * alci;
+			table.Width = width * WidthScale;
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(150 * alck);
+			column.Width = new GridLength(150 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(50 * alck);
+			column.Width = new System.Windows.GridLength(50 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(150 * alck);
+			column.Width = new System.Windows.GridLength(150 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(50 * alck);
+			column.Width = new System.Windows.GridLength(50 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * alck);
+			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 
 			int row;
@@ -374,7 +374,7 @@ namespace Horoscope
 			frame.RowDefinitions.Add(new RowDefinition());
 			frame.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
-			frame.Width = width * alci;
+			frame.Width = width * WidthScale;
 			// The legend frame's height is fixed at 110 and does not depend on the height
 			// argument.
 			frame.Height = 110 * HeightScale;
@@ -386,8 +386,8 @@ namespace Horoscope
 			viewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
 
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectTopHead"), ref akum);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectLeftHead"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectTopHead"), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectLeftHead"), ref LanguageResources);
 			// angles, wideOrbs and narrowOrbs are parallel arrays that must match HeaderTexts
 			// entry for entry. PrnAspectLeftHead needs at least 10 segments.
 			int[] angles = { 0, 120, 60, 40, 135, 180, 90, 45, 72, 150 };
@@ -404,8 +404,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				text.FontSize = HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, index);
 				// Columns 0 and 4 hold the names and are left-aligned. The numeric columns are
@@ -440,14 +440,14 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
-				// The name spans two columns and is indented by albd.
+				// The name spans two columns and is indented by BorderPadLeft.
 				System.Windows.Controls.Grid.SetColumnSpan(text, 2);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 				text.Text = HeaderTexts[index];
 				table.Children.Add(text);
@@ -457,8 +457,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -471,8 +471,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -485,8 +485,8 @@ namespace Horoscope
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				System.Windows.Controls.Grid.SetRow(text, row);
 				System.Windows.Controls.Grid.SetColumn(text, col);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -506,10 +506,10 @@ namespace Horoscope
 			}
 
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			if(albc == true) {
+			if(BordersEnabled == true) {
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int lastColumn = 7;
 			// After the loop, row is 5, so the rules cover rows 0 to 5 and eight columns.
@@ -526,9 +526,9 @@ namespace Horoscope
 			string commentText, line;
 			// The leading line break makes the split below yield an empty first line, which puts a
 			// blank line between the legend and the text.
-			commentText = "\r\n" + GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectComment"), ref akum)[1];
+			commentText = "\r\n" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectComment"), ref LanguageResources)[1];
 			commentPanel = new System.Windows.Controls.StackPanel();
-			commentPanel.Width = width * alci;
+			commentPanel.Width = width * WidthScale;
 			commentPanel.HorizontalAlignment = HorizontalAlignment.Center;
 
 			// ResetMeasure runs before the lines are handed on one by one, each into the same
@@ -538,8 +538,8 @@ namespace Horoscope
 			text.Width = panel.Width;
 			text.TextWrapping = TextWrapping.Wrap;
 			text.TextAlignment = TextAlignment.Justify;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 
 			string[] lines;
 			lines = commentText.Split(new string[] { "\r\n" }, StringSplitOptions.None);

@@ -27,41 +27,41 @@ namespace Horoscope
             double pageLeft = ToPageLeft(left);
             double pageTop = ToPageTop(top);
 
-            // The font scale is the smaller of alck and alcl, so text never grows faster than
-            // either factor. For example, alck 1.2 and alcl 0.9 give 0.9. A base of 12 then
+            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows faster than
+            // either factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9. A base of 12 then
             // becomes (int)(12 * 0.9) = 10, because the cast truncates 10.8.
-            double fnt0 = alck;
-            if (alck > alcl)
+            double fnt0 = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                fnt0 = alcl;
+                fnt0 = MarginUnit;
             }
             // Every size below is truncated to a whole point size after scaling. A small product
             // can therefore drop to 0.
             SmallFontSize2 = (int)((BaseSize + Padding) * fnt0);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fnt0);
-            LabelFontSize = (int)((akub + Padding) * fnt0);
-            TitleFontSize2 = (int)((akty + Padding) * fnt0);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fnt0);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fnt0);
             CellFontSize = (int)((ValueBaseSize + Padding) * fnt0);
 
             Grid grd = new Grid();
-            grd.Width = width * alci;
+            grd.Width = width * WidthScale;
             grd.Height = height * HeightScale;
 
             ColumnDefinition grdcol = new ColumnDefinition();
             // Keep the idx of ColumnDefinitions.Add statements
-            grdcol.Width = new GridLength(120 * alck);  // 0
+            grdcol.Width = new GridLength(120 * PaddingUnit);  // 0
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(40 * alck);   // 1
+            grdcol.Width = new GridLength(40 * PaddingUnit);   // 1
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(100 * alck);  // 2
+            grdcol.Width = new GridLength(100 * PaddingUnit);  // 2
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(40 * alck);   // 3
+            grdcol.Width = new GridLength(40 * PaddingUnit);   // 3
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(100 * alck);  // 4
+            grdcol.Width = new GridLength(100 * PaddingUnit);  // 4
             grd.ColumnDefinitions.Add(grdcol);
 
             TextBlock tx;
@@ -90,7 +90,7 @@ namespace Horoscope
             // The outer grid carries the page position. It uses the converted left and top, but
             // the right and bottom values are passed through unconverted.
             border.Margin = new Thickness(pageLeft, pageTop, right, bottom);
-            border.Width = width * alci;
+            border.Width = width * WidthScale;
             border.Height = height * HeightScale;
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(imgvb, 0);
@@ -125,14 +125,14 @@ namespace Horoscope
             Grid.SetColumnSpan(tx, 5);               // 0  to 4 = 5
             // Element 0 of the expanded header is used here. The planet-strength table uses
             // element 1 of the same string.
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnYogaKarakasHeader"), ref akum)[0];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakasHeader"), ref LanguageResources)[0];
             grd.Children.Add(tx);
 
             grd.RowDefinitions.Add(new RowDefinition());
             ++grdrowidx;
             // The expanded labels are read at indexes 0 to 3. Here 0 and 1 are the two row labels,
             // and 2 and 3 are the sub-labels in column 2.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tYogaKarka"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tYogaKarka"), ref LanguageResources);
             tx = new TextBlock();
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
@@ -142,7 +142,7 @@ namespace Horoscope
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = Latitudes[0];
             grd.Children.Add(tx);
@@ -185,13 +185,13 @@ namespace Horoscope
             // strHasNums
             int i;
             string strHasNums = "";
-            // Each entry adds the name, akte and a space. Three entries for one row give "A" +
-            // akte + " " repeated three times.
+            // Each entry adds the name, separatorText and a space. Three entries for one row give "A" +
+            // separatorText + " " repeated three times.
             for (i = 0; i < 3; ++i)
             {
-                strHasNums += PlanetNames2[YogaHasNums[0][i]] + akte + " ";
+                strHasNums += PlanetNames2[YogaHasNums[0][i]] + separatorText + " ";
             }
-            // This drops the last two characters. They are the trailing separator only when akte
+            // This drops the last two characters. They are the trailing separator only when separatorText
             // is a single character.
             strHasNums = strHasNums.Substring(0, (strHasNums.Length - 2));
             tx = new TextBlock();
@@ -203,7 +203,7 @@ namespace Horoscope
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
@@ -241,7 +241,7 @@ namespace Horoscope
             // This is the second row of YogaHasNums, shown under the same label as the first row.
             for (i = 0; i < 3; ++i)
             {
-                strHasNums += PlanetNames2[YogaHasNums[1][i]] + akte + " ";
+                strHasNums += PlanetNames2[YogaHasNums[1][i]] + separatorText + " ";
             }
             strHasNums = strHasNums.Substring(0, (strHasNums.Length - 2));
             tx = new TextBlock();
@@ -253,7 +253,7 @@ namespace Horoscope
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
@@ -269,7 +269,7 @@ namespace Horoscope
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = Latitudes[1];
             grd.Children.Add(tx);
@@ -314,7 +314,7 @@ namespace Horoscope
             // This reuses strHasNums for planet numbers, taken from YogaPlNums rows 0 and 1.
             for (i = 0; i < 3; ++i)
             {
-                strHasNums += PlanetNames2[YogaPlNums[0][i]] + akte + " ";
+                strHasNums += PlanetNames2[YogaPlNums[0][i]] + separatorText + " ";
             }
             // The same two-character trim as above applies here.
             strHasNums = strHasNums.Substring(0, (strHasNums.Length - 2));
@@ -327,7 +327,7 @@ namespace Horoscope
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
@@ -362,7 +362,7 @@ namespace Horoscope
             strHasNums = "";
             for (i = 0; i < 3; ++i)
             {
-                strHasNums += PlanetNames2[YogaPlNums[1][i]] + akte + " ";
+                strHasNums += PlanetNames2[YogaPlNums[1][i]] + separatorText + " ";
             }
             strHasNums = strHasNums.Substring(0, (strHasNums.Length - 2));
             tx = new TextBlock();
@@ -374,19 +374,19 @@ namespace Horoscope
             Grid.SetRow(tx, grdrowidx);
             Grid.SetColumn(tx, 4);
             tx.HorizontalAlignment = HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Text = strHasNums;
             grd.Children.Add(tx);
 
             Border brd = new Border();
-            // The border lines and rounded corners appear only when albc is set. Otherwise the
+            // The border lines and rounded corners appear only when BordersEnabled is set. Otherwise the
             // Border still wraps the grid but draws nothing.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // iv is the last column index, 4, so iv + 1 passes the count of 5 columns to the rule
@@ -428,31 +428,31 @@ namespace Horoscope
             double pageLeft = ToPageLeft(left);
             double pageTop = ToPageTop(top);
 
-            double fnt0 = alck;
-            if (alck > alcl)
+            double fnt0 = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                fnt0 = alcl;
+                fnt0 = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * fnt0);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fnt0);
-            LabelFontSize = (int)((akub + Padding) * fnt0);
-            TitleFontSize2 = (int)((akty + Padding) * fnt0);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fnt0);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fnt0);
             CellFontSize = (int)((ValueBaseSize + Padding) * fnt0);
 
             Grid grd = new Grid();
-            grd.Width = width * alci;
+            grd.Width = width * WidthScale;
             grd.Height = height * HeightScale;
 
             ColumnDefinition grdcol = new ColumnDefinition();
-            // These are three columns, 70, 50 and 280 units wide before scaling by alck: name,
+            // These are three columns, 70, 50 and 280 units wide before scaling by PaddingUnit: name,
             // percentage and related names.
-            grdcol.Width = new GridLength(70 * alck);
+            grdcol.Width = new GridLength(70 * PaddingUnit);
             grd.ColumnDefinitions.Add(grdcol);  // 0
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(50 * alck);
+            grdcol.Width = new GridLength(50 * PaddingUnit);
             grd.ColumnDefinitions.Add(grdcol);  // 1
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(280 * alck);
+            grdcol.Width = new GridLength(280 * PaddingUnit);
             grd.ColumnDefinitions.Add(grdcol);  // 2
 
             TextBlock tx;
@@ -472,7 +472,7 @@ namespace Horoscope
             border.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox imgvb = new Viewbox();
             border.Margin = new Thickness(pageLeft, pageTop, right, bottom);
-            border.Width = width * alci;
+            border.Width = width * WidthScale;
             border.Height = height * HeightScale;
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(imgvb, 0);
@@ -503,7 +503,7 @@ namespace Horoscope
             Grid.SetRowSpan(tx, 2);
             Grid.SetColumn(tx, 0);
             Grid.SetColumnSpan(tx, 3);               // 0  to 2 = 3
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnYogaKarakasHeader"), ref akum)[1];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnYogaKarakasHeader"), ref LanguageResources)[1];
             grd.Children.Add(tx);
 
             int i;
@@ -523,7 +523,7 @@ namespace Horoscope
                 Grid.SetRow(tx, grdrowidx);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
-                tx.Margin = new Thickness(albd, 0, 0, 0);
+                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 tx.Text = PlanetNames[i];
                 grd.Children.Add(tx);
@@ -536,7 +536,7 @@ namespace Horoscope
                 Grid.SetRow(tx, grdrowidx);
                 Grid.SetColumn(tx, 1);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
-                tx.Margin = new Thickness(albd, 0, 0, 0);
+                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 // The values are bytes, so the percentage text runs from "0%" to "255%". No
                 // clamping to 100 is done here.
@@ -544,13 +544,13 @@ namespace Horoscope
                 grd.Children.Add(tx);
                 // strHasNum
                 strHasNum = akrs[strIshtaPlsNums[i - 1][0]];
-                strHasNum += akte + " ";  // SPACE
+                strHasNum += separatorText + " ";  // SPACE
                 strHasNum += akrs[strIshtaPlsNums[i - 1][1]];
                 // A third value of 0 means there is no third entry. No separator is added in that
-                // case, so the text never ends with a dangling akte.
+                // case, so the text never ends with a dangling separatorText.
                 if (strIshtaPlsNums[i - 1][2] > 0)
                 {
-                    strHasNum += akte + " ";  // SPACE
+                    strHasNum += separatorText + " ";  // SPACE
                     strHasNum += akrs[strIshtaPlsNums[i - 1][2]];
                 }
                 tx = new TextBlock();
@@ -562,18 +562,18 @@ namespace Horoscope
                 Grid.SetRow(tx, grdrowidx);
                 Grid.SetColumn(tx, 2);
                 tx.HorizontalAlignment = HorizontalAlignment.Left;
-                tx.Margin = new Thickness(albd, 0, 0, 0);
+                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tx.VerticalAlignment = VerticalAlignment.Center;
                 tx.Text = strHasNum;
                 grd.Children.Add(tx);
             }
 
             Border brd = new Border();
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int wtxk = 2;

@@ -15,19 +15,19 @@ namespace Horoscope
         
         private void PrintSetNameFirstLayout(double left, double right, double top, double bottom, double width, double height)
         {
-            string setName = this.akus.Name;
-            // When RepeatCount is 1 the female set's name is used instead of akus.Name. Mode 3
+            string setName = this.WorkingSet.Name;
+            // When RepeatCount is 1 the female set's name is used instead of WorkingSet.Name. Mode 3
             // below can still override it.
             if ((this.RepeatCount == 1))
             {
                 setName = DallaRa.GlobalFunction.FemaleSet.Name;
             }
-            // This check comes after the RepeatCount check and always starts from akus.Name, so in
+            // This check comes after the RepeatCount check and always starts from WorkingSet.Name, so in
             // mode 3 the female name chosen above is dropped. With Year 2020 the text is
             // "Name(Year 2020-2021)", with no space before the bracket.
             if ((this.printMode == 3))
             {
-                setName = (this.akus.Name + ("(Year " 
+                setName = (this.WorkingSet.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -56,15 +56,15 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            // alck and alcl are read only after this call, so keep the call ahead of the scale
+            // PaddingUnit and MarginUnit are read only after this call, so keep the call ahead of the scale
             // lines.
-            this.amrt(width, height);
-            // The scale is the larger of alck and alcl. Sizes keep growing with whichever value is
+            this.ComputeScale(width, height);
+            // The scale is the larger of PaddingUnit and MarginUnit. Sizes keep growing with whichever value is
             // bigger.
-            scale = this.alck;
-            if ((this.alck < this.alcl))
+            scale = this.PaddingUnit;
+            if ((this.PaddingUnit < this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             // The casts to int cut off the fraction, not round it. For example, a BaseSize of 12
             // at scale 1.75 gives 21, and 1.99 gives 23.
@@ -72,8 +72,8 @@ namespace Horoscope
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
             // Only the left and top margins are converted. The right and bottom values go into the
             // Thickness unchanged.
-            leftMargin = this.amrx(left);
-            topMargin = this.amry(top);
+            leftMargin = this.ScaleHorizontal(left);
+            topMargin = this.ScaleVertical(top);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -81,7 +81,7 @@ namespace Horoscope
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
             // The outer box and the inner grid get the same scaled size, so the Uniform Viewbox
             // fits the label into the area without distorting it.
-            outerGrid.Width = (width * this.alci);
+            outerGrid.Width = (width * this.WidthScale);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -92,15 +92,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.alci);
+            innerGrid.Width = (width * this.WidthScale);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -124,7 +124,7 @@ namespace Horoscope
         /// </summary>
         private void PrintSetNameLayout(double left, double right, double top, double bottom, double width, double height)
         {
-            String setName = akus.Name;
+            String setName = WorkingSet.Name;
 
             if ((this.RepeatCount == 1))
             {
@@ -133,7 +133,7 @@ namespace Horoscope
 
             if ((this.printMode == 3))
             {
-                setName = (this.akus.Name + ("(Year " 
+                setName = (this.WorkingSet.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -149,22 +149,22 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            scale = this.alck;
-            if ((this.alck < this.alcl))
+            this.ComputeScale(width, height);
+            scale = this.PaddingUnit;
+            if ((this.PaddingUnit < this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
-            leftMargin = this.amrx(left);
-            topMargin = this.amry(top);
+            leftMargin = this.ScaleHorizontal(left);
+            topMargin = this.ScaleVertical(top);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.alci);
+            outerGrid.Width = (width * this.WidthScale);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -173,15 +173,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.alci);
+            innerGrid.Width = (width * this.WidthScale);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -197,7 +197,7 @@ namespace Horoscope
         
         /// <summary>
         /// Draws the male and female names for a page. The box uses the unscaled width and
-        /// BlockHeight, not the alci and HeightScale products the single-label layouts use. It is
+        /// BlockHeight, not the WidthScale and HeightScale products the single-label layouts use. It is
         /// centred instead of left-aligned, and the text is always bold at SmallFontSize2.
         /// </summary>
         private void PrintBothGenderStack(double left, double right, double top, double bottom, double width, double height)
@@ -210,21 +210,21 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrt(width, height);
+            this.ComputeScale(width, height);
             double scale;
             double leftMargin;
             double topMargin;
             Grid nameGrid;
             TextBlock label;
-            scale = this.alck;
-            if ((this.alck < this.alcl))
+            scale = this.PaddingUnit;
+            if ((this.PaddingUnit < this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
-            leftMargin = this.amrx(leftInput);
-            topMargin = this.amry(top);
+            leftMargin = this.ScaleHorizontal(leftInput);
+            topMargin = this.ScaleVertical(top);
             nameGrid = new Grid();
             nameGrid.Width = width;
             nameGrid.Height = this.BlockHeight;
@@ -323,12 +323,12 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// This is the alternate placement of the name label. It uses amrv, amrz and amsa instead
-        /// of amrt, amrx and amry, and otherwise builds the same single centred label.
+        /// This is the alternate placement of the name label. It uses ComputeScale, ScaleHorizontal and ScaleVertical instead
+        /// of ComputeScale, ScaleHorizontal and ScaleVertical, and otherwise builds the same single centred label.
         /// </summary>
         private void PrintSetNameAltLayout(double left, double right, double top, double bottom, double width, double height)
         {
-            string setName = this.akus.Name;
+            string setName = this.WorkingSet.Name;
 
             if ((this.RepeatCount == 1))
             {
@@ -336,7 +336,7 @@ namespace Horoscope
             }
             if ((this.printMode == 3))
             {
-                setName = (this.akus.Name + ("(Year " 
+                setName = (this.WorkingSet.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -364,26 +364,26 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            // alck and alcl are read after this call. Moving the scale lines above it would break
+            // PaddingUnit and MarginUnit are read after this call. Moving the scale lines above it would break
             // that order.
-            this.amrv(width, height);
-            scale = this.alck;
-            if ((this.alck < this.alcl))
+            this.ComputeScale(width, height);
+            scale = this.PaddingUnit;
+            if ((this.PaddingUnit < this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
             // Left and top go through the alternate conversions. Right and bottom are passed
             // through as given.
-            leftMargin = this.amrz(left);
-            topMargin = this.amsa(top);
+            leftMargin = this.ScaleHorizontal(left);
+            topMargin = this.ScaleVertical(top);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.alci);
+            outerGrid.Width = (width * this.WidthScale);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -392,15 +392,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.alci);
+            innerGrid.Width = (width * this.WidthScale);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -420,14 +420,14 @@ namespace Horoscope
         /// </summary>
         private void PrintSetNameAltPlain(double left, double right, double top, double bottom, double width, double height)
         {
-            string setName = this.akus.Name;
+            string setName = this.WorkingSet.Name;
             if ((this.RepeatCount == 1))
             {
                 setName = DallaRa.GlobalFunction.FemaleSet.Name;
             }
             if ((this.printMode == 3))
             {
-                setName = (this.akus.Name + ("(Year " 
+                setName = (this.WorkingSet.Name + ("(Year " 
                             + (this.Year + ("-" 
                             + ((this.Year + 1) + ")")))));
             }
@@ -443,22 +443,22 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrv(width, height);
-            scale = this.alck;
-            if ((this.alck < this.alcl))
+            this.ComputeScale(width, height);
+            scale = this.PaddingUnit;
+            if ((this.PaddingUnit < this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
-            leftMargin = this.amrz(left);
-            topMargin = this.amsa(top);
+            leftMargin = this.ScaleHorizontal(left);
+            topMargin = this.ScaleVertical(top);
             outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.alci);
+            outerGrid.Width = (width * this.WidthScale);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -467,15 +467,15 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             innerGrid = new Grid();
-            innerGrid.Width = (width * this.alci);
+            innerGrid.Width = (width * this.WidthScale);
             innerGrid.Height = (height * this.HeightScale);
             innerGrid.RowDefinitions.Add(new RowDefinition());
             innerGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             label = new TextBlock();
             label.FontSize = this.CellFontSize;
             label.FontFamily = this.Fonts.TextFamily25;
-            label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.Text = setName;
             label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -491,7 +491,7 @@ namespace Horoscope
 
         /// <summary>
         /// This is the two-name layout for the alternate placement. Unlike the stack version, it
-        /// sizes the box by alci and HeightScale and uses CellFontSize with the TextStyle05 weight
+        /// sizes the box by WidthScale and HeightScale and uses CellFontSize with the TextStyle05 weight
         /// and style, so both names match the single-label look.
         /// </summary>
         private void PrintBothGenderGrid(double left, double right, double top, double bottom, double width, double height)
@@ -504,8 +504,8 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            // alck and alcl are read only after this call. Keep it before the scale calculation.
-            this.amrv(width, height);
+            // PaddingUnit and MarginUnit are read only after this call. Keep it before the scale calculation.
+            this.ComputeScale(width, height);
             double scale;
             double leftMargin;
             double topMargin;
@@ -520,17 +520,17 @@ namespace Horoscope
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
-            scale = this.alck;
-            if ((this.alck < this.alcl))
+            scale = this.PaddingUnit;
+            if ((this.PaddingUnit < this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
-            leftMargin = this.amrz(leftInput);
-            topMargin = this.amsa(top);
+            leftMargin = this.ScaleHorizontal(leftInput);
+            topMargin = this.ScaleVertical(top);
             outerGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = (width * this.alci);
+            outerGrid.Width = (width * this.WidthScale);
             outerGrid.Height = (height * this.HeightScale);
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -541,7 +541,7 @@ namespace Horoscope
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             nameGrid = new Grid();
-            nameGrid.Width = (width * this.alci);
+            nameGrid.Width = (width * this.WidthScale);
             nameGrid.Height = (height * this.HeightScale);
             nameGrid.ColumnDefinitions.Add(new ColumnDefinition());
             nameGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -556,8 +556,8 @@ namespace Horoscope
                 label = new TextBlock();
                 label.FontSize = this.CellFontSize;
                 label.FontFamily = this.Fonts.TextFamily25;
-                label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -574,8 +574,8 @@ namespace Horoscope
                     label = new global::System.Windows.Controls.TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -590,8 +590,8 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);
@@ -603,8 +603,8 @@ namespace Horoscope
                     label = new TextBlock();
                     label.FontSize = this.CellFontSize;
                     label.FontFamily = this.Fonts.TextFamily25;
-                    label.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    label.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    label.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    label.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     label.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     label.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.PrimaryBrushColor);

@@ -36,59 +36,59 @@ namespace Horoscope
             // The smaller of the two scale factors is used for fonts, so text sized for one axis
             // does not overflow the other. The results are truncated to int. For example, base 10
             // with Padding 2 at scale 0.8 gives 9.6, which becomes 9.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid MainG = new Grid();
-            MainG.Width = width * alci;
+            MainG.Width = width * WidthScale;
             MainG.Height = height * HeightScale;
             ColumnDefinition newCol = new ColumnDefinition();
             // The label column is 100 units wide and each of the 12 data columns is 30, so the
-            // grid totals 460*alck before the Viewbox scales it.
-            newCol.Width = new GridLength(100 * alck);
+            // grid totals 460*PaddingUnit before the Viewbox scales it.
+            newCol.Width = new GridLength(100 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * alck);
+            newCol.Width = new GridLength(30 * PaddingUnit);
             MainG.ColumnDefinitions.Add(newCol);
             TextBlock cellBlock;
             // rowCount starts at -1 so that the first added row becomes index 0. After the loops
@@ -109,7 +109,7 @@ namespace Horoscope
             // The table is placed at the page-mapped left and top offsets, while the right and
             // bottom margins are passed through unmapped.
             grid_SubSubTripaptha.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            grid_SubSubTripaptha.Width = width * alci;
+            grid_SubSubTripaptha.Width = width * WidthScale;
             grid_SubSubTripaptha.Height = height * HeightScale;
             grid_SubSubTripaptha.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -139,13 +139,13 @@ namespace Horoscope
             // full table width.
             Grid.SetColumnSpan(cellBlock, 13);
             // Only the first segment of the expanded PrnTripapaHead is used as the title.
-            cellBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnTripapaHead"), ref akum)[0];
+            cellBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnTripapaHead"), ref LanguageResources)[0];
 
             MainG.Children.Add(cellBlock);
 
             // Each segment of PrnTripapaLeftHead becomes one row label in every block. Its length
             // sets how many rows each block has.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnTripapaLeftHead"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnTripapaLeftHead"), ref LanguageResources);
 
             // The three arrays hold the running numbers 1..36, 37..72 and 73..108. The counter is
             // not reset between loops, so row 1 continues where row 0 ended.
@@ -195,8 +195,8 @@ namespace Horoscope
                     Grid.SetRow(cellBlock, rowCount); Grid.SetColumn(cellBlock, 0);
                     cellBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     cellBlock.VerticalAlignment = VerticalAlignment.Center;
-                    // The albd left margin indents the row labels from the cell edge.
-                    cellBlock.Margin = new Thickness(albd, 0, 0, 0);
+                    // The BorderPadLeft left margin indents the row labels from the cell edge.
+                    cellBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     cellBlock.Text = Latitudes[i];
                     MainG.Children.Add(cellBlock);
 
@@ -368,13 +368,13 @@ namespace Horoscope
             }
 
             Border outerBorder = new Border();
-            // The border frames the table only when albc is set. Otherwise the Border is still
+            // The border frames the table only when BordersEnabled is set. Otherwise the Border is still
             // created and holds the grid without drawing an outline.
-            if (albc)
+            if (BordersEnabled)
             {
                 outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                outerBorder.CornerRadius = new CornerRadius(albg);
+                outerBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             int mygr = 12;
@@ -406,21 +406,21 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            SmallFontSize2 = (int)((akty + Padding) * scale);
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             // Chart types 0 and 11 draw the value runs at the same size as the heading. All other
             // types draw them 4 units smaller before padding and scaling.
             if (ChartType == 0 || ChartType == 11)
             {
-                CellFontSize = (int)((akty + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
             }
             else
             {
-                CellFontSize = (int)((akty - 4 + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize - 4 + Padding) * scale);
             }
             double posX = ToPageX(marginLeft);
             double posY = ToPageY(top);
@@ -430,7 +430,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             myGrid.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            myGrid.Width = width * alci;
+            myGrid.Width = width * WidthScale;
             myGrid.Height = height * HeightScale;
             myGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -443,7 +443,7 @@ namespace Horoscope
             string headingText = "";
             // Index 14 of the expanded PrnAstroHeader segments is the label shown here. The
             // resource string must therefore expand to at least 15 segments.
-            headingText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[14];
+            headingText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[14];
             TextBlock myTextBlock = new TextBlock();
             System.Windows.Documents.Run newRun = new System.Windows.Documents.Run();
             newRun.FontFamily = Fonts.TextFamily06;
@@ -505,19 +505,19 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            SmallFontSize2 = (int)((akty + Padding) * scale);
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType == 0 || ChartType == 11)
             {
-                CellFontSize = (int)((akty + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
             }
             else
             {
-                CellFontSize = (int)((akty - 4 + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize - 4 + Padding) * scale);
             }
 
             double posX = ToPageX(marginLeft);
@@ -527,7 +527,7 @@ namespace Horoscope
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             myGrid.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            myGrid.Width = width * alci;
+            myGrid.Width = width * WidthScale;
             myGrid.Height = height * HeightScale;
             myGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -539,7 +539,7 @@ namespace Horoscope
             string headingText = "";
             // Index 6 of the expanded PrnKPHeader segments is used, so that resource must expand
             // to at least seven segments.
-            headingText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[6];
+            headingText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[6];
             TextBlock myTextBlock = new TextBlock();
             System.Windows.Documents.Run newRun = new System.Windows.Documents.Run();
             newRun.FontFamily = Fonts.TextFamily06;
@@ -595,19 +595,19 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            SmallFontSize2 = (int)((akty + Padding) * scale);
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType == 0 || ChartType == 11)
             {
-                CellFontSize = (int)((akty + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
             }
             else
             {
-                CellFontSize = (int)((akty - 4 + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize - 4 + Padding) * scale);
             }
 
             double posX = ToPageX(marginLeft);
@@ -617,7 +617,7 @@ namespace Horoscope
             myGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             myGrid.Margin = new System.Windows.Thickness(posX, posY, marginRight, marginBottom);
-            myGrid.Width = width * alci;
+            myGrid.Width = width * WidthScale;
             myGrid.Height = height * HeightScale;
             myGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -629,7 +629,7 @@ namespace Horoscope
             string headingText = "";
             // Uses segment 1 of AstroUpagrahaNm, so that resource must expand to at least two
             // segments.
-            headingText = GlobalState.ExpandTemplateSegments(akum.GetString("AstroUpagrahaNm"), ref akum)[1];
+            headingText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroUpagrahaNm"), ref LanguageResources)[1];
             TextBlock myTextBlock = new TextBlock();
             System.Windows.Documents.Run newRun = new System.Windows.Documents.Run();
             newRun.FontFamily = Fonts.TextFamily06;

@@ -18,24 +18,24 @@ namespace Horoscope
             {
                 return;
             }
-            // BaseOffset is reset before amrt, which takes the page units used by amrx and amry
+            // BaseOffset is reset before ComputeScale, which takes the page units used by ScaleHorizontal and ScaleVertical
             // below.
             BaseOffset = 0;
-            amrt(widthUnits, heightUnits);
-            double width = amrx(left);
-            double height = amry(top);
-            // temp is the smaller of alck and alcl. All font sizes below scale by it.
-            double temp = alck;
-            if (alcl < alck)
+            ComputeScale(widthUnits, heightUnits);
+            double width = ScaleHorizontal(left);
+            double height = ScaleVertical(top);
+            // temp is the smaller of PaddingUnit and MarginUnit. All font sizes below scale by it.
+            double temp = PaddingUnit;
+            if (MarginUnit < PaddingUnit)
             {
-                temp = alcl;
+                temp = MarginUnit;
             }
             // Sizes are truncated to int. For example, (10 + 2) * 0.75 = 9, and (10 + 2) * 0.8 =
             // 9.6, which becomes 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * temp);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * temp);
-            LabelFontSize = (int)((akub + Padding) * temp);
-            TitleFontSize2 = (int)((akty + Padding) * temp);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * temp);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * temp);
             CellFontSize = (int)((HeaderFontBase + Padding) * temp);
             // Every chart type except 0 and 11 uses a cell font 3 points smaller before scaling.
             if (ChartType != 0 && ChartType != 11)
@@ -43,25 +43,25 @@ namespace Horoscope
                 CellFontSize = (int)((HeaderFontBase - 3 + Padding) * temp);
             }
             var grid = new Grid();
-            grid.Width = widthUnits * alci;
+            grid.Width = widthUnits * WidthScale;
             grid.Height = heightUnits * HeightScale;
             var colD1 = new ColumnDefinition();
-            // Both columns scale with alck alone, not with the smaller factor temp. The 30:90
+            // Both columns scale with PaddingUnit alone, not with the smaller factor temp. The 30:90
             // split keeps the ruler column a third the width of the date column.
-            colD1.Width = new GridLength(30 * alck); // fixed value 30 multipled by scaling value 
+            colD1.Width = new GridLength(30 * PaddingUnit); // fixed value 30 multipled by scaling value 
             grid.ColumnDefinitions.Add(colD1);
             var colD2 = new ColumnDefinition();
-            colD2.Width = new GridLength(90 * alck);// fixed value 90 multipled by scaling value
+            colD2.Width = new GridLength(90 * PaddingUnit);// fixed value 90 multipled by scaling value
             grid.ColumnDefinitions.Add(colD2);
             Grid grid1 = new Grid();
             RowDefinition rowD1 = new RowDefinition();
             grid1.RowDefinitions.Add(rowD1);
             grid1.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
-            // The outer grid is placed by margins. The left and top values come from amrx and
-            // amry, while right and bottom are passed through unchanged.
+            // The outer grid is placed by margins. The left and top values come from ScaleHorizontal and
+            // ScaleVertical, while right and bottom are passed through unchanged.
             grid1.Margin = new Thickness(width, height, right, bottom);
-            grid1.Width = widthUnits * alci;
+            grid1.Width = widthUnits * WidthScale;
             grid1.Height = heightUnits * HeightScale;
             grid1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -71,14 +71,14 @@ namespace Horoscope
             // Uniform stretch shrinks or grows the bordered grid to fit the box without
             // distortion. Font sizes therefore set proportions more than final print size.
             viewbox.Stretch = Stretch.Uniform;
-            // A new Dashas is made on each call. DashaResults and akyr are overwritten by
+            // A new Dashas is made on each call. DashaResults and DashaCount are overwritten by
             // reference, so anything read from them earlier is stale after this.
-            akyo = new Dashas();
-            akyp = 1;
+            DashaData = new Dashas();
+            DashaMode = 1;
             // FlagPrint is a static flag, so clearing it affects every Dashas instance, not only
-            // akyo.
+            // DashaData.
             Dashas.FlagPrint = false;
-            akyo.CallDashaCalc(akyp, chartSet, levels, dashaType, ref DashaResults, ref akyr);
+            DashaData.CallDashaCalc(DashaMode, chartSet, levels, dashaType, ref DashaResults, ref DashaCount);
             TextBlock textblock1 = new TextBlock();
             int rowCount = -1;
             int index = 20;
@@ -93,22 +93,22 @@ namespace Horoscope
             }
             // The name tables are filled with different index ranges. dashaType 7 fills slots
             // 1..8, types 8 and 9 fill 1..12, and all others fill 0..12. Results used as indexes
-            // into akyt and akys must stay inside the range filled for the type in use.
+            // into LongNames and DisplayNames must stay inside the range filled for the type in use.
             if (dashaType == 7)
             {
                 index = 1;
                 while (index <= 8)
                 {
-                    akyt[index] = DashaNames[index - 1];
+                    LongNames[index] = DashaNames[index - 1];
                     // Below three levels the shorter name set is used. At three or more levels the
-                    // full names go into akys too.
+                    // full names go into DisplayNames too.
                     if (levels < 3)
                     {
-                        akys[index] = DashaAbbrevs[index - 1];
+                        DisplayNames[index] = DashaAbbrevs[index - 1];
                     }
                     else
                     {
-                        akys[index] = DashaNames[index - 1];
+                        DisplayNames[index] = DashaNames[index - 1];
                     }
                     index += 1;
                 }
@@ -119,14 +119,14 @@ namespace Horoscope
                 index = 1;
                 while (index <= 12)
                 {
-                    akyt[index] = SignNames[index - 1];
+                    LongNames[index] = SignNames[index - 1];
                     if (levels < 3)
                     {
-                        akys[index] = akpr[index - 1];
+                        DisplayNames[index] = RasiNames[index - 1];
                     }
                     else
                     {
-                        akys[index] = SignNames[index - 1];
+                        DisplayNames[index] = SignNames[index - 1];
                     }
                     index += 1;
                 }
@@ -136,26 +136,26 @@ namespace Horoscope
                 index = 0;
                 while (index <= 12)
                 {
-                    akyt[index] = PlanetNames2[index];
+                    LongNames[index] = PlanetNames2[index];
                     if (levels < 3)
                     {
-                        akys[index] = PlanetNames[index];
+                        DisplayNames[index] = PlanetNames[index];
                     }
                     else
                     {
-                        akys[index] = PlanetNames2[index];
+                        DisplayNames[index] = PlanetNames2[index];
                     }
                     index += 1;
                 }
             }
             // Latitudes is filled here. AppendDashaRuns falls back to it when passed null labels,
             // so it must run after at least one call that got this far.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
 
             // The header texts combine the "DasaOptNm" template with element 1 of the expanded
             // "VPDashaOptNm" template, joined by the segment separator.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator +
-                GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
 
             Run run = new Run();
             textblock1 = new TextBlock();
@@ -169,18 +169,18 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    // The result is a double cast to int to index akys, so any fraction is
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    // The result is a double cast to int to index DisplayNames, so any fraction is
                     // dropped.
-                    run.Text = akys[(int)DashaResults[15]];
+                    run.Text = DisplayNames[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
 
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -188,9 +188,9 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[16]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     break;
@@ -198,16 +198,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[15]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -215,16 +215,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[16]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -232,9 +232,9 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[17]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[17]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     break;
@@ -242,16 +242,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[15]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -259,16 +259,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[16]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[16]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -276,16 +276,16 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[17]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[17]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     run = new Run();
                     run.FontSize = CellFontSize;
                     run.FontFamily = Fonts.TextFamily25;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     run.Text = " - ";
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
@@ -293,9 +293,9 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[18]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[18]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     break;
@@ -303,9 +303,9 @@ namespace Horoscope
                     run = new Run();
                     run.FontSize = HeaderFontSize;
                     run.FontFamily = Fonts.TextFamily08;
-                    run.FontWeight = amsk(Fonts.TextStyle08);
-                    run.FontStyle = amsj(Fonts.TextStyle08);
-                    run.Text = akys[(int)DashaResults[15]];
+                    run.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                    run.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                    run.Text = DisplayNames[(int)DashaResults[15]];
                     run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     textblock1.Inlines.Add(run);
                     break;
@@ -319,10 +319,10 @@ namespace Horoscope
             textblock1.VerticalAlignment = VerticalAlignment.Center;
             textblock1.HorizontalAlignment = HorizontalAlignment.Center;
             grid.Children.Add(textblock1);
-            // rowIndex picks the date shown as the end of the whole span. It defaults to akyr, as
+            // rowIndex picks the date shown as the end of the whole span. It defaults to DashaCount, as
             // returned by CallDashaCalc. It is forced to 12 for dashaType 8, and to 3 for
             // dashaType 11 when levels is above 1.
-            int rowIndex = akyr;
+            int rowIndex = DashaCount;
             if (dashaType == 8)
             {
                 rowIndex = 12;
@@ -350,8 +350,8 @@ namespace Horoscope
                 textblock1 = new TextBlock();
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
@@ -367,8 +367,8 @@ namespace Horoscope
                 textblock1 = new TextBlock();
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -388,8 +388,8 @@ namespace Horoscope
                 textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -405,8 +405,8 @@ namespace Horoscope
                 textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.FontSize = CellFontSize;
                 textblock1.FontFamily = Fonts.TextFamily25;
-                textblock1.FontWeight = amsk(Fonts.TextStyle08);
-                textblock1.FontStyle = amsj(Fonts.TextStyle08);
+                textblock1.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textblock1.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textblock1, rowCount);
                 Grid.SetColumn(textblock1, 0);
                 Grid.SetColumnSpan(textblock1, 2);
@@ -427,12 +427,12 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(albd, 0, 0, 0);
+                    textblock1.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle03);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle03);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 0);
                     // The ruler name is left blank when the date is empty or equals the active
@@ -443,18 +443,18 @@ namespace Horoscope
                     }
                     else
                     {
-                        textblock1.Text = akyt[(int)DashaResults[index]];
+                        textblock1.Text = LongNames[(int)DashaResults[index]];
                     }
                     grid.Children.Add(textblock1);
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Right;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(0, 0, albe, 0);
+                    textblock1.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle05);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle05);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 1);
                     textblock1.Text = DateStrings[dateIndex];
@@ -467,12 +467,12 @@ namespace Horoscope
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Left;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(albd, 0, 0, 0);
+                    textblock1.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textblock1.FontSize = LabelFontSize;
                     textblock1.FontFamily = Fonts.TextFamily03;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle03);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle03);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 0);
                     if (DateStrings[dateIndex] == "00/00/0000" || DateStrings[dateIndex] == DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr())
@@ -481,28 +481,28 @@ namespace Horoscope
                     }
                     else
                     {
-                        textblock1.Text = akyt[(int)DashaResults[index]];
+                        textblock1.Text = LongNames[(int)DashaResults[index]];
                     }
                     grid.Children.Add(textblock1);
                     textblock1 = new TextBlock();
                     textblock1.HorizontalAlignment = HorizontalAlignment.Right;
                     textblock1.VerticalAlignment = VerticalAlignment.Center;
-                    textblock1.Margin = new Thickness(0, 0, albe, 0);
+                    textblock1.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textblock1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textblock1.FontSize = CellFontSize;
                     textblock1.FontFamily = Fonts.TextFamily25;
-                    textblock1.FontWeight = amsk(Fonts.TextStyle05);
-                    textblock1.FontStyle = amsj(Fonts.TextStyle05);
+                    textblock1.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textblock1.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textblock1, rowCount);
                     Grid.SetColumn(textblock1, 1);
                     textblock1.Text = DateStrings[dateIndex] + " " + TimeStrings[dateIndex];
                     grid.Children.Add(textblock1);
                 }
                 dateIndex += 1;
-                // The list ends once dateIndex passes akyr or rowIndex, so it never shows more
+                // The list ends once dateIndex passes DashaCount or rowIndex, so it never shows more
                 // entries than either allows. At most 12 entries fit, because dateIndex runs from
                 // 1 to 12 while index runs over 21..43.
-                if (dateIndex > akyr || (dateIndex > rowIndex))
+                if (dateIndex > DashaCount || (dateIndex > rowIndex))
                 {
                     break;
                 }
@@ -527,14 +527,14 @@ namespace Horoscope
                 Grid.SetColumnSpan(border, 2);
                 grid.Children.Add(border);
             }
-            // The outer rounded frame and the extra rules are added only when albc is set.
+            // The outer rounded frame and the extra rules are added only when BordersEnabled is set.
             // Otherwise the grid goes into the viewbox bare.
-            if (albc)
+            if (BordersEnabled)
             {
                 var borderGridOuter = new Border();
                 borderGridOuter.BorderThickness = new Thickness(1, 1, 1, 1);
                 borderGridOuter.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                borderGridOuter.CornerRadius = new CornerRadius(albg);
+                borderGridOuter.CornerRadius = new CornerRadius(BorderRadius);
                 int colspan = 1;
                 // The rules start at row 5 and run to rowCount + 1, so they count the rows
                 // actually added. If the list stops early, fewer rules are drawn.
@@ -618,9 +618,9 @@ namespace Horoscope
             // ChartType is a shared field. Setting it here changes the cell font chosen by a later
             // BuildDashaGrid call.
             ChartType = chartType;
-            akyo = new Dashas();
+            DashaData = new Dashas();
             // FlagPrint is not cleared here, so it keeps whatever value was last set.
-            akyo.CallDashaCalc((short)1, (sbyte)0, levels, dashaType, ref DashaResults, ref akyr);
+            DashaData.CallDashaCalc((short)1, (sbyte)0, levels, dashaType, ref DashaResults, ref DashaCount);
             if (labels != null)
             {
                 labelTexts = labels;
@@ -641,14 +641,14 @@ namespace Horoscope
                 index += 1;
                 position += 2;
             }
-            // Only the short names are loaded into akys, using the same index ranges per dashaType
+            // Only the short names are loaded into DisplayNames, using the same index ranges per dashaType
             // as in BuildDashaGrid.
             if (dashaType == 7)
             {
                 index = 1;
                 while (index <= 8)
                 {
-                    akys[index] = DashaAbbrevs[index - 1];
+                    DisplayNames[index] = DashaAbbrevs[index - 1];
                     index += 1;
                 }
             }
@@ -657,7 +657,7 @@ namespace Horoscope
                 index = 1;
                 while (index <= 12)
                 {
-                    akys[index] = akpr[index - 1];
+                    DisplayNames[index] = RasiNames[index - 1];
                     index += 1;
                 }
             }
@@ -666,7 +666,7 @@ namespace Horoscope
                 index = 0;
                 while (index <= 12)
                 {
-                    akys[index] = PlanetNames[index];
+                    DisplayNames[index] = PlanetNames[index];
                     index += 1;
                 }
             }
@@ -680,14 +680,14 @@ namespace Horoscope
                 // Result 14 selects the ruler. Results 6, 7 and 8 follow as numbers, each before
                 // label 1, 2 or 3 in turn.
                 index = (int)DashaResults[14];
-                runString = akys[index];
+                runString = DisplayNames[index];
                 runString += " ";
                 run = new Run();
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 // The numbers use the default double ToString, so fractions print as they are, in
@@ -697,8 +697,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = labelTexts[1] + " ";
@@ -706,8 +706,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = DashaResults[7].ToString() + " ";
@@ -715,8 +715,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
 
@@ -725,8 +725,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
                 runString = DashaResults[8].ToString() + " ";
@@ -734,8 +734,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily25;
                 run.Text = runString;
                 run.FontSize = smallsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
 
@@ -746,8 +746,8 @@ namespace Horoscope
                 run.FontFamily = Fonts.TextFamily06;
                 run.Text = runString;
                 run.FontSize = bigsize;
-                run.FontWeight = amsk(Fonts.TextStyle06);
-                run.FontStyle = amsj(Fonts.TextStyle06);
+                run.FontWeight = GetFontWeight(Fonts.TextStyle06);
+                run.FontStyle = GetFontStyle(Fonts.TextStyle06);
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textblock1.Inlines.Add(run);
             }

@@ -23,7 +23,7 @@ namespace Horoscope
         {
             // Builds the details block as a three-row grid. Row 0 holds date, time, weekday and
             // place. Row 1 holds latitude, longitude, zone and time correction. Row 2 holds the
-            // ayanamsa, fortuna and albn. The grid is added to Page only at the end.
+            // ayanamsa, fortuna and kpNo. The grid is added to Page only at the end.
             CalculationHelpers formatter = new CalculationHelpers();
             Grid layoutGrid;
             Viewbox viewbox;
@@ -44,25 +44,25 @@ namespace Horoscope
             double bottomMargin = bottom;
             outerPanel = new StackPanel();
             outerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
-            // BaseOffset is zeroed before amrt runs and before the margins below are converted
-            // with amrx and amry.
+            // BaseOffset is zeroed before ComputeScale runs and before the margins below are converted
+            // with ScaleHorizontal and ScaleVertical.
             BaseOffset = 0;
-            amrt(widthScale, heightScale);
-            double marginLeft = amrx(leftEdge);
-            double marginTop = amry(top);
-            // The smaller of alck and alcl is used for every font, so text keeps its proportions
+            ComputeScale(widthScale, heightScale);
+            double marginLeft = ScaleHorizontal(leftEdge);
+            double marginTop = ScaleVertical(top);
+            // The smaller of PaddingUnit and MarginUnit is used for every font, so text keeps its proportions
             // and fits the tighter of the two directions.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The cast drops the fraction. For example, a base plus Padding of 10 at scale 1.25
             // gives 12.5, which becomes a size of 12.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             // There are three rows of equal share and a single column. Each row gets its own
             // Viewbox, so a long value such as the city name shrinks only its own row.
@@ -75,7 +75,7 @@ namespace Horoscope
             layoutGrid.Margin = new System.Windows.Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
             // The grid size follows the caller's widthScale and heightScale, so the three rows
             // divide this height equally.
-            layoutGrid.Width = widthScale * alci;
+            layoutGrid.Width = widthScale * WidthScale;
             layoutGrid.Height = heightScale * HeightScale;
             layoutGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             // The Viewbox scales its whole panel to the cell, so the font sizes above set the
@@ -87,7 +87,7 @@ namespace Horoscope
             // positions are 0 Date, 1 Time, 2 Day1, 3 lRahuKaal[2], 4 tPlanetDegree[9], 5 to 7
             // lBirthDetails[7..9], 8 TimeCorrection, 9 PrnKPHeader[5] and 10 PrnKPHeader[6]. A
             // comma inside any picked segment shifts every later index.
-            text = GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[2] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[9] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("TimeCorrection"), ref akum)[0] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[5] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[6];
+            text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[2] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[9] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TimeCorrection"), ref LanguageResources)[0] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[5] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[6];
             HeaderTexts = text.Split(',');
             rowPanel = new StackPanel();
             rowPanel.Orientation = Orientation.Horizontal;
@@ -105,13 +105,13 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle05);
-            textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = akus.DOB.DateToStr();
+            textBlock.Text = WorkingSet.DOB.DateToStr();
             rowPanel.Children.Add(textBlock);
             textBlock = new TextBlock();
             textBlock.FontSize = LabelFontSize;
@@ -126,13 +126,13 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle05);
-            textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = akus.TOB.TimeToStrFull();
+            textBlock.Text = WorkingSet.TOB.TimeToStrFull();
             rowPanel.Children.Add(textBlock);
             textBlock = new TextBlock();
             textBlock.FontSize = LabelFontSize;
@@ -149,12 +149,12 @@ namespace Horoscope
             // 2, so DayNames[2] is shown. The cast to short drops any fraction, so dZone/360
             // changes the day only when it carries the sum past a whole number. DayNames needs an
             // entry for every result from 0 to 6.
-            dayIndex = (short)CalculationHelpers.FloorRemainder(akus.DayNum + akus.dZone / 360d - 1d, 7d);
+            dayIndex = (short)CalculationHelpers.FloorRemainder(WorkingSet.DayNum + WorkingSet.dZone / 360d - 1d, 7d);
             textBlock = new TextBlock();
             textBlock.FontSize = SmallFontSize2;
             textBlock.FontFamily = Fonts.TextFamily05;
-            textBlock.FontWeight = amsk(Fonts.TextStyle05);
-            textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -174,13 +174,13 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle05);
-            textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = akus.City;
+            textBlock.Text = WorkingSet.City;
             rowPanel.Children.Add(textBlock);
             outerPanel.Children.Add(rowPanel);
             viewbox.Child = outerPanel;
@@ -205,7 +205,7 @@ namespace Horoscope
             rowPanel.Children.Add(textBlock);
             // The coordinate text and its direction word are written as two runs, so the direction
             // can use the smaller font.
-            text = akus.Latitude.LatLongToStrShort();
+            text = WorkingSet.Latitude.LatLongToStrShort();
             textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -214,18 +214,18 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontFamily = Fonts.TextFamily05;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // The DirectionLbl result picks a segment of DirectionLabelsFullNm, so that string
             // must have a segment for every value it can return.
-            run.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(akus.Latitude.Direction)];
+            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Latitude.Direction)];
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
@@ -239,7 +239,7 @@ namespace Horoscope
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = HeaderTexts[6];
             rowPanel.Children.Add(textBlock);
-            text = akus.Longitude.LatLongToStrShort();
+            text = WorkingSet.Longitude.LatLongToStrShort();
             textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -248,16 +248,16 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontFamily = Fonts.TextFamily05;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
-            run.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(akus.Longitude.Direction)];
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Longitude.Direction)];
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
@@ -271,7 +271,7 @@ namespace Horoscope
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = HeaderTexts[7];
             rowPanel.Children.Add(textBlock);
-            text = akus.Zone.LatLongToStrShort();
+            text = WorkingSet.Zone.LatLongToStrShort();
             textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -280,16 +280,16 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontFamily = Fonts.TextFamily05;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
-            run.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(akus.Zone.Direction)];
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
+            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Zone.Direction)];
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
@@ -305,7 +305,7 @@ namespace Horoscope
             rowPanel.Children.Add(textBlock);
             // text is overwritten here through the out parameter. Only the text produced just
             // before each use is shown.
-            formatter.FormatSignedHms(akus.TotCor, out text);
+            formatter.FormatSignedHms(WorkingSet.TotCor, out text);
             textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -314,15 +314,15 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = CellFontSize;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             run = new Run();
             run.FontSize = SmallFontSize2;
             run.FontFamily = Fonts.TextFamily05;
-            run.FontWeight = amsk(Fonts.TextStyle05);
-            run.FontStyle = amsj(Fonts.TextStyle05);
+            run.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
             // The correction is followed by the first time-unit label in the small font.
             run.Text = " " + TimeUnitLabels[0];
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -376,8 +376,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle05);
-            textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -390,9 +390,9 @@ namespace Horoscope
             GlobalFunction.gPackageType = 12;
             House_KP houseCalc = new House_KP();
             houseCalc.CallFortuna(out fortunaDegree, out fortunaSign);
-            // fortunaSign is treated as 1-based, so sign 1 reads akpr[0]. A value of 0 becomes -1
+            // fortunaSign is treated as 1-based, so sign 1 reads RasiNames[0]. A value of 0 becomes -1
             // after the subtraction and throws.
-            label = akpr[fortunaSign - 1] + " ";
+            label = RasiNames[fortunaSign - 1] + " ";
             formatter.FormatSignedHms(fortunaDegree, out text);
             textBlock = new TextBlock();
             textBlock.FontWeight = FontWeights.Bold;
@@ -420,15 +420,15 @@ namespace Horoscope
             run.FontSize = SmallFontSize2;
             run.FontFamily = Fonts.TextFamily05;
             run.FontWeight = FontWeights.Bold;
-            run.FontStyle = amsj(Fonts.TextStyle05);
+            run.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run.Text = label;
             run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run);
             textBlock = new TextBlock();
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle05);
-            textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -450,14 +450,14 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle05);
-            textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            // albn is printed with the default ToString formatting of the current culture.
-            textBlock.Text = albn.ToString();
+            // kpNo is printed with the default ToString formatting of the current culture.
+            textBlock.Text = kpNo.ToString();
             rowPanel.Children.Add(textBlock);
             outerPanel.Children.Add(rowPanel);
             viewbox.Child = outerPanel;

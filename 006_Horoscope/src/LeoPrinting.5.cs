@@ -16,31 +16,31 @@ namespace Horoscope
             double rightValue = right;
             double bottomValue = bottom;
             BaseOffset = 0;
-            // amrv sets the factors read just below, so it has to run before scale and font size
+            // ComputeScale sets the factors read just below, so it has to run before scale and font size
             // are computed.
-            amrv(width, height);
-            // Font scale is the smaller of alck and alcl, so the text never grows past the tighter
-            // of the two factors. With alck 1.2 and alcl 0.9 the scale is 0.9.
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            // Font scale is the smaller of PaddingUnit and MarginUnit, so the text never grows past the tighter
+            // of the two factors. With PaddingUnit 1.2 and MarginUnit 0.9 the scale is 0.9.
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            // The product is truncated toward zero by the int cast. With akty + Padding at 14 and
+            // The product is truncated toward zero by the int cast. With TitleBaseSize + Padding at 14 and
             // scale 0.9, 12.6 becomes a size of 12.
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             // Chart types other than 0 and 11 take a heading three points smaller before scaling.
-            // With akty 14, Padding 0 and scale 1, the size drops from 14 to 11.
+            // With TitleBaseSize 14, Padding 0 and scale 1, the size drops from 14 to 11.
             if (ChartType != 0 && ChartType != 11)
             {
-                TitleFontSize2 = (int)((akty - 3 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 3 + Padding) * scale);
             }
-            // amrz and amsa are the horizontal and vertical position helpers that match amrv.
-            // PrintDate uses the amrt, amrx and amry set for the same purpose.
-            double leftPos = amrz(leftValue);
-            double topPos = amsa(top);
+            // ScaleHorizontal and ScaleVertical are the horizontal and vertical position helpers that match ComputeScale.
+            // PrintDate uses the ComputeScale, ScaleHorizontal and ScaleVertical set for the same purpose.
+            double leftPos = ScaleHorizontal(leftValue);
+            double topPos = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             // Only left and top go through the position helpers. Right and bottom are applied to
             // the margin unchanged.
@@ -52,14 +52,14 @@ namespace Horoscope
             viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             System.Windows.Controls.TextBlock textBlock;
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -84,21 +84,21 @@ namespace Horoscope
             double rightValue = right;
             double bottomValue = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType != 0 && ChartType != 11)
             {
-                TitleFontSize2 = (int)((akty - 3 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 3 + Padding) * scale);
             }
-            double leftPos = amrx(leftValue);
-            double topPos = amry(top);
+            double leftPos = ScaleHorizontal(leftValue);
+            double topPos = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(leftPos, topPos, rightValue, bottomValue);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -113,14 +113,14 @@ namespace Horoscope
             System.Windows.Controls.TextBlock textBlock;
             System.Windows.Controls.StackPanel innerPanel;
             innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             // The text is right-aligned inside a centred inner panel, so the date ends at that
             // panel's right edge.
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
@@ -136,7 +136,7 @@ namespace Horoscope
 
         #region TextBlock LErmGenActTxt
         /// <summary>
-        /// Prints the same "Date:" text as PrintDate but positions it with amrv, amrz and amsa. It
+        /// Prints the same "Date:" text as PrintDate but positions it with ComputeScale, ScaleHorizontal and ScaleVertical. It
         /// never applies the smaller size used for other chart types.
         /// </summary>
         private void PrintDateCompact(double left, double right, double top, double bottom, double width, double height)
@@ -145,17 +145,17 @@ namespace Horoscope
             double rightValue = right;
             double bottomValue = bottom;
             BaseOffset = 0;
-            amrv(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            TitleFontSize2 = (int)((akty + Padding) * scale);
-            double leftPos = amrz(leftValue);
-            double topPos = amsa(top);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+            double leftPos = ScaleHorizontal(leftValue);
+            double topPos = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(leftPos, topPos, rightValue, bottomValue);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -168,14 +168,14 @@ namespace Horoscope
             System.Windows.Controls.TextBlock textBlock;
             System.Windows.Controls.StackPanel innerPanel;
             innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily25;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -198,36 +198,36 @@ namespace Horoscope
             double rightValue = right;
             double bottomValue = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            TitleFontSize = (int)((akuf + Padding) * scale);
-            double leftPos = amrx(leftValue);
-            double topPos = amry(top);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
+            double leftPos = ScaleHorizontal(leftValue);
+            double topPos = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(leftPos, topPos, rightValue, bottomValue);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             System.Windows.Controls.TextBlock textBlock;
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = Fonts.TextFamily09;
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The heading is segment 9 of the expanded "PrnAstroHeader" resource. The expansion
             // has to yield at least ten segments, otherwise indexing throws.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[9];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[9];
             innerPanel.Children.Add(textBlock);
             viewbox.Child = innerPanel;
             outerPanel.Children.Add(viewbox);
@@ -246,15 +246,15 @@ namespace Horoscope
             double rightValue = right;
             double bottomValue = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            TitleFontSize = (int)((akuf + Padding) * scale);
-            double leftPos = amrx(leftValue);
-            double topPos = amry(top);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
+            double leftPos = ScaleHorizontal(leftValue);
+            double topPos = ScaleVertical(top);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             // rowIndex starts at -1 and is incremented once before use, so the text lands in row
@@ -262,7 +262,7 @@ namespace Horoscope
             int rowIndex = -1;
             System.Windows.Controls.TextBlock textBlock;
             System.Windows.Controls.Grid innerGrid = new System.Windows.Controls.Grid();
-            innerGrid.Width = width * alci;
+            innerGrid.Width = width * WidthScale;
             innerGrid.Height = height * HeightScale;
             // With the row added further down, the inner grid has two star-sized rows. The row
             // span of 2 lets the text centre across the full height.
@@ -272,7 +272,7 @@ namespace Horoscope
             outerGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             outerGrid.Margin = new System.Windows.Thickness(leftPos, topPos, rightValue, bottomValue);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow((System.Windows.UIElement)viewbox, 0);
@@ -285,8 +285,8 @@ namespace Horoscope
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = Fonts.TextFamily09;
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -295,7 +295,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumn((System.Windows.UIElement)textBlock, 0);
             // Segment 2 of the expanded resource is used, so the expansion has to return at least
             // three segments.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKHeader"), ref akum)[2];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeader"), ref LanguageResources)[2];
             innerGrid.Children.Add(textBlock);
             viewbox.Child = innerGrid;
             outerGrid.Children.Add(viewbox);
@@ -314,31 +314,31 @@ namespace Horoscope
             double rightValue = right;
             double bottomValue = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            TitleFontSize = (int)((akuf + Padding) * scale);
-            double leftPos = amrx(leftValue);
-            double topPos = amry(top);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
+            double leftPos = ScaleHorizontal(leftValue);
+            double topPos = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(leftPos, topPos, rightValue, bottomValue);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             System.Windows.Controls.TextBlock textBlock;
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = new System.Windows.Media.FontFamily("LeoPalmEng05");
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             // The text comes straight from ActiveSet.Name, so ActiveSet has to be set before

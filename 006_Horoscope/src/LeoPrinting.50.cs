@@ -15,7 +15,7 @@ namespace Horoscope {
         /// <summary>
         /// Adds a three-row birth details grid to Page. Row 0 holds date, time, weekday and city.
         /// Row 1 holds latitude, longitude and zone, each with a direction word, plus the time
-        /// correction. Row 2 holds albn. It also overwrites SmallFontSize2, LabelFontSize,
+        /// correction. Row 2 holds kpNo. It also overwrites SmallFontSize2, LabelFontSize,
         /// CellFontSize and HeaderTexts, which other code on this instance may read.
         /// </summary>
         private void BuildBirthDetails2(double left, double right, double top, double bottom, double width, double height) {
@@ -26,20 +26,20 @@ namespace Horoscope {
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
             outerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            double scaledLeft = this.amrx(leftMargin);
-            double scaledTop = this.amry(top);
-            // The scale is the smaller of alck and alcl, so fonts follow the tighter axis. For
-            // example, alck 1.2 and alcl 0.8 give 0.8.
-            double scale = this.alck;
-            if ((this.alck > this.alcl)) {
-                scale = this.alcl;
+            this.ComputeScale(width, height);
+            double scaledLeft = this.ScaleHorizontal(leftMargin);
+            double scaledTop = this.ScaleVertical(top);
+            // The scale is the smaller of PaddingUnit and MarginUnit, so fonts follow the tighter axis. For
+            // example, PaddingUnit 1.2 and MarginUnit 0.8 give 0.8.
+            double scale = this.PaddingUnit;
+            if ((this.PaddingUnit > this.MarginUnit)) {
+                scale = this.MarginUnit;
             }
             // Each size is truncated to int after scaling. With BaseSize 10, Padding 2 and scale
             // 0.8 the result is 12 × 0.8 = 9.6, which becomes 9. A scale small enough to give 0
             // makes WPF reject the value when it is assigned to FontSize.
             this.SmallFontSize2 = ((int)((this.BaseSize + this.Padding) * scale));
-            this.LabelFontSize = ((int)((this.akub + this.Padding) * scale));
+            this.LabelFontSize = ((int)((this.LabelBaseSize + this.Padding) * scale));
             this.CellFontSize = ((int)((this.ValueBaseSize + this.Padding) * scale));
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
             // The three RowDefinitions keep the default star height, so each row gets a third of
@@ -49,10 +49,10 @@ namespace Horoscope {
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
-            // Only left and top go through amrx and amry; right and bottom are used exactly as
+            // Only left and top go through ScaleHorizontal and ScaleVertical; right and bottom are used exactly as
             // passed in.
             grid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            grid.Width = (width * this.alci);
+            grid.Width = (width * this.WidthScale);
             grid.Height = (height * this.HeightScale);
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             // Each row gets its own Viewbox in its own grid row. A Viewbox stretches uniformly by
@@ -65,27 +65,27 @@ namespace Horoscope {
             // own. One embedded comma moves every later label along by one. The rows below read
             // HeaderTexts 0 to 3 (row 0), 5 to 8 (row 1) and 9 (row 2).
             string[] headerParts = new string[21];
-            headerParts[0] = ChartData.SplitResourceText(this.akum.GetString("Date"), ref this.akum)[0];
+            headerParts[0] = ChartData.SplitResourceText(this.LanguageResources.GetString("Date"), ref this.LanguageResources)[0];
             headerParts[1] = ",";
-            headerParts[2] = ChartData.SplitResourceText(this.akum.GetString("Time"), ref this.akum)[0];
+            headerParts[2] = ChartData.SplitResourceText(this.LanguageResources.GetString("Time"), ref this.LanguageResources)[0];
             headerParts[3] = ",";
-            headerParts[4] = ChartData.SplitResourceText(this.akum.GetString("Day1"), ref this.akum)[0];
+            headerParts[4] = ChartData.SplitResourceText(this.LanguageResources.GetString("Day1"), ref this.LanguageResources)[0];
             headerParts[5] = ",";
-            headerParts[6] = ChartData.SplitResourceText(this.akum.GetString("lRahuKaal"), ref this.akum)[2];
+            headerParts[6] = ChartData.SplitResourceText(this.LanguageResources.GetString("lRahuKaal"), ref this.LanguageResources)[2];
             headerParts[7] = ",";
-            headerParts[8] = ChartData.SplitResourceText(this.akum.GetString("tPlanetDegree"), ref this.akum)[9];
+            headerParts[8] = ChartData.SplitResourceText(this.LanguageResources.GetString("tPlanetDegree"), ref this.LanguageResources)[9];
             headerParts[9] = ",";
-            headerParts[10] = ChartData.SplitResourceText(this.akum.GetString("lBirthDetails"), ref this.akum)[7];
+            headerParts[10] = ChartData.SplitResourceText(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[7];
             headerParts[11] = ",";
-            headerParts[12] = ChartData.SplitResourceText(this.akum.GetString("lBirthDetails"), ref this.akum)[8];
+            headerParts[12] = ChartData.SplitResourceText(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[8];
             headerParts[13] = ",";
-            headerParts[14] = ChartData.SplitResourceText(this.akum.GetString("lBirthDetails"), ref this.akum)[9];
+            headerParts[14] = ChartData.SplitResourceText(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[9];
             headerParts[15] = ",";
-            headerParts[16] = ChartData.SplitResourceText(this.akum.GetString("TimeCorrection"), ref this.akum)[0];
+            headerParts[16] = ChartData.SplitResourceText(this.LanguageResources.GetString("TimeCorrection"), ref this.LanguageResources)[0];
             headerParts[17] = ",";
-            headerParts[18] = ChartData.SplitResourceText(this.akum.GetString("PrnKPHeader"), ref this.akum)[5];
+            headerParts[18] = ChartData.SplitResourceText(this.LanguageResources.GetString("PrnKPHeader"), ref this.LanguageResources)[5];
             headerParts[19] = ",";
-            headerParts[20] = ChartData.SplitResourceText(this.akum.GetString("PrnKPHeader"), ref this.akum)[6];
+            headerParts[20] = ChartData.SplitResourceText(this.LanguageResources.GetString("PrnKPHeader"), ref this.LanguageResources)[6];
             string text = string.Concat(headerParts);
             this.HeaderTexts = text.Split(',');
             System.Windows.Controls.StackPanel rowPanel = new System.Windows.Controls.StackPanel();
@@ -104,13 +104,13 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = this.akus.DOB.DateToStr();
+            textBlock.Text = this.WorkingSet.DOB.DateToStr();
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.LabelFontSize));
@@ -125,13 +125,13 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = this.akus.TOB.TimeToStrFull();
+            textBlock.Text = this.WorkingSet.TOB.TimeToStrFull();
             rowPanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.LabelFontSize));
@@ -147,12 +147,12 @@ namespace Horoscope {
             // down to a short. It indexes DayNames, so DayNames needs at least seven entries. For
             // example, DayNum 10 with dZone 90 gives 10.25 − 1 = 9.25, a remainder of 2.25 by 7,
             // and index 2.
-            short dayIndex = ((short)(DegreeFormatter.FloorRemainder(((this.akus.DayNum + (this.akus.dZone / 360d)) - 1), 7)));
+            short dayIndex = ((short)(DegreeFormatter.FloorRemainder(((this.WorkingSet.DayNum + (this.WorkingSet.dZone / 360d)) - 1), 7)));
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.SmallFontSize2));
             textBlock.FontFamily = this.Fonts.TextFamily05;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -172,13 +172,13 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = this.akus.City;
+            textBlock.Text = this.WorkingSet.City;
             rowPanel.Children.Add(textBlock);
             outerPanel.Children.Add(rowPanel);
             viewbox.Child = outerPanel;
@@ -201,7 +201,7 @@ namespace Horoscope {
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[5];
             rowPanel.Children.Add(textBlock);
-            text = this.akus.Latitude.LatLongToStrShort();
+            text = this.WorkingSet.Latitude.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -210,20 +210,20 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             // The index into DirectionLabelsFullNm is DirectionLbl's result cast to int. The entry
             // order in that resource must therefore match the values DirectionLbl returns. A value
             // outside the split array throws IndexOutOfRangeException. Longitude and zone below
             // follow the same rule.
-            run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Latitude.Direction)))]);
+            run.Text = (" " + ChartData.SplitResourceText(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.WorkingSet.Latitude.Direction)))]);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
@@ -237,7 +237,7 @@ namespace Horoscope {
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[6];
             rowPanel.Children.Add(textBlock);
-            text = this.akus.Longitude.LatLongToStrShort();
+            text = this.WorkingSet.Longitude.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -246,16 +246,16 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
-            run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Longitude.Direction)))]);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            run.Text = (" " + ChartData.SplitResourceText(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.WorkingSet.Longitude.Direction)))]);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
@@ -269,7 +269,7 @@ namespace Horoscope {
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = this.HeaderTexts[7];
             rowPanel.Children.Add(textBlock);
-            text = this.akus.Zone.LatLongToStrShort();
+            text = this.WorkingSet.Zone.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -278,16 +278,16 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
-            run.Text = (" " + ChartData.SplitResourceText(this.akum.GetString("DirectionLabelsFullNm"), ref this.akum)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.akus.Zone.Direction)))]);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
+            run.Text = (" " + ChartData.SplitResourceText(this.LanguageResources.GetString("DirectionLabelsFullNm"), ref this.LanguageResources)[((int)(DallaRa.GlobalFunction.DirectionLbl(this.WorkingSet.Zone.Direction)))]);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             rowPanel.Children.Add(textBlock);
@@ -302,7 +302,7 @@ namespace Horoscope {
             textBlock.Text = this.HeaderTexts[8];
             rowPanel.Children.Add(textBlock);
             // FormatSignedHms writes its result into text, replacing the zone string left there.
-            formatter.FormatSignedHms(this.akus.TotCor, out text);
+            formatter.FormatSignedHms(this.WorkingSet.TotCor, out text);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -311,15 +311,15 @@ namespace Horoscope {
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = text;
             run.FontSize = ((double)(this.CellFontSize));
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = ((double)(this.SmallFontSize2));
             run.FontFamily = this.Fonts.TextFamily05;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             // The correction is followed by TimeUnitLabels[0] as its unit suffix.
             run.Text = (" " + this.TimeUnitLabels[0]);
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -349,13 +349,13 @@ namespace Horoscope {
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = ((double)(this.CellFontSize));
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.TextColor);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = this.albn.ToString();
+            textBlock.Text = this.kpNo.ToString();
             rowPanel.Children.Add(textBlock);
             outerPanel.Children.Add(rowPanel);
             viewbox.Child = outerPanel;
@@ -374,30 +374,30 @@ namespace Horoscope {
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            double scale = this.alck;
-            if ((this.alck > this.alcl)) {
-                scale = this.alcl;
+            this.ComputeScale(width, height);
+            double scale = this.PaddingUnit;
+            if ((this.PaddingUnit > this.MarginUnit)) {
+                scale = this.MarginUnit;
             }
-            this.SmallFontSize2 = ((int)((this.akty + this.Padding) * scale));
-            // ChartType 0 and 11 keep the full akty base; every other type takes 4 off before
-            // padding and scaling. With akty 14, Padding 2 and scale 1, that is 16 against 12.
+            this.SmallFontSize2 = ((int)((this.TitleBaseSize + this.Padding) * scale));
+            // ChartType 0 and 11 keep the full TitleBaseSize base; every other type takes 4 off before
+            // padding and scaling. With TitleBaseSize 14, Padding 2 and scale 1, that is 16 against 12.
             if (((this.ChartType != 0) 
                         && (this.ChartType != 11))) {
-                this.CellFontSize = ((int)(((this.akty - 4) 
+                this.CellFontSize = ((int)(((this.TitleBaseSize - 4) 
                                 + this.Padding) * scale));
             }
             else {
-                this.CellFontSize = ((int)((this.akty + this.Padding) * scale));
+                this.CellFontSize = ((int)((this.TitleBaseSize + this.Padding) * scale));
             }
-            double scaledLeft = this.amrx(leftMargin);
-            double scaledTop = this.amry(top);
+            double scaledLeft = this.ScaleHorizontal(leftMargin);
+            double scaledTop = this.ScaleVertical(top);
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
             grid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             grid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            grid.Width = (width * this.alci);
+            grid.Width = (width * this.WidthScale);
             grid.Height = (height * this.HeightScale);
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -443,8 +443,8 @@ namespace Horoscope {
             System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
             panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily06;
@@ -476,10 +476,10 @@ namespace Horoscope {
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            double scale = this.alck;
-            if ((this.alck > this.alcl)) {
-                scale = this.alcl;
+            this.ComputeScale(width, height);
+            double scale = this.PaddingUnit;
+            if ((this.PaddingUnit > this.MarginUnit)) {
+                scale = this.MarginUnit;
             }
             this.TitleFontSize2 = ((int)((this.HeaderFontBase + this.Padding) * scale));
             // The ChartType rule matches the planet degree row, applied here to HeaderFontBase:
@@ -492,10 +492,10 @@ namespace Horoscope {
             else {
                 this.CellFontSize = ((int)((this.HeaderFontBase + this.Padding) * scale));
             }
-            double scaledLeft = this.amrx(leftMargin);
-            double scaledTop = this.amry(top);
+            double scaledLeft = this.ScaleHorizontal(leftMargin);
+            double scaledTop = this.ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = (width * this.alci);
+            outerPanel.Width = (width * this.WidthScale);
             outerPanel.Height = (height * this.HeightScale);
             outerPanel.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             outerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -506,19 +506,19 @@ namespace Horoscope {
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
             // The inner panel has an explicit Width and Height. The Viewbox therefore scales that
             // fixed box, not the text's own extent.
-            innerPanel.Width = (width * this.alci);
+            innerPanel.Width = (width * this.WidthScale);
             innerPanel.Height = (height * this.HeightScale);
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             System.Windows.Documents.Run run = new System.Windows.Documents.Run();
             run.FontFamily = this.Fonts.TextFamily06;
             // labelIndex must be a valid index into the split PrnBalanceDashaStr. The same
             // resource is split again and passed whole to AppendKpBalanceRuns.
-            run.Text = ChartData.SplitResourceText(this.akum.GetString("PrnBalanceDashaStr"), 
-                    ref this.akum)[((int)(labelIndex))];
+            run.Text = ChartData.SplitResourceText(this.LanguageResources.GetString("PrnBalanceDashaStr"), 
+                    ref this.LanguageResources)[((int)(labelIndex))];
             run.FontSize = ((double)(this.TitleFontSize2));
             run.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             textBlock.Inlines.Add(run);
@@ -534,8 +534,8 @@ namespace Horoscope {
             this.SwitchToPrintingAyanamsa();
             // textBlock is passed by ref, so AppendKpBalanceRuns may replace it. innerPanel
             // receives whatever textBlock holds after the call.
-            this.AppendKpBalanceRuns(ChartData.SplitResourceText(this.akum.GetString("PrnBalanceDashaStr"), 
-                    ref this.akum), this.ChartType, lord, balance, ref textBlock, this.TitleFontSize2, this.CellFontSize);
+            this.AppendKpBalanceRuns(ChartData.SplitResourceText(this.LanguageResources.GetString("PrnBalanceDashaStr"), 
+                    ref this.LanguageResources), this.ChartType, lord, balance, ref textBlock, this.TitleFontSize2, this.CellFontSize);
             innerPanel.Children.Add(textBlock);
             viewbox.Child = innerPanel;
             outerPanel.Children.Add(viewbox);

@@ -24,9 +24,9 @@ namespace Horoscope
         private void BuildPlanetTable5(double p1, double p2, double p3, double p4, double p5, double p6)
         {
             // Builds the twelve-body table and adds it to Page. Left and top margins come from p1
-            // and p3 through amrx and amry, right and bottom are p2 and p4 as given, and p5 and p6
+            // and p3 through ScaleHorizontal and ScaleVertical, right and bottom are p2 and p4 as given, and p5 and p6
             // set the table size.
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             // All chart values read below, from the House_KP call and from ActiveSet, are read
             // between this call and RestoreAyanamsa at the end of the method.
             SwitchToPrintingAyanamsa();
@@ -36,67 +36,67 @@ namespace Horoscope
             double vMarginBottom = p4;
             BaseOffset = 0;
 
-            amrt(p5, p6);
+            ComputeScale(p5, p6);
 
-            double vAdjust = amrx(vMarginLeft);
-            double vAdjust2 = amry(p3);
+            double vAdjust = ScaleHorizontal(vMarginLeft);
+            double vAdjust2 = ScaleVertical(p3);
 
-            // Fonts scale by the smaller of alck and alcl, while the column widths below scale by
-            // alck alone. For example, alck 1.2 and alcl 0.9 give fonts a factor of 0.9 and
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit, while the column widths below scale by
+            // PaddingUnit alone. For example, PaddingUnit 1.2 and MarginUnit 0.9 give fonts a factor of 0.9 and
             // columns a factor of 1.2.
-            double vFontAdjust = alck;
-            if (alck > alcl)
-                vFontAdjust = alcl;
+            double vFontAdjust = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                vFontAdjust = MarginUnit;
 
             // The int casts truncate. A base plus Padding of 11 at factor 0.9 gives 9.9, which is
             // set as 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * vFontAdjust);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vFontAdjust);
-            LabelFontSize = (int)((akub + Padding) * vFontAdjust);
-            TitleFontSize2 = (int)((akty + Padding) * vFontAdjust);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * vFontAdjust);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * vFontAdjust);
             CellFontSize = (int)((ValueBaseSize + Padding) * vFontAdjust);
 
             CalculationHelpers chartData = new CalculationHelpers();
             System.Windows.Controls.Grid cMain = new System.Windows.Controls.Grid();
 
             // Only the first segment of the expanded template is used, as the title text.
-            string agasi = GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetDegree"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum);
+            string agasi = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetDegree"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources);
 
             // This is the grid's layout size before the Viewbox scales it. gOuter is given the
             // same size below, so without the border the scale factor is 1.
-            cMain.Width = p5 * alci;
+            cMain.Width = p5 * WidthScale;
             cMain.Height = p6 * HeightScale;
 
-            // Seven fixed columns totalling 260 * alck: name, retro mark, sign, degree, then three
+            // Seven fixed columns totalling 260 * PaddingUnit: name, retro mark, sign, degree, then three
             // lord columns (40+20+40+61+33+33+33).
             System.Windows.Controls.ColumnDefinition c1 = new System.Windows.Controls.ColumnDefinition();
-            c1.Width = new System.Windows.GridLength(40 * alck);
+            c1.Width = new System.Windows.GridLength(40 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c1);
 
 
             System.Windows.Controls.ColumnDefinition c2 = new System.Windows.Controls.ColumnDefinition();
-            c2.Width = new System.Windows.GridLength(20 * alck);
+            c2.Width = new System.Windows.GridLength(20 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c2);
 
             System.Windows.Controls.ColumnDefinition c3 = new System.Windows.Controls.ColumnDefinition();
-            c3.Width = new System.Windows.GridLength(40 * alck);
+            c3.Width = new System.Windows.GridLength(40 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c3);
 
             System.Windows.Controls.ColumnDefinition c4 = new System.Windows.Controls.ColumnDefinition();
-            c4.Width = new System.Windows.GridLength(61 * alck);
+            c4.Width = new System.Windows.GridLength(61 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c4);
 
             System.Windows.Controls.ColumnDefinition c5 = new System.Windows.Controls.ColumnDefinition();
-            c5.Width = new System.Windows.GridLength(33 * alck);
+            c5.Width = new System.Windows.GridLength(33 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c5);
 
             System.Windows.Controls.ColumnDefinition c6 = new System.Windows.Controls.ColumnDefinition();
-            c6.Width = new System.Windows.GridLength(33 * alck);
+            c6.Width = new System.Windows.GridLength(33 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c6);
 
             System.Windows.Controls.ColumnDefinition c7 = new System.Windows.Controls.ColumnDefinition();
-            c7.Width = new System.Windows.GridLength(33 * alck);
+            c7.Width = new System.Windows.GridLength(33 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c7);
 
             // tRow starts at -1 and is raised right after each RowDefinitions.Add, so it always
@@ -111,9 +111,9 @@ namespace Horoscope
             gOuter.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             gOuter.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox vbMain = new System.Windows.Controls.Viewbox();
-            // Left and top go through amrx and amry. Right and bottom are used as passed in.
+            // Left and top go through ScaleHorizontal and ScaleVertical. Right and bottom are used as passed in.
             gOuter.Margin = new System.Windows.Thickness(vAdjust, vAdjust2, vMarginRight, vMarginBottom);
-            gOuter.Width = p5 * alci;
+            gOuter.Width = p5 * WidthScale;
             gOuter.Height = p6 * HeightScale;
             gOuter.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbMain, 0);
@@ -139,8 +139,8 @@ namespace Horoscope
             System.Windows.Controls.TextBlock txtRowhRowheaderP = new System.Windows.Controls.TextBlock();
             txtRowhRowheaderP.FontSize = TitleFontSize2;
             txtRowhRowheaderP.FontFamily = Fonts.TextFamily06;
-            txtRowhRowheaderP.FontWeight = amsk(Fonts.TextStyle06);
-            txtRowhRowheaderP.FontStyle = amsj(Fonts.TextStyle06);
+            txtRowhRowheaderP.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtRowhRowheaderP.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txtRowhRowheaderP, 0);
             Grid.SetColumn(txtRowhRowheaderP, 0);
             Grid.SetColumnSpan(txtRowhRowheaderP, 8);
@@ -163,12 +163,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtAgasiAvastam = new System.Windows.Controls.TextBlock();
                 txtAgasiAvastam.FontSize = HeaderFontSize;
                 txtAgasiAvastam.FontFamily = Fonts.TextFamily08;
-                txtAgasiAvastam.FontWeight = amsk(Fonts.TextStyle08);
-                txtAgasiAvastam.FontStyle = amsj(Fonts.TextStyle08);
+                txtAgasiAvastam.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtAgasiAvastam.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 System.Windows.Controls.Grid.SetRow(txtAgasiAvastam, tRow);
                 System.Windows.Controls.Grid.SetColumn(txtAgasiAvastam, i);
                 txtAgasiAvastam.HorizontalAlignment = HorizontalAlignment.Left;
-                txtAgasiAvastam.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtAgasiAvastam.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtAgasiAvastam.VerticalAlignment = VerticalAlignment.Center;
                 txtAgasiAvastam.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txtAgasiAvastam.Text = HeaderTexts[i];
@@ -188,12 +188,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPlName = new System.Windows.Controls.TextBlock();
                 txtPlName.FontSize = LabelFontSize;
                 txtPlName.FontFamily = Fonts.TextFamily03;
-                txtPlName.FontWeight = amsk(Fonts.TextStyle03);
-                txtPlName.FontStyle = amsj(Fonts.TextStyle03);
+                txtPlName.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtPlName.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txtPlName, tRow);
                 Grid.SetColumn(txtPlName, 0);
                 txtPlName.HorizontalAlignment = HorizontalAlignment.Left;
-                txtPlName.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtPlName.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtPlName.VerticalAlignment = VerticalAlignment.Center;
                 txtPlName.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtPlName.Text = PlanetNames2[i];
@@ -202,28 +202,28 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPlRetro = new System.Windows.Controls.TextBlock();
                 txtPlRetro.FontSize = SmallFontSize2;
                 txtPlRetro.FontFamily = Fonts.TextFamily05;
-                txtPlRetro.FontWeight = amsk(Fonts.TextStyle05);
-                txtPlRetro.FontStyle = amsj(Fonts.TextStyle05);
+                txtPlRetro.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPlRetro.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPlRetro, tRow);
                 Grid.SetColumn(txtPlRetro, 1);
                 txtPlRetro.HorizontalAlignment = HorizontalAlignment.Left;
-                txtPlRetro.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtPlRetro.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtPlRetro.VerticalAlignment = VerticalAlignment.Center;
                 txtPlRetro.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                // The Retro value is used as an index into akps, so it must fall within that
+                // The Retro value is used as an index into RetroNames, so it must fall within that
                 // array.
-                txtPlRetro.Text = akps[(int)DallaRa.GlobalFunction.ActiveSet.Retro[i]];
+                txtPlRetro.Text = RetroNames[(int)DallaRa.GlobalFunction.ActiveSet.Retro[i]];
                 cMain.Children.Add(txtPlRetro);
 
                 System.Windows.Controls.TextBlock txtPlsub = new System.Windows.Controls.TextBlock();
                 txtPlsub.FontSize = SmallFontSize2;
                 txtPlsub.FontFamily = Fonts.TextFamily05;
-                txtPlsub.FontWeight = amsk(Fonts.TextStyle05);
-                txtPlsub.FontStyle = amsj(Fonts.TextStyle05);
+                txtPlsub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPlsub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPlsub, tRow);
                 Grid.SetColumn(txtPlsub, 2);
                 txtPlsub.HorizontalAlignment = HorizontalAlignment.Left;
-                txtPlsub.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtPlsub.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtPlsub.VerticalAlignment = VerticalAlignment.Center;
                 txtPlsub.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // The byte from tSign indexes SignNames. A value past its end throws
@@ -237,12 +237,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPldeg = new System.Windows.Controls.TextBlock();
                 txtPldeg.FontSize = CellFontSize;
                 txtPldeg.FontFamily = Fonts.TextFamily25;
-                txtPldeg.FontWeight = amsk(Fonts.TextStyle05);
-                txtPldeg.FontStyle = amsj(Fonts.TextStyle05);
+                txtPldeg.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPldeg.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPldeg, tRow);
                 Grid.SetColumn(txtPldeg, 3);
                 txtPldeg.HorizontalAlignment = HorizontalAlignment.Left;
-                txtPldeg.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtPldeg.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtPldeg.VerticalAlignment = VerticalAlignment.Center;
                 txtPldeg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtPldeg.Text = agasi;
@@ -253,12 +253,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspSub = new System.Windows.Controls.TextBlock();
                 txtCuspSub.FontSize = SmallFontSize2;
                 txtCuspSub.FontFamily = Fonts.TextFamily05;
-                txtCuspSub.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspSub.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspSub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspSub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspSub, tRow);
                 Grid.SetColumn(txtCuspSub, 4);
                 txtCuspSub.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCuspSub.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCuspSub.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCuspSub.VerticalAlignment = VerticalAlignment.Center;
                 txtCuspSub.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtCuspSub.Text = PlanetNames2[(int)tSignLord[i]];
@@ -267,12 +267,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspStar = new System.Windows.Controls.TextBlock();
                 txtCuspStar.FontSize = SmallFontSize2;
                 txtCuspStar.FontFamily = Fonts.TextFamily05;
-                txtCuspStar.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspStar.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspStar.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspStar.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspStar, tRow);
                 Grid.SetColumn(txtCuspStar, 5);
                 txtCuspStar.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCuspStar.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCuspStar.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCuspStar.VerticalAlignment = VerticalAlignment.Center;
                 txtCuspStar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtCuspStar.Text = PlanetNames2[(int)DallaRa.GlobalFunction.ActiveSet.NakshatraLord[i]];
@@ -281,12 +281,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspScu = new System.Windows.Controls.TextBlock();
                 txtCuspScu.FontSize = SmallFontSize2;
                 txtCuspScu.FontFamily = Fonts.TextFamily05;
-                txtCuspScu.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspScu.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspScu.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspScu.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspScu, tRow);
                 Grid.SetColumn(txtCuspScu, 6);
                 txtCuspScu.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCuspScu.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCuspScu.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCuspScu.VerticalAlignment = VerticalAlignment.Center;
                 txtCuspScu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtCuspScu.Text = PlanetNames2[(int)DallaRa.GlobalFunction.ActiveSet.SubLord[i]];
@@ -297,15 +297,15 @@ namespace Horoscope
 
 
             //---- Add PlanetLine 
-            if (albc)
+            if (BordersEnabled)
             {
-                // The border and rules are drawn only when albc is set. With a 1-unit border, the
+                // The border and rules are drawn only when BordersEnabled is set. With a 1-unit border, the
                 // child is 2 units wider and taller than the Viewbox, so Uniform shrinks it
                 // slightly. For example, a width of 500 scales by 500/502.
                 Border b = new Border();
                 b.BorderThickness = new Thickness(1, 1, 1, 1);
                 b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                b.CornerRadius = new CornerRadius(albg);
+                b.CornerRadius = new CornerRadius(BorderRadius);
                 // The values passed here, 6 and tColorBorder + 1 = 7, match cMain's column count
                 // minus one and its column count.
                 int tColorBorder = 6;
@@ -340,7 +340,7 @@ namespace Horoscope
         /// </summary>
         private void BuildCuspTable2(double p1, double p2, double p3, double p4, double p5, double p6)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
 
             double vMarginLeft = p1;
@@ -348,62 +348,62 @@ namespace Horoscope
             double vMarginBottom = p4;
             BaseOffset = 0;
 
-            amrt(p5, p6);
+            ComputeScale(p5, p6);
 
-            double vAdjust = amrx(vMarginLeft);
-            double vAdjust2 = amry(p3);
+            double vAdjust = ScaleHorizontal(vMarginLeft);
+            double vAdjust2 = ScaleVertical(p3);
 
 
-            // As in the body table, fonts take the smaller of alck and alcl, and widths use alck.
-            double vFontAdjust = alck;
-            if (alck > alcl)
-                vFontAdjust = alcl;
+            // As in the body table, fonts take the smaller of PaddingUnit and MarginUnit, and widths use PaddingUnit.
+            double vFontAdjust = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                vFontAdjust = MarginUnit;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * vFontAdjust);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vFontAdjust);
-            LabelFontSize = (int)((akub + Padding) * vFontAdjust);
-            TitleFontSize2 = (int)((akty + Padding) * vFontAdjust);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * vFontAdjust);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * vFontAdjust);
             CellFontSize = (int)((ValueBaseSize + Padding) * vFontAdjust);
 
             CalculationHelpers chartData = new CalculationHelpers();
             System.Windows.Controls.Grid cMain = new System.Windows.Controls.Grid();
 
             // Only the first segment of the expanded template becomes the title.
-            string agasi = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetCusp&Sub"), ref akum);
+            string agasi = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources);
 
-            cMain.Width = p5 * alci;
+            cMain.Width = p5 * WidthScale;
             cMain.Height = p6 * HeightScale;
 
-            // Seven columns totalling 250 * alck: cusp number, sign, degree, then four lord
+            // Seven columns totalling 250 * PaddingUnit: cusp number, sign, degree, then four lord
             // columns (30+40+60+30+30+30+30).
             System.Windows.Controls.ColumnDefinition c1 = new System.Windows.Controls.ColumnDefinition();
-            c1.Width = new System.Windows.GridLength(30 * alck);
+            c1.Width = new System.Windows.GridLength(30 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c1);
 
 
             System.Windows.Controls.ColumnDefinition c2 = new System.Windows.Controls.ColumnDefinition();
-            c2.Width = new System.Windows.GridLength(40 * alck);
+            c2.Width = new System.Windows.GridLength(40 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c2);
 
             System.Windows.Controls.ColumnDefinition c3 = new System.Windows.Controls.ColumnDefinition();
-            c3.Width = new System.Windows.GridLength(60 * alck);
+            c3.Width = new System.Windows.GridLength(60 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c3);
 
             System.Windows.Controls.ColumnDefinition c4 = new System.Windows.Controls.ColumnDefinition();
-            c4.Width = new System.Windows.GridLength(30 * alck);
+            c4.Width = new System.Windows.GridLength(30 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c4);
 
             System.Windows.Controls.ColumnDefinition c5 = new System.Windows.Controls.ColumnDefinition();
-            c5.Width = new System.Windows.GridLength(30 * alck);
+            c5.Width = new System.Windows.GridLength(30 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c5);
 
             System.Windows.Controls.ColumnDefinition c6 = new System.Windows.Controls.ColumnDefinition();
-            c6.Width = new System.Windows.GridLength(30 * alck);
+            c6.Width = new System.Windows.GridLength(30 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c6);
 
             System.Windows.Controls.ColumnDefinition c7 = new System.Windows.Controls.ColumnDefinition();
-            c7.Width = new System.Windows.GridLength(30 * alck);
+            c7.Width = new System.Windows.GridLength(30 * PaddingUnit);
             cMain.ColumnDefinitions.Add(c7);
 
             // tRow tracks the index of the last row added, starting from -1.
@@ -418,7 +418,7 @@ namespace Horoscope
             gOuter.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox vbMain = new System.Windows.Controls.Viewbox();
             gOuter.Margin = new System.Windows.Thickness(vAdjust, vAdjust2, vMarginRight, vMarginBottom);
-            gOuter.Width = p5 * alci;
+            gOuter.Width = p5 * WidthScale;
             gOuter.Height = p6 * HeightScale;
             gOuter.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbMain, 0);
@@ -438,8 +438,8 @@ namespace Horoscope
             System.Windows.Controls.TextBlock txtRowhRowheader = new System.Windows.Controls.TextBlock();
             txtRowhRowheader.FontSize = TitleFontSize2;
             txtRowhRowheader.FontFamily = Fonts.TextFamily06;
-            txtRowhRowheader.FontWeight = amsk(Fonts.TextStyle06);
-            txtRowhRowheader.FontStyle = amsj(Fonts.TextStyle06);
+            txtRowhRowheader.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtRowhRowheader.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txtRowhRowheader, 0);
             Grid.SetColumn(txtRowhRowheader, 0);
             // Unlike the body table, the title takes row 0 alone, so the headers sit on row 1 and
@@ -461,12 +461,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtAgasiAvastam = new System.Windows.Controls.TextBlock();
                 txtAgasiAvastam.FontSize = HeaderFontSize;
                 txtAgasiAvastam.FontFamily = Fonts.TextFamily08;
-                txtAgasiAvastam.FontWeight = amsk(Fonts.TextStyle08);
-                txtAgasiAvastam.FontStyle = amsj(Fonts.TextStyle08);
+                txtAgasiAvastam.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtAgasiAvastam.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txtAgasiAvastam, tRow);
                 Grid.SetColumn(txtAgasiAvastam, i);
                 txtAgasiAvastam.HorizontalAlignment = HorizontalAlignment.Left;
-                txtAgasiAvastam.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtAgasiAvastam.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtAgasiAvastam.VerticalAlignment = VerticalAlignment.Center;
                 txtAgasiAvastam.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txtAgasiAvastam.Text = HeaderTexts[i];
@@ -484,8 +484,8 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspp = new System.Windows.Controls.TextBlock();
                 txtCuspp.FontSize = CellFontSize;
                 txtCuspp.FontFamily = Fonts.TextFamily25;
-                txtCuspp.FontWeight = amsk(Fonts.TextStyle03);
-                txtCuspp.FontStyle = amsj(Fonts.TextStyle03);
+                txtCuspp.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtCuspp.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txtCuspp, tRow);
                 Grid.SetColumn(txtCuspp, 0);
                 txtCuspp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -497,12 +497,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtPlsubP = new System.Windows.Controls.TextBlock();
                 txtPlsubP.FontSize = SmallFontSize2;
                 txtPlsubP.FontFamily = Fonts.TextFamily05;
-                txtPlsubP.FontWeight = amsk(Fonts.TextStyle05);
-                txtPlsubP.FontStyle = amsj(Fonts.TextStyle05);
+                txtPlsubP.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtPlsubP.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtPlsubP, tRow);
                 Grid.SetColumn(txtPlsubP, 1);
                 txtPlsubP.HorizontalAlignment = HorizontalAlignment.Left;
-                txtPlsubP.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtPlsubP.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtPlsubP.VerticalAlignment = VerticalAlignment.Center;
                 txtPlsubP.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // The byte from tSig indexes SignNames and must fall within it.
@@ -514,12 +514,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCusp = new System.Windows.Controls.TextBlock();
                 txtCusp.FontSize = CellFontSize;
                 txtCusp.FontFamily = Fonts.TextFamily25;
-                txtCusp.FontWeight = amsk(Fonts.TextStyle05);
-                txtCusp.FontStyle = amsj(Fonts.TextStyle05);
+                txtCusp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCusp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCusp, tRow);
                 Grid.SetColumn(txtCusp, 2);
                 txtCusp.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCusp.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCusp.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCusp.VerticalAlignment = VerticalAlignment.Center;
                 txtCusp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtCusp.Text = agasi;
@@ -528,12 +528,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspSub = new System.Windows.Controls.TextBlock();
                 txtCuspSub.FontSize = SmallFontSize2;
                 txtCuspSub.FontFamily = Fonts.TextFamily05;
-                txtCuspSub.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspSub.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspSub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspSub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspSub, tRow);
                 Grid.SetColumn(txtCuspSub, 3);
                 txtCuspSub.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCuspSub.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCuspSub.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCuspSub.VerticalAlignment = VerticalAlignment.Center;
                 txtCuspSub.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // Columns 3 to 6 show the lords from tSignLord, tStar, tSub and tSubSub, in that
@@ -544,12 +544,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspStar = new System.Windows.Controls.TextBlock();
                 txtCuspStar.FontSize = SmallFontSize2;
                 txtCuspStar.FontFamily = Fonts.TextFamily05;
-                txtCuspStar.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspStar.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspStar.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspStar.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspStar, tRow);
                 Grid.SetColumn(txtCuspStar, 4);
                 txtCuspStar.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCuspStar.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCuspStar.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCuspStar.VerticalAlignment = VerticalAlignment.Center;
                 txtCuspStar.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtCuspStar.Text = PlanetNames2[(int)tStar[i]];
@@ -558,12 +558,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspScu = new System.Windows.Controls.TextBlock();
                 txtCuspScu.FontSize = SmallFontSize2;
                 txtCuspScu.FontFamily = Fonts.TextFamily05;
-                txtCuspScu.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspScu.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspScu.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspScu.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspScu, tRow);
                 Grid.SetColumn(txtCuspScu, 5);
                 txtCuspScu.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCuspScu.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCuspScu.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCuspScu.VerticalAlignment = VerticalAlignment.Center;
                 txtCuspScu.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtCuspScu.Text = PlanetNames2[(int)tSub[i]];
@@ -572,12 +572,12 @@ namespace Horoscope
                 System.Windows.Controls.TextBlock txtCuspSubSub = new System.Windows.Controls.TextBlock();
                 txtCuspSubSub.FontSize = SmallFontSize2;
                 txtCuspSubSub.FontFamily = Fonts.TextFamily05;
-                txtCuspSubSub.FontWeight = amsk(Fonts.TextStyle05);
-                txtCuspSubSub.FontStyle = amsj(Fonts.TextStyle05);
+                txtCuspSubSub.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtCuspSubSub.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txtCuspSubSub, tRow);
                 Grid.SetColumn(txtCuspSubSub, 6);
                 txtCuspSubSub.HorizontalAlignment = HorizontalAlignment.Left;
-                txtCuspSubSub.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                txtCuspSubSub.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 txtCuspSubSub.VerticalAlignment = VerticalAlignment.Center;
                 txtCuspSubSub.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtCuspSubSub.Text = PlanetNames2[(int)tSubSub[i]];
@@ -587,14 +587,14 @@ namespace Horoscope
 
 
             //---- Add PlanetLine 
-            if (albc)
+            if (BordersEnabled)
             {
                 // With the 1-unit border, the child is 2 units larger than the Viewbox in each
                 // direction, so Uniform scales it down slightly.
                 Border b = new Border();
                 b.BorderThickness = new Thickness(1, 1, 1, 1);
                 b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                b.CornerRadius = new CornerRadius(albg);
+                b.CornerRadius = new CornerRadius(BorderRadius);
                 // The values 6 and 7 again match the column count minus one and the column count.
                 int tColorBorder = 6;
                 // 1 is the header row index, and tRow + 1 (14) equals the number of rows.

@@ -20,50 +20,50 @@ namespace Horoscope
             rgt = right;
             lft = left;
             botto = bottom;
-            // BaseOffset is reset before amrt runs, so any state left by an earlier section does
+            // BaseOffset is reset before ComputeScale runs, so any state left by an earlier section does
             // not shift this one.
             BaseOffset = 0;
-            // amrt must run before amrx, amry and the alck, alcl and alci values below are read,
+            // ComputeScale must run before ScaleHorizontal, ScaleVertical and the PaddingUnit, MarginUnit and WidthScale values below are read,
             // because they are taken right after this call.
-            amrt(wdt, hgt);
-            // rerio is the smaller of the two scale factors alck and alcl. Every font below is
+            ComputeScale(wdt, hgt);
+            // rerio is the smaller of the two scale factors PaddingUnit and MarginUnit. Every font below is
             // scaled by it, so text stays inside the cells whichever direction shrinks more.
-            double tl = amrx(lft), tp = amry(top), rerio = alck;
-            if (alck > alcl)
-                rerio = alcl;
+            double tl = ScaleHorizontal(lft), tp = ScaleVertical(top), rerio = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                rerio = MarginUnit;
             // Font sizes are truncated to int. For example, (8 + 2) * 0.75 = 7.5 gives 7.
             SmallFontSize2 = (int)((BaseSize + Padding) * rerio);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * rerio);
-            LabelFontSize = (int)((akub + Padding) * rerio);
-            TitleFontSize2 = (int)((akty + Padding) * rerio);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * rerio);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * rerio);
             CellFontSize = (int)((ValueBaseSize + Padding) * rerio);
             Grid gid = new Grid();
             // gid and gid1 get the same scaled width and height, so the Viewbox starts from a grid
             // that matches its host.
-            gid.Width = wdt * alci;
+            gid.Width = wdt * WidthScale;
             gid.Height = hgt * HeightScale;
             ColumnDefinition cold2 = new ColumnDefinition();
             // The seven column widths are 85, 89, 89, 114, 85, 89 and 89, which sum to 640 units
-            // times alck. Only the horizontal factor is used here, not rerio.
-            cold2.Width = new GridLength(85 * alck);
+            // times PaddingUnit. Only the horizontal factor is used here, not rerio.
+            cold2.Width = new GridLength(85 * PaddingUnit);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * alck);
+            cold2.Width = new GridLength(89 * PaddingUnit);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * alck);
+            cold2.Width = new GridLength(89 * PaddingUnit);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(114 * alck);
+            cold2.Width = new GridLength(114 * PaddingUnit);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(85 * alck);
+            cold2.Width = new GridLength(85 * PaddingUnit);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * alck);
+            cold2.Width = new GridLength(89 * PaddingUnit);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * alck);
+            cold2.Width = new GridLength(89 * PaddingUnit);
             gid.ColumnDefinitions.Add(cold2);
             TextBlock txb;
             int rowi = -1;
@@ -74,7 +74,7 @@ namespace Horoscope
             // tl and tp come from the converted left and top. Right and bottom are used as given,
             // without conversion.
             gid1.Margin = new Thickness(tl, tp, rgt, botto);
-            gid1.Width = wdt * alci;
+            gid1.Width = wdt * WidthScale;
             gid1.Height = hgt * HeightScale;
             gid1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(canchartWorkPanel, 0);
@@ -126,14 +126,14 @@ namespace Horoscope
             int wdt1;
             // Latitudes is replaced by each template expansion. The first template must give at
             // least 7 segments, because indexes 0 to 6 are read. The second must give at least 4.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKHousePosition"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKHousePosition"), ref LanguageResources);
             gid.RowDefinitions.Add(new RowDefinition());
             rowi++;
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 0);
@@ -144,8 +144,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 1);
@@ -156,8 +156,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 2);
@@ -168,8 +168,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 3);
@@ -182,8 +182,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 0);
@@ -194,8 +194,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 2);
@@ -206,8 +206,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 3);
@@ -220,12 +220,12 @@ namespace Horoscope
             // in columns 4 to 6. Row 1 keeps only the second heading line in columns 0, 2 and 3.
             rowi = 0;
             // Only segments 1 to 3 of this template are shown. Segment 0 is never placed.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKHouseStatus"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKHouseStatus"), ref LanguageResources);
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 4);
@@ -236,8 +236,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 5);
@@ -248,8 +248,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = HeaderFontSize;
             txb.FontFamily = Fonts.TextFamily08;
-            txb.FontWeight = amsk(Fonts.TextStyle08);
-            txb.FontStyle = amsj(Fonts.TextStyle08);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(txb, rowi);
             Grid.SetColumn(txb, 6);
@@ -271,8 +271,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = CellFontSize;
                 txb.FontFamily = Fonts.TextFamily25;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txb, rowi);
                 Grid.SetColumn(txb, 0);
@@ -285,8 +285,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = SmallFontSize2;
                 txb.FontFamily = Fonts.TextFamily05;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txb, rowi);
                 Grid.SetColumn(txb, 1);
@@ -295,11 +295,11 @@ namespace Horoscope
                 txb.Text = PlanetNames2[lomaj[ireo - 1]];
                 gid.Children.Add(txb);
 
-                // A house with a second entry shows both names joined by akte. Otherwise only the
+                // A house with a second entry shows both names joined by separatorText. Otherwise only the
                 // first name is shown.
                 if (noonei[ireo - 1] != 0)
                 {
-                    st = PlanetNames2[img[ireo - 1]] + akte + PlanetNames2[noonei[ireo - 1]];
+                    st = PlanetNames2[img[ireo - 1]] + separatorText + PlanetNames2[noonei[ireo - 1]];
                 }
                 else
                 {
@@ -308,8 +308,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = SmallFontSize2;
                 txb.FontFamily = Fonts.TextFamily05;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txb, rowi);
                 Grid.SetColumn(txb, 2);
@@ -320,8 +320,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = SmallFontSize2;
                 txb.FontFamily = Fonts.TextFamily05;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txb, rowi);
                 Grid.SetColumn(txb, 3);
@@ -342,8 +342,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = SmallFontSize2;
                 txb.FontFamily = Fonts.TextFamily05;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txb, rowi);
                 Grid.SetColumn(txb, 4);
@@ -357,7 +357,7 @@ namespace Horoscope
                 // used.
                 if (apcCPRALordSign[ireo] != 0)
                 {
-                    st = PlanetNames2[apcCPRASign[ireo]] + akte + PlanetNames2[apcCPRALordSign[ireo]];
+                    st = PlanetNames2[apcCPRASign[ireo]] + separatorText + PlanetNames2[apcCPRALordSign[ireo]];
                 }
                 else if (apcCPRASign[ireo] != 0)
                 {
@@ -370,8 +370,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = SmallFontSize2;
                 txb.FontFamily = Fonts.TextFamily05;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txb, rowi);
                 Grid.SetColumn(txb, 5);
@@ -384,7 +384,7 @@ namespace Horoscope
                 // 13-entry tables.
                 if (neechApcCPRALordSign[ireo] != 0)
                 {
-                    st = PlanetNames2[neechApcCPRASign[ireo]] + akte + PlanetNames2[neechApcCPRALordSign[ireo]];
+                    st = PlanetNames2[neechApcCPRASign[ireo]] + separatorText + PlanetNames2[neechApcCPRALordSign[ireo]];
                 }
                 else if (neechApcCPRASign[ireo] != 0)
                 {
@@ -397,8 +397,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = SmallFontSize2;
                 txb.FontFamily = Fonts.TextFamily05;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(txb, rowi);
                 Grid.SetColumn(txb, 6);
@@ -408,14 +408,14 @@ namespace Horoscope
                 gid.Children.Add(txb);
             }// Column 0 End for print
             // The border is always created, because the grid is always placed inside it.
-            // Thickness, colour and corner radius are set only when albc is true, so otherwise the
+            // Thickness, colour and corner radius are set only when BordersEnabled is true, so otherwise the
             // border draws nothing.
             brd = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
             // After the loop, rowi is 13. Rules are drawn over rows 0 to 13, which is rowi + 1 =
             // 14 rows, and wdt1 + 1 = 7 columns.

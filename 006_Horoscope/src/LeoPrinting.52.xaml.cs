@@ -331,8 +331,8 @@ namespace Horoscope
             // suffixes 1 to 3 of the placeholders.
             p.GetRecForTransitReadingDasa(StartYear, ref RasiPosS, ref PlanetPos, ref DateStr, ref PlanetPosM, ref PlanetPosS);
             string temp = GlobalFunction.gPredictionText;
-            akum = GlobalState.GetCurrentResourceManager();
-            // PlanetNames, HouseNames2 and akpr are read after this call. The language is switched
+            LanguageResources = GlobalState.GetCurrentResourceManager();
+            // PlanetNames, HouseNames2 and RasiNames are read after this call. The language is switched
             // back with SelectResourceByLanguage at the end.
             LoadResourceStrings();
             if (temp.Contains("<PlanetM1>"))
@@ -390,28 +390,28 @@ namespace Horoscope
             if (temp.Contains("<RasiM1>"))
             {
                 // The sign is looked up through ActiveSet.Rasi for that planet. Signs are 1-based,
-                // so sign 1 maps to akpr[0].
-                temp = temp.Replace("<RasiM1>", akpr[GlobalFunction.ActiveSet.Rasi[PlanetPos[1]] - 1]);
+                // so sign 1 maps to RasiNames[0].
+                temp = temp.Replace("<RasiM1>", RasiNames[GlobalFunction.ActiveSet.Rasi[PlanetPos[1]] - 1]);
             }
             if (temp.Contains("<RasiM2>"))
             {
-                temp = temp.Replace("<RasiM2>", akpr[GlobalFunction.ActiveSet.Rasi[PlanetPos[2]] - 1]);
+                temp = temp.Replace("<RasiM2>", RasiNames[GlobalFunction.ActiveSet.Rasi[PlanetPos[2]] - 1]);
             }
             if (temp.Contains("<RasiM3>"))
             {
-                temp = temp.Replace("<RasiM3>", akpr[GlobalFunction.ActiveSet.Rasi[PlanetPos[3]] - 1]);
+                temp = temp.Replace("<RasiM3>", RasiNames[GlobalFunction.ActiveSet.Rasi[PlanetPos[3]] - 1]);
             }
             if (temp.Contains("<RasiS1>"))
             {
-                temp = temp.Replace("<RasiS1>", akpr[GlobalFunction.ActiveSet.Rasi[RasiPosS[1]] - 1]);
+                temp = temp.Replace("<RasiS1>", RasiNames[GlobalFunction.ActiveSet.Rasi[RasiPosS[1]] - 1]);
             }
             if (temp.Contains("<RasiS2>"))
             {
-                temp = temp.Replace("<RasiS2>", akpr[GlobalFunction.ActiveSet.Rasi[RasiPosS[2]] - 1]);
+                temp = temp.Replace("<RasiS2>", RasiNames[GlobalFunction.ActiveSet.Rasi[RasiPosS[2]] - 1]);
             }
             if (temp.Contains("<RasiS3>"))
             {
-                temp = temp.Replace("<RasiS3>", akpr[GlobalFunction.ActiveSet.Rasi[RasiPosS[3]] - 1]);
+                temp = temp.Replace("<RasiS3>", RasiNames[GlobalFunction.ActiveSet.Rasi[RasiPosS[3]] - 1]);
             }
             if (temp.Contains("<Date1>"))
             {
@@ -463,16 +463,16 @@ namespace Horoscope
             _hedFontArray[1] = reSet.TextFamily25;
 
             int[] fontSize = new int[2];
-            fontSize[0] = akuf;
+            fontSize[0] = HeaderFontBase;
             // For ChartType 0 the year run uses the same size as the title. For any other chart
             // type it is 3 points smaller.
             if (ChartType == 0)
             {
-                fontSize[1] = akuf;
+                fontSize[1] = HeaderFontBase;
             }
             else
             {
-                fontSize[1] = akuf - 3;
+                fontSize[1] = HeaderFontBase - 3;
             }
             AddStyledRuns(predhead, _hedFontArray, fontSize, cm_w, cm_h, i_w, i_h, w, h);
         }

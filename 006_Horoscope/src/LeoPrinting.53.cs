@@ -20,23 +20,23 @@ namespace Horoscope
             BoxDimension(r, b);
             double x_x = BoxX(l), y_y = BoxY(t);
             double scale = paddingUnit;
-            // The scale is min(paddingUnit, alcl), so fonts stop growing past alcl. For example,
-            // with paddingUnit 1.5 and alcl 1.2, a base of 10 plus a Padding of 2 gives (12 * 1.2)
+            // The scale is min(paddingUnit, MarginUnit), so fonts stop growing past MarginUnit. For example,
+            // with paddingUnit 1.5 and MarginUnit 1.2, a base of 10 plus a Padding of 2 gives (12 * 1.2)
             // = 14.4, which the int cast truncates to 14.
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             Grid gr = new Grid();
             // The grid has a fixed size, and the Viewbox below with Stretch.Fill scales it to the
             // outer box. The column widths (50 + 3 * 100 = 350 units of paddingUnit) therefore set
             // proportions, not final size, and the aspect ratio can change.
-            gr.Width = r * alci;
+            gr.Width = r * WidthScale;
             gr.Height = b * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             cd.Width = new GridLength(50 * paddingUnit);
@@ -60,7 +60,7 @@ namespace Horoscope
             Viewbox viewStr = new Viewbox();
             // Only left and top go through BoxX/BoxY. Right and bottom are used raw as margins.
             u1Grd.Margin = new Thickness(x_x, y_y, right, bottom);
-            u1Grd.Width = r * alci;
+            u1Grd.Width = r * WidthScale;
             u1Grd.Height = b * HeightScale;
             u1Grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewStr, 0);
@@ -81,7 +81,7 @@ namespace Horoscope
             byte[] c = {3, 2, 4, 2, 1, 9, 6, 2, 7, 7, 5, 8};
             // Latitudes needs at least 7 segments: 0 to 3 for the first header row and 4 to 6 for
             // the second.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKHousePosition"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKHousePosition"), ref LanguageResources);
             gr.RowDefinitions.Add(new RowDefinition());
             i++;
             txtBlk = new TextBlock();
@@ -248,13 +248,13 @@ namespace Horoscope
                 gr.Children.Add(txtBlk);
             }
             Border bd = new Border();
-            // Without albc the Border is still there as a wrapper, but it has no thickness, brush
+            // Without BordersEnabled the Border is still there as a wrapper, but it has no thickness, brush
             // or corner radius, so nothing is drawn.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 bd.BorderThickness = new Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bd.CornerRadius = new CornerRadius(albg);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
             }
             // i is the last house row (13) here, so i + 1 covers all 14 rows. bnds + 1 is the
             // column count (4) used by the row-rule calls.
@@ -287,15 +287,15 @@ namespace Horoscope
             BaseOffset = 0;
             BoxDimension(r, b);
             double x_x = BoxX(l), y_y = BoxY(t);
-            // The scale is capped the same way as in BuildStandardChart: min(paddingUnit, alcl),
+            // The scale is capped the same way as in BuildStandardChart: min(paddingUnit, MarginUnit),
             // truncated to int after multiplying.
             double scale = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -303,7 +303,7 @@ namespace Horoscope
             Grid gr = new Grid();
             // The first column is 60 units wide here against 50 in the position table. The total
             // is 360 times paddingUnit, which the Viewbox then stretches to fit.
-            gr.Width = r * alci;
+            gr.Width = r * WidthScale;
             gr.Height = b * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             cd.Width = new GridLength(60 * paddingUnit);
@@ -327,7 +327,7 @@ namespace Horoscope
             Viewbox viewStr = new Viewbox();
             u1Grd.Margin = new Thickness(x_x, y_y, right, bottom);
 
-            u1Grd.Width = r * alci;
+            u1Grd.Width = r * WidthScale;
             u1Grd.Height = b * HeightScale;
             u1Grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewStr, 0);
@@ -347,7 +347,7 @@ namespace Horoscope
             byte[] n = { 0, 0, 0, 0, 0, 0, 8, 0, 0, 0, 0, 0, 9 };
             byte[] a = { 0, 7, 0, 9, 3, 0, 6, 1, 2, 8, 5, 0, 4 };
             byte[] c = { 0, 0, 0, 0, 0, 0, 9, 0, 0, 0, 0, 0, 8 };
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKHousePosition"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKHousePosition"), ref LanguageResources);
             gr.RowDefinitions.Add(new RowDefinition());
             i++;
             txtBlk = new TextBlock();
@@ -383,7 +383,7 @@ namespace Horoscope
             // Latitudes is replaced here, so the status headers come from segments 1 to 3 of a
             // different template. Segments 0 and 4 above were taken from the position template
             // before this line.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKHouseStatus"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKHouseStatus"), ref LanguageResources);
             txtBlk = new TextBlock();
             txtBlk.FontSize = HeaderFontSize;
             txtBlk.FontFamily = Fonts.TextFamily08;
@@ -513,11 +513,11 @@ namespace Horoscope
                 gr.Children.Add(txtBlk);
             }
             Border bd = new Border();
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 bd.BorderThickness = new Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bd.CornerRadius = new CornerRadius(albg);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
             }
             int bnds = 3;
             // Same rule layout as the position table, with i equal to 13 after the loop.

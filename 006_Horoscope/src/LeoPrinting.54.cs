@@ -14,23 +14,23 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
+			ComputeScale(width, height);
 			// The smaller of the two axis factors is used so the font fits both the width and the
-			// height of the box; for example, alck 1.2 and alcl 0.9 give scale 0.9.
-			double scale = alck;
-			bool useHeightScale = alck > alcl;
+			// height of the box; for example, PaddingUnit 1.2 and MarginUnit 0.9 give scale 0.9.
+			double scale = PaddingUnit;
+			bool useHeightScale = PaddingUnit > MarginUnit;
 			if (useHeightScale)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
-			TitleFontSize = (int)((double)(akty + Padding) * scale);
-			double x = amrx(leftPos);
-			double y = amry(top);
+			TitleFontSize = (int)((double)(TitleBaseSize + Padding) * scale);
+			double x = ScaleHorizontal(leftPos);
+			double y = ScaleVertical(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
-			// Chart types 0 and 11 always take the Hindi resources, whatever akum holds.
+			// Chart types 0 and 11 always take the Hindi resources, whatever LanguageResources holds.
 			bool useHindi = ChartType == 0 || ChartType == 11;
 			System.Resources.ResourceManager resources;
 			if (useHindi)
@@ -40,7 +40,7 @@ namespace Horoscope
 			}
 			else
 			{
-				resources = akum;
+				resources = LanguageResources;
 			}
 			System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
 			viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
@@ -48,13 +48,13 @@ namespace Horoscope
 			panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			panel.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			border.Width = width * alci;
+			border.Width = width * WidthScale;
 			border.Height = height * HeightScale;
 			System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			// The template is expanded into segments and only index 9 is shown, so the resource
 			// must yield at least ten segments.
@@ -80,18 +80,18 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
-			double scale = alck;
-			bool useHeightScale = alck > alcl;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			bool useHeightScale = PaddingUnit > MarginUnit;
 			if (useHeightScale)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
-			TitleFontSize = (int)((double)(akty + Padding) * scale);
-			double x = amrx(leftPos);
-			double y = amry(top);
+			TitleFontSize = (int)((double)(TitleBaseSize + Padding) * scale);
+			double x = ScaleHorizontal(leftPos);
+			double y = ScaleVertical(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			string leftText = "";
@@ -105,7 +105,7 @@ namespace Horoscope
 			}
 			else
 			{
-				resources = akum;
+				resources = LanguageResources;
 			}
 			// Both calls expand the same template again and take neighbouring segments, so the
 			// template must give at least twelve segments.
@@ -115,7 +115,7 @@ namespace Horoscope
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-			grid.Width = width * alci;
+			grid.Width = width * WidthScale;
 			grid.Height = height * HeightScale;
 			System.Windows.Controls.StackPanel cell = new System.Windows.Controls.StackPanel();
 			cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
@@ -124,8 +124,8 @@ namespace Horoscope
 			System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			text.Text = leftText;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -145,8 +145,8 @@ namespace Horoscope
 			// The middle glyph "@" comes from the LeoPalmSymbol font, so it shows as intended only
 			// when that font is installed.
 			text.FontFamily = new System.Windows.Media.FontFamily("LeoPalmSymbol");
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.Text = "@";
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -164,8 +164,8 @@ namespace Horoscope
 			text = new System.Windows.Controls.TextBlock();
 			text.FontSize = (double)TitleFontSize;
 			text.FontFamily = Fonts.TextFamily26;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			text.Text = rightText;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -190,20 +190,20 @@ namespace Horoscope
 			double rightMargin = right;
 			double bottomMargin = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
-			double scale = alck;
-			bool useHeightScale = alck > alcl;
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			bool useHeightScale = PaddingUnit > MarginUnit;
 			if (useHeightScale)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			SmallFontSize2 = (int)((double)BaseSize * scale);
 			TitleFontSize = (int)((double)(HeaderFontBase + Padding) * scale);
-			TitleFontSize2 = (int)((double)(akty + Padding) * scale);
-			double x = amrx(leftPos);
-			double y = amry(top);
+			TitleFontSize2 = (int)((double)(TitleBaseSize + Padding) * scale);
+			double x = ScaleHorizontal(leftPos);
+			double y = ScaleVertical(top);
 			System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.Margin = new System.Windows.Thickness(x, y, rightMargin, bottomMargin);
 			double imageHeight = height * HeightScale;
@@ -212,7 +212,7 @@ namespace Horoscope
 			panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			panel.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 			System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-			border.Width = width * alci;
+			border.Width = width * WidthScale;
 			border.Height = imageHeight;
 			string imageFolder = GlobalState.InstallFolder + "\\Database\\Images\\Ganeshji\\";
 			System.Windows.Media.ImageBrush brush = new System.Windows.Media.ImageBrush();
@@ -246,16 +246,16 @@ namespace Horoscope
 
 		/// <summary>
 		/// Lays out the special yearly prediction text (reading 3, item 16) as justified lines in
-		/// akye. When the text overflows, FinishPageAndStart starts a new page.
+		/// PredictionBlock. When the text overflows, FinishPageAndStart starts a new page.
 		/// </summary>
 		private void AddPredictionParagraphs(double left, double right, double top, double bottom, double width, double height)
 		{
-			// albr is recorded in aldc once, so repeated calls for the same key do not add
+			// albr is recorded in RenderedKeys once, so repeated calls for the same key do not add
 			// duplicates.
-			bool isNewKey = !aldc.Contains(albr);
+			bool isNewKey = !RenderedKeys.Contains(albr);
 			if (isNewKey)
 			{
-				aldc.Add(albr);
+				RenderedKeys.Add(albr);
 			}
 			// An edited prediction, if one is printed, replaces the generated text completely, and
 			// nothing else is added for this block.
@@ -271,14 +271,14 @@ namespace Horoscope
 			string[] lines = null;
             // A fresh panel and TextBlock are made for each call, so text from an earlier block is
             // never added to them.
-            akyc = new System.Windows.Controls.StackPanel();
-            akye = new System.Windows.Controls.TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-            akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             lalKitab.CallGetLkVarshReadingSpl(3, ChartType, 16, StartYear);
             string line;
             ThemePalette palette = default(ThemePalette);
@@ -329,14 +329,14 @@ namespace Horoscope
                             // The "\r\n" is added back because Split removed it, and
                             // AppendFittedLine measures the line together with its break against
                             // the block height.
-                            AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
                             fittedText = "";
                         }
-                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
-                        // qdx returns how many characters of the line it placed in akye; the rest
+                        consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
+                        // qdx returns how many characters of the line it placed in PredictionBlock; the rest
                         // is carried to the next page. If it returns 0 for a non-empty line while
                         // the page keeps overflowing, this loop restarts pages without progress.
                         line = line.Substring(consumed);
@@ -356,9 +356,9 @@ namespace Horoscope
             }
             // The text is attached to the page only after all lines are placed, including those
             // placed after page breaks.
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
 		}
 
 		private void AddSpecialPrediction(double left, double right, double top, double bottom, double width, double height)
@@ -375,10 +375,10 @@ namespace Horoscope
 		/// </summary>
 		private void AddPredictionSections(double left, double right, double top, double bottom, double width, double height)
 		{
-			bool isNewKey = !aldc.Contains(albr);
+			bool isNewKey = !RenderedKeys.Contains(albr);
 			if (isNewKey)
 			{
-				aldc.Add(albr);
+				RenderedKeys.Add(albr);
 			}
 			bool printedEdited = TryPrintEditedPrediction(left, right, top, bottom, width, height);
 			if (printedEdited)
@@ -389,14 +389,14 @@ namespace Horoscope
 			int consumed = 0;
 			ResetMeasure();
 			string[] lines = null;
-            akyc = new System.Windows.Controls.StackPanel();
-            akye = new System.Windows.Controls.TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-            akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string line;
             string fittedText;
             System.Windows.Controls.TextBlock spacer;
@@ -453,13 +453,13 @@ namespace Horoscope
                             bool hasText = line.Length > 0;
                             if (hasText)
                             {
-                                AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                             }
                             else
                             {
                                 fittedText = "";
                             }
-                            consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                            consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, SmallFontSize2, (double)LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             line = line.Substring(consumed);
                             bool done = line.Length <= 0 && (OverflowState != 100 || index >= lines.Length - 1);
                             if (done)
@@ -481,8 +481,8 @@ namespace Horoscope
                 // The line height is half the normal line spacing, so the gap is about half a
                 // line; for example, spacing 20 at FontScale 1 gives 10.
                 spacer.LineHeight = (double)LineSpacing * FontScale / 2.0;
-                spacer.Width = akyd.Width;
-                akye.Inlines.Add(spacer);
+                spacer.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(spacer);
                 section++;
                 // Stops after exactly two sections.
                 bool allSectionsDone = section >= 2;
@@ -491,9 +491,9 @@ namespace Horoscope
                     break;
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
 		}
 		#endregion
 	}

@@ -173,7 +173,7 @@ namespace Horoscope
                     // SatRasi, HouseFromLagna and PositionFromMoonRasi are 1-based, so 1 is
                     // subtracted before indexing. A value of 0 or anything past the array length
                     // throws.
-                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<Sadesati-Sign>", akpr[Convert.ToInt32(dt.Rows[k]["SatRasi"].ToString()) - 1]);
+                    GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<Sadesati-Sign>", RasiNames[Convert.ToInt32(dt.Rows[k]["SatRasi"].ToString()) - 1]);
                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<Sadesati-House>", HouseNames2[Convert.ToInt32(dt.Rows[k]["HouseFromLagna"].ToString()) - 1]);
                     GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Replace("<Sadesati-Position>", HouseNames2[Convert.ToInt32(dt.Rows[k]["PositionFromMoonRasi"].ToString()) - 1]);
 

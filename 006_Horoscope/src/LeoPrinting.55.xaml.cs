@@ -18,20 +18,20 @@ namespace Horoscope
             PageSettings(width, height);
             double d8 = ConvertWpfMillimeter(d5);
             double d9 = ConvertWinMillimeter(top);
-            // Every font size is scaled by the smaller of alck and alcl, so text never grows past
+            // Every font size is scaled by the smaller of PaddingUnit and MarginUnit, so text never grows past
             // what the tighter direction allows.
-            double smallValueAsIs = alck;
-            if (alck > alcl)
+            double smallValueAsIs = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                smallValueAsIs = alcl;
+                smallValueAsIs = MarginUnit;
             }
 
             // The (int) cast truncates. With a base plus Padding of 12 and a factor of 0.9, the
             // size is 10.8, which becomes 10.
             SmallFontSize2 = (int) ((BaseSize + Padding) * smallValueAsIs);
             HeaderFontSize = (int) ((HeaderFontBase + Padding) * smallValueAsIs);
-            LabelFontSize = (int) ((akub + Padding) * smallValueAsIs);
-            TitleFontSize2 = (int) ((akty + Padding) * smallValueAsIs);
+            LabelFontSize = (int) ((LabelBaseSize + Padding) * smallValueAsIs);
+            TitleFontSize2 = (int) ((TitleBaseSize + Padding) * smallValueAsIs);
             CellFontSize = (int) ((ValueBaseSize + Padding) * smallValueAsIs);
 
 
@@ -41,38 +41,38 @@ namespace Horoscope
             // splits them again. planetAndSign[0] is the degree header, [1] the sign header and
             // [2] the planet header.
             string[] planetAndSign = GlobalState.ExpandTemplateSegments(
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4]
                 + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetDegree"), ref akum)[1]
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetDegree"), ref LanguageResources)[1]
                 + GlobalState.SegmentSeparator
-                + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum)[0], ref akum);
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[0], ref LanguageResources);
 
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
 
             ColumnDefinition colDef1 = new ColumnDefinition();
-            // The 60/30/20/30/20/30/60 widths are scaled by alck only, so the table stays
+            // The 60/30/20/30/20/30/60 widths are scaled by PaddingUnit only, so the table stays
             // symmetric around the planet-name column.
-            colDef1.Width = new GridLength(60 * alck);
+            colDef1.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * alck);
+            colDef1.Width = new GridLength(30 * PaddingUnit);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(20 * alck);
+            colDef1.Width = new GridLength(20 * PaddingUnit);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * alck);
+            colDef1.Width = new GridLength(30 * PaddingUnit);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(20 * alck);
+            colDef1.Width = new GridLength(20 * PaddingUnit);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * alck);
+            colDef1.Width = new GridLength(30 * PaddingUnit);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(60 * alck);
+            colDef1.Width = new GridLength(60 * PaddingUnit);
             table.ColumnDefinitions.Add(colDef1);
 
             // x99 tracks the last row added. It starts at -1 so the header row becomes row 0 and
@@ -93,7 +93,7 @@ namespace Horoscope
             Viewbox boxAll = new Viewbox();
 
             alpa.Margin = new Thickness(d8, d9, right, d7);
-            alpa.Width = width * alci;
+            alpa.Width = width * WidthScale;
             alpa.Height = height * HeightScale;
             alpa.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(boxAll, 0);
@@ -144,7 +144,7 @@ namespace Horoscope
             chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(albd, 0, 0, 0);
+            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 0);
@@ -158,7 +158,7 @@ namespace Horoscope
             chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(albd, 0, 0, 0);
+            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 1);
@@ -172,7 +172,7 @@ namespace Horoscope
             chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(albd, 0, 0, 0);
+            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 3);
@@ -186,7 +186,7 @@ namespace Horoscope
             chartData.FontStyle = TextFontStyle(Fonts.TextStyle08);
             chartData.HorizontalAlignment = HorizontalAlignment.Left;
             chartData.VerticalAlignment = VerticalAlignment.Center;
-            chartData.Margin = new Thickness(albd, 0, 0, 0);
+            chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(chartData, x99);
             Grid.SetColumn(chartData, 5);
@@ -228,7 +228,7 @@ namespace Horoscope
                 chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(albd, 0, 0, 0);
+                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 0);
@@ -242,7 +242,7 @@ namespace Horoscope
                 chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(albd, 0, 0, 0);
+                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 1);
@@ -258,13 +258,13 @@ namespace Horoscope
                 chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(albd, 0, 0, 0);
+                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 2);
-                // The retro mark comes from the set's Retro array, indexed into akps, so each
-                // value must be a valid akps index.
-                chartData.Text = akps[DallaRa.GlobalFunction.MaleSet.Retro[i]];
+                // The retro mark comes from the set's Retro array, indexed into RetroNames, so each
+                // value must be a valid RetroNames index.
+                chartData.Text = RetroNames[DallaRa.GlobalFunction.MaleSet.Retro[i]];
                 table.Children.Add(chartData);
 
                 chartData = new TextBlock();
@@ -274,7 +274,7 @@ namespace Horoscope
                 chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(albd, 0, 0, 0);
+                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 3);
@@ -288,11 +288,11 @@ namespace Horoscope
                 chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(albd, 0, 0, 0);
+                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 4);
-                chartData.Text = akps[DallaRa.GlobalFunction.FemaleSet.Retro[i]];
+                chartData.Text = RetroNames[DallaRa.GlobalFunction.FemaleSet.Retro[i]];
                 table.Children.Add(chartData);
 
                 chartData = new TextBlock();
@@ -302,7 +302,7 @@ namespace Horoscope
                 chartData.FontStyle = TextFontStyle(Fonts.TextStyle05);
                 chartData.HorizontalAlignment = HorizontalAlignment.Left;
                 chartData.VerticalAlignment = VerticalAlignment.Center;
-                chartData.Margin = new Thickness(albd, 0, 0, 0);
+                chartData.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 chartData.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(chartData, x99);
                 Grid.SetColumn(chartData, 5);
@@ -328,13 +328,13 @@ namespace Horoscope
 
             Border brdMisc1 = new Border();
 
-            // The rounded border is drawn only when albc is set. Otherwise the Border is still
+            // The rounded border is drawn only when BordersEnabled is set. Otherwise the Border is still
             // used as a plain wrapper.
-            if (albc)
+            if (BordersEnabled)
             {
                 brdMisc1.BorderThickness = new Thickness(1, 1, 1, 1);
                 brdMisc1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brdMisc1.CornerRadius = new CornerRadius(albg);
+                brdMisc1.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // block is used as the column span here and block + 1 below, which matches the seven
@@ -375,22 +375,22 @@ namespace Horoscope
             PageSettings(width, height);
             double d8 = ConvertWpfMillimeter(d5);
             double d9 = ConvertWinMillimeter(top);
-            double smallValueAsIs = alck;
-            if (alck > alcl)
+            double smallValueAsIs = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                smallValueAsIs = alcl;
+                smallValueAsIs = MarginUnit;
             }
 
 
-            SmallFontSize2 = (int) ((akua + Padding) * smallValueAsIs);
+            SmallFontSize2 = (int) ((BaseSize + Padding) * smallValueAsIs);
             // Chart types other than 0 use a value three points smaller for the score run.
             if (ChartType == 0)
             {
-                CellFontSize = (int) ((akua + Padding) * smallValueAsIs);
+                CellFontSize = (int) ((BaseSize + Padding) * smallValueAsIs);
             }
             else
             {
-                CellFontSize = (int) ((akua - 3 + Padding) * smallValueAsIs);
+                CellFontSize = (int) ((BaseSize - 3 + Padding) * smallValueAsIs);
             }
 
 
@@ -413,13 +413,13 @@ namespace Horoscope
             Viewbox boxRasi = new Viewbox();
 
             grdRasi.Margin = new Thickness(d8, d9, d6, d7);
-            grdRasi.Width = width * alci;
+            grdRasi.Width = width * WidthScale;
             grdRasi.Height = height * HeightScale;
             grdRasi.HorizontalAlignment = HorizontalAlignment.Center;
             Grid.SetRow(boxRasi, 0);
             Grid.SetColumn(boxRasi, 0);
 
-            string[] p2 = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYesNoNm"), ref akum);
+            string[] p2 = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYesNoNm"), ref LanguageResources);
 
             string matchStrt = "";
             string s3 = "";
@@ -474,7 +474,7 @@ namespace Horoscope
             runtxt2.FontFamily = Fonts.TextFamily01;
             // Segment 0 is the score label. Segments 1 to 3 are the labels for the three flags
             // below.
-            runtxt2.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[0];
+            runtxt2.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[0];
             runtxt2.FontSize = SmallFontSize2;
             runtxt2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
             alpa.Inlines.Add(runtxt2);
@@ -496,7 +496,7 @@ namespace Horoscope
                 matchStrt = p2[1];
             }
 
-            s3 += GlobalState.ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[1] + " " +
+            s3 += GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[1] + " " +
                   matchStrt;
             if (matchFlags[6] == "*")
             {
@@ -507,9 +507,9 @@ namespace Horoscope
                 matchStrt = p2[1];
             }
 
-            // akte separates the three results within the one run.
-            s3 += akte + GlobalState
-                .ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[2] + " " +
+            // separatorText separates the three results within the one run.
+            s3 += separatorText + GlobalState
+                .ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[2] + " " +
                   matchStrt;
             if (matchFlags[7] == "*")
             {
@@ -520,8 +520,8 @@ namespace Horoscope
                 matchStrt = p2[1];
             }
 
-            s3 += akte + GlobalState
-                .ExpandTemplateSegments(akum.GetString("PrnMAshtakootStr"), ref akum)[3] + " " +
+            s3 += separatorText + GlobalState
+                .ExpandTemplateSegments(LanguageResources.GetString("PrnMAshtakootStr"), ref LanguageResources)[3] + " " +
                   matchStrt;
             runtxt2 = new Run();
             runtxt2.FontFamily = Fonts.TextFamily01;

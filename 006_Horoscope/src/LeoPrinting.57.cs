@@ -19,55 +19,55 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            double scaledLeft = this.amrx(leftMargin);
-            double scaledTop = this.amry(top);
-            // The font scale is the smaller of alck and alcl, so text never grows past either
-            // factor. Column widths below still use alck alone, so text and columns can scale by
+            this.ComputeScale(width, height);
+            double scaledLeft = this.ScaleHorizontal(leftMargin);
+            double scaledTop = this.ScaleVertical(top);
+            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
+            // factor. Column widths below still use PaddingUnit alone, so text and columns can scale by
             // different amounts.
-            double scale = this.alck;
-            if (this.alck > this.alcl)
+            double scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             // Each font size is (base + Padding) * scale, truncated to an int. For example, a base
             // of 8, Padding of 2 and scale of 1.25 give 12.5, which becomes 12.
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * scale);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * scale);
-            this.LabelFontSize = (int)((double)(this.akub + this.Padding) * scale);
-            this.TitleFontSize2 = (int)((double)(this.akty + this.Padding) * scale);
+            this.LabelFontSize = (int)((double)(this.LabelBaseSize + this.Padding) * scale);
+            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * scale);
             string cellText = "";
             Grid table = new Grid();
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // The first column is 55 units wide for the chart labels, and the eight planet columns
-            // are 35 units each. All widths are multiplied by alck.
-            column.Width = new GridLength(55.0 * this.alck);
+            // are 35 units each. All widths are multiplied by PaddingUnit.
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.alck);
+            column.Width = new GridLength(35.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock textBlock;
             // row starts at -1 so that each Add followed by row++ leaves row equal to the index of
@@ -78,12 +78,12 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            outerGrid.Width = width * this.alci;
+            outerGrid.Width = width * this.WidthScale;
             outerGrid.Height = height * this.HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
             Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             // With Stretch.Fill the Viewbox scales the table to the exact width and height, so the
@@ -96,8 +96,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.TitleFontSize2;
             textBlock.FontFamily = this.Fonts.TextFamily06;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -109,7 +109,7 @@ namespace Horoscope
             Grid.SetColumnSpan(textBlock, 9);
             // This picks segment 1 of the expanded template. The second table uses segment 2 of
             // the same string.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnVHeadStr"), ref this.akum)[1];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVHeadStr"), ref this.LanguageResources)[1];
             table.Children.Add(textBlock);
             byte[][] vargaSigns;
             // vargaSigns is read as [chart 0..11][planet 0..7]. Each entry indexes SignNames, so
@@ -117,7 +117,7 @@ namespace Horoscope
             this.varshPhal.CallVarshPhalDwadasvarga(out vargaSigns);
             // HeaderTexts must contain at least twelve segments, because the label loop reads
             // indices 0 to 11.
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnDwadasvargaStrShort"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnDwadasvargaStrShort"), ref this.LanguageResources);
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             byte i = 0;
@@ -129,14 +129,14 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.HeaderFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily08;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i + 1);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = this.PlanetNames2[(int)i];
                 table.Children.Add(textBlock);
                 i += 1;
@@ -152,14 +152,14 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.LabelFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily03;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = cellText;
                 table.Children.Add(textBlock);
                 i += 1;
@@ -177,14 +177,14 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = (double)this.SmallFontSize2;
                     textBlock.FontFamily = this.Fonts.TextFamily05;
-                    textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, (int)j + 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                    textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                     // An out-of-range sign value, or a jagged row shorter than eight, throws an
                     // IndexOutOfRangeException here.
                     textBlock.Text = this.SignNames[(int)vargaSigns[(int)i][(int)j]];
@@ -194,11 +194,11 @@ namespace Horoscope
                 i += 1;
             }
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             // columnCount counts only the data columns. The row-rule calls pass columnCount + 1 so
             // the rules also span the label column.
@@ -229,48 +229,48 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            double scaledLeft = this.amrx(leftMargin);
-            double scaledTop = this.amry(top);
-            double scale = this.alck;
-            if (this.alck > this.alcl)
+            this.ComputeScale(width, height);
+            double scaledLeft = this.ScaleHorizontal(leftMargin);
+            double scaledTop = this.ScaleVertical(top);
+            double scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * scale);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * scale);
-            this.LabelFontSize = (int)((double)(this.akub + this.Padding) * scale);
-            this.TitleFontSize2 = (int)((double)(this.akty + this.Padding) * scale);
+            this.LabelFontSize = (int)((double)(this.LabelBaseSize + this.Padding) * scale);
+            this.TitleFontSize2 = (int)((double)(this.TitleBaseSize + this.Padding) * scale);
             this.CellFontSize = (int)((double)(this.ValueBaseSize + this.Padding) * scale);
             string cellText = "";
             Grid table = new Grid();
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // The label column is 95 units wide because these labels are longer. The seven planet
             // columns are 55 units each.
-            column.Width = new GridLength(95.0 * this.alck);
+            column.Width = new GridLength(95.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.alck);
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.alck);
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.alck);
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.alck);
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.alck);
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.alck);
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.alck);
+            column.Width = new GridLength(55.0 * this.PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock textBlock;
             int row = -1;
@@ -279,12 +279,12 @@ namespace Horoscope
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            outerGrid.Width = width * this.alci;
+            outerGrid.Width = width * this.WidthScale;
             outerGrid.Height = height * this.HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
             Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox.Stretch = Stretch.Fill;
@@ -295,8 +295,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.TitleFontSize2;
             textBlock.FontFamily = this.Fonts.TextFamily06;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle06);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle06);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle06);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle06);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -305,7 +305,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             // The title spans eight columns: the label column plus seven planet columns.
             Grid.SetColumnSpan(textBlock, 8);
-            textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnVHeadStr"), ref this.akum)[2];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnVHeadStr"), ref this.LanguageResources)[2];
             table.Children.Add(textBlock);
             byte[][] positions = default(byte[][]);
             // positions is indexed as [chart 0..11][planet 0..6], with each value used as an index
@@ -315,7 +315,7 @@ namespace Horoscope
             // The three value arrays and netPositions are indexed from 1 to 7, so each must have
             // at least eight elements. Element 0 is never displayed.
             this.varshPhal.CallShowVPAmsa(out firstValues, out secondValues, out thirdValues, out netPositions);
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnDwadasvargaStr"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnDwadasvargaStr"), ref this.LanguageResources);
             table.RowDefinitions.Add(new RowDefinition());
             row++;
             byte i = 0;
@@ -328,14 +328,14 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.HeaderFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily08;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = this.PlanetNames2[(int)i];
                 table.Children.Add(textBlock);
                 i += 1;
@@ -349,14 +349,14 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.LabelFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily03;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = cellText;
                 table.Children.Add(textBlock);
                 i += 1;
@@ -364,7 +364,7 @@ namespace Horoscope
             // The number of rows after the charts is set by the length of this template. The fill
             // code below, however, always writes exactly four rows (three value rows and one
             // net-position row) after row 14.
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("tAmsa&D12Bala"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tAmsa&D12Bala"), ref this.LanguageResources);
             i = 0;
             while ((int)i < this.HeaderTexts.Length)
             {
@@ -374,19 +374,19 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.LabelFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily03;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = cellText;
                 table.Children.Add(textBlock);
                 i += 1;
             }
-            string[] positionNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroVPPositionNm"), ref this.akum);
+            string[] positionNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroVPPositionNm"), ref this.LanguageResources);
             // Chart cells go in rows 3 to 14. Here j counts from 0 to 6 and is placed in column j
             // + 1, whereas the header and value rows use i from 1 to 7 in column i.
             row = 2;
@@ -400,21 +400,21 @@ namespace Horoscope
                     textBlock = new TextBlock();
                     textBlock.FontSize = (double)this.SmallFontSize2;
                     textBlock.FontFamily = this.Fonts.TextFamily05;
-                    textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                    textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                    textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                    textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, (int)j + 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlock.VerticalAlignment = VerticalAlignment.Center;
-                    textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                    textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                     textBlock.Text = positionNames[(int)positions[(int)i][(int)j]];
                     table.Children.Add(textBlock);
                     j += 1;
                 }
                 i += 1;
             }
-            string[] netPositionNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroVPNetPositionNm"), ref this.akum);
+            string[] netPositionNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroVPNetPositionNm"), ref this.LanguageResources);
             // After the chart loop, row is 14, so this increment moves to row 15, the first of the
             // value rows.
             row++;
@@ -425,14 +425,14 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.CellFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily25;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = cellText;
                 table.Children.Add(textBlock);
                 i += 1;
@@ -447,13 +447,13 @@ namespace Horoscope
                 textBlock.FontFamily = this.Fonts.TextFamily25;
                 // This row sets only FontStyle, so it keeps the default weight instead of the
                 // TextStyle05 weight used by the rows around it.
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = cellText;
                 table.Children.Add(textBlock);
                 i += 1;
@@ -466,14 +466,14 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.CellFontSize;
                 textBlock.FontFamily = this.Fonts.TextFamily25;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 textBlock.Text = cellText;
                 table.Children.Add(textBlock);
                 i += 1;
@@ -485,14 +485,14 @@ namespace Horoscope
                 textBlock = new TextBlock();
                 textBlock.FontSize = (double)this.SmallFontSize2;
                 textBlock.FontFamily = this.Fonts.TextFamily05;
-                textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, (int)i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
-                textBlock.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                textBlock.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 // Each netPositions entry indexes netPositionNames, so it must be below that
                 // template's segment count.
                 textBlock.Text = netPositionNames[(int)netPositions[(int)i]];
@@ -500,11 +500,11 @@ namespace Horoscope
                 i += 1;
             }
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             // This table has seven data columns. The rules reach row + 1, which is one row past
             // the net-position row.

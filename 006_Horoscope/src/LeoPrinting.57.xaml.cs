@@ -16,7 +16,7 @@ namespace Horoscope
 		{
 			// Only segment 0 of PrnMatchStr is used as the page title; segments 1-3 feed the table
 			// headings and the table title.
-			string[] titles = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum);
+			string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources);
 			AddStretchedTitle(titles[0], left, right, top, bottom, width, height);
 		}
 		/// <summary>
@@ -31,16 +31,16 @@ namespace Horoscope
 			double bottomMargin = bottom;		// 下
 			//
 			BaseOffset = 0;
-			amrt(width, height);							// Width & Height
-			double leftMargin = amrx(leftEdge);				// 左
-			double topMargin = amry(top);					// 上
+			ComputeScale(width, height);							// Width & Height
+			double leftMargin = ScaleHorizontal(leftEdge);				// 左
+			double topMargin = ScaleVertical(top);					// 上
 			//
-			double scale = alck;						// 倍率比較まとめ
-			if (alck > alcl) { scale = alcl; }
+			double scale = PaddingUnit;						// 倍率比較まとめ
+			if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			//
 			short[] maleCodes = null, femaleCodes = null;
@@ -51,19 +51,19 @@ namespace Horoscope
 			string femaleText = "";
 			int row;
 			//
-			Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(new string[] { akum.GetString("tMatching"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[1], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[2] }), ref akum);
-			HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lAshtakootMatching"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(new string[] { LanguageResources.GetString("tMatching"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[1], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[2] }), ref LanguageResources);
+			HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lAshtakootMatching"), ref LanguageResources);
 			//
 			// 全体
 			Grid table = new Grid();
-			table.Width = width * alci;
-			table.Height = height * alcj;
-			// Seven fixed column widths, scaled by alck. Every Grid.SetColumn below (0-6), the
+			table.Width = width * WidthScale;
+			table.Height = height * HeightScale;
+			// Seven fixed column widths, scaled by PaddingUnit. Every Grid.SetColumn below (0-6), the
 			// title span of 7 and lastColumn = 6 assume exactly this count.
 			foreach (double columnWidth in new double[] { 65, 85, 80, 80, 80, 60, 100 })
 			{
 				ColumnDefinition column = new ColumnDefinition();
-				column.Width = new GridLength(columnWidth * alck);
+				column.Width = new GridLength(columnWidth * PaddingUnit);
 				table.ColumnDefinitions.Add(column);
 			}
 			// Starting at -1 and incrementing after each added row keeps row equal to the index of
@@ -77,8 +77,8 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
-			container.Height = height * alcj;
+			container.Width = width * WidthScale;
+			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
 			Grid.SetColumn(viewbox, 0);
@@ -88,8 +88,8 @@ namespace Horoscope
 			DallaRa.Matrimony matrimony = new DallaRa.Matrimony();
 			//
 			matrimony.CallAshtakootChartCalc(out maleCodes, out femaleCodes, out doshaFlags, out scores, out totalScore);	// 呼出し
-			string[] yesNoNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYesNoNm"), ref akum);
-			string[] matchAreas = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchArea"), ref akum);
+			string[] yesNoNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYesNoNm"), ref LanguageResources);
+			string[] matchAreas = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchArea"), ref LanguageResources);
 			//
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -98,8 +98,8 @@ namespace Horoscope
 			TextBlock text = new TextBlock();
 			text.FontSize = TitleFontSize2;
 			text.FontFamily = Fonts.TextFamily06;
-			text.FontWeight = amsk(Fonts.TextStyle06);
-			text.FontStyle = amsj(Fonts.TextStyle06);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle06);
 			Grid.SetRow(text, 0);
 			Grid.SetColumn(text, 0);
 			Grid.SetColumnSpan(text, 7);
@@ -107,7 +107,7 @@ namespace Horoscope
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[3];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[3];
 			table.Children.Add(text);
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -118,14 +118,14 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, i);
 				if (i < 3)
 				{
 					text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-					text.Margin = new Thickness(albd, 0, 0, 0);
+					text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				}
 				else
 				{
@@ -140,8 +140,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 5);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -153,13 +153,13 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 6);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			text.Margin = new Thickness(0, 0, albe, 0);
+			text.Margin = new Thickness(0, 0, BorderPadRight, 0);
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			text.Text = Latitudes[7];
 			table.Children.Add(text);
@@ -172,13 +172,13 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = LabelFontSize;
 				text.FontFamily = Fonts.TextFamily03;
-				text.FontWeight = amsk(Fonts.TextStyle03);
-				text.FontStyle = amsj(Fonts.TextStyle03);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 0);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
 				text.Text = HeaderTexts[i];
 				table.Children.Add(text);
@@ -221,8 +221,8 @@ namespace Horoscope
 						femaleText = GanNames[femaleCodes[i]];
 						break;
 					case 6:
-						maleText = akpr[maleCodes[i]];
-						femaleText = akpr[femaleCodes[i]];
+						maleText = RasiNames[maleCodes[i]];
+						femaleText = RasiNames[femaleCodes[i]];
 						break;
 					case 7:
 						maleText = NadiNames[maleCodes[i]];
@@ -235,13 +235,13 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 1);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.Text = maleText;
 				table.Children.Add(text);
@@ -250,13 +250,13 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 2);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(albd, 0, 0, 0);
+				text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.Text = femaleText;
 				table.Children.Add(text);
@@ -264,8 +264,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 3);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -279,8 +279,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 4);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -301,8 +301,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 5);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -314,26 +314,26 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 6);
 				text.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
 				text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-				text.Margin = new Thickness(0, 0, albe, 0);
+				text.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				text.Text = matchAreas[i];
 				table.Children.Add(text);
 			}
 			//
 			// 最下点
-			FooterFontSize = (int)((akua + Padding) * scale);
-			AdjustedFontSize = (int)((akua + Padding) * scale);
+			FooterFontSize = (int)((BaseSize + Padding) * scale);
+			AdjustedFontSize = (int)((BaseSize + Padding) * scale);
 			// Chart types other than 0 and 11 print the total's maximum three points smaller
 			// before scaling.
 			if (ChartType != 0 && ChartType != 11)
 			{
-				AdjustedFontSize = (int)((akua - 3 + Padding) * scale);
+				AdjustedFontSize = (int)((BaseSize - 3 + Padding) * scale);
 			}
 			table.RowDefinitions.Add(new RowDefinition());
 			row++;
@@ -341,13 +341,13 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = FooterFontSize;
 			text.FontFamily = Fonts.TextFamily01;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 0);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			text.Margin = new Thickness(albd, 0, 0, 0);
+			text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
 			text.Text = Latitudes[5];
 			table.Children.Add(text);
@@ -355,8 +355,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = AdjustedFontSize;
 			text.FontFamily = Fonts.TextFamily25;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 3);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -370,8 +370,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = CellFontSize;
 			text.FontFamily = Fonts.TextFamily25;
-			text.FontWeight = amsk(Fonts.TextStyle01);
-			text.FontStyle = amsj(Fonts.TextStyle01);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle01);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle01);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 4);
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -381,11 +381,11 @@ namespace Horoscope
 			table.Children.Add(text);
 			//
 			Border border = new Border();
-			if (albc == true)
+			if (BordersEnabled == true)
 			{
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			int lastColumn = 6;
 			// Rules are drawn after every cell has been placed because they span up to the final
@@ -413,18 +413,18 @@ namespace Horoscope
 			if (IsDisabled == true) { return; }
 			BaseOffset = 0;
 			//
-			amrt(width, height);
-			double leftMargin = amrx(leftEdge);				// 左
-			double topMargin = amry(top);					// 上
+			ComputeScale(width, height);
+			double leftMargin = ScaleHorizontal(leftEdge);				// 左
+			double topMargin = ScaleVertical(top);					// 上
 			//
-			double scale = alci;						// 倍率比較まとめ
-			if (HeightScale > alci) { scale = HeightScale; }
+			double scale = WidthScale;						// 倍率比較まとめ
+			if (HeightScale > WidthScale) { scale = HeightScale; }
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			//
 			Grid chartGrid = new Grid();					// 全体
 			chartGrid.RowDefinitions.Add(new RowDefinition());
 			chartGrid.ColumnDefinitions.Add(new ColumnDefinition());
-			chartGrid.Width = width * alci;
+			chartGrid.Width = width * WidthScale;
 			chartGrid.Height = height * HeightScale;
 			//
 			StackPanel panel = new StackPanel();
@@ -434,7 +434,7 @@ namespace Horoscope
 			container.RowDefinitions.Add(new RowDefinition());
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 			//
@@ -462,7 +462,7 @@ namespace Horoscope
 			graph.SetSchemaName(alct);
 			graph.SetPackageType(2);
 			graph.SetCultureId(ChartType);
-			graph.SetChartCultureId(akul);
+			graph.SetChartCultureId(TransitFlag);
 			graph.SetGraphCategory(2);
 			graph.SetChartType(6);
 			graph.SetDisplayMode(1);

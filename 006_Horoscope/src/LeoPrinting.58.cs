@@ -14,49 +14,49 @@ namespace Horoscope
       double rightMargin = right;
       double bottomMargin = bottom;
       BaseOffset = 0;
-      amrt(width, height);
-      double scaledLeft = amrx(leftMargin);
-      double scaledTop = amry(top);
+      ComputeScale(width, height);
+      double scaledLeft = ScaleHorizontal(leftMargin);
+      double scaledTop = ScaleVertical(top);
       // The smaller of the two scale factors is used so fonts never grow past the tighter
       // dimension. For example, 1.2 and 0.9 give 0.9.
-      double scale = alck;
-      if (alck > alcl)
-        scale = alcl;
+      double scale = PaddingUnit;
+      if (PaddingUnit > MarginUnit)
+        scale = MarginUnit;
       // The int cast truncates, so a scaled size of 11.8 becomes 11.
       SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
       HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
-      LabelFontSize = (int) ((akub + Padding) * scale);
-      TitleFontSize2 = (int) ((akty + Padding) * scale);
+      LabelFontSize = (int) ((LabelBaseSize + Padding) * scale);
+      TitleFontSize2 = (int) ((TitleBaseSize + Padding) * scale);
       CellFontSize = (int) ((ValueBaseSize + Padding) * scale);
       string cellText = "";
       System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-      table.Width = width * alci;
+      table.Width = width * WidthScale;
       table.Height = height * HeightScale;
       System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
       // The first column holds the row labels and is wider. The other seven columns are one per
       // planet.
-      column.Width = new System.Windows.GridLength(55 * alck);
+      column.Width = new System.Windows.GridLength(55 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * alck);
+      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * alck);
+      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * alck);
+      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * alck);
+      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * alck);
+      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * alck);
+      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * alck);
+      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
       table.ColumnDefinitions.Add(column);
       System.Windows.Controls.TextBlock cell;
       int row = -1;
@@ -65,12 +65,12 @@ namespace Horoscope
       outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
       System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
       outerGrid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-      outerGrid.Width = width * alci;
+      outerGrid.Width = width * WidthScale;
       outerGrid.Height = height * HeightScale;
       outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       System.Windows.Controls.Grid.SetRow(viewbox, 0);
       System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-      viewbox.Width = width * alci;
+      viewbox.Width = width * WidthScale;
       viewbox.Height = height * HeightScale;
       viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       viewbox.Stretch = System.Windows.Media.Stretch.Fill;
@@ -82,8 +82,8 @@ namespace Horoscope
       cell = new System.Windows.Controls.TextBlock();
       cell.FontSize = TitleFontSize2;
       cell.FontFamily = Fonts.TextFamily06;
-      cell.FontWeight = amsk(Fonts.TextStyle06);
-      cell.FontStyle = amsj(Fonts.TextStyle06);
+      cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+      cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
       cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
       cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
       cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -91,7 +91,7 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetRowSpan(cell, 2);
       System.Windows.Controls.Grid.SetColumn(cell, 0);
       System.Windows.Controls.Grid.SetColumnSpan(cell, 8);
-      cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVHeadStr"), ref akum)[2];
+      cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVHeadStr"), ref LanguageResources)[2];
       table.Children.Add(cell);
       byte[][] vargaPositions = null;
       varshPhal.CallDwadasvargeeya(out vargaPositions);
@@ -100,7 +100,7 @@ namespace Horoscope
       byte[] thirdStrengths = null;
       byte[] netPositions = null;
       varshPhal.CallShowVPAmsa(out firstStrengths, out secondStrengths, out thirdStrengths, out netPositions);
-      HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnDwadasvargaStrShort"), ref akum);
+      HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnDwadasvargaStrShort"), ref LanguageResources);
       table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
       row = row + 1;
       byte index;
@@ -112,14 +112,14 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = HeaderFontSize;
         cell.FontFamily = Fonts.TextFamily08;
-        cell.FontWeight = amsk(Fonts.TextStyle08);
-        cell.FontStyle = amsj(Fonts.TextStyle08);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = PlanetNames2[index];
         table.Children.Add(cell);
       }
@@ -132,18 +132,18 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 0);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = HeaderTexts[index];
         table.Children.Add(cell);
       }
-      HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tAmsa&D12Bala"), ref akum);
+      HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAmsa&D12Bala"), ref LanguageResources);
       // This adds one more label row per segment. The strength rows written later land on these
       // rows, so four segments are needed for rows 15-18 to exist.
       for (index = 0; index < HeaderTexts.Length; index++)
@@ -153,18 +153,18 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 0);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = HeaderTexts[index];
         table.Children.Add(cell);
       }
-      string[] positionNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroVPPositionNm"), ref akum);
+      string[] positionNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroVPPositionNm"), ref LanguageResources);
       // Row is rewound to the heading row, so the data loops reuse the rows the label loops
       // created instead of adding new ones.
       row = 2;
@@ -178,8 +178,8 @@ namespace Horoscope
           cell = new System.Windows.Controls.TextBlock();
           cell.FontSize = SmallFontSize2;
           cell.FontFamily = Fonts.TextFamily05;
-          cell.FontWeight = amsk(Fonts.TextStyle05);
-          cell.FontStyle = amsj(Fonts.TextStyle05);
+          cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
           cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
           System.Windows.Controls.Grid.SetRow(cell, row);
           // Positions are indexed by planet 0-6 and placed in columns 1-7. This is unlike the
@@ -187,14 +187,14 @@ namespace Horoscope
           System.Windows.Controls.Grid.SetColumn(cell, planet + 1);
           cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
           cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-          cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+          cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
           // Each stored byte is an index into positionNames, so it must be below that array's
           // length.
           cell.Text = positionNames[vargaPositions[index][planet]];
           table.Children.Add(cell);
         }
       }
-      string[] netPositionNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroVPNetPositionNm"), ref akum);
+      string[] netPositionNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroVPNetPositionNm"), ref LanguageResources);
       row = row + 1;
       // The strength arrays are read at indices 1-7 and must have at least eight entries. Entry 0
       // is not shown.
@@ -204,14 +204,14 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = cellText;
         table.Children.Add(cell);
       }
@@ -222,14 +222,14 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = cellText;
         table.Children.Add(cell);
       }
@@ -240,14 +240,14 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = cellText;
         table.Children.Add(cell);
       }
@@ -257,26 +257,26 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         // Each byte of netPositions selects a name from netPositionNames, indexed 1-7 like the
         // strengths.
         cell.Text = netPositionNames[netPositions[index]];
         table.Children.Add(cell);
       }
       System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-      // Without albc the Border stays bare and only wraps the table.
-      if (albc)
+      // Without BordersEnabled the Border stays bare and only wraps the table.
+      if (BordersEnabled)
       {
         border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
         border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        border.CornerRadius = new System.Windows.CornerRadius(albg);
+        border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
       }
       int lastColumn = 7;
       // Row + 1 is one past the last data row, so the vertical rules cover everything from the
@@ -304,20 +304,20 @@ namespace Horoscope
       double rightMargin = right;
       double bottomMargin = bottom;
       BaseOffset = 0;
-      amrt(width, height);
-      double scaledLeft = amrx(leftMargin);
-      double scaledTop = amry(top);
+      ComputeScale(width, height);
+      double scaledLeft = ScaleHorizontal(leftMargin);
+      double scaledTop = ScaleVertical(top);
       string fittedText;
       System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
       panel.Orientation = System.Windows.Controls.Orientation.Vertical;
       panel.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-      double availableHeight = height * alcl;
-      double scale = alck;
-      if (alck > alcl)
-        scale = alcl;
-      panel.Width = width * alci;
+      double availableHeight = height * MarginUnit;
+      double scale = PaddingUnit;
+      if (PaddingUnit > MarginUnit)
+        scale = MarginUnit;
+      panel.Width = width * WidthScale;
       panel.Height = height * HeightScale;
-      SmallFontSize2 = (int) ((akud + Padding) * scale);
+      SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
       // Scaled sizes below 10 are set to 8, not 10, so 9 becomes 8. Sizes above 26 are capped at
       // 26.
       if (SmallFontSize2 < 10)
@@ -325,20 +325,20 @@ namespace Horoscope
       else
         if (SmallFontSize2 > 26)
           SmallFontSize2 = 26;
-      double spacing = alcl;
-      // The spacing follows alcl but is held between 0.8 and 1.8. For example, 2.5 becomes 1.8 and
+      double spacing = MarginUnit;
+      // The spacing follows MarginUnit but is held between 0.8 and 1.8. For example, 2.5 becomes 1.8 and
       // 0.5 becomes 0.8, while 0.6-2 passes through unchanged.
       if (spacing > 2)
         spacing = 1.8;
       else
         if (spacing < 0.6)
           spacing = 0.8;
-      string text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaham"), ref akum)[1];
+      string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaham"), ref LanguageResources)[1];
       double textHeight = 0;
       PredictionFont = Fonts.TextFamily11;
       // FitTextLines returns the height the text needs and the text as fitted. That height, not
       // the panel height, sizes the TextBox.
-      textHeight = FitTextLines(width * alck, availableHeight, text, spacing, out fittedText);
+      textHeight = FitTextLines(width * PaddingUnit, availableHeight, text, spacing, out fittedText);
       System.Windows.Controls.StackPanel textPanel = new System.Windows.Controls.StackPanel();
       System.Windows.Controls.TextBox textBox = new System.Windows.Controls.TextBox();
       textBox.IsReadOnly = true;
@@ -367,7 +367,7 @@ namespace Horoscope
     private void BuildPrintTextBlocks(double left, double right, double top, double bottom, double width, double height)
     {
       SetupColumnLayout(left, right, top, bottom, width, height);
-      string text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaham"), ref akum)[1];
+      string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaham"), ref LanguageResources)[1];
       PredictionFont = Fonts.TextFamily11;
       ResetMeasure();
       // The text is split only on "\r\n". Empty entries are kept so blank lines can be counted or
@@ -375,14 +375,14 @@ namespace Horoscope
       string[] lines = text.Split(new string[] { "\r\n" }, System.StringSplitOptions.None);
       string line = "";
       string fittedLine = "";
-      akyc = new System.Windows.Controls.StackPanel();
-      akye = new System.Windows.Controls.TextBlock();
-      akye.Height = BlockHeight2;
-      akye.Width = akyd.Width;
-      akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-      akye.TextAlignment = System.Windows.TextAlignment.Justify;
-      akye.FontWeight = amsk(Fonts.TextStyle11);
-      akye.FontStyle = amsj(Fonts.TextStyle11);
+      SectionStack = new System.Windows.Controls.StackPanel();
+      PredictionBlock = new System.Windows.Controls.TextBlock();
+      PredictionBlock.Height = BlockHeight2;
+      PredictionBlock.Width = ContentPanel.Width;
+      PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+      PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+      PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       int consumed = 0;
       double usedHeight = 0;
       bool retried = false;
@@ -399,8 +399,8 @@ namespace Horoscope
           if (OverflowState != 0 || lines[index] != "")
           {
             EmptyLineCount = EmptyLineCount + 1;
-            usedHeight = AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
-            consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+            usedHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+            consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
             // Consumed is how much of the line qdx placed. Anything left means the line did not
             // fit at the current spacing.
             line = line.Substring(consumed);
@@ -437,14 +437,14 @@ namespace Horoscope
       // The trial pass only measured. Fresh panels are built here so the final layout uses the
       // settled LineSpacing with clean measurement state.
       ResetMeasure();
-      akyc = new System.Windows.Controls.StackPanel();
-      akye = new System.Windows.Controls.TextBlock();
-      akye.Height = BlockHeight2;
-      akye.Width = akyd.Width;
-      akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-      akye.TextAlignment = System.Windows.TextAlignment.Justify;
-      akye.FontWeight = amsk(Fonts.TextStyle11);
-      akye.FontStyle = amsj(Fonts.TextStyle11);
+      SectionStack = new System.Windows.Controls.StackPanel();
+      PredictionBlock = new System.Windows.Controls.TextBlock();
+      PredictionBlock.Height = BlockHeight2;
+      PredictionBlock.Width = ContentPanel.Width;
+      PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+      PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+      PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+      PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
       for (int index = 0; index < lines.Length; index++)
       {
         line = lines[index];
@@ -455,23 +455,23 @@ namespace Horoscope
           if (line.Length == 0)
             EmptyLineCount = EmptyLineCount + 1;
           if (line.Length > 0)
-            AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+            AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
           else
             fittedLine = "";
-          consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+          consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
           line = line.Substring(consumed);
         }
       }
-      akyc.Children.Add(akye);
-      akyd.Children.Add(akyc);
-      Page.Children.Add(akyd);
+      SectionStack.Children.Add(PredictionBlock);
+      ContentPanel.Children.Add(SectionStack);
+      Page.Children.Add(ContentPanel);
       // LineSpacing goes back to 22 so the next call starts its search from the same value.
       LineSpacing = 22;
     }
 
     private void BuildSahamSections(double left, double right, double top, double bottom, double width, double height)
     {
-      string text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaham"), ref akum)[0];
+      string text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaham"), ref LanguageResources)[0];
       // Only the text before the first '#' of the first PrnSaham segment is used as the title.
       AddStretchedTitle(text.Split('#')[0], left, right, top, bottom, width, height);
     }
@@ -486,20 +486,20 @@ namespace Horoscope
       double rightMargin = right;
       double bottomMargin = bottom;
       BaseOffset = 0;
-      amrt(width, height);
-      double scaledLeft = amrx(leftMargin);
-      double scaledTop = amry(top);
-      double scale = alck;
-      if (alck > alcl)
-        scale = alcl;
+      ComputeScale(width, height);
+      double scaledLeft = ScaleHorizontal(leftMargin);
+      double scaledTop = ScaleVertical(top);
+      double scale = PaddingUnit;
+      if (PaddingUnit > MarginUnit)
+        scale = MarginUnit;
       SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
       HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
-      LabelFontSize = (int) ((akub + Padding) * scale);
-      TitleFontSize2 = (int) ((akty + Padding) * scale);
+      LabelFontSize = (int) ((LabelBaseSize + Padding) * scale);
+      TitleFontSize2 = (int) ((TitleBaseSize + Padding) * scale);
       CellFontSize = (int) ((ValueBaseSize + Padding) * scale);
       string cellText = "";
       System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-      table.Width = width * alci;
+      table.Width = width * WidthScale;
       table.Height = height * HeightScale;
       table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
       table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
@@ -513,12 +513,12 @@ namespace Horoscope
       outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
       System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
       outerGrid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-      outerGrid.Width = width * alci;
+      outerGrid.Width = width * WidthScale;
       outerGrid.Height = height * HeightScale;
       outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       System.Windows.Controls.Grid.SetRow(viewbox, 0);
       System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-      viewbox.Width = width * alci;
+      viewbox.Width = width * WidthScale;
       viewbox.Height = height * HeightScale;
       viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
       viewbox.Stretch = System.Windows.Media.Stretch.Fill;
@@ -528,8 +528,8 @@ namespace Horoscope
       double baseTime = 0;
       varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
       CalculationHelpers formatter = new CalculationHelpers();
-      HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lVarsheshwar1"), ref akum);
-      Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tSaham"), ref akum);
+      HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lVarsheshwar1"), ref LanguageResources);
+      Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSaham"), ref LanguageResources);
       int firstSaham = 0;
       // There are 25 fixed rows. The sign, longitude and time arrays and sahamNames need at least
       // 25 entries.
@@ -543,20 +543,20 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = HeaderFontSize;
         cell.FontFamily = Fonts.TextFamily08;
-        cell.FontWeight = amsk(Fonts.TextStyle08);
-        cell.FontStyle = amsj(Fonts.TextStyle08);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, index);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = Latitudes[index];
         table.Children.Add(cell);
       }
       DallaRa.DtType date = default(DallaRa.DtType);
       double degree;
-      string[] sahamNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroSahamNm"), ref akum);
+      string[] sahamNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSahamNm"), ref LanguageResources);
       for (index = firstSaham; index < sahamCount; index++)
       {
         table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
@@ -564,28 +564,28 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = LabelFontSize;
         cell.FontFamily = Fonts.TextFamily03;
-        cell.FontWeight = amsk(Fonts.TextStyle03);
-        cell.FontStyle = amsj(Fonts.TextStyle03);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 0);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = sahamNames[index];
         table.Children.Add(cell);
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 1);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
-        cell.Text = akpr[sahamSigns[index]];
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
+        cell.Text = RasiNames[sahamSigns[index]];
         table.Children.Add(cell);
         // The longitude is reduced to its position within a 30-degree sign. For example, 75.5
         // gives 15.5.
@@ -594,27 +594,27 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 2);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = cellText;
         table.Children.Add(cell);
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = SmallFontSize2;
         cell.FontFamily = Fonts.TextFamily05;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 3);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         // The sign index is 0-based here but RLord takes a 1-based sign, hence the + 1.
         cell.Text = PlanetNames[DallaRa.Astronomy.RLord((byte) (sahamSigns[index] + 1))];
         table.Children.Add(cell);
@@ -624,23 +624,23 @@ namespace Horoscope
         cell = new System.Windows.Controls.TextBlock();
         cell.FontSize = CellFontSize;
         cell.FontFamily = Fonts.TextFamily25;
-        cell.FontWeight = amsk(Fonts.TextStyle05);
-        cell.FontStyle = amsj(Fonts.TextStyle05);
+        cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+        cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
         cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
         System.Windows.Controls.Grid.SetRow(cell, row);
         System.Windows.Controls.Grid.SetColumn(cell, 4);
         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
         cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-        cell.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+        cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
         cell.Text = cellText;
         table.Children.Add(cell);
       }
       System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-      if (albc)
+      if (BordersEnabled)
       {
         border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
         border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        border.CornerRadius = new System.Windows.CornerRadius(albg);
+        border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
       }
       int lastColumn = 4;
       AddVerticalRules(ref table, 0, row + 1, lastColumn);

@@ -30,31 +30,31 @@ namespace Horoscope
             // Reset to 0 at the start of every page, so an offset left by an earlier page does not
             // carry over.
             this.BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftMargin);
-            double scaledTop = amry(top);
-            double scale = this.alck;
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
+            double scale = this.PaddingUnit;
             // Takes the smaller of the two scale factors, so the fonts follow the more constrained
-            // direction. For example, alck 1.2 and alcl 0.9 give 0.9.
-            if (this.alck > this.alcl)
+            // direction. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9.
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             // The int casts truncate. A base of 10 plus a padding of 2 at scale 0.9 gives 10.8,
             // which becomes 10. All five shared size fields are overwritten on every page call.
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
             this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * scale);
-            this.LabelFontSize = (int)((this.akub + this.Padding) * scale);
-            this.TitleFontSize2 = (int)((this.akty + this.Padding) * scale);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * scale);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * scale);
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * scale);
             // Filled by FormatDegreeMinuteSecond through its out parameter and then reused for the
             // date text on each row.
             string text = "";
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            // The table, container and viewbox all get the same size, width times alci by height
-            // times HeightScale. A width of 800 with alci 0.9 gives 720.
-            table.Width = width * this.alci;
+            // The table, container and viewbox all get the same size, width times WidthScale by height
+            // times HeightScale. A width of 800 with WidthScale 0.9 gives 720.
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
@@ -71,12 +71,12 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * this.alci;
+            container.Width = width * this.WidthScale;
             container.Height = height * this.HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill scales the content to the viewbox independently on each axis, so the aspect
@@ -90,8 +90,8 @@ namespace Horoscope
             // sahamTimes share one index per saham.
             this.varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lVarsheshwar1"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tSaham"), ref this.LanguageResources);
             int firstIndex = 0;
             // The upper bound is exclusive, so this page shows 21 data rows, indices 0 to 20. The
             // computed arrays and the AstroSahamNm list must each hold at least lastIndex entries,
@@ -108,15 +108,15 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.HeaderFontSize;
                 cell.FontFamily = this.Fonts.TextFamily08;
-                cell.FontWeight = amsk(this.Fonts.TextStyle08);
-                cell.FontStyle = amsj(this.Fonts.TextStyle08);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, index);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                // albd sets only the left inset, and every cell in the table uses the same value.
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                // BorderPadLeft sets only the left inset, and every cell in the table uses the same value.
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.Latitudes[index];
                 table.Children.Add(cell);
             }
@@ -126,7 +126,7 @@ namespace Horoscope
             double degree;
             // Names are looked up with the same index as the computed arrays, so the order of this
             // list must match the order in which CallVarshSahams returns its values.
-            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroSahamNm"), ref this.akum);
+            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroSahamNm"), ref this.LanguageResources);
             index = firstIndex;
             for (; index < lastIndex; index++)
             {
@@ -137,27 +137,27 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.LabelFontSize;
                 cell.FontFamily = this.Fonts.TextFamily03;
-                cell.FontWeight = amsk(this.Fonts.TextStyle03);
-                cell.FontStyle = amsj(this.Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle03);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = sahamNames[index];
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.SmallFontSize2;
                 cell.FontFamily = this.Fonts.TextFamily05;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 // The stored sign index goes straight into SignNames, so every value must lie
                 // within that array's bounds.
                 cell.Text = this.SignNames[(int)sahamSigns[index]];
@@ -170,27 +170,27 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.CellFontSize;
                 cell.FontFamily = this.Fonts.TextFamily25;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.SmallFontSize2;
                 cell.FontFamily = this.Fonts.TextFamily05;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 // Sign indices are zero-based when they index SignNames, but RLord is given the
                 // sign number one higher, so index 4 is passed as 5. Its result indexes
                 // PlanetNames2 and must stay within that array.
@@ -204,25 +204,25 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.CellFontSize;
                 cell.FontFamily = this.Fonts.TextFamily25;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
             }
 
             System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-            // Without albc the Border keeps zero thickness and only wraps the table.
-            if (LeoPrinting.albc)
+            // Without BordersEnabled the Border keeps zero thickness and only wraps the table.
+            if (LeoPrinting.BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1D, 1D, 1D, 1D);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.albg);
+                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius);
             }
 
             // The rules are added only after every row exists, because the counts passed below
@@ -256,23 +256,23 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftMargin);
-            double scaledTop = amry(top);
-            double scale = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
+            double scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
             this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * scale);
-            this.LabelFontSize = (int)((this.akub + this.Padding) * scale);
-            this.TitleFontSize2 = (int)((this.akty + this.Padding) * scale);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * scale);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * scale);
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * scale);
             string text = "";
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
@@ -286,12 +286,12 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * this.alci;
+            container.Width = width * this.WidthScale;
             container.Height = height * this.HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
@@ -301,8 +301,8 @@ namespace Horoscope
             double baseTime = 0.0D;
             this.varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lVarsheshwar1"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tSaham"), ref this.LanguageResources);
             int firstIndex = 25;
             // The bound is exclusive, so this page shows 25 data rows, indices 25 to 49. The
             // computed arrays and the name list need at least 50 entries.
@@ -316,21 +316,21 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.HeaderFontSize;
                 cell.FontFamily = this.Fonts.TextFamily08;
-                cell.FontWeight = amsk(this.Fonts.TextStyle08);
-                cell.FontStyle = amsj(this.Fonts.TextStyle08);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, index);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.Latitudes[index];
                 table.Children.Add(cell);
             }
 
             DallaRa.DtType date = new DallaRa.DtType();
             double degree;
-            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroSahamNm"), ref this.akum);
+            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroSahamNm"), ref this.LanguageResources);
             index = firstIndex;
             for (; index < lastIndex; index++)
             {
@@ -340,28 +340,28 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.LabelFontSize;
                 cell.FontFamily = this.Fonts.TextFamily03;
-                cell.FontWeight = amsk(this.Fonts.TextStyle03);
-                cell.FontStyle = amsj(this.Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle03);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = sahamNames[index];
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.SmallFontSize2;
                 cell.FontFamily = this.Fonts.TextFamily05;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
-                cell.Text = this.akpr[(int)sahamSigns[index]];
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
+                cell.Text = this.RasiNames[(int)sahamSigns[index]];
                 table.Children.Add(cell);
                 // Same reduction to the 30-degree sign as on the first page. A longitude of 359.0
                 // gives 29.0.
@@ -370,27 +370,27 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.CellFontSize;
                 cell.FontFamily = this.Fonts.TextFamily25;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.SmallFontSize2;
                 cell.FontFamily = this.Fonts.TextFamily05;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.PlanetNames[(int)DallaRa.Astronomy.RLord((byte)(sahamSigns[index] + 1))];
                 table.Children.Add(cell);
                 // The time offset is added to baseTime before conversion, as on the first page.
@@ -399,24 +399,24 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.CellFontSize;
                 cell.FontFamily = this.Fonts.TextFamily25;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
             }
 
             System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-            if (LeoPrinting.albc)
+            if (LeoPrinting.BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1D, 1D, 1D, 1D);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.albg);
+                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius);
             }
 
             int lastColumn = 4;
@@ -444,23 +444,23 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            amrt(width, height);
-            double scaledLeft = amrx(leftMargin);
-            double scaledTop = amry(top);
-            double scale = this.alck;
-            if (this.alck > this.alcl)
+            ComputeScale(width, height);
+            double scaledLeft = ScaleHorizontal(leftMargin);
+            double scaledTop = ScaleVertical(top);
+            double scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
             this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * scale);
-            this.LabelFontSize = (int)((this.akub + this.Padding) * scale);
-            this.TitleFontSize2 = (int)((this.akty + this.Padding) * scale);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * scale);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * scale);
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * scale);
             string text = "";
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             table.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
@@ -474,12 +474,12 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            container.Width = width * this.alci;
+            container.Width = width * this.WidthScale;
             container.Height = height * this.HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
-            viewbox.Width = width * this.alci;
+            viewbox.Width = width * this.WidthScale;
             viewbox.Height = height * this.HeightScale;
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
@@ -489,8 +489,8 @@ namespace Horoscope
             double baseTime = 0.0D;
             this.varshPhal.CallVarshSahams(out sahamSigns, out sahamLongitudes, out sahamTimes, out baseTime);
             CalculationHelpers helpers = new CalculationHelpers();
-            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.akum.GetString("lVarsheshwar1"), ref this.akum);
-            this.Latitudes = GlobalState.ExpandTemplateSegments(this.akum.GetString("tSaham"), ref this.akum);
+            this.HeaderTexts = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lVarsheshwar1"), ref this.LanguageResources);
+            this.Latitudes = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tSaham"), ref this.LanguageResources);
             int firstIndex = 21;
             // The bound is exclusive, so this page shows 29 data rows, indices 21 to 49. The
             // computed arrays and the name list need at least 50 entries.
@@ -504,21 +504,21 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.HeaderFontSize;
                 cell.FontFamily = this.Fonts.TextFamily08;
-                cell.FontWeight = amsk(this.Fonts.TextStyle08);
-                cell.FontStyle = amsj(this.Fonts.TextStyle08);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, index);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.Latitudes[index];
                 table.Children.Add(cell);
             }
 
             DallaRa.DtType date = new DallaRa.DtType();
             double degree;
-            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroSahamNm"), ref this.akum);
+            string[] sahamNames = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroSahamNm"), ref this.LanguageResources);
             index = firstIndex;
             for (; index < lastIndex; index++)
             {
@@ -528,27 +528,27 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.LabelFontSize;
                 cell.FontFamily = this.Fonts.TextFamily03;
-                cell.FontWeight = amsk(this.Fonts.TextStyle03);
-                cell.FontStyle = amsj(this.Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle03);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = sahamNames[index];
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.SmallFontSize2;
                 cell.FontFamily = this.Fonts.TextFamily05;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.SignNames[(int)sahamSigns[index]];
                 table.Children.Add(cell);
                 degree = CalculationHelpers.FloorRemainder(sahamLongitudes[index], 30.0D);
@@ -556,27 +556,27 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.CellFontSize;
                 cell.FontFamily = this.Fonts.TextFamily25;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.SmallFontSize2;
                 cell.FontFamily = this.Fonts.TextFamily05;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = this.PlanetNames2[(int)DallaRa.Astronomy.RLord((byte)(sahamSigns[index] + 1))];
                 table.Children.Add(cell);
                 date.NumToDateType(sahamTimes[index] + baseTime);
@@ -584,24 +584,24 @@ namespace Horoscope
                 cell = new System.Windows.Controls.TextBlock();
                 cell.FontSize = (double)this.CellFontSize;
                 cell.FontFamily = this.Fonts.TextFamily25;
-                cell.FontWeight = amsk(this.Fonts.TextStyle05);
-                cell.FontStyle = amsj(this.Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(this.Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(this.Fonts.TextStyle05);
                 cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 System.Windows.Controls.Grid.SetRow(cell, row);
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(LeoPrinting.albd, 0D, 0D, 0D);
+                cell.Margin = new System.Windows.Thickness(LeoPrinting.BorderPadLeft, 0D, 0D, 0D);
                 cell.Text = text;
                 table.Children.Add(cell);
             }
 
             System.Windows.Controls.Border border = new System.Windows.Controls.Border();
-            if (LeoPrinting.albc)
+            if (LeoPrinting.BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1D, 1D, 1D, 1D);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.albg);
+                border.CornerRadius = new System.Windows.CornerRadius(LeoPrinting.BorderRadius);
             }
 
             int lastColumn = 4;

@@ -16,7 +16,7 @@ namespace Horoscope
         /// <summary>
         /// Builds the birth-details table and adds it to Page. Column 0 holds the caption and
         /// column 1 holds ": " and the value. Rows in order are sex, date, weekday, birth time,
-        /// time since sunrise, city, optional state, and country. albc selects the framed layout.
+        /// time since sunrise, city, optional state, and country. BordersEnabled selects the framed layout.
         /// </summary>
         private void BuildBirthDetails(double left, double right, double top, double bottom, double width, double height)
         {
@@ -24,20 +24,20 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            double scaledLeft = this.amrx(leftMargin);
-            double scaledTop = this.amry(top);
-            // Fonts use the smaller of alck and alcl so text fits the tighter axis. Column widths
-            // below use alck alone.
-            double scale = this.alck;
-            if (this.alck > this.alcl)
+            this.ComputeScale(width, height);
+            double scaledLeft = this.ScaleHorizontal(leftMargin);
+            double scaledTop = this.ScaleVertical(top);
+            // Fonts use the smaller of PaddingUnit and MarginUnit so text fits the tighter axis. Column widths
+            // below use PaddingUnit alone.
+            double scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             // Sizes are truncated to int. For example, BaseSize 10, Padding 2 and scale 0.9 give
             // 10.8, which becomes 10.
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
-            this.LabelFontSize = (int)((this.akub + this.Padding) * scale);
+            this.LabelFontSize = (int)((this.LabelBaseSize + this.Padding) * scale);
             this.CellFontSize = (int)((this.ValueBaseSize + this.Padding) * scale);
             CalculationHelpers helpers = new CalculationHelpers();
             // A new Astronomy is stored on the field on each call and is used for both SunRise and
@@ -48,18 +48,18 @@ namespace Horoscope
             // row order differs: source[5] is the city caption, source[7] the state caption and
             // source[6] the country caption. Reordering this array moves captions to the wrong
             // rows.
-            string[] captionParts = new string[] { GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[1], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[2], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[3], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[4], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.akum.GetString("tIshtaphal"), ref this.akum)[0], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[6], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.akum.GetString("lBirthDetails"), ref this.akum)[5], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.akum.GetString("State"), ref this.akum)[0] };
-            string[] source = GlobalState.ExpandTemplateSegments(string.Concat(captionParts), ref this.akum);
+            string[] captionParts = new string[] { GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[1], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[2], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[3], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[4], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("tIshtaphal"), ref this.LanguageResources)[0], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[6], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("lBirthDetails"), ref this.LanguageResources)[5], GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("State"), ref this.LanguageResources)[0] };
+            string[] source = GlobalState.ExpandTemplateSegments(string.Concat(captionParts), ref this.LanguageResources);
             Grid table = new Grid();
-            table.Width = width * this.alci;
+            table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             ColumnDefinition item = new ColumnDefinition();
-            // The label column is 125 * alck wide. This matches the width of the underline border
+            // The label column is 125 * PaddingUnit wide. This matches the width of the underline border
             // added after each label, so keep the two values in step.
-            item.Width = new GridLength((double)(125.0 * this.alck));
+            item.Width = new GridLength((double)(125.0 * this.PaddingUnit));
             table.ColumnDefinitions.Add(item);
             item = new ColumnDefinition();
-            item.Width = new GridLength((double)(135.0 * this.alck));
+            item.Width = new GridLength((double)(135.0 * this.PaddingUnit));
             table.ColumnDefinitions.Add(item);
             // row starts at -1 and is incremented as each row is added, so it always holds the
             // index of the last row. The framing rules below rely on that, with row + 1 as the row
@@ -73,7 +73,7 @@ namespace Horoscope
             container.Margin = new Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
             // The container gets the same scaled size as the table, so the Fill stretch below maps
             // the table onto it without further resizing.
-            container.Width = width * this.alci;
+            container.Width = width * this.WidthScale;
             container.Height = height * this.HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -89,10 +89,10 @@ namespace Horoscope
             TextBlock element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            Thickness thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            Thickness thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -105,9 +105,9 @@ namespace Horoscope
             Border border = new Border();
             // Unframed mode draws a thin rule after each caption, added as an inline of the same
             // TextBlock. Framed mode skips these because grid rules are drawn at the end.
-            if (!albc)
+            if (!BordersEnabled)
             {
-                border.Width = 125.0 * this.alck;
+                border.Width = 125.0 * this.PaddingUnit;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -119,10 +119,10 @@ namespace Horoscope
             }
             table.Children.Add(element);
             element = new TextBlock();
-            element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(element, row);
@@ -148,7 +148,7 @@ namespace Horoscope
             element.FontFamily = this.Fonts.TextFamily03;
             element.FontWeight = FontWeights.Bold;
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -158,10 +158,10 @@ namespace Horoscope
             run.Text = source[1];
             run.FontFamily = this.Fonts.TextFamily03;
             element.Inlines.Add(run);
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.alck;
+                border.Width = 125.0 * this.PaddingUnit;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -216,7 +216,7 @@ namespace Horoscope
             }
             element = new TextBlock();
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(element, row);
@@ -240,10 +240,10 @@ namespace Horoscope
             element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -253,10 +253,10 @@ namespace Horoscope
             run.Text = source[2];
             run.FontFamily = this.Fonts.TextFamily03;
             element.Inlines.Add(run);
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.alck;
+                border.Width = 125.0 * this.PaddingUnit;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -295,10 +295,10 @@ namespace Horoscope
                 date = this.WeekdayNames[index] + this.Separator + this.DayNames[dayNum];
             }
             element = new TextBlock();
-            element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(element, row);
@@ -323,7 +323,7 @@ namespace Horoscope
             element.FontFamily = this.Fonts.TextFamily03;
             element.FontWeight = FontWeights.Bold;
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -333,10 +333,10 @@ namespace Horoscope
             run.Text = source[3];
             run.FontFamily = this.Fonts.TextFamily03;
             element.Inlines.Add(run);
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.alck;
+                border.Width = 125.0 * this.PaddingUnit;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -349,7 +349,7 @@ namespace Horoscope
             table.Children.Add(element);
             element = new TextBlock();
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(element, row);
@@ -381,10 +381,10 @@ namespace Horoscope
             element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -394,10 +394,10 @@ namespace Horoscope
             run.Text = source[4];
             run.FontFamily = this.Fonts.TextFamily03;
             element.Inlines.Add(run);
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.alck;
+                border.Width = 125.0 * this.PaddingUnit;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -414,7 +414,7 @@ namespace Horoscope
             helpers.FormatHourMinuteSecondRound(ghati, out date);
             element = new TextBlock();
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(element, row);
@@ -429,16 +429,16 @@ namespace Horoscope
             run.FontFamily = this.Fonts.TextFamily25;
             run.Text = date;
             run.FontSize = this.CellFontSize;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             element.Inlines.Add(run);
             run = new Run();
             run.FontFamily = this.Fonts.TextFamily05;
             run.Text = " " + this.TimeUnitLabels[1];
             run.FontSize = this.SmallFontSize2;
-            run.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            run.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            run.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            run.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             run.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             element.Inlines.Add(run);
             table.Children.Add(element);
@@ -449,7 +449,7 @@ namespace Horoscope
             element.FontFamily = this.Fonts.TextFamily03;
             element.FontWeight = FontWeights.Bold;
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -459,10 +459,10 @@ namespace Horoscope
             run.Text = source[5];
             run.FontFamily = this.Fonts.TextFamily03;
             element.Inlines.Add(run);
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.alck;
+                border.Width = 125.0 * this.PaddingUnit;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -475,7 +475,7 @@ namespace Horoscope
             table.Children.Add(element);
             element = new TextBlock();
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(element, row);
@@ -504,10 +504,10 @@ namespace Horoscope
                 element = new TextBlock();
                 element.FontSize = this.LabelFontSize;
                 element.FontFamily = this.Fonts.TextFamily03;
-                element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-                element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+                element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+                element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
                 element.HorizontalAlignment = HorizontalAlignment.Left;
-                thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+                thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 element.Margin = thickness;
                 element.VerticalAlignment = VerticalAlignment.Center;
                 element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -517,10 +517,10 @@ namespace Horoscope
                 run.Text = source[7];
                 run.FontFamily = this.Fonts.TextFamily03;
                 element.Inlines.Add(run);
-                if (!albc)
+                if (!BordersEnabled)
                 {
                     border = new Border();
-                    border.Width = 125.0 * this.alck;
+                    border.Width = 125.0 * this.PaddingUnit;
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -532,10 +532,10 @@ namespace Horoscope
                 }
                 table.Children.Add(element);
                 element = new TextBlock();
-                element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-                element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+                element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+                element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
                 element.HorizontalAlignment = HorizontalAlignment.Left;
-                thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+                thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 element.Margin = thickness;
                 element.VerticalAlignment = VerticalAlignment.Center;
                 Grid.SetRow(element, row);
@@ -559,10 +559,10 @@ namespace Horoscope
             element = new TextBlock();
             element.FontSize = this.LabelFontSize;
             element.FontFamily = this.Fonts.TextFamily03;
-            element.FontWeight = this.amsk(this.Fonts.TextStyle03);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle03);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle03);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle03);
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             element.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -572,10 +572,10 @@ namespace Horoscope
             run.Text = source[6];
             run.FontFamily = this.Fonts.TextFamily03;
             element.Inlines.Add(run);
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.alck;
+                border.Width = 125.0 * this.PaddingUnit;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -587,10 +587,10 @@ namespace Horoscope
             }
             table.Children.Add(element);
             element = new TextBlock();
-            element.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            element.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            element.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            element.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             element.HorizontalAlignment = HorizontalAlignment.Left;
-            thickness = new Thickness(albd, 0.0, 0.0, 0.0);
+            thickness = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
             element.Margin = thickness;
             element.VerticalAlignment = VerticalAlignment.Center;
             Grid.SetRow(element, row);
@@ -608,16 +608,16 @@ namespace Horoscope
             run.Foreground = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             element.Inlines.Add(run);
             table.Children.Add(element);
-            // When framed, the table is wrapped in a rounded border of radius albg and gets grid
+            // When framed, the table is wrapped in a rounded border of radius BorderRadius and gets grid
             // rules from AddVerticalRules and AddRangeRowRules instead of the per-label
             // underlines. The border sits inside the Viewbox, so it scales together with the
             // table.
-            if (albc)
+            if (BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius((double)albg);
+                border.CornerRadius = new CornerRadius((double)BorderRadius);
                 // row + 1 is the number of rows actually added, with or without the state row.
                 this.AddVerticalRules(ref table, 0, row + 1, 1);
                 this.AddRangeRowRules(ref table, 0, 3, row);

@@ -30,21 +30,21 @@ namespace Horoscope
 		{
 			double X1 = left; double X2 = right; double Y1 = top; double Y2 = bottom;
 			BaseOffset = 0;
-			amrt(width, height);
-			double PNowLeft = amrx(X1);
-			double PNowTop = amry(Y1);
-			// Fonts scale by the smaller of alck and alcl so text fits the tighter axis.
-			double CurDensity = alck;
-			if (alck > alcl)
+			ComputeScale(width, height);
+			double PNowLeft = ScaleHorizontal(X1);
+			double PNowTop = ScaleVertical(Y1);
+			// Fonts scale by the smaller of PaddingUnit and MarginUnit so text fits the tighter axis.
+			double CurDensity = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				CurDensity = alcl;
+				CurDensity = MarginUnit;
 }
 			// The int cast truncates. With a base plus padding of 10 and a density of 0.87, the
 			// result is 8.7, which becomes 8.
 			SmallFontSize2 = (int)((BaseSize + Padding) * CurDensity);
 			HeaderFontSize = (int)((HeaderFontBase + Padding)*CurDensity);
-			LabelFontSize = (int)((akub + Padding) * CurDensity);
-			TitleFontSize2 = (int)((akty + Padding) * CurDensity);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * CurDensity);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * CurDensity);
 			CellFontSize = (int)((ValueBaseSize + Padding) * CurDensity);
 			CalculationHelpers formatter = new CalculationHelpers();
 			int row = -1;
@@ -66,52 +66,52 @@ namespace Horoscope
             // There are 13 separators, so there are 14 segments, one per grid column. Adding a
             // heading needs a matching separator and column definition.
             string[] SPlanetDegree = new string[30];
-            SPlanetDegree[0] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0];
+            SPlanetDegree[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0];
             SPlanetDegree[1] = GlobalState.SegmentSeparator;
-            SPlanetDegree[2] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1];
+            SPlanetDegree[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1];
             SPlanetDegree[3] = GlobalState.SegmentSeparator;
-            SPlanetDegree[4] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2];
+            SPlanetDegree[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2];
             SPlanetDegree[5] = GlobalState.SegmentSeparator;
             // This has no separator before the next piece, so the spaces join the following
             // heading as one segment. Trim in the heading loop removes them again. The same
             // applies to the "  " pieces at 24 and 27.
             SPlanetDegree[6] = "  ";
-            SPlanetDegree[7] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4];
+            SPlanetDegree[7] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4];
             SPlanetDegree[8] = GlobalState.SegmentSeparator;
-            SPlanetDegree[9] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0];
+            SPlanetDegree[9] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0];
             SPlanetDegree[10] = GlobalState.SegmentSeparator;
-            SPlanetDegree[11] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5];
+            SPlanetDegree[11] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5];
             SPlanetDegree[12] = GlobalState.SegmentSeparator;
-            SPlanetDegree[13] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1];
+            SPlanetDegree[13] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1];
             SPlanetDegree[14] = GlobalState.SegmentSeparator;
-            SPlanetDegree[15] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[2];
+            SPlanetDegree[15] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2];
             SPlanetDegree[16] = GlobalState.SegmentSeparator;
-            SPlanetDegree[17] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[3];
+            SPlanetDegree[17] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3];
             SPlanetDegree[18] = GlobalState.SegmentSeparator;
-            SPlanetDegree[19] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[4];
+            SPlanetDegree[19] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[4];
             SPlanetDegree[20] = GlobalState.SegmentSeparator;
-            SPlanetDegree[21] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[6];
+            SPlanetDegree[21] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[6];
             SPlanetDegree[22] = GlobalState.SegmentSeparator;
-            SPlanetDegree[23] = GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[2];
+            SPlanetDegree[23] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2];
             SPlanetDegree[24] = "  ";
             SPlanetDegree[25] = GlobalState.SegmentSeparator;
-            SPlanetDegree[26] = GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[1];
+            SPlanetDegree[26] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[1];
             SPlanetDegree[27] = "  ";
             SPlanetDegree[28] = GlobalState.SegmentSeparator;
-            SPlanetDegree[29] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[7];
+            SPlanetDegree[29] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[7];
             // Latitudes.Length sets how many headings the loop below places, one per column index.
             // WPF clamps an index past the last column into the last column, so an extra segment
             // would overlap it.
-            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(SPlanetDegree), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(SPlanetDegree), ref LanguageResources);
 			StackPanel sp = new StackPanel();
 			sp.Orientation = Orientation.Vertical;
 			Grid g = new Grid();
 			g.RowDefinitions.Add(new RowDefinition());
 			g.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
-			// Left and top pass through amrx and amry, while right and bottom are used as passed.
+			// Left and top pass through ScaleHorizontal and ScaleVertical, while right and bottom are used as passed.
 			g.Margin = new Thickness(PNowLeft, PNowTop, X2, Y2);
-			g.Width = width * alci;
+			g.Width = width * WidthScale;
 			g.Height = height * HeightScale;
 			g.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(vb, 0);
@@ -122,52 +122,52 @@ namespace Horoscope
 			vb.HorizontalAlignment = HorizontalAlignment.Left;
 			vb.VerticalAlignment = VerticalAlignment.Center;
 			img.VerticalAlignment = VerticalAlignment.Top;
-			img.Width = width * alci;
+			img.Width = width * WidthScale;
 			img.Height = height * HeightScale;
 			string sDegree = "";
-			// These are fourteen widths in base units times alck, in column order. They sum to
-			// 640, so with alck 1 the grid is 640 wide before the Viewbox scales it.
+			// These are fourteen widths in base units times PaddingUnit, in column order. They sum to
+			// 640, so with PaddingUnit 1 the grid is 640 wide before the Viewbox scales it.
 			ColumnDefinition clm = new ColumnDefinition();
-			clm.Width = new GridLength(35 * alck);
+			clm.Width = new GridLength(35 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-            clm.Width = new GridLength(17 * alck);
+            clm.Width = new GridLength(17 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(18 * alck);
+			clm.Width = new GridLength(18 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(60 * alck);
+			clm.Width = new GridLength(60 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(45 * alck);
+			clm.Width = new GridLength(45 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(70 * alck);
+			clm.Width = new GridLength(70 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(40 * alck);
+			clm.Width = new GridLength(40 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(40 * alck);
+			clm.Width = new GridLength(40 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(40 * alck);
+			clm.Width = new GridLength(40 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(63 * alck);
+			clm.Width = new GridLength(63 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(42 * alck);
+			clm.Width = new GridLength(42 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(50 * alck);
+			clm.Width = new GridLength(50 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(50 * alck);
+			clm.Width = new GridLength(50 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(70 * alck);
+			clm.Width = new GridLength(70 * PaddingUnit);
 			img.ColumnDefinitions.Add(clm);
 			byte[] Arrtara;
 			ArrObj.CallGrahTaraCalc(out Arrtara);
@@ -190,12 +190,12 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = HeaderFontSize;
 				tb.FontFamily = Fonts.TextFamily08;
-				tb.FontWeight = amsk(Fonts.TextStyle08);
-				tb.FontStyle = amsj(Fonts.TextStyle08);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, i);
 				// The degree heading is centred to match the centred degree values in column 3.
-				// The other headings are indented by albd.
+				// The other headings are indented by BorderPadLeft.
 				if (i == 3)
 				{
 					tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -203,7 +203,7 @@ namespace Horoscope
 				else
 				{
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
-					tb.Margin = new Thickness(albd, 0, 0, 0);
+					tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				}
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -219,52 +219,52 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = LabelFontSize;
 				tb.FontFamily = Fonts.TextFamily03;
-				tb.FontWeight = amsk(Fonts.TextStyle03);
-				tb.FontStyle = amsj(Fonts.TextStyle03);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 0);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-				tb.Margin = new Thickness(albd, 0, 0, 0);
+				tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Text = PlanetNames2[j];
 				img.Children.Add(tb);
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 1);
 				tb.HorizontalAlignment = HorizontalAlignment.Center;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				// The Retro value is used as an index, so it must fall within akps. The same holds
-				// for Combust with akpt and for every lookup array in this loop.
-				tb.Text = akps[(int)DallaRa.GlobalFunction.ActiveSet.Retro[j]];
+				// The Retro value is used as an index, so it must fall within RetroNames. The same holds
+				// for Combust with CombustNames and for every lookup array in this loop.
+				tb.Text = RetroNames[(int)DallaRa.GlobalFunction.ActiveSet.Retro[j]];
 				img.Children.Add(tb);
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 2);
 				tb.HorizontalAlignment = HorizontalAlignment.Center;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				tb.VerticalAlignment = VerticalAlignment.Center;
-				tb.Text = akpt[(int)DallaRa.GlobalFunction.ActiveSet.Combust[j]];
+				tb.Text = CombustNames[(int)DallaRa.GlobalFunction.ActiveSet.Combust[j]];
 				img.Children.Add(tb);
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 4);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tb.Margin = new Thickness(albd, 0, 0, 0);
+				tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Text = SignNames[(int)ArrBirthnakshatralord[j]];
 				img.Children.Add(tb);
@@ -273,8 +273,8 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = CellFontSize;
 				tb.FontFamily = Fonts.TextFamily25;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 3);
 				tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -285,65 +285,65 @@ namespace Horoscope
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 5);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tb.Margin = new Thickness(albd, 0, 0, 0);
+				tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Text = NakshatraNames3[(int)ArrKarak[j]];
 				img.Children.Add(tb);
 				tb = new TextBlock();
 				tb.FontSize = CellFontSize;
 				tb.FontFamily = Fonts.TextFamily25;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 6);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tb.Margin = new Thickness(albd, 0, 0, 0);
+				tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Text = ArrOwnerClr[j].ToString();
 				img.Children.Add(tb);
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 7);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tb.Margin = new Thickness(albd, 0, 0, 0);
+				tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Text = PlanetNames2[(int)DallaRa.GlobalFunction.ActiveSet.NakshatraLord[j]];
 				img.Children.Add(tb);
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 8);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tb.Margin = new Thickness(albd, 0, 0, 0);
+				tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				tb.Text = PlanetNames2[(int)DallaRa.GlobalFunction.ActiveSet.SubLord[j]];
 				img.Children.Add(tb);
 				tb = new TextBlock();
 				tb.FontSize = SmallFontSize2;
 				tb.FontFamily = Fonts.TextFamily05;
-				tb.FontWeight = amsk(Fonts.TextStyle05);
-				tb.FontStyle = amsj(Fonts.TextStyle05);
+				tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				Grid.SetRow(tb, row);
 				Grid.SetColumn(tb, 9);
 				tb.HorizontalAlignment = HorizontalAlignment.Left;
 				tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				tb.Margin = new Thickness(albd, 0, 0, 0);
+				tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				tb.VerticalAlignment = VerticalAlignment.Center;
 				if (j < 10)
 				{
@@ -363,13 +363,13 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = CellFontSize;
 					tb.FontFamily = Fonts.TextFamily25;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 10);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
 					tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-					tb.Margin = new Thickness(albd, 0, 0, 0);
+					tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					tb.VerticalAlignment = VerticalAlignment.Center;
 					tb.Text = string.Format("{0:F2}", ARRShadBal[9][j - 1]);
 					img.Children.Add(tb);
@@ -379,13 +379,13 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = CellFontSize;
 					tb.FontFamily = Fonts.TextFamily25;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 10);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
 					tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-					tb.Margin = new Thickness(albd, 0, 0, 0);
+					tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					tb.VerticalAlignment = VerticalAlignment.Center;
 					tb.Text = "0:00";
 					img.Children.Add(tb);
@@ -397,26 +397,26 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = SmallFontSize2;
 					tb.FontFamily = Fonts.TextFamily05;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 12);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
 					tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-					tb.Margin = new Thickness(albd, 0, 0, 0);
+					tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					tb.VerticalAlignment = VerticalAlignment.Center;
 					tb.Text = PlanetNames4[j - 1];
 					img.Children.Add(tb);
 					tb = new TextBlock();
 					tb.FontSize = SmallFontSize2;
 					tb.FontFamily = Fonts.TextFamily05;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 11);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
 					tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-					tb.Margin = new Thickness(albd, 0, 0, 0);
+					tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					tb.VerticalAlignment = VerticalAlignment.Center;
 					// ArrKarakamsha values are treated as 1-based. A 0 would index -1 and throw
 					// IndexOutOfRangeException.
@@ -425,26 +425,26 @@ namespace Horoscope
 					tb = new TextBlock();
 					tb.FontSize = SmallFontSize2;
 					tb.FontFamily = Fonts.TextFamily05;
-					tb.FontWeight = amsk(Fonts.TextStyle05);
-					tb.FontStyle = amsj(Fonts.TextStyle05);
+					tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+					tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
 					Grid.SetRow(tb, row);
 					Grid.SetColumn(tb, 13);
 					tb.HorizontalAlignment = HorizontalAlignment.Left;
 					tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-					tb.Margin = new Thickness(albd, 0, 0, 0);
+					tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 					tb.VerticalAlignment = VerticalAlignment.Center;
 					tb.Text = StarNames[(int)Arrtara[j]];
 					img.Children.Add(tb);
 				}
 			}
 			// The border always wraps the table. Thickness, colour and corner radius are set only
-			// when albc is true.
+			// when BordersEnabled is true.
 			Border bdr = new Border();
-			if (albc)
+			if (BordersEnabled)
 			{
 				bdr.BorderThickness = new Thickness(1, 1, 1, 1);
 				bdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				bdr.CornerRadius = new CornerRadius(albg);
+				bdr.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			// The rules are added after every row exists. row + 1 is the row count, 11 here.
 			AddVerticalRules(ref img, 0, row + 1, 13);

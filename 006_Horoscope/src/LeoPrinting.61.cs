@@ -28,18 +28,18 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(top);
-            double scale = alci;
-            // The font scale uses the larger of the horizontal factor alci and HeightScale, so
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(top);
+            double scale = WidthScale;
+            // The font scale uses the larger of the horizontal factor WidthScale and HeightScale, so
             // text never shrinks below either axis.
-            if (HeightScale > alci)
+            if (HeightScale > WidthScale)
                 scale = HeightScale;
-            SmallFontSize2 = (int)(akuc * scale);
+            SmallFontSize2 = (int)(BaseSize * scale);
             // Only segment 5 of the expanded header template is used here, so the template must
             // expand to at least six segments.
-            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVarshPhalHeader"), ref akum)[5];
+            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVarshPhalHeader"), ref LanguageResources)[5];
             Grid innerGrid = new Grid();
             RowDefinition headerRow = new RowDefinition();
             // The header row is the font size plus 2, matching the 2-unit bottom margin on the
@@ -54,9 +54,9 @@ namespace Horoscope
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-            // Width scales by alci and height by HeightScale, so the block can stretch unevenly
+            // Width scales by WidthScale and height by HeightScale, so the block can stretch unevenly
             // when the two factors differ.
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(innerGrid, 0);
@@ -66,8 +66,8 @@ namespace Horoscope
             title = new TextBlock();
             title.FontSize = SmallFontSize2;
             title.FontFamily = Fonts.TextFamily13;
-            title.FontWeight = amsk(Fonts.TextStyle13);
-            title.FontStyle = amsj(Fonts.TextStyle13);
+            title.FontWeight = GetFontWeight(Fonts.TextStyle13);
+            title.FontStyle = GetFontStyle(Fonts.TextStyle13);
             title.HorizontalAlignment = HorizontalAlignment.Center;
             title.VerticalAlignment = VerticalAlignment.Center;
             title.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -87,7 +87,7 @@ namespace Horoscope
             // differs from its design size; the title viewbox keeps its aspect.
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
             LeoChart chart = new LeoChart();
-            chart.SetDesignWidth(width * alci);
+            chart.SetDesignWidth(width * WidthScale);
             // With a font size of 10 and a height of 100, the chart design height is (100 - 12) *
             // HeightScale.
             chart.SetDesignHeight((height - (SmallFontSize2 + 2)) * HeightScale);
@@ -104,7 +104,7 @@ namespace Horoscope
             chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
             chart.SetChartLayout(chartLayout);
-            chart.SetTransitFlag(akul);
+            chart.SetTransitFlag(TransitFlag);
             chart.SetVarshYear(StartYear);
             chart.SetChartType(chartType);
             panel.Children.Add(chart);
@@ -117,9 +117,9 @@ namespace Horoscope
         }
         private void PrintHeaderBlock(double left, double right, double top, double bottom, double width, double height)
         {
-            string heading = akum.GetString("PrnNumHead");
+            string heading = LanguageResources.GetString("PrnNumHead");
             // Only segment 0 of the expanded heading template is printed.
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(heading, ref akum)[0], left, right, top, bottom, width, height);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(heading, ref LanguageResources)[0], left, right, top, bottom, width, height);
         }
     }
 }

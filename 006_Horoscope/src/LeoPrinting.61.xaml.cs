@@ -28,10 +28,10 @@ namespace Horoscope
 			FontGraphTableHeader_Segoe(iWidth, iHeight);
 			double iLeft = GetAddPixiel_X(LTP);
 			double iTop = GetAddPixiel_Y(LBP);
-			// The smaller of the two scale factors drives the font sizes. For example, with alck
-			// 1.2 and alcl 0.9, OpSize is 0.9. If BaseSize + Padding were 11, SmallFontSize2 would
+			// The smaller of the two scale factors drives the font sizes. For example, with PaddingUnit
+			// 1.2 and MarginUnit 0.9, OpSize is 0.9. If BaseSize + Padding were 11, SmallFontSize2 would
 			// be (int)9.9 = 9, since the cast truncates.
-			double OpSize = alck > alcl ? alcl : alck;
+			double OpSize = PaddingUnit > MarginUnit ? MarginUnit : PaddingUnit;
 			SmallFontSize2 = (int)((BaseSize + Padding) * OpSize);
 			CellFontSize = (int)((ValueBaseSize + Padding) * OpSize);
 			CalculationHelpers degFormatter = new CalculationHelpers();
@@ -71,8 +71,8 @@ namespace Horoscope
 			// every header against its column, so the count must stay equal to the 19 column
 			// definitions.
 			string[] Akp = new string[]
-			{ GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum)[5], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum)[4], v, GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[11], v, GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5], v, SpcW, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4], v, GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2], v, GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0], v, SpcW, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5], v, GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1], v, GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[11], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum)[4], v, GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum)[5] };
-			Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(Akp), ref akum);
+			{ GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[5], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[4], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[11], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5], v, SpcW, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0], v, SpcW, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[11], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[4], v, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources)[5] };
+			Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(Akp), ref LanguageResources);
 			StackPanel SPanel = new StackPanel();
 			SPanel.Orientation = Orientation.Vertical;
 			Grid Gride = new Grid();
@@ -82,7 +82,7 @@ namespace Horoscope
 			// Only the left and top offsets go through GetAddPixiel_X/Y. TopRight and BottomRight
 			// are used as passed.
 			Gride.Margin = new Thickness(iLeft, iTop, RTP, BottomRight);
-			Gride.Width = iWidth * alci;
+			Gride.Width = iWidth * WidthScale;
 			Gride.Height = iHeight * HeightScale;
 			Gride.HorizontalAlignment = HorizontalAlignment.Left;
 			Grid.SetRow(VWB, 0);
@@ -93,29 +93,29 @@ namespace Horoscope
 			VWB.HorizontalAlignment = HorizontalAlignment.Left;
 			VWB.VerticalAlignment = VerticalAlignment.Top;
 			HeaderInfoGrid.VerticalAlignment = VerticalAlignment.Top;
-			HeaderInfoGrid.Width = iWidth * alci;
+			HeaderInfoGrid.Width = iWidth * WidthScale;
 			HeaderInfoGrid.Height = iHeight * HeightScale;
 			// The widths are mirrored around the 40-unit centre column. The total is 2 × 280 + 40
-			// = 600 × alck.
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * alck) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * alck) });
+			// = 600 × PaddingUnit.
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
 			HeaderInfoGrid.RowDefinitions.Add(new RowDefinition());
 			_MU += 1;
 			HeaderInfoGrid.RowDefinitions.Add(new RowDefinition());
@@ -132,7 +132,7 @@ namespace Horoscope
 			// The title spans all 19 columns and both title rows.
 			Grid.SetColumnSpan(myTextBlock, 19);
 			Grid.SetRowSpan(myTextBlock, 2);
-			myTextBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchingHeader"), ref akum)[2];
+			myTextBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchingHeader"), ref LanguageResources)[2];
 			HeaderInfoGrid.Children.Add(myTextBlock);
 			HeaderInfoGrid.RowDefinitions.Add(new RowDefinition());
 			_MU += 1;
@@ -147,7 +147,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, MX);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
-				myTextBlock.Margin = new Thickness(albd, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				myTextBlock.Text = Latitudes[MX].Trim();
@@ -169,12 +169,12 @@ namespace Horoscope
 				// centre column. The woman's cells further down are left-aligned with a left
 				// margin for the same effect.
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				// The Retro and Combust values are used as indexes into akps and akpt. Each value
+				// The Retro and Combust values are used as indexes into RetroNames and CombustNames. Each value
 				// has to fall within those arrays' bounds.
-				myTextBlock.Text = akps[GlobalFunction.MaleSet.Retro[MX]];
+				myTextBlock.Text = RetroNames[GlobalFunction.MaleSet.Retro[MX]];
 
 				HeaderInfoGrid.Children.Add(myTextBlock);
 				myTextBlock = new TextBlock();
@@ -183,10 +183,10 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 7);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				myTextBlock.Text = akpt[GlobalFunction.MaleSet.Combust[MX]];
+				myTextBlock.Text = CombustNames[GlobalFunction.MaleSet.Combust[MX]];
 
 				HeaderInfoGrid.Children.Add(myTextBlock);
 				myTextBlock = new TextBlock();
@@ -195,7 +195,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 6);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = SignNames[McfgD[MX]];
@@ -212,7 +212,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 5);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = StrPlntDeg;
@@ -223,7 +223,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 4);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				// The same zero-based value indexes the name here and is shown one-based in column
@@ -246,7 +246,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 2);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = Convert.ToString(MngD[MX] + 1);
@@ -257,7 +257,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 1);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				// Column 1 takes the lord from the calculated array, while column 0 reads
@@ -272,7 +272,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 0);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Right;
-				myTextBlock.Margin = new Thickness(0, 0, albe, 0);
+				myTextBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = PlanetNames2[GlobalFunction.MaleSet.NakshatraLord[MX]];
@@ -296,10 +296,10 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 10);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				myTextBlock.Text = akps[GlobalFunction.FemaleSet.Retro[MX]];
+				myTextBlock.Text = RetroNames[GlobalFunction.FemaleSet.Retro[MX]];
 				HeaderInfoGrid.Children.Add(myTextBlock);
 				myTextBlock = new TextBlock();
 				myTextBlock.FontSize = SmallFontSize2;
@@ -307,10 +307,10 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 11);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-				myTextBlock.Text = akpt[GlobalFunction.FemaleSet.Combust[MX]];
+				myTextBlock.Text = CombustNames[GlobalFunction.FemaleSet.Combust[MX]];
 				HeaderInfoGrid.Children.Add(myTextBlock);
 				myTextBlock = new TextBlock();
 				myTextBlock.FontSize = SmallFontSize2;
@@ -318,7 +318,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 12);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = SignNames[FcfgD[MX]];
@@ -330,7 +330,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 13);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = StrPlntDeg;
@@ -341,7 +341,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 14);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = NakshatraNames2[FngD[MX]];
@@ -361,7 +361,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 16);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = Convert.ToString(FngD[MX] + 1);
@@ -372,7 +372,7 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 17);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = PlanetNames2[FNlrD[MX]];
@@ -384,20 +384,20 @@ namespace Horoscope
 				Grid.SetRow(myTextBlock, _MU);
 				Grid.SetColumn(myTextBlock, 18);
 				myTextBlock.HorizontalAlignment = HorizontalAlignment.Left;
-				myTextBlock.Margin = new Thickness(albd, 0, 0, 0);
+				myTextBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 				myTextBlock.VerticalAlignment = VerticalAlignment.Center;
 				myTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				myTextBlock.Text = PlanetNames2[GlobalFunction.FemaleSet.NakshatraLord[MX]];
 
 				HeaderInfoGrid.Children.Add(myTextBlock);
 			}
-			// When albc is false, the table is shown with no border and no rules.
-			if (albc)
+			// When BordersEnabled is false, the table is shown with no border and no rules.
+			if (BordersEnabled)
 			{
 				Border HeaderBorder = new Border();
 				HeaderBorder.BorderThickness = new Thickness(1, 1, 1, 1);
 				HeaderBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				HeaderBorder.CornerRadius = new CornerRadius(albg);
+				HeaderBorder.CornerRadius = new CornerRadius(BorderRadius);
 				// The border sits directly around the grid, so the grid gets no margin of its own.
 				HeaderInfoGrid.Margin = new Thickness(0, 0, 0, 0);
 				// 18 is the index of the last column, and SColN + 1 is the column count of 19.

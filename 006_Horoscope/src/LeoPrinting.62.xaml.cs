@@ -13,25 +13,25 @@ namespace Horoscope
         private double AddCenteredText(FontFamily family, string text, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
             // The smaller of the two factors is used, so the text never grows more in one
             // direction than the other allows.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The scale factor is pulled halfway toward 1 so titles shrink or grow only half as
-            // much as the page. For example, alck 0.8 and alcl 1.2 give min 0.8, then (0.8 + 1) /
+            // much as the page. For example, PaddingUnit 0.8 and MarginUnit 1.2 give min 0.8, then (0.8 + 1) /
             // 2 = 0.9.
             scale = (scale + 1d) / 2d;
-            // The cast truncates rather than rounds. For example, akuf 20 and Padding 2 at scale
+            // The cast truncates rather than rounds. For example, HeaderFontBase 20 and Padding 2 at scale
             // 0.9 give 22 * 0.9 = 19.8, so the size becomes 19.
-            TitleFontSize = (int)((akuf + Padding) * scale);
-            double marginLeft = amrx(left + moveHeadingX);
-            double marginTop = amry(top + moveHeadingY);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
+            double marginLeft = ScaleHorizontal(left + moveHeadingX);
+            double marginTop = ScaleVertical(top + moveHeadingY);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             // A uniform Viewbox scales the whole panel to fit the outer panel. The text keeps its
@@ -39,14 +39,14 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             TextBlock textBlock = new TextBlock();
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = family;
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.Text = text;
             textBlock.TextAlignment = TextAlignment.Center;
@@ -55,40 +55,40 @@ namespace Horoscope
             viewbox.Child = innerPanel;
             outerPanel.Children.Add(viewbox);
             Page.Children.Add(outerPanel);
-            // The caller gets the page height scaled by alcl, minus the title size in use. For
-            // example, height 100, alcl 1.2 and TitleFontSize 19 give 101.
-            return height * alcl - TitleFontSize;
+            // The caller gets the page height scaled by MarginUnit, minus the title size in use. For
+            // example, height 100, MarginUnit 1.2 and TitleFontSize 19 give 101.
+            return height * MarginUnit - TitleFontSize;
         }
 
         private void AddStyledRuns(string[] texts, FontFamily[] families, int[] sizes, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // This is the same halfway-to-1 scaling as for centred titles. Each run's own size is
             // scaled by it.
             scale = (scale + 1d) / 2d;
-            double marginLeft = amrx(left + moveHeadingX);
-            double marginTop = amry(top + moveHeadingY);
+            double marginLeft = ScaleHorizontal(left + moveHeadingX);
+            double marginTop = ScaleVertical(top + moveHeadingY);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             TextBlock textBlock = new TextBlock();
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.TextAlignment = TextAlignment.Justify;
-            textBlock.FontStyle = amsj(Fonts.TextStyle09);
-            textBlock.FontWeight = amsk(Fonts.TextStyle09);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle09);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle09);
             Run run;
             int runSize = 0;
             // texts, families and sizes are read by the same index. families and sizes must have
@@ -128,18 +128,18 @@ namespace Horoscope
                 AppendFittedLine(lineWidth, BlockHeight2, text + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
             }
             TextBlock headingBlock = new TextBlock();
-            headingBlock.Width = akyd.Width;
+            headingBlock.Width = ContentPanel.Width;
             headingBlock.FontSize = (double)HeadingFontSize;
             headingBlock.FontFamily = Fonts.TextFamily12;
-            headingBlock.FontWeight = amsk(Fonts.TextStyle12);
-            headingBlock.FontStyle = amsj(Fonts.TextStyle12);
+            headingBlock.FontWeight = GetFontWeight(Fonts.TextStyle12);
+            headingBlock.FontStyle = GetFontStyle(Fonts.TextStyle12);
             headingBlock.LineHeight = LineSpacing * FontScale;
             headingBlock.HorizontalAlignment = HorizontalAlignment.Center;
             headingBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor30);
             headingBlock.Text = text;
             headingBlock.TextWrapping = TextWrapping.Wrap;
             headingBlock.TextAlignment = TextAlignment.Center;
-            akye.Inlines.Add(headingBlock);
+            PredictionBlock.Inlines.Add(headingBlock);
         }
 
         private void AddBoldTitle(string text, double lineWidth, double pageLeft, double pageTop, double pageRight, double pageBottom)
@@ -151,7 +151,7 @@ namespace Horoscope
                 FinishPageAndStart(pageLeft, 0d, pageTop, 0d, pageRight, pageBottom);
             }
             TextBlock titleBlock = new TextBlock();
-            titleBlock.Width = akyd.Width;
+            titleBlock.Width = ContentPanel.Width;
             titleBlock.FontSize = (double)(HeadingFontSize - 2);
             titleBlock.FontFamily = Fonts.TextFamily12;
             titleBlock.FontWeight = FontWeights.Bold;
@@ -161,7 +161,7 @@ namespace Horoscope
             titleBlock.Text = text;
             titleBlock.TextWrapping = TextWrapping.Wrap;
             titleBlock.TextAlignment = TextAlignment.Center;
-            akye.Inlines.Add(titleBlock);
+            PredictionBlock.Inlines.Add(titleBlock);
             // The count goes up for the spacer line added below. Other layout code can then
             // account for the extra vertical space.
             EmptyLineCount++;
@@ -172,8 +172,8 @@ namespace Horoscope
             titleBlock.FontSize = 6d * FontScale;
             titleBlock.Text = fittedText;
             titleBlock.LineHeight = LineSpacing * FontScale / 2d;
-            titleBlock.Width = akyd.Width;
-            akye.Inlines.Add(titleBlock);
+            titleBlock.Width = ContentPanel.Width;
+            PredictionBlock.Inlines.Add(titleBlock);
         }
 
         private void AddFontText(string text, double lineWidth, FontFamily family, double pageLeft, double pageTop, double pageRight, double pageBottom)
@@ -201,17 +201,17 @@ namespace Horoscope
                 }
             }
             TextBlock textBlock = new TextBlock();
-            textBlock.Width = akyd.Width;
+            textBlock.Width = ContentPanel.Width;
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = family;
-            textBlock.FontWeight = amsk(Fonts.TextStyle04);
-            textBlock.FontStyle = amsj(Fonts.TextStyle04);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle04);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle04);
             textBlock.LineHeight = LineSpacing * FontScale;
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.Text = text;
             textBlock.TextAlignment = TextAlignment.Center;
-            akye.Inlines.Add(textBlock);
+            PredictionBlock.Inlines.Add(textBlock);
         }
 
         /// <summary>
@@ -285,10 +285,10 @@ namespace Horoscope
                     result = DBModule.GetExecuteScalar(query, "LeoMaster", true);
                 }
                 FontDefinition[] fontSlots = GlobalState.ParseFontSlots(result.ToString());
-                akym = fontSlots[fontIndexA];
+                ChoicePanelC = fontSlots[fontIndexA];
                 ChoicePanelA = fontSlots[fontIndexB];
                 ChoicePanelB = fontSlots[fontIndexC];
-                akyl = fontSlots[fontIndexD];
+                ChoicePanelD = fontSlots[fontIndexD];
             }
             catch (Exception ex)
             {
@@ -361,10 +361,10 @@ namespace Horoscope
                     result = DBModule.GetExecuteScalar(query, "LeoMaster", true);
                 }
                 FontDefinition[] fontSlots = GlobalState.ParseFontSlots(result.ToString());
-                akym = fontSlots[fontIndexA];
+                ChoicePanelC = fontSlots[fontIndexA];
                 ChoicePanelA = fontSlots[fontIndexB];
                 ChoicePanelB = fontSlots[fontIndexC];
-                akyl = fontSlots[fontIndexD];
+                ChoicePanelD = fontSlots[fontIndexD];
             }
             catch (Exception ex)
             {
@@ -403,7 +403,7 @@ namespace Horoscope
                     content = content.Substring(0, content.Length - GlobalState.SegmentSeparator.Length);
                 }
                 string[] sections = content.Split(new string[] { sectionSeparator }, StringSplitOptions.None);
-                double marginLeft = amrx(0d);
+                double marginLeft = ScaleHorizontal(0d);
                 // This uses the same vertical position and band height as AddPageHeader. The
                 // footer and the page-number line share the band above the bottom margin. For
                 // example, akve 1000, ColumnGap 40 and akuy 20 give a top of 940.
@@ -444,9 +444,9 @@ namespace Horoscope
                                 linesGrid.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
                                 lineBlock = new TextBlock();
-                                lineBlock.FontSize = akym.Size;
-                                lineBlock.FontFamily = akym.Family;
-                                lineBlock.FontWeight = akym.Spec.xnz;
+                                lineBlock.FontSize = ChoicePanelC.Size;
+                                lineBlock.FontFamily = ChoicePanelC.Family;
+                                lineBlock.FontWeight = ChoicePanelC.Spec.xnz;
                                 lineBlock.Foreground = new SolidColorBrush(AccentColor);
                                 lineBlock.Text = lines[i];
                                 // alignments must have an entry for each section index used. Each
@@ -506,9 +506,9 @@ namespace Horoscope
                                 linesGrid.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
                                 lineBlock = new TextBlock();
-                                lineBlock.FontSize = akyl.Size;
-                                lineBlock.FontFamily = akyl.Family;
-                                lineBlock.FontWeight = akyl.Spec.xnz;
+                                lineBlock.FontSize = ChoicePanelD.Size;
+                                lineBlock.FontFamily = ChoicePanelD.Family;
+                                lineBlock.FontWeight = ChoicePanelD.Spec.xnz;
                                 lineBlock.Foreground = new SolidColorBrush(BackColor);
                                 lineBlock.Text = lines[i];
                                 lineBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[3]));
@@ -561,7 +561,7 @@ namespace Horoscope
         /// </summary>
         private void AddPageHeader(double width, double height, int pageNumber)
         {
-            double marginLeft = amrx(0d);
+            double marginLeft = ScaleHorizontal(0d);
             double marginTop = akve - (ColumnGap + akuy);
             Grid contentGrid = new Grid();
             contentGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -605,7 +605,7 @@ namespace Horoscope
             Grid.SetRow(pageText, 0);
             // The expanded home strings must have at least five entries, because the label is the
             // fifth.
-            string[] homeStrings = GlobalState.ExpandTemplateSegments(akum.GetString("GlobalHomeStr"), ref akum);
+            string[] homeStrings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("GlobalHomeStr"), ref LanguageResources);
             Run run = new Run();
             run.FontFamily = Fonts.TextFamily01;
             run.Text = homeStrings[4];

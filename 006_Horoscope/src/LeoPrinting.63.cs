@@ -19,40 +19,40 @@ namespace Horoscope
         Grid BuildNameNumberGrid(double primarySize, double offset, double layoutScale, double spacing, double pageWidth, double pageHeight)
         {
             double sizeValue = primarySize;
-            // BaseOffset is reset to 0 before amrt, amrx and amry run, and alck and alcl are read
+            // BaseOffset is reset to 0 before ComputeScale, ScaleHorizontal and ScaleVertical run, and PaddingUnit and MarginUnit are read
             // only after those three calls. Reordering these steps changes what the size formulas
             // below read.
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            amrx(sizeValue);
-            amry(layoutScale);
-            // Later font sizes read the smaller of alck and alcl, so text never grows faster than
-            // either factor. For example, alck 1.2 and alcl 0.9 give fontScale 0.9. Column widths
-            // below still use alck alone.
-            double fontScale = alck;
-            if (alck > alcl)
-                fontScale = alcl;
+            ComputeScale(pageWidth, pageHeight);
+            ScaleHorizontal(sizeValue);
+            ScaleVertical(layoutScale);
+            // Later font sizes read the smaller of PaddingUnit and MarginUnit, so text never grows faster than
+            // either factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give fontScale 0.9. Column widths
+            // below still use PaddingUnit alone.
+            double fontScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                fontScale = MarginUnit;
             // The (int) cast truncates rather than rounds. For example, (10 + 2) * 0.95 = 11.4
             // becomes 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * fontScale);
-            TitleFontSize2 = (int)((akty + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
             Grid tableGrid = new Grid();
-            tableGrid.Width = pageWidth * alci;
+            tableGrid.Width = pageWidth * WidthScale;
             tableGrid.Height = pageHeight * HeightScale;
             ColumnDefinition column;
             column = new ColumnDefinition();
-            // The three widths total 452 * alck, so alck 0.5 gives 66 + 80 + 80 = 226. The Viewbox
+            // The three widths total 452 * PaddingUnit, so PaddingUnit 0.5 gives 66 + 80 + 80 = 226. The Viewbox
             // then scales the whole grid uniformly, so these widths only set proportions between
             // the columns and the text.
-            column.Width = new GridLength(132 * alck);
+            column.Width = new GridLength(132 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160 * alck);
+            column.Width = new GridLength(160 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160 * alck);
+            column.Width = new GridLength(160 * PaddingUnit);
             tableGrid.ColumnDefinitions.Add(column);
             TextBlock label;
             // rowIndex starts at -1 so that after each RowDefinitions.Add and increment it equals
@@ -67,9 +67,9 @@ namespace Horoscope
             // table to the left edge instead of centring it.
             Viewbox viewBox = new Viewbox();
             // The outer grid uses the same width and height products as tableGrid. The Viewbox
-            // scale factor then depends mainly on how far the 452 * alck of column width differs
-            // from pageWidth * alci.
-            outerGrid.Width = pageWidth * alci;
+            // scale factor then depends mainly on how far the 452 * PaddingUnit of column width differs
+            // from pageWidth * WidthScale.
+            outerGrid.Width = pageWidth * WidthScale;
             outerGrid.Height = pageHeight * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewBox, 0);
@@ -88,7 +88,7 @@ namespace Horoscope
             if ((ChartType == 1) || (ChartType == 3))
             {
                 if (fontScale < 1)
-                    TitleFontSize2 = (int)((akty + Padding) * fontScale) + 4;
+                    TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontScale) + 4;
             }
             PredictionFont = Fonts.TextFamily11;
             label = new TextBlock();
@@ -105,19 +105,19 @@ namespace Horoscope
             label.VerticalAlignment = VerticalAlignment.Center;
             // Element 0 of the expanded PrnNumNameStr3 list is the title. Elements 1 to 7 are the
             // seven row labels below. The list must hold at least 8 elements or indexing throws.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[0];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[0];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             if ((ChartType == 1) || (ChartType == 3))
             {
-                // This override uses akud, while the default at the top uses BaseSize. So for
+                // This override uses BaseSize, while the default at the top uses BaseSize. So for
                 // chart types 1 and 3 with fontScale below 1, label size comes from a different
-                // base plus 4. For example, akud + Padding = 16 at scale 0.75 gives 12 + 4 = 16.
+                // base plus 4. For example, BaseSize + Padding = 16 at scale 0.75 gives 12 + 4 = 16.
                 // Each later label block recomputes the same value, because nothing between them
-                // changes akud, Padding or fontScale.
+                // changes BaseSize, Padding or fontScale.
                 if (fontScale < 1)
-                    SmallFontSize2 = (int)((akud + Padding) * fontScale) + 4;
+                    SmallFontSize2 = (int)((BaseSize + Padding) * fontScale) + 4;
             }
             PredictionFont = Fonts.TextFamily11;
             label = new TextBlock();
@@ -129,7 +129,7 @@ namespace Horoscope
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Each label sits only in the first of its two rows. The second row leaves column 0
             // empty.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[1];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[1];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -143,7 +143,7 @@ namespace Horoscope
             // b + 1 and b + 3. Here b = 0, so the columns hold 0 and 2, then 1 and 3. So column 1
             // reads b, b + 1 downward and column 2 reads b + 2, b + 3. The last group uses 24 to
             // 27, so the expanded list needs at least 28 elements.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[0];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[0];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -154,7 +154,7 @@ namespace Horoscope
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Index 2, not 1: column 2 of the first row takes the third value of the group. See
             // the index rule above.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[2];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[2];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -166,7 +166,7 @@ namespace Horoscope
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Second row of the label's group: column 1 takes b + 1 and column 2 takes b + 3.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[1];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[1];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -175,14 +175,14 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[3];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[3];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             if ((ChartType == 1) || (ChartType == 3))
             {
                 if (fontScale < 1)
-                    SmallFontSize2 = (int)((akud + Padding) * fontScale) + 4;
+                    SmallFontSize2 = (int)((BaseSize + Padding) * fontScale) + 4;
             }
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
@@ -195,7 +195,7 @@ namespace Horoscope
             Grid.SetColumn(label, 0);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Label 2 pairs with group base 4, so the values are 4 and 6, then 5 and 7.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[2];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[2];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -204,7 +204,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[4];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[4];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -213,7 +213,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[6];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[6];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -224,7 +224,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[5];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[5];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -233,14 +233,14 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[7];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[7];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             if ((ChartType == 1) || (ChartType == 3))
             {
                 if (fontScale < 1)
-                    SmallFontSize2 = (int)((akud + Padding) * fontScale) + 4;
+                    SmallFontSize2 = (int)((BaseSize + Padding) * fontScale) + 4;
             }
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
@@ -250,7 +250,7 @@ namespace Horoscope
             Grid.SetColumn(label, 0);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Label 3 pairs with group base 8, so the values are 8 and 10, then 9 and 11.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[3];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[3];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -259,7 +259,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[8];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[8];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -268,7 +268,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[10];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[10];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -279,7 +279,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[9];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[9];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -288,14 +288,14 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[11];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[11];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             if ((ChartType == 1) || (ChartType == 3))
             {
                 if (fontScale < 1)
-                    SmallFontSize2 = (int)((akud + Padding) * fontScale) + 4;
+                    SmallFontSize2 = (int)((BaseSize + Padding) * fontScale) + 4;
             }
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
@@ -305,7 +305,7 @@ namespace Horoscope
             Grid.SetColumn(label, 0);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Label 4 pairs with group base 12, so the values are 12 and 14, then 13 and 15.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[4];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[4];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -314,7 +314,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[12];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[12];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -323,7 +323,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[14];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[14];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -334,7 +334,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[13];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[13];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -343,14 +343,14 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[15];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[15];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             if ((ChartType == 1) || (ChartType == 3))
             {
                 if (fontScale < 1)
-                    SmallFontSize2 = (int)((akud + Padding) * fontScale) + 4;
+                    SmallFontSize2 = (int)((BaseSize + Padding) * fontScale) + 4;
             }
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
@@ -360,7 +360,7 @@ namespace Horoscope
             Grid.SetColumn(label, 0);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Label 5 pairs with group base 16, so the values are 16 and 18, then 17 and 19.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[5];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[5];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -369,7 +369,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[16];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[16];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -378,7 +378,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[18];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[18];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -389,7 +389,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[17];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[17];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -398,14 +398,14 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[19];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[19];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             if ((ChartType == 1) || (ChartType == 3))
             {
                 if (fontScale < 1)
-                    SmallFontSize2 = (int)((akud + Padding) * fontScale) + 4;
+                    SmallFontSize2 = (int)((BaseSize + Padding) * fontScale) + 4;
             }
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
@@ -415,7 +415,7 @@ namespace Horoscope
             Grid.SetColumn(label, 0);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Label 6 pairs with group base 20, so the values are 20 and 22, then 21 and 23.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[6];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[6];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -424,7 +424,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[20];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[20];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -433,7 +433,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[22];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[22];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -444,7 +444,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[21];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[21];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -453,14 +453,14 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[23];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[23];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             if ((ChartType == 1) || (ChartType == 3))
             {
                 if (fontScale < 1)
-                    SmallFontSize2 = (int)((akud + Padding) * fontScale) + 4;
+                    SmallFontSize2 = (int)((BaseSize + Padding) * fontScale) + 4;
             }
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
@@ -471,7 +471,7 @@ namespace Horoscope
             label.HorizontalAlignment = HorizontalAlignment.Left;
             // Label 7 pairs with group base 24, so the values are 24 and 26, then 25 and 27. These
             // are the highest indices read from either list.
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr3"), ref akum)[7];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr3"), ref LanguageResources)[7];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -480,7 +480,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[24];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[24];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -489,7 +489,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[26];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[26];
             tableGrid.Children.Add(label);
             tableGrid.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
@@ -500,7 +500,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 1);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[25];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[25];
             tableGrid.Children.Add(label);
             label = new TextBlock();
             label.FontSize = CellFontSize;
@@ -509,7 +509,7 @@ namespace Horoscope
             Grid.SetRow(label, rowIndex);
             Grid.SetColumn(label, 2);
             label.HorizontalAlignment = HorizontalAlignment.Left;
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumNameStr4"), ref akum)[27];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumNameStr4"), ref LanguageResources)[27];
             tableGrid.Children.Add(label);
             // The Viewbox takes tableGrid as its single child, so the caller receives only
             // outerGrid. Any further sizing applies to the outer grid, and the table follows

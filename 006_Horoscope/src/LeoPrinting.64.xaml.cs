@@ -84,31 +84,31 @@ namespace Horoscope
             {
                 text = text.Substring(0, text.Length - GlobalState.SegmentSeparator.Length);
             }
-            // The position of each segment picks its style. Segment 0 uses akym with AccentColor,
+            // The position of each segment picks its style. Segment 0 uses ChoicePanelC with AccentColor,
             // segment 1 uses ChoicePanelA with FirstLineColor, segment 2 uses ChoicePanelB with
-            // TextColor, and segment 3 uses akyl with BackColor. Any segment after the fourth is
+            // TextColor, and segment 3 uses ChoicePanelD with BackColor. Any segment after the fourth is
             // never drawn.
             string[] segments = text.Split(new string[] { segmentSeparator }, StringSplitOptions.None);
             double marginLeft;
             double marginTop;
             double scale;
-            // BaseOffset is reset before amrt runs, and the left and top margins are converted
-            // only after it. amrx and amry therefore work from the size set for this block.
-            BaseOffset = 0; amrt(width, height);
-            marginLeft = amrx(left);
-            marginTop = amry(top);
-            // The scale is the smaller of alck and alcl, so the text block never grows past the
-            // tighter of the two factors. For example, alck 1.2 and alcl 0.9 give 0.9. A BaseSize
+            // BaseOffset is reset before ComputeScale runs, and the left and top margins are converted
+            // only after it. ScaleHorizontal and ScaleVertical therefore work from the size set for this block.
+            BaseOffset = 0; ComputeScale(width, height);
+            marginLeft = ScaleHorizontal(left);
+            marginTop = ScaleVertical(top);
+            // The scale is the smaller of PaddingUnit and MarginUnit, so the text block never grows past the
+            // tighter of the two factors. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9. A BaseSize
             // of 12 then becomes (int)10.8, which is 10, because the cast truncates rather than
             // rounds.
-            scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
             // These font sizes are fields, so they stay set after this call, and later drawing
             // code sees the scaled values.
             SmallFontSize2 = (int)(BaseSize * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)(ValueBaseSize * scale);
             Grid textGrid;
             textGrid = new Grid();
@@ -129,9 +129,9 @@ namespace Horoscope
             // Only left and top go through the conversion. The right and bottom margins are used
             // exactly as the caller passes them.
             container.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            // The container is the requested size scaled by alci horizontally and by HeightScale
+            // The container is the requested size scaled by WidthScale horizontally and by HeightScale
             // vertically. The Viewbox fits all rows inside this box.
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -157,9 +157,9 @@ namespace Horoscope
                             textGrid.RowDefinitions.Add(new RowDefinition());
                             rowIndex += 1;
                             TextBlock textBlock = new TextBlock();
-                            textBlock.FontSize = akym.Size;
-                            textBlock.FontFamily = akym.Family;
-                            textBlock.FontWeight = akym.Spec.xnz;
+                            textBlock.FontSize = ChoicePanelC.Size;
+                            textBlock.FontFamily = ChoicePanelC.Family;
+                            textBlock.FontWeight = ChoicePanelC.Spec.xnz;
                             textBlock.Foreground = new SolidColorBrush(AccentColor);
                             textBlock.Text = lines[j];
                             // The alignment string must hold at least as many comma-separated
@@ -221,9 +221,9 @@ namespace Horoscope
                             textGrid.RowDefinitions.Add(new RowDefinition());
                             rowIndex += 1;
                             TextBlock textBlock = new TextBlock();
-                            textBlock.FontSize = akyl.Size;
-                            textBlock.FontFamily = akyl.Family;
-                            textBlock.FontWeight = akyl.Spec.xnz;
+                            textBlock.FontSize = ChoicePanelD.Size;
+                            textBlock.FontFamily = ChoicePanelD.Family;
+                            textBlock.FontWeight = ChoicePanelD.Spec.xnz;
                             textBlock.Foreground = new SolidColorBrush(BackColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[3]));
@@ -248,8 +248,8 @@ namespace Horoscope
             Page.Children.Add(container);
         }
         /// <summary>
-        /// This does the same job as AddMultiLineText but sizes and positions with amrv, amrz and
-        /// amsa. It also leaves the Viewbox at its WPF default Stretch, which is Uniform, so text
+        /// This does the same job as AddMultiLineText but sizes and positions with ComputeScale, ScaleHorizontal and
+        /// ScaleVertical. It also leaves the Viewbox at its WPF default Stretch, which is Uniform, so text
         /// keeps its aspect ratio instead of being stretched to fill.
         /// </summary>
         private void AddMultiLineTextAlt(double left, double right, double top, double bottom, double width, double height)
@@ -312,17 +312,17 @@ namespace Horoscope
             double marginLeft;
             double marginTop;
             double scale;
-            // BaseOffset is reset before amrv so that amrz and amsa use the size set for this
+            // BaseOffset is reset before ComputeScale so that ScaleHorizontal and ScaleVertical use the size set for this
             // block.
-            BaseOffset = 0; amrv(width, height);
-            marginLeft = amrz(left);
-            marginTop = amsa(top);
-            scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            BaseOffset = 0; ComputeScale(width, height);
+            marginLeft = ScaleHorizontal(left);
+            marginTop = ScaleVertical(top);
+            scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
             SmallFontSize2 = (int)(BaseSize * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)(ValueBaseSize * scale);
             Grid textGrid;
             textGrid = new Grid();
@@ -337,7 +337,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             // Only left and top are converted. Right and bottom are used exactly as passed.
             container.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -361,9 +361,9 @@ namespace Horoscope
                             textGrid.RowDefinitions.Add(new RowDefinition());
                             rowIndex += 1;
                             TextBlock textBlock = new TextBlock();
-                            textBlock.FontSize = akym.Size;
-                            textBlock.FontFamily = akym.Family;
-                            textBlock.FontWeight = akym.Spec.xnz;
+                            textBlock.FontSize = ChoicePanelC.Size;
+                            textBlock.FontFamily = ChoicePanelC.Family;
+                            textBlock.FontWeight = ChoicePanelC.Spec.xnz;
                             textBlock.Foreground = new SolidColorBrush(AccentColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[0]));
@@ -425,9 +425,9 @@ namespace Horoscope
                             textGrid.RowDefinitions.Add(new RowDefinition());
                             rowIndex += 1;
                             TextBlock textBlock = new TextBlock();
-                            textBlock.FontSize = akyl.Size;
-                            textBlock.FontFamily = akyl.Family;
-                            textBlock.FontWeight = akyl.Spec.xnz;
+                            textBlock.FontSize = ChoicePanelD.Size;
+                            textBlock.FontFamily = ChoicePanelD.Family;
+                            textBlock.FontWeight = ChoicePanelD.Spec.xnz;
                             textBlock.Foreground = new SolidColorBrush(BackColor);
                             textBlock.Text = lines[j];
                             textBlock.TextAlignment = ToTextAlignment(Convert.ToInt32(alignments[3]));
@@ -459,7 +459,7 @@ namespace Horoscope
 
             if (PrintStage == 1 && ChartStyleB == 1)
             {
-                string title = akus.Name;
+                string title = WorkingSet.Name;
                 // Print mode 3 adds a year span covering Year and the year after it, so a Year of
                 // N reads "(Year N-N+1)" straight after the name with no space.
                 if (printMode == 3)
@@ -480,16 +480,16 @@ namespace Horoscope
                     titleGrid = new System.Windows.Controls.Grid();
                 titleGrid.ColumnDefinitions.Add(new ColumnDefinition());
                 StackPanel panel = new StackPanel();
-                amsd(width, height);
-                double marginLeft = amrx(left);
+                ComputeScale(width, height);
+                double marginLeft = ScaleHorizontal(left);
                 // The top margin is LeftMargin plus a top of 0, so the title sits LeftMargin below
                 // the page edge.
                 double marginTop = top + LeftMargin;
-                double scale = alck;
-                if (alck > alcl)
-                    scale = alcl;
-                // The title size is (HeaderFontBase + Padding) scaled by the smaller of alck and
-                // alcl, then banded. Below 10 it becomes 18, above 26 it becomes 36, and 10 to 26
+                double scale = PaddingUnit;
+                if (PaddingUnit > MarginUnit)
+                    scale = MarginUnit;
+                // The title size is (HeaderFontBase + Padding) scaled by the smaller of PaddingUnit and
+                // MarginUnit, then banded. Below 10 it becomes 18, above 26 it becomes 36, and 10 to 26
                 // is kept. For example, a base of 20 at scale 0.4 gives 8, which becomes 18.
                 SmallFontSize2 = (int)(((HeaderFontBase + Padding)) * scale);
                 if (SmallFontSize2 < 10)
@@ -538,8 +538,8 @@ namespace Horoscope
 
                 double left, right, top, bottom;
                 left = 0; right = 0; top = 0; bottom = 0;
-                amsd(width, height);
-                double marginLeft = amrx(left);
+                ComputeScale(width, height);
+                double marginLeft = ScaleHorizontal(left);
                 double marginTop = top + LeftMargin;
                 // The font size here is HeaderFontBase with no scaling. The uniform Viewbox
                 // shrinks or grows the names to fit the width and BlockHeight.

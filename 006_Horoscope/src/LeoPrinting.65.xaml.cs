@@ -12,7 +12,7 @@ namespace Horoscope
         /// <summary>
         /// Adds one period block to Page. It builds a header row, the start and closing dates, and
         /// then one row per entry with its name and date. widthUnits and heightUnits size both the
-        /// outer container and the grid, scaled by alci and HeightScale. Font sizes are recomputed
+        /// outer container and the grid, scaled by WidthScale and HeightScale. Font sizes are recomputed
         /// on every call from the smaller scale factor.
         /// </summary>
         private void BuildEntryGrid(sbyte slot, byte level, int nameSet, byte option, double left, double rightMargin,
@@ -26,45 +26,45 @@ namespace Horoscope
             double marginRight = rightMargin;
             double marginBottom = bottomMargin;
             BaseOffset = 0;
-            amrt(widthUnits, heightUnits);
-            double leftPosInChartArea = amrx(posX);
-            double tm = amry(top);
-            // The font factor is the smaller of alck and alcl. With alck 1.2 and alcl 0.9, every
+            ComputeScale(widthUnits, heightUnits);
+            double leftPosInChartArea = ScaleHorizontal(posX);
+            double tm = ScaleVertical(top);
+            // The font factor is the smaller of PaddingUnit and MarginUnit. With PaddingUnit 1.2 and MarginUnit 0.9, every
             // size below uses 0.9.
-            double fontMultiplier = alck;
-            if (alcl < alck)
-                fontMultiplier = alcl;
+            double fontMultiplier = PaddingUnit;
+            if (MarginUnit < PaddingUnit)
+                fontMultiplier = MarginUnit;
 
             // The cast truncates and does not round: (8 + 2) * 0.95 = 9.5 becomes 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontMultiplier);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontMultiplier);
-            LabelFontSize = (int)((akub + Padding) * fontMultiplier);
-            TitleFontSize2 = (int)((akty + Padding) * fontMultiplier);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontMultiplier);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontMultiplier);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontMultiplier);
 
             // gr and c get identical sizes, so the grid fills its container before the Viewbox
             // scales it.
             Grid gr = new Grid();
-            gr.Width = widthUnits * alci;
+            gr.Width = widthUnits * WidthScale;
             gr.Height = heightUnits * HeightScale;
 
             ColumnDefinition coldef = new ColumnDefinition();
             // From level 4 on, each date carries a time, so the date column widens from 70 to 110
-            // units. Both widths scale by alck alone, not by the smaller font factor.
+            // units. Both widths scale by PaddingUnit alone, not by the smaller font factor.
             if (level >= 4)
             {
-                coldef.Width = new GridLength(30 * alck);
+                coldef.Width = new GridLength(30 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(110 * alck);
+                coldef.Width = new GridLength(110 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
             }
             else
             {
-                coldef.Width = new GridLength(30 * alck);
+                coldef.Width = new GridLength(30 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(70 * alck);
+                coldef.Width = new GridLength(70 * PaddingUnit);
                 gr.ColumnDefinitions.Add(coldef);
             }
 
@@ -74,10 +74,10 @@ namespace Horoscope
 
             Viewbox vb = new Viewbox();
 
-            // c is placed on Page by its margin. Left and top pass through amrx and amry, while
+            // c is placed on Page by its margin. Left and top pass through ScaleHorizontal and ScaleVertical, while
             // the right and bottom margins are used as given.
             c.Margin = new Thickness(leftPosInChartArea, tm, marginRight, marginBottom);
-            c.Width = widthUnits * alci;
+            c.Width = widthUnits * WidthScale;
             c.Height = heightUnits * HeightScale;
             c.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0);
@@ -104,7 +104,7 @@ namespace Horoscope
                 index++;
             }
 
-            // akyt holds the names shown in the entry rows, and akys holds the names used in the
+            // LongNames holds the names shown in the entry rows, and DisplayNames holds the names used in the
             // header; below level 3 the header takes the short forms. The filled range depends on
             // nameSet: 1 to 8 for nameSet 7, 1 to 12 for nameSet 8 and 9, and 0 to 12 otherwise.
             // Every index read from DashaResults must fall inside the range filled for the current
@@ -113,22 +113,22 @@ namespace Horoscope
             {
                 for (i = 1; i <= 8; i++)
                 {
-                    akyt[i] = DashaNames[i - 1];
+                    LongNames[i] = DashaNames[i - 1];
                     if (level < 3)
-                        akys[i] = DashaAbbrevs[i - 1];
+                        DisplayNames[i] = DashaAbbrevs[i - 1];
                     else
-                        akys[i] = DashaNames[i - 1];
+                        DisplayNames[i] = DashaNames[i - 1];
                 }
             }
             else if (nameSet > 7 && nameSet < 10)
             {
                 for (i = 1; i <= 12; i++)
                 {
-                    akyt[i] = SignNames[i - 1];
+                    LongNames[i] = SignNames[i - 1];
                     if (level < 3)
-                        akys[i] = akpr[i - 1];
+                        DisplayNames[i] = RasiNames[i - 1];
                     else
-                        akys[i] = SignNames[i - 1];
+                        DisplayNames[i] = SignNames[i - 1];
                 }
             }
             else
@@ -137,8 +137,8 @@ namespace Horoscope
                 // match whatever the level.
                 for (i = 0; i <= 12; i++)
                 {
-                    akyt[i] = PlanetNames2[i];
-                    akys[i] = PlanetNames2[i];
+                    LongNames[i] = PlanetNames2[i];
+                    DisplayNames[i] = PlanetNames2[i];
                 }
             }
 
@@ -156,13 +156,13 @@ namespace Horoscope
             if (level == 1 && nameSet != 11)
             {
                 i = (int)DashaResults[14];
-                sTemp = akys[i];
+                sTemp = DisplayNames[i];
                 sTemp = sTemp + " ";
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -171,16 +171,16 @@ namespace Horoscope
                 rnTemp.FontFamily = Fonts.TextFamily25;
                 rnTemp.Text = sTemp;
                 rnTemp.FontSize = CellFontSize;
-                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
                 sTemp = Latitudes[1];
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -189,16 +189,16 @@ namespace Horoscope
                 rnTemp.FontFamily = Fonts.TextFamily25;
                 rnTemp.Text = sTemp;
                 rnTemp.FontSize = CellFontSize;
-                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
                 sTemp = Latitudes[2];
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -207,16 +207,16 @@ namespace Horoscope
                 rnTemp.FontFamily = Fonts.TextFamily25;
                 rnTemp.Text = sTemp;
                 rnTemp.FontSize = CellFontSize;
-                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
                 sTemp = Latitudes[3];
                 rnTemp = new Run();
                 rnTemp.FontSize = HeaderFontSize;
                 rnTemp.FontFamily = Fonts.TextFamily08;
-                rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 rnTemp.Text = sTemp;
                 rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.Inlines.Add(rnTemp);
@@ -233,25 +233,25 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[15]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[16]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[16]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         break;
@@ -260,41 +260,41 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[15]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[16]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[16]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[17]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[17]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         break;
@@ -303,57 +303,57 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[15]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[16]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[16]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[17]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[17]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = CellFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily25;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                         rnTemp.Text = " - ";
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[18]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[18]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         break;
@@ -362,9 +362,9 @@ namespace Horoscope
                         rnTemp = new Run();
                         rnTemp.FontSize = HeaderFontSize;
                         rnTemp.FontFamily = Fonts.TextFamily08;
-                        rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                        rnTemp.FontStyle = amsj(Fonts.TextStyle08);
-                        rnTemp.Text = akys[(int)DashaResults[15]];
+                        rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                        rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
+                        rnTemp.Text = DisplayNames[(int)DashaResults[15]];
                         rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         textobj.Inlines.Add(rnTemp);
                         // nameSet 10 and 12 show only the name, without the number and the
@@ -380,20 +380,20 @@ namespace Horoscope
                             else
                                 rnTemp.FontSize = HeaderFontSize;
                             rnTemp.FontFamily = Fonts.TextFamily25;
-                            rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                            rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                            rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                            rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                             rnTemp.Text = " " + (int)DashaResults[1] + " ";
                             rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                             textobj.Inlines.Add(rnTemp);
                             rnTemp = new Run();
                             rnTemp.FontSize = HeaderFontSize;
                             rnTemp.FontFamily = Fonts.TextFamily08;
-                            rnTemp.FontWeight = amsk(Fonts.TextStyle08);
-                            rnTemp.FontStyle = amsj(Fonts.TextStyle08);
+                            rnTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                            rnTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                             // This uses the second segment of the expanded PrnBalanceDashaStr
                             // template, trimmed, so the template must expand into at least two
                             // segments.
-                            rnTemp.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum)[1].Trim();
+                            rnTemp.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[1].Trim();
                             rnTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                             textobj.Inlines.Add(rnTemp);
                         }
@@ -415,9 +415,9 @@ namespace Horoscope
             gr.Children.Add(textobj);
 
             // lastIndex picks the entry whose date closes the block: twelve for nameSet 8, three
-            // for nameSet 11 at level 2 or deeper, otherwise akyr. It also caps the entry rows
+            // for nameSet 11 at level 2 or deeper, otherwise DashaCount. It also caps the entry rows
             // below.
-            lastIndex = akyr;
+            lastIndex = DashaCount;
             if (nameSet == 8)
                 lastIndex = 12;
             else if (nameSet == 11 && level > 1)
@@ -437,8 +437,8 @@ namespace Horoscope
                 textobj = new TextBlock();
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = amsk(Fonts.TextStyle08);
-                textobj.FontStyle = amsj(Fonts.TextStyle08);
+                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -453,8 +453,8 @@ namespace Horoscope
                 textobj = new TextBlock();
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = amsk(Fonts.TextStyle08);
-                textobj.FontStyle = amsj(Fonts.TextStyle08);
+                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -474,8 +474,8 @@ namespace Horoscope
                 textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = amsk(Fonts.TextStyle08);
-                textobj.FontStyle = amsj(Fonts.TextStyle08);
+                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -491,8 +491,8 @@ namespace Horoscope
                 textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textobj.FontSize = CellFontSize;
                 textobj.FontFamily = Fonts.TextFamily25;
-                textobj.FontWeight = amsk(Fonts.TextStyle08);
-                textobj.FontStyle = amsj(Fonts.TextStyle08);
+                textobj.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textobj.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textobj, count);
                 Grid.SetColumn(textobj, 0);
                 Grid.SetColumnSpan(textobj, 2);
@@ -513,12 +513,12 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(albd, 0, 0, 0);
+                    textobj.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textobj.FontSize = LabelFontSize;
                     textobj.FontFamily = Fonts.TextFamily03;
-                    textobj.FontWeight = amsk(Fonts.TextStyle03);
-                    textobj.FontStyle = amsj(Fonts.TextStyle03);
+                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 0);
                     // The name is left blank when the date is the empty marker or equals the birth
@@ -526,18 +526,18 @@ namespace Horoscope
                     if (DateStrings[i] == "00/00/0000" | DateStrings[i] == GlobalFunction.ActiveSet.DOB.DateToStr())
                         textobj.Text = "";
                     else
-                        textobj.Text = akyt[(int)DashaResults[j0]];
+                        textobj.Text = LongNames[(int)DashaResults[j0]];
 
                     gr.Children.Add(textobj);
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(0, 0, albe, 0);
+                    textobj.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textobj.FontSize = CellFontSize;
                     textobj.FontFamily = Fonts.TextFamily25;
-                    textobj.FontWeight = amsk(Fonts.TextStyle05);
-                    textobj.FontStyle = amsj(Fonts.TextStyle05);
+                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 1);
                     textobj.Text = DateStrings[i];
@@ -550,12 +550,12 @@ namespace Horoscope
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(albd, 0, 0, 0);
+                    textobj.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                     textobj.FontSize = LabelFontSize;
                     textobj.FontFamily = Fonts.TextFamily03;
-                    textobj.FontWeight = amsk(Fonts.TextStyle03);
-                    textobj.FontStyle = amsj(Fonts.TextStyle03);
+                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle03);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 0);
                     // This uses the same blanking rule as the date-only rows; only the right-hand
@@ -563,28 +563,28 @@ namespace Horoscope
                     if (DateStrings[i] == "00/00/0000" | DateStrings[i] == GlobalFunction.ActiveSet.DOB.DateToStr())
                         textobj.Text = "";
                     else
-                        textobj.Text = akyt[(int)DashaResults[j0]];
+                        textobj.Text = LongNames[(int)DashaResults[j0]];
 
                     gr.Children.Add(textobj);
                     textobj = new TextBlock();
                     textobj.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     textobj.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    textobj.Margin = new Thickness(0, 0, albe, 0);
+                    textobj.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     textobj.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textobj.FontSize = CellFontSize;
                     textobj.FontFamily = Fonts.TextFamily25;
-                    textobj.FontWeight = amsk(Fonts.TextStyle05);
-                    textobj.FontStyle = amsj(Fonts.TextStyle05);
+                    textobj.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textobj.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textobj, count);
                     Grid.SetColumn(textobj, 1);
                     textobj.Text = DateStrings[i] + " " + TimeStrings[i];
                     gr.Children.Add(textobj);
                 }
                 i++;
-                // Entry rows stop at the smallest of akyr, lastIndex and twelve. With lastIndex 3,
+                // Entry rows stop at the smallest of DashaCount, lastIndex and twelve. With lastIndex 3,
                 // rows are added for i = 1, 2 and 3, and count ends at 5: the header is row 0, the
                 // two range dates are rows 1 and 2, and the entries are rows 3 to 5.
-                if (i > akyr || i > lastIndex)
+                if (i > DashaCount || i > lastIndex)
                     break;
             }
             // Rows 0 and 2 get a thin rule at their bottom edge, under the header and under the
@@ -606,12 +606,12 @@ namespace Horoscope
             }
             // gr can have only one parent in WPF, so it goes either into the rounded frame or
             // straight into the Viewbox, never both.
-            if (albc)
+            if (BordersEnabled)
             {
                 br = new Border();
                 br.BorderThickness = new Thickness(1, 1, 1, 1);
                 br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                br.CornerRadius = new CornerRadius(albg);
+                br.CornerRadius = new CornerRadius(BorderRadius);
                 // count is the last row index at this point, so count + 1 passed to
                 // AddVerticalRules equals the number of rows, and AddRangeRowRules gets rows 2
                 // through count.

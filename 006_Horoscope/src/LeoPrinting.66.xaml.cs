@@ -22,9 +22,9 @@ namespace Horoscope
             double borderY = CalTopAlign(Y);
             // The smaller of the two scale factors is used for both fonts, so text fits the
             // tighter direction.
-            double scale = alck;
-            if (alcl < alck)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (MarginUnit < PaddingUnit)
+                scale = MarginUnit;
             // The font sizes are truncated to whole points after scaling. For example, (10 + 2) *
             // 0.75 = 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -33,30 +33,30 @@ namespace Horoscope
             {
                 Grid CDashColDefi = new Grid()
                 {
-                    Width = width * alci,
+                    Width = width * WidthScale,
                     Height = height * HeightScale,
                 };
 
-                // The column widths are 40, 100, 40 and 100, each times alck. That gives a narrow
+                // The column widths are 40, 100, 40 and 100, each times PaddingUnit. That gives a narrow
                 // name column and a wide date column for each half of the table.
-                var oneColum = new ColumnDefinition() { Width = new GridLength(40 * alck) };
+                var oneColum = new ColumnDefinition() { Width = new GridLength(40 * PaddingUnit) };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
                 oneColum = new ColumnDefinition()
                 {
-                    Width = new GridLength(100 * alck)
+                    Width = new GridLength(100 * PaddingUnit)
                 };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
-                oneColum = new ColumnDefinition() { Width = new GridLength(40 * alck) };
+                oneColum = new ColumnDefinition() { Width = new GridLength(40 * PaddingUnit) };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
                 oneColum = new ColumnDefinition()
                 {
-                    Width = new GridLength(100 * alck)
+                    Width = new GridLength(100 * PaddingUnit)
                 };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
@@ -72,7 +72,7 @@ namespace Horoscope
                 // The outer grid carries the page position and size. The Viewbox inside it then
                 // fits the table to that box.
                 grid2.Margin = new Thickness(borderX, borderY, off_right, off_bottom);
-                grid2.Width = width * alci;
+                grid2.Width = width * WidthScale;
                 grid2.Height = height * HeightScale;
                 grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -89,10 +89,10 @@ namespace Horoscope
 
                 int RowNo1 = -1, RowNo, j, cVal = 0;
 
-                Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
+                Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
                 // The header choices combine the DasaOptNm segments with the second segment of
                 // VPDashaOptNm. dashaOption indexes this combined list.
-                HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
+                HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
 
                 Run run = new Run();
                 string txt_sbCdashalordA = "";
@@ -103,14 +103,14 @@ namespace Horoscope
                     // the 1-based values the calculation returns for these names.
                     for (j = 1; j <= 8; j++)
                     {
-                        akyt[j] = DashaNames[j - 1];
+                        LongNames[j] = DashaNames[j - 1];
 
-                        // With activeSet below 3, the short forms are used in akys, which feeds
+                        // With activeSet below 3, the short forms are used in DisplayNames, which feeds
                         // the lord line. From 3 up, full names are used.
                         if (activeSet < 3)
-                            akys[j] = DashaAbbrevs[j - 1];
+                            DisplayNames[j] = DashaAbbrevs[j - 1];
                         else
-                            akys[j] = DashaNames[j - 1];
+                            DisplayNames[j] = DashaNames[j - 1];
 
                     }
                 }
@@ -118,12 +118,12 @@ namespace Horoscope
                 {
                     for (j = 1; j <= 12; j++)
                     {
-                        akyt[j] = SignNames[j - 1];
+                        LongNames[j] = SignNames[j - 1];
 
                         if (activeSet < 3)
-                            akys[j] = akpr[j - 1];
+                            DisplayNames[j] = RasiNames[j - 1];
                         else
-                            akys[j] = SignNames[j - 1];
+                            DisplayNames[j] = SignNames[j - 1];
                     }
                 }
                 else
@@ -132,20 +132,20 @@ namespace Horoscope
                     // is a valid lookup here.
                     for (j = 0; j <= 12; j++)
                     {
-                        akyt[j] = PlanetNames2[j];
+                        LongNames[j] = PlanetNames2[j];
 
                         if (activeSet < 3)
-                            akys[j] = PlanetNames[j];
+                            DisplayNames[j] = PlanetNames[j];
                         else
-                            akys[j] = PlanetNames2[j];
+                            DisplayNames[j] = PlanetNames2[j];
                     }
                 }
 
 
 
-                akyo = new Dashas();
+                DashaData = new Dashas();
 
-                akyp = 1;
+                DashaMode = 1;
                 // FlagPrint is cleared before the calculations run in this section.
                 Dashas.FlagPrint = false;
                 int ColNum = 0;
@@ -155,19 +155,19 @@ namespace Horoscope
                 {
                     cVal = 0;
 
-                    // akyp is 1 on the first pass and 0 on the second, so each half of the table
+                    // DashaMode is 1 on the first pass and 0 on the second, so each half of the table
                     // comes from a different CallDashaCalc overload.
-                    if (akyp == 1)
+                    if (DashaMode == 1)
                     {
-                        akyo.CallDashaCalc(akyp, gender, activeSet, pageNo, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(DashaMode, gender, activeSet, pageNo, ref DashaResults, ref DashaCount);
                     }
-                    else if (akyp == 0)
+                    else if (DashaMode == 0)
                     {
-                        akyo.CallDashaCalc(gender, activeSet, pageNo, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(gender, activeSet, pageNo, ref DashaResults, ref DashaCount);
                     }
                     else
                     {
-                        akyo.CallDashaCalc(activeSet, pageNo, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(activeSet, pageNo, ref DashaResults, ref DashaCount);
                     }
 
                     // The even slots 20..44 hold 13 dates, which land in DateStrings[0..12]. Index
@@ -203,10 +203,10 @@ namespace Horoscope
                         txt_sbCdashalordA = "";
                         grdDasaName = new TextBlock();
 
-                        // DashaResults[14] indexes akys, so it must fall inside the range filled
+                        // DashaResults[14] indexes DisplayNames, so it must fall inside the range filled
                         // above for this pageNo.
                         j = (int)DashaResults[14];
-                        txt_sbCdashalordA = akys[j];
+                        txt_sbCdashalordA = DisplayNames[j];
                         txt_sbCdashalordA = txt_sbCdashalordA + " ";
                         run = new Run();
                         run.FontFamily = Fonts.TextFamily11;
@@ -278,10 +278,10 @@ namespace Horoscope
 
 
                     // RowNo selects the date that closes the period, and it also caps how many
-                    // sub-period rows are printed. By default it is akyr, the count returned by
+                    // sub-period rows are printed. By default it is DashaCount, the count returned by
                     // the calculation. Page 8 forces 12, and page 11 with activeSet above 1 forces
                     // 3.
-                    RowNo = akyr;
+                    RowNo = DashaCount;
 
                     if ((pageNo == 8))
                     {
@@ -403,7 +403,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(albd, 0, 0, 0);
+                            grdDasaName.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             grdDasaName.FontSize = SmallFontSize2;
                             grdDasaName.FontFamily = Fonts.TextFamily11;
@@ -415,7 +415,7 @@ namespace Horoscope
                             if (DateStrings[cVal] == "00/00/0000" || DateStrings[cVal] == GlobalFunction.ActiveSet.DOB.DateToStr())
                                 grdDasaName.Text = "";
                             else
-                                grdDasaName.Text = akyt[(int)DashaResults[j]];
+                                grdDasaName.Text = LongNames[(int)DashaResults[j]];
                             CDashColDefi.Children.Add(grdDasaName);
 
 
@@ -423,7 +423,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(0, 0, albe, 0);
+                            grdDasaName.Margin = new Thickness(0, 0, BorderPadRight, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             grdDasaName.FontSize = CellFontSize;
                             grdDasaName.FontFamily = Fonts.TextFamily25;
@@ -441,7 +441,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(albd, 0, 0, 0);
+                            grdDasaName.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                             grdDasaName.FontSize = SmallFontSize2;
                             grdDasaName.FontFamily = Fonts.TextFamily11;
@@ -451,7 +451,7 @@ namespace Horoscope
                             if (DateStrings[cVal] == "00/00/0000" || DateStrings[cVal] == GlobalFunction.ActiveSet.DOB.DateToStr())
                                 grdDasaName.Text = "";
                             else
-                                grdDasaName.Text = akyt[(int)DashaResults[j]];
+                                grdDasaName.Text = LongNames[(int)DashaResults[j]];
                             CDashColDefi.Children.Add(grdDasaName);
 
 
@@ -459,7 +459,7 @@ namespace Horoscope
                             grdDasaName = new TextBlock();
                             grdDasaName.HorizontalAlignment = HorizontalAlignment.Center;
                             grdDasaName.VerticalAlignment = VerticalAlignment.Center;
-                            grdDasaName.Margin = new Thickness(0, 0, albe, 0);
+                            grdDasaName.Margin = new Thickness(0, 0, BorderPadRight, 0);
                             grdDasaName.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                             grdDasaName.FontSize = CellFontSize;
                             grdDasaName.FontFamily = Fonts.TextFamily25;
@@ -470,24 +470,24 @@ namespace Horoscope
                         }
 
                         ++cVal;
-                        // This stops after min(akyr, RowNo) sub-periods, with at most 12 coming
-                        // from the loop bounds. For example, with akyr = 9 and RowNo = 3, only
+                        // This stops after min(DashaCount, RowNo) sub-periods, with at most 12 coming
+                        // from the loop bounds. For example, with DashaCount = 9 and RowNo = 3, only
                         // three sub-period rows are printed.
-                        if (cVal > akyr || cVal > RowNo)
+                        if (cVal > DashaCount || cVal > RowNo)
                             break;
                     }
 
                     // These settings prepare the second pass. It writes to the right-hand column
                     // pair, uses the other calculation overload, and passes gender as 1.
                     ColNum = 2;
-                    akyp = 0;
+                    DashaMode = 0;
                     gender = 1;
                     // With RowNo1 at 1, the first ++ on the next pass gives row 2, the start-date
                     // row built by pass 0.
                     RowNo1 = 1;
                 }
 
-                if ((albc))
+                if ((BordersEnabled))
                 {
                     // Horizontal rules are drawn under rows 0 and 3, which are the header row and
                     // the end-date row. They separate the header, the period range and the
@@ -511,7 +511,7 @@ namespace Horoscope
                     Border BorderPath = new Border();
                     BorderPath.BorderThickness = new Thickness(1, 1, 1, 1);
                     BorderPath.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                    BorderPath.CornerRadius = new CornerRadius(albg);
+                    BorderPath.CornerRadius = new CornerRadius(BorderRadius);
 
                     // Col3Total is the last column index of the four-column table.
                     int Col3Total = 3;

@@ -26,16 +26,16 @@ namespace Horoscope
             double n1 = locTimeInMin;
             double n2 = year;
             BaseOffset = 0;
-            amrt(month, day);
-            double baseX = amrx(n);
-            double baseY = amry(timeZone);
+            ComputeScale(month, day);
+            double baseX = ScaleHorizontal(n);
+            double baseY = ScaleVertical(timeZone);
 
-            // The scale is the smaller of alck and alcl, so both fonts shrink to fit the tighter
+            // The scale is the smaller of PaddingUnit and MarginUnit, so both fonts shrink to fit the tighter
             // of the two factors.
-            double scale = alck;
+            double scale = PaddingUnit;
 
-            if (alcl < alck)
-                scale = alcl;
+            if (MarginUnit < PaddingUnit)
+                scale = MarginUnit;
 
             // The cast to int truncates. For example, (BaseSize + Padding) = 10 with scale 0.85
             // gives 8.5, so the font size is 8.
@@ -44,28 +44,28 @@ namespace Horoscope
 
             // We create a container for the main horoscope block
             Grid grid = new Grid();
-            // The inner grid and the outer grid1 get the same size, from month times alci and day
+            // The inner grid and the outer grid1 get the same size, from month times WidthScale and day
             // times HeightScale, so the Viewbox scales the table into exactly that box.
-            grid.Width = month * alci;
+            grid.Width = month * WidthScale;
             grid.Height = day * HeightScale;
 
             // There are four columns, a narrow name column and a wide date column per table. The
             // left table uses columns 0 and 1 and the right table uses 2 and 3, selected through
             // beginCol.
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * alck);
+            colDef.Width = new GridLength(40 * PaddingUnit);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(100 * alck);
+            colDef.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * alck);
+            colDef.Width = new GridLength(40 * PaddingUnit);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(100 * alck);
+            colDef.Width = new GridLength(100 * PaddingUnit);
             grid.ColumnDefinitions.Add(colDef);
 
             Grid grid1 = new Grid();
@@ -75,11 +75,11 @@ namespace Horoscope
             Viewbox viewBox1 = new Viewbox();
 
             // The right and bottom margins come from locTimeInMin and year as passed in. Only
-            // baseX and baseY go through amrx and amry.
+            // baseX and baseY go through ScaleHorizontal and ScaleVertical.
             grid1.Margin =
                 new Thickness(baseX, baseY, n1, n2);
 
-            grid1.Width = month * alci;
+            grid1.Width = month * WidthScale;
             grid1.Height = day * HeightScale;
             grid1.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -102,10 +102,10 @@ namespace Horoscope
             // Latitudes is also the fallback label list for AppendDashaRuns and
             // AppendKpBalanceRuns, so those methods rely on this assignment when they get no
             // names.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
             // HeaderTexts is the DasaOptNm segments followed by segment [1] of the expanded
             // VPDashaOptNm, and it is indexed by dasaSysId for the title row.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(akum.GetString("DasaOptNm"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1]), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(LanguageResources.GetString("DasaOptNm"), GlobalState.SegmentSeparator, GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1]), ref LanguageResources);
 
             int grow;
             Run runnow = new Run();
@@ -116,45 +116,45 @@ namespace Horoscope
             {
                 for (m = 1; m <= 8; m++)
                 {
-                    akyt[m] = DashaNames[m - 1];
+                    LongNames[m] = DashaNames[m - 1];
 
                     if (sysType < 3)
-                        akys[m] = DashaAbbrevs[m - 1];
+                        DisplayNames[m] = DashaAbbrevs[m - 1];
                     else
-                        akys[m] = DashaNames[m - 1];
+                        DisplayNames[m] = DashaNames[m - 1];
                 }
             }
             else if (lang > 7 && lang < 10)
             {
                 for (m = 1; m <= 12; m++)
                 {
-                    akyt[m] = SignNames[m - 1];
+                    LongNames[m] = SignNames[m - 1];
 
                     if (sysType < 3)
-                        akys[m] = akpr[m - 1];
+                        DisplayNames[m] = RasiNames[m - 1];
                     else
-                        akys[m] = SignNames[m - 1];
+                        DisplayNames[m] = SignNames[m - 1];
                 }
             }
             else
             {
                 for (m = 0; m <= 12; m++)
                 {
-                    akyt[m] = PlanetNames2[m];
+                    LongNames[m] = PlanetNames2[m];
 
                     if (sysType < 3)
-                        akys[m] = PlanetNames[m];
+                        DisplayNames[m] = PlanetNames[m];
                     else
-                        akys[m] = PlanetNames2[m];
+                        DisplayNames[m] = PlanetNames2[m];
                 }
             }
 
 
-            // A new Dashas instance is made for each render. The akyp value decides which
+            // A new Dashas instance is made for each render. The DashaMode value decides which
             // CallDashaCalc overload runs on each pass.
-            akyo = new Dashas();
+            DashaData = new Dashas();
 
-            akyp = 1;
+            DashaMode = 1;
 
             // FlagPrint is static on Dashas, so clearing it affects every Dashas user, not just
             // this instance.
@@ -163,24 +163,24 @@ namespace Horoscope
             /// Left and Right Structs
             int beginCol = 0;
 
-            // There are two passes. Pass 0 draws the left table with akyp = 1 and the caller's
-            // dType. Pass 1 draws the right table with akyp = 0 and dType = 1, both set at the end
+            // There are two passes. Pass 0 draws the left table with DashaMode = 1 and the caller's
+            // dType. Pass 1 draws the right table with DashaMode = 0 and dType = 1, both set at the end
             // of pass 0.
             for (int x1 = 0; x1 < 2; x1++)
             {
                 numEl = 0;
 
-                if (akyp == 1)
+                if (DashaMode == 1)
                 {
-                    akyo.CallDashaCalc(akyp, dType, sysType, lang, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(DashaMode, dType, sysType, lang, ref DashaResults, ref DashaCount);
                 }
-                else if (akyp == 0)
+                else if (DashaMode == 0)
                 {
-                    akyo.CallDashaCalc(dType, sysType, lang, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(dType, sysType, lang, ref DashaResults, ref DashaCount);
                 }
                 else
                 {
-                    akyo.CallDashaCalc(sysType, lang, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(sysType, lang, ref DashaResults, ref DashaCount);
                 }
 
 
@@ -222,30 +222,30 @@ namespace Horoscope
                 switch (sysType)
                 {
                     case 3:
-                        noo = string.Concat(akys[(int) DashaResults[15]], Separator, akys[(int) DashaResults[16]]);
+                        noo = string.Concat(DisplayNames[(int) DashaResults[15]], Separator, DisplayNames[(int) DashaResults[16]]);
                         break;
                     case 4:
                         noo = string.Concat(
-                            akys[(int) DashaResults[15]],
+                            DisplayNames[(int) DashaResults[15]],
                             Separator,
-                            akys[(int) DashaResults[16]],
+                            DisplayNames[(int) DashaResults[16]],
                             Separator,
-                            akys[(int) DashaResults[17]]
+                            DisplayNames[(int) DashaResults[17]]
                         );
                         break;
                     case 5:
                         noo = string.Concat(
-                            akys[(int) DashaResults[15]],
+                            DisplayNames[(int) DashaResults[15]],
                             Separator,
-                            akys[(int) DashaResults[16]],
+                            DisplayNames[(int) DashaResults[16]],
                             Separator,
-                            akys[(int) DashaResults[17]],
+                            DisplayNames[(int) DashaResults[17]],
                             Separator,
-                            akys[(int) DashaResults[18]]
+                            DisplayNames[(int) DashaResults[18]]
                         );
                         break;
                     default:
-                        noo = akys[(int) DashaResults[15]];
+                        noo = DisplayNames[(int) DashaResults[15]];
                         break;
                 }
 
@@ -271,7 +271,7 @@ namespace Horoscope
                 grid.Children.Add(textBlock);
                 // grow is the index of the last date drawn and the row limit for the loop below.
                 // Lang 8 forces it to 12, and lang 11 with sysType above 1 forces it to 3.
-                grow = akyr;
+                grow = DashaCount;
 
                 if (lang == 8)
                 {
@@ -389,7 +389,7 @@ namespace Horoscope
 
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -401,7 +401,7 @@ namespace Horoscope
                         // but the date cell is still written.
                         if (DateStrings[numEl] != "00/00/0000" && DateStrings[numEl] != DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr())
                         {
-                            textBlock.Text = akyt[(int) DashaResults[y]];
+                            textBlock.Text = LongNames[(int) DashaResults[y]];
                         }
                         else
                         {
@@ -413,7 +413,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, albe, 0);
+                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -433,7 +433,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -442,7 +442,7 @@ namespace Horoscope
 
                         if (DateStrings[numEl] != "00/00/0000" && DateStrings[numEl] != DallaRa.GlobalFunction.ActiveSet.DOB.DateToStr())
                         {
-                            textBlock.Text = akyt[(int) DashaResults[y]];
+                            textBlock.Text = LongNames[(int) DashaResults[y]];
                         }
                         else
                         {
@@ -455,7 +455,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, albe, 0);
+                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -468,9 +468,9 @@ namespace Horoscope
 
                     numEl++;
 
-                    // The loop stops once numEl passes akyr or grow. For example, grow = 3 draws
-                    // rows for dates 1 to 3 only, even when akyr is larger.
-                    if (numEl > akyr || numEl > grow)
+                    // The loop stops once numEl passes DashaCount or grow. For example, grow = 3 draws
+                    // rows for dates 1 to 3 only, even when DashaCount is larger.
+                    if (numEl > DashaCount || numEl > grow)
                     {
                         //// We can stop
                         break;
@@ -480,7 +480,7 @@ namespace Horoscope
                 // rowIndex returns to 0, so the second pass writes its first cell in row 1, under
                 // the shared title in row 0.
                 beginCol = 2;
-                akyp = 0;
+                DashaMode = 0;
                 dType = 1;
                 rowIndex = 0;
             }
@@ -488,7 +488,7 @@ namespace Horoscope
             rowIndex = grid.RowDefinitions.Count - 1;
 
             /// we add a border 
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border1;
 
@@ -512,7 +512,7 @@ namespace Horoscope
                 Border border2 = new Border();
                 border2.BorderThickness = new Thickness(1, 1, 1, 1);
                 border2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border2.CornerRadius = new CornerRadius(albg);
+                border2.CornerRadius = new CornerRadius(BorderRadius);
 
                 // num1 marks the last row of the heading block. The rule helpers use it to
                 // separate the heading from the listed periods.
@@ -546,11 +546,11 @@ namespace Horoscope
         private TextBlock AppendDashaRuns(string[] vedicNames, byte dType, byte sysType, int lang, ref TextBlock texBlock, int bigFontGrade, int smallerFontGrade)
         {
             string[] rasie = null;
-            akyo = new Dashas();
+            DashaData = new Dashas();
 
-            // This call fills DashaResults and akyr as well as DateStrings and TimeStrings, which
+            // This call fills DashaResults and DashaCount as well as DateStrings and TimeStrings, which
             // RenderChart reads, so it overwrites values left by an earlier render.
-            akyo.CallDashaCalc(1, 0, sysType, lang, ref DashaResults, ref akyr);
+            DashaData.CallDashaCalc(1, 0, sysType, lang, ref DashaResults, ref DashaCount);
 
             // Labels come from vedicNames when given, otherwise from Latitudes, which RenderChart
             // fills. At least indices 1 to 3 must exist.
@@ -569,21 +569,21 @@ namespace Horoscope
             {
                 for (m = 1; m <= 8; m++)
                 {
-                    akys[m] = DashaAbbrevs[m - 1];
+                    DisplayNames[m] = DashaAbbrevs[m - 1];
                 }
             }
             else if (lang > 7 && lang < 10)
             {
                 for (m = 1; m <= 12; m++)
                 {
-                    akys[m] = akpr[m - 1];
+                    DisplayNames[m] = RasiNames[m - 1];
                 }
             }
             else
             {
                 for (m = 0; m <= 12; m++)
                 {
-                    akys[m] = PlanetNames[m];
+                    DisplayNames[m] = PlanetNames[m];
                 }
             }
 
@@ -593,11 +593,11 @@ namespace Horoscope
 
             if (sysType == 1 && lang != 11)
             {
-                // DashaResults[14] is used as the index of the running period's name in akys.
+                // DashaResults[14] is used as the index of the running period's name in DisplayNames.
                 // Slots 6, 7 and 8 are the three numbers, each followed by its label from
                 // rasie[1], [2] and [3].
                 m = (int) DashaResults[14];
-                stringPhrase = akys[m];
+                stringPhrase = DisplayNames[m];
                 stringPhrase += " ";
                 runnow = new Run();
                 runnow.FontFamily = Fonts.TextFamily08;
@@ -682,22 +682,22 @@ namespace Horoscope
         private TextBlock AppendKpBalanceRuns(string[] vedicNames, byte dType, byte sysType, int lang, ref TextBlock texBlock, int bigFontGrade, int smallerFontGrade)
         {
             string[] rasie = null;
-            akyo = new Dashas();
+            DashaData = new Dashas();
 
             // dateBalance[3] is used as the name index, and dateBalance[0], [1] and [2] are the
             // three numbers shown with labels rasie[1], [2] and [3].
-            double[] dateBalance = akyo.GetKPBalanceDasha();
+            double[] dateBalance = DashaData.GetKPBalanceDasha();
 
             rasie = vedicNames != null ? vedicNames : Latitudes;
 
             int z;
 
 
-            // This fills akys indices 0 to 12, replacing any language-specific names RenderChart
+            // This fills DisplayNames indices 0 to 12, replacing any language-specific names RenderChart
             // stored there.
             for (z = 0; z <= 12; z++)
             {
-                akys[z] = PlanetNames[z];
+                DisplayNames[z] = PlanetNames[z];
             }
 
             Run runnow = new Run();
@@ -708,7 +708,7 @@ namespace Horoscope
             {
                 if (lang != 11)
                 {
-                    stringPhrase = akys[(int) dateBalance[3]];
+                    stringPhrase = DisplayNames[(int) dateBalance[3]];
                     stringPhrase += " ";
                     runnow = new Run();
                     runnow.FontFamily = Fonts.TextFamily08;
@@ -790,12 +790,12 @@ namespace Horoscope
         private TextBlock AppendDashaRunsFromResources(byte dType, int lang, ref TextBlock texBlock, int bigFontGrade, int smallerFontGrade)
         {
             string[] rasie;
-            akyo = new Dashas();
+            DashaData = new Dashas();
 
             // dType goes in the slot where the other methods pass sysType, so here it picks the
             // calculation system as well as gating the output.
-            akyo.CallDashaCalc(1, 0, dType, lang, ref DashaResults, ref akyr);
-            rasie = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
+            DashaData.CallDashaCalc(1, 0, dType, lang, ref DashaResults, ref DashaCount);
+            rasie = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
 
             int m;
             int num = 0;
@@ -812,21 +812,21 @@ namespace Horoscope
             {
                 for (m = 1; m <= 8; m++)
                 {
-                    akys[m] = DashaNames[m - 1];
+                    DisplayNames[m] = DashaNames[m - 1];
                 }
             }
             else if (lang > 7 && lang < 10)
             {
                 for (m = 1; m <= 12; m++)
                 {
-                    akys[m] = SignNames[m - 1];
+                    DisplayNames[m] = SignNames[m - 1];
                 }
             }
             else
             {
                 for (m = 0; m <= 12; m++)
                 {
-                    akys[m] = PlanetNames2[m];
+                    DisplayNames[m] = PlanetNames2[m];
                 }
             }
 
@@ -839,7 +839,7 @@ namespace Horoscope
                 // DashaResults[14] must be inside the range filled above for this language, or the
                 // lookup finds a stale or null name.
                 m = (int) DashaResults[14];
-                noo = akys[m];
+                noo = DisplayNames[m];
                 noo += " ";
                 runnow = new Run();
                 runnow.FontFamily = Fonts.TextFamily05;

@@ -8,38 +8,38 @@ namespace Horoscope
     {
         /// <summary>
         /// Draws a sign cell for chartNo, then a second, scaled chart from the saved set named by
-        /// akun in the area below and to its right. The active calculation set is copied out first
+        /// MaleSetIndex in the area below and to its right. The active calculation set is copied out first
         /// and restored at the end, so callers see the same ActiveSet after this method as before
         /// it.
         /// </summary>
         private void RenderChartPage(byte chartNo, byte chartStyle, double left, double right, double top, double bottom, double width, double height)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             RenderSignCell(chartNo, left, right, top, bottom, width, height);
-            // The snapshot copies input variables, calculations and astro options out of akus.
-            // Holding only a reference would not survive the switch, because akus is reassigned
+            // The snapshot copies input variables, calculations and astro options out of WorkingSet.
+            // Holding only a reference would not survive the switch, because WorkingSet is reassigned
             // below.
             DallaRa.SetClass savedSet = new DallaRa.SetClass();
-            savedSet.CopyInputVars(ref akus);
-            savedSet.CopyCalculations(ref akus);
-            savedSet.CopyAstroOptions(ref akus);
-            // When akun names no saved set, nothing is switched and the second chart is drawn from
+            savedSet.CopyInputVars(ref WorkingSet);
+            savedSet.CopyCalculations(ref WorkingSet);
+            savedSet.CopyAstroOptions(ref WorkingSet);
+            // When MaleSetIndex names no saved set, nothing is switched and the second chart is drawn from
             // the current set.
-            if (GlobalState.SetCharts.ContainsKey(akun))
+            if (GlobalState.SetCharts.ContainsKey(MaleSetIndex))
             {
-                // ActiveSet is cleared before SelectSet and set again once akus points at
+                // ActiveSet is cleared before SelectSet and set again once WorkingSet points at
                 // GlobalState.CurrentSet. Calculation code that reads ActiveSet then never sees a
                 // half-switched state.
                 DallaRa.GlobalFunction.ActiveSet = null;
-                GlobalState.SelectSet(akun);
-                akus = null;
-                akus = new DallaRa.SetClass();
-                akus = GlobalState.CurrentSet;
-                DallaRa.GlobalFunction.ActiveSet = akus;
+                GlobalState.SelectSet(MaleSetIndex);
+                WorkingSet = null;
+                WorkingSet = new DallaRa.SetClass();
+                WorkingSet = GlobalState.CurrentSet;
+                DallaRa.GlobalFunction.ActiveSet = WorkingSet;
                 // Planet degrees are computed only when the selected set has not done it yet.
                 // InitReq is then cleared so the set is not initialised a second time.
-                if (!akus.PlanetDegreeCalcFlag)
+                if (!WorkingSet.PlanetDegreeCalcFlag)
                 {
                     if (Astronomy == null)
                     {
@@ -47,20 +47,20 @@ namespace Horoscope
                     }
 
                     Astronomy.SetAstroData();
-                    akus.InitReq = false;
+                    WorkingSet.InitReq = false;
                 }
             }
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             // The larger of the two axis factors drives the font scale. Values below 1 become 1,
             // values in the open range 1 to 1.6 become 1.3, and values above 2 are capped at 2.
             // For example, 1.4 gives 1.3 and 2.5 gives 2. Exactly 1.6, and values between 1.6 and
             // 2, pass through unchanged.
-            double scale = alck;
-            if (alcl > alck)
+            double scale = PaddingUnit;
+            if (MarginUnit > PaddingUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             if (scale < 1d)
@@ -76,7 +76,7 @@ namespace Horoscope
                 scale = 2d;
             }
 
-            SmallFontSize2 = (int)(akuc * scale);
+            SmallFontSize2 = (int)(BaseSize * scale);
             // The chart sits a quarter of the width in, plus 6.5. Vertically it sits below the
             // title band (font size plus 5 times scale), plus a quarter of the remaining height,
             // plus 9. For example, a height of 400, font 12 and scale 1 gives 17 + 383/4 + 9 =
@@ -89,12 +89,12 @@ namespace Horoscope
             double chartBottom = bottom;
             // The margin steps back from the chart origin by a fraction of each offset:
             // xOffset/3.5 horizontally and yOffset/4 vertically.
-            double marginLeft = amrx(chartLeft - xOffset / 3.5);
-            double marginTop = amry(chartTop - yOffset / 4d);
+            double marginLeft = ScaleHorizontal(chartLeft - xOffset / 3.5);
+            double marginTop = ScaleVertical(chartTop - yOffset / 4d);
             // The width and height parameters are reused here for the chart's own size, so the
             // values passed in no longer apply below this line.
-            width = PageWidth2 / 1.62 * alck;
-            height = alch / 1.76 * alcl;
+            width = PageWidth2 / 1.62 * PaddingUnit;
+            height = alch / 1.76 * MarginUnit;
             Grid innerGrid = new Grid();
             innerGrid.Width = width;
             innerGrid.Height = height;
@@ -139,7 +139,7 @@ namespace Horoscope
                 chart.SetChartStyle(1);
             }
 
-            chart.SetTransitFlag(akul);
+            chart.SetTransitFlag(TransitFlag);
             chart.SetChartIndex(Padding);
             chart.SetChartMode(chartNo);
             chartPanel.Children.Add(chart);
@@ -153,12 +153,12 @@ namespace Horoscope
             // The snapshot taken on entry is copied into a fresh SetClass, and ActiveSet is
             // pointed back at it. RestoreAyanamsa runs last to undo SwitchToPrintingAyanamsa.
             DallaRa.GlobalFunction.ActiveSet = null;
-            akus = null;
-            akus = new DallaRa.SetClass();
-            akus.CopyInputVars(ref savedSet);
-            akus.CopyCalculations(ref savedSet);
-            akus.CopyAstroOptions(ref savedSet);
-            DallaRa.GlobalFunction.ActiveSet = akus;
+            WorkingSet = null;
+            WorkingSet = new DallaRa.SetClass();
+            WorkingSet.CopyInputVars(ref savedSet);
+            WorkingSet.CopyCalculations(ref savedSet);
+            WorkingSet.CopyAstroOptions(ref savedSet);
+            DallaRa.GlobalFunction.ActiveSet = WorkingSet;
             RestoreAyanamsa();
         }
 
@@ -173,13 +173,13 @@ namespace Horoscope
             double rightPos = right;
             double bottomPos = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(top);
-            double scale = alck;
-            if (alcl > alck)
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(top);
+            double scale = PaddingUnit;
+            if (MarginUnit > PaddingUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // The scale ladder snaps values into bands. Below 0.5 becomes 0.8. Between 0.5 and 1.3
@@ -203,7 +203,7 @@ namespace Horoscope
                 scale = 2.8;
             }
 
-            SmallFontSize2 = (int)(akuc * scale);
+            SmallFontSize2 = (int)(BaseSize * scale);
             string title = GetChartLabel(chartNo);
             Grid cellGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -217,7 +217,7 @@ namespace Horoscope
             frame.RowDefinitions.Add(new RowDefinition());
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             frame.Margin = new Thickness(marginLeft, marginTop, rightPos, bottomPos);
-            frame.Width = width * alci;
+            frame.Width = width * WidthScale;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(cellGrid, 0);
@@ -227,8 +227,8 @@ namespace Horoscope
             titleText = new TextBlock();
             titleText.FontSize = SmallFontSize2;
             titleText.FontFamily = Fonts.TextFamily13;
-            titleText.FontWeight = amsk(Fonts.TextStyle13);
-            titleText.FontStyle = amsj(Fonts.TextStyle13);
+            titleText.FontWeight = GetFontWeight(Fonts.TextStyle13);
+            titleText.FontStyle = GetFontStyle(Fonts.TextStyle13);
             titleText.HorizontalAlignment = HorizontalAlignment.Center;
             titleText.VerticalAlignment = VerticalAlignment.Center;
             titleText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -246,7 +246,7 @@ namespace Horoscope
             Grid.SetColumn(box, 0);
             box.Stretch = Stretch.Fill;
             LeoChart chart = new LeoChart();
-            chart.SetDesignWidth(width * alci);
+            chart.SetDesignWidth(width * WidthScale);
             // The chart's design height leaves out the title row, so the chart and title together
             // fit height times HeightScale.
             chart.SetDesignHeight((height - (SmallFontSize2 + 5)) * HeightScale);
@@ -260,7 +260,7 @@ namespace Horoscope
             chart.SetChartIndex(Padding);
             chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
-            chart.SetTransitFlag(akul);
+            chart.SetTransitFlag(TransitFlag);
             chart.SetVarshYear(StartYear);
             chart.DrawKpChart(chartNo);
             panel.Children.Add(chart);
@@ -279,19 +279,19 @@ namespace Horoscope
         /// </summary>
         private void RenderHouseCell(byte chartNo, byte layout, double left, double right, double top, double bottom, double width, double height)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             double leftPos = left;
             double rightPos = right;
             double bottomPos = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(top);
-            double scale = alck;
-            if (alcl > alck)
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(top);
+            double scale = PaddingUnit;
+            if (MarginUnit > PaddingUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // This ladder differs from RenderSignCell's at the low end: below 0.8 becomes 0.8.
@@ -313,7 +313,7 @@ namespace Horoscope
                 scale = 2.8;
             }
 
-            SmallFontSize2 = (int)(akuc * scale);
+            SmallFontSize2 = (int)(BaseSize * scale);
             string title = GetChartLabel(chartNo);
             Grid cellGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -327,7 +327,7 @@ namespace Horoscope
             frame.RowDefinitions.Add(new RowDefinition());
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             frame.Margin = new Thickness(marginLeft, marginTop, rightPos, bottomPos);
-            frame.Width = width * alci;
+            frame.Width = width * WidthScale;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(cellGrid, 0);
@@ -337,8 +337,8 @@ namespace Horoscope
             titleText = new TextBlock();
             titleText.FontSize = SmallFontSize2;
             titleText.FontFamily = Fonts.TextFamily13;
-            titleText.FontWeight = amsk(Fonts.TextStyle13);
-            titleText.FontStyle = amsj(Fonts.TextStyle13);
+            titleText.FontWeight = GetFontWeight(Fonts.TextStyle13);
+            titleText.FontStyle = GetFontStyle(Fonts.TextStyle13);
             titleText.HorizontalAlignment = HorizontalAlignment.Center;
             titleText.VerticalAlignment = VerticalAlignment.Center;
             titleText.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -356,7 +356,7 @@ namespace Horoscope
             Grid.SetColumn(box, 0);
             box.Stretch = Stretch.Fill;
             LeoChart chart = new LeoChart();
-            chart.SetDesignWidth(width * alci);
+            chart.SetDesignWidth(width * WidthScale);
             chart.SetDesignHeight((height - (SmallFontSize2 + 5)) * HeightScale);
             chart.SetLayoutHeight(height * HeightScale);
             chart.SetOriginX(0d);
@@ -370,7 +370,7 @@ namespace Horoscope
             chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
             chart.SetChartLayout(layout);
-            chart.SetTransitFlag(akul);
+            chart.SetTransitFlag(TransitFlag);
             chart.DrawKpChart(chartNo);
             panel.Children.Add(chart);
             panel.VerticalAlignment = VerticalAlignment.Stretch;
@@ -384,8 +384,8 @@ namespace Horoscope
 
         private void RenderKpHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            string header = akum.GetString("PrnKPHeader");
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref akum)[0], left, right, top, bottom, width, height);
+            string header = LanguageResources.GetString("PrnKPHeader");
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(header, ref LanguageResources)[0], left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -394,61 +394,61 @@ namespace Horoscope
         /// </summary>
         private void RenderPlanetTable(double left, double right, double top, double bottom, double width, double height)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             double leftPos = left;
             double rightPos = right;
             double bottomPos = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(top);
             // Unlike the chart cells, the table uses the smaller axis factor, so text is never
             // scaled past the tighter dimension.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // Each font size is (base + Padding) times scale, truncated to an int. For example,
             // (10 + 2) * 0.75 gives 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             CalculationHelpers formatter = new CalculationHelpers();
             Grid table = new Grid();
-            string text = (GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetDegree"), ref akum))[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSub"), ref akum);
-            table.Width = width * alci;
+            string text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetDegree"), ref LanguageResources))[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSub"), ref LanguageResources);
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            // Column widths scale only with alck. The degree column is twice as wide as the others
+            // Column widths scale only with PaddingUnit. The degree column is twice as wide as the others
             // because it holds the formatted degree string.
-            column.Width = new GridLength(30d * alck);
+            column.Width = new GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(20d * alck);
+            column.Width = new GridLength(20d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * alck);
+            column.Width = new GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * alck);
+            column.Width = new GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * alck);
+            column.Width = new GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * alck);
+            column.Width = new GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * alck);
+            column.Width = new GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             int row = -1;
@@ -459,7 +459,7 @@ namespace Horoscope
             frame.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox box = new Viewbox();
             frame.Margin = new Thickness(marginLeft, marginTop, rightPos, bottomPos);
-            frame.Width = width * alci;
+            frame.Width = width * WidthScale;
             frame.Height = height * HeightScale;
             frame.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -476,8 +476,8 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = amsk(Fonts.TextStyle06);
-            cell.FontStyle = amsj(Fonts.TextStyle06);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(cell, 0);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 8);
@@ -493,12 +493,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = HeaderFontSize;
                 cell.FontFamily = Fonts.TextFamily08;
-                cell.FontWeight = amsk(Fonts.TextStyle08);
-                cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 cell.Text = HeaderTexts[col];
@@ -512,12 +512,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = amsk(Fonts.TextStyle03);
-                cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 cell.Text = PlanetNames2[planet];
@@ -525,25 +525,25 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.Text = akps[DallaRa.GlobalFunction.ActiveSet.Retro[planet]];
+                cell.Text = RetroNames[DallaRa.GlobalFunction.ActiveSet.Retro[planet]];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = SignNames[signs[planet]];
@@ -554,12 +554,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = CellFontSize;
                 cell.FontFamily = Fonts.TextFamily25;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = text;
@@ -567,12 +567,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[signLords[planet]];
@@ -580,12 +580,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[DallaRa.GlobalFunction.ActiveSet.NakshatraLord[planet]];
@@ -593,12 +593,12 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[DallaRa.GlobalFunction.ActiveSet.SubLord[planet]];
@@ -606,27 +606,27 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, 7);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.VerticalAlignment = VerticalAlignment.Center;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 cell.Text = PlanetNames2[DallaRa.GlobalFunction.ActiveSet.SubSubLord[planet]];
                 table.Children.Add(cell);
             }
 
-            // With albc set, the table is wrapped in a rounded border, and vertical and horizontal
+            // With BordersEnabled set, the table is wrapped in a rounded border, and vertical and horizontal
             // rule lines are added over the header and planet rows. Without it, the plain table
             // goes into the viewbox.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int lastColumn = 7;
                 AddVerticalRules(ref table, 1, row + 1, lastColumn);
                 int[] ruleRows = new int[2];

@@ -9,8 +9,8 @@ namespace Horoscope
     public sealed partial class LeoPrinting : UserControl
     {
         /// <summary>
-        /// Returns without adding anything when IsDisabled is set. BaseOffset is reset and amrt is
-        /// run before amrx/amry, so the position helpers work on this block's size.
+        /// Returns without adding anything when IsDisabled is set. BaseOffset is reset and ComputeScale is
+        /// run before ScaleHorizontal/ScaleVertical, so the position helpers work on this block's size.
         /// </summary>
         private void AddMuhurtaBlock(double left, double right, double top, double bottom, double width, double height)
         {
@@ -22,61 +22,61 @@ namespace Horoscope
                 return;
             }
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             // Fonts use the smaller of the two scale factors, so text grows no faster than the
-            // tighter page axis allows. For example, alck 1.2 and alcl 0.9 give scale 0.9.
-            double scale = alck;
-            if (alck > alcl)
+            // tighter page axis allows. For example, PaddingUnit 1.2 and MarginUnit 0.9 give scale 0.9.
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The cast truncates toward zero, so a product of 15.9 yields font size 15.
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType == 0)
             {
-                CellFontSize = (int)((akty + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
             }
             else if (ChartType == 11)
             {
-                CellFontSize = (int)((akty + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
             }
             else
             {
                 // ChartType 0 and 11 get the same size as the title. Every other chart type makes
                 // the date run 4 points smaller before scaling.
-                CellFontSize = (int)((akty - 4 + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize - 4 + Padding) * scale);
             }
 
-            double leftPos = amrx(leftMargin);
-            double topPos = amry(top);
+            double leftPos = ScaleHorizontal(leftMargin);
+            double topPos = ScaleVertical(top);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(leftPos, topPos, rightMargin, bottomMargin);
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             TextBlock headerText;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             headerText = new TextBlock();
-            headerText.FontWeight = amsk(Fonts.TextStyle06);
-            headerText.FontStyle = amsj(Fonts.TextStyle06);
+            headerText.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            headerText.FontStyle = GetFontStyle(Fonts.TextStyle06);
             headerText.HorizontalAlignment = HorizontalAlignment.Center;
             Run headerRun = new Run();
             headerRun.FontFamily = Fonts.TextFamily06;
             // Only segment 4 of the expanded header template is used, so the resource must expand
             // to at least five segments or indexing throws.
-            headerRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[4];
+            headerRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[4];
             headerRun.FontSize = TitleFontSize2;
             headerRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             headerText.Inlines.Add(headerRun);
             headerRun = new Run();
             headerRun.FontFamily = Fonts.TextFamily25;
-            // akze selects the date row. It must be a valid row index of dateTable, and column 0
+            // SelectedDateIndex selects the date row. It must be a valid row index of dateTable, and column 0
             // is printed as-is after the separator.
-            headerRun.Text = " : " + dateTable.Rows[akze][0];
+            headerRun.Text = " : " + dateTable.Rows[SelectedDateIndex][0];
             headerRun.FontSize = CellFontSize;
             headerRun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             headerText.Inlines.Add(headerRun);
@@ -98,58 +98,58 @@ namespace Horoscope
                 return;
             }
             BaseOffset = 0;
-            amrt(width, height);
-            double leftPos = amrx(leftMargin);
-            double topPos = amry(top);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double leftPos = ScaleHorizontal(leftMargin);
+            double topPos = ScaleVertical(top);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            SmallFontSize2 = (int)((akty + Padding) * scale);
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType == 0)
             {
-                CellFontSize = (int)((akty + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
             }
             else if (ChartType == 11)
             {
-                CellFontSize = (int)((akty + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
             }
             else
             {
                 // The grade letters use a 3-point reduction here, where the header block uses 4,
                 // for chart types other than 0 and 11.
-                CellFontSize = (int)((akty - 3 + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize - 3 + Padding) * scale);
             }
 
             Grid gradeGrid = new Grid();
-            gradeGrid.Width = width * alci;
+            gradeGrid.Width = width * WidthScale;
             gradeGrid.Height = height * HeightScale;
             ColumnDefinition columnDef = new ColumnDefinition();
             // Columns alternate a narrow grade cell and a wide meaning cell at a 20:80 ratio,
-            // giving four grade/meaning pairs per row, all scaled by alck.
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * alck);
+            // giving four grade/meaning pairs per row, all scaled by PaddingUnit.
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * alck);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * alck);
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * alck);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * alck);
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * alck);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * alck);
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * alck);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             // rowIndex starts at -1 and is bumped right after each RowDefinition is added, so it
             // always names the row just created.
@@ -161,7 +161,7 @@ namespace Horoscope
             allpan.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viwhd = new Viewbox();
             allpan.Margin = new Thickness(leftPos, topPos, rightMargin, bottomMargin);
-            allpan.Width = width * alci;
+            allpan.Width = width * WidthScale;
             allpan.Height = height * HeightScale;
             allpan.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viwhd, 0);
@@ -170,14 +170,14 @@ namespace Horoscope
             viwhd.Stretch = Stretch.Uniform;
             // Grades 0-3 fill the first row. Grades 4-5 go in columns 2-5 of the second row,
             // centring them under the four pairs above, so both arrays need at least six entries.
-            string[] mgrade = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuGrade"), ref akum);
-            string[] mgradeD = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuGradeDetailStr"), ref akum);
+            string[] mgrade = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuGrade"), ref LanguageResources);
+            string[] mgradeD = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuGradeDetailStr"), ref LanguageResources);
             TextBlock tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -189,8 +189,8 @@ namespace Horoscope
             tb.FontSize = SmallFontSize2;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 1);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -200,8 +200,8 @@ namespace Horoscope
             tb.FontSize = CellFontSize;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -211,8 +211,8 @@ namespace Horoscope
             tb.FontSize = SmallFontSize2;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 3);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -222,8 +222,8 @@ namespace Horoscope
             tb.FontSize = CellFontSize;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 4);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -233,8 +233,8 @@ namespace Horoscope
             tb.FontSize = SmallFontSize2;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 5);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -244,8 +244,8 @@ namespace Horoscope
             tb.FontSize = CellFontSize;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 6);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -255,8 +255,8 @@ namespace Horoscope
             tb.FontSize = SmallFontSize2;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 7);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -268,8 +268,8 @@ namespace Horoscope
             tb.FontSize = CellFontSize;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 2);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -279,8 +279,8 @@ namespace Horoscope
             tb.FontSize = SmallFontSize2;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 3);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -290,8 +290,8 @@ namespace Horoscope
             tb.FontSize = CellFontSize;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 4);
             tb.HorizontalAlignment = HorizontalAlignment.Center;
@@ -301,8 +301,8 @@ namespace Horoscope
             tb.FontSize = SmallFontSize2;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tb, rowIndex);
             Grid.SetColumn(tb, 5);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
@@ -326,28 +326,28 @@ namespace Horoscope
             double rightMargin = 0;
             double bottomMargin = 0;
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             string predictiontext;
-            double scale1 = amrx(leftMargin);
-            double scale2 = amry(topMargin);
+            double scale1 = ScaleHorizontal(leftMargin);
+            double scale2 = ScaleVertical(topMargin);
             // The note text is stored in GlobalFunction.gPredictionText, not a local. Any other
             // reader of that field sees the muhurta note after this call.
-            GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuNote"), ref akum)[0];
+            GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuNote"), ref LanguageResources)[0];
             StackPanel mainpan1 = new StackPanel();
             mainpan1.Margin = new Thickness(scale1, scale2, rightMargin, bottomMargin);
             mainpan1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             TextBox mytxt;
             StackPanel mainpan;
-            // The note's available height is scaled by alcl alone, while ScaleMaster below takes
-            // the smaller of alck and alcl for the font.
-            double FinalTranceHeight = height * alcl;
-            double ScaleMaster = alck;
-            if (alck > alcl)
+            // The note's available height is scaled by MarginUnit alone, while ScaleMaster below takes
+            // the smaller of PaddingUnit and MarginUnit for the font.
+            double FinalTranceHeight = height * MarginUnit;
+            double ScaleMaster = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                ScaleMaster = alcl;
+                ScaleMaster = MarginUnit;
             }
 
-            mainpan1.Width = width * alci;
+            mainpan1.Width = width * WidthScale;
             mainpan1.Height = height * HeightScale;
             SmallFontSize2 = (int)((BaseSize + Padding) * ScaleMaster);
             // The lower clamp jumps rather than saturates. Any computed size below 10 (e.g. 9)
@@ -364,7 +364,7 @@ namespace Horoscope
             // Heightprediction scales both the slack threshold and the shrink step. It is clamped
             // to 0.8..1.8, but the clamps jump, not saturate: a value of 1.9 stays 1.9 while 2.1
             // becomes 1.8, and 0.7 stays 0.7 while 0.5 becomes 0.8.
-            double Heightprediction = alcl;
+            double Heightprediction = MarginUnit;
             if (Heightprediction > 2)
             {
                 Heightprediction = 1.8;
@@ -381,7 +381,7 @@ namespace Horoscope
             {
                 // Each pass re-fits the whole note into the current height box and returns the
                 // height the wrapped text needs, plus the text as laid out in predictiontext.
-                hgt = FitTextLines((width) * alck, FinalTranceHeight, GlobalFunction.gPredictionText, Heightprediction, out predictiontext);
+                hgt = FitTextLines((width) * PaddingUnit, FinalTranceHeight, GlobalFunction.gPredictionText, Heightprediction, out predictiontext);
                 // A retry is triggered both when the text overflows the box and when it leaves
                 // less than 20 * Heightprediction of slack. For example, with Heightprediction 1.0
                 // and a 500 box, a fit of 485 counts as too tight.

@@ -32,7 +32,7 @@ namespace Horoscope
             // SetKpNo and SwitchToPrintingAyanamsa must run before CallCuspCalc so the cusps are
             // computed under the printing settings. RestoreAyanamsa at the end undoes the switch,
             // so keep the two calls paired.
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             double PFontTextPositionX;
             double PFontTextPositionY;
@@ -41,46 +41,46 @@ namespace Horoscope
             double block_tb_margin_Y = paddingButtom;
 
             BaseOffset = 0;
-            amrt(justifiedx, justifiedy);
-            PFontTextPositionX = amrx(block_tb_X);
-            PFontTextPositionY = amry(paddingTop);
+            ComputeScale(justifiedx, justifiedy);
+            PFontTextPositionX = ScaleHorizontal(block_tb_X);
+            PFontTextPositionY = ScaleVertical(paddingTop);
             //minimum font size
-            double Transform_Monitor = alck;
-            // Uses the smaller of alck and alcl so one factor scales every font. For example,
+            double Transform_Monitor = PaddingUnit;
+            // Uses the smaller of PaddingUnit and MarginUnit so one factor scales every font. For example,
             // BaseSize + Padding = 10 with a factor of 0.85 gives 8.5, which the int cast
             // truncates to 8.
-            if (alck > alcl) Transform_Monitor = alcl;
+            if (PaddingUnit > MarginUnit) Transform_Monitor = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * Transform_Monitor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * Transform_Monitor);
-            LabelFontSize = (int)((akub + Padding) * Transform_Monitor);
-            TitleFontSize2 = (int)((akty + Padding) * Transform_Monitor);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * Transform_Monitor);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * Transform_Monitor);
             CellFontSize = (int)((ValueBaseSize + Padding) * Transform_Monitor);
 
             CalculationHelpers formatter = new CalculationHelpers();
             Grid newgrid = new Grid();
-            Prnasp_Header = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetCusp&Sub"), ref akum);
-            newgrid.Width = justifiedx * alci;
+            Prnasp_Header = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources);
+            newgrid.Width = justifiedx * WidthScale;
             newgrid.Height = justifiedy * HeightScale;
-            // Six columns with base widths 30, 40, 60, 40, 40 and 40, all scaled by alck. The
+            // Six columns with base widths 30, 40, 60, 40, 40 and 40, all scaled by PaddingUnit. The
             // header loop and the cell code address columns 0 to 5, so the count must stay six.
             ColumnDefinition Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((30d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((30d) * PaddingUnit);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((60d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((60d) * PaddingUnit);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
 
             TextBlock tbTemp;
@@ -96,7 +96,7 @@ namespace Horoscope
             BackgraundTableGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox Backgraund = new Viewbox();
             BackgraundTableGrid.Margin = new Thickness(PFontTextPositionX, PFontTextPositionY, block_tb_Z, block_tb_margin_Y);
-            BackgraundTableGrid.Width = justifiedx * alci;
+            BackgraundTableGrid.Width = justifiedx * WidthScale;
             BackgraundTableGrid.Height = justifiedy * HeightScale;
             BackgraundTableGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -116,8 +116,8 @@ namespace Horoscope
             tbTemp = new TextBlock();
             tbTemp.FontSize = TitleFontSize2;
             tbTemp.FontFamily = Fonts.TextFamily06;
-            tbTemp.FontWeight = amsk(Fonts.TextStyle06);
-            tbTemp.FontStyle = amsj(Fonts.TextStyle06);
+            tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tbTemp, 0);
             Grid.SetColumn(tbTemp, 0);
             Grid.SetColumnSpan(tbTemp, 6);
@@ -137,12 +137,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = HeaderFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily08;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle08);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle08);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, s);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tbTemp.Text = HeaderTexts[s];
@@ -157,8 +157,8 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = CellFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily25;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle03);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle03);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 0);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Center;
@@ -170,12 +170,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 1);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // cuspSigns values are used directly as indices into SignNames, and the lord
@@ -189,12 +189,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = CellFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily25;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 2);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = Prnasp_Header;
@@ -203,12 +203,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 3);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = PlanetNames2[signLords[q]];
@@ -217,12 +217,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 4);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = PlanetNames2[starLords[q]];
@@ -231,23 +231,23 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 5);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = PlanetNames2[subLords[q]];
                 newgrid.Children.Add(tbTemp);
             }
-            if (albc)
+            if (BordersEnabled)
             {
                 var newgrida = new Border();
                 newgrida.BorderThickness = new Thickness(1, 1, 1, 1);
                 newgrida.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                newgrida.CornerRadius = new CornerRadius(albg);
+                newgrida.CornerRadius = new CornerRadius(BorderRadius);
                 int iNTE = 5;
                 // The vertical rules start at row 2 and cover invertedColor + 1 = 15 rows. They
                 // are drawn only in framed mode.
@@ -280,9 +280,9 @@ namespace Horoscope
         /// </summary>
         private void AddKpHeaderPage(double paddingLeft, double paddingRight, double paddingTop, double paddingButtom, double justifiedx, double justifiedy)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[4], paddingLeft, paddingRight, paddingTop, paddingButtom, justifiedx, justifiedy);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[4], paddingLeft, paddingRight, paddingTop, paddingButtom, justifiedx, justifiedy);
             RestoreAyanamsa();
         }
 
@@ -292,7 +292,7 @@ namespace Horoscope
         /// </summary>
         private void AddHouseSignificatorTable(double paddingLeft, double paddingRight, double paddingTop, double paddingButtom, double justifiedx, double justifiedy)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             double Pbase_PFontTextPositionX;
             double Pbase_PFontTextPositionY;
@@ -302,35 +302,35 @@ namespace Horoscope
             double block_tb_delsat_Y = paddingButtom;
 
             BaseOffset = 0;
-            amrt(justifiedx, justifiedy);
-            Pbase_PFontTextPositionX = amrx(block_tb_X);
-            Pbase_PFontTextPositionY = amry(paddingTop);
+            ComputeScale(justifiedx, justifiedy);
+            Pbase_PFontTextPositionX = ScaleHorizontal(block_tb_X);
+            Pbase_PFontTextPositionY = ScaleVertical(paddingTop);
 
             //minimum font size
             double left;
             // Takes the smaller scale factor, as in the cusp table, so all font sizes shrink
             // together.
-            left = alck;
-            if (alck > alcl) left = alcl;
+            left = PaddingUnit;
+            if (PaddingUnit > MarginUnit) left = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * left);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * left);
-            LabelFontSize = (int)((akub + Padding) * left);
-            TitleFontSize2 = (int)((akty + Padding) * left);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * left);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * left);
             CellFontSize = (int)((ValueBaseSize + Padding) * left);
 
             Grid Headergrid = new Grid();
             // Segment 1 of the same PrnKPHeader template that supplies the title page's segment 4.
-            string Prnkp_Header = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[1];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum);
-            Headergrid.Width = justifiedx * alci;
+            string Prnkp_Header = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[1];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources);
+            Headergrid.Width = justifiedx * WidthScale;
             Headergrid.Height = justifiedy * HeightScale;
-            // Two columns with base widths 30 and 220 scaled by alck: house number, then the
+            // Two columns with base widths 30 and 220 scaled by PaddingUnit: house number, then the
             // significator list.
             ColumnDefinition Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((30d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((30d) * PaddingUnit);
             Headergrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((220d) * alck);
+            Shirt_1811.Width = new System.Windows.GridLength((220d) * PaddingUnit);
             Headergrid.ColumnDefinitions.Add(Shirt_1811);
 
             TextBlock tbTemp;
@@ -345,7 +345,7 @@ namespace Horoscope
             Table_3_Figures.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox Backgraund = new Viewbox();
             Table_3_Figures.Margin = new Thickness(Pbase_PFontTextPositionX, Pbase_PFontTextPositionY, block_tb_Z, block_tb_delsat_Y);
-            Table_3_Figures.Width = justifiedx * alci;
+            Table_3_Figures.Width = justifiedx * WidthScale;
             Table_3_Figures.Height = justifiedy * HeightScale;
             Table_3_Figures.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -366,8 +366,8 @@ namespace Horoscope
             tbTemp = new TextBlock();
             tbTemp.FontSize = TitleFontSize2;
             tbTemp.FontFamily = Fonts.TextFamily06;
-            tbTemp.FontWeight = amsk(Fonts.TextStyle06);
-            tbTemp.FontStyle = amsj(Fonts.TextStyle06);
+            tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(tbTemp, 0);
             Grid.SetColumn(tbTemp, 0);
             Grid.SetColumnSpan(tbTemp, 2);
@@ -385,13 +385,13 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = HeaderFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily08;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle08);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle08);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, iINR);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Text = HeaderTexts[iINR];
                 Headergrid.Children.Add(tbTemp);
@@ -406,13 +406,13 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = CellFontSize;
                 tbTemp.FontFamily = Fonts.TextFamily25;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle03);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle03);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 0);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Text = Convert.ToString((q + 1));
                 Headergrid.Children.Add(tbTemp);
@@ -425,9 +425,9 @@ namespace Horoscope
                     // and is read to s = 8.
                     if (do_koRazwern[q][s] == 0) break;
                     // Each code packs a planet and a strength band. Codes 1 to 9 index the planet
-                    // directly and add the Plus mark. Codes 10 to 18 subtract 9 and add akte.
+                    // directly and add the Plus mark. Codes 10 to 18 subtract 9 and add separatorText.
                     // Codes above 18 subtract 18 and add Separator. For example, code 12 becomes
-                    // PlanetNames2[3] followed by akte, and code 21 becomes PlanetNames2[3]
+                    // PlanetNames2[3] followed by separatorText, and code 21 becomes PlanetNames2[3]
                     // followed by Separator.
                     if (do_koRazwern[q][s] <= 9)
                     {
@@ -437,7 +437,7 @@ namespace Horoscope
                     {
                         if (do_koRazwern[q][s] <= 18)
                         {
-                            Prnkp_Header = (Prnkp_Header + PlanetNames2[do_koRazwern[q][s] - 9]) + akte + " ";
+                            Prnkp_Header = (Prnkp_Header + PlanetNames2[do_koRazwern[q][s] - 9]) + separatorText + " ";
                         }
                         else
                         {
@@ -448,12 +448,12 @@ namespace Horoscope
                 tbTemp = new TextBlock();
                 tbTemp.FontSize = SmallFontSize2;
                 tbTemp.FontFamily = Fonts.TextFamily05;
-                tbTemp.FontWeight = amsk(Fonts.TextStyle05);
-                tbTemp.FontStyle = amsj(Fonts.TextStyle05);
+                tbTemp.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tbTemp.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tbTemp, invertedColor);
                 Grid.SetColumn(tbTemp, 1);
                 tbTemp.HorizontalAlignment = HorizontalAlignment.Left;
-                tbTemp.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                tbTemp.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 tbTemp.VerticalAlignment = VerticalAlignment.Center;
                 tbTemp.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tbTemp.Text = Prnkp_Header;
@@ -466,8 +466,8 @@ namespace Horoscope
             bor.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bor.HorizontalAlignment = HorizontalAlignment.Right;
             bor.VerticalAlignment = VerticalAlignment.Stretch;
-            // The right margin albf moves the divider inward from the column edge.
-            bor.Margin = new Thickness(0, 0, albf, 0);
+            // The right margin CellGap moves the divider inward from the column edge.
+            bor.Margin = new Thickness(0, 0, CellGap, 0);
             Grid.SetRow(bor, 1);
             Grid.SetColumn(bor, 0);
             Grid.SetRowSpan(bor, invertedColor + 1);
@@ -484,12 +484,12 @@ namespace Horoscope
             Grid.SetColumn(bor, 0);
             Grid.SetColumnSpan(bor, 2);
             Headergrid.Children.Add(bor);
-            if (albc)
+            if (BordersEnabled)
             {
                 var bor2 = new Border();
                 bor2.BorderThickness = new Thickness(1, 1, 1, 1);
                 bor2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bor2.CornerRadius = new CornerRadius(albg);
+                bor2.CornerRadius = new CornerRadius(BorderRadius);
                 int inte = 1;
                 // The array's single element is 0, so AddRowRules receives row 0, the title row.
                 int[] or = new int[1];

@@ -34,16 +34,16 @@ namespace Horoscope
             CalcRefer(width, height);
             double LaganPos = LeftCalc(LPos);
             double TaganPos = TopCalc(TPos);
-            // Fonts scale by the smaller of alck and alcl so text fits both ways. For example,
-            // alck 1.2 and alcl 0.9 give atq 0.9; a base of 12 then gives 10.8, and the int cast
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit so text fits both ways. For example,
+            // PaddingUnit 1.2 and MarginUnit 0.9 give atq 0.9; a base of 12 then gives 10.8, and the int cast
             // truncates it to 10.
-            double atq = alck;
-            if (alck > alcl)
-                atq = alcl;
+            double atq = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                atq = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * atq);
             CellFontSize = (int)((ValueBaseSize + Padding) * atq);
             SetClass TempSet = new SetClass();
-            TempSet.CopyInputVars(ref akus);
+            TempSet.CopyInputVars(ref WorkingSet);
             DtType TP;
             TmType Ti;
             TP = new DtType();
@@ -84,15 +84,15 @@ namespace Horoscope
             // planet, retrograde, combust, degree, sign, which is why segment 3 of tPlanetDegree
             // is skipped. The leading spaces added to segment 4 are removed again by Trim when the
             // header is drawn.
-            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator + "  " +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0], ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator + "  " +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0], ref LanguageResources);
             // Segments 7 and 8 of lRahuKaal label the two closing rows, the Rahu Kaal planet and
             // the Chaughadia. HeaderTexts must therefore end up with at least two entries.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[7] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[8], ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[7] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[8], ref LanguageResources);
 
             StackPanel SPgraph = new StackPanel();
             SPgraph.Orientation = Orientation.Vertical;
@@ -101,7 +101,7 @@ namespace Horoscope
             TPgrid.ColumnDefinitions.Add(new ColumnDefinition() { });
             Viewbox vb = new Viewbox();
             TPgrid.Margin = new Thickness(LaganPos, TaganPos, RPos, BPos);
-            TPgrid.Width = width * alci;
+            TPgrid.Width = width * WidthScale;
             TPgrid.Height = height * HeightScale;
             TPgrid.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(vb, 0);
@@ -112,25 +112,25 @@ namespace Horoscope
             vb.HorizontalAlignment = HorizontalAlignment.Left;
             vb.VerticalAlignment = VerticalAlignment.Center;
             graphGrid.VerticalAlignment = VerticalAlignment.Top;
-            graphGrid.Width = width * alci;
+            graphGrid.Width = width * WidthScale;
             graphGrid.Height = height * HeightScale;
             degs = "";
             ColumnDefinition CD = new ColumnDefinition();
             // These widths are absolute units, but the Viewbox rescales the whole grid, so they
-            // act as proportions: 35:17:18:60:40, totalling 170 × alck.
-            CD.Width = new GridLength(35 * alck);
+            // act as proportions: 35:17:18:60:40, totalling 170 × PaddingUnit.
+            CD.Width = new GridLength(35 * PaddingUnit);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(17 * alck);
+            CD.Width = new GridLength(17 * PaddingUnit);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(18 * alck);
+            CD.Width = new GridLength(18 * PaddingUnit);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(60 * alck); 
+            CD.Width = new GridLength(60 * PaddingUnit); 
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(40 * alck);
+            CD.Width = new GridLength(40 * PaddingUnit);
             graphGrid.ColumnDefinitions.Add(CD);
             graphGrid.RowDefinitions.Add(new RowDefinition() { });
             // row starts at -1 and is incremented right after each RowDefinition is added, so it
@@ -141,12 +141,12 @@ namespace Horoscope
             Grid.SetColumn(txBl, 0);
             Grid.SetColumnSpan(txBl, 5);
             txBl.HorizontalAlignment = HorizontalAlignment.Left;
-            txBl.Margin = new Thickness(albd, 0, 0, 0);
+            txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             txBl.VerticalAlignment = VerticalAlignment.Center;
             Run rn = new Run();
             rn.FontSize = SmallFontSize2 - 1;
             rn.FontFamily = Fonts.TextFamily11;
-            rn.Text = GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0];
+            rn.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0];
             rn.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             txBl.Inlines.Add(rn);
 
@@ -179,7 +179,7 @@ namespace Horoscope
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, j);
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;
-                txBl.Margin = new Thickness(albd, 0, albe, 0);
+                txBl.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txBl.Text = (Latitudes[j]).Trim();
@@ -188,7 +188,7 @@ namespace Horoscope
 
             // Ten planet rows, indexes 0 to 9. Retro, Combust, pldeg_Ja, pldegs and PlanetNames2
             // must each hold at least ten entries. The Retro and Combust values are used as
-            // indexes into akps and akpt, so they must stay inside those arrays.
+            // indexes into RetroNames and CombustNames, so they must stay inside those arrays.
             for (int p = 0; p <= 9; p++)
             {
                 graphGrid.RowDefinitions.Add(new RowDefinition() { });
@@ -200,7 +200,7 @@ namespace Horoscope
                 Grid.SetColumn(txBl, 0);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                txBl.Margin = new Thickness(albd, 0, 0, 0);
+                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Text = PlanetNames2[p];
                 graphGrid.Children.Add(txBl);
@@ -213,7 +213,7 @@ namespace Horoscope
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
-                txBl.Text = akps[GlobalFunction.ActiveSet.Retro[p]];
+                txBl.Text = RetroNames[GlobalFunction.ActiveSet.Retro[p]];
                 graphGrid.Children.Add(txBl);
 
                 txBl = new TextBlock();
@@ -224,7 +224,7 @@ namespace Horoscope
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
-                txBl.Text = akpt[GlobalFunction.ActiveSet.Combust[p]];
+                txBl.Text = CombustNames[GlobalFunction.ActiveSet.Combust[p]];
                 graphGrid.Children.Add(txBl);
 
                 txBl = new TextBlock();
@@ -236,7 +236,7 @@ namespace Horoscope
                 Grid.SetColumn(txBl, 4);
                 txBl.HorizontalAlignment = HorizontalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                txBl.Margin = new Thickness(albd, 0, albe, 0);
+                txBl.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Text = SignNames[pldeg_Ja[p]];
                 graphGrid.Children.Add(txBl);
@@ -327,11 +327,11 @@ namespace Horoscope
             Border TpBOrder = new Border();
             // With the border on, the grid is wrapped in a rounded Border before it goes into the
             // Viewbox; otherwise the grid is the Viewbox child directly.
-            if (albc)
+            if (BordersEnabled)
             {
                 TpBOrder.BorderThickness = new Thickness(1, 1, 1, 1);
                 TpBOrder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                TpBOrder.CornerRadius = new CornerRadius(albg);
+                TpBOrder.CornerRadius = new CornerRadius(BorderRadius);
                 int RepeatCnt = 11;
                 // By now row is 13: the date row, the header row, ten planet rows and two closing
                 // rows. row + 1 is therefore the row count, 14.
@@ -369,15 +369,15 @@ namespace Horoscope
             CalcRefer(width, height);
             double LaganPos = LeftCalc(LPos);
             double TaganPos = TopCalc(TPos);
-            // Fonts scale by the smaller of alck and alcl, as in BuildDegreeTable; the int casts
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit, as in BuildDegreeTable; the int casts
             // truncate.
-            double atq = alck;
-            if (alck > alcl)
-                atq = alcl;
+            double atq = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                atq = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * atq);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * atq);
-            LabelFontSize = (int)((akub + Padding) * atq);
-            TitleFontSize2 = (int)((akty + Padding) * atq);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * atq);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * atq);
             CellFontSize = (int)((ValueBaseSize + Padding) * atq);
             GlobalFunction.gPackageType = 12;
             double[] pldegs;
@@ -397,11 +397,11 @@ namespace Horoscope
             string degs;
             // Same segments as in BuildDegreeTable, but the sign text comes before the degree
             // text. This matches this table's columns: sign in column 3, degree in column 4.
-            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator +
-                                        GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0] + GlobalState.SegmentSeparator +
-                                        "  " + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4], ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator +
+                                        GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator +
+                                        "  " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4], ref LanguageResources);
             StackPanel SPgraph = new StackPanel();
             SPgraph.Orientation = Orientation.Vertical;
             Grid TPgrid = new Grid();
@@ -409,7 +409,7 @@ namespace Horoscope
             TPgrid.ColumnDefinitions.Add(new ColumnDefinition() { });
             Viewbox vb = new Viewbox();
             TPgrid.Margin = new Thickness(LaganPos, TaganPos, RPos, BPos);
-            TPgrid.Width = width * alci;
+            TPgrid.Width = width * WidthScale;
             TPgrid.Height = height * HeightScale;
             TPgrid.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(vb, 0);
@@ -419,24 +419,24 @@ namespace Horoscope
             vb.HorizontalAlignment = HorizontalAlignment.Left;
             vb.VerticalAlignment = VerticalAlignment.Top;
             gridTp0.VerticalAlignment = VerticalAlignment.Top;
-            gridTp0.Width = width * alci;
+            gridTp0.Width = width * WidthScale;
             gridTp0.Height = height * HeightScale;
             degs = "";
             ColumnDefinition CD = new ColumnDefinition();
-            // The widths are proportions under the Viewbox: 60:15:20:40:70, totalling 205 × alck.
-            CD.Width = new GridLength(60 * alck);
+            // The widths are proportions under the Viewbox: 60:15:20:40:70, totalling 205 × PaddingUnit.
+            CD.Width = new GridLength(60 * PaddingUnit);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(15 * alck);
+            CD.Width = new GridLength(15 * PaddingUnit);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(20 * alck);
+            CD.Width = new GridLength(20 * PaddingUnit);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(40 * alck);
+            CD.Width = new GridLength(40 * PaddingUnit);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(70 * alck);
+            CD.Width = new GridLength(70 * PaddingUnit);
             gridTp0.ColumnDefinitions.Add(CD);
             Je.CallGrahTaraCalc(out byte[] GrahTara);
             // Only this builder creates the Astronomy instance when it is missing;
@@ -461,7 +461,7 @@ namespace Horoscope
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, j);
                 // Column 4 holds the degree values, which are centred, so its header is centred to
-                // line up with them. The other headers are left-aligned with the same albd margin
+                // line up with them. The other headers are left-aligned with the same BorderPadLeft margin
                 // as their cells.
                 if (j == 4)
                 {
@@ -470,7 +470,7 @@ namespace Horoscope
                 else
                 {
                     txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                    txBl.Margin = new Thickness(albd, 0, 0, 0);
+                    txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 }
                 
                 txBl.VerticalAlignment = VerticalAlignment.Center;
@@ -494,7 +494,7 @@ namespace Horoscope
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 0);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(albd, 0, 0, 0);
+                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txBl.Text = PlanetNames2[p];
@@ -508,10 +508,10 @@ namespace Horoscope
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 1);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(albd, 0, 0, 0);
+                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                txBl.Text = akps[GlobalFunction.ActiveSet.Retro[p]];
+                txBl.Text = RetroNames[GlobalFunction.ActiveSet.Retro[p]];
                 gridTp0.Children.Add(txBl);
 
                 txBl = new TextBlock();
@@ -522,10 +522,10 @@ namespace Horoscope
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 2);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(albd, 0, 0, 0);
+                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                txBl.Text = akpt[(int)GlobalFunction.ActiveSet.Combust[p]];
+                txBl.Text = CombustNames[(int)GlobalFunction.ActiveSet.Combust[p]];
                 gridTp0.Children.Add(txBl);
 
                 txBl = new TextBlock();
@@ -536,7 +536,7 @@ namespace Horoscope
                 Grid.SetRow(txBl, row);
                 Grid.SetColumn(txBl, 3);
                 txBl.HorizontalAlignment = HorizontalAlignment.Left;
-                txBl.Margin = new Thickness(albd, 0, 0, 0);
+                txBl.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txBl.VerticalAlignment = VerticalAlignment.Center;
                 txBl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txBl.Text = SignNames[(int)pldeg_Ja[p]];
@@ -559,11 +559,11 @@ namespace Horoscope
             }
 
             Border TpBOrder = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 TpBOrder.BorderThickness = new Thickness(1, 1, 1, 1);
                 TpBOrder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                TpBOrder.CornerRadius = new CornerRadius(albg);
+                TpBOrder.CornerRadius = new CornerRadius(BorderRadius);
                 int beforeBrdr = 4;
                 // By now row is 13: one header row plus thirteen planet rows, so row + 1 is the
                 // row count, 14.

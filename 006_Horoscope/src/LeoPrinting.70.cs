@@ -35,7 +35,7 @@ namespace Horoscope
 
             //define an outer grid with columns for date, time and suitability
             int rows = 50;
-            // The three column widths 320, 280 and 40 are scaled by alck inside CreateMuhurtaGrid;
+            // The three column widths 320, 280 and 40 are scaled by PaddingUnit inside CreateMuhurtaGrid;
             // 50 rows per page include the title and heading rows on the first page.
             System.Windows.Controls.Grid grid_main = CreateMuhurtaGrid(width, height, rows, 320, 280, 40);
 
@@ -91,8 +91,8 @@ namespace Horoscope
 
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
-                GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
             int j;
@@ -183,9 +183,9 @@ namespace Horoscope
                     tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     Run run = new Run();
                     run.FontFamily = Fonts.TextFamily11;
-                    // akst is indexed by month minus one, so Month must be 1..12; a month of 0
+                    // MonthNames is indexed by month minus one, so Month must be 1..12; a month of 0
                     // would index -1 and throw.
-                    run.Text = akst[OldMonth - 1];
+                    run.Text = MonthNames[OldMonth - 1];
                     run.FontSize = SmallFontSize2;
                     run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     tb.Inlines.Add(run);
@@ -201,13 +201,13 @@ namespace Horoscope
                 }
 
                 bestTimeIndex = 0;
-                akze = i1;
+                SelectedDateIndex = i1;
 
-                // akze carries the date's position in dateTable, so timeTable, timeBuffer and
+                // SelectedDateIndex carries the date's position in dateTable, so timeTable, timeBuffer and
                 // timeIndexes all describe the date at i1. They are refilled per date, and the
                 // windows are read only after this call.
-                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-                recordResult = muhurtaProcess.SetRecForMuArr((byte)2, akze, 0);
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                recordResult = muhurtaProcess.SetRecForMuArr((byte)2, SelectedDateIndex, 0);
 
                 bfirstfound = false;
                 bsecondfound = false;
@@ -381,7 +381,7 @@ namespace Horoscope
 
             DallaRa.GlobalFunction.ActiveSet = null;
 
-            aldv.Visibility = System.Windows.Visibility.Visible;
+            PrintButton.Visibility = System.Windows.Visibility.Visible;
         }
 
         private void LayoutTwoColumnPages(double left, double right, double top, double bottom, double width, double height)
@@ -398,7 +398,7 @@ namespace Horoscope
 
             //define an outer grid with columns for date and weekday
             int rows = 50;
-            // Two columns of 80 scaled by alck; the main grid here is named grid and the clip grid
+            // Two columns of 80 scaled by PaddingUnit; the main grid here is named grid and the clip grid
             // tmpgrid, the reverse of the three-column layout.
             System.Windows.Controls.Grid grid = CreateMuhurtaGrid(width, height, rows, 80, 80);
 
@@ -447,8 +447,8 @@ namespace Horoscope
 
             Latitudes = new string[]
             {
-                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
-                GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0]
             };
 
             int j;
@@ -514,7 +514,7 @@ namespace Horoscope
                         tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         Run run = new Run();
                         run.FontFamily = Fonts.TextFamily11;
-                        run.Text = akst[OldMonth - 1];
+                        run.Text = MonthNames[OldMonth - 1];
                         run.FontSize = SmallFontSize2;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                         tb.Inlines.Add(run);
@@ -563,33 +563,33 @@ namespace Horoscope
 
             DallaRa.GlobalFunction.ActiveSet = null;
 
-            aldv.Visibility = System.Windows.Visibility.Visible;
+            PrintButton.Visibility = System.Windows.Visibility.Visible;
         }
 
         /// <summary>
         /// This resets BaseOffset and rescales for every page, recomputing the region origin and
-        /// the three font sizes. It uses the smaller of alck and alcl so text keeps its proportions
-        /// on non-square scaling. For example, alck 1.2 and alcl 0.9 give 0.9, and BaseSize +
+        /// the three font sizes. It uses the smaller of PaddingUnit and MarginUnit so text keeps its proportions
+        /// on non-square scaling. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9, and BaseSize +
         /// Padding of 10 becomes font size 9. The cast to int truncates, so fonts round down.
         /// </summary>
         private void ScaleMuhurtaPage(double left, double top, double width, double height, out double left_region, out double top_region)
         {
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            left_region = amrx(left);
-            top_region = amry(top);
+            left_region = ScaleHorizontal(left);
+            top_region = ScaleVertical(top);
 
-            double MyScale = alck;
-            if (alck > alcl) MyScale = alcl;
+            double MyScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) MyScale = MarginUnit;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * MyScale);
-            TitleFontSize2 = (int)((akty + Padding) * MyScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * MyScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * MyScale);
         }
 
         /// <summary>
-        /// Each entry in columnWidths adds one column, scaled by alck. Rows are star-sized and
+        /// Each entry in columnWidths adds one column, scaled by PaddingUnit. Rows are star-sized and
         /// equal, so each gets 1/rows of the scaled height, whether or not it is filled.
         /// </summary>
         private System.Windows.Controls.Grid CreateMuhurtaGrid(double width, double height, int rows, params double[] columnWidths)
@@ -598,7 +598,7 @@ namespace Horoscope
             grid_main = new System.Windows.Controls.Grid();
 
             //give width and height to the main grid
-            grid_main.Width = width * alci;
+            grid_main.Width = width * WidthScale;
             grid_main.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition column;
@@ -606,7 +606,7 @@ namespace Horoscope
             for (i = 0; i < columnWidths.Length; i++)
             {
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(columnWidths[i] * alck);
+                column.Width = new System.Windows.GridLength(columnWidths[i] * PaddingUnit);
                 grid_main.ColumnDefinitions.Add(column);
             }
 
@@ -632,7 +632,7 @@ namespace Horoscope
             grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 
             grid.Margin = new System.Windows.Thickness(left_region, top_region, right, bottom);
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 

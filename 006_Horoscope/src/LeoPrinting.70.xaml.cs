@@ -15,7 +15,7 @@ namespace Horoscope
     {
         private void DrawHouseChart(double l, double t, double w, double h, double wmm, double hmm)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             // The printing ayanamsa stays active while CallHouseSignCalc runs. RestoreAyanamsa at
             // the end of the method switches it back.
             SwitchToPrintingAyanamsa();
@@ -24,24 +24,24 @@ namespace Horoscope
             double BottomT = h;
            BaseOffset = 0;
 
-            // amrt must run before amrx and amry, since they use the page size it sets from wmm
+            // ComputeScale must run before ScaleHorizontal and ScaleVertical, since they use the page size it sets from wmm
             // and hmm.
-            amrt(wmm, hmm);
+            ComputeScale(wmm, hmm);
 
-            double actl = amrx(LeftT);
-            double actTop = amry(w);
+            double actl = ScaleHorizontal(LeftT);
+            double actTop = ScaleVertical(w);
 
 
-            // The scale is the smaller of alck and alcl, so fonts do not outgrow the narrower page
+            // The scale is the smaller of PaddingUnit and MarginUnit, so fonts do not outgrow the narrower page
             // axis. Each size is truncated to int; for example, a base plus Padding of 11 with sc
             // 0.95 gives 10.
-            double sc = alck;
-            if (alck > alcl) { sc = alcl;}
+            double sc = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { sc = MarginUnit;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
-            LabelFontSize = (int)((akub + Padding) * sc);
-            TitleFontSize2 = (int)((akty + Padding) * sc);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * sc);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * sc);
             CellFontSize = (int)((ValueBaseSize + Padding) * sc);
 
 
@@ -51,41 +51,41 @@ namespace Horoscope
             Grid mg = new Grid();
             // Element 1 of the expanded header template is the house table title. DrawPlanetChart
             // uses element 2 for its own title.
-            string outval = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"),ref akum)[1];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"),ref akum);
-            mg.Width = wmm * alci;
+            string outval = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"),ref LanguageResources)[1];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"),ref LanguageResources);
+            mg.Width = wmm * WidthScale;
             mg.Height = hmm * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             // There are ten equal columns: one holds the house number and nine hold up to nine
             // significator entries.
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;
@@ -111,7 +111,7 @@ namespace Horoscope
             Viewbox ImageCrlUser = new Viewbox();
 
             p1.Margin = new Thickness(actl, actTop, TopT, BottomT);
-            p1.Width = wmm * alci;
+            p1.Width = wmm * WidthScale;
             p1.Height = hmm * HeightScale;
             p1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ImageCrlUser, 0);
@@ -136,8 +136,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txb, 0);
             Grid.SetColumn(txb, 0);
             Grid.SetColumnSpan(txb, 10);
@@ -161,8 +161,8 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = HeaderFontSize;
                 txb.FontFamily = Fonts.TextFamily08;
-                txb.FontWeight = amsk(Fonts.TextStyle08);
-                txb.FontStyle = amsj(Fonts.TextStyle08);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, j);
                 // The second header skips column 1 and spans columns 2..6. The first header stays
@@ -174,7 +174,7 @@ namespace Horoscope
 
                 }
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txb.Text = HeaderTexts[j];
@@ -192,12 +192,12 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = CellFontSize;
                 txb.FontFamily = Fonts.TextFamily25;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.Text = Convert.ToString(k + 1);
@@ -206,9 +206,9 @@ namespace Horoscope
                 for (int i = 0; i < 9; i++)
                 {
                     // A zero entry ends this house's list, so the remaining columns of the row
-                    // stay empty. Each value picks an akpo entry and a suffix from its band: 1..9
+                    // stay empty. Each value picks an PlanetNames entry and a suffix from its band: 1..9
                     // add Plus, 10..18 take no suffix and 19 and up add Separator. For example, 12
-                    // shows akpo[3] with no suffix and 21 shows akpo[3] followed by Separator.
+                    // shows PlanetNames[3] with no suffix and 21 shows PlanetNames[3] followed by Separator.
                     if (abc[k][i] == 0)
                     {
                         break;
@@ -216,29 +216,29 @@ namespace Horoscope
 
                     else if (abc[k][i] <= 9)
                     {
-                        outval = akpo[abc[k][i]] + Plus;
+                        outval = PlanetNames[abc[k][i]] + Plus;
                     }
 
                     else if (abc[k][i] <= 18)
                     {
-                        outval = akpo[abc[k][i] - 9];
+                        outval = PlanetNames[abc[k][i] - 9];
                     }
 
                     else
                     {
-                        outval = akpo[abc[k][i] - 18] + Separator;
+                        outval = PlanetNames[abc[k][i] - 18] + Separator;
                     }
 
 
                     txb = new TextBlock();
                     txb.FontSize = SmallFontSize2;
                     txb.FontFamily = Fonts.TextFamily05;
-                    txb.FontWeight = amsk(Fonts.TextStyle05);
-                    txb.FontStyle = amsj(Fonts.TextStyle05);
+                    txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(txb, r);
                     Grid.SetColumn(txb, i + 1);
                     txb.HorizontalAlignment = HorizontalAlignment.Left;
-                    txb.Margin = new Thickness(albd, 0, 0, 0);
+                    txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     txb.VerticalAlignment = VerticalAlignment.Center;
                     txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txb.Text = outval;
@@ -252,7 +252,7 @@ namespace Horoscope
             bb.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bb.HorizontalAlignment = HorizontalAlignment.Right;
             bb.VerticalAlignment = VerticalAlignment.Stretch;
-            bb.Margin = new Thickness(0, 0, albf, 0);
+            bb.Margin = new Thickness(0, 0, CellGap, 0);
 
             Grid.SetRow(bb, 2);
             Grid.SetColumn(bb, 0);
@@ -282,12 +282,12 @@ namespace Horoscope
 
             // The outer frame and the row rules are drawn only when bordered printing is on.
             // Without it, the grid goes into the Viewbox bare.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 Border bbtbl = new Border();
                 bbtbl.BorderThickness = new Thickness(1, 1, 1, 1);
                 bbtbl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bbtbl.CornerRadius = new CornerRadius(albg);
+                bbtbl.CornerRadius = new CornerRadius(BorderRadius);
 
 
                 int[] fngr = new int[1] { 1 };
@@ -321,7 +321,7 @@ namespace Horoscope
         }
         private void DrawPlanetChart(double l, double t, double w, double h, double wmm, double hmm)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             // The printing ayanamsa stays active while CallPlanetSignCalc runs. RestoreAyanamsa at
             // the end of the method switches it back.
             SwitchToPrintingAyanamsa();
@@ -330,33 +330,33 @@ namespace Horoscope
             double BottomT = h;
             BaseOffset = 0;
 
-            amrt(wmm, hmm);
+            ComputeScale(wmm, hmm);
 
-            double actl = amrx(LeftT);
-            double actTop = amry(w);
+            double actl = ScaleHorizontal(LeftT);
+            double actTop = ScaleVertical(w);
 
-            // The scale is the smaller of alck and alcl. Each font size is truncated to int.
-            double sc = alck;
-            if (alck > alcl){ sc = alcl;}
+            // The scale is the smaller of PaddingUnit and MarginUnit. Each font size is truncated to int.
+            double sc = PaddingUnit;
+            if (PaddingUnit > MarginUnit){ sc = MarginUnit;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
-            LabelFontSize = (int)((akub + Padding) * sc);
-            TitleFontSize2 = (int)((akty + Padding) * sc);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * sc);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * sc);
             CellFontSize = (int)((ValueBaseSize + Padding) * sc);
             CalculationHelpers cms = new CalculationHelpers();
             Grid mg = new Grid();
-            string outval = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"),ref akum)[2];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSignificators"),ref akum);
-            mg.Width = wmm * alci;
+            string outval = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"),ref LanguageResources)[2];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSignificators"),ref LanguageResources);
+            mg.Width = wmm * WidthScale;
             mg.Height = hmm * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * alck);
+            cd.Width = new GridLength(30 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             // The second column is wide because it holds all of a planet's entries joined into one
             // string.
-            cd.Width = new GridLength(170 * alck);
+            cd.Width = new GridLength(170 * PaddingUnit);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;
@@ -381,7 +381,7 @@ namespace Horoscope
             Viewbox ImageCrlUser = new Viewbox();
 
             p1.Margin = new Thickness(actl, actTop, TopT, BottomT);
-            p1.Width = wmm * alci;
+            p1.Width = wmm * WidthScale;
             p1.Height = hmm * HeightScale;
             p1.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(ImageCrlUser, 0);
@@ -403,8 +403,8 @@ namespace Horoscope
             txb = new TextBlock();
             txb.FontSize = TitleFontSize2;
             txb.FontFamily = Fonts.TextFamily06;
-            txb.FontWeight = amsk(Fonts.TextStyle06);
-            txb.FontStyle = amsj(Fonts.TextStyle06);
+            txb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(txb, 0);
             Grid.SetColumn(txb, 0);
             Grid.SetColumnSpan(txb, 2);
@@ -425,13 +425,13 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = HeaderFontSize;
                 txb.FontFamily = Fonts.TextFamily08;
-                txb.FontWeight = amsk(Fonts.TextStyle08);
-                txb.FontStyle = amsj(Fonts.TextStyle08);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, j);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Text = HeaderTexts[j];
                 mg.Children.Add(txb);
@@ -448,12 +448,12 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = LabelFontSize;
                 txb.FontFamily = Fonts.TextFamily03;
-                txb.FontWeight = amsk(Fonts.TextStyle03);
-                txb.FontStyle = amsj(Fonts.TextStyle03);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 0);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txb.Text = PlanetNames2[k];
@@ -494,12 +494,12 @@ namespace Horoscope
                 txb = new TextBlock();
                 txb.FontSize = CellFontSize;
                 txb.FontFamily = Fonts.TextFamily25;
-                txb.FontWeight = amsk(Fonts.TextStyle05);
-                txb.FontStyle = amsj(Fonts.TextStyle05);
+                txb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(txb, r);
                 Grid.SetColumn(txb, 1);
                 txb.HorizontalAlignment = HorizontalAlignment.Left;
-                txb.Margin = new Thickness(albd, 0, 0, 0);
+                txb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txb.VerticalAlignment = VerticalAlignment.Center;
                 txb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txb.Text = outval;
@@ -514,7 +514,7 @@ namespace Horoscope
             bb.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             bb.HorizontalAlignment = HorizontalAlignment.Right;
             bb.VerticalAlignment = VerticalAlignment.Stretch;
-            bb.Margin = new Thickness(0, 0, albf, 0);
+            bb.Margin = new Thickness(0, 0, CellGap, 0);
 
             Grid.SetRow(bb, 1);
             Grid.SetColumn(bb, 0);
@@ -538,12 +538,12 @@ namespace Horoscope
             mg.Children.Add(bb);
 
 
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 Border bbtbl = new Border();
                 bbtbl.BorderThickness = new Thickness(1, 1, 1, 1);
                 bbtbl.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bbtbl.CornerRadius = new CornerRadius(albg);
+                bbtbl.CornerRadius = new CornerRadius(BorderRadius);
 
 
                 int[] fngr = new int[1];

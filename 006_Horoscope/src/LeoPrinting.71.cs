@@ -39,37 +39,37 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            amrt(widthFactor, heightFactor);
+            ComputeScale(widthFactor, heightFactor);
 
-            double offsetX = amrx(leftMargin);
-            double offsetY = amry(top);
+            double offsetX = ScaleHorizontal(leftMargin);
+            double offsetY = ScaleVertical(top);
 
-            double scale = alck;
+            double scale = PaddingUnit;
             // The fonts use the smaller of the two factors. With a base of 10, padding 2 and scale
             // 0.75, (10 + 2) * 0.75 = 9. The int cast truncates, so 9.9 becomes 9. Column widths
-            // still use alck alone.
-            if (alck > alcl)
-                scale = alcl;
+            // still use PaddingUnit alone.
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             Grid table = new Grid();
-            table.Width = widthFactor * alci;
+            table.Width = widthFactor * WidthScale;
             table.Height = heightFactor * HeightScale;
 
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(80 * alck);
+            column.Width = new GridLength(80 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(80 * alck);
+            column.Width = new GridLength(80 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * alck);
+            column.Width = new GridLength(100 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * alck);
+            column.Width = new GridLength(40 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             // Every table gets exactly this many equal rows. The Viewbox then scales the whole
@@ -94,7 +94,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-            pageGrid.Width = widthFactor * alci;
+            pageGrid.Width = widthFactor * WidthScale;
             pageGrid.Height = heightFactor * HeightScale;
             pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -142,9 +142,9 @@ namespace Horoscope
             // font, which sets it apart from the text headers.
             Latitudes = new string[3]
             {
-                GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0],
-                GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0],
-                GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0]
             };
 
             int dateIndex = 0;
@@ -210,7 +210,7 @@ namespace Horoscope
 
                     // In this mode the full page is already added to Page when the limit is hit.
                     // The return then skips the final page add, the clearing of
-                    // GlobalFunction.ActiveSet and the aldv visibility change.
+                    // GlobalFunction.ActiveSet and the PrintButton visibility change.
                     if (alcy == true)
                     {
                         if (MaxPages == PageNumber2)
@@ -231,42 +231,42 @@ namespace Horoscope
                         PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
                     }
 
-                    // A new page rebuilds everything just as the first page did: offsets from amrx
-                    // and amry after amrt, fonts, columns, rows, pageGrid and viewbox. Any change
+                    // A new page rebuilds everything just as the first page did: offsets from ScaleHorizontal
+                    // and ScaleVertical after ComputeScale, fonts, columns, rows, pageGrid and viewbox. Any change
                     // to the first page's setup has to be repeated here and in the time-slot
                     // break.
                     StartPage();
 
                     BaseOffset = 0;
 
-                    amrt(widthFactor, heightFactor);
+                    ComputeScale(widthFactor, heightFactor);
 
-                    offsetX = amrx(leftMargin);
-                    offsetY = amry(top);
+                    offsetX = ScaleHorizontal(leftMargin);
+                    offsetY = ScaleVertical(top);
 
-                    scale = alck;
-                    if (alck > alcl)
-                        scale = alcl;
+                    scale = PaddingUnit;
+                    if (PaddingUnit > MarginUnit)
+                        scale = MarginUnit;
 
                     SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                    TitleFontSize2 = (int)((akty + Padding) * scale);
+                    TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                     CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
                     table = new Grid();
-                    table.Width = widthFactor * alci;
+                    table.Width = widthFactor * WidthScale;
                     table.Height = heightFactor * HeightScale;
 
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * alck);
+                    column.Width = new GridLength(80 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * alck);
+                    column.Width = new GridLength(80 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(100 * alck);
+                    column.Width = new GridLength(100 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(40 * alck);
+                    column.Width = new GridLength(40 * PaddingUnit);
                     table.ColumnDefinitions.Add(column);
 
                     for (i = 0; i < rowsPerPage; i++)
@@ -282,7 +282,7 @@ namespace Horoscope
 
                     viewbox = new Viewbox();
                     pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-                    pageGrid.Width = widthFactor * alci;
+                    pageGrid.Width = widthFactor * WidthScale;
                     pageGrid.Height = heightFactor * HeightScale;
                     pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                     Grid.SetRow(viewbox, 0);
@@ -312,8 +312,8 @@ namespace Horoscope
 
                     Run run = new Run();
                     run.FontFamily = Fonts.TextFamily11;
-                    // akst is indexed by month - 1, so the month has to be in 1..12.
-                    run.Text = akst[month - 1];
+                    // MonthNames is indexed by month - 1, so the month has to be in 1..12.
+                    run.Text = MonthNames[month - 1];
                     run.FontSize = SmallFontSize2;
                     run.Foreground =
                         new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
@@ -336,11 +336,11 @@ namespace Horoscope
 
                 // The slot table is filled for the current date index, and SetRecForMuArr is
                 // called with that same index right after.
-                akze = dateIndex;
-                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
+                SelectedDateIndex = dateIndex;
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
 
                 recordResult =
-                    muhurtaProcess.SetRecForMuArr(2, akze, 0);
+                    muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
 
                 hasStart = false;
                 hasEnd = false;
@@ -377,34 +377,34 @@ namespace Horoscope
 
                         BaseOffset = 0;
 
-                        amrt(widthFactor, heightFactor);
+                        ComputeScale(widthFactor, heightFactor);
 
-                        offsetX = amrx(leftMargin);
-                        offsetY = amry(top);
+                        offsetX = ScaleHorizontal(leftMargin);
+                        offsetY = ScaleVertical(top);
 
-                        scale = alck;
-                        if (alck > alcl)
-                            scale = alcl;
+                        scale = PaddingUnit;
+                        if (PaddingUnit > MarginUnit)
+                            scale = MarginUnit;
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                        TitleFontSize2 = (int)((akty + Padding) * scale);
+                        TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
                         table = new Grid();
-                        table.Width = widthFactor * alci;
+                        table.Width = widthFactor * WidthScale;
                         table.Height = heightFactor * HeightScale;
 
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * alck);
+                        column.Width = new GridLength(80 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * alck);
+                        column.Width = new GridLength(80 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(100 * alck);
+                        column.Width = new GridLength(100 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(40 * alck);
+                        column.Width = new GridLength(40 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
 
                         for (i = 0; i < rowsPerPage; i++)
@@ -420,7 +420,7 @@ namespace Horoscope
 
                         viewbox = new Viewbox();
                         pageGrid.Margin = new Thickness(offsetX, offsetY, rightMargin, bottomMargin);
-                        pageGrid.Width = widthFactor * alci;
+                        pageGrid.Width = widthFactor * WidthScale;
                         pageGrid.Height = heightFactor * HeightScale;
                         pageGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                         Grid.SetRow(viewbox, 0);
@@ -613,7 +613,7 @@ namespace Horoscope
 
             GlobalFunction.ActiveSet = null;
 
-            aldv.Visibility = Visibility.Visible;
+            PrintButton.Visibility = Visibility.Visible;
         }
     }
 }

@@ -16,85 +16,85 @@ namespace Horoscope
         /// </summary>
         private void BuildSignificatorGrid(double Left, double Right, double Top, double Bottom, double PageW, double PageH)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             // Every exit path ends in RestoreAyanamsa at the bottom; an exception between the two
             // calls leaves the printing ayanamsa in force.
             SwitchToPrintingAyanamsa();
             double kpheaderLeftPos = Left;
             double kpheaderRight = Right;
             double kpheaderBottom = Bottom;
-            // BaseOffset is cleared before amrt so the position conversions by amrx and amry start
+            // BaseOffset is cleared before ComputeScale so the position conversions by ScaleHorizontal and ScaleVertical start
             // from no offset.
             BaseOffset = 0;
-            amrt(PageW, PageH);
-            double kpheaderLeft = amrx(kpheaderLeftPos);
-            double kpheaderLeftB = amry(Top);
-            // Font sizes scale with the smaller of alck and alcl, so text grows no faster than the
-            // narrower axis allows; for example alck 1.2 and alcl 0.9 give factor 0.9, and a base
+            ComputeScale(PageW, PageH);
+            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
+            double kpheaderLeftB = ScaleVertical(Top);
+            // Font sizes scale with the smaller of PaddingUnit and MarginUnit, so text grows no faster than the
+            // narrower axis allows; for example PaddingUnit 1.2 and MarginUnit 0.9 give factor 0.9, and a base
             // of 10 with Padding 2 becomes (int)(12 * 0.9) = 10.
-            double maxsize = alck;
-            if (alck > alcl)
-                maxsize = alcl;
+            double maxsize = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                maxsize = MarginUnit;
             // The cast to int truncates, so sizes only round down.
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
-            LabelFontSize = (int)((akub + Padding) * maxsize);
-            TitleFontSize2 = (int)((akty + Padding) * maxsize);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * maxsize);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * maxsize);
             CellFontSize = (int)((ValueBaseSize + Padding) * maxsize);
             new CalculationHelpers();
             // Top Header Page Drawing start
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
+            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
             // Segment 2 of the "PrnKPHeader" template is this table's title; the ruling-planets
             // grids use segment 3.
             String strtext = strbirth[2];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetSignificators"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetSignificators"), ref LanguageResources);
 
-            PrintRetMain.Width = PageW * alci;
+            PrintRetMain.Width = PageW * WidthScale;
             PrintRetMain.Height = PageH * HeightScale;
 
             // Thirteen equal columns: column 0 holds the planet name and columns 1..12 the signs,
             // one for each of the up to twelve entries a planet's list can hold.
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * alck);
+            listColumn.Width = new GridLength(30 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -115,7 +115,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * alci;
+            PrintRetMainForImag.Width = PageW * WidthScale;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -142,8 +142,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
-            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
+            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             Grid.SetRow(txtServerity, 0);
             Grid.SetColumn(txtServerity, 0);
@@ -166,8 +166,8 @@ namespace Horoscope
 
                 txtServerity.FontSize = HeaderFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily08;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle08);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle08);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle08);
 
                 // rowBasic is 2 here, so the two headers share row 2; the second header is moved
                 // to column 2 and spans five columns.
@@ -179,13 +179,13 @@ namespace Horoscope
                     Grid.SetColumnSpan(txtServerity, 5);
                 }
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 txtServerity.Text = HeaderTexts[k];
                 PrintRetMain.Children.Add(txtServerity);
             }
-            // Rows start at index 1, so KPLevelsSignLordForCalc and akpo are read at 1..9 and both
+            // Rows start at index 1, so KPLevelsSignLordForCalc and PlanetNames are read at 1..9 and both
             // need at least ten entries; index 0 is never printed.
             for (int j = 1; j <= 9; j++)
             {
@@ -196,16 +196,16 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                txtServerity.Text = akpo[j];
+                txtServerity.Text = PlanetNames[j];
                 PrintRetMain.Children.Add(txtServerity);
                 #endregion Planet show Point cp
 
@@ -230,13 +230,13 @@ namespace Horoscope
 
                     txtServerity.FontSize = CellFontSize;
                     txtServerity.FontFamily = Fonts.TextFamily25;
-                    txtServerity.FontWeight = amsk(Fonts.TextStyle05);
-                    txtServerity.FontStyle = amsj(Fonts.TextStyle05);
+                    txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                     Grid.SetRow(txtServerity, (int)rowBasic);
                     Grid.SetColumn(txtServerity, k + 1);
                     txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                    txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                    txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                     txtServerity.VerticalAlignment = VerticalAlignment.Center;
                     txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     txtServerity.Text = strtext;
@@ -252,7 +252,7 @@ namespace Horoscope
             brdmain.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             brdmain.HorizontalAlignment = HorizontalAlignment.Right;
             brdmain.VerticalAlignment = VerticalAlignment.Stretch;
-            brdmain.Margin = new Thickness(0, 0, albf, 0);
+            brdmain.Margin = new Thickness(0, 0, CellGap, 0);
             // The vertical rule starts at row 2, the header row, and its span of rowBasic + 1 runs
             // past the last row, which the Grid clamps.
             Grid.SetRow(brdmain, (int)2);
@@ -276,13 +276,13 @@ namespace Horoscope
             PrintRetMain.Children.Add(brdmain);
             #endregion Border footer rule
 
-            // With albc off the table is placed without an outer border or the extra rules.
-            if (albc)
+            // With BordersEnabled off the table is placed without an outer border or the extra rules.
+            if (BordersEnabled)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
 
                 // pdfMax + 1 = 13 is passed as the column count to the rule helpers, matching the
                 // thirteen columns defined here.
@@ -311,41 +311,41 @@ namespace Horoscope
         /// </summary>
         private void BuildRulingPlanetsGrid(double Left, double Right, double Top, double Bottom, double PageW, double PageH)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             double kpheaderLeftPos = Left;
             double kpheaderRight = Right;
             double kpheaderBottom = Bottom;
             BaseOffset = 0;
-            amrt(PageW, PageH);
-            double kpheaderLeft = amrx(kpheaderLeftPos);
-            double kpheaderLeftB = amry(Top);
-            double maxsize = alck;
-            if (alck > alcl)
-                maxsize = alcl;
+            ComputeScale(PageW, PageH);
+            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
+            double kpheaderLeftB = ScaleVertical(Top);
+            double maxsize = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                maxsize = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
-            LabelFontSize = (int)((akub + Padding) * maxsize);
-            TitleFontSize2 = (int)((akty + Padding) * maxsize);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * maxsize);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * maxsize);
             new CalculationHelpers();
 
             // Top Header Page Drawing start
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
+            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
             String strtext = strbirth[3];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
 
-            PrintRetMain.Width = PageW * alci;
+            PrintRetMain.Width = PageW * WidthScale;
             PrintRetMain.Height = PageH * HeightScale;
 
             ColumnDefinition listColumn = new ColumnDefinition();
             // Two columns at a 3:1 ratio, label then planet name.
-            listColumn.Width = new GridLength(150 * alck);
+            listColumn.Width = new GridLength(150 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * alck);
+            listColumn.Width = new GridLength(50 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -366,7 +366,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * alci;
+            PrintRetMainForImag.Width = PageW * WidthScale;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -391,8 +391,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
-            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
+            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             Grid.SetRow(txtServerity, 0);
             Grid.SetColumn(txtServerity, 0);
@@ -416,13 +416,13 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = HeaderTexts[j];
@@ -432,13 +432,13 @@ namespace Horoscope
 
                 txtServerity.FontSize = SmallFontSize2;
                 txtServerity.FontFamily = Fonts.TextFamily05;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle05);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle05);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 1);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtServerity.Text = PlanetNames[KPLevelsSignLordForCalc[j]];
@@ -447,12 +447,12 @@ namespace Horoscope
 
             }
 
-            if (albc)
+            if (BordersEnabled)
             {
                 Border brd = new Border();
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
 
                 int pdfMax = 1;
 
@@ -483,39 +483,39 @@ namespace Horoscope
         /// <param name="Bottom">Bottom Margin</param>
         private void BuildRulingPlanetsGridCompact(double Left, double Right, double Top, double Bottom, double PageW, double PageH)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             double kpheaderLeftPos = Left;
             double kpheaderRight = Right;
             double kpheaderBottom = Bottom;
             BaseOffset = 0;
-            amrt(PageW, PageH);
-            double kpheaderLeft = amrx(kpheaderLeftPos);
-            double kpheaderLeftB = amry(Top);
-            double maxsize = alck;
-            if (alck > alcl)
-                maxsize = alcl;
+            ComputeScale(PageW, PageH);
+            double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
+            double kpheaderLeftB = ScaleVertical(Top);
+            double maxsize = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                maxsize = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
-            LabelFontSize = (int)((akub + Padding) * maxsize);
-            TitleFontSize2 = (int)((akty + Padding) * maxsize);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * maxsize);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * maxsize);
             new CalculationHelpers();
 
             // Top Header Page Drawing start
 
             Grid PrintRetMain = new Grid();
             String[] strbirth;
-            strbirth = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
+            strbirth = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
             String strtext = strbirth[3];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
 
-            PrintRetMain.Width = PageW * alci;
+            PrintRetMain.Width = PageW * WidthScale;
             PrintRetMain.Height = PageH * HeightScale;
 
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(150 * alck);
+            listColumn.Width = new GridLength(150 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * alck);
+            listColumn.Width = new GridLength(50 * PaddingUnit);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -536,7 +536,7 @@ namespace Horoscope
             Viewbox vbImg = new Viewbox();
 
             PrintRetMainForImag.Margin = new Thickness(kpheaderLeft, kpheaderLeftB, kpheaderRight, kpheaderBottom);
-            PrintRetMainForImag.Width = PageW * alci;
+            PrintRetMainForImag.Width = PageW * WidthScale;
             PrintRetMainForImag.Height = PageH * HeightScale;
             PrintRetMainForImag.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vbImg, 0);
@@ -557,8 +557,8 @@ namespace Horoscope
 
             txtServerity.FontSize = TitleFontSize2;
             txtServerity.FontFamily = Fonts.TextFamily06;
-            txtServerity.FontWeight = amsk(Fonts.TextStyle06);
-            txtServerity.FontStyle = amsj(Fonts.TextStyle06);
+            txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle06);
 
             // No row span here and no second header row is added, so planet rows begin at row 1
             // directly under the title.
@@ -582,14 +582,14 @@ namespace Horoscope
 
                 txtServerity.FontSize = LabelFontSize;
                 txtServerity.FontFamily = Fonts.TextFamily03;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle03);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle03);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle03);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 0);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 txtServerity.Text = HeaderTexts[j];
                 PrintRetMain.Children.Add(txtServerity);
@@ -598,28 +598,28 @@ namespace Horoscope
 
                 txtServerity.FontSize = SmallFontSize2;
                 txtServerity.FontFamily = Fonts.TextFamily05;
-                txtServerity.FontWeight = amsk(Fonts.TextStyle05);
-                txtServerity.FontStyle = amsj(Fonts.TextStyle05);
+                txtServerity.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                txtServerity.FontStyle = GetFontStyle(Fonts.TextStyle05);
 
                 Grid.SetRow(txtServerity, (int)rowBasic);
                 Grid.SetColumn(txtServerity, 1);
                 txtServerity.HorizontalAlignment = HorizontalAlignment.Left;
                 txtServerity.VerticalAlignment = VerticalAlignment.Center;
-                txtServerity.Margin = new Thickness(albd, 0, 0, 0);
+                txtServerity.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 txtServerity.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 txtServerity.Text = PlanetNames[KPLevelsSignLordForCalc[j]];
                 PrintRetMain.Children.Add(txtServerity);
                 #endregion Planet show Point cp
             }
 
-            // In this layout the border is always created and the rules always drawn; albc only
+            // In this layout the border is always created and the rules always drawn; BordersEnabled only
             // decides whether the border has a visible outline and rounded corners.
             Border brd = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 brd.BorderThickness = new Thickness(1, 1, 1, 1);
                 brd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                brd.CornerRadius = new CornerRadius(albg);
+                brd.CornerRadius = new CornerRadius(BorderRadius);
             }
             int pdfMax = 1;
 

@@ -20,7 +20,7 @@ namespace Horoscope
     {
         private void BuildKpPage( double left, double right, double top, double bottom, double pageWidth, double pageHeight )
         {
-            SetKpNo( albn );
+            SetKpNo( kpNo );
 
             // Every layout step below runs between this switch and the RestoreAyanamsa call at the
             // end, so any new early return must also restore it.
@@ -31,59 +31,59 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
 
-            amrt( pageWidth, pageHeight );
+            ComputeScale( pageWidth, pageHeight );
 
-            double scaledLeft = amrx( marginLeft );
-            double scaledTop = amry( top );
+            double scaledLeft = ScaleHorizontal( marginLeft );
+            double scaledTop = ScaleVertical( top );
 
-                // The smaller of alck and alcl scales every font, so text fits the tighter of the
+                // The smaller of PaddingUnit and MarginUnit scales every font, so text fits the tighter of the
                 // two factors. For example, with (BaseSize + Padding) = 10 and a scale of 0.85,
                 // the font size is (int)8.5 = 8. The cast truncates the fraction rather than
                 // rounding it.
-                double scale = alck;
-                if ( alck > alcl )
+                double scale = PaddingUnit;
+                if ( PaddingUnit > MarginUnit )
                 {
-                    scale = alcl;
+                    scale = MarginUnit;
                 }
                 SmallFontSize2 = (int)( ( BaseSize + Padding ) * scale );
                 HeaderFontSize = (int)( ( HeaderFontBase + Padding ) * scale );
-                LabelFontSize = (int)( ( akub + Padding ) * scale );
-                TitleFontSize2 = (int)( ( akty + Padding ) * scale );
+                LabelFontSize = (int)( ( LabelBaseSize + Padding ) * scale );
+                TitleFontSize2 = (int)( ( TitleBaseSize + Padding ) * scale );
                 CellFontSize = (int)( ( ValueBaseSize + Padding ) * scale );
 
 	    CalculationHelpers helpers = new CalculationHelpers();
 
 	    Grid grid = new Grid();
-            grid.Width = pageWidth * alci;
+            grid.Width = pageWidth * WidthScale;
             grid.Height = pageHeight * HeightScale;
 
             // Only the second segment of the expanded template is used as the title, so the
             // "PrnKPHead" string must expand to at least two segments.
-            string context = GlobalState.ExpandTemplateSegments( akum.GetString( "PrnKPHead" ), ref akum )[1];
+            string context = GlobalState.ExpandTemplateSegments( LanguageResources.GetString( "PrnKPHead" ), ref LanguageResources )[1];
             // Each header goes into column i, one per segment. The grid has five columns, which
             // matches the five cells in each planet row.
-            Latitudes = GlobalState.ExpandTemplateSegments( akum.GetString( "PrnKPStarLordStr" ), ref akum );
+            Latitudes = GlobalState.ExpandTemplateSegments( LanguageResources.GetString( "PrnKPStarLordStr" ), ref LanguageResources );
 
             ColumnDefinition column=new ColumnDefinition();
-            // The column widths 48, 80, 80, 114 and 88 are multiplied by alck. The fourth column
+            // The column widths 48, 80, 80, 114 and 88 are multiplied by PaddingUnit. The fourth column
             // is the widest because it holds the occupant names.
-            column.Width=new GridLength(48*alck);
+            column.Width=new GridLength(48*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*alck);
+            column.Width=new GridLength(80*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*alck);
+            column.Width=new GridLength(80*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(114*alck);
+            column.Width=new GridLength(114*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(88*alck);
+            column.Width=new GridLength(88*PaddingUnit);
             grid.ColumnDefinitions.Add( column );
 
             TextBlock textBlock;
@@ -104,11 +104,11 @@ namespace Horoscope
             gridX.ColumnDefinitions.Add( new ColumnDefinition() );
             Viewbox viewbox = new Viewbox();
 
-            // The outer grid carries the page margins. Left and top pass through amrx and amry,
+            // The outer grid carries the page margins. Left and top pass through ScaleHorizontal and ScaleVertical,
             // while right and bottom are used as given.
             gridX.Margin = new Thickness( scaledLeft, scaledTop , marginRight, marginBottom );
 
-            gridX.Width = pageWidth * alci;
+            gridX.Width = pageWidth * WidthScale;
             gridX.Height = pageHeight * HeightScale;
 
             gridX.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -138,8 +138,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily06;
-            textBlock.FontWeight = amsk( Fonts.TextStyle06 );
-            textBlock.FontStyle = amsj( Fonts.TextStyle06 );
+            textBlock.FontWeight = GetFontWeight( Fonts.TextStyle06 );
+            textBlock.FontStyle = GetFontStyle( Fonts.TextStyle06 );
             Grid.SetRow(textBlock, 0 );
             Grid.SetColumn(textBlock, 0 );
             Grid.SetColumnSpan(textBlock, 5 );
@@ -163,8 +163,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor03 );
                 textBlock.FontSize = HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk( Fonts.TextStyle08 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle08 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle08 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle08 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, i);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -185,8 +185,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor05 );
                 textBlock.FontSize = LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = amsk( Fonts.TextStyle03 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle03 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle03 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle03 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -201,8 +201,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                    textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                    textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                    textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                     Grid.SetRow(textBlock, rn);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -215,8 +215,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                     textBlock.FontSize = CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                    textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                    textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                    textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                     Grid.SetRow(textBlock, rn);
                     Grid.SetColumn(textBlock, 1);
                     textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -228,8 +228,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 2);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -240,22 +240,22 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = SmallFontSize2;
                 textBlock.FontFamily = Fonts.TextFamily05;
-                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 3);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
-                // This is a double lookup: the byte stored for planet i is an index into akpr, so
-                // akpr must be long enough for every id the occupant calculation returns.
-                textBlock.Text = akpr[occupantIds[i]];
+                // This is a double lookup: the byte stored for planet i is an index into RasiNames, so
+                // RasiNames must be long enough for every id the occupant calculation returns.
+                textBlock.Text = RasiNames[occupantIds[i]];
                 grid.Children.Add( textBlock );
 
                 textBlock = new TextBlock();
                 textBlock.Foreground = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor10 );
                 textBlock.FontSize = CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk( Fonts.TextStyle05 );
-                textBlock.FontStyle = amsj( Fonts.TextStyle05 );
+                textBlock.FontWeight = GetFontWeight( Fonts.TextStyle05 );
+                textBlock.FontStyle = GetFontStyle( Fonts.TextStyle05 );
                 Grid.SetRow(textBlock, rn);
                 Grid.SetColumn(textBlock, 4);
                 textBlock.HorizontalAlignment = HorizontalAlignment.Center;
@@ -265,14 +265,14 @@ namespace Horoscope
 
             Border border = new Border();
 
-            // The outer border and the rule lines are drawn only when albc is set. Otherwise the
+            // The outer border and the rule lines are drawn only when BordersEnabled is set. Otherwise the
             // border is still created but only wraps the grid, with no visible edge.
-            if ( albc == true )
+            if ( BordersEnabled == true )
             {
 
                 border.BorderThickness = new Thickness( 1, 1, 1, 1 );
                 border.BorderBrush = new SolidColorBrush( GlobalState.DefaultScheme.ThemeColor31 );
-                border.CornerRadius = new CornerRadius( albg );
+                border.CornerRadius = new CornerRadius( BorderRadius );
           
                 // The vertical rules all start at row 2, the header row, so they do not cut
                 // through the title. They sit at the right edge of columns 0 to 3, which leaves

@@ -34,45 +34,45 @@ if (IsDisabled == true)
 StartPage();
 BaseOffset = 0;
 
-amrt(width, height);
+ComputeScale(width, height);
 
-double leftMargin = amrx(leftValue);
-double topMargin = amry(top);
+double leftMargin = ScaleHorizontal(leftValue);
+double topMargin = ScaleVertical(top);
 // The smaller of the two scale factors sizes the fonts, so text fits whichever dimension is
-// tighter. For example, with alck 1.2 and alcl 0.9, the scale is 0.9.
-double scale = alck;
-if (alck > alcl)
-    scale = alcl;
+// tighter. For example, with PaddingUnit 1.2 and MarginUnit 0.9, the scale is 0.9.
+double scale = PaddingUnit;
+if (PaddingUnit > MarginUnit)
+    scale = MarginUnit;
 // Chart types 0 and 11 use the plain title with the city in the same font. All other types get a
 // larger, mixed-font title.
 if (ChartType != 0 && ChartType != 11)
     {
         SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
-        TitleFontSize = (int)((akue + 2 + Padding) * scale);
+        TitleFontSize = (int)((TitleFontBase + 2 + Padding) * scale);
         TitleFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
     }
     else
     {
         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-        TitleFontSize = (int)((akue - 1 + Padding) * scale);
-        TitleFontSize2 = (int)((akty - 1 + Padding) * scale);
+        TitleFontSize = (int)((TitleFontBase - 1 + Padding) * scale);
+        TitleFontSize2 = (int)((TitleBaseSize - 1 + Padding) * scale);
         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
     }
 System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
-grid.Width = width * alci;
+grid.Width = width * WidthScale;
 grid.Height = height * HeightScale;
 ColumnDefinition colDef = new ColumnDefinition();
-colDef.Width = new GridLength(320*alck);
+colDef.Width = new GridLength(320*PaddingUnit);
 grid.ColumnDefinitions.Add(colDef);
 colDef = new ColumnDefinition();
-colDef.Width = new GridLength(320 * alck);
+colDef.Width = new GridLength(320 * PaddingUnit);
 grid.ColumnDefinitions.Add(colDef);
 System.Windows.Controls.TextBlock textblock;
 Int32 row = -1;
 grid.RowDefinitions.Add(new RowDefinition());
 row += 1;
-grid.RowDefinitions[0].Height = new GridLength(18 * alcl);
+grid.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
 StackPanel ra = new StackPanel();
 ra.Orientation = System.Windows.Controls.Orientation.Vertical;
 ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -81,7 +81,7 @@ grd.RowDefinitions.Add(new RowDefinition());
 grd.ColumnDefinitions.Add(new ColumnDefinition());
 Viewbox vb = new Viewbox();
 grd.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-grd.Width = width * alci;
+grd.Width = width * WidthScale;
 grd.Height = height * HeightScale;
 grd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 System.Windows.Controls.Grid.SetRow(vb, 0);
@@ -153,10 +153,10 @@ if (ChartType != 0 && ChartType != 11)
     }
 grid.RowDefinitions.Add(new RowDefinition());
 row += 1;
-grid.RowDefinitions[1].Height = new GridLength(18 * alcl);
+grid.RowDefinitions[1].Height = new GridLength(18 * MarginUnit);
 // The two column headings are the first two parts of the AstroSexNm resource string. The left
 // column is heading [0] and the right column is heading [1].
-Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("AstroSexNm"), ref akum)[1] };
+Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1] };
 Int32 count = 0;
         for(byte matia = 0 ; matia < Latitudes.Length ; matia++)
         {
@@ -187,7 +187,7 @@ Int32 count = 0;
         System.Windows.Controls.TextBlock tbD1 = new System.Windows.Controls.TextBlock();
         tbD1.TextWrapping = TextWrapping.Wrap;
         tbD1.TextAlignment = TextAlignment.Justify;
-        // There is one pass per sign, 0 to 11. akpr[i] gives the sign label, and i is the value
+        // There is one pass per sign, 0 to 11. RasiNames[i] gives the sign label, and i is the value
         // compared against the Rasi entries.
         for (int i = 0; i < 12; i++)
         {
@@ -201,7 +201,7 @@ Int32 count = 0;
             run.FontFamily = Fonts.TextFamily11;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.Text = akpr[i];
+            run.Text = RasiNames[i];
             tbD.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = CellFontSize;
@@ -216,7 +216,7 @@ Int32 count = 0;
             run.FontFamily = Fonts.TextFamily11;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             run.FontWeight = System.Windows.FontWeights.Bold;
-            run.Text = akpr[i];
+            run.Text = RasiNames[i];
             tbD1.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontSize = CellFontSize;
@@ -234,11 +234,11 @@ Int32 count = 0;
                 DayFinished = false;
                 DayFinished2 = false;
                 bestTimeIndex = 0;
-                akze = count;
-                // Time and record lookups depend on akze, so akze must be set to the current row
+                SelectedDateIndex = count;
+                // Time and record lookups depend on SelectedDateIndex, so SelectedDateIndex must be set to the current row
                 // index before CallFillTime and SetRecForMuArr run.
-                timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-                recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+                timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
                 // A date is listed for sign i in the first column only when its distance from
                 // Rasi[2], taken mod 12, is neither 3 nor 7, and its distance from Rasi[1] is not
                 // 11, 3 or 7. Math.Abs makes the distance symmetric: signs 2 and 5 give 3 either
@@ -258,10 +258,10 @@ Int32 count = 0;
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.TextFamily11;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                        // akst is indexed by month minus one, so Month is expected to be in the
+                        // MonthNames is indexed by month minus one, so Month is expected to be in the
                         // range 1 to 12. Monya starts at 0, which forces a label before the first
                         // date of each sign.
-                        run.Text = akst[Monya - 1];
+                        run.Text = MonthNames[Monya - 1];
                         tbD.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
@@ -294,7 +294,7 @@ Int32 count = 0;
                         run.FontSize = SmallFontSize2;
                         run.FontFamily = Fonts.TextFamily11;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                        run.Text = akst[Monya2 - 1];
+                        run.Text = MonthNames[Monya2 - 1];
                         tbD1.Inlines.Add(run);
                         run = new System.Windows.Documents.Run();
                         run.FontSize = CellFontSize;
@@ -355,7 +355,7 @@ Int32 count = 0;
         // These two underlines frame the heading row: one on its top edge and one on its bottom
         // edge.
         border.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-        border.CornerRadius = new CornerRadius(albg);
+        border.CornerRadius = new CornerRadius(BorderRadius);
         border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
         border.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -366,7 +366,7 @@ Int32 count = 0;
 
         border = new System.Windows.Controls.Border();
         border.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-        border.CornerRadius = new CornerRadius(albg);
+        border.CornerRadius = new CornerRadius(BorderRadius);
         border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
         border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
         border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -390,8 +390,8 @@ Int32 count = 0;
             grid.Children.Add(border);
         }
         // When the page has no outer frame, the side and bottom rules are drawn on individual
-        // cells instead. When albc is true, border2 draws the full frame.
-        if (albc == false)
+        // cells instead. When BordersEnabled is true, border2 draws the full frame.
+        if (BordersEnabled == false)
         {
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
@@ -413,7 +413,7 @@ Int32 count = 0;
             grid.Children.Add(border);
             border = new System.Windows.Controls.Border();
             border.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             border.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -426,11 +426,11 @@ Int32 count = 0;
 
         System.Windows.Controls.Border border2 = new System.Windows.Controls.Border();
 
-        if (albc == true)
+        if (BordersEnabled == true)
         {
             border2.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
             border2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            border2.CornerRadius = new CornerRadius(albg);
+            border2.CornerRadius = new CornerRadius(BorderRadius);
         }
 
         Int32 bv = 1;

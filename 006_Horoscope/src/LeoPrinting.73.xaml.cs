@@ -23,16 +23,16 @@ namespace Horoscope
             PageBorder(u, v);
             double Setleft = GetLeft(X);
             double Settop = GetTop(q);
-            // Fonts use the smaller of the two scale factors, while column widths below use alck
+            // Fonts use the smaller of the two scale factors, while column widths below use PaddingUnit
             // alone.
-            double geoScale = alck;
-            if (alck > alcl) { geoScale = alcl; }
+            double geoScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { geoScale = MarginUnit; }
             // The cast truncates toward zero; for example (12 + 1) * 0.9 = 11.7 gives a size of
             // 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * geoScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * geoScale);
-            LabelFontSize = (int)((akub + Padding) * geoScale);
-            TitleFontSize2 = (int)((akty + Padding) * geoScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * geoScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * geoScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * geoScale);
 
             DallaRa.LalKitab lk = new DallaRa.LalKitab();
@@ -58,39 +58,39 @@ namespace Horoscope
             lk.CallLKPlanetAndhaSoya(1, out img, out not, out let, out ent, StartYear);
             // These headings fill columns 0, 2, 3 and 4 from indexes 0 to 3; the retrograde column
             // 1 gets no heading.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetDegree"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetDegree"), ref LanguageResources);
 
             Grid HeadLine = new Grid();
-            HeadLine.Width = u * alci;
+            HeadLine.Width = u * WidthScale;
             HeadLine.Height = v * HeightScale;
             ColumnDefinition TitleColumn = new ColumnDefinition();
-            // The nine fixed widths add up to 640 units times alck, for example 768 at alck 1.2.
+            // The nine fixed widths add up to 640 units times PaddingUnit, for example 768 at PaddingUnit 1.2.
             // Any column added or removed must also change LastColumn.
-            TitleColumn.Width = (new GridLength(90.0 * alck));
+            TitleColumn.Width = (new GridLength(90.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(TitleColumn);
             ColumnDefinition DegreeColumn = new ColumnDefinition();
-            DegreeColumn.Width = (new GridLength(30.0 * alck));
+            DegreeColumn.Width = (new GridLength(30.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(DegreeColumn);
             ColumnDefinition SignColumn = new ColumnDefinition();
-            SignColumn.Width = (new GridLength(80.0 * alck));
+            SignColumn.Width = (new GridLength(80.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(SignColumn);
             ColumnDefinition HouseColumn = new ColumnDefinition();
-            HouseColumn.Width = (new GridLength(75.0 * alck));
+            HouseColumn.Width = (new GridLength(75.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(HouseColumn);
             ColumnDefinition AstroColumn = new ColumnDefinition();
-            AstroColumn.Width = (new GridLength(70.0 * alck));
+            AstroColumn.Width = (new GridLength(70.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(AstroColumn);
             ColumnDefinition NavamsaColumn = new ColumnDefinition();
-            NavamsaColumn.Width = (new GridLength(70.0 * alck));
+            NavamsaColumn.Width = (new GridLength(70.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(NavamsaColumn);
             ColumnDefinition VargaNavamsaColumn = new ColumnDefinition();
-            VargaNavamsaColumn.Width = (new GridLength(65.0 * alck));
+            VargaNavamsaColumn.Width = (new GridLength(65.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(VargaNavamsaColumn);
             ColumnDefinition RetrogradColumn = new ColumnDefinition();
-            RetrogradColumn.Width = (new GridLength(70.0 * alck));
+            RetrogradColumn.Width = (new GridLength(70.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(RetrogradColumn);
             ColumnDefinition SymbolColumn = new ColumnDefinition();
-            SymbolColumn.Width = (new GridLength(90.0 * alck));
+            SymbolColumn.Width = (new GridLength(90.0 * PaddingUnit));
             HeadLine.ColumnDefinitions.Add(SymbolColumn);
 
             TextBlock TextBlockTitle;
@@ -106,7 +106,7 @@ namespace Horoscope
             // Setleft and Settop come from GetLeft and GetTop; the right and bottom margins are
             // passed through unchanged.
             chart.Margin = new Thickness(Setleft, Settop, Y, Z);
-            chart.Width = u * alci;
+            chart.Width = u * WidthScale;
             chart.Height = v * HeightScale;
             chart.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(DrawPage, 0);
@@ -129,7 +129,7 @@ namespace Horoscope
             Grid.SetColumn(TextBlockTitle, 0);
             TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
             TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-            TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
+            TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             TextBlockTitle.Text = Latitudes[0];
             HeadLine.Children.Add(TextBlockTitle);
             TextBlockTitle = new TextBlock();
@@ -142,7 +142,7 @@ namespace Horoscope
             Grid.SetColumn(TextBlockTitle, 2);
             TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
             TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-            TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
+            TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             TextBlockTitle.Text = Latitudes[1];
             HeadLine.Children.Add(TextBlockTitle);
             TextBlockTitle = new TextBlock();
@@ -155,7 +155,7 @@ namespace Horoscope
             Grid.SetColumn(TextBlockTitle, 3);
             TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
             TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-            TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
+            TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             TextBlockTitle.Text = Latitudes[2];
             HeadLine.Children.Add(TextBlockTitle);
             TextBlockTitle = new TextBlock();
@@ -173,10 +173,10 @@ namespace Horoscope
             // Latitudes is reused here for a second set of headings, so this must stay after the
             // column 4 heading that still reads the first set. Index 0 of the new set is never
             // shown; columns 5 to 8 take indexes 1 to 4.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKPlanetPosition"), ref akum);
-            // aksp must be loaded before the row loop, which reads aksp[0] and aksp[1] for column
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKPlanetPosition"), ref LanguageResources);
+            // NekMandaNames must be loaded before the row loop, which reads NekMandaNames[0] and NekMandaNames[1] for column
             // 8.
-            aksp = GlobalState.ExpandTemplateSegments(akum.GetString("AstroNekMandaNm"), ref akum);
+            NekMandaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroNekMandaNm"), ref LanguageResources);
             TextBlockTitle = new TextBlock();
             TextBlockTitle.FontSize = HeaderFontSize;
             TextBlockTitle.FontFamily = Fonts.TextFamily08;
@@ -246,7 +246,7 @@ namespace Horoscope
                 Grid.SetColumn(TextBlockTitle, 0);
                 TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
                 TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-                TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
+                TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 TextBlockTitle.Text = PlanetNames[j];
                 HeadLine.Children.Add(TextBlockTitle);
                 TextBlockTitle = new TextBlock();
@@ -259,8 +259,8 @@ namespace Horoscope
                 Grid.SetColumn(TextBlockTitle, 1);
                 TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Center;
                 TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-                // The retrograde mark is chosen by using the Retro value as an index into akps.
-                TextBlockTitle.Text = akps[(int)DallaRa.GlobalFunction.ActiveSet.Retro[j]];
+                // The retrograde mark is chosen by using the Retro value as an index into RetroNames.
+                TextBlockTitle.Text = RetroNames[(int)DallaRa.GlobalFunction.ActiveSet.Retro[j]];
                 HeadLine.Children.Add(TextBlockTitle);
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
@@ -272,10 +272,10 @@ namespace Horoscope
                 Grid.SetColumn(TextBlockTitle, 2);
                 TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
                 TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-                TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
-                // deg holds one-based sign numbers, so 1 picks akpr[0]; a 0 would index -1 and
+                TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
+                // deg holds one-based sign numbers, so 1 picks RasiNames[0]; a 0 would index -1 and
                 // throw an IndexOutOfRangeException partway through the rows.
-                TextBlockTitle.Text = akpr[deg[j] - 1];
+                TextBlockTitle.Text = RasiNames[deg[j] - 1];
                 HeadLine.Children.Add(TextBlockTitle);
                 CalculationHelpers _rs = new CalculationHelpers();
                 // Text receives the formatted degree through the out parameter. It is read in the
@@ -292,7 +292,7 @@ namespace Horoscope
                 Grid.SetColumn(TextBlockTitle, 3);
                 TextBlockTitle.HorizontalAlignment = HorizontalAlignment.Left;
                 TextBlockTitle.VerticalAlignment = VerticalAlignment.Center;
-                TextBlockTitle.Margin = new Thickness(albd, 0, 0, 0);
+                TextBlockTitle.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 TextBlockTitle.Text = Text;
                 HeadLine.Children.Add(TextBlockTitle);
                 TextBlockTitle = new TextBlock();
@@ -353,9 +353,9 @@ namespace Horoscope
                 TextBlockTitle.Text = Text;
                 HeadLine.Children.Add(TextBlockTitle);
 
-                // Column 8 always shows one of two words: aksp[0] when img is 1, and aksp[1]
+                // Column 8 always shows one of two words: NekMandaNames[0] when img is 1, and NekMandaNames[1]
                 // otherwise.
-                if (img[j] == 1.0) { Text = aksp[0]; } else { Text = aksp[1]; }
+                if (img[j] == 1.0) { Text = NekMandaNames[0]; } else { Text = NekMandaNames[1]; }
                 TextBlockTitle = new TextBlock();
                 TextBlockTitle.FontSize = SmallFontSize2;
                 TextBlockTitle.FontFamily = Fonts.TextFamily05;
@@ -370,13 +370,13 @@ namespace Horoscope
                 HeadLine.Children.Add(TextBlockTitle);
             }
             Border BorderLevel = new Border();
-            // When albc is false the Border is still created and wraps the grid, but it draws no
+            // When BordersEnabled is false the Border is still created and wraps the grid, but it draws no
             // frame.
-            if (albc)
+            if (BordersEnabled)
             {
                 BorderLevel.BorderThickness = new Thickness(1, 1, 1, 1);
                 BorderLevel.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                BorderLevel.CornerRadius = new CornerRadius(albg);
+                BorderLevel.CornerRadius = new CornerRadius(BorderRadius);
             }
             // This is the index of the last of the nine columns, zero-based.
             int LastColumn = 8;

@@ -27,8 +27,8 @@ namespace Horoscope
         /// Lays out one page of the yearly muhurta report. It computes each category's good dates
         /// for Year and lists them under month and category banners across six column grids. It
         /// shades the first category's dates that fall inside a festival-derived range and adds a
-        /// footer note. pmt and pms give the left and top offsets after conversion by amrx and
-        /// amry, pps and p3 become the right and bottom margins, and p2 and p4 the width and
+        /// footer note. pmt and pms give the left and top offsets after conversion by ScaleHorizontal and
+        /// ScaleVertical, pps and p3 become the right and bottom margins, and p2 and p4 the width and
         /// height.
         /// </summary>
         private void BuildMuhurtaGrid3(double pmt, double pps, double pms, 
@@ -46,15 +46,15 @@ namespace Horoscope
 
             StartPage();
             this.BaseOffset = 0;
-            amrt(wdh, hgt);
+            ComputeScale(wdh, hgt);
             
-            double lftTu = amrx(lft);
-            double tpTu = amry(pms);
-            // The font scale is paddingUnit capped at alcl; e.g. paddingUnit 1.4 with alcl 1.2
+            double lftTu = ScaleHorizontal(lft);
+            double tpTu = ScaleVertical(pms);
+            // The font scale is paddingUnit capped at MarginUnit; e.g. paddingUnit 1.4 with MarginUnit 1.2
             // gives 1.2.
             double fsz_cng = this.paddingUnit;
-            if (this.paddingUnit > alcl)
-            { fsz_cng = alcl; }
+            if (this.paddingUnit > MarginUnit)
+            { fsz_cng = MarginUnit; }
 
             #region Change Font Size
             // Chart types 0 and 11 use sizes a step smaller than the other types. With BaseSize
@@ -79,7 +79,7 @@ namespace Horoscope
             #region 1. Create Table, Define Columns and Rows
             Grid tbl = new Grid();            
 
-            tbl.Width = wdh * this.alci;
+            tbl.Width = wdh * this.WidthScale;
             tbl.Height = hgt * this.HeightScale;
 
             ColumnDefinition cd1;
@@ -122,7 +122,7 @@ namespace Horoscope
             rw++;
             // Rows 0 and 1 are fixed-height caption rows that the title spans together. Heights
             // are set by row index, so the order of these additions matters.
-            tbl.RowDefinitions[0].Height = new System.Windows.GridLength(18 * this.alcl);            
+            tbl.RowDefinitions[0].Height = new System.Windows.GridLength(18 * this.MarginUnit);            
             #endregion            
 
             StackPanel H1 = new StackPanel();
@@ -134,10 +134,10 @@ namespace Horoscope
             V1.ColumnDefinitions.Add(new ColumnDefinition());
             
             Viewbox box = new Viewbox();
-            // The right margin takes tp (pps) as given, while left and top go through amrx and
-            // amry.
+            // The right margin takes tp (pps) as given, while left and top go through ScaleHorizontal and
+            // ScaleVertical.
             V1.Margin = new System.Windows.Thickness(lftTu, tpTu, tp, bm);
-            V1.Width = wdh * this.alci;
+            V1.Width = wdh * this.WidthScale;
             V1.Height = hgt * this.HeightScale;
             V1.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(box, 0);
@@ -256,14 +256,14 @@ namespace Horoscope
                     dtDs.StrToDtType(str);
 
                     this.bestTimeIndex = 0;
-                    // akze selects the candidate date that CallFillTime and SetRecForMuArr work
+                    // SelectedDateIndex selects the candidate date that CallFillTime and SetRecForMuArr work
                     // on, so it must be set before both calls.
-                    this.akze = i;
+                    this.SelectedDateIndex = i;
 
-                    this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, 
+                    this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, 
                         out this.timeIndexes);
 
-                    this.recordResult = this.muhurtaProcess.SetRecForMuArr((Byte)2, this.akze, 0);
+                    this.recordResult = this.muhurtaProcess.SetRecForMuArr((Byte)2, this.SelectedDateIndex, 0);
 
                     // Reset for each date, so a date with no usable slot leaves Start and End
                     // empty and is skipped.
@@ -379,7 +379,7 @@ namespace Horoscope
             rd = new RowDefinition();
             tbl.RowDefinitions.Add(rd);
             rw++;
-            tbl.RowDefinitions[1].Height = new System.Windows.GridLength(18 * this.alcl);
+            tbl.RowDefinitions[1].Height = new System.Windows.GridLength(18 * this.MarginUnit);
             if (this.ChartType != 0 && this.ChartType != 11)
             {
                 tx = new TextBlock();
@@ -443,7 +443,7 @@ namespace Horoscope
             rd = new RowDefinition();
             tbl.RowDefinitions.Add(rd);
             rw++;
-            tbl.RowDefinitions[2].Height = new System.Windows.GridLength(16 * this.alcl);
+            tbl.RowDefinitions[2].Height = new System.Windows.GridLength(16 * this.MarginUnit);
             // Latitudes is reused to hold the two column labels, Date and Time, which repeat in
             // each of the six columns.
             this.Latitudes = new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Date"), ref 
@@ -771,9 +771,9 @@ namespace Horoscope
                         tx.FontWeight = FontWeights.Bold;
                         tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        // akst is indexed by month number minus one, so it needs at least twelve
+                        // MonthNames is indexed by month number minus one, so it needs at least twelve
                         // entries for months 1–12.
-                        tx.Text = this.akst[mn-1];
+                        tx.Text = this.MonthNames[mn-1];
                         brdr.Child = tx;
 
                         Grid.SetColumn(brdr, 0);
@@ -1001,7 +1001,7 @@ namespace Horoscope
             tbl.RowDefinitions.Add(rd);
             rw++;
             // rw is 4 here, so the footer row directly follows the body row.
-            tbl.RowDefinitions[rw].Height = new System.Windows.GridLength(16 * this.alcl);
+            tbl.RowDefinitions[rw].Height = new System.Windows.GridLength(16 * this.MarginUnit);
             tx = new TextBlock();
             tx.FontSize = this.SmallFontSize2;
             tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -1023,7 +1023,7 @@ namespace Horoscope
             brdr = new Border();
             brdr = new Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+            brdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -1036,7 +1036,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+            brdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1047,7 +1047,7 @@ namespace Horoscope
 
             brdr = new Border();
             brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-            brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+            brdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1073,10 +1073,10 @@ namespace Horoscope
                 tbl.Children.Add(brdr);
             }
 
-            // Without albc the outer frame is drawn piece by piece: right and left edges from row
-            // 2 down, plus a rule under the footer. With albc the outer Border draws the whole
+            // Without BordersEnabled the outer frame is drawn piece by piece: right and left edges from row
+            // 2 down, plus a rule under the footer. With BordersEnabled the outer Border draws the whole
             // frame with rounded corners instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 brdr = new Border();
                 brdr.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
@@ -1100,7 +1100,7 @@ namespace Horoscope
 
                 brdr = new Border();
                 brdr.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new System.Windows.CornerRadius(albg);
+                brdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 brdr.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -1111,11 +1111,11 @@ namespace Horoscope
             }
 
             Border outer = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 outer.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 outer.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                outer.CornerRadius = new System.Windows.CornerRadius(albg);
+                outer.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             #endregion
 

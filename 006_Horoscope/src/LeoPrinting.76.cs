@@ -259,9 +259,9 @@ namespace Horoscope
                         srno = this.dateTable.Rows[m][0].ToString();
                         dtType.StrToDtType(srno);
                         this.bestTimeIndex = 0;
-                        this.akze = m;
-                        this.timeTable = this.muhurtaProcess.CallFillTime(this.akze, out this.timeBuffer, out this.timeIndexes);
-                        this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.akze, 0);
+                        this.SelectedDateIndex = m;
+                        this.timeTable = this.muhurtaProcess.CallFillTime(this.SelectedDateIndex, out this.timeBuffer, out this.timeIndexes);
+                        this.recordResult = this.muhurtaProcess.SetRecForMuArr(2, this.SelectedDateIndex, 0);
                         flag = false;
                         startTime = "";
                         endTime = "";

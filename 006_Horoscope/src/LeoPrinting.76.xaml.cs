@@ -16,23 +16,23 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
+            ComputeScale(width, height);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
             double scale = paddingUnit;
-            // The scale is capped at alcl so fonts stop growing on large pages, while the column
+            // The scale is capped at MarginUnit so fonts stop growing on large pages, while the column
             // widths still use the full paddingUnit.
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid table = new Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             column.Width = new GridLength(40d * paddingUnit);
@@ -51,7 +51,7 @@ namespace Horoscope
             host.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             host.Margin = new Thickness(offsetX, offsetY, marginRight, marginBottom);
-            host.Width = width * alci;
+            host.Width = width * WidthScale;
             host.Height = height * HeightScale;
             host.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -65,8 +65,8 @@ namespace Horoscope
             TextBlock cell = new TextBlock();
             cell.FontSize = TitleFontSize2;
             cell.FontFamily = Fonts.TextFamily06;
-            cell.FontWeight = amsk(Fonts.TextStyle06);
-            cell.FontStyle = amsj(Fonts.TextStyle06);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             cell.HorizontalAlignment = HorizontalAlignment.Center;
             cell.VerticalAlignment = VerticalAlignment.Center;
@@ -76,42 +76,42 @@ namespace Horoscope
             Grid.SetRowSpan(cell, 2);
             Grid.SetColumn(cell, 0);
             Grid.SetColumnSpan(cell, 3);
-            cell.Text = GlobalState.ExpandTemplateSegments(akum.GetString("NatalOptNm"), ref akum)[9];
+            cell.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("NatalOptNm"), ref LanguageResources)[9];
             table.Children.Add(cell);
-            GrahaRasiNames = GlobalState.ExpandTemplateSegments(akum.GetString("DBGrahaRasi"), ref akum);
+            GrahaRasiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBGrahaRasi"), ref LanguageResources);
             byte[] rasiIndexes = null;
             byte[] phalIndexes = null;
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             lalKitab.CallGrahaRashiPhal(ref rasiIndexes, ref phalIndexes);
-            string[] phalNames = GlobalState.ExpandTemplateSegments(akum.GetString("LKGrahRasiPhalNm"), ref akum);
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tLKGraha&RashiPhal"), ref akum);
+            string[] phalNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LKGrahRasiPhalNm"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tLKGraha&RashiPhal"), ref LanguageResources);
             int phalIndex = 0;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 0);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             cell.Text = Latitudes[0];
             table.Children.Add(cell);
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 1);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             // The header texts are mapped out of order (0, 2, 1) so that each one sits above its
             // column: name, phal text, then rasi.
             cell.Text = Latitudes[2];
@@ -119,14 +119,14 @@ namespace Horoscope
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontFamily = Fonts.TextFamily08;
-            cell.FontWeight = amsk(Fonts.TextStyle08);
-            cell.FontStyle = amsj(Fonts.TextStyle08);
+            cell.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
             cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(cell, rowIndex);
             Grid.SetColumn(cell, 2);
             cell.HorizontalAlignment = HorizontalAlignment.Left;
             cell.VerticalAlignment = VerticalAlignment.Center;
-            cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+            cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
             cell.Text = Latitudes[1];
             table.Children.Add(cell);
             String phalText = "";
@@ -139,27 +139,27 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = LabelFontSize;
                 cell.FontFamily = Fonts.TextFamily03;
-                cell.FontWeight = amsk(Fonts.TextStyle03);
-                cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.Text = PlanetNames2[planet];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.Text = GrahaRasiNames[rasiIndexes[planet]];
                 table.Children.Add(cell);
                 // The phal names are stored as 12 entries per planet, and phalIndexes is 1-based
@@ -169,23 +169,23 @@ namespace Horoscope
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
                 cell.FontFamily = Fonts.TextFamily05;
-                cell.FontWeight = amsk(Fonts.TextStyle05);
-                cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(cell, rowIndex);
                 Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.VerticalAlignment = VerticalAlignment.Center;
-                cell.Margin = new Thickness(albd, 0d, 0d, 0d);
+                cell.Margin = new Thickness(BorderPadLeft, 0d, 0d, 0d);
                 cell.Text = phalText;
                 table.Children.Add(cell);
             }
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1d, 1d, 1d, 1d);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int headerRows = 2;
             // The rules start below the two title rows, and rowIndex + 1 is the total number of
@@ -204,33 +204,33 @@ namespace Horoscope
 
         private void PrintDashaSection(sbyte dashaLevel, byte planet, int period, byte option, double left, double right, double top, double bottom, double width, double height)
         {
-            akyo = new DallaRa.Dashas();
-            akyp = 0;
+            DashaData = new DallaRa.Dashas();
+            DashaMode = 0;
             DallaRa.Dashas.FlagPrint = true;
-            // The first pass runs at the requested dashaLevel using the akyp >= 0 overload and
-            // with printing flagged on. Every later pass switches to level 1 with the akyp == -1
-            // overload and no print flag. The branch for akyp < -1 is never reached from here.
+            // The first pass runs at the requested dashaLevel using the DashaMode >= 0 overload and
+            // with printing flagged on. Every later pass switches to level 1 with the DashaMode == -1
+            // overload and no print flag. The branch for DashaMode < -1 is never reached from here.
             for (int pass = 0; pass <= ChartMonth; pass++)
             {
-                if (akyp >= 0)
+                if (DashaMode >= 0)
                 {
-                    akyo.CallDashaCalc(akyp, dashaLevel, planet, period, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(DashaMode, dashaLevel, planet, period, ref DashaResults, ref DashaCount);
                 }
-                else if (akyp == -1)
+                else if (DashaMode == -1)
                 {
-                    akyo.CallDashaCalc(dashaLevel, planet, period, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(dashaLevel, planet, period, ref DashaResults, ref DashaCount);
                 }
                 else
                 {
-                    akyo.CallDashaCalc(planet, period, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(planet, period, ref DashaResults, ref DashaCount);
                 }
                 dashaLevel = 1;
-                akyp = -1;
+                DashaMode = -1;
                 DallaRa.Dashas.FlagPrint = false;
             }
             // dashaLevel here is the requested level only when ChartMonth is negative; otherwise
             // the loop has set it to 1.
-            alvh(dashaLevel, planet, period, option, left, right, top, bottom, width, height);
+            BuildDashaGrid(dashaLevel, planet, period, option, left, right, top, bottom, width, height);
         }
 
         private void PrintDashaComment2(double left, double right, double top, double bottom, double width, double height)
@@ -239,18 +239,18 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
-            double scale = alci;
-            if (HeightScale > alci)
+            ComputeScale(width, height);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
             {
                 scale = HeightScale;
             }
             // The larger of the two axis scales is averaged with 1, which damps the font change.
             // For example, a scale of 2.0 gives 1.5.
             scale = (scale + 1d) / 2d;
-            SmallFontSize2 = (int)((akua + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             // The comment font is kept between 10 and 26, and the title sizes are set to match
             // only when one of these limits is reached.
             if (SmallFontSize2 < 10)
@@ -266,12 +266,12 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             StackPanel panel = new StackPanel();
-            panel.Width = width * alci;
+            panel.Width = width * WidthScale;
             panel.Height = height * HeightScale;
             panel.Margin = new Thickness(offsetX, offsetY, marginRight, marginBottom);
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.HorizontalAlignment = HorizontalAlignment.Stretch;
-            string comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDashaComment"), ref akum)[0];
+            string comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDashaComment"), ref LanguageResources)[0];
             TextBlock commentBlock = new TextBlock();
             commentBlock.Width = panel.Width;
             commentBlock.Height = panel.Height;
@@ -279,8 +279,8 @@ namespace Horoscope
             commentBlock.TextWrapping = TextWrapping.Wrap;
             commentBlock.FontSize = SmallFontSize2;
             commentBlock.FontFamily = Fonts.TextFamily01;
-            commentBlock.FontWeight = amsk(Fonts.TextStyle01);
-            commentBlock.FontStyle = amsj(Fonts.TextStyle01);
+            commentBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            commentBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
             commentBlock.HorizontalAlignment = HorizontalAlignment.Center;
             commentBlock.VerticalAlignment = VerticalAlignment.Top;
             commentBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -310,7 +310,7 @@ namespace Horoscope
                 return;
             }
             SetupColumnLayout(left, right, top, bottom, width, height);
-            string heading = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDebtsStr"), ref akum)[0];
+            string heading = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDebtsStr"), ref LanguageResources)[0];
             DallaRa.LalKitab lalKitab = new DallaRa.LalKitab();
             ResetMeasure();
             sectionStack = new StackPanel();
@@ -319,8 +319,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Trailing line breaks are removed so the final Split does not produce empty lines
             // that would print as blank lines or force extra page breaks.
             while (heading.EndsWith("\r\n"))
@@ -473,8 +473,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Readings 0 to 8 are printed with section headers numbered from 1, because header
             // index 0 is the table title used by PrintLalKitabTable.
             for (byte reading = 0; reading <= 8; reading++)
@@ -513,8 +513,8 @@ namespace Horoscope
             predictionBlock.Width = contentPanel.Width;
             predictionBlock.TextWrapping = TextWrapping.Wrap;
             predictionBlock.TextAlignment = TextAlignment.Justify;
-            predictionBlock.FontWeight = amsk(Fonts.TextStyle11);
-            predictionBlock.FontStyle = amsj(Fonts.TextStyle11);
+            predictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             // Only the first two readings are printed, and unlike PrintLalKitabReadings this
             // method does not check renderedKeys or edited text.
             for (byte reading = 0; reading <= 1; reading++)

@@ -35,18 +35,18 @@ namespace Horoscope
 
             double RX = PixelsY(pp);
 
-            // The text scale is the smaller of alck and alcl, so the fonts fit the tighter of the
-            // two directions. For example, alck 1.2 and alcl 0.9 give 0.9. Both are read only
+            // The text scale is the smaller of PaddingUnit and MarginUnit, so the fonts fit the tighter of the
+            // two directions. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9. Both are read only
             // after Alignment_Calc(al, ah) has run.
-            double tsc = alck;
-            if (alck > alcl) { tsc = alcl; }
+            double tsc = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { tsc = MarginUnit; }
 
             // The int cast truncates rather than rounds. For example, a base plus Padding of 12 at
             // scale 0.9 gives 10.8, which becomes a size of 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * tsc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * tsc);
-            LabelFontSize = (int)((akub + Padding) * tsc);
-            TitleFontSize2 = (int)((akty + Padding) * tsc);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * tsc);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * tsc);
             CellFontSize = (int)((ValueBaseSize + Padding) * tsc);
 
             CalculationHelpers c = new CalculationHelpers();
@@ -77,20 +77,20 @@ namespace Horoscope
             // extra spaces.
             string[] HdrParts = new string[]
             {
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0], GlobalState.SegmentSeparator,
                 "  ",
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[2], GlobalState.SegmentSeparator,
-                GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[3]
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2], GlobalState.SegmentSeparator,
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3]
             };
             // These are the header texts. The header loop puts Latitudes[i] in column i, and only
             // nine columns are defined below.
-            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(HdrParts), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(HdrParts), ref LanguageResources);
 
             StackPanel TSP = new StackPanel();
             TSP.Orientation = Orientation.Vertical;
@@ -102,7 +102,7 @@ namespace Horoscope
             Viewbox GVB = new Viewbox();
 
             Tbl.Margin = new Thickness(LX, RX, rsc, Wid);
-            Tbl.Width = al * alci;
+            Tbl.Width = al * WidthScale;
             Tbl.Height = ah * HeightScale;
             Tbl.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -114,38 +114,38 @@ namespace Horoscope
             GVB.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             GVB.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
-            img.Width = al * alci;
+            img.Width = al * WidthScale;
             img.Height = ah * HeightScale;
 
             DE = "";
 
-            // Column widths are base units times alck. The nine bases add up to 402, so at alck
+            // Column widths are base units times PaddingUnit. The nine bases add up to 402, so at PaddingUnit
             // 1.0 the columns take 402 pixels.
-            ColumnDefinition olDF = new ColumnDefinition(); olDF.Width = new GridLength(50d * alck);
+            ColumnDefinition olDF = new ColumnDefinition(); olDF.Width = new GridLength(50d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(22d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(22d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(20d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(20d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(70d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(70d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(80d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(80d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * alck);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
             img.ColumnDefinitions.Add(olDF);
 
             byte[] GTara;
@@ -182,7 +182,7 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 twb.Text = Latitudes[i].Trim();
@@ -210,7 +210,7 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 twb.Text = PlanetNames2[i];
@@ -229,12 +229,12 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                // The flag value is used as an index into akps, so akps needs an entry for every
-                // value Retro can hold. The same applies to Combust and akpt in the next cell.
-                twb.Text = akps[(int)DallaRa.GlobalFunction.ActiveSet.Retro[i]];
+                // The flag value is used as an index into RetroNames, so RetroNames needs an entry for every
+                // value Retro can hold. The same applies to Combust and CombustNames in the next cell.
+                twb.Text = RetroNames[(int)DallaRa.GlobalFunction.ActiveSet.Retro[i]];
                 img.Children.Add(twb);
 
                 twb = new TextBlock();
@@ -249,10 +249,10 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                twb.Text = akpt[(int)DallaRa.GlobalFunction.ActiveSet.Combust[i]];
+                twb.Text = CombustNames[(int)DallaRa.GlobalFunction.ActiveSet.Combust[i]];
                 img.Children.Add(twb);
 
                 twb = new TextBlock();
@@ -267,7 +267,7 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 twb.Text = SignNames[Hou[i]];
@@ -305,7 +305,7 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 twb.Text = NakshatraNames3[R60[i]];
@@ -339,7 +339,7 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 // The lord values are used as indexes into PlanetNames2, the same list that labels
@@ -359,7 +359,7 @@ namespace Horoscope
 
                 twb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 twb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                twb.Margin = new Thickness(albd, 0, 0, 0);
+                twb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
 
                 twb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 twb.Text = PlanetNames2[(int)DallaRa.GlobalFunction.ActiveSet.SubLord[i]];
@@ -369,12 +369,12 @@ namespace Horoscope
 
             Border bdr1 = new Border();
 
-            // When albc is false, the Border keeps its default zero thickness and draws no frame.
-            if (albc)
+            // When BordersEnabled is false, the Border keeps its default zero thickness and draws no frame.
+            if (BordersEnabled)
             {
                 bdr1.BorderThickness = new Thickness(1, 1, 1, 1);
                 bdr1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bdr1.CornerRadius = new CornerRadius(albg);
+                bdr1.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // The rules are added only after all rows exist, so Ara is final here. Ara + 1 is the

@@ -27,54 +27,54 @@ namespace Horoscope
             Double dLeft = PageSafe(TempLeft);
             Double dTop = PageTopSafe(FromY);
 
-            // Fonts scale by the smaller of alck and alcl so text fits in both directions. Column
-            // widths below use alck alone.
-            double iSizeFactor = alck;
-            if (alck > alcl) iSizeFactor = alcl;
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit so text fits in both directions. Column
+            // widths below use PaddingUnit alone.
+            double iSizeFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit) iSizeFactor = MarginUnit;
 
             //Font Size 
             SmallFontSize2 = (Int32)((BaseSize + Padding) * iSizeFactor);
             // The cast to Int32 truncates. For example, (10 + 2) * 0.7 = 8.4 gives size 8.
             HeaderFontSize = (Int32)((HeaderFontBase + Padding) * iSizeFactor);
-            LabelFontSize = (Int32)((akub + Padding) * iSizeFactor);
-            TitleFontSize2 = (Int32)((akty + Padding) * iSizeFactor);
+            LabelFontSize = (Int32)((LabelBaseSize + Padding) * iSizeFactor);
+            TitleFontSize2 = (Int32)((TitleBaseSize + Padding) * iSizeFactor);
             CellFontSize = (Int32)((ValueBaseSize + Padding) * iSizeFactor);
 
             string strMartha = "";
 
             Grid PageGrid = new Grid();
-            PageGrid.Width = inPageWidth * alci;
+            PageGrid.Width = inPageWidth * WidthScale;
             PageGrid.Height = inPageHeight * HeightScale;
 
 
             // The columns are planet name, retro, sign, degree, navamsa, nakshatra and combust.
-            // Together the widths are 330 units times alck.
+            // Together the widths are 330 units times PaddingUnit.
             ColumnDefinition column0 = new ColumnDefinition();
-            column0.Width = new GridLength(45 * alck);
+            column0.Width = new GridLength(45 * PaddingUnit);
             PageGrid.ColumnDefinitions.Add(column0);
 
             ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(20 * alck);
+            column1.Width = new GridLength(20 * PaddingUnit);
             PageGrid.ColumnDefinitions.Add(column1);
 
             ColumnDefinition column2 = new ColumnDefinition();
-            column2.Width = new GridLength(70 * alck);
+            column2.Width = new GridLength(70 * PaddingUnit);
             PageGrid.ColumnDefinitions.Add(column2);
 
             ColumnDefinition column3 = new ColumnDefinition();
-            column3.Width = new GridLength(60 * alck);
+            column3.Width = new GridLength(60 * PaddingUnit);
             PageGrid.ColumnDefinitions.Add(column3);
 
             ColumnDefinition column4 = new ColumnDefinition();
-            column4.Width = new GridLength(40 * alck);
+            column4.Width = new GridLength(40 * PaddingUnit);
             PageGrid.ColumnDefinitions.Add(column4);
 
             ColumnDefinition column5 = new ColumnDefinition();
-            column5.Width = new GridLength(75 * alck);
+            column5.Width = new GridLength(75 * PaddingUnit);
             PageGrid.ColumnDefinitions.Add(column5);
 
             ColumnDefinition column6 = new ColumnDefinition();
-            column6.Width = new GridLength(20 * alck);
+            column6.Width = new GridLength(20 * PaddingUnit);
             PageGrid.ColumnDefinitions.Add(column6);
 
             //Planet Header
@@ -89,13 +89,13 @@ namespace Horoscope
             // Only the left and top go through PageSafe and PageTopSafe. ToX and ToY are used
             // unchanged as the right and bottom margins.
             BoxGrid.Margin = new Thickness(dLeft, dTop, TempRight, TempToY);
-            BoxGrid.Width = inPageWidth * alci;
+            BoxGrid.Width = inPageWidth * WidthScale;
             BoxGrid.Height = inPageHeight * HeightScale;
             BoxGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             Grid.SetRow(BoxPlanetData, 0);
             Grid.SetColumn(BoxPlanetData, 0);
-            BoxPlanetData.Width = inPageWidth * alci;
+            BoxPlanetData.Width = inPageWidth * WidthScale;
             BoxPlanetData.Height = inPageHeight * HeightScale;
             BoxPlanetData.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill scales the grid to the box on each axis independently, so the table's aspect
@@ -124,12 +124,12 @@ namespace Horoscope
             Grid.SetColumnSpan(PHBlock, 7);
             // The template must expand to at least 11 segments, because segment 10 is the title.
             // Fewer segments throws IndexOutOfRangeException.
-            PHBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[10];
+            PHBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[10];
 
             PageGrid.Children.Add(PHBlock);
             //Planet Header
-            MonthTitle = GlobalState.ExpandTemplateSegments(akum.GetString("AstroMunthaNm"), ref akum)[0];
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnVPlanetDegreeStr"), ref akum);
+            MonthTitle = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroMunthaNm"), ref LanguageResources)[0];
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnVPlanetDegreeStr"), ref LanguageResources);
             string[] arrPDHeader = new string[7];
             Array.Copy(Latitudes, arrPDHeader, 7);
             // The first seven segments are copied and then reversed, so segment 6 heads column 0
@@ -150,8 +150,8 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                // Every cell is indented by albd from the left of its column.
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                // Every cell is indented by BorderPadLeft from the left of its column.
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, i);
@@ -209,14 +209,14 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 6);
-                // The combust value for this planet is used as an index into akpt, so it must be
+                // The combust value for this planet is used as an index into CombustNames, so it must be
                 // within that array. It is read from MaleSet directly, although ActiveSet is
                 // VarshPhalSet at this point.
-                PHBlock.Text = akpt[DallaRa.GlobalFunction.MaleSet.Combust[p]];
+                PHBlock.Text = CombustNames[DallaRa.GlobalFunction.MaleSet.Combust[p]];
                 PageGrid.Children.Add(PHBlock);
 
                 PHBlock = new TextBlock();
@@ -226,7 +226,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 5);
@@ -242,7 +242,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 4);
@@ -259,7 +259,7 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 3);
@@ -273,13 +273,13 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 2);
-                // The sign label is looked up in akpr by the zodiac byte, so it must be a valid
-                // akpr index.
-                PHBlock.Text = akpr[abyZodiacsMale[p]];
+                // The sign label is looked up in RasiNames by the zodiac byte, so it must be a valid
+                // RasiNames index.
+                PHBlock.Text = RasiNames[abyZodiacsMale[p]];
                 PageGrid.Children.Add(PHBlock);
                 //Retro
                 PHBlock = new TextBlock();
@@ -289,12 +289,12 @@ namespace Horoscope
                 PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 Grid.SetRow(PHBlock, iRow);
                 Grid.SetColumn(PHBlock, 1);
-                // The retro mark comes from MaleSet.Retro used as an index into akps.
-                PHBlock.Text = akps[DallaRa.GlobalFunction.MaleSet.Retro[p]];
+                // The retro mark comes from MaleSet.Retro used as an index into RetroNames.
+                PHBlock.Text = RetroNames[DallaRa.GlobalFunction.MaleSet.Retro[p]];
                 PageGrid.Children.Add(PHBlock);
 
                 //Planet Name
@@ -310,7 +310,7 @@ namespace Horoscope
                 Grid.SetColumn(PHBlock, 0);
                 PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+                PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 PHBlock.Text = PlanetNames2[p];
                 PageGrid.Children.Add(PHBlock);
             }
@@ -326,11 +326,11 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 6);
-            PHBlock.Text = akpt[DallaRa.GlobalFunction.MaleSet.Combust[10]];
+            PHBlock.Text = CombustNames[DallaRa.GlobalFunction.MaleSet.Combust[10]];
             PageGrid.Children.Add(PHBlock);
 
             PHBlock = new TextBlock();
@@ -340,7 +340,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 5);
@@ -354,7 +354,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 4);
@@ -369,7 +369,7 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 3);
@@ -383,11 +383,11 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 2);
-            PHBlock.Text = akpr[abyZodiacsMale[10]];
+            PHBlock.Text = RasiNames[abyZodiacsMale[10]];
             PageGrid.Children.Add(PHBlock);
             //Retro
 
@@ -398,11 +398,11 @@ namespace Horoscope
             PHBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             PHBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             Grid.SetRow(PHBlock, iRow);
             Grid.SetColumn(PHBlock, 1);
-            PHBlock.Text = akps[DallaRa.GlobalFunction.MaleSet.Retro[10]];
+            PHBlock.Text = RetroNames[DallaRa.GlobalFunction.MaleSet.Retro[10]];
             PageGrid.Children.Add(PHBlock);
 
             //Planet Name
@@ -416,18 +416,18 @@ namespace Horoscope
             Grid.SetColumn(PHBlock, 0);
             PHBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             PHBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            PHBlock.Margin = new Thickness(albd, 0, 0, 0);
+            PHBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             PHBlock.Text = MonthTitle;
             PageGrid.Children.Add(PHBlock);
 
             Border gridBorder = new Border();
-            // Without albc the Border stays unframed but still wraps the grid, so the visual tree
+            // Without BordersEnabled the Border stays unframed but still wraps the grid, so the visual tree
             // has the same shape either way.
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 gridBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 gridBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                gridBorder.CornerRadius = new CornerRadius(albg);
+                gridBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // These values match the layout. Row 2 is the header and row 3 the first planet row.

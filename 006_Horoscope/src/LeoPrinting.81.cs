@@ -16,53 +16,53 @@ namespace Horoscope
 
             // relative size factor: use this to multiply all positioning double values
             BaseOffset = 0;
-            amrt(w, h);
+            ComputeScale(w, h);
 
             // compute margins
-            double rLeft = amrx(Left);
-            double rTop = amry(top);
+            double rLeft = ScaleHorizontal(Left);
+            double rTop = ScaleVertical(top);
 
-            // Fonts scale by the smaller of alck and alcl, so text cannot grow past the tighter of
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text cannot grow past the tighter of
             // the two factors.
-            double fsFF = alck;
-            if (alck > alcl) fsFF = alcl;
+            double fsFF = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fsFF = MarginUnit;
 
             // The int cast truncates rather than rounds. For example, (10 + 2) * 0.8 = 9.6 becomes
             // 9. These sizes are instance fields, so each call overwrites what an earlier layout
             // set.
             SmallFontSize2 = (int)((BaseSize + Padding) * fsFF);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fsFF);
-            LabelFontSize = (int)((akub + Padding) * fsFF);
-            TitleFontSize2 = (int)((akty + Padding) * fsFF);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fsFF);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fsFF);
             CellFontSize = (int)((ValueBaseSize + Padding) * fsFF);
 
             // Segments 5 to 10 of the expanded "PrnAstroGraph" resource are the six band labels,
             // and their order must match the order of the ranges array below. The template must
             // expand to at least 11 segments, or indexing throws. The resource is expanded once
             // for each label.
-            this.HeaderTexts = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[5], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[6], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[9], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[10]};
+            this.HeaderTexts = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[6], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[9], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[10]};
             // The band bounds are fixed strings and are not localized. Index i here pairs with
             // HeaderTexts[i].
             string[] ranges = new string[] { "0-20", "20-35", "35-50", "50-65", "65-80", "80-100"};
 
             // create grid
             Grid tableGrid = new Grid();
-            tableGrid.Width = w * alci;
+            tableGrid.Width = w * WidthScale;
             tableGrid.Height = h * HeightScale;
 
             ColumnDefinition c = new ColumnDefinition();
-            // Each of the four columns is 100 * alck wide, so the total column width follows alck
+            // Each of the four columns is 100 * PaddingUnit wide, so the total column width follows PaddingUnit
             // and not w. The Viewbox below stretches the result into the outer area anyway.
-            c.Width = new System.Windows.GridLength(100 * alck, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-            c.Width = new System.Windows.GridLength(100 * alck, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-            c.Width = new System.Windows.GridLength(100 * alck, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-            c.Width = new System.Windows.GridLength(100 * alck, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
 
             int ri = -1;
@@ -77,9 +77,9 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
 
-            // Only left and top go through amrx and amry. Right and bottom are used as passed in.
+            // Only left and top go through ScaleHorizontal and ScaleVertical. Right and bottom are used as passed in.
             outerGrid.Margin = new System.Windows.Thickness(rLeft, rTop, Right, Bottom);
-            outerGrid.Width = w * alci;
+            outerGrid.Width = w * WidthScale;
             outerGrid.Height = h * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -100,11 +100,11 @@ namespace Horoscope
             TextBlock tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 0);
@@ -114,11 +114,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 1);
@@ -133,11 +133,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 0);
@@ -147,11 +147,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 1);
@@ -166,11 +166,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 0);
@@ -180,11 +180,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 1);
@@ -200,11 +200,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 2);
@@ -214,11 +214,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 3);
@@ -229,11 +229,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 2);
@@ -243,11 +243,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 3);
@@ -258,11 +258,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = CellFontSize;
             tb.FontFamily = Fonts.TextFamily25;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 2);
@@ -276,11 +276,11 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily05;
-            tb.FontWeight = amsk(Fonts.TextStyle05);
-            tb.FontStyle = amsj(Fonts.TextStyle05);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 3);
@@ -290,13 +290,13 @@ namespace Horoscope
             // border
             Border border = new Border();
 
-            // Without albc the Border still wraps the table but draws no line and has no rounded
+            // Without BordersEnabled the Border still wraps the table but draws no line and has no rounded
             // corners.
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             int lastColumn = 3;
@@ -321,34 +321,34 @@ namespace Horoscope
 
             // relative size factor: use this to multiply all positioning double values
             BaseOffset = 0;
-            amrt(w, h);
+            ComputeScale(w, h);
 
             // compute margins
-            double rLeft = amrx(Left);
-            double rTop = amry(top);
+            double rLeft = ScaleHorizontal(Left);
+            double rTop = ScaleVertical(top);
 
-            // Fonts scale by the smaller of alck and alcl, so text cannot grow past the tighter of
+            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text cannot grow past the tighter of
             // the two factors.
-            double fsFF = alck;
-            if (alck > alcl) fsFF = alcl;
+            double fsFF = PaddingUnit;
+            if (PaddingUnit > MarginUnit) fsFF = MarginUnit;
 
             // The int cast truncates rather than rounds. These sizes are shared instance fields,
             // so this layout overwrites values the first layout may have set.
-            SmallFontSize2 = (int)((akty + Padding) * fsFF);
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * fsFF);
             TitleFontSize = (int)((HeaderFontBase + Padding) * fsFF);
-            TitleFontSize2 = (int)((akty + Padding) * fsFF);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fsFF);
 
             // Segments 5 to 10 of the expanded "PrnAstroGraph" resource are the six band labels,
             // and their order must match the order of the ranges array below. The template must
             // expand to at least 11 segments, or indexing throws.
-            this.HeaderTexts = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[5], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[6], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[7], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[9], GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[10]};
+            this.HeaderTexts = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[5], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[6], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[7], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[9], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[10]};
             // The band bounds are fixed strings and are not localized. Index i here pairs with
             // HeaderTexts[i].
             string[] ranges = new string[] { "0-20", "20-35", "35-50", "50-65", "65-80", "80-100"};
 
             // create grid
             Grid tableGrid = new Grid();
-            tableGrid.Width = w * alci;
+            tableGrid.Width = w * WidthScale;
             tableGrid.Height = h * HeightScale;
 
             // The four widths 100 + 125 + 100 + 125 sum to 450, so the columns together take
@@ -380,9 +380,9 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
 
-            // Only left and top go through amrx and amry. Right and bottom are used as passed in.
+            // Only left and top go through ScaleHorizontal and ScaleVertical. Right and bottom are used as passed in.
             outerGrid.Margin = new System.Windows.Thickness(rLeft, rTop, Right, Bottom);
-            outerGrid.Width = w * alci;
+            outerGrid.Width = w * WidthScale;
             outerGrid.Height = h * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -404,7 +404,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 0);
@@ -416,7 +416,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 1);
@@ -433,7 +433,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 0);
@@ -445,7 +445,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 1);
@@ -462,7 +462,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 0);
@@ -474,7 +474,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 1);
@@ -491,7 +491,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 2);
@@ -503,7 +503,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 3);
@@ -516,7 +516,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 2);
@@ -528,7 +528,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 3);
@@ -541,7 +541,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 2);
@@ -556,7 +556,7 @@ namespace Horoscope
             tb.FontFamily = Fonts.TextFamily11;
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            tb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            tb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             tb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
             Grid.SetRow(tb, ri);
             Grid.SetColumn(tb, 3);
@@ -566,13 +566,13 @@ namespace Horoscope
             // border
             Border border = new Border();
 
-            // Without albc the Border still wraps the table but draws no line and has no rounded
+            // Without BordersEnabled the Border still wraps the table but draws no line and has no rounded
             // corners.
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             int lastColumn = 3;

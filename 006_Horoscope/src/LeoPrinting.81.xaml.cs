@@ -26,51 +26,51 @@ namespace Horoscope
       this.SetWH(_width, _height);
       double num4 = (double) this.GetX(num1);
       double num5 = (double) this.GetY(mright);
-      // The font scale is the smaller of alck and alcl, so text never exceeds either factor.
-      // Column widths below use alck alone, so text and columns can scale by different amounts.
-      double num6 = this.alck;
-      if (this.alck > this.alcl)
-        num6 = this.alcl;
+      // The font scale is the smaller of PaddingUnit and MarginUnit, so text never exceeds either factor.
+      // Column widths below use PaddingUnit alone, so text and columns can scale by different amounts.
+      double num6 = this.PaddingUnit;
+      if (this.PaddingUnit > this.MarginUnit)
+        num6 = this.MarginUnit;
       // Each size is (base + Padding) times the scale, truncated to a whole number. With base 12,
       // Padding 2 and scale 0.8 that gives 11.2, set as 11.
       this.SmallFontSize2 = (int) ((double) (this.BaseSize + this.Padding) * num6);
       this.HeaderFontSize = (int) ((double) (this.HeaderFontBase + this.Padding) * num6);
-      this.LabelFontSize = (int) ((double) (this.akub + this.Padding) * num6);
-      this.TitleFontSize2 = (int) ((double) (this.akty + this.Padding) * num6);
+      this.LabelFontSize = (int) ((double) (this.LabelBaseSize + this.Padding) * num6);
+      this.TitleFontSize2 = (int) ((double) (this.TitleBaseSize + this.Padding) * num6);
       this.CellFontSize = (int) ((double) (this.ValueBaseSize + this.Padding) * num6);
       string str = "";
       Grid grid1 = new Grid();
-      // The table grid, the Viewbox and the outer grid all get the same width * alci by height *
+      // The table grid, the Viewbox and the outer grid all get the same width * WidthScale by height *
       // HeightScale box.
-      grid1.Width = _width * this.alci;
+      grid1.Width = _width * this.WidthScale;
       grid1.Height = _height * this.HeightScale;
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(45.0 * this.alck)
+        Width = new GridLength(45.0 * this.PaddingUnit)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(20.0 * this.alck)
+        Width = new GridLength(20.0 * this.PaddingUnit)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(70.0 * this.alck)
+        Width = new GridLength(70.0 * this.PaddingUnit)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(60.0 * this.alck)
+        Width = new GridLength(60.0 * this.PaddingUnit)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(40.0 * this.alck)
+        Width = new GridLength(40.0 * this.PaddingUnit)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(75.0 * this.alck)
+        Width = new GridLength(75.0 * this.PaddingUnit)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(20.0 * this.alck)
+        Width = new GridLength(20.0 * this.PaddingUnit)
       });
       // Starting at -1 means each add-then-increment leaves newRow on the index of the row just
       // added. The title takes rows 0 and 1, the headers row 2, the ten planets rows 3 to 12, and
@@ -84,12 +84,12 @@ namespace Horoscope
       grid2.ColumnDefinitions.Add(new ColumnDefinition());
       Viewbox viewbox = new Viewbox();
       grid2.Margin = new Thickness(num4, num5, num2, num3);
-      grid2.Width = _width * this.alci;
+      grid2.Width = _width * this.WidthScale;
       grid2.Height = _height * this.HeightScale;
       grid2.HorizontalAlignment = HorizontalAlignment.Stretch;
       Grid.SetRow((UIElement) viewbox, 0);
       Grid.SetColumn((UIElement) viewbox, 0);
-      viewbox.Width = _width * this.alci;
+      viewbox.Width = _width * this.WidthScale;
       viewbox.Height = _height * this.HeightScale;
       viewbox.HorizontalAlignment = HorizontalAlignment.Left;
       // Fill stretches the framed table to exactly that box, so its aspect ratio can change.
@@ -112,11 +112,11 @@ namespace Horoscope
       Grid.SetColumnSpan((UIElement) child1, 7);
       // Entry 9 of this resource is the table title. It spans both title rows and all seven
       // columns.
-      child1.Text = ChartData.SplitResourceText(this.akum.GetString("PrnPlanetDegStr"), ref this.akum)[9];
+      child1.Text = ChartData.SplitResourceText(this.LanguageResources.GetString("PrnPlanetDegStr"), ref this.LanguageResources)[9];
       grid1.Children.Add((UIElement) child1);
       // MonthTitle is kept on the instance and becomes the label of the last row.
-      this.MonthTitle = ChartData.SplitResourceText(this.akum.GetString("AstroMunthaNm"), ref this.akum)[0];
-      this.Latitudes = ChartData.SplitResourceText(this.akum.GetString("PrnVPlanetDegreeStr"), ref this.akum);
+      this.MonthTitle = ChartData.SplitResourceText(this.LanguageResources.GetString("AstroMunthaNm"), ref this.LanguageResources)[0];
+      this.Latitudes = ChartData.SplitResourceText(this.LanguageResources.GetString("PrnVPlanetDegreeStr"), ref this.LanguageResources);
       string[] strArray1 = new string[7];
       // Entries 6 to 12 of the split list give one header per column. The list needs at least 13
       // entries or Array.Copy throws.
@@ -132,7 +132,7 @@ namespace Horoscope
         child2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle08);
         child2.HorizontalAlignment = HorizontalAlignment.Left;
         child2.VerticalAlignment = VerticalAlignment.Center;
-        child2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         child2.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.HeaderColor);
         Grid.SetRow((UIElement) child2, newRow);
         Grid.SetColumn((UIElement) child2, index);
@@ -181,7 +181,7 @@ namespace Horoscope
         child2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle03);
         child2.HorizontalAlignment = HorizontalAlignment.Left;
         child2.VerticalAlignment = VerticalAlignment.Center;
-        child2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         child2.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.DegreeColor);
         Grid.SetRow((UIElement) child2, newRow);
         Grid.SetColumn((UIElement) child2, 0);
@@ -194,11 +194,11 @@ namespace Horoscope
         textBlock1.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         textBlock1.HorizontalAlignment = HorizontalAlignment.Left;
         textBlock1.VerticalAlignment = VerticalAlignment.Center;
-        textBlock1.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        textBlock1.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         textBlock1.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) textBlock1, newRow);
         Grid.SetColumn((UIElement) textBlock1, 1);
-        textBlock1.Text = this.akps[(int) GlobalFunction.VarshPhalSet.Retro[index]];
+        textBlock1.Text = this.RetroNames[(int) GlobalFunction.VarshPhalSet.Retro[index]];
         grid1.Children.Add((UIElement) textBlock1);
         TextBlock textBlock2 = new TextBlock();
         textBlock2.FontSize = (double) this.SmallFontSize2;
@@ -207,11 +207,11 @@ namespace Horoscope
         textBlock2.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         textBlock2.HorizontalAlignment = HorizontalAlignment.Left;
         textBlock2.VerticalAlignment = VerticalAlignment.Center;
-        textBlock2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        textBlock2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         textBlock2.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) textBlock2, newRow);
         Grid.SetColumn((UIElement) textBlock2, 2);
-        textBlock2.Text = this.akpr[(int) p6[index]];
+        textBlock2.Text = this.RasiNames[(int) p6[index]];
         grid1.Children.Add((UIElement) textBlock2);
         // Each call overwrites str, so its starting empty string is never displayed.
         calculationHelpers.FormatHourMinuteSecondRound(td3[index], out str);
@@ -222,7 +222,7 @@ namespace Horoscope
         child3.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child3.HorizontalAlignment = HorizontalAlignment.Left;
         child3.VerticalAlignment = VerticalAlignment.Center;
-        child3.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child3.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         child3.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child3, newRow);
         Grid.SetColumn((UIElement) child3, 3);
@@ -235,7 +235,7 @@ namespace Horoscope
         child4.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child4.HorizontalAlignment = HorizontalAlignment.Left;
         child4.VerticalAlignment = VerticalAlignment.Center;
-        child4.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child4.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         child4.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child4, newRow);
         Grid.SetColumn((UIElement) child4, 4);
@@ -248,7 +248,7 @@ namespace Horoscope
         child5.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child5.HorizontalAlignment = HorizontalAlignment.Left;
         child5.VerticalAlignment = VerticalAlignment.Center;
-        child5.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child5.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         child5.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child5, newRow);
         Grid.SetColumn((UIElement) child5, 5);
@@ -261,11 +261,11 @@ namespace Horoscope
         child6.FontStyle = this.GetFontStyleFromStringFS(this.Fonts.TextStyle05);
         child6.HorizontalAlignment = HorizontalAlignment.Left;
         child6.VerticalAlignment = VerticalAlignment.Center;
-        child6.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+        child6.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
         child6.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
         Grid.SetRow((UIElement) child6, newRow);
         Grid.SetColumn((UIElement) child6, 6);
-        child6.Text = this.akpt[(int) GlobalFunction.VarshPhalSet.Combust[index]];
+        child6.Text = this.CombustNames[(int) GlobalFunction.VarshPhalSet.Combust[index]];
         grid1.Children.Add((UIElement) child6);
       }
       grid1.RowDefinitions.Add(new RowDefinition());
@@ -280,7 +280,7 @@ namespace Horoscope
       Grid.SetColumn((UIElement) child7, 0);
       child7.HorizontalAlignment = HorizontalAlignment.Left;
       child7.VerticalAlignment = VerticalAlignment.Center;
-      child7.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+      child7.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
       child7.Text = this.MonthTitle;
       grid1.Children.Add((UIElement) child7);
       TextBlock child8 = new TextBlock();
@@ -293,9 +293,9 @@ namespace Horoscope
       Grid.SetColumn((UIElement) child8, 1);
       child8.HorizontalAlignment = HorizontalAlignment.Left;
       child8.VerticalAlignment = VerticalAlignment.Center;
-      child8.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+      child8.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
       // The last row always shows the first retrograde label instead of looking one up by index.
-      child8.Text = this.akps[0];
+      child8.Text = this.RetroNames[0];
       grid1.Children.Add((UIElement) child8);
       TextBlock child9 = new TextBlock();
       child9.Foreground = (Brush) new SolidColorBrush(ChartData.ChartColors.TextColor);
@@ -307,9 +307,9 @@ namespace Horoscope
       Grid.SetColumn((UIElement) child9, 2);
       child9.HorizontalAlignment = HorizontalAlignment.Left;
       child9.VerticalAlignment = VerticalAlignment.Center;
-      child9.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+      child9.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
       // This fills the same columns as a planet row, read at index 10.
-      child9.Text = this.akpr[(int) p6[10]];
+      child9.Text = this.RasiNames[(int) p6[10]];
       grid1.Children.Add((UIElement) child9);
       calculationHelpers.FormatHourMinuteSecondRound(td3[10], out str);
       TextBlock child10 = new TextBlock();
@@ -322,7 +322,7 @@ namespace Horoscope
       Grid.SetColumn((UIElement) child10, 3);
       child10.HorizontalAlignment = HorizontalAlignment.Left;
       child10.VerticalAlignment = VerticalAlignment.Center;
-      child10.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+      child10.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
       child10.Text = str;
       grid1.Children.Add((UIElement) child10);
       TextBlock child11 = new TextBlock();
@@ -335,7 +335,7 @@ namespace Horoscope
       Grid.SetColumn((UIElement) child11, 4);
       child11.HorizontalAlignment = HorizontalAlignment.Left;
       child11.VerticalAlignment = VerticalAlignment.Center;
-      child11.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+      child11.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
       child11.Text = p10[10].ToString();
       grid1.Children.Add((UIElement) child11);
       TextBlock child12 = new TextBlock();
@@ -348,7 +348,7 @@ namespace Horoscope
       Grid.SetColumn((UIElement) child12, 5);
       child12.HorizontalAlignment = HorizontalAlignment.Left;
       child12.VerticalAlignment = VerticalAlignment.Center;
-      child12.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+      child12.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
       child12.Text = this.NakshatraNames3[(int) p7[10]];
       grid1.Children.Add((UIElement) child12);
       TextBlock child13 = new TextBlock();
@@ -361,17 +361,17 @@ namespace Horoscope
       Grid.SetColumn((UIElement) child13, 6);
       child13.HorizontalAlignment = HorizontalAlignment.Left;
       child13.VerticalAlignment = VerticalAlignment.Center;
-      child13.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
-      child13.Text = this.akpt[(int) GlobalFunction.VarshPhalSet.Combust[10]];
+      child13.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
+      child13.Text = this.CombustNames[(int) GlobalFunction.VarshPhalSet.Combust[10]];
       grid1.Children.Add((UIElement) child13);
       Border border = new Border();
       // When the flag is off, the Border still wraps the grid but draws nothing, so the element
       // tree has the same shape either way.
-      if (albc)
+      if (BordersEnabled)
       {
         border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
         border.BorderBrush = (Brush) new SolidColorBrush(ChartData.ChartColors.BorderColor);
-        border.CornerRadius = new CornerRadius(albg);
+        border.CornerRadius = new CornerRadius(BorderRadius);
       }
       // Seven columns have six dividers between them. length + 1 is the column count passed to the
       // row rules.

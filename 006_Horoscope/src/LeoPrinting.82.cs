@@ -25,27 +25,27 @@ namespace Horoscope
     {
         private void DrawModelHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            // BaseOffset is reset before amrt so the margins computed below do not carry an offset
+            // BaseOffset is reset before ComputeScale so the margins computed below do not carry an offset
             // left by an earlier block.
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
-            // The smaller of alck and alcl is used so fonts fit both the width and the height of
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
+            // The smaller of PaddingUnit and MarginUnit is used so fonts fit both the width and the height of
             // the block.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            SmallFontSize2 = (int)((akty + Padding) * scale);
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             // The formatter is created and dropped at once; only side effects of its constructor
             // could matter here.
             new DegreeFormatter();
             Grid tpgridbig = new Grid();
-            tpgridbig.Width = width * alci;
+            tpgridbig.Width = width * WidthScale;
             tpgridbig.Height = height * HeightScale;
             tpgridbig.ColumnDefinitions.Add(new ColumnDefinition());
             tpgridbig.RowDefinitions.Add(new RowDefinition());
@@ -56,7 +56,7 @@ namespace Horoscope
             gridBig.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox tpview1 = new Viewbox();
             gridBig.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            gridBig.Width = width * alci;
+            gridBig.Width = width * WidthScale;
             gridBig.Height = height * HeightScale;
             gridBig.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(tpview1, 0);
@@ -65,10 +65,10 @@ namespace Horoscope
             tpview1.Stretch = System.Windows.Media.Stretch.Uniform;
             dynamicTodayLabel = new System.Windows.Controls.TextBlock();
             // Chart types 0 and 11 use SmallFontSize2; all other types use a font 4 points below
-            // akty, scaled the same way.
+            // TitleBaseSize, scaled the same way.
             if (ChartType != 0 && ChartType != 11)
             {
-                dynamicTodayLabel.FontSize = (akty - 4) * scale;
+                dynamicTodayLabel.FontSize = (TitleBaseSize - 4) * scale;
             }
             else
             {
@@ -97,7 +97,7 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             if (ChartType != 0 && ChartType != 11)
             {
-                dynamicTodayLabel.FontSize = (akty - 4) * scale;
+                dynamicTodayLabel.FontSize = (TitleBaseSize - 4) * scale;
             }
             else
             {
@@ -117,7 +117,7 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             if (ChartType != 0 && ChartType != 11)
             {
-                dynamicTodayLabel.FontSize = (akty - 4) * scale;
+                dynamicTodayLabel.FontSize = (TitleBaseSize - 4) * scale;
             }
             else
             {
@@ -142,37 +142,37 @@ namespace Horoscope
         private void DrawNameBlock(double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            // SmallFontSize2 is based on BaseSize here but on akty in the header, so the symbol
+            // SmallFontSize2 is based on BaseSize here but on TitleBaseSize in the header, so the symbol
             // row has a different size from the header text.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
             StackPanel st = new StackPanel();
-            st.Width = width * alci;
+            st.Width = width * WidthScale;
             st.Height = height * HeightScale;
             st.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             Border outerBorder = new Border();
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
-            outerBorder.Width = width * alci;
+            outerBorder.Width = width * WidthScale;
             outerBorder.Height = height * HeightScale;
             Border innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
-            // The inner frame is 10 units smaller than the outer one on each axis, scaled by alck
-            // across and alcl down, which leaves about 5 units of gap on each side.
-            innerBorder.Width = width * alci - 10 * alck;
-            innerBorder.Height = height * HeightScale - 10 * alcl;
+            // The inner frame is 10 units smaller than the outer one on each axis, scaled by PaddingUnit
+            // across and MarginUnit down, which leaves about 5 units of gap on each side.
+            innerBorder.Width = width * WidthScale - 10 * PaddingUnit;
+            innerBorder.Height = height * HeightScale - 10 * MarginUnit;
             outerBorder.Child = innerBorder;
             StackPanel st1 = new StackPanel();
-            st1.Width = width * alci;
+            st1.Width = width * WidthScale;
             st1.Height = height * HeightScale;
             st1.VerticalAlignment = VerticalAlignment.Top;
             StackPanel sa = new StackPanel();
@@ -182,8 +182,8 @@ namespace Horoscope
             Grid dynamicTodayLabel1 = new Grid();
             // The four-row grid matches the inner frame, so the title, the first name, the symbol
             // and the second name each take a quarter of its height.
-            dynamicTodayLabel1.Width = width * alci - 10 * alck;
-            dynamicTodayLabel1.Height = height * HeightScale - 10 * alcl;
+            dynamicTodayLabel1.Width = width * WidthScale - 10 * PaddingUnit;
+            dynamicTodayLabel1.Height = height * HeightScale - 10 * MarginUnit;
             dynamicTodayLabel1.ColumnDefinitions.Add(new ColumnDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
@@ -195,12 +195,12 @@ namespace Horoscope
             TextBlock dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily06;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             // The title joins segment 9 of the print header with segment 1 of the package name;
             // fewer segments in either resource string makes the index throw.
-            dynamicTodayLabel.Text = ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[9].Trim() + " " + ChartData.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[1].Trim();
+            dynamicTodayLabel.Text = ChartData.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[9].Trim() + " " + ChartData.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[1].Trim();
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.PrimaryBrushColor);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
@@ -217,8 +217,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             // The names are read from the global male and female sets, not passed in, so they must
             // be filled before a page is drawn.
@@ -260,8 +260,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.FemaleSet.Name;
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
@@ -279,39 +279,39 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// This matches DrawNameBlock except that it uses amrv, amrz and amsa for scale and
+        /// This matches DrawNameBlock except that it uses ComputeScale, ScaleHorizontal and ScaleVertical for scale and
         /// margins, and its grid has no yellow background.
         /// </summary>
         private void DrawNameBlockPlain(double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            amrv(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
-            double marginLeft = amrz(left);
-            double marginTop = amsa(top);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
             StackPanel st = new StackPanel();
-            st.Width = width * alci;
+            st.Width = width * WidthScale;
             st.Height = height * HeightScale;
             st.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             Border outerBorder = new Border();
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             outerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
-            outerBorder.Width = width * alci;
+            outerBorder.Width = width * WidthScale;
             outerBorder.Height = height * HeightScale;
             Border innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
-            innerBorder.Width = width * alci - 10 * alck;
-            innerBorder.Height = height * HeightScale - 10 * alcl;
+            innerBorder.Width = width * WidthScale - 10 * PaddingUnit;
+            innerBorder.Height = height * HeightScale - 10 * MarginUnit;
             outerBorder.Child = innerBorder;
             StackPanel st1 = new StackPanel();
-            st1.Width = width * alci;
+            st1.Width = width * WidthScale;
             st1.Height = height * HeightScale;
             st1.VerticalAlignment = VerticalAlignment.Top;
             StackPanel sa = new StackPanel();
@@ -321,8 +321,8 @@ namespace Horoscope
             // with no margin.
             sa.Margin = new Thickness(0, 3, 0, 3);
             Grid dynamicTodayLabel1 = new Grid();
-            dynamicTodayLabel1.Width = width * alci - 10 * alck;
-            dynamicTodayLabel1.Height = height * HeightScale - 10 * alcl;
+            dynamicTodayLabel1.Width = width * WidthScale - 10 * PaddingUnit;
+            dynamicTodayLabel1.Height = height * HeightScale - 10 * MarginUnit;
             dynamicTodayLabel1.ColumnDefinitions.Add(new ColumnDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
@@ -333,10 +333,10 @@ namespace Horoscope
             TextBlock dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily06;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
-            dynamicTodayLabel.Text = ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroHeader"), ref akum)[9].Trim() + " " + ChartData.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[1].Trim();
+            dynamicTodayLabel.Text = ChartData.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[9].Trim() + " " + ChartData.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[1].Trim();
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.PrimaryBrushColor);
             dynamicTodayLabel.TextAlignment = TextAlignment.Justify;
             dynamicTodayLabel.VerticalAlignment = VerticalAlignment.Center;
@@ -353,8 +353,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.MaleSet.Name;
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
@@ -392,8 +392,8 @@ namespace Horoscope
             dynamicTodayLabel = new TextBlock();
             dynamicTodayLabel.FontSize = TitleFontSize2;
             dynamicTodayLabel.FontFamily = Fonts.TextFamily25;
-            dynamicTodayLabel.FontWeight = amsk(Fonts.TextStyle06);
-            dynamicTodayLabel.FontStyle = amsj(Fonts.TextStyle06);
+            dynamicTodayLabel.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            dynamicTodayLabel.FontStyle = GetFontStyle(Fonts.TextStyle06);
             dynamicTodayLabel.HorizontalAlignment = HorizontalAlignment.Center;
             dynamicTodayLabel.Text = DallaRa.GlobalFunction.FemaleSet.Name;
             dynamicTodayLabel.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor10);
@@ -413,13 +413,13 @@ namespace Horoscope
         private void DrawMonthGraph(byte chartType, byte displayMode, int category, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
             // This uses the larger of the two scale factors, while the header and name blocks use
-            // the smaller of alck and alcl, so graph text grows with the wider stretch.
-            double scale = alci;
-            if (HeightScale > alci)
+            // the smaller of PaddingUnit and MarginUnit, so graph text grows with the wider stretch.
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
             {
                 scale = HeightScale;
             }
@@ -427,14 +427,14 @@ namespace Horoscope
             Grid gridBig = new Grid();
             gridBig.RowDefinitions.Add(new RowDefinition());
             gridBig.ColumnDefinitions.Add(new ColumnDefinition());
-            gridBig.Width = width * alci;
+            gridBig.Width = width * WidthScale;
             gridBig.Height = height * HeightScale;
             StackPanel sa;
             Grid tid = new Grid();
             tid.RowDefinitions.Add(new RowDefinition());
             tid.ColumnDefinitions.Add(new ColumnDefinition());
             tid.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            tid.Width = width * alci;
+            tid.Width = width * WidthScale;
             tid.Height = height * HeightScale;
             tid.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(gridBig, 0);
@@ -484,12 +484,12 @@ namespace Horoscope
             dasaTypeGraph.SetDisplayMode(displayMode);
             // Both caption lines come from segments 2 and 3 of the same graph resource string,
             // which is expanded twice.
-            dasaTypeGraph.SetLineOneText(ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[2]);
-            dasaTypeGraph.SetLineTwoText(ChartData.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[3]);
+            dasaTypeGraph.SetLineOneText(ChartData.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[2]);
+            dasaTypeGraph.SetLineTwoText(ChartData.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[3]);
             dasaTypeGraph.SetBirthDate(img);
             dasaTypeGraph.SetAddedDayCount(2);
             dasaTypeGraph.SetMonthlyDayCount(blankRows);
-            dasaTypeGraph.ShowAstroGraphForCategory(category, width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
+            dasaTypeGraph.ShowAstroGraphForCategory(category, width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
             sa.Children.Add(dasaTypeGraph);
             tpvi.Child = sa;
             gridBig.Children.Add(tpvi);
@@ -502,32 +502,32 @@ namespace Horoscope
             // The title is built as the astrology option name, a space, the separator twice, a
             // space, and then the chosen graph option name.
             string[] parts = new string[6];
-            parts[0] = ChartData.ExpandTemplateSegments(akum.GetString("AstrologyOptNm"), ref akum)[10];
+            parts[0] = ChartData.ExpandTemplateSegments(LanguageResources.GetString("AstrologyOptNm"), ref LanguageResources)[10];
             parts[1] = " ";
             parts[2] = Separator;
             parts[3] = Separator;
             parts[4] = " ";
             // option is one-based, so option 1 picks segment 0; zero or a value past the last
             // segment throws.
-            parts[5] = ChartData.ExpandTemplateSegments(akum.GetString("AstrographOptNm"), ref akum)[option - 1];
+            parts[5] = ChartData.ExpandTemplateSegments(LanguageResources.GetString("AstrographOptNm"), ref LanguageResources)[option - 1];
             AddStretchedTitle(string.Concat(parts), left, right, top, bottom, width, height);
         }
 
         private void DrawDashaComment(byte chartType, int value, byte dashaIndex, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
-            double scale = alci;
-            if (HeightScale > alci)
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
             {
                 scale = HeightScale;
             }
             // Halving the distance to 1 damps the scale for body text, e.g. a scale of 3 becomes 2
             // and a scale of 0.5 becomes 0.75.
             scale = (scale + 1) / 2;
-            SmallFontSize2 = (int)((akua + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             if (SmallFontSize2 < 10)
             {
                 // SmallFontSize2 starts at 10 and ends at 26; inside that range TitleFontSize and
@@ -544,7 +544,7 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             StackPanel st = new StackPanel();
-            st.Width = width * alci;
+            st.Width = width * WidthScale;
             st.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             st.VerticalAlignment = VerticalAlignment.Top;
             st.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -555,16 +555,16 @@ namespace Horoscope
             string[] ts;
             System.Windows.Controls.TextBlock txt;
             string[] dat = new string[7];
-            dat[0] = akum.GetString("DasaOptNm");
+            dat[0] = LanguageResources.GetString("DasaOptNm");
             dat[1] = ChartData.SegmentSeparator;
-            dat[2] = ChartData.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
+            dat[2] = ChartData.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
             dat[3] = ChartData.SegmentSeparator;
-            dat[4] = ChartData.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
+            dat[4] = ChartData.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
             dat[5] = ChartData.SegmentSeparator;
-            dat[6] = ChartData.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[0];
+            dat[6] = ChartData.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[0];
             // The four option texts are joined with SegmentSeparator before expansion, so their
             // segments form one flat list in this order.
-            HeaderTexts = ChartData.ExpandTemplateSegments(String.Concat(dat), ref akum);
+            HeaderTexts = ChartData.ExpandTemplateSegments(String.Concat(dat), ref LanguageResources);
             // dashaIndex indexes the segments of the four joined option texts, so it must stay
             // below the total segment count or the lookup throws.
             dashaName = HeaderTexts[(int)dashaIndex];
@@ -572,7 +572,7 @@ namespace Horoscope
             // number shown in it.
             fontScale = GetFontScale(value);
             scaleText = ChartData.AppendSegment(fontScale.ToString(), ChartType);
-            ts = ChartData.ExpandTemplateSegments(akum.GetString("PrnDashaComment1"), ref akum);
+            ts = ChartData.ExpandTemplateSegments(LanguageResources.GetString("PrnDashaComment1"), ref LanguageResources);
             comment = ts[0];
             // With a font scale of zero or less only the first comment line is printed; the second
             // line, holding the dasha name and scale text, is left out.
@@ -591,8 +591,8 @@ namespace Horoscope
             txt.TextWrapping = TextWrapping.Wrap;
             txt.FontSize = SmallFontSize2;
             txt.FontFamily = Fonts.TextFamily01;
-            txt.FontWeight = amsk(Fonts.TextStyle01);
-            txt.FontStyle = amsj(Fonts.TextStyle01);
+            txt.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            txt.FontStyle = GetFontStyle(Fonts.TextStyle01);
             txt.HorizontalAlignment = HorizontalAlignment.Center;
             txt.VerticalAlignment = VerticalAlignment.Top;
             txt.Foreground = new SolidColorBrush(ChartData.ChartColors.ThemeColor25);

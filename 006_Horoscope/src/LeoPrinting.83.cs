@@ -28,7 +28,7 @@ namespace Horoscope
             double no2 = 0; string kjml2;
             int screenId = 0;
             SetupColumnLayout(Row1, Col1, x, y, l, b);
-            string descr = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiManu"), ref akum)[0];
+            string descr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiManu"), ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily11;
             // Trailing line breaks are removed so the split leaves no empty last entries to count
             // or measure.
@@ -38,14 +38,14 @@ namespace Horoscope
             string[] descrLines = descr.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string[] breakLine = descrLines;
             string txt = "";
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             while (true)
             {
                 for (int k = 0; k < breakLine.Length; k++)
@@ -64,18 +64,18 @@ namespace Horoscope
                         screenId = Convert.ToInt32(breakLine[k].Substring(breakLine[k].IndexOf("<Shloka(") + 8, 1));
                         // The marker index is 1-based, so "<Shloka(1" selects element 0 of the
                         // expanded shloka list.
-                        txt = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[screenId - 1];
-                        no2 = AppendFittedLine(l * alck, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                        txt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[screenId - 1];
+                        no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                     }
                     else
                     {
                         while (true)
                         {
                             if (txt.Length > 0)
-                                no2 = AppendFittedLine(l * alck, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                                no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                             else
                                 kjml2 = "";
-                            int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                            int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             txt = txt.Substring(cvvv);
                             if (txt.Length > 0)
                             {
@@ -123,17 +123,17 @@ namespace Horoscope
                 else
                     break;
             }
-            // The measuring pass filled akye, so a new panel and text block are made before the
+            // The measuring pass filled PredictionBlock, so a new panel and text block are made before the
             // render pass adds the text again.
             ResetMeasure();
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
 
             for (int k = 0; k < breakLine.Length; k++)
             {
@@ -145,24 +145,24 @@ namespace Horoscope
                 if (breakLine[k].Contains("<Shloka("))
                 {
                     screenId = Convert.ToInt32(breakLine[k].Substring(breakLine[k].IndexOf("<Shloka(") + 8, 1));
-                    txt = GlobalState.ExpandTemplateSegments(akum.GetString("RemSadeSatiShloka"), ref akum)[screenId - 1];
+                    txt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[screenId - 1];
                     // In the render pass a shloka becomes a heading instead of being measured in
                     // the body text.
-                    AddHeading(txt, l * alck, Row1, x, l, b);
+                    AddHeading(txt, l * PaddingUnit, Row1, x, l, b);
                 }
                 else
                 {
                     if (txt.Length > 0)
-                        no2 = AppendFittedLine(l * alck, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                        no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                     else
                         kjml2 = "";
-                    int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                    int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     txt = txt.Substring(cvvv);
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is set back to 22 so the next section starts from that value and not the
             // size fitted here.
             LineSpacing = 22;
@@ -172,8 +172,8 @@ namespace Horoscope
             CurrentPageContent = new PageContent();
             Page = new FixedPage();
             // Width and height are swapped to lay out the page in landscape.
-            Page.Height = aldn.DocumentPaginator.PageSize.Width;
-            Page.Width = aldn.DocumentPaginator.PageSize.Height;
+            Page.Height = PrintDocument.DocumentPaginator.PageSize.Width;
+            Page.Width = PrintDocument.DocumentPaginator.PageSize.Height;
             LoadPageLayout();
         }
     }

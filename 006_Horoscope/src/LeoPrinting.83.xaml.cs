@@ -61,9 +61,9 @@ public sealed partial class LeoPrinting : UserControl {
 
         // The current resource manager must be fetched and the strings loaded before any template
         // lookup below. SelectResourceByLanguage at the end runs after all lookups are done.
-        akum = GlobalState.GetCurrentResourceManager(); 
+        LanguageResources = GlobalState.GetCurrentResourceManager(); 
         LoadResourceStrings(); 
-        String[] yogaNames = GlobalState.ExpandTemplateSegments(akum.GetString("VarshYogaStr"), ref akum); 
+        String[] yogaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VarshYogaStr"), ref LanguageResources); 
         ushort yogaFound = 0; 
         // Maps the yoga number onto yogaFlags. Numbers 1 and 2 use slots 0 and 1. Number 3 takes
         // the first non-zero flag in slots 2 to 9, and number 4 the first in 10 to 17. Every
@@ -112,11 +112,11 @@ public sealed partial class LeoPrinting : UserControl {
             {
                 case 1:
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail1"), ref akum)[0]); text.Append(details); 
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail1"), ref LanguageResources)[0]); text.Append(details); 
                     break;
                 case 2:
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail2"), ref akum)[0]); text.Append(details); 
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail2"), ref LanguageResources)[0]); text.Append(details); 
                     break;
                 case 3:
                     // Every flagged slot in 2 to 9 is listed, not only the first one used to set
@@ -127,12 +127,12 @@ public sealed partial class LeoPrinting : UserControl {
                         {
                             // yogaNames is read with a 1-based value from yogaPlanets[i][2], so a
                             // value of 1 gives yogaNames[0].
-                            text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail3"), ref akum)[0].Replace("{0}", yogaNames[yogaPlanets[i][2] - 1])); 
+                            text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail3"), ref LanguageResources)[0].Replace("{0}", yogaNames[yogaPlanets[i][2] - 1])); 
                             // Each degree string is split on ':' into three fields. Each field is
-                            // padded to two places and joined with akth. The string needs at least
+                            // padded to two places and joined with Colon. The string needs at least
                             // two colons or parts[2] throws.
                             parts = degreeStrings[i][0].Split(':'); 
-                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
+                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
                             // These Replace calls act on the whole builder, not only on the
                             // template just appended. Any "{1}" to "{6}" left in earlier text,
                             // including a previous loop pass, is replaced too. The template must
@@ -141,7 +141,7 @@ public sealed partial class LeoPrinting : UserControl {
                             text = text.Replace("{1}", PlanetNames2[yogaPlanets[i][0]]).Replace("{2}", SignNames[yogaSigns[i][0] - 1]).Replace("{3}", degreeText); 
 
                             parts = degreeStrings[i][1].Split(':'); 
-                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
+                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
                             text = text.Replace("{4}", PlanetNames2[yogaPlanets[i][1]]).Replace("{5}", SignNames[yogaSigns[i][1] - 1]).Replace("{6}", degreeText); 
                             // The explanation for each listed slot comes from its own yogaCodes
                             // entry, not from yogaNumber.
@@ -156,14 +156,14 @@ public sealed partial class LeoPrinting : UserControl {
                         if (yogaFlags[i] > 0) 
                         {
                             parts = degreeStrings[i][0].Split(':'); 
-                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
+                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
                             // Here the template is replaced before it is appended, so {0} to {2}
                             // touch only this piece. {3} to {5} below still act on the whole
                             // builder.
-                            text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail4"), ref akum)[0].
+                            text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail4"), ref LanguageResources)[0].
                                 Replace("{0}", PlanetNames2[yogaPlanets[i][0]]).Replace("{1}", SignNames[yogaSigns[i][0] - 1]).Replace("{2}", degreeText)); 
                             parts = degreeStrings[i][1].Split(':'); 
-                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + akth + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
+                            degreeText = GlobalState.AppendTextWithPadding(parts[0], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[1], 2, ChartType) + Colon + GlobalState.AppendTextWithPadding(parts[2], 2, ChartType); 
                             text = text.Replace("{3}", PlanetNames2[yogaPlanets[i][1]]).Replace("{4}", SignNames[yogaSigns[i][1] - 1]).Replace("{5}", degreeText); 
                             details = varshPhal.CallVPYogaDetails(fileName, (byte)yogaCodes[i], isDetail, ChartType); 
                             text.Append(details);
@@ -172,19 +172,19 @@ public sealed partial class LeoPrinting : UserControl {
                     break;
                 case 5:
                     ushort index = 18; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail5"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail5"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
                         Replace("{2}", PlanetNames2[yogaPlanets[index][2]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(details); 
                     break;
                 case 6:
                     index = 19; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail6"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail6"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
                         Replace("{2}", PlanetNames2[yogaPlanets[index][2]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(details); 
                     break;
                 case 7:
                     index = 20; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail7"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail7"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
                         Replace("{2}", PlanetNames2[yogaPlanets[index][2]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); 
                     // {3} is filled after details was fetched but before it is appended, so the
@@ -194,24 +194,24 @@ public sealed partial class LeoPrinting : UserControl {
                     break;
                 case 8:
                     index = 21; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail8"), ref akum)[0].
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail8"), ref LanguageResources)[0].
                         Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).Replace("{2}", PlanetNames2[yogaPlanets[index][2]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(details); 
                     break;
                 case 9:
                     index = 22; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail9"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail9"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
                         Replace("{2}", PlanetNames2[yogaPlanets[index][2]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(details); 
                     break;
                 case 10:
                     index = 23; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail10"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]])); 
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail10"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(details); 
                     break;
                 case 11:
                     index = 24; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail11"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail11"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
                         Replace("{2}", PlanetNames2[yogaPlanets[index][2]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); 
                     // The house value is 1-based and indexes yogaNames, not a house or planet
@@ -221,38 +221,38 @@ public sealed partial class LeoPrinting : UserControl {
                     break;
                 case 12:
                     index = 25; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail12"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]])); 
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail12"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]])); 
                     // {2} and {3} are replaced across the whole builder, unlike {0} and {1}.
                     text = text.Replace("{2}", PlanetNames2[yogaPlanets[index][2]]).Replace("{3}", PlanetNames2[yogaPlanets[index][3]]); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(details); 
                     break;
                 case 13:
                     index = 26; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail13"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]])); 
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail13"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(details); 
                     break;
                 case 14:
                     index = 27; 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail14"), ref akum)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail14"), ref LanguageResources)[0].Replace("{0}", PlanetNames2[yogaPlanets[index][0]]).Replace("{1}", PlanetNames2[yogaPlanets[index][1]]).
                         Replace("{2}", PlanetNames2[yogaPlanets[index][2]])); 
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text = text.Replace("{3}", PlanetNames2[yogaPlanets[index][3]]); 
                     text.Append(details); 
                     break;
                 case 15:
                     index = 28; 
-                    details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail15"), ref akum)[0]); 
+                    details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail15"), ref LanguageResources)[0]); 
                     text.Append(details); 
                     break;
                 case 16:
                     index = 29;
                     details = varshPhal.CallVPYogaDetails(fileName, yogaNumber, isDetail, ChartType); 
-                    text.Append(GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail16"), ref akum)[0]); text.Append(details); 
+                    text.Append(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail16"), ref LanguageResources)[0]); text.Append(details); 
                     break;
             }
         }
         else
         {
-            text.Append((GlobalState.ExpandTemplateSegments(akum.GetString("VPYogaDetail17"), ref akum))[0]); 
+            text.Append((GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPYogaDetail17"), ref LanguageResources))[0]); 
         } 
         SelectResourceByLanguage(); 
         DallaRa.GlobalFunction.gPredictionText = text.ToString();
@@ -271,17 +271,17 @@ public sealed partial class LeoPrinting : UserControl {
         BaseOffset = 0; 
          
         CalculateScale(width, height); 
-        double scale = alck;
+        double scale = PaddingUnit;
          
-        // The smaller of alck and alcl is used, so the text fits in both directions.
-        if (alck > alcl) scale = alcl; 
+        // The smaller of PaddingUnit and MarginUnit is used, so the text fits in both directions.
+        if (PaddingUnit > MarginUnit) scale = MarginUnit; 
         // The int cast truncates. For example, a base of 20 with Padding 2 at scale 0.5 gives 11.
-        TitleFontSize = (int)((akuf + Padding) * scale); 
-        TitleFontSize2 = (int)((akty + Padding) * scale); 
-        CellFontSize = (int)((akty + Padding) * scale); 
+        TitleFontSize = (int)((HeaderFontBase + Padding) * scale); 
+        TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale); 
+        CellFontSize = (int)((TitleBaseSize + Padding) * scale); 
         // Only chart types 0 and 11 keep the full cell font. Every other type uses a base 4 points
         // smaller.
-        if (ChartType != 0) if (ChartType != 11) CellFontSize = (int)((akty - 4 + Padding) * scale); 
+        if (ChartType != 0) if (ChartType != 11) CellFontSize = (int)((TitleBaseSize - 4 + Padding) * scale); 
          
         double marginLeft = ToPageX(leftOffset + moveHeadingX); 
         double marginTop = ToPageY(top + moveHeadingY); 
@@ -294,19 +294,19 @@ public sealed partial class LeoPrinting : UserControl {
         container.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin); 
         // The container, viewbox and inner grid all get the same size. With Stretch.Uniform the
         // viewbox shrinks the content to fit while keeping its proportions.
-        container.Width = (width * alci); 
+        container.Width = (width * WidthScale); 
         container.Height = (height * HeightScale); 
         container.HorizontalAlignment = HorizontalAlignment.Stretch; 
         Grid.SetRow(viewbox, 0); 
         Grid.SetColumn(viewbox, 0); 
          
-        viewbox.Width = (width * alci); 
+        viewbox.Width = (width * WidthScale); 
         viewbox.Height = (height * HeightScale); 
         viewbox.HorizontalAlignment = HorizontalAlignment.Left; 
         viewbox.Stretch = Stretch.Uniform; 
          
         Grid innerGrid = new Grid(); 
-        innerGrid.Width = (width * alci); 
+        innerGrid.Width = (width * WidthScale); 
         innerGrid.Height = (height * HeightScale); 
         innerGrid.ColumnDefinitions.Add(new ColumnDefinition()); 
         TextBlock textBlock; 

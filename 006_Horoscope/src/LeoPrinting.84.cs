@@ -28,16 +28,16 @@ namespace Horoscope
             LayoutCells(pageWidth, pageHeight);
             BaseOffset = 1;
 
-            double marginLeft = amsb(left);
-            double marginTop = amsc(topMargin);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(topMargin);
             // The smaller of the two scale factors is used, so fonts shrink with whichever page
             // dimension is tighter.
-            double _scale = alck; if (alck > alcl) { _scale = alcl; }
+            double _scale = PaddingUnit; if (PaddingUnit > MarginUnit) { _scale = MarginUnit; }
             // The cast truncates rather than rounds. For example, a base plus padding of 12 at a
             // scale of 0.9 gives 10.8, which becomes size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * _scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * _scale);
-            TitleFontSize2 = (int)((akty + Padding) * _scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * _scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * _scale);
 
             Panchang panchang = new Panchang();
@@ -83,21 +83,21 @@ namespace Horoscope
             CalculationHelpers helper = new CalculationHelpers();
             // Grid holding the table
             Grid chartgrid = new Grid();
-            chartgrid.Width = pageWidth * alci;
+            chartgrid.Width = pageWidth * WidthScale;
             chartgrid.Height = pageHeight * HeightScale;
             // Eleven equal columns, 0 to 10: day, weekday, start, end, one more value, then three
             // pairs of two columns.
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * alck) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
             TextBlock bootext = new TextBlock();
 
             // Grid for the page
@@ -105,9 +105,9 @@ namespace Horoscope
             mypage.RowDefinitions.Add(new RowDefinition());
             mypage.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox boov = new Viewbox();
-            // Left and top go through amsb and amsc. Right and bottom are applied as passed in.
+            // Left and top go through ScaleHorizontal and ScaleVertical. Right and bottom are applied as passed in.
             mypage.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            mypage.Width = pageWidth * alci;
+            mypage.Width = pageWidth * WidthScale;
             mypage.Height = pageHeight * HeightScale;
             mypage.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(boov, 0);
@@ -119,16 +119,16 @@ namespace Horoscope
             // Indexes 0 to 4 label the single columns, 5 and 6 label each half of a pair, and 7 to
             // 9 label the three pairs. Each resource string must expand to enough segments for the
             // index taken from it.
-            Latitudes = new string[]{(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum))[0],
-                    (GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum))[1],
-                    (GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum))[2],
-                    (GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum))[3],
-                    (GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum))[8],
-                        (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum))[0],
-                        (GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum))[1],
-                        (GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum))[9],
-                        (GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum))[10],
-                        (GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum))[11]};
+            Latitudes = new string[]{(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources))[0],
+                    (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources))[1],
+                    (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources))[2],
+                    (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources))[3],
+                    (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources))[8],
+                        (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources))[0],
+                        (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources))[1],
+                        (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources))[9],
+                        (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources))[10],
+                        (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources))[11]};
             // rc tracks the index of the last row added. It is 1 after the next line.
             chartgrid.RowDefinitions.Add(new RowDefinition()); int rc = 0;
             chartgrid.RowDefinitions.Add(new RowDefinition()); rc++;
@@ -147,7 +147,7 @@ namespace Horoscope
             boorun.FontFamily = Fonts.TextFamily11;
 
             // DBMonthNm is zero-based, hence Month - 1.
-            boorun.Text = (GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum))[6].Trim() + "- " + (GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum))[date.Month - 1] + ",   ";
+            boorun.Text = (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources))[6].Trim() + "- " + (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources))[date.Month - 1] + ",   ";
             boorun.FontSize = TitleFontSize;
             boorun.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             bootext.Inlines.Add(boorun);
@@ -175,7 +175,7 @@ namespace Horoscope
             {
                 // This size is not cast to int, unlike the other font sizes, so it keeps its
                 // fraction.
-                bootext.FontSize = (akty - 5) * _scale;
+                bootext.FontSize = (TitleBaseSize - 5) * _scale;
             }
             else
             {
@@ -473,7 +473,7 @@ namespace Horoscope
             {
                 Border borderrow1 = new Border();
                 borderrow1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-                borderrow1.CornerRadius = new CornerRadius(albg);
+                borderrow1.CornerRadius = new CornerRadius(BorderRadius);
                 borderrow1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 borderrow1.HorizontalAlignment = HorizontalAlignment.Stretch;
                 borderrow1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -485,10 +485,10 @@ namespace Horoscope
             #endregion
 
             Border boomyborder = new Border();
-            // The outer frame is drawn only when albc is set. Otherwise the border is a plain
+            // The outer frame is drawn only when BordersEnabled is set. Otherwise the border is a plain
             // container with no visible edge.
-            if (albc)
-            { boomyborder.BorderThickness = new Thickness(1, 1, 1, 1); boomyborder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); boomyborder.CornerRadius = new CornerRadius(albg); }
+            if (BordersEnabled)
+            { boomyborder.BorderThickness = new Thickness(1, 1, 1, 1); boomyborder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); boomyborder.CornerRadius = new CornerRadius(BorderRadius); }
 
             // gcs is the last column index, so gcs + 1 is the column count of 11.
             int gcs = 10;

@@ -260,7 +260,7 @@ namespace Horoscope
         {
             string[] Headers;
 
-            Headers = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumerologyHeader"), ref akum);
+            Headers = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumerologyHeader"), ref LanguageResources);
 
             AddStretchedTitle(Headers[0], iSetMarginvL, iSetMarginvT, iSetMarginvR, iSetMarginvB, iSourceW, iSourceH);
         }
@@ -272,7 +272,7 @@ namespace Horoscope
         /// </summary>
         private void RenderNumGraphText(double iSetMarginvL, double iSetMarginvT, double iSetMarginvR, double iSetMarginvB, double iSourceW, double iSourceH)
         {
-            string Head = GlobalState.ExpandTemplateSegments(akum.GetString("PrnNumGraphStr"), ref akum)[0];
+            string Head = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnNumGraphStr"), ref LanguageResources)[0];
             SetupColumnLayout(iSetMarginvL, iSetMarginvT, iSetMarginvR, iSetMarginvB, iSourceW, iSourceH);
             PredictionFont = Fonts.TextFamily02;
             ResetMeasure();
@@ -405,18 +405,18 @@ namespace Horoscope
             double PictureY = GetYAxis(iSetMarginvR);
             double lScale = paddingUnit;
 
-            // The scale is capped at alcl so that fonts stop growing on large page sizes.
-            if (paddingUnit > alcl)
-                lScale = alcl;
+            // The scale is capped at MarginUnit so that fonts stop growing on large page sizes.
+            if (paddingUnit > MarginUnit)
+                lScale = MarginUnit;
             SmallFontSize2 = (int)(BaseSize * lScale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * lScale);
-            TitleFontSize2 = (int)((akty + Padding) * lScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * lScale);
             Grid gd = new Grid();
             gd.RowDefinitions.Add(new RowDefinition());
             gd.ColumnDefinitions.Add(new ColumnDefinition());
 
 
-            gd.Width = iSourceW * alci;
+            gd.Width = iSourceW * WidthScale;
             gd.Height = iSourceH * HeightScale;
             StackPanel sp = new StackPanel();
 
@@ -427,7 +427,7 @@ namespace Horoscope
 
             Viewbox MainVb = new Viewbox();
             MainGd1.Margin = new Thickness(PictureX, PictureY, TopMargin, BottomMargin);
-            MainGd1.Width = iSourceW * alci;
+            MainGd1.Width = iSourceW * WidthScale;
             MainGd1.Height = iSourceH * HeightScale;
             MainGd1.HorizontalAlignment = HorizontalAlignment.Left;
 
@@ -454,7 +454,7 @@ namespace Horoscope
             Graph.SetDisplayMode(2);
             // The graph is sized a little larger than the grid by SmallFontSize2, and the viewbox
             // with Fill then stretches it back to the grid size.
-            Graph.ShowNumerologyGraph(iSourceW * alci + SmallFontSize2, iSourceH * HeightScale + SmallFontSize2, TitleFontSize2, paddingUnit, alcl);
+            Graph.ShowNumerologyGraph(iSourceW * WidthScale + SmallFontSize2, iSourceH * HeightScale + SmallFontSize2, TitleFontSize2, paddingUnit, MarginUnit);
             sp.Children.Add(Graph);
             viewbox.Child = sp;
             gd.Children.Add(viewbox);
@@ -479,13 +479,13 @@ namespace Horoscope
             double PictureY = GetYAxis(iSetMarginvR);
             double lScale = paddingUnit;
 
-            if (paddingUnit > alcl)
-                lScale = alcl;
+            if (paddingUnit > MarginUnit)
+                lScale = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * lScale);
-            LabelFontSize = (int)((akub + Padding) * lScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * lScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * lScale);
             Grid gd = new Grid();
-            gd.Width = iSourceW * alci;
+            gd.Width = iSourceW * WidthScale;
             gd.Height = iSourceH * HeightScale;
             ColumnDefinition colDef = new ColumnDefinition();
             colDef.Width = new GridLength(90 * paddingUnit);
@@ -501,7 +501,7 @@ namespace Horoscope
 
             Viewbox MainVb = new Viewbox();
             MainGd1.Margin = new Thickness(PictureX, PictureY, TopMargin, BottomMargin);
-            MainGd1.Width = iSourceW * alci;
+            MainGd1.Width = iSourceW * WidthScale;
             MainGd1.Height = iSourceH * HeightScale;
             MainGd1.HorizontalAlignment = HorizontalAlignment.Stretch;
             
@@ -530,7 +530,7 @@ namespace Horoscope
             obj.FillNumerology(GlobalFunction.ActiveSet.DOB, GlobalFunction.ActiveSet.Name, out num, out n2, out retSN, out ResMulankElement, out iRes, out retPI, out DN, out retLI, out n1, out ltr, out Font, out N9, out N4);
 
             string temp= "";
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lNumerologyFavorites"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lNumerologyFavorites"), ref LanguageResources);
             for (byte P = 0; P < 2; P++)
             {
                 gd.RowDefinitions.Add(new RowDefinition());
@@ -545,7 +545,7 @@ namespace Horoscope
                 Grid.SetColumn(Tb1, 0);
                 Tb1.HorizontalAlignment = HorizontalAlignment.Left;
                 Tb1.VerticalAlignment = VerticalAlignment.Center;
-                Tb1.Margin = new Thickness(albd, 0, 0, 0);
+                Tb1.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 Tb1.Text = HeaderTexts[P];
                 gd.Children.Add(Tb1);
             }
@@ -571,7 +571,7 @@ namespace Horoscope
             Grid.SetColumn(Tb, 1);
             Tb.HorizontalAlignment = HorizontalAlignment.Left;
             Tb.VerticalAlignment = VerticalAlignment.Center;
-            Tb.Margin = new Thickness(albd, 0, 0, 0);
+            Tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             Tb.Text = temp;
             gd.Children.Add(Tb);
            
@@ -598,16 +598,16 @@ namespace Horoscope
             Grid.SetColumn(Tb2, 1);
             Tb2.HorizontalAlignment = HorizontalAlignment.Left;
             Tb2.VerticalAlignment = VerticalAlignment.Center;
-            Tb2.Margin = new Thickness(albd, 0, 0, 0);
+            Tb2.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             Tb2.Text = temp;
             gd.Children.Add(Tb2);
            
             Border bd = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 bd.BorderThickness = new Thickness(1, 1, 1, 1);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                bd.CornerRadius = new CornerRadius(albg);
+                bd.CornerRadius = new CornerRadius(BorderRadius);
             }
             int NameFont = 1;
             // The rule helpers are given row + 1 (two rows) and NameFont + 1 (two columns) as the

@@ -22,23 +22,23 @@ namespace Horoscope
             double dp = e;
             double @if = s;
             this.BaseOffset = 0;
-            this.amrt(@as, by);
-            double left = this.amrx(@do);
-            double top = this.amry(p);
-            double num = this.alci;
-            // The larger of alci and HeightScale drives font scaling, so a page stretched in only
+            this.ComputeScale(@as, by);
+            double left = this.ScaleHorizontal(@do);
+            double top = this.ScaleVertical(p);
+            double num = this.WidthScale;
+            // The larger of WidthScale and HeightScale drives font scaling, so a page stretched in only
             // one direction still grows its text.
-            if (this.HeightScale > this.alci)
+            if (this.HeightScale > this.WidthScale)
             {
                 num = this.HeightScale;
             }
             // Averaging with 1.0 halves the effect of scaling: a factor of 2.0 becomes 1.5 and 0.5
             // becomes 0.75, so fonts change more gently than the panel does.
             num = (num + 1.0) / 2.0;
-            // Casting to int truncates, so with akud + Padding = 13 and num = 1.5 the size is 19,
+            // Casting to int truncates, so with BaseSize + Padding = 13 and num = 1.5 the size is 19,
             // not 19.5.
-            this.SmallFontSize2 = (int)((double)(this.akud + this.Padding) * num);
-            this.TitleFontSize = (int)((double)this.akuf * num);
+            this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
+            this.TitleFontSize = (int)((double)this.HeaderFontBase * num);
             // The body size is clamped to 10..26, and the title is then pinned to 14 or 36 instead
             // of keeping its scaled value, so the two sizes stay paired at the limits.
             if (this.SmallFontSize2 < 10)
@@ -53,7 +53,7 @@ namespace Horoscope
             }
             StackPanel panel = new StackPanel
             {
-                Width = @as * this.alci,
+                Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
                 Margin = new Thickness(left, top, dp, @if),
                 VerticalAlignment = VerticalAlignment.Top,
@@ -63,14 +63,14 @@ namespace Horoscope
             // runs, so that call is made after them; moving it above these lines would compute
             // with whatever set was active before.
             GlobalFunction.ActiveSet.HoraryCategoryNo = this.CategoryNo;
-            GlobalFunction.ActiveSet.HoraryQuestionNo = this.alcc;
-            GlobalFunction.ActiveSet.HoraryQuestion = this.alcd;
+            GlobalFunction.ActiveSet.HoraryQuestionNo = this.QuestionNo;
+            GlobalFunction.ActiveSet.HoraryQuestion = this.Question;
             // House and planet are cleared to null before the new values are assigned; the pairs
             // are kept in this order.
             GlobalFunction.ActiveSet.HoraryHouse = null;
             GlobalFunction.ActiveSet.HoraryHouse = this.HouseSet;
             GlobalFunction.ActiveSet.HoraryPlanet = null;
-            GlobalFunction.ActiveSet.HoraryPlanet = this.alce;
+            GlobalFunction.ActiveSet.HoraryPlanet = this.PlanetSet;
             // These seventeen nine-element arrays and the 25-element array are passed by ref only
             // to fill the call's signature; this method reads only the text result.
             ushort[] array = new ushort[9];
@@ -107,8 +107,8 @@ namespace Horoscope
             {
                 FontSize = (double)this.TitleFontSize,
                 FontFamily = headerFont,
-                FontWeight = this.amsk(scheme.TextStyle09),
-                FontStyle = this.amsj(scheme.TextStyle09),
+                FontWeight = this.GetFontWeight(scheme.TextStyle09),
+                FontStyle = this.GetFontStyle(scheme.TextStyle09),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),
                 Text = header,
@@ -135,8 +135,8 @@ namespace Horoscope
                 FontSize = (double)this.SmallFontSize2,
                 LineHeight = (double)this.LineSpacing * num,
                 FontFamily = this.PredictionFont,
-                FontWeight = this.amsk(this.Fonts.TextStyle11),
-                FontStyle = this.amsj(this.Fonts.TextStyle11),
+                FontWeight = this.GetFontWeight(this.Fonts.TextStyle11),
+                FontStyle = this.GetFontStyle(this.Fonts.TextStyle11),
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Top,
                 Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27),
@@ -157,15 +157,15 @@ namespace Horoscope
             double @if = s;
             StackPanel stack = new StackPanel();
             this.BaseOffset = 0;
-            this.amrt(@as, by);
-            double @in = this.amrx(@do);
-            double top = this.amry(p);
-            // Here the smaller of alck and alcl is used, and no damping or clamping is applied,
+            this.ComputeScale(@as, by);
+            double @in = this.ScaleHorizontal(@do);
+            double top = this.ScaleVertical(p);
+            // Here the smaller of PaddingUnit and MarginUnit is used, and no damping or clamping is applied,
             // unlike the horary panel.
-            double num = this.alck;
-            if (this.alck > this.alcl)
+            double num = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                num = this.alcl;
+                num = this.MarginUnit;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
@@ -181,7 +181,7 @@ namespace Horoscope
 					new ColumnDefinition()
 				},
                 Margin = new Thickness(@in, top, dp, @if),
-                Width = @as * this.alci,
+                Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
                 HorizontalAlignment = HorizontalAlignment.Stretch
             };
@@ -203,8 +203,8 @@ namespace Horoscope
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.FontSize = (double)this.HeaderFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily08;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Text = text;
@@ -231,8 +231,8 @@ namespace Horoscope
             TextBlock textBlock2 = new TextBlock();
             textBlock2.FontSize = (double)this.SmallFontSize2;
             textBlock2.FontFamily = this.Fonts.TextFamily05;
-            textBlock2.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock2.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock2.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock2.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock2.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock2.VerticalAlignment = VerticalAlignment.Center;
             textBlock2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -245,7 +245,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Builds the three-row timing panel: a localised header, the date range from alaa to alab,
+        /// Builds the three-row timing panel: a localised header, the date range from StartDate to EndDate,
         /// and the location text from alac and alad joined by Separator.
         /// </summary>
         private void BuildMuhurtaPanel(double b, double e, double p, double s, double @as, double by)
@@ -255,13 +255,13 @@ namespace Horoscope
             double @if = s;
             StackPanel stack = new StackPanel();
             this.BaseOffset = 0;
-            this.amrt(@as, by);
-            double @in = this.amrx(@do);
-            double top = this.amry(p);
-            double num = this.alck;
-            if (this.alck > this.alcl)
+            this.ComputeScale(@as, by);
+            double @in = this.ScaleHorizontal(@do);
+            double top = this.ScaleVertical(p);
+            double num = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                num = this.alcl;
+                num = this.MarginUnit;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
@@ -280,7 +280,7 @@ namespace Horoscope
 					new ColumnDefinition()
 				},
                 Margin = new Thickness(@in, top, dp, @if),
-                Width = @as * this.alci,
+                Width = @as * this.WidthScale,
                 Height = by * this.HeightScale,
                 HorizontalAlignment = HorizontalAlignment.Stretch
             };
@@ -296,13 +296,13 @@ namespace Horoscope
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.FontSize = (double)this.HeaderFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily08;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle08);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle08);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle08);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle08);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             // ExpandTemplateSegments may split the resource string; only the first segment is
             // shown as the header.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnMuhurtaHeader"), ref this.akum)[0];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnMuhurtaHeader"), ref this.LanguageResources)[0];
             child.Children.Add(textBlock);
             stack.Children.Add(child);
             viewbox.Child = stack;
@@ -319,12 +319,12 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.CellFontSize;
             textBlock.FontFamily = this.Fonts.TextFamily25;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-            textBlock.Text = this.alaa.DateToStr() + " - " + this.alab.DateToStr();
+            textBlock.Text = this.StartDate.DateToStr() + " - " + this.EndDate.DateToStr();
             child.Children.Add(textBlock);
             stack.Children.Add(child);
             viewbox.Child = stack;
@@ -341,8 +341,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)this.SmallFontSize2;
             textBlock.FontFamily = this.Fonts.TextFamily05;
-            textBlock.FontWeight = this.amsk(this.Fonts.TextStyle05);
-            textBlock.FontStyle = this.amsj(this.Fonts.TextStyle05);
+            textBlock.FontWeight = this.GetFontWeight(this.Fonts.TextStyle05);
+            textBlock.FontStyle = this.GetFontStyle(this.Fonts.TextStyle05);
             textBlock.HorizontalAlignment = HorizontalAlignment.Center;
             textBlock.VerticalAlignment = VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);

@@ -24,18 +24,18 @@ namespace Horoscope
             double scaledLeft = ScaleLeft(leftMargin);
             double scaledTop = ScaleTop(top);
 
-            // The smaller of the two scale factors is used. For example, alck 1.2 and alcl 0.9
+            // The smaller of the two scale factors is used. For example, PaddingUnit 1.2 and MarginUnit 0.9
             // give 0.9.
-            double fontScale = alck;
-            if (alck > alcl)
-                fontScale = alcl;
+            double fontScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                fontScale = MarginUnit;
 
             // The (int) cast truncates and does not round. With a base of 10, a padding of 2 and a
             // scale of 0.9, 12 * 0.9 = 10.8 becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontScale);
-            LabelFontSize = (int)((akub + Padding) * fontScale);
-            TitleFontSize2 = (int)((akty + Padding) * fontScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * fontScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * fontScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * fontScale);
 
             DallaRa.Panchang panchang = new DallaRa.Panchang();
@@ -66,62 +66,62 @@ namespace Horoscope
             // Only the left and top margins are scaled. Right and bottom are used exactly as
             // passed in.
             pageGrid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-            pageGrid.Width = width * alci;
+            pageGrid.Width = width * WidthScale;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
             System.Windows.Controls.Grid.SetColumn(viewbox, 0);
             viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill stretches the table to the viewbox in each direction separately, so the column
-            // proportions can change when width * alci and height * HeightScale do not keep the
+            // proportions can change when width * WidthScale and height * HeightScale do not keep the
             // 640-unit ratio.
             viewbox.Stretch = System.Windows.Media.Stretch.Fill;
 
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
 
             // There are ten columns. Column 0 is the month, 1 the day, 2 the sign, 3 the weekday,
             // 4 to 8 the five positions and 9 the time. Their widths total 640 units, each
-            // multiplied by alck. Every column index and span used later assumes this order.
+            // multiplied by PaddingUnit. Every column index and span used later assumes this order.
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(41d * alck);
+            column.Width = new System.Windows.GridLength(41d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(30d * alck);
+            column.Width = new System.Windows.GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(41d * alck);
+            column.Width = new System.Windows.GridLength(41d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(30d * alck);
+            column.Width = new System.Windows.GridLength(30d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * alck);
+            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * alck);
+            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * alck);
+            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * alck);
+            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * alck);
+            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * alck);
+            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
             table.ColumnDefinitions.Add(column);
 
             // The counter starts at -1 so that the first increment gives row 0 for the heading.
@@ -131,11 +131,11 @@ namespace Horoscope
 
             rowIndex += 1;
 
-            // This rule sits at the bottom of the heading row and is added whatever albc is set
+            // This rule sits at the bottom of the heading row and is added whatever BordersEnabled is set
             // to.
             System.Windows.Controls.Border rule = new System.Windows.Controls.Border();
             rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            rule.CornerRadius = new System.Windows.CornerRadius(albg);
+            rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
             rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -147,8 +147,8 @@ namespace Horoscope
             string[] headerTitles = new string[2];
             // SplitResourceText returns the parts of a resource string. The index chooses one
             // part, so the resource must have more parts than that index or the lookup throws.
-            headerTitles[0] = ChartData.SplitResourceText(akum.GetString("PrnAstroGraph"), ref akum)[0];
-            headerTitles[1] = ChartData.SplitResourceText(akum.GetString("AstroCalendarTypeNm"), ref akum)[2];
+            headerTitles[0] = ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0];
+            headerTitles[1] = ChartData.SplitResourceText(LanguageResources.GetString("AstroCalendarTypeNm"), ref LanguageResources)[2];
             // The two heading strings are stored in Latitudes and then read back from it for the
             // cells below.
             Latitudes = headerTitles;
@@ -165,7 +165,7 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(cell, 2);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             cell.Text = Latitudes[0];
             table.Children.Add(cell);
 
@@ -179,17 +179,17 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(cell, 2);
             cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-            cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+            cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             cell.Text = Latitudes[1];
             table.Children.Add(cell);
 
             string[] columnTitles = new string[6];
-            columnTitles[0] = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[2];
-            columnTitles[1] = ChartData.SplitResourceText(akum.GetString("PrnPunchEphPlanetRpt"), ref akum)[3];
-            columnTitles[2] = ChartData.SplitResourceText(akum.GetString("AstroPlanetNm"), ref akum)[10];
-            columnTitles[3] = ChartData.SplitResourceText(akum.GetString("AstroPlanetNm"), ref akum)[11];
-            columnTitles[4] = ChartData.SplitResourceText(akum.GetString("AstroPlanetNm"), ref akum)[12];
-            columnTitles[5] = ChartData.SplitResourceText(akum.GetString("tPlanetDegree"), ref akum)[9];
+            columnTitles[0] = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[2];
+            columnTitles[1] = ChartData.SplitResourceText(LanguageResources.GetString("PrnPunchEphPlanetRpt"), ref LanguageResources)[3];
+            columnTitles[2] = ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[10];
+            columnTitles[3] = ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[11];
+            columnTitles[4] = ChartData.SplitResourceText(LanguageResources.GetString("AstroPlanetNm"), ref LanguageResources)[12];
+            columnTitles[5] = ChartData.SplitResourceText(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[9];
 
             // headerIndex runs from 1 to 6. Adding 3 places columnTitles[0] to [5] in columns 4 to
             // 9, and subtracting 1 picks the matching title.
@@ -204,7 +204,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, headerIndex + 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = columnTitles[headerIndex - 1];
                 table.Children.Add(cell);
             }
@@ -226,8 +226,8 @@ namespace Horoscope
                 table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 rowIndex += 1;
 
-                // Month runs 1 to 12, so subtracting 1 gives an index of 0 to 11 into akss.
-                monthName = akss[entryDates[entry].Month - 1].ToString();
+                // Month runs 1 to 12, so subtracting 1 gives an index of 0 to 11 into AlternateMonthNames.
+                monthName = AlternateMonthNames[entryDates[entry].Month - 1].ToString();
                 // The month and sign cells are written only when monthName differs from
                 // previousMonth. The day, weekday, position and time cells are written on every
                 // row.
@@ -241,10 +241,10 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(cell, 0);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                    cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                     // The trailing spaces keep the right-aligned month name away from the vertical
                     // rule on the column edge.
-                    cell.Text = akss[entryDates[entry].Month - 1].ToString() + "  ";
+                    cell.Text = AlternateMonthNames[entryDates[entry].Month - 1].ToString() + "  ";
                     table.Children.Add(cell);
 
                     cell = new System.Windows.Controls.TextBlock();
@@ -255,7 +255,7 @@ namespace Horoscope
                     System.Windows.Controls.Grid.SetColumn(cell, 2);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
                     cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                    cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                    cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                     // signNumbers holds 1-based numbers as strings. Convert.ToInt32 throws on text
                     // that is not numeric, and the -1 turns 1 to 12 into indexes 0 to 11 of
                     // SignNames3.
@@ -271,7 +271,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = dayTable[entry].ToString();
                 table.Children.Add(cell);
 
@@ -283,7 +283,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = weekdayNames[entry].ToString();
                 table.Children.Add(cell);
 
@@ -305,7 +305,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[8])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -318,7 +318,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[9])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -331,7 +331,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[10])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -344,7 +344,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 7);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[11])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -357,7 +357,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 8);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = string.Format("{0:D2}", System.Convert.ToInt32(degrees[12])) + ":" + formatted;
                 table.Children.Add(cell);
 
@@ -370,14 +370,14 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(cell, 9);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                cell.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+                cell.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
                 cell.Text = formatted;
                 table.Children.Add(cell);
             }
 
-            // When albc is false the outline is drawn from separate rules. When it is true, the
+            // When BordersEnabled is false the outline is drawn from separate rules. When it is true, the
             // frame below draws a single rounded border instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 // ## Vertical border lines ##
                 int[] ruleColumns = new int[] {1, 3, 9};
@@ -415,7 +415,7 @@ namespace Horoscope
                 // Top edge of the heading row. The rule placed on row rowIndex closes the bottom
                 // of the last data row.
                 rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(albg);
+                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -426,7 +426,7 @@ namespace Horoscope
 
                 rule = new System.Windows.Controls.Border();
                 rule.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-                rule.CornerRadius = new System.Windows.CornerRadius(albg);
+                rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
                 rule.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
                 rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -436,17 +436,17 @@ namespace Horoscope
                 table.Children.Add(rule);
             }
 
-            // The frame always wraps the table. It only gets a visible border when albc is true.
+            // The frame always wraps the table. It only gets a visible border when BordersEnabled is true.
             System.Windows.Controls.Border frame = new System.Windows.Controls.Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.BorderColor);
-                frame.CornerRadius = new System.Windows.CornerRadius(albg);
+                frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
 
             // lastColumn + 1 is 10, the column count, and rowIndex + 1 is 13, the total row count.
-            // Both calls run whatever albc is set to.
+            // Both calls run whatever BordersEnabled is set to.
             int lastColumn = 9;
             AddRangeRowRules(ref table, 1, lastColumn + 1, rowIndex);
             AddVerticalRulesAt(ref table, 0, new int[] {1, 3, 4, 5, 6, 7, 8}, rowIndex + 1);

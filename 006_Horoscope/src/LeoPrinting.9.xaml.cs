@@ -21,15 +21,15 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(y);
-            // The smaller of alck and alcl is used for the scale, so fonts follow the tighter of
-            // the two factors. For example, with alck 1.2 and alcl 0.9 the scale is 0.9.
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(y);
+            // The smaller of PaddingUnit and MarginUnit is used for the scale, so fonts follow the tighter of
+            // the two factors. For example, with PaddingUnit 1.2 and MarginUnit 0.9 the scale is 0.9.
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The result is truncated to an int. With a BaseSize plus Padding of 10 and a scale of
             // 0.95, this gives 9, not 9.5.
@@ -58,45 +58,45 @@ namespace Horoscope
             // order of the row labels. Adding or removing a segment moves every label against the
             // fixed data rows 0 to 14 set in the loop.
             string[] headerParts = new string[32];
-            headerParts[0] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0];
+            headerParts[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0];
             headerParts[1] = GlobalState.SegmentSeparator;
-            headerParts[2] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1];
+            headerParts[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1];
             headerParts[3] = GlobalState.SegmentSeparator;
-            headerParts[4] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2];
+            headerParts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2];
             headerParts[5] = GlobalState.SegmentSeparator;
             // This inserts a blank segment, and the segment at index 3 of "tPlanetDegree" is
             // skipped. Both choices keep each label on the same row as its data.
             headerParts[6] = "  ";
-            headerParts[7] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4];
+            headerParts[7] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4];
             headerParts[8] = GlobalState.SegmentSeparator;
-            headerParts[9] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0];
+            headerParts[9] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0];
             headerParts[10] = GlobalState.SegmentSeparator;
-            headerParts[11] = GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5];
+            headerParts[11] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5];
             headerParts[12] = GlobalState.SegmentSeparator;
-            headerParts[13] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1];
+            headerParts[13] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1];
             headerParts[14] = GlobalState.SegmentSeparator;
-            headerParts[15] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[2];
+            headerParts[15] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2];
             headerParts[16] = GlobalState.SegmentSeparator;
-            headerParts[17] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[3];
+            headerParts[17] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3];
             headerParts[18] = GlobalState.SegmentSeparator;
-            headerParts[19] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[4];
+            headerParts[19] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[4];
             headerParts[20] = GlobalState.SegmentSeparator;
-            headerParts[21] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[5];
+            headerParts[21] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[5];
             headerParts[22] = GlobalState.SegmentSeparator;
-            headerParts[23] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[6];
+            headerParts[23] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[6];
             headerParts[24] = GlobalState.SegmentSeparator;
-            headerParts[25] = GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[2];
+            headerParts[25] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2];
             // Index 2 of "tKarak" comes before index 1 here. That is the order in which these
             // labels appear down the table.
             headerParts[26] = "  ";
             headerParts[27] = GlobalState.SegmentSeparator;
-            headerParts[28] = GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[1];
+            headerParts[28] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[1];
             headerParts[29] = "  ";
             headerParts[30] = GlobalState.SegmentSeparator;
-            headerParts[31] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[7];
+            headerParts[31] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[7];
             // Latitudes ends up with one entry per row label. Its length sets how many label cells
             // column 0 gets, and that can differ from the 15 rows defined below.
-            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(headerParts), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(string.Concat(headerParts), ref LanguageResources);
             StackPanel panel = new StackPanel();
             panel.Orientation = Orientation.Vertical;
             Grid container = new Grid();
@@ -106,7 +106,7 @@ namespace Horoscope
             container.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
             // The grid is sized in scaled page units. The Viewbox then fits it into the container,
             // so font sizes and cell sizes stay in proportion.
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -114,7 +114,7 @@ namespace Horoscope
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox.VerticalAlignment = VerticalAlignment.Top;
             table.VerticalAlignment = VerticalAlignment.Top;
-            table.Width = width * alci;
+            table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             string degreeText = "";
             // There are 15 rows, numbered 0 to 14, and they match the Grid.SetRow values used in
@@ -192,9 +192,9 @@ namespace Horoscope
                 Grid.SetRowSpan(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                // ActiveSet.Retro[planet] is used as an index into akps. Its values must stay
+                // ActiveSet.Retro[planet] is used as an index into RetroNames. Its values must stay
                 // inside that array's bounds.
-                cell.Text = akps[DallaRa.GlobalFunction.ActiveSet.Retro[planet]];
+                cell.Text = RetroNames[DallaRa.GlobalFunction.ActiveSet.Retro[planet]];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
@@ -203,7 +203,7 @@ namespace Horoscope
                 Grid.SetRow(cell, 2);
                 cell.HorizontalAlignment = HorizontalAlignment.Left;
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.Text = akpt[DallaRa.GlobalFunction.ActiveSet.Combust[planet]];
+                cell.Text = CombustNames[DallaRa.GlobalFunction.ActiveSet.Combust[planet]];
                 table.Children.Add(cell);
                 cell = new TextBlock();
                 cell.FontSize = SmallFontSize2;
@@ -387,20 +387,20 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(y);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(y);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // This uses ValueBaseSize rather than BaseSize, so the header text has the size of the
             // table's value cells.
             SmallFontSize2 = (int)((ValueBaseSize + Padding) * scale);
             new CalculationHelpers();
             Grid headerGrid = new Grid();
-            headerGrid.Width = width * alci;
+            headerGrid.Width = width * WidthScale;
             headerGrid.Height = height * HeightScale;
             headerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             headerGrid.RowDefinitions.Add(new RowDefinition());
@@ -411,7 +411,7 @@ namespace Horoscope
             container.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             container.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             // The container stretches, but the Viewbox inside is aligned left. With Uniform
             // stretch, any spare width therefore falls to the right.
@@ -424,8 +424,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle25);
-            label.FontStyle = amsj(Fonts.TextStyle25);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle25);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle25);
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -445,8 +445,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle25);
-            label.FontStyle = amsj(Fonts.TextStyle25);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle25);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle25);
             label.HorizontalAlignment = HorizontalAlignment.Right;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -459,8 +459,8 @@ namespace Horoscope
             label = new TextBlock();
             label.FontSize = SmallFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle25);
-            label.FontStyle = amsj(Fonts.TextStyle25);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle25);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle25);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -486,40 +486,40 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The title size is truncated to an int. For ChartType values other than 0 and 11, 3
-            // is taken off the base before scaling. For example, with akty 14, Padding 0 and scale
+            // is taken off the base before scaling. For example, with TitleBaseSize 14, Padding 0 and scale
             // 1, the size is 11 instead of 14.
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType != 0 && ChartType != 11)
             {
-                TitleFontSize2 = (int)((akty - 3 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 3 + Padding) * scale);
             }
-            // The margins are computed after amrt has run, because amrx and amry depend on the
+            // The margins are computed after ComputeScale has run, because ScaleHorizontal and ScaleVertical depend on the
             // state it sets.
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(y);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(y);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             TextBlock label;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             label = new TextBlock();
             label.FontSize = TitleFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle06);
-            label.FontStyle = amsj(Fonts.TextStyle06);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle06);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);
@@ -532,7 +532,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// This is the same as AddSerialLabel but uses amrv, amrz and amsa for sizing and position,
+        /// This is the same as AddSerialLabel but uses ComputeScale, ScaleHorizontal and ScaleVertical for sizing and position,
         /// and ThemeColor16 for the text. It has no ChartType size reduction.
         /// </summary>
         private void AddSerialLabelDim(double x, double right, double y, double bottom, double width, double height)
@@ -541,33 +541,33 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            // amrv replaces amrt here, and the margins below come from amrz and amsa to match.
-            // Mixing the amrt and amrv families would place the label against a different setup.
-            amrv(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            // ComputeScale replaces ComputeScale here, and the margins below come from ScaleHorizontal and ScaleVertical to match.
+            // Mixing the ComputeScale and ComputeScale families would place the label against a different setup.
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            TitleFontSize2 = (int)((akty + Padding) * scale);
-            double marginLeft = amrz(leftPos);
-            double marginTop = amsa(y);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(y);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             TextBlock label;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             label = new TextBlock();
             label.FontSize = TitleFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle06);
-            label.FontStyle = amsj(Fonts.TextStyle06);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle06);
             label.HorizontalAlignment = HorizontalAlignment.Left;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor16);
@@ -589,35 +589,35 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl)
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType != 0 && ChartType != 11)
             {
-                TitleFontSize2 = (int)((akty - 3 + Padding) * scale);
+                TitleFontSize2 = (int)((TitleBaseSize - 3 + Padding) * scale);
             }
-            double marginLeft = amrx(leftPos);
-            double marginTop = amry(y);
+            double marginLeft = ScaleHorizontal(leftPos);
+            double marginTop = ScaleVertical(y);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
             Viewbox viewbox = new Viewbox();
             viewbox.Stretch = Stretch.Uniform;
             TextBlock label;
             StackPanel innerPanel = new StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             label = new TextBlock();
             label.FontSize = TitleFontSize2;
             label.FontFamily = Fonts.TextFamily25;
-            label.FontWeight = amsk(Fonts.TextStyle06);
-            label.FontStyle = amsj(Fonts.TextStyle06);
+            label.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            label.FontStyle = GetFontStyle(Fonts.TextStyle06);
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Top;
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor14);

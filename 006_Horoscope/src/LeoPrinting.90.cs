@@ -25,19 +25,19 @@ namespace Horoscope
             double bottom = bottomMargin;
             StartPage();
             BaseOffset = 0;
-            amrt(pageWidth, pageHeight);
-            double leftOffset = amrx(left);
-            double topOffset = amry(topMargin);
+            ComputeScale(pageWidth, pageHeight);
+            double leftOffset = ScaleHorizontal(left);
+            double topOffset = ScaleVertical(topMargin);
             // Uses the smaller of the two scale factors so fonts shrink to fit the tighter page
             // dimension.
-            double vFactor = alck;
-            if (alck > alcl)
+            double vFactor = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                vFactor = alcl;
+                vFactor = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * vFactor);
             TitleFontSize = (int)((HeaderFontBase + Padding) * vFactor);
-            TitleFontSize2 = (int)((akty - 1) * vFactor);
+            TitleFontSize2 = (int)((TitleBaseSize - 1) * vFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * vFactor);
 
             DallaRa.Panchang panchang = new DallaRa.Panchang();
@@ -58,17 +58,17 @@ namespace Horoscope
             fifthResults = null;
 
             Grid table = new Grid();
-            table.Width = pageWidth * alci;
+            table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             ColumnDefinition columnDef = new ColumnDefinition();
-            // The year column is 76 units wide and each month column 47, both scaled by alck, so
+            // The year column is 76 units wide and each month column 47, both scaled by PaddingUnit, so
             // all 13 widths grow or shrink together.
-            columnDef.Width = new GridLength(76 * alck);
+            columnDef.Width = new GridLength(76 * PaddingUnit);
             table.ColumnDefinitions.Add(columnDef);
             for (int i = 1; i <= 12; i++)
             {
                 columnDef = new ColumnDefinition();
-                columnDef.Width = new GridLength(47 * alck);
+                columnDef.Width = new GridLength(47 * PaddingUnit);
                 table.ColumnDefinitions.Add(columnDef);
             }
 
@@ -82,7 +82,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             container.Margin = new Thickness(leftOffset, topOffset, right, bottom);
-            container.Width = pageWidth * alci;
+            container.Width = pageWidth * WidthScale;
             container.Height = pageHeight * HeightScale;
             container.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -102,19 +102,19 @@ namespace Horoscope
             label.FontFamily = Fonts.TextFamily05;
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Bottom;
-            label.Margin = new Thickness(albd, 0, albe, 0);
+            label.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 0);
             Grid.SetColumnSpan(label, 13);
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[0];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[0];
             table.Children.Add(label);
             table.RowDefinitions.Add(new RowDefinition());
             row = row + 1;
             label = new TextBlock();
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Center;
-            label.Margin = new Thickness(albd, 0, albe, 0);
+            label.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 0);
             Grid.SetColumnSpan(label, 13);
@@ -134,7 +134,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 label.Inlines.Add(run);
                 run = new Run(); run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
@@ -147,7 +147,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 label.Inlines.Add(run);
                 run = new Run(); run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
@@ -162,7 +162,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 label.Inlines.Add(run);
                 run = new Run(); run.FontSize = CellFontSize;
                 run.FontWeight = FontWeights.Bold;
@@ -177,9 +177,9 @@ namespace Horoscope
                 run = new Run(); run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] +
-                    " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] +
-                    " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] +
+                run.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] +
+                    " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] +
+                    " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] +
                     " " + (startDate.Year + 49).ToString() + ")";
                 label.Inlines.Add(run);
                 table.Children.Add(label);
@@ -200,13 +200,13 @@ namespace Horoscope
             Grid.SetRow(label, 0);
             Grid.SetRowSpan(label, 3);
             Grid.SetColumn(label, 0);
-            label.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " "
-                + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            label.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " "
+                + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             table.Children.Add(label);
             int col;
-            // Month headers go in columns 1 onward; akpr should hold no more than 12 names or the
+            // Month headers go in columns 1 onward; RasiNames should hold no more than 12 names or the
             // extra ones fall outside the defined columns.
-            for (col = 0; col < akpr.Length; col++)
+            for (col = 0; col < RasiNames.Length; col++)
             {
                 label = new TextBlock();
                 label.FontSize = SmallFontSize2;
@@ -217,7 +217,7 @@ namespace Horoscope
                 label.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(label, row);
                 Grid.SetColumn(label, col + 1);
-                label.Text = akpr[col];
+                label.Text = RasiNames[col];
                 table.Children.Add(label);
             }
 
@@ -284,9 +284,9 @@ namespace Horoscope
                     coll++;
                     date.StrToDtType(dates[j].ToString());
 
-                    // Month is 1-based from the parsed date, so akss is indexed from zero; a month
+                    // Month is 1-based from the parsed date, so AlternateMonthNames is indexed from zero; a month
                     // outside 1..12 would throw here.
-                    monthName = akss[date.Month - 1];
+                    monthName = AlternateMonthNames[date.Month - 1];
                     day = date.Day.ToString();
 
                     label = new TextBlock();
@@ -312,7 +312,7 @@ namespace Horoscope
 
             Border border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Top;
@@ -325,7 +325,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -336,7 +336,7 @@ namespace Horoscope
 
             border = new Border();
             border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-            border.CornerRadius = new CornerRadius(albg);
+            border.CornerRadius = new CornerRadius(BorderRadius);
             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             border.HorizontalAlignment = HorizontalAlignment.Stretch;
             border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -351,7 +351,7 @@ namespace Horoscope
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.0, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Top;
@@ -406,9 +406,9 @@ namespace Horoscope
                 table.Children.Add(border);
             }
 
-            // When albc is false the outer frame is drawn from separate edge borders; when true,
+            // When BordersEnabled is false the outer frame is drawn from separate edge borders; when true,
             // the wrapping border below draws a full rectangle instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 border = new Border();
                 border.BorderThickness = new Thickness(1.0, 0.0, 0.0, 0.0);
@@ -430,7 +430,7 @@ namespace Horoscope
                 table.Children.Add(border);
                 border = new Border();
                 border.BorderThickness = new Thickness(0.0, 0.5, 0.0, 0.5);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 border.HorizontalAlignment = HorizontalAlignment.Stretch;
                 border.VerticalAlignment = VerticalAlignment.Bottom;
@@ -440,14 +440,14 @@ namespace Horoscope
                 table.Children.Add(border);
             }
 
-            // This border always wraps the table, but only carries a visible outline when albc is
+            // This border always wraps the table, but only carries a visible outline when BordersEnabled is
             // set.
             border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int totalColumn = 14;
             // Extra horizontal and vertical rules are added by these helpers after all cells, so

@@ -18,20 +18,20 @@ namespace Horoscope
 			
 			StartPage();
 			BaseOffset = 0;
-			amrt(pageWidth, pageHeight);
-			double offsetLeft = amrx(leftMargin);
-			double offsetTop = amry(top);
+			ComputeScale(pageWidth, pageHeight);
+			double offsetLeft = ScaleHorizontal(leftMargin);
+			double offsetTop = ScaleVertical(top);
 			
 			// The smaller of the two scale factors drives all font sizes, so text shrinks to the
 			// tighter page dimension and never overflows the other.
-			double scale = alck;
-			if (alck > alcl)
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
 			TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-			TitleFontSize2 = (int)((akty + Padding) * scale);
+			TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			DallaRa.Panchang panchang = new DallaRa.Panchang();
 			DallaRa.DtType startDate;
@@ -46,65 +46,65 @@ namespace Horoscope
 			string vratName = "Shri Satyanarayana Vrat";
 			System.Collections.Hashtable resultNames = null, resultDates = null, resultTimes = null, resultFlags = null, resultExtra = null;
 			global::System.Windows.Controls.Grid table = new global::System.Windows.Controls.Grid();
-			table.Width = pageWidth * alci;
+			table.Width = pageWidth * WidthScale;
 			table.Height = pageHeight * HeightScale;
 			
 			global::System.Windows.Controls.ColumnDefinition column = new global::System.Windows.Controls.ColumnDefinition();
 			// Column 0 is slightly narrower (42 versus 46 units) because it holds only a
 			// four-digit year.
-			column.Width = new System.Windows.GridLength(42 * alck);
+			column.Width = new System.Windows.GridLength(42 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * alck);
+			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			
 			global::System.Windows.Controls.TextBlock text;
@@ -114,7 +114,7 @@ namespace Horoscope
 			pageGrid.ColumnDefinitions.Add(new global::System.Windows.Controls.ColumnDefinition());
 			global::System.Windows.Controls.Viewbox viewbox = new global::System.Windows.Controls.Viewbox();
 			pageGrid.Margin = new System.Windows.Thickness(offsetLeft, offsetTop, rightMargin, bottomMargin);
-			pageGrid.Width = pageWidth * alci;
+			pageGrid.Width = pageWidth * WidthScale;
 			pageGrid.Height = pageHeight * HeightScale;
 			pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			
@@ -136,12 +136,12 @@ namespace Horoscope
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
 			// Title row spans the thirteen month columns but leaves column 14 untouched; the
 			// year-range line below follows the same span.
-			text.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+			text.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			text.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			global::System.Windows.Controls.Grid.SetRow(text, row);
 			global::System.Windows.Controls.Grid.SetColumn(text, 0);
 			global::System.Windows.Controls.Grid.SetColumnSpan(text, 13);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[2];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[2];
 			table.Children.Add(text);
 			table.RowDefinitions.Add(new global::System.Windows.Controls.RowDefinition());
 			row++;
@@ -149,7 +149,7 @@ namespace Horoscope
 			text = new global::System.Windows.Controls.TextBlock();
 			text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			text.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			text.Margin = new System.Windows.Thickness(albd, 0, albe, 0);
+			text.Margin = new System.Windows.Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			global::System.Windows.Controls.Grid.SetRow(text, row);
 			global::System.Windows.Controls.Grid.SetColumn(text, 0);
 			global::System.Windows.Controls.Grid.SetColumnSpan(text, 13);
@@ -173,7 +173,7 @@ namespace Horoscope
 				run.FontWeight = System.Windows.FontWeights.Bold;
 				run.FontFamily = Fonts.TextFamily05;
 				run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+				run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
 				text.Inlines.Add(run);
 				
 				run = new global::System.Windows.Documents.Run();
@@ -189,7 +189,7 @@ namespace Horoscope
 				run.FontWeight = System.Windows.FontWeights.Bold;
 				run.FontFamily = Fonts.TextFamily05;
 				run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+				run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
 				text.Inlines.Add(run);
 				
 				run = new global::System.Windows.Documents.Run();
@@ -207,7 +207,7 @@ namespace Horoscope
 				run.FontWeight = System.Windows.FontWeights.Bold;
 				run.FontFamily = Fonts.TextFamily05;
 				run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+				run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
 				text.Inlines.Add(run);
 				
 				run = new global::System.Windows.Documents.Run();
@@ -226,7 +226,7 @@ namespace Horoscope
 				run.FontSize = SmallFontSize2;
 				run.FontFamily = Fonts.TextFamily05;
 				run.Foreground = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				run.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (startDate.Year + 49) + ")";
+				run.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + startDate.Year.ToString() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (startDate.Year + 49) + ")";
 				text.Inlines.Add(run);
 				table.Children.Add(text);
 			}
@@ -245,7 +245,7 @@ namespace Horoscope
 			global::System.Windows.Controls.Grid.SetRow(text, 0);
 			global::System.Windows.Controls.Grid.SetRowSpan(text, 3);
 			global::System.Windows.Controls.Grid.SetColumn(text, 0);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
 			table.Children.Add(text);
 			
 			for (int monthIndex = 0; monthIndex < 13; monthIndex++)
@@ -357,7 +357,7 @@ namespace Horoscope
 					eventDate.StrToDtType(resultDates[eventIndex].ToString());
 					// Month names index by Gregorian month minus one, so eventDate.Month must be
 					// 1..12 after parsing.
-					monthName = akss[eventDate.Month - 1];
+					monthName = AlternateMonthNames[eventDate.Month - 1];
 					panchang.GetMah(eventDate, out lunarMonth, out adhikKind, out mahDetail1, out mahDetail2);
 					// An intercalary month is split into two events. Kind 1 opens a new column and
 					// starts the cell text; kind 2 appends "/day month" to that same text and
@@ -477,7 +477,7 @@ namespace Horoscope
 			// onward, and the bottom of the month header row 2.
 			global::System.Windows.Controls.Border rule = new global::System.Windows.Controls.Border();
 			rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-			rule.CornerRadius = new System.Windows.CornerRadius(albg);
+			rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			rule.BorderBrush = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -487,7 +487,7 @@ namespace Horoscope
 			table.Children.Add(rule);
 			rule = new global::System.Windows.Controls.Border();
 			rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-			rule.CornerRadius = new System.Windows.CornerRadius(albg);
+			rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			rule.BorderBrush = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -497,7 +497,7 @@ namespace Horoscope
 			table.Children.Add(rule);
 			rule = new global::System.Windows.Controls.Border();
 			rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-			rule.CornerRadius = new System.Windows.CornerRadius(albg);
+			rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			rule.BorderBrush = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -513,7 +513,7 @@ namespace Horoscope
 			{
 				rule = new global::System.Windows.Controls.Border();
 				rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-				rule.CornerRadius = new System.Windows.CornerRadius(albg);
+				rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 				rule.BorderBrush = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
 				rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				rule.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -553,9 +553,9 @@ namespace Horoscope
 				global::System.Windows.Controls.Grid.SetRowSpan(rule, row);
 				table.Children.Add(rule);
 			}
-			// Without a frame, the outer edges are drawn as separate rules; with albc set, the
+			// Without a frame, the outer edges are drawn as separate rules; with BordersEnabled set, the
 			// Border below supplies the outline instead.
-			if (!albc)
+			if (!BordersEnabled)
 			{
 				rule = new global::System.Windows.Controls.Border();
 				rule.BorderThickness = new System.Windows.Thickness(1, 0, 0, 0);
@@ -577,7 +577,7 @@ namespace Horoscope
 				table.Children.Add(rule);
 				rule = new global::System.Windows.Controls.Border();
 				rule.BorderThickness = new System.Windows.Thickness(0, 0, 0, 1);
-				rule.CornerRadius = new System.Windows.CornerRadius(albg);
+				rule.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 				rule.BorderBrush = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 				rule.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 				rule.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -587,11 +587,11 @@ namespace Horoscope
 				table.Children.Add(rule);
 			}
 			global::System.Windows.Controls.Border frame = new global::System.Windows.Controls.Border();
-			if (albc)
+			if (BordersEnabled)
 			{
 				frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
 				frame.BorderBrush = new global::System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				frame.CornerRadius = new System.Windows.CornerRadius(albg);
+				frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 			}
 			int columnCount = 14;
 			// Both helper calls take table by ref and receive the final row index, so they must

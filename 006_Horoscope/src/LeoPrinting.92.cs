@@ -21,16 +21,16 @@ namespace Horoscope
             PrepareArea(Usableawidth, UsableAHeight);
             double left = ScaleLeft(lcX);
             double top = ScaleTop(z);
-            // Uses the smaller of alck and alcl so that the fonts fit both scale directions.
-            double scale = alck;
-            if (alck > alcl)
+            // Uses the smaller of PaddingUnit and MarginUnit so that the fonts fit both scale directions.
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // The font sizes are truncated to whole numbers after scaling.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
             TitleFontSize = (int)(HeaderFontBase * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             #region declear
             LeoPanchang horaPan = new LeoPanchang();
@@ -49,25 +49,25 @@ namespace Horoscope
 
             #endregion
             Grid oG = new Grid();
-            oG.Width = Usableawidth * alci;
+            oG.Width = Usableawidth * WidthScale;
             oG.Height = UsableAHeight * HeightScale;
             // There are fourteen columns: a 42-unit year column followed by thirteen 46-unit month
-            // columns, all scaled by alck. The month loops and the column spans of 13 and 14
+            // columns, all scaled by PaddingUnit. The month loops and the column spans of 13 and 14
             // depend on this count.
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * alck) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
 
             TextBlock hG;
             int row = -1;
@@ -79,7 +79,7 @@ namespace Horoscope
             // The left and top margins are scaled from x and z, while y and f are used directly as
             // the right and bottom margins.
             rectangleGrid.Margin = new Thickness(left, top, lcY, lcF);
-            rectangleGrid.Width = Usableawidth * alci;
+            rectangleGrid.Width = Usableawidth * WidthScale;
             rectangleGrid.Height = UsableAHeight * HeightScale;
             rectangleGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(elipsew, 0);
@@ -100,13 +100,13 @@ namespace Horoscope
             hG.FontFamily = Fonts.TextFamily05;
             hG.HorizontalAlignment = HorizontalAlignment.Center;
             hG.VerticalAlignment = VerticalAlignment.Bottom;
-            hG.Margin = new Thickness(albd, 0, albe, 0);
+            hG.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             hG.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             Grid.SetRow(hG, row);
             Grid.SetColumn(hG, 0);
             Grid.SetColumnSpan(hG, 13);
             // Element 7 of the expanded template segments gives the page title.
-            hG.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[7];
+            hG.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[7];
             oG.Children.Add(hG);
             #endregion
             #region row 2
@@ -115,7 +115,7 @@ namespace Horoscope
             hG = new TextBlock();
             hG.HorizontalAlignment = HorizontalAlignment.Center;
             hG.VerticalAlignment = VerticalAlignment.Center;
-            hG.Margin = new Thickness(albd, 0, albe, 0);
+            hG.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
             Grid.SetRow(hG, row);
             Grid.SetColumn(hG, 0);
             Grid.SetColumnSpan(hG, 13);
@@ -135,7 +135,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 hG.Inlines.Add(run);
 
                 run = new Run();
@@ -151,7 +151,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 hG.Inlines.Add(run);
 
                 run = new Run();
@@ -167,7 +167,7 @@ namespace Horoscope
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 hG.Inlines.Add(run);
 
                 run = new Run();
@@ -186,7 +186,7 @@ namespace Horoscope
                 run.FontSize = SmallFontSize2;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + horaDtTP.Year + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (horaDtTP.Year + 49) + ")";
+                run.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + horaDtTP.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (horaDtTP.Year + 49) + ")";
                 hG.Inlines.Add(run);
                 oG.Children.Add(hG);
             }
@@ -208,7 +208,7 @@ namespace Horoscope
             Grid.SetRow(hG, 0);
             Grid.SetRowSpan(hG, 3);
             Grid.SetColumn(hG, 0);
-            hG.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            hG.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             oG.Children.Add(hG);
 
             // Thirteen month headings fill columns 1 to 13. The name index is (9 + i) mod 12: i =
@@ -318,10 +318,10 @@ namespace Horoscope
                 for (int j = 0; j < m; j++)
                 {
                     tDt.StrToDtType(matCalTh[j].ToString());
-                    IRF = akss[tDt.Month - 1];
+                    IRF = AlternateMonthNames[tDt.Month - 1];
                     horaPan.GetMah(tDt, out mahMonth, out mahKind, out mahYear, out mahExtra);
                     // A nonzero mahKind marks an extra-month case. The month label is then taken
-                    // from AlternateMonthNames instead of akss, and both tables are indexed by
+                    // from AlternateMonthNames instead of AlternateMonthNames, and both tables are indexed by
                     // tDt.Month - 1, so Month must lie in 1..12.
                     if (mahKind > 0)
                     {
@@ -423,7 +423,7 @@ namespace Horoscope
             #region 全局边线
             Border waterMark = new Border();
             waterMark.BorderThickness = new Thickness(0, 0, 0, 1);
-            waterMark.CornerRadius = new CornerRadius(albg);
+            waterMark.CornerRadius = new CornerRadius(BorderRadius);
             waterMark.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             waterMark.HorizontalAlignment = HorizontalAlignment.Stretch;
             waterMark.VerticalAlignment = VerticalAlignment.Top;
@@ -434,7 +434,7 @@ namespace Horoscope
 
             waterMark = new Border();
             waterMark.BorderThickness = new Thickness(0, 0, 0, 1);
-            waterMark.CornerRadius = new CornerRadius(albg);
+            waterMark.CornerRadius = new CornerRadius(BorderRadius);
             waterMark.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             waterMark.HorizontalAlignment = HorizontalAlignment.Stretch;
             waterMark.VerticalAlignment = VerticalAlignment.Bottom;
@@ -445,7 +445,7 @@ namespace Horoscope
 
             waterMark = new Border();
             waterMark.BorderThickness = new Thickness(0, 0, 0, 1);
-            waterMark.CornerRadius = new CornerRadius(albg);
+            waterMark.CornerRadius = new CornerRadius(BorderRadius);
             waterMark.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             waterMark.HorizontalAlignment = HorizontalAlignment.Stretch;
             waterMark.VerticalAlignment = VerticalAlignment.Bottom;
@@ -461,7 +461,7 @@ namespace Horoscope
             {
                 waterMark = new Border();
                 waterMark.BorderThickness = new Thickness(0, 0, 0, 0.5);
-                waterMark.CornerRadius = new CornerRadius(albg);
+                waterMark.CornerRadius = new CornerRadius(BorderRadius);
                 waterMark.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
                 waterMark.HorizontalAlignment = HorizontalAlignment.Stretch;
                 waterMark.VerticalAlignment = VerticalAlignment.Top;
@@ -499,9 +499,9 @@ namespace Horoscope
                 Grid.SetRowSpan(waterMark, row);
                 oG.Children.Add(waterMark);
             }
-            // When albc is false, the outer left, right and bottom lines are drawn as separate
+            // When BordersEnabled is false, the outer left, right and bottom lines are drawn as separate
             // borders. When it is true, the enclosing border below draws all four sides instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 waterMark = new Border();
                 waterMark.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -523,7 +523,7 @@ namespace Horoscope
                 oG.Children.Add(waterMark);
                 waterMark = new Border();
                 waterMark.BorderThickness = new Thickness(0, 0, 0, 1);
-                waterMark.CornerRadius = new CornerRadius(albg);
+                waterMark.CornerRadius = new CornerRadius(BorderRadius);
                 waterMark.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 waterMark.HorizontalAlignment = HorizontalAlignment.Stretch;
                 waterMark.VerticalAlignment = VerticalAlignment.Bottom;
@@ -534,13 +534,13 @@ namespace Horoscope
             }
             #endregion
             waterMark = new Border();
-            // Without albc this wrapper has no thickness and only serves as the container for the
+            // Without BordersEnabled this wrapper has no thickness and only serves as the container for the
             // grid.
-            if (albc)
+            if (BordersEnabled)
             {
                 waterMark.BorderThickness = new Thickness(1, 1, 1, 1);
                 waterMark.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                waterMark.CornerRadius = new CornerRadius(albg);
+                waterMark.CornerRadius = new CornerRadius(BorderRadius);
             }
             int tSrt = 14;
             AddRangeRowRules(ref oG, 2, tSrt + 1, row);

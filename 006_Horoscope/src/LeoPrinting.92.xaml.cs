@@ -34,32 +34,32 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scaleX = alck;
-            double scaleY = alcl;
+            double scaleX = PaddingUnit;
+            double scaleY = MarginUnit;
 
             Grid dateGrid = new Grid();
-            dateGrid.Width = width * alci;
+            dateGrid.Width = width * WidthScale;
             dateGrid.Height = height * HeightScale;
 
             ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(92 * alck);
+            column1.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column1);
             ColumnDefinition column2 = new ColumnDefinition();
-            column2.Width = new GridLength(92 * alck);
+            column2.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column2);
             ColumnDefinition column3 = new ColumnDefinition();
-            column3.Width = new GridLength(92 * alck);
+            column3.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column3);
             ColumnDefinition column4 = new ColumnDefinition();
-            column4.Width = new GridLength(92 * alck);
+            column4.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column4);
             ColumnDefinition column5 = new ColumnDefinition();
-            column5.Width = new GridLength(92 * alck);
+            column5.Width = new GridLength(92 * PaddingUnit);
             dateGrid.ColumnDefinitions.Add(column5);
 
             int rowIndex = -1;
@@ -79,7 +79,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, right, bottomOffset);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -209,7 +209,7 @@ namespace Horoscope
             GlobalFunction.ActiveSet = null;
         }
         /// <summary>
-        /// Draws one chart, for the date at index akze, at that date's best-scoring time. The title
+        /// Draws one chart, for the date at index SelectedDateIndex, at that date's best-scoring time. The title
         /// is segment 5 of the PrnMuhurtaHeader template.
         /// </summary>
         private void BuildHeaderSection(byte chartType, byte variant, double left, double right, double top, double bottom, double width, double height)
@@ -221,16 +221,16 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scaleX = alck;
-            double scaleY = alcl;
+            double scaleX = PaddingUnit;
+            double scaleY = MarginUnit;
 
             Grid cellGrid = new Grid();
-            cellGrid.Width = width * alci;
+            cellGrid.Width = width * WidthScale;
             cellGrid.Height = height * HeightScale;
             ColumnDefinition cellColumn = new ColumnDefinition();
             cellGrid.ColumnDefinitions.Add(cellColumn);
@@ -245,7 +245,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightOffset, bottomOffset);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -259,12 +259,12 @@ namespace Horoscope
 
             dateTable = muhurtaProcess.CallFillDates(dateMode);
 
-            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[5];
+            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[5];
             int bestScore = 0;
 
             // Unlike BuildDateGrid, only a single date is charted here. Its time table replaces
             // the shared timeTable.
-            ColIndex = akze;
+            ColIndex = SelectedDateIndex;
             bestTimeIndex = 0;
             timeTable = muhurtaProcess.CallFillTime(ColIndex, out timeBuffer, out timeIndexes);
 
@@ -301,16 +301,16 @@ namespace Horoscope
         {
             double leftOffset = left;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scale = alck;
+            double scale = PaddingUnit;
             // This takes the larger of the two axis factors, then snaps it to a few font steps.
             // For example, 0.4 becomes 0.8, 0.9 becomes 1.2, 1.4 becomes 1.6, and 3.0 becomes 2.8.
             // Values of exactly 0.5 or 1.3, or from 1.6 to 2.8, are kept as they are.
-            if (alcl > alck)
-                scale = alcl;
+            if (MarginUnit > PaddingUnit)
+                scale = MarginUnit;
             if (scale < 0.5)
                 scale = 0.8;
             else
@@ -323,8 +323,8 @@ namespace Horoscope
 
 
 
-            // Truncated to an integer, so with akuc 10 and a scale of 1.2 the font size is 12.
-            SmallFontSize2 = (int)(akuc * scale);
+            // Truncated to an integer, so with BaseSize 10 and a scale of 1.2 the font size is 12.
+            SmallFontSize2 = (int)(BaseSize * scale);
 
             string titleText = title;
 
@@ -348,7 +348,7 @@ namespace Horoscope
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
             Viewbox spareBox = new Viewbox();
-            MainGrid.Width = width * alci;
+            MainGrid.Width = width * WidthScale;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -386,7 +386,7 @@ namespace Horoscope
 
             LeoChart chart = new LeoChart();
 
-            chart.SetDesignWidth(width * alci);
+            chart.SetDesignWidth(width * WidthScale);
             // The design height leaves out the title row, so the chart and title together fit in
             // height * HeightScale.
             chart.SetDesignHeight((height - (SmallFontSize2 + 2)) * HeightScale);
@@ -401,7 +401,7 @@ namespace Horoscope
             chart.SetChartIndex(Padding);
             chart.SetLanguage(ChartType);
             chart.SetChartLayout(SelectedTheme);
-            chart.SetTransitFlag(akul);
+            chart.SetTransitFlag(TransitFlag);
             chart.SetPlanetSigns(planetSigns);
             chart.SetChartType(chartType);
 
@@ -423,19 +423,19 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
             // The font is scaled by the larger of the width and height factors. For example, with
-            // akty 8, Padding 2 and a scale of 1.5, the font size is 15.
-            double scale = alci;
-            if (HeightScale > alci)
+            // TitleBaseSize 8, Padding 2 and a scale of 1.5, the font size is 15.
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
                 scale = HeightScale;
 
-            SmallFontSize2 = (int)((akty + Padding) * scale);
-            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[4];
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[4];
 
             Grid blockGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -456,7 +456,7 @@ namespace Horoscope
             ColumnDefinition mainColumn = new ColumnDefinition();
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
-            MainGrid.Width = width * alci;
+            MainGrid.Width = width * WidthScale;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -506,7 +506,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromTable(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
+            graph.SetBarDataFromTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -526,17 +526,17 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scale = alci;
-            if (HeightScale > alci)
+            double scale = WidthScale;
+            if (HeightScale > WidthScale)
                 scale = HeightScale;
 
-            SmallFontSize2 = (int)((akty + Padding) * scale);
-            string headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[4];
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+            string headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[4];
 
             Grid blockGrid = new Grid();
             RowDefinition titleRow = new RowDefinition();
@@ -558,7 +558,7 @@ namespace Horoscope
             MainGrid.ColumnDefinitions.Add(mainColumn);
 
             Viewbox spareBox = new Viewbox();
-            MainGrid.Width = width * alci;
+            MainGrid.Width = width * WidthScale;
             MainGrid.Height = height * HeightScale;
             MainGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -607,7 +607,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromSecondaryTable(width * alci, height * HeightScale, SmallFontSize2, alck, alcl);
+            graph.SetBarDataFromSecondaryTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -618,7 +618,7 @@ namespace Horoscope
 
         /// <summary>
         /// Builds a page holding one labelled bar chart of the time scores for the date at index
-        /// akze.
+        /// SelectedDateIndex.
         /// </summary>
         private void BuildSummaryPage(double left, double right, double top, double bottom, double width, double height)
         {
@@ -629,16 +629,16 @@ namespace Horoscope
                 return;
 
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double marginLeft = amrx(leftOffset);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(leftOffset);
+            double marginTop = ScaleVertical(top);
 
-            double scaleX = alck;
-            double scaleY = alcl;
+            double scaleX = PaddingUnit;
+            double scaleY = MarginUnit;
 
             Grid pageGrid = new Grid();
-            pageGrid.Width = width * alci;
+            pageGrid.Width = width * WidthScale;
             pageGrid.Height = height * HeightScale;
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
             pageGrid.RowDefinitions.Add(new RowDefinition());
@@ -651,7 +651,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(marginLeft, marginTop, rightOffset, bottomOffset);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -665,9 +665,9 @@ namespace Horoscope
 
             dateTable = muhurtaProcess.CallFillDates(dateMode);
 
-            ColIndex = akze;
+            ColIndex = SelectedDateIndex;
             bestTimeIndex = 0;
-            // timeTable must be loaded for akze before BuildBarChartWithLabel runs, because that
+            // timeTable must be loaded for SelectedDateIndex before BuildBarChartWithLabel runs, because that
             // method reads the shared field.
             timeTable = muhurtaProcess.CallFillTime(ColIndex, out timeBuffer, out timeIndexes);
 

@@ -33,17 +33,17 @@ using DallaRa;
 			// value. The first row therefore gets index 0. After the header, rows 0 to 2 are used.
 			int totalRows = -1;
 			BaseOffset = 0;
-			amrt(pageW, pageH);
-			double adjustedzLeft = amrx(pxAddLeft);
-			double adjustedzTop = amry(pxAddTop);
+			ComputeScale(pageW, pageH);
+			double adjustedzLeft = ScaleHorizontal(pxAddLeft);
+			double adjustedzTop = ScaleVertical(pxAddTop);
 			// Fonts scale by the smaller of the two axis factors so that text still fits along the
 			// tighter page dimension.
-			double minConst = alck;
-			if (alck > alcl)
-				minConst = alcl;
+			double minConst = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
+				minConst = MarginUnit;
 			SmallFontSize2 = (int)((BaseSize + 2 + Padding) * minConst);
             TitleFontSize = (int)((HeaderFontBase + Padding) * minConst);
-            TitleFontSize2 = (int)((akty + Padding) * minConst);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * minConst);
             CellFontSize = (int)((ValueBaseSize + Padding) * minConst);
 			#endregion Init
 
@@ -67,17 +67,17 @@ using DallaRa;
             #region Construct page 
 
             // 14 columns in total. Column 0 is slightly narrower (42 against 46 units, both scaled
-            // by alck) because it only holds the year number.
+            // by PaddingUnit) because it only holds the year number.
             Grid mGr = new Grid();
-			mGr.Width = pageW * alci;
+			mGr.Width = pageW * WidthScale;
 			mGr.Height = pageH * HeightScale;
 			ColumnDefinition colDef = new ColumnDefinition();
-			colDef.Width = new GridLength(42 * alck);
+			colDef.Width = new GridLength(42 * PaddingUnit);
 			mGr.ColumnDefinitions.Add(colDef);
 			for (int i = 0; i < 13; i++)
 			{
 				colDef = new ColumnDefinition();
-				colDef.Width = new GridLength(46 * alck);
+				colDef.Width = new GridLength(46 * PaddingUnit);
 				mGr.ColumnDefinitions.Add(colDef);
 			}
 			Grid mGr1 = new Grid();
@@ -89,7 +89,7 @@ using DallaRa;
 							adjustedzTop,
 							pxAddRight,
 							pxAddBottom);
-			mGr1.Width = pageW * alci;
+			mGr1.Width = pageW * WidthScale;
 			mGr1.Height = pageH * HeightScale;
 			mGr1.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(mpart1, 0);
@@ -110,20 +110,20 @@ using DallaRa;
             tblock.FontFamily = Fonts.TextFamily05;
             tblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tblock.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
-            tblock.Margin = new Thickness(albd, 0, albe, 0);
+            tblock.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			tblock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(tblock, totalRows);
 			Grid.SetColumn(tblock, 0);
 			// The title spans columns 0 to 12 and is centred over them.
 			Grid.SetColumnSpan(tblock, 13);
-			tblock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchSankrantiRpt"), ref akum)[9];
+			tblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchSankrantiRpt"), ref LanguageResources)[9];
 			mGr.Children.Add(tblock);
 			mGr.RowDefinitions.Add(new RowDefinition());
 			totalRows++;
 			tblock = new TextBlock();
 			tblock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 			tblock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-			tblock.Margin = new Thickness(albd, 0, albe, 0);
+			tblock.Margin = new Thickness(BorderPadLeft, 0, BorderPadRight, 0);
 			Grid.SetRow(tblock, totalRows);
 			Grid.SetColumn(tblock, 0);
 			Grid.SetColumnSpan(tblock, 13);
@@ -146,7 +146,7 @@ using DallaRa;
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " ";
                 tblock.Inlines.Add(run);
 
                 run = new Run();
@@ -162,7 +162,7 @@ using DallaRa;
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[5] + " ";
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[5] + " ";
                 tblock.Inlines.Add(run);
 
                 run = new Run();
@@ -180,7 +180,7 @@ using DallaRa;
                 run.FontWeight = FontWeights.Bold;
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[6];
+                run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[6];
                 tblock.Inlines.Add(run);
 
                 run = new Run();
@@ -199,7 +199,7 @@ using DallaRa;
                 run.FontSize = SmallFontSize2;  
                 run.FontFamily = Fonts.TextFamily05;
                 run.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-				run.Text = "(" + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[8] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3] + " " + enDt.Year + " " + GlobalState.ExpandTemplateSegments(akum.GetString("tKPTable"), ref akum)[9] + " " + (enDt.Year + 49) + ")";
+				run.Text = "(" + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[8] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3] + " " + enDt.Year + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPTable"), ref LanguageResources)[9] + " " + (enDt.Year + 49) + ")";
                 tblock.Inlines.Add(run);
                 mGr.Children.Add(tblock);
             }
@@ -218,7 +218,7 @@ using DallaRa;
             Grid.SetRow(tblock, 0);
             Grid.SetRowSpan(tblock, 3);
             Grid.SetColumn(tblock, 0);
-            tblock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[4] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchEkadashiRpt"), ref akum)[3];
+            tblock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[4] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchEkadashiRpt"), ref LanguageResources)[3];
             mGr.Children.Add(tblock);
 			for(int i = 0; i < 13; i++)
 			{
@@ -311,7 +311,7 @@ using DallaRa;
                 for (int i = 0; i < zerothTnrR; i++)
                 {
                     hDt.StrToDtType(grps[i].ToString());
-                    Hname = akss[hDt.Month - 1];
+                    Hname = AlternateMonthNames[hDt.Month - 1];
                     Pan.GetMah(hDt, out int f1, out int f2, out int f3, out int f4);
                     // A positive f2 switches the label to the alternate month name and takes the
                     // two-part path below. Otherwise the date gets its own cell in the next
@@ -420,7 +420,7 @@ using DallaRa;
 			#region General borders
 			Border brdr = new Border();
 			brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-			brdr.CornerRadius = new CornerRadius(albg);
+			brdr.CornerRadius = new CornerRadius(BorderRadius);
 			brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brdr.VerticalAlignment = VerticalAlignment.Top;
@@ -431,7 +431,7 @@ using DallaRa;
 			mGr.Children.Add(brdr);
 			brdr = new Border();
 			brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-			brdr.CornerRadius = new CornerRadius(albg);
+			brdr.CornerRadius = new CornerRadius(BorderRadius);
 			brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -441,7 +441,7 @@ using DallaRa;
 			mGr.Children.Add(brdr);
 			brdr = new Border();
 			brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-			brdr.CornerRadius = new CornerRadius(albg);
+			brdr.CornerRadius = new CornerRadius(BorderRadius);
 			brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 			brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 			brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -457,7 +457,7 @@ using DallaRa;
 			{
 				brdr = new Border();
 				brdr.BorderThickness = new Thickness(0, 0, 0, 0.5);
-				brdr.CornerRadius = new CornerRadius(albg);
+				brdr.CornerRadius = new CornerRadius(BorderRadius);
 				brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
 				brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
 				brdr.VerticalAlignment = VerticalAlignment.Top;
@@ -500,10 +500,10 @@ using DallaRa;
 				Grid.SetRowSpan(brdr, totalRows);
 				mGr.Children.Add(brdr);
 			}
-			// Without albc the outer frame is drawn as separate straight lines: the right edge of
-			// column 13, the left edge of column 0 and the bottom of the last row. With albc the
+			// Without BordersEnabled the outer frame is drawn as separate straight lines: the right edge of
+			// column 13, the left edge of column 0 and the bottom of the last row. With BordersEnabled the
 			// single rounded border below replaces them.
-			if (!albc)
+			if (!BordersEnabled)
 			{
                     brdr = new Border();
 					brdr.BorderThickness = new Thickness(1, 0, 0, 0);
@@ -525,7 +525,7 @@ using DallaRa;
                     mGr.Children.Add(brdr);
                 brdr = new Border();
                 brdr.BorderThickness = new Thickness(0, 0, 0, 1);
-                brdr.CornerRadius = new CornerRadius(albg);
+                brdr.CornerRadius = new CornerRadius(BorderRadius);
                 brdr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 brdr.HorizontalAlignment = HorizontalAlignment.Stretch;
                 brdr.VerticalAlignment = VerticalAlignment.Bottom;
@@ -535,11 +535,11 @@ using DallaRa;
                 mGr.Children.Add(brdr);
             }
             Border ob = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 ob.BorderThickness = new Thickness(1, 1, 1, 1);
                 ob.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                ob.CornerRadius = new CornerRadius(albg);
+                ob.CornerRadius = new CornerRadius(BorderRadius);
             }
 
 			int rx = 14;

@@ -60,10 +60,10 @@ namespace Horoscope
             dateTable = muhurtaProcess.CallFillDates(dateMode);
 
             // The date is always printed with two digits, so 5 becomes "05". The month name comes
-            // from akst, whose index is the month minus 1.
-            text = text.Replace("<MuDOB(Day)>", String.Format("{0:D2}", alaa.Day));
-            text = text.Replace("<MonthNm(<MuDOB(Month)>)>", akst[alaa.Month - 1]);
-            text = text.Replace("<MuDOB(Year)>", Convert.ToString(alaa.Year));
+            // from MonthNames, whose index is the month minus 1.
+            text = text.Replace("<MuDOB(Day)>", String.Format("{0:D2}", StartDate.Day));
+            text = text.Replace("<MonthNm(<MuDOB(Month)>)>", MonthNames[StartDate.Month - 1]);
+            text = text.Replace("<MuDOB(Year)>", Convert.ToString(StartDate.Year));
 
             double sunRise = Astronomy.SunRise(GlobalFunction.ActiveSet.DayNum);
             double sunSet = Astronomy.SunSet(GlobalFunction.ActiveSet.DayNum);
@@ -74,9 +74,9 @@ namespace Horoscope
             // TCor/24. The floor remainder keeps it non-negative for negative inputs.
             short dayIndex = (short)CalculationHelpers.FloorRemainder(GlobalFunction.ActiveSet.DayNum + ((GlobalFunction.ActiveSet.dZone / 360d) - (GlobalFunction.ActiveSet.TCor / 24d)) - 1d, 7d);
             short prevDay = 0;
-            // If sunrise falls on a different calendar day than alaa, the weekday of the previous
+            // If sunrise falls on a different calendar day than StartDate, the weekday of the previous
             // day is printed. The index wraps from 0 to 6.
-            if (sunRiseDate.Day == alaa.Day)
+            if (sunRiseDate.Day == StartDate.Day)
             {
                 text = text.Replace("<DayNm(<MuDay>)>", dayNames[dayIndex]);
             }
@@ -100,8 +100,8 @@ namespace Horoscope
             double[] endTimes;
             Panchang panchang = new Panchang();
 
-            panchang.CallPanchangCalc(alaa, out panchangValues, out endTimes);
-            panchang.CallAfterCalanderChange(alaa, out paksha, out extra1, out vikramiSamvat, out saka,
+            panchang.CallPanchangCalc(StartDate, out panchangValues, out endTimes);
+            panchang.CallAfterCalanderChange(StartDate, out paksha, out extra1, out vikramiSamvat, out saka,
                 out month, out extra2);
             // Year-cycle index in the range 0..59, from a floor remainder by 60. The inner
             // division is integer division because saka is an int. For saka 1940:
@@ -256,12 +256,12 @@ namespace Horoscope
             string[] lines = fitText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string fitted = "";
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
 
             int consumed = 0;
             double measured = 0;
@@ -287,7 +287,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            measured = FitRemainingLines(width * alck,
+                            measured = FitRemainingLines(width * PaddingUnit,
                                 BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                         }
                         else
@@ -339,12 +339,12 @@ namespace Horoscope
             // totals.
             ResetMeasure();
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
 
             // The order of this array is the order qdw receives the values.
             string[] names = new string[] { akur.Name, GlobalFunction.ActiveSet.City };
@@ -354,7 +354,7 @@ namespace Horoscope
             text = text.Replace("<MuCity>", GlobalFunction.ActiveSet.City);
 
             string shloka = GlobalState.ExpandTemplateSegments(rm.GetString("PrnLagnaPatrikaShloka"), ref rm)[0];
-            AddHeading(shloka, width * alck, left, right, width, height);
+            AddHeading(shloka, width * PaddingUnit, left, right, width, height);
 
             // The heading is followed by a spacer at half the current line height, and
             // EmptyLineCount is raised to account for it.
@@ -365,9 +365,9 @@ namespace Horoscope
             spacer.FontSize = 6 * FontScale;
             spacer.Text = fitted;
             spacer.LineHeight = (LineSpacing * FontScale) / 2;
-            spacer.Width = akyd.Width;
+            spacer.Width = ContentPanel.Width;
 
-            akye.Inlines.Add(spacer);
+            PredictionBlock.Inlines.Add(spacer);
 
             lines = text.Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
@@ -382,7 +382,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        FitRemainingLines(width * alck,
+                        FitRemainingLines(width * PaddingUnit,
                             BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                     }
                     else
@@ -394,17 +394,17 @@ namespace Horoscope
                         fitted = fitted.Substring(0, fitted.Length - 2);
                     }
 
-                    // qdw draws the fitted line into akye, highlighting any of the names. It
+                    // qdw draws the fitted line into PredictionBlock, highlighting any of the names. It
                     // returns the number of characters it consumed.
                     consumed = TextLayout.qdw(fitted, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, names,
-                        Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, akye);
+                        Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, PredictionBlock);
 
                     line = line.Substring(consumed);
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is restored to 22 so the next block starts its own fitting from the same
             // base.
             LineSpacing = 22;
@@ -426,16 +426,16 @@ namespace Horoscope
                 return;
             }
 
-            // BaseOffset is cleared before amrt and the margin conversions. The offsets used for
+            // BaseOffset is cleared before ComputeScale and the margin conversions. The offsets used for
             // placement depend on it.
             BaseOffset = 0;
 
-            amrt(width, height);
-            double marginLeft = amrx(left);
-            double marginTop = amry(y);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(y);
 
             Grid chartGrid = new Grid();
-            chartGrid.Width = width * alci;
+            chartGrid.Width = width * WidthScale;
             chartGrid.Height = height * HeightScale;
             chartGrid.ColumnDefinitions.Add(new ColumnDefinition());
             chartGrid.RowDefinitions.Add(new RowDefinition());
@@ -447,7 +447,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             outerGrid.Margin = new Thickness(marginLeft, marginTop, right, bottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -534,9 +534,9 @@ namespace Horoscope
             }
             Astronomy.SetAstroData();
 
-            text = text.Replace("<MuDOB(Day)>", String.Format("{0:D2}", alaa.Day));
-            text = text.Replace("<MonthNm(<MuDOB(Month)>)>", akst[alaa.Month - 1]);
-            text = text.Replace("<MuDOB(Year)>", Convert.ToString(alaa.Year));
+            text = text.Replace("<MuDOB(Day)>", String.Format("{0:D2}", StartDate.Day));
+            text = text.Replace("<MonthNm(<MuDOB(Month)>)>", MonthNames[StartDate.Month - 1]);
+            text = text.Replace("<MuDOB(Year)>", Convert.ToString(StartDate.Year));
 
             double sunRise = Astronomy.SunRise(GlobalFunction.ActiveSet.DayNum);
             Astronomy.SunSet(GlobalFunction.ActiveSet.DayNum);
@@ -544,7 +544,7 @@ namespace Horoscope
             sunRiseDate.NumToDateType(sunRise);
             short dayIndex = (short)CalculationHelpers.FloorRemainder(GlobalFunction.ActiveSet.DayNum + ((GlobalFunction.ActiveSet.dZone / 360d) - (GlobalFunction.ActiveSet.TCor / 24d)) - 1d, 7d);
             short prevDay = 0;
-            if (sunRiseDate.Day == alaa.Day)
+            if (sunRiseDate.Day == StartDate.Day)
             {
                 text = text.Replace("<DayNm(<MuDay>)>", dayNames[dayIndex]);
             }
@@ -565,8 +565,8 @@ namespace Horoscope
             double[] panchangValues;
             double[] endTimes;
             Panchang panchang = new Panchang();
-            panchang.CallPanchangCalc(alaa, out panchangValues, out endTimes);
-            panchang.CallAfterCalanderChange(alaa, out paksha, out extra1, out vikramiSamvat, out saka,
+            panchang.CallPanchangCalc(StartDate, out panchangValues, out endTimes);
+            panchang.CallAfterCalanderChange(StartDate, out paksha, out extra1, out vikramiSamvat, out saka,
                 out month, out extra2);
 
             text = text.Replace("<MuVikramiSamvat>", Convert.ToString(vikramiSamvat));
@@ -577,12 +577,12 @@ namespace Horoscope
 
             // sqg overwrites sqb and sqc on each call. The female set is therefore loaded first
             // and its two values are saved. After the second call, sqb and sqc hold the values for
-            // the akun set.
+            // the MaleSetIndex set.
             GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[FemaleSetIndex].ToString());
             string femaleGrandFather = GlobalState.DataServerInfoValue.sqb;
             string femaleFather = GlobalState.DataServerInfoValue.sqc;
 
-            GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[akun].ToString());
+            GlobalState.DataServerInfoValue.sqg(GlobalState.SetBuffers[MaleSetIndex].ToString());
 
             SetupColumnLayout(left, top, right, bottom, width, height);
 
@@ -593,12 +593,12 @@ namespace Horoscope
             string[] lines = fitText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             string fitted = "";
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
             int consumed = 0;
             double measured = 0;
             bool grown = false;
@@ -616,7 +616,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            measured = FitRemainingLines(width * alck,
+                            measured = FitRemainingLines(width * PaddingUnit,
                                 BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                         }
                         else
@@ -628,7 +628,7 @@ namespace Horoscope
                         // remainder means the line did not fit, which triggers the same
                         // shrink-and-restart rule as in the main patrika.
                         consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale,
-                            GlobalState.DefaultScheme.ThemeColor27, akye);
+                            GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
 
                         line = line.Substring(consumed);
                         if (line.Length > 0)
@@ -662,12 +662,12 @@ namespace Horoscope
             }
 
             ResetMeasure();
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.TextAlignment = TextAlignment.Justify;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
 
             // This array is built before the substitutions and passed to qdw so the names can be
             // styled. The order of its six values matches what qdw receives.
@@ -725,7 +725,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        FitRemainingLines(width * alck,
+                        FitRemainingLines(width * PaddingUnit,
                             BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                     }
                     else
@@ -739,14 +739,14 @@ namespace Horoscope
                     }
 
                     consumed = TextLayout.qdw(fitted, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, names,
-                        Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, akye);
+                        Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, PredictionBlock);
 
                     line = line.Substring(consumed);
                 }
             }
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             LineSpacing = 22;
 
         }
@@ -767,34 +767,34 @@ namespace Horoscope
             PredictionFont = Fonts.TextFamily11;
             ResetMeasure();
 
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
             // The line height is fixed from the current LineSpacing because this block is not
             // fitted.
-            akye.LineHeight = LineSpacing * FontScale;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = TextWrapping.Wrap;
-            akye.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            akye.FontFamily = Fonts.TextFamily11;
-            akye.TextAlignment = TextAlignment.Justify;
+            PredictionBlock.LineHeight = LineSpacing * FontScale;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = TextWrapping.Wrap;
+            PredictionBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = TextAlignment.Justify;
 
             // The font size is derived from HeaderFontBase minus 3, scaled by FontScale and
             // truncated to an integer.
             CellFontSize = (int)((HeaderFontBase - 3) * FontScale);
 
             TextBlock line = new TextBlock();
-            line.Width = akyd.Width;
+            line.Width = ContentPanel.Width;
             line.FontSize = TitleFontSize;
             line.FontFamily = Fonts.TextFamily26;
             line.HorizontalAlignment = HorizontalAlignment.Center;
             line.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             line.Text = baanTelText[0];
             line.TextAlignment = TextAlignment.Center;
-            akye.Inlines.Add(line);
+            PredictionBlock.Inlines.Add(line);
 
             line = new TextBlock();
-            line.Width = akyd.Width;
+            line.Width = ContentPanel.Width;
             line.FontSize = CellFontSize;
             line.FontFamily = Fonts.TextFamily25;
             line.HorizontalAlignment = HorizontalAlignment.Center;
@@ -810,10 +810,10 @@ namespace Horoscope
                 line.Text = GlobalState.ExpandTemplateSegments(rm.GetString("PanchOilBathStr"), ref rm)[0];
             }
             line.TextAlignment = TextAlignment.Center;
-            akye.Inlines.Add(line);
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            PredictionBlock.Inlines.Add(line);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
 
         }
     }

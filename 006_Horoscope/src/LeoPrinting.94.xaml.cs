@@ -26,8 +26,8 @@ namespace Horoscope
         /// </summary>
         void ParseInputSet(string line)
         {
-            string[] MuToTimeString = GlobalState.ExpandTemplateSegments(akum.GetString("MuToTime"), ref akum);
-            string[] MuFromTimeString = GlobalState.ExpandTemplateSegments(akum.GetString("MuFromTime"), ref akum);
+            string[] MuToTimeString = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuToTime"), ref LanguageResources);
+            string[] MuFromTimeString = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuFromTime"), ref LanguageResources);
             
             // The leading number is split off first so that index 0 of strHeading refers to the
             // field after it.
@@ -73,8 +73,8 @@ namespace Horoscope
 
             activeSet.TCor = Convert.ToDouble(strHeading[5]);
 
-            alaa.StrToDtType(strHeading[6]);
-            alab.StrToDtType(strHeading[7]);
+            StartDate.StrToDtType(strHeading[6]);
+            EndDate.StrToDtType(strHeading[7]);
 
             // Fields 8 and 9 are indexes into the expanded time lists, so they must be smaller
             // than each list's length.

@@ -29,15 +29,15 @@ namespace Horoscope
 
 			// Fonts are scaled by the smaller of the two factors so the text fits in both
 			// directions.
-			double scale = alck;
-			if (alck > alcl)
-				scale = alcl;
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
+				scale = MarginUnit;
 
 			if (ChartType != 0 && ChartType != 11)
 			{
 				SmallFontSize2 = (int)((BaseSize - 1 + Padding) * scale);
-				TitleFontSize = (int)((akue + Padding) * scale);
-				TitleFontSize2 = (int)((akty - 2 + Padding) * scale);
+				TitleFontSize = (int)((TitleFontBase + Padding) * scale);
+				TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * scale);
 				CellFontSize = (int)((BaseSize - 5 + Padding) * scale);
 			}
 			else
@@ -51,16 +51,16 @@ namespace Horoscope
 			CalculationHelpers lp4 = new CalculationHelpers();
 
 			System.Windows.Controls.Grid g1 = new System.Windows.Controls.Grid();
-			g1.Width = pageWidth * alci;
+			g1.Width = pageWidth * WidthScale;
 			g1.Height = pageHeight * HeightScale;
 
 			System.Windows.Controls.ColumnDefinition colg1 = new System.Windows.Controls.ColumnDefinition();
-			colg1.Width = new GridLength(52d * alck);
+			colg1.Width = new GridLength(52d * PaddingUnit);
 			g1.ColumnDefinitions.Add(colg1);
 			for (int c = 0; c < 12; c++)
 			{
 				colg1 = new System.Windows.Controls.ColumnDefinition();
-				colg1.Width = new GridLength(49d * alck);
+				colg1.Width = new GridLength(49d * PaddingUnit);
 				g1.ColumnDefinitions.Add(colg1);
 			}
 
@@ -71,7 +71,7 @@ namespace Horoscope
 			g.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
 			System.Windows.Controls.Viewbox viewBox = new System.Windows.Controls.Viewbox();
 			g.Margin = new Thickness(left1, top1, right, bottom);
-			g.Width = pageWidth * alci;
+			g.Width = pageWidth * WidthScale;
 			g.Height = pageHeight * HeightScale;
 			g.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			System.Windows.Controls.Grid.SetRow(viewBox, 0);
@@ -83,7 +83,7 @@ namespace Horoscope
 			string[] headers = new string[13];
 			// The first header cell is element 7 of the expanded "lBirthDetails" resource,
 			// followed by the 12 sign names.
-			headers[0] = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+			headers[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 			for (j = 0; j < 12; j++)
 				headers[j + 1] = SignNames[j];
 			// Latitudes holds the header texts only until the header row is drawn; it is
@@ -152,11 +152,11 @@ namespace Horoscope
 
 			pl.CallAscEnding1ReportForCity(dt, out ae);
 
-			// The header row is row 2 and has a fixed height of 18 * alcl; the data rows that
+			// The header row is row 2 and has a fixed height of 18 * MarginUnit; the data rows that
 			// follow take the remaining space.
 			g1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
-			g1.RowDefinitions[row].Height = new System.Windows.GridLength(18 * alcl);
+			g1.RowDefinitions[row].Height = new System.Windows.GridLength(18 * MarginUnit);
 
 			for (j = 0; j < Latitudes.Length; j++)
 			{
@@ -233,7 +233,7 @@ namespace Horoscope
 				tblk.Inlines.Add(r1);
 
 				r1 = new Run();
-				r1.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[0];
+				r1.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[0];
 				r1.FontSize = (double)SmallFontSize2;
 				r1.FontFamily = Fonts.TextFamily05;
 
@@ -275,7 +275,7 @@ namespace Horoscope
 
 			System.Windows.Controls.Border br = new System.Windows.Controls.Border();
 			br.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-			br.CornerRadius = new CornerRadius(albg);
+			br.CornerRadius = new CornerRadius(BorderRadius);
 			br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
 			br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -288,7 +288,7 @@ namespace Horoscope
 
 			br = new System.Windows.Controls.Border();
 			br.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-			br.CornerRadius = new CornerRadius(albg);
+			br.CornerRadius = new CornerRadius(BorderRadius);
 			br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
 			br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -304,7 +304,7 @@ namespace Horoscope
 			{
 				br = new System.Windows.Controls.Border();
 				br.BorderThickness = new Thickness(0d, 0d, 0d, .5);
-				br.CornerRadius = new CornerRadius(albg);
+				br.CornerRadius = new CornerRadius(BorderRadius);
 				br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor34);
 
 				br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -332,7 +332,7 @@ namespace Horoscope
 
 			// Without the outer control border, the frame is drawn from separate right, left and
 			// bottom rules.
-			if (!albc)
+			if (!BordersEnabled)
 			{
 				br = new System.Windows.Controls.Border();
 				br.BorderThickness = new Thickness(1d, 0d, 0d, 0d);
@@ -359,7 +359,7 @@ namespace Horoscope
 
 				br = new System.Windows.Controls.Border();
 				br.BorderThickness = new Thickness(0d, 0d, 0d, 1d);
-				br.CornerRadius = new CornerRadius(albg);
+				br.CornerRadius = new CornerRadius(BorderRadius);
 				br.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
 				br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
@@ -373,12 +373,12 @@ namespace Horoscope
 			}
 
 			System.Windows.Controls.Border controlBorder = new System.Windows.Controls.Border();
-			if (albc)
+			if (BordersEnabled)
 			{
 				controlBorder.BorderThickness = new Thickness(1, 1d, 1d, 1d);
 				controlBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
 
-				controlBorder.CornerRadius = new CornerRadius(albg);
+				controlBorder.CornerRadius = new CornerRadius(BorderRadius);
 			}
 
 			int j2 = 9;

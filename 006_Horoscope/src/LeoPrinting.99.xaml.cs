@@ -14,7 +14,7 @@ namespace Horoscope
         /// </summary>
         private void LayoutPage2(double left, double right, double top, double bottom, double width, double height)
         {
-            // left and top are kept so each new page can rerun amrx and amry on the original
+            // left and top are kept so each new page can rerun ScaleHorizontal and ScaleVertical on the original
             // inputs. right and bottom go into the page margin unchanged.
             double leftInput = left;
             double rightMargin = right;
@@ -26,21 +26,21 @@ namespace Horoscope
             }
 
             BaseOffset = 0;
-            amrt(width, height);
-            double leftMargin = amrx(leftInput);
-            double topMargin = amry(top);
-            // scale is the smaller of alck and alcl. Column widths use alck directly, while font
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftInput);
+            double topMargin = ScaleVertical(top);
+            // scale is the smaller of PaddingUnit and MarginUnit. Column widths use PaddingUnit directly, while font
             // sizes use this smaller value.
-            double scale = alck;
-            if (alck > alcl)
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             // Font sizes are truncated to whole numbers. For example, a base plus padding of 10 at
             // scale 0.85 gives 8.5, stored as 8. The same three sizes are recomputed after every
             // page break.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             System.Windows.Controls.TextBlock cell;
             // row counts grid rows on the current page. Starting at -1 and stepping once gives 0.
@@ -56,7 +56,7 @@ namespace Horoscope
             // scaled together to fit pageGrid without changing their proportions.
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            pageGrid.Width = width * alci;
+            pageGrid.Width = width * WidthScale;
             pageGrid.Height = height * HeightScale;
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -82,10 +82,10 @@ namespace Horoscope
             // These name lists are indexed below. pakshaNames[0] and [1] prefix lunar days below
             // and above 15. tithiNames[14] and [15] name days 15 and 30. yogaNames and karanNames
             // are indexed by MuArr.Yoga and MuArr.Karan.
-            string[] pakshaNames = GlobalState.ExpandTemplateSegments(akum.GetString("TablesPakshaNm"), ref akum);
-            string[] tithiNames = GlobalState.ExpandTemplateSegments(akum.GetString("PanchKaranTithiNm3"), ref akum);
-            string[] yogaNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroYogaNm3"), ref akum);
-            string[] karanNames = GlobalState.ExpandTemplateSegments(akum.GetString("AstroKaranNm3"), ref akum);
+            string[] pakshaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TablesPakshaNm"), ref LanguageResources);
+            string[] tithiNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchKaranTithiNm3"), ref LanguageResources);
+            string[] yogaNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroYogaNm3"), ref LanguageResources);
+            string[] karanNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroKaranNm3"), ref LanguageResources);
 
 
             // Only CategoryIndex 1 with subIndex 4 and CategoryIndex 20 with subIndex 1 reach the
@@ -95,47 +95,47 @@ namespace Horoscope
             if ((CategoryIndex != 1 || subIndex != 4) && (CategoryIndex != 20 || subIndex != 1))
             {
                 System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-                table.Width = width * alci;
+                table.Width = width * WidthScale;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-                // Twelve fixed widths summing to 640 × alck. The columns are, in order: date,
+                // Twelve fixed widths summing to 640 × PaddingUnit. The columns are, in order: date,
                 // weekday, window start, window end, strength, lunar day, sign from Rasi[2], lunar
                 // mansion, yoga, karana, sign from Rasi[1] and house. Both page-break blocks
                 // repeat these widths and must stay in step with them.
-                column.Width = new System.Windows.GridLength(74 * alck);
+                column.Width = new System.Windows.GridLength(74 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(35 * alck);
+                column.Width = new System.Windows.GridLength(35 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 // Fifty rows with the default star height split the table height evenly. Row
                 // height is therefore the same on every page, and a part-filled last page keeps
@@ -166,7 +166,7 @@ namespace Horoscope
                 // 10 to 13 form a second header row under columns 2, 3, 10 and 11. Each entry
                 // takes one segment from a resource string, so the segment positions must match
                 // the resource content.
-                this.Latitudes = new string[14] {(GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[8], (GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[7], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[5], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[1], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[2], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[9], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[3], (GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum))[0]};
+                this.Latitudes = new string[14] {(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[8], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[7], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[5], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[1], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[2], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[9], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[3], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources))[0]};
                 byte headerColumn = 0;
                 // Loops over the first 10 header entries. Entry 2 spans columns 2 and 3, and its
                 // extra step leaves headerColumn at 4. Entry 3 steps once more and lands on column
@@ -285,7 +285,7 @@ namespace Horoscope
                         // With alcy set, only PageNumber2 advances, and the method returns once it
                         // equals MaxPages. That return happens after the current page was added to
                         // Page, but it skips the steps after the loops, so ActiveSet stays set and
-                        // aldv is not made visible. Without alcy, PageNumber advances,
+                        // PrintButton is not made visible. Without alcy, PageNumber advances,
                         // AddCurrentPage runs, and the new page is labelled PageLabelPrefix plus
                         // "-[n]". For example, the label ends in "-[2]" when PageNumber2 becomes
                         // 2.
@@ -305,63 +305,63 @@ namespace Horoscope
                             PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
                         }
 
-                        // The page-start steps repeat the opening setup: BaseOffset, amrt,
+                        // The page-start steps repeat the opening setup: BaseOffset, ComputeScale,
                         // margins, scale and font sizes. Each new page is therefore built from
                         // values computed the same way as the first.
                         StartPage();
                         BaseOffset = 0;
-                        amrt(width, height);
-                        leftMargin = amrx(leftInput);
-                        topMargin = amry(top);
-                        scale = alck;
-                        if (alck > alcl)
+                        ComputeScale(width, height);
+                        leftMargin = ScaleHorizontal(leftInput);
+                        topMargin = ScaleVertical(top);
+                        scale = PaddingUnit;
+                        if (PaddingUnit > MarginUnit)
                         {
-                            scale = alcl;
+                            scale = MarginUnit;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                        TitleFontSize2 = (int)((akty + Padding) * scale);
+                        TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                         // The replacement table needs the same size, widths and 50 rows as the
                         // first table of this branch.
                         table = new System.Windows.Controls.Grid();
-                        table.Width = width * alci;
+                        table.Width = width * WidthScale;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(74 * alck);
+                        column.Width = new System.Windows.GridLength(74 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(35 * alck);
+                        column.Width = new System.Windows.GridLength(35 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -374,7 +374,7 @@ namespace Horoscope
                         pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                         viewbox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                        pageGrid.Width = width * alci;
+                        pageGrid.Width = width * WidthScale;
                         pageGrid.Height = height * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -403,10 +403,10 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         System.Windows.Documents.Run run = new System.Windows.Documents.Run();
                         run.FontFamily = Fonts.zch;
-                        // akst is 0-based while month is 1-based, so month 3 reads akst[2]. The
+                        // MonthNames is 0-based while month is 1-based, so month 3 reads MonthNames[2]. The
                         // name and the ",year" text are separate runs so each can use its own font
                         // and size: Fonts.zch for the name, Fonts.zdx for the number.
-                        run.Text = akst[month - 1];
+                        run.Text = MonthNames[month - 1];
                         run.FontSize = SmallFontSize2;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         cell.Inlines.Add(run);
@@ -424,9 +424,9 @@ namespace Horoscope
                     // timeIndexes. It must run before the window loop, which reads timeBuffer by
                     // j.
                     bestTimeIndex = 0;
-                    akze = i;
-                    timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+                    SelectedDateIndex = i;
+                    timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
                     // timeCount counts the shown windows of this date. Only the first one writes
                     // the date and weekday cells; later rows of the same date leave columns 0 and
                     // 1 empty.
@@ -469,56 +469,56 @@ namespace Horoscope
 
                             StartPage();
                             BaseOffset = 0;
-                            amrt(width, height);
-                            leftMargin = amrx(leftInput);
-                            topMargin = amry(top);
-                            scale = alck;
-                            if (alck > alcl)
+                            ComputeScale(width, height);
+                            leftMargin = ScaleHorizontal(leftInput);
+                            topMargin = ScaleVertical(top);
+                            scale = PaddingUnit;
+                            if (PaddingUnit > MarginUnit)
                             {
-                                scale = alcl;
+                                scale = MarginUnit;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                            TitleFontSize2 = (int)((akty + Padding) * scale);
+                            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                             table = new System.Windows.Controls.Grid();
-                            table.Width = width * alci;
+                            table.Width = width * WidthScale;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(74 * alck);
+                            column.Width = new System.Windows.GridLength(74 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(35 * alck);
+                            column.Width = new System.Windows.GridLength(35 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {
@@ -531,7 +531,7 @@ namespace Horoscope
                             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                             viewbox = new System.Windows.Controls.Viewbox();
                             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                            pageGrid.Width = width * alci;
+                            pageGrid.Width = width * WidthScale;
                             pageGrid.Height = height * HeightScale;
                             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -544,8 +544,8 @@ namespace Horoscope
                         // ShowTimesKundli sets CurrentIndex through ref. Every Alf[CurrentIndex]
                         // read below depends on this call running first for the current window, so
                         // it must stay ahead of all the cells that follow.
-                        muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
-                        recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+                        muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+                        recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
                         text = timeTable.Rows[j][0].ToString();
                         timeCount = timeCount + 1;
                         if (timeCount == 1)
@@ -718,49 +718,49 @@ namespace Horoscope
             else
             {
                 System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
-                table.Width = width * alci;
+                table.Width = width * WidthScale;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-                // Thirteen widths that again sum to 640 × alck (75, 40, 45, 45, 33, 45, 43, 43,
+                // Thirteen widths that again sum to 640 × PaddingUnit (75, 40, 45, 45, 33, 45, 43, 43,
                 // 68, 68, 45, 40, 50). Adding the score column therefore narrows the others rather
                 // than widening the table. Both page-break copies below must match these widths.
-                column.Width = new System.Windows.GridLength(75 * alck);
+                column.Width = new System.Windows.GridLength(75 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * alck);
+                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(33 * alck);
+                column.Width = new System.Windows.GridLength(33 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * alck);
+                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * alck);
+                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * alck);
+                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * alck);
+                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * alck);
+                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * alck);
+                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                 table.ColumnDefinitions.Add(column);
                 for (int i = 0; i < 50; i++)
                 {
@@ -785,7 +785,7 @@ namespace Horoscope
                 row = row + 1;
                 // Same header entries as the 12-column layout, plus the score header at index 10.
                 // This shifts the second header row to indexes 11 to 14.
-                this.Latitudes = new string[15] {(GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[8], (GlobalState.ExpandTemplateSegments(akum.GetString("Tithi"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[7], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[5], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[0], (GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[1], (GlobalState.ExpandTemplateSegments(akum.GetString("AstroPlanetNm3"), ref akum))[2], (GlobalState.ExpandTemplateSegments(akum.GetString("MuOptionStr1"), ref akum))[30], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[9], (GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum))[10], (GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum))[3], (GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum))[0]};
+                this.Latitudes = new string[15] {(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[8], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Tithi"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[7], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[5], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[0], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[1], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroPlanetNm3"), ref LanguageResources))[2], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("MuOptionStr1"), ref LanguageResources))[30], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[9], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources))[10], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources))[3], (GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources))[0]};
                 byte headerColumn = 0;
                 // With 15 entries the loop runs over indexes 0 to 10. The same column walk leaves
                 // column 4 free and puts the score header in column 12.
@@ -907,59 +907,59 @@ namespace Horoscope
 
                         StartPage();
                         BaseOffset = 0;
-                        amrt(width, height);
-                        leftMargin = amrx(leftInput);
-                        topMargin = amry(top);
-                        scale = alck;
-                        if (alck > alcl)
+                        ComputeScale(width, height);
+                        leftMargin = ScaleHorizontal(leftInput);
+                        topMargin = ScaleVertical(top);
+                        scale = PaddingUnit;
+                        if (PaddingUnit > MarginUnit)
                         {
-                            scale = alcl;
+                            scale = MarginUnit;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                        TitleFontSize2 = (int)((akty + Padding) * scale);
+                        TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                         CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                         table = new System.Windows.Controls.Grid();
-                        table.Width = width * alci;
+                        table.Width = width * WidthScale;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(75 * alck);
+                        column.Width = new System.Windows.GridLength(75 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * alck);
+                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(33 * alck);
+                        column.Width = new System.Windows.GridLength(33 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * alck);
+                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * alck);
+                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * alck);
+                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * alck);
+                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * alck);
+                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * alck);
+                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -972,7 +972,7 @@ namespace Horoscope
                         pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                         viewbox = new System.Windows.Controls.Viewbox();
                         pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                        pageGrid.Width = width * alci;
+                        pageGrid.Width = width * WidthScale;
                         pageGrid.Height = height * HeightScale;
                         pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -994,7 +994,7 @@ namespace Horoscope
                         cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         System.Windows.Documents.Run run = new System.Windows.Documents.Run();
                         run.FontFamily = Fonts.zch;
-                        run.Text = akst[month - 1];
+                        run.Text = MonthNames[month - 1];
                         run.FontSize = SmallFontSize2;
                         run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                         cell.Inlines.Add(run);
@@ -1011,9 +1011,9 @@ namespace Horoscope
                     // Same per-date order as the 12-column layout: CallFillTime must fill
                     // timeBuffer before the window loop reads it.
                     bestTimeIndex = 0;
-                    akze = i;
-                    timeTable = muhurtaProcess.CallFillTime(akze, out timeBuffer, out timeIndexes);
-                    recordResult = muhurtaProcess.SetRecForMuArr(2, akze, 0);
+                    SelectedDateIndex = i;
+                    timeTable = muhurtaProcess.CallFillTime(SelectedDateIndex, out timeBuffer, out timeIndexes);
+                    recordResult = muhurtaProcess.SetRecForMuArr(2, SelectedDateIndex, 0);
                     timeCount = 0;
                     for (int j = 0; j <= (int)timeTable.Rows.Count - 1; j++)
                     {
@@ -1048,59 +1048,59 @@ namespace Horoscope
 
                             StartPage();
                             BaseOffset = 0;
-                            amrt(width, height);
-                            leftMargin = amrx(leftInput);
-                            topMargin = amry(top);
-                            scale = alck;
-                            if (alck > alcl)
+                            ComputeScale(width, height);
+                            leftMargin = ScaleHorizontal(leftInput);
+                            topMargin = ScaleVertical(top);
+                            scale = PaddingUnit;
+                            if (PaddingUnit > MarginUnit)
                             {
-                                scale = alcl;
+                                scale = MarginUnit;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-                            TitleFontSize2 = (int)((akty + Padding) * scale);
+                            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
                             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
                             table = new System.Windows.Controls.Grid();
-                            table.Width = width * alci;
+                            table.Width = width * WidthScale;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(75 * alck);
+                            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * alck);
+                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(33 * alck);
+                            column.Width = new System.Windows.GridLength(33 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * alck);
+                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * alck);
+                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * alck);
+                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * alck);
+                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * alck);
+                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * alck);
+                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {
@@ -1113,7 +1113,7 @@ namespace Horoscope
                             pageGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
                             viewbox = new System.Windows.Controls.Viewbox();
                             pageGrid.Margin = new System.Windows.Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-                            pageGrid.Width = width * alci;
+                            pageGrid.Width = width * WidthScale;
                             pageGrid.Height = height * HeightScale;
                             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -1125,8 +1125,8 @@ namespace Horoscope
                         bestTimeIndex = j;
                         // CurrentIndex comes back through ref here; the lunar day, signs, house
                         // and score below all read Alf at that index.
-                        muhurtaProcess.ShowTimesKundli(akze, bestTimeIndex, out kundliBuffer, out CurrentIndex);
-                        recordResult = muhurtaProcess.SetRecForMuArr(7, akze, bestTimeIndex);
+                        muhurtaProcess.ShowTimesKundli(SelectedDateIndex, bestTimeIndex, out kundliBuffer, out CurrentIndex);
+                        recordResult = muhurtaProcess.SetRecForMuArr(7, SelectedDateIndex, bestTimeIndex);
                         text = timeTable.Rows[j][0].ToString();
                         timeCount = timeCount + 1;
                         if (timeCount == 1)
@@ -1312,7 +1312,7 @@ namespace Horoscope
             // Releases the ActiveSet set at the start; the alcy return above leaves before
             // reaching this line.
             DallaRa.GlobalFunction.ActiveSet = null;
-            aldv.Visibility = System.Windows.Visibility.Visible;
+            PrintButton.Visibility = System.Windows.Visibility.Visible;
         }
     }
 }

@@ -148,43 +148,6 @@ namespace Horoscope
 		private ref ResourceManager _rm => ref LanguageResources;
 		private ref ResourceManager _rmAsm => ref LanguageResources;
 		private ref ResourceManager aARM => ref LanguageResources;
-		private ref string[] aksn => ref PackageNames;
-		private ref string akte => ref separatorText;
-		private ref int akty => ref TitleBaseSize;
-		private ref int akua => ref BaseSize;
-		private ref int akub => ref LabelBaseSize;
-		private ref int akue => ref TitleFontBase;
-		private ref int akuf => ref HeaderFontBase;
-		private ref ResourceManager akum => ref LanguageResources;
-		private ref int akun => ref MaleSetIndex;
-		private ref SetClass akus => ref WorkingSet;
-		private ref StackPanel akyc => ref SectionStack;
-		private ref StackPanel akyd => ref ContentPanel;
-		private ref TextBlock akye => ref PredictionBlock;
-		private ref Dashas akyo => ref DashaData;
-		private ref int akze => ref SelectedDateIndex;
-		private ref string[] alao => ref ComparisonSymbols;
-		private static ref bool albc => ref BordersEnabled;
-		private static ref double albd => ref BorderPadLeft;
-		private static ref double albe => ref BorderPadRight;
-		private static ref double albf => ref CellGap;
-		private static ref double albg => ref BorderRadius;
-		private ref double alci => ref WidthScale;
-		private ref double alcj => ref HeightScale;
-		private ref double alck => ref PaddingUnit;
-		private ref double alcl => ref MarginUnit;
-		private ref Email_Composer alda => ref EmailComposer;
-		private ref string aldb => ref ExportPath;
-		private ref ArrayList aldc => ref RenderedKeys;
-		internal ref Grid alde => ref LayoutRoot;
-		internal ref Grid aldf => ref DocumentHost;
-		private ref StackPanel aldg => ref ToolbarPanel;
-		private ref TextBlock aldk => ref MeasureText;
-		private ref DocumentViewer aldm => ref PrintViewer;
-		private ref FixedDocument aldn => ref PrintDocument;
-		private ref TextBox aldo => ref PageBox;
-		private ref Button aldu => ref EditButton;
-		private ref Button aldv => ref PrintButton;
 		private static ref bool bIsMirrored => ref BordersEnabled;
 		private static ref bool bbol => ref BordersEnabled;
 		private static ref bool blnChk => ref BordersEnabled;
@@ -497,14 +460,6 @@ namespace Horoscope
 		private void UpdateScale(double width, double height) { ComputeScale(width, height); }
 		private double XAdjust(double x) { return ScaleHorizontal(x); }
 		private double YAdjust(double y) { return ScaleVertical(y); }
-		private void amrt(double width, double height) { ComputeScale(width, height); }
-		private void amrv(double width, double height) { ComputeScale(width, height); }
-		private double amrx(double x) { return ScaleHorizontal(x); }
-		private double amry(double y) { return ScaleVertical(y); }
-		private double amrz(double x) { return ScaleHorizontal(x); }
-		private double amsa(double y) { return ScaleVertical(y); }
-		private FontStyle amsj(FontSpec spec) { return GetFontStyle(spec); }
-		private FontWeight amsk(FontSpec spec) { return GetFontWeight(spec); }
 		private void calculateDPIRate(double width, double height) { ComputeScale(width, height); }
 		private double ch(double y) { return ScaleVertical(y); }
 		private FontStyle converttoFontStyle(FontSpec spec) { return GetFontStyle(spec); }
@@ -555,34 +510,18 @@ namespace Horoscope
 
 		// Round 2: the print style, horary and page names that LeoPrinting.Members.cs holds.
 		private ref string FontSchemePrefix => ref alct;
-		private ref string albb => ref ImagePath;
-		private ref int alcc => ref QuestionNo;
-		private ref string alcd => ref Question;
-		private ref byte[] alce => ref PlanetSet;
 		private ref string secondaryText => ref PaperName;
 		private ref SetClass fallbackSet => ref WorkingSet;
 		public byte KpNumber { get => GetKpNo(); set => SetKpNo(value); }
-		private ref string[] akys => ref DisplayNames;
-		private ref string[] akyt => ref LongNames;
-		private ref string[] akpr => ref RasiNames;
 		private ref string[] SignAbbrevs => ref RasiNames;
-		private ref string[] akss => ref AlternateMonthNames;
-		private ref FontDefinition akym => ref ChoicePanelC;
-		private ref FontDefinition akyl => ref ChoicePanelD;
 		private void UpdateScales(double width, double height) { ComputeScale(width, height); }
 		private double ToScaledX(double x) { return ScaleHorizontal(x); }
 		private double ToScaledY(double y) { return ScaleVertical(y); }
-		private ref short akyp => ref DashaMode;
-		private ref int akyr => ref DashaCount;
-		private ref byte akul => ref TransitFlag;
-		private ref byte albn => ref kpNo;
-		private ref string akth => ref Colon;
 		private ref string TimeSeparator => ref Colon;
 		private ref string SeparatorText => ref Comma;
 		private ref SetClass user => ref WorkingSet;
 		private ref SetClass objSource => ref WorkingSet;
 		private ref TextBlock textFn => ref PredictionBlock;
-		private ref TextBlock act => ref PredictionBlock;
 		private ref TextBlock textCalc => ref PredictionBlock;
 		private ref StackPanel parent => ref SectionStack;
 		private ref StackPanel contPanel => ref SectionStack;
@@ -601,8 +540,6 @@ namespace Horoscope
 		private ref double liSubRowHight => ref MarginUnit;
 		private ref double rowHeightUnit => ref MarginUnit;
 		private ref int LabelFontBase => ref LabelBaseSize;
-		private ref int akuc => ref BaseSize;
-		private ref int akud => ref BaseSize;
 		private ref int baseSmallFontSize => ref BaseSize;
 		private ref int baseTitleFontSize => ref TitleFontBase;
 		private ref int HeaderBaseSize => ref TitleFontBase;
@@ -614,16 +551,10 @@ namespace Horoscope
 		private ref int BottomFontBase => ref TitleBaseSize;
 		private ref int subHeadingFontSize => ref TitleBaseSize;
 		private ref int baseHeadingFontSize => ref HeaderFontBase;
-		private ref string[] akps => ref RetroNames;
 		private ref string[] monthKeys => ref MonthColumnKeys;
-		private ref string[] alal => ref MonthColumnKeys;
 		private ref string[] pakshaKeys => ref PakshaColumnKeys;
-		private ref string[] alan => ref PakshaColumnKeys;
 		private ref int recordIndex => ref SelectedDateIndex;
 		private ref int muhurtaDayIndex => ref SelectedDateIndex;
-		private ref int akwe => ref startMonth;
-		private ref DtType alaa => ref StartDate;
-		private ref DtType alab => ref EndDate;
 		private ref string dos => ref alac;
 		private ref string tos => ref alad;
 		private ref sbyte pms => ref alae;
@@ -645,21 +576,10 @@ namespace Horoscope
 		private ref int PredictionFontBase => ref BaseSize;
 		private ref int SubTitleFontBase => ref TitleBaseSize;
 		private ref string GraphSchemaName => ref alcs;
-		private ref double albh => ref BoxLeft;
-		private ref double albi => ref BoxTop;
-		private ref double albj => ref BoxRight;
-		private ref double albk => ref BoxBottom;
-		private ref double albl => ref BoxCenterX;
-		private ref double albm => ref BoxCenterY;
 		private ref string[] FullNames => ref LongNames;
 		private ref int DashaResultCount => ref DashaCount;
-		private ref double alcr => ref ScaleHeight;
-		private ref string[] akpt => ref CombustNames;
-		private void amsd(double width, double height) { ComputeScale(width, height); }
-		private ref string[] akpo => ref PlanetNames;
 		// The dasha table after the period loop: the sequence printers (16, 76, LeoStarPrinting)
-		// set akyp to -1 and hand on to it; BuildDashaGrid (47) takes the next step from there.
-		private void alvh(sbyte chartSet, byte levels, int dashaType, byte style, double left, double right, double top, double bottom, double width, double height) { BuildDashaGrid(chartSet, levels, dashaType, style, left, right, top, bottom, width, height); }
+		// set DashaMode to -1 and hand on to it; BuildDashaGrid (47) takes the next step from there.
 		private void PrintDashaRows(sbyte chartSet, byte levels, int dashaType, byte style, double left, double right, double top, double bottom, double width, double height) { BuildDashaGrid(chartSet, levels, dashaType, style, left, right, top, bottom, width, height); }
 		private double ApplyPageMode(double x) { return ScaleHorizontal(x); }
 		private double ApplyLeftMargin(double y) { return ScaleVertical(y); }
@@ -735,13 +655,11 @@ namespace Horoscope
 		private double ComputeLeftOffset(double x) { return ScaleHorizontal(x); }
 		private double set_Left(double x) { return ScaleHorizontal(x); }
 		private double getleftdxf(double x) { return ScaleHorizontal(x); }
-		private double amsb(double x) { return ScaleHorizontal(x); }
 		private double mRscy(double y) { return ScaleVertical(y); }
 		private double setPrintY(double y) { return ScaleVertical(y); }
 		private double ComputeTopOffset(double y) { return ScaleVertical(y); }
 		private double set_Top(double y) { return ScaleVertical(y); }
 		private double gettopdxf(double y) { return ScaleVertical(y); }
-		private double amsc(double y) { return ScaleVertical(y); }
 		private ref double scaledX => ref PaddingUnit;
 		private ref double prnSSP => ref PaddingUnit;
 		private ref double mfFactor => ref PaddingUnit;
@@ -793,7 +711,6 @@ namespace Horoscope
 		private ref int CurrentDateIndex => ref SelectedDateIndex;
 		private ref int muhurtaIndex => ref SelectedDateIndex;
 		private ref int currentRowIndex => ref SelectedDateIndex;
-		private ref string[] aksp => ref NekMandaNames;
 		private ref string[] GemNames => ref StoneNames;
 		private ref string[] SignLabels => ref RasiNames;
 		private ref bool PageLimitEnabled => ref pageLimitEnabled;
@@ -928,9 +845,6 @@ namespace Horoscope
 		private ref int rown => ref SelectedDateIndex;
 		private ref int currentDateIndex => ref SelectedDateIndex;
 		private ref int CurLine => ref SelectedDateIndex;
-		private ref string[] akst => ref MonthNames;
-		private ref string[] aksd => ref SadesatiResultNames;
-		private ref string[] akse => ref SadesatiAreaNames;
 		private ref string[] ShortSignNames => ref RasiNames;
 		private ref string[] retroSign => ref RetroNames;
 		private ref string[] rasiName => ref RasiNames;
@@ -941,7 +855,6 @@ namespace Horoscope
 		private ref SetClass mSet => ref WorkingSet;
 		private ref SetClass BirthData => ref WorkingSet;
 		private ref string schemaName => ref alcs;
-		private ref FontFamily aktt => ref PredictionFont;
 		private ref RichTextBox MeasureRichBox => ref Editor;
 		private ref double pageMarginX => ref PaddingUnit;
 		private ref double fScreenHorizontalScale => ref PaddingUnit;
@@ -1059,7 +972,6 @@ namespace Horoscope
 		// SignNames2 there); the numerology page's other metals (84.xaml; MetalNames).
 		private ref string[] stMonth1 => ref MonthNames;
 		private ref string[] typDay => ref MonthNames;
-		private ref string[] alak => ref MonthNamesShort;
 		private ref string[] stDay => ref WeekdayNames;
 		private ref string[] NAKSHATRASARRAY => ref SignNames2;
 		private ref string[] OtherMetalNames => ref MetalNames;

@@ -12,7 +12,7 @@ namespace Horoscope
 	/// </summary>
 	public sealed partial class LeoPrinting
 	{
-		/// <summary>LeoPrinting.178 reads the language resources (akum elsewhere) as StringTable.</summary>
+		/// <summary>LeoPrinting.178 reads the language resources (LanguageResources elsewhere) as StringTable.</summary>
 		private ref ResourceManager StringTable => ref LanguageResources;
 		private ref int AttributeSize => ref TitleBaseSize;
 		private ref int BkVarSz => ref TitleFontBase;
@@ -133,10 +133,6 @@ namespace Horoscope
 		private ref string[] mr => ref msStateForFast;
 		private ref string TitleSeparator => ref separatorText;
 		private bool CountingPages, IS_MODE_MULTIPRINT, isRangePrint, fegmenu_dates, PreviewMode;
-		private ref string[] akre => ref SeasonNames;
-		private ref string[] akrd => ref GolaNames;
-		private ref string[] akto => ref AyanNames;
-		private ref string[] alam => ref MonthColumnKeys;
 		private string _sLatLabel = "";
 		private ref int HeaderSizeBase => ref TitleBaseSize;
 		private ref int HeadFontSize => ref TitleFontBase;

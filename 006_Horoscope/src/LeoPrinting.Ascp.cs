@@ -30,16 +30,16 @@ namespace Horoscope
             dbl PAGE_X_MGN = GetRtScreenRatioX(PAGE_L_MGN);
             dbl PAGE_T_MGN = GetBtScreenRatioY(TMGN);
 
-            // MULT is the smaller of alck and alcl, so fonts follow the tighter of the two scale
+            // MULT is the smaller of PaddingUnit and MarginUnit, so fonts follow the tighter of the two scale
             // factors.
             dbl MULT;
-            if (alck <= alcl)
+            if (PaddingUnit <= MarginUnit)
             {
-                MULT = alck;
+                MULT = PaddingUnit;
             }
             else
             {
-                MULT = alcl;
+                MULT = MarginUnit;
             }
             // ChartType 0 and 11 share one size set; every other type gets its own. Each cast
             // truncates, e.g. BaseSize 8, Padding 0, MULT 1.5 gives (8+5)*1.5 = 19.5, stored as
@@ -47,49 +47,49 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 5 + Padding) * MULT);
-                TitleFontSize = (int)((akue + 2 + Padding) * MULT);
-                TitleFontSize2 = (int)((akty + 1 + Padding) * MULT);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * MULT);
+                TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * MULT);
                 CellFontSize = (int)((BaseSize + 1 + Padding) * MULT);
             }
             else
             {
                 SmallFontSize2 = (int)((BaseSize + 3 + Padding) * MULT);
-                TitleFontSize = (int)((akue + 2 + Padding) * MULT);
+                TitleFontSize = (int)((TitleFontBase + 2 + Padding) * MULT);
                 TitleFontSize2 = (int)((BaseSize + 1 + Padding) * MULT);
                 CellFontSize = (int)((BaseSize + 3 + Padding) * MULT);
             }
             CalculationHelpers dt = new CalculationHelpers();
             Grid Mirchi = new System.Windows.Controls.Grid();
             // Column 0 holds the minute labels and columns 1 to 8 the data, so the grid is 40 +
-            // 8*75 = 640 units wide before scaling by alck.
-            Mirchi.Width = XX * alci;
+            // 8*75 = 640 units wide before scaling by PaddingUnit.
+            Mirchi.Width = XX * WidthScale;
             Mirchi.Height = YY * HeightScale;
             System.Windows.Controls.ColumnDefinition Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(40 * alck);
+            Col.Width = new GridLength(40 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * alck);
+            Col.Width = new GridLength(75 * PaddingUnit);
             Mirchi.ColumnDefinitions.Add(Col);
 
             TextBlock txtBlock;
@@ -102,7 +102,7 @@ namespace Horoscope
             Viewbox VB = new System.Windows.Controls.Viewbox();
 
             TMirchi.Margin = new System.Windows.Thickness(PAGE_X_MGN, PAGE_T_MGN, PAGE_R_MGN, PAGE_B_MGN);
-            TMirchi.Width = XX * alci;
+            TMirchi.Width = XX * WidthScale;
             TMirchi.Height = YY * HeightScale;
             TMirchi.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(VB, 0);
@@ -158,10 +158,10 @@ namespace Horoscope
                 Mirchi.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 RowNo++;
                 // Two fixed-height title rows; the title text spans both rows and all 9 columns.
-                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * alcl);
+                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * MarginUnit);
                 Mirchi.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 RowNo++;
-                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * alcl);
+                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * MarginUnit);
 
                 txtBlock = new System.Windows.Controls.TextBlock();
                 txtBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -172,7 +172,7 @@ namespace Horoscope
                 txtBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txtBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 System.Windows.Documents.Run tRun = new Run();
-                tRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                tRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
 
                 tRun.FontFamily = Fonts.TextFamily11;
                 tRun.FontSize = TitleFontSize2;
@@ -196,7 +196,7 @@ namespace Horoscope
                 tRun = new Run();
                 // The direction label comes from the latitude this table is computed for.
                 SetObj.Latitude.StrToLatLongType(Latitudes[seho]);
-                tRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(SetObj.Latitude.Direction)];
+                tRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(SetObj.Latitude.Direction)];
                 tRun.FontFamily = Fonts.TextFamily11;
                 tRun.FontSize = TitleFontSize2;
                 tRun.FontWeight = System.Windows.FontWeights.Bold;
@@ -205,7 +205,7 @@ namespace Horoscope
                 if ((Place[seho] != ""))
                 {
                     tRun = new Run();
-                    tRun.Text = akte + " " + Place[seho];
+                    tRun.Text = separatorText + " " + Place[seho];
                     tRun.FontFamily = Fonts.TextFamily11;
                     tRun.FontSize = TitleFontSize2;
                     tRun.FontWeight = System.Windows.FontWeights.Bold;
@@ -225,7 +225,7 @@ namespace Horoscope
 
                 Border myBorder = new Border();
                 myBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                myBorder.CornerRadius = new CornerRadius(albg);
+                myBorder.CornerRadius = new CornerRadius(BorderRadius);
                 myBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 myBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 myBorder.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -255,7 +255,7 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(txtBlock, 0);
                 txtBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 txtBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                txtBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                txtBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 Mirchi.Children.Add(txtBlock);
 
                 // Fixed date, time, longitude and zone; only the latitude differs between passes,
@@ -319,7 +319,7 @@ namespace Horoscope
                         // of the header row; the repeats overlap in the same place.
                         Border myBorder3 = new Border();
                         myBorder3.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        myBorder3.CornerRadius = new CornerRadius(albg);
+                        myBorder3.CornerRadius = new CornerRadius(BorderRadius);
                         myBorder3.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         myBorder3.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         myBorder3.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -330,7 +330,7 @@ namespace Horoscope
 
                         Border myBorder2 = new Border();
                         myBorder2.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        myBorder2.CornerRadius = new CornerRadius(albg);
+                        myBorder2.CornerRadius = new CornerRadius(BorderRadius);
                         myBorder2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         myBorder2.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         myBorder2.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -506,7 +506,7 @@ namespace Horoscope
             }
             Border myBorder5 = new System.Windows.Controls.Border();
             myBorder5.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0);
-            myBorder5.CornerRadius = new CornerRadius(albg);
+            myBorder5.CornerRadius = new CornerRadius(BorderRadius);
             myBorder5.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             myBorder5.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             myBorder5.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -517,7 +517,7 @@ namespace Horoscope
             Mirchi.Children.Add(myBorder5);
             Border myBorder6 = new System.Windows.Controls.Border();
             myBorder6.BorderThickness = new System.Windows.Thickness(0, 0.5, 0, 0.5);
-            myBorder6.CornerRadius = new CornerRadius(albg);
+            myBorder6.CornerRadius = new CornerRadius(BorderRadius);
             myBorder6.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             myBorder6.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             myBorder6.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
@@ -527,9 +527,9 @@ namespace Horoscope
             System.Windows.Controls.Grid.SetColumnSpan(myBorder6, 9);
             Mirchi.Children.Add(myBorder6);
 
-            // Side rules are drawn here only without the outer frame; with albc the Outer border
+            // Side rules are drawn here only without the outer frame; with BordersEnabled the Outer border
             // draws the frame instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 Border myBorder7 = new System.Windows.Controls.Border();
                 myBorder7.BorderThickness = new System.Windows.Thickness(0.5, 0, 0.5, 0);
@@ -551,11 +551,11 @@ namespace Horoscope
                 Mirchi.Children.Add(myBorder8);
             }
             Border Outer = new System.Windows.Controls.Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 Outer.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 Outer.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                Outer.CornerRadius = new CornerRadius(albg);
+                Outer.CornerRadius = new CornerRadius(BorderRadius);
             }
             // Called after all cells exist, using the final RowNo for the span, so these rules
             // cover the full table.

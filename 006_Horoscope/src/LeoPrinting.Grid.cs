@@ -20,32 +20,32 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            // amrt must run before amrx and amry, since it is called first with the page size and
+            // ComputeScale must run before ScaleHorizontal and ScaleVertical, since it is called first with the page size and
             // the margins are converted only after it.
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double leftMargin = amrx(leftInput);
-            double topMargin = amry(top);
+            double leftMargin = ScaleHorizontal(leftInput);
+            double topMargin = ScaleVertical(top);
 
             #region //scaling
-            double scale = alck;
-            // The font scale is alck capped at alcl, so fonts never grow past alcl even when
-            // column widths, which use alck uncapped, keep growing.
-            if (alck > alcl)
-                scale = (double)alcl;
+            double scale = PaddingUnit;
+            // The font scale is PaddingUnit capped at MarginUnit, so fonts never grow past MarginUnit even when
+            // column widths, which use PaddingUnit uncapped, keep growing.
+            if (PaddingUnit > MarginUnit)
+                scale = (double)MarginUnit;
             // Each size is (base + Padding) * scale, truncated to int. For example, a base of 8,
             // Padding of 2 and scale of 1.25 gives 12, while a scale of 1.3 gives 13.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             #endregion
 
             Grid grid = new Grid();
             // The inner grid and the outer grid get the same size. The Viewbox with Stretch.Fill
             // then stretches the table to that box, whatever the column widths add up to.
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             #region aCol
 
@@ -53,31 +53,31 @@ namespace Horoscope
             // 7 to 12. The title's ColumnSpan of 7 and the rules' columnCount of 6 both depend on
             // this count.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * alck);
+            column.Width = new GridLength(60d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             #endregion
@@ -108,7 +108,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -134,8 +134,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily06;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -149,7 +149,7 @@ namespace Horoscope
             Grid.SetColumnSpan(textBlock, 7);
             // Segment 1 of PrnAspectStr is this table's title. Segment 2 is used by
             // RenderHeaderPanel and segment 3 by the full table.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[ 1];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[ 1];
 
             grid.Children.Add(textBlock);
 
@@ -162,7 +162,7 @@ namespace Horoscope
 
             // Latitudes is filled here but is never read in this method. The full table reads it
             // for its column headings, so the assignment still changes shared state.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
             // Each planet takes two rows, a name row and then a degree row. Twelve planets add
             // rows 4 through 27.
             for (int planet = 1; planet <= 12; planet++)
@@ -173,8 +173,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -189,8 +189,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -212,8 +212,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, columnIndex);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -225,8 +225,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, columnIndex);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -243,8 +243,8 @@ namespace Horoscope
                     textBlock.Foreground =new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, columnIndex);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -258,8 +258,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, columnIndex);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -269,15 +269,15 @@ namespace Horoscope
                 }
             }
 
-            // The Border is always created and always wraps the grid. albc only decides whether it
+            // The Border is always created and always wraps the grid. BordersEnabled only decides whether it
             // gets a visible stroke and rounded corners; the full table instead skips the Border
-            // when albc is false.
+            // when BordersEnabled is false.
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
             }
             int columnCount = 6;
             #region "Horizontal Line #1"
@@ -312,7 +312,7 @@ namespace Horoscope
         /// </summary>
         private void RenderHeaderPanel(double left, double right, double top, double bottom, double width, double height)
         {
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[2], left, right, top, bottom, width, height);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[2], left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -326,82 +326,82 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double leftMargin = amrx(leftInput);
-            double topMargin = amry(top);
+            double leftMargin = ScaleHorizontal(leftInput);
+            double topMargin = ScaleVertical(top);
 
             #region //scaling
-            double scale = alck;
-            if (alck > alcl)
-                scale = (double)alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = (double)MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             #endregion
 
             Grid grid = new Grid();
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             #region aCol
 
             ColumnDefinition column = new ColumnDefinition();
             // Thirteen columns: a 52-wide label column and twelve 49-wide data columns, all times
-            // alck. The title's ColumnSpan of 13 and columnCount of 12 depend on this count.
-            column.Width = new GridLength(52d * alck);
+            // PaddingUnit. The title's ColumnSpan of 13 and columnCount of 12 depend on this count.
+            column.Width = new GridLength(52d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
-            grid.ColumnDefinitions.Add(column);
-
-
-            column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
-            grid.ColumnDefinitions.Add(column);
-
-            column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * alck);
+            column.Width = new GridLength(49d * PaddingUnit);
+            grid.ColumnDefinitions.Add(column);
+
+            column = new ColumnDefinition();
+            column.Width = new GridLength(49d * PaddingUnit);
+            grid.ColumnDefinitions.Add(column);
+
+
+            column = new ColumnDefinition();
+            column.Width = new GridLength(49d * PaddingUnit);
             grid.ColumnDefinitions.Add(column);
 
             #endregion
@@ -430,7 +430,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -455,8 +455,8 @@ namespace Horoscope
             textBlock = new TextBlock();
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily06;
-            textBlock.FontWeight = amsk(Fonts.TextStyle06);
-            textBlock.FontStyle = amsj(Fonts.TextStyle06);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            textBlock.FontStyle = GetFontStyle(Fonts.TextStyle06);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -467,7 +467,7 @@ namespace Horoscope
             Grid.SetColumn(textBlock, 0);
             Grid.SetColumnSpan(textBlock, 13);
             // Segment 3 of PrnAspectStr is this table's title.
-            textBlock.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAspectStr"), ref akum)[3];
+            textBlock.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAspectStr"), ref LanguageResources)[3];
 
             grid.Children.Add(textBlock);
 
@@ -480,7 +480,7 @@ namespace Horoscope
 
             // The headings below read Latitudes[planet - 1], which is zero-based, so tAspects must
             // expand to at least 12 segments.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAspects"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAspects"), ref LanguageResources);
             for (int planet = 1; planet <= 12; planet++)
             {
                 grid.RowDefinitions.Add(new RowDefinition());
@@ -489,8 +489,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)LabelFontSize;
                 textBlock.FontFamily = Fonts.TextFamily03;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -504,8 +504,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle03);
-                textBlock.FontStyle = amsj(Fonts.TextStyle03);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, 0);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -522,8 +522,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)HeaderFontSize;
                 textBlock.FontFamily = Fonts.TextFamily08;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 // Here the planet number is used directly as the column index, which is why column
                 // 0 is kept for the labels.
@@ -537,8 +537,8 @@ namespace Horoscope
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 textBlock.FontSize = (double)CellFontSize;
                 textBlock.FontFamily = Fonts.TextFamily25;
-                textBlock.FontWeight = amsk(Fonts.TextStyle08);
-                textBlock.FontStyle = amsj(Fonts.TextStyle08);
+                textBlock.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                textBlock.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(textBlock, row);
                 Grid.SetColumn(textBlock, planet);
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -553,8 +553,8 @@ namespace Horoscope
                     textBlock.Foreground =new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)SmallFontSize2;
                     textBlock.FontFamily = Fonts.TextFamily05;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, planet);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -566,8 +566,8 @@ namespace Horoscope
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     textBlock.FontSize = (double)CellFontSize;
                     textBlock.FontFamily = Fonts.TextFamily25;
-                    textBlock.FontWeight = amsk(Fonts.TextStyle05);
-                    textBlock.FontStyle = amsj(Fonts.TextStyle05);
+                    textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(textBlock, row);
                     Grid.SetColumn(textBlock, planet);
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -576,14 +576,14 @@ namespace Horoscope
                     grid.Children.Add(textBlock);
                 }
             }
-            // When albc is set, the grid gets a Border and the row and column rules. Otherwise the
+            // When BordersEnabled is set, the grid gets a Border and the row and column rules. Otherwise the
             // grid goes straight into the Viewbox with no Border and no rules.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new System.Windows.CornerRadius(albg);
+                border.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
                 int columnCount = 12;
                 #region "Horizontal Line #1"

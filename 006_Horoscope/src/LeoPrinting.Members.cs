@@ -220,7 +220,7 @@ namespace Horoscope
 			{
 				if (shudhi.DaanPlanet[i] > 0)
 				{
-					result = result + akpo[(int)shudhi.DaanPlanet[i]] + Separator;
+					result = result + PlanetNames[(int)shudhi.DaanPlanet[i]] + Separator;
 				}
 			}
 			if (result != "")

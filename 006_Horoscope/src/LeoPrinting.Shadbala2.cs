@@ -33,16 +33,16 @@ namespace Horoscope
             // BaseOffset is zeroed on every call, so a value left by an earlier tile does not
             // carry into this one.
             BaseOffset = 0;
-            amrt(alock, height);
-            double m_left = amrx(left);
-            double m_top = amry(p);
+            ComputeScale(alock, height);
+            double m_left = ScaleHorizontal(left);
+            double m_top = ScaleVertical(p);
 
-            // The bar graph scales its font by the larger of alci and HeightScale, e.g. alci 0.8
+            // The bar graph scales its font by the larger of WidthScale and HeightScale, e.g. WidthScale 0.8
             // and HeightScale 1.2 give 1.2.
-            double sizedot = alci;
+            double sizedot = WidthScale;
 
 
-            if (HeightScale > alci)
+            if (HeightScale > WidthScale)
             {
                 sizedot = HeightScale;
             }
@@ -65,10 +65,10 @@ namespace Horoscope
             gridcon.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
 
-            // Only left and top pass through amrx and amry. Right and bottom go into the margin as
+            // Only left and top pass through ScaleHorizontal and ScaleVertical. Right and bottom go into the margin as
             // given.
             gridcon.Margin = new Thickness(m_left, m_top, right, bottom);
-            gridcon.Width = alock * alci;
+            gridcon.Width = alock * WidthScale;
             gridcon.Height = height * HeightScale; ;
             gridcon.HorizontalAlignment = HorizontalAlignment.Left;
 
@@ -80,7 +80,7 @@ namespace Horoscope
             sp = new StackPanel();
             // The template must yield at least five segments. Segments 2 and 3 serve both in the
             // heading and as the graph's two line texts.
-            string[] p_shad_bhavabala_graph = GlobalState.ExpandTemplateSegments(akum.GetString("PrnShadBhavabalaGraphStr"), ref akum);
+            string[] p_shad_bhavabala_graph = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnShadBhavabalaGraphStr"), ref LanguageResources);
             TextBlock tb = new TextBlock();
             tb.FontSize = SmallFontSize2;
             tb.FontFamily = Fonts.TextFamily11;
@@ -116,7 +116,7 @@ namespace Horoscope
             gBar.SetSchemaName(alct);
             gBar.SetPackageType(1);
             gBar.SetCultureId(ChartType);
-            gBar.SetChartCultureId(akul);
+            gBar.SetChartCultureId(TransitFlag);
             gBar.SetGraphCategory(2);
             gBar.SetChartType(6);
             gBar.SetDisplayMode(1);
@@ -133,7 +133,7 @@ namespace Horoscope
             gBar.SetStepValue(10);
             // The graph is laid out one font size larger in each direction than the tile. The Fill
             // viewbox then fits it back into row 1.
-            gBar.ShowPlanetMatrix(alock * alci + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2);
+            gBar.ShowPlanetMatrix(alock * WidthScale + SmallFontSize2, height * HeightScale + SmallFontSize2, SmallFontSize2 + 2);
             sp.Children.Add(gBar);
             vbox.Child = sp;
             gridmatrix.Children.Add(vbox);
@@ -152,51 +152,51 @@ namespace Horoscope
             double right = e;
             double bottom = s;
             BaseOffset = 0;
-            amrt(alock, height);
-            double m_left = amrx(left);
-            double m_top = amry(p);
+            ComputeScale(alock, height);
+            double m_left = ScaleHorizontal(left);
+            double m_top = ScaleVertical(p);
 
-            // The table fonts use the smaller of alck and alcl. With BaseSize + Padding = 10 and a
+            // The table fonts use the smaller of PaddingUnit and MarginUnit. With BaseSize + Padding = 10 and a
             // scale of 1.25 the result is 12.5, which the int cast truncates to 12.
-            double sizedot = alck;
-            if (alck > alcl)
+            double sizedot = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                sizedot = alcl;
+                sizedot = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * sizedot);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sizedot);
-            LabelFontSize = (int)((akub + Padding) * sizedot);
-            TitleFontSize2 = (int)((akty + Padding) * sizedot);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * sizedot);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * sizedot);
             CellFontSize = (int)((ValueBaseSize + Padding) * sizedot);
 
             Grid gridcon = new Grid();
-            gridcon.Width = alock * alci;
+            gridcon.Width = alock * WidthScale;
             gridcon.Height = height * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             // These widths act as proportions. 100 for the label column plus seven 40s gives 380 ×
-            // alck, and the Fill viewbox scales the whole grid to the tile.
-            cd.Width = new GridLength(100 * alck);
+            // PaddingUnit, and the Fill viewbox scales the whole grid to the tile.
+            cd.Width = new GridLength(100 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * alck);
+            cd.Width = new GridLength(40 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             TextBlock tb;
             int tc_row = -1;
@@ -214,7 +214,7 @@ namespace Horoscope
             Viewbox vb = new Viewbox();
 
             gridmatrix.Margin = new Thickness(m_left, m_top, right, bottom);
-            gridmatrix.Width = alock * alci;
+            gridmatrix.Width = alock * WidthScale;
             gridmatrix.Height = height * HeightScale; ;
             gridmatrix.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -224,7 +224,7 @@ namespace Horoscope
             vb.Stretch = Stretch.Fill;
             // Latitudes is a field, so each grid tile overwrites it. Segments 0 to 2 are read
             // below, so the template must yield at least three.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tIshtaphal"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources);
             double[][] Rcut = null;
             DallaRa.Astronomy skcls = new DallaRa.Astronomy();
             skcls.CallIshtaKashtaCalc(ref Rcut);
@@ -236,8 +236,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = TitleFontSize2;
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -247,7 +247,7 @@ namespace Horoscope
             Grid.SetRowSpan(tb, 2);
             Grid.SetColumn(tb, 0);
             Grid.SetColumnSpan(tb, 8);
-            tb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[1];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[1];
             gridcon.Children.Add(tb);
 
             int i_house = 0;
@@ -261,14 +261,14 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tb.FontSize = HeaderFontSize;
                 tb.FontFamily = Fonts.TextFamily08;
-                tb.FontWeight = amsk(Fonts.TextStyle08);
-                tb.FontStyle = amsj(Fonts.TextStyle08);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tb, tc_row);
                 Grid.SetColumn(tb, i_house);
                 tb.HorizontalAlignment = HorizontalAlignment.Right;
-                // This uses the same albe right margin as the value cells, so headers and numbers
+                // This uses the same BorderPadRight right margin as the value cells, so headers and numbers
                 // share one right edge.
-                tb.Margin = new Thickness(0, 0, albe, 0);
+                tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // Column 0 holds the row labels, so planets 1 to 7 fill columns 1 to 7.
                 tb.Text = PlanetNames2[i_house];
@@ -283,12 +283,12 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tb.FontSize = LabelFontSize;
             tb.FontFamily = Fonts.TextFamily03;
-            tb.FontWeight = amsk(Fonts.TextStyle03);
-            tb.FontStyle = amsj(Fonts.TextStyle03);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tb, tc_row);
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
-            tb.Margin = new Thickness(albd, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Latitudes[2] is appended to both row labels. Row 3 labels the Rcut[0] values and row
             // 4 the Rcut[1] values.
@@ -301,12 +301,12 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tb.FontSize = LabelFontSize;
             tb.FontFamily = Fonts.TextFamily03;
-            tb.FontWeight = amsk(Fonts.TextStyle03);
-            tb.FontStyle = amsj(Fonts.TextStyle03);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tb, tc_row);
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = HorizontalAlignment.Left;
-            tb.Margin = new Thickness(albd, 0, 0, 0);
+            tb.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Text = Latitudes[1] + " " + Latitudes[2];
             gridcon.Children.Add(tb);
@@ -322,12 +322,12 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tb.FontSize = CellFontSize;
                 tb.FontFamily = Fonts.TextFamily25;
-                tb.FontWeight = amsk(Fonts.TextStyle05);
-                tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tb, tc_row);
                 Grid.SetColumn(tb, i_house);
                 tb.HorizontalAlignment = HorizontalAlignment.Right;
-                tb.Margin = new Thickness(0, 0, albe, 0);
+                tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // Planet names are read from PlanetNames2[1..7] but values from index 0..6, so
                 // each Rcut row needs at least seven entries and PlanetNames2 at least eight. "F2"
@@ -341,25 +341,25 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tb.FontSize = CellFontSize;
                 tb.FontFamily = Fonts.TextFamily25;
-                tb.FontWeight = amsk(Fonts.TextStyle05);
-                tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tb, tc_row);
                 Grid.SetColumn(tb, i_house);
                 tb.HorizontalAlignment = HorizontalAlignment.Right;
-                tb.Margin = new Thickness(0, 0, albe, 0);
+                tb.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tb.Text = String.Format("{0:F2}", Rcut[1][i_house - 1]);
                 gridcon.Children.Add(tb);
             }
 
-            // The border always wraps the grid. Without albc it keeps the default zero thickness
+            // The border always wraps the grid. Without BordersEnabled it keeps the default zero thickness
             // and draws no outline, and the rules below are added either way.
             Border border = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
             }
             int lineColrow = 7;
             // tc_row + 1 is the row count here (4 + 1 = 5). lineColrow is the last column index,
@@ -388,33 +388,33 @@ namespace Horoscope
             double right = e;
             double bottom = s;
             BaseOffset = 0;
-            amrt(alock, height);
-            double m_left = amrx(left);
-            double m_top = amry(p);
+            ComputeScale(alock, height);
+            double m_left = ScaleHorizontal(left);
+            double m_top = ScaleVertical(p);
 
-            double sizedot = alck;
-            if (alck > alcl)
+            double sizedot = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                sizedot = alcl;
+                sizedot = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * sizedot);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sizedot);
-            LabelFontSize = (int)((akub + Padding) * sizedot);
-            TitleFontSize2 = (int)((akty + Padding) * sizedot);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * sizedot);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * sizedot);
             CellFontSize = (int)((ValueBaseSize + Padding) * sizedot);
 
             Grid gridcon = new Grid();
-            gridcon.Width = alock * alci;
+            gridcon.Width = alock * WidthScale;
             gridcon.Height = height * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            // The widths act as proportions: 94 + 93 + 93 gives 280 × alck.
-            cd.Width = new GridLength(94 * alck);
+            // The widths act as proportions: 94 + 93 + 93 gives 280 × PaddingUnit.
+            cd.Width = new GridLength(94 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(93 * alck);
+            cd.Width = new GridLength(93 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(93 * alck);
+            cd.Width = new GridLength(93 * PaddingUnit);
             gridcon.ColumnDefinitions.Add(cd);
             TextBlock tb;
             int tc_row = -1;
@@ -432,7 +432,7 @@ namespace Horoscope
             Viewbox vb = new Viewbox();
 
             gridmatrix.Margin = new Thickness(m_left, m_top, right, bottom);
-            gridmatrix.Width = alock * alci;
+            gridmatrix.Width = alock * WidthScale;
             gridmatrix.Height = height * HeightScale; ;
             gridmatrix.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -440,7 +440,7 @@ namespace Horoscope
             Grid.SetColumn(vb, 0);
             vb.HorizontalAlignment = HorizontalAlignment.Left;
             vb.Stretch = Stretch.Fill;
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tIshtaphal"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tIshtaphal"), ref LanguageResources);
             double[][] Rcut = null;
             DallaRa.Astronomy skcls = new DallaRa.Astronomy();
             skcls.CallIshtaKashtaCalc(ref Rcut);
@@ -452,8 +452,8 @@ namespace Horoscope
             tb = new TextBlock();
             tb.FontSize = TitleFontSize2;
             tb.FontFamily = Fonts.TextFamily06;
-            tb.FontWeight = amsk(Fonts.TextStyle06);
-            tb.FontStyle = amsj(Fonts.TextStyle06);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -483,8 +483,8 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tb.FontSize = LabelFontSize;
                 tb.FontFamily = Fonts.TextFamily03;
-                tb.FontWeight = amsk(Fonts.TextStyle03);
-                tb.FontStyle = amsj(Fonts.TextStyle03);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tb, tc_row);
                 Grid.SetColumn(tb, 0);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -503,23 +503,23 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontSize = HeaderFontSize;
             tb.FontFamily = Fonts.TextFamily08;
-            tb.FontWeight = amsk(Fonts.TextStyle08);
-            tb.FontStyle = amsj(Fonts.TextStyle08);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tb, tc_row);
             Grid.SetColumn(tb, 0);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             // Segment 1 of this template heads the planet column. Latitudes[0] and Latitudes[1]
             // head the Rcut[0] and Rcut[1] columns.
-            tb.Text = GlobalState.ExpandTemplateSegments(akum.GetString("tHouseSignificators"), ref akum)[1];
+            tb.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources)[1];
             gridcon.Children.Add(tb);
 
             tb = new TextBlock();
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontSize = HeaderFontSize;
             tb.FontFamily = Fonts.TextFamily08;
-            tb.FontWeight = amsk(Fonts.TextStyle08);
-            tb.FontStyle = amsj(Fonts.TextStyle08);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tb, tc_row);
             Grid.SetColumn(tb, 1);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -531,8 +531,8 @@ namespace Horoscope
             tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tb.FontSize = HeaderFontSize;
             tb.FontFamily = Fonts.TextFamily08;
-            tb.FontWeight = amsk(Fonts.TextStyle08);
-            tb.FontStyle = amsj(Fonts.TextStyle08);
+            tb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tb.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tb, tc_row);
             Grid.SetColumn(tb, 2);
             tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -548,8 +548,8 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tb.FontSize = CellFontSize;
                 tb.FontFamily = Fonts.TextFamily25;
-                tb.FontWeight = amsk(Fonts.TextStyle05);
-                tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tb, tc_row);
                 Grid.SetColumn(tb, 1);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -563,8 +563,8 @@ namespace Horoscope
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 tb.FontSize = CellFontSize;
                 tb.FontFamily = Fonts.TextFamily25;
-                tb.FontWeight = amsk(Fonts.TextStyle05);
-                tb.FontStyle = amsj(Fonts.TextStyle05);
+                tb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                tb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(tb, tc_row);
                 Grid.SetColumn(tb, 2);
                 tb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -573,14 +573,14 @@ namespace Horoscope
                 gridcon.Children.Add(tb);
             }
 
-            // Here the border and all rules are added only when albc is set. Otherwise the bare
+            // Here the border and all rules are added only when BordersEnabled is set. Otherwise the bare
             // grid goes straight into the viewbox.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border border = new Border();
                 border.BorderThickness = new Thickness(1, 1, 1, 1);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 int lineColrow = 2;
                 // tc_row is 9 here, the last planet row, so tc_row + 1 gives the ten-row count and
                 // lineColrow + 1 gives the three columns.

@@ -19,293 +19,293 @@ namespace Horoscope {
                     case 0:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[1] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[1] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[1]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[1]));
                         }
                         break;
                     case 2:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[6]));
                         }
                         break;
                     case 3:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[7] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[7] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[7]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[7]));
                         }
                         break;
                     case 4:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[8] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[8] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[8]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[8]));
                         }
                         break;
                     case 5:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[9] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[9] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[9]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[9]));
                         }
                         break;
                     case 6:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[10] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[10] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[10]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[10]));
                         }
                         break;
                     case 7:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[11] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[11] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[11]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[11]));
                         }
                         break;
                     case 8:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[12] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[12] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[12]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[12]));
                         }
                         break;
                     case 9:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[13] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[13] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[13]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[13]));
                         }
                         break;
                     case 10:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[14] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[14] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[14]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[14]));
                         }
                         break;
                     case 11:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[15] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[15] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[15]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[15]));
                         }
                         break;
                     case 12:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[16] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[16] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[16]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[16]));
                         }
                         break;
                     case 13:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[17] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[17] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[17]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[17]));
                         }
                         break;
                     case 14:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[18] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[18] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[18]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[18]));
                         }
                         break;
                     case 15:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[19] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[19] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[19]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[19]));
                         }
                         break;
                     case 16:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[20] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[20] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[20]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[20]));
                         }
                         break;
                     case 17:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[21] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[21] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[21]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[21]));
                         }
                         break;
                     case 18:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[22] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[22] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[22]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[22]));
                         }
                         break;
                     case 19:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[23] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[23] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[23]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[23]));
                         }
                         break;
                     case 20:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[24] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[24] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[24]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[24]));
                         }
                         break;
                     case 31:
-                        chartNames = System.Linq.Enumerable.ToArray<string>(System.Linq.Enumerable.Take<string>(System.Linq.Enumerable.Skip<string>(GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum), 1), 3));
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("NatalOptNm"), ref this.akum)[0] + ("%" + (chartNames[((int)(DallaRa.GlobalFunction.OptLKCalc))] + "%")));
+                        chartNames = System.Linq.Enumerable.ToArray<string>(System.Linq.Enumerable.Take<string>(System.Linq.Enumerable.Skip<string>(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources), 1), 3));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("NatalOptNm"), ref this.LanguageResources)[0] + ("%" + (chartNames[((int)(DallaRa.GlobalFunction.OptLKCalc))] + "%")));
                         break;
                     case 32:
-                        label = GlobalState.ExpandTemplateSegments(this.akum.GetString("NatalOptNm"), ref this.akum)[2];
+                        label = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("NatalOptNm"), ref this.LanguageResources)[2];
                         break;
                     case 33:
-                        chartNames = System.Linq.Enumerable.ToArray<string>(System.Linq.Enumerable.Take<string>(System.Linq.Enumerable.Skip<string>(GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum), 1), 3));
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("LkVarshPhalOptNm"), ref this.akum)[3] + ("%" + (chartNames[((int)(DallaRa.GlobalFunction.OptLKCalc))] + ("%" + (GlobalState.AppendSegment(this.StartYear.ToString(), this.ChartType) + (" " + (this.Separator + (" " + GlobalState.AppendSegment(System.Convert.ToString((this.StartYear + 1)), this.ChartType)))))))));
+                        chartNames = System.Linq.Enumerable.ToArray<string>(System.Linq.Enumerable.Take<string>(System.Linq.Enumerable.Skip<string>(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources), 1), 3));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("LkVarshPhalOptNm"), ref this.LanguageResources)[3] + ("%" + (chartNames[((int)(DallaRa.GlobalFunction.OptLKCalc))] + ("%" + (GlobalState.AppendSegment(this.StartYear.ToString(), this.ChartType) + (" " + (this.Separator + (" " + GlobalState.AppendSegment(System.Convert.ToString((this.StartYear + 1)), this.ChartType)))))))));
                         break;
                     case 34:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("LkVarshPhalOptNm"), ref this.akum)[4] + (" " + (GlobalState.AppendSegment(this.StartYear.ToString(), this.ChartType) + (" " + (this.Separator + (" " + GlobalState.AppendSegment(System.Convert.ToString((this.StartYear + 1)), this.ChartType)))))));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("LkVarshPhalOptNm"), ref this.LanguageResources)[4] + (" " + (GlobalState.AppendSegment(this.StartYear.ToString(), this.ChartType) + (" " + (this.Separator + (" " + GlobalState.AppendSegment(System.Convert.ToString((this.StartYear + 1)), this.ChartType)))))));
                         break;
                     case 61:
                     case 83:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[2] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[2] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[2]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[2]));
                         }
                         break;
                     case 62:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[3] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[3] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[3]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[3]));
                         }
                         break;
                     case 63:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[4] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[4] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[4]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[4]));
                         }
                         break;
                     case 64:
                         if ((this.ChartType != 11))
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[5] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[5] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                         }
                         else
                         {
-                            label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[5]));
+                            label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[5]));
                         }
                         break;
                     case 81:
-                        label = GlobalState.ExpandTemplateSegments(this.akum.GetString("JaiminiOptNm"), ref this.akum)[6];
+                        label = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[6];
                         break;
                     case 82:
-                        label = GlobalState.ExpandTemplateSegments(this.akum.GetString("JaiminiOptNm"), ref this.akum)[5];
+                        label = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("JaiminiOptNm"), ref this.LanguageResources)[5];
                         break;
                     case 65:
-                        label = GlobalState.ExpandTemplateSegments(this.akum.GetString("AstroChartTypeNm"), ref this.akum)[0];
+                        label = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("AstroChartTypeNm"), ref this.LanguageResources)[0];
                         break;
                     case 70:
-                        label = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAshtakvargaGraphStr"), ref this.akum)[2];
+                        label = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAshtakvargaGraphStr"), ref this.LanguageResources)[2];
                         break;
                     case 71:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[1] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[1] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 72:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[2] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[2] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 73:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[3] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[3] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 74:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[4] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[4] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 75:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[5] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[5] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 76:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 77:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[7] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[7] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 78:
-                        label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[0] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnPrashtaChartStr"), ref this.akum)[8]));
+                        label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[0] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnPrashtaChartStr"), ref this.LanguageResources)[8]));
                         break;
                     case 30:
                     case 29:
@@ -326,11 +326,11 @@ namespace Horoscope {
             {
                 if ((this.ChartType != 11))
                 {
-                    label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("VPChartsOptNm"), ref this.akum)[chartIndex] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6]));
+                    label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("VPChartsOptNm"), ref this.LanguageResources)[chartIndex] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6]));
                 }
                 else
                 {
-                    label = (GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnAstroHeader"), ref this.akum)[6] + (" " + GlobalState.ExpandTemplateSegments(this.akum.GetString("VPChartsOptNm"), ref this.akum)[chartIndex]));
+                    label = (GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnAstroHeader"), ref this.LanguageResources)[6] + (" " + GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("VPChartsOptNm"), ref this.LanguageResources)[chartIndex]));
                 }
             }
 
@@ -346,13 +346,13 @@ namespace Horoscope {
 
             BaseOffset = 0;
 
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double scale = this.alck;
+            double scale = this.PaddingUnit;
 
-            if ((this.alck > this.alcl))
+            if ((this.PaddingUnit > this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             TitleFontSize2 = ((int)(((this.HeaderFontBase + this.Padding) 
@@ -370,13 +370,13 @@ namespace Horoscope {
                                 * scale)));
             }
 
-            double marginLeft = amrx(leftInput);
+            double marginLeft = ScaleHorizontal(leftInput);
 
-            double marginTop = amry(top);
+            double marginTop = ScaleVertical(top);
 
             System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
 
-            container.Width = (width * this.alci);
+            container.Width = (width * this.WidthScale);
 
             container.Height = (height * this.HeightScale);
 
@@ -392,7 +392,7 @@ namespace Horoscope {
 
             System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
 
-            panel.Width = (width * this.alci);
+            panel.Width = (width * this.WidthScale);
 
             panel.Height = (height * this.HeightScale);
 
@@ -400,9 +400,9 @@ namespace Horoscope {
 
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
 
-            textBlock.FontWeight = amsk(this.Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
 
-            textBlock.FontStyle = amsj(this.Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
 
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
@@ -410,7 +410,7 @@ namespace Horoscope {
 
             run.FontFamily = this.Fonts.TextFamily08;
 
-            run.Text = GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnBalanceDashaStr"), ref this.akum)[titleIndex];
+            run.Text = GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnBalanceDashaStr"), ref this.LanguageResources)[titleIndex];
 
             run.FontSize = ((double)(this.TitleFontSize2));
 
@@ -430,7 +430,7 @@ namespace Horoscope {
 
             textBlock.Inlines.Add(run);
 
-            this.AppendDashaRuns(GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnBalanceDashaStr"), ref this.akum), this.ChartType, dashaKind, dashaIndex, ref textBlock, this.TitleFontSize2, this.CellFontSize);
+            this.AppendDashaRuns(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnBalanceDashaStr"), ref this.LanguageResources), this.ChartType, dashaKind, dashaIndex, ref textBlock, this.TitleFontSize2, this.CellFontSize);
 
             panel.Children.Add(textBlock);
 
@@ -450,13 +450,13 @@ namespace Horoscope {
 
             BaseOffset = 0;
 
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double scale = this.alck;
+            double scale = this.PaddingUnit;
 
-            if ((this.alck > this.alcl))
+            if ((this.PaddingUnit > this.MarginUnit))
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
 
             TitleFontSize2 = ((int)(((this.HeaderFontBase + this.Padding) 
@@ -474,13 +474,13 @@ namespace Horoscope {
                                 * scale)));
             }
 
-            double marginLeft = amrx(leftInput);
+            double marginLeft = ScaleHorizontal(leftInput);
 
-            double marginTop = amry(top);
+            double marginTop = ScaleVertical(top);
 
             System.Windows.Controls.StackPanel container = new System.Windows.Controls.StackPanel();
 
-            container.Width = (width * this.alci);
+            container.Width = (width * this.WidthScale);
 
             container.Height = (height * this.HeightScale);
 
@@ -492,7 +492,7 @@ namespace Horoscope {
 
             System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
 
-            panel.Width = (width * this.alci);
+            panel.Width = (width * this.WidthScale);
 
             panel.Height = (height * this.HeightScale);
 
@@ -500,13 +500,13 @@ namespace Horoscope {
 
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
 
-            textBlock.FontWeight = amsk(this.Fonts.TextStyle08);
+            textBlock.FontWeight = GetFontWeight(this.Fonts.TextStyle08);
 
-            textBlock.FontStyle = amsj(this.Fonts.TextStyle08);
+            textBlock.FontStyle = GetFontStyle(this.Fonts.TextStyle08);
 
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
 
-            this.AppendDashaRuns(GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnBalanceDashaStr"), ref this.akum), this.ChartType, dashaKind, dashaIndex, ref textBlock, this.TitleFontSize2, this.CellFontSize);
+            this.AppendDashaRuns(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnBalanceDashaStr"), ref this.LanguageResources), this.ChartType, dashaKind, dashaIndex, ref textBlock, this.TitleFontSize2, this.CellFontSize);
 
             panel.Children.Add(textBlock);
 

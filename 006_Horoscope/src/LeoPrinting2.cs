@@ -30,17 +30,17 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            amrt(chartWidth, chartHeight);
+            ComputeScale(chartWidth, chartHeight);
 
-            hLeft = amrx(xShiftInches);
-            vTop = amry(yShiftInches);
+            hLeft = ScaleHorizontal(xShiftInches);
+            vTop = ScaleVertical(yShiftInches);
 
-            // The fonts scale by the smaller of alck and alcl, so text never grows past the
-            // tighter of the two factors. Column widths below use alck alone.
-            dividend = alck;
-            if (alck > alcl)
+            // The fonts scale by the smaller of PaddingUnit and MarginUnit, so text never grows past the
+            // tighter of the two factors. Column widths below use PaddingUnit alone.
+            dividend = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                dividend = alcl;
+                dividend = MarginUnit;
             }
 
             // Types 0 and 11 share the plain sizes. Every other type gets its title and small
@@ -48,8 +48,8 @@ namespace Horoscope
             if (ChartType != 0 && ChartType != 11)
             {
                 SmallFontSize2 = (int)((BaseSize + 1 + Padding) * dividend);
-                TitleFontSize = (int)((akue + Padding) * dividend);
-                TitleFontSize2 = (int)((akty - 2 + Padding) * dividend);
+                TitleFontSize = (int)((TitleFontBase + Padding) * dividend);
+                TitleFontSize2 = (int)((TitleBaseSize - 2 + Padding) * dividend);
                 CellFontSize = (int)((ValueBaseSize + Padding) * dividend);
             }
             else
@@ -63,18 +63,18 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
 
             System.Windows.Controls.Grid grdTable = new System.Windows.Controls.Grid();
-            grdTable.Width = chartWidth * alci;
+            grdTable.Width = chartWidth * WidthScale;
             grdTable.Height = chartHeight * HeightScale;
 
             // There is one narrow label column of 40 units and six value columns of 100 units
-            // each, all scaled by alck. Every span of 7 below covers exactly these seven columns.
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(40 * alck) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * alck) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * alck) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * alck) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * alck) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * alck) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * alck) });
+            // each, all scaled by PaddingUnit. Every span of 7 below covers exactly these seven columns.
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(40 * PaddingUnit) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
 
             string hdLine;
             int ic = -1;
@@ -84,7 +84,7 @@ namespace Horoscope
             grd.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { });
             Viewbox vbTable = new Viewbox();
             grd.Margin = new Thickness(hLeft, vTop, rightMargin, bottomMargin);
-            grd.Width = chartWidth * alci;
+            grd.Width = chartWidth * WidthScale;
             grd.Height = chartHeight * HeightScale;
             grd.HorizontalAlignment = HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(vbTable, 0);
@@ -170,21 +170,21 @@ namespace Horoscope
                 System.Windows.Controls.Grid.SetColumn(tbStnDetails, 0);
                 System.Windows.Controls.Grid.SetColumnSpan(tbStnDetails, 7);
 
-                Run rDisp3 = new Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7], FontFamily = Fonts.TextFamily11, FontSize = TitleFontSize2, FontWeight = FontWeights.Bold };
+                Run rDisp3 = new Run() { Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7], FontFamily = Fonts.TextFamily11, FontSize = TitleFontSize2, FontWeight = FontWeights.Bold };
                 tbStnDetails.Inlines.Add(rDisp3);
                 Run rDisp4 = new Run() { Text = " " + latitudeLabels[i] + " ", FontFamily = Fonts.TextFamily25, FontSize = TitleFontSize2 - 4, FontWeight = FontWeights.Bold };
                 tbStnDetails.Inlines.Add(rDisp4);
                 // This reads the direction from the latitude this table is computed for.
                 SetClass hdrSet = new SetClass();
                 hdrSet.Latitude.StrToLatLongType(Latitudes[i]);
-                Run rDisp5 = new Run() { Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)], FontFamily = Fonts.TextFamily11, FontSize = TitleFontSize2, FontWeight = FontWeights.Bold };
+                Run rDisp5 = new Run() { Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(hdrSet.Latitude.Direction)], FontFamily = Fonts.TextFamily11, FontSize = TitleFontSize2, FontWeight = FontWeights.Bold };
                 tbStnDetails.Inlines.Add(rDisp5);
 
                 grdTable.Children.Add(tbStnDetails);
 
                 Border objBrdrLineBelowRows = new Border();
                 objBrdrLineBelowRows.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                objBrdrLineBelowRows.CornerRadius = new CornerRadius(albg);
+                objBrdrLineBelowRows.CornerRadius = new CornerRadius(BorderRadius);
                 objBrdrLineBelowRows.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 objBrdrLineBelowRows.HorizontalAlignment = HorizontalAlignment.Stretch;
                 objBrdrLineBelowRows.VerticalAlignment = VerticalAlignment.Bottom;
@@ -272,7 +272,7 @@ namespace Horoscope
                 };
                 System.Windows.Controls.Grid.SetRow(tbStnDetails, ic);
                 System.Windows.Controls.Grid.SetColumn(tbStnDetails, 0);
-                hdLine = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                hdLine = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 tbStnDetails.Text = hdLine;
                 grdTable.Children.Add(tbStnDetails);
 
@@ -332,7 +332,7 @@ namespace Horoscope
 
                         Border objBrdrLineBetweenRows = new Border();
                         objBrdrLineBetweenRows.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBrdrLineBetweenRows.CornerRadius = new CornerRadius(albg);
+                        objBrdrLineBetweenRows.CornerRadius = new CornerRadius(BorderRadius);
                         objBrdrLineBetweenRows.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         objBrdrLineBetweenRows.HorizontalAlignment = HorizontalAlignment.Stretch;
                         objBrdrLineBetweenRows.VerticalAlignment = VerticalAlignment.Top;
@@ -344,7 +344,7 @@ namespace Horoscope
 
                         Border objBrdrLineBetweenRows1 = new Border();
                         objBrdrLineBetweenRows1.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        objBrdrLineBetweenRows1.CornerRadius = new CornerRadius(albg);
+                        objBrdrLineBetweenRows1.CornerRadius = new CornerRadius(BorderRadius);
                         objBrdrLineBetweenRows1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         objBrdrLineBetweenRows1.HorizontalAlignment = HorizontalAlignment.Stretch;
                         objBrdrLineBetweenRows1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -430,7 +430,7 @@ namespace Horoscope
                 {
                     Border objBrdrLineEndingTableTop = new Border();
                     objBrdrLineEndingTableTop.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    objBrdrLineEndingTableTop.CornerRadius = new CornerRadius(albg);
+                    objBrdrLineEndingTableTop.CornerRadius = new CornerRadius(BorderRadius);
                     objBrdrLineEndingTableTop.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     objBrdrLineEndingTableTop.HorizontalAlignment = HorizontalAlignment.Stretch;
                     objBrdrLineEndingTableTop.VerticalAlignment = VerticalAlignment.Top;
@@ -444,7 +444,7 @@ namespace Horoscope
 
             Border objBrdrLineEnding = new Border();
             objBrdrLineEnding.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            objBrdrLineEnding.CornerRadius = new CornerRadius(albg);
+            objBrdrLineEnding.CornerRadius = new CornerRadius(BorderRadius);
             objBrdrLineEnding.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             objBrdrLineEnding.HorizontalAlignment = HorizontalAlignment.Stretch;
             objBrdrLineEnding.VerticalAlignment = VerticalAlignment.Top;
@@ -457,7 +457,7 @@ namespace Horoscope
 
             Border objBrdrLineEnding1 = new Border();
             objBrdrLineEnding1.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            objBrdrLineEnding1.CornerRadius = new CornerRadius(albg);
+            objBrdrLineEnding1.CornerRadius = new CornerRadius(BorderRadius);
             objBrdrLineEnding1.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             objBrdrLineEnding1.HorizontalAlignment = HorizontalAlignment.Stretch;
             objBrdrLineEnding1.VerticalAlignment = VerticalAlignment.Bottom;
@@ -470,9 +470,9 @@ namespace Horoscope
             grdTable.Children.Add(objBrdrLineEnding1);
 
             // Without the outer border, the left and right edges are drawn as separate vertical
-            // rules starting at row 2. With albc set, the border around the whole grid draws the
+            // rules starting at row 2. With BordersEnabled set, the border around the whole grid draws the
             // edges instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 Border objBrdrLineVertical = new Border();
                 objBrdrLineVertical.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -495,11 +495,11 @@ namespace Horoscope
                 grdTable.Children.Add(objBrdrLineVertical1);
             }
             Border objBrdrPnC2 = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 objBrdrPnC2.BorderThickness = new Thickness(1, 1, 1, 1);
                 objBrdrPnC2.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                objBrdrPnC2.CornerRadius = new CornerRadius(albg);
+                objBrdrPnC2.CornerRadius = new CornerRadius(BorderRadius);
             }
             // sRow and the numbers passed to these helpers are fixed row and column positions
             // within the table.

@@ -37,42 +37,42 @@ namespace Horoscope
             double ei = calMargin(l);
             double si = calMarginY(top);
 
-            double mh = alcl;
-            double mv = alck;
+            double mh = MarginUnit;
+            double mv = PaddingUnit;
             // The smaller of the two scale factors is used for the fonts, so the text scales with
             // the tighter dimension and does not overflow the other one.
             if (mv > mh) mv = mh;
             // Padding is applied before the scale factor, so the -2 shrinks the font in
-            // proportion. For example, with akua = 12 and mv = 1.5 the sizes become 15 instead of
+            // proportion. For example, with BaseSize = 12 and mv = 1.5 the sizes become 15 instead of
             // 18.
             Padding = -2;
             // For chart types other than 0 and 11, the adjusted size is 3 points smaller before
             // scaling and the header text is bold. For 0 and 11, both sizes are equal.
             if (ChartType != 0 && ChartType != 11)
             {
-                FooterFontSize = (int)((akua + Padding) * mv);
-                AdjustedFontSize = (int)((akua - 3 + Padding) * mv);
+                FooterFontSize = (int)((BaseSize + Padding) * mv);
+                AdjustedFontSize = (int)((BaseSize - 3 + Padding) * mv);
             }
             else
             {
-                FooterFontSize = (int)((akua + Padding) * mv);
-                AdjustedFontSize = (int)((akua + Padding) * mv);
+                FooterFontSize = (int)((BaseSize + Padding) * mv);
+                AdjustedFontSize = (int)((BaseSize + Padding) * mv);
             }
             Grid gh = new Grid();
-            gh.Width = wdt * alci;
+            gh.Width = wdt * WidthScale;
             gh.Height = ht * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            // The three columns are 75, 250 and 75 units wide, all scaled by alck. The title sits
+            // The three columns are 75, 250 and 75 units wide, all scaled by PaddingUnit. The title sits
             // in the wide middle column, and the page number in one of the narrow outer columns.
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             gh.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(250 * alck);
+            cd.Width = new GridLength(250 * PaddingUnit);
             gh.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * alck);
+            cd.Width = new GridLength(75 * PaddingUnit);
             gh.ColumnDefinitions.Add(cd);
             TextBlock tx;
             int j = -1;
@@ -93,7 +93,7 @@ namespace Horoscope
             // The left and top margins pass through calMargin and calMarginY, but the right and
             // bottom margins are used as given.
             grd.Margin = new Thickness(ei, si, r, b);
-            grd.Width = wdt * alci;
+            grd.Width = wdt * WidthScale;
             grd.Height = ht * HeightScale;
             grd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(single, 0);
@@ -101,7 +101,7 @@ namespace Horoscope
             single.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             single.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             // Stretch.Fill scales the header grid to fill the Viewbox without keeping its aspect
-            // ratio, so the header follows the page width given by wdt * alci.
+            // ratio, so the header follows the page width given by wdt * WidthScale.
             single.Stretch = Stretch.Fill;
 
             Border br = new Border();
@@ -109,7 +109,7 @@ namespace Horoscope
             // Only the bottom edge has a border, so the header strip is underlined. The border
             // spans all three columns.
             br.BorderThickness = new Thickness(0, 0, 0, 0.5);
-            br.CornerRadius = new CornerRadius(albg);
+            br.CornerRadius = new CornerRadius(BorderRadius);
             br.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             br.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             br.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -127,7 +127,7 @@ namespace Horoscope
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchCompareRpt"), ref akum)[4];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchCompareRpt"), ref LanguageResources)[4];
             gh.Children.Add(tx);
 
             tx = new TextBlock();
@@ -188,15 +188,15 @@ namespace Horoscope
             // month gives 31 rows. The loop below reads _months and the other tables without
             // Contains, so each index from 0 to iDays - 1 must be filled.
             int iDays = CalculationHelpers.MonthDays[D.Month] - D.Day + 1;
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[3], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangMoonRise"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangMoonRise"), ref akum)[3] };
-            string p = GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
-            string l = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + p;
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangMoonRise"), ref LanguageResources)[3] };
+            string p = GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+            string l = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + p;
 
-            p = GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
-            string t = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + p;
+            p = GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+            string t = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + p;
 
-            p = GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-            string s = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + p;
+            p = GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            string s = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + p;
 
             sb.Append(l + "  " + t + "  " + s + "\r\n\r\n");
 
@@ -265,28 +265,28 @@ namespace Horoscope
             // The Ending heading appears once after each element heading. Each element takes two
             // columns, its name and then its ending time, so this array's order must match the
             // order of the appends in the loop below.
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[3],
-            GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[8], GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[3],
-            GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[1], GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
-            GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangNakshatra"), ref akum)[3],  GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0],
-            GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[5],  GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0] ,
-            GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[6],  GlobalState.ExpandTemplateSegments(akum.GetString("Ending"), ref akum)[0] ,
-            GlobalState.ExpandTemplateSegments(akum.GetString("TevaCommonStr"), ref akum)[7],  GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[9],
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3],
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[8], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[3],
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangNakshatra"), ref LanguageResources)[3],  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0],
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[5],  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0] ,
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[6],  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Ending"), ref LanguageResources)[0] ,
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaCommonStr"), ref LanguageResources)[7],  GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[9],
             };
             // D.Month is 1-based, so D.Month - 1 indexes the twelve month names. For example,
             // March gives index 2.
-            string monthName = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[D.Month - 1] + ",   " + D.Year;
+            string monthName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[7].Trim() + "- " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[D.Month - 1] + ",   " + D.Year;
             sb.Append(monthName + "\r\n");
 
-            string p = GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
-            string l = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + p;
+            string p = GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+            string l = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + p;
 
-            p = GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
-            string t = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + p;
+            p = GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+            string t = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + p;
 
-            p = GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-            string s = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + p;
+            p = GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            string s = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + p;
 
             sb.Append(l + "  " + t + "  " + s + "\r\n\r\n");
 
@@ -452,7 +452,7 @@ namespace Horoscope
                     if (Math.Abs(Convert.ToDouble(_rashiDiff[i])) > 0)
                     {
                         if (_rashi.Contains(i))
-                            p = akpr[Convert.ToInt32(_rashi[i])];
+                            p = RasiNames[Convert.ToInt32(_rashi[i])];
                         else
                             p = "";
                     }
@@ -506,24 +506,24 @@ namespace Horoscope
             CalculationHelpers.UpdateFebruaryDays(D.Year);
             int iDays = CalculationHelpers.MonthDays[D.Month] - D.Day + 1;
             CalculationHelpers img = new CalculationHelpers();
-            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(akum.GetString("PrnAstroGraph"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1],
-                GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[2], GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[3],
-            GlobalState.ExpandTemplateSegments(akum.GetString("PanchRpt3OptNm"), ref akum)[8]
-                , GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[0], GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRahuRpt"), ref akum)[1]
-                , GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[9]
-                , GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[10], GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[11] };
+            Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAstroGraph"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1],
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[3],
+            GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchRpt3OptNm"), ref LanguageResources)[8]
+                , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRahuRpt"), ref LanguageResources)[1]
+                , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[9]
+                , GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[10], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[11] };
 
-            string monthName = GlobalState.ExpandTemplateSegments(akum.GetString("TevaAvakhadaOptNm"), ref akum)[6].Trim() + "- " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[D.Month - 1] + ",   " + D.Year;
+            string monthName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaAvakhadaOptNm"), ref LanguageResources)[6].Trim() + "- " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[D.Month - 1] + ",   " + D.Year;
             sb.Append(monthName + "\r\n");
 
-            string p = GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
-            string l = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + " : " + p;
+            string p = GlobalFunction.ActiveSet.Latitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Latitude.Direction)];
+            string l = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + " : " + p;
 
-            p = GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
-            string t = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8] + " : " + p;
+            p = GlobalFunction.ActiveSet.Longitude.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Longitude.Direction)];
+            string t = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8] + " : " + p;
 
-            p = GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabels"), ref akum)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
-            string s = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + " : " + p;
+            p = GlobalFunction.ActiveSet.Zone.LatLongToStrShort() + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabels"), ref LanguageResources)[(int)GlobalFunction.DirectionLbl(GlobalFunction.ActiveSet.Zone.Direction)];
+            string s = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + " : " + p;
 
             sb.Append(l + "  " + t + "  " + s + "\r\n\r\n");
 

@@ -27,76 +27,76 @@ namespace Horoscope
       double marginRight = right;
       double marginBottom = bottom;
       BaseOffset = 0;
-      // amrt must run before amrx and amry. The offsets and the alck, alcl, alci and HeightScale
+      // ComputeScale must run before ScaleHorizontal and ScaleVertical. The offsets and the PaddingUnit, MarginUnit, WidthScale and HeightScale
       // factors read below are used only after this call.
-      amrt(width, height);
-      double offsetLeft = amrx(marginLeft);
-      double offsetTop = amry(top);
-      double scale = alck;
-      // The smaller of alck and alcl is used so the fonts fit in both directions. Using the larger
+      ComputeScale(width, height);
+      double offsetLeft = ScaleHorizontal(marginLeft);
+      double offsetTop = ScaleVertical(top);
+      double scale = PaddingUnit;
+      // The smaller of PaddingUnit and MarginUnit is used so the fonts fit in both directions. Using the larger
       // one would let text overflow the cells on the tighter axis.
-      if (alck > alcl)
+      if (PaddingUnit > MarginUnit)
       {
-        scale = alcl;
+        scale = MarginUnit;
       }
 
       // Every font size follows the rule (base + Padding) * scale, truncated to int. For example,
       // a base of 10, Padding of 2 and scale of 0.75 give 9.
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
       HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-      LabelFontSize = (int)((akub + Padding) * scale);
-      TitleFontSize2 = (int)((akty + Padding) * scale);
+      LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+      TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
       CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
 
       // The grid takes the same scaled size as the container, and the Viewbox stretches it to fill
       // that space.
       System.Windows.Controls.Grid table = new Grid();
-      table.Width = width * alci;
+      table.Width = width * WidthScale;
       table.Height = height * HeightScale;
 
       System.Windows.Controls.ColumnDefinition columnDef = new ColumnDefinition();
       // Column 0 holds the component labels and is four times as wide as each value column. The
-      // total is 160 + 12 * 40 = 640 units, times alck.
-      columnDef.Width = new System.Windows.GridLength(160 * alck);
+      // total is 160 + 12 * 40 = 640 units, times PaddingUnit.
+      columnDef.Width = new System.Windows.GridLength(160 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
       // Columns 1 to 12 hold one value per house. The title's column span of 13 and lastColumn
       // depend on this count.
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * alck);
+      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
       table.ColumnDefinitions.Add(columnDef);
       TextBlock text;
       // row starts at -1 so each Add/increment pair leaves row equal to the index of the row just
@@ -117,7 +117,7 @@ namespace Horoscope
       container.ColumnDefinitions.Add(new ColumnDefinition());
       System.Windows.Controls.Viewbox box = new System.Windows.Controls.Viewbox();
       container.Margin = new System.Windows.Thickness(offsetLeft, offsetTop, marginRight, marginBottom);
-      container.Width = width * alci;
+      container.Width = width * WidthScale;
       container.Height = height * HeightScale;
       container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
       System.Windows.Controls.Grid.SetRow(box, 0);
@@ -127,7 +127,7 @@ namespace Horoscope
 
       // Latitudes must hold at least six entries, because the label loop below reads indices 0 to
       // 5.
-      Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBhavaBalaStr"), ref akum);
+      Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavaBalaStr"), ref LanguageResources);
 
       DallaRa.Astronomy astronomy = new DallaRa.Astronomy();
       // This fills ActiveSet.Bhava, which the value loop reads. It must run before any cell text
@@ -139,8 +139,8 @@ namespace Horoscope
       text = new System.Windows.Controls.TextBlock();
       text.FontSize = TitleFontSize2;
       text.FontFamily = Fonts.TextFamily06;
-      text.FontWeight = amsk(Fonts.TextStyle06);
-      text.FontStyle = amsj(Fonts.TextStyle06);
+      text.FontWeight = GetFontWeight(Fonts.TextStyle06);
+      text.FontStyle = GetFontStyle(Fonts.TextStyle06);
       text.HorizontalAlignment = HorizontalAlignment.Center;
       text.VerticalAlignment = VerticalAlignment.Center;
       text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -151,7 +151,7 @@ namespace Horoscope
       Grid.SetColumn(text, 0);
       Grid.SetColumnSpan(text, 13);
       // Index 2 of this resource list is used as the table title.
-      text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("ShadbalOptNm"), ref akum)[2];
+      text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("ShadbalOptNm"), ref LanguageResources)[2];
       table.Children.Add(text);
 
       table.RowDefinitions.Add(new RowDefinition());
@@ -166,13 +166,13 @@ namespace Horoscope
         text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
         text.FontSize = CellFontSize;
         text.FontFamily = Fonts.TextFamily25;
-        text.FontWeight = amsk(Fonts.TextStyle08);
-        text.FontStyle = amsj(Fonts.TextStyle08);
+        text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+        text.FontStyle = GetFontStyle(Fonts.TextStyle08);
         Grid.SetRow(text, row);
         Grid.SetColumn(text, column + 1);
         text.HorizontalAlignment = HorizontalAlignment.Right;
         text.VerticalAlignment = VerticalAlignment.Center;
-        text.Margin = new Thickness(0, 0, albe, 0);
+        text.Margin = new Thickness(0, 0, BorderPadRight, 0);
         text.Text = SignAbbreviations[column];
         table.Children.Add(text);
       }
@@ -187,12 +187,12 @@ namespace Horoscope
         text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
         text.FontSize = LabelFontSize;
         text.FontFamily = Fonts.TextFamily03;
-        text.FontWeight = amsk(Fonts.TextStyle03);
-        text.FontStyle = amsj(Fonts.TextStyle03);
+        text.FontWeight = GetFontWeight(Fonts.TextStyle03);
+        text.FontStyle = GetFontStyle(Fonts.TextStyle03);
         Grid.SetRow(text, row);
         Grid.SetColumn(text, 0);
         text.HorizontalAlignment = HorizontalAlignment.Left;
-        text.Margin = new Thickness(albd, 0, 0, 0);
+        text.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
         text.VerticalAlignment = VerticalAlignment.Center;
         text.Text = Latitudes[column];
         table.Children.Add(text);
@@ -211,13 +211,13 @@ namespace Horoscope
           text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
           text.FontSize = CellFontSize;
           text.FontFamily = Fonts.TextFamily25;
-          text.FontWeight = amsk(Fonts.TextStyle05);
-          text.FontStyle = amsj(Fonts.TextStyle05);
+          text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+          text.FontStyle = GetFontStyle(Fonts.TextStyle05);
           Grid.SetRow(text, row);
           Grid.SetColumn(text, column + 1);
           text.HorizontalAlignment = HorizontalAlignment.Right;
           text.VerticalAlignment = VerticalAlignment.Center;
-          text.Margin = new Thickness(0, 0, albe, 0);
+          text.Margin = new Thickness(0, 0, BorderPadRight, 0);
           // Component 4 is printed with one decimal place and all others as whole numbers. For
           // example, 7.46 prints as 7.5 for component 4 and as 7 for any other component.
           if (component == 4)
@@ -229,14 +229,14 @@ namespace Horoscope
         }
       }
 
-      // When albc is set, the table gets a rounded border and rule lines. The rules are added to
+      // When BordersEnabled is set, the table gets a rounded border and rule lines. The rules are added to
       // the grid before the grid goes into the frame.
-      if (albc)
+      if (BordersEnabled)
       {
         System.Windows.Controls.Border frame = new System.Windows.Controls.Border();
         frame.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
         frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-        frame.CornerRadius = new System.Windows.CornerRadius(albg);
+        frame.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
         int lastColumn = 12;
         // Vertical rules run from row 2 through row + 1. After the loop row is 8, so they reach
@@ -265,7 +265,7 @@ namespace Horoscope
     /// </summary>
     void RenderBhavaBalaGraph(double left, double right, double top, double bottom, double width, double height)
     {
-      AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnBhavabalaGraphStr"), ref akum)[0], left, right, top, bottom, width, height);
+      AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavabalaGraphStr"), ref LanguageResources)[0], left, right, top, bottom, width, height);
     }
 
     /// <summary>
@@ -278,20 +278,20 @@ namespace Horoscope
       double marginRight = right;
       double marginBottom = bottom;
 
-      // The check comes before amrt and BaseOffset, so a disabled print leaves the layout state
+      // The check comes before ComputeScale and BaseOffset, so a disabled print leaves the layout state
       // unchanged.
       if (IsDisabled)
         return;
 
       BaseOffset = 0;
-      amrt(width, height);
+      ComputeScale(width, height);
 
-      double offsetLeft = amrx(marginLeft);
-      double offsetTop = amry(top);
+      double offsetLeft = ScaleHorizontal(marginLeft);
+      double offsetTop = ScaleVertical(top);
 
-      // Unlike the table, the graphs scale fonts by the larger of alci and HeightScale.
-      double scale = alci;
-      if (HeightScale > alci)
+      // Unlike the table, the graphs scale fonts by the larger of WidthScale and HeightScale.
+      double scale = WidthScale;
+      if (HeightScale > WidthScale)
       {
         scale = HeightScale;
       }
@@ -315,7 +315,7 @@ namespace Horoscope
       new System.Windows.Controls.Viewbox();
 
       container.Margin = new System.Windows.Thickness(offsetLeft, offsetTop, marginRight, marginBottom);
-      container.Width = (width * alci);
+      container.Width = (width * WidthScale);
       container.Height = (height * HeightScale);
       container.HorizontalAlignment = HorizontalAlignment.Left;
       System.Windows.Controls.Grid.SetRow(layout, 0);
@@ -326,7 +326,7 @@ namespace Horoscope
       panel = new StackPanel();
 
       string[] titles;
-      titles = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBhavabalaGraphStr"), ref akum);
+      titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBhavabalaGraphStr"), ref LanguageResources);
 
       System.Windows.Controls.TextBlock title = new System.Windows.Controls.TextBlock();
       title.FontSize = SmallFontSize2;
@@ -363,7 +363,7 @@ namespace Horoscope
       graph.SetSchemaName(alct);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
-      graph.SetChartCultureId(akul);
+      graph.SetChartCultureId(TransitFlag);
       graph.SetGraphCategory(2);
       graph.SetChartType(6);
       graph.SetDisplayMode(1);
@@ -418,7 +418,7 @@ namespace Horoscope
 
       // The drawing size is the scaled area plus one font size in each direction, with room left
       // for the axis labels. The Viewbox then fits the result back into the container.
-      graph.ShowMonthlyValues((width * alci) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2);
+      graph.ShowMonthlyValues((width * WidthScale) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2);
       panel.Children.Add(graph);
       box.Child = panel;
 
@@ -442,13 +442,13 @@ namespace Horoscope
       if (IsDisabled)
         return;
       BaseOffset = 0;
-      amrt(width, height);
+      ComputeScale(width, height);
 
-      double offsetLeft = amrx(marginLeft);
-      double offsetTop = amry(top);
+      double offsetLeft = ScaleHorizontal(marginLeft);
+      double offsetTop = ScaleVertical(top);
 
-      double scale = alci;
-      if (HeightScale > alci)
+      double scale = WidthScale;
+      if (HeightScale > WidthScale)
         scale = HeightScale;
 
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -470,7 +470,7 @@ namespace Horoscope
       new System.Windows.Controls.Viewbox();
 
       container.Margin = new System.Windows.Thickness(offsetLeft, offsetTop, marginRight, marginBottom);
-      container.Width = (width * alci);
+      container.Width = (width * WidthScale);
       container.Height = (height * HeightScale);
       container.HorizontalAlignment = HorizontalAlignment.Left;
       System.Windows.Controls.Grid.SetRow(layout, 0);
@@ -488,7 +488,7 @@ namespace Horoscope
       title.VerticalAlignment = VerticalAlignment.Center;
       title.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       title.Margin = new Thickness(15, 0, 0, 0);
-      title.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakvargaGraphStr"), ref akum)[3];
+      title.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakvargaGraphStr"), ref LanguageResources)[3];
       panel.Children.Add(title);
       box.Stretch = System.Windows.Media.Stretch.Uniform;
       System.Windows.Controls.Grid.SetRow(box, 0);
@@ -513,7 +513,7 @@ namespace Horoscope
       graph.SetSchemaName(alct);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
-      graph.SetChartCultureId(akul);
+      graph.SetChartCultureId(TransitFlag);
       graph.SetGraphCategory(2);
       graph.SetChartType(6);
       graph.SetDisplayMode(1);
@@ -529,7 +529,7 @@ namespace Horoscope
       graph.SetStepValue(2);
 
       // Unlike the monthly form, the rasi form also takes a separate value font size.
-      graph.ShowRasiValues((width * alci) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
+      graph.ShowRasiValues((width * WidthScale) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
       panel.Children.Add(graph);
       box.Child = panel;
       layout.Children.Add(box);
@@ -552,13 +552,13 @@ namespace Horoscope
       if (IsDisabled)
         return;
       BaseOffset = 0;
-      amrt(width, height);
+      ComputeScale(width, height);
 
-      double offsetLeft = amrx(marginLeft);
-      double offsetTop = amry(top);
+      double offsetLeft = ScaleHorizontal(marginLeft);
+      double offsetTop = ScaleVertical(top);
 
-      double scale = alci;
-      if (HeightScale > alci)
+      double scale = WidthScale;
+      if (HeightScale > WidthScale)
         scale = HeightScale;
 
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -580,7 +580,7 @@ namespace Horoscope
       new System.Windows.Controls.Viewbox();
 
       container.Margin = new System.Windows.Thickness(offsetLeft, offsetTop, marginRight, marginBottom);
-      container.Width = (width * alci);
+      container.Width = (width * WidthScale);
       container.Height = (height * HeightScale);
       container.HorizontalAlignment = HorizontalAlignment.Left;
       System.Windows.Controls.Grid.SetRow(layout, 0);
@@ -598,7 +598,7 @@ namespace Horoscope
       title.VerticalAlignment = VerticalAlignment.Center;
       title.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       title.Margin = new Thickness(15, 0, 0, 0);
-      title.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakvargaGraphStr"), ref akum)[4];
+      title.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakvargaGraphStr"), ref LanguageResources)[4];
       panel.Children.Add(title);
       box.Stretch = System.Windows.Media.Stretch.Uniform;
       System.Windows.Controls.Grid.SetRow(box, 0);
@@ -622,7 +622,7 @@ namespace Horoscope
       graph.SetSchemaName(alct);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
-      graph.SetChartCultureId(akul);
+      graph.SetChartCultureId(TransitFlag);
       graph.SetGraphCategory(2);
       graph.SetChartType(6);
       graph.SetDisplayMode(1);
@@ -635,7 +635,7 @@ namespace Horoscope
       graph.SetEndValue(20);
       graph.SetStepValue(2);
 
-      graph.ShowRasiValues((width * alci) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
+      graph.ShowRasiValues((width * WidthScale) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2, CellFontSize + 2);
       panel.Children.Add(graph);
       box.Child = panel;
       layout.Children.Add(box);
@@ -657,13 +657,13 @@ namespace Horoscope
       if (IsDisabled)
         return;
       BaseOffset = 0;
-      amrt(width, height);
+      ComputeScale(width, height);
 
-      double offsetLeft = amrx(marginLeft);
-      double offsetTop = amry(top);
+      double offsetLeft = ScaleHorizontal(marginLeft);
+      double offsetTop = ScaleVertical(top);
 
-      double scale = alci;
-      if (HeightScale > alci)
+      double scale = WidthScale;
+      if (HeightScale > WidthScale)
         scale = HeightScale;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 
@@ -684,7 +684,7 @@ namespace Horoscope
       new System.Windows.Controls.Viewbox();
 
       container.Margin = new System.Windows.Thickness(offsetLeft, offsetTop, marginRight, marginBottom);
-      container.Width = (width * alci);
+      container.Width = (width * WidthScale);
       container.Height = (height * HeightScale);
       container.HorizontalAlignment = HorizontalAlignment.Left;
       System.Windows.Controls.Grid.SetRow(layout, 0);
@@ -702,7 +702,7 @@ namespace Horoscope
       title.VerticalAlignment = VerticalAlignment.Center;
       title.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
       title.Margin = new Thickness(15, 0, 0, 0);
-      title.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakvargaGraphStr"), ref akum)[5];
+      title.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakvargaGraphStr"), ref LanguageResources)[5];
       panel.Children.Add(title);
       box.Stretch = System.Windows.Media.Stretch.Uniform;
       System.Windows.Controls.Grid.SetRow(box, 0);
@@ -712,7 +712,7 @@ namespace Horoscope
 
       // headings must hold at least three entries. Entries 0 to 2 label the three series below, in
       // the order they are set.
-      string[] headings = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvargaShodya"), ref akum);
+      string[] headings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources);
 
       panel = new StackPanel();
 
@@ -725,7 +725,7 @@ namespace Horoscope
       graph.SetSchemaName(alct);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
-      graph.SetChartCultureId(akul);
+      graph.SetChartCultureId(TransitFlag);
       graph.SetGraphCategory(2);
       graph.SetChartType(6);
       graph.SetDisplayMode(1);
@@ -743,7 +743,7 @@ namespace Horoscope
       graph.SetLineTwoText(headings[1]);
       graph.SetLineThreeText(headings[2]);
 
-      graph.ShowPlanetPoints((width * alci) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2);
+      graph.ShowPlanetPoints((width * WidthScale) + SmallFontSize2, (height * HeightScale) + SmallFontSize2, SmallFontSize2 + 2);
       panel.Children.Add(graph);
       box.Child = panel;
       layout.Children.Add(box);
@@ -760,7 +760,7 @@ namespace Horoscope
     /// </summary>
     void RenderAshtakvargaGraph(double left, double right, double top, double bottom, double width, double height)
     {
-      AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakvargaGraphStr"), ref akum)[0], left, right, top, bottom, width, height);
+      AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakvargaGraphStr"), ref LanguageResources)[0], left, right, top, bottom, width, height);
     }
     #endregion
 

@@ -39,42 +39,42 @@ namespace Horoscope
             double rightMargin = rightOffset;
             double bottomMargin = bottomOffset;
             BaseOffset = 0;
-            // amrt must run before amrx and amry and before alck, alcl and alci are read, since
+            // ComputeScale must run before ScaleHorizontal and ScaleVertical and before PaddingUnit, MarginUnit and WidthScale are read, since
             // the margins and scale below depend on what it sets.
-            amrt(width, height);
-            double leftMargin = amrx(leftSource);
-            double topMargin = amry(topOffset);
-            // The smaller of alck and alcl is used so the fonts fit both ways. For example, with
-            // alck 1.2 and alcl 0.9, a BaseSize plus Padding of 10 gives a font size of 9.
-            double scale = alck;
-            if (alcl < alck)
-                scale = alcl;
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftSource);
+            double topMargin = ScaleVertical(topOffset);
+            // The smaller of PaddingUnit and MarginUnit is used so the fonts fit both ways. For example, with
+            // PaddingUnit 1.2 and MarginUnit 0.9, a BaseSize plus Padding of 10 gives a font size of 9.
+            double scale = PaddingUnit;
+            if (MarginUnit < PaddingUnit)
+                scale = MarginUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid dashaGrid = new Grid();
-            dashaGrid.Width = width * alci;
+            dashaGrid.Width = width * WidthScale;
             dashaGrid.Height = height * HeightScale;
 
             // There are four columns, a name and a date for each pass. Pass one fills columns 0
             // and 1, and pass two fills columns 2 and 3.
             ColumnDefinition columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40 * alck);
+            columnDefinition.Width = new GridLength(40 * PaddingUnit);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100 * alck);
+            columnDefinition.Width = new GridLength(100 * PaddingUnit);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40 * alck);
+            columnDefinition.Width = new GridLength(40 * PaddingUnit);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100 * alck);
+            columnDefinition.Width = new GridLength(100 * PaddingUnit);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             Grid outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             outerGrid.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);//Set margin
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);
@@ -88,10 +88,10 @@ namespace Horoscope
             int index;
             int dateIndex = 0;
             //<Short Dasha>
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tDasha"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tDasha"), ref LanguageResources);
             // HeaderTexts is indexed by titleIndex further down, so titleIndex must fall within
             // the expanded segment list.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1], ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1], ref LanguageResources);
             //</Short Dasha>
             int lastIndex;
             Run run = new Run();
@@ -103,14 +103,14 @@ namespace Horoscope
             {
                 for (index = 1; index <= 8; index++)
                 {
-                    akyt[index] = DashaNames[index - 1];
+                    LongNames[index] = DashaNames[index - 1];
                     if (detailLevel < 3)
                     {
-                        akys[index] = DashaAbbrevs[index - 1];
+                        DisplayNames[index] = DashaAbbrevs[index - 1];
                     }
                     else
                     {
-                        akys[index] = DashaNames[index - 1];
+                        DisplayNames[index] = DashaNames[index - 1];
                     }
                 }
             }
@@ -118,14 +118,14 @@ namespace Horoscope
             {
                 for (index = 1; index <= 12; index++)
                 {
-                    akyt[index] = SignNames[index - 1];
+                    LongNames[index] = SignNames[index - 1];
                     if (detailLevel < 3)
                     {
-                        akys[index] = akpr[index - 1];
+                        DisplayNames[index] = RasiNames[index - 1];
                     }
                     else
                     {
-                        akys[index] = SignNames[index - 1];
+                        DisplayNames[index] = SignNames[index - 1];
                     }
                 }
             }
@@ -133,21 +133,21 @@ namespace Horoscope
             {
                 for (index = 0; index <= 12; index++)
                 {
-                    akyt[index] = PlanetNames2[index];
+                    LongNames[index] = PlanetNames2[index];
                     if (detailLevel < 3)
                     {
-                        akys[index] = PlanetNames[index];
+                        DisplayNames[index] = PlanetNames[index];
                     }
                     else
                     {
-                        akys[index] = PlanetNames2[index];
+                        DisplayNames[index] = PlanetNames2[index];
                     }
                 }
             }
-            akyo = new Dashas();
-            // akyp picks the CallDashaCalc overload. It is 1 on the first pass and 0 on the
+            DashaData = new Dashas();
+            // DashaMode picks the CallDashaCalc overload. It is 1 on the first pass and 0 on the
             // second, and the third overload is never reached here.
-            akyp = (short)1;
+            DashaMode = (short)1;
             int column = 0;
             int loop;
             DallaRa.Dashas.FlagPrint = false;
@@ -157,17 +157,17 @@ namespace Horoscope
             for (loop = 0; loop < 2; loop++)
             {
                 dateIndex = 0;
-                if (akyp == 1)
+                if (DashaMode == 1)
                 {
-                    akyo.CallDashaCalc(akyp, mode, detailLevel, dashaType, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(DashaMode, mode, detailLevel, dashaType, ref DashaResults, ref DashaCount);
                 }
-                else if (akyp == 0)
+                else if (DashaMode == 0)
                 {
-                    akyo.CallDashaCalc(mode, detailLevel, dashaType, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(mode, detailLevel, dashaType, ref DashaResults, ref DashaCount);
                 }
                 else
                 {
-                    akyo.CallDashaCalc(detailLevel, dashaType, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(detailLevel, dashaType, ref DashaResults, ref DashaCount);
                 }
                 // The even slots 20 to 44 hold 13 dates, which fill DateStrings and TimeStrings 0
                 // to 12. The odd slots 21 to 43 hold the matching period indices.
@@ -197,9 +197,9 @@ namespace Horoscope
                     run = new Run();
                     text = "";
                     textBlock = new TextBlock();
-                    // DashaResults[14] indexes akys, so it must lie in the range filled above.
+                    // DashaResults[14] indexes DisplayNames, so it must lie in the range filled above.
                     index = (int)DashaResults[14];
-                    text = akys[index];
+                    text = DisplayNames[index];
                     text = text + " ";
                     run = new Run();
                     run.FontFamily = Fonts.TextFamily11;
@@ -260,9 +260,9 @@ namespace Horoscope
                     textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     dashaGrid.Children.Add(textBlock);
                 }
-                // akyr sets the last shown entry. Type 8 forces 12, and type 11 above detail level
-                // 1 forces 3, whatever akyr holds.
-                lastIndex = akyr;
+                // DashaCount sets the last shown entry. Type 8 forces 12, and type 11 above detail level
+                // 1 forces 3, whatever DashaCount holds.
+                lastIndex = DashaCount;
                 if (dashaType == 8)
                 {
                     lastIndex = 12;
@@ -368,7 +368,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = (double)SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -382,14 +382,14 @@ namespace Horoscope
                         }
                         else
                         {
-                            textBlock.Text = akyt[(int)DashaResults[index]];
+                            textBlock.Text = LongNames[(int)DashaResults[index]];
                         }
                         dashaGrid.Children.Add(textBlock);
                         //second child in all cases
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, albe, 0);
+                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = (double)CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -408,7 +408,7 @@ namespace Horoscope
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(albd, 0, 0, 0);
+                        textBlock.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                         textBlock.FontSize = (double)SmallFontSize2;
                         textBlock.FontFamily = Fonts.TextFamily11;
@@ -420,14 +420,14 @@ namespace Horoscope
                         }
                         else
                         {
-                            textBlock.Text = akyt[(int)DashaResults[index]];
+                            textBlock.Text = LongNames[(int)DashaResults[index]];
                         }
                         dashaGrid.Children.Add(textBlock);
                         //second child in all cases
                         textBlock = new TextBlock();
                         textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                         textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                        textBlock.Margin = new Thickness(0, 0, albe, 0);
+                        textBlock.Margin = new Thickness(0, 0, BorderPadRight, 0);
                         textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                         textBlock.FontSize = (double)CellFontSize;
                         textBlock.FontFamily = Fonts.TextFamily25;
@@ -437,9 +437,9 @@ namespace Horoscope
                         dashaGrid.Children.Add(textBlock);
                     }
                     dateIndex++;
-                    // The loop stops at whichever comes first of akyr and lastIndex. With akyr 9,
+                    // The loop stops at whichever comes first of DashaCount and lastIndex. With DashaCount 9,
                     // for example, at most 9 sub rows are shown, though the loop allows 12.
-                    if (dateIndex > akyr || dateIndex > lastIndex)
+                    if (dateIndex > DashaCount || dateIndex > lastIndex)
                     {
                         break;
                     }
@@ -448,7 +448,7 @@ namespace Horoscope
                 // so the rows start again right after the title and summary rows, which the second
                 // pass does not re-add.
                 column = 2;
-                akyp = (short)0;
+                DashaMode = (short)0;
                 mode = 1;
                 // After the second pass, rowIndex is the last data row. The borders below use it
                 // as the final row.
@@ -459,7 +459,7 @@ namespace Horoscope
             Int32[] separatorRows;
             Border separator;
             Border frame;
-            if (albc == true)
+            if (BordersEnabled == true)
             {
                 // The separators go under rows 0 and 3, the array default being 0 and the second
                 // value 3. They assume three header rows, the title, the summary and the first
@@ -483,7 +483,7 @@ namespace Horoscope
                 frame = new Border();
                 frame.BorderThickness = new Thickness(1, 1, 1, 1);
                 frame.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                frame.CornerRadius = new CornerRadius(albg);
+                frame.CornerRadius = new CornerRadius(BorderRadius);
                 // headerRows must match the separator positions above, or the rules will cross the
                 // header text.
                 Int32 headerRows = 3;

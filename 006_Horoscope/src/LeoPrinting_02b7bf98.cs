@@ -15,7 +15,7 @@ namespace Horoscope
 	{
         private void RenderRulingPlanets(double left, double right, double top, double bottom, double width, double height)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             // The printing ayanamsa stays active for all the KP calculations below.
             // RestoreAyanamsa at the end must stay the last step, or the previous setting is never
             // put back.
@@ -26,39 +26,39 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
 
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double cellLeft = amrx(marginLeft);
-            double cellTop = amry(top);
-            double scale = alck;
+            double cellLeft = ScaleHorizontal(marginLeft);
+            double cellTop = ScaleVertical(top);
+            double scale = PaddingUnit;
             // Fonts use the smaller of the two scale factors, so text fits in both directions. For
-            // example, alck 1.2 and alcl 0.9 give 0.9, and (BaseSize + Padding) = 10 then becomes
+            // example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9, and (BaseSize + Padding) = 10 then becomes
             // a font size of 9. The cast to int truncates rather than rounds.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
 
             CalculationHelpers helpers = new CalculationHelpers();
 
             System.Windows.Controls.Grid DayGrid = new System.Windows.Controls.Grid();
-            string[] spltdHdr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum);
-            HeaderTexts  = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
-            DayGrid.Width = width * alci;
+            string[] spltdHdr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources);
+            HeaderTexts  = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
+            DayGrid.Width = width * WidthScale;
             // The inner grid gets the same size as its host cell. With Stretch set to Uniform, the
             // Viewbox then fits it without distortion.
             DayGrid.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition mcd;
-            // Column widths are fixed design units multiplied by alck. The Viewbox later scales
+            // Column widths are fixed design units multiplied by PaddingUnit. The Viewbox later scales
             // the whole grid uniformly into the cell.
-            mcd = new ColumnDefinition { Width = new GridLength(150 * alck)};
+            mcd = new ColumnDefinition { Width = new GridLength(150 * PaddingUnit)};
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(50 * alck) };
+            mcd = new ColumnDefinition { Width = new GridLength(50 * PaddingUnit) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
             System.Windows.Controls.TextBlock mtb;
@@ -78,7 +78,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             grid.Margin = new System.Windows.Thickness(cellLeft, cellTop, marginRight, marginBottom);
 
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -99,8 +99,8 @@ namespace Horoscope
             mtb = new System.Windows.Controls.TextBlock();
             mtb.FontSize = TitleFontSize2;
             mtb.FontFamily = Fonts.TextFamily06;
-            mtb.FontWeight = amsk(Fonts.TextStyle06);
-            mtb.FontStyle = amsj(Fonts.TextStyle06);
+            mtb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            mtb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(mtb, 0);
             Grid.SetColumn(mtb, 0);
             Grid.SetColumnSpan(mtb, 2);
@@ -126,12 +126,12 @@ namespace Horoscope
                 mtb = new System.Windows.Controls.TextBlock();
                 mtb.FontSize = LabelFontSize;
                 mtb.FontFamily = Fonts.TextFamily03;
-                mtb.FontWeight = amsk(Fonts.TextStyle03);
-                mtb.FontStyle = amsj(Fonts.TextStyle03);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 0);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mtb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                mtb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 mtb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 mtb.Text = HeaderTexts[i];
@@ -140,12 +140,12 @@ namespace Horoscope
                 mtb = new System.Windows.Controls.TextBlock();
                 mtb.FontSize = SmallFontSize2;
                 mtb.FontFamily = Fonts.TextFamily05;
-                mtb.FontWeight = amsk(Fonts.TextStyle05);
-                mtb.FontStyle = amsj(Fonts.TextStyle05);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 1);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                mtb.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                mtb.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 mtb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 mtb.Text = PlanetNames[rulingPlanets[i]];
@@ -153,12 +153,12 @@ namespace Horoscope
             }
 
             // additional for print - borders
-            if (albc)
+            if (BordersEnabled)
             {
                 System.Windows.Controls.Border rndBdr = new Border();
                 rndBdr.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
                 rndBdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                rndBdr.CornerRadius = new System.Windows.CornerRadius(albg);
+                rndBdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
                 int colxIni = 1;
 
@@ -192,7 +192,7 @@ namespace Horoscope
 
         private void RenderStarOccupancy(double left, double right, double top, double bottom, double width, double height)
         {
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
 
             double marginLeft = left;
@@ -200,46 +200,46 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
 
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double cellLeft = amrx(marginLeft);
-            double cellTop = amry(top);
-            double scale = alck;
-            if (alck > alcl)
+            double cellLeft = ScaleHorizontal(marginLeft);
+            double cellTop = ScaleVertical(top);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             CalculationHelpers helpers = new CalculationHelpers();
 
             System.Windows.Controls.Grid DayGrid = new System.Windows.Controls.Grid();
-            DayGrid.Width = width * alci;
+            DayGrid.Width = width * WidthScale;
             DayGrid.Height = height * HeightScale;
 
             // This uses a different resource key from the ruling-planets page. Only segment 0 is
             // used, as the title.
-            string[] spltdHdr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHead"), ref akum);
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("lRulingPlanets"), ref akum);
+            string[] spltdHdr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHead"), ref LanguageResources);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
 
             System.Windows.Controls.ColumnDefinition mcd;
-            mcd = new ColumnDefinition { Width = new GridLength(45 * alck) };
+            mcd = new ColumnDefinition { Width = new GridLength(45 * PaddingUnit) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(130 * alck) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
             DayGrid.ColumnDefinitions.Add(mcd);
             
-            mcd = new ColumnDefinition { Width = new GridLength(125 * alck) };
+            mcd = new ColumnDefinition { Width = new GridLength(125 * PaddingUnit) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(130 * alck) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
             DayGrid.ColumnDefinitions.Add(mcd);
             
-            mcd = new ColumnDefinition { Width = new GridLength(130 * alck) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
             System.Windows.Controls.TextBlock mtb;
@@ -257,7 +257,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
             grid.Margin = new System.Windows.Thickness(cellLeft, cellTop, marginRight, marginBottom);
 
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -280,8 +280,8 @@ namespace Horoscope
             mtb = new System.Windows.Controls.TextBlock();
             mtb.FontSize = TitleFontSize2;
             mtb.FontFamily = Fonts.TextFamily06;
-            mtb.FontWeight = amsk(Fonts.TextStyle06);
-            mtb.FontStyle = amsj(Fonts.TextStyle06);
+            mtb.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            mtb.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(mtb, 0);
             Grid.SetColumn(mtb, 0);
             // The title spans all five columns and rows 0 to 1. The column headers follow in row 2
@@ -295,7 +295,7 @@ namespace Horoscope
             mtb.Text = spltdHdr[0];
             DayGrid.Children.Add(mtb);
 
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPStarOfOccStr"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPStarOfOccStr"), ref LanguageResources);
             DayGrid.RowDefinitions.Add(new RowDefinition());
             j++;
 
@@ -307,8 +307,8 @@ namespace Horoscope
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 mtb.FontSize = HeaderFontSize;
                 mtb.FontFamily = Fonts.TextFamily08;
-                mtb.FontWeight = amsk(Fonts.TextStyle08);
-                mtb.FontStyle = amsj(Fonts.TextStyle08);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, i);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -325,8 +325,8 @@ namespace Horoscope
                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 mtb.FontSize = CellFontSize;
                 mtb.FontFamily = Fonts.TextFamily25;
-                mtb.FontWeight = amsk(Fonts.TextStyle03);
-                mtb.FontStyle = amsj(Fonts.TextStyle03);
+                mtb.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                mtb.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(mtb, j);
                 Grid.SetColumn(mtb, 0);
                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -391,8 +391,8 @@ namespace Horoscope
                                 mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                                 mtb.FontSize = CellFontSize;
                                 mtb.FontFamily = Fonts.TextFamily25;
-                                mtb.FontWeight = amsk(Fonts.TextStyle05);
-                                mtb.FontStyle = amsj(Fonts.TextStyle05);
+                                mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                                mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                                 Grid.SetRow(mtb, k);
                                 Grid.SetColumn(mtb, col);
                                 mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -404,7 +404,7 @@ namespace Horoscope
 
                         // Planet abbreviations are joined with a trailing space. For example, two
                         // occupants produce "Su Ma " in the cell.
-                        tempTxt = tempTxt + akpo[ii] + " ";
+                        tempTxt = tempTxt + PlanetNames[ii] + " ";
 
                         // Sign owners hold one value per sign, so only the first slot is read for
                         // column 4.
@@ -417,8 +417,8 @@ namespace Horoscope
                     mtb.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     mtb.FontSize = SmallFontSize2;
                     mtb.FontFamily = Fonts.TextFamily05;
-                    mtb.FontWeight = amsk(Fonts.TextStyle05);
-                    mtb.FontStyle = amsj(Fonts.TextStyle05);
+                    mtb.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    mtb.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(mtb, k);
                     Grid.SetColumn(mtb, col);
                     mtb.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -428,15 +428,15 @@ namespace Horoscope
                 col++;
             }
 
-            // The border is created outside the albc check, so DayGrid is always wrapped. Without
-            // albc the border has no thickness or brush and draws nothing.
+            // The border is created outside the BordersEnabled check, so DayGrid is always wrapped. Without
+            // BordersEnabled the border has no thickness or brush and draws nothing.
             System.Windows.Controls.Border rndBdr = new Border();
             // additional for print - borders
-            if (albc)
+            if (BordersEnabled)
             {
                 rndBdr.BorderThickness = new System.Windows.Thickness(1.0, 1.0, 1.0, 1.0);
                 rndBdr.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                rndBdr.CornerRadius = new System.Windows.CornerRadius(albg);
+                rndBdr.CornerRadius = new System.Windows.CornerRadius(BorderRadius);
 
                 // These are right-edge dividers for columns 0 to 3, each starting at row 2, the
                 // header row. The span of k + 1 reaches past the last row, and WPF clamps it to
@@ -476,7 +476,7 @@ namespace Horoscope
             }
 
             // Row rules run from row 3 to k, the sign rows, and here they are added whether or not
-            // albc is set.
+            // BordersEnabled is set.
             int colxIni = 4;
             AddRangeRowRules(ref DayGrid, 3, colxIni + 1, k);
 

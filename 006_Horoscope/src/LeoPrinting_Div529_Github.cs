@@ -78,7 +78,7 @@ namespace Horoscope
                {
                   MaxPages = Convert.ToInt32(offsetText);
                }
-               akze = Convert.ToInt32(offsetText) - 1;
+               SelectedDateIndex = Convert.ToInt32(offsetText) - 1;
                MonthOffset2 = Convert.ToInt32(offsetText);
                ChartYear = Convert.ToInt32(offsetText);
                yearOffset = Convert.ToInt32(offsetText);
@@ -151,9 +151,9 @@ namespace Horoscope
             pageFooter = Convert.ToInt32(row["PageFooter"]);
             // Maps the row's PackageNo to a print mode. If several entries match, the last one
             // wins; if none matches, printMode keeps its earlier value.
-            for (int packageIndex = 0; packageIndex < aksn.Length; packageIndex++)
+            for (int packageIndex = 0; packageIndex < PackageNames.Length; packageIndex++)
             {
-               if (aksn[packageIndex] == row["PackageNo"].ToString())
+               if (PackageNames[packageIndex] == row["PackageNo"].ToString())
                {
                   printMode = GlobalState.PlanetCodeSequence[packageIndex];
                }
@@ -165,7 +165,7 @@ namespace Horoscope
             {
                return;
             }
-            if (printMode == 9 && akze > dateTable.Rows.Count - 1)
+            if (printMode == 9 && SelectedDateIndex > dateTable.Rows.Count - 1)
             {
                return;
             }
@@ -179,7 +179,7 @@ namespace Horoscope
                StartPage();
             }
             GlobalFunction.ActiveSet = null;
-            GlobalFunction.ActiveSet = akus;
+            GlobalFunction.ActiveSet = WorkingSet;
             if (pageHeader == 1)
             {
                if (printMode == 2)
@@ -192,41 +192,41 @@ namespace Horoscope
                }
             }
 
-            // Print mode 3 needs a yearly chart set. It is rebuilt from akus only when a birth
+            // Print mode 3 needs a yearly chart set. It is rebuilt from WorkingSet only when a birth
             // date, time, place, zone or time correction field differs, so repeated pages for the
             // same person reuse the earlier calculation.
             if (printMode == 3)
             {
                SpareSetData.InitReq = false;
-               if (SpareSetData.DOB.Year != akus.DOB.Year || SpareSetData.DOB.Month != akus.DOB.Month || SpareSetData.DOB.Day != akus.DOB.Day)
+               if (SpareSetData.DOB.Year != WorkingSet.DOB.Year || SpareSetData.DOB.Month != WorkingSet.DOB.Month || SpareSetData.DOB.Day != WorkingSet.DOB.Day)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.TOB.Hour != akus.TOB.Hour || SpareSetData.TOB.Minute != akus.TOB.Minute || SpareSetData.TOB.Second != akus.TOB.Second)
+               else if (SpareSetData.TOB.Hour != WorkingSet.TOB.Hour || SpareSetData.TOB.Minute != WorkingSet.TOB.Minute || SpareSetData.TOB.Second != WorkingSet.TOB.Second)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Latitude.Deg != akus.Latitude.Deg || SpareSetData.Latitude.Min != akus.Latitude.Min || SpareSetData.Latitude.Sec != akus.Latitude.Sec || SpareSetData.Latitude.Direction != akus.Latitude.Direction)
+               else if (SpareSetData.Latitude.Deg != WorkingSet.Latitude.Deg || SpareSetData.Latitude.Min != WorkingSet.Latitude.Min || SpareSetData.Latitude.Sec != WorkingSet.Latitude.Sec || SpareSetData.Latitude.Direction != WorkingSet.Latitude.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Longitude.Deg != akus.Longitude.Deg || SpareSetData.Longitude.Min != akus.Longitude.Min || SpareSetData.Longitude.Sec != akus.Longitude.Sec || SpareSetData.Longitude.Direction != akus.Longitude.Direction)
+               else if (SpareSetData.Longitude.Deg != WorkingSet.Longitude.Deg || SpareSetData.Longitude.Min != WorkingSet.Longitude.Min || SpareSetData.Longitude.Sec != WorkingSet.Longitude.Sec || SpareSetData.Longitude.Direction != WorkingSet.Longitude.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.Zone.Deg != akus.Zone.Deg || SpareSetData.Zone.Min != akus.Zone.Min || SpareSetData.Zone.Sec != akus.Zone.Sec || SpareSetData.Zone.Direction != akus.Zone.Direction)
+               else if (SpareSetData.Zone.Deg != WorkingSet.Zone.Deg || SpareSetData.Zone.Min != WorkingSet.Zone.Min || SpareSetData.Zone.Sec != WorkingSet.Zone.Sec || SpareSetData.Zone.Direction != WorkingSet.Zone.Direction)
                {
                   SpareSetData.InitReq = true;
                }
-               else if (SpareSetData.TCor != akus.TCor)
+               else if (SpareSetData.TCor != WorkingSet.TCor)
                {
                   SpareSetData.InitReq = true;
                }
                if (SpareSetData.InitReq)
                {
-                  SpareSetData.CopyInputVars(ref akus);
-                  SpareSetData.CopyAstroOptions(ref akus);
-                  SpareSetData.CopyCalculations(ref akus);
+                  SpareSetData.CopyInputVars(ref WorkingSet);
+                  SpareSetData.CopyAstroOptions(ref WorkingSet);
+                  SpareSetData.CopyCalculations(ref WorkingSet);
                   GlobalFunction.VarshPhalSet = null;
                   GlobalFunction.VarshPhalSet = SpareSetData;
                }
@@ -310,7 +310,7 @@ namespace Horoscope
                      AddCurrentPage();
                      StartPage();
                      GlobalFunction.ActiveSet = null;
-                     GlobalFunction.ActiveSet = akus;
+                     GlobalFunction.ActiveSet = WorkingSet;
                      if (printMode == 2)
                      {
                         AddGenderTitle(ColumnGap2, BlockHeight);
@@ -366,7 +366,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -405,7 +405,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -576,24 +576,24 @@ namespace Horoscope
 
       /// <summary>
       /// The earlier composer, found by its name "lEmail", is removed first so only one is ever
-      /// shown. An empty attachment first exports a PDF into aldb to attach.
+      /// shown. An empty attachment first exports a PDF into ExportPath to attach.
       /// </summary>
       private void ShowEmailComposer(string attachment)
       {
          if (attachment == "")
          {
-            ExportPdf("print", ref aldb);
+            ExportPdf("print", ref ExportPath);
          }
-         Email_Composer oldComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(alde, "lEmail");
-         alde.Children.Remove(oldComposer);
-         alda = new Email_Composer();
-         alda.Name = "lEmail";
-         alda.AttachmentsTextBox.Text = aldb;
-         alda.RemoveAttachmentButton.IsEnabled = true;
-         alda.SetLanguage(ChartType);
-         aldf.Visibility = Visibility.Collapsed;
-         Grid.SetRow(alda, 0);
-         alde.Children.Add(alda);
+         Email_Composer oldComposer = (Email_Composer)LogicalTreeHelper.FindLogicalNode(LayoutRoot, "lEmail");
+         LayoutRoot.Children.Remove(oldComposer);
+         EmailComposer = new Email_Composer();
+         EmailComposer.Name = "lEmail";
+         EmailComposer.AttachmentsTextBox.Text = ExportPath;
+         EmailComposer.RemoveAttachmentButton.IsEnabled = true;
+         EmailComposer.SetLanguage(ChartType);
+         DocumentHost.Visibility = Visibility.Collapsed;
+         Grid.SetRow(EmailComposer, 0);
+         LayoutRoot.Children.Add(EmailComposer);
       }
 
       /// <summary>
@@ -612,7 +612,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -631,15 +631,15 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         aldb = pdfPath;
-         ShowEmailComposer(aldb);
+         ExportPath = pdfPath;
+         ShowEmailComposer(ExportPath);
          PageNumber3 = LogPrintAccount("EMail");
          return PageNumber3;
       }
 
       private void OnPdfClick(object sender, RoutedEventArgs e)
       {
-         PageNumber3 = ExportPdf("PDF", ref aldb);
+         PageNumber3 = ExportPdf("PDF", ref ExportPath);
       }
 
       /// <summary>
@@ -647,8 +647,8 @@ namespace Horoscope
       /// </summary>
       private void OnPrintClick(object sender, RoutedEventArgs e)
       {
-         ExportPdf("print", ref aldb);
-         PrintFile(aldb);
+         ExportPdf("print", ref ExportPath);
+         PrintFile(ExportPath);
       }
 
       /// <summary>
@@ -667,7 +667,7 @@ namespace Horoscope
          {
             File.Delete(xpsPath);
          }
-         FixedDocument document = (FixedDocument)aldm.Document;
+         FixedDocument document = (FixedDocument)PrintViewer.Document;
          XpsDocument xpsDocument = new XpsDocument(xpsPath, FileAccess.ReadWrite);
          XpsDocumentWriter writer = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
          writer.Write(document);
@@ -702,7 +702,7 @@ namespace Horoscope
       private void OnEditClick(object sender, RoutedEventArgs e)
       {
          LeoPrintingEditingForm form = new LeoPrintingEditingForm();
-         form.SetMaleSetIndex(akun);
+         form.SetMaleSetIndex(MaleSetIndex);
          form.SetFemaleSetIndex(FemaleSetIndex);
          form.modelNames = modelName;
          form.SetLanguageCode(GlobalState.LanguageIndex);
@@ -721,10 +721,10 @@ namespace Horoscope
 
       private void UpdatePrintButton()
       {
-         aldu.Visibility = Visibility.Collapsed;
+         EditButton.Visibility = Visibility.Collapsed;
          if (GlobalState.ShowGrid || GlobalState.CompactMode)
          {
-            aldu.Visibility = Visibility.Collapsed;
+            EditButton.Visibility = Visibility.Collapsed;
          }
       }
    }

@@ -16,43 +16,43 @@ namespace Horoscope
         {
             // Sets the KP number before the ayanamsa switch and before House_KP computes values,
             // so the lord tables use the printing settings.
-            SetKpNo(albn);
+            SetKpNo(kpNo);
             SwitchToPrintingAyanamsa();
             double left = marginLeft;
             double right = marginRight;
             double bottom = marginBottom;
             BaseOffset = 0;
-            amrt(areaWidth, areaHeight);
-            double scaledLeft = amrx(left);
-            double scaledTop = amry(marginTop);
-            double scale = alck;
+            ComputeScale(areaWidth, areaHeight);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(marginTop);
+            double scale = PaddingUnit;
             // Uses the smaller of the two scale factors so text fits both ways, e.g. 1.2 and 0.9
             // give 0.9.
-            if (alck > alcl) scale = alcl;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
             // The cast truncates, e.g. (10 + 2) * 0.9 = 10.8 becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             new CalculationHelpers();
-            Grid table = new Grid(); table.Width = areaWidth * alci; table.Height = areaHeight * HeightScale;
-            string title = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHead"), ref akum)[2];
-            // Widths 45, 75, 69, 69, 75, 69, 69 use alck directly, not the clamped scale, so
+            Grid table = new Grid(); table.Width = areaWidth * WidthScale; table.Height = areaHeight * HeightScale;
+            string title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHead"), ref LanguageResources)[2];
+            // Widths 45, 75, 69, 69, 75, 69, 69 use PaddingUnit directly, not the clamped scale, so
             // columns follow the x factor only.
-            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(45 * alck);
+            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(45 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(75 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(75 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(75 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * alck);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
             table.ColumnDefinitions.Add(column);
             // Row 0 is created here and row starts at 0. The title cell spans rows 0 and 1.
             TextBlock cell; int row = -1; table.RowDefinitions.Add(new RowDefinition()); row++;
@@ -61,7 +61,7 @@ namespace Horoscope
             container.RowDefinitions.Add(new RowDefinition()); container.ColumnDefinitions.Add(new ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             container.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, right, bottom);
-            container.Width = areaWidth * alci; container.Height = areaHeight * HeightScale; container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            container.Width = areaWidth * WidthScale; container.Height = areaHeight * HeightScale; container.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0); Grid.SetColumn(viewbox, 0); viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             viewbox.VerticalAlignment = System.Windows.VerticalAlignment.Top; viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
             string[] starInfo1 = null, starInfo2 = null, starInfo3 = null, subInfo1 = null, subInfo2 = null, subInfo3 = null;
@@ -72,7 +72,7 @@ namespace Horoscope
             houseKp.DispDepositedInSub(out subInfo1, out subInfo2, out subInfo3);
             table.RowDefinitions.Add(new RowDefinition()); row++;
             cell = new TextBlock(); cell.FontSize = TitleFontSize2;
-            cell.FontFamily = Fonts.TextFamily06; cell.FontWeight = amsk(Fonts.TextStyle06); cell.FontStyle = amsj(Fonts.TextStyle06);
+            cell.FontFamily = Fonts.TextFamily06; cell.FontWeight = GetFontWeight(Fonts.TextStyle06); cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
             Grid.SetRow(cell, 0); Grid.SetColumn(cell, 0); Grid.SetColumnSpan(cell, 7);
             Grid.SetRowSpan(cell, 2); cell.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -81,13 +81,13 @@ namespace Horoscope
             // tKPStar segments: 0 to 3 are the first title row, 4 to 6 an optional second row, 7
             // to 9 an optional third. Indexes 4 to 6 are read unguarded, so the resource needs at
             // least seven segments.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tKPStar"), ref akum); count = Latitudes.Length; table.RowDefinitions.Add(new RowDefinition()); row++;
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPStar"), ref LanguageResources); count = Latitudes.Length; table.RowDefinitions.Add(new RowDefinition()); row++;
             // Column 0 takes the first segment. The sub section skips segment 0 and starts at
             // index 1.
             for (byte col = 0; col < 4; col++)
             {
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, col);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[col]; table.Children.Add(cell);
             }
@@ -97,16 +97,16 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition()); row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[4]; table.Children.Add(cell);
 
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[5]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[6]; table.Children.Add(cell);
             }
@@ -116,17 +116,17 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition()); row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[7]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[8]; table.Children.Add(cell);
                 if (count > 8)
                 {
                     cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     Grid.SetRow(cell, row); Grid.SetColumn(cell, 3);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[9]; table.Children.Add(cell);
                 }
@@ -136,19 +136,19 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition()); row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                cell.FontSize = LabelFontSize; cell.FontFamily = Fonts.TextFamily03; cell.FontWeight = amsk(Fonts.TextStyle03); cell.FontStyle = amsj(Fonts.TextStyle03);
+                cell.FontSize = LabelFontSize; cell.FontFamily = Fonts.TextFamily03; cell.FontWeight = GetFontWeight(Fonts.TextStyle03); cell.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 0);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = PlanetNames2[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 1);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = starInfo1[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 2);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = starInfo2[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = starInfo3[planet]; table.Children.Add(cell);
             }
@@ -156,14 +156,14 @@ namespace Horoscope
             // Rows are reused rather than added: reset to 1, then incremented to 2 below, so the
             // sub-lord titles share grid row 2 with the star-lord titles and the sub rows line up
             // with the star rows added earlier.
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tKPSub"), ref akum); count = Latitudes.Length; row = 1;
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKPSub"), ref LanguageResources); count = Latitudes.Length; row = 1;
             // Moves to row 2, the title row, so that each later increment matches one
             // RowDefinition already added by the star section.
             row++;
             for (byte col = 1; col < 4; col++)
             {
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, col + 3);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[col]; table.Children.Add(cell);
             }
@@ -176,15 +176,15 @@ namespace Horoscope
                 // section, otherwise the cell sits in the last row.
                 row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[4]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[5]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[6]; table.Children.Add(cell);
             }
@@ -194,17 +194,17 @@ namespace Horoscope
             {
                 row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[7]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[8]; table.Children.Add(cell);
                 if (count > 8)
                 {
                     cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = amsk(Fonts.TextStyle08); cell.FontStyle = amsj(Fonts.TextStyle08);
+                    cell.FontSize = HeaderFontSize; cell.FontFamily = Fonts.TextFamily08; cell.FontWeight = GetFontWeight(Fonts.TextStyle08); cell.FontStyle = GetFontStyle(Fonts.TextStyle08);
                     Grid.SetRow(cell, row); Grid.SetColumn(cell, 6);
                     cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = Latitudes[9]; table.Children.Add(cell);
                 }
@@ -215,24 +215,24 @@ namespace Horoscope
             {
                 row++;
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 4);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = subInfo1[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 5);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = subInfo2[planet]; table.Children.Add(cell);
                 cell = new TextBlock(); cell.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = amsk(Fonts.TextStyle05); cell.FontStyle = amsj(Fonts.TextStyle05);
+                cell.FontSize = CellFontSize; cell.FontFamily = Fonts.TextFamily25; cell.FontWeight = GetFontWeight(Fonts.TextStyle05); cell.FontStyle = GetFontStyle(Fonts.TextStyle05);
                 Grid.SetRow(cell, row); Grid.SetColumn(cell, 6);
                 cell.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; cell.Text = subInfo3[planet]; table.Children.Add(cell);
             }
             Border frame = new Border();
-            // The outer border always wraps the table, but only gets thickness and rules when albc
+            // The outer border always wraps the table, but only gets thickness and rules when BordersEnabled
             // is set.
-            if (albc)
+            if (BordersEnabled)
             {
-                frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new CornerRadius(albg);
+                frame.BorderThickness = new Thickness(1, 1, 1, 1); frame.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); frame.CornerRadius = new CornerRadius(BorderRadius);
                 // Every vertical rule starts at grid row 2, the first title row, so the main title
                 // in rows 0 and 1 is not crossed.
                 int[] ruleRows = new int[] { 2, 2, 2, 2, 2, 2 };
@@ -261,7 +261,7 @@ namespace Horoscope
                 }
             }
             // Adds row rules across all seven columns starting at row 5, which matches the first
-            // planet row only when three title rows are shown. Runs whether albc is set or not.
+            // planet row only when three title rows are shown. Runs whether BordersEnabled is set or not.
             int lastColumn = 6; AddRangeRowRules(ref table, 5, lastColumn + 1, row);
             // The printing ayanamsa switched on at the start is restored only here. An exception
             // earlier in the method leaves it switched.
@@ -277,41 +277,41 @@ namespace Horoscope
             double right = marginRight;
             double bottom = marginBottom;
             BaseOffset = 0;
-            amrt(areaWidth, areaHeight);
-            double scale = alck;
-            if (alck > alcl) scale = alcl;
-            SmallFontSize2 = (int)((akty + Padding) * scale);
+            ComputeScale(areaWidth, areaHeight);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             // Chart types other than 0 and 11 use a value font four points smaller before scaling.
             if (ChartType != 0 && ChartType != 11)
-                CellFontSize = (int)((akty - 4 + Padding) * scale);
+                CellFontSize = (int)((TitleBaseSize - 4 + Padding) * scale);
             else
-                CellFontSize = (int)((akty + Padding) * scale);
-            double scaledLeft = amrx(left);
-            double scaledTop = amry(marginTop);
+                CellFontSize = (int)((TitleBaseSize + Padding) * scale);
+            double scaledLeft = ScaleHorizontal(left);
+            double scaledTop = ScaleVertical(marginTop);
             Grid grid = new Grid();
             grid.RowDefinitions.Add(new RowDefinition()); grid.ColumnDefinitions.Add(new ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             grid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, right, bottom);
-            grid.Width = areaWidth * alci; grid.Height = areaHeight * HeightScale; grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            grid.Width = areaWidth * WidthScale; grid.Height = areaHeight * HeightScale; grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0); Grid.SetColumn(viewbox, 0);
             // The ayanamsa is switched only for CallFortuna and restored right after, so later
             // formatting is not affected.
             CalculationHelpers formatter = new CalculationHelpers(); SwitchToPrintingAyanamsa(); byte fortunaLord; double fortunaDegree;
             DallaRa.House_KP houseKp = new DallaRa.House_KP(); houseKp.CallFortuna(out fortunaDegree, out fortunaLord); RestoreAyanamsa();
-            string text = ""; text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKPHeader"), ref akum)[6];
+            string text = ""; text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHeader"), ref LanguageResources)[6];
             TextBlock line = new TextBlock(); Run run = new Run();
-            run.FontFamily = Fonts.TextFamily06; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run.FontFamily = Fonts.TextFamily06; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             run.Text = text; run.FontSize = SmallFontSize2;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
-            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             run.Text = "  : "; run.FontSize = CellFontSize;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
-            run = new Run(); run.FontFamily = Fonts.TextFamily06; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run = new Run(); run.FontFamily = Fonts.TextFamily06; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             // fortunaLord is 1-based here. A value of 0 would index -1 and throw.
-            run.Text = akpr[fortunaLord - 1] + " "; run.FontSize = SmallFontSize2;
+            run.Text = RasiNames[fortunaLord - 1] + " "; run.FontSize = SmallFontSize2;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
             DallaRa.Astronomy astronomy = new DallaRa.Astronomy(); formatter.FormatSignedHms(fortunaDegree, out text);
-            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = amsk(Fonts.TextStyle06); run.FontStyle = amsj(Fonts.TextStyle06);
+            run = new Run(); run.FontFamily = Fonts.TextFamily25; run.FontWeight = GetFontWeight(Fonts.TextStyle06); run.FontStyle = GetFontStyle(Fonts.TextStyle06);
             run.Text = text; run.FontSize = CellFontSize;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); line.Inlines.Add(run);
             StackPanel panel = new StackPanel(); panel.HorizontalAlignment = HorizontalAlignment.Center; line.HorizontalAlignment = HorizontalAlignment.Center; panel.Children.Add(line); viewbox.Child = panel; grid.Children.Add(viewbox);

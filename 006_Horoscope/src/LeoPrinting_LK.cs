@@ -21,8 +21,8 @@ namespace Horoscope
         {
             SetupColumnLayout(left, right, top, bottom, width, height);
             // Segment Pos of this template is the description shown under teva type Pos.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKTevaDetails"), ref akum);
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKTevaNm"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKTevaDetails"), ref LanguageResources);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKTevaNm"), ref LanguageResources);
 
             byte[] LKTeva;
             DallaRa.LalKitab CalLK = new DallaRa.LalKitab();
@@ -77,11 +77,11 @@ namespace Horoscope
                     {
                         // The same segment 5 is reused as the heading above each debt remedy in
                         // RenderDebtsDetail.
-                        headerText = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[5];
+                        headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[5];
                         AddCenteredSection(headerText, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
-                        if (Pos == 0) strPointer = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKRatandh"), ref akum);
-                        else if (Pos == 1) strPointer = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDharmi"), ref akum);
-                        else strPointer = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKNaabalig"), ref akum);
+                        if (Pos == 0) strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKRatandh"), ref LanguageResources);
+                        else if (Pos == 1) strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDharmi"), ref LanguageResources);
+                        else strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKNaabalig"), ref LanguageResources);
 
                         // The teva calculation supplies one index per teva type. That byte picks
                         // the matching text out of the type's string array, so each array must
@@ -158,7 +158,7 @@ namespace Horoscope
 
         private void RenderHeader(double left, double right, double top, double bottom, double width, double height)
         {
-            string[] HeaderNameStr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum);
+            string[] HeaderNameStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources);
             // Segment 4 of PrnSaiLKHeadStr is the report title. Segment 2 of the same template
             // begins the reading header.
             AddStretchedTitle(HeaderNameStr[4], left, right, top, bottom, width, height);
@@ -169,12 +169,12 @@ namespace Horoscope
             SetupColumnLayout(left, right, top, bottom, width, height);
             int index = 0;
             // Only the first segment of SaiLKNote is printed as the note body.
-            GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(akum.GetString("SaiLKNote"), ref akum)[0];
+            GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("SaiLKNote"), ref LanguageResources)[0];
             PredictionFont = Fonts.TextFamily11;
             ResetMeasure();
 
             // Segment 10 of PrnLKHeadStr is the heading printed above the note.
-            string Tabledetails = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKHeadStr"), ref akum)[10];
+            string Tabledetails = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeadStr"), ref LanguageResources)[10];
             string Teststr;
             sectionStack = new StackPanel();
             predictionBlock = new TextBlock();
@@ -230,12 +230,12 @@ namespace Horoscope
             BaseOffset = 0;
             GetRatio(width, height);
 
-            // The header font is scaled by the smaller of paddingUnit and alcl, so the title stays
+            // The header font is scaled by the smaller of paddingUnit and MarginUnit, so the title stays
             // within the tighter dimension.
             double minvalimeter = paddingUnit;
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                minvalimeter = alcl;
+                minvalimeter = MarginUnit;
             }
 
             // The size is truncated to an int. For example, (10 + 2) * 0.95 = 11.4 gives 11.
@@ -244,7 +244,7 @@ namespace Horoscope
             double dataYLevel = ConvertYPosition(top);
 
             StackPanel SelectableTablePanel = new StackPanel();
-            SelectableTablePanel.Width = width * alci;
+            SelectableTablePanel.Width = width * WidthScale;
             SelectableTablePanel.Height = height * HeightScale;
             SelectableTablePanel.Margin = new Thickness(dataXLevel, dataYLevel, rightMargin, bottomMargin);
             // A Uniform Viewbox shrinks the title to fit the panel if the text is wider than the
@@ -254,7 +254,7 @@ namespace Horoscope
 
             TextBlock RowHederColTextBlock;
             StackPanel RowHederColStackPanel = new StackPanel();
-            RowHederColStackPanel.Width = width * alci;
+            RowHederColStackPanel.Width = width * WidthScale;
             RowHederColStackPanel.Height = height * HeightScale;
             RowHederColStackPanel.HorizontalAlignment = HorizontalAlignment.Center;
 
@@ -265,7 +265,7 @@ namespace Horoscope
             RowHederColTextBlock.HorizontalAlignment = HorizontalAlignment.Center;
             RowHederColTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 
-            string[] PageHeader = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum);
+            string[] PageHeader = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources);
             // The title names the year range that starts at StartYear. A StartYear of N prints N,
             // then Separator, then N + 1.
             RowHederColTextBlock.Text = PageHeader[2] + " " + StartYear.ToString() + Separator + Convert.ToString(StartYear + 1);
@@ -297,7 +297,7 @@ namespace Horoscope
         {
             SetupColumnLayout(left, right, top, bottom, width, height);
             // Segment 1 of PrnLKDebtsStr is the introduction printed before the nine debts.
-            string DocStr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKDebtsStr"), ref akum)[1];
+            string DocStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDebtsStr"), ref LanguageResources)[1];
             int index = 0;
             string Teststr = "";
             string rightAns = "";
@@ -438,7 +438,7 @@ namespace Horoscope
                             }
                         }
 
-                        DocStr = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMatchStr"), ref akum)[5];
+                        DocStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[5];
                         AddCenteredSection(DocStr, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
                         string[] SourceString1 = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None); //to split on basis of escape sequences.
                         for (int i = 0; i < SourceString1.Length; i++)
@@ -600,12 +600,12 @@ namespace Horoscope
             GetRatio(cellWidth, cellHeight);
             double or = ConvertXPosition(xPos);
             double rc = ConvertYPosition(top);
-            // The chart cell scales with the larger of paddingUnit and alcl. RenderReadingHeader
+            // The chart cell scales with the larger of paddingUnit and MarginUnit. RenderReadingHeader
             // uses the smaller of the two.
             double tx = paddingUnit;
-            if (alcl > paddingUnit)
+            if (MarginUnit > paddingUnit)
             {
-                tx = alcl;
+                tx = MarginUnit;
             }
             // tx is snapped into a few font-scale buckets. For example, 0.4 becomes 0.8, 1.0
             // becomes 1.2, 1.4 becomes 1.6, 3.0 becomes 2.8, and 2.0 stays as it is. Values of
@@ -628,7 +628,7 @@ namespace Horoscope
             }
             // SmallFontSize2 is shared with the text renderers above, so drawing a chart cell also
             // changes the font size used by later prediction blocks.
-            SmallFontSize2 = (int)(akuc * tx); // font size calculated
+            SmallFontSize2 = (int)(BaseSize * tx); // font size calculated
             string format = GetChartLabel(chartType);
             // ChartType 0 renames the label in one form. Any other value replaces a different
             // substring of the label.
@@ -654,7 +654,7 @@ namespace Horoscope
 
             g2.Margin = new Thickness(or, rc, rightMargin, bottomMargin);
 
-            g2.Width = cellWidth * alci;
+            g2.Width = cellWidth * WidthScale;
             g2.Height = cellHeight * HeightScale;
             g2.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(result, 0);
@@ -691,7 +691,7 @@ namespace Horoscope
             // Each cell creates its own chart, configured from the current language, layout, year
             // and transit flag.
             LeoChart myChart = new LeoChart();
-            myChart.SetDesignWidth(cellWidth * alci);
+            myChart.SetDesignWidth(cellWidth * WidthScale);
             // The chart's design height is the cell height minus the title row. For a cell of 200
             // with SmallFontSize2 of 12, that is (200 - 14) * HeightScale.
             myChart.SetDesignHeight((cellHeight - (SmallFontSize2 + 2)) * HeightScale);
@@ -705,7 +705,7 @@ namespace Horoscope
             myChart.SetLanguage(ChartType);
             myChart.SetChartIndex(Padding);
             myChart.SetChartLayout(chartLayout);
-            myChart.SetTransitFlag(akul);
+            myChart.SetTransitFlag(TransitFlag);
             myChart.SetVarshYear(StartYear);
             myChart.SetChartType(chartType);
 

@@ -30,30 +30,30 @@ namespace Horoscope {
             PredictionFont = Fonts.TextFamily11;
             ResetMeasure();
             #region Calculation
-            akyc = new System.Windows.Controls.StackPanel();
-            akye = new System.Windows.Controls.TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-            akye.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
-            akye.FontFamily = Fonts.TextFamily11;
-            akye.TextAlignment = System.Windows.TextAlignment.Justify;
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor27);
+            PredictionBlock.FontFamily = Fonts.TextFamily11;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
             // The cell font size is the header base minus 3, scaled and truncated toward zero. For
             // example, (14 - 3) * 1.5 = 16.5 gives 16.
             CellFontSize = (int)((HeaderFontBase - 3) * FontScale);
             #endregion
             System.Windows.Controls.TextBlock textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.Width = akyd.Width;
+            textBlock.Width = ContentPanel.Width;
             textBlock.FontSize = (double)TitleFontSize;
             textBlock.FontFamily = Fonts.TextFamily26;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             textBlock.Text = texts[1];
             textBlock.TextAlignment = System.Windows.TextAlignment.Center;
-            akye.Inlines.Add(textBlock);
+            PredictionBlock.Inlines.Add(textBlock);
 
             textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.Width = akyd.Width;
+            textBlock.Width = ContentPanel.Width;
             textBlock.FontSize = (double)CellFontSize;
             textBlock.FontFamily = Fonts.TextFamily25;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -67,43 +67,43 @@ namespace Horoscope {
                 textBlock.Text = GlobalState.ExpandTemplateSegments(resources.GetString("PanchOilBathStr"), ref resources)[0];
 
             textBlock.TextAlignment = System.Windows.TextAlignment.Center;
-            akye.Inlines.Add(textBlock);
+            PredictionBlock.Inlines.Add(textBlock);
 
             #region endwork
-            // The nesting order is akye inside akyc inside akyd, and then akyd on the page. akyd
-            // must already exist with its width set, since akye and the title take their width
+            // The nesting order is PredictionBlock inside SectionStack inside ContentPanel, and then ContentPanel on the page. ContentPanel
+            // must already exist with its width set, since PredictionBlock and the title take their width
             // from it.
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             #endregion
         }
 
         /// <summary>
         /// Draws the first line of the Ganesh invocation, bold and centred, in a box of width *
-        /// alci by height * HeightScale.
+        /// WidthScale by height * HeightScale.
         /// </summary>
         private void RenderGaneshHeader(double left, double right, double top, double bottom, double width, double height) {
             double marginLeft = left;
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            // The scale is the smaller of alck and alcl, so the font grows only as far as the
+            // The scale is the smaller of PaddingUnit and MarginUnit, so the font grows only as far as the
             // tighter of the two allows.
-            double scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             #region Ganesh
             // The (int) cast truncates. For example, (18 + 2) * 0.83 = 16.6 gives a font size of
             // 16.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -114,7 +114,7 @@ namespace Horoscope {
             System.Windows.Controls.TextBlock textBlock;
             #endregion
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
@@ -136,25 +136,25 @@ namespace Horoscope {
 
         /// <summary>
         /// Same layout as RenderGaneshHeader, but it uses segment 1 of the Ganesh string and sizes
-        /// from akty into TitleFontSize2.
+        /// from TitleBaseSize into TitleFontSize2.
         /// </summary>
         private void RenderGaneshSecondLine(double left, double right, double top, double bottom, double width, double height) {
             double marginLeft = left;
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             #region Ganesh
-            TitleFontSize2 = (int)((akty + Padding) * scale);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -163,7 +163,7 @@ namespace Horoscope {
             System.Windows.Controls.TextBlock textBlock;
             #endregion
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
@@ -185,7 +185,7 @@ namespace Horoscope {
         }
 
         /// <summary>
-        /// Draws the certificate header title. Its size comes from akuf, and it is written to
+        /// Draws the certificate header title. Its size comes from HeaderFontBase, and it is written to
         /// TitleFontSize, which RenderBaanTelPage later reads for its title.
         /// </summary>
         private void RenderHeaderTitle(double left, double right, double top, double bottom, double width, double height) {
@@ -193,18 +193,18 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
 
-            double scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             #region Ganesh
-            TitleFontSize = (int)((akuf + Padding) * scale);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
             System.Windows.Controls.StackPanel outerPanel = new System.Windows.Controls.StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
@@ -213,7 +213,7 @@ namespace Horoscope {
             System.Windows.Controls.TextBlock textBlock;
             #endregion
             System.Windows.Controls.StackPanel innerPanel = new System.Windows.Controls.StackPanel();
-            innerPanel.Width = width * alci;
+            innerPanel.Width = width * WidthScale;
             innerPanel.Height = height * HeightScale;
             innerPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock = new System.Windows.Controls.TextBlock();
@@ -243,21 +243,21 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
+            ComputeScale(width, height);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
 
-            double scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             #region initialization
-            SmallFontSize2 = (int)((akud + Padding) * scale);
-            TitleFontSize2 = (int)((akue + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleFontBase + Padding) * scale);
             System.Resources.ResourceManager resources = GlobalState.GetLanguageResourceManager("Hindi");
 
             System.Windows.Controls.Grid linesGrid = new System.Windows.Controls.Grid();
-            linesGrid.Width = width * alci;
+            linesGrid.Width = width * WidthScale;
             linesGrid.Height = height * HeightScale;
             System.Windows.Controls.TextBlock textBlock;
             // rowIndex starts at -1 so that the first increment puts the heading in row 0.
@@ -268,7 +268,7 @@ namespace Horoscope {
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -288,7 +288,7 @@ namespace Horoscope {
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily26;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -303,7 +303,7 @@ namespace Horoscope {
                 rowIndex++;
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -341,21 +341,21 @@ namespace Horoscope {
             double marginRight = right;
             double marginBottom = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double offsetX = amrx(marginLeft);
-            double offsetY = amry(top);
+            ComputeScale(width, height);
+            double offsetX = ScaleHorizontal(marginLeft);
+            double offsetY = ScaleVertical(top);
 
-            double scale = alck;
-            if (alck > alcl)
-                scale = alcl;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
+                scale = MarginUnit;
 
             #region initialization
-            SmallFontSize2 = (int)((akud + Padding) * scale);
-            TitleFontSize2 = (int)((akue + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleFontBase + Padding) * scale);
             System.Resources.ResourceManager resources = GlobalState.GetLanguageResourceManager("Hindi");
 
             System.Windows.Controls.Grid linesGrid = new System.Windows.Controls.Grid();
-            linesGrid.Width = width * alci;
+            linesGrid.Width = width * WidthScale;
             linesGrid.Height = height * HeightScale;
             System.Windows.Controls.TextBlock textBlock;
             int rowIndex = -1;
@@ -365,7 +365,7 @@ namespace Horoscope {
             outerGrid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             outerGrid.Margin = new System.Windows.Thickness(offsetX, offsetY, marginRight, marginBottom);
-            outerGrid.Width = width * alci;
+            outerGrid.Width = width * WidthScale;
             outerGrid.Height = height * HeightScale;
             outerGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0);
@@ -382,7 +382,7 @@ namespace Horoscope {
             textBlock.FontSize = (double)TitleFontSize2;
             textBlock.FontFamily = Fonts.TextFamily26;
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+            textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -395,7 +395,7 @@ namespace Horoscope {
                 rowIndex++;
                 textBlock = new System.Windows.Controls.TextBlock();
                 textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                textBlock.Margin = new System.Windows.Thickness(albd, 0, 0, 0);
+                textBlock.Margin = new System.Windows.Thickness(BorderPadLeft, 0, 0, 0);
                 textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 System.Windows.Controls.Grid.SetRow(textBlock, rowIndex);
@@ -452,19 +452,19 @@ namespace Horoscope {
 
             // This first TextBlock is only used for measuring during the fitting loop and is
             // discarded afterwards.
-            akyc = new System.Windows.Controls.StackPanel();
-            akye = new System.Windows.Controls.TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-            akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             int consumed = 0;
             double measuredHeight = 0;
             bool retrying = false;
-            // Fitting loop. Each pass lays out every line into akye and then checks the measured
+            // Fitting loop. Each pass lays out every line into PredictionBlock and then checks the measured
             // height. A pass that leaves text over, or ends too short or too tall, changes
             // LineSpacing (and later BodyFontSize) and runs again.
             while (true) {
@@ -480,13 +480,13 @@ namespace Horoscope {
                     // Only non-empty lines are measured. A blank line passes an empty fitted text,
                     // so qdx adds nothing measured for it.
                     if (line.Length > 0)
-                        measuredHeight = AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        measuredHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     else
                         fittedText = "";
 
                     // qdx returns how many characters of line it placed. The rest, if any, is what
                     // failed to fit.
-                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                    consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                     line = line.Substring(consumed);
 
                     // Text was left over after qdx consumed what fit, so the current settings do
@@ -537,19 +537,19 @@ namespace Horoscope {
                 break;
             }
 
-            // Second pass. The first pass's akye holds inlines from every attempt, so the text is
+            // Second pass. The first pass's PredictionBlock holds inlines from every attempt, so the text is
             // laid out again into a new TextBlock using only the final BodyFontSize and
             // LineSpacing.
             ResetMeasure();
 
-            akyc = new System.Windows.Controls.StackPanel();
-            akye = new System.Windows.Controls.TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-            akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle02);
-            akye.FontStyle = amsj(Fonts.TextStyle02);
+            SectionStack = new System.Windows.Controls.StackPanel();
+            PredictionBlock = new System.Windows.Controls.TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle02);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle02);
 
             for (int i = 0; i < lines.Length; i++) {
                 line = lines[i];
@@ -559,17 +559,17 @@ namespace Horoscope {
                     EmptyLineCount++;
 
                 if (line.Length > 0)
-                    measuredHeight = AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                    measuredHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                 else
                     fittedText = "";
 
-                consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                consumed = TextLayout.qdx(fittedText, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                 line = line.Substring(consumed);
             }
             #endregion
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
             // LineSpacing is put back to 22 so that shrinking or widening done here does not carry
             // into the next page.
             LineSpacing = 22;

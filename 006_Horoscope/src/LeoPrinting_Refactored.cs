@@ -37,24 +37,24 @@ namespace Horoscope
 				return;
 			}
 			BaseOffset = 0;
-			amrt(width, height);
-			double leftMargin = amrx(leftValue);
-			double topMargin = amry(top);
-			// The scale is the smaller of alck and alcl, so fonts fit the tighter of the two
+			ComputeScale(width, height);
+			double leftMargin = ScaleHorizontal(leftValue);
+			double topMargin = ScaleVertical(top);
+			// The scale is the smaller of PaddingUnit and MarginUnit, so fonts fit the tighter of the two
 			// directions.
-			double scale = alck;
-			if (alck > alcl)
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			// The cast to int truncates. For example, base 10 plus padding 2 at scale 0.95 gives
 			// 11.4, which becomes 11.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-			LabelFontSize = (int)((akub + Padding) * scale);
+			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 			Grid table = new Grid();
-			table.Width = width * alci;
+			table.Width = width * WidthScale;
 			table.Height = height * HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
 			TextBlock text;
@@ -65,28 +65,28 @@ namespace Horoscope
 			int bestScore = 0;
 			byte position = 0;
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80 * alck);
+			column.Width = new GridLength(80 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65 * alck);
+			column.Width = new GridLength(65 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65 * alck);
+			column.Width = new GridLength(65 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45 * alck);
+			column.Width = new GridLength(45 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45 * alck);
+			column.Width = new GridLength(45 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(50 * alck);
+			column.Width = new GridLength(50 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45 * alck);
+			column.Width = new GridLength(45 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65 * alck);
+			column.Width = new GridLength(65 * PaddingUnit);
 			table.ColumnDefinitions.Add(column);
 			table.RowDefinitions.Add(new RowDefinition());
 			row += 1;
@@ -95,7 +95,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);
@@ -109,7 +109,7 @@ namespace Horoscope
 			dateTable = muhurtaProcess.CallFillDates(dateMode);
 			// The expanded heading template must yield at least 11 entries. Indexes 0 to 6 fill
 			// the first heading row, 7 and 8 the second, and 9 and 10 the third.
-			Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuTimesTopHead"), ref akum);
+			Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuTimesTopHead"), ref LanguageResources);
 			byte headerIndex;
 			// Seven headings cover eight columns, because the heading at column 1 spans columns 1
 			// and 2. The position therefore jumps by two there. Heading indexes 0 to 6 land in
@@ -119,8 +119,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = HeaderFontSize;
 				text.FontFamily = Fonts.TextFamily08;
-				text.FontWeight = amsk(Fonts.TextStyle08);
-				text.FontStyle = amsj(Fonts.TextStyle08);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, position);
@@ -142,8 +142,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 0);
@@ -154,8 +154,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 1);
@@ -171,8 +171,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 1);
@@ -183,8 +183,8 @@ namespace Horoscope
 			text = new TextBlock();
 			text.FontSize = HeaderFontSize;
 			text.FontFamily = Fonts.TextFamily08;
-			text.FontWeight = amsk(Fonts.TextStyle08);
-			text.FontStyle = amsj(Fonts.TextStyle08);
+			text.FontWeight = GetFontWeight(Fonts.TextStyle08);
+			text.FontStyle = GetFontStyle(Fonts.TextStyle08);
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			Grid.SetRow(text, row);
 			Grid.SetColumn(text, 2);
@@ -202,8 +202,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 0);
@@ -237,8 +237,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 1);
@@ -250,8 +250,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 2);
@@ -264,8 +264,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 3);
@@ -319,8 +319,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = CellFontSize;
 				text.FontFamily = Fonts.TextFamily25;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 4);
@@ -331,8 +331,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 5);
@@ -344,8 +344,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 6);
@@ -356,8 +356,8 @@ namespace Horoscope
 				text = new TextBlock();
 				text.FontSize = SmallFontSize2;
 				text.FontFamily = Fonts.TextFamily05;
-				text.FontWeight = amsk(Fonts.TextStyle05);
-				text.FontStyle = amsj(Fonts.TextStyle05);
+				text.FontWeight = GetFontWeight(Fonts.TextStyle05);
+				text.FontStyle = GetFontStyle(Fonts.TextStyle05);
 				text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
 				Grid.SetRow(text, row);
 				Grid.SetColumn(text, 7);
@@ -367,13 +367,13 @@ namespace Horoscope
 				table.Children.Add(text);
 			}
 			Border border = new Border();
-			// The outline and rounded corners are drawn only when albc is set. Otherwise the
+			// The outline and rounded corners are drawn only when BordersEnabled is set. Otherwise the
 			// border is still used as a plain wrapper.
-			if (albc)
+			if (BordersEnabled)
 			{
 				border.BorderThickness = new Thickness(1, 1, 1, 1);
 				border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-				border.CornerRadius = new CornerRadius(albg);
+				border.CornerRadius = new CornerRadius(BorderRadius);
 			}
 			// lastColumn + 1 is the column count of 8. Columns 1 and 2 are passed as the spanned
 			// pair for the first two heading rows.
@@ -422,24 +422,24 @@ namespace Horoscope
 				return;
 			}
 			BaseOffset = 0;
-			amrt(width, height);
-			double scale = alck;
-			if (alck > alcl)
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-			double leftMargin = amrx(leftValue);
-			double topMargin = amry(top);
+			double leftMargin = ScaleHorizontal(leftValue);
+			double topMargin = ScaleVertical(top);
 			StackPanel outer = new StackPanel();
-			outer.Width = width * alci;
+			outer.Width = width * WidthScale;
 			outer.Height = height * HeightScale;
 			outer.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
 			Viewbox viewbox = new Viewbox();
 			viewbox.Stretch = Stretch.Uniform;
 			TextBlock text;
 			StackPanel inner = new StackPanel();
-			inner.Width = width * alci;
+			inner.Width = width * WidthScale;
 			inner.Height = height * HeightScale;
 			inner.HorizontalAlignment = HorizontalAlignment.Center;
 			text = new TextBlock();
@@ -448,7 +448,7 @@ namespace Horoscope
 			text.FontWeight = FontWeights.Bold;
 			text.HorizontalAlignment = HorizontalAlignment.Center;
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[2];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[2];
 			inner.Children.Add(text);
 			viewbox.Child = inner;
 			outer.Children.Add(viewbox);
@@ -469,24 +469,24 @@ namespace Horoscope
 				return;
 			}
 			BaseOffset = 0;
-			amrt(width, height);
-			double scale = alck;
-			if (alck > alcl)
+			ComputeScale(width, height);
+			double scale = PaddingUnit;
+			if (PaddingUnit > MarginUnit)
 			{
-				scale = alcl;
+				scale = MarginUnit;
 			}
 			TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
-			double leftMargin = amrx(leftValue);
-			double topMargin = amry(top);
+			double leftMargin = ScaleHorizontal(leftValue);
+			double topMargin = ScaleVertical(top);
 			StackPanel outer = new StackPanel();
-			outer.Width = width * alci;
+			outer.Width = width * WidthScale;
 			outer.Height = height * HeightScale;
 			outer.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
 			Viewbox viewbox = new Viewbox();
 			viewbox.Stretch = Stretch.Uniform;
 			TextBlock text;
 			StackPanel inner = new StackPanel();
-			inner.Width = width * alci;
+			inner.Width = width * WidthScale;
 			inner.Height = height * HeightScale;
 			inner.HorizontalAlignment = HorizontalAlignment.Center;
 			text = new TextBlock();
@@ -495,7 +495,7 @@ namespace Horoscope
 			text.FontWeight = FontWeights.Bold;
 			text.HorizontalAlignment = HorizontalAlignment.Center;
 			text.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-			text.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnMuhurtaHeader"), ref akum)[3];
+			text.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMuhurtaHeader"), ref LanguageResources)[3];
 			inner.Children.Add(text);
 			viewbox.Child = inner;
 			outer.Children.Add(viewbox);
@@ -516,26 +516,26 @@ namespace Horoscope
 				return;
 			}
 			BaseOffset = 0;
-			amrt(width, height);
-			double leftMargin = amrx(leftValue);
-			double topMargin = amry(top);
+			ComputeScale(width, height);
+			double leftMargin = ScaleHorizontal(leftValue);
+			double topMargin = ScaleVertical(top);
 			Grid grid = new Grid();
-			grid.Width = width * alci;
+			grid.Width = width * WidthScale;
 			grid.Height = height * HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(128 * alck);
+			column.Width = new GridLength(128 * PaddingUnit);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * alck);
+			column.Width = new GridLength(128 * PaddingUnit);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * alck);
+			column.Width = new GridLength(128 * PaddingUnit);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * alck);
+			column.Width = new GridLength(128 * PaddingUnit);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * alck);
+			column.Width = new GridLength(128 * PaddingUnit);
 			grid.ColumnDefinitions.Add(column);
 			int row = -1;
 			grid.RowDefinitions.Add(new RowDefinition());
@@ -545,7 +545,7 @@ namespace Horoscope
 			container.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox viewbox = new Viewbox();
 			container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-			container.Width = width * alci;
+			container.Width = width * WidthScale;
 			container.Height = height * HeightScale;
 			container.HorizontalAlignment = HorizontalAlignment.Stretch;
 			Grid.SetRow(viewbox, 0);

@@ -27,24 +27,24 @@ namespace Horoscope
         {
             double left = 0, top = 0, bottom = 0;
             BaseOffset = 0;
-            amrt(width, height);
+            ComputeScale(width, height);
             string pageText;
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
 
             //'Panels
 
             StackPanel panel = new StackPanel();
             panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
-            double remaining = height * alcl;
-            double scale = alck;
-            if (alck > alcl) { scale = alcl; }
-            panel.Width = width * alck;
-            panel.Height = height * alcl;
+            double remaining = height * MarginUnit;
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            panel.Width = width * PaddingUnit;
+            panel.Height = height * MarginUnit;
 
             //'Count
-            SmallFontSize2 = (int)((akud + Padding) * scale);
-            TitleFontSize = (int)(akuf * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale);
+            TitleFontSize = (int)(HeaderFontBase * scale);
             if (SmallFontSize2 < 10)
             {
                 SmallFontSize2 = 8;
@@ -58,7 +58,7 @@ namespace Horoscope
             // The line-spacing factor follows the vertical scale but is clamped. Above 2 it
             // becomes 1.8, and below 0.6 it becomes 0.8, so the clamped value is not continuous at
             // either edge.
-            double lineScale = alcl;
+            double lineScale = MarginUnit;
             if (lineScale > 2)
             {
                 lineScale = 1.8;
@@ -81,7 +81,7 @@ namespace Horoscope
             tx.FontWeight = FontWeights.Bold;
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             tx.Margin = new Thickness(0, 0, 0, 20);
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum)[6];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources)[6];
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.TextAlignment = System.Windows.TextAlignment.Justify;
             headPanel.Children.Add(tx);
@@ -114,7 +114,7 @@ namespace Horoscope
                 {
                     //'Print page here
                     Page.Children.Add(panel);
-                    this.AddSignSection(width * alck, height, this.PageNumber);
+                    this.AddSignSection(width * PaddingUnit, height, this.PageNumber);
                     // When alcy is false, every finished page gets a new page number and an entry
                     // in PageLabels such as prefix + "-[3]". PageNumber is the key, so it must
                     // grow before Add, or Add throws on a duplicate key.
@@ -141,21 +141,21 @@ namespace Horoscope
                     //'New panel stamps
 
                     retryCount = 0;
-                    remaining = height * alcl;
+                    remaining = height * MarginUnit;
                     StartPage();
                     AddTitle(ColumnGap2, BlockHeight);
                     panel = new StackPanel();
                     panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
                     BaseOffset = 0;
-                    amrt(width, height);
-                    scale = alck;
-                    if (alck > alcl) { scale = alcl; }
-                    panel.Width = width * alck;
-                    panel.Height = height * alcl;
+                    ComputeScale(width, height);
+                    scale = PaddingUnit;
+                    if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+                    panel.Width = width * PaddingUnit;
+                    panel.Height = height * MarginUnit;
 
                     //'Count
-                    SmallFontSize2 = (int)((akud + Padding) * scale);
-                    TitleFontSize = (int)(akuf * scale);
+                    SmallFontSize2 = (int)((BaseSize + Padding) * scale);
+                    TitleFontSize = (int)(HeaderFontBase * scale);
                     if (SmallFontSize2 < 10)
                     {
                         SmallFontSize2 = 8;
@@ -166,7 +166,7 @@ namespace Horoscope
                         SmallFontSize2 = 26;
                         TitleFontSize = 36;
                     }
-                    lineScale = alcl;
+                    lineScale = MarginUnit;
                     if (lineScale > 2)
                     {
                         lineScale = 1.8;
@@ -179,10 +179,10 @@ namespace Horoscope
 
                 // For chart types 1 and 3 at reduced scale, the body font is recomputed without
                 // Padding but with 2 added. This runs after the 8..26 clamp, so the result can
-                // fall outside that range. With akud 10 and scale 0.7 it gives (int)9.0 = 9.
-                if (ChartType == 1 || ChartType == 3) { if (scale < 1) { SmallFontSize2 = (int)(akud * scale + 2); } }
+                // fall outside that range. With BaseSize 10 and scale 0.7 it gives (int)9.0 = 9.
+                if (ChartType == 1 || ChartType == 3) { if (scale < 1) { SmallFontSize2 = (int)(BaseSize * scale + 2); } }
 
-                fittedHeight = FitTextLines(width * alck, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
+                fittedHeight = FitTextLines(width * PaddingUnit, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
 
                 // The page is accepted when at least 20*lineScale of slack remains and the fitted
                 // text is no taller than the space, or after one shrink has already been tried. So
@@ -235,7 +235,7 @@ namespace Horoscope
                 }
 
                 Page.Children.Add(panel);
-                this.AddSignSection(width * alck, height, this.PageNumber);
+                this.AddSignSection(width * PaddingUnit, height, this.PageNumber);
                 if (!(this.alcy))
                 {
                     this.PageNumber++;
@@ -254,21 +254,21 @@ namespace Horoscope
 
                 //'New panel stamps
                 retryCount = 0;
-                remaining = height * alcl;
+                remaining = height * MarginUnit;
                 StartPage();
                 AddTitle(ColumnGap2, BlockHeight);
                 panel = new StackPanel();
                 panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
                 BaseOffset = 0;
-                amrt(width, height);
-                scale = alck;
-                if (alck > alcl) { scale = alcl; }
-                panel.Width = width * alck;
-                panel.Height = height * alcl;
+                ComputeScale(width, height);
+                scale = PaddingUnit;
+                if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+                panel.Width = width * PaddingUnit;
+                panel.Height = height * MarginUnit;
 
                 //'Count
-                SmallFontSize2 = (int)((akud + Padding) * scale);
-                TitleFontSize = (int)(akuf * scale);
+                SmallFontSize2 = (int)((BaseSize + Padding) * scale);
+                TitleFontSize = (int)(HeaderFontBase * scale);
                 if (SmallFontSize2 < 10)
                 {
                     SmallFontSize2 = 8;
@@ -279,7 +279,7 @@ namespace Horoscope
                     SmallFontSize2 = 26;
                     TitleFontSize = 36;
                 }
-                lineScale = alcl;
+                lineScale = MarginUnit;
                 if (lineScale > 2)
                 {
                     lineScale = 1.8;
@@ -289,12 +289,12 @@ namespace Horoscope
                     lineScale = 0.8;
                 }
 
-                if (ChartType == 1 || ChartType == 3) { if (scale < 1) { SmallFontSize2 = (int)(akud * scale + 2); } }
+                if (ChartType == 1 || ChartType == 3) { if (scale < 1) { SmallFontSize2 = (int)(BaseSize * scale + 2); } }
 
                 //'Work while I am printing next page data
                 while (true)
                 {
-                    fittedHeight = FitTextLines(width * alck, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
+                    fittedHeight = FitTextLines(width * PaddingUnit, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
                     if (remaining - fittedHeight >= 20 * lineScale && fittedHeight <= remaining || retryCount != 0)
                     {
                         break;
@@ -331,7 +331,7 @@ namespace Horoscope
         /// </summary>
         private void PrintAgePeriod(double left, double right, double top, double bottom, double width, double height)
         {
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum)[2] + " " + StartYear + Separator + Convert.ToString((int)(StartYear + 1)), left, right, top, bottom, width, height);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources)[2] + " " + StartYear + Separator + Convert.ToString((int)(StartYear + 1)), left, right, top, bottom, width, height);
         }
         /// <summary>
         /// This prints the reading for each of nine planets and then a closing general reading
@@ -349,14 +349,14 @@ namespace Horoscope
             LalKitab lalKitab = new LalKitab();
             ResetMeasure();
             string[] lines = null;
-            akyc = new StackPanel();
-            akye = new TextBlock();
-            akye.Height = BlockHeight2;
-            akye.Width = akyd.Width;
-            akye.TextWrapping = System.Windows.TextWrapping.Wrap;
-            akye.TextAlignment = System.Windows.TextAlignment.Justify;
-            akye.FontWeight = amsk(Fonts.TextStyle11);
-            akye.FontStyle = amsj(Fonts.TextStyle11);
+            SectionStack = new StackPanel();
+            PredictionBlock = new TextBlock();
+            PredictionBlock.Height = BlockHeight2;
+            PredictionBlock.Width = ContentPanel.Width;
+            PredictionBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
+            PredictionBlock.TextAlignment = System.Windows.TextAlignment.Justify;
+            PredictionBlock.FontWeight = GetFontWeight(Fonts.TextStyle11);
+            PredictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
             string line;
 
             string fittedLine;
@@ -379,12 +379,12 @@ namespace Horoscope
                 }
                 if (planet < 10)
                 {
-                    AddCenteredSection(PlanetNames[planet], width * alck, Fonts.TextFamily04, left, top, width, height);
+                    AddCenteredSection(PlanetNames[planet], width * PaddingUnit, Fonts.TextFamily04, left, top, width, height);
                 }
                 else
                 {
-                    header = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKHeadStr"), ref akum)[7];
-                    AppendFittedLine(width * alck, BlockHeight2, header + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, 1);
+                    header = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeadStr"), ref LanguageResources)[7];
+                    AppendFittedLine(width * PaddingUnit, BlockHeight2, header + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, 1);
                     tx = new TextBlock();
                     tx.FontSize = (double)SmallFontSize2;
                     tx.FontFamily = Fonts.TextFamily11;
@@ -393,16 +393,16 @@ namespace Horoscope
                     tx.TextWrapping = System.Windows.TextWrapping.Wrap;
                     tx.Text = header;
                     tx.LineHeight = LineSpacing * FontScale;
-                    tx.Width = akyd.Width;
-                    akye.Inlines.Add(tx);
+                    tx.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(tx);
                     EmptyLineCount++;
                     fittedLine = "";
                     tx = new TextBlock();
                     tx.FontSize = 6 * FontScale;
                     tx.Text = fittedLine;
                     tx.LineHeight = LineSpacing * FontScale / 2;
-                    tx.Width = akyd.Width;
-                    akye.Inlines.Add(tx);
+                    tx.Width = ContentPanel.Width;
+                    PredictionBlock.Inlines.Add(tx);
                 }
 
                 ThemePalette scheme = GlobalState.LoadFontSchemeWithCount();
@@ -430,7 +430,7 @@ namespace Horoscope
                         {
                             if (line.Length > 0)
                             {
-                                AppendFittedLine(width * alck, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
                             }
                             else
                             {
@@ -438,7 +438,7 @@ namespace Horoscope
                             }
                             // qdx returns how many characters of line were placed. The rest is
                             // carried onto a fresh page by FinishPageAndStart.
-                            consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, akye);
+                            consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
                             line = line.Substring(consumed);
                             // The loop stops once the line is used up, unless OverflowState is 100
                             // and this is not the last line. In that case a page break is forced
@@ -458,32 +458,32 @@ namespace Horoscope
                 tx.FontSize = 6 * FontScale;
                 tx.Text = fittedLine;
                 tx.LineHeight = LineSpacing * FontScale / 2;
-                tx.Width = akyd.Width;
-                akye.Inlines.Add(tx);
+                tx.Width = ContentPanel.Width;
+                PredictionBlock.Inlines.Add(tx);
                 // After the general reading, planet is moved to 11 so the for loop exits once this
                 // pass ends. The text and font set here are therefore never printed by this loop.
                 if (planet == 10)
                 {
                     planet++;
-                    DallaRa.GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(akum.GetString("LKReading"), ref akum)[0];
+                    DallaRa.GlobalFunction.gPredictionText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LKReading"), ref LanguageResources)[0];
                     PredictionFont = Fonts.TextFamily11;
                 }
             }//next
-            akyc.Children.Add(akye);
-            akyd.Children.Add(akyc);
-            Page.Children.Add(akyd);
+            SectionStack.Children.Add(PredictionBlock);
+            ContentPanel.Children.Add(SectionStack);
+            Page.Children.Add(ContentPanel);
         }
         /// <summary>
         /// This builds the banner page: a heading, a three-column row, an image and a framed title.
-        /// The image takes whatever height is left after 173*alcl is reserved for the fixed rows.
+        /// The image takes whatever height is left after 173*MarginUnit is reserved for the fixed rows.
         /// </summary>
         private void PrintHeaderBanner(double width, double height)
         {
             double left = 0, top = 0, bottom = 0;
             BaseOffset = 0;
-            amrt(width, height);
-            double marginLeft = amrx(left);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(left);
+            double marginTop = ScaleVertical(top);
 
             new Prediction();
 
@@ -492,11 +492,11 @@ namespace Horoscope
             panel.Width = width;
             panel.Height = height;
             panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
-            double scale = alck;
-            if (alck > alcl) { scale = alcl; }
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
 
             //'Count
-            TitleFontSize = (int)((akuf + Padding) * scale);
+            TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
 
             //'Langs
             ResourceManager languageStrings = GlobalState.GetLanguageResourceManager("Hindi");
@@ -507,14 +507,14 @@ namespace Horoscope
             StackPanel SH11 = new StackPanel();
             SH11.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             SH11.Width = width;
-            SH11.Height = 40 * alcl;
+            SH11.Height = 40 * MarginUnit;
             SH11.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Border headBorder = new Border();
             headBorder.Width = width;
-            headBorder.Height = 40 * alcl;
+            headBorder.Height = 40 * MarginUnit;
             TextBlock tx = new TextBlock();
             tx.FontSize = TitleFontSize;
-            tx.FontFamily = aktt;
+            tx.FontFamily = PredictionFont;
             tx.FontWeight = FontWeights.Bold;
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             // The heading comes from the Hindi resource set, taking the thirteenth comma-separated
@@ -535,7 +535,7 @@ namespace Horoscope
             SH2.ColumnDefinitions.Add(new ColumnDefinition());
             SH2.ColumnDefinitions.Add(new ColumnDefinition());
             SH2.Width = width;
-            SH2.Height = 40 * alcl;
+            SH2.Height = 40 * MarginUnit;
 
             //'Naam
             StackPanel SH21 = new StackPanel();
@@ -544,7 +544,7 @@ namespace Horoscope
             SH211.Stretch = System.Windows.Media.Stretch.Uniform;
             tx = new TextBlock();
             tx.FontSize = (double)TitleFontSize;
-            tx.FontFamily = aktt;
+            tx.FontFamily = PredictionFont;
             tx.FontWeight = FontWeights.Bold;
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             tx.Text = "nÄg";
@@ -584,7 +584,7 @@ namespace Horoscope
             SH231.Stretch = System.Windows.Media.Stretch.Uniform;
             tx = new TextBlock();
             tx.FontSize = (double)TitleFontSize;
-            tx.FontFamily = aktt;
+            tx.FontFamily = PredictionFont;
             tx.FontWeight = FontWeights.Bold;
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             tx.Text = "kÁg";
@@ -599,7 +599,7 @@ namespace Horoscope
             panel.Children.Add(SH2);
 
             //'Image
-            double imageHeight = height - 173 * alcl;
+            double imageHeight = height - 173 * MarginUnit;
             Grid RI1 = new Grid();
             RI1.Width = width;
             RI1.Height = imageHeight;
@@ -623,7 +623,7 @@ namespace Horoscope
             panel.Children.Add(RI1);
 
             //'Title
-            double titleHeight = 60 * alcl;
+            double titleHeight = 60 * MarginUnit;
             Border TI1 = new Border();
             TI1.BorderThickness = new Thickness(1, 1, 1, 1);
             TI1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -634,8 +634,8 @@ namespace Horoscope
             TI11.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner frame is inset by 10 units scaled on each axis, which gives the
             // double-line border.
-            TI11.Width = width - 10 * alck;
-            TI11.Height = titleHeight - 10 * alcl;
+            TI11.Width = width - 10 * PaddingUnit;
+            TI11.Height = titleHeight - 10 * MarginUnit;
             TI1.Child = TI11;
 
             Viewbox TI12 = new Viewbox();
@@ -652,7 +652,7 @@ namespace Horoscope
             }
             tx.FontWeight = FontWeights.Bold;
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            tx.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKHeadStr"), ref akum)[11];
+            tx.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeadStr"), ref LanguageResources)[11];
             tx.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.TextAlignment = System.Windows.TextAlignment.Justify;
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -671,41 +671,41 @@ namespace Horoscope
         }
         /// <summary>
         /// This draws a double-framed cell with a centred heading that a Viewbox stretches to fit.
-        /// Its size uses the alci/alcj factors rather than alck/alcl.
+        /// Its size uses the WidthScale/HeightScale factors rather than PaddingUnit/MarginUnit.
         /// </summary>
         private void PrintPlanetCell(double left, double right, double top, double bottom, double width, double height)
         {
             double leftEdge = left, rightMargin = right, bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double scale = alck;
-            if (alck > alcl) { scale = alcl; }
-            TitleFontSize = (int)((akty + Padding) * scale);
-            double marginLeft = amrx(leftEdge);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            TitleFontSize = (int)((TitleBaseSize + Padding) * scale);
+            double marginLeft = ScaleHorizontal(leftEdge);
+            double marginTop = ScaleVertical(top);
             StackPanel cellPanel = new StackPanel();
-            cellPanel.Width = width * alci;
-            cellPanel.Height = height * alcj;
+            cellPanel.Width = width * WidthScale;
+            cellPanel.Height = height * HeightScale;
             cellPanel.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
 
             Border outerBorder = new Border();
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            outerBorder.Width = width * alci;
-            outerBorder.Height = height * alcj;
+            outerBorder.Width = width * WidthScale;
+            outerBorder.Height = height * HeightScale;
 
             Border innerBorder = new Border();
 
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerBorder.Width = (width * alci) - (10 * alck);
-            innerBorder.Height = (height * alcj) - (10 * alcl);
+            innerBorder.Width = (width * WidthScale) - (10 * PaddingUnit);
+            innerBorder.Height = (height * HeightScale) - (10 * MarginUnit);
 
             outerBorder.Child = innerBorder;
 
             StackPanel SH11 = new StackPanel();
-            SH11.Width = width * alci;
-            SH11.Height = height * alcj;
+            SH11.Width = width * WidthScale;
+            SH11.Height = height * HeightScale;
             SH11.VerticalAlignment = System.Windows.VerticalAlignment.Top;
 
             Viewbox textBox = new Viewbox();
@@ -715,10 +715,10 @@ namespace Horoscope
             TextBlock titleText = new TextBlock();
             titleText.FontSize = TitleFontSize;
             titleText.FontFamily = Fonts.TextFamily06;
-            titleText.FontWeight = amsk(Fonts.TextStyle06);
-            titleText.FontStyle = amsj(Fonts.TextStyle06);
+            titleText.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            titleText.FontStyle = GetFontStyle(Fonts.TextStyle06);
             titleText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            titleText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum)[5];
+            titleText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources)[5];
             titleText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             titleText.TextAlignment = System.Windows.TextAlignment.Justify;
             titleText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
@@ -736,27 +736,27 @@ namespace Horoscope
             BaseOffset = 0;
 
 
-            amrt(width, height);
-            double marginLeft = amrx(leftEdge);
-            double marginTop = amry(top);
+            ComputeScale(width, height);
+            double marginLeft = ScaleHorizontal(leftEdge);
+            double marginTop = ScaleVertical(top);
 
             // The larger axis factor is used and then pulled halfway toward 1, so the text scales
             // less sharply than the box does. A factor of 2 gives 1.5, and 0.5 gives 0.75. The
             // title sizes are set only when the body size is clamped.
-            double scale = alci;
-            if (alcj > alci) { scale = alcj; }
+            double scale = WidthScale;
+            if (HeightScale > WidthScale) { scale = HeightScale; }
             scale = (scale + 1) / 2;
-            SmallFontSize2 = (int)((akua + Padding) * scale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             if (SmallFontSize2 < 10) { SmallFontSize2 = 10; TitleFontSize = 16; TitleFontSize2 = 12; }
             else if (SmallFontSize2 > 26) { SmallFontSize2 = 26; TitleFontSize = 36; TitleFontSize2 = 30; }
 
             StackPanel panel = new StackPanel();
-            panel.Width = width * alci;
-            panel.Height = height * alcj;
+            panel.Width = width * WidthScale;
+            panel.Height = height * HeightScale;
             panel.Margin = new Thickness(marginLeft, marginTop, rightMargin, bottomMargin);
             panel.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             panel.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            String comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKDashaComment"), ref akum)[0];
+            String comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKDashaComment"), ref LanguageResources)[0];
 
             TextBlock commentBlock = new TextBlock();
             commentBlock.Width = panel.Width;
@@ -765,8 +765,8 @@ namespace Horoscope
             commentBlock.TextWrapping = System.Windows.TextWrapping.Wrap;
             commentBlock.FontSize = SmallFontSize2;
             commentBlock.FontFamily = Fonts.TextFamily01;
-            commentBlock.FontWeight = amsk(Fonts.TextStyle01);
-            commentBlock.FontStyle = amsj(Fonts.TextStyle01);
+            commentBlock.FontWeight = GetFontWeight(Fonts.TextStyle01);
+            commentBlock.FontStyle = GetFontStyle(Fonts.TextStyle01);
             commentBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             commentBlock.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             commentBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor25);
@@ -781,13 +781,13 @@ namespace Horoscope
         /// </summary>
         private void PrintDashaSection(byte dashaIndex, double left, double right, double top, double bottom, double width, double height)
         {
-            string[] titles = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(akum.GetString("PrnSaiLKHeadStr"), ref akum)[0], ref akum);
+            string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm") + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1] + GlobalState.SegmentSeparator + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources)[0], ref LanguageResources);
             HeaderTexts = titles;
             AddStretchedTitle(HeaderTexts[(int)dashaIndex], left, right, top, bottom, width, height);
         }
         private void PrintSectionFooter(double left, double right, double top, double bottom, double width, double height)
         {
-            AddStretchedTitle(GlobalState.ExpandTemplateSegments(this.akum.GetString("PrnSaiLKHeadStr"), ref akum)[3], left, right, top, bottom, width, height);
+            AddStretchedTitle(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("PrnSaiLKHeadStr"), ref LanguageResources)[3], left, right, top, bottom, width, height);
         }
     }
 }

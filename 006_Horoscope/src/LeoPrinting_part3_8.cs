@@ -17,21 +17,21 @@ namespace Horoscope
             System.Windows.Controls.StackPanel rowPanel = new System.Windows.Controls.StackPanel();
             BaseOffset = 0;
 
-            amrt(width, height);
-            // The smaller of alck and alcl becomes the single factor for every font size below, so
+            ComputeScale(width, height);
+            // The smaller of PaddingUnit and MarginUnit becomes the single factor for every font size below, so
             // all text in the block scales together.
-            double scaledLeft = amrx(marginLeft), scaledTop = amry(top), scale = alck;
-            if (alck > alcl)
+            double scaledLeft = ScaleHorizontal(marginLeft), scaledTop = ScaleVertical(top), scale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // Padding is added before scaling and the result is truncated to int. For example, (10
             // + 2) * 0.85 = 10.2 gives size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
-            LabelFontSize = (int)((akub + Padding) * scale);
-            TitleFontSize2 = (int)((akty + Padding) * scale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
 
             System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
@@ -39,7 +39,7 @@ namespace Horoscope
             grid.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
             System.Windows.Controls.Viewbox viewbox = new System.Windows.Controls.Viewbox();
             grid.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, marginRight, marginBottom);
-            grid.Width = width * alci; grid.Height = height * HeightScale;
+            grid.Width = width * WidthScale; grid.Height = height * HeightScale;
             grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             System.Windows.Controls.Grid.SetRow(viewbox, 0); System.Windows.Controls.Grid.SetColumn(viewbox, 0);
 
@@ -55,11 +55,11 @@ namespace Horoscope
             // the HeaderTexts positions. Date is 0, Time 1, Day1 2, lRahuKaal segment 2 is 3,
             // tPlanetDegree segment 9 is 4, and lBirthDetails segments 7 to 10 are 5 to 8. A label
             // that contains a comma would shift every later index.
-            text = GlobalState.ExpandTemplateSegments(akum.GetString("Date"), ref akum)[0] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("Time"), ref akum)[0] +
-                "," + GlobalState.ExpandTemplateSegments(akum.GetString("Day1"), ref akum)[0] + "," +
-                GlobalState.ExpandTemplateSegments(akum.GetString("lRahuKaal"), ref akum)[2] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[9]
-                + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[8]
-                + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[9] + "," + GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[10];
+            text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Date"), ref LanguageResources)[0] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] +
+                "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Day1"), ref LanguageResources)[0] + "," +
+                GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRahuKaal"), ref LanguageResources)[2] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[9]
+                + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[8]
+                + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[9] + "," + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[10];
             HeaderTexts = text.Split(',');
 
             // Every item follows the same pairing. A bold label at LabelFontSize in ThemeColor05
@@ -79,12 +79,12 @@ namespace Horoscope
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = CellFontSize;
-            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = akus.DOB.DateToStr();
+            textBlock.Text = WorkingSet.DOB.DateToStr();
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = LabelFontSize;
@@ -97,12 +97,12 @@ namespace Horoscope
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = CellFontSize;
-            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = akus.TOB.TimeToStrFull();
+            textBlock.Text = WorkingSet.TOB.TimeToStrFull();
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = LabelFontSize;
@@ -117,10 +117,10 @@ namespace Horoscope
             // remainder keeps negative sums in range: DayNum 0 with dZone 0 gives -1, which maps
             // to 6 rather than -1. Any fraction left by dZone / 360 is dropped by the cast to
             // short.
-            linePanel.Children.Add(textBlock); dayIndex = (short)CalculationHelpers.FloorRemainder(akus.DayNum + akus.dZone / 360d - 1, 7);
+            linePanel.Children.Add(textBlock); dayIndex = (short)CalculationHelpers.FloorRemainder(WorkingSet.DayNum + WorkingSet.dZone / 360d - 1, 7);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.FontSize = SmallFontSize2;
-            textBlock.FontFamily = Fonts.TextFamily05; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontFamily = Fonts.TextFamily05; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -139,12 +139,12 @@ namespace Horoscope
             textBlock.Text = HeaderTexts[3];
             linePanel.Children.Add(textBlock);
             textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.Text = akus.City;
+            textBlock.Text = WorkingSet.City;
             linePanel.Children.Add(textBlock);
             // This global is set before the Teva instance is created and queried. It stays at 12
             // after this method returns, so later calculations see it too.
@@ -178,7 +178,7 @@ namespace Horoscope
             // HeaderTexts has already been split from it.
             calc.FormatSignedHms(ayanamsaValue, out text);
             textBlock = new System.Windows.Controls.TextBlock();
-            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontSize = CellFontSize; textBlock.FontFamily = Fonts.TextFamily25; textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -209,12 +209,12 @@ namespace Horoscope
             linePanel.Children.Add(textBlock);
             // Coordinates are drawn as one TextBlock with two runs: the short numeric string at
             // CellFontSize, then the direction word in the smaller font.
-            text = akus.Latitude.LatLongToStrShort();
+            text = WorkingSet.Latitude.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
@@ -225,8 +225,8 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily05;
             // DirectionLbl converts the coordinate's direction into an index into the
             // DirectionLabelsFullNm segments. A result outside that list throws.
-            run.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[
-                (int)DallaRa.GlobalFunction.DirectionLbl(akus.Latitude.Direction)];
+            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[
+                (int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Latitude.Direction)];
             run.FontSize = SmallFontSize2;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run); linePanel.Children.Add(textBlock);
@@ -239,12 +239,12 @@ namespace Horoscope
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
             textBlock.Text = HeaderTexts[6];
             linePanel.Children.Add(textBlock);
-            text = akus.Longitude.LatLongToStrShort();
+            text = WorkingSet.Longitude.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
@@ -253,8 +253,8 @@ namespace Horoscope
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily05;
-            run.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[
-                (int)DallaRa.GlobalFunction.DirectionLbl(akus.Longitude.Direction)];
+            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[
+                (int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Longitude.Direction)];
             run.FontSize = SmallFontSize2;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run); linePanel.Children.Add(textBlock);
@@ -269,12 +269,12 @@ namespace Horoscope
             linePanel.Children.Add(textBlock);
             // The time zone uses the same short formatter and direction label as latitude and
             // longitude.
-            text = akus.Zone.LatLongToStrShort();
+            text = WorkingSet.Zone.LatLongToStrShort();
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;
@@ -283,8 +283,8 @@ namespace Horoscope
             textBlock.Inlines.Add(run);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily05;
-            run.Text = " " + GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)[
-                (int)DallaRa.GlobalFunction.DirectionLbl(akus.Zone.Direction)];
+            run.Text = " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[
+                (int)DallaRa.GlobalFunction.DirectionLbl(WorkingSet.Zone.Direction)];
             run.FontSize = SmallFontSize2;
             run.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
             textBlock.Inlines.Add(run); linePanel.Children.Add(textBlock);
@@ -299,12 +299,12 @@ namespace Horoscope
             linePanel.Children.Add(textBlock);
             // The total correction goes through the same signed formatter as the ayanamsa value,
             // followed by TimeUnitLabels[0] in the smaller font.
-            calc.FormatSignedHms(akus.TotCor, out text);
+            calc.FormatSignedHms(WorkingSet.TotCor, out text);
             textBlock = new System.Windows.Controls.TextBlock();
             textBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             textBlock.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             textBlock.Margin = new System.Windows.Thickness(0, 0, 5, 0);
-            textBlock.FontWeight = amsk(Fonts.TextStyle05); textBlock.FontStyle = amsj(Fonts.TextStyle05);
+            textBlock.FontWeight = GetFontWeight(Fonts.TextStyle05); textBlock.FontStyle = GetFontStyle(Fonts.TextStyle05);
             run = new System.Windows.Documents.Run();
             run.FontFamily = Fonts.TextFamily25;
             run.Text = text;

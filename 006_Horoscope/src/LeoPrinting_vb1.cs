@@ -22,23 +22,23 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double scale = alck;
+            double scale = PaddingUnit;
             // Uses the smaller of the two scale factors from CalculateScale, so the text fits
             // whichever dimension is tighter.
-            if (alck > alcl)
+            if (PaddingUnit > MarginUnit)
             {
-                scale = alcl;
+                scale = MarginUnit;
             }
 
             // Averages the scale with 1 to damp it, e.g. a scale of 0.6 becomes 0.8, so text
             // shrinks or grows only half as much as the card.
             scale = (scale + 1d) / 2d;
             // The cast truncates toward zero, so the font size is a whole number.
-            TitleFontSize = (int)((akue - 2 + Padding) * scale);
+            TitleFontSize = (int)((TitleFontBase - 2 + Padding) * scale);
             double leftMargin = ScaleHorizontal(leftOffset);
             double topMargin = ScaleVertical(top);
             Grid textGrid = new Grid();
-            textGrid.Width = width * alci;
+            textGrid.Width = width * WidthScale;
             textGrid.Height = height * HeightScale;
 
             textGrid.RowDefinitions.Add(new RowDefinition());
@@ -52,7 +52,7 @@ namespace Horoscope
             Viewbox viewbox = new Viewbox();
 
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Uniform stretch keeps the text's aspect ratio while filling the card, so the font
@@ -66,7 +66,7 @@ namespace Horoscope
             // The month-name list is indexed by DOB.Month - 1 because months run 1 to 12 and the
             // list is zero-based. It must hold at least twelve entries, or this indexer throws.
             // The day is zero-padded to two digits, e.g. 3 gives "03".
-            textBlock.Text = string.Format("{0:D2}", GlobalFunction.ActiveSet.DOB.Day) + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[GlobalFunction.ActiveSet.DOB.Month - 1] + " " + GlobalFunction.ActiveSet.DOB.Year;
+            textBlock.Text = string.Format("{0:D2}", GlobalFunction.ActiveSet.DOB.Day) + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[GlobalFunction.ActiveSet.DOB.Month - 1] + " " + GlobalFunction.ActiveSet.DOB.Year;
             textBlock.FontSize = TitleFontSize;
             textBlock.TextAlignment = System.Windows.TextAlignment.Center;
             System.Windows.Controls.Grid.SetRow(textBlock, 0);
@@ -126,7 +126,7 @@ namespace Horoscope
             container.RowDefinitions.Add(new RowDefinition());
             container.ColumnDefinitions.Add(new ColumnDefinition());
             container.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            container.Width = width * alci;
+            container.Width = width * WidthScale;
             container.Height = height * HeightScale;
             container.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
 
@@ -150,9 +150,9 @@ namespace Horoscope
 
 
             LeoChart chart = new LeoChart();
-            // The design and layout sizes use the same alci and HeightScale factors as the
+            // The design and layout sizes use the same WidthScale and HeightScale factors as the
             // container, so the chart matches the card box.
-            chart.SetDesignWidth(width * alci);
+            chart.SetDesignWidth(width * WidthScale);
             chart.SetDesignHeight(height * HeightScale);
             chart.SetLayoutHeight(height * HeightScale);
             chart.SetOriginX(0d);
@@ -166,7 +166,7 @@ namespace Horoscope
             chart.SetPackageType(GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
             chart.SetChartLayout(1);
-            chart.SetTransitFlag(akul);
+            chart.SetTransitFlag(TransitFlag);
             chart.SetVarshYear(StartYear);
             chart.SetChartIndex(Padding);
             chart.SetChartType(0);

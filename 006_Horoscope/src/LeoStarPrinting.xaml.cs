@@ -22,29 +22,29 @@ namespace Horoscope
             ComputeScale(width, height);
             // Uses the smaller of the two scale factors so the fonts fit both directions; the
             // larger one would let text overflow the shorter side.
-            double sizeScale = alck;
-            if (alck > alcl)
+            double sizeScale = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                sizeScale = alcl;
+                sizeScale = MarginUnit;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * sizeScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sizeScale);
-            LabelFontSize = (int)((akub + Padding) * sizeScale);
-            TitleFontSize2 = (int)((akty + Padding) * sizeScale);
+            LabelFontSize = (int)((LabelBaseSize + Padding) * sizeScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * sizeScale);
             // Chart types 0 and 11 keep the full cell size; every other type draws the separator
             // and value runs four points smaller.
             if (ChartType != 0 && ChartType != 11)
             {
-                CellFontSize = (int)((akty - 4 + Padding) * sizeScale);
+                CellFontSize = (int)((TitleBaseSize - 4 + Padding) * sizeScale);
             }
             else
             {
-                CellFontSize = (int)((akty + Padding) * sizeScale);
+                CellFontSize = (int)((TitleBaseSize + Padding) * sizeScale);
             }
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(top);
             StackPanel outerPanel = new StackPanel();
-            outerPanel.Width = width * alci;
+            outerPanel.Width = width * WidthScale;
             outerPanel.Height = height * HeightScale;
             outerPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             outerPanel.HorizontalAlignment = HorizontalAlignment.Center;
@@ -53,7 +53,7 @@ namespace Horoscope
             _ = new CalculationHelpers();
             string statusText = "";
             StackPanel contentPanel = new StackPanel();
-            contentPanel.Width = width * alci;
+            contentPanel.Width = width * WidthScale;
             contentPanel.Height = height * HeightScale;
             contentPanel.Orientation = Orientation.Vertical;
             contentPanel.HorizontalAlignment = HorizontalAlignment.Center;
@@ -63,7 +63,7 @@ namespace Horoscope
             run.FontFamily = Fonts.TextFamily06;
             // labelIndex picks which expanded segment of the balance string heads the first line;
             // it must be a valid index into that array.
-            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum)[(int)labelIndex];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[(int)labelIndex];
             run.FontSize = (double)TitleFontSize2;
             run.FontWeight = GetFontWeight(Fonts.TextStyle06);
             run.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -79,13 +79,13 @@ namespace Horoscope
             line.Inlines.Add(run);
             // AppendDashaRuns fills dashaInfo, and the later lines read all four slots from it, so
             // this call must come before any of them. Slots 2 and 3 are used as 1-based indexes
-            // into akpr, so a zero left there would throw.
+            // into RasiNames, so a zero left there would throw.
             int[] dashaInfo = new int[4];
-            AppendDashaRuns(GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum), ChartType, dashaKind, dashaValue, ref line, TitleFontSize2, CellFontSize, ref dashaInfo);
+            AppendDashaRuns(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources), ChartType, dashaKind, dashaValue, ref line, TitleFontSize2, CellFontSize, ref dashaInfo);
             contentPanel.Children.Add(line);
             // HeaderTexts is overwritten here and read for slots 0 to 4 below, so the expanded
             // string must yield at least five segments.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(akum.GetString("PrnKaalChakraDashaStr"), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKaalChakraDashaStr"), ref LanguageResources);
             line = new TextBlock();
             line.HorizontalAlignment = HorizontalAlignment.Center;
             run = new Run();
@@ -106,7 +106,7 @@ namespace Horoscope
             line.Inlines.Add(run);
             run = new Run();
             run.FontFamily = Fonts.TextFamily06;
-            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnBalanceDashaStr"), ref akum)[1];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnBalanceDashaStr"), ref LanguageResources)[1];
             run.FontSize = (double)TitleFontSize2;
             run.FontWeight = GetFontWeight(Fonts.TextStyle06);
             run.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -118,7 +118,7 @@ namespace Horoscope
             line.HorizontalAlignment = HorizontalAlignment.Center;
             run = new Run();
             run.FontFamily = Fonts.TextFamily06;
-            run.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lGhatak"), ref akum)[1];
+            run.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[1];
             run.FontSize = (double)TitleFontSize2;
             run.FontWeight = GetFontWeight(Fonts.TextStyle06);
             run.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -194,7 +194,7 @@ namespace Horoscope
             line.Inlines.Add(cell);
             cell = new TextBlock();
             cell.FontFamily = Fonts.TextFamily06;
-            cell.Text = akpr[dashaInfo[2] - 1] + "   ";
+            cell.Text = RasiNames[dashaInfo[2] - 1] + "   ";
             cell.FontSize = (double)TitleFontSize2;
             cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -218,7 +218,7 @@ namespace Horoscope
             line.Inlines.Add(cell);
             cell = new TextBlock();
             cell.FontFamily = Fonts.TextFamily06;
-            cell.Text = akpr[dashaInfo[3] - 1];
+            cell.Text = RasiNames[dashaInfo[3] - 1];
             cell.FontSize = (double)TitleFontSize2;
             cell.FontWeight = GetFontWeight(Fonts.TextStyle06);
             cell.FontStyle = GetFontStyle(Fonts.TextStyle06);
@@ -237,12 +237,12 @@ namespace Horoscope
         private void PrintDasaHeader(byte titleIndex, double left, double right, double top, double bottom, double width, double height)
         {
             string[] parts = new string[5];
-            parts[0] = akum.GetString("DasaOptNm");
+            parts[0] = LanguageResources.GetString("DasaOptNm");
             parts[1] = GlobalState.SegmentSeparator;
-            parts[2] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
+            parts[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
             parts[3] = GlobalState.SegmentSeparator;
-            parts[4] = GlobalState.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref akum);
+            parts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref LanguageResources);
             AddStretchedTitle(HeaderTexts[(int)titleIndex], left, right, top, bottom, width, height);
         }
 
@@ -253,17 +253,17 @@ namespace Horoscope
         /// </summary>
         private void PrintTevaSection(byte titleIndex, byte level, double left, double right, double top, double bottom, double width, double height)
         {
-            string[] levelNames = GlobalState.ExpandTemplateSegments(akum.GetString("PrnStrDashaLevel1"), ref akum);
+            string[] levelNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnStrDashaLevel1"), ref LanguageResources);
             string[] parts = new string[7];
-            parts[0] = akum.GetString("DasaOptNm");
+            parts[0] = LanguageResources.GetString("DasaOptNm");
             parts[1] = GlobalState.SegmentSeparator;
-            parts[2] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
+            parts[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
             parts[3] = GlobalState.SegmentSeparator;
-            parts[4] = GlobalState.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
+            parts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
             parts[5] = GlobalState.SegmentSeparator;
-            parts[6] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[0];
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref akum);
-            string title = HeaderTexts[(int)titleIndex] + " " + GlobalState.ExpandTemplateSegments(akum.GetString("TevaOptNm"), ref akum)[1];
+            parts[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[0];
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref LanguageResources);
+            string title = HeaderTexts[(int)titleIndex] + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("TevaOptNm"), ref LanguageResources)[1];
             if (level < 2)
             {
                 AddStretchedTitle(title, left, right, top, bottom, width, height);
@@ -278,18 +278,18 @@ namespace Horoscope
             families[1] = Fonts.TextFamily25;
             families[2] = Fonts.TextFamily09;
             int[] sizes = new int[3];
-            sizes[0] = akuf;
+            sizes[0] = HeaderFontBase;
             // Chart type 0 keeps the separator at full size; other types make it three points
             // smaller, matching the smaller separator runs elsewhere.
             if (ChartType == 0)
             {
-                sizes[1] = akuf;
+                sizes[1] = HeaderFontBase;
             }
             else
             {
-                sizes[1] = akuf - 3;
+                sizes[1] = HeaderFontBase - 3;
             }
-            sizes[2] = akuf;
+            sizes[2] = HeaderFontBase;
             AddStyledRuns(texts, families, sizes, left, right, top, bottom, width, height);
         }
 
@@ -298,75 +298,75 @@ namespace Horoscope
         /// </summary>
         private void PrintLevel1Entry(byte titleIndex, byte level, double left, double right, double top, double bottom, double width, double height)
         {
-            string[] levelNames = GlobalState.ExpandTemplateSegments(akum.GetString("PrnStrDashaLevel1"), ref akum);
+            string[] levelNames = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnStrDashaLevel1"), ref LanguageResources);
             string title = levelNames[level - 1];
             AddStretchedTitle(title, left, right, top, bottom, width, height);
         }
 
         /// <summary>
         /// Runs the period calculation ChartMonth + 1 times. Only the first pass uses the
-        /// positional overload with akyp = 0, the caller's direction and FlagPrint on. Later passes
-        /// use the overload chosen by akyp = -1, direction 1 and FlagPrint off. The rows are
+        /// positional overload with DashaMode = 0, the caller's direction and FlagPrint on. Later passes
+        /// use the overload chosen by DashaMode = -1, direction 1 and FlagPrint off. The rows are
         /// printed after the loop, so they show the state left by the last pass. A negative
         /// ChartMonth gives no passes at all.
         /// </summary>
         private void PrintForwardDashas(sbyte direction, byte dashaKind, int dashaValue, byte level, double left, double right, double top, double bottom, double width, double height)
         {
-            akyo = new Dashas();
-            akyp = 0;
+            DashaData = new Dashas();
+            DashaMode = 0;
             Dashas.FlagPrint = true;
-            // The final branch calling the two-argument overload is never taken here, because akyp
+            // The final branch calling the two-argument overload is never taken here, because DashaMode
             // is only ever 0 or -1 in this loop.
             for (int i = 0; i <= ChartMonth; i++)
             {
-                if (akyp >= 0)
+                if (DashaMode >= 0)
                 {
-                    akyo.CallDashaCalc(akyp, direction, dashaKind, dashaValue, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(DashaMode, direction, dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                 }
-                else if (akyp == -1)
+                else if (DashaMode == -1)
                 {
-                    akyo.CallDashaCalc(direction, dashaKind, dashaValue, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(direction, dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                 }
                 else
                 {
-                    akyo.CallDashaCalc(dashaKind, dashaValue, ref DashaResults, ref akyr);
+                    DashaData.CallDashaCalc(dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                 }
                 direction = 1;
-                akyp = -1;
+                DashaMode = -1;
                 Dashas.FlagPrint = false;
             }
             PrintDashaRows(direction, dashaKind, dashaValue, level, left, right, top, bottom, width, height);
         }
 
         /// <summary>
-        /// Like PrintForwardDashas, but starts with akyp = 1 and FlagPrint off, and honours the
+        /// Like PrintForwardDashas, but starts with DashaMode = 1 and FlagPrint off, and honours the
         /// sign of ChartMonth. A negative value steps backward |ChartMonth| + 1 times, with later
         /// passes using direction -1; zero or a positive value steps forward. The direction passed
         /// on to PrintDashaRows is the one left by the last pass.
         /// </summary>
         private void PrintDashasWithDirection(sbyte direction, byte dashaKind, int dashaValue, byte level, double left, double right, double top, double bottom, double width, double height)
         {
-            akyo = new Dashas();
-            akyp = 1;
+            DashaData = new Dashas();
+            DashaMode = 1;
             Dashas.FlagPrint = false;
             if (ChartMonth < 0)
             {
                 for (int i = 0; i <= Math.Abs(ChartMonth); i++)
                 {
-                    if (akyp >= 0)
+                    if (DashaMode >= 0)
                     {
-                        akyo.CallDashaCalc(akyp, direction, dashaKind, dashaValue, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(DashaMode, direction, dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                     }
-                    else if (akyp == -1)
+                    else if (DashaMode == -1)
                     {
-                        akyo.CallDashaCalc(direction, dashaKind, dashaValue, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(direction, dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                     }
                     else
                     {
-                        akyo.CallDashaCalc(dashaKind, dashaValue, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                     }
                     direction = -1;
-                    akyp = -1;
+                    DashaMode = -1;
                     Dashas.FlagPrint = false;
                 }
             }
@@ -374,20 +374,20 @@ namespace Horoscope
             {
                 for (int i = 0; i <= ChartMonth; i++)
                 {
-                    if (akyp >= 0)
+                    if (DashaMode >= 0)
                     {
-                        akyo.CallDashaCalc(akyp, direction, dashaKind, dashaValue, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(DashaMode, direction, dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                     }
-                    else if (akyp == -1)
+                    else if (DashaMode == -1)
                     {
-                        akyo.CallDashaCalc(direction, dashaKind, dashaValue, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(direction, dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                     }
                     else
                     {
-                        akyo.CallDashaCalc(dashaKind, dashaValue, ref DashaResults, ref akyr);
+                        DashaData.CallDashaCalc(dashaKind, dashaValue, ref DashaResults, ref DashaCount);
                     }
                     direction = 1;
-                    akyp = -1;
+                    DashaMode = -1;
                     Dashas.FlagPrint = false;
                 }
             }
@@ -405,13 +405,13 @@ namespace Horoscope
             double marginTop = ScaleVertical(top);
             // The font scale is the larger axis factor averaged with 1.0, which softens it. For
             // example, a factor of 1.6 becomes 1.3.
-            double sizeScale = alci;
-            if (HeightScale > alci)
+            double sizeScale = WidthScale;
+            if (HeightScale > WidthScale)
             {
                 sizeScale = HeightScale;
             }
             sizeScale = (sizeScale + 1.0) / 2.0;
-            SmallFontSize2 = (int)((akua + Padding) * sizeScale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * sizeScale);
             // The small font is clamped to 10..26. When the clamp applies, both title sizes are
             // also forced to fixed pairs (16/12 at the low end, 36/30 at the high end); otherwise
             // the title sizes are left as they were.
@@ -428,21 +428,21 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             Grid grid = new Grid();
-            grid.Width = width * alci;
+            grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             ColumnDefinition bulletColumn = new ColumnDefinition();
-            // Narrow first column for the bullet glyph, scaled by alck; the second column takes
+            // Narrow first column for the bullet glyph, scaled by PaddingUnit; the second column takes
             // the rest of the width.
-            bulletColumn.Width = new GridLength(30.0 * alck);
+            bulletColumn.Width = new GridLength(30.0 * PaddingUnit);
             grid.ColumnDefinitions.Add(bulletColumn);
             grid.ColumnDefinitions.Add(new ColumnDefinition());
             int row = -1;
             StackPanel panel = new StackPanel();
-            panel.Width = width * alci;
+            panel.Width = width * WidthScale;
             panel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.HorizontalAlignment = HorizontalAlignment.Stretch;
-            _ = GlobalState.ExpandTemplateSegments(akum.GetString("DasaOptNm"), ref akum)[(int)optionIndex];
+            _ = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DasaOptNm"), ref LanguageResources)[(int)optionIndex];
             // GetFontScale is called for its effect on shared state only; its return value is not
             // used here.
             GetFontScale(dashaValue);
@@ -450,7 +450,7 @@ namespace Horoscope
             string balanceText = dashaDisplay.GetBhayatBhabhogBalanceOfDashaStr(ChartType, dashaKind, dashaValue);
             // The balance text replaces {0} in the comment. The result is split on CRLF, and each
             // piece becomes one grid row with a bullet. An empty piece still gets a bullet row.
-            string comment = GlobalState.ExpandTemplateSegments(akum.GetString("PrnDashaComment"), ref akum)[0].Replace("{0}", balanceText);
+            string comment = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnDashaComment"), ref LanguageResources)[0].Replace("{0}", balanceText);
             string[] lines = comment.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
             for (int i = 0; i < lines.Length; i++)
             {
@@ -498,15 +498,15 @@ namespace Horoscope
             ComputeScale(width, height);
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(top);
-            double sizeScale = alci;
-            if (HeightScale > alci)
+            double sizeScale = WidthScale;
+            if (HeightScale > WidthScale)
             {
                 sizeScale = HeightScale;
             }
             // Same averaging and clamping as PrintDashaCommentGrid, so both comment layouts get
             // matching font sizes.
             sizeScale = (sizeScale + 1.0) / 2.0;
-            SmallFontSize2 = (int)((akua + Padding) * sizeScale);
+            SmallFontSize2 = (int)((BaseSize + Padding) * sizeScale);
             if (SmallFontSize2 < 10)
             {
                 SmallFontSize2 = 10;
@@ -520,26 +520,26 @@ namespace Horoscope
                 TitleFontSize2 = 30;
             }
             StackPanel panel = new StackPanel();
-            panel.Width = width * alci;
+            panel.Width = width * WidthScale;
             panel.Height = height * HeightScale;
             panel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             panel.VerticalAlignment = VerticalAlignment.Top;
             panel.HorizontalAlignment = HorizontalAlignment.Stretch;
             string[] parts = new string[7];
-            parts[0] = akum.GetString("DasaOptNm");
+            parts[0] = LanguageResources.GetString("DasaOptNm");
             parts[1] = GlobalState.SegmentSeparator;
-            parts[2] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[1];
+            parts[2] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[1];
             parts[3] = GlobalState.SegmentSeparator;
-            parts[4] = GlobalState.ExpandTemplateSegments(akum.GetString("LkVarshPhalOptNm"), ref akum)[5];
+            parts[4] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("LkVarshPhalOptNm"), ref LanguageResources)[5];
             parts[5] = GlobalState.SegmentSeparator;
-            parts[6] = GlobalState.ExpandTemplateSegments(akum.GetString("VPDashaOptNm"), ref akum)[0];
+            parts[6] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("VPDashaOptNm"), ref LanguageResources)[0];
             // Same four-source option list as PrintTevaSection, so optionIndex addresses the same
             // names.
-            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref akum);
+            HeaderTexts = GlobalState.ExpandTemplateSegments(string.Concat(parts), ref LanguageResources);
             string optionName = HeaderTexts[(int)optionIndex];
             int scaleValue = GetFontScale(dashaValue);
             string valueText = GlobalState.AppendSegment(scaleValue.ToString(), ChartType);
-            string[] commentLines = GlobalState.ExpandTemplateSegments(akum.GetString("PrnDashaComment1"), ref akum);
+            string[] commentLines = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnDashaComment1"), ref LanguageResources);
             string comment = commentLines[0];
             // The second comment line, with the option name in {1} and the scaled value in {2}, is
             // appended only when GetFontScale returns a positive value; for zero or less only the

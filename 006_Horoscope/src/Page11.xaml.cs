@@ -23,19 +23,19 @@ namespace Horoscope
 
             StartPage();
             BaseOffset = 0;
-            amrt(cWidth, cHeight);
-            double LMargin = amrx(nMarginNew);
-            double TMargin = amry(pMargin);
+            ComputeScale(cWidth, cHeight);
+            double LMargin = ScaleHorizontal(nMarginNew);
+            double TMargin = ScaleVertical(pMargin);
             double smal = paddingUnit;
-            // The scale applied to every font size is capped at alcl.
-            if (smal > alcl) smal = alcl;
+            // The scale applied to every font size is capped at MarginUnit.
+            if (smal > MarginUnit) smal = MarginUnit;
             // Chart types 0 and 11 use the base sizes. Other types enlarge the small and cell
             // fonts by one step and use different title bases.
             if ((ChartType != 0) && (ChartType != 11))
             {
                 SmallFontSize2 = (Int32)((BaseSize + 1 + Padding) * smal);
                 TitleFontSize = (Int32)((dashaOffset + Padding) * smal);
-                TitleFontSize2 = (Int32)((akty - 2 + Padding) * smal);
+                TitleFontSize2 = (Int32)((TitleBaseSize - 2 + Padding) * smal);
                 CellFontSize = (Int32)((ValueBaseSize + Padding) * smal);
             }
             else
@@ -49,7 +49,7 @@ namespace Horoscope
             CalculationHelpers obj = new CalculationHelpers();
 
             Grid cGrid = new Grid();
-            cGrid.Width = cWidth * alci;
+            cGrid.Width = cWidth * WidthScale;
             cGrid.Height = cHeight * HeightScale;
             ColumnDefinition cDef = new ColumnDefinition();
             // Column 0 holds the minute labels and is 40 units wide. The six hour columns that
@@ -74,7 +74,7 @@ namespace Horoscope
             // rc carries the page margins. The Viewbox inside it scales the fixed-size grid to
             // fit.
             rc.Margin = new Thickness(LMargin, TMargin, eMarginNew, sMarginNew);
-            rc.Width = cWidth * alci;
+            rc.Width = cWidth * WidthScale;
             rc.Height = cHeight * HeightScale;
             rc.HorizontalAlignment = HorizontalAlignment.Stretch;
             sRc.SetValue(Grid.RowProperty, 0);
@@ -153,7 +153,7 @@ namespace Horoscope
                 cPText.HorizontalAlignment = HorizontalAlignment.Center;
                 cPText.VerticalAlignment = VerticalAlignment.Center;
                 Run bRun = new Run();
-                bRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("lBirthDetails"), ref akum)[7];
+                bRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 bRun.FontFamily = Fonts.TextFamily11;
                 bRun.FontSize = TitleFontSize2;
                 bRun.FontWeight = FontWeights.Bold;
@@ -166,7 +166,7 @@ namespace Horoscope
                 cPText.Inlines.Add(bRun);
                 bRun = new Run();
                 cSetLoc.Latitude.StrToLatLongType(Latitudes[i]);
-                bRun.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DirectionLabelsFullNm"), ref akum)
+                bRun.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)
                                       [(Int32)GlobalFunction.DirectionLbl(cSetLoc.Latitude.Direction)];
                 bRun.FontFamily = Fonts.TextFamily11;
                 bRun.FontSize = TitleFontSize2;
@@ -194,7 +194,7 @@ namespace Horoscope
                 cGrid.Children.Add(cPText);
                 aBorder = new Border();
                 aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                aBorder.CornerRadius = new CornerRadius(albg);
+                aBorder.CornerRadius = new CornerRadius(BorderRadius);
                 aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                 aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                 aBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -308,7 +308,7 @@ namespace Horoscope
                 cPText.SetValue(Grid.ColumnProperty, 0);
                 cPText.HorizontalAlignment = HorizontalAlignment.Center;
                 cPText.VerticalAlignment = VerticalAlignment.Center;
-                cPText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PanchHMS"), ref akum)[1];
+                cPText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 cGrid.Children.Add(cPText);
                 cSetLoc = new SetClass();
                 cSetLoc.DOB.StrToDtType("01/01/2001");
@@ -374,7 +374,7 @@ namespace Horoscope
                         // columns, so it reads as a band between its ten-minute rows.
                         aBorder = new Border();
                         aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        aBorder.CornerRadius = new CornerRadius(albg);
+                        aBorder.CornerRadius = new CornerRadius(BorderRadius);
                         aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         aBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -384,7 +384,7 @@ namespace Horoscope
                         cGrid.Children.Add(aBorder);
                         aBorder = new Border();
                         aBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        aBorder.CornerRadius = new CornerRadius(albg);
+                        aBorder.CornerRadius = new CornerRadius(BorderRadius);
                         aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                         aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                         aBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -460,7 +460,7 @@ namespace Horoscope
                 {
                     aBorder = new Border();
                     aBorder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-                    aBorder.CornerRadius = new CornerRadius(albg);
+                    aBorder.CornerRadius = new CornerRadius(BorderRadius);
                     aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
                     aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
                     aBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -472,7 +472,7 @@ namespace Horoscope
             }
             aBorder = new Border();
             aBorder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            aBorder.CornerRadius = new CornerRadius(albg);
+            aBorder.CornerRadius = new CornerRadius(BorderRadius);
             aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             aBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -484,7 +484,7 @@ namespace Horoscope
             cGrid.Children.Add(aBorder);
             aBorder = new Border();
             aBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            aBorder.CornerRadius = new CornerRadius(albg);
+            aBorder.CornerRadius = new CornerRadius(BorderRadius);
             aBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             aBorder.HorizontalAlignment = HorizontalAlignment.Stretch;
             aBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -492,9 +492,9 @@ namespace Horoscope
             aBorder.SetValue(Grid.ColumnProperty, 0);
             aBorder.SetValue(Grid.ColumnSpanProperty, 7);
             cGrid.Children.Add(aBorder);
-            // Side rules are added only when there is no outer border; when albc is set, lBorder
+            // Side rules are added only when there is no outer border; when BordersEnabled is set, lBorder
             // draws the frame instead.
-            if (!albc)
+            if (!BordersEnabled)
             {
                 aBorder = new Border();
                 aBorder.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -516,11 +516,11 @@ namespace Horoscope
                 cGrid.Children.Add(aBorder);
             }
             Border lBorder = new Border();
-            if (albc)
+            if (BordersEnabled)
             {
                 lBorder.BorderThickness = new Thickness(1, 1, 1, 1);
                 lBorder.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                lBorder.CornerRadius = new CornerRadius(albg);
+                lBorder.CornerRadius = new CornerRadius(BorderRadius);
             }
             int PrintSpanofRC = 9;
             // The helper rules are added after all cells, so they are laid over the cell content.

@@ -23,38 +23,38 @@ namespace Horoscope
             BaseOffset = 0;
 
             int gElements = -1;
-            amrt(gWid, gHgt);
-            double ltValue = amrx(ltRef);
-            double tbValue = amry(tbRef);
+            ComputeScale(gWid, gHgt);
+            double ltValue = ScaleHorizontal(ltRef);
+            double tbValue = ScaleVertical(tbRef);
 
-            // Every font size scales by the smaller of alck and alcl, never the larger.
-            double ADCommon = alck;
-            if (alck > alcl)
+            // Every font size scales by the smaller of PaddingUnit and MarginUnit, never the larger.
+            double ADCommon = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                ADCommon = alcl;
+                ADCommon = MarginUnit;
             }
             // The int cast truncates, so a factor of 0.75 with a base plus padding of 15 gives 11,
             // not 11.25.
             SmallFontSize2 = (int)((ADCommon * (BaseSize + Padding)));
             HeaderFontSize = (int)((ADCommon * (HeaderFontBase + Padding)));
-            LabelFontSize = (int)((ADCommon * (akub + Padding)));
-            TitleFontSize2 = (int)((ADCommon * (akty + Padding)));
+            LabelFontSize = (int)((ADCommon * (LabelBaseSize + Padding)));
+            TitleFontSize2 = (int)((ADCommon * (TitleBaseSize + Padding)));
             CellFontSize = (int)((ADCommon * (ValueBaseSize + Padding)));
 
             Grid fGrid = new Grid();
-            fGrid.Width = gWid * alci;
+            fGrid.Width = gWid * WidthScale;
             fGrid.Height = gHgt * HeightScale;
 
             // Column widths: the first one for the names, the others for the values...
             ColumnDefinition cDef = new ColumnDefinition();
-            // Column 0 is 44 units and each of the 13 value columns is 32, all times alck: 44 + 13
+            // Column 0 is 44 units and each of the 13 value columns is 32, all times PaddingUnit: 44 + 13
             // × 32 = 460 units before scaling.
-            cDef.Width = new GridLength(44 * alck);
+            cDef.Width = new GridLength(44 * PaddingUnit);
             fGrid.ColumnDefinitions.Add(cDef);
             for (int i = 1; i <= 13; i++)
             {
                 cDef = new ColumnDefinition();
-                cDef.Width = new GridLength(32 * alck);
+                cDef.Width = new GridLength(32 * PaddingUnit);
                 fGrid.ColumnDefinitions.Add(cDef);
             }
 
@@ -71,7 +71,7 @@ namespace Horoscope
             Viewbox subBbox = new Viewbox();
 
             subGrid.Margin = new Thickness(ltValue, tbValue, rbRef, bbRef);
-            subGrid.Width = gWid * alci;
+            subGrid.Width = gWid * WidthScale;
             subGrid.Height = gHgt * HeightScale;
             subGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -94,8 +94,8 @@ namespace Horoscope
             TextBlock tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -105,7 +105,7 @@ namespace Horoscope
             Grid.SetRowSpan(tx, 2);
             Grid.SetColumn(tx, 0);
             Grid.SetColumnSpan(tx, 14);
-            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum);
+            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources);
             // This layout takes segment 2 of the title template; the other layout takes segment 1.
             tx.Text = GlobalStrings[2];
             fGrid.Children.Add(tx);
@@ -115,7 +115,7 @@ namespace Horoscope
             gElements++;    // tRow = 2
 
             // To name the column elements in a group...!
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             // To space out empty columns if not so...!
 
@@ -154,12 +154,12 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tx.Margin = new Thickness(albd, 0, 0, 0);
+                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tx.Text = PlanetNames2[sortSign[i]];
                 fGrid.Children.Add(tx);
@@ -172,12 +172,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = amsk(Fonts.TextStyle03);
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[0];
             fGrid.Children.Add(tx);
@@ -188,12 +188,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
             tx.FontSize = LabelFontSize;
             tx.FontFamily = Fonts.TextFamily03;
-            tx.FontWeight = amsk(Fonts.TextStyle03);
-            tx.FontStyle = amsj(Fonts.TextStyle03);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, 0);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-            tx.Margin = new Thickness(albd, 0, 0, 0);
+            tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[1];
             fGrid.Children.Add(tx);
@@ -210,12 +210,12 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, i);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                tx.Margin = new Thickness(0, 0, albe, 0);
+                tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // Columns 1 to 12 show HouseNames[i - 1]. Column 13 carries the total heading and
                 // reads SarvAshtak index 13.
@@ -237,12 +237,12 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     // SarvAshtak is indexed by planet and then by house, with the house running 1
                     // to 13. Each planet's array therefore needs at least 14 entries.
@@ -258,12 +258,12 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, i);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     // Indices 8 and 9 are used directly, not through sortSign, so the two summary
                     // rows stay put whatever the planet order.
@@ -273,13 +273,13 @@ namespace Horoscope
             }
 
             Border fbr = new Border();
-            // The Border always wraps the grid here; albc only decides whether it draws an
+            // The Border always wraps the grid here; BordersEnabled only decides whether it draws an
             // outline.
-            if (albc)
+            if (BordersEnabled)
             {
                 fbr.BorderThickness = new Thickness(1, 1, 1, 1);
                 fbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                fbr.CornerRadius = new CornerRadius(albg);
+                fbr.CornerRadius = new CornerRadius(BorderRadius);
             }
 
             // 13 is the last column index, and 14 below is the column count.
@@ -314,23 +314,23 @@ namespace Horoscope
             BaseOffset = 0;
 
             int gElements = -1;
-            amrt(gWid, gHgt);
-            double ltValue = amrx(ltRef);
-            double tbValue = amry(tbRef);
+            ComputeScale(gWid, gHgt);
+            double ltValue = ScaleHorizontal(ltRef);
+            double tbValue = ScaleVertical(tbRef);
 
-            double ADCommon = alck;
-            if (alck > alcl)
+            double ADCommon = PaddingUnit;
+            if (PaddingUnit > MarginUnit)
             {
-                ADCommon = alcl;
+                ADCommon = MarginUnit;
             }
             SmallFontSize2 = (int)((ADCommon * (BaseSize + Padding)));
             HeaderFontSize = (int)((ADCommon * (HeaderFontBase + Padding)));
-            LabelFontSize = (int)((ADCommon * (akub + Padding)));
-            TitleFontSize2 = (int)((ADCommon * (akty + Padding)));
+            LabelFontSize = (int)((ADCommon * (LabelBaseSize + Padding)));
+            TitleFontSize2 = (int)((ADCommon * (TitleBaseSize + Padding)));
             CellFontSize = (int)((ADCommon * (ValueBaseSize + Padding)));
 
             Grid fGrid = new Grid();
-            fGrid.Width = gWid * alci;
+            fGrid.Width = gWid * WidthScale;
             fGrid.Height = gHgt * HeightScale;
 
             // The following lines of code is for the table fGrid inside the body area...
@@ -346,7 +346,7 @@ namespace Horoscope
             Viewbox subBbox = new Viewbox();
 
             subGrid.Margin = new Thickness(ltValue, tbValue, rbRef, bbRef);
-            subGrid.Width = gWid * alci;
+            subGrid.Width = gWid * WidthScale;
             subGrid.Height = gHgt * HeightScale;
             subGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
@@ -367,8 +367,8 @@ namespace Horoscope
             TextBlock tx = new TextBlock();
             tx.FontSize = TitleFontSize2;
             tx.FontFamily = Fonts.TextFamily06;
-            tx.FontWeight = amsk(Fonts.TextStyle06);
-            tx.FontStyle = amsj(Fonts.TextStyle06);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle06);
             tx.HorizontalAlignment = HorizontalAlignment.Center;
             tx.VerticalAlignment = VerticalAlignment.Center;
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -378,7 +378,7 @@ namespace Horoscope
             // A span of 14 exceeds the 10 or 11 columns of this layout; WPF Grid limits the span
             // to the columns that exist.
             Grid.SetColumnSpan(tx, 14);
-            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(akum.GetString("PrnAshtakTableStr"), ref akum);
+            string[] GlobalStrings = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnAshtakTableStr"), ref LanguageResources);
             tx.Text = GlobalStrings[1];
             fGrid.Children.Add(tx);
 
@@ -387,7 +387,7 @@ namespace Horoscope
             gElements++;    // tRow = 2
 
             // To name the column elements in a group...!
-            Latitudes = GlobalState.ExpandTemplateSegments(akum.GetString("tAstakvarga"), ref akum);
+            Latitudes = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tAstakvarga"), ref LanguageResources);
 
             // To space out empty columns if not so...!
 
@@ -451,12 +451,12 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 tx.FontSize = HeaderFontSize;
                 tx.FontFamily = Fonts.TextFamily08;
-                tx.FontWeight = amsk(Fonts.TextStyle08);
-                tx.FontStyle = amsj(Fonts.TextStyle08);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, iCol);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                tx.Margin = new Thickness(0, 0, albe, 0);
+                tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 tx.Text = PlanetNames2[sortSign[i]];
                 fGrid.Children.Add(tx);
@@ -466,13 +466,13 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             // gElements is still 2 here, so both summary headings stay on the heading row.
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, iCol);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-            tx.Margin = new Thickness(0, 0, albe, 0);
+            tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[0];
             fGrid.Children.Add(tx);
@@ -481,12 +481,12 @@ namespace Horoscope
             tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             tx.FontSize = HeaderFontSize;
             tx.FontFamily = Fonts.TextFamily08;
-            tx.FontWeight = amsk(Fonts.TextStyle08);
-            tx.FontStyle = amsj(Fonts.TextStyle08);
+            tx.FontWeight = GetFontWeight(Fonts.TextStyle08);
+            tx.FontStyle = GetFontStyle(Fonts.TextStyle08);
             Grid.SetRow(tx, gElements);
             Grid.SetColumn(tx, iCol);
             tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-            tx.Margin = new Thickness(0, 0, albe, 0);
+            tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
             tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             tx.Text = Latitudes[1];
             fGrid.Children.Add(tx);
@@ -502,12 +502,12 @@ namespace Horoscope
                 tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
                 tx.FontSize = LabelFontSize;
                 tx.FontFamily = Fonts.TextFamily03;
-                tx.FontWeight = amsk(Fonts.TextStyle03);
-                tx.FontStyle = amsj(Fonts.TextStyle03);
+                tx.FontWeight = GetFontWeight(Fonts.TextStyle03);
+                tx.FontStyle = GetFontStyle(Fonts.TextStyle03);
                 Grid.SetRow(tx, gElements);
                 Grid.SetColumn(tx, 0);
                 tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
-                tx.Margin = new Thickness(albd, 0, 0, 0);
+                tx.Margin = new Thickness(BorderPadLeft, 0, 0, 0);
                 tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 if (i < 13)
                 {
@@ -531,12 +531,12 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, iCol);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     tx.Text = DallaRa.GlobalFunction.ActiveSet.SarvAshtak[sortSign[j]][i].ToString();
                     fGrid.Children.Add(tx);
@@ -550,12 +550,12 @@ namespace Horoscope
                     tx.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                     tx.FontSize = CellFontSize;
                     tx.FontFamily = Fonts.TextFamily25;
-                    tx.FontWeight = amsk(Fonts.TextStyle05);
-                    tx.FontStyle = amsj(Fonts.TextStyle05);
+                    tx.FontWeight = GetFontWeight(Fonts.TextStyle05);
+                    tx.FontStyle = GetFontStyle(Fonts.TextStyle05);
                     Grid.SetRow(tx, gElements);
                     Grid.SetColumn(tx, iCol);
                     tx.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
-                    tx.Margin = new Thickness(0, 0, albe, 0);
+                    tx.Margin = new Thickness(0, 0, BorderPadRight, 0);
                     tx.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                     tx.Text = DallaRa.GlobalFunction.ActiveSet.SarvAshtak[j][i].ToString();
                     fGrid.Children.Add(tx);
@@ -564,14 +564,14 @@ namespace Horoscope
 
             }
 
-            // In this layout the rule lines are drawn only together with the border. Without albc
+            // In this layout the rule lines are drawn only together with the border. Without BordersEnabled
             // the bare grid goes straight into the Viewbox.
-            if (albc)
+            if (BordersEnabled)
             {
                 Border fbr = new Border();
                 fbr.BorderThickness = new Thickness(1, 1, 1, 1);
                 fbr.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                fbr.CornerRadius = new CornerRadius(albg);
+                fbr.CornerRadius = new CornerRadius(BorderRadius);
                 // After the decrement cols is the last column index (10 or 9), as dColumn is in
                 // the fixed layout, and cols + 1 is the column count.
                 cols -= 1;

@@ -24,10 +24,10 @@ namespace Horoscope
             double scx = Scalex(Left), scy = Scaley(p_o);
             double comScale;
             // Use the smaller of the two scale factors so the fonts fit in both directions.
-            if (alck > alcl) comScale = alcl; else comScale = alck;
+            if (PaddingUnit > MarginUnit) comScale = MarginUnit; else comScale = PaddingUnit;
             SmallFontSize2 = (int)((BaseSize + Padding) * comScale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * comScale);
-            TitleFontSize2 = (int)((akty + Padding) * comScale);
+            TitleFontSize2 = (int)((TitleBaseSize + Padding) * comScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * comScale);
             DallaRa.Panchang p = new DallaRa.Panchang();
             DallaRa.DtType dob; dob = new DallaRa.DtType();
@@ -60,24 +60,24 @@ namespace Horoscope
             #endregion
 
             Grid g = new Grid();
-            g.Width = p_q * alci; g.Height = p_r * HeightScale;
+            g.Width = p_q * WidthScale; g.Height = p_r * HeightScale;
             ColumnDefinition c;
             // Fourteen columns: the date, the weekday, then the twelve signs. Their widths scale
-            // with alck.
-            c = new ColumnDefinition(); c.Width = new GridLength(78 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(60 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * alck); g.ColumnDefinitions.Add(c);
+            // with PaddingUnit.
+            c = new ColumnDefinition(); c.Width = new GridLength(78 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(60 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
             string str = "";
             RowDefinition rw;
             // c_rw tracks the index of the last grid row added. It starts at -1 so the first row
@@ -88,7 +88,7 @@ namespace Horoscope
             rw = new RowDefinition(); mnlFrame.RowDefinitions.Add(rw);
             ColumnDefinition cd = new ColumnDefinition(); mnlFrame.ColumnDefinitions.Add(cd);
             System.Windows.Controls.Viewbox vb = new Viewbox();
-            mnlFrame.Margin = new Thickness(scx, scy, Right, Bottom); mnlFrame.Width = p_q * alci; mnlFrame.Height = p_r * HeightScale;
+            mnlFrame.Margin = new Thickness(scx, scy, Right, Bottom); mnlFrame.Width = p_q * WidthScale; mnlFrame.Height = p_r * HeightScale;
             mnlFrame.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(vb, 0); Grid.SetColumn(vb, 0);
             vb.HorizontalAlignment = HorizontalAlignment.Left; vb.Stretch = System.Windows.Media.Stretch.Fill;
@@ -97,8 +97,8 @@ namespace Horoscope
             string[] aynArry = new string[2];
             // The heading text for the two fixed columns comes from resource strings. Entry 0 of
             // one set and entry 1 of another are used.
-            aynArry[0] = GlobalState.ExpandTemplateSegments(akum.GetString("PrnPanchRpt4"), ref akum)[0];
-            aynArry[1] = GlobalState.ExpandTemplateSegments(akum.GetString("tPanchangSunRise"), ref akum)[1];
+            aynArry[0] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0];
+            aynArry[1] = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPanchangSunRise"), ref LanguageResources)[1];
             Latitudes = aynArry;
             #endregion
             #region title
@@ -109,7 +109,7 @@ namespace Horoscope
             Grid.SetRow(txtbk, c_rw - 1); Grid.SetRowSpan(txtbk, 2); Grid.SetColumn(txtbk, 0); Grid.SetColumnSpan(txtbk, 14);
             txtbk.HorizontalAlignment = HorizontalAlignment.Center; txtbk.VerticalAlignment = VerticalAlignment.Center;  
             Run txt = new Run(); txt.FontFamily = Fonts.TextFamily11;
-            txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[1].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(akum.GetString("DBMonthNm"), ref akum)[dob.Month - 1] + akte + "   ";
+            txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[1].Trim() + Separator + " " + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBMonthNm"), ref LanguageResources)[dob.Month - 1] + separatorText + "   ";
             txt.FontSize = TitleFontSize; txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); txtbk.Inlines.Add(txt);
             txt = new Run(); txt.FontFamily = Fonts.TextFamily25; txt.Text = dob.Year.ToString();
             // For chart types other than 0 and 11, the year is set two points smaller than the
@@ -123,10 +123,10 @@ namespace Horoscope
             txtbk = new TextBlock(); txtbk.FontWeight = FontWeights.Bold;
             Grid.SetRow(txtbk, c_rw); Grid.SetColumn(txtbk, 0); Grid.SetColumnSpan(txtbk, 16);
             txtbk.HorizontalAlignment = HorizontalAlignment.Center; txtbk.VerticalAlignment = VerticalAlignment.Center;   
-            txt = new Run(); txt.FontFamily = Fonts.TextFamily11; txt.Text = GlobalState.ExpandTemplateSegments(akum.GetString("EphemerisOptNm"), ref akum)[14].Trim();
+            txt = new Run(); txt.FontFamily = Fonts.TextFamily11; txt.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("EphemerisOptNm"), ref LanguageResources)[14].Trim();
             txt.FontSize = TitleFontSize2; txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); txtbk.Inlines.Add(txt);
             txt = new Run(); txt.FontFamily = Fonts.TextFamily25; txt.Text = " : " + str; 
-            if (ChartType != 0 && ChartType != 11) txt.FontSize = (double)(int)((akty - 2) * comScale); else
+            if (ChartType != 0 && ChartType != 11) txt.FontSize = (double)(int)((TitleBaseSize - 2) * comScale); else
                 txt.FontSize = TitleFontSize2;
             txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03); txtbk.Inlines.Add(txt); g.Children.Add(txtbk);
             #endregion
@@ -229,12 +229,12 @@ namespace Horoscope
             for(int k = 0; k < 3; k ++)
             {
                 fg= new Border();
-                fg.BorderThickness = new Thickness(0, 0.5, 0, 0.5); fg.CornerRadius = new CornerRadius(albg); fg.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); fg.HorizontalAlignment = HorizontalAlignment.Stretch; fg.VerticalAlignment = VerticalAlignment.Bottom;
+                fg.BorderThickness = new Thickness(0, 0.5, 0, 0.5); fg.CornerRadius = new CornerRadius(BorderRadius); fg.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); fg.HorizontalAlignment = HorizontalAlignment.Stretch; fg.VerticalAlignment = VerticalAlignment.Bottom;
                 Grid.SetRow(fg, kn[k]); Grid.SetColumn(fg, 0); Grid.SetColumnSpan(fg, 14); g.Children.Add(fg);
             }
             var b = new Border();
-            // The outer frame is drawn only when albc is set. Otherwise the border adds no line.
-            if (albc) { b.BorderThickness = new Thickness(1, 1, 1, 1); b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); b.CornerRadius = new CornerRadius(albg); }
+            // The outer frame is drawn only when BordersEnabled is set. Otherwise the border adds no line.
+            if (BordersEnabled) { b.BorderThickness = new Thickness(1, 1, 1, 1); b.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31); b.CornerRadius = new CornerRadius(BorderRadius); }
             int spanIdx = 13;
             // The vertical rules run from row 3 through the last day row (c_rw + 1 is an exclusive
             // end). The row rules start at row 4, the first day row.

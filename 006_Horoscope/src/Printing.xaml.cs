@@ -22,7 +22,7 @@ namespace Horoscope
         /// <summary>
         /// Lays out a full cover page sized to width x height: a Hindi title band 40 units tall, a
         /// picture filling what remains after 100 units, and a 60-unit double-bordered package-name
-        /// box. Vertical units are multiplied by alcl and horizontal insets by alck.
+        /// box. Vertical units are multiplied by MarginUnit and horizontal insets by PaddingUnit.
         /// </summary>
         private void AddCoverPage(double width, double height)
         {
@@ -30,26 +30,26 @@ namespace Horoscope
             var originY = 0.0d;
             var marginBottom = 0.0d;
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            var marginLeft = this.amrx(originX);
-            var marginTop = this.amry(originY);
+            this.ComputeScale(width, height);
+            var marginLeft = this.ScaleHorizontal(originX);
+            var marginTop = this.ScaleVertical(originY);
             var prediction = new global::DallaRa.Prediction();
             var coverPanel = new StackPanel();
             coverPanel.Width = width;
             coverPanel.Height = height;
             coverPanel.Margin = new Thickness(marginLeft, marginTop, originY, marginBottom);
-            var scale = this.alck;
-            if (this.alck > this.alcl)
+            var scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             // Averaging with 1.0 halves the distance from full size, so fonts shrink or grow more
             // gently than the page. For example, a scale of 0.6 becomes 0.8 and a scale of 2.0
             // becomes 1.5.
             scale = (scale + 1.0d) / 2.0d;
-            this.SmallFontSize2 = (int)((this.akud + this.Padding) * scale);
-            this.TitleFontSize = (int)((this.akuf + this.Padding) * scale);
-            this.TitleFontSize2 = (int)(this.akue * scale);
+            this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
+            this.TitleFontSize = (int)((this.HeaderFontBase + this.Padding) * scale);
+            this.TitleFontSize2 = (int)(this.TitleFontBase * scale);
             // The three sizes are clamped together and not one by one. When the small size falls
             // under 10 or rises above 26, all three are replaced with a fixed matching set, so the
             // title never ends up smaller than the body text.
@@ -73,13 +73,13 @@ namespace Horoscope
             var headerPanel = new StackPanel();
             headerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             headerPanel.Width = width;
-            // The header height scales with alcl only. Width is already the full page width, so
+            // The header height scales with MarginUnit only. Width is already the full page width, so
             // only the vertical factor is applied.
-            headerPanel.Height = 40.0d * this.alcl;
+            headerPanel.Height = 40.0d * this.MarginUnit;
             headerPanel.VerticalAlignment = VerticalAlignment.Top;
             var headerBorder = new Border();
             headerBorder.Width = width;
-            headerBorder.Height = 40.0d * this.alcl;
+            headerBorder.Height = 40.0d * this.MarginUnit;
             var headerBox = new Viewbox();
             headerBox.Stretch = System.Windows.Media.Stretch.Uniform;
 
@@ -88,8 +88,8 @@ namespace Horoscope
                 FontSize = (double)TitleFontSize
             };
             titleText.FontFamily = Fonts.TextFamily26;
-            titleText.FontWeight = amsk(Fonts.TextStyle09);
-            titleText.FontStyle = amsj(Fonts.TextStyle09);
+            titleText.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            titleText.FontStyle = GetFontStyle(Fonts.TextStyle09);
             titleText.HorizontalAlignment = HorizontalAlignment.Center;
             // The title is the 13th comma-separated entry of the Hindi header string. An entry
             // with fewer than 13 parts throws IndexOutOfRangeException.
@@ -103,8 +103,8 @@ namespace Horoscope
             coverPanel.Children.Add(headerPanel);
             // The picture gets whatever height is left after a 100-unit reserve. That is 40 for
             // the header and 60 for the footer, so the three bands add up to the page height. If
-            // alcl is large enough for 100 * alcl to exceed height, this goes negative.
-            var imageHeight = height - 100.0d * this.alcl;
+            // MarginUnit is large enough for 100 * MarginUnit to exceed height, this goes negative.
+            var imageHeight = height - 100.0d * this.MarginUnit;
             var imageGrid = new Grid();
             imageGrid.Width = width;
             imageGrid.Height = imageHeight;
@@ -128,18 +128,18 @@ namespace Horoscope
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             outerBorder.Width = width;
-            outerBorder.Height = 60.0d * this.alcl;
+            outerBorder.Height = 60.0d * this.MarginUnit;
             var innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner border is inset by 10 units on each axis. The horizontal inset is scaled
-            // by alck and the vertical one by alcl, which produces the double-line frame.
-            innerBorder.Width = width - 10.0d * this.alck;
-            innerBorder.Height = 60.0d * this.alcl - 10.0d * this.alcl;
+            // by PaddingUnit and the vertical one by MarginUnit, which produces the double-line frame.
+            innerBorder.Width = width - 10.0d * this.PaddingUnit;
+            innerBorder.Height = 60.0d * this.MarginUnit - 10.0d * this.MarginUnit;
             outerBorder.Child = innerBorder;
             var footerPanel = new StackPanel();
             footerPanel.Width = width;
-            footerPanel.Height = 60.0d * this.alcl;
+            footerPanel.Height = 60.0d * this.MarginUnit;
             footerPanel.VerticalAlignment = VerticalAlignment.Top;
             var footerBox = new Viewbox();
             footerBox.Stretch = System.Windows.Media.Stretch.Uniform;
@@ -148,12 +148,12 @@ namespace Horoscope
                 FontSize = (double)TitleFontSize
             };
             packageText.FontFamily = Fonts.TextFamily09;
-            packageText.FontWeight = amsk(Fonts.TextStyle09);
-            packageText.FontStyle = amsj(Fonts.TextStyle09);
+            packageText.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            packageText.FontStyle = GetFontStyle(Fonts.TextStyle09);
             packageText.HorizontalAlignment = HorizontalAlignment.Center;
             // The package name is the fifth segment returned by ExpandTemplateSegments, trimmed.
-            // The resource manager is passed by ref, so the call can replace akum.
-            packageText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[4].Trim();
+            // The resource manager is passed by ref, so the call can replace LanguageResources.
+            packageText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[4].Trim();
             packageText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             packageText.TextAlignment = TextAlignment.Justify;
             packageText.VerticalAlignment = VerticalAlignment.Center;
@@ -166,44 +166,44 @@ namespace Horoscope
 
         /// <summary>
         /// Draws the same double-bordered package-name box as the cover footer, but at a
-        /// caller-given position and size. It takes the smaller of alck and alcl without the
+        /// caller-given position and size. It takes the smaller of PaddingUnit and MarginUnit without the
         /// averaging step, so its font follows the page scale at full strength.
         /// </summary>
         private void AddBorderedCell(double left, double right, double top, double bottom, double width, double height)
         {
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            var scale = this.alck;
-            if (this.alck > this.alcl)
+            this.ComputeScale(width, height);
+            var scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             // Only TitleFontSize is recomputed here, with no clamp. This also overwrites the
             // shared field that later layouts read.
-            this.TitleFontSize = (int)((this.akuf + this.Padding) * scale);
-            var marginLeft = this.amrx(left);
-            var marginTop = this.amry(top);
+            this.TitleFontSize = (int)((this.HeaderFontBase + this.Padding) * scale);
+            var marginLeft = this.ScaleHorizontal(left);
+            var marginTop = this.ScaleVertical(top);
             var cellPanel = new StackPanel();
-            // Width is multiplied by alci and height by HeightScale, which keeps the cell, the
+            // Width is multiplied by WidthScale and height by HeightScale, which keeps the cell, the
             // border and the content panel the same size.
-            cellPanel.Width = width * this.alci;
+            cellPanel.Width = width * this.WidthScale;
             cellPanel.Height = height * this.HeightScale;
-            // The left and top margins are converted through amrx and amry. The right and bottom
+            // The left and top margins are converted through ScaleHorizontal and ScaleVertical. The right and bottom
             // margins are passed through unchanged.
             cellPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             var outerBorder = new Border();
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            outerBorder.Width = width * this.alci;
+            outerBorder.Width = width * this.WidthScale;
             outerBorder.Height = height * this.HeightScale;
             var innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerBorder.Width = width * this.alci - 10.0d * this.alck;
-            innerBorder.Height = height * this.HeightScale - 10.0d * this.alcl;
+            innerBorder.Width = width * this.WidthScale - 10.0d * this.PaddingUnit;
+            innerBorder.Height = height * this.HeightScale - 10.0d * this.MarginUnit;
             outerBorder.Child = innerBorder;
             var contentPanel = new StackPanel();
-            contentPanel.Width = width * this.alci;
+            contentPanel.Width = width * this.WidthScale;
             contentPanel.Height = height * this.HeightScale;
             contentPanel.VerticalAlignment = VerticalAlignment.Top;
             var textBox = new Viewbox();
@@ -213,10 +213,10 @@ namespace Horoscope
                 FontSize = (double)TitleFontSize
             };
             labelText.FontFamily = Fonts.TextFamily09;
-            labelText.FontWeight = amsk(Fonts.TextStyle09);
-            labelText.FontStyle = amsj(Fonts.TextStyle09);
+            labelText.FontWeight = GetFontWeight(Fonts.TextStyle09);
+            labelText.FontStyle = GetFontStyle(Fonts.TextStyle09);
             labelText.HorizontalAlignment = HorizontalAlignment.Center;
-            labelText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("DBPackageTypeNm"), ref akum)[4].Trim();
+            labelText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[4].Trim();
             labelText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
             labelText.TextAlignment = TextAlignment.Justify;
             labelText.VerticalAlignment = VerticalAlignment.Center;
@@ -232,7 +232,7 @@ namespace Horoscope
         /// </summary>
         private void AddPackageLabel(double left, double right, double top, double bottom, double width, double height)
         {
-            this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(this.akum.GetString("DBPackageTypeNm"), ref akum)[4].Trim(), left, right, top, bottom, width, height);
+            this.AddStretchedTitle(GlobalState.ExpandTemplateSegments(this.LanguageResources.GetString("DBPackageTypeNm"), ref LanguageResources)[4].Trim(), left, right, top, bottom, width, height);
         }
 
         /// <summary>
@@ -242,35 +242,35 @@ namespace Horoscope
         private void AddHindiHeading(double left, double right, double top, double bottom, double width, double height)
         {
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            var scale = this.alck;
-            if (this.alck > this.alcl)
+            this.ComputeScale(width, height);
+            var scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             scale = (scale + 1.0d) / 2.0d;
             this.TitleFontSize2 = (int)((this.SmallFontSize + this.Padding) * scale);
-            var marginLeft = this.amrx(left);
-            var marginTop = this.amry(top);
+            var marginLeft = this.ScaleHorizontal(left);
+            var marginTop = this.ScaleVertical(top);
             var headingPanel = new StackPanel();
-            headingPanel.Width = width * this.alci;
+            headingPanel.Width = width * this.WidthScale;
             headingPanel.Height = height * this.HeightScale;
             headingPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             var headingBox = new Viewbox();
             headingBox.Stretch = System.Windows.Media.Stretch.Uniform;
             var headingStrings = default(ResourceManager);
             // For chart types 0 and 11, the heading text comes from the Hindi resources. For every
-            // other type it comes from akum, so for those the heading follows akum's language.
+            // other type it comes from LanguageResources, so for those the heading follows LanguageResources's language.
             if (ChartType == 0 || ChartType == 11)
             {
                 headingStrings = GlobalState.GetLanguageResourceManager("Hindi");
             }
             else
             {
-                headingStrings = akum;
+                headingStrings = LanguageResources;
             }
             var textPanel = new StackPanel();
-            textPanel.Width = width * this.alci;
+            textPanel.Width = width * this.WidthScale;
             textPanel.Height = height * this.HeightScale;
             textPanel.HorizontalAlignment = HorizontalAlignment.Center;
             var headingText = new TextBlock()
@@ -291,41 +291,41 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Draws the English section heading from the first segment of akum's header string. It
-        /// sizes its font from akty using the softened scale, and uses the TextFamily06 font and
+        /// Draws the English section heading from the first segment of LanguageResources's header string. It
+        /// sizes its font from TitleBaseSize using the softened scale, and uses the TextFamily06 font and
         /// style.
         /// </summary>
         private void AddEnglishHeading(double left, double right, double top, double bottom, double width, double height)
         {
             this.BaseOffset = 0;
-            this.amrt(width, height);
-            var scale = this.alck;
-            if (this.alck > this.alcl)
+            this.ComputeScale(width, height);
+            var scale = this.PaddingUnit;
+            if (this.PaddingUnit > this.MarginUnit)
             {
-                scale = this.alcl;
+                scale = this.MarginUnit;
             }
             scale = (scale + 1.0d) / 2.0d;
-            this.TitleFontSize2 = (int)((this.akty + this.Padding) * scale);
-            var marginLeft = this.amrx(left);
-            var marginTop = this.amry(top);
+            this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * scale);
+            var marginLeft = this.ScaleHorizontal(left);
+            var marginTop = this.ScaleVertical(top);
             var headingPanel = new StackPanel();
-            headingPanel.Width = width * this.alci;
+            headingPanel.Width = width * this.WidthScale;
             headingPanel.Height = height * this.HeightScale;
             headingPanel.Margin = new Thickness(marginLeft, marginTop, right, bottom);
             var headingBox = new Viewbox();
             headingBox.Stretch = System.Windows.Media.Stretch.Uniform;
             var textPanel = new StackPanel();
-            textPanel.Width = width * this.alci;
+            textPanel.Width = width * this.WidthScale;
             textPanel.Height = height * this.HeightScale;
             textPanel.HorizontalAlignment = HorizontalAlignment.Center;
             var headingText = new TextBlock();
             headingText.FontSize = (double)TitleFontSize2;
             headingText.FontFamily = Fonts.TextFamily06;
-            headingText.FontWeight = amsk(Fonts.TextStyle06);
-            headingText.FontStyle = amsj(Fonts.TextStyle06);
+            headingText.FontWeight = GetFontWeight(Fonts.TextStyle06);
+            headingText.FontStyle = GetFontStyle(Fonts.TextStyle06);
             headingText.HorizontalAlignment = HorizontalAlignment.Center;
             headingText.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
-            headingText.Text = GlobalState.ExpandTemplateSegments(akum.GetString("PrnLKHeadStr"), ref akum)[0];
+            headingText.Text = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeadStr"), ref LanguageResources)[0];
             textPanel.Children.Add(headingText);
             headingBox.Child = textPanel;
             headingPanel.Children.Add(headingBox);

@@ -9,18 +9,18 @@ namespace Horoscope
         void LayoutCells(double heightValue, double widthValue)    //calculates scaling for single page
         {
             double usableHeight, usableWidth;
-            Size pageSize = aldn.DocumentPaginator.PageSize;
+            Size pageSize = PrintDocument.DocumentPaginator.PageSize;
             // Convert.ToSingle cuts the result to float precision before it is stored back as a
             // double.
             usableHeight = Convert.ToSingle(pageSize.Height - (MarginLeft + ActiveOffsetY));
-            usableWidth = Convert.ToSingle(aldn.DocumentPaginator.PageSize.Width - (LeftMargin + akuy + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
+            usableWidth = Convert.ToSingle(PrintDocument.DocumentPaginator.PageSize.Width - (LeftMargin + akuy + ColumnGap + BlockHeight + FooterHeight + BindingWidth));
             // This is double division, so a zero MaxHeight gives infinity or NaN instead of
             // throwing.
-            alci = usableHeight / MaxHeight;
+            WidthScale = usableHeight / MaxHeight;
             HeightScale = usableWidth / ColumnCount;
-            // This must run after alci and HeightScale are set above.
-            alck = heightValue * alci / PageWidth2;
-            alcl = widthValue * HeightScale / alch;
+            // This must run after WidthScale and HeightScale are set above.
+            PaddingUnit = heightValue * WidthScale / PageWidth2;
+            MarginUnit = widthValue * HeightScale / alch;
         }
     }
     #pragma warning restore CS1591

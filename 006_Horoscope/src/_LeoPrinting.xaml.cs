@@ -34,17 +34,17 @@ namespace Horoscope
             StartPage(); BaseOffset = 0; SetPageSize(width, height);
             double LeftMarginInCm = LeftMarginToPage(LeftInmm); double TopMarginInCm = TopMarginToPage(top);
             double NewLnden = paddingUnit;
-            // The font scale is the smaller of paddingUnit and alcl. With paddingUnit 1.2 and alcl
+            // The font scale is the smaller of paddingUnit and MarginUnit. With paddingUnit 1.2 and MarginUnit
             // 0.9 the scale is 0.9, and a base of 11 gives (int)(11 * 0.9) = 9 because the cast
             // truncates.
-            if (paddingUnit > alcl)
+            if (paddingUnit > MarginUnit)
             {
-                NewLnden = alcl;
+                NewLnden = MarginUnit;
             }
             if (ChartType != 0 && ChartType != 11)
             {
                 // Chart types other than 0 and 11 use a smaller cell font and a larger note font.
-                SmallFontSize2 = (int)((BaseSize + 5 + Padding) * NewLnden); TitleFontSize = (int)((dashaOffset + 2 + Padding) * NewLnden); TitleFontSize2 = (int)((akty + 1 + Padding) * NewLnden); CellFontSize = (int)((BaseSize + 1 + Padding) * NewLnden);
+                SmallFontSize2 = (int)((BaseSize + 5 + Padding) * NewLnden); TitleFontSize = (int)((dashaOffset + 2 + Padding) * NewLnden); TitleFontSize2 = (int)((TitleBaseSize + 1 + Padding) * NewLnden); CellFontSize = (int)((BaseSize + 1 + Padding) * NewLnden);
             }
             else
             {
@@ -54,7 +54,7 @@ namespace Horoscope
             CalculationHelpers Formatter = new CalculationHelpers();
 
             Grid fpChart = new System.Windows.Controls.Grid();
-            fpChart.Width = width * alci;
+            fpChart.Width = width * WidthScale;
             fpChart.Height = height * HeightScale;
             ColumnDefinition csd = new ColumnDefinition();
             // Column 0 holds the minute labels, and columns 1 to 8 each hold one hour of the
@@ -99,14 +99,14 @@ namespace Horoscope
             // Left and top pass through the page margin helpers, while right and bottom are
             // applied as passed in.
             fpBstd.Margin = new Thickness(LeftMarginInCm, TopMarginInCm, RightInmm, BottomInmm);
-            fpBstd.Width = width * alci;
+            fpBstd.Width = width * WidthScale;
             fpBstd.Height = height * HeightScale;
             fpBstd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(fpVb, 0);
             Grid.SetColumn(fpVb, 0);
             fpVb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             // Fill scales the chart on each axis independently. fpChart and fpBstd are both sized
-            // to width * alci by height * HeightScale so the scale stays even; if those sizes
+            // to width * WidthScale by height * HeightScale so the scale stays even; if those sizes
             // diverge, the text is distorted.
             fpVb.Stretch = System.Windows.Media.Stretch.Fill;
 
@@ -183,12 +183,12 @@ namespace Horoscope
             {
                 fpChart.RowDefinitions.Add(new RowDefinition());
                 RowSeq = RowSeq + 1;
-                // Only the two location header rows get a fixed height of 16 * alcl. Every other
+                // Only the two location header rows get a fixed height of 16 * MarginUnit. Every other
                 // row keeps the default star height and shares the remaining height equally.
-                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * alcl);
+                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * MarginUnit);
                 fpChart.RowDefinitions.Add(new RowDefinition());
                 RowSeq = RowSeq + 1;
-                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * alcl);
+                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * MarginUnit);
                 Tbk = new TextBlock();
                 Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(Tbk, RowSeq - 1);
@@ -198,7 +198,7 @@ namespace Horoscope
                 Tbk.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                 Tbk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 Run Rn = new Run();
-                Rn.Text = ChartData.SplitResourceText(akum.GetString("lBirthDetails"), ref akum)[7];
+                Rn.Text = ChartData.SplitResourceText(LanguageResources.GetString("lBirthDetails"), ref LanguageResources)[7];
                 Rn.FontFamily = Fonts.TextFamily11;
                 Rn.FontSize = TitleFontSize2;
                 Rn.FontWeight = FontWeights.Bold;
@@ -220,7 +220,7 @@ namespace Horoscope
                 // Direction
                 Rn = new Run();
                 PRTCST.Latitude.StrToLatLongType(lc.Latitudes[i]);
-                Rn.Text = ChartData.SplitResourceText(akum.GetString("DirectionLabelsFullNm"), ref akum)[(int)DallaRa.GlobalFunction.DirectionLbl(PRTCST.Latitude.Direction)];
+                Rn.Text = ChartData.SplitResourceText(LanguageResources.GetString("DirectionLabelsFullNm"), ref LanguageResources)[(int)DallaRa.GlobalFunction.DirectionLbl(PRTCST.Latitude.Direction)];
                 Rn.FontFamily = Fonts.TextFamily11;
                 Rn.FontSize = TitleFontSize2;
                 Rn.FontWeight = FontWeights.Bold;
@@ -253,7 +253,7 @@ namespace Horoscope
                 fpChart.Children.Add(Tbk);
                 hBorder = new Border();
                 hBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                hBorder.CornerRadius = new CornerRadius(albg);
+                hBorder.CornerRadius = new CornerRadius(BorderRadius);
                 hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                 hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 hBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -281,7 +281,7 @@ namespace Horoscope
                 Tbk.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                 // This header sits only in column 0 of the first block's hour row for each
                 // latitude; later blocks leave that cell empty.
-                Tbk.Text = ChartData.SplitResourceText(akum.GetString("PanchHMS"), ref akum)[1];
+                Tbk.Text = ChartData.SplitResourceText(LanguageResources.GetString("PanchHMS"), ref LanguageResources)[1];
                 fpChart.Children.Add(Tbk);
 
                 PRTCST = new SetClass();
@@ -339,7 +339,7 @@ namespace Horoscope
 
                         hBorder = new Border();
                         hBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hBorder.CornerRadius = new CornerRadius(albg);
+                        hBorder.CornerRadius = new CornerRadius(BorderRadius);
                         hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         hBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -350,7 +350,7 @@ namespace Horoscope
 
                         hBorder = new Border();
                         hBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
-                        hBorder.CornerRadius = new CornerRadius(albg);
+                        hBorder.CornerRadius = new CornerRadius(BorderRadius);
                         hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
                         hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                         hBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -510,7 +510,7 @@ namespace Horoscope
             }
             hBorder = new Border();
             hBorder.BorderThickness = new Thickness(0, 0.5, 0, 0);
-            hBorder.CornerRadius = new CornerRadius(albg);
+            hBorder.CornerRadius = new CornerRadius(BorderRadius);
             hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             hBorder.VerticalAlignment = VerticalAlignment.Top;
@@ -521,7 +521,7 @@ namespace Horoscope
             fpChart.Children.Add(hBorder);
             hBorder = new Border();
             hBorder.BorderThickness = new Thickness(0, 0.5, 0, 0.5);
-            hBorder.CornerRadius = new CornerRadius(albg);
+            hBorder.CornerRadius = new CornerRadius(BorderRadius);
             hBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
             hBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             hBorder.VerticalAlignment = VerticalAlignment.Bottom;
@@ -533,7 +533,7 @@ namespace Horoscope
             Grid.SetColumnSpan(hBorder, 9);
             fpChart.Children.Add(hBorder);
 
-            if (!albc)
+            if (!BordersEnabled)
             {
                 hBorder = new Border();
                 hBorder.BorderThickness = new Thickness(0.5, 0, 0.5, 0);
@@ -559,13 +559,13 @@ namespace Horoscope
             }
 
             Border brdr = new Border();
-            // With albc set, this border frames the whole chart. Without it, the side rules added
+            // With BordersEnabled set, this border frames the whole chart. Without it, the side rules added
             // above draw the left and right edges instead.
-            if (albc)
+            if (BordersEnabled)
             {
                 brdr.BorderThickness = new System.Windows.Thickness(1, 1, 1, 1);
                 brdr.BorderBrush = new SolidColorBrush(ChartData.ChartColors.BorderColor);
-                brdr.CornerRadius = new CornerRadius(albg);
+                brdr.CornerRadius = new CornerRadius(BorderRadius);
             }
             TabWtClStrtPos = 9;
             lc.AddVerticalRules(ref fpChart, 4, RowSeq + 1, TabWtClStrtPos); lc.AddRowRules(ref fpChart, new int[] { 1, 2, 3 }, TabWtClStrtPos + 1, 3);

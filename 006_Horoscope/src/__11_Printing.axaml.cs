@@ -12,7 +12,7 @@ namespace Horoscope
     {
         /// <summary>
         /// Builds the planet table on Page: a header row, then ten planet rows across twelve
-        /// columns, scaled into the given page area. With albc set, the table also gets an outer
+        /// columns, scaled into the given page area. With BordersEnabled set, the table also gets an outer
         /// border and ruled lines.
         /// </summary>
         private void BuildPlanetGrid3(double left, double right, double top, double bottom, double width, double height)
@@ -21,12 +21,12 @@ namespace Horoscope
             double rightMargin = right;
             double bottomMargin = bottom;
             BaseOffset = 0;
-            amrt(width, height);
-            double leftMargin = amrx(leftValue);
-            double topMargin = amry(top);
+            ComputeScale(width, height);
+            double leftMargin = ScaleHorizontal(leftValue);
+            double topMargin = ScaleVertical(top);
             // Fonts scale by the smaller of the two axis factors, so text fits the tighter
-            // direction. For example, with alck 1.2 and alcl 0.9, A is 0.9.
-            double A = alck > alcl ? alcl : alck;
+            // direction. For example, with PaddingUnit 1.2 and MarginUnit 0.9, A is 0.9.
+            double A = PaddingUnit > MarginUnit ? MarginUnit : PaddingUnit;
             // The cast truncates. A base of 10 with A at 0.95 gives 9.5, which becomes font size
             // 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * A);
@@ -46,19 +46,19 @@ namespace Horoscope
             // column 3 (the degree column) gets a blank header. The joined string goes through
             // ExpandTemplateSegments again, and each element of the result becomes one header
             // cell.
-            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[0] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[1] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[2] + GlobalState.SegmentSeparator
+            Latitudes = GlobalState.ExpandTemplateSegments(GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[1] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[2] + GlobalState.SegmentSeparator
             + "  "
-            + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[4] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[0] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("tPlanetDegree"), ref akum)[5] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[1] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[2] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[3] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[4] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("PrnPlanetDegStr"), ref akum)[6] + GlobalState.SegmentSeparator
-            + GlobalState.ExpandTemplateSegments(akum.GetString("tKarak"), ref akum)[2], ref akum);
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[0] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[5] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[1] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[2] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[3] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[4] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPlanetDegStr"), ref LanguageResources)[6] + GlobalState.SegmentSeparator
+            + GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tKarak"), ref LanguageResources)[2], ref LanguageResources);
 
             StackPanel panel = new StackPanel();
             panel.Orientation = Orientation.Vertical;
@@ -68,7 +68,7 @@ namespace Horoscope
             host.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox viewbox = new Viewbox();
             host.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin);
-            host.Width = width * alci;
+            host.Width = width * WidthScale;
             host.Height = height * HeightScale;
             host.HorizontalAlignment = HorizontalAlignment.Left;
             Grid.SetRow(viewbox, 0);
@@ -79,49 +79,49 @@ namespace Horoscope
             viewbox.HorizontalAlignment = HorizontalAlignment.Left;
             viewbox.VerticalAlignment = VerticalAlignment.Center;
             img.VerticalAlignment = VerticalAlignment.Top;
-            img.Width = width * alci;
+            img.Width = width * WidthScale;
             img.Height = height * HeightScale;
 
             string str = "";
             ColumnDefinition column = new ColumnDefinition();
-            // Column widths are fixed units times alck, 495 units in total. The column order is:
+            // Column widths are fixed units times PaddingUnit, 495 units in total. The column order is:
             // name, retro, combust, degree, sign, nakshatra, number, star lord, sub lord,
             // NakshatraNames entry, strength, karak. Cell placement and the header order depend on
             // this order.
-            column.Width = new GridLength(35.0 * alck);
+            column.Width = new GridLength(35.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(17.0 * alck);
+            column.Width = new GridLength(17.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(18.0 * alck);
+            column.Width = new GridLength(18.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60.0 * alck);
+            column.Width = new GridLength(60.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * alck);
+            column.Width = new GridLength(40.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * alck);
+            column.Width = new GridLength(70.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30.0 * alck);
+            column.Width = new GridLength(30.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * alck);
+            column.Width = new GridLength(40.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38.0 * alck);
+            column.Width = new GridLength(38.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60.0 * alck);
+            column.Width = new GridLength(60.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * alck);
+            column.Width = new GridLength(40.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(47.0 * alck);
+            column.Width = new GridLength(47.0 * PaddingUnit);
             img.ColumnDefinitions.Add(column);
 
             teva.CallGrahTaraCalc(out byte[] karak);
@@ -155,7 +155,7 @@ namespace Horoscope
                 else
                 {
                     block.HorizontalAlignment = HorizontalAlignment.Left;
-                    block.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                    block.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 }
                 block.VerticalAlignment = VerticalAlignment.Center;
                 block.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -178,7 +178,7 @@ namespace Horoscope
                 Grid.SetColumn(block2, 0);
                 block2.HorizontalAlignment = HorizontalAlignment.Left;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
-                block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 block2.VerticalAlignment = VerticalAlignment.Center;
                 block2.Text = PlanetNames2[j];
                 img.Children.Add(block2);
@@ -191,9 +191,9 @@ namespace Horoscope
                 block2.HorizontalAlignment = HorizontalAlignment.Center;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 block2.VerticalAlignment = VerticalAlignment.Center;
-                // Retro and Combust values are used directly as indexes into akps and akpt. A
+                // Retro and Combust values are used directly as indexes into RetroNames and CombustNames. A
                 // value outside those arrays throws.
-                block2.Text = akps[(int)GlobalFunction.ActiveSet.Retro[j]];
+                block2.Text = RetroNames[(int)GlobalFunction.ActiveSet.Retro[j]];
                 img.Children.Add(block2);
 
                 block2 = new TextBlock();
@@ -204,7 +204,7 @@ namespace Horoscope
                 block2.HorizontalAlignment = HorizontalAlignment.Center;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
                 block2.VerticalAlignment = VerticalAlignment.Center;
-                block2.Text = akpt[(int)GlobalFunction.ActiveSet.Combust[j]];
+                block2.Text = CombustNames[(int)GlobalFunction.ActiveSet.Combust[j]];
                 img.Children.Add(block2);
 
                 block2 = new TextBlock();
@@ -214,7 +214,7 @@ namespace Horoscope
                 Grid.SetColumn(block2, 4);
                 block2.HorizontalAlignment = HorizontalAlignment.Left;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 block2.VerticalAlignment = VerticalAlignment.Center;
                 // signs, nakshatras and nakshatraIndexes hold byte values used as array indexes.
                 // They must stay within SignNames, NakshatraNames3 and NakshatraNames.
@@ -243,7 +243,7 @@ namespace Horoscope
                 Grid.SetColumn(block2, 5);
                 block2.HorizontalAlignment = HorizontalAlignment.Left;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 block2.VerticalAlignment = VerticalAlignment.Center;
                 block2.Text = NakshatraNames3[nakshatras[j]];
                 img.Children.Add(block2);
@@ -255,7 +255,7 @@ namespace Horoscope
                 Grid.SetColumn(block2, 6);
                 block2.HorizontalAlignment = HorizontalAlignment.Left;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 block2.VerticalAlignment = VerticalAlignment.Center;
                 block2.Text = numbers[j].ToString();
                 img.Children.Add(block2);
@@ -267,7 +267,7 @@ namespace Horoscope
                 Grid.SetColumn(block2, 7);
                 block2.HorizontalAlignment = HorizontalAlignment.Left;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 block2.VerticalAlignment = VerticalAlignment.Center;
                 // The lord values are planet indexes, so both lord columns reuse the same
                 // PlanetNames2 list as column 0.
@@ -281,7 +281,7 @@ namespace Horoscope
                 Grid.SetColumn(block2, 8);
                 block2.HorizontalAlignment = HorizontalAlignment.Left;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 block2.VerticalAlignment = VerticalAlignment.Center;
                 block2.Text = PlanetNames2[(int)GlobalFunction.ActiveSet.SubLord[j]];
                 img.Children.Add(block2);
@@ -293,7 +293,7 @@ namespace Horoscope
                 Grid.SetColumn(block2, 9);
                 block2.HorizontalAlignment = HorizontalAlignment.Left;
                 block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                 block2.VerticalAlignment = VerticalAlignment.Center;
                 if (j < 10)
                 {
@@ -316,7 +316,7 @@ namespace Horoscope
                     Grid.SetColumn(block2, 10);
                     block2.HorizontalAlignment = HorizontalAlignment.Left;
                     block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                    block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                     block2.VerticalAlignment = VerticalAlignment.Center;
                     block2.Text = value[9][j - 1].ToString("F2");
                     img.Children.Add(block2);
@@ -330,7 +330,7 @@ namespace Horoscope
                     Grid.SetColumn(block2, 10);
                     block2.HorizontalAlignment = HorizontalAlignment.Left;
                     block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                    block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                     block2.VerticalAlignment = VerticalAlignment.Center;
                     block2.Text = "0:00";
                     img.Children.Add(block2);
@@ -346,7 +346,7 @@ namespace Horoscope
                     Grid.SetColumn(block2, 11);
                     block2.HorizontalAlignment = HorizontalAlignment.Left;
                     block2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
-                    block2.Margin = new Thickness(albd, 0.0, 0.0, 0.0);
+                    block2.Margin = new Thickness(BorderPadLeft, 0.0, 0.0, 0.0);
                     block2.VerticalAlignment = VerticalAlignment.Center;
                     // series holds 1-based values. A value of 0 would index -1 and throw.
                     block2.Text = KarakNames[series[j] - 1];
@@ -356,13 +356,13 @@ namespace Horoscope
             }
 
             Border border = new Border();
-            // Ruled lines are added to img before it is put inside the border. Without albc, the
+            // Ruled lines are added to img before it is put inside the border. Without BordersEnabled, the
             // bare grid goes straight into the viewbox.
-            if (albc)
+            if (BordersEnabled)
             {
                 border.BorderThickness = new Thickness(1.0, 1.0, 1.0, 1.0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-                border.CornerRadius = new CornerRadius(albg);
+                border.CornerRadius = new CornerRadius(BorderRadius);
                 // After the loop, row is 10, so row + 1 covers all eleven rows, header included.
                 AddVerticalRules(ref img, 0, row + 1, 11);
                 int[] rows = { 0 };

@@ -21,10 +21,10 @@ namespace Horoscope
     {
         private void OnPreviousPageClick(object sender, RoutedEventArgs e)
         {
-            // Reads the current page from the page-number box rather than from aldm. Whatever the
+            // Reads the current page from the page-number box rather than from PrintViewer. Whatever the
             // user last typed becomes the starting point, and non-numeric text throws
             // FormatException.
-            this.aldd = Convert.ToInt32(this.aldo.Text);
+            this.aldd = Convert.ToInt32(this.PageBox.Text);
             // Stops at 1, so pressing Previous on page 1 leaves the value at 1 and reloads that
             // page. A typed 0 or negative number is kept as it is, since the guard only decrements
             // values above 1.
@@ -33,8 +33,8 @@ namespace Horoscope
                 this.aldd--;
             }
             // Writes the clamped value back so the box and the viewer agree after each step.
-            this.aldo.Text = this.aldd.ToString();
-            this.aldm.GoToPage(this.aldd);
+            this.PageBox.Text = this.aldd.ToString();
+            this.PrintViewer.GoToPage(this.aldd);
         }
 
         private void OnPageNumberKeyDown(object sender, KeyEventArgs e)
@@ -44,8 +44,8 @@ namespace Horoscope
             // count, unlike the Next button.
             if (e.Key == Key.Return)
             {
-                this.aldd = Convert.ToInt32(this.aldo.Text);
-                this.aldm.GoToPage(this.aldd);
+                this.aldd = Convert.ToInt32(this.PageBox.Text);
+                this.PrintViewer.GoToPage(this.aldd);
             }
         }
         
@@ -219,27 +219,27 @@ namespace Horoscope
             // holds text that is not an integer, Convert.ToInt32 throws here; a null
             // label content converts to 0, so the increment never happens and the page
             // stays where it was.
-            this.aldd = Convert.ToInt32(this.aldo.Text);
+            this.aldd = Convert.ToInt32(this.PageBox.Text);
             // Only steps forward while below the count. With the box at 5 and the
             // label at 5, the value stays 5 and GoToPage(5) is called again.
             if (this.aldd < Convert.ToInt32(this.DateLabel.Content))
             {
                 this.aldd++;
             }
-            this.aldo.Text = this.aldd.ToString();
-            this.aldm.GoToPage(this.aldd);
+            this.PageBox.Text = this.aldd.ToString();
+            this.PrintViewer.GoToPage(this.aldd);
         }
 
         private void OnSavePdfClick(object sender, RoutedEventArgs e)
         {
             // Runs the export and stores the result in PageNumber3; ExportPdf also
-            // writes the saved file path into aldb through the ref argument, which the
+            // writes the saved file path into ExportPath through the ref argument, which the
             // message box and OpenFile then read, so the export must finish before the
             // prompt is built.
-            this.PageNumber3 = this.ExportPdf("PDF", ref this.aldb);
-            if (MessageBox.Show("File Created At the Location :- " + this.aldb + "\r\nDo you want to Open it?", "Question", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+            this.PageNumber3 = this.ExportPdf("PDF", ref this.ExportPath);
+            if (MessageBox.Show("File Created At the Location :- " + this.ExportPath + "\r\nDo you want to Open it?", "Question", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
             {
-                this.OpenFile(this.aldb);
+                this.OpenFile(this.ExportPath);
             }
         }
 
