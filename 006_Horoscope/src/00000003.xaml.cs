@@ -102,7 +102,7 @@ namespace Horoscope
               do
               {
                   if (arg2.Length > 0)
-                      AppendFittedLine(iMaxWidth * paddingUnit, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
+                      AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                   else
                       outLine = "";
                   // The return value is the number of characters of arg2 that were placed.
@@ -212,7 +212,7 @@ namespace Horoscope
                 do
                 {
                     if (arg2.Length > 0)
-                        AppendFittedLine(iMaxWidth * paddingUnit, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length + 9);
+                        AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length + 9);
                     else
                         outLine = "";
 
@@ -276,7 +276,7 @@ namespace Horoscope
               do
               {
                   if (arg2.Length > 0)
-                      AppendFittedLine(iMaxWidth * paddingUnit, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
+                      AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                   else
                       outLine = "";
                   ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -319,7 +319,7 @@ namespace Horoscope
                 do
                 {
                     if (arg2.Length > 0)
-                        AppendFittedLine(iMaxWidth * paddingUnit, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
+                        AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                     else
                         outLine = "";
                     ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -360,7 +360,7 @@ namespace Horoscope
                 do
                 {
                     if (arg2.Length > 0)
-                        AppendFittedLine(iMaxWidth * paddingUnit, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
+                        AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                     else
                         outLine = "";
                     ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -401,7 +401,7 @@ namespace Horoscope
                 do
                 {
                     if (arg2.Length > 0)
-                        AppendFittedLine(iMaxWidth * paddingUnit, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
+                        AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
                     else
                         outLine = "";
                     ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -476,7 +476,7 @@ for (int x = 0; x < 4; x++)
   if (x == 2)
   {
       outLine = DallaRa.GlobalFunction.GetTable_Notes("Rudraksh", ChartType, 1);
-      AddCenteredSection(outLine, iMaxWidth * paddingUnit, PredictionFont, iXini, iYini, iMaxWidth, iMaxHeight);
+      AddCenteredSection(outLine, iMaxWidth * ScaleX, PredictionFont, iXini, iYini, iMaxWidth, iMaxHeight);
       
   }
     if (x == 3)
@@ -516,7 +516,7 @@ for (int x = 0; x < 4; x++)
         do
         {
             if (arg2.Length > 0)
-                AppendFittedLine(iMaxWidth * paddingUnit, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
+                AppendFittedLine(iMaxWidth * ScaleX, BlockHeight2, arg2 + "\r\n", LineSpacing2, out outLine, ref OverflowState, arr.Length);
             else
                 outLine = "";
             ilineHeight = TextLayout.AddPredictionLine(outLine, arg2, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -28,9 +28,9 @@ namespace Horoscope
             double lef = PrnGetLeft(lefti);
             double top = PrnGetTop(y1);
 
-            // Font scale is paddingUnit capped at ScaleLimit, so large pages do not grow the text
+            // Font scale is ScaleX capped at ScaleY, so large pages do not grow the text
             // past that ratio. For example, BaseSize + Padding = 12 with rt = 1.5 gives 18.
-            var rt = (paddingUnit <= ScaleLimit) ? paddingUnit : ScaleLimit;
+            var rt = (ScaleX <= ScaleY) ? ScaleX : ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * rt);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * rt);
             LabelFontSize = (int)((LabelBaseSize + Padding) * rt);
@@ -76,9 +76,9 @@ namespace Horoscope
             string fldName = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnFavourablePoints"), ref LanguageResources)[0];
 
             gri.Width = pw * WidthScale; gri.Height = ph * HeightScale;
-            ColumnDefinition col1 = new ColumnDefinition(); col1.Width = new GridLength(110 * paddingUnit);
+            ColumnDefinition col1 = new ColumnDefinition(); col1.Width = new GridLength(110 * ScaleX);
             gri.ColumnDefinitions.Add(col1);
-            col1 = new ColumnDefinition(); col1.Width = new GridLength(270 * paddingUnit);
+            col1 = new ColumnDefinition(); col1.Width = new GridLength(270 * ScaleX);
             gri.ColumnDefinitions.Add(col1);
             int inx = -1; StackPanel sp = new StackPanel(); sp.Orientation = System.Windows.Controls.Orientation.Vertical; sp.HorizontalAlignment = HorizontalAlignment.Center;
             Grid maingrd = new Grid(); RowDefinition r1 = new RowDefinition();
@@ -287,7 +287,7 @@ namespace Horoscope
             }
             // wdp is clamped and not read afterwards. Values above 2.0 become 1.8, and values
             // below 0.6 become 0.8.
-            double wdp = ScaleLimit;
+            double wdp = ScaleY;
             if (wdp > 2.0)
             {
                 wdp = 1.8;
@@ -366,7 +366,7 @@ namespace Horoscope
                         {
                             // The CRLF is re-appended so AppendFittedLine measures each paragraph
                             // as ending in a line break, as in the source text.
-                            hgt = AppendFittedLine((pageWidth * paddingUnit), BlockHeight2, (Str + "\r\n"), LineSpacing2, out Str1, ref OverflowState, (params2.Length));
+                            hgt = AppendFittedLine((pageWidth * ScaleX), BlockHeight2, (Str + "\r\n"), LineSpacing2, out Str1, ref OverflowState, (params2.Length));
                         }
                         else
                         {
@@ -432,7 +432,7 @@ namespace Horoscope
                     }
                     if (Str.Length > 0)
                     {
-                        hgt = AppendFittedLine((pageWidth * paddingUnit), BlockHeight2, (Str + "\r\n"), LineSpacing2, out Str1, ref OverflowState, (params2.Length));
+                        hgt = AppendFittedLine((pageWidth * ScaleX), BlockHeight2, (Str + "\r\n"), LineSpacing2, out Str1, ref OverflowState, (params2.Length));
                     }
                     else
                     {
@@ -455,10 +455,10 @@ namespace Horoscope
             double lefti = x1; double rigti = x2; double topi = y2;
             BaseOffset = 0;
             PrnReportSetting(pageWidth, pageHeight);
-            double tmp_val = paddingUnit;
-            if (paddingUnit > ScaleLimit)
+            double tmp_val = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                tmp_val = ScaleLimit;
+                tmp_val = ScaleY;
             }
             SmallFontSize2 = (int)((CaptionBaseSize + Padding) * tmp_val);
             double lef = PrnGetLeft(lefti);

@@ -32,8 +32,8 @@ namespace Horoscope
             double BasY = YToCanvas(p);
             // Fonts are scaled by the smaller axis factor so text fits the tighter direction. For
             // example, xWt 1.2 and yWt 0.9 give wt 0.9.
-            double wt = xWt;
-            if (xWt > yWt) wt = yWt;
+            double wt = ScaleX;
+            if (ScaleX > ScaleY) wt = ScaleY;
             // The cast truncates toward zero. For example, a base-plus-padding sum of 12 at wt 0.9
             // gives 10.8, which becomes size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * wt);
@@ -104,33 +104,33 @@ namespace Horoscope
             ColumnDefinition clm = new ColumnDefinition();
             // Twelve fixed columns: three name/number pairs (41 + 23 each), two of 74 and four of
             // 75. That totals 640 * xWt.
-            clm.Width = new GridLength(41 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(41 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(23 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(23 * ScaleX); g1.ColumnDefinitions.Add(clm);
 
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(41 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(41 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(23 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(23 * ScaleX); g1.ColumnDefinitions.Add(clm);
 
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(41 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(41 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(23 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(23 * ScaleX); g1.ColumnDefinitions.Add(clm);
 
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(74 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(74 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(74 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(74 * ScaleX); g1.ColumnDefinitions.Add(clm);
 
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(75 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(75 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(75 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(75 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(75 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(75 * ScaleX); g1.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(75 * xWt); g1.ColumnDefinitions.Add(clm);
+            clm.Width = new GridLength(75 * ScaleX); g1.ColumnDefinitions.Add(clm);
             // ri always holds the index of the last row added. It is 0 for the header and 12 after
             // the month loop, giving 13 rows.
             int ri = -1;

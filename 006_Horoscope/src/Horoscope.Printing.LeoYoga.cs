@@ -21,12 +21,12 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(top);
 
-            // Fonts use paddingUnit capped at MaxScale, but the column widths below use the
-            // uncapped paddingUnit.
-            double scale = paddingUnit;
-            if (paddingUnit > MaxScale)
+            // Fonts use ScaleX capped at ScaleY, but the column widths below use the
+            // uncapped ScaleX.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScale;
+                scale = ScaleY;
             }
             // FontScale sits halfway between the clamped scale and 1, so spacing grows more slowly
             // than fonts. For example, a scale of 1.4 gives 1.2.
@@ -76,8 +76,8 @@ namespace Horoscope
             foreach (double columnWidth in columnWidths)
             {
                 ColumnDefinition column = new ColumnDefinition();
-                // A base width of 150 with a paddingUnit of 1.2 gives a 180-unit column.
-                column.Width = new GridLength(columnWidth * paddingUnit);
+                // A base width of 150 with a ScaleX of 1.2 gives a 180-unit column.
+                column.Width = new GridLength(columnWidth * ScaleX);
                 table.ColumnDefinitions.Add(column);
             }
 
@@ -204,7 +204,7 @@ namespace Horoscope
                 }
                 if (str.Length > 0)
                 {
-                    AppendFittedLine(pageWidth * paddingUnit, blockHeight, str + "\r\n", LineSpacing2, out textString, ref OverflowState, content.Length);
+                    AppendFittedLine(pageWidth * ScaleX, blockHeight, str + "\r\n", LineSpacing2, out textString, ref OverflowState, content.Length);
                 }
                 else
                 {
@@ -287,7 +287,7 @@ namespace Horoscope
                     }
                     if (str.Length > 0)
                     {
-                        usedHeight = AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out textString, ref OverflowState, content.Length);
+                        usedHeight = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out textString, ref OverflowState, content.Length);
                     }
                     else
                     {
@@ -354,7 +354,7 @@ namespace Horoscope
                 }
                 if (str.Length > 0)
                 {
-                    AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out textString, ref OverflowState, content.Length);
+                    AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out textString, ref OverflowState, content.Length);
                 }
                 else
                 {

@@ -27,12 +27,12 @@ namespace Horoscope
 
             double leftOffset = ScaleHorizontal(leftMargin);
             double topOffset = ScaleVertical(top);
-            double scale = PaddingUnit;
-            // Both panels scale text by the smaller of PaddingUnit and MarginUnit, while column widths use PaddingUnit
+            double scale = ScaleX;
+            // Both panels scale text by the smaller of ScaleX and ScaleY, while column widths use ScaleX
             // alone. This keeps the text no larger than either factor allows.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // The cast to int drops the fraction rather than rounding. For example, (10 + 2) *
@@ -51,36 +51,36 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
 
-            // The nine widths are 65, 70, 65, 70, 50, 70, 65, 70, 65, which is 590 * PaddingUnit in
+            // The nine widths are 65, 70, 65, 70, 50, 70, 65, 70, 65, which is 590 * ScaleX in
             // total. They mirror around the narrow house-number column in the middle, so a change
             // on one side needs the matching change on the other.
             ColumnDefinition column;
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * PaddingUnit);
+            column.Width = new GridLength(65 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * PaddingUnit);
+            column.Width = new GridLength(70 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * PaddingUnit);
+            column.Width = new GridLength(65 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * PaddingUnit);
+            column.Width = new GridLength(70 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(50 * PaddingUnit);
+            column.Width = new GridLength(50 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * PaddingUnit);
+            column.Width = new GridLength(70 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * PaddingUnit);
+            column.Width = new GridLength(65 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * PaddingUnit);
+            column.Width = new GridLength(70 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65 * PaddingUnit);
+            column.Width = new GridLength(65 * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             TextBlock cell;
@@ -349,10 +349,10 @@ namespace Horoscope
             double leftOffset = ScaleHorizontal(leftMargin);
             double topOffset = ScaleVertical(top);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -366,25 +366,25 @@ namespace Horoscope
             // The seven widths are 60, 60, 60, 90, 60, 60, 60. The wider centre column holds the
             // names, and the sides are equal so the two people line up.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(90 * PaddingUnit);
+            column.Width = new GridLength(90 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
 
 

@@ -139,7 +139,7 @@ namespace Horoscope
                         // AppendFittedLine returns the height used so far (xAAk) and the text that
                         // fits (dnext). The height check after the loop relies on this value.
                         if (get.Length > 0)
-                            xAAk = AppendFittedLine(width * paddingUnit, BlockHeight2, get + "\r\n", LineSpacing2, out dnext, ref OverflowState, clr.Length);
+                            xAAk = AppendFittedLine(width * ScaleX, BlockHeight2, get + "\r\n", LineSpacing2, out dnext, ref OverflowState, clr.Length);
                         else
                             dnext = "";
 
@@ -209,7 +209,7 @@ namespace Horoscope
                         EmptyLineCount = (EmptyLineCount + 1);
                     {
                         if (get.Length > 0)
-                            xAAk = AppendFittedLine(width * paddingUnit, BlockHeight2, get + "\r\n", LineSpacing2, out dnext, ref OverflowState, clr.Length);
+                            xAAk = AppendFittedLine(width * ScaleX, BlockHeight2, get + "\r\n", LineSpacing2, out dnext, ref OverflowState, clr.Length);
                         else
                             dnext = "";
                         fk = TextLayout.FitText(dnext, get, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -238,12 +238,12 @@ namespace Horoscope
             double left = ToPageX(marL);
             double top = ToPageY(marT);
 
-            // The scale factor is capped at MarginUnit, so fonts stop growing on large pages. For
+            // The scale factor is capped at ScaleY, so fonts stop growing on large pages. For
             // example, with BaseSize 10, Padding 2 and ar 1.5, the size is (int)18 = 18.
-            double ar = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            double ar = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                ar = MarginUnit;
+                ar = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * ar);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * ar);
@@ -261,45 +261,45 @@ namespace Horoscope
             grMain.Width = width * WidthScale;
             grMain.Height = height * HeightScale;
             ColumnDefinition DefaultColumn = new ColumnDefinition();
-            // All ten columns share a fixed width of 64 * paddingUnit. The Viewbox below then
+            // All ten columns share a fixed width of 64 * ScaleX. The Viewbox below then
             // stretches the grid to fit the page area.
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             DefaultColumn = new ColumnDefinition();
-            DefaultColumn.Width = new GridLength(64 * paddingUnit);
+            DefaultColumn.Width = new GridLength(64 * ScaleX);
             grMain.ColumnDefinitions.Add(DefaultColumn);
 
             TextBlock tb;
@@ -459,10 +459,10 @@ namespace Horoscope
             double left = ToPageX(marL);
             double top = ToPageY(marT);
 
-            double ar = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            double ar = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                ar = MarginUnit;
+                ar = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * ar);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * ar);
@@ -480,61 +480,61 @@ namespace Horoscope
             grMain.Height = height * HeightScale;
 
             ColumnDefinition co = new ColumnDefinition();
-            // The label column is 55 * paddingUnit wide; the 13 score columns are 45 * paddingUnit
+            // The label column is 55 * ScaleX wide; the 13 score columns are 45 * ScaleX
             // each.
-            co.Width = new GridLength(55 * paddingUnit);
+            co.Width = new GridLength(55 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
             co = new ColumnDefinition();
-            co.Width = new GridLength(45 * paddingUnit);
+            co.Width = new GridLength(45 * ScaleX);
             grMain.ColumnDefinitions.Add(co);
 
 

@@ -27,9 +27,9 @@ namespace Horoscope
             // Fonts use columnScale capped at maxColumnScale, but the column widths below use the
             // uncapped columnScale. With columnScale 1.5 and maxColumnScale 1.2, columns grow by
             // 1.5 and text only by 1.2.
-            double fontScale = columnScale;
-            if (columnScale > maxColumnScale)
-            { fontScale = maxColumnScale; }
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
+            { fontScale = ScaleY; }
             // The cast truncates. For example, (10 + 2) * 1.2 = 14.4 gives a font size of 14, so
             // sizes never round up.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
@@ -90,7 +90,7 @@ namespace Horoscope
             pageGrid.Margin = new System.Windows.Thickness(_horozontalPosition, _verticalPosition, _downPadding, _topWidth);
             // The page grid and the table grid g get the same width and height. The Viewbox
             // between them then scales g to the page cell.
-            pageGrid.Width = (width * _changeXAspect); pageGrid.Height = (height * HeightScale);
+            pageGrid.Width = (width * ScaleX); pageGrid.Height = (height * HeightScale);
             pageGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             Grid.SetRow(vb, 0);
             Grid.SetColumn(vb, 0);
@@ -100,38 +100,38 @@ namespace Horoscope
             vb.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
             vb.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             g.VerticalAlignment = System.Windows.VerticalAlignment.Top;
-            g.Width = width * _changeXAspect; g.Height = height * HeightScale;
+            g.Width = width * ScaleX; g.Height = height * HeightScale;
             tbr = "";
 
             // There are 13 fixed columns. The base widths are 50, 20, 20, 40, 65, 80, 65, 35, 30,
             // 40, 40, 40, 65, which sum to 590 and are multiplied by columnScale. At columnScale 1
             // they span 590 units.
             System.Windows.Controls.ColumnDefinition cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(50 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(50 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(20 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(20 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(20 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(20 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(40 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(40 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(65 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(65 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(80 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(80 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(65 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(65 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(35 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(35 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(30 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(30 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(40 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(40 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(40 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(40 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(40 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(40 * ScaleX); g.ColumnDefinitions.Add(cd0);
             cd0 = new System.Windows.Controls.ColumnDefinition();
-            cd0.Width = new System.Windows.GridLength(65 * columnScale); g.ColumnDefinitions.Add(cd0);
+            cd0.Width = new System.Windows.GridLength(65 * ScaleX); g.ColumnDefinitions.Add(cd0);
 
             // kprow starts at -1. Every row adds a RowDefinition and then increments kprow, so
             // kprow is always the index of the last row added: 0 for the header, 1 to 13 for the

@@ -45,9 +45,9 @@ namespace Horoscope
             ComputeScale(pageWidth, pageHeight);
             double scaledLeft = ScaleHorizontal(left);
             double scaledTop = ScaleVertical(marginTop);
-            double scale = paddingUnit;
-            // The scale is paddingUnit capped at MarginUnit, so fonts stop growing past that factor.
-            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
+            double scale = ScaleX;
+            // The scale is ScaleX capped at ScaleY, so fonts stop growing past that factor.
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             // Chart types 0 and 11 take one set of font sizes and every other type takes the
             // second set. The same split chooses the city label further down. Sizes are truncated
             // to int after scaling.
@@ -82,46 +82,46 @@ namespace Horoscope
             table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             var column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((42d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((42d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((double)((46d) * paddingUnit));
+            column.Width = new System.Windows.GridLength((double)((46d) * ScaleX));
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock clr;
             // fnt is the index of the last row added. It starts at -1 so the first RowDefinition

@@ -661,13 +661,13 @@ namespace Horoscope {
     }
 
     /// <summary>
-    /// Fonts are scaled by the smaller of PaddingUnit and MarginUnit and truncated to whole points. For example,
+    /// Fonts are scaled by the smaller of ScaleX and ScaleY and truncated to whole points. For example,
     /// 12 + Padding 2 at scale 0.75 gives 10.
     /// </summary>
     private void ScaleMuhurtaFonts()
     {
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit) scale = MarginUnit;
+      double scale = ScaleX;
+      if (ScaleX > ScaleY) scale = ScaleY;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
       TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
       CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -692,7 +692,7 @@ namespace Horoscope {
     /// <summary>
     /// Builds one page's table with exactly rowCount rows of default star height, so every row
     /// takes 1/rowCount of the page height whether it is filled or not. Column widths are
-    /// multiplied by PaddingUnit, the same factor used for fonts.
+    /// multiplied by ScaleX, the same factor used for fonts.
     /// </summary>
     private Grid CreateMuhurtaTable(double width, double height, double[] columnWidths, int rowCount)
     {
@@ -702,7 +702,7 @@ namespace Horoscope {
       foreach (double columnWidth in columnWidths)
       {
         ColumnDefinition coldef = new ColumnDefinition();
-        coldef.Width = new GridLength(columnWidth * PaddingUnit);
+        coldef.Width = new GridLength(columnWidth * ScaleX);
         table.ColumnDefinitions.Add(coldef);
       }
       for (int i = 0; i < rowCount; i++)

@@ -26,13 +26,13 @@ namespace Horoscope
             ComputeScale(my46, my47);
             double mymr47 = ScaleHorizontal(mymr44);
             double mymr48 = ScaleVertical(trigtp);
-            // The scale factor is the smaller of PaddingUnit and MarginUnit, read after ComputeScale has run. Each font
+            // The scale factor is the smaller of ScaleX and ScaleY, read after ComputeScale has run. Each font
             // size below is (base + Padding) times this factor, truncated to int. For example,
             // base 10, Padding 2 and factor 0.75 give 9.
-            double mymr49 = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double mymr49 = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                mymr49 = MarginUnit;
+                mymr49 = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * mymr49);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * mymr49);
@@ -60,26 +60,26 @@ namespace Horoscope
             m403.Height = my47 * HeightScale;
 
             // Six columns form three name/date pairs. Name columns are 163, 163 and 164 wide and
-            // date columns 50, all multiplied by PaddingUnit.
+            // date columns 50, all multiplied by ScaleX.
             ColumnDefinition m404 = new ColumnDefinition();
-            m404.Width = new GridLength(163 * PaddingUnit);
+            m404.Width = new GridLength(163 * ScaleX);
             m403.ColumnDefinitions.Add(m404);
             m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * PaddingUnit);
-            m403.ColumnDefinitions.Add(m404);
-
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(163 * PaddingUnit);
-            m403.ColumnDefinitions.Add(m404);
-            m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * PaddingUnit);
+            m404.Width = new GridLength(50 * ScaleX);
             m403.ColumnDefinitions.Add(m404);
 
             m404 = new ColumnDefinition();
-            m404.Width = new GridLength(164 * PaddingUnit);
+            m404.Width = new GridLength(163 * ScaleX);
             m403.ColumnDefinitions.Add(m404);
             m404 = new ColumnDefinition();
-            m404.Width = new GridLength(50 * PaddingUnit);
+            m404.Width = new GridLength(50 * ScaleX);
+            m403.ColumnDefinitions.Add(m404);
+
+            m404 = new ColumnDefinition();
+            m404.Width = new GridLength(164 * ScaleX);
+            m403.ColumnDefinitions.Add(m404);
+            m404 = new ColumnDefinition();
+            m404.Width = new GridLength(50 * ScaleX);
             m403.ColumnDefinitions.Add(m404);
 
             TextBlock m405;
@@ -436,13 +436,13 @@ namespace Horoscope
 
             BaseOffset = 0;
             ComputeScale(my46, my47);
-            double mymr49 = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double mymr49 = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                mymr49 = MarginUnit;
+                mymr49 = ScaleY;
             }
             // Title size follows the same rule as the grid fonts, (HeaderFontBase + Padding) times the
-            // smaller of PaddingUnit and MarginUnit, truncated.
+            // smaller of ScaleX and ScaleY, truncated.
             TitleFontSize = (int)((HeaderFontBase + Padding) * mymr49);
 
             double mymr410 = ScaleHorizontal(mymr44);

@@ -33,12 +33,12 @@ namespace Horoscope
 			this.ComputeScale(width, height);
 			double leftMargin = this.ScaleLeft(leftValue);
 			double topMargin = this.ScaleTop(top);
-			double scale = this.PaddingUnit;
+			double scale = this.ScaleX;
 			// Taking the smaller factor keeps text within both the horizontal and the vertical
 			// scaling, so a wide page does not enlarge fonts past what the height allows.
-			if (this.PaddingUnit > this.MarginUnit)
+			if (this.ScaleX > this.ScaleY)
 			{
-				scale = this.MarginUnit;
+				scale = this.ScaleY;
 			}
 			// Each size adds Padding before scaling. For example, a base of 10, padding 2 and
 			// scale 0.5 give (int)(12 * 0.5) = 6. The cast truncates toward zero, so it never
@@ -65,18 +65,18 @@ namespace Horoscope
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			// Column widths scale with PaddingUnit only, not with the smaller factor used for fonts. The
+			// Column widths scale with ScaleX only, not with the smaller factor used for fonts. The
 			// Viewbox stretches the whole grid to the container afterwards.
-			column.Width = new GridLength(70 * this.PaddingUnit);
+			column.Width = new GridLength(70 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(110 * this.PaddingUnit);
+			column.Width = new GridLength(110 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80 * this.PaddingUnit);
+			column.Width = new GridLength(80 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(100 * this.PaddingUnit);
+			column.Width = new GridLength(100 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			TextBlock cell;
 			// Starts at -1 so the first increment places the header row at index 0. Afterwards,

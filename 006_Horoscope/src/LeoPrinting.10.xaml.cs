@@ -19,18 +19,18 @@ namespace Horoscope
       double leftEdge = left, rightEdge = right, bottomEdge = bottom;
       BaseOffset = 0;
 
-      // This runs before ScaleHorizontal and ScaleVertical are called and before PaddingUnit and MarginUnit are read below.
+      // This runs before ScaleHorizontal and ScaleVertical are called and before ScaleX and ScaleY are read below.
       ComputeScale(width, height);
 
       double marginLeft = ScaleHorizontal(leftEdge);
       double marginTop = ScaleVertical(top);
 
-      // Font sizes use the smaller of PaddingUnit and MarginUnit so that text fits both directions. For
-      // example, PaddingUnit 1.2 and MarginUnit 0.8 give 0.8.
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit)
+      // Font sizes use the smaller of ScaleX and ScaleY so that text fits both directions. For
+      // example, ScaleX 1.2 and ScaleY 0.8 give 0.8.
+      double scale = ScaleX;
+      if (ScaleX > ScaleY)
       {
-        scale = MarginUnit;
+        scale = ScaleY;
       }
 
       // The int cast truncates rather than rounds: (10 + 2) * 0.8 = 9.6 becomes 9.
@@ -51,12 +51,12 @@ namespace Horoscope
       gr0.Width = width * WidthScale;
       gr0.Height = height * HeightScale;
       System.Windows.Controls.ColumnDefinition xcw = new System.Windows.Controls.ColumnDefinition();
-      // Column widths scale by PaddingUnit alone, unlike the fonts, which use the smaller of the two
+      // Column widths scale by ScaleX alone, unlike the fonts, which use the smaller of the two
       // factors.
-      xcw.Width = new System.Windows.GridLength(130 * PaddingUnit);
+      xcw.Width = new System.Windows.GridLength(130 * ScaleX);
       gr0.ColumnDefinitions.Add(xcw);
       xcw = new System.Windows.Controls.ColumnDefinition();
-      xcw.Width = new System.Windows.GridLength(140 * PaddingUnit);
+      xcw.Width = new System.Windows.GridLength(140 * ScaleX);
       gr0.ColumnDefinitions.Add(xcw);
 
       // Every row increments clr before using it, so starting at -1 makes the first row index 0.

@@ -33,12 +33,12 @@ namespace Horoscope
 			double lft = ScaleHorizontal(leftValue);
 			double top = ScaleVertical(topMargin);
 
-			double scale = (double)paddingUnit; 
-			// scale is the smaller of paddingUnit and MarginUnit, so the fonts never grow past the MarginUnit
+			double scale = (double)ScaleX; 
+			// scale is the smaller of ScaleX and ScaleY, so the fonts never grow past the ScaleY
 			// factor.
-			if (paddingUnit > MarginUnit)
+			if (ScaleX > ScaleY)
 			{
-				scale = (double)MarginUnit;
+				scale = (double)ScaleY;
 			}
 
 			// The int cast truncates. For example, BaseSize 12, Padding 0 and scale 1.25 give (12
@@ -75,43 +75,43 @@ namespace Horoscope
 			ColumnDefinition col = new ColumnDefinition();
 			// There are ten columns: two narrow ones for the day and the weekday, then eight wide
 			// ones for the positions. Spans of 14 used below are clamped by Grid to these ten.
-			col.Width = new GridLength(40 * paddingUnit);
+			col.Width = new GridLength(40 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(40 * paddingUnit);
+			col.Width = new GridLength(40 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(70 * paddingUnit);
+			col.Width = new GridLength(70 * ScaleX);
 			ctl.ColumnDefinitions.Add(col);
 
 
@@ -244,7 +244,7 @@ namespace Horoscope
 			#region planet names
 			ctl.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * MarginUnit);
+			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * ScaleY);
 
 
 			for (i = 0; i < 2; i++)
@@ -299,7 +299,7 @@ namespace Horoscope
 
 			ctl.RowDefinitions.Add(new RowDefinition());
 			rowIndex++;
-			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(16 * MarginUnit);
+			(ctl.RowDefinitions[rowIndex]).Height = new GridLength(16 * ScaleY);
 
 			// The unit row sits under each planet name in the same columns.
 			for (i = 1; i < 9; i++)
@@ -420,7 +420,7 @@ namespace Horoscope
 
 				ctl.RowDefinitions.Add(new RowDefinition());
 				rowIndex++;
-				(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * MarginUnit);
+				(ctl.RowDefinitions[rowIndex]).Height = new GridLength(18 * ScaleY);
 
 
 				sntxt = new TextBlock();

@@ -40,10 +40,10 @@ namespace Horoscope
             // ScaleLeftMargin and ScaleTopMargin.
             double m_left = ScaleLeftMargin(mgn_left);
             double m_top = ScaleTopMargin(topMargin);
-            // The font multiplier is the smaller of paddingUnit and RowScale, so text never grows
-            // taller than a scaled row. For example, paddingUnit 1.2 with RowScale 0.9 gives 0.9.
-            double mul_factor = paddingUnit;
-            if (paddingUnit > RowScale)
+            // The font multiplier is the smaller of ScaleX and RowScale, so text never grows
+            // taller than a scaled row. For example, ScaleX 1.2 with RowScale 0.9 gives 0.9.
+            double mul_factor = ScaleX;
+            if (ScaleX > RowScale)
             {
                 mul_factor = RowScale;
             }
@@ -95,34 +95,34 @@ namespace Horoscope
             ColumnDefinition cdf = new ColumnDefinition();
             // These ten widths fix the column layout for every page. The same values are repeated
             // when each continuation page is built, so a change must be made in both places.
-            cdf.Width = new GridLength(40 * paddingUnit);
+            cdf.Width = new GridLength(40 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(25 * paddingUnit);
+            cdf.Width = new GridLength(25 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(50 * paddingUnit);
+            cdf.Width = new GridLength(50 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(40 * paddingUnit);
+            cdf.Width = new GridLength(40 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(30 * paddingUnit);
+            cdf.Width = new GridLength(30 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(38 * paddingUnit);
+            cdf.Width = new GridLength(38 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(38 * paddingUnit);
+            cdf.Width = new GridLength(38 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(79 * paddingUnit);
+            cdf.Width = new GridLength(79 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(50 * paddingUnit);
+            cdf.Width = new GridLength(50 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(250 * paddingUnit);
+            cdf.Width = new GridLength(250 * ScaleX);
             grd.ColumnDefinitions.Add(cdf);
              
             // collen is the column count and must match the ten column definitions and the ten
@@ -405,8 +405,8 @@ namespace Horoscope
                     BaseOffset = 1;
                     m_left = ScaleLeftMargin(mgn_left);
                     m_top = ScaleTopMargin(topMargin);
-                    mul_factor = paddingUnit;
-                    if (paddingUnit > RowScale)
+                    mul_factor = ScaleX;
+                    if (ScaleX > RowScale)
                     {
                         mul_factor = RowScale;
                     }
@@ -419,34 +419,34 @@ namespace Horoscope
                     grd.Width = width * WidthScale;
                     grd.Height = height * HeightScale;
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(40 * paddingUnit);
+                    cdf.Width = new GridLength(40 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(25 * paddingUnit);
+                    cdf.Width = new GridLength(25 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(50 * paddingUnit);
+                    cdf.Width = new GridLength(50 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(40 * paddingUnit);
+                    cdf.Width = new GridLength(40 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(30 * paddingUnit);
+                    cdf.Width = new GridLength(30 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(38 * paddingUnit);
+                    cdf.Width = new GridLength(38 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(38 * paddingUnit);
+                    cdf.Width = new GridLength(38 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(79 * paddingUnit);
+                    cdf.Width = new GridLength(79 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(50 * paddingUnit);
+                    cdf.Width = new GridLength(50 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                     cdf = new ColumnDefinition();
-                    cdf.Width = new GridLength(250 * paddingUnit);
+                    cdf.Width = new GridLength(250 * ScaleX);
                     grd.ColumnDefinitions.Add(cdf);
                         
                     for (int I = 0; I < reclen; I++)

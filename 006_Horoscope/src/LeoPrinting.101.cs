@@ -29,13 +29,13 @@ namespace Horoscope
 			SetPageScale(width, height);
 			double scaledLeft = ScaleHorizontal(leftMargin);
 			double scaledTop = ScaleVertical(top);
-			double scale = paddingUnit;
-			// scale is paddingUnit capped at MaxScale. Each font size is (base + offset + Padding)
+			double scale = ScaleX;
+			// scale is ScaleX capped at ScaleY. Each font size is (base + offset + Padding)
 			// × scale, truncated to int. For example, base 10, offset -2, Padding 2 and scale 1.5
 			// give 15.
-			if (paddingUnit > MaxScale)
+			if (ScaleX > ScaleY)
 			{
-				scale = MaxScale;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize - 2 + Padding) * scale);
 			TitleFontSize = (int)((dashaOffset - 2 + Padding) * scale);
@@ -49,60 +49,60 @@ namespace Horoscope
 			table.Width = width * WidthScale;
 			table.Height = height * HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			// Widths total 2 × 32 + 16 × 36 = 640 units of paddingUnit. The Viewbox stretches the
+			// Widths total 2 × 32 + 16 × 36 = 640 units of ScaleX. The Viewbox stretches the
 			// table to the host size, so only their proportions reach the page.
-			column.Width = new GridLength(32.0 * paddingUnit);
+			column.Width = new GridLength(32.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(32.0 * paddingUnit);
+			column.Width = new GridLength(32.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(36.0 * paddingUnit);
+			column.Width = new GridLength(36.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			TextBlock text;
 			int row = -1;
@@ -345,7 +345,7 @@ namespace Horoscope
 				// Only month heading rows get a fixed height. Every other row keeps the default
 				// star height and shares the rest of the table's fixed Height, so more days on the
 				// page mean shorter rows.
-				table.RowDefinitions[row].Height = new GridLength(18.0 * MaxScale);
+				table.RowDefinitions[row].Height = new GridLength(18.0 * ScaleY);
 				text = new TextBlock();
 				text.FontWeight = FontWeights.Bold;
 				text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);

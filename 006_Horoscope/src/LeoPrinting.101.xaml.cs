@@ -38,9 +38,9 @@ namespace Horoscope
 
             // Fonts scale by the smaller of the width and height ratios, so the text fits the
             // tighter page dimension.
-            double calRatio = ratio;
-            if (ratio > ratioHeight)
-                calRatio = ratioHeight;
+            double calRatio = ScaleX;
+            if (ScaleX > ScaleY)
+                calRatio = ScaleY;
 
             // Chart types 0 and 11 print an English title. They get a one-point smaller title font
             // and a cell font three points larger than the other chart types.
@@ -65,20 +65,20 @@ namespace Horoscope
             grd.Width = width * unt;
             grd.Height = height * HeightScale;
             ColumnDefinition cl = new ColumnDefinition();
-            cl.Width = new GridLength(285 * ratio);
+            cl.Width = new GridLength(285 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(355 * ratio);
+            cl.Width = new GridLength(355 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
 
             Grid grd1 = new Grid();
             grd1.Width = width * unt;
             grd1.Height = height * HeightScale;
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(285 * ratio);
+            cl.Width = new GridLength(285 * ScaleX);
             grd1.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(355 * ratio);
+            cl.Width = new GridLength(355 * ScaleX);
             grd1.ColumnDefinitions.Add(cl);
 
             #region Stars
@@ -88,22 +88,22 @@ namespace Horoscope
             RowDefinition rwd = new RowDefinition();
             grd.RowDefinitions.Add(rwd);
             clr = clr + 1;
-            grd.RowDefinitions[clr].Height = new GridLength(18 * ratioHeight);
+            grd.RowDefinitions[clr].Height = new GridLength(18 * ScaleY);
 
             rwd = new RowDefinition();
             grd.RowDefinitions.Add(rwd);
             clr = clr + 1;
-            grd.RowDefinitions[clr].Height = new GridLength(18 * ratioHeight);
+            grd.RowDefinitions[clr].Height = new GridLength(18 * ScaleY);
 
             rwd = new RowDefinition();
             grd1.RowDefinitions.Add(rwd);
             fnt = fnt + 1;
-            grd1.RowDefinitions[fnt].Height = new GridLength(18 * ratioHeight);
+            grd1.RowDefinitions[fnt].Height = new GridLength(18 * ScaleY);
 
             rwd = new RowDefinition();
             grd1.RowDefinitions.Add(rwd);
             fnt = fnt + 1;
-            grd1.RowDefinitions[fnt].Height = new GridLength(18 * ratioHeight);
+            grd1.RowDefinitions[fnt].Height = new GridLength(18 * ScaleY);
             #endregion
 
 
@@ -374,12 +374,12 @@ namespace Horoscope
             RowDefinition rwd13 = new RowDefinition();
             grd.RowDefinitions.Add(rwd13);
             clr = clr + 1;
-            grd.RowDefinitions[clr].Height = new GridLength(16 * ratioHeight);
+            grd.RowDefinitions[clr].Height = new GridLength(16 * ScaleY);
 
             RowDefinition rwd13b = new RowDefinition();
             grd1.RowDefinitions.Add(rwd13b);
             fnt = fnt + 1;
-            grd1.RowDefinitions[fnt].Height = new GridLength(16 * ratioHeight);
+            grd1.RowDefinitions[fnt].Height = new GridLength(16 * ScaleY);
 
             #region First Language Name
             // The template must expand to at least two segments, one heading per column. The loop

@@ -290,13 +290,13 @@ namespace Horoscope
 
             lft = ScaleLeft(lft);
             tp = ScaleTop(tp);
-            // lwdh is the smaller of paddingUnit and rowHeightUnit, so fonts follow the tighter
-            // dimension. With paddingUnit 1.2 and rowHeightUnit 0.9, lwdh is 0.9.
-            double lwdh = paddingUnit;
+            // lwdh is the smaller of ScaleX and rowHeightUnit, so fonts follow the tighter
+            // dimension. With ScaleX 1.2 and rowHeightUnit 0.9, lwdh is 0.9.
+            double lwdh = ScaleX;
 
-            if (paddingUnit > rowHeightUnit)
+            if (ScaleX > ScaleY)
             {
-                lwdh = rowHeightUnit;
+                lwdh = ScaleY;
             }
 
             // Chart types 0 and 11 use smaller offsets and ValueBaseSize for the cells. The (int)
@@ -316,18 +316,18 @@ namespace Horoscope
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * lwdh);
             }
 
-            // Outer table with two halves, each 128 * paddingUnit wide. The inner grids below use
-            // two columns of 64 * paddingUnit, which together fill one half.
+            // Outer table with two halves, each 128 * ScaleX wide. The inner grids below use
+            // two columns of 64 * ScaleX, which together fill one half.
             Grid lFlxd = new Grid();
             lFlxd.Width = (wdh) * WidthScale;
             lFlxd.Height = ht * HeightScale;
 
             ColumnDefinition col = new ColumnDefinition();
-            col.Width = new GridLength(8 * 16 * paddingUnit);
+            col.Width = new GridLength(8 * 16 * ScaleX);
             lFlxd.ColumnDefinitions.Add(col);
 
             col = new ColumnDefinition();
-            col.Width = new GridLength(8 * 16 * paddingUnit);
+            col.Width = new GridLength(8 * 16 * ScaleX);
             lFlxd.ColumnDefinitions.Add(col);
 
             // Becomes 0 for the heading row and 1 for the body row. The final rules span
@@ -358,7 +358,7 @@ namespace Horoscope
 
             lFlxd.RowDefinitions.Add(new RowDefinition());
             headerIndx++;
-            lFlxd.RowDefinitions[headerIndx].Height = new GridLength(16 * rowHeightUnit);
+            lFlxd.RowDefinitions[headerIndx].Height = new GridLength(16 * ScaleY);
 
             // Latitudes is reused here as a plain label array: parts 3 and 4 of the split resource
             // text give the two column headings.
@@ -375,11 +375,11 @@ namespace Horoscope
             {
                 SbGrd = new Grid();
                 col = new ColumnDefinition();
-                col.Width = new GridLength(4 * 16 * paddingUnit);
+                col.Width = new GridLength(4 * 16 * ScaleX);
                 SbGrd.ColumnDefinitions.Add(col);
 
                 col = new ColumnDefinition();
-                col.Width = new GridLength(4 * 16 * paddingUnit);
+                col.Width = new GridLength(4 * 16 * ScaleX);
                 SbGrd.ColumnDefinitions.Add(col);
 
                 Grid.SetRow(SbGrd, headerIndx);
@@ -423,11 +423,11 @@ namespace Horoscope
 
             Grid Grd = new Grid();
             col = new ColumnDefinition();
-            col.Width = new GridLength(4 * 16 * paddingUnit);
+            col.Width = new GridLength(4 * 16 * ScaleX);
             Grd.ColumnDefinitions.Add(col);
 
             col = new ColumnDefinition();
-            col.Width = new GridLength(4 * 16 * paddingUnit);
+            col.Width = new GridLength(4 * 16 * ScaleX);
             Grd.ColumnDefinitions.Add(col);
 
             // The left half holds firstC rows and the right half secC. Every title, month heading
@@ -439,11 +439,11 @@ namespace Horoscope
 
             Grid tGrd = new Grid();
             col = new ColumnDefinition();
-            col.Width = new GridLength(4 * 16 * paddingUnit);
+            col.Width = new GridLength(4 * 16 * ScaleX);
             tGrd.ColumnDefinitions.Add(col);
 
             col = new ColumnDefinition();
-            col.Width = new GridLength(4 * 16 * paddingUnit);
+            col.Width = new GridLength(4 * 16 * ScaleX);
             tGrd.ColumnDefinitions.Add(col);
 
             for (int q = 0; q < secC; q++)
@@ -501,7 +501,7 @@ namespace Horoscope
                 // the last cell, so it attaches tGrd and runs the closing steps.
                 if (tkr == 0)
                 {
-                    Grd.RowDefinitions[irow].Height = new GridLength(16 * rowHeightUnit);
+                    Grd.RowDefinitions[irow].Height = new GridLength(16 * ScaleY);
 
                     Grd.Children.Add(Sbrd);
                     irow++;
@@ -516,7 +516,7 @@ namespace Horoscope
                 }
                 else if (tkr == 1)
                 {
-                    tGrd.RowDefinitions[irow].Height = new GridLength(16 * rowHeightUnit);
+                    tGrd.RowDefinitions[irow].Height = new GridLength(16 * ScaleY);
 
                     tGrd.Children.Add(Sbrd);
                     irow++;
@@ -564,11 +564,11 @@ namespace Horoscope
                         // star height of their RowDefinition.
                         if (tkr == 0)
                         {
-                            Grd.RowDefinitions[irow].Height = new GridLength(16 * rowHeightUnit);
+                            Grd.RowDefinitions[irow].Height = new GridLength(16 * ScaleY);
                         }
                         else if (tkr == 1)
                         {
-                            tGrd.RowDefinitions[irow].Height = new GridLength(16 * rowHeightUnit);
+                            tGrd.RowDefinitions[irow].Height = new GridLength(16 * ScaleY);
                         }
 
                         if (tkr == 0)

@@ -380,8 +380,8 @@ namespace Horoscope
             ApplyPageSize(pageWidth, pageHeight);
             double thick = ScaleLeft(left), fortop = ScaleTop(top);
             // The smaller of the two units scales the fonts, so text fits both directions.
-            double scale = paddingUnit;
-            if (paddingUnit > rowUnit) scale = rowUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) scale = ScaleY;
             if (ChartType != 0 && ChartType != 11)
             {
                 // The font sizes depend on ChartType. Types 0 and 11 use the second set.
@@ -407,7 +407,7 @@ namespace Horoscope
             grid = new Grid(); grid.Width = pageWidth * WidthScale; grid.Height = pageHeight * HeightScale;
             for (int z = 0; z < rs; z++)
             {
-                cc = new ColumnDefinition(); cc.Width = new GridLength(Convert.ToInt32(cg1[z]) * paddingUnit);
+                cc = new ColumnDefinition(); cc.Width = new GridLength(Convert.ToInt32(cg1[z]) * ScaleX);
                 grid.ColumnDefinitions.Add(cc);
             }
 
@@ -422,7 +422,7 @@ namespace Horoscope
             // columns carry data.
             a = 1; x = ColCount - MaxRows; ctr2 = x;
             // Rows 0 and 1 hold the title, which spans both rows and every column.
-            x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * rowUnit); grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * rowUnit);
+            x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * ScaleY); grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
 
             s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
             if (ChartType != 0 && ChartType != 11)
@@ -475,7 +475,7 @@ namespace Horoscope
             }
             // Row 2 holds the column headings. It is only set on columns that carry data on this
             // page.
-            grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[2].Height = new GridLength(16d * rowUnit);
+            grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
             Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
             for (int w = ctr2; w < rs; w++)
             {
@@ -501,15 +501,15 @@ namespace Horoscope
             x0i++;
             rowRiseSet = new Grid();
             cc = new ColumnDefinition();
-            cc.Width = new GridLength(25d * paddingUnit);
+            cc.Width = new GridLength(25d * ScaleX);
             rowRiseSet.ColumnDefinitions.Add(cc);
             cc = new ColumnDefinition();
-            cc.Width = new GridLength(25d * paddingUnit);
+            cc.Width = new GridLength(25d * ScaleX);
             rowRiseSet.ColumnDefinitions.Add(cc);
             cc = new ColumnDefinition();
             // The time column takes the page column width less the two 25-unit columns. It always
             // uses column 0's width, even for the wider leading columns.
-            cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * paddingUnit);
+            cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * ScaleX);
             rowRiseSet.ColumnDefinitions.Add(cc);
             // The nested grid gets exactly as many rows as the share for that column, so each slot
             // y must stay below x1.
@@ -563,7 +563,7 @@ namespace Horoscope
                         rowborder.Child = tb;
                         Grid.SetColumn(rowborder, 0); Grid.SetRow(rowborder, y); Grid.SetColumnSpan(rowborder, 3);
 
-                        rowRiseSet.RowDefinitions[y].Height = new GridLength(16d * rowUnit);
+                        rowRiseSet.RowDefinitions[y].Height = new GridLength(16d * ScaleY);
                         rowRiseSet.Children.Add(rowborder);
                         // When a column is full, it is added to the page and the next one is
                         // prepared. The page is finished only when the last column is reached.
@@ -574,13 +574,13 @@ namespace Horoscope
                             {
                                 rowRiseSet = new Grid();
                                 cc = new ColumnDefinition();
-                                cc.Width = new GridLength(25d * paddingUnit);
+                                cc.Width = new GridLength(25d * ScaleX);
                                 rowRiseSet.ColumnDefinitions.Add(cc);
                                 cc = new ColumnDefinition();
-                                cc.Width = new GridLength(25d * paddingUnit);
+                                cc.Width = new GridLength(25d * ScaleX);
                                 rowRiseSet.ColumnDefinitions.Add(cc);
                                 cc = new ColumnDefinition();
-                                cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * paddingUnit);
+                                cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * ScaleX);
                                 rowRiseSet.ColumnDefinitions.Add(cc);
                                 x1 = Convert.ToInt32(hNew[y1]);
                                 for (int l = 0; l < x1; l++)
@@ -653,7 +653,7 @@ namespace Horoscope
                                 // The note row is added to the first page only.
                                 if (a == 1)
                                 {
-                                    grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[x0i].Height = new GridLength(16d * rowUnit);
+                                    grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[x0i].Height = new GridLength(16d * ScaleY);
                                     tb = new TextBlock(); tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor); tb.FontWeight = FontWeights.Bold;
                                     tb.Margin = new Thickness(10, 0, 0, 0);
                                     Grid.SetRow(tb, x0i); Grid.SetColumn(tb, ctr2); Grid.SetColumnSpan(tb, x);
@@ -709,7 +709,7 @@ namespace Horoscope
                                     for (int z = 0; z < rs; z++)
                                     {
                                         cc = new ColumnDefinition();
-                                        cc.Width = new GridLength(Convert.ToInt32(cg1[z]) * paddingUnit);
+                                        cc.Width = new GridLength(Convert.ToInt32(cg1[z]) * ScaleX);
                                         grid.ColumnDefinitions.Add(cc);
                                     }
 
@@ -718,8 +718,8 @@ namespace Horoscope
                                     sni.Width = pageWidth * WidthScale; sni.Height = pageHeight * HeightScale; sni.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(viewbox, 0); Grid.SetColumn(viewbox, 0); viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                     viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
-                                    x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * rowUnit);
-                                    grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * rowUnit);
+                                    x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
+                                    grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
 
                                     s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
                                     if (ChartType != 0 && ChartType != 11)
@@ -764,7 +764,7 @@ namespace Horoscope
                                         tb.Text = s1 + " - " + StartDate.Year + " - " + EndDate.Year + ", " + GlobalFunction.MaleSet.City + ""; grid.Children.Add(tb);
                                     }
 
-                                    grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[2].Height = new GridLength(16d * rowUnit);
+                                    grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
                                     // Pages after the first fill from column 0. The last page uses
                                     // MaxCols columns.
                                     x = ColCount; ctr2 = 0;
@@ -792,13 +792,13 @@ namespace Horoscope
                                     x0i++;
                                     rowRiseSet = new Grid();
                                     cc = new ColumnDefinition();
-                                    cc.Width = new GridLength(25d * paddingUnit);
+                                    cc.Width = new GridLength(25d * ScaleX);
                                     rowRiseSet.ColumnDefinitions.Add(cc);
                                     cc = new ColumnDefinition();
-                                    cc.Width = new GridLength(25d * paddingUnit);
+                                    cc.Width = new GridLength(25d * ScaleX);
                                     rowRiseSet.ColumnDefinitions.Add(cc);
                                     cc = new ColumnDefinition();
-                                    cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * paddingUnit);
+                                    cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * ScaleX);
                                     rowRiseSet.ColumnDefinitions.Add(cc);
                                     x1 = Convert.ToInt32(hNew[y1]);
                                     for (int l = 0; l < x1; l++)
@@ -844,7 +844,7 @@ namespace Horoscope
                         tb.Text = monthNames[tithiCurm - 1] + separatorText + " " + dataRows[i + 1]["Year"].ToString();
                         rowborder.Child = tb;
                         Grid.SetColumn(rowborder, 0); Grid.SetRow(rowborder, y); Grid.SetColumnSpan(rowborder, 3);
-                        rowRiseSet.RowDefinitions[y].Height = new GridLength(16d * rowUnit);
+                        rowRiseSet.RowDefinitions[y].Height = new GridLength(16d * ScaleY);
                         rowRiseSet.Children.Add(rowborder);
 
                     }
@@ -944,13 +944,13 @@ namespace Horoscope
                         {
                             rowRiseSet = new Grid();
                             cc = new ColumnDefinition();
-                            cc.Width = new GridLength(25d * paddingUnit);
+                            cc.Width = new GridLength(25d * ScaleX);
                             rowRiseSet.ColumnDefinitions.Add(cc);
                             cc = new ColumnDefinition();
-                            cc.Width = new GridLength(25d * paddingUnit);
+                            cc.Width = new GridLength(25d * ScaleX);
                             rowRiseSet.ColumnDefinitions.Add(cc);
                             cc = new ColumnDefinition();
-                            cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * paddingUnit);
+                            cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * ScaleX);
                             rowRiseSet.ColumnDefinitions.Add(cc);
                             x1 = Convert.ToInt32(hNew[y1]);
                             for (int l = 0; l < x1; l++)
@@ -1020,7 +1020,7 @@ namespace Horoscope
                             }
                             if (a == 1)
                             {
-                                grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[x0i].Height = new GridLength(16d * rowUnit);
+                                grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[x0i].Height = new GridLength(16d * ScaleY);
                                 tb = new TextBlock();
                                 tb.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                                 tb.FontWeight = FontWeights.Bold;
@@ -1072,7 +1072,7 @@ namespace Horoscope
                                 for (int z = 0; z < rs; z++)
                                 {
                                     cc = new ColumnDefinition();
-                                    cc.Width = new GridLength(Convert.ToInt32(cg1[z]) * paddingUnit);
+                                    cc.Width = new GridLength(Convert.ToInt32(cg1[z]) * ScaleX);
                                     grid.ColumnDefinitions.Add(cc);
                                 }
                                 sni = new Grid(); sni.RowDefinitions.Add(new RowDefinition()); sni.ColumnDefinitions.Add(new ColumnDefinition());
@@ -1080,8 +1080,8 @@ namespace Horoscope
                                 sni.Width = pageWidth * WidthScale; sni.Height = pageHeight * HeightScale; sni.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(viewbox, 0); Grid.SetColumn(viewbox, 0); viewbox.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                                 viewbox.Stretch = System.Windows.Media.Stretch.Uniform;
-                                x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * rowUnit);
-                                grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * rowUnit);
+                                x0i = -1; grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
+                                grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
 
                                 s1 = GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
                                 if (ChartType != 0 && ChartType != 11)
@@ -1126,7 +1126,7 @@ namespace Horoscope
                                     tb.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                                     tb.Text = s1 + " - " + StartDate.Year + " - " + EndDate.Year + ", " + GlobalFunction.MaleSet.City + ""; grid.Children.Add(tb);
                                 }
-                                grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[2].Height = new GridLength(16d * rowUnit);
+                                grid.RowDefinitions.Add(new RowDefinition()); x0i++; grid.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
                                 x = ColCount; ctr2 = 0;
                                 if (a == RowCount)
                                 {
@@ -1152,13 +1152,13 @@ namespace Horoscope
                                 x0i++;
                                 rowRiseSet = new Grid();
                                 cc = new ColumnDefinition();
-                                cc.Width = new GridLength(25d * paddingUnit);
+                                cc.Width = new GridLength(25d * ScaleX);
                                 rowRiseSet.ColumnDefinitions.Add(cc);
                                 cc = new ColumnDefinition();
-                                cc.Width = new GridLength(25d * paddingUnit);
+                                cc.Width = new GridLength(25d * ScaleX);
                                 rowRiseSet.ColumnDefinitions.Add(cc);
                                 cc = new ColumnDefinition();
-                                cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * paddingUnit);
+                                cc.Width = new GridLength((Convert.ToInt32(cg1[0]) - 50) * ScaleX);
                                 rowRiseSet.ColumnDefinitions.Add(cc);
                                 x1 = Convert.ToInt32(hNew[y1]);
                                 for (int l = 0; l < x1; l++)

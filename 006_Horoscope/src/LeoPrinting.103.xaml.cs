@@ -451,9 +451,9 @@ namespace Horoscope
 
             double EdljX = ScaleHorizontal(AdtX);
             double EdljY = ScaleVertical(p);
-            // The font scale is the smaller of paddingUnit and RowScale.
-            double esdZ = paddingUnit;
-            if (paddingUnit > RowScale)
+            // The font scale is the smaller of ScaleX and RowScale.
+            double esdZ = ScaleX;
+            if (ScaleX > RowScale)
             {
                 esdZ = RowScale;
             }
@@ -476,22 +476,22 @@ namespace Horoscope
             }
 
 
-            // Four equal columns of 110 * paddingUnit. Each sub-grid below splits its column as 20
+            // Four equal columns of 110 * ScaleX. Each sub-grid below splits its column as 20
             // + 18 + 72 = 110 for date, weekday and time.
             Grid Grd1 = new Grid();
             Grd1.Width = @as * WidthScale;
             Grd1.Height = by * HeightScale;
             ColumnDefinition CDef = new ColumnDefinition();
-            CDef.Width = new GridLength(110 * paddingUnit);
+            CDef.Width = new GridLength(110 * ScaleX);
             Grd1.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength(110 * paddingUnit);
+            CDef.Width = new GridLength(110 * ScaleX);
             Grd1.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength(110 * paddingUnit);
+            CDef.Width = new GridLength(110 * ScaleX);
             Grd1.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength(110 * paddingUnit);
+            CDef.Width = new GridLength(110 * ScaleX);
             Grd1.ColumnDefinitions.Add(CDef);
 
             // GrdRow tracks the last row added to Grd1. Rows 0 and 1 hold the title, which spans
@@ -656,13 +656,13 @@ namespace Horoscope
 
             Grid grActive = new Grid();
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((20 * paddingUnit));
+            CDef.Width = new GridLength((20 * ScaleX));
             grActive.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((18 * paddingUnit));
+            CDef.Width = new GridLength((18 * ScaleX));
             grActive.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((72 * paddingUnit));
+            CDef.Width = new GridLength((72 * ScaleX));
             grActive.ColumnDefinitions.Add(CDef);
 
             // Each sub-grid gets exactly its column's row count. RowDefinitions[row1] stays in
@@ -675,13 +675,13 @@ namespace Horoscope
 
             Grid grActive2 = new Grid();
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength(20 * paddingUnit);
+            CDef.Width = new GridLength(20 * ScaleX);
             grActive2.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((18 * paddingUnit));
+            CDef.Width = new GridLength((18 * ScaleX));
             grActive2.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((72 * paddingUnit));
+            CDef.Width = new GridLength((72 * ScaleX));
             grActive2.ColumnDefinitions.Add(CDef);
 
 
@@ -693,13 +693,13 @@ namespace Horoscope
 
             Grid grActive3 = new Grid();
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((20 * paddingUnit));
+            CDef.Width = new GridLength((20 * ScaleX));
             grActive3.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((18 * paddingUnit));
+            CDef.Width = new GridLength((18 * ScaleX));
             grActive3.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((72 * paddingUnit));
+            CDef.Width = new GridLength((72 * ScaleX));
             grActive3.ColumnDefinitions.Add(CDef);
 
             for (int hrc = 0; hrc < ncol4; hrc++)
@@ -709,13 +709,13 @@ namespace Horoscope
 
             Grid grActive4 = new Grid();
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((20 * paddingUnit));
+            CDef.Width = new GridLength((20 * ScaleX));
             grActive4.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((18 * paddingUnit));
+            CDef.Width = new GridLength((18 * ScaleX));
             grActive4.ColumnDefinitions.Add(CDef);
             CDef = new ColumnDefinition();
-            CDef.Width = new GridLength((72 * paddingUnit));
+            CDef.Width = new GridLength((72 * ScaleX));
             grActive4.ColumnDefinitions.Add(CDef);
 
             for (int hrc = 0; hrc < ncol5; hrc++)

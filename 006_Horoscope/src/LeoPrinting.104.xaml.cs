@@ -36,12 +36,12 @@ namespace Horoscope
             BaseOffset = 0;
             double scaledLeft = ScaleHorizontal(paddingLeft);
             double scaledTop = ScaleVertical(top);
-            // paddingUnit sets the font scale but is capped at MaxScale. Column widths below still
-            // use the uncapped paddingUnit.
-            double scale = paddingUnit;
-            if (paddingUnit > MaxScale)
+            // ScaleX sets the font scale but is capped at ScaleY. Column widths below still
+            // use the uncapped ScaleX.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScale;
+                scale = ScaleY;
             }
             // All font sizes are fixed here from the capped scale. Later code only lowers
             // SmallFontSize2 for long panels.
@@ -177,64 +177,64 @@ namespace Horoscope
             leftGrid.Height = pageHeight * HeightScale;
             ColumnDefinition columnDefinition = new ColumnDefinition();
             // Nine columns of 55, 35, 70, 70, 40, 70, 40, 133, 127 units, 640 in total, each
-            // multiplied by paddingUnit. The right grid repeats the same widths so both panels
+            // multiplied by ScaleX. The right grid repeats the same widths so both panels
             // line up.
-            columnDefinition.Width = new GridLength(55.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(55.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(35.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(35.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(70.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(70.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(70.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(70.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(40.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(70.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(70.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(40.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(133.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(133.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(127.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(127.00 * ScaleX);
             leftGrid.ColumnDefinitions.Add(columnDefinition);
 
             Grid rightGrid = new Grid();
             rightGrid.Width = pageWidth * WidthScale;
             rightGrid.Height = pageHeight * HeightScale;
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(55.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(55.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(35.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(35.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(70.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(70.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(70.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(70.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(40.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(70.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(70.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(40.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(133.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(133.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(127.00 * paddingUnit);
+            columnDefinition.Width = new GridLength(127.00 * ScaleX);
             rightGrid.ColumnDefinitions.Add(columnDefinition);
 
             // This must equal the number of column definitions and of header labels. Every span
@@ -333,10 +333,10 @@ namespace Horoscope
                 leftGrid.Children.Add(textBlock);
             }
 
-            // Spacer row 2 and header row 3 get fixed heights scaled by MaxScale. Rows 0–1 share
+            // Spacer row 2 and header row 3 get fixed heights scaled by ScaleY. Rows 0–1 share
             // the rest of the height with the data rows as star rows.
-            leftGrid.RowDefinitions[2].Height = new GridLength(6.00 * MaxScale);
-            leftGrid.RowDefinitions[3].Height = new GridLength(14.00 * MaxScale);
+            leftGrid.RowDefinitions[2].Height = new GridLength(6.00 * ScaleY);
+            leftGrid.RowDefinitions[3].Height = new GridLength(14.00 * ScaleY);
 
             if (ChartType != 0 && ChartType != 11)
             {
@@ -413,8 +413,8 @@ namespace Horoscope
                 rightGrid.Children.Add(textBlock);
             }
 
-            rightGrid.RowDefinitions[2].Height = new GridLength(6.00 * MaxScale);
-            rightGrid.RowDefinitions[3].Height = new GridLength(14.00 * MaxScale);
+            rightGrid.RowDefinitions[2].Height = new GridLength(6.00 * ScaleY);
+            rightGrid.RowDefinitions[3].Height = new GridLength(14.00 * ScaleY);
 
             // The header labels are in column order 0..8. Index 7 is the time column and index 8
             // the compatibility column; the data cells below are placed in those same columns.

@@ -22,8 +22,8 @@ namespace Horoscope
             double hc = ScaleVertical(top);
             // Fonts scale by the smaller of the two factors, so text still fits along the tighter
             // axis.
-            double z = PaddingUnit;
-            if (PaddingUnit > MarginUnit) z = MarginUnit;
+            double z = ScaleX;
+            if (ScaleX > ScaleY) z = ScaleY;
             // The casts truncate. For example, BaseSize 12, Padding 0 and z 0.75 give 7.5, which
             // becomes 7.
             SmallFontSize2 = (int)((BaseSize - 2 + Padding) * z);
@@ -50,35 +50,35 @@ namespace Horoscope
             gpg.Height = (double)ph * HeightScale;
             ColumnDefinition cldf = new ColumnDefinition();
             // Ten columns: date (40), weekday (40), then eight planet columns of 70 each, all
-            // scaled by PaddingUnit. Planet k lands in column k + 1.
-            cldf.Width = new GridLength(40 * PaddingUnit);
+            // scaled by ScaleX. Planet k lands in column k + 1.
+            cldf.Width = new GridLength(40 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(40 * PaddingUnit);
+            cldf.Width = new GridLength(40 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             cldf = new ColumnDefinition();
-            cldf.Width = new GridLength(70 * PaddingUnit);
+            cldf.Width = new GridLength(70 * ScaleX);
             gpg.ColumnDefinitions.Add(cldf);
             string stP = "";
             TextBlock textBoxg;
@@ -182,7 +182,7 @@ namespace Horoscope
 
             gpg.RowDefinitions.Add(new RowDefinition());
             aRy++;
-            gpg.RowDefinitions[aRy].Height = new GridLength(16 * MarginUnit);
+            gpg.RowDefinitions[aRy].Height = new GridLength(16 * ScaleY);
             for (byte col = 0; col < 2; col++)
             {
                 textBoxg = new TextBlock();
@@ -231,7 +231,7 @@ namespace Horoscope
             // formatted remainder.
             gpg.RowDefinitions.Add(new RowDefinition());
             aRy++;
-            gpg.RowDefinitions[aRy].Height = new GridLength(14 * MarginUnit);
+            gpg.RowDefinitions[aRy].Height = new GridLength(14 * ScaleY);
             for (byte col2 = 1; col2 < 9; col2++)
             {
                 textBoxg = new TextBlock();
@@ -310,7 +310,7 @@ namespace Horoscope
 
             gpg.RowDefinitions.Add(new RowDefinition());
             aRy++;
-            gpg.RowDefinitions[aRy].Height = new GridLength(14 * MarginUnit);
+            gpg.RowDefinitions[aRy].Height = new GridLength(14 * ScaleY);
             textBoxg = new TextBlock();
             textBoxg.FontWeight = FontWeights.Bold;
             textBoxg.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

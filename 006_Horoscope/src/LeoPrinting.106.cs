@@ -21,10 +21,10 @@ namespace Horoscope
             double il = GetNewWidth(l);
             double it = GetNewHeight(top);
 
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text fits in both directions.
-            double m = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                m = MarginUnit;
+            // Fonts scale by the smaller of ScaleX and ScaleY, so text fits in both directions.
+            double m = ScaleX;
+            if (ScaleX > ScaleY)
+                m = ScaleY;
 
             // ChartType 0 and 11 share one set of base sizes, and every other type uses the other
             // set.
@@ -51,12 +51,12 @@ namespace Horoscope
             g.Width = w * WidthScale;
             g.Height = h * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(108 * PaddingUnit);
+            cd.Width = new GridLength(108 * ScaleX);
             g.ColumnDefinitions.Add(cd);
             for (int c = 1; c < 15; c++)
             {
                 cd = new ColumnDefinition();
-                cd.Width = new GridLength(38 * PaddingUnit);
+                cd.Width = new GridLength(38 * ScaleX);
                 g.ColumnDefinitions.Add(cd);
             }
 
@@ -169,7 +169,7 @@ namespace Horoscope
             // Header row is row 2, so data rows start at row 3.
             g.RowDefinitions.Add(new RowDefinition());
             tn++;
-            g.RowDefinitions[tn].Height = new GridLength(18 * MarginUnit);
+            g.RowDefinitions[tn].Height = new GridLength(18 * ScaleY);
 
             for (int v1 = 0; v1 < Latitudes.Length; v1++)
             {

@@ -23,11 +23,11 @@ namespace Horoscope
             // height scales and units they read.
             set_graph_page_wh(asw, by);
             // Fonts scale by the smaller of the two unit sizes so text stays in proportion
-            // whichever page axis is stretched more. For example, UnitWidth 1.2 and UnitHeight 0.9
+            // whichever page axis is stretched more. For example, ScaleX 1.2 and ScaleY 0.9
             // give divby 0.9.
-            double divby = UnitWidth;
-            if (UnitWidth > UnitHeight)
-                divby = UnitHeight;
+            double divby = ScaleX;
+            if (ScaleX > ScaleY)
+                divby = ScaleY;
             // The casts truncate toward zero. A base plus padding of 11 at divby 0.9 gives 9.9,
             // which becomes 9, not 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * divby);
@@ -52,8 +52,8 @@ namespace Horoscope
             innerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner frame and the grid below are 10 units smaller in each direction than the
             // outer frame, which leaves the gap between the two borders.
-            innerRectangular.Width = asw * WidthScale - 10 * UnitWidth;
-            innerRectangular.Height = by * HeightScale - 10 * UnitHeight;
+            innerRectangular.Width = asw * WidthScale - 10 * ScaleX;
+            innerRectangular.Height = by * HeightScale - 10 * ScaleY;
             outerRectangular.Child = innerRectangular;
             StackPanel stackInnerPanel = new StackPanel();
             stackInnerPanel.Width = asw * WidthScale;
@@ -61,17 +61,17 @@ namespace Horoscope
             stackInnerPanel.HorizontalAlignment = HorizontalAlignment.Stretch;
             stackInnerPanel.VerticalAlignment = VerticalAlignment.Center;
             Grid g = new Grid();
-            g.Width = asw * WidthScale - 10 * UnitWidth;
-            g.Height = by * HeightScale - 10 * UnitHeight;
+            g.Width = asw * WidthScale - 10 * ScaleX;
+            g.Height = by * HeightScale - 10 * ScaleY;
             g.ColumnDefinitions.Add(new ColumnDefinition());
             g.RowDefinitions.Add(new RowDefinition());
             // The three row heights are in height units and add up to 70 units. Content taller
             // than that in a short block is clipped by the fixed grid height.
-            g.RowDefinitions[0].Height = new GridLength(30 * UnitHeight);
+            g.RowDefinitions[0].Height = new GridLength(30 * ScaleY);
             g.RowDefinitions.Add(new RowDefinition());
-            g.RowDefinitions[1].Height = new GridLength(20 * UnitHeight);
+            g.RowDefinitions[1].Height = new GridLength(20 * ScaleY);
             g.RowDefinitions.Add(new RowDefinition());
-            g.RowDefinitions[2].Height = new GridLength(20 * UnitHeight);
+            g.RowDefinitions[2].Height = new GridLength(20 * ScaleY);
             Viewbox vb = new Viewbox();
             vb.Stretch = System.Windows.Media.Stretch.Uniform;
             TextBlock t = new TextBlock();
@@ -120,9 +120,9 @@ namespace Horoscope
             // Uses the header page sizing and header position helpers, not the graph ones, so this
             // block is placed on a different grid from the full header.
             set_header_page_wh(asw, by);
-            double divby = UnitWidth;
-            if (UnitWidth > UnitHeight)
-                divby = UnitHeight;
+            double divby = ScaleX;
+            if (ScaleX > ScaleY)
+                divby = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * divby);
             TitleFontSize = (int)((HeaderFontBase + Padding) * divby);
             TitleFontSize2 = (int)((TitleFontBase2 + Padding) * divby);
@@ -141,8 +141,8 @@ namespace Horoscope
             Border innerRectangular = new Border();
             innerRectangular.BorderThickness = new Thickness(1, 1, 1, 1);
             innerRectangular.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerRectangular.Width = asw * WidthScale - 10 * UnitWidth;
-            innerRectangular.Height = by * HeightScale - 10 * UnitHeight;
+            innerRectangular.Width = asw * WidthScale - 10 * ScaleX;
+            innerRectangular.Height = by * HeightScale - 10 * ScaleY;
             outerRectangular.Child = innerRectangular;
             StackPanel stackInnerPanel = new StackPanel();
             stackInnerPanel.Width = asw * WidthScale;
@@ -153,8 +153,8 @@ namespace Horoscope
             stackPan.HorizontalAlignment = HorizontalAlignment.Stretch;
             stackPan.Margin = new Thickness(0, 3, 0, 3);
             Grid g = new Grid();
-            g.Width = asw * WidthScale - 10 * UnitWidth;
-            g.Height = by * HeightScale - 10 * UnitHeight;
+            g.Width = asw * WidthScale - 10 * ScaleX;
+            g.Height = by * HeightScale - 10 * ScaleY;
             g.ColumnDefinitions.Add(new ColumnDefinition());
             g.RowDefinitions.Add(new RowDefinition());
             g.RowDefinitions.Add(new RowDefinition());
@@ -286,7 +286,7 @@ namespace Horoscope
             // the day count passed after it.
             img.SetAddedDayCount(1);
             img.SetMonthlyDayCount(maxValue);
-            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, UnitWidth, UnitHeight);
+            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, ScaleX, ScaleY);
             v.Children.Add(img);
             vb.Child = v;
             g.Children.Add(vb);
@@ -371,7 +371,7 @@ namespace Horoscope
             img.SetBirthDate(dt);
             img.SetAddedDayCount(2);
             img.SetMonthlyDayCount(maxValue);
-            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, UnitWidth, UnitHeight);
+            img.ShowAstroGraph(awss * WidthScale, aqsd * HeightScale, SmallFontSize2, ScaleX, ScaleY);
             v.Children.Add(img);
             vb.Child = v;
             g.Children.Add(vb);
@@ -399,10 +399,10 @@ namespace Horoscope
             StackPanel stackInnerPanel = new StackPanel();
             // The text budget is measured in height units. Each later page resets it to the full
             // block height.
-            double maxHeight = f3 * UnitHeight;
-            double divby = UnitWidth;
-            if (UnitHeight < UnitWidth)
-                divby = UnitHeight;
+            double maxHeight = f3 * ScaleY;
+            double divby = ScaleX;
+            if (ScaleY < ScaleX)
+                divby = ScaleY;
             stackOuterPanel.Width = f2 * WidthScale;
             stackOuterPanel.Height = f3 * HeightScale;
             stackOuterPanel.Margin = new Thickness(ep, ep1, t1, s1);
@@ -423,7 +423,7 @@ namespace Horoscope
             }
             // Line-height factor clamped to a narrow range. A value above 2 becomes 1.8, and a
             // value below 0.6 becomes 0.8. Values between 0.6 and 0.8 are kept as they are.
-            double forDivHeight = UnitHeight;
+            double forDivHeight = ScaleY;
             if (forDivHeight > 2)
                 forDivHeight = 1.8;
             else if (forDivHeight < 0.6)
@@ -454,7 +454,7 @@ namespace Horoscope
             // more. That second result is used whether or not it fits.
             while (true)
             {
-                maxFontSize = FitTextLines(f2 * UnitWidth, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
+                maxFontSize = FitTextLines(f2 * ScaleX, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
                 if ((maxHeight - maxFontSize >= 20 * forDivHeight && maxFontSize <= maxHeight) || nn != 0)
                     break;
                 maxHeight -= 40 * forDivHeight;
@@ -490,7 +490,7 @@ namespace Horoscope
                     break;
                 stackOuterPanel.Children.Add(stackInnerPanel);
                 Page.Children.Add(stackOuterPanel);
-                AddSignSection(f2 * UnitWidth, f3, PageNumber);
+                AddSignSection(f2 * ScaleX, f3, PageNumber);
                 if (nextPage)
                 {
                     // When continuing into already reserved pages, drawing stops once MaxPages is
@@ -509,7 +509,7 @@ namespace Horoscope
                     // for example "-[3]".
                     PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
                 }
-                maxHeight = f3 * UnitHeight;
+                maxHeight = f3 * ScaleY;
                 // The new page is started and given its title before layout resumes, so the block
                 // sits below that title.
                 StartPage();
@@ -518,9 +518,9 @@ namespace Horoscope
                 stackOuterPanel.Margin = new Thickness(ep, ep1, t1, s1);
                 BaseOffset = 0;
                 set_graph_page_wh(f2, f3);
-                divby = UnitWidth;
-                if (UnitHeight < UnitWidth)
-                    divby = UnitHeight;
+                divby = ScaleX;
+                if (ScaleY < ScaleX)
+                    divby = ScaleY;
                 stackOuterPanel.Width = f2 * WidthScale;
                 stackOuterPanel.Height = f3 * HeightScale;
                 SmallFontSize2 = (int)((PredictionFontBase + Padding) * divby);
@@ -536,7 +536,7 @@ namespace Horoscope
                     SmallFontSize2 = 26;
                     TitleFontSize = 36;
                 }
-                forDivHeight = UnitHeight;
+                forDivHeight = ScaleY;
                 if (forDivHeight > 2)
                     forDivHeight = 1.8;
                 else if (forDivHeight < 0.6)
@@ -552,7 +552,7 @@ namespace Horoscope
                 }
                 while (true)
                 {
-                    maxFontSize = FitTextLines(f2 * UnitWidth, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
+                    maxFontSize = FitTextLines(f2 * ScaleX, maxHeight, DallaRa.GlobalFunction.gPredictionText, forDivHeight, out fittedText);
                     if ((maxHeight - maxFontSize >= 20 * forDivHeight && maxFontSize <= maxHeight) || nn != 0)
                         break;
                     maxHeight -= 40 * forDivHeight;
@@ -628,7 +628,7 @@ namespace Horoscope
                         if (s1.Length == 0)
                             EmptyLineCount++;
                         if (s1.Length > 0)
-                            myy = AppendFittedLine(asw * UnitWidth, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
+                            myy = AppendFittedLine(asw * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
                         else
                         {
                             s2 = "";
@@ -689,7 +689,7 @@ namespace Horoscope
                     if (s1.Length == 0)
                         EmptyLineCount++;
                     if (s1.Length > 0)
-                        myy = AppendFittedLine(asw * UnitWidth, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
+                        myy = AppendFittedLine(asw * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out s2, ref OverflowState, st.Length);
                     else
                     {
                         s2 = "";

@@ -29,12 +29,12 @@ namespace Horoscope
 			this.ComputeScale(width, height);
 			double leftMargin = this.ScaleHorizontal(leftOffset);
 			double topMargin = this.ScaleVertical(top);
-			// Fonts scale by the smaller of PaddingUnit and MarginUnit, while column widths below use PaddingUnit
+			// Fonts scale by the smaller of ScaleX and ScaleY, while column widths below use ScaleX
 			// alone.
-			double scale = (double)this.PaddingUnit;
-			if (this.PaddingUnit > this.MarginUnit)
+			double scale = (double)this.ScaleX;
+			if (this.ScaleX > this.ScaleY)
 			{
-				scale = (double)this.MarginUnit;
+				scale = (double)this.ScaleY;
 			}
 			// The int cast truncates: with BaseSize 10, Padding 0 and scale 0.95, (10 + 1) * 0.95
 			// = 10.45 gives 10.
@@ -47,16 +47,16 @@ namespace Horoscope
 			grid.Width = width * (double)this.WidthScale;
 			grid.Height = height * (double)this.HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(45.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(45.0 * (double)this.ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(50.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(50.0 * (double)this.ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(55.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(55.0 * (double)this.ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(40.0 * (double)this.PaddingUnit);
+			columnDefinition.Width = new GridLength(40.0 * (double)this.ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			string cellText = "";
 			TextBlock textBlock;
@@ -124,9 +124,9 @@ namespace Horoscope
 			}
 			grid.RowDefinitions.Add(new RowDefinition());
 			row++;
-			// The header row gets a fixed height scaled by MarginUnit; the planet rows are left to share
+			// The header row gets a fixed height scaled by ScaleY; the planet rows are left to share
 			// the remaining height.
-			grid.RowDefinitions[row].Height = new GridLength(18.0 * (double)this.MarginUnit);
+			grid.RowDefinitions[row].Height = new GridLength(18.0 * (double)this.ScaleY);
 			int i;
 			for (i = 0; i < this.Latitudes.Length; i++)
 			{

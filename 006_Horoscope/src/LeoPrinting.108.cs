@@ -48,12 +48,12 @@ namespace Horoscope
             double topMargin;
             topMargin = ScaleVertical(top);
 
-            // The smaller of the two scale factors PaddingUnit and MarginUnit is used, so that fonts fit
+            // The smaller of the two scale factors ScaleX and ScaleY is used, so that fonts fit
             // whichever dimension is tighter.
             double scale;
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             // Each size adds Padding to a base offset and then multiplies by scale before
             // truncating to int. For example, a BaseSize of 10, a Padding of 0 and a scale of 0.8
@@ -72,23 +72,23 @@ namespace Horoscope
             table.Height = height * HeightScale;
 
             // The table has four columns: planet, date, time and status. The first column is
-            // narrower at 40 units against 50, and all widths scale by PaddingUnit.
+            // narrower at 40 units against 50, and all widths scale by ScaleX.
             ColumnDefinition rc;
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(40 * PaddingUnit);
+            rc.Width = new GridLength(40 * ScaleX);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * PaddingUnit);
+            rc.Width = new GridLength(50 * ScaleX);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * PaddingUnit);
+            rc.Width = new GridLength(50 * ScaleX);
             table.ColumnDefinitions.Add(rc);
 
             rc = new ColumnDefinition();
-            rc.Width = new GridLength(50 * PaddingUnit);
+            rc.Width = new GridLength(50 * ScaleX);
             table.ColumnDefinitions.Add(rc);
 
             string tx;
@@ -131,11 +131,11 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18 * ScaleY);
 
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18 * ScaleY);
 
             //DG: title
             tx = "Planet Combustion and Retrogression";
@@ -198,7 +198,7 @@ namespace Horoscope
             //dg: new row
             table.RowDefinitions.Add(new RowDefinition());
             row += 1;
-            table.RowDefinitions[row].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18 * ScaleY);
 
             for (int col = 0; col < Latitudes.Length; col++)
             {

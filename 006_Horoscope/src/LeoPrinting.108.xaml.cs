@@ -8,7 +8,7 @@ namespace Horoscope
     public sealed partial class LeoPrinting : UserControl, IComponentConnector
     {
 
-        ref double HorizontalScale => ref PaddingUnit; ref double VerticalScale => ref MarginUnit;
+        ref double HorizontalScale => ref ScaleX; ref double VerticalScale => ref ScaleY;
 
 
         ref System.Resources.ResourceManager StringResources => ref LanguageResources;

@@ -22,7 +22,7 @@ namespace Horoscope
 
             StartPage();
 
-            // The page scale is set before ToPageX, ToPageY and any sizing from PgWDM or PgHM
+            // The page scale is set before ToPageX, ToPageY and any sizing from ScaleX or ScaleY
             // below, so keep it ahead of them.
             BaseOffset = 0;
             SetPageScale(PgWd, PgHt);
@@ -32,11 +32,11 @@ namespace Horoscope
 
             #region Cor
             // Fonts scale by the smaller of the two page factors so the text fits both ways. For
-            // example, PgWDM 1.2 and PgHM 0.9 give min 0.9. With BaseSize 10 and Padding 0,
+            // example, ScaleX 1.2 and ScaleY 0.9 give min 0.9. With BaseSize 10 and Padding 0,
             // CellFontSize in the second branch is (int)(13 * 0.9) = 11, because the cast drops
             // the fraction of 11.7.
-            double min = PgWDM;
-            if (PgWDM > PgHM) { min = PgHM; }
+            double min = ScaleX;
+            if (ScaleX > ScaleY) { min = ScaleY; }
 
             // Chart types 0 and 11 share one set of font sizes, and every other type gets the
             // other set.
@@ -57,30 +57,30 @@ namespace Horoscope
             #endregion Cor
 
             // There are seven columns: a 40-wide label column for the 00 to 50 row marks, then six
-            // 100-wide data columns, all times PgWDM. At PgWDM 1 the grid is 640 wide.
+            // 100-wide data columns, all times ScaleX. At ScaleX 1 the grid is 640 wide.
             Grid rt = new Grid();
             rt.Width = PgWd * cWcm;
             rt.Height = PgHt * HeightScale;
             ColumnDefinition hj = new ColumnDefinition();
-            hj.Width = new GridLength(40 * PgWDM);
+            hj.Width = new GridLength(40 * ScaleX);
             rt.ColumnDefinitions.Add(hj);
             hj = new ColumnDefinition();
-            hj.Width = new GridLength(100 * PgWDM);
+            hj.Width = new GridLength(100 * ScaleX);
             rt.ColumnDefinitions.Add(hj);
             hj = new ColumnDefinition();
-            hj.Width = new GridLength(100 * PgWDM);
+            hj.Width = new GridLength(100 * ScaleX);
             rt.ColumnDefinitions.Add(hj);
             hj = new ColumnDefinition();
-            hj.Width = new GridLength(100 * PgWDM);
+            hj.Width = new GridLength(100 * ScaleX);
             rt.ColumnDefinitions.Add(hj);
             hj = new ColumnDefinition();
-            hj.Width = new GridLength(100 * PgWDM);
+            hj.Width = new GridLength(100 * ScaleX);
             rt.ColumnDefinitions.Add(hj);
             hj = new ColumnDefinition();
-            hj.Width = new GridLength(100 * PgWDM);
+            hj.Width = new GridLength(100 * ScaleX);
             rt.ColumnDefinitions.Add(hj);
             hj = new ColumnDefinition();
-            hj.Width = new GridLength(100 * PgWDM);
+            hj.Width = new GridLength(100 * ScaleX);
             rt.ColumnDefinitions.Add(hj);
             TextBlock gh;
 
@@ -158,14 +158,14 @@ namespace Horoscope
                         gh.VerticalAlignment = System.Windows.VerticalAlignment.Center;
                         gh.Text = Txt;
                         rt.Children.Add(gh);
-                        // Rows 2 and 3 have a fixed height of 16 * PgHM and hold the subtitle. The
+                        // Rows 2 and 3 have a fixed height of 16 * ScaleY and hold the subtitle. The
                         // rule drawn after it sits on the bottom edge of row 3.
                         rt.RowDefinitions.Add(new RowDefinition());
                         RowCnt++;
-                        rt.RowDefinitions[RowCnt].Height = new GridLength(16 * PgHM);
+                        rt.RowDefinitions[RowCnt].Height = new GridLength(16 * ScaleY);
                         rt.RowDefinitions.Add(new RowDefinition());
                         RowCnt++;
-                        rt.RowDefinitions[RowCnt].Height = new GridLength(16 * PgHM);
+                        rt.RowDefinitions[RowCnt].Height = new GridLength(16 * ScaleY);
 
                         if (ChartType == 0)
                         {

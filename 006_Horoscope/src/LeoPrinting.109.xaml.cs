@@ -40,12 +40,12 @@ namespace Horoscope
             BaseOffset = 1;
             double offsetLeft = ScaleHorizontal(marginLeft);
             double offsetTop = ScaleVertical(top);
-            // fontScale is the smaller of PaddingUnit and MarginUnit, e.g. 1.2 and 0.9 give 0.9. Sizes are
+            // fontScale is the smaller of ScaleX and ScaleY, e.g. 1.2 and 0.9 give 0.9. Sizes are
             // truncated to int: (10 + 2) * 0.9 = 10.8 becomes 10.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                fontScale = MarginUnit;
+                fontScale = ScaleY;
             }
             SmallFontSize2 = (int)(((double)BaseSize + (double)Padding) * fontScale);
             TitleFontSize = (int)(((double)HeaderFontBase + (double)Padding) * fontScale);
@@ -67,58 +67,58 @@ namespace Horoscope
             table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(30 * PaddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock text;
             // row starts at -1 so the first increment gives row 0. The title takes rows 0 and 1,

@@ -22,19 +22,19 @@ namespace Horoscope
             double marginBottom = bottom;
             // This is reset for this page and is not changed again in this method.
             BaseOffset = 0;
-            // Every scaled value below, including ScaleLeft, ScaleTop and ScaleFactor, is read
+            // Every scaled value below, including ScaleLeft, ScaleTop and ScaleX, is read
             // after this call. Keep it ahead of them.
             InitPageScale(width, height);
             double scaledLeft = ScaleLeft(marginLeft);
             double scaledTop = ScaleTop(top);
-            // Fonts use a capped copy of ScaleFactor, while column widths and underline widths
-            // keep using the uncapped ScaleFactor. For example, with ScaleFactor 1.5 and
-            // MaxScaleFactor 1.2, text is sized at 1.2 but each column is 130 × 1.5 = 195 wide. On
+            // Fonts use a capped copy of ScaleX, while column widths and underline widths
+            // keep using the uncapped ScaleX. For example, with ScaleX 1.5 and
+            // ScaleY 1.2, text is sized at 1.2 but each column is 130 × 1.5 = 195 wide. On
             // large pages the table therefore grows faster than its text.
-            double fontScale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                fontScale = MaxScaleFactor;
+                fontScale = ScaleY;
             }
             // The int cast truncates toward zero rather than rounding. For example, (9 + 1) × 1.15
             // = 11.5 gives a size of 11. All five sizes must be computed after fontScale is final.
@@ -102,15 +102,15 @@ namespace Horoscope
                 table.Height = height * HeightScale;
                 {
                     // There are two fixed-width columns: labels in column 0, and the colon plus
-                    // value in column 1. At ScaleFactor 1 each is 130 wide.
+                    // value in column 1. At ScaleX 1 each is 130 wide.
                     ColumnDefinition column;
                     column = new ColumnDefinition();
                     column.Width = new System.Windows.GridLength
-                        (130.0 * ScaleFactor);
+                        (130.0 * ScaleX);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
                     column.Width = new System.Windows.GridLength
-                        (130.0 * ScaleFactor);
+                        (130.0 * ScaleX);
                     table.ColumnDefinitions.Add(column);
                 }
                 // The counter starts at -1 and is bumped right after each RowDefinition is added,
@@ -182,9 +182,9 @@ namespace Horoscope
                 Border border = new Border();
                 if (!UseBorder)
                 {
-                    // The rule is 125 × ScaleFactor wide, plus margins of 3 and 1. At ScaleFactor
+                    // The rule is 125 × ScaleX wide, plus margins of 3 and 1. At ScaleX
                     // 1 that is 129, one unit under the 130-wide column.
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     // Only the top edge is drawn, at 0.25 thick, inside a box 1 high. The result
                     // is a hairline centred on the text line rather than a box.
@@ -258,7 +258,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -321,7 +321,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -389,7 +389,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -448,7 +448,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -506,7 +506,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -564,7 +564,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -622,7 +622,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -680,7 +680,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -738,7 +738,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -796,7 +796,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -854,7 +854,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -912,7 +912,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -970,7 +970,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1028,7 +1028,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1097,7 +1097,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1157,7 +1157,7 @@ namespace Horoscope
                 if (!UseBorder)
                 {
                     border = new Border();
-                    border.Width = (125.0 * ScaleFactor);
+                    border.Width = (125.0 * ScaleX);
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

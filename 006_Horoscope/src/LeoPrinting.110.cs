@@ -31,11 +31,11 @@ namespace Horoscope
             double scaledLeft = ScaleHorizontal(marginLeft);
             double scaledTop = ScaleVertical(top);
 
-            // scale is the smaller of paddingUnit and MarginUnit, so fonts never grow beyond the MarginUnit
+            // scale is the smaller of ScaleX and ScaleY, so fonts never grow beyond the ScaleY
             // factor even when the padding unit is larger.
-            double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             // ChartType 0 and 11 use a smaller heading font and a larger cell font than other
             // types. The int casts truncate; for example, (8 + 3 + 1) × 1.1 = 13.2 becomes 13.
@@ -59,28 +59,28 @@ namespace Horoscope
             grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             // There are seven columns: a 40-unit minute-label column and six 100-unit columns, one
-            // per sign column. The widths total 640 × paddingUnit, and the Viewbox later stretches
+            // per sign column. The widths total 640 × ScaleX, and the Viewbox later stretches
             // them to the page.
             ColumnDefinition columnDefinition1 = new ColumnDefinition();
-            columnDefinition1.Width = new GridLength(40.0 * paddingUnit);
+            columnDefinition1.Width = new GridLength(40.0 * ScaleX);
             grid.ColumnDefinitions.Add(columnDefinition1);
             ColumnDefinition columnDefinition2 = new ColumnDefinition();
-            columnDefinition2.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition2.Width = new GridLength(100.0 * ScaleX);
             grid.ColumnDefinitions.Add(columnDefinition2);
             ColumnDefinition columnDefinition3 = new ColumnDefinition();
-            columnDefinition3.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition3.Width = new GridLength(100.0 * ScaleX);
             grid.ColumnDefinitions.Add(columnDefinition3);
             ColumnDefinition columnDefinition4 = new ColumnDefinition();
-            columnDefinition4.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition4.Width = new GridLength(100.0 * ScaleX);
             grid.ColumnDefinitions.Add(columnDefinition4);
             ColumnDefinition columnDefinition5 = new ColumnDefinition();
-            columnDefinition5.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition5.Width = new GridLength(100.0 * ScaleX);
             grid.ColumnDefinitions.Add(columnDefinition5);
             ColumnDefinition columnDefinition6 = new ColumnDefinition();
-            columnDefinition6.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition6.Width = new GridLength(100.0 * ScaleX);
             grid.ColumnDefinitions.Add(columnDefinition6);
             ColumnDefinition columnDefinition7 = new ColumnDefinition();
-            columnDefinition7.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition7.Width = new GridLength(100.0 * ScaleX);
             grid.ColumnDefinitions.Add(columnDefinition7);
             TextBlock textBlock;
             int row = -1;
@@ -174,12 +174,12 @@ namespace Horoscope
             {
                 grid.RowDefinitions.Add(new RowDefinition());
                 row++;
-                // The latitude heading takes two fixed-height rows scaled by MarginUnit. Its bottom rule
+                // The latitude heading takes two fixed-height rows scaled by ScaleY. Its bottom rule
                 // is drawn on the second of those rows.
-                grid.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
+                grid.RowDefinitions[row].Height = new GridLength(16.0 * ScaleY);
                 grid.RowDefinitions.Add(new RowDefinition());
                 row++;
-                grid.RowDefinitions[row].Height = new GridLength(16.0 * MarginUnit);
+                grid.RowDefinitions[row].Height = new GridLength(16.0 * ScaleY);
 
                 textBlock = new TextBlock();
                 textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

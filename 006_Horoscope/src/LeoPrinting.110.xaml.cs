@@ -22,7 +22,7 @@ namespace Horoscope
             InitializePage(); LayoutCells(th, tw); BaseOffset = 1;
             double xleft = ScaleHorizontal(left), xbottom = ScaleVertical(p);
             // Fonts scale by the smaller of the two ratios, so text fits the tighter dimension.
-            double maxratio = PaddingUnit; if (PaddingUnit > MarginUnit) maxratio = MarginUnit;
+            double maxratio = ScaleX; if (ScaleX > ScaleY) maxratio = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxratio); TitleFontSize = (int)((HeaderFontBase + Padding) * maxratio);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * maxratio); CellFontSize = (int)((ValueBaseSize + Padding) * maxratio);
             DallaRa.Panchang pgp = new DallaRa.Panchang(); DallaRa.DtType rc = default(DallaRa.DtType);
@@ -49,9 +49,9 @@ namespace Horoscope
             CalculationHelpers at = new CalculationHelpers();
             Grid wtrk = new Grid { Width = th * WidthScale, Height = tw * HeightScale };
             // The date and weekday columns are 33 units wide and the twelve planet columns 77
-            // each, so 990 units times PaddingUnit in all.
+            // each, so 990 units times ScaleX in all.
             for (int col = 0; col < 14; col++)
-                wtrk.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength((col < 2 ? 33d : 77d) * PaddingUnit) });
+                wtrk.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength((col < 2 ? 33d : 77d) * ScaleX) });
             string stgb = ""; TextBlock txblk; int wtrck = -1;
             Grid pg = new Grid(); pg.RowDefinitions.Add(new RowDefinition()); pg.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox mbx = new Viewbox();

@@ -18,17 +18,17 @@ namespace Horoscope
             double marginRight = right;
             double marginBottom = bottom;
             // StartPage and the BaseOffset reset come first. ComputeScale runs before ScaleX,
-            // ScaleY, paddingUnit and RowScale are read below.
+            // ScaleY, ScaleX and RowScale are read below.
             StartPage();
             BaseOffset = 0;
             ComputeScale(width, height);
             double offsetLeft = ScaleHorizontal(marginLeft);
             double offsetTop = ScaleVertical(top);
-            double scale = paddingUnit;
-            // The font scale is the smaller of paddingUnit and RowScale. For example, paddingUnit
+            double scale = ScaleX;
+            // The font scale is the smaller of ScaleX and RowScale. For example, ScaleX
             // 1.2 and RowScale 0.9 give 0.9. Then BaseSize 10 with Padding 0 gives CellFontSize
             // (int)(13 × 0.9) = 11.
-            if (paddingUnit > RowScale)
+            if (ScaleX > RowScale)
                 scale = RowScale;
 
             // Types 0 and 11 use the second set of sizes. Every other type gets larger small text
@@ -53,30 +53,30 @@ namespace Horoscope
             CalculationHelpers formatter = new CalculationHelpers();
             Grid tableGrid = new Grid();
             // The inner grid takes the same scaled size as pageGrid. The Viewbox with Stretch.Fill
-            // then stretches the 640 × paddingUnit of column widths (40 + 6 × 100) to fill it,
+            // then stretches the 640 × ScaleX of column widths (40 + 6 × 100) to fill it,
             // without keeping the aspect ratio.
             tableGrid.Width = width * WidthScale;
             tableGrid.Height = height * HeightScale;
             ColumnDefinition columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(40.0 * ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             // Starts at -1 so that each Add followed by ++rowIndex leaves rowIndex on the index of
             // the row just added.

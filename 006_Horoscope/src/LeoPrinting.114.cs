@@ -35,16 +35,16 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
 
-            // This runs before the margins are converted with ScaleHorizontal/ScaleVertical and before PaddingUnit and MarginUnit
+            // This runs before the margins are converted with ScaleHorizontal/ScaleVertical and before ScaleX and ScaleY
             // are read below, so keep it first.
             ComputeScale(width, height);
             double leftMargin = ScaleHorizontal(leftArg);
             double topMargin = ScaleVertical(top);
-            double scale = PaddingUnit;
+            double scale = ScaleX;
 
             // The font scale is the smaller of the two factors, so text fits the tighter axis.
-            // Column widths below still use PaddingUnit.
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            // Column widths below still use ScaleX.
+            if (ScaleX > ScaleY) { scale = ScaleY; }
 
             // Chart types 0 and 11 get larger cell and small fonts. Every other type gets a larger
             // small font and a smaller cell font.
@@ -74,31 +74,31 @@ namespace Horoscope
             // Column 0 is the narrow minute-label column at 40 units. Columns 1 to 8 below are one
             // hour each at 75 units.
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(40 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             TextBlock text;
@@ -163,12 +163,12 @@ namespace Horoscope
                 text.Text = label; 
                 table.Children.Add(text);
 
-                // Rows 2 and 3 have a fixed height of 16*MarginUnit and hold the subtitle. The top frame
+                // Rows 2 and 3 have a fixed height of 16*ScaleY and hold the subtitle. The top frame
                 // rule is later drawn on row 2.
                 table.RowDefinitions.Add(new RowDefinition()); row += 1;
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
                 table.RowDefinitions.Add(new RowDefinition()); row += 1;
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
 
                 label = (ChartType != 0) ? (label = "lEiw.kZ i`Foh ds fy,") : (label = "For Entire Earth"); 
 

@@ -35,12 +35,12 @@ namespace Horoscope
             ComputeScale(widthFactor, heightFactor);
             double leftMargin = ScaleHorizontal(leftValue);
             double topMargin = ScaleVertical(top);
-            // The scale is the smaller of paddingUnit and MarginUnit, so fonts never grow past either
+            // The scale is the smaller of ScaleX and ScaleY, so fonts never grow past either
             // factor.
-            double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The int cast truncates: a base sum of 10 at scale 0.85 gives 8.5, which becomes font
             // size 8.
@@ -78,24 +78,24 @@ namespace Horoscope
             table.Width = widthFactor*WidthScale;
             table.Height = heightFactor*HeightScale;
             var column = new ColumnDefinition();
-            // Each half is 80 + 80 + 160 = 320 units wide; at paddingUnit 1 the table is 640 wide.
+            // Each half is 80 + 80 + 160 = 320 units wide; at ScaleX 1 the table is 640 wide.
             // The viewbox below stretches this to fit the container.
-            column.Width = new GridLength(80d*paddingUnit);
+            column.Width = new GridLength(80d*ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(80d*paddingUnit);
+            column.Width = new GridLength(80d*ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160d*paddingUnit);
+            column.Width = new GridLength(160d*ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(80d*paddingUnit);
+            column.Width = new GridLength(80d*ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(80d*paddingUnit);
+            column.Width = new GridLength(80d*ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160d*paddingUnit);
+            column.Width = new GridLength(160d*ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             // Starting at -1 lets the first row++ land on row 0. The running index must equal the
@@ -123,7 +123,7 @@ namespace Horoscope
             string text = "";
             // The title and heading rows get a fixed height. Data rows keep the default star
             // height, so they share whatever height remains equally.
-            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18d*ScaleY);
             cell = new TextBlock();
             cell.FontSize = HeaderFontSize;
             cell.FontWeight = FontWeights.Bold;
@@ -153,7 +153,7 @@ namespace Horoscope
             rowDefinition = new RowDefinition();
             table.RowDefinitions.Add(rowDefinition);
             row++;
-            table.RowDefinitions[row].Height = new GridLength(18d*MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(18d*ScaleY);
             int half;
             // half 0 writes headings into columns 0-2 and half 1 into columns 3-5, so both halves
             // carry the same three headings.

@@ -47,13 +47,13 @@ namespace Horoscope
             double xscale = ExecuteGetX(x);
 
             double yscale = ExecuteGetY(avePan);
-            // Uses the smaller of PaddingUnit and MarginUnit. For example, with PaddingUnit = 1.2, MarginUnit = 0.9,
+            // Uses the smaller of ScaleX and ScaleY. For example, with ScaleX = 1.2, ScaleY = 0.9,
             // BaseSize = 10 and Padding = 0, CellFontSize for a chart type other than 0 or 11 is
             // (int)(11 * 0.9) = 9. The cast truncates.
-            double zoomfactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double zoomfactor = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                zoomfactor = MarginUnit;
+                zoomfactor = ScaleY;
             }
             // ChartType 11 shares type 0's font sizes, but only type 0 gets the English heading
             // below.
@@ -80,32 +80,32 @@ namespace Horoscope
 
             System.Windows.Controls.ColumnDefinition gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
             // Column 0 holds the minute labels and is narrower than the eight hour columns. All
-            // widths scale with PaddingUnit.
-            gridClmn1Rgion.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            // widths scale with ScaleX.
+            gridClmn1Rgion.Width = new System.Windows.GridLength(40 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             gridClmn1Rgion = new System.Windows.Controls.ColumnDefinition();
-            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * PaddingUnit);
+            gridClmn1Rgion.Width = new System.Windows.GridLength(75 * ScaleX);
             gridCanvas.ColumnDefinitions.Add(gridClmn1Rgion);
             System.Windows.Controls.TextBlock tBlck;
 
@@ -186,11 +186,11 @@ namespace Horoscope
                 j++;
                 // Rows 2 and 3 have a fixed height for the subtitle; rows 0 and 1, which carry the
                 // heading, stay star-sized.
-                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * MarginUnit);
+                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * ScaleY);
 
                 gridCanvas.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 j++;
-                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * MarginUnit);
+                gridCanvas.RowDefinitions[j].Height = new System.Windows.GridLength(16 * ScaleY);
 
                 tBlck = new System.Windows.Controls.TextBlock();
                 tBlck.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -254,7 +254,7 @@ namespace Horoscope
 
                 // 24 rows are added in one go: 3 bands x 8 rows (time row, header row, six value
                 // rows). They occupy rows 4 to 27 and keep the default star height, so they share
-                // the space left after the two fixed 16 * MarginUnit rows.
+                // the space left after the two fixed 16 * ScaleY rows.
                 for (int l = 0; l < 24; l++)
                 {
                     gridCanvas.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());

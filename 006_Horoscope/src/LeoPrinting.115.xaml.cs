@@ -31,10 +31,10 @@ namespace Horoscope
             setViewportContents(pageWidth, pageHeight);
             double leftMARGIN = leftOfPage(pageLMargin);
             double topMARGIN = topOfPage(topMargin);
-            double topMarginAdjustment = PaddingUnit;
+            double topMarginAdjustment = ScaleX;
             // The smaller of the two scale factors is used, so the fonts fit whichever page
             // dimension is tighter.
-            if (PaddingUnit > MarginUnit) { topMarginAdjustment = MarginUnit; };
+            if (ScaleX > ScaleY) { topMarginAdjustment = ScaleY; };
             // The font sizes are truncated to whole numbers after scaling.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * topMarginAdjustment);
             TitleFontSize = (int)((HeaderFontBase + Padding) * topMarginAdjustment);
@@ -55,21 +55,21 @@ namespace Horoscope
             grid1.Width = pageWidth * WidthScale;
             grid1.Height = pageHeight * HeightScale;
             // There are fourteen fixed columns: a 42-unit year column and thirteen 46-unit month
-            // columns. Together they are 42 + 13 × 46 = 640 units, scaled by PaddingUnit.
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            // columns. Together they are 42 + 13 × 46 = 640 units, scaled by ScaleX.
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid1.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
 
             TextBlock textTable1;
             int textGridRow = -1;

@@ -15,7 +15,6 @@ namespace Horoscope
 		private string separatorText;
 		
 		ref ResourceManager LanguageStrings2 => ref LanguageResources;
-ref double paddingUnit => ref PaddingUnit; ref double rowUnit => ref MarginUnit;
 ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBase;		/// <summary>
 		/// These are static, so one setting is shared by every LeoPrinting instance.
 		/// </summary>
@@ -34,7 +33,7 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             StartPage();BaseOffset = 0;ComputeScale(width, height);double scaledLeft = ScaleHorizontal(leftMargin);double scaledTop = ScaleVertical(top);
 
             // Uses the smaller of the two units so text sized from it fits both directions.
-            double scale = paddingUnit;if (paddingUnit > rowUnit) { scale = rowUnit; }
+            double scale = ScaleX;if (ScaleX > ScaleY) { scale = ScaleY; }
 
             // Sizes truncate toward zero. For example, with BaseSize 10, Padding 0 and scale 0.9,
             // a ChartType 0 or 11 page gets CellFontSize (10+3)*0.9 = 11.7, which becomes 11.
@@ -46,15 +45,15 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             table.Width = width * WidthScale; table.Height = height * HeightScale;
             // Column 0 holds the minute labels at 40 units and columns 1 to 8 hold one hour each
             // at 75 units, so the grid is 40 + 8*75 = 640 units wide.
-            System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(40 * paddingUnit);
-            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * paddingUnit);
-            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * paddingUnit);
-            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();    column.Width = new System.Windows.GridLength(75 * paddingUnit);
-            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();  column.Width = new System.Windows.GridLength(75 * paddingUnit);
-            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();  column.Width = new System.Windows.GridLength(75 * paddingUnit);
-            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * paddingUnit);
-            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * paddingUnit);
-            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * paddingUnit);
+            System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(40 * ScaleX);
+            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * ScaleX);
+            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * ScaleX);
+            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();    column.Width = new System.Windows.GridLength(75 * ScaleX);
+            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();  column.Width = new System.Windows.GridLength(75 * ScaleX);
+            table.ColumnDefinitions.Add(column);  column = new System.Windows.Controls.ColumnDefinition();  column.Width = new System.Windows.GridLength(75 * ScaleX);
+            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * ScaleX);
+            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * ScaleX);
+            table.ColumnDefinitions.Add(column); column = new System.Windows.Controls.ColumnDefinition();   column.Width = new System.Windows.GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             System.Windows.Controls.TextBlock text; 
@@ -92,8 +91,8 @@ ref int headerSize => ref TitleBaseSize; ref int dashaOffset => ref TitleFontBas
             byte savedAyanamsa=GlobalFunction.OptAyanamsaIndex; GlobalFunction.OptAyanamsaIndex = 7;
             // Rows 2 and 3 get a fixed height. The remaining 24 rows keep the default star height,
             // so they share what is left equally.
-            table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++; table.RowDefinitions[row].Height = new System.Windows.GridLength(16 * rowUnit);
-            table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++; table.RowDefinitions[row].Height = new System.Windows.GridLength(16 * rowUnit);
+            table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++; table.RowDefinitions[row].Height = new System.Windows.GridLength(16 * ScaleY);
+            table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); row++; table.RowDefinitions[row].Height = new System.Windows.GridLength(16 * ScaleY);
             text = new System.Windows.Controls.TextBlock(); text.Foreground = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.HeaderColor);
             System.Windows.Controls.Grid.SetRow(text, row - 1); System.Windows.Controls.Grid.SetRowSpan(text, 2); System.Windows.Controls.Grid.SetColumn(text, 0);
             System.Windows.Controls.Grid.SetColumnSpan(text, 9); text.HorizontalAlignment = System.Windows.HorizontalAlignment.Center; text.VerticalAlignment = System.Windows.VerticalAlignment.Center;

@@ -28,10 +28,10 @@ namespace Horoscope
             ComputeScale(pageWidth, pageHeight);
             double leftMargin = ScaleHorizontal(leftValue), topMargin = ScaleVertical(top);
 
-            double scale = this.PaddingUnit;
-            // The scale is the smaller of PaddingUnit and MarginUnit, so text keeps within whichever dimension
+            double scale = this.ScaleX;
+            // The scale is the smaller of ScaleX and ScaleY, so text keeps within whichever dimension
             // is tighter.
-            if (this.PaddingUnit > this.MarginUnit) scale = this.MarginUnit;
+            if (this.ScaleX > this.ScaleY) scale = this.ScaleY;
 
             // Each font size is truncated to a whole number after scaling, so small scales can
             // lower it by up to one point.
@@ -54,49 +54,49 @@ namespace Horoscope
             grd.Width = pageWidth * this.WidthScale;
             grd.Height = pageHeight * this.HeightScale;
             ColumnDefinition cdf = new ColumnDefinition();
-            // The year column is 42 * PaddingUnit wide and each of the 13 month columns is 46 * PaddingUnit.
-            // These widths use PaddingUnit, not the clamped scale, because the Viewbox rescales the whole
+            // The year column is 42 * ScaleX wide and each of the 13 month columns is 46 * ScaleX.
+            // These widths use ScaleX, not the clamped scale, because the Viewbox rescales the whole
             // grid afterwards.
-            cdf.Width = new GridLength(42 * this.PaddingUnit);
+            cdf.Width = new GridLength(42 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(46 * this.PaddingUnit);
+            cdf.Width = new GridLength(46 * this.ScaleX);
             grd.ColumnDefinitions.Add(cdf);
             TextBlock tb;
             int row = -1;

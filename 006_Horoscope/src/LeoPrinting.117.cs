@@ -35,10 +35,10 @@ namespace Horoscope
             double sLeft = sL(vLeft);
             double sTop = sT(top);
 
-            double prinfrmwidth = WidthFactor;
+            double prinfrmwidth = ScaleX;
             // Fonts scale by the smaller of the two factors so text keeps its proportions when the
             // page is stretched unevenly.
-            if (WidthFactor > HeightFactor) prinfrmwidth = HeightFactor;
+            if (ScaleX > ScaleY) prinfrmwidth = ScaleY;
 
             // ChartType 0 and 11 use the English sizes; every other type gets the sizes tuned for
             // the Hindi font.
@@ -62,15 +62,15 @@ namespace Horoscope
             Grid vbTable = new Grid();
             vbTable.Width = width * WidthScale; vbTable.Height = height * HeightScale;
 
-            ColumnDefinition cln0 = new ColumnDefinition(); cln0.Width = new GridLength(40 * WidthFactor); vbTable.ColumnDefinitions.Add(cln0);
-            ColumnDefinition cln1 = new ColumnDefinition(); cln1.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln1);
-            ColumnDefinition cln2 = new ColumnDefinition(); cln2.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln2);
-            ColumnDefinition cln3 = new ColumnDefinition(); cln3.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln3);
-            ColumnDefinition cln4 = new ColumnDefinition(); cln4.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln4);
-            ColumnDefinition cln5 = new ColumnDefinition(); cln5.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln5);
-            ColumnDefinition cln6 = new ColumnDefinition(); cln6.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln6);
-            ColumnDefinition cln7 = new ColumnDefinition(); cln7.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln7);
-            ColumnDefinition cln8 = new ColumnDefinition(); cln8.Width = new GridLength(75 * WidthFactor); vbTable.ColumnDefinitions.Add(cln8);
+            ColumnDefinition cln0 = new ColumnDefinition(); cln0.Width = new GridLength(40 * ScaleX); vbTable.ColumnDefinitions.Add(cln0);
+            ColumnDefinition cln1 = new ColumnDefinition(); cln1.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln1);
+            ColumnDefinition cln2 = new ColumnDefinition(); cln2.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln2);
+            ColumnDefinition cln3 = new ColumnDefinition(); cln3.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln3);
+            ColumnDefinition cln4 = new ColumnDefinition(); cln4.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln4);
+            ColumnDefinition cln5 = new ColumnDefinition(); cln5.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln5);
+            ColumnDefinition cln6 = new ColumnDefinition(); cln6.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln6);
+            ColumnDefinition cln7 = new ColumnDefinition(); cln7.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln7);
+            ColumnDefinition cln8 = new ColumnDefinition(); cln8.Width = new GridLength(75 * ScaleX); vbTable.ColumnDefinitions.Add(cln8);
 
 
             TextBlock tbTable;
@@ -165,10 +165,10 @@ namespace Horoscope
                 #region << Note >>
                 vbTable.RowDefinitions.Add(new RowDefinition());
                 rowtracker++;
-                vbTable.RowDefinitions.Last().Height = new System.Windows.GridLength(16 * HeightFactor);
+                vbTable.RowDefinitions.Last().Height = new System.Windows.GridLength(16 * ScaleY);
                 vbTable.RowDefinitions.Add(new RowDefinition());
                 rowtracker++;
-                vbTable.RowDefinitions.Last().Height = new System.Windows.GridLength(16 * HeightFactor);
+                vbTable.RowDefinitions.Last().Height = new System.Windows.GridLength(16 * ScaleY);
                 tbTable = new TextBlock();
                 tbTable.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(tbTable, rowtracker - 1); Grid.SetRowSpan(tbTable, 2); Grid.SetColumn(tbTable, 0); Grid.SetColumnSpan(tbTable, lintyp);

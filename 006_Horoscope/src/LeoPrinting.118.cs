@@ -18,10 +18,10 @@ namespace Horoscope
             // Fonts scale by the smaller of the two factors, so text never outgrows either
             // direction. The int cast truncates: with BaseSize 10, Padding 0 and scale 1.5,
             // SmallFontSize2 for ChartType 0 is (10 + 3) × 1.5 = 19.5, stored as 19.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // ChartType 11 shares the ChartType 0 sizes here and in the heading. Only ChartType 0
             // gets the separator-and-superscript unit row below; 11 gets the hms labels.
@@ -43,16 +43,16 @@ namespace Horoscope
             Grid rc = new Grid();
             rc.Width = Lit1Width * WidthScale;
             rc.Height = Lit1Height * HeightScale;
-            // One 40-wide label column plus eight 75-wide value columns, all multiplied by PaddingUnit:
-            // 640 × PaddingUnit in total, e.g. 640 at PaddingUnit 1. Nine columns is why every full-width span
+            // One 40-wide label column plus eight 75-wide value columns, all multiplied by ScaleX:
+            // 640 × ScaleX in total, e.g. 640 at ScaleX 1. Nine columns is why every full-width span
             // below is 9.
             ColumnDefinition lcol = new ColumnDefinition();
-            lcol.Width = new GridLength(40 * PaddingUnit);
+            lcol.Width = new GridLength(40 * ScaleX);
             rc.ColumnDefinitions.Add(lcol);
             for (int colNo = 0; colNo < 8; colNo++)
             {
                 lcol = new ColumnDefinition();
-                lcol.Width = new GridLength(75 * PaddingUnit);
+                lcol.Width = new GridLength(75 * ScaleX);
                 rc.ColumnDefinitions.Add(lcol);
             }
             Grid lGrid = new Grid();
@@ -113,10 +113,10 @@ namespace Horoscope
             {
                 rc.RowDefinitions.Add(new RowDefinition());
                 lblRw = lblRw + 1;
-                rc.RowDefinitions[lblRw].Height = new GridLength((16) * MarginUnit);
+                rc.RowDefinitions[lblRw].Height = new GridLength((16) * ScaleY);
                 rc.RowDefinitions.Add(new RowDefinition());
                 lblRw = lblRw + 1;
-                rc.RowDefinitions[lblRw].Height = new GridLength((16) * MarginUnit);
+                rc.RowDefinitions[lblRw].Height = new GridLength((16) * ScaleY);
 
                 TextBlock _titleDate1 = new TextBlock();
                 _titleDate1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
@@ -186,7 +186,7 @@ namespace Horoscope
                 // These are the unit labels for ChartType values other than 0, drawn with
                 // TextFamily06 in the order hms[0] : hms[1] : hms[2].
                 string[] hms = new string[3] { "jk", "d", "fo" };
-                // These are default star-sized rows. After the two fixed 16 * MarginUnit header rows,
+                // These are default star-sized rows. After the two fixed 16 * ScaleY header rows,
                 // these 24 split the rest of rc.Height equally. 24 = 3 blocks × 8 rows, matching
                 // the loops below.
                 for (int nextHour = 0; nextHour < 24; nextHour++)

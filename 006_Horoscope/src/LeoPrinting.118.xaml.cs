@@ -24,15 +24,15 @@ namespace Horoscope
             var bottomMargin = bottom;
             StartPage();
             BaseOffset = 0;
-            // ComputeScale must run before ScaleHorizontal/ScaleVertical, since the margin conversions and the PaddingUnit/MarginUnit
+            // ComputeScale must run before ScaleHorizontal/ScaleVertical, since the margin conversions and the ScaleX/ScaleY
             // factors used below depend on the page size it receives.
             ComputeScale(width, height);
             var leftMargin = ScaleHorizontal(leftValue);
             var topMargin = ScaleVertical(top);
             // The smaller of the two factors is used for fonts so text never grows past the
-            // tighter dimension; e.g. PaddingUnit 1.2 and MarginUnit 0.9 give scale 0.9.
-            var scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            // tighter dimension; e.g. ScaleX 1.2 and ScaleY 0.9 give scale 0.9.
+            var scale = ScaleX;
+            if (ScaleX > ScaleY) scale = ScaleY;
             // Sizes are truncated to int, so at small scales a few points can be lost; e.g. (10 +
             // 2 + 1) * 0.9 = 11.7 becomes 11.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
@@ -57,48 +57,48 @@ namespace Horoscope
             };
             ColumnDefinition column;
             column = new ColumnDefinition();
-            // Column widths scale with PaddingUnit only, not with the smaller font scale; the Viewbox
+            // Column widths scale with ScaleX only, not with the smaller font scale; the Viewbox
             // absorbs any mismatch.
-            column.Width = new GridLength(42.0 * PaddingUnit);
+            column.Width = new GridLength(42.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46.0 * PaddingUnit);
+            column.Width = new GridLength(46.0 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             TextBlock textBlock;
             // row starts at -1 so that each "add row, then row++" pair leaves row pointing at the

@@ -18,9 +18,9 @@ namespace Horoscope {
 				BaseOffset = 0;
 				SetPageSize(pageWidth, pageHeight);
 				double pageLeft = ToPageX(marginLeft), pageTop = ToPageY(top);
-				double dblMargin = paddingUnit;
-				// The scale factor is the smaller of paddingUnit and RowScale.
-				if (paddingUnit > RowScale)
+				double dblMargin = ScaleX;
+				// The scale factor is the smaller of ScaleX and RowScale.
+				if (ScaleX > RowScale)
 						dblMargin = RowScale;
 
 				// Types 0 and 11 share one set of font sizes. Any other type gets larger small and
@@ -47,15 +47,15 @@ namespace Horoscope {
 
 				// Column 0 holds the minute labels. The eight wider columns hold one hour each,
 				// nine columns in total, matching the column spans of 9 used throughout.
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
-				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * paddingUnit) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
+				grd.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(75 * ScaleX) });
 
 				TextBlock cntrl;
 				int mrw = -1;

@@ -29,13 +29,13 @@ namespace Horoscope
             // are used as given.
             double leftOffset = ScaleHorizontal(leftMargin);
             double topOffset = ScaleVertical(marginTop);
-            // Fonts use paddingUnit capped at MarginUnit, while column widths use paddingUnit uncapped.
-            // For example, paddingUnit 1.5 and MarginUnit 1.2 give 69-unit columns but fonts scaled by
+            // Fonts use ScaleX capped at ScaleY, while column widths use ScaleX uncapped.
+            // For example, ScaleX 1.5 and ScaleY 1.2 give 69-unit columns but fonts scaled by
             // 1.2.
-            double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // Sizes are truncated to int. For example, (10 + 2 + 0) * 1.2 = 14.4 gives 14.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
@@ -55,96 +55,96 @@ namespace Horoscope
             string festivalName = "Pradosh Vrat";
             Hashtable namesTable = default, datesTable = default, codesTable = default, extraTable1 = default, extraTable2 = default;
             // Column 0 holds the year and columns 1 to 13 are fortnight columns. The total width
-            // is 42 + 13 * 46 = 640 times paddingUnit.
+            // is 42 + 13 * 46 = 640 times ScaleX.
             Grid firstGrid = new Grid();
             firstGrid.Width = pageWidth * WidthScale;
             firstGrid.Height = pageHeight * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(42d * paddingUnit);
+            column.Width = new GridLength(42d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             Grid secondGrid = new Grid();
             secondGrid.Width = pageWidth * WidthScale;
             secondGrid.Height = pageHeight * HeightScale;
             column = new ColumnDefinition();
-            column.Width = new GridLength(42d * paddingUnit);
+            column.Width = new GridLength(42d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(46d * paddingUnit);
+            column.Width = new GridLength(46d * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             TextBlock text;
             // Both counters start at -1 and are incremented before each row is used, so the first

@@ -28,13 +28,13 @@ namespace Horoscope
 			double scaledTop = ScaleVertical(MarginTop);
 
 			// The cap affects only the font sizes taken from zoom. Column widths and rule lengths
-			// use zGhatak directly, so above MaxZoom the columns keep growing while the text stays
+			// use zGhatak directly, so above ScaleY the columns keep growing while the text stays
 			// at the capped size. zGhatak itself is left unchanged.
-			double zoom = zGhatak;
+			double zoom = ScaleX;
 
-			if (zGhatak > MaxZoom)
+			if (ScaleX > ScaleY)
 			{
-				zoom = MaxZoom;
+				zoom = ScaleY;
 			}
 
 			// The int cast truncates toward zero rather than rounding. For example, (9 + 2) * 1.4
@@ -73,11 +73,11 @@ namespace Horoscope
 			// Column 0 holds labels and column 1 holds values. Both widths follow the uncapped
 			// zGhatak; for example, zGhatak 1.2 gives 180 and 144.
 			column = new ColumnDefinition();
-			column.Width = new GridLength(150 * zGhatak);
+			column.Width = new GridLength(150 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new ColumnDefinition();
-			column.Width = new GridLength(120 * zGhatak);
+			column.Width = new GridLength(120 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			// row starts at -1 and is incremented before each row is filled. The first row is
@@ -150,7 +150,7 @@ namespace Horoscope
 			// does not depend on how long the label is.
 			if (!BoxedLayout)
 			{
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				// Only the top edge is drawn, 0.25 units thick, inside a box 1 unit high and
 				// centred vertically.
@@ -223,7 +223,7 @@ namespace Horoscope
 				// Each row needs a new Border because a WPF element can have only one parent.
 				// Adding the previous instance again would throw InvalidOperationException.
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -290,7 +290,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -357,7 +357,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -423,7 +423,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -489,7 +489,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -555,7 +555,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -621,7 +621,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -687,7 +687,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -754,7 +754,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -819,7 +819,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -884,7 +884,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -949,7 +949,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1013,7 +1013,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1078,7 +1078,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1143,7 +1143,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1208,7 +1208,7 @@ namespace Horoscope
 			if (!BoxedLayout)
 			{
 				_border = new Border();
-				_border.Width = 145 * zGhatak;
+				_border.Width = 145 * ScaleX;
 				_border.Height = 1;
 				_border.BorderThickness = new Thickness(0, .25, 0, 0);
 				_border.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

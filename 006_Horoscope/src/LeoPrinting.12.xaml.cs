@@ -24,11 +24,11 @@ namespace Horoscope
             InitPageScale(width, height);
             double leftMargin = ToLeftMargin(leftEdge);
             double topMargin = ToTopMargin(top);
-            double scale = ScaleFactor;
+            double scale = ScaleX;
             // The cap applies only to the font sizes below. Column widths and the unboxed rule
-            // widths still use the uncapped ScaleFactor. On a large page the columns keep widening
+            // widths still use the uncapped ScaleX. On a large page the columns keep widening
             // while the text stops growing.
-            if (ScaleFactor > MaxScaleFactor) { scale = MaxScaleFactor; }
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             // The int cast truncates rather than rounds. With a base of 8, Padding of 1 and scale
             // 1.5, (8 + 1) * 1.5 = 13.5 gives 13.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -61,16 +61,16 @@ namespace Horoscope
                 Width = width * WidthScale,
                 Height = height * HeightScale
             };
-            // The two columns have fixed widths, 125 and 135 times ScaleFactor (250 and 270 at
-            // ScaleFactor 2). They use no star sizing, so they do not stretch to fill grd's width.
+            // The two columns have fixed widths, 125 and 135 times ScaleX (250 and 270 at
+            // ScaleX 2). They use no star sizing, so they do not stretch to fill grd's width.
             ColumnDefinition cd = new ColumnDefinition
             {
-                Width = new GridLength(125 * ScaleFactor)
+                Width = new GridLength(125 * ScaleX)
             };
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition
             {
-                Width = new GridLength(135 * ScaleFactor)
+                Width = new GridLength(135 * ScaleX)
             };
             grd.ColumnDefinitions.Add(cd);
             // Starts at -1 so that the first increment gives row 0. Each row adds a RowDefinition
@@ -112,10 +112,10 @@ namespace Horoscope
             Border border = new Border();
             // In the unboxed layout each label ends with a thin rule in place of grid lines. The
             // rule is a Border 1 unit high with only a 0.25 top edge, added inline after the label
-            // text. Its width matches the 125 * ScaleFactor label column.
+            // text. Its width matches the 125 * ScaleX label column.
             if (!BoxedLayout)
             {
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -168,7 +168,7 @@ namespace Horoscope
                 // Each row needs a fresh Border. A WPF element can have only one parent, so adding
                 // the previous row's Border again would throw.
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -210,7 +210,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -254,7 +254,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -300,7 +300,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -342,7 +342,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -384,7 +384,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -426,7 +426,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -470,7 +470,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);
@@ -512,7 +512,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 border = new Border();
-                border.Width = 125 * ScaleFactor;
+                border.Width = 125 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelColor);

@@ -20,10 +20,10 @@ namespace Horoscope
             double marginLeft = ScaleLeft(left);
             double marginTop = ScaleTop(top);
 
-            // The smaller of paddingUnit and RowScale is used, so that text never grows faster
-            // than the row height. For example, paddingUnit 1.2 with RowScale 0.9 gives 0.9.
-            double scale = paddingUnit;
-            if (paddingUnit > RowScale)
+            // The smaller of ScaleX and RowScale is used, so that text never grows faster
+            // than the row height. For example, ScaleX 1.2 with RowScale 0.9 gives 0.9.
+            double scale = ScaleX;
+            if (ScaleX > RowScale)
             {
                 scale = RowScale;
             }
@@ -54,12 +54,12 @@ namespace Horoscope
             ColumnDefinition columnDefinition = new ColumnDefinition();
             // The first column holds the minute labels and is narrower, at 40 units. The eight
             // data columns are 75 units each, which gives 9 columns in total.
-            columnDefinition.Width = new GridLength(40d * paddingUnit);
+            columnDefinition.Width = new GridLength(40d * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             for (int i = 0; i < 8; i++)
             {
                 columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = new GridLength(75d * paddingUnit);
+                columnDefinition.Width = new GridLength(75d * ScaleX);
                 table.ColumnDefinitions.Add(columnDefinition);
             }
 

@@ -28,12 +28,12 @@ namespace Horoscope
                                 SetPageScale(width,height);
 				double scaledLeft = ScaleHorizontal(marginLeft);
                                 double scaledTop = ScaleVertical(top);
-                                double scale=paddingUnit;
-				// The scale is capped at MaxScale so fonts stop growing on large pages. The column
-				// widths above still use the uncapped paddingUnit.
-				if (paddingUnit>MaxScale)
+                                double scale=ScaleX;
+				// The scale is capped at ScaleY so fonts stop growing on large pages. The column
+				// widths above still use the uncapped ScaleX.
+				if (ScaleX>ScaleY)
 				{
-					scale=MaxScale;
+					scale=ScaleY;
 				}
 				// Font sizes are truncated to whole units. For example, (8 + 1) * 1.3 = 11.7
 				// becomes 11.
@@ -51,16 +51,16 @@ namespace Horoscope
 				lyoutgr.Height = height * HeightScale;
 				// There are two identical groups of five widths, one per month of a band: 46 + 82
 				// + 64 + 64 + 64 = 320 units each.
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(46 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(82 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(46 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(82 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * paddingUnit)});
-				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * paddingUnit)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(46 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(82 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(46 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(82 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * ScaleX)});
+				lyoutgr.ColumnDefinitions.Add(new ColumnDefinition(){Width = new GridLength(64 * ScaleX)});
 				TextBlock tb;
 				Border brd;
 				int lyrw = -1;

@@ -24,8 +24,8 @@ namespace Horoscope
 			GraphCoordinate(w, h);
 			double gkl1 = GrCX(tgn);
 			double gkt1 = GrCY(r);
-			double tSz = paddingUnit;
-			if (paddingUnit > RowScale)
+			double tSz = ScaleX;
+			if (ScaleX > RowScale)
 				tSz = RowScale;
 
 			// Chart types 0 and 11 use their own font scaling; all other types use the other set
@@ -54,31 +54,31 @@ namespace Horoscope
 			// There are nine columns: a narrow minute column and eight time columns. Child
 			// elements span 9 columns, so this count must stay in step with those spans.
 			ColumnDefinition defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(40 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(40 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 			defn = new ColumnDefinition();
-			defn.Width = new System.Windows.GridLength(75 * paddingUnit);
+			defn.Width = new System.Windows.GridLength(75 * ScaleX);
 			f1.ColumnDefinitions.Add(defn);
 
 			TextBlock hd1;

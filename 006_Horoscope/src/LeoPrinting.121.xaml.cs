@@ -22,11 +22,11 @@ namespace Horoscope
 			double bottomId = bottom;
 			BaseOffset = 0;
 			ComputeScale(width, height);
-			// scl is the smaller of PaddingUnit and MarginUnit. This keeps text from growing past the tighter
+			// scl is the smaller of ScaleX and ScaleY. This keeps text from growing past the tighter
 			// of the two scales.
-			double scl = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				scl = MarginUnit;
+			double scl = ScaleX;
+			if (ScaleX > ScaleY)
+				scl = ScaleY;
 			// ChartType 0 and 11 use the branch with smaller offsets. Every other ChartType uses
 			// this one. The same test picks the caption strings further down, so the two must stay
 			// in step.
@@ -96,24 +96,24 @@ namespace Horoscope
 			grdIn.Width = width * this.WidthScale;
 			grdIn.Height = height * this.HeightScale;
 			System.Windows.Controls.ColumnDefinition colIn = new System.Windows.Controls.ColumnDefinition();
-			// The five columns are 40, 120, 320, 120 and 40 units, 640 * PaddingUnit in all. The Viewbox
+			// The five columns are 40, 120, 320, 120 and 40 units, 640 * ScaleX in all. The Viewbox
 			// below stretches uniformly, so the whole grid is scaled to fit. Only the ratios
 			// between the columns decide the layout, not the absolute widths.
-			colIn.Width = new System.Windows.GridLength((double)(40 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(40 * this.ScaleX));
 			grdIn.ColumnDefinitions.Add(colIn);
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(120 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(120 * this.ScaleX));
 			grdIn.ColumnDefinitions.Add(colIn);
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(320 * this.PaddingUnit));
-			grdIn.ColumnDefinitions.Add(colIn);
-
-			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(120 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(320 * this.ScaleX));
 			grdIn.ColumnDefinitions.Add(colIn);
 
 			colIn = new System.Windows.Controls.ColumnDefinition();
-			colIn.Width = new System.Windows.GridLength((double)(40 * this.PaddingUnit));
+			colIn.Width = new System.Windows.GridLength((double)(120 * this.ScaleX));
+			grdIn.ColumnDefinitions.Add(colIn);
+
+			colIn = new System.Windows.Controls.ColumnDefinition();
+			colIn.Width = new System.Windows.GridLength((double)(40 * this.ScaleX));
 			grdIn.ColumnDefinitions.Add(colIn);
 
 			grdIn.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());

@@ -32,10 +32,10 @@ namespace Horoscope
                 double scaledTop = ScaleMarginY(top);
                 // Fonts use the smaller of the two scale factors, so text never grows past what
                 // the tighter page dimension allows. Column widths still use pScale.
-                double fontScale = pScale;
-                if (pScale > pScale1)
+                double fontScale = ScaleX;
+                if (ScaleX > ScaleY)
                 {
-                    fontScale = pScale1;
+                    fontScale = ScaleY;
                 }
                 // ChartType 0 and 11 share one set of font sizes. Every other chart type gets a
                 // larger small font, a smaller cell font and a title size based on wstart rather
@@ -65,15 +65,15 @@ namespace Horoscope
                 MainGrid.Width = logicalPageWidth * WidthScale;
                 MainGrid.Height = logicalPageHeight * HeightScale;
                 //  Add columns
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
-                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * pScale) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
+                MainGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75 * ScaleX) });
                 //
                 // Outer grid that holds the report
                 //
@@ -177,10 +177,10 @@ namespace Horoscope
                     // does not stretch with the data rows.
                     MainGrid.RowDefinitions.Add(new RowDefinition());
                     rowIndex++;
-                    MainGrid.RowDefinitions[rowIndex].Height = new GridLength(16 * pScale1);
+                    MainGrid.RowDefinitions[rowIndex].Height = new GridLength(16 * ScaleY);
                     MainGrid.RowDefinitions.Add(new RowDefinition());
                     rowIndex++;
-                    MainGrid.RowDefinitions[rowIndex].Height = new GridLength(16 * pScale1);
+                    MainGrid.RowDefinitions[rowIndex].Height = new GridLength(16 * ScaleY);
                     textBlock = new TextBlock();
                     textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                     Grid.SetRow(textBlock, rowIndex - 1);

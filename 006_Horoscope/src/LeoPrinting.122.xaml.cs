@@ -43,13 +43,13 @@ namespace Horoscope
             l = ToPageX(l);
             t = ToPageY(t);
 
-            // Fonts scale by the smaller of Factor and HeightTB, so text does not outgrow short
-            // rows. The int cast truncates: with Factor 1.5, HeightTB 1.15 and a base sum of 10,
+            // Fonts scale by the smaller of Factor and ScaleY, so text does not outgrow short
+            // rows. The int cast truncates: with Factor 1.5, ScaleY 1.15 and a base sum of 10,
             // the size is 11, not 11.5.
-            FontFactor = Factor;
-            if (Factor > HeightTB)
+            FontFactor = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                FontFactor = HeightTB;
+                FontFactor = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * FontFactor);
             TitleFontSize = (int)((TitleBaseSize + Padding) * FontFactor);
@@ -71,28 +71,28 @@ namespace Horoscope
             // Eight columns with relative widths 22, 20, 32, 56, 58, 49, 49, 34, totalling 320 ×
             // Factor. Grid clamps the column indices and spans above 7 used later to the last
             // column.
-            columndef.Width = new GridLength(22 * Factor);
+            columndef.Width = new GridLength(22 * ScaleX);
             gridi.ColumnDefinitions.Add(columndef);
             columndef = new ColumnDefinition();
-            columndef.Width = new GridLength(20 * Factor);                      // Date Day
+            columndef.Width = new GridLength(20 * ScaleX);                      // Date Day
             gridi.ColumnDefinitions.Add(columndef);
             columndef = new ColumnDefinition();
-            columndef.Width = new GridLength(32 * Factor);
+            columndef.Width = new GridLength(32 * ScaleX);
             gridi.ColumnDefinitions.Add(columndef);
             columndef = new ColumnDefinition();
-            columndef.Width = new GridLength(56 * Factor);
+            columndef.Width = new GridLength(56 * ScaleX);
             gridi.ColumnDefinitions.Add(columndef);
             columndef = new ColumnDefinition();
-            columndef.Width = new GridLength(58 * Factor);
+            columndef.Width = new GridLength(58 * ScaleX);
             gridi.ColumnDefinitions.Add(columndef);
             columndef = new ColumnDefinition();
-            columndef.Width = new GridLength(49 * Factor);
+            columndef.Width = new GridLength(49 * ScaleX);
             gridi.ColumnDefinitions.Add(columndef);
             columndef = new ColumnDefinition();
-            columndef.Width = new GridLength(49 * Factor);
+            columndef.Width = new GridLength(49 * ScaleX);
             gridi.ColumnDefinitions.Add(columndef);
             columndef = new ColumnDefinition();
-            columndef.Width = new GridLength(34 * Factor);
+            columndef.Width = new GridLength(34 * ScaleX);
             gridi.ColumnDefinitions.Add(columndef);
 
             
@@ -159,7 +159,7 @@ namespace Horoscope
             r0++;
             // Only the header row has a fixed height. Data rows keep the default star height and
             // share the rest of gridi's fixed height equally.
-            gridi.RowDefinitions[0].Height = new GridLength(20 * HeightTB);
+            gridi.RowDefinitions[0].Height = new GridLength(20 * ScaleY);
 
             ColCount = 0;
             Border BorderCell;

@@ -23,10 +23,10 @@ namespace Horoscope
 			// Fonts use the smaller of the two axis scales so that text fits in both directions.
 			// For example, BaseSize 10, Padding 0 and scale 0.8 give a cell font of (10+1)*0.8 =
 			// 8.8, truncated to 8 for types other than 0 and 11.
-			double scale = this.PaddingUnit;
-			if (this.PaddingUnit > this.MarginUnit)
+			double scale = this.ScaleX;
+			if (this.ScaleX > this.ScaleY)
 			{
-				scale = this.MarginUnit;
+				scale = this.ScaleY;
 			}
 			// Types 0 and 11 share these font sizes, but only type 0 gets the English title and
 			// the superscript unit header.
@@ -51,31 +51,31 @@ namespace Horoscope
 			ColumnDefinition column = new ColumnDefinition();
 			// The narrow first column holds the minute labels. Each of the eight wider columns
 			// holds one hour, so three blocks cover 24 hours.
-			column.Width = new GridLength(40.0 * this.PaddingUnit);
+			column.Width = new GridLength(40.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(75.0 * this.PaddingUnit);
+			column.Width = new GridLength(75.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			TextBlock textBlock;
 			Border line;
@@ -138,10 +138,10 @@ namespace Horoscope
 			{
 				table.RowDefinitions.Add(new RowDefinition());
 				row++;
-				table.RowDefinitions[row].Height = new GridLength(16.0 * this.MarginUnit);
+				table.RowDefinitions[row].Height = new GridLength(16.0 * this.ScaleY);
 				table.RowDefinitions.Add(new RowDefinition());
 				row++;
-				table.RowDefinitions[row].Height = new GridLength(16.0 * this.MarginUnit);
+				table.RowDefinitions[row].Height = new GridLength(16.0 * this.ScaleY);
 				textBlock = new TextBlock();
 				textBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				Grid.SetRow(textBlock, row - 1);

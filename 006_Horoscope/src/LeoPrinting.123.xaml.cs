@@ -59,13 +59,13 @@ namespace Horoscope
             double pchtLeft = ScaleHorizontal(theLeft);
             double pchtTop = ScaleVertical(top);
 
-            double scale = PaddingUnit;
+            double scale = ScaleX;
 
             // Fonts use the smaller of the two scale factors. The int casts truncate, so small
             // scales can drop a size by almost one point.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             //
@@ -140,37 +140,37 @@ namespace Horoscope
             //
             // Ephemeris margins, (Date), (Moon Degree), (Time) row of print page
 
-            Col.Width = new GridLength(41 * PaddingUnit);
+            Col.Width = new GridLength(41 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(30 * PaddingUnit);
+            Col.Width = new GridLength(30 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(41 * PaddingUnit);
+            Col.Width = new GridLength(41 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(30 * PaddingUnit);
+            Col.Width = new GridLength(30 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(71 * PaddingUnit);
+            Col.Width = new GridLength(71 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
             Col = new ColumnDefinition();
-            Col.Width = new GridLength(72 * PaddingUnit);
+            Col.Width = new GridLength(72 * ScaleX);
             Grid_Top.ColumnDefinitions.Add(Col);
 
             string Pln = "";
@@ -207,7 +207,7 @@ namespace Horoscope
             // Only the title row gets a fixed height. Every other row keeps the default star
             // height and shares the rest of Grid_Top.Height equally, so more rows make each row
             // shorter.
-            Grid_Top.RowDefinitions[pR].Height = new GridLength(20 * MarginUnit);
+            Grid_Top.RowDefinitions[pR].Height = new GridLength(20 * ScaleY);
 
             Run W;
 

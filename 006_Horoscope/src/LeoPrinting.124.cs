@@ -11,13 +11,13 @@ public sealed partial class LeoPrinting
 		ComputeScale(width, height);
 		double leftMargin = ScaleHorizontal(leftEdge);
 		double topMargin = ScaleVertical(top);
-		// The scale is the smaller of PaddingUnit and MarginUnit. Font sizes are truncated to int. For example,
+		// The scale is the smaller of ScaleX and ScaleY. Font sizes are truncated to int. For example,
 		// with BaseSize 8, Padding 0 and scale 0.9, the cell font is (8 + 3) × 0.9 = 9.9, which
 		// becomes 9.
-		double scale = PaddingUnit;
-		if (PaddingUnit > MarginUnit)
+		double scale = ScaleX;
+		if (ScaleX > ScaleY)
 		{
-			scale = MarginUnit;
+			scale = ScaleY;
 		}
 		// Chart types 0 and 11 share the larger cell font. They use the plain base size for the
 		// second title font.
@@ -39,34 +39,34 @@ public sealed partial class LeoPrinting
 		System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
 		table.Width = width * WidthScale;
 		table.Height = height * HeightScale;
-		// Column 0 is 40 × PaddingUnit wide and the eight value columns are 75 × PaddingUnit each. The total is
-		// 640 × PaddingUnit; at PaddingUnit 1 that is 40 + 8 × 75 = 640.
+		// Column 0 is 40 × ScaleX wide and the eight value columns are 75 × ScaleX each. The total is
+		// 640 × ScaleX; at ScaleX 1 that is 40 + 8 × 75 = 640.
 		System.Windows.Controls.ColumnDefinition columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(40d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(40d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		columnDef = new System.Windows.Controls.ColumnDefinition();
-		columnDef.Width = new System.Windows.GridLength(75d * PaddingUnit);
+		columnDef.Width = new System.Windows.GridLength(75d * ScaleX);
 		table.ColumnDefinitions.Add(columnDef);
 		System.Windows.Controls.TextBlock text;
 		// The row counter starts at -1 so that the first increment lands on row 0. Rows 0 and 1
@@ -122,10 +122,10 @@ public sealed partial class LeoPrinting
 		{
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
-			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * MarginUnit);
+			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * ScaleY);
 			table.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
-			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * MarginUnit);
+			table.RowDefinitions[row].Height = new System.Windows.GridLength(16d * ScaleY);
 			text = new System.Windows.Controls.TextBlock();
 			text.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 			System.Windows.Controls.Grid.SetRow(text, row - 1);

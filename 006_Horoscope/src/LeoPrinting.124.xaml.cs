@@ -30,10 +30,10 @@ namespace Horoscope
             BaseOffset = 0;
             double xoffset = AdjustToScreen_14(left);
             double yoffset = AdjustToScreen_15(topMargin);
-            // Uses the smaller of PaddingUnit and MarginUnit so text fits whichever way the page is squeezed.
-            double scaleBox=PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-            { scaleBox = MarginUnit; }
+            // Uses the smaller of ScaleX and ScaleY so text fits whichever way the page is squeezed.
+            double scaleBox=ScaleX;
+            if (ScaleX > ScaleY)
+            { scaleBox = ScaleY; }
             // Sizes are truncated, not rounded. For example, (10 + 2) * 0.8 = 9.6 gives 9.
             SmallFontSize2 = (Int32)((BaseSize+Padding) * scaleBox);
             HeaderFontSize = (Int32)((HeaderFontBase + Padding) * scaleBox);
@@ -91,46 +91,46 @@ namespace Horoscope
 			ColumnDefinition c;
 			// Thirteen columns: 0 month, 1 day number, 2 and 3 lunar sign and its value, 4 and 5
 			// solar sign and its value, and 6 to 12 one per weekday. The widths add up to 640 *
-			// PaddingUnit.
+			// ScaleX.
 			c = new ColumnDefinition();
             
-			c.Width = new GridLength(41*PaddingUnit);
+			c.Width = new GridLength(41*ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * PaddingUnit);
+			c.Width = new GridLength(23 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(41 * PaddingUnit);
+			c.Width = new GridLength(41 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * PaddingUnit);
+			c.Width = new GridLength(23 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(41 * PaddingUnit);
+			c.Width = new GridLength(41 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(23 * PaddingUnit);
+			c.Width = new GridLength(23 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-			c.Width = new GridLength(64 * PaddingUnit);
+			c.Width = new GridLength(64 * ScaleX);
 			grid.ColumnDefinitions.Add(c);
 			String s = "";
             TextBlock SN;
@@ -157,7 +157,7 @@ namespace Horoscope
 			a++;
 			// Only the title row gets a fixed height. Every other row keeps the default star
 			// height and shares the remaining space.
-			grid.RowDefinitions[a].Height = new GridLength(20 * MarginUnit);
+			grid.RowDefinitions[a].Height = new GridLength(20 * ScaleY);
             Int32 Ppfs;
             Ppfs = TitleFontSize;
             // Chart types other than 0 and 11 draw the TextFamily25 runs 3 points smaller. The

@@ -520,9 +520,9 @@ namespace Horoscope
 
             // fk is the smaller of the two scale factors, lz for widths and lh for heights, so
             // fonts shrink with whichever page direction is tighter.
-            double fk = lz;
-            if (lz > lh)
-                fk = lh;
+            double fk = ScaleX;
+            if (ScaleX > ScaleY)
+                fk = ScaleY;
             // Chart types 0 and 11 use the English texts; every other chart type takes the
             // non-English strings below, the zch font and its own size offsets.
             if (ChartType != 0 && ChartType != 11)
@@ -548,13 +548,13 @@ namespace Horoscope
             // The outer columns are 213, 213 and 214 units wide. Each inner grid's columns add up
             // to the same width (100+35+78, 110+35+68, 100+35+79), so every sheet fills its column
             // exactly.
-            cDef1.Width = new GridLength(213 * lz);
+            cDef1.Width = new GridLength(213 * ScaleX);
             G1.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(213 * lz);
+            cDef1.Width = new GridLength(213 * ScaleX);
             G1.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(214 * lz);
+            cDef1.Width = new GridLength(214 * ScaleX);
             G1.ColumnDefinitions.Add(cDef1);
 
 
@@ -564,7 +564,7 @@ namespace Horoscope
 
             G1.RowDefinitions.Add(new RowDefinition());
             rln++;
-            G1.RowDefinitions[rln].Height = new GridLength(14 * lh);
+            G1.RowDefinitions[rln].Height = new GridLength(14 * ScaleY);
 
             StackPanel spngan = new StackPanel();
             spngan.Orientation = Orientation.Vertical;
@@ -592,7 +592,7 @@ namespace Horoscope
 
             G1.RowDefinitions.Add(new RowDefinition());
             rln++;
-            G1.RowDefinitions[rln].Height = new GridLength(14 * lh);
+            G1.RowDefinitions[rln].Height = new GridLength(14 * ScaleY);
 
 
             tempchk = "Masik Vrat";
@@ -652,39 +652,39 @@ namespace Horoscope
 
             Grid G2 = new Grid();
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(100 * lz);
+            cDef1.Width = new GridLength(100 * ScaleX);
             G2.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(35 * lz);
+            cDef1.Width = new GridLength(35 * ScaleX);
             G2.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(78 * lz);
+            cDef1.Width = new GridLength(78 * ScaleX);
             G2.ColumnDefinitions.Add(cDef1);
             for (int gi = 0; gi < firstSheetRows; gi++)
                 G2.RowDefinitions.Add(new RowDefinition());
 
             Grid G3 = new Grid();
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(110 * lz);
+            cDef1.Width = new GridLength(110 * ScaleX);
             G3.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(35 * lz);
+            cDef1.Width = new GridLength(35 * ScaleX);
             G3.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(68 * lz);
+            cDef1.Width = new GridLength(68 * ScaleX);
             G3.ColumnDefinitions.Add(cDef1);
             for (int gi = 0; gi < secondSheetRows; gi++)
                 G3.RowDefinitions.Add(new RowDefinition());
 
             Grid G4 = new Grid();
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(100 * lz);
+            cDef1.Width = new GridLength(100 * ScaleX);
             G4.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(35 * lz);
+            cDef1.Width = new GridLength(35 * ScaleX);
             G4.ColumnDefinitions.Add(cDef1);
             cDef1 = new ColumnDefinition();
-            cDef1.Width = new GridLength(79 * lz);
+            cDef1.Width = new GridLength(79 * ScaleX);
             G4.ColumnDefinitions.Add(cDef1);
             for (int gi = 0; gi < thirdSheetRows; gi++)
                 G4.RowDefinitions.Add(new RowDefinition());
@@ -753,7 +753,7 @@ namespace Horoscope
                         // Only section and year header rows get a fixed 16-unit height. Entry rows
                         // keep the default star height and split the rest of the sheet evenly, so
                         // a sheet with fewer entries shows taller rows.
-                        G2.RowDefinitions[indx].Height = new GridLength(16 * lh);
+                        G2.RowDefinitions[indx].Height = new GridLength(16 * ScaleY);
                         G2.Children.Add(bd1);
                         indx++;
                     }
@@ -803,7 +803,7 @@ namespace Horoscope
                         Grid.SetColumn(bd1, 0);
                         Grid.SetRow(bd1, indx);
                         Grid.SetColumnSpan(bd1, 3);
-                        G2.RowDefinitions[indx].Height = new GridLength(16 * lh);
+                        G2.RowDefinitions[indx].Height = new GridLength(16 * ScaleY);
                         G2.Children.Add(bd1);
                         indx++;
                     }
@@ -913,7 +913,7 @@ namespace Horoscope
                         Grid.SetColumn(bd1, 0);
                         Grid.SetRow(bd1, indx);
                         Grid.SetColumnSpan(bd1, 3);
-                        G3.RowDefinitions[indx].Height = new GridLength(16 * lh);
+                        G3.RowDefinitions[indx].Height = new GridLength(16 * ScaleY);
                         G3.Children.Add(bd1);
                         indx++;
                     }
@@ -954,7 +954,7 @@ namespace Horoscope
                         Grid.SetColumn(bd1, 0);
                         Grid.SetRow(bd1, indx);
                         Grid.SetColumnSpan(bd1, 3);
-                        G3.RowDefinitions[indx].Height = new GridLength(16 * lh);
+                        G3.RowDefinitions[indx].Height = new GridLength(16 * ScaleY);
                         G3.Children.Add(bd1);
                         indx++;
                     }
@@ -1058,7 +1058,7 @@ namespace Horoscope
                         Grid.SetColumn(bd1, 0);
                         Grid.SetRow(bd1, indx);
                         Grid.SetColumnSpan(bd1, 3);
-                        G4.RowDefinitions[indx].Height = new GridLength(16 * lh);
+                        G4.RowDefinitions[indx].Height = new GridLength(16 * ScaleY);
                         G4.Children.Add(bd1);
                         indx++;
                     }
@@ -1099,7 +1099,7 @@ namespace Horoscope
                         Grid.SetColumn(bd1, 0);
                         Grid.SetRow(bd1, indx);
                         Grid.SetColumnSpan(bd1, 3);
-                        G4.RowDefinitions[indx].Height = new GridLength(16 * lh);
+                        G4.RowDefinitions[indx].Height = new GridLength(16 * ScaleY);
                         G4.Children.Add(bd1);
                         indx++;
                     }

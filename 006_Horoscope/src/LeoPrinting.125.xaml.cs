@@ -31,12 +31,12 @@ namespace Horoscope
             BaseOffset = 0;
             double leftOffset = ScaleHorizontal(leftMargin);
             double topOffset = ScaleVertical(top);
-            // Fonts scale by the smaller of paddingUnit and MarginUnit. Column widths below still use
-            // paddingUnit unclamped.
-            double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            // Fonts scale by the smaller of ScaleX and ScaleY. Column widths below still use
+            // ScaleX unclamped.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -97,44 +97,44 @@ namespace Horoscope
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // Three label/value pairs of 41 + 23 = 64 units, then seven planet columns of 64. That
-            // totals 640 × paddingUnit, and each pair is as wide as one planet column.
-            column.Width = new GridLength(41d * paddingUnit);
+            // totals 640 × ScaleX, and each pair is as wide as one planet column.
+            column.Width = new GridLength(41d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(23d * paddingUnit);
+            column.Width = new GridLength(23d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(41d * paddingUnit);
+            column.Width = new GridLength(41d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(23d * paddingUnit);
+            column.Width = new GridLength(23d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(41d * paddingUnit);
+            column.Width = new GridLength(41d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(23d * paddingUnit);
+            column.Width = new GridLength(23d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64d * paddingUnit);
+            column.Width = new GridLength(64d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64d * paddingUnit);
+            column.Width = new GridLength(64d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64d * paddingUnit);
+            column.Width = new GridLength(64d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64d * paddingUnit);
+            column.Width = new GridLength(64d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64d * paddingUnit);
+            column.Width = new GridLength(64d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64d * paddingUnit);
+            column.Width = new GridLength(64d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64d * paddingUnit);
+            column.Width = new GridLength(64d * ScaleX);
             table.ColumnDefinitions.Add(column);
             string formatted = "";
             TextBlock text;
@@ -165,7 +165,7 @@ namespace Horoscope
             }
             // Only the title row gets a fixed height. Rows added with a default RowDefinition are
             // star-sized and share the rest of the height equally.
-            table.RowDefinitions[row].Height = new GridLength(20d * MarginUnit);
+            table.RowDefinitions[row].Height = new GridLength(20d * ScaleY);
             text = new TextBlock();
             text.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
             Grid.SetRow(text, row);

@@ -36,7 +36,7 @@ namespace Horoscope
             double topMargin = setTopMargin(printedHeadBodyDiff);
             // Taking the smaller factor keeps fonts from growing past either the DPI rate or the
             // user scale.
-            double scalest = Math.Min(dpirate, scale);
+            double scalest = Math.Min(ScaleX, ScaleX);
             // The int cast truncates. For example, a base of 10 with padding 2 at a factor of 0.9
             // gives 10.8, which becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scalest);
@@ -66,12 +66,12 @@ namespace Horoscope
             gr.Height = page_H * HeightScale;
             // There are three pairs of columns, a wide name column followed by a 50-unit date
             // column. The name widths add up to 490 units before the DPI rate is applied.
-            ColumnDefinition cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * dpirate); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * dpirate); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * dpirate); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * dpirate); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(164 * dpirate); gr.ColumnDefinitions.Add(cl_def);
-            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * dpirate); gr.ColumnDefinitions.Add(cl_def);
+            ColumnDefinition cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * ScaleX); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * ScaleX); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(163 * ScaleX); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * ScaleX); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(164 * ScaleX); gr.ColumnDefinitions.Add(cl_def);
+            cl_def = new ColumnDefinition(); cl_def.Width = new GridLength(50 * ScaleX); gr.ColumnDefinitions.Add(cl_def);
             TextBlock tb;
            
             int rwNo = -1;

@@ -32,12 +32,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double x = ScaleHorizontal(l);
             double y = ScaleVertical(top);
-            // The font scale is the smaller of PaddingUnit and MarginUnit, so text fits whichever direction is
+            // The font scale is the smaller of ScaleX and ScaleY, so text fits whichever direction is
             // the tighter one.
-            double m = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double m = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                m = MarginUnit;
+                m = ScaleY;
             }
             // Chart types 0 and 11 use the base sizes. Every other type uses a slightly larger
             // small font and a smaller title and cell font, all multiplied by the same scale m.
@@ -64,49 +64,49 @@ namespace Horoscope
             // There are 15 columns in all: a narrow day column of 31 units, then 14 columns
             // alternating 43 and 44 units, giving two per city. The column-span values of 15 and
             // the last index of 14 used below depend on this count.
-            c.Width = new GridLength(31 * PaddingUnit);
+            c.Width = new GridLength(31 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(43 * PaddingUnit);
+            c.Width = new GridLength(43 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             c       = new ColumnDefinition();
-            c.Width = new GridLength(44 * PaddingUnit);
+            c.Width = new GridLength(44 * ScaleX);
             gt.ColumnDefinitions.Add(c);
             TextBlock tx = null;
             // k always holds the index of the newest row added to gt. It starts at -1 so that the
@@ -162,7 +162,7 @@ namespace Horoscope
             gt.RowDefinitions.Add(new RowDefinition());
             k++;
             // Row 2 holds the city names, each spanning its sunrise and sunset columns.
-            gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
+            gt.RowDefinitions[k].Height = new GridLength(18 * ScaleY);
             il                          = -1;
             for(int i = 0; i < Latitudes.Length; i++)
             {
@@ -186,7 +186,7 @@ namespace Horoscope
             k++;
             // Row 3 holds the column labels: the date heading in column 0 and the sunrise/sunset
             // labels under every city.
-            gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
+            gt.RowDefinitions[k].Height = new GridLength(18 * ScaleY);
             tx                          = new TextBlock();
             tx.FontSize                 = SmallFontSize2;
             tx.FontFamily               = Fonts.zby;
@@ -708,7 +708,7 @@ namespace Horoscope
                     month = d.Month;
                     gt.RowDefinitions.Add(new RowDefinition());
                     k++;
-                    gt.RowDefinitions[k].Height = new GridLength(18 * MarginUnit);
+                    gt.RowDefinitions[k].Height = new GridLength(18 * ScaleY);
                     tx                          = new TextBlock();
                     tx.FontSize                 = TitleFontSize2;
                     tx.FontFamily               = Fonts.zbp;

@@ -41,9 +41,9 @@ namespace Horoscope
 
             // The smaller of mx and mxl is used so text never grows faster than either scale. For
             // example, mx = 1.2 and mxl = 1.0 give 1.0.
-            double FntFactor = mx;
-            if (mx > mxl)
-                FntFactor = mxl;
+            double FntFactor = ScaleX;
+            if (ScaleX > ScaleY)
+                FntFactor = ScaleY;
 
             // Chart types 0 and 11 get fonts one size below the base, the others one or two sizes
             // above. The int cast truncates, so 10.8 becomes 10. For example, with BaseSize 10,
@@ -71,19 +71,19 @@ namespace Horoscope
             grid.Height = PgHt * HeightScale;
 
             ColumnDefinition cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(128 * mx);
+            cdf.Width = new GridLength(128 * ScaleX);
             grid.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(128 * mx);
+            cdf.Width = new GridLength(128 * ScaleX);
             grid.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(128 * mx);
+            cdf.Width = new GridLength(128 * ScaleX);
             grid.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(128 * mx);
+            cdf.Width = new GridLength(128 * ScaleX);
             grid.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(128 * mx);
+            cdf.Width = new GridLength(128 * ScaleX);
             grid.ColumnDefinitions.Add(cdf);
 
             System.Windows.Controls.TextBlock Fld;
@@ -91,7 +91,7 @@ namespace Horoscope
             RowDefinition rdf = new RowDefinition();
             grid.RowDefinitions.Add(rdf); rowm++;
             // Row 0 is only a spacer. The title below is set in row 0 and spans into row 1.
-            grid.RowDefinitions[0].Height = new GridLength(18 * mxl);
+            grid.RowDefinitions[0].Height = new GridLength(18 * ScaleY);
 
             StackPanel spHead = new StackPanel();
             spHead.Orientation = Orientation.Vertical;
@@ -335,7 +335,7 @@ namespace Horoscope
             aStr = "Kranti Samya";
             rdf = new RowDefinition();
             grid.RowDefinitions.Add(rdf); rowm++;
-            grid.RowDefinitions[rowm].Height = new GridLength(18 * mxl);
+            grid.RowDefinitions[rowm].Height = new GridLength(18 * ScaleY);
             Fld = new System.Windows.Controls.TextBlock();
             Fld.FontSize = TitleFontSize;
             Fld.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -349,7 +349,7 @@ namespace Horoscope
 
             rdf = new RowDefinition();
             grid.RowDefinitions.Add(rdf); rowm++;
-            grid.RowDefinitions[rowm].Height = new GridLength(16 * mxl);
+            grid.RowDefinitions[rowm].Height = new GridLength(16 * ScaleY);
             // This replaces the shared Latitudes array, and anything reading it afterwards sees
             // these two labels.
             Latitudes = new string[2] { "Start", "End" };
@@ -384,16 +384,16 @@ namespace Horoscope
             int ColRow = rowm;
             Grid grd1 = new Grid();
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd1.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd1.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd1.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd1.ColumnDefinitions.Add(cdf);
             for (int i1 = 0; i1 < No1; i1++)
             {
@@ -403,16 +403,16 @@ namespace Horoscope
 
             Grid grd2 = new Grid();
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd2.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd2.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd2.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd2.ColumnDefinitions.Add(cdf);
             for (int i1 = 0; i1 < No2; i1++)
             {
@@ -422,16 +422,16 @@ namespace Horoscope
 
             Grid grd3 = new Grid();
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd3.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd3.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd3.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd3.ColumnDefinitions.Add(cdf);
             for (int i1 = 0; i1 < No3; i1++)
             {
@@ -441,16 +441,16 @@ namespace Horoscope
 
             Grid grd4 = new Grid();
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd4.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd4.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd4.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd4.ColumnDefinitions.Add(cdf);
             for (int i1 = 0; i1 < No4; i1++)
             {
@@ -460,16 +460,16 @@ namespace Horoscope
 
             Grid grd5 = new Grid();
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd5.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd5.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd5.ColumnDefinitions.Add(cdf);
             cdf = new ColumnDefinition();
-            cdf.Width = new GridLength(32 * mx);
+            cdf.Width = new GridLength(32 * ScaleX);
             grd5.ColumnDefinitions.Add(cdf);
             for (int i1 = 0; i1 < No5; i1++)
             {
@@ -831,7 +831,7 @@ namespace Horoscope
             // The closing row is only 1 * mxl high and exists to carry the bottom rule.
             rdf = new RowDefinition();
             grid.RowDefinitions.Add(rdf); rowm++;
-            grid.RowDefinitions[rowm].Height = new GridLength(1 * mxl);
+            grid.RowDefinitions[rowm].Height = new GridLength(1 * ScaleY);
 
             kolXur = new System.Windows.Controls.Border();
 

@@ -48,10 +48,10 @@ namespace Horoscope
             ComputeScale(width, height);
             double leftOffset = ScaleHorizontal(marginLeft);
             double topOffset = ScaleVertical(top);
-            double scale = paddingUnit;
-            // The font scale is the padding unit, capped at MarginUnit. Text therefore stops growing on
+            double scale = ScaleX;
+            // The font scale is the padding unit, capped at ScaleY. Text therefore stops growing on
             // large pages while still shrinking on small ones.
-            if (paddingUnit > MarginUnit) { scale = MarginUnit; }
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             // Chart types other than 0 and 11 get their font sizes from a different set of base
             // values.
             if (ChartType != 0 && ChartType != 11)
@@ -81,16 +81,16 @@ namespace Horoscope
             // thirteen 46-unit date columns. A cell moved to the overflow grid keeps its column
             // index.
             Grid dataGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
-            dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
+            dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * ScaleX) });
             for (int i = 0; i < 13; i++)
             {
-                dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(46 * paddingUnit) });
+                dataGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(46 * ScaleX) });
             }
             Grid overflowGrid = new Grid { Width = width * WidthScale, Height = height * HeightScale };
-            overflowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * paddingUnit) });
+            overflowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(42 * ScaleX) });
             for (int i = 0; i < 13; i++)
             {
-                overflowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(46 * paddingUnit) });
+                overflowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(46 * ScaleX) });
             }
             TextBlock cell;
             // row and row2 start at -1 so that the first row added becomes index 0. After each

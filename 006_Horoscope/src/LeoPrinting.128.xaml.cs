@@ -21,11 +21,11 @@ namespace Horoscope
             UpdateMtrs(PrtWdth, PrtHgth);
             double LftMtgn = GetLftMrgn(l); // Converting Uniform Units
             double TopMtgn = GetTopMrgn(p); // Converting Uniform Units
-            // Fonts scale with ScaleFactor but never beyond MaxFontScale.
-            double i0 = ScaleFactor;
-            if (ScaleFactor > MaxFontScale)
+            // Fonts scale with ScaleX but never beyond ScaleY.
+            double i0 = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                i0 = MaxFontScale;
+                i0 = ScaleY;
             }
             // ChartType 0 and 11 share one set of font sizes. Only ChartType 0 gets the English
             // headings below.
@@ -53,11 +53,11 @@ namespace Horoscope
             tbl.Height = PrtHgth * HeightScale;
             ColumnDefinition col;
             // One narrow minute column plus six hour columns make the seven columns every span of
-            // 7 covers. Widths use the uncapped ScaleFactor, while fonts use the capped i0.
-            col = new ColumnDefinition(); col.Width = new GridLength(40 * ScaleFactor); tbl.ColumnDefinitions.Add(col);
+            // 7 covers. Widths use the uncapped ScaleX, while fonts use the capped i0.
+            col = new ColumnDefinition(); col.Width = new GridLength(40 * ScaleX); tbl.ColumnDefinitions.Add(col);
             for (int ci = 0; ci < 6; ci++)
             {
-                col = new ColumnDefinition(); col.Width = new GridLength(100 * ScaleFactor); tbl.ColumnDefinitions.Add(col);
+                col = new ColumnDefinition(); col.Width = new GridLength(100 * ScaleX); tbl.ColumnDefinitions.Add(col);
             }
             // r30 holds the index of the last row added. The first two adds below make it 0 and 1.
             int r30 = -1;

@@ -101,11 +101,11 @@ namespace Horoscope
             double y_CMargin = ScaleMarginY(y_Margin);
 
 
-            // Font sizes scale by paddingUnit capped at maxPaddingUnit. Column widths use
-            // paddingUnit uncapped, so above the cap the columns keep widening while the text
+            // Font sizes scale by ScaleX capped at maxPaddingUnit. Column widths use
+            // ScaleX uncapped, so above the cap the columns keep widening while the text
             // stops growing.
-            double Psize = paddingUnit;
-            if (paddingUnit > maxPaddingUnit) { Psize = maxPaddingUnit; }
+            double Psize = ScaleX;
+            if (ScaleX > ScaleY) { Psize = ScaleY; }
             // Chart types 0 and 11 take their font sizes from separate base values. Every other
             // type derives them from BaseSize and dashaOffset. The (int) cast truncates, so a
             // product of 13.9 gives 13.
@@ -147,72 +147,72 @@ namespace Horoscope
             // Column 0 holds the year at 42 units. Columns 1 to 13 hold the thirteen month slots
             // at 46 units each.
             ColumnDefinition tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(42 * paddingUnit);
+            tbCol.Width = new GridLength(42 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 
             tbCol = new ColumnDefinition();
-            tbCol.Width = new GridLength(46 * paddingUnit);
+            tbCol.Width = new GridLength(46 * ScaleX);
             tbRow.ColumnDefinitions.Add(tbCol);
 
 

@@ -25,11 +25,11 @@ namespace Horoscope
             var ex = ToPageX(pathX);
             var ey = ToPageY(p);
 
-            var scale = ScaleFactor;
-            // Font sizes use the scale capped at MaxScaleFactor, but the column widths below use
-            // ScaleFactor as it is.
-            if (ScaleFactor > MaxScaleFactor)
-                scale = MaxScaleFactor;
+            var scale = ScaleX;
+            // Font sizes use the scale capped at ScaleY, but the column widths below use
+            // ScaleX as it is.
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             // Chart types 0 and 11 use the alternative set of font sizes. Only type 0 gets the
             // English text below, while every other type gets the Hindi strings.
@@ -57,25 +57,25 @@ namespace Horoscope
 
             //Grid Dimension
             var col0 = new ColumnDefinition();
-            col0.Width = new GridLength(40*ScaleFactor);
+            col0.Width = new GridLength(40*ScaleX);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*ScaleX);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*ScaleX);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*ScaleX);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*ScaleX);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*ScaleX);
             gridTable.ColumnDefinitions.Add(col0);
             col0 = new ColumnDefinition();
-            col0.Width = new GridLength(100*ScaleFactor);
+            col0.Width = new GridLength(100*ScaleX);
             gridTable.ColumnDefinitions.Add(col0);
 
             TextBlock x;

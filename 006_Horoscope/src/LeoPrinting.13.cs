@@ -30,13 +30,13 @@ namespace Horoscope
             ComputeScale(width, height);
             double pageLeft = ScaleHorizontal(marginLeft);
             double pageTop = ScaleVertical(top);
-            // Fonts use the smaller of PaddingUnit and MarginUnit. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9,
+            // Fonts use the smaller of ScaleX and ScaleY. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9,
             // and a base plus padding of 12 becomes (int)10.8 = 10 because the cast truncates.
-            // Column widths below still use PaddingUnit alone.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // Column widths below still use ScaleX alone.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)(((BaseSize + Padding) * scale));
             HeaderFontSize = (int)(((HeaderFontBase + Padding) * scale));
@@ -53,19 +53,19 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * PaddingUnit);
+            column.Width = new GridLength(70.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * PaddingUnit);
+            column.Width = new GridLength(70.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             // row starts at -1 and is bumped after each RowDefinition is added, so it always holds
@@ -249,12 +249,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double pageLeft = ScaleHorizontal(marginLeft);
             double pageTop = ScaleVertical(top);
-            // Same scale rule as the bhava chalit table: the smaller of PaddingUnit and MarginUnit drives font
-            // sizes, while the column widths (50, 75, 75) use PaddingUnit.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // Same scale rule as the bhava chalit table: the smaller of ScaleX and ScaleY drives font
+            // sizes, while the column widths (50, 75, 75) use ScaleX.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)(((BaseSize + Padding) * scale));
             HeaderFontSize = (int)(((HeaderFontBase + Padding) * scale));
@@ -270,13 +270,13 @@ namespace Horoscope
             // takes a fixed piece of its resource.
             this.HeaderTexts = ChartData.SplitResourceText(string.Concat(new string[] { ChartData.SplitResourceText(LanguageResources.GetString("PrnAstroHeader"), ref LanguageResources)[4], ChartData.Separator, LanguageResources.GetString("tKPSignDetail"), ChartData.Separator, ChartData.SplitResourceText(LanguageResources.GetString("tAstakvargaShodya"), ref LanguageResources)[0], ChartData.Separator, ChartData.SplitResourceText(LanguageResources.GetString("tPlanetDegree"), ref LanguageResources)[4] }), ref LanguageResources);
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(50.0 * PaddingUnit);
+            column.Width = new GridLength(50.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(75.0 * PaddingUnit);
+            column.Width = new GridLength(75.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(75.0 * PaddingUnit);
+            column.Width = new GridLength(75.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
 

@@ -29,19 +29,19 @@ namespace Horoscope
             double th = marginRight;
             double tbm = marginBottom;
             BaseOffset = 0;
-            // This call comes before the scaled margins, paddingUnit, WidthScale and HeightScale
+            // This call comes before the scaled margins, ScaleX, WidthScale and HeightScale
             // are read below.
             ApplyPageScale(pageWidth, pageHeight);
             // Only the left and top margins are scaled. marginRight and marginBottom reach
             // scg.Margin as given.
             double lf = ScaleMarginX(tp);
             double tp1 = ScaleMarginY(marginTop);
-            double ftr = paddingUnit;
+            double ftr = ScaleX;
 
             // The cap applies to the font scale only. Column and rule widths further down keep
-            // using paddingUnit.
-            if (paddingUnit > MaxPaddingUnit)
-                ftr = MaxPaddingUnit;
+            // using ScaleX.
+            if (ScaleX > ScaleY)
+                ftr = ScaleY;
 
             // The cast truncates. With BaseSize + Padding at 10 and ftr at 1.25, the size is 12,
             // not 12.5.
@@ -92,14 +92,14 @@ namespace Horoscope
 
             ColumnDefinition cd = new ColumnDefinition();
 
-            // Column widths use paddingUnit without the cap, while the font sizes above use ftr,
-            // which stops at MaxPaddingUnit. With paddingUnit at 2 the columns are 290 and 250
+            // Column widths use ScaleX without the cap, while the font sizes above use ftr,
+            // which stops at ScaleY. With ScaleX at 2 the columns are 290 and 250
             // wide, whatever the font cap allows.
-            cd.Width = new GridLength(145 * paddingUnit);
+            cd.Width = new GridLength(145 * ScaleX);
             g.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(125 * paddingUnit);
+            cd.Width = new GridLength(125 * ScaleX);
             g.ColumnDefinitions.Add(cd);
 
             TextBlock t;
@@ -181,7 +181,7 @@ namespace Horoscope
                 // In screen mode each label ends with a thin rule, drawn as an inline Border as
                 // wide as column 0. In chartpdf mode these rules are left out, and the table
                 // instead gets a rounded outer border plus grid rules at the end.
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -252,7 +252,7 @@ namespace Horoscope
                 // Each row needs its own Border. A WPF element can have only one parent, so adding
                 // the previous row's instance to another TextBlock would throw.
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -334,7 +334,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -437,7 +437,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -506,7 +506,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -573,7 +573,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -639,7 +639,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -706,7 +706,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -788,7 +788,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -853,7 +853,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -919,7 +919,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -997,7 +997,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -1062,7 +1062,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -1128,7 +1128,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -1206,7 +1206,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -1274,7 +1274,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -1344,7 +1344,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);
@@ -1414,7 +1414,7 @@ namespace Horoscope
             if (!chartpdf)
             {
                 bd = new System.Windows.Controls.Border();
-                bd.Width = 145 * paddingUnit;
+                bd.Width = 145 * ScaleX;
                 bd.Height = 1;
                 bd.BorderThickness = new W.Thickness(0, 0.25, 0, 0);
                 bd.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.DegreeColor);

@@ -38,12 +38,12 @@ namespace Horoscope
             SetPageMaxMargins(as1, by);
 			double pLt=SetLeft(addTop);
 			double pBl=SetBottom(p);
-			double ratio=ratio_addval;
+			double ratio=ScaleX;
 			// ratio feeds only the font sizes. The column widths below use ratio_addval directly,
 			// so they keep growing past ratio_max while the text stops.
-			if(ratio_addval>ratio_max)
+			if(ScaleX>ScaleY)
 			{
-				ratio=ratio_max;
+				ratio=ScaleY;
 			}
             // ChartType 0 and 11 share one set of font bases; every other value, including 1, uses
             // the other. TitleFontSize2 is read only in the title branch taken when ChartType is
@@ -78,38 +78,38 @@ namespace Horoscope
 			// Both grids get the same 14 columns: column 0 for the year at 42 units and columns 1
 			// to 13 at 46 units, all times ratio_addval. The cell loop and every border index
 			// assume exactly 14.
-			ColumnDefinition _tt9=new ColumnDefinition(); _tt9.Width= new GridLength(42 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			ColumnDefinition _tt9=new ColumnDefinition(); _tt9.Width= new GridLength(42 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid2_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
 			
 			Grid InGrid1_actenekadashiRpt = new Grid();
 			InGrid1_actenekadashiRpt.Width=as1 * ulPageWidth;
 			InGrid1_actenekadashiRpt.Height=by * HeightScale;
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(42 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
-			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ratio_addval); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(42 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
+			_tt9=new ColumnDefinition(); _tt9.Width= new GridLength(46 * ScaleX); InGrid1_actenekadashiRpt.ColumnDefinitions.Add(_tt9);
 			
 			int col=-1;
 			int col2=-1;

@@ -30,11 +30,11 @@ namespace Horoscope
             MarginControl(pageWidth, pageHeight);
             double l = ConvUnit(left);
             double t = ConvTopUnit(top);
-            double scale = paddingUnit;
-            // scale is the smaller of paddingUnit and dbl_hwscale, so fonts never grow past the
+            double scale = ScaleX;
+            // scale is the smaller of ScaleX and dbl_hwscale, so fonts never grow past the
             // page's height/width scale.
-            if (paddingUnit > dbl_hwscale)
-                scale = dbl_hwscale;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
             // ChartType 0 and 11 share one set of font sizes, and all other types use the
             // alternate set. CellFontSize comes out the same in both branches.
             if (ChartType != 0 && ChartType != 11)
@@ -56,25 +56,25 @@ namespace Horoscope
             grd.Width = pageWidth * dbl_wscale;
             grd.Height = pageHeight * HeightScale;
             ColumnDefinition cdfn = new ColumnDefinition(); // 40
-            cdfn.Width = new GridLength(40 * paddingUnit);
+            cdfn.Width = new GridLength(40 * ScaleX);
             grd.ColumnDefinitions.Add(cdfn);
             cdfn = new ColumnDefinition(); // 100
-            cdfn.Width = new GridLength(100 * paddingUnit);
+            cdfn.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cdfn);
             cdfn = new ColumnDefinition(); // 100
-            cdfn.Width = new GridLength(100 * paddingUnit);
+            cdfn.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cdfn);
             cdfn = new ColumnDefinition(); // 100
-            cdfn.Width = new GridLength(100 * paddingUnit);
+            cdfn.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cdfn);
             cdfn = new ColumnDefinition(); // 100
-            cdfn.Width = new GridLength(100 * paddingUnit);
+            cdfn.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cdfn);
             cdfn = new ColumnDefinition(); // 100
-            cdfn.Width = new GridLength(100 * paddingUnit);
+            cdfn.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cdfn);
             cdfn = new ColumnDefinition(); // 100
-            cdfn.Width = new GridLength(100 * paddingUnit);
+            cdfn.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cdfn);
             TextBlock txtBl;
             Border bdr;

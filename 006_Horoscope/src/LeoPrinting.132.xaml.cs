@@ -33,11 +33,11 @@ namespace Horoscope
             BaseOffset = 0;
             ComputeScale(pageWidth, pageHeight);
             // The font scale takes the smaller of the two factors, so text shrinks to fit the
-            // tighter dimension. Column widths still use PaddingUnit.
-            double scaledLeft = ScaleHorizontal(left), scaledTop = ScaleVertical(marginTop), scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // tighter dimension. Column widths still use ScaleX.
+            double scaledLeft = ScaleHorizontal(left), scaledTop = ScaleVertical(marginTop), scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // ChartType 0 and 11 use the base font sizes; every other type shifts the small, title
             // and subtitle sizes. CellFontSize is the same in both branches.
@@ -67,15 +67,15 @@ namespace Horoscope
                         pageHeight * HeightScale
             };
             // Seven columns: a narrow minute-label column followed by six equal data columns, all
-            // scaled by PaddingUnit.
-            var columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(40d * PaddingUnit) };
+            // scaled by ScaleX.
+            var columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(40d * ScaleX) };
             table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
-            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * PaddingUnit) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * ScaleX) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * ScaleX) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * ScaleX) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * ScaleX) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * ScaleX) }; table.ColumnDefinitions.Add(columnDefinition);
+            columnDefinition = new ColumnDefinition() { Width = new System.Windows.GridLength(100d * ScaleX) }; table.ColumnDefinitions.Add(columnDefinition);
             TextBlock text;
             int row = -1;
             Grid container = new Grid();

@@ -29,11 +29,11 @@ namespace Horoscope
             double m_Bottom = NP_HM;
             double m_usefulwidth = (AssignedPgW * pfuMultX);
             double m_usefulheight = (AssignedPgH * HeightScale);
-            double tfs = MRF;
+            double tfs = ScaleX;
 
             // The scale factor is capped at MRATF so fonts do not grow past that multiple of their
             // base sizes.
-            if (tfs > MRATF) { tfs = MRATF; }
+            if (tfs > ScaleY) { tfs = ScaleY; }
             // Chart types other than 0 and 11 use the landscape base sizes for the title and for
             // the small font. Only CellFontSize is the same in both branches.
             if (ChartType != 0 && ChartType != 11) { SmallFontSize2 = (int)((BaseSize + 1 + Padding) * tfs);
@@ -52,14 +52,14 @@ namespace Horoscope
             ColumnDefinition wa = new ColumnDefinition();
             // Seven columns: a narrow label column and six data columns, all scaled by MRF. The
             // column spans of 7 used below depend on this count.
-            wa.Width = new GridLength(40 * MRF); mainGrid.ColumnDefinitions.Add(wa);
-            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * MRF); mainGrid.ColumnDefinitions.Add(wa);
-            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * MRF); mainGrid.ColumnDefinitions.Add(wa);
-            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * MRF); mainGrid.ColumnDefinitions.Add(wa);
-            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * MRF); mainGrid.ColumnDefinitions.Add(wa);
-            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * MRF); mainGrid.ColumnDefinitions.Add(wa);
+            wa.Width = new GridLength(40 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
+            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
+            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
+            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
+            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
+            wa = new ColumnDefinition(); wa.Width = new GridLength(100 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
             wa = new ColumnDefinition();
-            wa.Width = new GridLength(100 * MRF); mainGrid.ColumnDefinitions.Add(wa);
+            wa.Width = new GridLength(100 * ScaleX); mainGrid.ColumnDefinitions.Add(wa);
 
             TextBlock src; int mrow = -1;
 

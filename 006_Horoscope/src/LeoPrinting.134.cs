@@ -30,8 +30,8 @@ namespace Horoscope
             ComputeScale(width, height);
             // The smaller of the two fit factors is used, so the text fits in both directions of
             // the block.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) scale = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
@@ -56,10 +56,10 @@ namespace Horoscope
                 Height = height * HeightScale
             };
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(30 * PaddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             dashaGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * PaddingUnit);
+            column.Width = new GridLength(60 * ScaleX);
             dashaGrid.ColumnDefinitions.Add(column);
 
             RowDefinition rowDefinition = new RowDefinition();
@@ -573,8 +573,8 @@ namespace Horoscope
             // Values below 1 become 1, values between 1 and 1.6 become 1.6, and values above 2.8
             // become 2.8. Exactly 1, and anything from 1.6 to 2.8, is kept. For example, 1.3
             // becomes 1.6 and 2.0 stays 2.0.
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit) scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleY > ScaleX) scale = ScaleY;
 
             if (scale < 1)
             {

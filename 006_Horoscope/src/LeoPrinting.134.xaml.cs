@@ -22,10 +22,10 @@ namespace Horoscope
             double y = ScaleVertical(ye);
             // Uses the smaller of the two scale factors, so fonts sized from it fit in both
             // directions.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // ChartType 0 and 11 share the smaller header sizes. All other types size from
             // different bases.
@@ -52,25 +52,25 @@ namespace Horoscope
             var column = new System.Windows.Controls.ColumnDefinition();
             // Column 0 holds the minute labels and is narrower. The six 100-unit columns hold
             // data. All spans of 7 assume exactly these seven columns.
-            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(40 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            column.Width = new System.Windows.GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock text;
             // Starts at -1 so the two increments below land on rows 0 and 1 for the title.

@@ -44,13 +44,13 @@ namespace Horoscope
                 marginLeft = ScaleHorizontal(left);
                 marginTop = ScaleVertical(top);
 
-                // Fonts scale by the smaller of PaddingUnit and MarginUnit. For example, PaddingUnit 1.2 and MarginUnit 0.9
-                // give 0.9. Column and rule widths below use PaddingUnit alone, so they do not shrink
+                // Fonts scale by the smaller of ScaleX and ScaleY. For example, ScaleX 1.2 and ScaleY 0.9
+                // give 0.9. Column and rule widths below use ScaleX alone, so they do not shrink
                 // with the fonts.
-                scale = PaddingUnit;
-                if (PaddingUnit > MarginUnit)
+                scale = ScaleX;
+                if (ScaleX > ScaleY)
                 {
-                    scale = MarginUnit;
+                    scale = ScaleY;
                 }
 
                 // The int cast truncates toward zero. For example, (10 + 2) * 0.9 = 10.8 becomes
@@ -192,14 +192,14 @@ namespace Horoscope
                 gd2.Height = height * HeightScale;
 
                 ColumnDefinition cd2 = new ColumnDefinition();
-                // Label column width, 85 * PaddingUnit. The inline rule in each label is 80 * PaddingUnit wide
+                // Label column width, 85 * ScaleX. The inline rule in each label is 80 * ScaleX wide
                 // plus 4 of margin, which is close to this width.
-                cd2.Width = new GridLength(85 * PaddingUnit);
+                cd2.Width = new GridLength(85 * ScaleX);
                 gd2.ColumnDefinitions.Add(cd2);
 
                 cd2 = new ColumnDefinition();
-                // The value column is 105 * PaddingUnit wide.
-                cd2.Width = new GridLength(105 * PaddingUnit);
+                // The value column is 105 * ScaleX wide.
+                cd2.Width = new GridLength(105 * ScaleX);
                 gd2.ColumnDefinitions.Add(cd2);
 
 
@@ -263,7 +263,7 @@ namespace Horoscope
                 // top line. Adding a UIElement to Inlines wraps it in an InlineUIContainer, so the
                 // line flows on the same text line, right after the label.
                 Border bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -334,7 +334,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -402,7 +402,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -470,7 +470,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -540,7 +540,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -608,7 +608,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -676,7 +676,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -744,7 +744,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -812,7 +812,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -892,7 +892,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -967,7 +967,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);
@@ -1035,7 +1035,7 @@ namespace Horoscope
                 tb.Inlines.Add(r);
 
                 bd2 = new Border();
-                bd2.Width = 80 * PaddingUnit;
+                bd2.Width = 80 * ScaleX;
                 bd2.Height = 1;
                 bd2.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bd2.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.yyw);

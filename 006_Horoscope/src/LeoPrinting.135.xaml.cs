@@ -30,12 +30,12 @@ namespace Horoscope
             SetPageScale(width, height);
             double txm = ToLeftMargin(leftMargin);
             double txp = ToTopMargin(top);
-            // The font sizes use paddingUnit capped at scaleLimit, but the column widths further
-            // down use the uncapped paddingUnit. On large pages the text therefore stops growing
+            // The font sizes use ScaleX capped at scaleLimit, but the column widths further
+            // down use the uncapped ScaleX. On large pages the text therefore stops growing
             // while the grid keeps widening.
-            double orig = paddingUnit;
-            if (paddingUnit > scaleLimit)
-                orig = scaleLimit;
+            double orig = ScaleX;
+            if (ScaleX > ScaleY)
+                orig = ScaleY;
             // ChartType 0 and 11 share one set of font sizes. The choice of language further down
             // checks only ChartType == 0, so type 11 gets these sizes but the non-English text.
             if (ChartType != 0 && ChartType != 11)
@@ -59,25 +59,25 @@ namespace Horoscope
             var tgrid = new System.Windows.Controls.ColumnDefinition();
             // Column 0 holds the minute labels and is 40 units wide. Columns 1 to 6 each hold one
             // run of four hours and are 100 units wide.
-            tgrid.Width = new GridLength(40.0 * paddingUnit);
+            tgrid.Width = new GridLength(40.0 * ScaleX);
             grids.ColumnDefinitions.Add(tgrid);
             tgrid = new System.Windows.Controls.ColumnDefinition();
-            tgrid.Width = new GridLength(100.0 * paddingUnit);
+            tgrid.Width = new GridLength(100.0 * ScaleX);
             grids.ColumnDefinitions.Add(tgrid);
             tgrid = new System.Windows.Controls.ColumnDefinition();
-            tgrid.Width = new GridLength(100.0 * paddingUnit);
+            tgrid.Width = new GridLength(100.0 * ScaleX);
             grids.ColumnDefinitions.Add(tgrid);
             tgrid = new System.Windows.Controls.ColumnDefinition();
-            tgrid.Width = new GridLength(100.0 * paddingUnit);
+            tgrid.Width = new GridLength(100.0 * ScaleX);
             grids.ColumnDefinitions.Add(tgrid);
             tgrid = new System.Windows.Controls.ColumnDefinition();
-            tgrid.Width = new GridLength(100.0 * paddingUnit);
+            tgrid.Width = new GridLength(100.0 * ScaleX);
             grids.ColumnDefinitions.Add(tgrid);
             tgrid = new System.Windows.Controls.ColumnDefinition();
-            tgrid.Width = new GridLength(100.0 * paddingUnit);
+            tgrid.Width = new GridLength(100.0 * ScaleX);
             grids.ColumnDefinitions.Add(tgrid);
             tgrid = new System.Windows.Controls.ColumnDefinition();
-            tgrid.Width = new GridLength(100.0 * paddingUnit);
+            tgrid.Width = new GridLength(100.0 * ScaleX);
             grids.ColumnDefinitions.Add(tgrid);
             System.Windows.Controls.TextBlock tn;
             System.Windows.Controls.Border anborder;

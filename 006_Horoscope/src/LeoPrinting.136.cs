@@ -27,14 +27,14 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            // This call must stay ahead of the FRate line, because FRate reads PaddingUnit and MarginUnit
+            // This call must stay ahead of the FRate line, because FRate reads ScaleX and ScaleY
             // straight after it.
             SetPrinterRatio(Width, Height);
 
             // Frames take the smaller of the two ratios, while the labels below take the larger.
             // Changing one without the other alters how the font fields scale between frames and
             // labels.
-            double FRate = PaddingUnit <= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX <= ScaleY ? ScaleX : ScaleY;
 
             // The (int) cast truncates toward zero. For example, 12 * 0.75 gives 9, and 10 * 0.95
             // = 9.5 also gives 9.
@@ -102,7 +102,7 @@ namespace Horoscope
             SetPrinterRatio(Width, Height);
 
             // Frames use the smaller ratio, labels the larger.
-            double FRate = PaddingUnit <= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX <= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             TitleFontSize = (int)((HeaderFontBase + Padding) * FRate);
@@ -166,7 +166,7 @@ namespace Horoscope
             SetPageRatio(Width, Height);
 
             // The font fields are updated here even when the early return below draws nothing.
-            double FRate = PaddingUnit <= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX <= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             TitleFontSize = (int)((HeaderFontBase + Padding) * FRate);
@@ -244,7 +244,7 @@ namespace Horoscope
             SetPrinterRatio(Width, Height);
 
             // Labels take the larger of the two ratios, unlike the frames.
-            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             // CellFontSize is the size the text below uses. SmallFontSize2 is set but not read in
@@ -333,7 +333,7 @@ namespace Horoscope
 
             SetPrinterRatio(Width, Height);
 
-            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -405,7 +405,7 @@ namespace Horoscope
             SetPrinterRatio(Width, Height);
 
             // Labels take the larger ratio.
-            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -476,7 +476,7 @@ namespace Horoscope
 
             SetPrinterRatio(Width, Height);
 
-            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -592,7 +592,7 @@ namespace Horoscope
             SetPageRatio(Width, Height);
 
             // Labels take the larger ratio.
-            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -665,7 +665,7 @@ namespace Horoscope
             // Page ratio, paired with the page translation below.
             SetPageRatio(Width, Height);
 
-            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);
@@ -739,7 +739,7 @@ namespace Horoscope
             SetPageRatio(Width, Height);
 
             // Labels take the larger ratio.
-            double FRate = PaddingUnit >= MarginUnit ? PaddingUnit : MarginUnit;
+            double FRate = ScaleX >= ScaleY ? ScaleX : ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * FRate);
             CellFontSize = (int)(ValueBaseSize * FRate);

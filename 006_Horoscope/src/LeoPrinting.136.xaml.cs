@@ -33,12 +33,12 @@ namespace Horoscope
             SetPageSize(width, height);
             var pageLeft = ToPageX(leftMargin);
             var pageTop = ToPageY(top);
-            // paddingUnit is capped at ScaleLimit for font sizes only. Column widths still use the
-            // uncapped paddingUnit.
-            var scale = paddingUnit;
-            if (paddingUnit > ScaleLimit)
+            // ScaleX is capped at ScaleY for font sizes only. Column widths still use the
+            // uncapped ScaleX.
+            var scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = ScaleLimit;
+                scale = ScaleY;
             }
             // ChartType 0 and 11 share one set of font sizes, and every other type uses the
             // smaller bases.
@@ -61,99 +61,99 @@ namespace Horoscope
             firstGrid.Width = (width * WidthScale);
             firstGrid.Height = (height * HeightScale);
             // The city column is 108 units and the fourteen others are 38 each. That gives 108 +
-            // 14 × 38 = 640 units, all scaled by paddingUnit.
+            // 14 × 38 = 640 units, all scaled by ScaleX.
             var column = new ColumnDefinition();
-            column.Width = new GridLength(108 * paddingUnit);
+            column.Width = new GridLength(108 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             firstGrid.ColumnDefinitions.Add(column);
             var secondGrid = new Grid();
             secondGrid.Width = (width * WidthScale);
             secondGrid.Height = (height * HeightScale);
             column = new ColumnDefinition();
-            column.Width = new GridLength(108 * paddingUnit);
+            column.Width = new GridLength(108 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38 * paddingUnit);
+            column.Width = new GridLength(38 * ScaleX);
             secondGrid.ColumnDefinitions.Add(column);
             TextBlock label;
             int firstRow = -1;
@@ -275,10 +275,10 @@ namespace Horoscope
             firstRow++;
             // Only the header row has a fixed height. Title and data rows keep the default star
             // height and share what is left equally.
-            firstGrid.RowDefinitions[firstRow].Height = new GridLength(18 * ScaleLimit);
+            firstGrid.RowDefinitions[firstRow].Height = new GridLength(18 * ScaleY);
             secondGrid.RowDefinitions.Add(new RowDefinition());
             secondRow++;
-            secondGrid.RowDefinitions[secondRow].Height = new GridLength(18 * ScaleLimit);
+            secondGrid.RowDefinitions[secondRow].Height = new GridLength(18 * ScaleY);
             for (header = 0; header < Latitudes.Length; header++)
             {
                 label = new TextBlock();

@@ -37,10 +37,10 @@ namespace Horoscope
 
             // Take the larger of the two ratios, so the names scale with the wider axis. The date
             // stamp uses the smaller one.
-            double b = PaddingUnit;
-            if (PaddingUnit < MarginUnit)
+            double b = ScaleX;
+            if (ScaleX < ScaleY)
             {
-                b = MarginUnit;
+                b = ScaleY;
             }
 
             ThemePalette tmpFontType;
@@ -202,12 +202,12 @@ namespace Horoscope
             // in using setPageRatio with setX and setY.
             setPrintRatio(width, height);
 
-            // Take the smaller ratio so the date text fits both axes. For example, PaddingUnit 1.2 and
-            // MarginUnit 0.9 give 0.9.
-            double b = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // Take the smaller ratio so the date text fits both axes. For example, ScaleX 1.2 and
+            // ScaleY 0.9 give 0.9.
+            double b = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                b = MarginUnit;
+                b = ScaleY;
             }
 
             ThemePalette tmpFontType;
@@ -286,10 +286,10 @@ namespace Horoscope
             setPageRatio(width, height);
 
             // Take the smaller ratio so the date text fits both axes.
-            double b = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double b = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                b = MarginUnit;
+                b = ScaleY;
             }
 
             ThemePalette tmpFontType;
@@ -431,7 +431,7 @@ namespace Horoscope
                     // Only non-empty lines are measured. The line break is put back because the
                     // Split below removed it.
                     if (fulltxt.Length > 0)
-                        AppendFittedLine(width * PaddingUnit, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
+                        AppendFittedLine(width * ScaleX, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
                     else
                         temp = "";
 
@@ -537,7 +537,7 @@ namespace Horoscope
                         // Only non-empty text is measured. The "\r\n" is restored so the placed
                         // line ends in a break.
                         if (temp1.Length > 0)
-                            AppendFittedLine(width * PaddingUnit, BlockHeight2, temp1 + "\r\n", LineSpacing2, out temp2, ref OverflowState, tmpSingleLine.Length);
+                            AppendFittedLine(width * ScaleX, BlockHeight2, temp1 + "\r\n", LineSpacing2, out temp2, ref OverflowState, tmpSingleLine.Length);
                         else
                             temp2 = "";
 
@@ -824,7 +824,7 @@ namespace Horoscope
                     // Only non-empty lines are measured. The line break is put back because the
                     // Split below removed it.
                     if (fulltxt.Length > 0)
-                        AppendFittedLine(width * PaddingUnit, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
+                        AppendFittedLine(width * ScaleX, BlockHeight2, fulltxt + "\r\n", LineSpacing2, out temp, ref OverflowState, tmpPrintText.Length);
                     else
                         temp = "";
 

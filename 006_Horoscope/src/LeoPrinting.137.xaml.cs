@@ -221,12 +221,12 @@ namespace Horoscope
             double apl1Left = tmLeftIncr(mLeft);
             double apl1Top = tmTopIncr(marginTop);
             
-            // Font scaling uses the smaller of paddingUnit and global_ZoomScale. For example, with
-            // paddingUnit 1.5 and zoom 1.2, fonts scale by 1.2.
-            double f_locValue = paddingUnit;
-            if (paddingUnit > global_ZoomScale)
+            // Font scaling uses the smaller of ScaleX and global_ZoomScale. For example, with
+            // ScaleX 1.5 and zoom 1.2, fonts scale by 1.2.
+            double f_locValue = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                f_locValue = global_ZoomScale;
+                f_locValue = ScaleY;
             }
 
             // ChartType 0 and 11 use this smaller font set and the title "Bhadra Kaal". Every
@@ -253,15 +253,15 @@ namespace Horoscope
             outerGrid.Width = width * global_PageWidth;
             outerGrid.Height = height * HeightScale;
             ColumnDefinition orgsRow = new ColumnDefinition();
-            // Each of the three outer columns is 128 × paddingUnit wide. This matches the two 64 ×
-            // paddingUnit sub-columns of the grid placed in it.
-            orgsRow.Width = new GridLength(128 * paddingUnit);
+            // Each of the three outer columns is 128 × ScaleX wide. This matches the two 64 ×
+            // ScaleX sub-columns of the grid placed in it.
+            orgsRow.Width = new GridLength(128 * ScaleX);
             outerGrid.ColumnDefinitions.Add(orgsRow);
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(128 * paddingUnit);
+            orgsRow.Width = new GridLength(128 * ScaleX);
             outerGrid.ColumnDefinitions.Add(orgsRow);
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(128 * paddingUnit);
+            orgsRow.Width = new GridLength(128 * ScaleX);
             outerGrid.ColumnDefinitions.Add(orgsRow);
 
             int pdfX=-1;
@@ -288,7 +288,7 @@ namespace Horoscope
             pdf.Stretch = System.Windows.Media.Stretch.Uniform;
             outerGrid.RowDefinitions.Add(new RowDefinition());
             pdfX++;
-            outerGrid.RowDefinitions[pdfX].Height = new GridLength(16 * global_ZoomScale);
+            outerGrid.RowDefinitions[pdfX].Height = new GridLength(16 * ScaleY);
 
             // Segments 3 and 4 of the expanded template become the two captions repeated over each
             // column. The template must therefore expand to at least five segments.
@@ -303,10 +303,10 @@ namespace Horoscope
                 tmpGrid = new Grid();
 
                 orgsRow = new ColumnDefinition();
-                orgsRow.Width = new GridLength(64 * paddingUnit);
+                orgsRow.Width = new GridLength(64 * ScaleX);
                 tmpGrid.ColumnDefinitions.Add(orgsRow);
                 orgsRow = new ColumnDefinition();
-                orgsRow.Width = new GridLength(64 * paddingUnit);
+                orgsRow.Width = new GridLength(64 * ScaleX);
                 tmpGrid.ColumnDefinitions.Add(orgsRow);
 
                 Grid.SetRow(tmpGrid, pdfX);
@@ -348,10 +348,10 @@ namespace Horoscope
             int cnter = pdfX;
             Grid outerDate = new Grid();
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(64 * paddingUnit);
+            orgsRow.Width = new GridLength(64 * ScaleX);
             outerDate.ColumnDefinitions.Add(orgsRow);
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(64 * paddingUnit);
+            orgsRow.Width = new GridLength(64 * ScaleX);
             outerDate.ColumnDefinitions.Add(orgsRow);
             for (int ja = 0; ja < qqq2; ja++)
             {
@@ -359,10 +359,10 @@ namespace Horoscope
             }
             Grid outerDate2 = new Grid();
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(64 * paddingUnit);
+            orgsRow.Width = new GridLength(64 * ScaleX);
             outerDate2.ColumnDefinitions.Add(orgsRow);
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(64 * paddingUnit);
+            orgsRow.Width = new GridLength(64 * ScaleX);
             outerDate2.ColumnDefinitions.Add(orgsRow);
             for (int ja = 0; ja < qqq3; ja++)
             {
@@ -370,10 +370,10 @@ namespace Horoscope
             }
             Grid outerDate3 = new Grid();
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(64 * paddingUnit);
+            orgsRow.Width = new GridLength(64 * ScaleX);
             outerDate3.ColumnDefinitions.Add(orgsRow);
             orgsRow = new ColumnDefinition();
-            orgsRow.Width = new GridLength(64 * paddingUnit);
+            orgsRow.Width = new GridLength(64 * ScaleX);
             outerDate3.ColumnDefinitions.Add(orgsRow);
             for (int ja = 0; ja < qqq; ja++)
             {
@@ -414,7 +414,7 @@ namespace Horoscope
             Grid.SetRow(pdfBorder1, pdfX);
             // The title spans both sub-columns of the first column grid.
             Grid.SetColumnSpan(pdfBorder1, 2);
-            outerDate.RowDefinitions[pdfX].Height = new GridLength(16 * global_ZoomScale);
+            outerDate.RowDefinitions[pdfX].Height = new GridLength(16 * ScaleY);
             outerDate.Children.Add(pdfBorder1);
             pdfX++;
             if (pdfX >= qqq2)
@@ -455,19 +455,19 @@ namespace Horoscope
                     {
                         // Header rows get a fixed height of 16 × zoom. Period rows keep the
                         // default star height and share what is left.
-                        outerDate.RowDefinitions[pdfX].Height = new GridLength(16 * global_ZoomScale);
+                        outerDate.RowDefinitions[pdfX].Height = new GridLength(16 * ScaleY);
                         outerDate.Children.Add(pdfBorder1);
                     }
                     else if (cntr1 == 1)
                     {
                        
-                        outerDate2.RowDefinitions[pdfX].Height = new GridLength(16 * global_ZoomScale);
+                        outerDate2.RowDefinitions[pdfX].Height = new GridLength(16 * ScaleY);
                         outerDate2.Children.Add(pdfBorder1);
                     }
                     else if (cntr1 == 2)
                     {
                         
-                        outerDate3.RowDefinitions[pdfX].Height = new GridLength(16 * global_ZoomScale);
+                        outerDate3.RowDefinitions[pdfX].Height = new GridLength(16 * ScaleY);
                         outerDate3.Children.Add(pdfBorder1);
                     }
 

@@ -65,7 +65,7 @@ namespace Horoscope
                         // along with the other tags.
                         S = line.Substring(line.IndexOf("<Font><") + 7, line.IndexOf("/>") - line.IndexOf("<Font><") - 7);
                         line = line.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + S + "/>", "");
-                        AddCenteredSection(line, patternSpacing * paddingUnit, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
+                        AddCenteredSection(line, patternSpacing * ScaleX, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
                         continue;
                     }
 
@@ -74,7 +74,7 @@ namespace Horoscope
                     {
                         line = item.Replace("<special>", "").Replace("</special>", "").Trim();
                         PredictionFont = typ.TextFamily25;
-                        AppendFittedLine(patternSpacing * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, 1);
+                        AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, 1);
                         tb = new TextBlock();
                         tb.Width = contentPanel.Width;
                         tb.FontSize = SmallFontSize2;
@@ -93,7 +93,7 @@ namespace Horoscope
                     if (item.Contains("<SubHeadingStart>"))
                     {
                         line = item.Replace("<SubHeadingStart>", "").Replace("<SubHeadingEnd>", "").Trim();
-                        AddCenteredSection(line, patternSpacing * paddingUnit, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
+                        AddCenteredSection(line, patternSpacing * ScaleX, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
                         continue;
                     }
 
@@ -101,7 +101,7 @@ namespace Horoscope
                     if (item.Contains("<SubHeading2Start>"))
                     {
                         line = item.Replace("<SubHeading2Start>", "").Replace("<SubHeading2End>", "").Trim();
-                        AddHeadingBlock(line, patternSpacing * paddingUnit, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
+                        AddHeadingBlock(line, patternSpacing * ScaleX, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
                         continue;
                     }
 
@@ -109,7 +109,7 @@ namespace Horoscope
                     if (item.Contains("<SubHeadingLeftStart>"))
                     {
                         line = item.Replace("<SubHeadingLeftStart>", "").Replace("<SubHeadingLeftEnd>", "").Trim();
-                        AddLeftSection(line, patternSpacing * paddingUnit, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
+                        AddLeftSection(line, patternSpacing * ScaleX, typ.TextFamily04, marg, TMarg, patternSpacing, bodyWidth);
                         continue;
                     }
 
@@ -123,7 +123,7 @@ namespace Horoscope
                         else
                             CellFontSize = (int)(dashaOffset * FontScale);
                         line = item.Replace("<SubHeading2EngStart>", "").Replace("<SubHeading2EngEnd>", "").Trim();
-                        AddPlainBlock(line, patternSpacing * paddingUnit, typ.TextFamily25, CellFontSize, marg, TMarg, patternSpacing, bodyWidth);
+                        AddPlainBlock(line, patternSpacing * ScaleX, typ.TextFamily25, CellFontSize, marg, TMarg, patternSpacing, bodyWidth);
                         continue;
                     }
 
@@ -148,7 +148,7 @@ namespace Horoscope
                         item = item.Replace(" <CenteredShlokaTextStart> ", "").Replace(" <CenteredShlokaTextEnd> ", "");
                         // Setting i to fNum makes the for loop resume after the closing line, so
                         // lines already joined are not laid out a second time.
-                        AddHeading(item, patternSpacing * paddingUnit, marg, TMarg, patternSpacing, bodyWidth); i = fNum;
+                        AddHeading(item, patternSpacing * ScaleX, marg, TMarg, patternSpacing, bodyWidth); i = fNum;
                         continue;
                     }
 
@@ -181,7 +181,7 @@ namespace Horoscope
                                 do
                                 {
                                     if (line.Length > 0)
-                                        AppendFittedLine(patternSpacing * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length + 9);
+                                        AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length + 9);
                                     else
                                         line1 = "";
 
@@ -227,7 +227,7 @@ namespace Horoscope
                         do
                         {
                             if (line.Length > 0)
-                                AppendFittedLine(patternSpacing * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
+                                AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
                             else
                                 line1 = "";
                             pNoFlag = TextLayout.AppendText(line1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor03, predictionBlock);
@@ -261,7 +261,7 @@ namespace Horoscope
                         do
                         {
                             if (line.Length > 0)
-                                AppendFittedLine(patternSpacing * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
+                                AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
                             else
                                 line1 = "";
                             pNoFlag = TextLayout.AppendNamedText(line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, new string[] { DallaRa.GlobalFunction.MaleSet.Name, DallaRa.GlobalFunction.FemaleSet.Name }, Fonts.TextFamily25.Source, GlobalState.DefaultScheme.ThemeColor03, GlobalState.DefaultScheme.ThemeColor27, ChartType, predictionBlock);
@@ -283,7 +283,7 @@ namespace Horoscope
                     do
                     {
                         if (line.Length > 0)
-                            AppendFittedLine(patternSpacing * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
+                            AppendFittedLine(patternSpacing * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out line1, ref OverflowState, lines.Length);
                         else
                             line1 = "";
                         pNoFlag = TextLayout.AppendText(line1, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -21,12 +21,12 @@ namespace Horoscope
             SetMarginValues(pWidth, pHeight);
             double offsetX = CoordX(leftEdge);
             double offsetY = CoordY(top);
-            double scale = PaddingUnit;
-            // The smaller of PaddingUnit and MarginUnit is used as the font scale, so text fits whichever axis
-            // is tighter. Column widths below still use PaddingUnit alone.
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            // The smaller of ScaleX and ScaleY is used as the font scale, so text fits whichever axis
+            // is tighter. Column widths below still use ScaleX alone.
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // Each size is truncated to int after scaling. For example, with a base of 10, a
             // Padding of 2 and a scale of 0.9, (10 + 2) * 0.9 = 10.8 gives 10.
@@ -68,33 +68,33 @@ namespace Horoscope
 			}), ref LanguageResources);
             // There are eight columns: planet, karaka, the karaka column 2, three avastha columns,
             // rashmi value and rashmi percent. Column 5 is 85 units wide and the rest are 65, all
-            // multiplied by PaddingUnit.
+            // multiplied by ScaleX.
             Grid table = new Grid();
             table.Width = pWidth * WidthScale;
             table.Height = pHeight * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * PaddingUnit);
+            column.Width = new GridLength(65.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * PaddingUnit);
+            column.Width = new GridLength(65.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * PaddingUnit);
+            column.Width = new GridLength(65.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * PaddingUnit);
+            column.Width = new GridLength(65.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * PaddingUnit);
+            column.Width = new GridLength(65.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(85.0 * PaddingUnit);
+            column.Width = new GridLength(85.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * PaddingUnit);
+            column.Width = new GridLength(65.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(65.0 * PaddingUnit);
+            column.Width = new GridLength(65.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             // row starts at -1 and is incremented right after each RowDefinition is added, so it
             // always holds the index of the row currently being filled.

@@ -43,10 +43,10 @@ namespace Horoscope
             // use the uncapped mfFactor. Once the cap is reached, columns keep widening while the
             // text stops growing.
             double measureFactor = 1;
-            if (mfFactor <= mfMaxConstraint)
-                measureFactor = mfFactor;
+            if (ScaleX <= ScaleY)
+                measureFactor = ScaleX;
             else
-                measureFactor = mfMaxConstraint;
+                measureFactor = ScaleY;
 
             // The int cast truncates rather than rounds. With BaseSize 10, Padding 2 and a factor
             // of 1.2, (10 + 2) * 1.2 = 14.4 gives 14, and 14.9 would also give 14.
@@ -93,8 +93,8 @@ namespace Horoscope
             // Column 0 holds labels at 5 * 25 = 125 times mfFactor, and column 1 holds values at
             // 5.4 * 25 = 135 times mfFactor. At mfFactor 1.0 the table is 260 wide. Both widths
             // are fixed, not star-sized, so they ignore grd.Width.
-            grd.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(5 * 25 * mfFactor) });
-            grd.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(5.4 * 25 * mfFactor) });
+            grd.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(5 * 25 * ScaleX) });
+            grd.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(5.4 * 25 * ScaleX) });
             // Starts at -1 so the first increment puts the title in row 0. After the last row it
             // is 17, one less than the 18 rows created.
             int row_n = -1;
@@ -168,7 +168,7 @@ namespace Horoscope
                 // A height of 1 with only a .25 top edge draws a thin line centred on the text.
                 // Its width equals column 0's width, 125 * mfFactor, and it sits after the label
                 // text in the same cell.
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -228,7 +228,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -283,7 +283,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -346,7 +346,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -402,7 +402,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -456,7 +456,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -510,7 +510,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -564,7 +564,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -618,7 +618,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -672,7 +672,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -726,7 +726,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -780,7 +780,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -834,7 +834,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -888,7 +888,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -942,7 +942,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1002,7 +1002,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1058,7 +1058,7 @@ namespace Horoscope
             if (!bIncludePrinterMargin)
             {
                 Border tBorder = new Border();
-                tBorder.Width = 5 * 25 * mfFactor;
+                tBorder.Width = 5 * 25 * ScaleX;
                 tBorder.Height = 1;
                 tBorder.BorderThickness = new Thickness(.0, .25, .0, .0);
                 tBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

@@ -57,10 +57,10 @@ namespace Horoscope
             double LeftMarginA = GrMgLy(TopMarginA);
             double UpMarginA = UpMcLy(b1);
 
-            // Fonts scale by the smaller of the two factors: PaddingUnit sizes the columns and MarginUnit the
+            // Fonts scale by the smaller of the two factors: ScaleX sizes the columns and ScaleY the
             // fixed gap rows, so text shrinks with whichever direction is tighter.
-            double minValue = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { minValue = MarginUnit; }
+            double minValue = ScaleX;
+            if (ScaleX > ScaleY) { minValue = ScaleY; }
             //--
             SmallFontSize2 = (int)(((BaseSize - 2) + Padding) * minValue);
             TitleFontSize = (int)(((TitleFontBase - 2) + Padding) * minValue);
@@ -78,58 +78,58 @@ namespace Horoscope
 
             System.Windows.Controls.ColumnDefinition colDef1 = new System.Windows.Controls.ColumnDefinition();
             // Columns 0 and 1 hold the date and weekday. Columns 2 to 17 hold two columns per
-            // city, in the order of uarrayotCols. Total width is (2 x 32 + 16 x 36) x PaddingUnit = 640 x
-            // PaddingUnit.
-            colDef1.Width = new System.Windows.GridLength(32d * PaddingUnit); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 1
+            // city, in the order of uarrayotCols. Total width is (2 x 32 + 16 x 36) x ScaleX = 640 x
+            // ScaleX.
+            colDef1.Width = new System.Windows.GridLength(32d * ScaleX); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 1
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(32d * PaddingUnit); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 2
+            colDef1.Width = new System.Windows.GridLength(32d * ScaleX); tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 2
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 3
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 4
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 5
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 6
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 7
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 8
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 9
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 10
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 11
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 12
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 13
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 14
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 15
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 16
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 17
             colDef1 = new System.Windows.Controls.ColumnDefinition();
-            colDef1.Width = new System.Windows.GridLength(36d * PaddingUnit);
+            colDef1.Width = new System.Windows.GridLength(36d * ScaleX);
             tcPinLayoutNoGnarl_Row_1.ColumnDefinitions.Add(colDef1);//column 18
             //--
             System.Windows.Controls.TextBlock DrawText_1;
@@ -198,7 +198,7 @@ namespace Horoscope
             // without an explicit height is star-sized, so the title and day rows divide whatever
             // height the two fixed rows leave. A 31-day month therefore gets thinner rows than a
             // 28-day one.
-            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * MarginUnit);
+            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * ScaleY);
             //End Row 1 Gap
             //Row 2
             //City names, each spanning 2 columns starting at column 2
@@ -242,7 +242,7 @@ namespace Horoscope
             tcPinLayoutNoGnarl_Row_1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
             // Row 3 holds the date, weekday and per-city column headings.
             uiRow = uiRow + 1;
-            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * MarginUnit);
+            tcPinLayoutNoGnarl_Row_1.RowDefinitions[uiRow].Height = new System.Windows.GridLength(16d * ScaleY);
 
             // Now put "Date" in Row 3
             string SDate = "";

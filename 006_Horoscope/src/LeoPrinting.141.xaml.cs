@@ -25,10 +25,10 @@ namespace Horoscope {
 
             StartPage(); BaseOffset = 0; SetPageSize(width, height);
             double leftEdge = ToLeftMargin(leftInput); double topEdge = ToTopMargin(top);
-            // Fonts scale by paddingUnit capped at ScaleLimit, while column widths use paddingUnit
-            // uncapped. With paddingUnit 2 and ScaleLimit 1.5, fonts scale by 1.5 but a sign
+            // Fonts scale by ScaleX capped at ScaleY, while column widths use ScaleX
+            // uncapped. With ScaleX 2 and ScaleY 1.5, fonts scale by 1.5 but a sign
             // column is 76 wide.
-            double scale = paddingUnit; if (paddingUnit > ScaleLimit) scale = ScaleLimit;
+            double scale = ScaleX; if (ScaleX > ScaleY) scale = ScaleY;
             // Chart types other than 0 and 11 get a header font one point larger and a cell font
             // three points smaller. The int casts truncate: with BaseSize 10, Padding 0 and scale
             // 1.5, the cell font is (int)10.5 = 10 here and 15 in the other branch.
@@ -43,65 +43,65 @@ namespace Horoscope {
             System.Windows.Controls.Grid firstGrid = new System.Windows.Controls.Grid();
             firstGrid.Width = width * WidthScale; firstGrid.Height = height * HeightScale;
             // Fifteen columns: city, latitude, longitude, then one per sign. The widths add to 108
-            // + 14 × 38 = 640 units of paddingUnit. The count must match the fifteen headers in
+            // + 14 × 38 = 640 units of ScaleX. The count must match the fifteen headers in
             // Latitudes and the 15 used for the title and rule spans.
-            System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(108 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); firstGrid.ColumnDefinitions.Add(column);
+            System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(108 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); firstGrid.ColumnDefinitions.Add(column);
 
             // Same fifteen-column layout as firstGrid. The header, title and rule code index all
             // three grids identically.
             System.Windows.Controls.Grid secondGrid = new System.Windows.Controls.Grid();
             secondGrid.Width = width * WidthScale; secondGrid.Height = height * HeightScale;
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(108 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(108 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); secondGrid.ColumnDefinitions.Add(column);
 
             // Same fifteen-column layout as firstGrid.
             System.Windows.Controls.Grid thirdGrid = new System.Windows.Controls.Grid();
             thirdGrid.Width = width * WidthScale; thirdGrid.Height = height * HeightScale;
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(108 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
-            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * paddingUnit); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(108 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
+            column = new System.Windows.Controls.ColumnDefinition(); column.Width = new System.Windows.GridLength(38 * ScaleX); thirdGrid.ColumnDefinitions.Add(column);
 
             // Row counters start at -1, so after each RowDefinitions.Add and increment they hold
             // the index of the row just added.
@@ -198,15 +198,15 @@ namespace Horoscope {
             panchang.CallAscEnding1ReportForCity(date, out referenceTimes);
                     
             firstGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); firstRow++;
-            // Row 2 is the header row and the only row with a fixed height: 18 × ScaleLimit, which
-            // is 27 with ScaleLimit 1.5. All other rows keep WPF's default 1* height and share the
-            // remaining height equally. The fixed height uses ScaleLimit, not the capped scale, so
-            // it does not follow paddingUnit.
-            firstGrid.RowDefinitions[firstRow].Height = new System.Windows.GridLength(18 * ScaleLimit);
+            // Row 2 is the header row and the only row with a fixed height: 18 × ScaleY, which
+            // is 27 with ScaleY 1.5. All other rows keep WPF's default 1* height and share the
+            // remaining height equally. The fixed height uses ScaleY, not the capped scale, so
+            // it does not follow ScaleX.
+            firstGrid.RowDefinitions[firstRow].Height = new System.Windows.GridLength(18 * ScaleY);
             secondGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); secondRow++;
-            secondGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * ScaleLimit);
+            secondGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * ScaleY);
             thirdGrid.RowDefinitions.Add(new System.Windows.Controls.RowDefinition()); thirdRow++;
-            thirdGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * ScaleLimit);
+            thirdGrid.RowDefinitions[secondRow].Height = new System.Windows.GridLength(18 * ScaleY);
 
             // Writes the same header row into all three pages. The column index equals the
             // header's position in Latitudes.

@@ -33,10 +33,10 @@ namespace Horoscope
             double topMargin = ScaleVertical(top);
             // The smaller of the two axis scales sizes every font, so text fits whichever
             // direction is tighter.
-            double minScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double minScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                minScale = MarginUnit;
+                minScale = ScaleY;
             }
             // Chart types 0 and 11 get a larger cell font (BaseSize + 1) than the rest (BaseSize -
             // 2); title sizes are the same in both branches.
@@ -59,48 +59,48 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             // Column 0 is wider (52 units) for the latitude label; the 13 columns after it are 49
-            // units each, 689 units in all, scaled by PaddingUnit.
+            // units each, 689 units in all, scaled by ScaleX.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(52 * PaddingUnit);
+            column.Width = new GridLength(52 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(49 * PaddingUnit);
+            column.Width = new GridLength(49 * ScaleX);
             table.ColumnDefinitions.Add(column);
 
 
@@ -225,7 +225,7 @@ namespace Horoscope
 
             // Only the column header row has a fixed height. Every other row keeps the default
             // star height and shares the rest of the table height.
-            table.RowDefinitions[rowIndex].Height = new GridLength(18 * MarginUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(18 * ScaleY);
 
             for (int col = 0; col < Latitudes.Length; col++)
             {

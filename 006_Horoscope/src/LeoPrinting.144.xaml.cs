@@ -33,12 +33,12 @@ namespace Horoscope
             ComputeScale(Wid, Hei);
             double M_Left = ScaleHorizontal(leftrt);
             double M_Top = ScaleVertical(Row1);
-            double Zoom = PaddingUnit;
-            // Zoom is the smaller of PaddingUnit and MarginUnit, so text follows the tighter of the two scales.
-            // For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9.
-            if (PaddingUnit > MarginUnit)
+            double Zoom = ScaleX;
+            // Zoom is the smaller of ScaleX and ScaleY, so text follows the tighter of the two scales.
+            // For example, ScaleX 1.2 and ScaleY 0.9 give 0.9.
+            if (ScaleX > ScaleY)
             {
-                Zoom = MarginUnit;
+                Zoom = ScaleY;
             }
             // ChartType 0 and 11 share one set of sizes, and every other chart type gets this one.
             // Sizes are truncated to int: with BaseSize 10, Padding 0 and Zoom 0.9, CellFontSize
@@ -63,31 +63,31 @@ namespace Horoscope
             MainGrid.Height = Hei * HeightScale;
             ColumnDefinition cDef = new ColumnDefinition();
             // Column 0 holds the row labels and columns 1–6 are the hour columns, giving 40 + 6 ×
-            // 100 = 640 × PaddingUnit in all before the Viewbox rescales it.
-            cDef.Width = new GridLength(40 * PaddingUnit);
+            // 100 = 640 × ScaleX in all before the Viewbox rescales it.
+            cDef.Width = new GridLength(40 * ScaleX);
             MainGrid.ColumnDefinitions.Add(cDef);
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * PaddingUnit);
-            MainGrid.ColumnDefinitions.Add(cDef);
-
-            cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * PaddingUnit);
+            cDef.Width = new GridLength(100 * ScaleX);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * PaddingUnit);
+            cDef.Width = new GridLength(100 * ScaleX);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * PaddingUnit);
+            cDef.Width = new GridLength(100 * ScaleX);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * PaddingUnit);
+            cDef.Width = new GridLength(100 * ScaleX);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             cDef = new ColumnDefinition();
-            cDef.Width = new GridLength(100 * PaddingUnit);
+            cDef.Width = new GridLength(100 * ScaleX);
+            MainGrid.ColumnDefinitions.Add(cDef);
+
+            cDef = new ColumnDefinition();
+            cDef.Width = new GridLength(100 * ScaleX);
             MainGrid.ColumnDefinitions.Add(cDef);
 
             TextBlock newTextBlock;
@@ -167,12 +167,12 @@ namespace Horoscope
 
                 MainGrid.RowDefinitions.Add(new RowDefinition());
                 MainRowCount++;
-                // Rows 2 and 3 are fixed at 16 × MarginUnit. All other rows are star-sized and share the
+                // Rows 2 and 3 are fixed at 16 × ScaleY. All other rows are star-sized and share the
                 // remaining height.
-                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * MarginUnit);
+                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * ScaleY);
                 MainGrid.RowDefinitions.Add(new RowDefinition());
                 MainRowCount++;
-                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * MarginUnit);
+                MainGrid.RowDefinitions[MainRowCount].Height = new GridLength(16 * ScaleY);
 
                 newTextBlock = new TextBlock();
                 newTextBlock.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -31,10 +31,10 @@ namespace Horoscope
             double l1 = calcMillimeterTopixels(l);
             double t1 = calcMillimeterTopixelsY(p);
             
-            // The scale factor follows PaddingUnit but never exceeds MarginUnit.
-            double fontratio = PaddingUnit;
+            // The scale factor follows ScaleX but never exceeds ScaleY.
+            double fontratio = ScaleX;
             
-            if (fontratio > MarginUnit) fontratio = MarginUnit;
+            if (fontratio > ScaleY) fontratio = ScaleY;
 
             // Sizes are truncated to int after scaling. For example, a base of 13 with ratio 1.25
             // gives 16.25, which becomes 16. Chart types 0 and 11 take the second set, and every
@@ -60,33 +60,33 @@ namespace Horoscope
             grid.Width = @as * WidthScale;
             grid.Height = by * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            // Column 0 holds the minute labels and columns 1–6 the table. With PaddingUnit = 1 the grid
+            // Column 0 holds the minute labels and columns 1–6 the table. With ScaleX = 1 the grid
             // is 40 + 6 × 100 = 640 units wide before the Viewbox scales it.
-            column.Width = new GridLength(40 * PaddingUnit);
+            column.Width = new GridLength(40 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             // indx tracks the last row added. Starting at -1 makes the first added row 0, so the
@@ -192,13 +192,13 @@ namespace Horoscope
 
             grid.RowDefinitions.Add(new RowDefinition());
             indx = indx + 1;
-            // Rows 2 and 3 get a fixed height of 16 × MarginUnit. All other rows keep the default star
+            // Rows 2 and 3 get a fixed height of 16 × ScaleY. All other rows keep the default star
             // height and share the remaining space equally.
-            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * MarginUnit));
+            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * ScaleY));
 
             grid.RowDefinitions.Add(new RowDefinition());
             indx = indx + 1;
-            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * MarginUnit));
+            grid.RowDefinitions[indx].Height = new GridLength(Convert.ToDouble(16 * ScaleY));
 
 
             textblock = new TextBlock();

@@ -25,7 +25,7 @@ namespace Horoscope
             O = converPointY(top);
             // Fonts are scaled by the smaller of the two units, so text fits whichever axis is
             // tighter. For example, units of 0.8 and 1.2 give 0.8.
-            double headerHtRatio = (verticalUnit < paddingUnit) ? verticalUnit : paddingUnit;
+            double headerHtRatio = (ScaleY < ScaleX) ? ScaleY : ScaleX;
 
             // ChartType 0 and 11 share one set of font sizes and every other type gets another.
             // Only ChartType 0 uses the English strings chosen below.
@@ -70,12 +70,12 @@ namespace Horoscope
             controlPanel.Width = width * widthScale;
             controlPanel.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(40 * paddingUnit);
+            column.Width = new GridLength(40 * ScaleX);
             controlPanel.ColumnDefinitions.Add(column);
             for (int i = 0; i < 6; i++)
             {
                 column = new ColumnDefinition();
-                column.Width = new GridLength(100 * paddingUnit);
+                column.Width = new GridLength(100 * ScaleX);
                 controlPanel.ColumnDefinitions.Add(column);
             }
 
@@ -151,7 +151,7 @@ namespace Horoscope
             {
                 controlPanel.RowDefinitions.Add(new RowDefinition());
                 row++;
-                controlPanel.RowDefinitions[row].Height = new GridLength(16 * verticalUnit);
+                controlPanel.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
             }
 
 

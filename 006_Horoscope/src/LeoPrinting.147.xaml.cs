@@ -26,13 +26,13 @@ namespace Horoscope
             topOffset = ScaleTopMargin(top);
 
             double scale;
-            scale = paddingUnit;
+            scale = ScaleX;
 
-            // paddingUnit scales the fonts but is capped at ScaleLimit. Column widths at line 64
-            // still use the uncapped paddingUnit.
-            if (paddingUnit > ScaleLimit)
+            // ScaleX scales the fonts but is capped at ScaleY. Column widths at line 64
+            // still use the uncapped ScaleX.
+            if (ScaleX > ScaleY)
             {
-                scale = ScaleLimit;
+                scale = ScaleY;
             }
 
             // Font Sizes
@@ -65,25 +65,25 @@ namespace Horoscope
             ColumnDefinition coldef = new ColumnDefinition();
             // Column 0 holds the minute labels at 40 units. The six table columns are 100 units
             // each, for 640 units in all.
-            coldef.Width = new GridLength(40 * paddingUnit);
+            coldef.Width = new GridLength(40 * ScaleX);
             grd.ColumnDefinitions.Add(coldef);
             coldef = new ColumnDefinition();
-            coldef.Width = new GridLength(100 * paddingUnit);
+            coldef.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(coldef);
             coldef = new ColumnDefinition();
-            coldef.Width = new GridLength(100 * paddingUnit);
+            coldef.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(coldef);
             coldef = new ColumnDefinition();
-            coldef.Width = new GridLength(100 * paddingUnit);
+            coldef.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(coldef);
             coldef = new ColumnDefinition();
-            coldef.Width = new GridLength(100 * paddingUnit);
+            coldef.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(coldef);
             coldef = new ColumnDefinition();
-            coldef.Width = new GridLength(100 * paddingUnit);
+            coldef.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(coldef);
             coldef = new ColumnDefinition();
-            coldef.Width = new GridLength(100 * paddingUnit);
+            coldef.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(coldef);
 
             TextBlock tb;
@@ -191,12 +191,12 @@ namespace Horoscope
             {
                 grd.RowDefinitions.Add(new RowDefinition());
                 rn++;
-                // The heading rows get a fixed height of 16 × ScaleLimit. The data rows share the
+                // The heading rows get a fixed height of 16 × ScaleY. The data rows share the
                 // remaining height.
-                grd.RowDefinitions[rn].Height = new GridLength(16 * ScaleLimit);
+                grd.RowDefinitions[rn].Height = new GridLength(16 * ScaleY);
                 grd.RowDefinitions.Add(new RowDefinition());
                 rn++;
-                grd.RowDefinitions[rn].Height = new GridLength(16 * ScaleLimit);
+                grd.RowDefinitions[rn].Height = new GridLength(16 * ScaleY);
 
                 tb = new TextBlock();
                 tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

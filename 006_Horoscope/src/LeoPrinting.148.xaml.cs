@@ -23,10 +23,10 @@ namespace Horoscope
             SetScale(@as, by);
             double ol = Adj96Wd(marginLeft);
             double oRs = Adj96Ht(p);
-            double po = paddingUnit; ;
-            // paddingUnit is capped by RowScale so text cannot grow past what the fixed-height
+            double po = ScaleX; ;
+            // ScaleX is capped by RowScale so text cannot grow past what the fixed-height
             // rows allow.
-            if (paddingUnit > RowScale) { po = RowScale; }
+            if (ScaleX > RowScale) { po = RowScale; }
             if ((ChartType != 0) && (ChartType != 11))
             {
                 // The cast truncates. For example, BaseSize 10 and Padding 0 with po 0.9 gives
@@ -49,14 +49,14 @@ namespace Horoscope
             arh.Width = @as * WidthScale;
             arh.Height = by * HeightScale;
             // Column 0 holds the minute labels and columns 1–6 the table data, so the total width
-            // is 640 × paddingUnit. Everything below spans exactly these 7 columns.
-            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * paddingUnit) });
-            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * paddingUnit) });
-            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * paddingUnit) });
-            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * paddingUnit) });
-            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * paddingUnit) });
-            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * paddingUnit) });
-            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * paddingUnit) });
+            // is 640 × ScaleX. Everything below spans exactly these 7 columns.
+            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleX) });
+            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            arh.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
 
             TextBlock ns;
             Border hu;

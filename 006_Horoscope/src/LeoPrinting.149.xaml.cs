@@ -47,10 +47,10 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0;
             ComputeScale(pageWidth, pageHeight);
-            // Fonts use the smaller of PaddingUnit and MarginUnit, so text never grows past either factor.
-            // Column widths use PaddingUnit alone and row heights use MarginUnit alone.
-            double leftMargin = ScaleHorizontal(rawLeft), topMargin = ScaleVertical(top), scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            // Fonts use the smaller of ScaleX and ScaleY, so text never grows past either factor.
+            // Column widths use ScaleX alone and row heights use ScaleY alone.
+            double leftMargin = ScaleHorizontal(rawLeft), topMargin = ScaleVertical(top), scale = ScaleX;
+            if (ScaleX > ScaleY) scale = ScaleY;
             if (ChartType != 0 && ChartType != 11)
             {
                 // The (int) cast truncates. For example, BaseSize 8, Padding 0 and scale 1.5 give
@@ -77,31 +77,31 @@ namespace Horoscope
             var columnDef = new ColumnDefinition();
             // Column widths are 40 + 6 * 100 = 640 units before scaling. Column 0 holds the 00..50
             // row labels and columns 1-6 hold the values.
-            columnDef.Width = new GridLength(40 * PaddingUnit);
+            columnDef.Width = new GridLength(40 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100 * PaddingUnit);
+            columnDef.Width = new GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
             TextBlock cell;
             // The row counter starts at -1 so that the first row++ lands on row 0. Every cell
@@ -189,11 +189,11 @@ namespace Horoscope
             {
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                // Rows 2 and 3 hold the latitude heading at a fixed height of 16 * MarginUnit each.
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                // Rows 2 and 3 hold the latitude heading at a fixed height of 16 * ScaleY each.
+                table.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16 * MarginUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
                 cell = new TextBlock();
                 cell.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 Grid.SetRow(cell, row - 1);

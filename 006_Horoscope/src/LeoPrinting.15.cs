@@ -17,10 +17,10 @@ namespace Horoscope
 
             double tmz1 = ScaleHorizontal(op);
             double tmz2 = ScaleVertical(p);
-            double frcscl = PaddingUnit;
+            double frcscl = ScaleX;
             // Takes the smaller of the two scale factors so the table text fits in the tighter
             // direction.
-            if (PaddingUnit > MarginUnit) { frcscl = MarginUnit; }
+            if (ScaleX > ScaleY) { frcscl = ScaleY; }
             // The cast truncates rather than rounds. For example, (10 + 2) * 0.75 = 9 and (10 + 2)
             // * 0.8 = 9.6 both give 9. Padding is added before scaling, so any change to Padding
             // also changes every font size here.
@@ -50,13 +50,13 @@ namespace Horoscope
             gd.Width = (w * WidthScale);
             gd.Height = (h * HeightScale);
             ColumnDefinition Rdf = new ColumnDefinition();
-            // The column widths 94 + 93 + 93 give a 280-unit design width times PaddingUnit. The Viewbox
+            // The column widths 94 + 93 + 93 give a 280-unit design width times ScaleX. The Viewbox
             // then stretches the grid to the panel.
-            Rdf.Width = new GridLength(94*PaddingUnit); gd.ColumnDefinitions.Add(Rdf);
+            Rdf.Width = new GridLength(94*ScaleX); gd.ColumnDefinitions.Add(Rdf);
             Rdf = new ColumnDefinition();
-            Rdf.Width = new GridLength(93*PaddingUnit); gd.ColumnDefinitions.Add(Rdf);
+            Rdf.Width = new GridLength(93*ScaleX); gd.ColumnDefinitions.Add(Rdf);
             Rdf = new ColumnDefinition();
-            Rdf.Width = new GridLength(93*PaddingUnit); gd.ColumnDefinitions.Add(Rdf);
+            Rdf.Width = new GridLength(93*ScaleX); gd.ColumnDefinitions.Add(Rdf);
 
             // djr always holds the index of the last row added. It starts at -1 so the first row
             // added is row 0.
@@ -177,10 +177,10 @@ namespace Horoscope
 
             double mdz1 = ScaleHorizontal(ma);
             double mdz2 = ScaleVertical(h);
-            double frcscl = PaddingUnit;
-            // Unlike BuildChartGrid, this keeps the larger of PaddingUnit and MarginUnit before snapping it to
+            double frcscl = ScaleX;
+            // Unlike BuildChartGrid, this keeps the larger of ScaleX and ScaleY before snapping it to
             // a step.
-            if (MarginUnit > PaddingUnit) { frcscl = MarginUnit; }
+            if (ScaleY > ScaleX) { frcscl = ScaleY; }
             // Snaps the scale to fixed steps so chart titles come in a few sizes: below 0.6
             // becomes 0.6, 0.6–1.1 becomes 1.0, 1.1–1.6 becomes 1.3, 1.6–2.0 becomes 1.5, and
             // above 2.0 is capped at 2.0. For example, 1.2 gives 1.3, and with BaseSize = 10 the title
@@ -263,8 +263,8 @@ namespace Horoscope
 
             double mdz1 = ScaleHorizontal(ma);
             double mdz2 = ScaleVertical(h);
-            double frcscl = PaddingUnit;
-            if (MarginUnit > PaddingUnit) { frcscl = MarginUnit; }
+            double frcscl = ScaleX;
+            if (ScaleY > ScaleX) { frcscl = ScaleY; }
             if (frcscl < 0.6) { frcscl = 0.6; } else if (frcscl > 0.6 && frcscl < 1.1) { frcscl = 1.0; } else if (frcscl > 1.1 && frcscl < 1.6) { frcscl = 1.3; } else if (frcscl > 1.6 && frcscl < 2.0) { frcscl = 1.5; } else if (frcscl > 2.0) { frcscl = 2.0; } 
             SmallFontSize2 = (int)(BaseSize * frcscl);
             // The transit panel always uses the same title, taken from segment 1 of

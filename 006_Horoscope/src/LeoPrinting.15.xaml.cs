@@ -26,13 +26,13 @@ namespace Horoscope
 		// CalculatePosY at the next line.
 		var finalPostionX = CalculatePosX(dcmdx);
 		var finalPostionY = CalculatePosY(mTopMargin);
-		double scaleFactor = zoomValue;
-		// Only the font sizes are capped at ScaleLimit. Column widths and leader-line widths below
+		double scaleFactor = ScaleX;
+		// Only the font sizes are capped at ScaleY. Column widths and leader-line widths below
 		// still use the raw zoomValue, so past the limit the text stops growing while the table
 		// keeps widening.
-		if (zoomValue > ScaleLimit)
+		if (ScaleX > ScaleY)
 		{
-			scaleFactor = ScaleLimit;
+			scaleFactor = ScaleY;
 		}
 		// The int cast truncates rather than rounds. For example, a base of 8, padding of 1 and
 		// scale of 1.5 give 13.5, which becomes 13.
@@ -112,10 +112,10 @@ namespace Horoscope
 		var clmdef1 = new ColumnDefinition();
 		// Each column is 130 units times the uncapped zoom. For example, a zoom of 1.5 gives 195
 		// per column and 390 in all, against leader lines of 125 × 1.5 = 187.5.
-		clmdef1.Width = new GridLength(130d * zoomValue);
+		clmdef1.Width = new GridLength(130d * ScaleX);
 		MainGrid.ColumnDefinitions.Add(clmdef1);
 		clmdef1 = new ColumnDefinition();
-		clmdef1.Width = new GridLength(130d * zoomValue);
+		clmdef1.Width = new GridLength(130d * ScaleX);
 		MainGrid.ColumnDefinitions.Add(clmdef1);
 
 		var min_prn_row = -1;
@@ -163,7 +163,7 @@ namespace Horoscope
 		if (!Collection)
 		{
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -226,7 +226,7 @@ namespace Horoscope
 		{
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -290,7 +290,7 @@ namespace Horoscope
 		{
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -356,7 +356,7 @@ namespace Horoscope
 		{
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -417,7 +417,7 @@ namespace Horoscope
 		if (!Collection) { 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -473,7 +473,7 @@ namespace Horoscope
 		{
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -530,7 +530,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -587,7 +587,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -643,7 +643,7 @@ namespace Horoscope
 		{
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -700,7 +700,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -757,7 +757,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -816,7 +816,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -873,7 +873,7 @@ namespace Horoscope
 		{
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -931,7 +931,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -987,7 +987,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1054,7 +1054,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1111,7 +1111,7 @@ namespace Horoscope
 
 			LNx1 = new Border();
 
-			LNx1.Width = 125 * zoomValue;
+			LNx1.Width = 125 * ScaleX;
 			LNx1.Height = 1;
 			LNx1.BorderThickness = new Thickness(0, .25, 0, 0);
 			LNx1.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

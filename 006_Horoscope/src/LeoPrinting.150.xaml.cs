@@ -20,7 +20,7 @@ namespace Horoscope
 
             // The smaller of the two scale factors is used, so the fonts shrink with whichever
             // page dimension is tighter.
-            double scale_size = paddingUnit > scaleY ? scaleY : paddingUnit;
+            double scale_size = ScaleX > ScaleY ? ScaleY : ScaleX;
 
             // Types 0 and 11 share the same font sizes. Every other type gets larger small and
             // cell fonts, and TitleFontSize2 is based on TitleBaseSize instead of BaseSize.
@@ -46,25 +46,25 @@ namespace Horoscope
             // Column 0 is a narrow 40-unit column for the minute labels. Columns 1 to 6 are 100
             // units each and hold four hours apiece.
             ColumnDefinition F = new ColumnDefinition();
-            F.Width = new GridLength(40 * paddingUnit);
+            F.Width = new GridLength(40 * ScaleX);
             mainGrid.ColumnDefinitions.Add(F);
             F = new ColumnDefinition();
-            F.Width = new GridLength(100 * paddingUnit);
+            F.Width = new GridLength(100 * ScaleX);
             mainGrid.ColumnDefinitions.Add(F);
             F = new ColumnDefinition();
-            F.Width = new GridLength(100 * paddingUnit);
+            F.Width = new GridLength(100 * ScaleX);
             mainGrid.ColumnDefinitions.Add(F);
             F = new ColumnDefinition();
-            F.Width = new GridLength(100 * paddingUnit);
+            F.Width = new GridLength(100 * ScaleX);
             mainGrid.ColumnDefinitions.Add(F);
             F = new ColumnDefinition();
-            F.Width = new GridLength(100 * paddingUnit);
+            F.Width = new GridLength(100 * ScaleX);
             mainGrid.ColumnDefinitions.Add(F);
             F = new ColumnDefinition();
-            F.Width = new GridLength(100 * paddingUnit);
+            F.Width = new GridLength(100 * ScaleX);
             mainGrid.ColumnDefinitions.Add(F);
             F = new ColumnDefinition();
-            F.Width = new GridLength(100 * paddingUnit);
+            F.Width = new GridLength(100 * ScaleX);
             mainGrid.ColumnDefinitions.Add(F);
             TextBlock T;
 
@@ -157,9 +157,9 @@ namespace Horoscope
                 mainGrid.RowDefinitions.Add(new RowDefinition()); TotalRows++;
                 // The two address rows get a fixed height. The rows added later have no height
                 // set, so they use the default star sizing and share the remaining height equally.
-                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * scaleY);
+                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * ScaleY);
                 mainGrid.RowDefinitions.Add(new RowDefinition()); TotalRows++;
-                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * scaleY);
+                mainGrid.RowDefinitions[TotalRows].Height = new GridLength(16 * ScaleY);
                 //------------------------------------------
                 //     Second Heading Block of 2 rows
                 T = new TextBlock();

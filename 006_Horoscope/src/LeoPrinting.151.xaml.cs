@@ -37,13 +37,13 @@ namespace Horoscope
 			// Padding 1 and scale 0.9 give CellFontSize (8+3+1)×0.9 = 10.8, truncated to 10 for
 			// types 0 and 11.
 			scale = 1;
-			if(sclFactor> padFactor)
+			if(ScaleX> ScaleY)
 			{
-				scale = padFactor;
+				scale = ScaleY;
 			}
 			else
 			{
-				scale = sclFactor;
+				scale = ScaleX;
 			}
 			
 			if(ChartType != 0 && ChartType != 11)
@@ -72,29 +72,29 @@ namespace Horoscope
 			// One label column of 40 plus six data columns of 100, all scaled by sclFactor: 640
 			// units when sclFactor is 1.
 			ColumnDefinition colDef = new ColumnDefinition();
-			colDef.Width = new System.Windows.GridLength(40d*sclFactor);
+			colDef.Width = new System.Windows.GridLength(40d*ScaleX);
 			grdinfo.ColumnDefinitions.Add(colDef);		
 			colDef = new ColumnDefinition();
-			colDef.Width = new System.Windows.GridLength(100d*sclFactor);
+			colDef.Width = new System.Windows.GridLength(100d*ScaleX);
 			grdinfo.ColumnDefinitions.Add(colDef);	
 			colDef = new ColumnDefinition();
-			colDef.Width = new System.Windows.GridLength(100d*sclFactor);
-			grdinfo.ColumnDefinitions.Add(colDef);	
-			
-			colDef = new ColumnDefinition();
-			colDef.Width = new System.Windows.GridLength(100d*sclFactor);
+			colDef.Width = new System.Windows.GridLength(100d*ScaleX);
 			grdinfo.ColumnDefinitions.Add(colDef);	
 			
 			colDef = new ColumnDefinition();
-			colDef.Width = new System.Windows.GridLength(100d*sclFactor);
+			colDef.Width = new System.Windows.GridLength(100d*ScaleX);
 			grdinfo.ColumnDefinitions.Add(colDef);	
 			
 			colDef = new ColumnDefinition();
-			colDef.Width = new System.Windows.GridLength(100d*sclFactor);
+			colDef.Width = new System.Windows.GridLength(100d*ScaleX);
 			grdinfo.ColumnDefinitions.Add(colDef);	
 			
 			colDef = new ColumnDefinition();
-			colDef.Width = new System.Windows.GridLength(100d*sclFactor);
+			colDef.Width = new System.Windows.GridLength(100d*ScaleX);
+			grdinfo.ColumnDefinitions.Add(colDef);	
+			
+			colDef = new ColumnDefinition();
+			colDef.Width = new System.Windows.GridLength(100d*ScaleX);
 			grdinfo.ColumnDefinitions.Add(colDef);	
 			
 			TextBlock blkinfo;
@@ -186,11 +186,11 @@ namespace Horoscope
 				
 				grdinfo.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 				n++;	
-				grdinfo.RowDefinitions[n].Height = new System.Windows.GridLength(16d*padFactor);
+				grdinfo.RowDefinitions[n].Height = new System.Windows.GridLength(16d*ScaleY);
 				
 				grdinfo.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 				n++;	
-				grdinfo.RowDefinitions[n].Height = new System.Windows.GridLength(16d*padFactor);
+				grdinfo.RowDefinitions[n].Height = new System.Windows.GridLength(16d*ScaleY);
 				
 				blkinfo = new TextBlock();
 				blkinfo.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -34,9 +34,9 @@ namespace Horoscope
             double ML = ScaleHorizontal(bp);
             double MT = ScaleVertical(tp);
             // The smaller of the two scale factors drives all font sizes, so text fits both
-            // dimensions. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9.
-            double scFact = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scFact = MarginUnit;
+            // dimensions. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9.
+            double scFact = ScaleX;
+            if (ScaleX > ScaleY) scFact = ScaleY;
 
             // Types 0 and 11 share the second set of sizes. Only type 0 gets the English text
             // below.
@@ -68,27 +68,27 @@ namespace Horoscope
 
             System.Windows.Controls.ColumnDefinition objCol = new System.Windows.Controls.ColumnDefinition();
             // Column 0 (40 units) holds the ten-minute labels. Columns 1–6 (100 units each) hold
-            // one group of four hours each. All widths scale with PaddingUnit.
-            objCol.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            // one group of four hours each. All widths scale with ScaleX.
+            objCol.Width = new System.Windows.GridLength(40 * ScaleX);
             grid1.ColumnDefinitions.Add(objCol);
 
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * ScaleX);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * ScaleX);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * ScaleX);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * ScaleX);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * ScaleX);
             grid1.ColumnDefinitions.Add(objCol);
             objCol = new System.Windows.Controls.ColumnDefinition();
-            objCol.Width = new System.Windows.GridLength(100 * PaddingUnit);
+            objCol.Width = new System.Windows.GridLength(100 * ScaleX);
             grid1.ColumnDefinitions.Add(objCol);
 
             TextBlock objTxt;
@@ -181,10 +181,10 @@ namespace Horoscope
 			{
                 grid1.RowDefinitions.Add(new RowDefinition());
                 i+=1;
-				grid1.RowDefinitions[i].Height = new GridLength(16*MarginUnit);
+				grid1.RowDefinitions[i].Height = new GridLength(16*ScaleY);
                 grid1.RowDefinitions.Add(new RowDefinition());
                 i+=1;
-				grid1.RowDefinitions[i].Height = new GridLength(16*MarginUnit);
+				grid1.RowDefinitions[i].Height = new GridLength(16*ScaleY);
 
                 objTxt = new TextBlock();
                 objTxt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -18,11 +18,11 @@ namespace Horoscope
 			this.InitializeScale(width, height);
 			double leftMargin = this.ToPageX(leftOffset);
 			double topMargin = this.ToPageY(top);
-			double scale = this.paddingUnit;
+			double scale = this.ScaleX;
 			// Fonts use the smaller of the horizontal and row scales so text fits both ways. With
-			// paddingUnit 1.2, RowScale 0.9, BaseSize 8 and Padding 0, ChartType 0 gets
+			// ScaleX 1.2, RowScale 0.9, BaseSize 8 and Padding 0, ChartType 0 gets
 			// CellFontSize (8+3)*0.9 = 9.9, which the cast cuts to 9.
-			if (this.paddingUnit > this.RowScale)
+			if (this.ScaleX > this.RowScale)
 			{
 				scale = this.RowScale;
 			}
@@ -49,32 +49,32 @@ namespace Horoscope
 
 			var columnDefinition1 = new ColumnDefinition();
 			// Column 0 holds the minute labels at 40 units, and the six data columns take 100
-			// units each. That is 640 units in all, or 640 when paddingUnit is 1.
-			columnDefinition1.Width = new GridLength(40.0 * paddingUnit);
+			// units each. That is 640 units in all, or 640 when ScaleX is 1.
+			columnDefinition1.Width = new GridLength(40.0 * ScaleX);
 			table.ColumnDefinitions.Add(columnDefinition1);
 
 			var columnDefinition2 = new ColumnDefinition();
-			columnDefinition2.Width = new GridLength(100.0 * paddingUnit);
+			columnDefinition2.Width = new GridLength(100.0 * ScaleX);
 			table.ColumnDefinitions.Add(columnDefinition2);
 
 			var columnDefinition3 = new ColumnDefinition();
-			columnDefinition3.Width = new GridLength(100.0 * paddingUnit);
+			columnDefinition3.Width = new GridLength(100.0 * ScaleX);
 			table.ColumnDefinitions.Add(columnDefinition3);
 
 			var columnDefinition4 = new ColumnDefinition();
-			columnDefinition4.Width = new GridLength(100.0 * paddingUnit);
+			columnDefinition4.Width = new GridLength(100.0 * ScaleX);
 			table.ColumnDefinitions.Add(columnDefinition4);
 
 			var columnDefinition5 = new ColumnDefinition();
-			columnDefinition5.Width = new GridLength(100.0 * paddingUnit);
+			columnDefinition5.Width = new GridLength(100.0 * ScaleX);
 			table.ColumnDefinitions.Add(columnDefinition5);
 
 			var columnDefinition6 = new ColumnDefinition();
-			columnDefinition6.Width = new GridLength(100.0 * paddingUnit);
+			columnDefinition6.Width = new GridLength(100.0 * ScaleX);
 			table.ColumnDefinitions.Add(columnDefinition6);
 
 			var columnDefinition7 = new ColumnDefinition();
-			columnDefinition7.Width = new GridLength(100.0 * paddingUnit);
+			columnDefinition7.Width = new GridLength(100.0 * ScaleX);
 			table.ColumnDefinitions.Add(columnDefinition7);
 
 			TextBlock textBlock;

@@ -25,9 +25,9 @@ namespace Horoscope
             var ctLeft = ScaleHorizontal(yb);
             // Fonts scale by the smaller of the two axis scales so text fits in both width and
             // height. For example, mksk 1.2 with msmk 0.9 gives 0.9.
-            var minMKSK = mksk;
-            if (mksk > msmk)
-                minMKSK = msmk;
+            var minMKSK = ScaleX;
+            if (ScaleX > ScaleY)
+                minMKSK = ScaleY;
 
             // Chart types 0 and 11 share one set of font offsets and all other types use the
             // other. The same split recurs below for the latitude and place run sizes.
@@ -55,25 +55,25 @@ namespace Horoscope
             // There are seven columns: a narrow 40-unit column for minute labels and six 100-unit
             // hour columns. The total is 640 × mksk. Column spans of 7 below rely on this count.
             ColumnDefinition t = new ColumnDefinition();
-            t.Width = new GridLength(40 * mksk);
+            t.Width = new GridLength(40 * ScaleX);
             root.ColumnDefinitions.Add(t);
             t = new ColumnDefinition();
-            t.Width = new GridLength(100 * mksk);
+            t.Width = new GridLength(100 * ScaleX);
             root.ColumnDefinitions.Add(t);
             t = new ColumnDefinition();
-            t.Width = new GridLength(100 * mksk);
+            t.Width = new GridLength(100 * ScaleX);
             root.ColumnDefinitions.Add(t);
             t = new ColumnDefinition();
-            t.Width = new GridLength(100 * mksk);
+            t.Width = new GridLength(100 * ScaleX);
             root.ColumnDefinitions.Add(t);
             t = new ColumnDefinition();
-            t.Width = new GridLength(100 * mksk);
+            t.Width = new GridLength(100 * ScaleX);
             root.ColumnDefinitions.Add(t);
             t = new ColumnDefinition();
-            t.Width = new GridLength(100 * mksk);
+            t.Width = new GridLength(100 * ScaleX);
             root.ColumnDefinitions.Add(t);
             t = new ColumnDefinition();
-            t.Width = new GridLength(100 * mksk);
+            t.Width = new GridLength(100 * ScaleX);
             root.ColumnDefinitions.Add(t);
 
 
@@ -165,11 +165,11 @@ namespace Horoscope
                 row++;
                 // The latitude title rows have a fixed height of 16 × msmk, while the table rows
                 // share the remaining height as star rows.
-                root.RowDefinitions[row].Height = new GridLength(16 * msmk);
+                root.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
 
                 root.RowDefinitions.Add(new RowDefinition());
                 row++;
-                root.RowDefinitions[row].Height = new GridLength(16 * msmk);
+                root.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
 
                 txtblock = new System.Windows.Controls.TextBlock();
                 txtblock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

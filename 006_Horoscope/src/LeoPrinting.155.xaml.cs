@@ -38,10 +38,10 @@ namespace Horoscope
             double PCTop = SclY(pw);
 
             // Fonts scale by the smaller of the horizontal and vertical factors so text fits both
-            // ways. Example: paddingUnit 1.2, RowScale 0.9, BaseSize 10, Padding 0 gives
+            // ways. Example: ScaleX 1.2, RowScale 0.9, BaseSize 10, Padding 0 gives
             // CellFontSize (10+3)×0.9 = 11.7, truncated to 11.
-            double min = paddingUnit;
-            if (paddingUnit > RowScale) min = RowScale;
+            double min = ScaleX;
+            if (ScaleX > RowScale) min = RowScale;
             // ChartType 0 and 11 share these sizes. Every other chart type uses the other set.
             if (ChartType != 0 && ChartType != 11)
             {
@@ -65,26 +65,26 @@ namespace Horoscope
             ColumnDefinition clDef = new ColumnDefinition();
             // Column 0 holds the minute labels at 40 units. The six data columns get 100 units
             // each.
-            clDef.Width = new GridLength(40.0 * paddingUnit);
+            clDef.Width = new GridLength(40.0 * ScaleX);
             CntGrd.ColumnDefinitions.Add(clDef);
 
             clDef = new ColumnDefinition();
-            clDef.Width = new GridLength(100.0 * paddingUnit);
+            clDef.Width = new GridLength(100.0 * ScaleX);
             CntGrd.ColumnDefinitions.Add(clDef);
             clDef = new ColumnDefinition();
-            clDef.Width = new GridLength(100.0 * paddingUnit);
+            clDef.Width = new GridLength(100.0 * ScaleX);
             CntGrd.ColumnDefinitions.Add(clDef);
             clDef = new ColumnDefinition();
-            clDef.Width = new GridLength(100.0 * paddingUnit);
+            clDef.Width = new GridLength(100.0 * ScaleX);
             CntGrd.ColumnDefinitions.Add(clDef);
             clDef = new ColumnDefinition();
-            clDef.Width = new GridLength(100.0 * paddingUnit);
+            clDef.Width = new GridLength(100.0 * ScaleX);
             CntGrd.ColumnDefinitions.Add(clDef);
             clDef = new ColumnDefinition();
-            clDef.Width = new GridLength(100.0 * paddingUnit);
+            clDef.Width = new GridLength(100.0 * ScaleX);
             CntGrd.ColumnDefinitions.Add(clDef);
             clDef = new ColumnDefinition();
-            clDef.Width = new GridLength(100.0 * paddingUnit);
+            clDef.Width = new GridLength(100.0 * ScaleX);
             CntGrd.ColumnDefinitions.Add(clDef);
             Border ItmGrd;
             TextBlock ItmTxt;

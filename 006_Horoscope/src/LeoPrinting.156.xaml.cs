@@ -25,11 +25,11 @@ namespace Horoscope
             ComputeScale(MyPageWidth, MyPageHeight);
             double X1 = ScaleHorizontal(OriX);
             double Y1 = ScaleVertical(Y);
-            // The zoom used for fonts is capped at MarginUnit, but the column widths below still scale
-            // by the uncapped PaddingUnit.
-            double dblZoom = PaddingUnit;
-            if (dblZoom > MarginUnit)
-                dblZoom = MarginUnit;
+            // The zoom used for fonts is capped at ScaleY, but the column widths below still scale
+            // by the uncapped ScaleX.
+            double dblZoom = ScaleX;
+            if (dblZoom > ScaleY)
+                dblZoom = ScaleY;
             if (ChartType != 0 && ChartType != 11)
             {
                 // Sizes are truncated to int. For example, BaseSize 10, Padding 0 and zoom 1.5
@@ -57,25 +57,25 @@ namespace Horoscope
             // Column 0 (40 wide) holds the minute labels, and columns 1 to 6 (100 wide each) each
             // hold four hours of the table.
             ColumnDefinition blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(40 * PaddingUnit);
+            blankColumn.Width = new GridLength(40 * ScaleX);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * PaddingUnit);
+            blankColumn.Width = new GridLength(100 * ScaleX);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * PaddingUnit);
+            blankColumn.Width = new GridLength(100 * ScaleX);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * PaddingUnit);
+            blankColumn.Width = new GridLength(100 * ScaleX);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * PaddingUnit);
+            blankColumn.Width = new GridLength(100 * ScaleX);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * PaddingUnit);
+            blankColumn.Width = new GridLength(100 * ScaleX);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             blankColumn = new ColumnDefinition();
-            blankColumn.Width = new GridLength(100 * PaddingUnit);
+            blankColumn.Width = new GridLength(100 * ScaleX);
             grPrintT.ColumnDefinitions.Add(blankColumn);
             TextBlock txbTitle;
             int intRow = -1;
@@ -162,12 +162,12 @@ namespace Horoscope
             {
                 grPrintT.RowDefinitions.Add(new RowDefinition());
                 intRow++;
-                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * MarginUnit);
+                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * ScaleY);
                 grPrintT.RowDefinitions.Add(new RowDefinition());
                 intRow++;
                 // Rows 2 and 3 hold the caption with the latitude, the direction and the place
                 // names.
-                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * MarginUnit);
+                grPrintT.RowDefinitions[intRow].Height = new GridLength(16 * ScaleY);
 
                 txbTitle = new TextBlock();
                 txbTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

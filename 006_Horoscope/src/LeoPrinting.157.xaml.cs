@@ -34,11 +34,11 @@ namespace Horoscope
             
             double topMargin = ScaleTopMargin(top);
             
-            // The font scale is the smaller of paddingUnit and RowScale. The sizes below are
+            // The font scale is the smaller of ScaleX and RowScale. The sizes below are
             // truncated to int; for example, (9 + 5 + 0) × 0.95 = 13.3 becomes 13.
-            double scale = paddingUnit;
+            double scale = ScaleX;
             
-            if ((paddingUnit > RowScale))
+            if ((ScaleX > RowScale))
             {
                 scale = RowScale;
             }
@@ -76,26 +76,26 @@ namespace Horoscope
             table.Height = (height * HeightScale);
             ColumnDefinition column = new ColumnDefinition();
             // Column 0 is the narrow minute column at 40 units, and columns 1–6 are the hour
-            // columns at 100 units each, all scaled by paddingUnit.
-            column.Width = new GridLength((40 * paddingUnit));
+            // columns at 100 units each, all scaled by ScaleX.
+            column.Width = new GridLength((40 * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength((100 * paddingUnit));
+            column.Width = new GridLength((100 * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength((100 * paddingUnit));
+            column.Width = new GridLength((100 * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength((100 * paddingUnit));
+            column.Width = new GridLength((100 * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength((100 * paddingUnit));
+            column.Width = new GridLength((100 * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength((100 * paddingUnit));
+            column.Width = new GridLength((100 * ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength((100 * paddingUnit));
+            column.Width = new GridLength((100 * ScaleX));
             table.ColumnDefinitions.Add(column);
             TextBlock text;
             

@@ -35,14 +35,14 @@ namespace Horoscope
 
             double Left = EnglishToLanguage(l1);
             double Top = HindiToLanguage(top);
-            double dL = SizeRatio;
-            // Fonts scale by the smaller of SizeRatio and FontRatio, so text fits in whichever
-            // direction is tighter. Take SizeRatio 1.2, FontRatio 1.0, BaseSize 10 and Padding 0:
+            double dL = ScaleX;
+            // Fonts scale by the smaller of ScaleX and ScaleY, so text fits in whichever
+            // direction is tighter. Take ScaleX 1.2, ScaleY 1.0, BaseSize 10 and Padding 0:
             // dL is 1.0, and CellFontSize for a chart type other than 0 or 11 is (int)(11 × 1.0) =
             // 11. The cast truncates, so 11.9 would also become 11.
-            if (SizeRatio > FontRatio)
+            if (ScaleX > ScaleY)
             {
-                dL = FontRatio;
+                dL = ScaleY;
             }
 
             // Chart types 0 and 11 share one set of font sizes, though only type 0 gets the
@@ -69,15 +69,15 @@ namespace Horoscope
             gridTable.Height = height * HeightScale;
 
             ColumnDefinition colDef = new ColumnDefinition();
-            // Widths are absolute, (40 + 6 × 100) × SizeRatio = 640 × SizeRatio. The Viewbox
+            // Widths are absolute, (40 + 6 × 100) × ScaleX = 640 × ScaleX. The Viewbox
             // stretches the whole table to gridMain's size, so these numbers mainly set the column
             // proportions.
-            colDef.Width = new GridLength(40 * SizeRatio);
+            colDef.Width = new GridLength(40 * ScaleX);
             gridTable.ColumnDefinitions.Add(colDef);
             for (int col = 0; col < 6; col++)
             {
                 colDef = new ColumnDefinition();
-                colDef.Width = new GridLength(100 * SizeRatio);
+                colDef.Width = new GridLength(100 * ScaleX);
                 gridTable.ColumnDefinitions.Add(colDef);
             }
 
@@ -175,10 +175,10 @@ namespace Horoscope
                 intzRow += 1;
                 // Only these heading rows get a fixed height. Every other row keeps the default
                 // star height and shares the remaining space equally.
-                gridTable.RowDefinitions[intzRow].Height = new GridLength(16 * FontRatio);
+                gridTable.RowDefinitions[intzRow].Height = new GridLength(16 * ScaleY);
                 gridTable.RowDefinitions.Add(new RowDefinition());
                 intzRow += 1;
-                gridTable.RowDefinitions[intzRow].Height = new GridLength(16 * FontRatio);
+                gridTable.RowDefinitions[intzRow].Height = new GridLength(16 * ScaleY);
 
                 txtTemp = new TextBlock();
                 txtTemp.Foreground = (Brush)new SolidColorBrush(ChartData.ChartColors.HeaderColor);

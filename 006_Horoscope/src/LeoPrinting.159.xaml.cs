@@ -28,7 +28,7 @@ namespace Horoscope
         /// Builds one framed table of rising signs by sidereal time for one reference latitude and
         /// adds it to Page. The six data columns each hold four blocks. Each block is a
         /// sidereal-time heading row followed by six value rows. Font sizes, column widths and row
-        /// heights all follow paddingUnit and RowScale, and the finished table is stretched into
+        /// heights all follow ScaleX and RowScale, and the finished table is stretched into
         /// the frame by a Viewbox.
         /// </summary>
         private void BuildTableGrid(double left, double right, double top, double bottom, double width, double height)
@@ -40,10 +40,10 @@ namespace Horoscope
             ApplyPageSize(width, height);
             double scaledLeft = ScaleLeft(left);
             double scaledTop = ScaleTop(top);
-            // Fonts use the smaller of paddingUnit and RowScale, so text grows no faster than the
+            // Fonts use the smaller of ScaleX and RowScale, so text grows no faster than the
             // rows that hold it.
-            double scale = paddingUnit;
-            if (paddingUnit > RowScale)
+            double scale = ScaleX;
+            if (ScaleX > RowScale)
             {
                 scale = RowScale;
             }
@@ -72,27 +72,27 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             // There are seven columns: a 40-unit label column and six 100-unit data columns, so
-            // 640 * paddingUnit in total. Column spans of 7 below rely on this count.
+            // 640 * ScaleX in total. Column spans of 7 below rely on this count.
             ColumnDefinition columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(40.0 * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100.0 * paddingUnit);
+            columnDefinition.Width = new GridLength(100.0 * ScaleX);
             table.ColumnDefinitions.Add(columnDefinition);
             TextBlock textBlock;
             Border border;

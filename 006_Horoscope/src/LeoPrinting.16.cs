@@ -35,7 +35,7 @@ namespace Horoscope
             // large pages.
             if (SmallFontSize2 < 10) SmallFontSize2 = 10;
             else if (SmallFontSize2 > 26) SmallFontSize2 = 26;
-            double kof2 = MarginUnit;
+            double kof2 = ScaleY;
             if (kof2 > 2) kof2 = 1.8;
             else if (kof2 < 0.6) kof2 = 0.8;
 
@@ -83,51 +83,51 @@ namespace Horoscope
             tableAspecta.Width = ss1 * WidthScale;
             tableAspecta.Height = st1 * 0.3 * HeightScale;
             System.Windows.Controls.ColumnDefinition neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * PaddingUnit);
+            neww0.Width = new GridLength(40 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * PaddingUnit);
+            neww0.Width = new GridLength(5 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(45 * PaddingUnit);
+            neww0.Width = new GridLength(45 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(35 * PaddingUnit);
+            neww0.Width = new GridLength(35 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * PaddingUnit);
+            neww0.Width = new GridLength(5 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * PaddingUnit);
+            neww0.Width = new GridLength(40 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * PaddingUnit);
+            neww0.Width = new GridLength(40 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * PaddingUnit);
+            neww0.Width = new GridLength(5 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * PaddingUnit);
+            neww0.Width = new GridLength(40 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(40 * PaddingUnit);
+            neww0.Width = new GridLength(40 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(5 * PaddingUnit);
+            neww0.Width = new GridLength(5 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             neww0 = new System.Windows.Controls.ColumnDefinition();
-            neww0.Width = new GridLength(100 * PaddingUnit);
+            neww0.Width = new GridLength(100 * ScaleX);
             tableAspecta.ColumnDefinitions.Add(neww0);
 
             TextBlock textBlock;
@@ -404,13 +404,13 @@ namespace Horoscope
             System.Windows.Controls.StackPanel stackPanel = new System.Windows.Controls.StackPanel();
             stackPanel.Orientation = Orientation.Vertical;
             stackPanel.Margin = new Thickness(as1, by1, top, bottom);
-            double ss = height * MarginUnit;
+            double ss = height * ScaleY;
 
 
             // Uses the smaller of the two scales, averaged with 1 to soften the change: scales 0.8
             // and 1.2 give (0.8+1)/2 = 0.9.
-            double kof = PaddingUnit;
-            if (PaddingUnit > MarginUnit) kof = MarginUnit;
+            double kof = ScaleX;
+            if (ScaleX > ScaleY) kof = ScaleY;
             kof = (kof + 1) / 2;
             FontScale = kof;
             stackPanel.Width = width * WidthScale;
@@ -429,7 +429,7 @@ namespace Horoscope
             }
             // kof2 is limited the same way as in PrintDashaComment; it is computed but not read
             // here.
-            double kof2 = MarginUnit;
+            double kof2 = ScaleY;
             if (kof2 > 2) kof2 = 1.8;
             else if (kof2 < 0.6) kof2 = 0.8;
 
@@ -524,7 +524,7 @@ namespace Horoscope
                         if (strLine.Length == 0) EmptyLineCount++;
                         if (strLine.Length > 0)
                         {
-                            heitTmp = AppendFittedLine(width * PaddingUnit, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
+                            heitTmp = AppendFittedLine(width * ScaleX, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
                         }
                         else
                         {
@@ -600,7 +600,7 @@ namespace Horoscope
                     if (strLine.Length == 0) EmptyLineCount++;
                     if (strLine.Length > 0)
                     {
-                        heitTmp = AppendFittedLine(width * PaddingUnit, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
+                        heitTmp = AppendFittedLine(width * ScaleX, BlockHeight2, strLine + "\r\n", LineSpacing2, out strGemR, ref OverflowState, sr.Length);
                     }
                     else
                     {

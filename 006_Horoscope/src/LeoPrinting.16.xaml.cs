@@ -32,19 +32,19 @@ namespace Horoscope
 			// Cleared first, so BaseOffset is 0 whenever PreparePageScale and the two offset
 			// helpers run from this layout.
 			this.BaseOffset = 0;
-			// paddingUnit is read only after this call, both for the font scale and for the column
+			// ScaleX is read only after this call, both for the font scale and for the column
 			// widths and leader lines.
 			this.PreparePageScale(width, height);
 			double leftMargin = this.ComputeLeftOffset(leftValue);
 			double topMargin = this.ComputeTopOffset(top);
-			// The font scale is paddingUnit capped at maxPaddingUnit. Column widths and leader
-			// lines use the uncapped paddingUnit, so past the cap the columns keep widening while
-			// the text stops growing. For example, with paddingUnit 3 and maxPaddingUnit 2, fonts
+			// The font scale is ScaleX capped at maxPaddingUnit. Column widths and leader
+			// lines use the uncapped ScaleX, so past the cap the columns keep widening while
+			// the text stops growing. For example, with ScaleX 3 and maxPaddingUnit 2, fonts
 			// scale by 2 while column 0 is 145 × 3 = 435 wide.
-			double scale = this.paddingUnit;
-			if (this.paddingUnit > this.maxPaddingUnit)
+			double scale = this.ScaleX;
+			if (this.ScaleX > this.ScaleY)
 			{
-				scale = this.maxPaddingUnit;
+				scale = this.ScaleY;
 			}
 			// Each size is (base + Padding) × scale, truncated toward zero by the int cast: base
 			// 9, Padding 2 and scale 1.25 give 13.75, stored as 13. A product below 1 becomes 0,
@@ -116,12 +116,12 @@ namespace Horoscope
 			table.Width = width * this.WidthScale;
 			table.Height = height * this.HeightScale;
 			// Column 0 holds labels and column 1 holds values. Their widths are fixed multiples of
-			// paddingUnit, so paddingUnit 2 gives 290 and 250.
+			// ScaleX, so ScaleX 2 gives 290 and 250.
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(145.0 * this.paddingUnit);
+			column.Width = new System.Windows.GridLength(145.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(125.0 * this.paddingUnit);
+			column.Width = new System.Windows.GridLength(125.0 * this.ScaleX);
 			table.ColumnDefinitions.Add(column);
 			// Starts at -1 so the first increment puts the title in row 0. After the last row it
 			// is 17, the last row index, which the framing step relies on.
@@ -194,7 +194,7 @@ namespace Horoscope
 			// as column 0 and sits inline after the label, vertically centred.
 			if (!this.DrawTableBorder)
 			{
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -257,7 +257,7 @@ namespace Horoscope
 				// Each row needs a fresh Border, because a WPF element can have only one parent
 				// and the previous one already sits in another row's text.
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -314,7 +314,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -368,7 +368,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -422,7 +422,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -476,7 +476,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -530,7 +530,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -584,7 +584,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -638,7 +638,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -693,7 +693,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -746,7 +746,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -799,7 +799,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -852,7 +852,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -905,7 +905,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -958,7 +958,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1011,7 +1011,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1064,7 +1064,7 @@ namespace Horoscope
 			if (!this.DrawTableBorder)
 			{
 				border = new System.Windows.Controls.Border();
-				border.Width = 145.0 * this.paddingUnit;
+				border.Width = 145.0 * this.ScaleX;
 				border.Height = 1.0;
 				border.BorderThickness = new System.Windows.Thickness(0.0, 0.25, 0.0, 0.0);
 				border.BorderBrush = new System.Windows.Media.SolidColorBrush(ChartData.ChartColors.DegreeColor);

@@ -26,13 +26,13 @@ namespace Horoscope
             ComputeScale(width, height);
             double leftOffset = ScaleHorizontal(marginLeft);
             double topOffset = ScaleVertical(marginTop);
-            // All font sizes use the smaller of PaddingUnit and MarginUnit, and the (int) casts round down. For
-            // example, with PaddingUnit 1.2, MarginUnit 0.9, BaseSize 10 and Padding 0, a type-0 cell font is
+            // All font sizes use the smaller of ScaleX and ScaleY, and the (int) casts round down. For
+            // example, with ScaleX 1.2, ScaleY 0.9, BaseSize 10 and Padding 0, a type-0 cell font is
             // (int)(13 × 0.9) = 11.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // Types 0 and 11 share one size set, while the heading and cell-header choices further
@@ -61,13 +61,13 @@ namespace Horoscope
             rc.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition tx = new System.Windows.Controls.ColumnDefinition();
             // There are seven columns: a 40-unit column for minute labels and six 100-unit data
-            // columns, all scaled by PaddingUnit. The title and the full-width rules span all seven.
-            tx.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            // columns, all scaled by ScaleX. The title and the full-width rules span all seven.
+            tx.Width = new System.Windows.GridLength(40 * ScaleX);
             rc.ColumnDefinitions.Add(tx);
             for (int c = 0; c < 6; c++)
             {
                 tx = new System.Windows.Controls.ColumnDefinition();
-                tx.Width = new System.Windows.GridLength(100 * PaddingUnit);
+                tx.Width = new System.Windows.GridLength(100 * ScaleX);
                 rc.ColumnDefinitions.Add(tx);
             }
 
@@ -161,10 +161,10 @@ namespace Horoscope
                 ln += 1;
                 // The latitude line gets a fixed height. The title and data rows keep the default
                 // star height and share whatever space is left.
-                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * MarginUnit);
+                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * ScaleY);
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 ln += 1;
-                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * MarginUnit);
+                rc.RowDefinitions[ln].Height = new System.Windows.GridLength(16 * ScaleY);
 
                 Txtblock1 = new TextBlock();
                 Txtblock1.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -31,10 +31,10 @@ namespace Horoscope
             OptSize(pWidth, pHeight);
             double _Lmargin = rzLeft(_LmarginDob);
             double _Tmargin = rzTop(m3);
-            // The font scale is the smaller of MarginUnit and PaddingUnit, so text never grows past either
+            // The font scale is the smaller of ScaleY and ScaleX, so text never grows past either
             // factor.
-            double _scale = MarginUnit;
-          if (_scale > PaddingUnit) _scale = PaddingUnit;
+            double _scale = ScaleY;
+          if (_scale > ScaleX) _scale = ScaleX;
 
             // ChartType 11 uses the same font sizes as 0 but gets the non-English heading below.
             // Only ChartType 0 is treated as English.
@@ -61,35 +61,35 @@ namespace Horoscope
 
             Grid grd = new Grid();
 
-            // The columns have fixed widths totalling 640 * PaddingUnit (40 + 6 * 100). The Viewbox below
+            // The columns have fixed widths totalling 640 * ScaleX (40 + 6 * 100). The Viewbox below
             // stretches the grid to fill gv2, so these widths only set proportions.
             grd.Width = pWidth * WidthScale;
             grd.Height = pHeight * HeightScale;
             ColumnDefinition cl = new ColumnDefinition();
-            cl.Width = new GridLength(40 * PaddingUnit);
+            cl.Width = new GridLength(40 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
-            grd.ColumnDefinitions.Add(cl);
-
-            cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
 
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * PaddingUnit);
+            cl.Width = new GridLength(100 * ScaleX);
+            grd.ColumnDefinitions.Add(cl);
+
+            cl = new ColumnDefinition();
+            cl.Width = new GridLength(100 * ScaleX);
             grd.ColumnDefinitions.Add(cl);
 
             TextBlock tbl;
@@ -198,13 +198,13 @@ namespace Horoscope
                 rd = new RowDefinition();
                 grd.RowDefinitions.Add(rd);
                 stKol++;
-                // Place-line rows 2 and 3 get a fixed height of 16 * MarginUnit. All later rows stay
+                // Place-line rows 2 and 3 get a fixed height of 16 * ScaleY. All later rows stay
                 // star-sized.
-                grd.RowDefinitions[stKol].Height = new GridLength(16 * MarginUnit);
+                grd.RowDefinitions[stKol].Height = new GridLength(16 * ScaleY);
                 rd = new RowDefinition();
                 grd.RowDefinitions.Add(rd);
                 stKol++;
-                grd.RowDefinitions[stKol].Height = new GridLength(16 * MarginUnit);
+                grd.RowDefinitions[stKol].Height = new GridLength(16 * ScaleY);
                 tbl = new TextBlock();
 
                 tbl.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -24,11 +24,11 @@ namespace Horoscope
             double X = MapX(left);
             double LOCX = MapY(top);
 
-            double SCLX = scaleX;
+            double SCLX = ScaleX;
             // Fonts scale by the smaller of the two axis factors so text sized for the tighter
             // direction still fits when the page is stretched unevenly.
-            if (scaleX > scaleY)
-                SCLX = scaleY;
+            if (ScaleX > ScaleY)
+                SCLX = ScaleY;
 
             // Chart types 0 and 11 share the larger cell fonts of the else branch; every other
             // type gets smaller cell and unit text.
@@ -57,12 +57,12 @@ namespace Horoscope
             // One narrow minute-label column followed by six 100-unit hour columns gives seven
             // columns, which is why full-width items span 7.
             ColumnDefinition _cd = new ColumnDefinition();
-            _cd.Width = new GridLength(40 * scaleX);
+            _cd.Width = new GridLength(40 * ScaleX);
             pan.ColumnDefinitions.Add(_cd);
             for (int C = 0; C < 6; C++)
             {
                 _cd = new ColumnDefinition();
-                _cd.Width = new GridLength(100 * scaleX);
+                _cd.Width = new GridLength(100 * ScaleX);
                 pan.ColumnDefinitions.Add(_cd);
             }
 
@@ -140,11 +140,11 @@ namespace Horoscope
                 {
                     pan.RowDefinitions.Add(new RowDefinition());
                     ROWCOUNT++;
-                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * scaleY);
+                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * ScaleY);
 
                     pan.RowDefinitions.Add(new RowDefinition());
                     ROWCOUNT++;
-                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * scaleY);
+                    pan.RowDefinitions[ROWCOUNT].Height = new GridLength(16 * ScaleY);
 
                     _tb = new TextBlock();
                     _tb.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

@@ -29,10 +29,10 @@ namespace Horoscope
             double x = ScaleHorizontal(leftMargin);
             double y = ScaleVertical(top);
             // Every font is sized by the smaller of the two scale factors. Example for chart type
-            // 0: PaddingUnit 1.2, MarginUnit 0.9, BaseSize 10, Padding 0 gives CellFontSize (10 + 3) × 0.9 =
+            // 0: ScaleX 1.2, ScaleY 0.9, BaseSize 10, Padding 0 gives CellFontSize (10 + 3) × 0.9 =
             // 11.7, which the int cast cuts to 11.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             // Chart types 0 and 11 share one size set. Type 11 still gets the non-English title
             // and label row, because those tests check for 0 alone.
             if ((ChartType != 0) && (ChartType != 11))
@@ -53,28 +53,28 @@ namespace Horoscope
             Grid rc = new Grid();
             rc.Width = width * WidthScale;
             rc.Height = height * HeightScale;
-            // Column 0 is 40 × PaddingUnit wide and each of the six data columns 100 × PaddingUnit, 640 × PaddingUnit
+            // Column 0 is 40 × ScaleX wide and each of the six data columns 100 × ScaleX, 640 × ScaleX
             // in all. rc.Width is set separately, above.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             rc.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * PaddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             rc.ColumnDefinitions.Add(cd);
             TextBlock tb;
             int r = -1;
@@ -149,12 +149,12 @@ namespace Horoscope
             for (int z = 0; z < 1; z++) {
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 r++;
-                // The two caption rows get a fixed 16 × MarginUnit height. All other rows keep the
+                // The two caption rows get a fixed 16 × ScaleY height. All other rows keep the
                 // default star sizing and share the remaining height equally.
-                rc.RowDefinitions[r].Height = new GridLength(16 * MarginUnit);
+                rc.RowDefinitions[r].Height = new GridLength(16 * ScaleY);
                 rc.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 r++;
-                rc.RowDefinitions[r].Height = new GridLength(16 * MarginUnit);
+                rc.RowDefinitions[r].Height = new GridLength(16 * ScaleY);
                 tb = new TextBlock();
                 tb.Foreground= new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(tb, r - 1);

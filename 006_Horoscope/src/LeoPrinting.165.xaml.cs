@@ -28,11 +28,11 @@ namespace Horoscope
             ComputeScale(pageWidth, pageHeight);
             var t = ScaleHorizontal(X);
             var n = ScaleVertical(topMargin);
-            // The scale factor is the smaller of PaddingUnit and MarginUnit, so fonts fit the tighter of the
+            // The scale factor is the smaller of ScaleX and ScaleY, so fonts fit the tighter of the
             // two dimensions.
-            var nt = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                nt = MarginUnit;
+            var nt = ScaleX;
+            if (ScaleX > ScaleY)
+                nt = ScaleY;
             // Chart types 0 and 11 share one set of font sizes. Every other type gets the
             // alternate set, which uses different bases for the small, subtitle and cell sizes.
             if (ChartType == 0 || ChartType == 11)
@@ -57,10 +57,10 @@ namespace Horoscope
             Grid grdMain = new Grid() { Width = pageWidth * WidthScale, Height = pageHeight * HeightScale };
             // Column 0 holds the minute labels and columns 1–8 hold one hour each. Column spans
             // use Column = 9 to cover all of them.
-            grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40d * PaddingUnit) });
+            grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40d * ScaleX) });
             for (int c = 0; c < 8; c++)
             {
-                grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75d * PaddingUnit) });
+                grdMain.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75d * ScaleX) });
             }
 
             TextBlock tblkTitle;
@@ -167,11 +167,11 @@ namespace Horoscope
                 Rw += 1;
                 // The latitude heading takes rows 2 and 3 at a fixed height, while the table rows
                 // share the remaining height.
-                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * MarginUnit);
+                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * ScaleY);
 
                 grdMain.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 Rw += 1;
-                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * MarginUnit);
+                grdMain.RowDefinitions[Rw].Height = new GridLength(16d * ScaleY);
 
                 tblkTitle = new TextBlock();
                 tblkTitle.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

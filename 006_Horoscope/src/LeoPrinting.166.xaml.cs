@@ -29,10 +29,10 @@ namespace Horoscope
             double TM = ScaleVertical(T);
 
             // Fonts use the smaller of the two scale factors so text fits both page dimensions.
-            // For example, with PaddingUnit 1.2 and MarginUnit 0.9 the scale is 0.9. With BaseSize 10 and
+            // For example, with ScaleX 1.2 and ScaleY 0.9 the scale is 0.9. With BaseSize 10 and
             // Padding 0, CellFontSize becomes (int)(13 × 0.9) = 11, because the cast truncates.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) scale = ScaleY;
 
             // ChartType 0 and 11 share one set of sizes and every other type gets the other set.
             // The heading runs further down test the same two values, so keep the two places in
@@ -58,35 +58,35 @@ namespace Horoscope
             grdMain.Width = W * WidthScale;
             grdMain.Height = H * HeightScale;
 
-            // The label column is 40 × PaddingUnit wide and the eight hour columns are 75 × PaddingUnit each.
-            // The total width is 640 × PaddingUnit before the Viewbox stretches the grid.
+            // The label column is 40 × ScaleX wide and the eight hour columns are 75 × ScaleX each.
+            // The total width is 640 × ScaleX before the Viewbox stretches the grid.
             ColumnDefinition colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(40.0 * PaddingUnit);
+            colDef1.Width = new GridLength(40.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
 
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(75.0 * PaddingUnit);
+            colDef1.Width = new GridLength(75.0 * ScaleX);
             grdMain.ColumnDefinitions.Add(colDef1);
 
             TextBlock txt;
@@ -161,13 +161,13 @@ namespace Horoscope
             {
                 grdMain.RowDefinitions.Add(new RowDefinition());
                 rm = rm + 1;
-                // Only the two heading rows get a fixed height of 16 × MarginUnit. The 24 data rows
+                // Only the two heading rows get a fixed height of 16 × ScaleY. The 24 data rows
                 // added later keep the default star sizing and share the remaining grid height
                 // equally.
-                grdMain.RowDefinitions[rm].Height = new GridLength(16 * MarginUnit);
+                grdMain.RowDefinitions[rm].Height = new GridLength(16 * ScaleY);
                 grdMain.RowDefinitions.Add(new RowDefinition());
                 rm = rm + 1;
-                grdMain.RowDefinitions[rm].Height = new GridLength(16 * MarginUnit);
+                grdMain.RowDefinitions[rm].Height = new GridLength(16 * ScaleY);
                 txt = new TextBlock();
                 txt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
                 // The heading text starts one row above rm and spans both heading rows across

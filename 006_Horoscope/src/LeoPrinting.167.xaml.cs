@@ -26,11 +26,11 @@ namespace Horoscope
             Double l = b, w = e, t = s;
             BaseOffset = 0;
             setpage(width, height);
-            Double L = ToPageX(l), T = ToPageY(p), minsizefactor = PaddingUnit;
+            Double L = ToPageX(l), T = ToPageY(p), minsizefactor = ScaleX;
             // minsizefactor is the smaller of the two scale factors, so the fonts fit the tighter
             // page dimension.
-            if (PaddingUnit > MarginUnit)
-                minsizefactor = MarginUnit;
+            if (ScaleX > ScaleY)
+                minsizefactor = ScaleY;
             // Chart types 0 and 11 use the English layout sizes; every other type takes slightly
             // different font offsets.
             if (ChartType != 0 && ChartType != 11)
@@ -54,31 +54,31 @@ namespace Horoscope
             ColumnDefinition cd = new ColumnDefinition();
             // Column 0 holds the minute labels and is narrower; the eight columns after it are the
             // sign columns.
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             grd.ColumnDefinitions.Add(cd);
             TextBlock wins;
             Int32 row = -1;
@@ -152,13 +152,13 @@ namespace Horoscope
             for (Int32 i = 0; i < 1; i++)
             {
                 rd2 = new RowDefinition();
-                rd2.Height = new GridLength(16 * MarginUnit);
+                rd2.Height = new GridLength(16 * ScaleY);
                 grd.RowDefinitions.Add(rd2);
                 row++;
 
 
                 rd2 = new RowDefinition();
-                rd2.Height = new GridLength(16 * MarginUnit);
+                rd2.Height = new GridLength(16 * ScaleY);
                 grd.RowDefinitions.Add(rd2);
                 row++;
                 wins = new TextBlock();

@@ -33,11 +33,11 @@ namespace Horoscope
 			StartPage();
 			BaseOffset = 0;
 			SetScaleFactors(w, h);
-			// Font sizes follow the smaller of paddingUnit and rowUnit, so text still fits when
+			// Font sizes follow the smaller of ScaleX and rowUnit, so text still fits when
 			// the page is scaled more in one direction than the other.
-			double ml = ToPageX(l), mt = ToPageY(lf), msp = paddingUnit;
-			if (paddingUnit > rowUnit)
-				msp = rowUnit;
+			double ml = ToPageX(l), mt = ToPageY(lf), msp = ScaleX;
+			if (ScaleX > ScaleY)
+				msp = ScaleY;
 			if (ChartType != 0 && ChartType != 11)
 			{
 				SmallFontSize2 = (int)((BaseSize + 5 + Padding) * msp);
@@ -57,12 +57,12 @@ namespace Horoscope
 			gApsc.Width = w * widthScale;
 			gApsc.Height = h * HeightScale;
 			ColumnDefinition cl = new ColumnDefinition();
-			cl.Width = new GridLength((double)(40) * paddingUnit);
+			cl.Width = new GridLength((double)(40) * ScaleX);
 			gApsc.ColumnDefinitions.Add(cl);
 			for (int nc = 1; nc < 9; nc++)
 			{
 				cl = new ColumnDefinition();
-				cl.Width = new GridLength((double)(75) * paddingUnit);
+				cl.Width = new GridLength((double)(75) * ScaleX);
 				gApsc.ColumnDefinitions.Add(cl);
 			}
 			TextBlock lb;
@@ -133,11 +133,11 @@ namespace Horoscope
 			for (int ctr = 0; ctr < 1; ctr++)
 			{
 				rd = new RowDefinition();
-				rd.Height = new GridLength(16 * rowUnit);
+				rd.Height = new GridLength(16 * ScaleY);
 				gApsc.RowDefinitions.Add(rd);
 				nr++;
 				rd = new RowDefinition();
-				rd.Height = new GridLength(16 * rowUnit);
+				rd.Height = new GridLength(16 * ScaleY);
 				gApsc.RowDefinitions.Add(rd);
 				nr++;
 				lb = new TextBlock();

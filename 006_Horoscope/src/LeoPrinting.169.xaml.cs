@@ -29,9 +29,9 @@ namespace Horoscope
             // Uses the smaller of the horizontal and vertical units so the text fits both page
             // directions. For example, with BaseSize 10, Padding 0 and sc 1.5, CellFontSize is
             // (int)(11*1.5) = 16 in the first branch.
-            double sc = paddingUnit;
-            if (paddingUnit > verticalUnit)
-                sc = verticalUnit;
+            double sc = ScaleX;
+            if (ScaleX > ScaleY)
+                sc = ScaleY;
             // Chart types 0 and 11 use their own offsets. Every other type gets larger small text
             // (+5 instead of +3) and smaller cell text (+1 instead of +3).
             if (ChartType != 0 && ChartType != 11)
@@ -57,12 +57,12 @@ namespace Horoscope
             ColumnDefinition colDef = new ColumnDefinition();
             // One narrow minute column of 40 units followed by eight hour columns of 75 units
             // each, 640 units in all.
-            colDef.Width = new GridLength(40 * paddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             mn.ColumnDefinitions.Add(colDef);
             for (int c = 1; c < 9; c++)
             {
                 colDef = new ColumnDefinition();
-                colDef.Width = new GridLength(75 * paddingUnit);
+                colDef.Width = new GridLength(75 * ScaleX);
                 mn.ColumnDefinitions.Add(colDef);
             }
 
@@ -126,10 +126,10 @@ namespace Horoscope
             {
                 mn.RowDefinitions.Add(new RowDefinition());
                 i3++;
-                mn.RowDefinitions[i3].Height = new GridLength(16 * verticalUnit);
+                mn.RowDefinitions[i3].Height = new GridLength(16 * ScaleY);
                 mn.RowDefinitions.Add(new RowDefinition());
                 i3++;
-                mn.RowDefinitions[i3].Height = new GridLength(16 * verticalUnit);
+                mn.RowDefinitions[i3].Height = new GridLength(16 * ScaleY);
 
                 fnt = new TextBlock();
                 fnt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

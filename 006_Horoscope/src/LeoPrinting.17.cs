@@ -29,11 +29,11 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(p);
 
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit. The cast truncates: with BaseSize +
+            // Fonts scale by the smaller of ScaleX and ScaleY. The cast truncates: with BaseSize +
             // Padding = 10 and h = 0.95, the size is 9, not 9.5.
-            double h = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                h = MarginUnit;
+            double h = ScaleX;
+            if (ScaleX > ScaleY)
+                h = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * h);
             LabelFontSize = (int)((LabelBaseSize + Padding) * h);
@@ -48,11 +48,11 @@ namespace Horoscope
             kries.Width = lf * WidthScale;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
-            // Both columns are fixed pixel widths, so with PaddingUnit = 1.2 they are 120 and 300.
-            gridCol1.Width = new GridLength(100 * PaddingUnit);
+            // Both columns are fixed pixel widths, so with ScaleX = 1.2 they are 120 and 300.
+            gridCol1.Width = new GridLength(100 * ScaleX);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(250 * PaddingUnit);
+            gridCol1.Width = new GridLength(250 * ScaleX);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             int icrw = -1;
@@ -212,9 +212,9 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(p);
 
-            double h = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                h = MarginUnit;
+            double h = ScaleX;
+            if (ScaleX > ScaleY)
+                h = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * h);
             TitleFontSize = (int)((HeaderFontBase + Padding) * h);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * h);
@@ -227,10 +227,10 @@ namespace Horoscope
             kries.Width = lf * WidthScale;
             kries.Height = lh * HeightScale;
             System.Windows.Controls.ColumnDefinition gridCol1=new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(120 * PaddingUnit);
+            gridCol1.Width = new GridLength(120 * ScaleX);
             kries.ColumnDefinitions.Add(gridCol1);
 			gridCol1 = new System.Windows.Controls.ColumnDefinition();
-            gridCol1.Width = new GridLength(160 * PaddingUnit);
+            gridCol1.Width = new GridLength(160 * ScaleX);
             kries.ColumnDefinitions.Add(gridCol1);
 			TextBlock Ct;
             // There is no title row here, so the first pass makes icrw 0.
@@ -313,7 +313,7 @@ namespace Horoscope
                 Ct.FontFamily = Fonts.TextFamily11;
                 System.Windows.Controls.Grid.SetRow(Ct, icrw + 1);
                 System.Windows.Controls.Grid.SetColumn(Ct, 0);
-                // Spanning both fixed-width columns bounds the text to 280 * PaddingUnit pixels, which is
+                // Spanning both fixed-width columns bounds the text to 280 * ScaleX pixels, which is
                 // what lets wrapping take effect.
                 System.Windows.Controls.Grid.SetColumnSpan(Ct,2);
                 Ct.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

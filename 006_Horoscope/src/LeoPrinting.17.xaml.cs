@@ -44,8 +44,8 @@ namespace Horoscope
             // The magnification is xGridSize capped at gridScaleFactor. Fonts stop growing past
             // that factor. The column widths and rule lengths below still use the uncapped
             // xGridSize, so on large grids text stays smaller relative to its column.
-            double viewbox_mag = xGridSize;
-            if (xGridSize > gridScaleFactor) { viewbox_mag = gridScaleFactor; }
+            double viewbox_mag = ScaleX;
+            if (ScaleX > ScaleY) { viewbox_mag = ScaleY; }
 
             // Padding is added before scaling, and the product truncates toward zero when cast to
             // int. With a base of 8, padding 1 and magnification 1.5, (8 + 1) * 1.5 = 13.5 gives
@@ -173,8 +173,8 @@ namespace Horoscope
             aAstroGrid.Height = printarea_height * HeightScale;
             // Column 0 holds labels and column 1 holds values. At xGridSize 1, the 145-wide inline
             // rule plus its 3 and 1 margins takes 149 of column 0's 150 units.
-            aAstroGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(150 * xGridSize) });
-            aAstroGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(120 * xGridSize) });
+            aAstroGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(150 * ScaleX) });
+            aAstroGrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(120 * ScaleX) });
 
             int rowctr = -1;
             string _alphabet = "";
@@ -259,7 +259,7 @@ namespace Horoscope
             // end.
             if (!isSimpleFonts)
             {
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -340,7 +340,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -426,7 +426,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -497,7 +497,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -570,7 +570,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -641,7 +641,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -712,7 +712,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -784,7 +784,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -855,7 +855,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -928,7 +928,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -999,7 +999,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1069,7 +1069,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1139,7 +1139,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1209,7 +1209,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1279,7 +1279,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1349,7 +1349,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1419,7 +1419,7 @@ namespace Horoscope
             if (!isSimpleFonts)
             {
                 tbd = new Border();
-                tbd.Width = 145 * xGridSize;
+                tbd.Width = 145 * ScaleX;
                 tbd.Height = 1;
                 tbd.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 tbd.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

@@ -33,10 +33,10 @@ namespace Horoscope
 
             // The smaller of the two scale factors is used for fonts so text fits in both
             // directions.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // ChartType 0 and 11 use one set of font sizes and every other type uses larger
@@ -68,12 +68,12 @@ namespace Horoscope
             // One narrow label column plus eight value columns gives the 9 columns that the
             // ColumnSpan(9) elements stretch across.
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             G.ColumnDefinitions.Add(colDef);
             for (int col = 0; col < 8; col++)
             {
                 colDef = new ColumnDefinition();
-                colDef.Width = new GridLength(75 * PaddingUnit);
+                colDef.Width = new GridLength(75 * ScaleX);
                 G.ColumnDefinitions.Add(colDef);
             }
 
@@ -164,14 +164,14 @@ namespace Horoscope
                 RowDefinition abc1 = new RowDefinition();
                 G.RowDefinitions.Add(abc1);
                 rowCount++;
-                // The two latitude-heading rows get fixed heights scaled by MarginUnit; the body rows
+                // The two latitude-heading rows get fixed heights scaled by ScaleY; the body rows
                 // keep their default sizing.
-                G.RowDefinitions[rowCount].Height = new GridLength(16 * MarginUnit);
+                G.RowDefinitions[rowCount].Height = new GridLength(16 * ScaleY);
 
                 RowDefinition abc2 = new RowDefinition();
                 G.RowDefinitions.Add(abc2);
                 rowCount++;
-                G.RowDefinitions[rowCount].Height = new GridLength(16 * MarginUnit);
+                G.RowDefinitions[rowCount].Height = new GridLength(16 * ScaleY);
 
                 TextBlock txt2 = new TextBlock();
                 txt2.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

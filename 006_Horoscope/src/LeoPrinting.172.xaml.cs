@@ -31,13 +31,13 @@ namespace Horoscope
 
             double LeftMargin = LSetlftmgn(leftmgn);
             double TopMargin = LSettopmgn(topmgn);
-            // Fonts scale by the smaller of FCorrectedWidth and CellHt, so text fits the tighter
+            // Fonts scale by the smaller of ScaleX and ScaleY, so text fits the tighter
             // direction. With 1.2 and 0.9, mSize is 0.9, and a base sum of 13 gives 11.7, which
             // the int cast truncates to 11.
-            double mSize = FCorrectedWidth;
+            double mSize = ScaleX;
 
-            if (FCorrectedWidth > CellHt)
-                mSize = CellHt;
+            if (ScaleX > ScaleY)
+                mSize = ScaleY;
 
             // ChartType 0 and 11 share these sizes, but the heading text and the units row below
             // test only for 0, so 11 gets the alternate heading and the PPS units row.
@@ -62,40 +62,40 @@ namespace Horoscope
 
             ColumnDefinition clmdef = new ColumnDefinition();
             // Column 0 holds the minute labels at 40 units, and columns 1 to 8 hold one hour each
-            // at 75 units, giving 640 × FCorrectedWidth in all.
-            clmdef.Width = new GridLength(40 * FCorrectedWidth);
+            // at 75 units, giving 640 × ScaleX in all.
+            clmdef.Width = new GridLength(40 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             clmdef = new ColumnDefinition();
-            clmdef.Width = new GridLength(75 * FCorrectedWidth);
+            clmdef.Width = new GridLength(75 * ScaleX);
             grd12.ColumnDefinitions.Add(clmdef);
 
             TextBlock BelroTraText;
@@ -189,13 +189,13 @@ namespace Horoscope
 
                 grd12.RowDefinitions.Add(new RowDefinition());
                 R_No++;
-                // The two subtitle rows get a fixed height of 16 × CellHt. Every other row keeps
+                // The two subtitle rows get a fixed height of 16 × ScaleY. Every other row keeps
                 // the default star height and shares what is left of the page equally.
-                grd12.RowDefinitions[R_No].Height = new GridLength(16 * CellHt);
+                grd12.RowDefinitions[R_No].Height = new GridLength(16 * ScaleY);
 
                 grd12.RowDefinitions.Add(new RowDefinition());
                 R_No++;
-                grd12.RowDefinitions[R_No].Height = new GridLength(16 * CellHt);
+                grd12.RowDefinitions[R_No].Height = new GridLength(16 * ScaleY);
 
                 BelroTraText = new TextBlock();
 

@@ -14,7 +14,7 @@ namespace Horoscope {
 
 		/// <summary>
 		/// Builds one ascendant-table page: a 9-column grid (a 40-wide label column and eight
-		/// 75-wide data columns, all scaled by PaddingUnit) with a title, a latitude heading and three
+		/// 75-wide data columns, all scaled by ScaleX) with a title, a latitude heading and three
 		/// bands of eight columns each, then adds it to Page inside a Viewbox.
 		/// </summary>
 		void BuildChartLayout3(double ww, double ts, double la, double le, double tw, double th) {
@@ -27,11 +27,11 @@ namespace Horoscope {
 			ComputeScale(tw, th);
 			double hs = ScaleHorizontal(hm);
 			double ps = ScaleVertical(@do);
-			// Fonts scale by the smaller of PaddingUnit and MarginUnit, so text fits in whichever direction is
+			// Fonts scale by the smaller of ScaleX and ScaleY, so text fits in whichever direction is
 			// tighter.
-			double pn = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				pn = MarginUnit;
+			double pn = ScaleX;
+			if (ScaleX > ScaleY)
+				pn = ScaleY;
 
 			// ChartType 0 and 11 share one set of font sizes. Every other type uses the other set.
 			if (ChartType != 0 && ChartType != 11) {
@@ -52,31 +52,31 @@ namespace Horoscope {
 			gridOuter.Width = tw * WidthScale;
 			gridOuter.Height = th * HeightScale;
 			ColumnDefinition aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(40 * PaddingUnit);
+			aCol.Width = new GridLength(40 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 			aCol = new ColumnDefinition();
-			aCol.Width = new GridLength(75 * PaddingUnit);
+			aCol.Width = new GridLength(75 * ScaleX);
 			gridOuter.ColumnDefinitions.Add(aCol);
 
 			TextBlock tblckDt;
@@ -162,11 +162,11 @@ namespace Horoscope {
 				row++;
 				// The two heading rows get a fixed height. Rows without a height keep star sizing
 				// and share the remaining space.
-				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * MarginUnit);
+				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * ScaleY);
 				dRow = new RowDefinition();
 				gridOuter.RowDefinitions.Add(dRow);
 				row++;
-				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * MarginUnit);
+				gridOuter.RowDefinitions[row].Height = new System.Windows.GridLength(16 * ScaleY);
 				tblckDt = new TextBlock();
 				tblckDt.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);
 				Grid.SetRow(tblckDt, row - 1);

@@ -763,12 +763,12 @@ namespace Horoscope
             double marginTop;
             marginTop = ScaleVertical(top);
             double scale;
-            // scale is the smaller of PaddingUnit and MarginUnit, so fonts shrink with whichever factor is
-            // tighter. Column widths use PaddingUnit directly and row heights use MarginUnit directly.
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // scale is the smaller of ScaleX and ScaleY, so fonts shrink with whichever factor is
+            // tighter. Column widths use ScaleX directly and row heights use ScaleY directly.
+            scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // ChartType 0 and 11 take the second branch, with the English title. Any other value
@@ -799,23 +799,23 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             columnDef = new ColumnDefinition();
-            // Each table column is 160·PaddingUnit wide. This matches the 20 + 40 + 100 = 160 of a column
+            // Each table column is 160·ScaleX wide. This matches the 20 + 40 + 100 = 160 of a column
             // grid's date, weekday and time cells, so a column grid exactly fills its column.
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(160d * PaddingUnit);
+            columnDef.Width = new GridLength(160d * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
             int rowIndex = -1;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+            table.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
             var pageGrid = new Grid();
             pageGrid.RowDefinitions.Add(new RowDefinition());
             pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -832,7 +832,7 @@ namespace Horoscope
             viewbox.Stretch = Stretch.Uniform;
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+            table.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
             // The title is chosen by the same ChartType test as the fonts, so the title text and
             // its font stay matched.
             timeText = "SarvarthSiddhi and Other Yogas";
@@ -884,7 +884,7 @@ namespace Horoscope
 
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex += 1;
-            table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+            table.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
             // Three column captions are taken from resource strings, each as one segment of the
             // expanded template. The same three captions are shown above every one of the four
             // columns. Latitudes is a shared field and is rebuilt on each page.
@@ -932,13 +932,13 @@ namespace Horoscope
             Grid column1, column2, column3, column4;
             column1 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * ScaleX);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * ScaleX);
             column1.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * ScaleX);
             column1.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column1Rows; n++)
             {
@@ -947,13 +947,13 @@ namespace Horoscope
 
             column2 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * ScaleX);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * ScaleX);
             column2.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * ScaleX);
             column2.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column2Rows; n++)
             {
@@ -962,13 +962,13 @@ namespace Horoscope
 
             column3 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * ScaleX);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * ScaleX);
             column3.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * ScaleX);
             column3.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column3Rows; n++)
             {
@@ -977,13 +977,13 @@ namespace Horoscope
 
             column4 = new Grid();
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(20d * PaddingUnit);
+            columnDef.Width = new GridLength(20d * ScaleX);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40d * PaddingUnit);
+            columnDef.Width = new GridLength(40d * ScaleX);
             column4.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(100d * PaddingUnit);
+            columnDef.Width = new GridLength(100d * ScaleX);
             column4.ColumnDefinitions.Add(columnDef);
             for (int n = 0; n < column4Rows; n++)
             {
@@ -1048,11 +1048,11 @@ namespace Horoscope
                         Grid.SetColumn(cell, 0);
                         Grid.SetRow(cell, columnRow);
                         Grid.SetColumnSpan(cell, 3);
-                        // Heading rows get a fixed height of 16·MarginUnit. Period rows keep the default
+                        // Heading rows get a fixed height of 16·ScaleY. Period rows keep the default
                         // star height and share whatever is left of the column.
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                             column1.Children.Add(cell);
                             columnRow += 1;
                             // A column grid is added to the table when its last row is filled, and
@@ -1066,7 +1066,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                             column2.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column2Rows)
@@ -1078,7 +1078,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                             column3.Children.Add(cell);
                             columnRow += 1;
                             if (columnRow >= column3Rows)
@@ -1090,7 +1090,7 @@ namespace Horoscope
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                             column4.Children.Add(cell);
                             columnRow += 1;
                             // Filling column 4 closes the page. The rules, frame and scaling are
@@ -1298,10 +1298,10 @@ namespace Horoscope
                                     ComputeScale(width, height);
                                     marginLeft = ScaleHorizontal(pageLeft);
                                     marginTop = ScaleVertical(top);
-                                    scale = PaddingUnit;
-                                    if (PaddingUnit > MarginUnit)
+                                    scale = ScaleX;
+                                    if (ScaleX > ScaleY)
                                     {
-                                        scale = MarginUnit;
+                                        scale = ScaleY;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -1326,23 +1326,23 @@ namespace Horoscope
                                     table.Width = width * WidthScale;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     // rowIndex restarts at −1 so the rows added below are numbered
                                     // 0 to 3 again, as the rule placement at page close expects.
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -1357,7 +1357,7 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
@@ -1396,7 +1396,7 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                    table.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
                                     Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
@@ -1432,13 +1432,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1447,13 +1447,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -1462,13 +1462,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -1477,13 +1477,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -1526,19 +1526,19 @@ namespace Horoscope
                         Grid.SetColumnSpan(cell, 3);
                         if (columnIndex == 0)
                         {
-                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column1.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                         }
                         else if (columnIndex == 1)
                         {
-                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column2.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                         }
                         else if (columnIndex == 2)
                         {
-                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column3.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                         }
                         else if (columnIndex == 3)
                         {
-                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * MarginUnit);
+                            column4.RowDefinitions[columnRow].Height = new GridLength(16d * ScaleY);
                         }
                     }
                     else
@@ -1841,10 +1841,10 @@ namespace Horoscope
                                     ComputeScale(width, height);
                                     marginLeft = ScaleHorizontal(pageLeft);
                                     marginTop = ScaleVertical(top);
-                                    scale = PaddingUnit;
-                                    if (PaddingUnit > MarginUnit)
+                                    scale = ScaleX;
+                                    if (ScaleX > ScaleY)
                                     {
-                                        scale = MarginUnit;
+                                        scale = ScaleY;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -1866,21 +1866,21 @@ namespace Horoscope
                                     table.Width = width * WidthScale;
                                     table.Height = height * HeightScale;
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(160d * PaddingUnit);
+                                    columnDef.Width = new GridLength(160d * ScaleX);
                                     table.ColumnDefinitions.Add(columnDef);
                                     rowIndex = -1;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
                                     pageGrid = new Grid();
                                     pageGrid.RowDefinitions.Add(new RowDefinition());
                                     pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -1895,7 +1895,7 @@ namespace Horoscope
                                     viewbox.Stretch = Stretch.Uniform;
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+                                    table.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
                                     if (ChartType != 0 && ChartType != 11)
                                     {
                                         textBlock = new TextBlock();
@@ -1934,7 +1934,7 @@ namespace Horoscope
 
                                     table.RowDefinitions.Add(new RowDefinition());
                                     rowIndex += 1;
-                                    table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                    table.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
                                     Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                     for (int column = 0; column < columnCount; column++)
                                     {
@@ -1970,13 +1970,13 @@ namespace Horoscope
                                     columnRow = 0;
                                     column1 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column1.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column1Rows; n++)
                                     {
@@ -1985,13 +1985,13 @@ namespace Horoscope
 
                                     column2 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column2.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column2Rows; n++)
                                     {
@@ -2000,13 +2000,13 @@ namespace Horoscope
 
                                     column3 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column3.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column3Rows; n++)
                                     {
@@ -2015,13 +2015,13 @@ namespace Horoscope
 
                                     column4 = new Grid();
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(20d * PaddingUnit);
+                                    columnDef.Width = new GridLength(20d * ScaleX);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(40d * PaddingUnit);
+                                    columnDef.Width = new GridLength(40d * ScaleX);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     columnDef = new ColumnDefinition();
-                                    columnDef.Width = new GridLength(100d * PaddingUnit);
+                                    columnDef.Width = new GridLength(100d * ScaleX);
                                     column4.ColumnDefinitions.Add(columnDef);
                                     for (int n = 0; n < column4Rows; n++)
                                     {
@@ -2254,10 +2254,10 @@ namespace Horoscope
                                 ComputeScale(width, height);
                                 marginLeft = ScaleHorizontal(pageLeft);
                                 marginTop = ScaleVertical(top);
-                                scale = PaddingUnit;
-                                if (PaddingUnit > MarginUnit)
+                                scale = ScaleX;
+                                if (ScaleX > ScaleY)
                                 {
-                                    scale = MarginUnit;
+                                    scale = ScaleY;
                                 }
 
                                 if (ChartType != 0 && ChartType != 11)
@@ -2279,21 +2279,21 @@ namespace Horoscope
                                 table.Width = width * WidthScale;
                                 table.Height = height * HeightScale;
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * ScaleX);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * ScaleX);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * ScaleX);
                                 table.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(160d * PaddingUnit);
+                                columnDef.Width = new GridLength(160d * ScaleX);
                                 table.ColumnDefinitions.Add(columnDef);
                                 rowIndex = -1;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[0].Height = new GridLength(18d * MarginUnit);
+                                table.RowDefinitions[0].Height = new GridLength(18d * ScaleY);
                                 pageGrid = new Grid();
                                 pageGrid.RowDefinitions.Add(new RowDefinition());
                                 pageGrid.ColumnDefinitions.Add(new ColumnDefinition());
@@ -2308,7 +2308,7 @@ namespace Horoscope
                                 viewbox.Stretch = Stretch.Uniform;
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[1].Height = new GridLength(18d * MarginUnit);
+                                table.RowDefinitions[1].Height = new GridLength(18d * ScaleY);
                                 if (ChartType != 0 && ChartType != 11)
                                 {
                                     textBlock = new TextBlock();
@@ -2347,7 +2347,7 @@ namespace Horoscope
 
                                 table.RowDefinitions.Add(new RowDefinition());
                                 rowIndex += 1;
-                                table.RowDefinitions[2].Height = new GridLength(16d * MarginUnit);
+                                table.RowDefinitions[2].Height = new GridLength(16d * ScaleY);
                                 Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnPanchRpt4"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lGhatak"), ref LanguageResources)[2], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("Time"), ref LanguageResources)[0] };
                                 for (int column = 0; column < columnCount; column++)
                                 {
@@ -2383,13 +2383,13 @@ namespace Horoscope
                                 columnRow = 0;
                                 column1 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * ScaleX);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * ScaleX);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * ScaleX);
                                 column1.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column1Rows; n++)
                                 {
@@ -2398,13 +2398,13 @@ namespace Horoscope
 
                                 column2 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * ScaleX);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * ScaleX);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * ScaleX);
                                 column2.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column2Rows; n++)
                                 {
@@ -2413,13 +2413,13 @@ namespace Horoscope
 
                                 column3 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * ScaleX);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * ScaleX);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * ScaleX);
                                 column3.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column3Rows; n++)
                                 {
@@ -2428,13 +2428,13 @@ namespace Horoscope
 
                                 column4 = new Grid();
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(20d * PaddingUnit);
+                                columnDef.Width = new GridLength(20d * ScaleX);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(40d * PaddingUnit);
+                                columnDef.Width = new GridLength(40d * ScaleX);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 columnDef = new ColumnDefinition();
-                                columnDef.Width = new GridLength(100d * PaddingUnit);
+                                columnDef.Width = new GridLength(100d * ScaleX);
                                 column4.ColumnDefinitions.Add(columnDef);
                                 for (int n = 0; n < column4Rows; n++)
                                 {

@@ -372,10 +372,10 @@ namespace Horoscope
             double marginTop = ScaleVertical(top);
             // The smaller of the two scale factors is used, so the fonts fit whichever dimension
             // is tighter.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // ChartType 0 (English) and 11 use the smaller font set. All other chart types get
             // larger sizes, with CellFontSize based on BaseSize instead of ValueBaseSize.
@@ -398,36 +398,36 @@ namespace Horoscope
             grid.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // There are ten columns: 30 units for the serial number, 98 for the name and 64 for
-            // each of the other eight. All of them are scaled by PaddingUnit. For example, with PaddingUnit = 1
+            // each of the other eight. All of them are scaled by ScaleX. For example, with ScaleX = 1
             // the table is 30 + 98 + 8 × 64 = 640 units wide before the Viewbox scales it.
-            column.Width = new GridLength(30 * PaddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(98 * PaddingUnit);
+            column.Width = new GridLength(98 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(64 * PaddingUnit);
+            column.Width = new GridLength(64 * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             // Starts at -1 so the first increment puts the header in row 0. After the loop it

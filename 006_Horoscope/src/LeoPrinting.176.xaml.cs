@@ -304,11 +304,11 @@ namespace Horoscope
             ComputeScale(pageWidth, pageHeight);
             double pageMarginLeft = ScaleHorizontal(originalPrintMarginLeft);
             double pageMarginTop = ScaleVertical(marginTop);
-            double fontFactor = paddingUnit;
-            // Fonts scale by the smaller of paddingUnit and MarginUnit; 1.5 and 1.2 give 1.2.
-            if (paddingUnit > MarginUnit)
+            double fontFactor = ScaleX;
+            // Fonts scale by the smaller of ScaleX and ScaleY; 1.5 and 1.2 give 1.2.
+            if (ScaleX > ScaleY)
             {
-                fontFactor = MarginUnit;
+                fontFactor = ScaleY;
             }
 
             if (ChartType != 0 && ChartType != 11)
@@ -356,9 +356,9 @@ namespace Horoscope
             for (int cd = 0; cd < columnCount; cd++)
             {
                 c1 = new ColumnDefinition();
-                // Page column widths are scaled by paddingUnit, the same factor used for the fixed
+                // Page column widths are scaled by ScaleX, the same factor used for the fixed
                 // cells in each column grid.
-                c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[cd])) * paddingUnit);
+                c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[cd])) * ScaleX);
                 ui.ColumnDefinitions.Add(c1);
             }
 
@@ -384,10 +384,10 @@ namespace Horoscope
             rowIndex++;
             // Rows 0 and 1 hold the title, which spans both of them and every column. Row 2, added
             // below, holds the column grids, and the ruled borders are placed against it.
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * ScaleY);
             ui.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * MarginUnit);
+            ui.RowDefinitions[rowIndex].Height = new GridLength(14 * ScaleY);
             headingText = "Important Festivals";
             if (ChartType != 0 && ChartType != 11)
             {
@@ -473,16 +473,16 @@ namespace Horoscope
             rowColumnStart = rowColumnIndex;
             var tdGrid = new Grid();
             var c2 = new ColumnDefinition();
-            c2.Width = new GridLength(20 * paddingUnit);
+            c2.Width = new GridLength(20 * ScaleX);
             tdGrid.ColumnDefinitions.Add(c2);
             c2 = new ColumnDefinition();
-            c2.Width = new GridLength(25 * paddingUnit);
+            c2.Width = new GridLength(25 * ScaleX);
             tdGrid.ColumnDefinitions.Add(c2);
             c2 = new ColumnDefinition();
             // The third cell takes what is left of the page column after the fixed 20 + 25 units
             // for date and weekday. Example: 199 - 45 = 154 units. A page column narrower than 45
             // units gives a negative width, and GridLength rejects that with an exception.
-            c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[rowColumnIndex]) - 45) * paddingUnit);
+            c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[rowColumnIndex]) - 45) * ScaleX);
             tdGrid.ColumnDefinitions.Add(c2);
             var tdRow = Convert.ToInt32(columnRowPerColumn[rowTotalIndex]);
             for (int cd = 0; cd < tdRow; cd++)
@@ -551,9 +551,9 @@ namespace Horoscope
                         Grid.SetColumn(td1, 0);
                         Grid.SetRow(td1, headingIndex);
                         Grid.SetColumnSpan(td1, 3);
-                        // This slot gets a fixed height of 16 * MarginUnit. The other rows keep the
+                        // This slot gets a fixed height of 16 * ScaleY. The other rows keep the
                         // default star height and share the rest of the column.
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * ScaleY);
                         tdGrid.Children.Add(td1);
                         headingIndex++;
                         if (headingIndex >= tdRow)
@@ -570,13 +570,13 @@ namespace Horoscope
                             {
                                 tdGrid = new Grid();
                                 var c11 = new ColumnDefinition();
-                                c11.Width = new GridLength(20 * paddingUnit);
+                                c11.Width = new GridLength(20 * ScaleX);
                                 tdGrid.ColumnDefinitions.Add(c11);
                                 c11 = new ColumnDefinition();
-                                c11.Width = new GridLength(25 * paddingUnit);
+                                c11.Width = new GridLength(25 * ScaleX);
                                 tdGrid.ColumnDefinitions.Add(c11);
                                 c11 = new ColumnDefinition();
-                                c11.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[rowColumnIndex]) - 45) * paddingUnit);
+                                c11.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[rowColumnIndex]) - 45) * ScaleX);
                                 tdGrid.ColumnDefinitions.Add(c11);
                                 tdRow = Convert.ToInt32(columnRowPerColumn[rowTotalIndex]);
                                 for (int cd = 0; cd < tdRow; cd++)
@@ -733,7 +733,7 @@ namespace Horoscope
                                     }
 
                                     // The new page repeats the first page's setup, except that its
-                                    // title rows are 12 * MarginUnit high instead of 14 and its column
+                                    // title rows are 12 * ScaleY high instead of 14 and its column
                                     // grids start at column 0.
                                     pageNo = pageNo + 1;
                                     StartPage();
@@ -745,7 +745,7 @@ namespace Horoscope
                                     for (int cd = 0; cd < columnCount; cd++)
                                     {
                                         c1 = new ColumnDefinition();
-                                        c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[cd])) * paddingUnit);
+                                        c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[cd])) * ScaleX);
                                         ui.ColumnDefinitions.Add(c1);
                                     }
 
@@ -765,10 +765,10 @@ namespace Horoscope
                                     rowIndex = -1;
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * ScaleY);
                                     ui.RowDefinitions.Add(new RowDefinition());
                                     rowIndex++;
-                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                    ui.RowDefinitions[rowIndex].Height = new GridLength(12 * ScaleY);
                                     headingText = "Important Festivals";
                                     if (ChartType != 0 && ChartType != 11)
                                     {
@@ -840,13 +840,13 @@ namespace Horoscope
                                     // Later pages split the fixed part as 15 + 30 instead of 20 +
                                     // 25. The sum stays 45, so the festival cell keeps the same
                                     // width.
-                                    c2.Width = new GridLength(15 * paddingUnit);
+                                    c2.Width = new GridLength(15 * ScaleX);
                                     tdGrid.ColumnDefinitions.Add(c2);
                                     c2 = new ColumnDefinition();
-                                    c2.Width = new GridLength(30 * paddingUnit);
+                                    c2.Width = new GridLength(30 * ScaleX);
                                     tdGrid.ColumnDefinitions.Add(c2);
                                     c2 = new ColumnDefinition();
-                                    c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * paddingUnit);
+                                    c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * ScaleX);
                                     tdGrid.ColumnDefinitions.Add(c2);
                                     // rowTotalIndex keeps counting across pages, so the first
                                     // column of a new page takes the next slot's row count.
@@ -895,7 +895,7 @@ namespace Horoscope
                         Grid.SetColumn(td1, 0);
                         Grid.SetRow(td1, headingIndex);
                         Grid.SetColumnSpan(td1, 3);
-                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * MarginUnit);
+                        tdGrid.RowDefinitions[headingIndex].Height = new GridLength(16 * ScaleY);
                     }
                     else
                     {
@@ -972,13 +972,13 @@ namespace Horoscope
                         {
                             tdGrid = new Grid();
                             c2 = new ColumnDefinition();
-                            c2.Width = new GridLength(20 * paddingUnit);
+                            c2.Width = new GridLength(20 * ScaleX);
                             tdGrid.ColumnDefinitions.Add(c2);
                             c2 = new ColumnDefinition();
-                            c2.Width = new GridLength(25 * paddingUnit);
+                            c2.Width = new GridLength(25 * ScaleX);
                             tdGrid.ColumnDefinitions.Add(c2);
                             c2 = new ColumnDefinition();
-                            c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * paddingUnit);
+                            c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * ScaleX);
                             tdGrid.ColumnDefinitions.Add(c2);
                             tdRow = Convert.ToInt32(columnRowPerColumn[rowTotalIndex]);
                             for (int cd = 0; cd < tdRow; cd++)
@@ -1129,7 +1129,7 @@ namespace Horoscope
                         for (int pqrs = 0; pqrs < columnCount; pqrs++)
                         {
                             c1 = new ColumnDefinition();
-                            c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[pqrs])) * paddingUnit);
+                            c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[pqrs])) * ScaleX);
                             ui.ColumnDefinitions.Add(c1);
                         }
 
@@ -1149,10 +1149,10 @@ namespace Horoscope
                         rowIndex = -1;
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * ScaleY);
                         ui.RowDefinitions.Add(new RowDefinition());
                         rowIndex++;
-                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                        ui.RowDefinitions[rowIndex].Height = new GridLength(12 * ScaleY);
                         headingText = "Important Festivals";
                         if (ChartType != 0 && ChartType != 11)
                         {
@@ -1221,13 +1221,13 @@ namespace Horoscope
 
                         tdGrid = new Grid();
                         c2 = new ColumnDefinition();
-                        c2.Width = new GridLength(15 * paddingUnit);
+                        c2.Width = new GridLength(15 * ScaleX);
                         tdGrid.ColumnDefinitions.Add(c2);
                         c2 = new ColumnDefinition();
-                        c2.Width = new GridLength(30 * paddingUnit);
+                        c2.Width = new GridLength(30 * ScaleX);
                         tdGrid.ColumnDefinitions.Add(c2);
                         c2 = new ColumnDefinition();
-                        c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * paddingUnit);
+                        c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * ScaleX);
                         tdGrid.ColumnDefinitions.Add(c2);
                         tdRow = Convert.ToInt32(columnRowPerColumn[rowTotalIndex]);
                         for (int pqrs = 0; pqrs < tdRow; pqrs++)
@@ -1256,13 +1256,13 @@ namespace Horoscope
                         {
                             tdGrid = new Grid();
                             c2 = new ColumnDefinition();
-                            c2.Width = new GridLength(20 * paddingUnit);
+                            c2.Width = new GridLength(20 * ScaleX);
                             tdGrid.ColumnDefinitions.Add(c2);
                             c2 = new ColumnDefinition();
-                            c2.Width = new GridLength(25 * paddingUnit);
+                            c2.Width = new GridLength(25 * ScaleX);
                             tdGrid.ColumnDefinitions.Add(c2);
                             c2 = new ColumnDefinition();
-                            c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * paddingUnit);
+                            c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * ScaleX);
                             tdGrid.ColumnDefinitions.Add(c2);
                             tdRow = Convert.ToInt32(columnRowPerColumn[rowTotalIndex]);
                             for (int cd = 0; cd < tdRow; cd++)
@@ -1405,7 +1405,7 @@ namespace Horoscope
                                 for (int cd = 0; cd < columnCount; cd++)
                                 {
                                     c1 = new ColumnDefinition();
-                                    c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[cd])) * paddingUnit);
+                                    c1.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[cd])) * ScaleX);
                                     ui.ColumnDefinitions.Add(c1);
                                 }
 
@@ -1425,10 +1425,10 @@ namespace Horoscope
                                 rowIndex = -1;
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * ScaleY);
                                 ui.RowDefinitions.Add(new RowDefinition());
                                 rowIndex++;
-                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * MarginUnit);
+                                ui.RowDefinitions[rowIndex].Height = new GridLength(12 * ScaleY);
                                 headingText = "Important Festivals";
                                 if (ChartType != 0 && ChartType != 11)
                                 {
@@ -1497,13 +1497,13 @@ namespace Horoscope
 
                                 tdGrid = new Grid();
                                 c2 = new ColumnDefinition();
-                                c2.Width = new GridLength(15 * paddingUnit);
+                                c2.Width = new GridLength(15 * ScaleX);
                                 tdGrid.ColumnDefinitions.Add(c2);
                                 c2 = new ColumnDefinition();
-                                c2.Width = new GridLength(30 * paddingUnit);
+                                c2.Width = new GridLength(30 * ScaleX);
                                 tdGrid.ColumnDefinitions.Add(c2);
                                 c2 = new ColumnDefinition();
-                                c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * paddingUnit);
+                                c2.Width = new GridLength((Convert.ToInt32(columnRowPerColumn1[0]) - 45) * ScaleX);
                                 tdGrid.ColumnDefinitions.Add(c2);
                                 tdRow = Convert.ToInt32(columnRowPerColumn[rowTotalIndex]);
                                 for (int cd = 0; cd < tdRow; cd++)

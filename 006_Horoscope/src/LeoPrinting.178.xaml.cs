@@ -55,11 +55,11 @@ namespace Horoscope
             this.PreparePageSize(width, height);
             double leftMargin = this.ScaleLeft(leftValue);
             double topMargin = this.ScaleTop(top);
-            double scale = this.paddingUnit;
-            // paddingUnit is capped at MaxPaddingUnit for font sizing only. Column widths below
-            // still use the uncapped paddingUnit.
-            if(paddingUnit > MaxPaddingUnit) {
-                scale = MaxPaddingUnit;
+            double scale = this.ScaleX;
+            // ScaleX is capped at ScaleY for font sizing only. Column widths below
+            // still use the uncapped ScaleX.
+            if(ScaleX > ScaleY) {
+                scale = ScaleY;
             }
             // Chart types 0 and 11 use the smaller base sizes. The casts to int truncate, so 10.8
             // becomes 10.
@@ -96,63 +96,63 @@ namespace Horoscope
             // Column 0 holds the year, 42 units wide. Columns 1–13 each hold one fortnight, 46
             // units wide. Both grids have the same 14 columns so that spans of 14 reach the right
             // edge.
-            xgtable.ColumnDefinitions[0].Width = new System.Windows.GridLength(42 * paddingUnit);
+            xgtable.ColumnDefinitions[0].Width = new System.Windows.GridLength(42 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[1].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[1].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[2].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[2].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[3].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[3].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[4].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[4].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[5].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[5].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[6].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[6].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[7].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[7].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[8].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[8].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[9].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[9].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[10].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[10].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[11].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[11].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[12].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[12].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable.ColumnDefinitions[13].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable.ColumnDefinitions[13].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.Width = width * WidthScale;
             xgtable1.Height = height * HeightScale;
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[0].Width = new System.Windows.GridLength(42 * paddingUnit);
+            xgtable1.ColumnDefinitions[0].Width = new System.Windows.GridLength(42 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[1].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[1].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[2].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[2].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[3].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[3].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[4].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[4].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[5].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[5].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[6].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[6].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[7].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[7].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[8].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[8].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[9].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[9].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[10].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[10].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[11].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[11].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[12].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[12].Width = new System.Windows.GridLength(46 * ScaleX);
             xgtable1.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition());
-            xgtable1.ColumnDefinitions[13].Width = new System.Windows.GridLength(46 * paddingUnit);
+            xgtable1.ColumnDefinitions[13].Width = new System.Windows.GridLength(46 * ScaleX);
             System.Windows.Controls.TextBlock lblText;
             int lblCol = -1;
 

@@ -42,12 +42,12 @@ namespace Horoscope
             ApplyPageSize(width, height);
             double leftMargin = ScaleHorizontalMargin(leftInput);
             double topMargin = ScaleVerticalMargin(top);
-            // paddingUnit is capped at maxScale for font sizes only. The column widths below still
-            // use the uncapped paddingUnit.
-            double scale = paddingUnit;
-            if (paddingUnit > maxScale)
+            // ScaleX is capped at maxScale for font sizes only. The column widths below still
+            // use the uncapped ScaleX.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = maxScale;
+                scale = ScaleY;
             }
             // Chart types 0 and 11 share the second set of font bases. Every other type uses the
             // first set.
@@ -76,39 +76,39 @@ namespace Horoscope
             grid.Height = height * HeightScale;
             // There are 14 columns: column 0 holds the year (42 units wide) and columns 1 to 13
             // hold dates (46 units each). Header spans and the rule loops below assume this count.
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
             var grid2 = new Grid();
             // grid2 is laid out identically to grid so both printed pages line up column for
             // column.
             grid2.Width = width * WidthScale;
             grid2.Height = height * HeightScale;
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            grid2.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
             TextBlock textBlock1;
             // The row counters start at -1 and are incremented before each use, so the first row
             // added is row 0.

@@ -9,8 +9,8 @@ namespace Horoscope
 	{
 		/// <summary>
 		/// Builds the remedies page: one table with five blocks, one per period, each with seven
-		/// labelled rows. Font sizes scale by the smaller of PaddingUnit and MarginUnit, while column widths
-		/// scale by PaddingUnit alone.
+		/// labelled rows. Font sizes scale by the smaller of ScaleX and ScaleY, while column widths
+		/// scale by ScaleX alone.
 		/// </summary>
 		private void BuildHoroscopePage3(double left, double right, double top, double bottom, double width,
 			double height)
@@ -22,12 +22,12 @@ namespace Horoscope
 			ComputeScale(width, height);
 			double marginLeft = ScaleHorizontal(leftMargin);
 			double marginTop = ScaleVertical(top);
-			// Take the smaller of the two factors so text fits both ways. For example, PaddingUnit 1.2
-			// and MarginUnit 0.9 give a scale of 0.9.
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			// Take the smaller of the two factors so text fits both ways. For example, ScaleX 1.2
+			// and ScaleY 0.9 give a scale of 0.9.
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			// The cast truncates rather than rounds. For example, a base plus padding of 10 at
 			// scale 0.85 gives 8.5, which becomes font size 8.
@@ -49,17 +49,17 @@ namespace Horoscope
 			string text;
 			System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
 			// Four columns: a label column 70 wide and three value columns 100 wide, all
-			// multiplied by PaddingUnit.
-			column.Width = new System.Windows.GridLength(70d * PaddingUnit);
+			// multiplied by ScaleX.
+			column.Width = new System.Windows.GridLength(70d * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
+			column.Width = new System.Windows.GridLength(100d * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
+			column.Width = new System.Windows.GridLength(100d * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(100d * PaddingUnit);
+			column.Width = new System.Windows.GridLength(100d * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			System.Windows.Controls.TextBlock cell;
 			int row = -1;

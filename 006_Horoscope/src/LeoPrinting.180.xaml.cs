@@ -44,10 +44,10 @@ namespace Horoscope
             this.ComputeScale(pageWidth, pageHeight);
             double scaledLeft = this.ScaleHorizontal(leftMargin);
             double scaledTop = this.ScaleVertical(marginTop);
-            // The scale is the smaller of paddingUnit and MarginUnit.
-            double scale = paddingUnit;
-            if ((paddingUnit > MarginUnit)) {
-                scale = MarginUnit;
+            // The scale is the smaller of ScaleX and ScaleY.
+            double scale = ScaleX;
+            if ((ScaleX > ScaleY)) {
+                scale = ScaleY;
             }
             // Chart types 0 and 11 share one set of font sizes, and every other type uses the
             // other set. Each size is cut to an int, e.g. (12 + 1 + 0) × 1.5 = 19.5 becomes 19.
@@ -81,54 +81,54 @@ namespace Horoscope
             // Column 0 holds the year label at 76 units. It is followed by twelve month columns of
             // 47 units, 13 columns in all: 76 + 12 × 47 = 640 units.
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((76 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((76 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
-            table.ColumnDefinitions.Add(column);
-            
-            column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength((47 * this.paddingUnit));
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
+            table.ColumnDefinitions.Add(column);
+            
+            column = new System.Windows.Controls.ColumnDefinition();
+            column.Width = new System.Windows.GridLength((47 * this.ScaleX));
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock cell;
             // row always holds the index of the last row added. The title takes rows 0 and 1, the

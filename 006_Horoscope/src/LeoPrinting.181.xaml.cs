@@ -52,12 +52,12 @@ namespace Horoscope
 			ApplyPageSize(width, height);
 			double marginLeft = ScaleLeftMargin(left);
 			double marginTop = ScaleTopMargin(top);
-			// The font scale follows paddingUnit but is capped at MaxPaddingUnit, so large pages
-			// don't grow the text without limit. Column widths still use the uncapped paddingUnit.
-			double scale = paddingUnit;
-			if (paddingUnit > MaxPaddingUnit)
+			// The font scale follows ScaleX but is capped at ScaleY, so large pages
+			// don't grow the text without limit. Column widths still use the uncapped ScaleX.
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MaxPaddingUnit;
+				scale = ScaleY;
 			}
 			// Chart types 0 and 11 take their sizes from the header and value bases. Every other
 			// type derives them from BaseSize.
@@ -88,12 +88,12 @@ namespace Horoscope
 			// Column 0 holds the year. The 13 month columns follow, giving 14 columns in all, a
 			// count the spans below rely on.
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(42.0 * paddingUnit);
+			column.Width = new GridLength(42.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			for (int monthColumn = 0; monthColumn < 13; monthColumn++)
 			{
 				column = new ColumnDefinition();
-				column.Width = new GridLength(46.0 * paddingUnit);
+				column.Width = new GridLength(46.0 * ScaleX);
 				table.ColumnDefinitions.Add(column);
 			}
 			TextBlock cell;

@@ -44,10 +44,10 @@ namespace Horoscope
             ApplyPageSize(w, h);
             double Page_Headder = ScaleMarginX(PageHeadderControl1);
             double PageLeftMargin = ScaleMarginY(PageFooterControlc);
-            // Font sizes scale by paddingUnit capped at ScaleLimit, so text stops growing past
+            // Font sizes scale by ScaleX capped at ScaleY, so text stops growing past
             // that limit. Results truncate to int, e.g. (12 + 1) × 1.5 = 19.5 gives 19.
-            double myMinCurr = paddingUnit;
-            if (paddingUnit > ScaleLimit) myMinCurr = ScaleLimit;
+            double myMinCurr = ScaleX;
+            if (ScaleX > ScaleY) myMinCurr = ScaleY;
             // Chart types 0 and 11 take the second size set. Every other type takes the first and
             // also gets the alternate city label strings further down.
             if (ChartType != 0 && ChartType != 11)
@@ -74,21 +74,21 @@ namespace Horoscope
             gridTB.Width = w * WidthScale;
             gridTB.Height = h * HeightScale;
             // Column 0 holds the year at 42 units and columns 1–13 hold months at 46 units each.
-            // That is 42 + 13 × 46 = 640 units, e.g. 960 at paddingUnit 1.5.
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
-            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * paddingUnit) });
+            // That is 42 + 13 × 46 = 640 units, e.g. 960 at ScaleX 1.5.
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            gridTB.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
 
             TextBlock text_block;
             // gridrow holds the last used row, and starting at -1 makes the first increment row 0.

@@ -64,12 +64,12 @@ namespace Horoscope
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
 
-            // Font scaling is capped at paddingLimit. For example, paddingUnit 1.4 with a limit of
+            // Font scaling is capped at paddingLimit. For example, ScaleX 1.4 with a limit of
             // 1.2 scales fonts by 1.2, while the column widths below still use the full 1.4.
-            double scale = paddingUnit;
-            if (paddingUnit > paddingLimit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = paddingLimit;
+                scale = ScaleY;
             }
 
             // Chart types 0 and 11 take their sizes from the header and value bases. All other
@@ -108,85 +108,85 @@ namespace Horoscope
 
             // Column 0 holds the year and is narrower. The 13 columns that follow hold one lunar
             // month each.
-            column.Width = new GridLength(42 * paddingUnit);
+            column.Width = new GridLength(42 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
 
-            column.Width = new GridLength(46 * paddingUnit);
+            column.Width = new GridLength(46 * ScaleX);
 
             table.ColumnDefinitions.Add(column);
 

@@ -12,12 +12,12 @@ namespace Horoscope
             SetupPageSize(width, height);
             double marginLeft = ToPageX(leftEdge);
             double marginTop = ToPageY(top);
-            // paddingUnit is capped at MaxScale for font sizes. Column widths still use the
-            // uncapped paddingUnit.
-            double scale = paddingUnit;
-            if (paddingUnit > MaxScale)
+            // ScaleX is capped at ScaleY for font sizes. Column widths still use the
+            // uncapped ScaleX.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScale;
+                scale = ScaleY;
             }
             if (ChartType != 0 && ChartType != 11)
             {
@@ -68,7 +68,7 @@ namespace Horoscope
                     var column = new System.Windows.Controls.ColumnDefinition();
                     // There are 16 columns: column 0 holds the year and columns 1–15 hold one
                     // festival each.
-                    column.Width = new System.Windows.GridLength(40d * paddingUnit);
+                    column.Width = new System.Windows.GridLength(40d * ScaleX);
                     grids[g].ColumnDefinitions.Add(column);
                 }
             }

@@ -32,13 +32,13 @@ namespace Horoscope
 			AllocateChartFixSize(Cols, Rows);
 			double _X = GetUpperLeft_XPos(_TempL);
 			double _Y = GetUpperLeft_YPos(UTop);
-			double _Ratio = paddingUnit;
-			// paddingUnit is capped at maxPaddingUnit for the font sizes only; the column widths
-			// below use the uncapped paddingUnit. Example: BaseSize 12, Padding 1 and a ratio of
+			double _Ratio = ScaleX;
+			// ScaleX is capped at maxPaddingUnit for the font sizes only; the column widths
+			// below use the uncapped ScaleX. Example: BaseSize 12, Padding 1 and a ratio of
 			// 1.2 give (12 + 1) * 1.2 = 15.6, and the cast cuts it to 15.
-			if (paddingUnit > maxPaddingUnit)
+			if (ScaleX > ScaleY)
 			{
-				_Ratio = maxPaddingUnit;
+				_Ratio = ScaleY;
 			}
 			// ChartType 0 and 11 use the second set of sizes and print the Ujjain name. Every
 			// other type uses this first set.
@@ -81,110 +81,110 @@ namespace Horoscope
 			Grid _subgrid_2 = new Grid();
 			_subgrid_2.Width = Cols * _Def_PageHorz_P1;
 			_subgrid_2.Height = Rows * HeightScale;
-			// Builds sixteen columns of 40 * paddingUnit each: column 0 for the year and columns 1
+			// Builds sixteen columns of 40 * ScaleX each: column 0 for the year and columns 1
 			// to 15 for one festival each. All three pages get the same layout, and the column
 			// spans of 16 below depend on it.
 			ColumnDefinition _gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_2.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_2.ColumnDefinitions.Add(_gridCol);
 			Grid _subgrid_1 = new Grid();
 			_subgrid_1.Width = Cols * _Def_PageHorz_P1;
 			_subgrid_1.Height = Rows * HeightScale;
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_1.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_1.ColumnDefinitions.Add(_gridCol);
 			Grid _subgrid_0 = new Grid(); _subgrid_0.Width = Cols * _Def_PageHorz_P1;
 			_subgrid_0.Height = Rows * HeightScale;
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			_gridCol = new ColumnDefinition();
-			_gridCol.Width = new GridLength(40.0 * paddingUnit); _subgrid_0.ColumnDefinitions.Add(_gridCol);
+			_gridCol.Width = new GridLength(40.0 * ScaleX); _subgrid_0.ColumnDefinitions.Add(_gridCol);
 			TextBlock _tb;
 			Run _r_Festival;
 			// The cursors start at -1, so the first RowDefinition added moves each to row 0. After

@@ -34,13 +34,13 @@ namespace Horoscope
 
             double posX = ToPageX(left);
             double posY = ToPageY(top);
-            // paddingUnit is capped at maxScale for font sizes only; the column widths below use
-            // the uncapped paddingUnit. For example, BaseSize 10, Padding 1 and scl 1.2 give
+            // ScaleX is capped at maxScale for font sizes only; the column widths below use
+            // the uncapped ScaleX. For example, BaseSize 10, Padding 1 and scl 1.2 give
             // SmallFontSize2 = (int)(11 × 1.2) = 13, because the cast truncates.
-            double scl = paddingUnit;
-            if (paddingUnit > maxScale)
+            double scl = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scl = maxScale;
+                scl = ScaleY;
             }
             // ChartType 0 and 11 share one set of font sizes and every other type uses the other
             // set. The same test picks dl1 below.
@@ -83,133 +83,133 @@ namespace Horoscope
             aijGrid.Width = width * widthScale;
             aijGrid.Height = height * HeightScale;
             ColumnDefinition col = new ColumnDefinition();
-            // Column widths are in paddingUnit steps. Here the total is 40 for the year column,
+            // Column widths are in ScaleX steps. Here the total is 40 for the year column,
             // plus two of 75 and ten of 45, giving 640. The other two grids use 40 plus twelve of
             // 50, also 640. A change to one width alters that total unless another column gives
             // way.
-            col.Width = new GridLength(40 * paddingUnit);
+            col.Width = new GridLength(40 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(75 * paddingUnit);
+            col.Width = new GridLength(75 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(75 * paddingUnit);
+            col.Width = new GridLength(75 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(45 * paddingUnit);
+            col.Width = new GridLength(45 * ScaleX);
             aijGrid.ColumnDefinitions.Add(col);
 
             Grid bijGrid = new Grid();
             bijGrid.Width = width * widthScale;
             bijGrid.Height = height * HeightScale;
             col = new ColumnDefinition();
-            col.Width = new GridLength(40 * paddingUnit);
+            col.Width = new GridLength(40 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             bijGrid.ColumnDefinitions.Add(col);
 
             Grid cijGrid = new Grid();
             cijGrid.Width = width * widthScale;
             cijGrid.Height = height * HeightScale;
             col = new ColumnDefinition();
-            col.Width = new GridLength(40 * paddingUnit);
+            col.Width = new GridLength(40 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(50 * paddingUnit);
+            col.Width = new GridLength(50 * ScaleX);
             cijGrid.ColumnDefinitions.Add(col);
 
             TextBlock GridTB;

@@ -37,11 +37,11 @@ namespace Horoscope
             // The right and bottom margins are applied as passed.
             double leftMargin = this.ScaleHorizontal(leftValue);
             double topMargin = this.ScaleVertical(top);
-            // The font scale is the smaller of paddingUnit and MarginUnit.
-            double scale = this.paddingUnit;
-            if (this.paddingUnit > this.MarginUnit)
+            // The font scale is the smaller of ScaleX and ScaleY.
+            double scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             // ChartType 0 and 11 take a separate set of font sizes. The same test below picks the
             // city label for these two types.
@@ -74,49 +74,49 @@ namespace Horoscope
             tableGrid.Width = width * this.WidthScale;
             tableGrid.Height = height * this.HeightScale;
             // Fourteen columns: 60 for the year range, 40 for the Hijri year, then twelve month
-            // columns of 45. That totals 640 units, scaled by paddingUnit. The spans of 14 and the
+            // columns of 45. That totals 640 units, scaled by ScaleX. The spans of 14 and the
             // header and border row numbers below depend on this layout.
             ColumnDefinition columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(60.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(60.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(40.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(45.0 * this.paddingUnit);
+            columnDefinition.Width = new GridLength(45.0 * this.ScaleX);
             tableGrid.ColumnDefinitions.Add(columnDefinition);
             // rowIndex starts at -1 so that after each RowDefinition is added it holds that row's
             // index. Rows 0-1 are the title, row 2 is the location line, rows 3-4 are the column

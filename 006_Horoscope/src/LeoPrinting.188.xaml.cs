@@ -38,8 +38,8 @@ namespace Horoscope
             double actual_left = GetFontLengthinPixels(tmpleft), actual_top = GetFontHeightinPixels(tMargin);
             // The smaller of the two scale factors is used so text scaled by it fits both across
             // and down the page. For example, factor_height 1.2 and factor_width 0.9 give 0.9.
-            double lfct = factor_height;
-            if (factor_height > factor_width) lfct = factor_width;
+            double lfct = ScaleX;
+            if (ScaleX > ScaleY) lfct = ScaleY;
 
             // ChartType 0 and 11 use one set of base sizes, and every other type uses the other
             // set. The int casts truncate, so a computed 12.9 becomes 12.
@@ -78,60 +78,60 @@ namespace Horoscope
             Grid gridBanner1 = new Grid();
             gridBanner1.Width = pWidth * WidthScale; gridBanner1.Height = pHeight * HeightScale;
             ColumnDefinition gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(60 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(60 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(41 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(41 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner1.ColumnDefinitions.Add(gridBanner1Col);
 
             Grid gridBanner3 = new Grid();
             gridBanner3.Width = pWidth * WidthScale; gridBanner3.Height = pHeight * HeightScale;
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(60 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(60 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(41 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(41 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
             gridBanner1Col = new ColumnDefinition();
-            gridBanner1Col.Width = new GridLength(49 * factor_height); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
+            gridBanner1Col.Width = new GridLength(49 * ScaleX); gridBanner3.ColumnDefinitions.Add(gridBanner1Col);
 
             // crr and crr3 hold the index of the last row added to page one and page two. They
             // start at -1 so the first increment gives row 0.

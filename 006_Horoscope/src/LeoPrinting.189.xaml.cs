@@ -34,10 +34,10 @@ namespace Horoscope
             // Only left and top pass through ScaleHorizontal and ScaleVertical; right and bottom go into the margin as
             // given.
             double lf1 = ScaleHorizontal(lf); double tp1 = ScaleVertical(top);
-            double fc = paddingUnit;
-            // fc is the smaller of paddingUnit and MarginUnit. Fonts stop growing once paddingUnit
-            // passes MarginUnit, while the column widths keep using paddingUnit itself.
-            if (paddingUnit > MarginUnit) { fc = MarginUnit; }
+            double fc = ScaleX;
+            // fc is the smaller of ScaleX and ScaleY. Fonts stop growing once ScaleX
+            // passes ScaleY, while the column widths keep using ScaleX itself.
+            if (ScaleX > ScaleY) { fc = ScaleY; }
             // Chart types 0 and 11 share one set of font sizes and the "Delhi" place label. Every
             // other type uses the other sizes and the other label string.
             if (ChartType != 0 && ChartType != 11)
@@ -71,86 +71,86 @@ namespace Horoscope
             
             // Each of the five grids has the same columns: column 0 at 40 units for the years,
             // then twelve columns at 50 units each. That makes 40 + 12 × 50 = 640 units times
-            // paddingUnit in all. This grid holds occasions 0..11.
+            // ScaleX in all. This grid holds occasions 0..11.
             System.Windows.Controls.Grid grLeft = new Grid(); grLeft.Width = width * WidthScale; grLeft.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition cd11 = new System.Windows.Controls.ColumnDefinition();
-            cd11.Width = new GridLength(40 * paddingUnit); grLeft.ColumnDefinitions.Add(cd11);
-            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
+            cd11.Width = new GridLength(40 * ScaleX); grLeft.ColumnDefinitions.Add(cd11);
+            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grLeft.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
             grLeft.ColumnDefinitions.Add(cd11);
             // Same column layout as grLeft; this grid holds occasions 12..23.
             System.Windows.Controls.Grid grRight1 = new Grid(); grRight1.Width = width * WidthScale; grRight1.Height = height * HeightScale;
-            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
+            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight1.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
             grRight1.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasions 24..35.
             System.Windows.Controls.Grid grRight2 = new Grid(); grRight2.Width = width * WidthScale; grRight2.Height = height * HeightScale;
-            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
+            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight2.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
             grRight2.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasions 36..47.
             System.Windows.Controls.Grid grRight3 = new Grid(); grRight3.Width = width * WidthScale; grRight3.Height = height * HeightScale;
-            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
+            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight3.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
             grRight3.ColumnDefinitions.Add(cd11);
             // Same column layout; this grid holds occasion 48 and whatever follows it.
             System.Windows.Controls.Grid grRight4 = new Grid(); grRight4.Width = width * WidthScale; grRight4.Height = height * HeightScale;
-            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
-            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * paddingUnit);
+            cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(40 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
+            grRight4.ColumnDefinitions.Add(cd11); cd11 = new System.Windows.Controls.ColumnDefinition(); cd11.Width = new GridLength(50 * ScaleX);
             grRight4.ColumnDefinitions.Add(cd11);
             System.Windows.Controls.TextBlock tbCts;
             // Each grid keeps its own row counter: tr for grLeft, and jra1, jro1, jro2 and jro3

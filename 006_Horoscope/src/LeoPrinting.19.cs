@@ -20,19 +20,19 @@ namespace Horoscope
             double RightMargin = Right;
             double BottomMargin = Bottom;
             BaseOffset = 0;
-            // SetConstants must run before anything reads paddingUnit, MarginUnit, WidthScale or HeightScale,
+            // SetConstants must run before anything reads ScaleX, ScaleY, WidthScale or HeightScale,
             // because all column widths and font sizes below are derived from them.
             SetConstants(pageWidth, pageHeight);
 
             double pgLeft = PpLeftToHMM(LeftMargin);
             double pgTop = PpTopToVMM(Top);
 
-            // The font scale follows paddingUnit but is capped at MarginUnit, so fonts stop growing on
+            // The font scale follows ScaleX but is capped at ScaleY, so fonts stop growing on
             // large pages while column widths keep scaling.
-            double fontSzFctr = paddingUnit;
+            double fontSzFctr = ScaleX;
 
-            if (paddingUnit > MarginUnit)
-            { fontSzFctr = MarginUnit; }
+            if (ScaleX > ScaleY)
+            { fontSzFctr = ScaleY; }
 
             // Each size is (base + Padding) * factor, truncated to int. For example, (10 + 2) *
             // 0.95 = 11.4 becomes 11.
@@ -61,19 +61,19 @@ namespace Horoscope
             gdFavPoints.Height = pageHeight * HeightScale;
 
             ColumnDefinition colFavPoints = new ColumnDefinition();
-            colFavPoints.Width = new GridLength(65 * paddingUnit);
+            colFavPoints.Width = new GridLength(65 * ScaleX);
             gdFavPoints.ColumnDefinitions.Add(colFavPoints);
 
             colFavPoints = new ColumnDefinition();
-            colFavPoints.Width = new GridLength(220 * paddingUnit);
+            colFavPoints.Width = new GridLength(220 * ScaleX);
             gdFavPoints.ColumnDefinitions.Add(colFavPoints);
 
             colFavPoints = new ColumnDefinition();
-            colFavPoints.Width = new GridLength(170 * paddingUnit);
+            colFavPoints.Width = new GridLength(170 * ScaleX);
             gdFavPoints.ColumnDefinitions.Add(colFavPoints);
 
             colFavPoints = new ColumnDefinition();
-            colFavPoints.Width = new GridLength(185 * paddingUnit);
+            colFavPoints.Width = new GridLength(185 * ScaleX);
             gdFavPoints.ColumnDefinitions.Add(colFavPoints);
 
             TextBlock LabelTxt;
@@ -367,10 +367,10 @@ namespace Horoscope
             double pgLeft = PpLeftToHMM(LeftMargin);
             double pgTop = PpTopToVMM(Top);
 
-            double fontSzFctr = paddingUnit;
+            double fontSzFctr = ScaleX;
 
-            if (paddingUnit > MarginUnit)
-            { fontSzFctr = MarginUnit; }
+            if (ScaleX > ScaleY)
+            { fontSzFctr = ScaleY; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * fontSzFctr);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontSzFctr);
@@ -390,15 +390,15 @@ namespace Horoscope
 
             ColumnDefinition colFavPoints = new ColumnDefinition();
             // Three columns here, with different widths from the four-column table.
-            colFavPoints.Width = new GridLength(70 * paddingUnit);
+            colFavPoints.Width = new GridLength(70 * ScaleX);
             gdFavPoints.ColumnDefinitions.Add(colFavPoints);
 
             colFavPoints = new ColumnDefinition();
-            colFavPoints.Width = new GridLength(210 * paddingUnit);
+            colFavPoints.Width = new GridLength(210 * ScaleX);
             gdFavPoints.ColumnDefinitions.Add(colFavPoints);
 
             colFavPoints = new ColumnDefinition();
-            colFavPoints.Width = new GridLength(180 * paddingUnit);
+            colFavPoints.Width = new GridLength(180 * ScaleX);
             gdFavPoints.ColumnDefinitions.Add(colFavPoints);
 
             TextBlock LabelTxt;
@@ -646,7 +646,7 @@ namespace Horoscope
 
                         if (strValues111.Length > 0)
                         {
-                            yValue = AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, strValues111 + "\r\n", LineSpacing2, out strTempvalue, ref OverflowState, strValues1.Length);
+                            yValue = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, strValues111 + "\r\n", LineSpacing2, out strTempvalue, ref OverflowState, strValues1.Length);
                         }
                         else
                         {
@@ -737,7 +737,7 @@ namespace Horoscope
 
                     if (strValuesJ.Length > 0)
                     {
-                        yValue = AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, strValuesJ + "\r\n", LineSpacing2, out strTempvalue, ref OverflowState, strValues1.Length);
+                        yValue = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, strValuesJ + "\r\n", LineSpacing2, out strTempvalue, ref OverflowState, strValues1.Length);
                     }
                     else
                     {

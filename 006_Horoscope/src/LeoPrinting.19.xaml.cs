@@ -72,9 +72,9 @@ namespace Horoscope
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double cal_Ratio = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                cal_Ratio = MarginUnit;
+            double cal_Ratio = ScaleX;
+            if (ScaleX > ScaleY)
+                cal_Ratio = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * cal_Ratio);
             // For chart types other than 0 and 11, the value font uses a base four points smaller.
             if ((ChartType != 0) && (ChartType != 11))
@@ -166,9 +166,9 @@ namespace Horoscope
             double ml = left, mr = right, mb = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double cal_Ratio = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                cal_Ratio = MarginUnit;
+            double cal_Ratio = ScaleX;
+            if (ScaleX > ScaleY)
+                cal_Ratio = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * cal_Ratio);
             double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
             // The template must split into at least four segments, because indices 0 to 3 are
@@ -236,10 +236,10 @@ namespace Horoscope
             BaseOffset = 0;
             ComputeScale(width, height);
             double mx = ScaleHorizontal(ml), my = ScaleVertical(top);
-            double cal_Ratio = PaddingUnit;
+            double cal_Ratio = ScaleX;
 
-            if (PaddingUnit > MarginUnit)
-                cal_Ratio = MarginUnit;
+            if (ScaleX > ScaleY)
+                cal_Ratio = ScaleY;
 
             // The casts to int truncate. For example, (10 + 2) * 0.9 = 10.8 gives font size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * cal_Ratio);
@@ -260,19 +260,19 @@ namespace Horoscope
             gBChalit.Height = height * HeightScale;
 
             ColumnDefinition col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(50 * PaddingUnit);
+            col_Httl.Width = new GridLength(50 * ScaleX);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(70 * PaddingUnit);
+            col_Httl.Width = new GridLength(70 * ScaleX);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(65 * PaddingUnit);
+            col_Httl.Width = new GridLength(65 * ScaleX);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(70 * PaddingUnit);
+            col_Httl.Width = new GridLength(70 * ScaleX);
             gBChalit.ColumnDefinitions.Add(col_Httl);
             col_Httl = new ColumnDefinition();
-            col_Httl.Width = new GridLength(65 * PaddingUnit);
+            col_Httl.Width = new GridLength(65 * ScaleX);
             gBChalit.ColumnDefinitions.Add(col_Httl);
 
             TextBlock txtblck;

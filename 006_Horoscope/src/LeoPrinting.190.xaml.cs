@@ -29,10 +29,10 @@ namespace Horoscope
 			
 			ApplyGlobalWidthHeight(Report_Width, Report_Height);
 			
-			// ResCF is the smaller of Row1Size and Row1RightSize; all font sizes and column widths
+			// ResCF is the smaller of ScaleX and ScaleY; all font sizes and column widths
 			// below scale by it.
-			double Scale_X = mLeftPosCM(dsmx); double Scale_Y = mTopPosCM(Pad_Top); double ResCF = Row1Size;
-			if (Row1Size > Row1RightSize) { ResCF = Row1RightSize; }
+			double Scale_X = mLeftPosCM(dsmx); double Scale_Y = mTopPosCM(Pad_Top); double ResCF = ScaleX;
+			if (ScaleX > ScaleY) { ResCF = ScaleY; }
 			// ChartType 0 and 11 take their font sizes from a separate set of bases. Each size is
 			// cut to a whole number after scaling, e.g. (int)(12 * 0.9) gives 10, not 10.8.
 			if (ChartType!=0 && ChartType!=11)

@@ -604,11 +604,11 @@ namespace Horoscope
 		{
 			BaseOffset = 0;
 			ComputeScale(width, height);
-			double scale = PaddingUnit;
+			double scale = ScaleX;
 			// Uses the smaller of the two scale factors so the block fits both directions.
-			if (PaddingUnit > MarginUnit)
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			double offsetX = ScaleHorizontal(left);
 			double offsetY = ScaleVertical(top);
@@ -741,7 +741,7 @@ namespace Horoscope
 				run.FontFamily = font;
 				run.FontWeight = fontWeight;
 				run.FontStyle = fontStyle;
-				wordText = ReplacePredictionYear(words[i], width * PaddingUnit, Fonts.TextFamily09, left, top, width, height);
+				wordText = ReplacePredictionYear(words[i], width * ScaleX, Fonts.TextFamily09, left, top, width, height);
 				run.Text = wordText + " ";
 				textBlock.Inlines.Add(run);
 			}

@@ -25,7 +25,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 			double marginLeft = left;
 			this.BaseOffset = 0;
 			this.ApplyPageScale(width, height);
-			double scale = this.paddingUnit;
+			double scale = this.ScaleX;
 			this.SetLeftMargin(marginLeft);
 			this.SetTopMargin(top);
 			string[] rows = template.Split(new char[]
@@ -415,14 +415,14 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														// measured again on a new page. A lineLimit of 100
 														// from GetVisibleLineLimitShort is handled the same
 														// way.
-														this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+														this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 														if (this.OverflowState == 100)
 														{
 															this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 															this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 															this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 															this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-															this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+															this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 														}
 														else
 														{
@@ -433,7 +433,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 																this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 																this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-																this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+																this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 															}
 														}
 														block = new TextBlock();
@@ -474,7 +474,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 														}, StringSplitOptions.None);
 														for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
 														{
-															text = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], dataTable.Rows[0][1].ToString(), width * this.paddingUnit, this.Fonts.TextFamily04, left, top, width, height);
+															text = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], dataTable.Rows[0][1].ToString(), width * this.ScaleX, this.Fonts.TextFamily04, left, top, width, height);
 															// An empty source line is dropped unless
 															// OverflowState is non-zero. A line that becomes
 															// empty only after tag replacement is still counted
@@ -489,7 +489,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 																{
 																	if (text.Length > 0)
 																	{
-																		this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
+																		this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
 																	}
 																	else
 																	{
@@ -600,14 +600,14 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											this.SelectResourceByLanguage();
 											buffer = "";
 											lineLimit = 0;
-											this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+											this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											if (this.OverflowState == 100)
 											{
 												this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 												this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-												this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											}
 											else
 											{
@@ -618,7 +618,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 													this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-													this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 												}
 											}
 											array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");
@@ -909,14 +909,14 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 										{
 											text = DallaRa.GlobalFunction.gPredictionText;
 											lineLimit = 0;
-											this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+											this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											if (this.OverflowState == 100)
 											{
 												this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 												this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 												this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-												this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+												this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 											}
 											else
 											{
@@ -927,7 +927,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 													this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 													this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-													this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+													this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 												}
 											}
 											block = new TextBlock();
@@ -963,7 +963,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 											}, StringSplitOptions.None);
 											for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
 											{
-												text = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], array2[0][1].ToString(), width * this.paddingUnit, this.Fonts.TextFamily04, left, top, width, height);
+												text = this.ReplaceTemplateTags(lines[lineIndex], fields[fields.Length - 1], array2[0][1].ToString(), width * this.ScaleX, this.Fonts.TextFamily04, left, top, width, height);
 												if (this.OverflowState != 0 || !(lines[lineIndex] == ""))
 												{
 													if (text.Length == 0)
@@ -974,7 +974,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 													{
 														if (text.Length > 0)
 														{
-															this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
+															this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, lines.Length);
 														}
 														else
 														{
@@ -1027,14 +1027,14 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 								text = array2[0][columnName].ToString();
 								buffer = "";
 								lineLimit = 0;
-								this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+								this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 								if (this.OverflowState == 100)
 								{
 									this.FinishPageAndStart(left, 0.0, top, 0.0, width, height);
 									this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 									this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 									this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-									this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+									this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 								}
 								else
 								{
@@ -1045,7 +1045,7 @@ private void RenderPredictionTemplate(double left, double right, double top, dou
 										this.SmallFontSize2 = (int)(((double)this.smallFontBase + (double)sizeIncrement) * scale);
 										this.TitleFontSize = (int)(((double)this.titleFontBase + (double)sizeIncrement) * scale);
 										this.TitleFontSize2 = (int)(((double)this.dashaOffset + (double)sizeIncrement) * scale);
-										this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
+										this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, text + "\r\n", this.LineSpacing2, out buffer, ref this.OverflowState, 1);
 									}
 								}
 								array2 = DallaRa.GlobalFunction.dtHeaderTable.Select("TableInfo='TableFont'");

@@ -32,9 +32,9 @@ namespace Horoscope
             ComputeScale(width, height);
             double leftMargin = ScaleHorizontal(leftInput);
             double topMargin = ScaleVertical(top);
-            // The font scale is the smaller of PaddingUnit and MarginUnit. Column widths below use PaddingUnit alone.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            // The font scale is the smaller of ScaleX and ScaleY. Column widths below use ScaleX alone.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) { scale = ScaleY; }
 
             System.Windows.Controls.Grid table = new System.Windows.Controls.Grid();
             string[] titles = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources);
@@ -68,18 +68,18 @@ namespace Horoscope
                 TitleFontSize2 = 30;
                 if (ChartType != 0 && ChartType != 11) { CellFontSize = 24; } else { CellFontSize = 26; }
             }
-            double clampedScale = MarginUnit;
+            double clampedScale = ScaleY;
             if (clampedScale > 2) { clampedScale = 1.8; } else if (clampedScale < 0.6) { clampedScale = 0.8; }
             // The table and outerGrid get the same size, so the Fill Viewbox only compensates for
             // the content's natural size.
             table.Width = (width) * WidthScale;
             table.Height = (height) * HeightScale;
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(180 * PaddingUnit); table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(180 * ScaleX); table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(50 * PaddingUnit);  table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(50 * ScaleX);  table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(160 * PaddingUnit); table.ColumnDefinitions.Add(column);
+            column.Width = new GridLength(160 * ScaleX); table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock text;
             // Starts at -1 so the first "+= 1" gives row 0. After all four sections, rowIndex is
             // 28, and the ruling code relies on that numbering.

@@ -22,11 +22,11 @@ namespace Horoscope
 			double scaledTop = this.ScaleTop(top);
 			double fontScale = this.ColumnScale;
 			// Column widths scale with ColumnScale without limit, but fonts stop growing at
-			// MaxFontScale. Sizes truncate to int: base 10, Padding 2 and scale 1.25 give 15;
+			// ScaleY. Sizes truncate to int: base 10, Padding 2 and scale 1.25 give 15;
 			// scale 1.3 gives 15.6, which is stored as 15.
-			if (this.ColumnScale > this.MaxFontScale)
+			if (this.ColumnScale > this.ScaleY)
 			{
-				fontScale = this.MaxFontScale;
+				fontScale = this.ScaleY;
 			}
 			// All five sizes live on shared fields and are recomputed here before any cell reads
 			// them, so sizes left by another builder do not carry over.
@@ -240,9 +240,9 @@ namespace Horoscope
 			double scaledLeft = this.ScaleLeft(marginLeft);
 			double scaledTop = this.ScaleTop(top);
 			double fontScale = this.ColumnScale;
-			if (this.ColumnScale > this.MaxFontScale)
+			if (this.ColumnScale > this.ScaleY)
 			{
-				fontScale = this.MaxFontScale;
+				fontScale = this.ScaleY;
 			}
 			this.SmallFontSize2 = (int)(((double)this.BaseSize + (double)this.Padding) * fontScale);
 			this.HeaderFontSize = (int)(((double)this.HeaderFontBase + (double)this.Padding) * fontScale);

@@ -30,11 +30,11 @@ namespace Horoscope
             BaseOffset = 0;
             GetPageVars(pageWidth, pageHeight);
 
-            // The scale factor is capped at MaxFontScale. For example, with paddingUnit 1.8 and a
+            // The scale factor is capped at ScaleY. For example, with ScaleX 1.8 and a
             // cap of 1.5, the fonts use 1.5.
-            double dFontFactor = paddingUnit;
-            if (paddingUnit > MaxFontScale)
-                dFontFactor = MaxFontScale;
+            double dFontFactor = ScaleX;
+            if (ScaleX > ScaleY)
+                dFontFactor = ScaleY;
 
             // These font sizes are shared fields, so drawing a line also resets them for later
             // text. The int cast truncates, so a base of 10 at factor 1.25 gives 12, not 12.5.
@@ -108,11 +108,11 @@ namespace Horoscope
             BaseOffset = 0;
             GetPageVars(pageWidth, pageHeight);
 
-            // The factor is capped at MaxFontScale, and the font fields are recomputed just as for
+            // The factor is capped at ScaleY, and the font fields are recomputed just as for
             // the horizontal line.
-            double dFontFactor = paddingUnit;
-            if (paddingUnit > MaxFontScale)
-                dFontFactor = MaxFontScale;
+            double dFontFactor = ScaleX;
+            if (ScaleX > ScaleY)
+                dFontFactor = ScaleY;
 
             SmallFontSize2 = (int)(BaseSize * dFontFactor);
             TitleFontSize = (int)((HeaderFontBase + Padding) * dFontFactor);
@@ -264,7 +264,7 @@ namespace Horoscope
                         Nummer0 = GlobalState.LoadFontSchemeWithCount();
                         // The title must be added before the body lines so that it appears above
                         // its own text in the layout.
-                        AddCenteredSection(text, pageWidth * paddingUnit, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                        AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
 
                         allText = DallaRa.GlobalFunction.gPredictionText;
 
@@ -294,7 +294,7 @@ namespace Horoscope
                                         // as its own paragraph in the block. OverflowState is
                                         // passed by ref, so this call can change it for the
                                         // page-break check below.
-                                        AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                        AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
                                     }
                                     else s = "";
 
@@ -368,7 +368,7 @@ namespace Horoscope
                             }
 
                             Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                            AddCenteredSection(text, pageWidth * paddingUnit, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                            AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
 
                             allText = DallaRa.GlobalFunction.gPredictionText;
                             string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
@@ -388,7 +388,7 @@ namespace Horoscope
                                     {
                                         if (str.Length > 0)
                                         {
-                                            AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                            AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
                                         }
                                         else s = "";
 
@@ -454,7 +454,7 @@ namespace Horoscope
                                 }
 
                                 Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                AddCenteredSection(text, pageWidth * paddingUnit, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
 
                                 allText = DallaRa.GlobalFunction.gPredictionText;
                                 string[] st = allText.Split(new string[] { "\r\n" }, StringSplitOptions.None);
@@ -472,7 +472,7 @@ namespace Horoscope
                                         {
                                             if (str.Length > 0)
                                             {
-                                                AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
                                             }
                                             else s = "";
 
@@ -538,7 +538,7 @@ namespace Horoscope
                                     }
 
                                     Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                    AddCenteredSection(text, pageWidth * paddingUnit, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                    AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
 
                                     allText = DallaRa.GlobalFunction.gPredictionText;
 
@@ -557,7 +557,7 @@ namespace Horoscope
                                             {
                                                 if (str.Length > 0)
                                                 {
-                                                    AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                    AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
                                                 }
                                                 else s = "";
 
@@ -619,7 +619,7 @@ namespace Horoscope
                                         }
 
                                         Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                        AddCenteredSection(text, pageWidth * paddingUnit, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                        AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
 
                                         allText = DallaRa.GlobalFunction.gPredictionText;
 
@@ -639,7 +639,7 @@ namespace Horoscope
                                                 {
                                                     if (str.Length > 0)
                                                     {
-                                                        AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                        AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
                                                     }
                                                     else s = "";
 
@@ -702,7 +702,7 @@ namespace Horoscope
                                             }
 
                                             Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                            AddCenteredSection(text, pageWidth * paddingUnit, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                            AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
 
                                             allText = DallaRa.GlobalFunction.gPredictionText;
 
@@ -722,7 +722,7 @@ namespace Horoscope
                                                     {
                                                         if (str.Length > 0)
                                                         {
-                                                            AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                            AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
                                                         }
                                                         else s = "";
 
@@ -786,7 +786,7 @@ namespace Horoscope
                                                 }
 
                                                 Nummer0 = GlobalState.LoadFontSchemeWithCount();
-                                                AddCenteredSection(text, pageWidth * paddingUnit, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
+                                                AddCenteredSection(text, pageWidth * ScaleX, Nummer0.TextFamily04, left, top, pageWidth, pageHeight);
 
                                                 allText = DallaRa.GlobalFunction.gPredictionText;
 
@@ -806,7 +806,7 @@ namespace Horoscope
                                                         {
                                                             if (str.Length > 0)
                                                             {
-                                                                AppendFittedLine(pageWidth * paddingUnit, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
+                                                                AppendFittedLine(pageWidth * ScaleX, BlockHeight2, str + "\r\n", LineSpacing2, out s, ref OverflowState, st.Length);
                                                             }
                                                             else s = "";
 

@@ -17,8 +17,8 @@ namespace Horoscope
             ComputeScale(w, h);
             // The smaller of the two scale factors is used, so text sized from it fits in both
             // directions.
-            double fmin = PaddingUnit;
-            if (PaddingUnit > MarginUnit) fmin = MarginUnit;
+            double fmin = ScaleX;
+            if (ScaleX > ScaleY) fmin = ScaleY;
 
             // The int cast truncates. For example, a base plus padding of 20 at a factor of 0.75
             // gives 15, and a factor of 0.79 also gives 15.
@@ -74,8 +74,8 @@ namespace Horoscope
             double bt = b;
             BaseOffset = 0;
             ComputeScale(w, h);
-            double fmin = PaddingUnit;
-            if (PaddingUnit > MarginUnit) fmin = MarginUnit;
+            double fmin = ScaleX;
+            if (ScaleX > ScaleY) fmin = ScaleY;
 
             // Labels and values get separate sizes, so each value can stand out from the label
             // before it.

@@ -52,9 +52,9 @@ namespace Horoscope
 
 			// Takes the smaller of the two scale factors so text and columns grow evenly and never
 			// overflow the tighter axis.
-			scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			scale = ScaleX;
+			if (ScaleX > ScaleY)
+				scale = ScaleY;
 
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scale);
@@ -177,54 +177,54 @@ namespace Horoscope
 
 			ColumnDefinition grd3 = new ColumnDefinition();
 
-			// Column widths are relative units times PaddingUnit, giving twelve columns numbered 0 to 11.
+			// Column widths are relative units times ScaleX, giving twelve columns numbered 0 to 11.
 			// The cell writes below use these index numbers, so adding or reordering a column
 			// means updating every SetColumn call.
-			grd3.Width = new GridLength(30 * PaddingUnit);
+			grd3.Width = new GridLength(30 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(10 * PaddingUnit);
+			grd3.Width = new GridLength(10 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(15 * PaddingUnit);
+			grd3.Width = new GridLength(15 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(60 * PaddingUnit);
+			grd3.Width = new GridLength(60 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * PaddingUnit);
+			grd3.Width = new GridLength(35 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * PaddingUnit);
+			grd3.Width = new GridLength(35 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(30 * PaddingUnit);
+			grd3.Width = new GridLength(30 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(40 * PaddingUnit);
+			grd3.Width = new GridLength(40 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(40 * PaddingUnit);
+			grd3.Width = new GridLength(40 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(70 * PaddingUnit);
+			grd3.Width = new GridLength(70 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(35 * PaddingUnit);
+			grd3.Width = new GridLength(35 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 
 			grd3 = new ColumnDefinition();
-			grd3.Width = new GridLength(50 * PaddingUnit);
+			grd3.Width = new GridLength(50 * ScaleX);
 			grid.ColumnDefinitions.Add(grd3);
 			// stat is computed but never read here. The call may still matter if it updates shared
 			// state.

@@ -29,12 +29,12 @@ namespace Horoscope
 			ComputeScale(pWidth, pHeight);
 			Double XPos = ScaleHorizontal(x1);
 			Double YPos = ScaleVertical(top);
-			// Use the smaller of the two scale factors so text fits both ways; with PaddingUnit 1.2 and
-			// MarginUnit 0.9, scaleFact1 is 0.9.
-			double scaleFact1 = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			// Use the smaller of the two scale factors so text fits both ways; with ScaleX 1.2 and
+			// ScaleY 0.9, scaleFact1 is 0.9.
+			double scaleFact1 = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scaleFact1 = MarginUnit;
+				scaleFact1 = ScaleY;
 			}
 			// Font sizes are truncated to whole points, so (10 + 2) * 0.9 = 10.8 becomes 10.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scaleFact1);
@@ -390,10 +390,10 @@ namespace Horoscope
 			ComputeScale(pWidth, pHeight);
 			Double XPos = ScaleHorizontal(x1);
 			Double YPos = ScaleVertical(top);
-			double scaleFact1 = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scaleFact1 = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scaleFact1 = MarginUnit;
+				scaleFact1 = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scaleFact1);
 			CellFontSize = (int)((ValueBaseSize + Padding) * scaleFact1);
@@ -450,29 +450,29 @@ namespace Horoscope
 			string space = "  ";
 			// Grids for planet table
 			ColumnDefinition newCol = new ColumnDefinition();
-			// Column widths scale with PaddingUnit only, not the smaller factor: 30, 10, 15, 60, 35 and
-			// 35 units. With PaddingUnit 2 they become 60, 20, 30, 120, 70 and 70.
-			newCol.Width = new GridLength(30 * PaddingUnit);
+			// Column widths scale with ScaleX only, not the smaller factor: 30, 10, 15, 60, 35 and
+			// 35 units. With ScaleX 2 they become 60, 20, 30, 120, 70 and 70.
+			newCol.Width = new GridLength(30 * ScaleX);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(10 * PaddingUnit);
+			newCol.Width = new GridLength(10 * ScaleX);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(15 * PaddingUnit);
+			newCol.Width = new GridLength(15 * ScaleX);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(60 * PaddingUnit);
+			newCol.Width = new GridLength(60 * ScaleX);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(35 * PaddingUnit);
+			newCol.Width = new GridLength(35 * ScaleX);
 			rasiContent.ColumnDefinitions.Add(newCol);
 
 			newCol = new ColumnDefinition();
-			newCol.Width = new GridLength(35 * PaddingUnit);
+			newCol.Width = new GridLength(35 * ScaleX);
 			rasiContent.ColumnDefinitions.Add(newCol);
 			byte[] grahaTara;
 			// The package type is set before the calculations below are called.

@@ -39,10 +39,10 @@ namespace Horoscope
 
             double top = getTop(t);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -164,21 +164,21 @@ namespace Horoscope
             string line = "";
 
             ColumnDefinition obj = new ColumnDefinition();
-            // Column widths use ScaleFactor directly, while font sizes use the capped scale. Above
-            // MaxScaleFactor the columns keep growing but the text does not.
-            obj.Width = new GridLength(30 * ScaleFactor);
+            // Column widths use ScaleX directly, while font sizes use the capped scale. Above
+            // ScaleY the columns keep growing but the text does not.
+            obj.Width = new GridLength(30 * ScaleX);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(10 * ScaleFactor);
+            obj.Width = new GridLength(10 * ScaleX);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(15 * ScaleFactor);
+            obj.Width = new GridLength(15 * ScaleX);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(60 * ScaleFactor);
+            obj.Width = new GridLength(60 * ScaleX);
             midGrid.ColumnDefinitions.Add(obj);
             obj = new ColumnDefinition();
-            obj.Width = new GridLength(35 * ScaleFactor);
+            obj.Width = new GridLength(35 * ScaleX);
             midGrid.ColumnDefinitions.Add(obj);
 
             midGrid.RowDefinitions.Add(new RowDefinition());
@@ -326,10 +326,10 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowCol(w, h);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -505,10 +505,10 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -667,10 +667,10 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowCol(w, h);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -731,10 +731,10 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowCol(w, h);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -793,10 +793,10 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -855,10 +855,10 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -918,10 +918,10 @@ namespace Horoscope
             BaseOffset = 0;
             defineRowColAlt(w, h);
 
-            double scale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             SmallFontSize2 = (int)(BaseSize * scale);

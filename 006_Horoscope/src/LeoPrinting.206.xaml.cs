@@ -71,8 +71,8 @@ namespace Horoscope
                 double num2 = ScaleVertical(p);
                 // The smaller of the two scale factors is used so the text fits in both
                 // directions. For example, scales of 1.2 and 0.9 give 0.9.
-                double scale = this.PaddingUnit;
-                if (this.PaddingUnit > this.MarginUnit) scale = this.MarginUnit;
+                double scale = this.ScaleX;
+                if (this.ScaleX > this.ScaleY) scale = this.ScaleY;
 
                 this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
                 this.LabelFontSize = (int)((this.BaseSize + this.Padding) * scale);
@@ -120,13 +120,13 @@ namespace Horoscope
                 ColumnDefinition columnDefinition = new ColumnDefinition();
                 // Three columns in the ratio 30:420:50, for number, title and page. The middle
                 // width also sets the rule line drawn under each title.
-                columnDefinition.Width = new GridLength(30.0 * this.PaddingUnit);
+                columnDefinition.Width = new GridLength(30.0 * this.ScaleX);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = new GridLength(420.0 * this.PaddingUnit);
+                columnDefinition.Width = new GridLength(420.0 * this.ScaleX);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 columnDefinition = new ColumnDefinition();
-                columnDefinition.Width = new GridLength(50.0 * this.PaddingUnit);
+                columnDefinition.Width = new GridLength(50.0 * this.ScaleX);
                 nestedGrid.ColumnDefinitions.Add(columnDefinition);
                 int num5 = 0;
                 string text = "";
@@ -212,7 +212,7 @@ namespace Horoscope
                             textBlock.Inlines.Add(run);
 
                             var border = new System.Windows.Controls.Border();
-                            border.Width = 420.0 * this.PaddingUnit;
+                            border.Width = 420.0 * this.ScaleX;
                             border.Height = 1.0;
                             border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                             border.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor10);
@@ -414,10 +414,10 @@ namespace Horoscope
             var num2 = s;
             this.BaseOffset = 0;
             ComputeScale(@as, by);
-            var num5 = this.PaddingUnit;
+            var num5 = this.ScaleX;
             // This uses the same rule as the index: the smaller scale factor keeps the block in
             // proportion.
-            if (this.PaddingUnit > this.MarginUnit) num5 = this.MarginUnit;
+            if (this.ScaleX > this.ScaleY) num5 = this.ScaleY;
 
             this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
             this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
@@ -474,8 +474,8 @@ namespace Horoscope
             var num2 = s;
             this.BaseOffset = 0;
             ComputeScale(@as, by);
-            var num5 = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit) num5 = this.MarginUnit;
+            var num5 = this.ScaleX;
+            if (this.ScaleX > this.ScaleY) num5 = this.ScaleY;
 
             this.SmallFontSize2 = (int)((double)this.BaseSize * num5);
             this.TitleFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num5);
@@ -729,7 +729,7 @@ namespace Horoscope
                 do
                 {
                     if (str3.Length > 0)
-                        this.AppendFittedLine(this.PaddingUnit * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
+                        this.AppendFittedLine(this.ScaleX * @as, this.BlockHeight2, str3 + "\r\n", this.LineSpacing2, out empty, ref this.OverflowState, array.Length);
                     else
                         empty = "";
                     // qdx returns how many characters of str3 were placed. The placed part is cut

@@ -598,8 +598,8 @@ namespace Horoscope
                     if (line.Length > 0)
                     {
                         // Only non-empty lines go to the fitter, and "\r\n" is added back because
-                        // Split removed it. The available width is spanX times paddingUnit.
-                        AppendFittedLine(spanX * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        // Split removed it. The available width is spanX times ScaleX.
+                        AppendFittedLine(spanX * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     }
                     else
                     {

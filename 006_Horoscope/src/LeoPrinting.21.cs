@@ -18,11 +18,11 @@ namespace Horoscope
             pp_calc(MaxWidth, MaxHeight);
             double LeftMar = xx_left(MarginLeft);
             double TopMar = xx_top(top);
-            double _scaleFact1 = PaddingUnit;
-            // The fonts use the smaller of PaddingUnit and MarginUnit, so text fits both ways. For example,
-            // with PaddingUnit 1.2 and MarginUnit 0.9 the factor is 0.9. With BaseSize 10 and Padding 2 that
+            double _scaleFact1 = ScaleX;
+            // The fonts use the smaller of ScaleX and ScaleY, so text fits both ways. For example,
+            // with ScaleX 1.2 and ScaleY 0.9 the factor is 0.9. With BaseSize 10 and Padding 2 that
             // gives (12 * 0.9) = 10.8, which the int cast cuts to 10.
-            if (PaddingUnit > MarginUnit) _scaleFact1 = MarginUnit;
+            if (ScaleX > ScaleY) _scaleFact1 = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * _scaleFact1);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * _scaleFact1);
             LabelFontSize = (int)((LabelBaseSize + Padding) * _scaleFact1);
@@ -30,19 +30,19 @@ namespace Horoscope
             Grid holder = new Grid();
             holder.Width = MaxWidth * WidthScale;
             holder.Height = Height * HeightScale;
-            // There is one label column and ten body columns, all scaled by PaddingUnit. At PaddingUnit 1 the
+            // There is one label column and ten body columns, all scaled by ScaleX. At ScaleX 1 the
             // table is 120 + 10 * 52 = 640 wide.
-            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(120 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(120 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(52 * ScaleX); holder.ColumnDefinitions.Add(mycol);
             // This starts at -1 so that each "add row, then increment" pair leaves RowStartFrom
             // equal to the row just added.
             int RowStartFrom = -1;
@@ -162,8 +162,8 @@ namespace Horoscope
             pp_calc(MaxWidth, MaxHeight);
             double LeftMar = xx_left(MarginLeft);
             double TopMar = xx_top(top);
-            double _scaleFact1 = PaddingUnit;
-            if (PaddingUnit > MarginUnit) _scaleFact1 = MarginUnit;
+            double _scaleFact1 = ScaleX;
+            if (ScaleX > ScaleY) _scaleFact1 = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * _scaleFact1);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * _scaleFact1);
             LabelFontSize = (int)((LabelBaseSize + Padding) * _scaleFact1);
@@ -173,12 +173,12 @@ namespace Horoscope
             Grid holder = new Grid();
             holder.Width = MaxWidth * WidthScale;
             holder.Height = Height * HeightScale;
-            // There is one body-name column and four score columns, each 128 * PaddingUnit wide.
-            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
-            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * PaddingUnit); holder.ColumnDefinitions.Add(mycol);
+            // There is one body-name column and four score columns, each 128 * ScaleX wide.
+            ColumnDefinition mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * ScaleX); holder.ColumnDefinitions.Add(mycol);
+            mycol = new ColumnDefinition(); mycol.Width = new GridLength(128 * ScaleX); holder.ColumnDefinitions.Add(mycol);
             int RowStartFrom = -1;
             //HEADER::
             holder.RowDefinitions.Add(new RowDefinition());//0

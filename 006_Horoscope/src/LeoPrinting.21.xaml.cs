@@ -33,7 +33,6 @@ namespace Horoscope
     {
         ref ResourceManager Rm1 => ref LanguageResources;
         ref double DGIX => ref WidthScale;
-        ref double ratio => ref PaddingUnit; ref double ratioh => ref MarginUnit;
         ref int LabelBaseSize => ref BaseSize;
         static ref Boolean PrnBrdr => ref BordersEnabled;
         static ref double PrnRds => ref BorderRadius;
@@ -60,12 +59,12 @@ namespace Horoscope
             iy = ImgClcTop(Top);
 
             // Fonts scale by the smaller of the width and height ratios, so text fits the tighter
-            // dimension. Column widths below use ratio alone, and the Viewbox absorbs any
+            // dimension. Column widths below use ScaleX alone, and the Viewbox absorbs any
             // mismatch.
-            rat = ratio;
-            if (ratio > ratioh)
+            rat = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                     rat = ratioh;
+                     rat = ScaleY;
             }
             // The int cast truncates rather than rounds. For example, BaseSize 10, Padding 2 and
             // rat 0.8 give (int)9.6 = 9. A small enough rat can make a size 0.
@@ -94,24 +93,24 @@ namespace Horoscope
             ColumnDefinition clmd;
             TextBlock txt;
             clmd = new ColumnDefinition();
-            // Six columns, scaled by ratio: house, sign, degree and three sub-lord columns. The
+            // Six columns, scaled by ScaleX: house, sign, degree and three sub-lord columns. The
             // count must stay 6 to match the header loop, the ColumnSpan of 6 and DI = 5 below.
-            clmd.Width = new GridLength(50 * ratio);
+            clmd.Width = new GridLength(50 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(40 * ratio);
+            clmd.Width = new GridLength(40 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(35 * ratio);
+            clmd.Width = new GridLength(35 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(35 * ratio);
+            clmd.Width = new GridLength(35 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(35 * ratio);
+            clmd.Width = new GridLength(35 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             RowCount++;
             g1.RowDefinitions.Add(new RowDefinition());
@@ -358,10 +357,10 @@ namespace Horoscope
             ix = ImgClcLeft(Left);
             iy = ImgClcTop(Top);
 
-            rat = ratio;
-            if (ratio > ratioh)
+            rat = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                rat = ratioh;
+                rat = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * rat);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * rat);
@@ -383,31 +382,31 @@ namespace Horoscope
             clmd = new ColumnDefinition();
             // Nine equal columns. This count must match the three loops of 9, the ColumnSpan of 9
             // and DI = 8.
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             clmd = new ColumnDefinition();
-            clmd.Width = new GridLength(65 * ratio);
+            clmd.Width = new GridLength(65 * ScaleX);
             g1.ColumnDefinitions.Add(clmd);
             RowCount++;
             g1.RowDefinitions.Add(new RowDefinition());

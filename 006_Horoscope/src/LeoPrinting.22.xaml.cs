@@ -16,11 +16,11 @@ namespace Horoscope
       this.UpdateScale(width, height);
       double marginLeft = ToLeftMargin(leftInput);
       double marginTop = ToTopMargin(top);
-      double scale = this.paddingUnit;
-      // Fonts are capped at MaxScale so large print areas do not give oversized text. Example:
-      // paddingUnit 2.4 with MaxScale 1.5 uses 1.5.
-      if (this.paddingUnit > this.MaxScale)
-        scale = this.MaxScale;
+      double scale = this.ScaleX;
+      // Fonts are capped at ScaleY so large print areas do not give oversized text. Example:
+      // ScaleX 2.4 with ScaleY 1.5 uses 1.5.
+      if (this.ScaleX > this.ScaleY)
+        scale = this.ScaleY;
       // Each size is (base + Padding) × scale, truncated by the int cast. Example: BaseSize 10,
       // Padding 2, scale 1.3 gives 12 × 1.3 = 15.6, which becomes 15. These fields are shared with
       // the narrow layout, so whichever builder runs last leaves its values.
@@ -38,19 +38,19 @@ namespace Horoscope
       grid1.Width = width * this.WidthScale;
       grid1.Height = height * this.HeightScale;
       ColumnDefinition columnDefinition = new ColumnDefinition();
-      // Column widths use the uncapped paddingUnit while the fonts stop at MaxScale. On a large
+      // Column widths use the uncapped ScaleX while the fonts stop at ScaleY. On a large
       // page the columns keep widening and the text stops growing. All four columns are equal, so
-      // the table is 360 × paddingUnit wide before the Viewbox scales it.
-      columnDefinition.Width = new GridLength(90.0 * this.paddingUnit);
+      // the table is 360 × ScaleX wide before the Viewbox scales it.
+      columnDefinition.Width = new GridLength(90.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new ColumnDefinition();
-      columnDefinition.Width = new GridLength(90.0 * this.paddingUnit);
+      columnDefinition.Width = new GridLength(90.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new ColumnDefinition();
-      columnDefinition.Width = new GridLength(90.0 * this.paddingUnit);
+      columnDefinition.Width = new GridLength(90.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new ColumnDefinition();
-      columnDefinition.Width = new GridLength(90.0 * this.paddingUnit);
+      columnDefinition.Width = new GridLength(90.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       // row starts at -1 and is incremented after every RowDefinition is added, so it always holds
       // the index of the last row. After the loop it is 10: title rows 0–1 and planet rows 2–10.
@@ -193,9 +193,9 @@ namespace Horoscope
       this.UpdateScale(width, height);
       double marginLeft = ToLeftMargin(leftInput);
       double marginTop = ToTopMargin(top);
-      double scale = this.paddingUnit;
-      if (this.paddingUnit > this.MaxScale)
-        scale = this.MaxScale;
+      double scale = this.ScaleX;
+      if (this.ScaleX > this.ScaleY)
+        scale = this.ScaleY;
       this.SmallFontSize2 = (int) (((double) this.BaseSize + (double) this.Padding) * scale);
       this.HeaderFontSize = (int) (((double) this.HeaderFontBase + (double) this.Padding) * scale);
       this.LabelFontSize = (int) (((double) this.LabelFontBase + (double) this.Padding) * scale);
@@ -208,18 +208,18 @@ namespace Horoscope
       grid1.Width = width * this.WidthScale;
       grid1.Height = height * this.HeightScale;
       ColumnDefinition columnDefinition = new ColumnDefinition();
-      // The narrow table uses 40-unit columns instead of 90, so it measures 160 × paddingUnit
+      // The narrow table uses 40-unit columns instead of 90, so it measures 160 × ScaleX
       // before scaling. It has no border or rules, and every cell is centred.
-      columnDefinition.Width = new GridLength(40.0 * this.paddingUnit);
+      columnDefinition.Width = new GridLength(40.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new ColumnDefinition();
-      columnDefinition.Width = new GridLength(40.0 * this.paddingUnit);
+      columnDefinition.Width = new GridLength(40.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new ColumnDefinition();
-      columnDefinition.Width = new GridLength(40.0 * this.paddingUnit);
+      columnDefinition.Width = new GridLength(40.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new ColumnDefinition();
-      columnDefinition.Width = new GridLength(40.0 * this.paddingUnit);
+      columnDefinition.Width = new GridLength(40.0 * this.ScaleX);
       grid1.ColumnDefinitions.Add(columnDefinition);
       int row = -1;
       grid1.RowDefinitions.Add(new RowDefinition());

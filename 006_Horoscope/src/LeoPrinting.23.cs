@@ -26,12 +26,12 @@ namespace Horoscope
       this.ComputeScale(widthBlock, heightBlock);
       double xMargin = this.ScaleHorizontal(pLeftMargin);
       double yMargin = this.ScaleVertical(topMargin);
-      double zzm = this.PaddingUnit;
+      double zzm = this.ScaleX;
       // The font scale is the smaller of the two factors, so text never grows beyond the tighter
-      // direction. Column widths still use PaddingUnit alone.
-      if (this.PaddingUnit > this.MarginUnit)
+      // direction. Column widths still use ScaleX alone.
+      if (this.ScaleX > this.ScaleY)
       {
-        zzm = this.MarginUnit;
+        zzm = this.ScaleY;
       }
       // Each size is (base + Padding) * scale, truncated toward zero by the int cast. For example,
       // base 10, Padding 2 and scale 0.85 give 10.2, which becomes 10.
@@ -46,34 +46,34 @@ namespace Horoscope
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
       // Ten equal columns: column 0 holds the row planet names and columns 1 to 9 hold the nine
       // planets. The index 10 used for the title span depends on this count.
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(35d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(35d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       int rIndex = -1;
       System.Windows.Controls.TextBlock tb;
@@ -261,10 +261,10 @@ namespace Horoscope
       this.ComputeScale(widthBlock, heightBlock);
       double xMargin = this.ScaleHorizontal(pLeftMargin);
       double yMargin = this.ScaleVertical(topMargin);
-      double zzm = this.PaddingUnit;
-      if (this.PaddingUnit > this.MarginUnit)
+      double zzm = this.ScaleX;
+      if (this.ScaleX > this.ScaleY)
       {
-        zzm = this.MarginUnit;
+        zzm = this.ScaleY;
       }
       this.SmallFontSize2 = (int)(((double)(this.BaseSize + this.Padding)) * zzm);
       this.HeaderFontSize = (int)(((double)(this.HeaderFontBase + this.Padding)) * zzm);
@@ -279,17 +279,17 @@ namespace Horoscope
       System.Windows.Controls.ColumnDefinition columnDefinition;
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
       // The name column is 50 units wide and the three list columns are 90 units each, scaled by
-      // PaddingUnit. The wider list columns give room for several names per cell.
-      columnDefinition.Width = new System.Windows.GridLength(50d * this.PaddingUnit);
+      // ScaleX. The wider list columns give room for several names per cell.
+      columnDefinition.Width = new System.Windows.GridLength(50d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(90d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(90d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(90d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(90d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       columnDefinition = new System.Windows.Controls.ColumnDefinition();
-      columnDefinition.Width = new System.Windows.GridLength(90d * this.PaddingUnit);
+      columnDefinition.Width = new System.Windows.GridLength(90d * this.ScaleX);
       grid.ColumnDefinitions.Add(columnDefinition);
       int rIndex = -1;
       System.Windows.Controls.TextBlock tb;

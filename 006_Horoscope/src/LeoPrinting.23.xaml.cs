@@ -20,12 +20,12 @@ namespace Horoscope
             // pts. The right and bottom margins are not scaled.
             double lg_ = rg, rg_ = lg, rlg_ = pts;
             BaseOffset = 0;
-            // This must run before ScaleLeft, ScaleTop and any use of paddingUnit below.
+            // This must run before ScaleLeft, ScaleTop and any use of ScaleX below.
             SetPageScale(wp_, hp_);
             double rlg1 = ScaleLeft(lg_), rlg2 = ScaleTop(rlg);
-            double ptsFactor = paddingUnit;
-            if (paddingUnit > MaxScale)
-                ptsFactor = MaxScale;
+            double ptsFactor = ScaleX;
+            if (ScaleX > ScaleY)
+                ptsFactor = ScaleY;
             // The (int) cast truncates. For example, a base of 10 with a factor of 1.45 gives
             // 14.5, which becomes 14.
             SmallFontSize2 = (int)((BaseSize + Padding) * ptsFactor);
@@ -61,35 +61,35 @@ namespace Horoscope
             g.Width = wp_ * WidthScale;
             g.Height = hp_ * HeightScale;
             // There are eight columns at 50, 55, 55, 60, 60, 80, 50 and 50 units, 460 units in
-            // all, each multiplied by paddingUnit.
+            // all, each multiplied by ScaleX.
             for (int i = 0; i < 8; i++)
             {
                 ColumnDefinition cd = new ColumnDefinition();
                 switch (i)
                 {
                     case 0:
-                        cd.Width = new GridLength(50 * paddingUnit);
+                        cd.Width = new GridLength(50 * ScaleX);
                         break;
                     case 1:
-                        cd.Width = new GridLength(55 * paddingUnit);
+                        cd.Width = new GridLength(55 * ScaleX);
                         break;
                     case 2:
-                        cd.Width = new GridLength(55 * paddingUnit);
+                        cd.Width = new GridLength(55 * ScaleX);
                         break;
                     case 3:
-                        cd.Width = new GridLength(60 * paddingUnit);
+                        cd.Width = new GridLength(60 * ScaleX);
                         break;
                     case 4:
-                        cd.Width = new GridLength(60 * paddingUnit);
+                        cd.Width = new GridLength(60 * ScaleX);
                         break;
                     case 5:
-                        cd.Width = new GridLength(80 * paddingUnit);
+                        cd.Width = new GridLength(80 * ScaleX);
                         break;
                     case 6:
-                        cd.Width = new GridLength(50 * paddingUnit);
+                        cd.Width = new GridLength(50 * ScaleX);
                         break;
                     case 7:
-                        cd.Width = new GridLength(50 * paddingUnit);
+                        cd.Width = new GridLength(50 * ScaleX);
                         break;
                 }
                 g.ColumnDefinitions.Add(cd);

@@ -23,10 +23,10 @@ namespace Horoscope
             ComputeScale(tableWidth, tableHeight);
             double mLeft = ScaleHorizontal(tpLeft);
             double mTop = ScaleVertical(tpTop);
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text never grows faster than either
-            // factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give zz 0.9.
-            double zz = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { zz = MarginUnit; }
+            // Fonts scale by the smaller of ScaleX and ScaleY, so text never grows faster than either
+            // factor. For example, ScaleX 1.2 and ScaleY 0.9 give zz 0.9.
+            double zz = ScaleX;
+            if (ScaleX > ScaleY) { zz = ScaleY; }
             // The cast truncates: (10 + 2) * 0.9 = 10.8 becomes 10. Sizes round down and never up.
             SmallFontSize2 = (int)((BaseSize + Padding) * zz);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zz);
@@ -40,34 +40,34 @@ namespace Horoscope
             ColumnDefinition col = new ColumnDefinition();
             // Ten equal columns: column 0 holds the row labels and columns 1..9 the planets. Every
             // span of 10 and every loop bound of 9 below depends on this count.
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             Viewbox symbolViewbox;
             TextBlock tx;
@@ -239,8 +239,8 @@ namespace Horoscope
             ComputeScale(tableWidth, tableHeight);
             double mLeft = ScaleHorizontal(tpLeft);
             double mTop = ScaleVertical(tpTop);
-            double zz = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { zz = MarginUnit; }
+            double zz = ScaleX;
+            if (ScaleX > ScaleY) { zz = ScaleY; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * zz);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zz);
@@ -252,34 +252,34 @@ namespace Horoscope
             TAPage.Width = tableWidth * WidthScale;
             TAPage.Height = tableHeight * HeightScale;
             ColumnDefinition col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(64 * PaddingUnit);
+            col.Width = new GridLength(64 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             Viewbox symbolViewbox;
             TextBlock tx;
@@ -421,8 +421,8 @@ namespace Horoscope
             ComputeScale(tableWidth, tableHeight);
             double mLeft = ScaleHorizontal(tpLeft);
             double mTop = ScaleVertical(tpTop);
-            double zz = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { zz = MarginUnit; }
+            double zz = ScaleX;
+            if (ScaleX > ScaleY) { zz = ScaleY; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * zz);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zz);
@@ -436,34 +436,34 @@ namespace Horoscope
             ColumnDefinition col = new ColumnDefinition();
             // The column width changes only the grid's proportions before the Viewbox scaling; the
             // fonts still come from zz.
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             col = new ColumnDefinition();
-            col.Width = new GridLength(35 * PaddingUnit);
+            col.Width = new GridLength(35 * ScaleX);
             TAPage.ColumnDefinitions.Add(col);
             Viewbox symbolViewbox;
             TextBlock tx;

@@ -26,13 +26,13 @@ namespace Horoscope
 			ComputeScale(pageWidth, pageHeight);
 			double scaledLeft = ScaleHorizontal(left);
 			double scaledTop = ScaleVertical(marginTop);
-			double scale = PaddingUnit;
-			// Uses the smaller of PaddingUnit and MarginUnit for the fonts. For example, PaddingUnit 1.2 and MarginUnit 0.9
+			double scale = ScaleX;
+			// Uses the smaller of ScaleX and ScaleY for the fonts. For example, ScaleX 1.2 and ScaleY 0.9
 			// give a scale of 0.9. The int casts truncate, so a base of 10 at scale 0.95 gives 9,
 			// not 10.
-			if (PaddingUnit > MarginUnit)
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((double)(BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((double)(HeaderFontBase + Padding) * scale);
@@ -49,17 +49,17 @@ namespace Horoscope
 			table.Height = pageHeight * HeightScale;
 			string listText;
             ColumnDefinition column = new ColumnDefinition();
-			// Column widths scale by PaddingUnit alone, not by the smaller font scale.
-			column.Width = new GridLength(100.0 * PaddingUnit);
+			// Column widths scale by ScaleX alone, not by the smaller font scale.
+			column.Width = new GridLength(100.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80.0 * PaddingUnit);
+			column.Width = new GridLength(80.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(60.0 * PaddingUnit);
+			column.Width = new GridLength(60.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(400.0 * PaddingUnit);
+			column.Width = new GridLength(400.0 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			TextBlock text;
 			// Starts at -1 so the first row++ gives 0. From then on row is always the index of the

@@ -30,11 +30,11 @@ namespace Horoscope
             double dPageMargin0 = GetTableMarginL(dMargin1);
             double dPageMargin1 = GetTableMarginT(dMargin3);
 
-            // Fonts scale by the smaller of the two factors PaddingUnit and MarginUnit so text keeps fitting
-            // along the tighter axis. With PaddingUnit 1.2 and MarginUnit 0.9, the scale is 0.9.
-            double dScaleSize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                dScaleSize = MarginUnit;
+            // Fonts scale by the smaller of the two factors ScaleX and ScaleY so text keeps fitting
+            // along the tighter axis. With ScaleX 1.2 and ScaleY 0.9, the scale is 0.9.
+            double dScaleSize = ScaleX;
+            if (ScaleX > ScaleY)
+                dScaleSize = ScaleY;
 
             // Get Table properties value
             SmallFontSize2 = (int)((BaseSize + Padding) * dScaleSize);
@@ -46,35 +46,35 @@ namespace Horoscope
             CellFontSize = (int)((ValueBaseSize + Padding) * dScaleSize);
 
             Grid tableAll = new Grid();
-            // The table's overall size uses WidthScale and HeightScale, while its columns use PaddingUnit. Any
+            // The table's overall size uses WidthScale and HeightScale, while its columns use ScaleX. Any
             // difference is taken up when the Viewbox stretches the whole table.
             tableAll.Width = dTableWidth * WidthScale;
             tableAll.Height = dTableHeight * HeightScale;
             ColumnDefinition cdx = new ColumnDefinition();
             // Column 0 holds the 25 row labels; columns 1 to 7 hold one planet each. Widths follow
-            // PaddingUnit only: at PaddingUnit 1.0 they sum to 170 + 7 × 35 = 415.
-            cdx.Width = new GridLength(170 * PaddingUnit);
+            // ScaleX only: at ScaleX 1.0 they sum to 170 + 7 × 35 = 415.
+            cdx.Width = new GridLength(170 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             cdx = new ColumnDefinition();
-            cdx.Width = new GridLength(35 * PaddingUnit);
+            cdx.Width = new GridLength(35 * ScaleX);
             tableAll.ColumnDefinitions.Add(cdx);
             TextBlock txtBlockAll;
 

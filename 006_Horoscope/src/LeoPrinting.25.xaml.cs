@@ -35,13 +35,13 @@ namespace Horoscope
             ApplyFormScale(FormWidth, FormHeight);
             double X = ScaleMarginX(thickness);
             double Y = ScaleMarginY(top);
-            // The scale is capped at ScaleLimit for font sizes only. Column widths below still use
-            // the uncapped paddingUnit, so on large forms the columns grow while the text stops
+            // The scale is capped at ScaleY for font sizes only. Column widths below still use
+            // the uncapped ScaleX, so on large forms the columns grow while the text stops
             // growing.
-            double ActualScale = paddingUnit;
-            if (paddingUnit > ScaleLimit)
+            double ActualScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                ActualScale = ScaleLimit;
+                ActualScale = ScaleY;
             }
             // The casts to int truncate. For example, (10 + 2) * 1.45 = 17.4 gives a font size of
             // 17.
@@ -66,16 +66,16 @@ namespace Horoscope
 
             string remedyText;
             ColumnDefinition colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(70 * paddingUnit);
+            colDef1.Width = new GridLength(70 * ScaleX);
             stackPanel.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(100 * paddingUnit);
+            colDef1.Width = new GridLength(100 * ScaleX);
             stackPanel.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(100 * paddingUnit);
+            colDef1.Width = new GridLength(100 * ScaleX);
             stackPanel.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(100 * paddingUnit);
+            colDef1.Width = new GridLength(100 * ScaleX);
             stackPanel.ColumnDefinitions.Add(colDef1);
 
             TextBlock TxBlock;
@@ -589,7 +589,7 @@ namespace Horoscope
                         // throws. Note that the check uses the raw line, not the variable line.
                         shlokaNumber = Convert.ToInt32(lines[rn7].Substring(lines[rn7].IndexOf("<Shloka(") + 8, 1));
                         line = GlobalState.ExpandTemplateSegments(rm.GetString("RemSadeSatiShloka"), ref rm)[shlokaNumber - 1];
-                        AddHeading(line, FormWidth * paddingUnit, left, top, FormWidth, FormHeight);
+                        AddHeading(line, FormWidth * ScaleX, left, top, FormWidth, FormHeight);
                     }
                     else
                     {
@@ -599,7 +599,7 @@ namespace Horoscope
                             {
                                 // The fitting call sets OverflowState. A value of 100 means the
                                 // text did not fully fit in the current block.
-                                AppendFittedLine(FormWidth * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                AppendFittedLine(FormWidth * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                             }
                             else
                             {

@@ -283,12 +283,12 @@ namespace Horoscope
 			double marginLeft = ScaleHorizontal(leftPos);
 			double marginTop = ScaleVertical(top);
 			
-			// Unlike the graph cells, the table uses the smaller of PaddingUnit and MarginUnit, so text never
+			// Unlike the graph cells, the table uses the smaller of ScaleX and ScaleY, so text never
 			// exceeds the tighter scale.
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit) 
+			double scale = ScaleX;
+			if (ScaleX > ScaleY) 
 			{ 
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -302,30 +302,30 @@ namespace Horoscope
             Int.Height = height * HeightScale;
 			ColumnDefinition col = new ColumnDefinition();
 			// The label column is 130 units and each of the six value columns is 35, all times
-			// PaddingUnit. At PaddingUnit 1 the total is 340.
-			col.Width = new GridLength(130 * PaddingUnit);
+			// ScaleX. At ScaleX 1 the total is 340.
+			col.Width = new GridLength(130 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			TextBlock tx;
 			
@@ -501,10 +501,10 @@ namespace Horoscope
 			double marginLeft = ScaleHorizontal(leftPos);
 			double marginTop = ScaleVertical(top);
 			
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit) 
+			double scale = ScaleX;
+			if (ScaleX > ScaleY) 
 			{ 
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -517,29 +517,29 @@ namespace Horoscope
             Int.Width = width * WidthScale;
             Int.Height = height * HeightScale;
 			ColumnDefinition col = new ColumnDefinition();
-			col.Width = new GridLength(130 * PaddingUnit);
+			col.Width = new GridLength(130 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			col = new ColumnDefinition();
-			col.Width = new GridLength(35 * PaddingUnit);
+			col.Width = new GridLength(35 * ScaleX);
 			Int.ColumnDefinitions.Add(col);
 			TextBlock tx;
 			

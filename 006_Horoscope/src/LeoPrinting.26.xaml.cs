@@ -75,7 +75,7 @@ namespace Horoscope
                             // there makes Convert.ToInt32 throw.
                             shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
                             line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
-                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -83,7 +83,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    usedHeight = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -165,13 +165,13 @@ namespace Horoscope
                     {
                         shlokaIndex = Convert.ToInt32(lines[i].Substring(lines[i].IndexOf("<Shloka(") + 8, 1));
                         line = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[shlokaIndex - 1];
-                        AddHeading(line, pageWidth * PaddingUnit, left, top, pageWidth, pageHeight);
+                        AddHeading(line, pageWidth * ScaleX, left, top, pageWidth, pageHeight);
                     }
                     else
                     {
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -239,7 +239,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            usedHeight = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -306,7 +306,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        usedHeight = AppendFittedLine(pageWidth * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        usedHeight = AppendFittedLine(pageWidth * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     }
                     else
                     {
@@ -329,12 +329,12 @@ namespace Horoscope
             ComputeScale(pageWidth, pageHeight);
             double offsetLeft = ScaleHorizontal(left);
             double offsetTop = ScaleVertical(top);
-            double scale = PaddingUnit;
-            // Font sizes scale by the smaller of PaddingUnit and MarginUnit, so text never outgrows the tighter
+            double scale = ScaleX;
+            // Font sizes scale by the smaller of ScaleX and ScaleY, so text never outgrows the tighter
             // of the two axes.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -353,13 +353,13 @@ namespace Horoscope
             Grid table = new Grid();
             table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
-            // Eight fixed column widths, each scaled by PaddingUnit. Column 7 is widest because it holds
+            // Eight fixed column widths, each scaled by ScaleX. Column 7 is widest because it holds
             // three joined nakshatra names.
             double[] columnWidths = { 70d, 60d, 40d, 60d, 70d, 80d, 60d, 200d };
             foreach (double columnWidth in columnWidths)
             {
                 ColumnDefinition column = new ColumnDefinition();
-                column.Width = new GridLength(columnWidth * PaddingUnit);
+                column.Width = new GridLength(columnWidth * ScaleX);
                 table.ColumnDefinitions.Add(column);
             }
 

@@ -29,12 +29,12 @@ namespace Horoscope
             double aa = ScaleHorizontal(L);
             double aaa = ScaleVertical(T);
             // Fonts scale by the smaller of the two factors, so text that fits one axis still fits
-            // the other. With PaddingUnit 1.2, MarginUnit 0.9, a base of 10 and padding 2, the size is (int)(12
+            // the other. With ScaleX 1.2, ScaleY 0.9, a base of 10 and padding 2, the size is (int)(12
             // * 0.9) = 10, because the cast truncates 10.8.
-            double dblMaxMultFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double dblMaxMultFactor = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                dblMaxMultFactor = MarginUnit;
+                dblMaxMultFactor = ScaleY;
             }
             #region FontSize
             SmallFontSize2 = (int)((BaseSize + Padding) * dblMaxMultFactor);
@@ -49,24 +49,24 @@ namespace Horoscope
 
             prnGrid.Height = drawCanvasH * HeightScale;
             ColumnDefinition columnWim = new ColumnDefinition();
-            // Column widths scale only by PaddingUnit. The Viewbox below stretches the whole grid to its
+            // Column widths scale only by ScaleX. The Viewbox below stretches the whole grid to its
             // final size anyway.
-            columnWim.Width = new GridLength(50 * PaddingUnit);
+            columnWim.Width = new GridLength(50 * ScaleX);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(55 * PaddingUnit);
+            columnWim.Width = new GridLength(55 * ScaleX);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(45 * PaddingUnit);
+            columnWim.Width = new GridLength(45 * ScaleX);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(50 * PaddingUnit);
+            columnWim.Width = new GridLength(50 * ScaleX);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(50 * PaddingUnit);
+            columnWim.Width = new GridLength(50 * ScaleX);
             prnGrid.ColumnDefinitions.Add(columnWim);
             columnWim = new ColumnDefinition();
-            columnWim.Width = new GridLength(50 * PaddingUnit);
+            columnWim.Width = new GridLength(50 * ScaleX);
             prnGrid.ColumnDefinitions.Add(columnWim);
 
             TextBlock tx = default(TextBlock);
@@ -264,10 +264,10 @@ namespace Horoscope
             ComputeScale(drawCanvasW, drawCanvasH);
             double aa = ScaleHorizontal(L);
             double aaa = ScaleVertical(T);
-            double dblMaxMultFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double dblMaxMultFactor = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                dblMaxMultFactor = MarginUnit;
+                dblMaxMultFactor = ScaleY;
             }
             #region FontSize
             SmallFontSize2 = (int)((BaseSize + Padding) * dblMaxMultFactor);
@@ -288,7 +288,7 @@ namespace Horoscope
             foreach (double columnWidth in columnWidths)
             {
                 ColumnDefinition columnWim = new ColumnDefinition();
-                columnWim.Width = new GridLength(columnWidth * PaddingUnit);
+                columnWim.Width = new GridLength(columnWidth * ScaleX);
                 prnGrid.ColumnDefinitions.Add(columnWim);
             }
 

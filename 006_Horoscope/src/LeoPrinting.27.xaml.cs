@@ -35,11 +35,11 @@ namespace Horoscope
             // penWidth/penHeight so the Viewbox can scale it.
             double leftMargin = ptl(pl);
             double topMargin = ptv(topPoint);
-            // The font zoom is min(paddingUnit, LeoZoomCTMain), so enlarging the layout never
-            // pushes text past the main zoom. For example, paddingUnit 1.5 and LeoZoomCTMain 1.2
+            // The font zoom is min(ScaleX, ScaleY), so enlarging the layout never
+            // pushes text past the main zoom. For example, ScaleX 1.5 and ScaleY 1.2
             // give 1.2.
-            double zFactorSub = paddingUnit;
-            if (paddingUnit > LeoZoomCTMain) { zFactorSub = LeoZoomCTMain; }
+            double zFactorSub = ScaleX;
+            if (ScaleX > ScaleY) { zFactorSub = ScaleY; }
             // The int cast truncates. For example, (8 + 1) * 1.2 = 10.8 becomes size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * zFactorSub);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zFactorSub);
@@ -59,21 +59,21 @@ namespace Horoscope
             prLeoGrid.Width = (penWidth) * rPrintHZoom;
             prLeoGrid.Height = (penHeight) * HeightScale;
             ColumnDefinition cDefn = new ColumnDefinition();
-            // Column widths scale with paddingUnit, not with the clamped font zoom. The seven
-            // shown widths total 460 units, for example 690 at paddingUnit 1.5.
-            cDefn.Width = new GridLength(80 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            // Column widths scale with ScaleX, not with the clamped font zoom. The seven
+            // shown widths total 460 units, for example 690 at ScaleX 1.5.
+            cDefn.Width = new GridLength(80 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(50 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(50 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(60 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(60 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(60 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(60 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(90 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(90 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(50 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(50 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(70 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(70 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
 
             TextBlock tmpLCt;
@@ -235,8 +235,8 @@ namespace Horoscope
             LeoColorSet(penWidth, penHeight);
             double leftMargin = ptl(pl);
             double topMargin = ptv(topPoint);
-            double zFactorSub = paddingUnit;
-            if (paddingUnit > LeoZoomCTMain) { zFactorSub = LeoZoomCTMain; }
+            double zFactorSub = ScaleX;
+            if (ScaleX > ScaleY) { zFactorSub = ScaleY; }
             SmallFontSize2 = (int)((BaseSize + Padding) * zFactorSub);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * zFactorSub);
             LabelFontSize = (int)((fN8SArial + Padding) * zFactorSub);
@@ -253,11 +253,11 @@ namespace Horoscope
             prLeoGrid.Width = (penWidth) * rPrintHZoom;
             prLeoGrid.Height = (penHeight) * HeightScale;
             ColumnDefinition cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(80 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(80 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(180 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(180 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             cDefn = new ColumnDefinition();
-            cDefn.Width = new GridLength(200 * paddingUnit); prLeoGrid.ColumnDefinitions.Add(cDefn);
+            cDefn.Width = new GridLength(200 * ScaleX); prLeoGrid.ColumnDefinitions.Add(cDefn);
             TextBlock tmpLCt;
 
             int gRow = -1;

@@ -41,12 +41,12 @@ namespace Horoscope
             double tmX = ScaleHorizontal(leftMargin);
             double tmZ = ScaleVertical(top);
 
-            // The font factor is the smaller of PaddingUnit and MarginUnit, so text never grows past the MarginUnit
+            // The font factor is the smaller of ScaleX and ScaleY, so text never grows past the ScaleY
             // cap even when the width factor is larger.
-            double prprY = PaddingUnit;
+            double prprY = ScaleX;
 
-            if (PaddingUnit > MarginUnit)
-            { prprY = MarginUnit; }
+            if (ScaleX > ScaleY)
+            { prprY = ScaleY; }
 
             // Sizes are truncated by the int cast. For example, (BaseSize + Padding) = 10 with
             // prprY = 0.85 gives 8.5, which is stored as 8.
@@ -62,46 +62,46 @@ namespace Horoscope
 
             System.Windows.Controls.ColumnDefinition cld;
             // The two layouts keep the same total width, so the table's footprint does not change
-            // with the option. 160 + 8 × 60 = 640 and 150 + 7 × 70 = 640, both multiplied by PaddingUnit.
+            // with the option. 160 + 8 × 60 = 640 and 150 + 7 × 70 = 640, both multiplied by ScaleX.
             // The column count must match the data loop below: 1 label column plus 8 value columns
             // when the option is off, and 1 plus 7 when it is on.
             if (DallaRa.GlobalFunction.ActiveSet.OptAshtakVarga == false)
             {
                 cld = new System.Windows.Controls.ColumnDefinition();
                 // The first column is wider because it holds the row labels built from Latitudes.
-                cld.Width = new System.Windows.GridLength((double)(160 * PaddingUnit)); // Width Multiply Factor Is Determined By (This Value [160] Multiply With : Total Width)
+                cld.Width = new System.Windows.GridLength((double)(160 * ScaleX)); // Width Multiply Factor Is Determined By (This Value [160] Multiply With : Total Width)
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(60 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(60 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
             }
             else
@@ -109,35 +109,35 @@ namespace Horoscope
                 // With the option on, the first planet index is skipped (plkl = 1), so only 7
                 // value columns exist.
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(150 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(150 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(70 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(70 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(70 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(70 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(70 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(70 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(70 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(70 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
             }
             #endregion
@@ -418,10 +418,10 @@ namespace Horoscope
             double tmX = ScaleHorizontal(leftMargin);
             double tmZ = ScaleVertical(top);
 
-            double prprY = PaddingUnit;
+            double prprY = ScaleX;
 
-            if (PaddingUnit > MarginUnit)
-            { prprY = MarginUnit; }
+            if (ScaleX > ScaleY)
+            { prprY = ScaleY; }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * prprY);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * prprY);
@@ -434,78 +434,78 @@ namespace Horoscope
             grid.Width = width * WidthScale; grid.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition cld;
-            // Both layouts total 460 × PaddingUnit: 140 + 8 × 40 = 460 and 145 + 7 × 45 = 460. The column
+            // Both layouts total 460 × ScaleX: 140 + 8 × 40 = 460 and 145 + 7 × 45 = 460. The column
             // count must match the 8 or 7 value columns produced by the loop.
             if (DallaRa.GlobalFunction.ActiveSet.OptAshtakVarga == false)
             {
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(140 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(140 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(40 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(40 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
             }
             else
             {
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(145 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(145 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(45 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(45 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(45 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(45 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(45 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(45 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
 
                 cld = new System.Windows.Controls.ColumnDefinition();
-                cld.Width = new System.Windows.GridLength((double)(45 * PaddingUnit));
+                cld.Width = new System.Windows.GridLength((double)(45 * ScaleX));
                 grid.ColumnDefinitions.Add(cld);
             }
             #endregion

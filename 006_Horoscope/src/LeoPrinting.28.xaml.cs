@@ -33,12 +33,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double su = ScaleHorizontal(local);
             double moon = ScaleVertical(TTop);
-            // The smaller of PaddingUnit and MarginUnit scales every font, so text does not overflow on the
-            // tighter axis. For example, PaddingUnit 1.2 and MarginUnit 0.9 gives a factor of 0.9.
-            double mars = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            // The smaller of ScaleX and ScaleY scales every font, so text does not overflow on the
+            // tighter axis. For example, ScaleX 1.2 and ScaleY 0.9 gives a factor of 0.9.
+            double mars = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                mars = this.MarginUnit;
+                mars = this.ScaleY;
             }
             Grid kk = new System.Windows.Controls.Grid();
             string[] rempheading = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tSadesati"), ref LanguageResources);
@@ -87,16 +87,16 @@ namespace Horoscope
             kk.Height = height * HeightScale;
             ColumnDefinition temp = new System.Windows.Controls.ColumnDefinition();
             // There are four equal columns: phase name, first span, second span, third span.
-            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
+            temp.Width = new System.Windows.GridLength(160 * ScaleX);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
+            temp.Width = new System.Windows.GridLength(160 * ScaleX);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
+            temp.Width = new System.Windows.GridLength(160 * ScaleX);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(160 * PaddingUnit);
+            temp.Width = new System.Windows.GridLength(160 * ScaleX);
             kk.ColumnDefinitions.Add(temp);
             TextBlock book;
             // index starts at -1, so after each Add plus increment it equals the row just created.
@@ -424,11 +424,11 @@ namespace Horoscope
             ComputeScale(width, height);
             double su = ScaleHorizontal(local);
             double moon = ScaleVertical(TTop);
-            // The smaller of PaddingUnit and MarginUnit scales the fonts, as in BuildCyclesGrid.
-            double mars = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            // The smaller of ScaleX and ScaleY scales the fonts, as in BuildCyclesGrid.
+            double mars = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                mars = this.MarginUnit;
+                mars = this.ScaleY;
             }
             Grid kk = new System.Windows.Controls.Grid();
             // This label is segment 4 of tSadesati, the same text used as the middle summary
@@ -478,10 +478,10 @@ namespace Horoscope
             kk.Height = height * HeightScale;
             ColumnDefinition temp = new System.Windows.Controls.ColumnDefinition();
             // The two columns are in a 1:4 ratio, a narrow label column and a wide value column.
-            temp.Width = new System.Windows.GridLength(80 * PaddingUnit);
+            temp.Width = new System.Windows.GridLength(80 * ScaleX);
             kk.ColumnDefinitions.Add(temp);
             temp = new System.Windows.Controls.ColumnDefinition();
-            temp.Width = new System.Windows.GridLength(320 * PaddingUnit);
+            temp.Width = new System.Windows.GridLength(320 * ScaleX);
             kk.ColumnDefinitions.Add(temp);
             TextBlock book;
             int index = -1;

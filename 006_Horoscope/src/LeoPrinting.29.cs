@@ -22,11 +22,11 @@ namespace Horoscope
      ComputeScale(width, height);
      double leftMargin = ScaleHorizontal(leftInput);
      double topMargin = ScaleVertical(top);
-     // The font scale takes the smaller of PaddingUnit and MarginUnit, so text never grows past the tighter of
-     // the two factors. Column widths, however, scale by PaddingUnit alone.
-     double scale = PaddingUnit;
-     if (PaddingUnit > MarginUnit)
-         scale = MarginUnit;
+     // The font scale takes the smaller of ScaleX and ScaleY, so text never grows past the tighter of
+     // the two factors. Column widths, however, scale by ScaleX alone.
+     double scale = ScaleX;
+     if (ScaleX > ScaleY)
+         scale = ScaleY;
      // The (int) casts truncate. For example, a base of 10 plus Padding 2 at scale 0.9 gives 10.8,
      // which becomes 10.
      SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
@@ -40,37 +40,37 @@ namespace Horoscope
      ColumnDefinition columnDef = new ColumnDefinition();
      // There are eleven columns: a planet name, a karaka label, then nine strength columns. The
      // title's column span of 11 and lastColumn = 10 below both depend on this count.
-     columnDef.Width = new GridLength(60.0 * PaddingUnit);
+     columnDef.Width = new GridLength(60.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(80.0 * PaddingUnit);
+     columnDef.Width = new GridLength(80.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(40.0 * PaddingUnit);
+     columnDef.Width = new GridLength(40.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * PaddingUnit);
+     columnDef.Width = new GridLength(50.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * PaddingUnit);
+     columnDef.Width = new GridLength(50.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(60.0 * PaddingUnit);
+     columnDef.Width = new GridLength(60.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * PaddingUnit);
+     columnDef.Width = new GridLength(50.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * PaddingUnit);
+     columnDef.Width = new GridLength(50.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(50.0 * PaddingUnit);
+     columnDef.Width = new GridLength(50.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(40.0 * PaddingUnit);
+     columnDef.Width = new GridLength(40.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(40.0 * PaddingUnit);
+     columnDef.Width = new GridLength(40.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      TextBlock text;
      // row starts at -1 so each "add RowDefinition, then increment" pair leaves row equal to the
@@ -264,9 +264,9 @@ namespace Horoscope
      ComputeScale(width, height);
      double leftMargin = ScaleHorizontal(leftInput);
      double topMargin = ScaleVertical(top);
-     double scale = PaddingUnit;
-     if (PaddingUnit > MarginUnit)
-         scale = MarginUnit;
+     double scale = ScaleX;
+     if (ScaleX > ScaleY)
+         scale = ScaleY;
      SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
      HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
      LabelFontSize = (int) ((LabelBaseSize + Padding) * scale);
@@ -278,37 +278,37 @@ namespace Horoscope
      ColumnDefinition columnDef = new ColumnDefinition();
      // These eleven widths must stay in step with the column span of 11 and lastColumn = 10 used
      // further down.
-     columnDef.Width = new GridLength(35.0 * PaddingUnit);
+     columnDef.Width = new GridLength(35.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(90.0 * PaddingUnit);
+     columnDef.Width = new GridLength(90.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      columnDef = new ColumnDefinition();
-     columnDef.Width = new GridLength(32.0 * PaddingUnit);
+     columnDef.Width = new GridLength(32.0 * ScaleX);
      table.ColumnDefinitions.Add(columnDef);
      TextBlock text;
      int row = -1;

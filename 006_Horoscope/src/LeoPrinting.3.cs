@@ -25,13 +25,13 @@ namespace Horoscope
                 SetPrintArea(wp, al);
                 double de = ScaleLeft(abs);
                 double ef = ScaleTop(cs);
-                double fg = paddingUnit;
-                // Fonts grow with paddingUnit only up to MaxPaddingUnit. Column widths and leader
-                // lines below still use the uncapped paddingUnit, so on large pages the table
+                double fg = ScaleX;
+                // Fonts grow with ScaleX only up to ScaleY. Column widths and leader
+                // lines below still use the uncapped ScaleX, so on large pages the table
                 // widens faster than its text.
-                if (paddingUnit > MaxPaddingUnit)
+                if (ScaleX > ScaleY)
                 {
-                    fg = MaxPaddingUnit;
+                    fg = ScaleY;
                 }
 
                 // Each size is (base + Padding) * factor, truncated by the Int32 cast. For
@@ -104,12 +104,12 @@ namespace Horoscope
                 avkhad.Width = wp * WidthScale;
                 avkhad.Height = al * HeightScale;
                 ColumnDefinition ph = new ColumnDefinition();
-                // The label column is 85 units wide and the value column 105. With paddingUnit 1
+                // The label column is 85 units wide and the value column 105. With ScaleX 1
                 // that is 85 and 105 device-independent pixels.
-                ph.Width = new System.Windows.GridLength(85 * paddingUnit);
+                ph.Width = new System.Windows.GridLength(85 * ScaleX);
                 avkhad.ColumnDefinitions.Add(ph);
                 ph = new ColumnDefinition();
-                ph.Width = new System.Windows.GridLength(105 * paddingUnit);
+                ph.Width = new System.Windows.GridLength(105 * ScaleX);
                 avkhad.ColumnDefinitions.Add(ph);
                 avkhad.RowDefinitions.Add(new RowDefinition());
                 // rig starts at -1 and is incremented before each row is used, so the first row
@@ -165,7 +165,7 @@ namespace Horoscope
                 // A one-pixel-high border inline after the label draws a thin leader line from the
                 // label toward the value column. It is 80 units wide, inside the 85-unit column.
                 Border border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -225,7 +225,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -280,7 +280,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -338,7 +338,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -400,7 +400,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -458,7 +458,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -517,7 +517,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -575,7 +575,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -631,7 +631,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -700,7 +700,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -771,7 +771,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -831,7 +831,7 @@ namespace Horoscope
                 t1.Inlines.Add(r1);
 
                 border = new Border();
-                border.Width = 80 * paddingUnit;
+                border.Width = 80 * ScaleX;
                 border.Height = 1;
                 border.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 border.BorderBrush = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);

@@ -24,11 +24,11 @@ namespace Horoscope {
 			SetLeoPrintSettings(wt, ht);
 			double MrgnLeft = GetLeoLeft_Margin_Size(TM);
 			double MrgnTop = GetLeoTop_Margin_Size(mT);
-			// Use the smaller of PaddingUnit and MarginUnit so the fonts fit both directions. For example, PaddingUnit
-			// 1.2 and MarginUnit 0.9 give a scale of 0.9.
-			double ScaleSize = PaddingUnit;
-			if (PaddingUnit > MarginUnit) {
-				ScaleSize = MarginUnit;
+			// Use the smaller of ScaleX and ScaleY so the fonts fit both directions. For example, ScaleX
+			// 1.2 and ScaleY 0.9 give a scale of 0.9.
+			double ScaleSize = ScaleX;
+			if (ScaleX > ScaleY) {
+				ScaleSize = ScaleY;
 			}
 
 			// The int casts drop the fraction. With a base plus padding of 10 and a scale of 0.95,
@@ -46,17 +46,17 @@ namespace Horoscope {
 			// Column 0 holds the row labels. Columns 1 to 10 hold one planet each, so the table
 			// needs 11 columns, which the title span and the j + 1 indexing rely on. The unscaled
 			// width is 120 + 10 × 52 = 640.
-			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(52 * ScaleX); gd.ColumnDefinitions.Add(cd);
 			TextBlock txt;
 			int SetR = -1;
 
@@ -215,9 +215,9 @@ namespace Horoscope {
 			SetLeoPrintSettings(wt, ht);
 			double MrgnLeft = GetLeoLeft_Margin_Size(TM);
 			double MrgnTop = GetLeoTop_Margin_Size(mT);
-			double ScaleSize = PaddingUnit;
-			if (PaddingUnit > MarginUnit) {
-				ScaleSize = MarginUnit;
+			double ScaleSize = ScaleX;
+			if (ScaleX > ScaleY) {
+				ScaleSize = ScaleY;
 			}
 
 			SmallFontSize2 = (int)((BaseSize + Padding) * ScaleSize);
@@ -231,17 +231,17 @@ namespace Horoscope {
 			gd.Height = ht * HeightScale;
 			// The unscaled width is 120 + 10 × 34 = 460. Grid width and height are still set from
 			// wt and ht, so the Viewbox fill decides the final proportions.
-			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
-			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * PaddingUnit); gd.ColumnDefinitions.Add(cd);
+			ColumnDefinition cd = new ColumnDefinition(); cd.Width = new GridLength(120 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
+			cd = new ColumnDefinition(); cd.Width = new GridLength(34 * ScaleX); gd.ColumnDefinitions.Add(cd);
 			TextBlock txt;
 			int SetR = -1;
 

@@ -22,7 +22,7 @@ namespace Horoscope
             double tTopMrg1 = mPrTopMrg1;
             double tBotMrg2 = mPrBotMrg2;
 
-            // ComputeScale runs before PaddingUnit and MarginUnit are read below; keep it ahead of them.
+            // ComputeScale runs before ScaleX and ScaleY are read below; keep it ahead of them.
             BaseOffset = 0; ComputeScale(mPrintPageWidth, mPrintPageHeight);
             // Thickness takes left, top, right, bottom. So the value derived from mPrTopMrg1
             // becomes the grid's left margin, the one from mPrLeftMrg2 becomes its top, and
@@ -31,7 +31,7 @@ namespace Horoscope
             double intfh = ScaleVertical(mPrLeftMrg2);
             // Takes the smaller of the two scale factors so text sized from it fits in both
             // directions.
-            double macmf; if (PaddingUnit > MarginUnit) { macmf = MarginUnit; } else { macmf = PaddingUnit; }
+            double macmf; if (ScaleX > ScaleY) { macmf = ScaleY; } else { macmf = ScaleX; }
             // Casting to int truncates: with a base plus padding of 12 and a factor of 0.85 the
             // size is 10, not 10.2. These are shared fields, so each table overwrites the sizes
             // the other set.
@@ -43,17 +43,17 @@ namespace Horoscope
             Grid mDynBlock = new Grid();
             mDynBlock.Width = mPrintPageWidth * WidthScale; mDynBlock.Height = mPrintPageHeight * HeightScale;
             ColumnDefinition mCol00 = new ColumnDefinition();
-            // One label column of 80 and four value columns of 95, all scaled by PaddingUnit: 460 units
+            // One label column of 80 and four value columns of 95, all scaled by ScaleX: 460 units
             // at a factor of 1.
-            mCol00.Width = new GridLength(80 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(80 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(95 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(95 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             TextBlock mTxtBlk;
             // Starts at -1 and is bumped with every added RowDefinition, so it always holds the
             // index of the last row added; the title placement and the rule calls below depend on
@@ -231,7 +231,7 @@ namespace Horoscope
             BaseOffset = 0; ComputeScale(mPrintPageWidth, mPrintPageHeight);
             double info = ScaleHorizontal(tTopMrg1);
             double intfh = ScaleVertical(mPrLeftMrg2);
-            double macmf; if (PaddingUnit > MarginUnit) { macmf = MarginUnit; } else { macmf = PaddingUnit; }
+            double macmf; if (ScaleX > ScaleY) { macmf = ScaleY; } else { macmf = ScaleX; }
             SmallFontSize2 = (int)((BaseSize + Padding) * macmf);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * macmf);
             LabelFontSize = (int)((LabelBaseSize + Padding) * macmf);
@@ -240,27 +240,27 @@ namespace Horoscope
             Grid mDynBlock = new Grid();
             mDynBlock.Width = mPrintPageWidth * WidthScale; mDynBlock.Height = mPrintPageHeight * HeightScale;
             ColumnDefinition mCol00 = new ColumnDefinition();
-            // One label column of 100 and nine planet columns of 60, scaled by PaddingUnit: 640 units at
+            // One label column of 100 and nine planet columns of 60, scaled by ScaleX: 640 units at
             // a factor of 1.
-            mCol00.Width = new GridLength(100 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(100 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             mCol00 = new ColumnDefinition();
-            mCol00.Width = new GridLength(60 * PaddingUnit); mDynBlock.ColumnDefinitions.Add(mCol00);
+            mCol00.Width = new GridLength(60 * ScaleX); mDynBlock.ColumnDefinitions.Add(mCol00);
             TextBlock mTxtBlk;
             int mRow00 = -1;
             mDynBlock.RowDefinitions.Add(new RowDefinition()); mRow00++;

@@ -39,13 +39,13 @@ namespace Horoscope
             // 檢測印刷比率是否超值，
             // 如果超值，修改其值，
             // 
-            double scale = PaddingUnit;
-            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
-            // ratio. Column widths below still use PaddingUnit directly, so text and columns can scale by
+            double scale = ScaleX;
+            // The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
+            // ratio. Column widths below still use ScaleX directly, so text and columns can scale by
             // different amounts.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             //
             // 以螢幕設計爲標準，在印刷頁面時實行
@@ -62,22 +62,22 @@ namespace Horoscope
 
             ColumnDefinition mC;
             // Column 0 holds the row labels at 164 units. Columns 1 to 7 hold one planet each at
-            // 68 units. The full width is 164 + 7 * 68 = 640 units, times PaddingUnit.
-            mC = new ColumnDefinition(); mC.Width = new GridLength(164 * PaddingUnit);
+            // 68 units. The full width is 164 + 7 * 68 = 640 units, times ScaleX.
+            mC = new ColumnDefinition(); mC.Width = new GridLength(164 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
-            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * PaddingUnit);
+            mC = new ColumnDefinition(); mC.Width = new GridLength( 68 * ScaleX);
             mG.ColumnDefinitions.Add(mC);
 
             TextBlock mT; 

@@ -31,18 +31,18 @@ namespace Horoscope
 
             BaseOffset = 0;
 
-            // ComputeScale must run before ScaleHorizontal/ScaleVertical and before PaddingUnit/MarginUnit are read below, because the
+            // ComputeScale must run before ScaleHorizontal/ScaleVertical and before ScaleX/ScaleY are read below, because the
             // offsets and scale factors come from the state it sets up for aw and bm.
             ComputeScale(aw, bm);
 
             double @in = ScaleHorizontal(@do);
             double @is = ScaleVertical(p);
 
-            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
-            // factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9, and a base of 10 with Padding 2
+            // The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
+            // factor. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9, and a base of 10 with Padding 2
             // gives (int)(12*0.9) = 10.
-            double on = PaddingUnit;
-            if (PaddingUnit > MarginUnit) on = MarginUnit;
+            double on = ScaleX;
+            if (ScaleX > ScaleY) on = ScaleY;
 
             // The cast to int truncates the size. A small scale can therefore give 0, and WPF
             // rejects a FontSize of zero.
@@ -56,41 +56,41 @@ namespace Horoscope
             byte igo;
             //вираховуємо загальний рядок заголовку таблиці
             System.Windows.Controls.Grid auq = new System.Windows.Controls.Grid();
-            // Ten columns of 35*PaddingUnit each are added below. Their sum can differ from this width,
+            // Ten columns of 35*ScaleX each are added below. Their sum can differ from this width,
             // and the Viewbox with Stretch.Fill then distorts the grid to fit.
             auq.Width = aw * WidthScale;
             auq.Height = bm * HeightScale;
 
             System.Windows.Controls.ColumnDefinition rc;
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             rc = new System.Windows.Controls.ColumnDefinition();
-            rc.Width = new System.Windows.GridLength(35 * PaddingUnit);
+            rc.Width = new System.Windows.GridLength(35 * ScaleX);
             auq.ColumnDefinitions.Add(rc);
             System.Windows.Controls.TextBlock tx;
 

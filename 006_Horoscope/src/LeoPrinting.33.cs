@@ -24,13 +24,13 @@ namespace Horoscope
            
             double top = ScaleVertical(topMargin);
 
-            // The font scale is the smaller of PaddingUnit and MarginUnit. Sizes are then truncated to int, so
+            // The font scale is the smaller of ScaleX and ScaleY. Sizes are then truncated to int, so
             // (10 + 2) * 0.8 = 9.6 gives size 9.
-            double pnscl = PaddingUnit;
+            double pnscl = ScaleX;
 
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                pnscl = MarginUnit;
+                pnscl = ScaleY;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * pnscl);
@@ -46,7 +46,7 @@ namespace Horoscope
             
             System.Windows.Controls.Grid grd = new System.Windows.Controls.Grid();
            
-            // The columns total 164 + 7 * 68 = 640 units times PaddingUnit. Column 0 holds the row labels
+            // The columns total 164 + 7 * 68 = 640 units times ScaleX. Column 0 holds the row labels
             // and columns 1 to 7 hold the planets.
             grd.Width = pageWidth * WidthScale;
             
@@ -54,48 +54,48 @@ namespace Horoscope
 
             System.Windows.Controls.ColumnDefinition c10 = new System.Windows.Controls.ColumnDefinition();
            
-            c10.Width = new System.Windows.GridLength(164d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(164d * ScaleX);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * ScaleX);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * ScaleX);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * ScaleX);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * ScaleX);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * ScaleX);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
             
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * ScaleX);
             
             grd.ColumnDefinitions.Add(c10);
 
             c10 = new System.Windows.Controls.ColumnDefinition();
-            c10.Width = new System.Windows.GridLength(68d * PaddingUnit);
+            c10.Width = new System.Windows.GridLength(68d * ScaleX);
             grd.ColumnDefinitions.Add(c10);
 
             System.Windows.Controls.TextBlock tx;

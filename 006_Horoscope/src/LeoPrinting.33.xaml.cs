@@ -21,13 +21,13 @@ namespace Horoscope
             ComputeScale(width, height);
             double scaledLeft = ScaleHorizontal(marginLeft);
             double scaledTop = ScaleVertical(top);
-            // Fonts use the smaller of PaddingUnit and MarginUnit, while the column widths below use PaddingUnit
-            // alone. When MarginUnit is the smaller factor, the text therefore shrinks more than the
+            // Fonts use the smaller of ScaleX and ScaleY, while the column widths below use ScaleX
+            // alone. When ScaleY is the smaller factor, the text therefore shrinks more than the
             // columns do.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The cast truncates toward zero and does not round. For example, with a base plus
             // padding of 12 and a scale of 0.7, the result is 8.4, which becomes 8.
@@ -41,24 +41,24 @@ namespace Horoscope
             table.Height = height * HeightScale;
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
             // The width units are 40 for the label column and 67 for each of the five level
-            // columns, or 375 in total, all times PaddingUnit. Six columns are defined here, and
+            // columns, or 375 in total, all times ScaleX. Six columns are defined here, and
             // lastColumn = 5 and the span of 6 below depend on that count.
-            column.Width = new GridLength(40.0d * PaddingUnit);
+            column.Width = new GridLength(40.0d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(67.0d * PaddingUnit);
+            column.Width = new GridLength(67.0d * ScaleX);
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock cell;
             Int32 row = -1;

@@ -29,13 +29,13 @@ namespace Horoscope
 			setPageDim(InnerPageWidth, InnerPageHeight);
 			double LMarg = scaleHorizontalCo_Ord(TMarg);
 			double TopMarg = scaleVerticalCo_Ord(topMarg);
-			// Font sizes scale by the screen aspect ratio, capped at MaxAspectRatio so text stops
+			// Font sizes scale by the screen aspect ratio, capped at ScaleY so text stops
 			// growing on very wide screens. Column widths below still use the uncapped
 			// fScreenAspectRatio.
-			double scaleRatio = fScreenAspectRatio;
-			if (fScreenAspectRatio > MaxAspectRatio)
+			double scaleRatio = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scaleRatio = MaxAspectRatio;
+				scaleRatio = ScaleY;
 			}
 			// Casting to int truncates, so with (BaseSize + Padding) = 10 and scaleRatio 1.25 the
 			// size is 12, not 12.5.
@@ -45,46 +45,46 @@ namespace Horoscope
 			TitleFontSize2 = (int) ((TitleBaseSize + Padding) * scaleRatio);
 			CellFontSize = (int) ((ValueBaseSize + Padding) * scaleRatio);
 			Grid gridCP = new Grid();
-			gridCP.Width = InnerPageWidth * fScreenHorizontalScale;
+			gridCP.Width = InnerPageWidth * ScaleX;
 			gridCP.Height = InnerPageHeight * HeightScale;
 			ColumnDefinition cd = new ColumnDefinition();
-			cd.Width = new GridLength(160.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(160.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(40.0 * fScreenAspectRatio);
+			cd.Width = new GridLength(40.0 * ScaleX);
 			gridCP.ColumnDefinitions.Add(cd);
 			TextBlock tx;
 			int i = -1;
@@ -98,7 +98,7 @@ namespace Horoscope
 			cGrid.ColumnDefinitions.Add(new ColumnDefinition());
 			Viewbox cNamaFont = new Viewbox();
 			cGrid.Margin = new Thickness(LMarg, TopMarg, RMarg, BMarg);
-			cGrid.Width = InnerPageWidth * fScreenHorizontalScale;
+			cGrid.Width = InnerPageWidth * ScaleX;
 			cGrid.Height = InnerPageHeight * HeightScale;
 			cGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 			Grid.SetRow(cNamaFont, 0);
@@ -508,7 +508,7 @@ namespace Horoscope
 			{
 				TextPos = 1;
 				tText = Tmp_Prediction[I];
-				AddCenteredSection(tText, InnerPageWidth * fScreenAspectRatio, tFonts, leftMarg, topMarg, InnerPageWidth, InnerPageHeight);
+				AddCenteredSection(tText, InnerPageWidth * ScaleX, tFonts, leftMarg, topMarg, InnerPageWidth, InnerPageHeight);
 				do
 				{
 					if (TextPos == 1)
@@ -526,7 +526,7 @@ namespace Horoscope
 					}
 					else if (TextPos == 2)
 					{
-						RenderFullPrediction(I, ref yoga, InnerPageWidth * fScreenAspectRatio, leftMarg, topMarg, InnerPageWidth, InnerPageHeight);
+						RenderFullPrediction(I, ref yoga, InnerPageWidth * ScaleX, leftMarg, topMarg, InnerPageWidth, InnerPageHeight);
 					}
 					else if (TextPos == 3)
 					{
@@ -555,11 +555,11 @@ namespace Horoscope
 								// gets two tabs, below 400 none, and one tab otherwise. The last
 								// line gets two more tabs than the others, so it is pushed further
 								// right.
-								if (InnerPageWidth * fScreenAspectRatio > 550)
+								if (InnerPageWidth * ScaleX > 550)
 								{
 									tText = "\t\t" + SplitArray[cnt];
 								}
-								else if (InnerPageWidth * fScreenAspectRatio < 400)
+								else if (InnerPageWidth * ScaleX < 400)
 								{
 									tText = SplitArray[cnt];
 								}
@@ -569,11 +569,11 @@ namespace Horoscope
 								}
 								if (cnt == SplitArray.Length - 1)
 								{
-									if (InnerPageWidth * fScreenAspectRatio > 550)
+									if (InnerPageWidth * ScaleX > 550)
 									{
 										tText = "\t\t\t\t" + SplitArray[cnt];
 									}
-									else if (InnerPageWidth * fScreenAspectRatio < 400)
+									else if (InnerPageWidth * ScaleX < 400)
 									{
 										tText = "\t" + SplitArray[cnt];
 									}
@@ -599,7 +599,7 @@ namespace Horoscope
 											// line that fits and may update OverflowState. The
 											// code then removes what was consumed from tText and
 											// starts a new page for the rest.
-											AppendFittedLine(InnerPageWidth * fScreenAspectRatio, BlockHeight2, tText + "\r\n", LineSpacing2, out tTemp, ref OverflowState, SplitArray.Length);
+											AppendFittedLine(InnerPageWidth * ScaleX, BlockHeight2, tText + "\r\n", LineSpacing2, out tTemp, ref OverflowState, SplitArray.Length);
 										}
 										else
 										{
@@ -671,7 +671,7 @@ namespace Horoscope
 									{
 										if (tText.Length > 0)
 										{
-											AppendFittedLine(InnerPageWidth * fScreenAspectRatio, BlockHeight2, tText + "\r\n", LineSpacing2, out tTemp, ref OverflowState, SplitArray.Length);
+											AppendFittedLine(InnerPageWidth * ScaleX, BlockHeight2, tText + "\r\n", LineSpacing2, out tTemp, ref OverflowState, SplitArray.Length);
 										}
 										else
 										{

@@ -33,9 +33,9 @@ namespace Horoscope
             double SclLftMrg = GetExX(lcl_pgelft), SclTpMrg = GetExY(tpmrg);
 
             // Determine the Actual Font Size based on Scale Factor
-            double fcty = PaddingUnit; if (PaddingUnit > MarginUnit) fcty = MarginUnit;
+            double fcty = ScaleX; if (ScaleX > ScaleY) fcty = ScaleY;
 
-            // fcty is the smaller of PaddingUnit and MarginUnit, so text follows whichever factor is tighter.
+            // fcty is the smaller of ScaleX and ScaleY, so text follows whichever factor is tighter.
             // The int cast truncates rather than rounds: with Padding 2 and fcty 0.9, (10 + 2) *
             // 0.9 = 10.8 gives size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * fcty);
@@ -53,16 +53,16 @@ namespace Horoscope
 
 
             // The label column is 164 units wide and each planet column is 68, so the table is 164
-            // + 7 × 68 = 640 units times PaddingUnit, e.g. 768 at PaddingUnit 1.2. There are eight columns in
+            // + 7 × 68 = 640 units times ScaleX, e.g. 768 at ScaleX 1.2. There are eight columns in
             // all, and the title span and the rule calls below count on that.
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(164 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
-            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * PaddingUnit) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(164 * ScaleX) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * ScaleX) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * ScaleX) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * ScaleX) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * ScaleX) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * ScaleX) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * ScaleX) });
+            mygrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(68 * ScaleX) });
 
             TextBlock txti;
 

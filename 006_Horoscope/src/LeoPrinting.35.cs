@@ -396,7 +396,7 @@ namespace Horoscope
                 // Header rows are 1-based, so planet index 0 uses row 1.
                 fitted = DallaRa.GlobalFunction.GetTable_Header(tableKey, this.ChartType, (byte)(planet + 1));
                 palette = GlobalState.LoadFontSchemeWithCount();
-                this.AddCenteredSection(fitted, (double)this.paddingUnit * scale, palette.TextFamily04, left, right, scale, gap);
+                this.AddCenteredSection(fitted, (double)this.ScaleX * scale, palette.TextFamily04, left, right, scale, gap);
                 prediction.GetReading((short)3, planet, this.ChartType);
                 // Trailing line breaks are trimmed only for planets past index 2. For the first
                 // three, any trailing empty lines are still split out below, and at a page break
@@ -444,7 +444,7 @@ namespace Horoscope
                             {
                                 // The "\r\n" is put back on so the measured text matches the
                                 // paragraph as it was split.
-                                this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                                this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
                             }
                             else
                             {
@@ -543,7 +543,7 @@ namespace Horoscope
                         {
                             if (remaining.Length > 0)
                             {
-                                this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                                this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
                             }
                             else
                             {
@@ -645,7 +645,7 @@ namespace Horoscope
                     {
                         if (remaining.Length > 0)
                         {
-                            this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                            this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
                         }
                         else
                         {
@@ -741,7 +741,7 @@ namespace Horoscope
                         {
                             if (remaining.Length > 0)
                             {
-                                this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                                this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
                             }
                             else
                             {
@@ -771,7 +771,7 @@ namespace Horoscope
                     DallaRa.GlobalFunction.gPredictionText = DallaRa.GlobalFunction.gPredictionText.Substring(0, DallaRa.GlobalFunction.gPredictionText.Length - 2);
                 }
                 // Reading 11 is drawn as a heading, not as fitted body text.
-                this.AddHeading(DallaRa.GlobalFunction.gPredictionText, (double)this.paddingUnit * scale, left, right, scale, gap);
+                this.AddHeading(DallaRa.GlobalFunction.gPredictionText, (double)this.ScaleX * scale, left, right, scale, gap);
                 this.EmptyLineCount++;
                 fitted = "";
                 spacer = new System.Windows.Controls.TextBlock();
@@ -803,7 +803,7 @@ namespace Horoscope
                     {
                         if (remaining.Length > 0)
                         {
-                            this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                            this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
                         }
                         else
                         {
@@ -830,7 +830,7 @@ namespace Horoscope
             spacer.LineHeight = (double)(this.LineSpacing * this.FontScale) / 2.0;
             spacer.Width = this.contentPanel.Width;
             this.predictionBlock.Inlines.Add(spacer);
-            this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+            this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
             spacer = new System.Windows.Controls.TextBlock();
             spacer.Width = this.contentPanel.Width;
             spacer.FontSize = (double)this.SmallFontSize2;
@@ -884,7 +884,7 @@ namespace Horoscope
                     {
                         if (remaining.Length > 0)
                         {
-                            this.AppendFittedLine((double)this.paddingUnit * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
+                            this.AppendFittedLine((double)this.ScaleX * scale, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out fitted, ref this.OverflowState, lines.Length);
                         }
                         else
                         {

@@ -45,7 +45,7 @@ namespace Horoscope
 					// runs through the line loop below.
 					if (DallaRa.GlobalFunction.gPredictionText.Length > 10)  
 					{
-						AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+						AddCenteredSection(text, scale * ScaleX, palette.TextFamily04, x, width, scale, pageHeight);
 					}
 					// Trailing CRLF pairs are removed before the split; otherwise Split with
 					// StringSplitOptions.None would return empty entries at the end and print
@@ -91,7 +91,7 @@ namespace Horoscope
 												if (line.Length > 0) {
 													// The CRLF is added back so that each source line
 													// ends its own paragraph in the fitted block.
-													AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+													AppendFittedLine(scale * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 												}
 												else {
 													text = "";
@@ -165,7 +165,7 @@ namespace Horoscope
 					palette = GlobalState.LoadFontSchemeWithCount(); prediction.GetMahPrediction((byte)section, lordIndex, subIndex, dasaValues[section - 1], ChartType);
 					if (DallaRa.GlobalFunction.gPredictionText.Length > 10)  
 					{
-						AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+						AddCenteredSection(text, scale * ScaleX, palette.TextFamily04, x, width, scale, pageHeight);
 					}
 					while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))  
 					{
@@ -197,7 +197,7 @@ namespace Horoscope
 												}
 												if (line.Length > 0) 
 												{
-													AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+													AppendFittedLine(scale * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 												}
 												else {
 													text = "";
@@ -224,7 +224,7 @@ namespace Horoscope
 			// so far we added the mahadasa predictions
 			// time to write the weekly predictions
 			text = DallaRa.GlobalFunction.GetTable_Header("WeeklyPredictionText", ChartType, (byte)0);		 
-			palette = GlobalState.LoadFontSchemeWithCount(); AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+			palette = GlobalState.LoadFontSchemeWithCount(); AddCenteredSection(text, scale * ScaleX, palette.TextFamily04, x, width, scale, pageHeight);
 			// The week runs from 1 to 4, and header index 0 is kept for the overall weekly heading
 			// printed above.
 			for (week = 1; week < 5; week++) {
@@ -233,7 +233,7 @@ namespace Horoscope
 				palette = GlobalState.LoadFontSchemeWithCount(); prediction.GetWeeklyPrediction(month, year, week, ChartType);
 				if (DallaRa.GlobalFunction.gPredictionText.Length > 10) 
 				{
-					AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+					AddCenteredSection(text, scale * ScaleX, palette.TextFamily04, x, width, scale, pageHeight);
 				}
 				while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))  
 				{
@@ -265,7 +265,7 @@ namespace Horoscope
 							}
 							if (line.Length > 0) 
 							{
-								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else {
 									text = "";
@@ -362,7 +362,7 @@ namespace Horoscope
 				{
 					tableName = "YearlyPredictionNew";
 					text = DallaRa.GlobalFunction.GetTable_Header(tableName, ChartType, section); palette = new ThemePalette(); palette = GlobalState.LoadFontSchemeWithCount();
-					AddCenteredSection(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+					AddCenteredSection(text, scale * ScaleX, palette.TextFamily04, x, width, scale, pageHeight);
 				}
 
 				string predictionText = DallaRa.GlobalFunction.gPredictionText;
@@ -382,7 +382,7 @@ namespace Horoscope
 						{
 							if (line.Length > 0) 
 							{
-								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else 
 							{
@@ -482,7 +482,7 @@ namespace Horoscope
 					{
 						if (line.Length > 0) 
 						{
-							AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+							AppendFittedLine(scale * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 						}
 						else 
 						{
@@ -514,7 +514,7 @@ namespace Horoscope
 				palette = GlobalState.LoadFontSchemeWithCount(); 
 				// MonthNames is indexed by MonthNumber - 1 and so needs 12 month names.
 				text = text.Replace("<MonthYear>", MonthNames[MonthNumber - 1] + " " + monthDate.Year.ToString()); 
-				AddSectionHeading(text, scale * PaddingUnit, palette.TextFamily04, x, width, scale, pageHeight);
+				AddSectionHeading(text, scale * ScaleX, palette.TextFamily04, x, width, scale, pageHeight);
 
 				prediction.MahPredictionCalc(MonthNumber, monthDate.Year, ref lordIndex, ref subIndex, ref dasaValues);
 				
@@ -548,7 +548,7 @@ namespace Horoscope
 								SmallFontSize2 = (int)((palette.TextSize16 + Padding) * FontScale);
 							}
 							if (line.Length > 0) {
-								AppendFittedLine(scale * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
+								AppendFittedLine(scale * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out text, ref OverflowState, lines.Length);
 							}
 							else {
 								text = "";

@@ -21,13 +21,13 @@ namespace Horoscope
 			ComputeScale(height, width);
 			double leftMargin = ScaleHorizontal(leftValue);
 			double topMargin = ScaleVertical(top);
-			// The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
-			// factor. Column widths below still use PaddingUnit alone, so text and columns can scale by
+			// The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
+			// factor. Column widths below still use ScaleX alone, so text and columns can scale by
 			// different amounts.
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			// Font sizes are truncated to whole numbers. For example, a base plus Padding of 11 at
 			// scale 0.75 gives 8.25, which becomes 8.
@@ -40,30 +40,30 @@ namespace Horoscope
 			grid.Width = (double)height * WidthScale;
 			grid.Height = (double)width * HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
-			// A 55-unit label column plus seven 35-unit planet columns, all multiplied by PaddingUnit. At
-			// PaddingUnit 1.0 that is 55 + 7 × 35 = 300 units.
-			columnDefinition.Width = new GridLength(55.0 * PaddingUnit);
+			// A 55-unit label column plus seven 35-unit planet columns, all multiplied by ScaleX. At
+			// ScaleX 1.0 that is 55 + 7 × 35 = 300 units.
+			columnDefinition.Width = new GridLength(55.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(35.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(35.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(35.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(35.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(35.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(35.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(35.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(35.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			int row = -1;
 
@@ -355,10 +355,10 @@ namespace Horoscope
 			ComputeScale(height, width);
 			double leftMargin = ScaleHorizontal(leftValue);
 			double topMargin = ScaleVertical(top);
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -370,29 +370,29 @@ namespace Horoscope
 			grid.Height = (double)width * HeightScale;
 			ColumnDefinition columnDefinition = new ColumnDefinition();
 			// The label column is wider here (164 units) than in the strength table, with seven
-			// 68-unit planet columns. At PaddingUnit 1.0 that is 164 + 7 × 68 = 640 units.
-			columnDefinition.Width = new GridLength(164.0 * PaddingUnit);
+			// 68-unit planet columns. At ScaleX 1.0 that is 164 + 7 × 68 = 640 units.
+			columnDefinition.Width = new GridLength(164.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(68.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(68.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(68.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(68.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(68.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(68.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new ColumnDefinition();
-			columnDefinition.Width = new GridLength(68.0 * PaddingUnit);
+			columnDefinition.Width = new GridLength(68.0 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			int row = -1;
 

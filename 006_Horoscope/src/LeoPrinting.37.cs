@@ -94,14 +94,14 @@ namespace Horoscope
                 // Print Heading 
                 strTableHdr = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 1);
                 strTableHdr = strTableHdr.Replace("<Planet1>", PlanetNames[sIndex[j]]);
-                AddHeadingBlock(strTableHdr, yCur * paddingUnit, palette.TextFamily04, PgLength, pgGap, yCur, ColFactor);
+                AddHeadingBlock(strTableHdr, yCur * ScaleX, palette.TextFamily04, PgLength, pgGap, yCur, ColFactor);
                 // Print Dasa Dates
                 if (ChartType != 0 && ChartType != 11) CellFontSize = (int)((dashaOffset - 4) * FontScale);
                 else CellFontSize = (int)(dashaOffset * FontScale);
 
                 strTableHdr = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 2);
                 strTableHdr = strTableHdr.Replace("<Date1>", strdate[j]).Replace("<Date2>", strdate[j + 1]);
-                AddPlainBlock(strTableHdr, yCur * paddingUnit, palette.TextFamily25, CellFontSize, PgLength, pgGap, yCur, ColFactor);
+                AddPlainBlock(strTableHdr, yCur * ScaleX, palette.TextFamily25, CellFontSize, PgLength, pgGap, yCur, ColFactor);
                 EmptyLineCount++;
                 strText = "";
 
@@ -130,7 +130,7 @@ namespace Horoscope
                         // if text left, then print
                         if (text.Length > 0)
                         {
-                            AppendFittedLine(yCur * paddingUnit, BlockHeight2, text + "\r\n", LineSpacing2, out strText, ref OverflowState, pqr.Length);
+                            AppendFittedLine(yCur * ScaleX, BlockHeight2, text + "\r\n", LineSpacing2, out strText, ref OverflowState, pqr.Length);
                         }
                         else strText = "";
                         // FitText returns how many characters fitted. The remainder is carried to
@@ -372,7 +372,7 @@ namespace Horoscope
                 objFamily[1] = palette.TextFamily04;
                 Text_Size[0] = dashaOffset;
                 Text_Size[1] = dashaOffset;
-                AddMultiRunBlock(strheading, objFamily, Text_Size, yCur * paddingUnit, PgLength, pgGap, yCur, ColFactor);
+                AddMultiRunBlock(strheading, objFamily, Text_Size, yCur * ScaleX, PgLength, pgGap, yCur, ColFactor);
                 // Print Dasa Dates
                 if (ChartType != 0 && ChartType != 11)
                     CellFontSize = (int)((dashaOffset - 4) * FontScale);
@@ -380,7 +380,7 @@ namespace Horoscope
 
                 strTableHdr = GlobalFunction.GetTable_Header("MahaDasaSmall", ChartType, 2);
                 strTableHdr = strTableHdr.Replace("<Date1>", strdate[j]).Replace("<Date2>", strdate[j + 1]);
-                AddPlainBlock(strTableHdr, yCur * paddingUnit, palette.TextFamily25, CellFontSize, PgLength, pgGap, yCur, ColFactor);
+                AddPlainBlock(strTableHdr, yCur * ScaleX, palette.TextFamily25, CellFontSize, PgLength, pgGap, yCur, ColFactor);
                 EmptyLineCount++;
                 strText = "";
                 TextBlock txtblkDasa = new TextBlock(); txtblkDasa.FontSize = 6 * FontScale; txtblkDasa.Text = strText; txtblkDasa.LineHeight = LineSpacing * FontScale / 2; txtblkDasa.Width = contentPanel.Width;
@@ -401,7 +401,7 @@ namespace Horoscope
                         {
                             if (text.Length > 0)
                             {
-                                AppendFittedLine(yCur * paddingUnit, BlockHeight2, text + "\r\n", LineSpacing2, out strText, ref OverflowState, strPrint.Length);
+                                AppendFittedLine(yCur * ScaleX, BlockHeight2, text + "\r\n", LineSpacing2, out strText, ref OverflowState, strPrint.Length);
                             }
                             else strText = "";
 
@@ -477,7 +477,7 @@ namespace Horoscope
                         objFamily[1] = palette.TextFamily04;
                         Text_Size[0] = dashaOffset;
                         Text_Size[1] = dashaOffset;
-                        AddMultiRunBlock(strheading, objFamily, Text_Size, yCur * paddingUnit, PgLength, pgGap, yCur, ColFactor);
+                        AddMultiRunBlock(strheading, objFamily, Text_Size, yCur * ScaleX, PgLength, pgGap, yCur, ColFactor);
                         if (ChartType != 0 && ChartType != 11)
                             CellFontSize = (int)((dashaOffset - 4) * FontScale);
                         else CellFontSize = (int)(dashaOffset * FontScale);
@@ -486,7 +486,7 @@ namespace Horoscope
                         // The sub-period end date is the next bound, jk + 1, which is always
                         // within the ten bounds because jk stays below EndAntDasa.
                         strTableHdr = strTableHdr.Replace("<Date1>", strValueRh[jk]).Replace("<Date2>", strValueRh[jk + 1]);
-                        AddPlainBlock(strTableHdr, yCur * paddingUnit, palette.TextFamily25, CellFontSize, PgLength, pgGap, yCur, ColFactor);
+                        AddPlainBlock(strTableHdr, yCur * ScaleX, palette.TextFamily25, CellFontSize, PgLength, pgGap, yCur, ColFactor);
                         EmptyLineCount++;
                         strText = "";
                         txtblkDasa = new TextBlock();
@@ -508,7 +508,7 @@ namespace Horoscope
                                 {
                                     if (text.Length > 0)
                                     {
-                                        AppendFittedLine(yCur * paddingUnit, BlockHeight2, text + "\r\n", LineSpacing2, out strText, ref OverflowState, strPrint1.Length);
+                                        AppendFittedLine(yCur * ScaleX, BlockHeight2, text + "\r\n", LineSpacing2, out strText, ref OverflowState, strPrint1.Length);
                                     }
                                     else strText = "";
                                     TextIndentLeftRight = TextLayout.FitText(strText, text, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -25,30 +25,30 @@ namespace Horoscope
         {
             double leftEdge = left, rightMargin = right, bottomMargin = bottom;
             CalculationHelpers helpers = new CalculationHelpers();
-            // ComputeScale must run before ScaleHorizontal, ScaleVertical and the PaddingUnit/MarginUnit reads below, since those read the
+            // ComputeScale must run before ScaleHorizontal, ScaleVertical and the ScaleX/ScaleY reads below, since those read the
             // scale state it sets for this width and height.
             BaseOffset = 0; ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(leftEdge), topMargin = ScaleVertical(top), scale = PaddingUnit;
-            // Fonts use the smaller of PaddingUnit and MarginUnit, so text never grows faster than the tighter
-            // axis. For example, PaddingUnit 1.2 and MarginUnit 0.9 give scale 0.9 for fonts, while column
-            // widths still use PaddingUnit.
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            double leftMargin = ScaleHorizontal(leftEdge), topMargin = ScaleVertical(top), scale = ScaleX;
+            // Fonts use the smaller of ScaleX and ScaleY, so text never grows faster than the tighter
+            // axis. For example, ScaleX 1.2 and ScaleY 0.9 give scale 0.9 for fonts, while column
+            // widths still use ScaleX.
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             // Each size adds Padding before scaling and then truncates to int, so a base of 10,
             // Padding 2 and scale 0.9 gives (int)10.8 = 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale); HeaderFontSize = (int)((HeaderFontBase + Padding) * scale); LabelFontSize = (int)((LabelBaseSize + Padding) * scale); TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale); CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid grid = new Grid(); grid.Width = width * WidthScale; grid.Height = height * HeightScale;
-            // The nine column widths are fixed design units times PaddingUnit. The order (name, short
+            // The nine column widths are fixed design units times ScaleX. The order (name, short
             // name, sign, degree, sign lord, star lord, nakshatra, number, mansion number) has to
             // match the column indexes used in the row loop.
-            ColumnDefinition columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(80d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(30d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(40d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(60d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(50d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(50d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(90d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(30d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(30d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
+            ColumnDefinition columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(80d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(30d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(40d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(60d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(50d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(50d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(90d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(30d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(30d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
             // row starts at -1 and is incremented right after each RowDefinition is added, so it
             // always names the row just created.
             TextBlock text; int row = -1;
@@ -163,19 +163,19 @@ namespace Horoscope
             // The scaling setup is the same as in BuildPlanetGrid, and ComputeScale again has to run
             // first.
             BaseOffset = 0; ComputeScale(width, height);
-            double leftMargin = ScaleHorizontal(leftEdge), topMargin = ScaleVertical(top), scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            double leftMargin = ScaleHorizontal(leftEdge), topMargin = ScaleVertical(top), scale = ScaleX;
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale); HeaderFontSize = (int)((HeaderFontBase + Padding) * scale); LabelFontSize = (int)((LabelBaseSize + Padding) * scale); TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale); CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid grid = new Grid(); grid.Width = width * WidthScale; grid.Height = height * HeightScale;
             // Columns 1 and 5 are narrow (10 units) and hold only the colon separators.
-            ColumnDefinition columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(120d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(10d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(100d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(90d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(120d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(10d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(100d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
-            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(90d * PaddingUnit); grid.ColumnDefinitions.Add(columnDef);
+            ColumnDefinition columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(120d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(10d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(100d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(90d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(120d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(10d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(100d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
+            columnDef = new ColumnDefinition(); columnDef.Width = new GridLength(90d * ScaleX); grid.ColumnDefinitions.Add(columnDef);
             TextBlock text; int row = -1;
             Grid host = new Grid(); host.RowDefinitions.Add(new RowDefinition()); host.ColumnDefinitions.Add(new ColumnDefinition()); Viewbox viewbox = new Viewbox();
             host.Margin = new Thickness(leftMargin, topMargin, rightMargin, bottomMargin); host.Width = width * WidthScale; host.Height = height * HeightScale; host.HorizontalAlignment = HorizontalAlignment.Stretch;

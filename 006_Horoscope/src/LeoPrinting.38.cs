@@ -22,12 +22,12 @@ namespace Horoscope
             this.ComputeScale(width, height);
             double marginLeft = this.ScaleHorizontal(left);
             double marginTop = this.ScaleVertical(top);
-            double scale = this.paddingUnit;
-            // The scale is the smaller of paddingUnit and MarginUnit, so fonts never grow past the MarginUnit
+            double scale = this.ScaleX;
+            // The scale is the smaller of ScaleX and ScaleY, so fonts never grow past the ScaleY
             // limit.
-            if (this.paddingUnit > this.MarginUnit)
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = (int) ((this.BaseSize + this.Padding) * scale);
             if (this.ChartType == 0)
@@ -366,7 +366,7 @@ namespace Horoscope
                             break;
                     }
                     strPdkaTitle = GlobalFunction.GetTable_Header(bolTitle, this.ChartType, penSum);
-                    this.AddCenteredSection(strPdkaTitle, width * this.paddingUnit, fonts.TextFamily04, left, top, width, height);
+                    this.AddCenteredSection(strPdkaTitle, width * this.ScaleX, fonts.TextFamily04, left, top, width, height);
                     string phaldeepikaText = GlobalFunction.gPredictionText;
                     string[] separator = new string[] { "\r\n" };
                     string[] strArray3 = phaldeepikaText.Split(separator, StringSplitOptions.None);
@@ -387,7 +387,7 @@ namespace Horoscope
                                 {
                                     // AppendFittedLine returns in strPdkaTitle the part that fits,
                                     // and it may update OverflowState.
-                                    this.AppendFittedLine(width * this.paddingUnit, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out strPdkaTitle, ref this.OverflowState, strArray3.Length);
+                                    this.AppendFittedLine(width * this.ScaleX, this.BlockHeight2, remaining + "\r\n", this.LineSpacing2, out strPdkaTitle, ref this.OverflowState, strArray3.Length);
                                 }
                                 else
                                 {

@@ -28,10 +28,10 @@ namespace Horoscope
             // scale it sets from the chart size.
             double marginStart = ScaleHorizontal(MarginL);
             double marginTop = ScaleVertical(Margin_top);
-            // The font scale is the smaller of PaddingUnit and MarginUnit. This keeps text from growing past
-            // what the other axis allows. For example, PaddingUnit 1.2 and MarginUnit 0.9 gives 0.9.
-            double fontFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
+            // The font scale is the smaller of ScaleX and ScaleY. This keeps text from growing past
+            // what the other axis allows. For example, ScaleX 1.2 and ScaleY 0.9 gives 0.9.
+            double fontFactor = ScaleX;
+            if (ScaleX > ScaleY) fontFactor = ScaleY;
             // Sizes are truncated to whole points. With a base of 10, padding 2 and factor 0.9,
             // (10 + 2) * 0.9 = 10.8 becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
@@ -44,7 +44,7 @@ namespace Horoscope
             grid.Width = ChartWidth * WidthScale;
             grid.Height = ChartHeight * HeightScale;
 
-            // The base widths are multiplied by PaddingUnit inside AddColumnDefinitions. The four columns
+            // The base widths are multiplied by ScaleX inside AddColumnDefinitions. The four columns
             // hold the label, the colon, the sign and the degree text.
             AddColumnDefinitions(grid, new double[] { 120, 10, 60, 70 });
 
@@ -192,14 +192,14 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Adds one fixed-width column per entry, each width scaled by PaddingUnit. Column order follows
+        /// Adds one fixed-width column per entry, each width scaled by ScaleX. Column order follows
         /// the array order.
         /// </summary>
         private void AddColumnDefinitions(Grid grid, double[] widths)
         {
             foreach(var width in widths)
             {
-                grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(width * PaddingUnit) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(width * ScaleX) });
             }
         }
 
@@ -217,8 +217,8 @@ namespace Horoscope
             ComputeScale(ChartWidth, ChartHeight);
             double marginStart = ScaleHorizontal(MarginL);
             double marginTop = ScaleVertical(Margin_top);
-            double fontFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
+            double fontFactor = ScaleX;
+            if (ScaleX > ScaleY) fontFactor = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontFactor);
             LabelFontSize = (int)((LabelBaseSize + Padding) * fontFactor);
@@ -378,8 +378,8 @@ namespace Horoscope
             ComputeScale(ChartWidth, ChartHeight);
             double marginStart = ScaleHorizontal(MarginL);
             double marginTop = ScaleVertical(Margin_top);
-            double fontFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit) fontFactor = MarginUnit;
+            double fontFactor = ScaleX;
+            if (ScaleX > ScaleY) fontFactor = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * fontFactor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fontFactor);
             LabelFontSize = (int)((LabelBaseSize + Padding) * fontFactor);

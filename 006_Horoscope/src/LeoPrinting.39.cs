@@ -28,12 +28,12 @@ namespace Horoscope
             double @in = ScaleHorizontal(@do);
             double @is = ScaleVertical(p);
 
-            // The scale factor is the smaller of PaddingUnit and MarginUnit, so fonts never grow past either
+            // The scale factor is the smaller of ScaleX and ScaleY, so fonts never grow past either
             // limit.
-            double on = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double on = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                on = MarginUnit;
+                on = ScaleY;
             }
             // Every size is truncated to int after scaling. For example, (10 + 2) * 0.85 = 10.2
             // becomes 10, so small scale changes can leave a size unchanged.
@@ -100,31 +100,31 @@ namespace Horoscope
                 grid.Height = by * HeightScale;
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(75 * PaddingUnit);
+                columnInfo.Width = new GridLength(75 * ScaleX);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(75 * PaddingUnit);
+                columnInfo.Width = new GridLength(75 * ScaleX);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(80 * PaddingUnit);
+                columnInfo.Width = new GridLength(80 * ScaleX);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(50 * PaddingUnit);
+                columnInfo.Width = new GridLength(50 * ScaleX);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(50 * PaddingUnit);
+                columnInfo.Width = new GridLength(50 * ScaleX);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(50 * PaddingUnit);
+                columnInfo.Width = new GridLength(50 * ScaleX);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 columnInfo = new ColumnDefinition();
-                columnInfo.Width = new GridLength(80 * PaddingUnit);
+                columnInfo.Width = new GridLength(80 * ScaleX);
                 grid.ColumnDefinitions.Add(columnInfo);
 
                 // row starts at -1 so that adding the first definition brings it to 0. The title

@@ -30,16 +30,16 @@ namespace Horoscope
             double lLeft = PageLeft(bMargin);
             double lTop = PageTop(topMargin);
             double vK;
-            // The fonts scale by the smaller of PaddingUnit and MarginUnit, so text fits the tighter of the two
-            // factors. With PaddingUnit = 1.2 and MarginUnit = 0.9, vK is 0.9. A base of 10 plus a Padding of 2
+            // The fonts scale by the smaller of ScaleX and ScaleY, so text fits the tighter of the two
+            // factors. With ScaleX = 1.2 and ScaleY = 0.9, vK is 0.9. A base of 10 plus a Padding of 2
             // then gives (int)(12 * 0.9) = 10, because the cast drops the fraction.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                vK = MarginUnit;
+                vK = ScaleY;
             }
             else
             {
-                vK = PaddingUnit;
+                vK = ScaleX;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * vK);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vK);
@@ -109,48 +109,48 @@ namespace Horoscope
             bN = "";
             colDef = new ColumnDefinition();
             // There are fourteen columns, indexes 0 to 13, and their widths sum to 640 units times
-            // PaddingUnit. At PaddingUnit = 1.5 the table is 960 units wide before the Viewbox rescales it.
+            // ScaleX. At ScaleX = 1.5 the table is 960 units wide before the Viewbox rescales it.
             // Every Grid.SetColumn in the loops below depends on this order.
-            colDef.Width = new GridLength(35 * PaddingUnit);
+            colDef.Width = new GridLength(35 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(17 * PaddingUnit);
+            colDef.Width = new GridLength(17 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(18 * PaddingUnit);
+            colDef.Width = new GridLength(18 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(60 * PaddingUnit);
+            colDef.Width = new GridLength(60 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(45 * PaddingUnit);
+            colDef.Width = new GridLength(45 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit);
+            colDef.Width = new GridLength(70 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(65 * PaddingUnit);
+            colDef.Width = new GridLength(65 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(50 * PaddingUnit);
+            colDef.Width = new GridLength(50 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(50 * PaddingUnit);
+            colDef.Width = new GridLength(50 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(70 * PaddingUnit);
+            colDef.Width = new GridLength(70 * ScaleX);
             imgMrNorth.ColumnDefinitions.Add(colDef);
            
             aktK.CallGrahTaraCalc(out aktD1);

@@ -228,7 +228,7 @@ namespace Horoscope {
                          // AppendFittedLine returns in fittedLine as much of "remaining" as fits
                          // in the current block. It may also change OverflowState, where a value
                          // of 100 means the text has run past the page.
-                         if (remaining.Length>0) AppendFittedLine (scale*paddingUnit, BlockHeight2, remaining + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+                         if (remaining.Length>0) AppendFittedLine (scale*ScaleX, BlockHeight2, remaining + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
                          else fittedLine="";
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
@@ -1094,7 +1094,7 @@ namespace Horoscope {
                 
                 // The section heading is read from the table's header row. It is added before the
                 // body, so the heading lands on the page ahead of the first line.
-                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.zbm, marginLeft, 0, scale, pageHeight);
+                AddCenteredSection (sectionTitle, scale*ScaleX, Fonts.zbm, marginLeft, 0, scale, pageHeight);
                 
                 // The section text is first split on "<Bold>". Each part is then split into lines,
                 // and any line containing "<Font>" or "</Font>" is printed as a heading instead of
@@ -1123,11 +1123,11 @@ namespace Horoscope {
                                   // tag without a following space would stay in the heading text.
                                   remaining=remaining.Replace ("<Font> ", "").Replace ("</Font>", "");
                                   
-                                  AddHeading (remaining, scale*paddingUnit, marginLeft, marginRight, scale, pageHeight);
+                                  AddHeading (remaining, scale*ScaleX, marginLeft, marginRight, scale, pageHeight);
                                }
                                else {
                                   do {
-                                     if (remaining.Length>0) AppendFittedLine (scale*paddingUnit, BlockHeight2, remaining + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, partLines.Length);
+                                     if (remaining.Length>0) AppendFittedLine (scale*ScaleX, BlockHeight2, remaining + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, partLines.Length);
                                      else fittedLine="";
                                      
                                      if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);
@@ -1158,7 +1158,7 @@ namespace Horoscope {
              else if (section==3) {
                 sectionTitle=GlobalState.ExpandTemplateSegments (LanguageResources.GetString ("PrnMatchStr"), ref LanguageResources) [5];
                 
-                AddCenteredSection (sectionTitle, scale*paddingUnit, Fonts.zbm, marginLeft, marginRight, scale, pageHeight);
+                AddCenteredSection (sectionTitle, scale*ScaleX, Fonts.zbm, marginLeft, marginRight, scale, pageHeight);
                 
                 // This call refills manglikResult, predictionCodes and marksObtained for the
                 // conclusion, replacing the values from the earlier sections.
@@ -1215,7 +1215,7 @@ namespace Horoscope {
                       }
                       
                       do {
-                         if (remaining.Length>0) AppendFittedLine (scale*paddingUnit, BlockHeight2, remaining + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+                         if (remaining.Length>0) AppendFittedLine (scale*ScaleX, BlockHeight2, remaining + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
                          else fittedLine="";
                          
                          if (fittedLine.EndsWith ("\r\n")) fittedLine=fittedLine.Substring (0, fittedLine.Length-2);

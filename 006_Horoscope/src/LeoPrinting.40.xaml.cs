@@ -47,9 +47,9 @@ namespace Horoscope
 
             // Fonts use the smaller of the two factors. Sizes are truncated to int, so (10 + 2) *
             // 0.7 = 8.4 becomes 8.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
@@ -68,62 +68,62 @@ namespace Horoscope
             };
 
             // There are fourteen columns: a wider label column, then twelve house columns and one
-            // total column of equal width, all proportional to PaddingUnit. The title span of 14 and the
+            // total column of equal width, all proportional to ScaleX. The title span of 14 and the
             // loop bound of 13 depend on this count.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(55 * PaddingUnit);
+            cd.Width = new GridLength(55 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(45 * PaddingUnit);
+            cd.Width = new GridLength(45 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             #endregion
@@ -395,9 +395,9 @@ namespace Horoscope
             double leftOffset = ScaleHorizontal(leftValue);
             double topOffset = ScaleVertical(top);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
@@ -415,62 +415,62 @@ namespace Horoscope
                 Height = heightUnits * HeightScale,
             };
 
-            // Widths are 44 then 32 per unit of PaddingUnit, against 55 and 45 in the wide layout. There
+            // Widths are 44 then 32 per unit of ScaleX, against 55 and 45 in the wide layout. There
             // are still 14 columns, matching the spans and indices below.
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(44 * PaddingUnit);
+            cd.Width = new GridLength(44 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd= new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(32 * PaddingUnit);
+            cd.Width = new GridLength(32 * ScaleX);
             main.ColumnDefinitions.Add(cd);
 
             #endregion

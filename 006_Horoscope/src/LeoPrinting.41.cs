@@ -23,11 +23,11 @@ namespace Horoscope
       ComputeScale(pZ, pX);
       double x = ScaleHorizontal(left);
       double y = ScaleVertical(ph);
-      double scale = paddingUnit;
-      // Font scale is capped at MarginUnit, so a large paddingUnit cannot push text sizes past that
+      double scale = ScaleX;
+      // Font scale is capped at ScaleY, so a large ScaleX cannot push text sizes past that
       // limit.
-      if (paddingUnit > MarginUnit)
-        scale = MarginUnit;
+      if (ScaleX > ScaleY)
+        scale = ScaleY;
       SmallFontSize2 = (int)((BaseSize + Padding) * scale);
       HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
       LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
@@ -50,15 +50,15 @@ namespace Horoscope
       table.Height = pX * HeightScale;
       string days;
       ColumnDefinition column = new ColumnDefinition();
-      // Three fixed-width columns, in the ratio 100 : 80 : 220, scaled by paddingUnit. Cells
+      // Three fixed-width columns, in the ratio 100 : 80 : 220, scaled by ScaleX. Cells
       // spanning four columns refer past the last defined column.
-      column.Width = new GridLength(100 * paddingUnit);
+      column.Width = new GridLength(100 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(80 * paddingUnit);
+      column.Width = new GridLength(80 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new ColumnDefinition();
-      column.Width = new GridLength(220 * paddingUnit);
+      column.Width = new GridLength(220 * ScaleX);
       table.ColumnDefinitions.Add(column);
       TextBlock cell;
       // The row counter starts at -1 so that the first increment points it at row 0.
@@ -310,7 +310,7 @@ namespace Horoscope
         PredictionFont = theme.TextFamily16;
       if (DallaRa.GlobalFunction.gPredictionText != "")
       {
-        AddHeading(DallaRa.GlobalFunction.gPredictionText, pZ * paddingUnit, px, ph, pZ, pX);
+        AddHeading(DallaRa.GlobalFunction.gPredictionText, pZ * ScaleX, px, ph, pZ, pX);
         EmptyLineCount++;
         fitted = "";
         spacer = new TextBlock();
@@ -341,7 +341,7 @@ namespace Horoscope
             // both markers makes IndexOf return -1 and Substring throw.
             fontTag = line.Substring(line.IndexOf("<Font><") + 7, line.IndexOf("/>") - line.IndexOf("<Font><") - 7);
             line = line.Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + fontTag + "/>", "").Trim();
-            AddHeadingBlock(line, pZ * paddingUnit, Fonts.TextFamily04, px, ph, pZ, pX);
+            AddHeadingBlock(line, pZ * ScaleX, Fonts.TextFamily04, px, ph, pZ, pX);
           }
           else
           {
@@ -353,7 +353,7 @@ namespace Horoscope
             do
             {
               if (line.Length > 0)
-                AppendFittedLine(pZ * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
               consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -394,7 +394,7 @@ namespace Horoscope
         // The name is read before GetReadingKaalSarp, because ActiveSet is set to null straight
         // after that call.
         line = DallaRa.GlobalFunction.ActiveSet.Name;
-        AddCenteredSection(line, pZ * paddingUnit, Fonts.TextFamily25, px, ph, pZ, pX);
+        AddCenteredSection(line, pZ * ScaleX, Fonts.TextFamily25, px, ph, pZ, pX);
         prediction.GetReadingKaalSarp(ChartType, true, 1);
         DallaRa.GlobalFunction.ActiveSet = null;
         if (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -410,7 +410,7 @@ namespace Horoscope
               line = lines[m].Replace("<Bold>", "");
               fontTag = line.Substring(line.IndexOf("<Font><") + 7, line.IndexOf("/>") - line.IndexOf("<Font><") - 7);
               line = line.Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + fontTag + "/>", "").Trim();
-              AddHeadingBlock(line, pZ * paddingUnit, Fonts.TextFamily04, px, ph, pZ, pX);
+              AddHeadingBlock(line, pZ * ScaleX, Fonts.TextFamily04, px, ph, pZ, pX);
             }
             else
             {
@@ -419,7 +419,7 @@ namespace Horoscope
               do
               {
                 if (line.Length > 0)
-                  AppendFittedLine(pZ * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                  AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                 else
                   fitted = "";
                 consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -490,7 +490,7 @@ namespace Horoscope
           line = DallaRa.GlobalFunction.ActiveSet.Name;
           if (kind != 1)
           {
-            AddSectionHeading(line, pZ * paddingUnit, Fonts.TextFamily25, px, ph, pZ, pX);
+            AddSectionHeading(line, pZ * ScaleX, Fonts.TextFamily25, px, ph, pZ, pX);
             numerology.CallNumerologyPrediction(kind, ChartType);
             // ActiveSet is cleared before the next partner is chosen, so a stale set is never read
             // by the next call.
@@ -513,7 +513,7 @@ namespace Horoscope
                 do
                 {
                   if (line.Length > 0)
-                    AppendFittedLine(pZ * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                    AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                   else
                     fitted = "";
                   consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -586,7 +586,7 @@ namespace Horoscope
         lines = DallaRa.GlobalFunction.gPredictionText.Split(separators, StringSplitOptions.None);
         // The heading is added only after the text has been split, so the layout sees this
         // section's heading just before its own lines.
-        AddSectionHeading(line, pZ * paddingUnit, Fonts.TextFamily25, px, ph, pZ, pX);
+        AddSectionHeading(line, pZ * ScaleX, Fonts.TextFamily25, px, ph, pZ, pX);
         for (int l = 0; l < lines.Length; l++)
         {
           line = lines[l];
@@ -597,7 +597,7 @@ namespace Horoscope
             do
             {
               if (line.Length > 0)
-                AppendFittedLine(pZ * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                AppendFittedLine(pZ * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
               else
                 fitted = "";
               consumed = TextLayout.qdx(fitted, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -131,7 +131,7 @@ namespace Horoscope
 							SetMahaDasaString2(femaleDasaDates, dasaIndex);
 							outputText = outputText.Replace("<Planet1>", PlanetNames[femaleDasaPlanets[dasaIndex]]);
 						}
-						AddCenteredSection(GlobalFunction.ActiveSet.Name, top * PaddingUnit , Fonts.TextFamily25, originX, left, top, bottom);
+						AddCenteredSection(GlobalFunction.ActiveSet.Name, top * ScaleX , Fonts.TextFamily25, originX, left, top, bottom);
 						ThemePalette palette = default(ThemePalette);
 						palette = GlobalState.LoadFontSchemeWithCount();
 						if (GlobalFunction.PredictionFontFamily == 1)
@@ -142,7 +142,7 @@ namespace Horoscope
 						{
 							PredictionFont = palette.TextFamily16;
 						}
-						AddHeadingBlock(outputText, top * PaddingUnit , palette.TextFamily04, originX, left, top, bottom);
+						AddHeadingBlock(outputText, top * ScaleX , palette.TextFamily04, originX, left, top, bottom);
 						// Chart types other than 0 and 11 use a cell font four points smaller
 						// before scaling.
 						CellFontSize = ((ChartType != 0 && ChartType != 11) ? ((int)((TitleFontBase - 4) * FontScale)) : ((int)(TitleFontBase * FontScale)));
@@ -155,7 +155,7 @@ namespace Horoscope
 						{
 							outputText = outputText.Replace("<Date1>", femaleDasaDates[dasaIndex]).Replace("<Date2>", femaleDasaDates[dasaIndex + 1]);
 						}
-						AddSizedSection(outputText, top * PaddingUnit , palette.TextFamily25, CellFontSize, originX, left, top, bottom);
+						AddSizedSection(outputText, top * ScaleX , palette.TextFamily25, CellFontSize, originX, left, top, bottom);
 						// Trailing CRLF pairs are stripped so the split does not produce empty
 						// final lines that would be counted as blank output.
 						while (DallaRa.GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -181,7 +181,7 @@ namespace Horoscope
 							{
 								if (remainingText.Length > 0)
 								{
-									AppendFittedLine(top * PaddingUnit , BlockHeight2, remainingText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+									AppendFittedLine(top * ScaleX , BlockHeight2, remainingText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
 								}
 								else
 								{
@@ -362,7 +362,7 @@ namespace Horoscope
 			graph.SetBirthDate(startDay);
 			graph.SetAddedDayCount(1);
 			graph.SetMonthlyDayCount(daysInMonth);
-			graph.ShowAstroGraph(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+			graph.ShowAstroGraph(width * WidthScale, height * HeightScale, SmallFontSize2, ScaleX, ScaleY);
 			stackPanel.Children.Add(graph);
 			viewbox.Child = stackPanel;
 			chartGrid.Children.Add(viewbox);

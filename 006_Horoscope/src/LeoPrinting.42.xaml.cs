@@ -41,12 +41,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(top);
-            // The smaller of PaddingUnit and MarginUnit is used as the scale, so fonts shrink to fit the
+            // The smaller of ScaleX and ScaleY is used as the scale, so fonts shrink to fit the
             // tighter dimension.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The int cast truncates the size. For example, (10 + 2) * 0.75 gives 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -63,9 +63,9 @@ namespace Horoscope
             for (int c = 0; c < 7; c++)
             {
                 ColumnDefinition columnDef = new ColumnDefinition();
-                // The column width is scaled by PaddingUnit alone, not by the clamped scale used for the
+                // The column width is scaled by ScaleX alone, not by the clamped scale used for the
                 // fonts.
-                columnDef.Width = new GridLength(60 * PaddingUnit);
+                columnDef.Width = new GridLength(60 * ScaleX);
                 table.ColumnDefinitions.Add(columnDef);
             }
 

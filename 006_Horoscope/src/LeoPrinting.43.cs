@@ -26,14 +26,14 @@ namespace Horoscope
             double xxpos = CalcXPos(Lpos);
             double yypos = CalcYPos(mrgLeft);
 
-            double mrgScale = paddingUnit;
+            double mrgScale = ScaleX;
 
-            // Fonts scale by paddingUnit capped at maxPaddingUnit, but the column widths below use
-            // the uncapped paddingUnit. On large layouts the columns keep widening after the text
+            // Fonts scale by ScaleX capped at maxPaddingUnit, but the column widths below use
+            // the uncapped ScaleX. On large layouts the columns keep widening after the text
             // has stopped growing.
-            if (paddingUnit > maxPaddingUnit)
+            if (ScaleX > ScaleY)
             {
-                mrgScale = maxPaddingUnit;
+                mrgScale = ScaleY;
             }
 
             // The int cast truncates. With BaseSize 10, Padding 2 and mrgScale 1.3, (10 + 2) * 1.3
@@ -69,17 +69,17 @@ namespace Horoscope
             gdmpch.Width = Width * WidthScale;
             gdmpch.Height = Height * HeightScale;
 
-            // These widths are absolute device-independent units. At paddingUnit 1 the columns are
+            // These widths are absolute device-independent units. At ScaleX 1 the columns are
             // 120, 150 and 120, 390 in all. The wider middle column holds the labels.
             ColumnDefinition clm = new ColumnDefinition();
-            clm.Width = new GridLength(120 * paddingUnit);
+            clm.Width = new GridLength(120 * ScaleX);
             gdmpch.ColumnDefinitions.Add(clm);
 
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(150 * paddingUnit);
+            clm.Width = new GridLength(150 * ScaleX);
             gdmpch.ColumnDefinitions.Add(clm);
             clm = new ColumnDefinition();
-            clm.Width = new GridLength(120 * paddingUnit);
+            clm.Width = new GridLength(120 * ScaleX);
             gdmpch.ColumnDefinitions.Add(clm);
 
             // rit starts at -1 and is incremented after each RowDefinitions.Add, so it always

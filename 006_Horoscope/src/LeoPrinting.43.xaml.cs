@@ -28,12 +28,12 @@ namespace Horoscope
             ComputeScale(@as, by);
             double bk = ScaleHorizontal(bl);
             double pk = ScaleVertical(p);
-            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
-            // factor. Column widths below still use PaddingUnit alone.
-            double nw = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            // The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
+            // factor. Column widths below still use ScaleX alone.
+            double nw = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                nw = this.MarginUnit;
+                nw = this.ScaleY;
             }
             // The cast to int truncates. For example, with a base of 10, a Padding of 1 and nw =
             // 0.75, 11 * 0.75 = 8.25 gives a font size of 8.
@@ -49,45 +49,45 @@ namespace Horoscope
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            // Column 0 is 52 * PaddingUnit wide for the labels, and the twelve aspect columns are 49 *
-            // PaddingUnit each. This column count must match the span of 13 used by the title.
-            cd.Width = new GridLength(52 * this.PaddingUnit);
+            // Column 0 is 52 * ScaleX wide for the labels, and the twelve aspect columns are 49 *
+            // ScaleX each. This column count must match the span of 13 used by the title.
+            cd.Width = new GridLength(52 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(49 * this.PaddingUnit);
+            cd.Width = new GridLength(49 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
 
             TextBlock tx;
@@ -323,11 +323,11 @@ namespace Horoscope
             ComputeScale(@as, by);
             double bk = ScaleHorizontal(bl);
             double pk = ScaleVertical(p);
-            // The font scale is the smaller of PaddingUnit and MarginUnit, the same as in the full table.
-            double nw = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            // The font scale is the smaller of ScaleX and ScaleY, the same as in the full table.
+            double nw = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                nw = this.MarginUnit;
+                nw = this.ScaleY;
             }
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * nw);
             this.HeaderFontSize = (int)((this.HeaderFontBase + this.Padding) * nw);
@@ -341,27 +341,27 @@ namespace Horoscope
 
             ColumnDefinition cd;
             cd = new ColumnDefinition();
-            // All seven columns are 60 * PaddingUnit wide, label column included, which is wider than in
+            // All seven columns are 60 * ScaleX wide, label column included, which is wider than in
             // the full table. The column count must match the title span of 7.
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * this.PaddingUnit);
+            cd.Width = new GridLength(60 * this.ScaleX);
             gd.ColumnDefinitions.Add(cd);
 
 

@@ -31,11 +31,11 @@ namespace Horoscope
 			leftMargin = ScaleHorizontal(leftPos);
 			topMargin = ScaleVertical(top);
 
-			// The font scale is the smaller of PaddingUnit and MarginUnit. Column widths below still use PaddingUnit
+			// The font scale is the smaller of ScaleX and ScaleY. Column widths below still use ScaleX
 			// alone.
-			scale = PaddingUnit;
-			if(PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			scale = ScaleX;
+			if(ScaleX > ScaleY)
+				scale = ScaleY;
 			// Sizes are truncated to whole points, so with a sum of 12 and a scale of 0.75 the
 			// size is 9. A small scale can give 0.
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -49,31 +49,31 @@ namespace Horoscope
 			table.Height = height * HeightScale;
 
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			System.Windows.Controls.TextBlock text;
@@ -267,9 +267,9 @@ namespace Horoscope
 			leftMargin = ScaleHorizontal(leftPos);
 			topMargin = ScaleVertical(top);
 
-			scale = PaddingUnit;
-			if(PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			scale = ScaleX;
+			if(ScaleX > ScaleY)
+				scale = ScaleY;
 
 			// The comment under Aspect only need half size
 			scale = (scale + 1) / 2;
@@ -333,35 +333,35 @@ namespace Horoscope
 			System.Windows.Controls.Grid table = new Grid();
 			table.Width = width * WidthScale;
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(150 * PaddingUnit);
+			column.Width = new GridLength(150 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(50 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(150 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(150 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(50 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			column = new System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(60 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(60 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			int row;

@@ -158,7 +158,7 @@ namespace Horoscope
                 string qstrHeaderTextTable = DallaRa.GlobalFunction.GetTable_Header(strrotationlable, ChartType, 1);
                 // The heading is fitted against the page before it is placed, so it may begin a
                 // new page on its own.
-                AddCenteredSection(qstrHeaderTextTable, (PaperRep_Width * pRes_Scale), utp.TextFamily04, mgLt, mgTp, PaperRep_Width, PaperRep_Height);
+                AddCenteredSection(qstrHeaderTextTable, (PaperRep_Width * ScaleX), utp.TextFamily04, mgLt, mgTp, PaperRep_Width, PaperRep_Height);
 
                 // StringSplitOptions.None keeps empty entries, so a blank line between paragraphs
                 // stays as an empty string.
@@ -183,7 +183,7 @@ namespace Horoscope
                                 // The fitter gets the full line and returns in qstrHeaderTextTable
                                 // the part that fits on the page; the heading variable is reused
                                 // here to hold that fitted text.
-                                AppendFittedLine(PaperRep_Width * pRes_Scale, BlockHeight2, strrotationlable + "\r\n", LineSpacing2, out qstrHeaderTextTable, ref OverflowState, breakedstrarr.Length);
+                                AppendFittedLine(PaperRep_Width * ScaleX, BlockHeight2, strrotationlable + "\r\n", LineSpacing2, out qstrHeaderTextTable, ref OverflowState, breakedstrarr.Length);
                             }
                             else
                             {
@@ -260,8 +260,8 @@ namespace Horoscope
             this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
             // The writable height is the paper height times the writable fraction; the fitter uses
             // it as the page capacity.
-            BlockHeight2 = PaperRep_Height * lngPaper_Write_Height;
-            Longitude = pRes_Scale;
+            BlockHeight2 = PaperRep_Height * ScaleY;
+            Longitude = ScaleX;
             // The font scale is moved halfway toward 1, so it changes more gently than the page.
             // For example, a scale of 2 gives 1.5 and 0.5 gives 0.75.
             Longitude = (Longitude + 1) / 2;
@@ -293,7 +293,7 @@ namespace Horoscope
             }
             // Line spacing follows the writable-height fraction: above 2 it becomes 1.8 and below
             // 0.6 it becomes 0.8, each set inside the range rather than at the limit.
-            LineSpacing2 = lngPaper_Write_Height;
+            LineSpacing2 = ScaleY;
             if (LineSpacing2 > 2)
             {
                 LineSpacing2 = 1.8;
@@ -327,8 +327,8 @@ namespace Horoscope
             this.parentforheading = new System.Windows.Controls.StackPanel();
 
             this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
-            BlockHeight2 = PaperRep_Height * lngPaper_Write_Height;
-            Longitude = pRes_Scale;
+            BlockHeight2 = PaperRep_Height * ScaleY;
+            Longitude = ScaleX;
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
@@ -353,7 +353,7 @@ namespace Horoscope
                 TitleFontSize2 = 30;
                 BodyFontSize = 26;
             }
-            LineSpacing2 = lngPaper_Write_Height;
+            LineSpacing2 = ScaleY;
             if (LineSpacing2 > 2)
             {
                 LineSpacing2 = 1.8;
@@ -390,8 +390,8 @@ namespace Horoscope
             this.parentforheading.Margin = new System.Windows.Thickness(mrgin_lft, mrgin_tp, mrgn_rgt, mrgn_btm);
             // For example, a height of 1000 with mgTp 50 and a fraction of 0.9 gives (1000+50)*0.9
             // = 945.
-            BlockHeight2 = (PaperRep_Height + mgTp) * lngPaper_Write_Height;
-            Longitude = pRes_Scale;
+            BlockHeight2 = (PaperRep_Height + mgTp) * ScaleY;
+            Longitude = ScaleX;
             Longitude = (Longitude + 1) / 2;
             FontScale = Longitude;
 
@@ -416,7 +416,7 @@ namespace Horoscope
                 TitleFontSize2 = 30;
                 BodyFontSize = 26;
             }
-            LineSpacing2 = lngPaper_Write_Height;
+            LineSpacing2 = ScaleY;
             if (LineSpacing2 > 2)
             {
                 LineSpacing2 = 1.8;
@@ -913,12 +913,12 @@ namespace Horoscope
 
             this.Calc_Scale_Factors_Title(PaperRep_Width, PaperRep_Height);
 
-            double titleScale = pRes_Scale;
+            double titleScale = ScaleX;
             // The title scale is limited to the writable-height fraction and then moved halfway
             // toward 1. For example, a scale of 3 with a fraction of 0.9 gives (0.9+1)/2 = 0.95.
-            if (pRes_Scale > lngPaper_Write_Height)
+            if (ScaleX > ScaleY)
             {
-                titleScale = lngPaper_Write_Height;
+                titleScale = ScaleY;
             }
             titleScale = (titleScale + 1) / 2;
             TitleFontSize = (int)((baseTitleFontSize + Padding) * titleScale);
@@ -954,7 +954,7 @@ namespace Horoscope
             titleViewbox.Child = innerPanel;
             titlePanel.Children.Add(titleViewbox);
             this.Page.Children.Add(titlePanel);
-            return PaperRep_Height * lngPaper_Write_Height - TitleFontSize;
+            return PaperRep_Height * ScaleY - TitleFontSize;
         }
 
     }

@@ -27,13 +27,13 @@ namespace Horoscope
             double pageLeft = ToPageLeft(left);
             double pageTop = ToPageTop(top);
 
-            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows faster than
-            // either factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9. A base of 12 then
+            // The font scale is the smaller of ScaleX and ScaleY, so text never grows faster than
+            // either factor. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9. A base of 12 then
             // becomes (int)(12 * 0.9) = 10, because the cast truncates 10.8.
-            double fnt0 = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double fnt0 = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                fnt0 = MarginUnit;
+                fnt0 = ScaleY;
             }
             // Every size below is truncated to a whole point size after scaling. A small product
             // can therefore drop to 0.
@@ -49,19 +49,19 @@ namespace Horoscope
 
             ColumnDefinition grdcol = new ColumnDefinition();
             // Keep the idx of ColumnDefinitions.Add statements
-            grdcol.Width = new GridLength(120 * PaddingUnit);  // 0
+            grdcol.Width = new GridLength(120 * ScaleX);  // 0
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(40 * PaddingUnit);   // 1
+            grdcol.Width = new GridLength(40 * ScaleX);   // 1
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(100 * PaddingUnit);  // 2
+            grdcol.Width = new GridLength(100 * ScaleX);  // 2
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(40 * PaddingUnit);   // 3
+            grdcol.Width = new GridLength(40 * ScaleX);   // 3
             grd.ColumnDefinitions.Add(grdcol);
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(100 * PaddingUnit);  // 4
+            grdcol.Width = new GridLength(100 * ScaleX);  // 4
             grd.ColumnDefinitions.Add(grdcol);
 
             TextBlock tx;
@@ -428,10 +428,10 @@ namespace Horoscope
             double pageLeft = ToPageLeft(left);
             double pageTop = ToPageTop(top);
 
-            double fnt0 = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double fnt0 = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                fnt0 = MarginUnit;
+                fnt0 = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * fnt0);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * fnt0);
@@ -444,15 +444,15 @@ namespace Horoscope
             grd.Height = height * HeightScale;
 
             ColumnDefinition grdcol = new ColumnDefinition();
-            // These are three columns, 70, 50 and 280 units wide before scaling by PaddingUnit: name,
+            // These are three columns, 70, 50 and 280 units wide before scaling by ScaleX: name,
             // percentage and related names.
-            grdcol.Width = new GridLength(70 * PaddingUnit);
+            grdcol.Width = new GridLength(70 * ScaleX);
             grd.ColumnDefinitions.Add(grdcol);  // 0
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(50 * PaddingUnit);
+            grdcol.Width = new GridLength(50 * ScaleX);
             grd.ColumnDefinitions.Add(grdcol);  // 1
             grdcol = new ColumnDefinition();
-            grdcol.Width = new GridLength(280 * PaddingUnit);
+            grdcol.Width = new GridLength(280 * ScaleX);
             grd.ColumnDefinitions.Add(grdcol);  // 2
 
             TextBlock tx;

@@ -56,15 +56,15 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            // PaddingUnit and MarginUnit are read only after this call, so keep the call ahead of the scale
+            // ScaleX and ScaleY are read only after this call, so keep the call ahead of the scale
             // lines.
             this.ComputeScale(width, height);
-            // The scale is the larger of PaddingUnit and MarginUnit. Sizes keep growing with whichever value is
+            // The scale is the larger of ScaleX and ScaleY. Sizes keep growing with whichever value is
             // bigger.
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.ScaleX;
+            if ((this.ScaleX < this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             // The casts to int cut off the fraction, not round it. For example, a BaseSize of 12
             // at scale 1.75 gives 21, and 1.99 gives 23.
@@ -150,10 +150,10 @@ namespace Horoscope
             bottomMargin = bottom;
             this.BaseOffset = 0;
             this.ComputeScale(width, height);
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.ScaleX;
+            if ((this.ScaleX < this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
@@ -216,10 +216,10 @@ namespace Horoscope
             double topMargin;
             Grid nameGrid;
             TextBlock label;
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.ScaleX;
+            if ((this.ScaleX < this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
@@ -364,13 +364,13 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            // PaddingUnit and MarginUnit are read after this call. Moving the scale lines above it would break
+            // ScaleX and ScaleY are read after this call. Moving the scale lines above it would break
             // that order.
             this.ComputeScale(width, height);
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.ScaleX;
+            if ((this.ScaleX < this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
@@ -444,10 +444,10 @@ namespace Horoscope
             bottomMargin = bottom;
             this.BaseOffset = 0;
             this.ComputeScale(width, height);
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.ScaleX;
+            if ((this.ScaleX < this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));
@@ -504,7 +504,7 @@ namespace Horoscope
             rightMargin = right;
             bottomMargin = bottom;
             this.BaseOffset = 0;
-            // PaddingUnit and MarginUnit are read only after this call. Keep it before the scale calculation.
+            // ScaleX and ScaleY are read only after this call. Keep it before the scale calculation.
             this.ComputeScale(width, height);
             double scale;
             double leftMargin;
@@ -520,10 +520,10 @@ namespace Horoscope
             outerGrid.RowDefinitions.Add(new RowDefinition());
             outerGrid.ColumnDefinitions.Add(new ColumnDefinition());
             viewbox = new Viewbox();
-            scale = this.PaddingUnit;
-            if ((this.PaddingUnit < this.MarginUnit))
+            scale = this.ScaleX;
+            if ((this.ScaleX < this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = ((int)((this.BaseSize * scale)));
             this.CellFontSize = ((int)((this.ValueBaseSize * scale)));

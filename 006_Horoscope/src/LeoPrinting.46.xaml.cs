@@ -36,10 +36,10 @@ namespace Horoscope
             // The smaller of the two scale factors is used for fonts, so text sized for one axis
             // does not overflow the other. The results are truncated to int. For example, base 10
             // with Padding 2 at scale 0.8 gives 9.6, which becomes 9.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -51,44 +51,44 @@ namespace Horoscope
             MainG.Height = height * HeightScale;
             ColumnDefinition newCol = new ColumnDefinition();
             // The label column is 100 units wide and each of the 12 data columns is 30, so the
-            // grid totals 460*PaddingUnit before the Viewbox scales it.
-            newCol.Width = new GridLength(100 * PaddingUnit);
+            // grid totals 460*ScaleX before the Viewbox scales it.
+            newCol.Width = new GridLength(100 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             newCol = new ColumnDefinition();
-            newCol.Width = new GridLength(30 * PaddingUnit);
+            newCol.Width = new GridLength(30 * ScaleX);
             MainG.ColumnDefinitions.Add(newCol);
             TextBlock cellBlock;
             // rowCount starts at -1 so that the first added row becomes index 0. After the loops
@@ -406,10 +406,10 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             // Chart types 0 and 11 draw the value runs at the same size as the heading. All other
@@ -505,10 +505,10 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType == 0 || ChartType == 11)
@@ -595,10 +595,10 @@ namespace Horoscope
             double marginBottom = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType == 0 || ChartType == 11)

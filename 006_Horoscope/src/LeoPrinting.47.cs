@@ -24,11 +24,11 @@ namespace Horoscope
             ComputeScale(widthUnits, heightUnits);
             double width = ScaleHorizontal(left);
             double height = ScaleVertical(top);
-            // temp is the smaller of PaddingUnit and MarginUnit. All font sizes below scale by it.
-            double temp = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
+            // temp is the smaller of ScaleX and ScaleY. All font sizes below scale by it.
+            double temp = ScaleX;
+            if (ScaleY < ScaleX)
             {
-                temp = MarginUnit;
+                temp = ScaleY;
             }
             // Sizes are truncated to int. For example, (10 + 2) * 0.75 = 9, and (10 + 2) * 0.8 =
             // 9.6, which becomes 9.
@@ -46,12 +46,12 @@ namespace Horoscope
             grid.Width = widthUnits * WidthScale;
             grid.Height = heightUnits * HeightScale;
             var colD1 = new ColumnDefinition();
-            // Both columns scale with PaddingUnit alone, not with the smaller factor temp. The 30:90
+            // Both columns scale with ScaleX alone, not with the smaller factor temp. The 30:90
             // split keeps the ruler column a third the width of the date column.
-            colD1.Width = new GridLength(30 * PaddingUnit); // fixed value 30 multipled by scaling value 
+            colD1.Width = new GridLength(30 * ScaleX); // fixed value 30 multipled by scaling value 
             grid.ColumnDefinitions.Add(colD1);
             var colD2 = new ColumnDefinition();
-            colD2.Width = new GridLength(90 * PaddingUnit);// fixed value 90 multipled by scaling value
+            colD2.Width = new GridLength(90 * ScaleX);// fixed value 90 multipled by scaling value
             grid.ColumnDefinitions.Add(colD2);
             Grid grid1 = new Grid();
             RowDefinition rowD1 = new RowDefinition();

@@ -59,7 +59,7 @@ namespace Horoscope
 
                         if (line.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(columnFactor * paddingUnit, BlockHeight2, line + "\r\n",
+                            usedHeight = AppendFittedLine(columnFactor * ScaleX, BlockHeight2, line + "\r\n",
                                 LineSpacing2, out fitted, ref OverflowState, lines.Length);
                         }
                         else
@@ -140,7 +140,7 @@ namespace Horoscope
 
                     if (line.Length > 0)
                     {
-                        AppendFittedLine(columnFactor * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2,
+                        AppendFittedLine(columnFactor * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2,
                             out fitted, ref OverflowState, lines.Length);
                     }
                     else

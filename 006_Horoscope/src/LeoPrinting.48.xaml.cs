@@ -117,7 +117,7 @@ namespace Horoscope
                 foreach (string splitText in allText.Split(new string[] { "\r\n" }, StringSplitOptions.None))
                 {
                     restSentence = splitText;
-                    AddHeading(restSentence, fontsize * paddingUnit, width, size, fontsize, widthSymbol);
+                    AddHeading(restSentence, fontsize * ScaleX, width, size, fontsize, widthSymbol);
                 }
 
                 // Linespace
@@ -166,7 +166,7 @@ namespace Horoscope
                                 // AppendFittedLine measures the line against the block height and
                                 // returns the part that fits in tempStr. It also updates
                                 // OverflowState.
-                                AppendFittedLine(fontsize * paddingUnit, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, tmpSplit.Length);
+                                AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, tmpSplit.Length);
                             }
                             else { tempStr = ""; }
                             // LayoutLine returns the number of characters it consumed, and those
@@ -237,7 +237,7 @@ namespace Horoscope
                         {
                             if (restSentence.Length > 0)
                             {
-                                AppendFittedLine(fontsize * paddingUnit, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, tmpSplit.Length);
+                                AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, tmpSplit.Length);
                             }
                             else { tempStr = ""; }
                             charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -286,7 +286,7 @@ namespace Horoscope
                     this.PredictionFont = fontProp.TextFamily16;
                 }
 
-                AddCenteredSection(restSentence, fontsize * paddingUnit, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
+                AddCenteredSection(restSentence, fontsize * ScaleX, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
                 key = "Ratna_Vichar_House";
 
                 // Lower bounds of the four bands, best to worst: at least 75, at least 50, at
@@ -590,7 +590,7 @@ namespace Horoscope
                                 {
                                     if (restSentence.Length > 0)
                                     {
-                                        AppendFittedLine(fontsize * paddingUnit, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
+                                        AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                                     }
                                     else { tempStr = ""; }
                                     charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -658,7 +658,7 @@ namespace Horoscope
                         {
                             if (restSentence.Length > 0)
                             {
-                                AppendFittedLine(fontsize * paddingUnit, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
+                                AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                             }
                             else { tempStr = ""; }
                             charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor03, predictionBlock);
@@ -706,7 +706,7 @@ namespace Horoscope
                     {
                         this.PredictionFont = fontProp.TextFamily16;
                     }
-                    AddCenteredSection(tempStr, fontsize * paddingUnit, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
+                    AddCenteredSection(tempStr, fontsize * ScaleX, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
                     prediction.GetRatnaVicharPrediction(ChartType, 0, Convert.ToByte(hashList[j3]), rashi, karakaStatus);
                     // The first text is copied out of the shared field before the next call
                     // overwrites it.
@@ -783,7 +783,7 @@ namespace Horoscope
                             {
                                 if (restSentence.Length > 0)
                                 {
-                                    AppendFittedLine(fontsize * paddingUnit, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
+                                    AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                                 }
                                 else { tempStr = ""; }
                                 charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -811,7 +811,7 @@ namespace Horoscope
                 {
                     this.PredictionFont = fontProp.TextFamily16;
                 }
-                AddCenteredSection(tempStr, fontsize * paddingUnit, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
+                AddCenteredSection(tempStr, fontsize * ScaleX, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
                 int status = 0;
                 int currentYear = DateTime.Now.Year;
                 // Picks the first period to print. The year is read from the third '/'-separated
@@ -840,7 +840,7 @@ namespace Horoscope
                     planetName = GlobalFunction.GetTable_Header(key, ChartType, Convert.ToByte(NaturalStrength[dashaIndex]));
 
                     fontProp = GlobalState.LoadFontSchemeWithCount();
-                    AddHeadingBlock(planetName, fontsize * paddingUnit, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
+                    AddHeadingBlock(planetName, fontsize * ScaleX, fontProp.TextFamily04, width, size, fontsize, widthSymbol);
                     // Chart types 0 and 11 use the full date font size. All others use a size 5
                     // points smaller before scaling.
                     if (ChartType != 0 && ChartType != 11)
@@ -853,7 +853,7 @@ namespace Horoscope
                     }
 
                     tempStr = "(" + Dates[dashaIndex] + " - " + Dates[dashaIndex + 1] + ")";
-                    AddPlainBlock(tempStr, fontsize * paddingUnit, fontProp.TextFamily25, CellFontSize, width, size, fontsize, widthSymbol);
+                    AddPlainBlock(tempStr, fontsize * ScaleX, fontProp.TextFamily25, CellFontSize, width, size, fontsize, widthSymbol);
                     // Linespace
                     EmptyLineCount++;
                     tempStr = "";
@@ -1147,7 +1147,7 @@ namespace Horoscope
                             {
                                 if (restSentence.Length > 0)
                                 {
-                                    AppendFittedLine(fontsize * paddingUnit, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
+                                    AppendFittedLine(fontsize * ScaleX, BlockHeight2, restSentence + "\r\n", LineSpacing2, out tempStr, ref OverflowState, splitWord.Length);
                                 }
                                 else { tempStr = ""; }
                                 charLength = TextLayout.LayoutLine(tempStr, restSentence, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

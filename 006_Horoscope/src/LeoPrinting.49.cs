@@ -50,12 +50,12 @@ namespace Horoscope
             ComputeScale(widthScale, heightScale);
             double marginLeft = ScaleHorizontal(leftEdge);
             double marginTop = ScaleVertical(top);
-            // The smaller of PaddingUnit and MarginUnit is used for every font, so text keeps its proportions
+            // The smaller of ScaleX and ScaleY is used for every font, so text keeps its proportions
             // and fits the tighter of the two directions.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The cast drops the fraction. For example, a base plus Padding of 10 at scale 1.25
             // gives 12.5, which becomes a size of 12.

@@ -19,12 +19,12 @@ namespace Horoscope
             // ComputeScale sets the factors read just below, so it has to run before scale and font size
             // are computed.
             ComputeScale(width, height);
-            // Font scale is the smaller of PaddingUnit and MarginUnit, so the text never grows past the tighter
-            // of the two factors. With PaddingUnit 1.2 and MarginUnit 0.9 the scale is 0.9.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // Font scale is the smaller of ScaleX and ScaleY, so the text never grows past the tighter
+            // of the two factors. With ScaleX 1.2 and ScaleY 0.9 the scale is 0.9.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The product is truncated toward zero by the int cast. With TitleBaseSize + Padding at 14 and
             // scale 0.9, 12.6 becomes a size of 12.
@@ -85,10 +85,10 @@ namespace Horoscope
             double bottomValue = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType != 0 && ChartType != 11)
@@ -146,10 +146,10 @@ namespace Horoscope
             double bottomValue = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             double leftPos = ScaleHorizontal(leftValue);
@@ -199,10 +199,10 @@ namespace Horoscope
             double bottomValue = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             double leftPos = ScaleHorizontal(leftValue);
@@ -247,10 +247,10 @@ namespace Horoscope
             double bottomValue = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             double leftPos = ScaleHorizontal(leftValue);
@@ -315,10 +315,10 @@ namespace Horoscope
             double bottomValue = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             double leftPos = ScaleHorizontal(leftValue);

@@ -31,10 +31,10 @@ namespace Horoscope
                 // ApplyPageSize runs before the margins are adjusted. Only left and top go through
                 // the adjusters. right and bottom stay as given.
                 ApplyPageSize(width, height); l = AdjustHorizontalMargin(l); double t = AdjustVerticalMargin(top);
-                // Fonts use UnitScale capped at UnitScaleLimit, while column widths and leader
-                // rules below use the uncapped UnitScale. On large pages the text therefore stops
+                // Fonts use ScaleX capped at ScaleY, while column widths and leader
+                // rules below use the uncapped ScaleX. On large pages the text therefore stops
                 // growing but the columns keep widening.
-                double scale = UnitScale; if (UnitScale > UnitScaleLimit) scale = UnitScaleLimit;
+                double scale = ScaleX; if (ScaleX > ScaleY) scale = ScaleY;
                 // The (int) casts truncate. With BaseSize + Padding = 10 and scale 1.25, the font
                 // size is (int)12.5 = 12, not 13.
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale); HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -43,10 +43,10 @@ namespace Horoscope
                 // lunar calculation.
                 CalculationHelpers cy = new CalculationHelpers(); double[] p = new double[13]; Teva tx = new Teva(); tx.CallSunPositionCalc(out p);
                 Grid g = new Grid(); g.Width = width * WidthScale; g.Height = height * HeightScale; string s3;
-                // Both columns are 85 * UnitScale wide, so with UnitScale 1 the grid is 170 units
+                // Both columns are 85 * ScaleX wide, so with ScaleX 1 the grid is 170 units
                 // across before the Viewbox scales it.
-                ColumnDefinition c = new ColumnDefinition(); c.Width = new GridLength(85 * UnitScale); g.ColumnDefinitions.Add(c);
-                c = new ColumnDefinition(); c.Width = new GridLength(85 * UnitScale); g.ColumnDefinitions.Add(c);
+                ColumnDefinition c = new ColumnDefinition(); c.Width = new GridLength(85 * ScaleX); g.ColumnDefinitions.Add(c);
+                c = new ColumnDefinition(); c.Width = new GridLength(85 * ScaleX); g.ColumnDefinitions.Add(c);
                 // r1 starts at -1 so that the first increment places the title in row 0. After
                 // each row block r1 is the index of the last row added.
                 TextBlock t1; int r1 = -1; s3 = "";
@@ -91,9 +91,9 @@ namespace Horoscope
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 Run r0 = new Run(); r0.Text = HeaderTexts[1]; r0.FontFamily = Fonts.LabelFamily;
                 // The thin border placed inline after the label acts as a leader rule toward the
-                // value column. At 80 * UnitScale it fits inside the 85 * UnitScale column,
-                // leaving room for its 3 + 1 margin only when UnitScale is near 1.
-                t1.Inlines.Add(r0); Border bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                // value column. At 80 * ScaleX it fits inside the 85 * ScaleX column,
+                // leaving room for its 3 + 1 margin only when ScaleX is near 1.
+                t1.Inlines.Add(r0); Border bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 // The first sun row shows p[1] under label [1], and the next row shows p[0] under
@@ -119,7 +119,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[2]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 cy.FormatHourMinuteSecondRound(p[0], out s3);
@@ -137,7 +137,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[3]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 // Rows three and four format with TmType.TimeStrFull, while the first two use
@@ -158,7 +158,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[4]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 s3 = at.TimeStrFull(p[3]);
@@ -181,7 +181,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[5]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
                 bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
@@ -199,7 +199,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[6]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 t1 = new TextBlock(); t1.FontWeight = GetFontWeight(Fonts.ValueStyle); t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
@@ -214,7 +214,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[7]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 t1 = new TextBlock(); t1.FontWeight = GetFontWeight(Fonts.ValueStyle); t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
@@ -231,7 +231,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[8]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 t1 = new TextBlock(); t1.FontWeight = GetFontWeight(Fonts.ValueStyle); t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
@@ -248,7 +248,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[9]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 t1 = new TextBlock(); t1.FontWeight = GetFontWeight(Fonts.ValueStyle); t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
@@ -263,7 +263,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[10]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 t1 = new TextBlock(); t1.FontWeight = GetFontWeight(Fonts.ValueStyle); t1.FontStyle = GetFontStyle(Fonts.ValueStyle);
@@ -280,7 +280,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[11]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1; bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 bx.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); bx.HorizontalAlignment = HorizontalAlignment.Right; bx.VerticalAlignment = VerticalAlignment.Center;
                 bx.Margin = new Thickness(3, 0, 1, 0); t1.Inlines.Add(bx); g.Children.Add(t1);
                 // This rebuilds s3 from p[2], but the row below shows a YogaNames entry and never
@@ -298,7 +298,7 @@ namespace Horoscope
                 t1.HorizontalAlignment = HorizontalAlignment.Left; t1.VerticalAlignment = VerticalAlignment.Center;
                 t1.Foreground = new SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor); Grid.SetRow(t1, r1); Grid.SetColumn(t1, 0); t1.Margin = new Thickness(TextIndent, 0, 0, 0);
                 r0 = new Run(); r0.Text = HeaderTexts[12]; r0.FontFamily = Fonts.LabelFamily;
-                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * UnitScale; bx.Height = 1;
+                t1.Inlines.Add(r0); bx = new Border(); bx.Width = 80 * ScaleX; bx.Height = 1;
                 bx.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 // RightToLeft is set only on this last leader rule. The label text and the other
                 // rules keep the default direction.

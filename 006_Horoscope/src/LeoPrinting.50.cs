@@ -29,11 +29,11 @@ namespace Horoscope {
             this.ComputeScale(width, height);
             double scaledLeft = this.ScaleHorizontal(leftMargin);
             double scaledTop = this.ScaleVertical(top);
-            // The scale is the smaller of PaddingUnit and MarginUnit, so fonts follow the tighter axis. For
-            // example, PaddingUnit 1.2 and MarginUnit 0.8 give 0.8.
-            double scale = this.PaddingUnit;
-            if ((this.PaddingUnit > this.MarginUnit)) {
-                scale = this.MarginUnit;
+            // The scale is the smaller of ScaleX and ScaleY, so fonts follow the tighter axis. For
+            // example, ScaleX 1.2 and ScaleY 0.8 give 0.8.
+            double scale = this.ScaleX;
+            if ((this.ScaleX > this.ScaleY)) {
+                scale = this.ScaleY;
             }
             // Each size is truncated to int after scaling. With BaseSize 10, Padding 2 and scale
             // 0.8 the result is 12 × 0.8 = 9.6, which becomes 9. A scale small enough to give 0
@@ -375,9 +375,9 @@ namespace Horoscope {
             double bottomMargin = bottom;
             this.BaseOffset = 0;
             this.ComputeScale(width, height);
-            double scale = this.PaddingUnit;
-            if ((this.PaddingUnit > this.MarginUnit)) {
-                scale = this.MarginUnit;
+            double scale = this.ScaleX;
+            if ((this.ScaleX > this.ScaleY)) {
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = ((int)((this.TitleBaseSize + this.Padding) * scale));
             // ChartType 0 and 11 keep the full TitleBaseSize base; every other type takes 4 off before
@@ -477,9 +477,9 @@ namespace Horoscope {
             double bottomMargin = bottom;
             this.BaseOffset = 0;
             this.ComputeScale(width, height);
-            double scale = this.PaddingUnit;
-            if ((this.PaddingUnit > this.MarginUnit)) {
-                scale = this.MarginUnit;
+            double scale = this.ScaleX;
+            if ((this.ScaleX > this.ScaleY)) {
+                scale = this.ScaleY;
             }
             this.TitleFontSize2 = ((int)((this.HeaderFontBase + this.Padding) * scale));
             // The ChartType rule matches the planet degree row, applied here to HeaderFontBase:

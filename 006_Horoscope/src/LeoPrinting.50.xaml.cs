@@ -23,12 +23,12 @@ namespace Horoscope {
             SetPageScale(width, height);
             double leftMargin = ScaleHorizontal(leftEdge);
             double topMargin = ScaleVertical(top);
-            double fontScale = ScaleFactor;
-            // Only font sizes are capped at MaxScaleFactor. Column widths below still use the
-            // uncapped ScaleFactor, so on large pages the columns grow while the text stops
+            double fontScale = ScaleX;
+            // Only font sizes are capped at ScaleY. Column widths below still use the
+            // uncapped ScaleX, so on large pages the columns grow while the text stops
             // growing.
-            if (ScaleFactor > MaxScaleFactor) {
-                fontScale = MaxScaleFactor;
+            if (ScaleX > ScaleY) {
+                fontScale = ScaleY;
             }
 
             // The (int) cast truncates. For example, (9 + 1) * 1.37 = 13.7 gives size 13.
@@ -44,43 +44,43 @@ namespace Horoscope {
             // The grid has 13 columns: one 112-unit label column, then twelve 44-unit columns for
             // houses 1 to 12. The rules below span all 13, and cell column indexes are house index
             // + 1.
-            column.Width = new System.Windows.GridLength(112 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(112 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new System.Windows.GridLength(44 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(44 * ScaleX);
             table.ColumnDefinitions.Add(column);
             CalculationHelpers formatter = new CalculationHelpers();
             System.Windows.Controls.TextBlock cell;

@@ -41,12 +41,12 @@ namespace Horoscope
             double vAdjust = ScaleHorizontal(vMarginLeft);
             double vAdjust2 = ScaleVertical(p3);
 
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit, while the column widths below scale by
-            // PaddingUnit alone. For example, PaddingUnit 1.2 and MarginUnit 0.9 give fonts a factor of 0.9 and
+            // Fonts scale by the smaller of ScaleX and ScaleY, while the column widths below scale by
+            // ScaleX alone. For example, ScaleX 1.2 and ScaleY 0.9 give fonts a factor of 0.9 and
             // columns a factor of 1.2.
-            double vFontAdjust = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                vFontAdjust = MarginUnit;
+            double vFontAdjust = ScaleX;
+            if (ScaleX > ScaleY)
+                vFontAdjust = ScaleY;
 
             // The int casts truncate. A base plus Padding of 11 at factor 0.9 gives 9.9, which is
             // set as 9.
@@ -68,35 +68,35 @@ namespace Horoscope
             cMain.Width = p5 * WidthScale;
             cMain.Height = p6 * HeightScale;
 
-            // Seven fixed columns totalling 260 * PaddingUnit: name, retro mark, sign, degree, then three
+            // Seven fixed columns totalling 260 * ScaleX: name, retro mark, sign, degree, then three
             // lord columns (40+20+40+61+33+33+33).
             System.Windows.Controls.ColumnDefinition c1 = new System.Windows.Controls.ColumnDefinition();
-            c1.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            c1.Width = new System.Windows.GridLength(40 * ScaleX);
             cMain.ColumnDefinitions.Add(c1);
 
 
             System.Windows.Controls.ColumnDefinition c2 = new System.Windows.Controls.ColumnDefinition();
-            c2.Width = new System.Windows.GridLength(20 * PaddingUnit);
+            c2.Width = new System.Windows.GridLength(20 * ScaleX);
             cMain.ColumnDefinitions.Add(c2);
 
             System.Windows.Controls.ColumnDefinition c3 = new System.Windows.Controls.ColumnDefinition();
-            c3.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            c3.Width = new System.Windows.GridLength(40 * ScaleX);
             cMain.ColumnDefinitions.Add(c3);
 
             System.Windows.Controls.ColumnDefinition c4 = new System.Windows.Controls.ColumnDefinition();
-            c4.Width = new System.Windows.GridLength(61 * PaddingUnit);
+            c4.Width = new System.Windows.GridLength(61 * ScaleX);
             cMain.ColumnDefinitions.Add(c4);
 
             System.Windows.Controls.ColumnDefinition c5 = new System.Windows.Controls.ColumnDefinition();
-            c5.Width = new System.Windows.GridLength(33 * PaddingUnit);
+            c5.Width = new System.Windows.GridLength(33 * ScaleX);
             cMain.ColumnDefinitions.Add(c5);
 
             System.Windows.Controls.ColumnDefinition c6 = new System.Windows.Controls.ColumnDefinition();
-            c6.Width = new System.Windows.GridLength(33 * PaddingUnit);
+            c6.Width = new System.Windows.GridLength(33 * ScaleX);
             cMain.ColumnDefinitions.Add(c6);
 
             System.Windows.Controls.ColumnDefinition c7 = new System.Windows.Controls.ColumnDefinition();
-            c7.Width = new System.Windows.GridLength(33 * PaddingUnit);
+            c7.Width = new System.Windows.GridLength(33 * ScaleX);
             cMain.ColumnDefinitions.Add(c7);
 
             // tRow starts at -1 and is raised right after each RowDefinitions.Add, so it always
@@ -354,10 +354,10 @@ namespace Horoscope
             double vAdjust2 = ScaleVertical(p3);
 
 
-            // As in the body table, fonts take the smaller of PaddingUnit and MarginUnit, and widths use PaddingUnit.
-            double vFontAdjust = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                vFontAdjust = MarginUnit;
+            // As in the body table, fonts take the smaller of ScaleX and ScaleY, and widths use ScaleX.
+            double vFontAdjust = ScaleX;
+            if (ScaleX > ScaleY)
+                vFontAdjust = ScaleY;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * vFontAdjust);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vFontAdjust);
@@ -375,35 +375,35 @@ namespace Horoscope
             cMain.Width = p5 * WidthScale;
             cMain.Height = p6 * HeightScale;
 
-            // Seven columns totalling 250 * PaddingUnit: cusp number, sign, degree, then four lord
+            // Seven columns totalling 250 * ScaleX: cusp number, sign, degree, then four lord
             // columns (30+40+60+30+30+30+30).
             System.Windows.Controls.ColumnDefinition c1 = new System.Windows.Controls.ColumnDefinition();
-            c1.Width = new System.Windows.GridLength(30 * PaddingUnit);
+            c1.Width = new System.Windows.GridLength(30 * ScaleX);
             cMain.ColumnDefinitions.Add(c1);
 
 
             System.Windows.Controls.ColumnDefinition c2 = new System.Windows.Controls.ColumnDefinition();
-            c2.Width = new System.Windows.GridLength(40 * PaddingUnit);
+            c2.Width = new System.Windows.GridLength(40 * ScaleX);
             cMain.ColumnDefinitions.Add(c2);
 
             System.Windows.Controls.ColumnDefinition c3 = new System.Windows.Controls.ColumnDefinition();
-            c3.Width = new System.Windows.GridLength(60 * PaddingUnit);
+            c3.Width = new System.Windows.GridLength(60 * ScaleX);
             cMain.ColumnDefinitions.Add(c3);
 
             System.Windows.Controls.ColumnDefinition c4 = new System.Windows.Controls.ColumnDefinition();
-            c4.Width = new System.Windows.GridLength(30 * PaddingUnit);
+            c4.Width = new System.Windows.GridLength(30 * ScaleX);
             cMain.ColumnDefinitions.Add(c4);
 
             System.Windows.Controls.ColumnDefinition c5 = new System.Windows.Controls.ColumnDefinition();
-            c5.Width = new System.Windows.GridLength(30 * PaddingUnit);
+            c5.Width = new System.Windows.GridLength(30 * ScaleX);
             cMain.ColumnDefinitions.Add(c5);
 
             System.Windows.Controls.ColumnDefinition c6 = new System.Windows.Controls.ColumnDefinition();
-            c6.Width = new System.Windows.GridLength(30 * PaddingUnit);
+            c6.Width = new System.Windows.GridLength(30 * ScaleX);
             cMain.ColumnDefinitions.Add(c6);
 
             System.Windows.Controls.ColumnDefinition c7 = new System.Windows.Controls.ColumnDefinition();
-            c7.Width = new System.Windows.GridLength(30 * PaddingUnit);
+            c7.Width = new System.Windows.GridLength(30 * ScaleX);
             cMain.ColumnDefinitions.Add(c7);
 
             // tRow tracks the index of the last row added, starting from -1.

@@ -68,7 +68,7 @@ namespace Horoscope
                     Case = 1;
 
                     string cmbRecord = LifeEvensArr[i];
-                    AddCenteredSection(cmbRecord, height_Ratio * paddingUnit, Fonts.TextFamily04, pHeaHeight, sHeaHeight, height_Ratio, width_Ratio);
+                    AddCenteredSection(cmbRecord, height_Ratio * ScaleX, Fonts.TextFamily04, pHeaHeight, sHeaHeight, height_Ratio, width_Ratio);
 
                     do
                     {
@@ -89,7 +89,7 @@ namespace Horoscope
                         }
                         else if (Case == 2)
                         {
-                            RenderFullPrediction(i, ref yogas, height_Ratio * paddingUnit, pHeaHeight, sHeaHeight, height_Ratio, width_Ratio);
+                            RenderFullPrediction(i, ref yogas, height_Ratio * ScaleX, pHeaHeight, sHeaHeight, height_Ratio, width_Ratio);
                         }
                         else if (Case == 3)
                         {
@@ -135,7 +135,7 @@ namespace Horoscope
                                         {
                                             if (sTemp.Length > 0)
                                             {
-                                                AppendFittedLine(height_Ratio * paddingUnit, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
+                                                AppendFittedLine(height_Ratio * ScaleX, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
                                             }
                                             else
                                             {
@@ -211,7 +211,7 @@ namespace Horoscope
                                         {
                                             if (sTemp.Length > 0)
                                             {
-                                                AppendFittedLine(height_Ratio * paddingUnit, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
+                                                AppendFittedLine(height_Ratio * ScaleX, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
                                             }
                                             else
                                             {
@@ -446,7 +446,7 @@ namespace Horoscope
                     {
                         if (sTemp.Length > 0)
                         {
-                            AppendFittedLine(height_Ratio * paddingUnit, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
+                            AppendFittedLine(height_Ratio * ScaleX, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -608,7 +608,7 @@ namespace Horoscope
                     {
                         if (sTemp.Length > 0)
                         {
-                            AppendFittedLine(height_Ratio * paddingUnit, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
+                            AppendFittedLine(height_Ratio * ScaleX, BlockHeight2, sTemp + "\r\n", LineSpacing2, out InsertText, ref OverflowState, lines.Length);
                         }
                         else
                         {

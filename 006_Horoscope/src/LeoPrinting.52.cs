@@ -23,14 +23,14 @@ namespace Horoscope
             // BaseOffset is reset before ComputeScale runs, so any state left by an earlier section does
             // not shift this one.
             BaseOffset = 0;
-            // ComputeScale must run before ScaleHorizontal, ScaleVertical and the PaddingUnit, MarginUnit and WidthScale values below are read,
+            // ComputeScale must run before ScaleHorizontal, ScaleVertical and the ScaleX, ScaleY and WidthScale values below are read,
             // because they are taken right after this call.
             ComputeScale(wdt, hgt);
-            // rerio is the smaller of the two scale factors PaddingUnit and MarginUnit. Every font below is
+            // rerio is the smaller of the two scale factors ScaleX and ScaleY. Every font below is
             // scaled by it, so text stays inside the cells whichever direction shrinks more.
-            double tl = ScaleHorizontal(lft), tp = ScaleVertical(top), rerio = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                rerio = MarginUnit;
+            double tl = ScaleHorizontal(lft), tp = ScaleVertical(top), rerio = ScaleX;
+            if (ScaleX > ScaleY)
+                rerio = ScaleY;
             // Font sizes are truncated to int. For example, (8 + 2) * 0.75 = 7.5 gives 7.
             SmallFontSize2 = (int)((BaseSize + Padding) * rerio);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * rerio);
@@ -44,26 +44,26 @@ namespace Horoscope
             gid.Height = hgt * HeightScale;
             ColumnDefinition cold2 = new ColumnDefinition();
             // The seven column widths are 85, 89, 89, 114, 85, 89 and 89, which sum to 640 units
-            // times PaddingUnit. Only the horizontal factor is used here, not rerio.
-            cold2.Width = new GridLength(85 * PaddingUnit);
+            // times ScaleX. Only the horizontal factor is used here, not rerio.
+            cold2.Width = new GridLength(85 * ScaleX);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * PaddingUnit);
+            cold2.Width = new GridLength(89 * ScaleX);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * PaddingUnit);
+            cold2.Width = new GridLength(89 * ScaleX);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(114 * PaddingUnit);
+            cold2.Width = new GridLength(114 * ScaleX);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(85 * PaddingUnit);
+            cold2.Width = new GridLength(85 * ScaleX);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * PaddingUnit);
+            cold2.Width = new GridLength(89 * ScaleX);
             gid.ColumnDefinitions.Add(cold2);
             cold2 = new ColumnDefinition();
-            cold2.Width = new GridLength(89 * PaddingUnit);
+            cold2.Width = new GridLength(89 * ScaleX);
             gid.ColumnDefinitions.Add(cold2);
             TextBlock txb;
             int rowi = -1;

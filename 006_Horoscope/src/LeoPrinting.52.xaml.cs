@@ -91,7 +91,7 @@ namespace Horoscope
                     // Removing "<" + mStr + "/>" strips the font marker found above, so only the
                     // heading text is passed to AddCenteredSection.
                     fText = fText.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + mStr + "/>", "");
-                    AddCenteredSection(fText, w * paddingUnit, reSet.TextFamily04, cm_w, i_w, w, h);
+                    AddCenteredSection(fText, w * ScaleX, reSet.TextFamily04, cm_w, i_w, w, h);
                 }
                 else
                 {
@@ -108,7 +108,7 @@ namespace Horoscope
                         {
                             // AppendFittedLine can change OverflowState through ref. The trailing
                             // CRLF is added so the line is measured as a whole paragraph.
-                            AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep.Length);
+                            AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep.Length);
                         }
                         // FillTextBlock returns n, the number of characters it placed.
                         // Substring(n) keeps the unplaced tail, and n equal to the length leaves
@@ -156,7 +156,7 @@ namespace Horoscope
                     g = "";
                     if (fText.Length > 0)
                     {
-                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
+                        AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
                     }
                     n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
                     fText = fText.Substring(n);
@@ -231,7 +231,7 @@ namespace Horoscope
             // An empty heading text adds neither a heading nor the spacer after it.
             if (GlobalFunction.gPredictionText != "")
             {
-                AddHeading(GlobalFunction.gPredictionText, w * paddingUnit, cm_w, i_w, w, h);
+                AddHeading(GlobalFunction.gPredictionText, w * ScaleX, cm_w, i_w, w, h);
                 EmptyLineCount++;
                 str = "";
                 // The spacer is an empty TextBlock at font size 6 with half the normal line
@@ -269,7 +269,7 @@ namespace Horoscope
                     // a later "/>", otherwise Substring throws.
                     strtPred = fText.Substring(fText.IndexOf("<Font><") + 7, fText.IndexOf("/>") - fText.IndexOf("<Font><") - 7);
                     fText = fText.ToString().Replace("</Bold>", "").Replace("<Font>", "").Replace("</Font>", "").Replace("<" + strtPred + "/>", "");
-                    AddHeadingBlock(fText, w * paddingUnit, PredictionFont, cm_w, i_w, w, h);
+                    AddHeadingBlock(fText, w * ScaleX, PredictionFont, cm_w, i_w, w, h);
                 }
                 else
                 {
@@ -282,7 +282,7 @@ namespace Horoscope
                         str = "";
                         if (fText.Length > 0)
                         {
-                            AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out str, ref OverflowState, LineSep2.Length);
+                            AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out str, ref OverflowState, LineSep2.Length);
                         }
                         n = TextLayout.FillTextBlock(str, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
                         fText = fText.Substring(n);
@@ -556,7 +556,7 @@ namespace Horoscope
                     g = "";
                     if (fText.Length > 0)
                     {
-                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep13.Length);
+                        AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep13.Length);
                     }
                     n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
                     fText = fText.Substring(n);
@@ -627,7 +627,7 @@ namespace Horoscope
                     g = "";
                     if (fText.Length > 0)
                     {
-                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep.Length);
+                        AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep.Length);
                     }
                     n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
                     fText = fText.Substring(n);
@@ -692,7 +692,7 @@ namespace Horoscope
                     g = "";
                     if (fText.Length > 0)
                     {
-                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
+                        AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep2.Length);
                     }
                     n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
                     fText = fText.Substring(n);
@@ -765,7 +765,7 @@ namespace Horoscope
                     g = "";
                     if (fText.Length > 0)
                     {
-                        AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep3.Length);
+                        AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep3.Length);
                     }
                     n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
                     fText = fText.Substring(n);
@@ -835,7 +835,7 @@ namespace Horoscope
                         g = "";
                         if (fText.Length > 0)
                         {
-                            AppendFittedLine(w * paddingUnit, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep4.Length);
+                            AppendFittedLine(w * ScaleX, BlockHeight2, fText + "\r\n", LineSpacing2, out g, ref OverflowState, LineSep4.Length);
                         }
                         n = TextLayout.FillTextBlock(g, fText, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
                         fText = fText.Substring(n);

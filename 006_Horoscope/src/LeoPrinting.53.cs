@@ -19,13 +19,13 @@ namespace Horoscope
             BaseOffset = 0;
             BoxDimension(r, b);
             double x_x = BoxX(l), y_y = BoxY(t);
-            double scale = paddingUnit;
-            // The scale is min(paddingUnit, MarginUnit), so fonts stop growing past MarginUnit. For example,
-            // with paddingUnit 1.5 and MarginUnit 1.2, a base of 10 plus a Padding of 2 gives (12 * 1.2)
+            double scale = ScaleX;
+            // The scale is min(ScaleX, ScaleY), so fonts stop growing past ScaleY. For example,
+            // with ScaleX 1.5 and ScaleY 1.2, a base of 10 plus a Padding of 2 gives (12 * 1.2)
             // = 14.4, which the int cast truncates to 14.
-            if (paddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -34,21 +34,21 @@ namespace Horoscope
 
             Grid gr = new Grid();
             // The grid has a fixed size, and the Viewbox below with Stretch.Fill scales it to the
-            // outer box. The column widths (50 + 3 * 100 = 350 units of paddingUnit) therefore set
+            // outer box. The column widths (50 + 3 * 100 = 350 units of ScaleX) therefore set
             // proportions, not final size, and the aspect ratio can change.
             gr.Width = r * WidthScale;
             gr.Height = b * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(50 * paddingUnit);
+            cd.Width = new GridLength(50 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * paddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * paddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * paddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
 
             TextBlock txtBlk;
@@ -287,12 +287,12 @@ namespace Horoscope
             BaseOffset = 0;
             BoxDimension(r, b);
             double x_x = BoxX(l), y_y = BoxY(t);
-            // The scale is capped the same way as in BuildStandardChart: min(paddingUnit, MarginUnit),
+            // The scale is capped the same way as in BuildStandardChart: min(ScaleX, ScaleY),
             // truncated to int after multiplying.
-            double scale = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -302,20 +302,20 @@ namespace Horoscope
 
             Grid gr = new Grid();
             // The first column is 60 units wide here against 50 in the position table. The total
-            // is 360 times paddingUnit, which the Viewbox then stretches to fit.
+            // is 360 times ScaleX, which the Viewbox then stretches to fit.
             gr.Width = r * WidthScale;
             gr.Height = b * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(60 * paddingUnit);
+            cd.Width = new GridLength(60 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * paddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * paddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(100 * paddingUnit);
+            cd.Width = new GridLength(100 * ScaleX);
             gr.ColumnDefinitions.Add(cd);
 
             TextBlock txtBlk;

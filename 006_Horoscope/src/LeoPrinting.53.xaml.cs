@@ -64,7 +64,7 @@ namespace Horoscope
                 outputText = GlobalFunction.GetTable_Notes("Monthly_Prediction", ChartType, (byte)1);
                 palette = GlobalState.LoadFontSchemeWithCount();
                 outputText = outputText.Replace("<MonthYear>", MonthNames[MonthNumber - 1] + " " + monthDate.Year.ToString());
-                AddSectionHeading(outputText, MarginLeft * paddingUnit, palette.TextFamily04, olHeight, MarginTop, MarginLeft, MarginRight);
+                AddSectionHeading(outputText, MarginLeft * ScaleX, palette.TextFamily04, olHeight, MarginTop, MarginLeft, MarginRight);
 
                 // The first argument is a cycle position in 0..11 built from Rasi[2] plus the
                 // displayed year, so it uses the same year as the heading above.
@@ -107,7 +107,7 @@ namespace Horoscope
                         {
                             if (lineText.Length > 0)
                             {
-                                AppendFittedLine(MarginLeft * paddingUnit, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+                                AppendFittedLine(MarginLeft * ScaleX, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
                             }
                             else
                             {
@@ -217,11 +217,11 @@ namespace Horoscope
             StackPanel pagePanel = new StackPanel();
 
             pagePanel.Margin = new Thickness(left, top, MarginBottom, MarginRight);
-            double available = olWidth * verticalScale;
-            double scale = paddingUnit;
-            // Uses the smaller of paddingUnit and verticalScale so fonts shrink with the tighter
+            double available = olWidth * ScaleY;
+            double scale = ScaleX;
+            // Uses the smaller of ScaleX and verticalScale so fonts shrink with the tighter
             // dimension.
-            if (paddingUnit > verticalScale) scale = verticalScale;
+            if (ScaleX > ScaleY) scale = ScaleY;
             pagePanel.Width = olHeight * widthScale;
             pagePanel.Height = olWidth * HeightScale;
 
@@ -237,7 +237,7 @@ namespace Horoscope
             if (SmallFontSize2 < 10) { SmallFontSize2 = 8; TitleFontSize = 14; TitleFontSize2 = 12; }
             else if (SmallFontSize2 > 26) { SmallFontSize2 = 26; TitleFontSize = 36; TitleFontSize2 = 30; }
 
-            double ratio = verticalScale;
+            double ratio = ScaleY;
             // Keeps the spacing ratio within 0.8..1.8; values between 0.6 and 0.8 pass through
             // unchanged.
             if (ratio > 2) { ratio = 1.8; }
@@ -284,7 +284,7 @@ namespace Horoscope
                 // Fits text into the available height; if there is less than 20 * ratio slack or
                 // it overflows, the height is cut by 40 * ratio and the fit is tried once more,
                 // and never a third time since retries must be 0.
-                textHeight = FitTextLines(olHeight * paddingUnit, available, GlobalFunction.gPredictionText, ratio, out fittedText);
+                textHeight = FitTextLines(olHeight * ScaleX, available, GlobalFunction.gPredictionText, ratio, out fittedText);
                 if ((((available - textHeight) < (20 * ratio)) || (textHeight > available)) && retries == 0)
                 {
                     available = available - 40 * ratio;
@@ -320,7 +320,7 @@ namespace Horoscope
 
                 pagePanel.Children.Add(blockPanel);
                 Page.Children.Add(pagePanel);
-                AddSignSection(olHeight * paddingUnit, olWidth, PageNumber);
+                AddSignSection(olHeight * ScaleX, olWidth, PageNumber);
 
                 // With a page limit, rendering stops once PageNumber2 reaches MaxPages, and the
                 // page just added is the last one; without a limit each continuation page is
@@ -341,7 +341,7 @@ namespace Horoscope
                     PageLabels.Add(PageNumber, PageLabelPrefix + "-[" + PageNumber2 + "]");
                 }
                 // Each continuation page gets the full height again because it has no title.
-                available = olWidth * verticalScale;
+                available = olWidth * ScaleY;
                 StartPage();
                 AddTitle(ColumnGap2, BlockHeight);
 
@@ -353,8 +353,8 @@ namespace Horoscope
                 SetMinMarginSize(olHeight, olWidth);
 
 
-                scale = paddingUnit;
-                if (paddingUnit > verticalScale) scale = verticalScale;
+                scale = ScaleX;
+                if (ScaleX > ScaleY) scale = ScaleY;
                 pagePanel.Width = olHeight * widthScale;
                 pagePanel.Height = olWidth * HeightScale;
 
@@ -367,7 +367,7 @@ namespace Horoscope
                 if (SmallFontSize2 < 10) { SmallFontSize2 = 8; TitleFontSize = 14; }
                 else if (SmallFontSize2 > 26) { SmallFontSize2 = 26; TitleFontSize = 36; }
 
-                ratio = verticalScale;
+                ratio = ScaleY;
                 if (ratio > 2) { ratio = 1.8; }
                 else if (ratio < 0.6) { ratio = 0.8; }
 
@@ -375,7 +375,7 @@ namespace Horoscope
 
                 while (true)
                 {
-                    textHeight = FitTextLines(olHeight * paddingUnit, available, GlobalFunction.gPredictionText, ratio, out fittedText);
+                    textHeight = FitTextLines(olHeight * ScaleX, available, GlobalFunction.gPredictionText, ratio, out fittedText);
                     if ((((available - textHeight) < (20 * ratio)) || (textHeight > available)) && retries == 0)
                     {
                         available = available - 40 * ratio;
@@ -460,7 +460,7 @@ namespace Horoscope
                 // With ChartType 0 both heading runs have the same size; otherwise the month/year
                 // run is 3 units smaller.
                 sizes[0] = subHeadingFontSize; if (ChartType == 0) { sizes[1] = subHeadingFontSize; } else { sizes[1] = subHeadingFontSize - 3; }
-                AddMultiRunParagraph(texts, fonts, sizes, MarginLeft * paddingUnit, olHeight, MarginTop, MarginLeft, MarginRight);
+                AddMultiRunParagraph(texts, fonts, sizes, MarginLeft * ScaleX, olHeight, MarginTop, MarginLeft, MarginRight);
 
                 varshPhal.CallMonthlyPredictionText((int)CalculationHelpers.FloorRemainderFloat(GlobalFunction.ActiveSet.Rasi[2] + monthDate.Year, 12f), (int)signIndex, ChartType);
                 while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -487,7 +487,7 @@ namespace Horoscope
                         {
                             if (lineText.Length > 0)
                             {
-                                AppendFittedLine(MarginLeft * paddingUnit, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+                                AppendFittedLine(MarginLeft * ScaleX, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
                             }
                             else
                             {
@@ -525,7 +525,7 @@ namespace Horoscope
                     fonts[1] = Fonts.TextFamily04;
                     sizes = new[] { 0, subHeadingFontSize };
                     if (ChartType == 0) { sizes[0] = subHeadingFontSize; } else { sizes[0] = subHeadingFontSize - 3; }
-                    AddMultiRunParagraph(texts, fonts, sizes, MarginLeft * paddingUnit, olHeight, MarginTop, MarginLeft, MarginRight);
+                    AddMultiRunParagraph(texts, fonts, sizes, MarginLeft * ScaleX, olHeight, MarginTop, MarginLeft, MarginRight);
 
                     prediction.GetDailyPrediction(dayPredictions[day], dayAreas[day], ChartType);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
@@ -552,7 +552,7 @@ namespace Horoscope
                             {
                                 if (lineText.Length > 0)
                                 {
-                                    AppendFittedLine(MarginLeft * paddingUnit, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+                                    AppendFittedLine(MarginLeft * ScaleX, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -665,7 +665,7 @@ namespace Horoscope
                     prediction.GetMahPrediction((byte)part, periodIndex, subPeriodIndex, areas[part - 1], ChartType);
                     // Headings appear only for sections whose text is longer than 10 characters,
                     // but the body is still laid out.
-                    if (GlobalFunction.gPredictionText.Length > 10) AddCenteredSection(outputText, MarginLeft * paddingUnit, palette.TextFamily04, olHeight, MarginTop, MarginLeft, MarginRight);
+                    if (GlobalFunction.gPredictionText.Length > 10) AddCenteredSection(outputText, MarginLeft * ScaleX, palette.TextFamily04, olHeight, MarginTop, MarginLeft, MarginRight);
                     while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                     {
                         GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
@@ -690,7 +690,7 @@ namespace Horoscope
                             {
                                 if (lineText.Length > 0)
                                 {
-                                    AppendFittedLine(MarginLeft * paddingUnit, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+                                    AppendFittedLine(MarginLeft * ScaleX, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -730,7 +730,7 @@ namespace Horoscope
                 fonts[1] = Fonts.TextFamily04;
                 sizes = new[] { 0, headingFontSize };
                 if (ChartType == 0) { sizes[0] = headingFontSize; } else { sizes[0] = headingFontSize - 3; }
-                AddMultiRunParagraph(texts, fonts, sizes, MarginLeft * paddingUnit, olHeight, MarginTop, MarginLeft, MarginRight);
+                AddMultiRunParagraph(texts, fonts, sizes, MarginLeft * ScaleX, olHeight, MarginTop, MarginLeft, MarginRight);
                 // Three texts are printed per day, each with its own section number passed to
                 // GetDailyPrediction.
                 for (byte section = 1; section <= 3; section++)
@@ -760,7 +760,7 @@ namespace Horoscope
                             {
                                 if (lineText.Length > 0)
                                 {
-                                    AppendFittedLine(MarginLeft * paddingUnit, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
+                                    AppendFittedLine(MarginLeft * ScaleX, BlockHeight2, lineText + "\r\n", LineSpacing2, out outputText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {

@@ -16,12 +16,12 @@ namespace Horoscope
 			BaseOffset = 0;
 			ComputeScale(width, height);
 			// The smaller of the two axis factors is used so the font fits both the width and the
-			// height of the box; for example, PaddingUnit 1.2 and MarginUnit 0.9 give scale 0.9.
-			double scale = PaddingUnit;
-			bool useHeightScale = PaddingUnit > MarginUnit;
+			// height of the box; for example, ScaleX 1.2 and ScaleY 0.9 give scale 0.9.
+			double scale = ScaleX;
+			bool useHeightScale = ScaleX > ScaleY;
 			if (useHeightScale)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			TitleFontSize = (int)((double)(TitleBaseSize + Padding) * scale);
 			double x = ScaleHorizontal(leftPos);
@@ -81,11 +81,11 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			BaseOffset = 0;
 			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			bool useHeightScale = PaddingUnit > MarginUnit;
+			double scale = ScaleX;
+			bool useHeightScale = ScaleX > ScaleY;
 			if (useHeightScale)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			TitleFontSize = (int)((double)(TitleBaseSize + Padding) * scale);
 			double x = ScaleHorizontal(leftPos);
@@ -191,11 +191,11 @@ namespace Horoscope
 			double bottomMargin = bottom;
 			BaseOffset = 0;
 			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			bool useHeightScale = PaddingUnit > MarginUnit;
+			double scale = ScaleX;
+			bool useHeightScale = ScaleX > ScaleY;
 			if (useHeightScale)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((double)BaseSize * scale);
 			TitleFontSize = (int)((double)(HeaderFontBase + Padding) * scale);
@@ -329,7 +329,7 @@ namespace Horoscope
                             // The "\r\n" is added back because Split removed it, and
                             // AppendFittedLine measures the line together with its break against
                             // the block height.
-                            AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                            AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                         }
                         else
                         {
@@ -453,7 +453,7 @@ namespace Horoscope
                             bool hasText = line.Length > 0;
                             if (hasText)
                             {
-                                AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                             }
                             else
                             {

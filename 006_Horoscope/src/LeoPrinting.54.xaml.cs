@@ -84,7 +84,7 @@ namespace Horoscope
                 {
                     // The CRLF is added back so each source line ends its own paragraph. The line
                     // count lets AppendFittedLine judge how many lines remain.
-                    if (val.Length > 0) AppendFittedLine(fontSzPct * paddingUnit, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line.Length);
+                    if (val.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line.Length);
                     else dispStr = "";
 
                     // Returns how many characters of val were actually placed. Only that prefix is
@@ -143,7 +143,7 @@ namespace Horoscope
                 dispStr = GlobalFunction.GetTable_Header("Sadesati_Prediction", ChartType, (byte)(i + 1));
                 ThemePalette fntName6 = default(ThemePalette);
                 fntName6 = GlobalState.LoadFontSchemeWithCount();
-                AddHeadingBlock(dispStr, fontSzPct * paddingUnit, fntName6.TextFamily04, l, b, fontSzPct, maxY);
+                AddHeadingBlock(dispStr, fontSzPct * ScaleX, fntName6.TextFamily04, l, b, fontSzPct, maxY);
 
                 // Only rows 1 to 5 are used. TypeOfSadesati picks which note heads each transit.
                 for (k = 1; k <= 5; k++)
@@ -153,7 +153,7 @@ namespace Horoscope
                     dispStr = GlobalFunction.GetTable_Notes("Sadesati_Prediction", ChartType, (byte)transit_Num);
                     ThemePalette fntName7 = default(ThemePalette);
                     fntName7 = GlobalState.LoadFontSchemeWithCount();
-                    AddCenteredSection(dispStr, fontSzPct * paddingUnit, fntName7.TextFamily04, l, b, fontSzPct, maxY);
+                    AddCenteredSection(dispStr, fontSzPct * ScaleX, fntName7.TextFamily04, l, b, fontSzPct, maxY);
 
                     //Sadesati_Prediction
                     if (dt.Rows[k][cycleName + "CycleToDate1"].ToString() == "0") cycleNo = 1;
@@ -193,7 +193,7 @@ namespace Horoscope
                         if (val.Length == 0) EmptyLineCount++;
                         do
                         {
-                            if (val.Length > 0) AppendFittedLine(fontSzPct * paddingUnit, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line2.Length);
+                            if (val.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line2.Length);
                             else dispStr = "";
 
                             i1 = i1;
@@ -255,7 +255,7 @@ namespace Horoscope
                         if (val.Length == 0) EmptyLineCount++;
                         do
                         {
-                            if (val.Length > 0) AppendFittedLine(fontSzPct * paddingUnit, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line3.Length);
+                            if (val.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line3.Length);
                             else dispStr = "";
 
                             int used = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -300,7 +300,7 @@ namespace Horoscope
             dispStr = GlobalFunction.GetTable_Header("Sadesati_Prediction", ChartType, 4);
             ThemePalette fntName10 = default(ThemePalette);
             fntName10 = GlobalState.LoadFontSchemeWithCount();
-            AddCenteredSection(dispStr, fontSzPct * paddingUnit, fntName10.TextFamily04, l, b, fontSzPct, maxY);
+            AddCenteredSection(dispStr, fontSzPct * ScaleX, fntName10.TextFamily04, l, b, fontSzPct, maxY);
             
             // Closing text for the next cycles, selected by passing 1 as the third argument.
             rmkCls.CallSadesatiPrediction(0, 0, 1, 0, ChartType);
@@ -321,7 +321,7 @@ namespace Horoscope
                 if (val.Length == 0) EmptyLineCount++;
                 do
                 {
-                    if (val.Length > 0) AppendFittedLine(fontSzPct * paddingUnit, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line4.Length);
+                    if (val.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, val + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line4.Length);
                     else dispStr = "";
 
                     i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, val, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -434,7 +434,7 @@ namespace Horoscope
                     if (GlobalFunction.PredictionFontFamily == 1) PredictionFont = fntName.TextFamily11;
                     else if (GlobalFunction.PredictionFontFamily == 2) PredictionFont = fntName.TextFamily16;
 
-                    AddLeftSection(sTemp, fontSzPct * paddingUnit, PredictionFont, l, b, fontSzPct, maxY);
+                    AddLeftSection(sTemp, fontSzPct * ScaleX, PredictionFont, l, b, fontSzPct, maxY);
 
                     prediction.GetPitridoshPrediction(indx, PlanetNames, pitridoshtot, optionArray, connectWord, separatorText, planetMazag);
 
@@ -452,7 +452,7 @@ namespace Horoscope
                     if (GlobalFunction.PredictionFontFamily == 1) PredictionFont = fntName.TextFamily11;
                     else if (GlobalFunction.PredictionFontFamily == 2) PredictionFont = fntName.TextFamily16;
 
-                    AddLeftSection(sTemp, fontSzPct * paddingUnit, PredictionFont, l, b, fontSzPct, maxY);
+                    AddLeftSection(sTemp, fontSzPct * ScaleX, PredictionFont, l, b, fontSzPct, maxY);
 
                     GlobalFunction.gPredictionText = GlobalFunction.GetTable_Notes("Pitridosh", indx, (byte)j);
 
@@ -482,7 +482,7 @@ namespace Horoscope
                         {
                             // The line count is raised by 9, so the fitting allows for the verse
                             // taking more room than one line.
-                            if (s.Length > 0) AppendFittedLine(fontSzPct * paddingUnit, BlockHeight2, s + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line.Length + 9);
+                            if (s.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, s + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line.Length + 9);
                             else dispStr = "";
 
                             while (dispStr.EndsWith("\r\n")) dispStr = dispStr.Substring(0, dispStr.Length - 2);
@@ -517,7 +517,7 @@ namespace Horoscope
                     {
                         do
                         {
-                            if (s.Length > 0) AppendFittedLine(fontSzPct * paddingUnit, BlockHeight2, s + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line.Length);
+                            if (s.Length > 0) AppendFittedLine(fontSzPct * ScaleX, BlockHeight2, s + "\r\n", LineSpacing2, out dispStr, ref OverflowState, line.Length);
                             else dispStr = "";
 
                             i = TextLayout.MeasureNonMCLText_fontWidth(dispStr, s, PredictionFont.Source, SmallFontSize2, (LineSpacing * FontScale), GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -22,18 +22,18 @@ namespace Horoscope
             // BaseOffset is set to 0 before SetScale and the scaling helpers run, so this section
             // starts from no offset.
             BaseOffset = 0;
-            // SetScale runs ahead of ScaleLeft, ScaleTop and every read of paddingUnit, WidthScale
+            // SetScale runs ahead of ScaleLeft, ScaleTop and every read of ScaleX, WidthScale
             // and HeightScale below, and should stay ahead of them.
             SetScale(width, height);
             double scaledLeft = ScaleLeft(marginLeft);
             double scaledTop = ScaleTop(top);
-            // scale is paddingUnit capped at MaxScale. The cap applies only to the five font sizes
-            // below. Column widths and rule widths use paddingUnit uncapped, so beyond MaxScale
+            // scale is ScaleX capped at ScaleY. The cap applies only to the five font sizes
+            // below. Column widths and rule widths use ScaleX uncapped, so beyond ScaleY
             // the table keeps growing while the text does not.
-            double scale = paddingUnit;
-            if (paddingUnit > MaxScale)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScale;
+                scale = ScaleY;
             }
             // Each size is (base + Padding) × scale, and the int cast truncates instead of
             // rounding. For example, a base of 10 with Padding 2 and scale 0.8 gives 12 × 0.8 =
@@ -110,18 +110,18 @@ namespace Horoscope
             // HeightScale. The Viewbox is what maps the table onto the page at that size.
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
-            // Three absolute columns of 105, 190 and 105 × paddingUnit, 400 × paddingUnit in
-            // total. With paddingUnit 1.5 they are 157.5, 285 and 157.5. The two outer columns are
+            // Three absolute columns of 105, 190 and 105 × ScaleX, 400 × ScaleX in
+            // total. With ScaleX 1.5 they are 157.5, 285 and 157.5. The two outer columns are
             // equal, so the caption column sits in the middle. Absolute widths do not follow
             // table.Width.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(105 * paddingUnit);
+            column.Width = new GridLength(105 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(190 * paddingUnit);
+            column.Width = new GridLength(190 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(105 * paddingUnit);
+            column.Width = new GridLength(105 * ScaleX);
             table.ColumnDefinitions.Add(column);
             // row starts at -1. Every row block adds a RowDefinition and then increments it, so
             // row is always the index of the row just added. After the last block it is 17.
@@ -195,11 +195,11 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             // Each rule is a Border 0.5 high whose only visible edge is a top line 0.25 thick.
             // Centring it vertically puts the line at mid-height of the caption text. Its width is
-            // fixed at 145 × paddingUnit and does not follow the caption length or the column
+            // fixed at 145 × ScaleX and does not follow the caption length or the column
             // width. Adding a UIElement to Inlines wraps it in an InlineUIContainer, so the rule,
             // caption and rule flow as one line inside the cell.
             Border rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -215,7 +215,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -280,7 +280,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -296,7 +296,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -361,7 +361,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -377,7 +377,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -443,7 +443,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -457,7 +457,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -522,7 +522,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -538,7 +538,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -604,7 +604,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -618,7 +618,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -685,7 +685,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -703,7 +703,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -769,7 +769,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -783,7 +783,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -849,7 +849,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -863,7 +863,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -930,7 +930,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -944,7 +944,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1012,7 +1012,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1026,7 +1026,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1092,7 +1092,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1106,7 +1106,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1172,7 +1172,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1186,7 +1186,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1252,7 +1252,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1266,7 +1266,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1332,7 +1332,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1346,7 +1346,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1412,7 +1412,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1426,7 +1426,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1492,7 +1492,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1506,7 +1506,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1575,7 +1575,7 @@ namespace Horoscope
             Grid.SetRow(cell, row);
             Grid.SetColumn(cell, 1);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);
@@ -1591,7 +1591,7 @@ namespace Horoscope
             caption.Margin = new Thickness(2, 0, 2, 0);
             cell.Inlines.Add(caption);
             rule = new Border();
-            rule.Width = 145 * paddingUnit;
+            rule.Width = 145 * ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(GlobalState.DefaultScheme.TextColor);

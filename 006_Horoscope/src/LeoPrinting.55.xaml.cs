@@ -18,12 +18,12 @@ namespace Horoscope
             PageSettings(width, height);
             double d8 = ConvertWpfMillimeter(d5);
             double d9 = ConvertWinMillimeter(top);
-            // Every font size is scaled by the smaller of PaddingUnit and MarginUnit, so text never grows past
+            // Every font size is scaled by the smaller of ScaleX and ScaleY, so text never grows past
             // what the tighter direction allows.
-            double smallValueAsIs = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double smallValueAsIs = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                smallValueAsIs = MarginUnit;
+                smallValueAsIs = ScaleY;
             }
 
             // The (int) cast truncates. With a base plus Padding of 12 and a factor of 0.9, the
@@ -52,27 +52,27 @@ namespace Horoscope
             table.Height = height * HeightScale;
 
             ColumnDefinition colDef1 = new ColumnDefinition();
-            // The 60/30/20/30/20/30/60 widths are scaled by PaddingUnit only, so the table stays
+            // The 60/30/20/30/20/30/60 widths are scaled by ScaleX only, so the table stays
             // symmetric around the planet-name column.
-            colDef1.Width = new GridLength(60 * PaddingUnit);
+            colDef1.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * PaddingUnit);
+            colDef1.Width = new GridLength(30 * ScaleX);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(20 * PaddingUnit);
+            colDef1.Width = new GridLength(20 * ScaleX);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * PaddingUnit);
+            colDef1.Width = new GridLength(30 * ScaleX);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(20 * PaddingUnit);
+            colDef1.Width = new GridLength(20 * ScaleX);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(30 * PaddingUnit);
+            colDef1.Width = new GridLength(30 * ScaleX);
             table.ColumnDefinitions.Add(colDef1);
             colDef1 = new ColumnDefinition();
-            colDef1.Width = new GridLength(60 * PaddingUnit);
+            colDef1.Width = new GridLength(60 * ScaleX);
             table.ColumnDefinitions.Add(colDef1);
 
             // x99 tracks the last row added. It starts at -1 so the header row becomes row 0 and
@@ -375,10 +375,10 @@ namespace Horoscope
             PageSettings(width, height);
             double d8 = ConvertWpfMillimeter(d5);
             double d9 = ConvertWinMillimeter(top);
-            double smallValueAsIs = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double smallValueAsIs = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                smallValueAsIs = MarginUnit;
+                smallValueAsIs = ScaleY;
             }
 
 

@@ -15,11 +15,11 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         SetAspects(width, height);
         double leftMargin = ScaleHorizontal(leftEdge);
         double topMargin = ScaleVertical(top);
-        double scale = ScaleFactor;
-        // Only the font sizes are capped at MaxScale; the column widths below still use the
-        // uncapped ScaleFactor. Each size is truncated to int, so with a base plus Padding of 12,
+        double scale = ScaleX;
+        // Only the font sizes are capped at ScaleY; the column widths below still use the
+        // uncapped ScaleX. Each size is truncated to int, so with a base plus Padding of 12,
         // scales of 1.25 and 1.3 both give 15.
-        if (ScaleFactor > MaxScale) { scale = MaxScale; }
+        if (ScaleX > ScaleY) { scale = ScaleY; }
         SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
         HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
         LabelFontSize = (int) ((LabelFontBase + Padding) * scale);
@@ -34,29 +34,29 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
         // The first column holds the row captions at 64 units and the seven planet columns take 48
         // each. That makes eight columns in all, which the title's ColumnSpan of 8 and lastColumn
-        // = 7 rely on. At ScaleFactor 1 the total is 64 + 7 * 48 = 400.
-        column.Width = new System.Windows.GridLength(64 * ScaleFactor);
+        // = 7 rely on. At ScaleX 1 the total is 64 + 7 * 48 = 400.
+        column.Width = new System.Windows.GridLength(64 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         System.Windows.Controls.TextBlock label;
         // Row starts at -1 and is bumped after each RowDefinition, so it always holds the index of
@@ -259,8 +259,8 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         SetAspects(width, height);
         double leftMargin = ScaleHorizontal(leftEdge);
         double topMargin = ScaleVertical(top);
-        double scale = ScaleFactor;
-        if (ScaleFactor > MaxScale) { scale = MaxScale; }
+        double scale = ScaleX;
+        if (ScaleX > ScaleY) { scale = ScaleY; }
         SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
         HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
         LabelFontSize = (int) ((LabelFontBase + Padding) * scale);
@@ -273,28 +273,28 @@ public sealed partial class LeoPrinting : System.Windows.Controls.UserControl, S
         table.Width = width * WidthScale;
         table.Height = height * HeightScale;
         System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(64 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(64 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         column = new System.Windows.Controls.ColumnDefinition();
-        column.Width = new System.Windows.GridLength(48 * ScaleFactor);
+        column.Width = new System.Windows.GridLength(48 * ScaleX);
         table.ColumnDefinitions.Add(column);
         System.Windows.Controls.TextBlock label;
         int row = -1;

@@ -53,21 +53,21 @@ namespace Horoscope
 			
 			BaseOffset = 0;
 
-			// Keep this call first: the page conversions and every read of paddingUnit below come
+			// Keep this call first: the page conversions and every read of ScaleX below come
 			// after it.
 			SetupPageScale(width, height);
 
 			double x = ToPageX(marginLeft);
 			double y = ToPageY(top);
 
-			// Fonts use a capped factor, but column widths and rules below use paddingUnit
-			// uncapped. Above MaxScale the table keeps widening while text stops growing. Example:
-			// paddingUnit 1.4 with MaxScale 1.2 gives scale 1.2.
-			double scale = paddingUnit;
+			// Fonts use a capped factor, but column widths and rules below use ScaleX
+			// uncapped. Above ScaleY the table keeps widening while text stops growing. Example:
+			// ScaleX 1.4 with ScaleY 1.2 gives scale 1.2.
+			double scale = ScaleX;
 
-			if (paddingUnit > MaxScale)
+			if (ScaleX > ScaleY)
 			{
-				scale = MaxScale;
+				scale = ScaleY;
 			}
 
 			// The int cast truncates toward zero. Example: base 8, Padding 1, scale 1.2 gives 9 *
@@ -160,18 +160,18 @@ namespace Horoscope
 			table.Width = width * WidthScale;
 			table.Height = height * HeightScale;
 
-			// Column widths are 105, 190 and 105 units, 400 in total, times paddingUnit. Example:
-			// paddingUnit 1.5 gives 157.5, 285 and 157.5, or 600 in all.
+			// Column widths are 105, 190 and 105 units, 400 in total, times ScaleX. Example:
+			// ScaleX 1.5 gives 157.5, 285 and 157.5, or 600 in all.
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(105 * paddingUnit);
+			column.Width = new GridLength(105 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new ColumnDefinition();
-			column.Width = new GridLength(190 * paddingUnit);
+			column.Width = new GridLength(190 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new ColumnDefinition();
-			column.Width = new GridLength(105 * paddingUnit);
+			column.Width = new GridLength(105 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 
 			int row = -1;
@@ -269,7 +269,7 @@ namespace Horoscope
 			// Every rule needs a new Border. A UIElement can have only one parent, so adding the
 			// same instance to a second cell throws.
 			Border rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -290,7 +290,7 @@ namespace Horoscope
 			cell.Inlines.Add(label);
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -380,7 +380,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -401,7 +401,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -492,7 +492,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -510,7 +510,7 @@ namespace Horoscope
 			cell.Inlines.Add(label);
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -600,7 +600,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -619,7 +619,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -709,7 +709,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -729,7 +729,7 @@ namespace Horoscope
 			cell.Inlines.Add(label);
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -818,7 +818,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145*paddingUnit;
+			rule.Width = 145*ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -838,7 +838,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -930,7 +930,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -950,7 +950,7 @@ namespace Horoscope
 			cell.Inlines.Add(label);
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1040,7 +1040,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1059,7 +1059,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1150,7 +1150,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1169,7 +1169,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1262,7 +1262,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1281,7 +1281,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1373,7 +1373,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1392,7 +1392,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1482,7 +1482,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1501,7 +1501,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1591,7 +1591,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1610,7 +1610,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1700,7 +1700,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1719,7 +1719,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1809,7 +1809,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1828,7 +1828,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1918,7 +1918,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1937,7 +1937,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -2028,7 +2028,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145 * paddingUnit;
+			rule.Width = 145 * ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -2047,7 +2047,7 @@ namespace Horoscope
 
 
 			rule = new Border();
-			rule.Width = 145*paddingUnit;
+			rule.Width = 145*ScaleX;
 			rule.Height = 0.5;
 			rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
 			rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

@@ -22,13 +22,13 @@ namespace Horoscope
             this.ComputeScale(width, height);
             double scaledLeft = this.ScaleHorizontal(leftMargin);
             double scaledTop = this.ScaleVertical(top);
-            // The font scale is the smaller of PaddingUnit and MarginUnit, so text never grows past either
-            // factor. Column widths below still use PaddingUnit alone, so text and columns can scale by
+            // The font scale is the smaller of ScaleX and ScaleY, so text never grows past either
+            // factor. Column widths below still use ScaleX alone, so text and columns can scale by
             // different amounts.
-            double scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             // Each font size is (base + Padding) * scale, truncated to an int. For example, a base
             // of 8, Padding of 2 and scale of 1.25 give 12.5, which becomes 12.
@@ -42,32 +42,32 @@ namespace Horoscope
             table.Height = height * this.HeightScale;
             ColumnDefinition column = new ColumnDefinition();
             // The first column is 55 units wide for the chart labels, and the eight planet columns
-            // are 35 units each. All widths are multiplied by PaddingUnit.
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            // are 35 units each. All widths are multiplied by ScaleX.
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35.0 * this.PaddingUnit);
+            column.Width = new GridLength(35.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock textBlock;
             // row starts at -1 so that each Add followed by row++ leaves row equal to the index of
@@ -232,10 +232,10 @@ namespace Horoscope
             this.ComputeScale(width, height);
             double scaledLeft = this.ScaleHorizontal(leftMargin);
             double scaledTop = this.ScaleVertical(top);
-            double scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * scale);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * scale);
@@ -249,28 +249,28 @@ namespace Horoscope
             ColumnDefinition column = new ColumnDefinition();
             // The label column is 95 units wide because these labels are longer. The seven planet
             // columns are 55 units each.
-            column.Width = new GridLength(95.0 * this.PaddingUnit);
+            column.Width = new GridLength(95.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(55.0 * this.PaddingUnit);
+            column.Width = new GridLength(55.0 * this.ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock textBlock;
             int row = -1;

@@ -35,8 +35,8 @@ namespace Horoscope
 			double leftMargin = ScaleHorizontal(leftEdge);				// 左
 			double topMargin = ScaleVertical(top);					// 上
 			//
-			double scale = PaddingUnit;						// 倍率比較まとめ
-			if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+			double scale = ScaleX;						// 倍率比較まとめ
+			if (ScaleX > ScaleY) { scale = ScaleY; }
 			SmallFontSize2 = (int)((BaseSize + Padding) * scale);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
 			LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
@@ -58,12 +58,12 @@ namespace Horoscope
 			Grid table = new Grid();
 			table.Width = width * WidthScale;
 			table.Height = height * HeightScale;
-			// Seven fixed column widths, scaled by PaddingUnit. Every Grid.SetColumn below (0-6), the
+			// Seven fixed column widths, scaled by ScaleX. Every Grid.SetColumn below (0-6), the
 			// title span of 7 and lastColumn = 6 assume exactly this count.
 			foreach (double columnWidth in new double[] { 65, 85, 80, 80, 80, 60, 100 })
 			{
 				ColumnDefinition column = new ColumnDefinition();
-				column.Width = new GridLength(columnWidth * PaddingUnit);
+				column.Width = new GridLength(columnWidth * ScaleX);
 				table.ColumnDefinitions.Add(column);
 			}
 			// Starting at -1 and incrementing after each added row keeps row equal to the index of

@@ -19,9 +19,9 @@ namespace Horoscope
       double scaledTop = ScaleVertical(top);
       // The smaller of the two scale factors is used so fonts never grow past the tighter
       // dimension. For example, 1.2 and 0.9 give 0.9.
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit)
-        scale = MarginUnit;
+      double scale = ScaleX;
+      if (ScaleX > ScaleY)
+        scale = ScaleY;
       // The int cast truncates, so a scaled size of 11.8 becomes 11.
       SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
       HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
@@ -35,28 +35,28 @@ namespace Horoscope
       System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
       // The first column holds the row labels and is wider. The other seven columns are one per
       // planet.
-      column.Width = new System.Windows.GridLength(55 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(55 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(45 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(45 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(45 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(45 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(45 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(45 * ScaleX);
       table.ColumnDefinitions.Add(column);
       column = new System.Windows.Controls.ColumnDefinition();
-      column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+      column.Width = new System.Windows.GridLength(45 * ScaleX);
       table.ColumnDefinitions.Add(column);
       System.Windows.Controls.TextBlock cell;
       int row = -1;
@@ -311,10 +311,10 @@ namespace Horoscope
       System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
       panel.Orientation = System.Windows.Controls.Orientation.Vertical;
       panel.Margin = new System.Windows.Thickness(scaledLeft, scaledTop, rightMargin, bottomMargin);
-      double availableHeight = height * MarginUnit;
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit)
-        scale = MarginUnit;
+      double availableHeight = height * ScaleY;
+      double scale = ScaleX;
+      if (ScaleX > ScaleY)
+        scale = ScaleY;
       panel.Width = width * WidthScale;
       panel.Height = height * HeightScale;
       SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
@@ -325,8 +325,8 @@ namespace Horoscope
       else
         if (SmallFontSize2 > 26)
           SmallFontSize2 = 26;
-      double spacing = MarginUnit;
-      // The spacing follows MarginUnit but is held between 0.8 and 1.8. For example, 2.5 becomes 1.8 and
+      double spacing = ScaleY;
+      // The spacing follows ScaleY but is held between 0.8 and 1.8. For example, 2.5 becomes 1.8 and
       // 0.5 becomes 0.8, while 0.6-2 passes through unchanged.
       if (spacing > 2)
         spacing = 1.8;
@@ -338,7 +338,7 @@ namespace Horoscope
       PredictionFont = Fonts.TextFamily11;
       // FitTextLines returns the height the text needs and the text as fitted. That height, not
       // the panel height, sizes the TextBox.
-      textHeight = FitTextLines(width * PaddingUnit, availableHeight, text, spacing, out fittedText);
+      textHeight = FitTextLines(width * ScaleX, availableHeight, text, spacing, out fittedText);
       System.Windows.Controls.StackPanel textPanel = new System.Windows.Controls.StackPanel();
       System.Windows.Controls.TextBox textBox = new System.Windows.Controls.TextBox();
       textBox.IsReadOnly = true;
@@ -399,7 +399,7 @@ namespace Horoscope
           if (OverflowState != 0 || lines[index] != "")
           {
             EmptyLineCount = EmptyLineCount + 1;
-            usedHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+            usedHeight = AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
             consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
             // Consumed is how much of the line qdx placed. Anything left means the line did not
             // fit at the current spacing.
@@ -455,7 +455,7 @@ namespace Horoscope
           if (line.Length == 0)
             EmptyLineCount = EmptyLineCount + 1;
           if (line.Length > 0)
-            AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+            AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
           else
             fittedLine = "";
           consumed = TextLayout.qdx(fittedLine, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -489,9 +489,9 @@ namespace Horoscope
       ComputeScale(width, height);
       double scaledLeft = ScaleHorizontal(leftMargin);
       double scaledTop = ScaleVertical(top);
-      double scale = PaddingUnit;
-      if (PaddingUnit > MarginUnit)
-        scale = MarginUnit;
+      double scale = ScaleX;
+      if (ScaleX > ScaleY)
+        scale = ScaleY;
       SmallFontSize2 = (int) ((BaseSize + Padding) * scale);
       HeaderFontSize = (int) ((HeaderFontBase + Padding) * scale);
       LabelFontSize = (int) ((LabelBaseSize + Padding) * scale);

@@ -300,7 +300,7 @@ namespace Horoscope
 									// that fits in BlockHeight2, and it may set OverflowState. 100
 									// appears to mean the text ran past the block; the loop's
 									// break condition relies on that value.
-									AppendFittedLine(scale * paddingUnit, BlockHeight2, string.Concat(remaining, "\r\n"), LineSpacing2, out fitted, ref OverflowState, lines.Length);
+									AppendFittedLine(scale * ScaleX, BlockHeight2, string.Concat(remaining, "\r\n"), LineSpacing2, out fitted, ref OverflowState, lines.Length);
 								}
 								else
 								{
@@ -1515,7 +1515,7 @@ namespace Horoscope
 					// Section 2's heading comes from the table header (index 1) and is placed
 					// before its body text is laid out.
 					header = DallaRa.GlobalFunction.GetTable_Header(tableName, "Text1", ChartType, 1);
-					AddCenteredSection(header, scale * paddingUnit, Fonts.HeadingFont, left, 0.0, scale, availableHeight);
+					AddCenteredSection(header, scale * ScaleX, Fonts.HeadingFont, left, 0.0, scale, availableHeight);
 					string predictionText = DallaRa.GlobalFunction.gPredictionText;
 					parts = new string[1];
 					parts[0] = "<Bold>";
@@ -1551,7 +1551,7 @@ namespace Horoscope
 										if (lines[segmentLineIndex].Contains("<Font>") || lines[segmentLineIndex].Contains("</Font>"))
 										{
 											remaining = remaining.Replace("<Font> ", "").Replace("</Font>", "");
-											AddHeading(remaining, scale * paddingUnit, left, right, scale, availableHeight);
+											AddHeading(remaining, scale * ScaleX, left, right, scale, availableHeight);
 										}
 										else
 										{
@@ -1559,7 +1559,7 @@ namespace Horoscope
 											{
 												if (remaining.Length > 0)
 												{
-													AppendFittedLine(scale * paddingUnit, BlockHeight2, string.Concat(remaining, "\r\n"), LineSpacing2, out fitted, ref OverflowState, lines.Length);
+													AppendFittedLine(scale * ScaleX, BlockHeight2, string.Concat(remaining, "\r\n"), LineSpacing2, out fitted, ref OverflowState, lines.Length);
 												}
 												else
 												{
@@ -1604,7 +1604,7 @@ namespace Horoscope
 				else if (section == 3)
 				{
 					header = DallaRa.GlobalFunction.GetTable_Header(tableName, "Text1", ChartType, 2);
-					AddCenteredSection(header, scale * paddingUnit, Fonts.HeadingFont, left, 0.0, scale, availableHeight);
+					AddCenteredSection(header, scale * ScaleX, Fonts.HeadingFont, left, 0.0, scale, availableHeight);
 					// The conclusion is calculated again here, refreshing manglikResult,
 					// resultCodes and obtainedMarks before they are used.
 					matrimony.CallMatchingConclusionCalc(out manglikResult, out resultCodes, out obtainedMarks);
@@ -1691,7 +1691,7 @@ namespace Horoscope
 							{
 								if (remaining.Length > 0)
 								{
-									AppendFittedLine(scale * paddingUnit, BlockHeight2, string.Concat(remaining, "\r\n"), LineSpacing2, out fitted, ref OverflowState, lines.Length);
+									AppendFittedLine(scale * ScaleX, BlockHeight2, string.Concat(remaining, "\r\n"), LineSpacing2, out fitted, ref OverflowState, lines.Length);
 								}
 								else
 								{

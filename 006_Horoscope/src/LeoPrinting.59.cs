@@ -33,12 +33,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
-            double scale = this.PaddingUnit;
+            double scale = this.ScaleX;
             // Takes the smaller of the two scale factors, so the fonts follow the more constrained
-            // direction. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9.
-            if (this.PaddingUnit > this.MarginUnit)
+            // direction. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9.
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
 
             // The int casts truncate. A base of 10 plus a padding of 2 at scale 0.9 gives 10.8,
@@ -259,10 +259,10 @@ namespace Horoscope
             ComputeScale(width, height);
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
-            double scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
 
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);
@@ -447,10 +447,10 @@ namespace Horoscope
             ComputeScale(width, height);
             double scaledLeft = ScaleHorizontal(leftMargin);
             double scaledTop = ScaleVertical(top);
-            double scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
 
             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * scale);

@@ -24,12 +24,12 @@ namespace Horoscope
 			double leftMargin = GetLeftMargin(Xoffset);
 			double topMargin = GetTopMargin(Y);
 
-			// Text is capped at MaxTextScale, while column widths still use the full ScaleFactor.
+			// Text is capped at ScaleY, while column widths still use the full ScaleX.
 			// Large pages therefore get wider cells without oversized text.
-			double textScale = ScaleFactor;
-			if (ScaleFactor > MaxTextScale)
+			double textScale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				textScale = MaxTextScale;
+				textScale = ScaleY;
 			}
 
 			// The cast truncates toward zero. For example, with a sum of 12 and a scale of 1.3,
@@ -56,26 +56,26 @@ namespace Horoscope
 			if (GlobalFunction.ActiveSet.OptAshtakVarga == false)
 			{
 				ucCnvsCols = new ColumnDefinition();
-				ucCnvsCols.Width = new GridLength(160 * ScaleFactor);
+				ucCnvsCols.Width = new GridLength(160 * ScaleX);
 				ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 				for (int c = 0; c < 8; c++)
 				{
 					ucCnvsCols = new ColumnDefinition();
-					ucCnvsCols.Width = new GridLength(60 * ScaleFactor);
+					ucCnvsCols.Width = new GridLength(60 * ScaleX);
 					ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 				}
 			}
 			else
 			{
 				ucCnvsCols = new ColumnDefinition();
-				ucCnvsCols.Width = new GridLength(150 * ScaleFactor);
+				ucCnvsCols.Width = new GridLength(150 * ScaleX);
 				ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 				for (int c = 0; c < 7; c++)
 				{
 					ucCnvsCols = new ColumnDefinition();
-					ucCnvsCols.Width = new GridLength(70 * ScaleFactor);
+					ucCnvsCols.Width = new GridLength(70 * ScaleX);
 					ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 				}
 			}
@@ -307,10 +307,10 @@ namespace Horoscope
 			double leftMargin = GetLeftMargin(Xoffset);
 			double topMargin = GetTopMargin(Y);
 
-			double textScale = ScaleFactor;
-			if (ScaleFactor > MaxTextScale)
+			double textScale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				textScale = MaxTextScale;
+				textScale = ScaleY;
 			}
 
 			SmallFontSize2 = (int)((BaseSize + Padding) * textScale);
@@ -325,15 +325,15 @@ namespace Horoscope
 
 			ColumnDefinition ucCnvsCols = new ColumnDefinition();
 
-			ucCnvsCols.Width = new GridLength(200 * ScaleFactor);
+			ucCnvsCols.Width = new GridLength(200 * ScaleX);
 			ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 			ucCnvsCols = new ColumnDefinition();
-			ucCnvsCols.Width = new GridLength(120 * ScaleFactor);
+			ucCnvsCols.Width = new GridLength(120 * ScaleX);
 			ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 			ucCnvsCols = new ColumnDefinition();
-			ucCnvsCols.Width = new GridLength(200 * ScaleFactor);
+			ucCnvsCols.Width = new GridLength(200 * ScaleX);
 			ucCanvas.ColumnDefinitions.Add(ucCnvsCols);
 
 			TextBlock tBlock;

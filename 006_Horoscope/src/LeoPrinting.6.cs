@@ -27,12 +27,12 @@ namespace Horoscope
             this.ComputeScale(width, height);
             double scaledLeft = this.ScaleHorizontal(leftMargin);
             double scaledTop = this.ScaleVertical(top);
-            // Fonts use the smaller of PaddingUnit and MarginUnit so text fits the tighter axis. Column widths
-            // below use PaddingUnit alone.
-            double scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            // Fonts use the smaller of ScaleX and ScaleY so text fits the tighter axis. Column widths
+            // below use ScaleX alone.
+            double scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             // Sizes are truncated to int. For example, BaseSize 10, Padding 2 and scale 0.9 give
             // 10.8, which becomes 10.
@@ -54,12 +54,12 @@ namespace Horoscope
             table.Width = width * this.WidthScale;
             table.Height = height * this.HeightScale;
             ColumnDefinition item = new ColumnDefinition();
-            // The label column is 125 * PaddingUnit wide. This matches the width of the underline border
+            // The label column is 125 * ScaleX wide. This matches the width of the underline border
             // added after each label, so keep the two values in step.
-            item.Width = new GridLength((double)(125.0 * this.PaddingUnit));
+            item.Width = new GridLength((double)(125.0 * this.ScaleX));
             table.ColumnDefinitions.Add(item);
             item = new ColumnDefinition();
-            item.Width = new GridLength((double)(135.0 * this.PaddingUnit));
+            item.Width = new GridLength((double)(135.0 * this.ScaleX));
             table.ColumnDefinitions.Add(item);
             // row starts at -1 and is incremented as each row is added, so it always holds the
             // index of the last row. The framing rules below rely on that, with row + 1 as the row
@@ -107,7 +107,7 @@ namespace Horoscope
             // TextBlock. Framed mode skips these because grid rules are drawn at the end.
             if (!BordersEnabled)
             {
-                border.Width = 125.0 * this.PaddingUnit;
+                border.Width = 125.0 * this.ScaleX;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -161,7 +161,7 @@ namespace Horoscope
             if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.PaddingUnit;
+                border.Width = 125.0 * this.ScaleX;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -256,7 +256,7 @@ namespace Horoscope
             if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.PaddingUnit;
+                border.Width = 125.0 * this.ScaleX;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -336,7 +336,7 @@ namespace Horoscope
             if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.PaddingUnit;
+                border.Width = 125.0 * this.ScaleX;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -397,7 +397,7 @@ namespace Horoscope
             if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.PaddingUnit;
+                border.Width = 125.0 * this.ScaleX;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -462,7 +462,7 @@ namespace Horoscope
             if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.PaddingUnit;
+                border.Width = 125.0 * this.ScaleX;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -520,7 +520,7 @@ namespace Horoscope
                 if (!BordersEnabled)
                 {
                     border = new Border();
-                    border.Width = 125.0 * this.PaddingUnit;
+                    border.Width = 125.0 * this.ScaleX;
                     border.Height = 1.0;
                     border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                     border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);
@@ -575,7 +575,7 @@ namespace Horoscope
             if (!BordersEnabled)
             {
                 border = new Border();
-                border.Width = 125.0 * this.PaddingUnit;
+                border.Width = 125.0 * this.ScaleX;
                 border.Height = 1.0;
                 border.BorderThickness = new Thickness(0.0, 0.25, 0.0, 0.0);
                 border.BorderBrush = (Brush)new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor05);

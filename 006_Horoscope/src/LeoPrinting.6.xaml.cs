@@ -33,11 +33,11 @@ namespace Horoscope
 			ComputeScale(width, height);
 			double PNowLeft = ScaleHorizontal(X1);
 			double PNowTop = ScaleVertical(Y1);
-			// Fonts scale by the smaller of PaddingUnit and MarginUnit so text fits the tighter axis.
-			double CurDensity = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			// Fonts scale by the smaller of ScaleX and ScaleY so text fits the tighter axis.
+			double CurDensity = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				CurDensity = MarginUnit;
+				CurDensity = ScaleY;
 }
 			// The int cast truncates. With a base plus padding of 10 and a density of 0.87, the
 			// result is 8.7, which becomes 8.
@@ -125,49 +125,49 @@ namespace Horoscope
 			img.Width = width * WidthScale;
 			img.Height = height * HeightScale;
 			string sDegree = "";
-			// These are fourteen widths in base units times PaddingUnit, in column order. They sum to
-			// 640, so with PaddingUnit 1 the grid is 640 wide before the Viewbox scales it.
+			// These are fourteen widths in base units times ScaleX, in column order. They sum to
+			// 640, so with ScaleX 1 the grid is 640 wide before the Viewbox scales it.
 			ColumnDefinition clm = new ColumnDefinition();
-			clm.Width = new GridLength(35 * PaddingUnit);
+			clm.Width = new GridLength(35 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-            clm.Width = new GridLength(17 * PaddingUnit);
+            clm.Width = new GridLength(17 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(18 * PaddingUnit);
+			clm.Width = new GridLength(18 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(60 * PaddingUnit);
+			clm.Width = new GridLength(60 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(45 * PaddingUnit);
+			clm.Width = new GridLength(45 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(70 * PaddingUnit);
+			clm.Width = new GridLength(70 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(40 * PaddingUnit);
+			clm.Width = new GridLength(40 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(40 * PaddingUnit);
+			clm.Width = new GridLength(40 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(40 * PaddingUnit);
+			clm.Width = new GridLength(40 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(63 * PaddingUnit);
+			clm.Width = new GridLength(63 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(42 * PaddingUnit);
+			clm.Width = new GridLength(42 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(50 * PaddingUnit);
+			clm.Width = new GridLength(50 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(50 * PaddingUnit);
+			clm.Width = new GridLength(50 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			clm = new ColumnDefinition();
-			clm.Width = new GridLength(70 * PaddingUnit);
+			clm.Width = new GridLength(70 * ScaleX);
 			img.ColumnDefinitions.Add(clm);
 			byte[] Arrtara;
 			ArrObj.CallGrahTaraCalc(out Arrtara);

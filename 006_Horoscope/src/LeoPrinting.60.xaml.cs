@@ -164,7 +164,7 @@ namespace Horoscope
                 }
                 // Puts the person's name above their reading, indented by the same padding used
                 // for the body lines.
-                AddCenteredSection(line, @as * paddingUnit, Fonts.TextFamily25, b, p, @as, by);
+                AddCenteredSection(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
 
                 string text = DallaRa.GlobalFunction.gPredictionText;
                 int index;
@@ -192,7 +192,7 @@ namespace Horoscope
                             {
                                 // Measures how much of the line fits in the space left. The line
                                 // count is padded by 9 here, which the Rashi path does not do.
-                                AppendFittedLine(@as * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
+                                AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
                             }
                             else
                                 fitted = "";
@@ -321,7 +321,7 @@ namespace Horoscope
                 }
                 // The sign readings use a section heading where the other readings use a centred
                 // section.
-                AddSectionHeading(line, @as * paddingUnit, Fonts.TextFamily25, b, p, @as, by);
+                AddSectionHeading(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
 
                 string text = DallaRa.GlobalFunction.gPredictionText;
                 string[] separators = new string[] { "\r\n" };
@@ -345,7 +345,7 @@ namespace Horoscope
                             {
                                 // Unlike the planet and verse paths, the line count is passed here
                                 // without the extra 9.
-                                AppendFittedLine(@as * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                                AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                             }
                             else
                                 fitted = "";
@@ -480,7 +480,7 @@ namespace Horoscope
                 }
                 // The heading shows the name of the chart selected just above.
                 line = DallaRa.GlobalFunction.ActiveSet.Name;
-                AddCenteredSection(line, @as * paddingUnit, Fonts.TextFamily25, b, p, @as, by);
+                AddCenteredSection(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
 
                 for (int typeIndex = 0; typeIndex < readingTypes.Length; typeIndex++)
                 {
@@ -537,7 +537,7 @@ namespace Horoscope
                                 {
                                     if (line.Length > 0)
                                     {
-                                        AppendFittedLine(@as * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                                     }
                                     else
                                         fitted = "";
@@ -636,7 +636,7 @@ namespace Horoscope
                                     {
                                         // The line count is padded by 9, as in the planet
                                         // readings.
-                                        AppendFittedLine(@as * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
+                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
                                     }
                                     else
                                         fitted = "";
@@ -790,7 +790,7 @@ namespace Horoscope
                 }
 
                 line = DallaRa.GlobalFunction.ActiveSet.Name;
-                AddCenteredSection(line, @as * paddingUnit, Fonts.TextFamily25, b, p, @as, by);
+                AddCenteredSection(line, @as * ScaleX, Fonts.TextFamily25, b, p, @as, by);
 
                 for (int typeIndex = 0; typeIndex < readingTypes.Length; typeIndex++)
                 {
@@ -843,7 +843,7 @@ namespace Horoscope
                                 {
                                     if (line.Length > 0)
                                     {
-                                        AppendFittedLine(@as * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                                     }
                                     else
                                         fitted = "";
@@ -981,7 +981,7 @@ namespace Horoscope
                                 {
                                     if (line.Length > 0)
                                     {
-                                        AppendFittedLine(@as * paddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
+                                        AppendFittedLine(@as * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length + 9);
                                     }
                                     else
                                         fitted = "";

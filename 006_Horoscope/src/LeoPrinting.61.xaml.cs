@@ -28,10 +28,10 @@ namespace Horoscope
 			FontGraphTableHeader_Segoe(iWidth, iHeight);
 			double iLeft = GetAddPixiel_X(LTP);
 			double iTop = GetAddPixiel_Y(LBP);
-			// The smaller of the two scale factors drives the font sizes. For example, with PaddingUnit
-			// 1.2 and MarginUnit 0.9, OpSize is 0.9. If BaseSize + Padding were 11, SmallFontSize2 would
+			// The smaller of the two scale factors drives the font sizes. For example, with ScaleX
+			// 1.2 and ScaleY 0.9, OpSize is 0.9. If BaseSize + Padding were 11, SmallFontSize2 would
 			// be (int)9.9 = 9, since the cast truncates.
-			double OpSize = PaddingUnit > MarginUnit ? MarginUnit : PaddingUnit;
+			double OpSize = ScaleX > ScaleY ? ScaleY : ScaleX;
 			SmallFontSize2 = (int)((BaseSize + Padding) * OpSize);
 			CellFontSize = (int)((ValueBaseSize + Padding) * OpSize);
 			CalculationHelpers degFormatter = new CalculationHelpers();
@@ -96,26 +96,26 @@ namespace Horoscope
 			HeaderInfoGrid.Width = iWidth * WidthScale;
 			HeaderInfoGrid.Height = iHeight * HeightScale;
 			// The widths are mirrored around the 40-unit centre column. The total is 2 × 280 + 40
-			// = 600 × PaddingUnit.
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
-			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * PaddingUnit) });
+			// = 600 × ScaleX.
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(12d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(35d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(40d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(31d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * ScaleX) });
+			HeaderInfoGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(30d * ScaleX) });
 			HeaderInfoGrid.RowDefinitions.Add(new RowDefinition());
 			_MU += 1;
 			HeaderInfoGrid.RowDefinitions.Add(new RowDefinition());

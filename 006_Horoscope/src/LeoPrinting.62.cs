@@ -27,12 +27,12 @@ namespace Horoscope {
             marginLeft = ToPageLeft(left);
             marginTop = ToPageTop(top);
             double fontScale;
-            fontScale = TextScale;
+            fontScale = ScaleX;
 
-            // The cell font stops growing at TextScaleLimit, but the column widths still use the
-            // full TextScale, so large scales widen the square without enlarging the digits.
-            if (TextScale > TextScaleLimit)
-                fontScale = TextScaleLimit;
+            // The cell font stops growing at ScaleY, but the column widths still use the
+            // full ScaleX, so large scales widen the square without enlarging the digits.
+            if (ScaleX > ScaleY)
+                fontScale = ScaleY;
 
             SmallFontSize2 = (int)((BaseFontSize + Padding) * fontScale);
 
@@ -44,13 +44,13 @@ namespace Horoscope {
             numberGrid.Height = height * HeightScale;
 
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(70 * TextScale);
+            column.Width = new GridLength(70 * ScaleX);
             numberGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * TextScale);
+            column.Width = new GridLength(70 * ScaleX);
             numberGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * TextScale);
+            column.Width = new GridLength(70 * ScaleX);
             numberGrid.ColumnDefinitions.Add(column);
 
             TextBlock cell;
@@ -275,7 +275,7 @@ namespace Horoscope {
                             do
                             {
                                 if (paragraph.Length > 0)
-                                    AppendFittedLine(width * TextScale, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
+                                    AppendFittedLine(width * ScaleX, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
                                 else
                                     fitted = "";
 
@@ -385,7 +385,7 @@ namespace Horoscope {
                         do
                         {
                             if (paragraph.Length > 0)
-                                AppendFittedLine(width * TextScale, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
+                                AppendFittedLine(width * ScaleX, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
                             else
                                 fitted = "";
 
@@ -497,7 +497,7 @@ namespace Horoscope {
                     // This intro loop has no page break, so whatever AddPredictionText does not
                     // consume is dropped rather than carried to a new page.
                     if (paragraph.Length > 0)
-                        AppendFittedLine(width * TextScale, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
+                        AppendFittedLine(width * ScaleX, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
                     else
                         fitted = "";
 
@@ -546,7 +546,7 @@ namespace Horoscope {
             if (paragraph.Length > 0)
             {
                 // Name Print
-                AddHeadingBlock(paragraph, width * TextScale, Fonts.TextFamily25, left, top, width, height);
+                AddHeadingBlock(paragraph, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
 
                 characters = letterValues.ToCharArray();
                 paragraph = "";
@@ -565,7 +565,7 @@ namespace Horoscope {
                 if (paragraph.Length > 1)
                     paragraph = paragraph.Substring(0, paragraph.Length - 1);
 
-                AddHeadingBlock(paragraph, width * TextScale, Fonts.TextFamily25, left, top, width, height);
+                AddHeadingBlock(paragraph, width * ScaleX, Fonts.TextFamily25, left, top, width, height);
             }
 
             string[] runTexts;
@@ -593,7 +593,7 @@ namespace Horoscope {
             runSizes[2] = NameFontSize;
             runSizes[3] = NameFontSize;
 
-            AddMultiRunParagraph(runTexts, runFamilies, runSizes, width * TextScale, left, top, width, height);
+            AddMultiRunParagraph(runTexts, runFamilies, runSizes, width * ScaleX, left, top, width, height);
 
             byte predictionType = 1;
             byte pass = 0;
@@ -643,7 +643,7 @@ namespace Horoscope {
                             do
                             {
                                 if (paragraph.Length > 0)
-                                    AppendFittedLine(width * TextScale, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
+                                    AppendFittedLine(width * ScaleX, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
                                 else
                                     fitted = "";
 
@@ -697,7 +697,7 @@ namespace Horoscope {
                     do
                     {
                         if (paragraph.Length > 0)
-                            usedHeight = AppendFittedLine(width * TextScale, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
+                            usedHeight = AppendFittedLine(width * ScaleX, BlockHeight2, paragraph + "\r\n", LineSpacing2, out fitted, ref OverflowState, paragraphs.Length);
                         else
                             fitted = "";
 
@@ -750,7 +750,7 @@ namespace Horoscope {
                 CellFontSize = SmallFontSize2;
             else
                 CellFontSize = SmallFontSize2 - 4;
-            AddSizedSection(paragraph, width * TextScale, Fonts.TextFamily25, CellFontSize, left, top, width, height);
+            AddSizedSection(paragraph, width * ScaleX, Fonts.TextFamily25, CellFontSize, left, top, width, height);
             
             paragraph = "";
             for (int numberIndex = 0; numberIndex < letterNumbers.Length; numberIndex++)
@@ -764,7 +764,7 @@ namespace Horoscope {
             else
                 CellFontSize = SmallFontSize2 - 4;
 
-            usedHeight = AddSizedSection(paragraph, width * TextScale, Fonts.TextFamily25, CellFontSize, left, top, width, height);
+            usedHeight = AddSizedSection(paragraph, width * ScaleX, Fonts.TextFamily25, CellFontSize, left, top, width, height);
 
             // When less than 250 units of block height remain after the table, the page is
             // finished and the example grid starts on a fresh page. Otherwise the current text

@@ -14,15 +14,15 @@ namespace Horoscope
         {
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
+            double scale = ScaleX;
             // The smaller of the two factors is used, so the text never grows more in one
             // direction than the other allows.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The scale factor is pulled halfway toward 1 so titles shrink or grow only half as
-            // much as the page. For example, PaddingUnit 0.8 and MarginUnit 1.2 give min 0.8, then (0.8 + 1) /
+            // much as the page. For example, ScaleX 0.8 and ScaleY 1.2 give min 0.8, then (0.8 + 1) /
             // 2 = 0.9.
             scale = (scale + 1d) / 2d;
             // The cast truncates rather than rounds. For example, HeaderFontBase 20 and Padding 2 at scale
@@ -55,19 +55,19 @@ namespace Horoscope
             viewbox.Child = innerPanel;
             outerPanel.Children.Add(viewbox);
             Page.Children.Add(outerPanel);
-            // The caller gets the page height scaled by MarginUnit, minus the title size in use. For
-            // example, height 100, MarginUnit 1.2 and TitleFontSize 19 give 101.
-            return height * MarginUnit - TitleFontSize;
+            // The caller gets the page height scaled by ScaleY, minus the title size in use. For
+            // example, height 100, ScaleY 1.2 and TitleFontSize 19 give 101.
+            return height * ScaleY - TitleFontSize;
         }
 
         private void AddStyledRuns(string[] texts, FontFamily[] families, int[] sizes, double left, double right, double top, double bottom, double width, double height)
         {
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // This is the same halfway-to-1 scaling as for centred titles. Each run's own size is
             // scaled by it.

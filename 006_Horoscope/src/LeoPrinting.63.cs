@@ -19,19 +19,19 @@ namespace Horoscope
         Grid BuildNameNumberGrid(double primarySize, double offset, double layoutScale, double spacing, double pageWidth, double pageHeight)
         {
             double sizeValue = primarySize;
-            // BaseOffset is reset to 0 before ComputeScale, ScaleHorizontal and ScaleVertical run, and PaddingUnit and MarginUnit are read
+            // BaseOffset is reset to 0 before ComputeScale, ScaleHorizontal and ScaleVertical run, and ScaleX and ScaleY are read
             // only after those three calls. Reordering these steps changes what the size formulas
             // below read.
             BaseOffset = 0;
             ComputeScale(pageWidth, pageHeight);
             ScaleHorizontal(sizeValue);
             ScaleVertical(layoutScale);
-            // Later font sizes read the smaller of PaddingUnit and MarginUnit, so text never grows faster than
-            // either factor. For example, PaddingUnit 1.2 and MarginUnit 0.9 give fontScale 0.9. Column widths
-            // below still use PaddingUnit alone.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                fontScale = MarginUnit;
+            // Later font sizes read the smaller of ScaleX and ScaleY, so text never grows faster than
+            // either factor. For example, ScaleX 1.2 and ScaleY 0.9 give fontScale 0.9. Column widths
+            // below still use ScaleX alone.
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
+                fontScale = ScaleY;
             // The (int) cast truncates rather than rounds. For example, (10 + 2) * 0.95 = 11.4
             // becomes 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontScale);
@@ -43,16 +43,16 @@ namespace Horoscope
             tableGrid.Height = pageHeight * HeightScale;
             ColumnDefinition column;
             column = new ColumnDefinition();
-            // The three widths total 452 * PaddingUnit, so PaddingUnit 0.5 gives 66 + 80 + 80 = 226. The Viewbox
+            // The three widths total 452 * ScaleX, so ScaleX 0.5 gives 66 + 80 + 80 = 226. The Viewbox
             // then scales the whole grid uniformly, so these widths only set proportions between
             // the columns and the text.
-            column.Width = new GridLength(132 * PaddingUnit);
+            column.Width = new GridLength(132 * ScaleX);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160 * PaddingUnit);
+            column.Width = new GridLength(160 * ScaleX);
             tableGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(160 * PaddingUnit);
+            column.Width = new GridLength(160 * ScaleX);
             tableGrid.ColumnDefinitions.Add(column);
             TextBlock label;
             // rowIndex starts at -1 so that after each RowDefinitions.Add and increment it equals
@@ -67,7 +67,7 @@ namespace Horoscope
             // table to the left edge instead of centring it.
             Viewbox viewBox = new Viewbox();
             // The outer grid uses the same width and height products as tableGrid. The Viewbox
-            // scale factor then depends mainly on how far the 452 * PaddingUnit of column width differs
+            // scale factor then depends mainly on how far the 452 * ScaleX of column width differs
             // from pageWidth * WidthScale.
             outerGrid.Width = pageWidth * WidthScale;
             outerGrid.Height = pageHeight * HeightScale;

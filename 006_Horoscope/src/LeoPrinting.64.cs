@@ -31,12 +31,12 @@ namespace Horoscope
             Set_Paper_Size_New(In_Width, In_Height);
             double wLeft = Convert_Unit(Left);
             double wTop = Convert_Unit_Y(TopM);
-            double lr = paddingUnit;
-            // lr is paddingUnit capped at cpn. Font sizes stop growing past cpn, while the column
-            // widths below still scale with the uncapped paddingUnit. Example: with paddingUnit
+            double lr = ScaleX;
+            // lr is ScaleX capped at cpn. Font sizes stop growing past cpn, while the column
+            // widths below still scale with the uncapped ScaleX. Example: with ScaleX
             // 1.4 and cpn 1.2, fonts scale by 1.2 but the first column is 170 * 1.4 = 238 wide.
-            if (paddingUnit > cpn)
-                lr = cpn;
+            if (ScaleX > ScaleY)
+                lr = ScaleY;
             // Each size is (base + Padding) * lr, truncated by the int cast rather than rounded. A
             // base of 10 with Padding 2 and lr 1.25 gives 15; lr 1.3 gives 15.6, which is stored
             // as 15.
@@ -64,19 +64,19 @@ namespace Horoscope
             Grid1.Width = In_Width * lp;
             Grid1.Height = In_Height * HeightScale;
 
-            // The three columns are absolute widths of 170, 250 and 40 times paddingUnit, 460 *
-            // paddingUnit in total. They do not follow Grid1.Width. They hold the label, the
-            // finding text and the score. With paddingUnit 1.5 the widths are 255, 375 and 60.
+            // The three columns are absolute widths of 170, 250 and 40 times ScaleX, 460 *
+            // ScaleX in total. They do not follow Grid1.Width. They hold the label, the
+            // finding text and the score. With ScaleX 1.5 the widths are 255, 375 and 60.
             ColumnDefinition COL = new ColumnDefinition();
-            COL.Width = new GridLength(170 * paddingUnit);
+            COL.Width = new GridLength(170 * ScaleX);
             Grid1.ColumnDefinitions.Add(COL);
 
             COL = new ColumnDefinition();
-            COL.Width = new GridLength(250 * paddingUnit);
+            COL.Width = new GridLength(250 * ScaleX);
             Grid1.ColumnDefinitions.Add(COL);
 
             COL = new ColumnDefinition();
-            COL.Width = new GridLength(40 * paddingUnit);
+            COL.Width = new GridLength(40 * ScaleX);
             Grid1.ColumnDefinitions.Add(COL);
 
             TextBlock tb;

@@ -97,13 +97,13 @@ namespace Horoscope
             BaseOffset = 0; ComputeScale(width, height);
             marginLeft = ScaleHorizontal(left);
             marginTop = ScaleVertical(top);
-            // The scale is the smaller of PaddingUnit and MarginUnit, so the text block never grows past the
-            // tighter of the two factors. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9. A BaseSize
+            // The scale is the smaller of ScaleX and ScaleY, so the text block never grows past the
+            // tighter of the two factors. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9. A BaseSize
             // of 12 then becomes (int)10.8, which is 10, because the cast truncates rather than
             // rounds.
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
             // These font sizes are fields, so they stay set after this call, and later drawing
             // code sees the scaled values.
             SmallFontSize2 = (int)(BaseSize * scale);
@@ -317,9 +317,9 @@ namespace Horoscope
             BaseOffset = 0; ComputeScale(width, height);
             marginLeft = ScaleHorizontal(left);
             marginTop = ScaleVertical(top);
-            scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
             SmallFontSize2 = (int)(BaseSize * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -485,11 +485,11 @@ namespace Horoscope
                 // The top margin is LeftMargin plus a top of 0, so the title sits LeftMargin below
                 // the page edge.
                 double marginTop = top + LeftMargin;
-                double scale = PaddingUnit;
-                if (PaddingUnit > MarginUnit)
-                    scale = MarginUnit;
-                // The title size is (HeaderFontBase + Padding) scaled by the smaller of PaddingUnit and
-                // MarginUnit, then banded. Below 10 it becomes 18, above 26 it becomes 36, and 10 to 26
+                double scale = ScaleX;
+                if (ScaleX > ScaleY)
+                    scale = ScaleY;
+                // The title size is (HeaderFontBase + Padding) scaled by the smaller of ScaleX and
+                // ScaleY, then banded. Below 10 it becomes 18, above 26 it becomes 36, and 10 to 26
                 // is kept. For example, a base of 20 at scale 0.4 gives 8, which becomes 18.
                 SmallFontSize2 = (int)(((HeaderFontBase + Padding)) * scale);
                 if (SmallFontSize2 < 10)

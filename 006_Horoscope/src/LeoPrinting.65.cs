@@ -34,12 +34,12 @@ namespace Horoscope
             CheckPrintStyle(w, h);
             double x = XAdjust(a);
             double y = YAdjust(ry);
-            double f = fSize;
+            double f = ScaleX;
             // The font scale is capped at max1 so text stops growing on large pages; the column
             // widths below still use the uncapped fSize. For example, with fSize 1.5 and max1 1.2,
             // the labels scale by 1.2 but the first column is 195 wide.
-            if (fSize > max1)
-                f = max1;
+            if (ScaleX > ScaleY)
+                f = ScaleY;
             // The (int) cast truncates, so for example (10 + 2) * 1.25 = 15 and (10 + 2) * 1.3 =
             // 15.6 both give 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * f);
@@ -64,10 +64,10 @@ namespace Horoscope
             panel.Width = w * fSizeW;
             panel.Height = h * HeightScale;
             ColumnDefinition cc = new ColumnDefinition();
-            cc.Width = new GridLength(130 * fSize);
+            cc.Width = new GridLength(130 * ScaleX);
             panel.ColumnDefinitions.Add(cc);
             cc = new ColumnDefinition();
-            cc.Width = new GridLength(140 * fSize);
+            cc.Width = new GridLength(140 * ScaleX);
             panel.ColumnDefinitions.Add(cc);
             CalculationHelpers tClass = new CalculationHelpers();
             // BirthDetails
@@ -425,9 +425,9 @@ namespace Horoscope
             // BuildBirthPanel.
             BaseOffset = 0;
             CheckPrintStyle(w, h);
-            double fFactor = fSize;
-            if (fSize > max1)
-                fFactor = max1;
+            double fFactor = ScaleX;
+            if (ScaleX > ScaleY)
+                fFactor = ScaleY;
             // The heading size uses the capped factor and is truncated. For example, (14 + 2) *
             // 1.2 = 19.2 gives 19.
             TitleFontSize2 = (int)((pTextSz1 + Padding) * fFactor);

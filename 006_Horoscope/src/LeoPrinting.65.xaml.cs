@@ -29,11 +29,11 @@ namespace Horoscope
             ComputeScale(widthUnits, heightUnits);
             double leftPosInChartArea = ScaleHorizontal(posX);
             double tm = ScaleVertical(top);
-            // The font factor is the smaller of PaddingUnit and MarginUnit. With PaddingUnit 1.2 and MarginUnit 0.9, every
+            // The font factor is the smaller of ScaleX and ScaleY. With ScaleX 1.2 and ScaleY 0.9, every
             // size below uses 0.9.
-            double fontMultiplier = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
-                fontMultiplier = MarginUnit;
+            double fontMultiplier = ScaleX;
+            if (ScaleY < ScaleX)
+                fontMultiplier = ScaleY;
 
             // The cast truncates and does not round: (8 + 2) * 0.95 = 9.5 becomes 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * fontMultiplier);
@@ -50,21 +50,21 @@ namespace Horoscope
 
             ColumnDefinition coldef = new ColumnDefinition();
             // From level 4 on, each date carries a time, so the date column widens from 70 to 110
-            // units. Both widths scale by PaddingUnit alone, not by the smaller font factor.
+            // units. Both widths scale by ScaleX alone, not by the smaller font factor.
             if (level >= 4)
             {
-                coldef.Width = new GridLength(30 * PaddingUnit);
+                coldef.Width = new GridLength(30 * ScaleX);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(110 * PaddingUnit);
+                coldef.Width = new GridLength(110 * ScaleX);
                 gr.ColumnDefinitions.Add(coldef);
             }
             else
             {
-                coldef.Width = new GridLength(30 * PaddingUnit);
+                coldef.Width = new GridLength(30 * ScaleX);
                 gr.ColumnDefinitions.Add(coldef);
                 coldef = new ColumnDefinition();
-                coldef.Width = new GridLength(70 * PaddingUnit);
+                coldef.Width = new GridLength(70 * ScaleX);
                 gr.ColumnDefinitions.Add(coldef);
             }
 

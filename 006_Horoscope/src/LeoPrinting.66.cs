@@ -38,13 +38,13 @@ namespace Horoscope
 			}
 			double pageLeft = ToPageX(marginLeft);
 			double pageTop = ToPageY(top);
-			double scale = ContentScale;
+			double scale = ScaleX;
 			// The clamp only affects the font sizes below. The column widths use the unclamped
-			// ContentScale, so above MaxContentScale the columns keep widening while the text
+			// ScaleX, so above ScaleY the columns keep widening while the text
 			// stops growing.
-			if (ContentScale > MaxContentScale)
+			if (ScaleX > ScaleY)
 			{
-				scale = MaxContentScale;
+				scale = ScaleY;
 			}
 			// The int cast truncates. For example, (10 + 2) * 1.45 = 17.4 gives a size of 17.
 			SmallFontSize2 = (int)(((double)BaseSize + Padding) * scale);
@@ -63,11 +63,11 @@ namespace Horoscope
 			// last existing column, column 1 (140 wide).
 			textGrid.ColumnDefinitions.Add(new ColumnDefinition
 			{
-				Width = new GridLength((double)130 * ContentScale)
+				Width = new GridLength((double)130 * ScaleX)
 			});
 			textGrid.ColumnDefinitions.Add(new ColumnDefinition
 			{
-				Width = new GridLength((double)140 * ContentScale)
+				Width = new GridLength((double)140 * ScaleX)
 			});
 			// Starts at -1 because each row block adds a RowDefinition and then increments. This
 			// keeps row equal to the index of the newest row, ending at 13.

@@ -22,9 +22,9 @@ namespace Horoscope
             double borderY = CalTopAlign(Y);
             // The smaller of the two scale factors is used for both fonts, so text fits the
             // tighter direction.
-            double scale = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleY < ScaleX)
+                scale = ScaleY;
             // The font sizes are truncated to whole points after scaling. For example, (10 + 2) *
             // 0.75 = 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -37,26 +37,26 @@ namespace Horoscope
                     Height = height * HeightScale,
                 };
 
-                // The column widths are 40, 100, 40 and 100, each times PaddingUnit. That gives a narrow
+                // The column widths are 40, 100, 40 and 100, each times ScaleX. That gives a narrow
                 // name column and a wide date column for each half of the table.
-                var oneColum = new ColumnDefinition() { Width = new GridLength(40 * PaddingUnit) };
+                var oneColum = new ColumnDefinition() { Width = new GridLength(40 * ScaleX) };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
                 oneColum = new ColumnDefinition()
                 {
-                    Width = new GridLength(100 * PaddingUnit)
+                    Width = new GridLength(100 * ScaleX)
                 };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
-                oneColum = new ColumnDefinition() { Width = new GridLength(40 * PaddingUnit) };
+                oneColum = new ColumnDefinition() { Width = new GridLength(40 * ScaleX) };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);
 
                 oneColum = new ColumnDefinition()
                 {
-                    Width = new GridLength(100 * PaddingUnit)
+                    Width = new GridLength(100 * ScaleX)
                 };
 
                 CDashColDefi.ColumnDefinitions.Add(oneColum);

@@ -42,13 +42,13 @@ namespace Horoscope
             }
             double marginLeft = ToPageX(x);
             double marginTop = ToPageY(top);
-            double scale = ScaleFactor;
-            // Only the font sizes below use the capped scale. The column widths use ScaleFactor
-            // directly, so above MaxScaleFactor the columns keep widening while the text stops
+            double scale = ScaleX;
+            // Only the font sizes below use the capped scale. The column widths use ScaleX
+            // directly, so above ScaleY the columns keep widening while the text stops
             // growing.
-            if (ScaleFactor > MaxScaleFactor)
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScaleFactor;
+                scale = ScaleY;
             }
 
             // The cast to int truncates rather than rounds. A base plus padding of 9 at scale 1.2
@@ -88,12 +88,12 @@ namespace Horoscope
                 table.Width = (width) * WidthScale;
                 table.Height = (height) * HeightScale;
                 ColumnDefinition column = new ColumnDefinition();
-                // The design widths 105 and 120 are scaled by ScaleFactor. At 1.2 they become 126
+                // The design widths 105 and 120 are scaled by ScaleX. At 1.2 they become 126
                 // and 144.
-                column.Width = new GridLength((105) * ScaleFactor);
+                column.Width = new GridLength((105) * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new ColumnDefinition();
-                column.Width = new GridLength((120) * ScaleFactor);
+                column.Width = new GridLength((120) * ScaleX);
                 table.ColumnDefinitions.Add(column);
 
                 // Starts at -1 so that each increment after RowDefinitions.Add leaves row equal to

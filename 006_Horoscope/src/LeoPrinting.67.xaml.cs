@@ -30,12 +30,12 @@ namespace Horoscope
             double baseX = ScaleHorizontal(n);
             double baseY = ScaleVertical(timeZone);
 
-            // The scale is the smaller of PaddingUnit and MarginUnit, so both fonts shrink to fit the tighter
+            // The scale is the smaller of ScaleX and ScaleY, so both fonts shrink to fit the tighter
             // of the two factors.
-            double scale = PaddingUnit;
+            double scale = ScaleX;
 
-            if (MarginUnit < PaddingUnit)
-                scale = MarginUnit;
+            if (ScaleY < ScaleX)
+                scale = ScaleY;
 
             // The cast to int truncates. For example, (BaseSize + Padding) = 10 with scale 0.85
             // gives 8.5, so the font size is 8.
@@ -53,19 +53,19 @@ namespace Horoscope
             // left table uses columns 0 and 1 and the right table uses 2 and 3, selected through
             // beginCol.
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(100 * PaddingUnit);
+            colDef.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(40 * PaddingUnit);
+            colDef.Width = new GridLength(40 * ScaleX);
             grid.ColumnDefinitions.Add(colDef);
 
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(100 * PaddingUnit);
+            colDef.Width = new GridLength(100 * ScaleX);
             grid.ColumnDefinitions.Add(colDef);
 
             Grid grid1 = new Grid();

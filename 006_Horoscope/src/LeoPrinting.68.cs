@@ -24,12 +24,12 @@ namespace Horoscope
 			this.SetPageScale(width, height);
 			double marginLeft = this.ToPageX(left);
 			double marginTop = this.ToPageY(top);
-			double scale = this.paddingUnit;
-			// The padding unit is capped at MaxScale for font sizes only; column widths in
-			// AddColumns still use the uncapped paddingUnit.
-			if (this.paddingUnit > this.MaxScale)
+			double scale = this.ScaleX;
+			// The padding unit is capped at ScaleY for font sizes only; column widths in
+			// AddColumns still use the uncapped ScaleX.
+			if (this.ScaleX > this.ScaleY)
 			{
-				scale = this.MaxScale;
+				scale = this.ScaleY;
 			}
 			// Sizes are truncated to int after scaling, so e.g. (10 + 2) * 1.25 = 15 but (10 + 2)
 			// * 1.3 = 15.6 becomes 15.
@@ -344,9 +344,9 @@ namespace Horoscope
 			foreach (double columnWidth in widths)
 			{
 				ColumnDefinition columnDefinition = new ColumnDefinition();
-				// Widths are design units multiplied by paddingUnit; the Viewbox then fits the
+				// Widths are design units multiplied by ScaleX; the Viewbox then fits the
 				// whole table into the container.
-				columnDefinition.Width = new GridLength(columnWidth * this.paddingUnit);
+				columnDefinition.Width = new GridLength(columnWidth * this.ScaleX);
 				table.ColumnDefinitions.Add(columnDefinition);
 			}
 		}

@@ -57,10 +57,10 @@ namespace Horoscope
             // values in the open range 1 to 1.6 become 1.3, and values above 2 are capped at 2.
             // For example, 1.4 gives 1.3 and 2.5 gives 2. Exactly 1.6, and values between 1.6 and
             // 2, pass through unchanged.
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit)
+            double scale = ScaleX;
+            if (ScaleY > ScaleX)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             if (scale < 1d)
@@ -93,8 +93,8 @@ namespace Horoscope
             double marginTop = ScaleVertical(chartTop - yOffset / 4d);
             // The width and height parameters are reused here for the chart's own size, so the
             // values passed in no longer apply below this line.
-            width = PageWidth2 / 1.62 * PaddingUnit;
-            height = alch / 1.76 * MarginUnit;
+            width = PageWidth2 / 1.62 * ScaleX;
+            height = alch / 1.76 * ScaleY;
             Grid innerGrid = new Grid();
             innerGrid.Width = width;
             innerGrid.Height = height;
@@ -176,10 +176,10 @@ namespace Horoscope
             ComputeScale(width, height);
             double marginLeft = ScaleHorizontal(leftPos);
             double marginTop = ScaleVertical(top);
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit)
+            double scale = ScaleX;
+            if (ScaleY > ScaleX)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // The scale ladder snaps values into bands. Below 0.5 becomes 0.8. Between 0.5 and 1.3
@@ -288,10 +288,10 @@ namespace Horoscope
             ComputeScale(width, height);
             double marginLeft = ScaleHorizontal(leftPos);
             double marginTop = ScaleVertical(top);
-            double scale = PaddingUnit;
-            if (MarginUnit > PaddingUnit)
+            double scale = ScaleX;
+            if (ScaleY > ScaleX)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // This ladder differs from RenderSignCell's at the low end: below 0.8 becomes 0.8.
@@ -405,10 +405,10 @@ namespace Horoscope
             double marginTop = ScaleVertical(top);
             // Unlike the chart cells, the table uses the smaller axis factor, so text is never
             // scaled past the tighter dimension.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // Each font size is (base + Padding) times scale, truncated to an int. For example,
@@ -425,30 +425,30 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            // Column widths scale only with PaddingUnit. The degree column is twice as wide as the others
+            // Column widths scale only with ScaleX. The degree column is twice as wide as the others
             // because it holds the formatted degree string.
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(20d * PaddingUnit);
+            column.Width = new GridLength(20d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30d * PaddingUnit);
+            column.Width = new GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock cell;
             int row = -1;

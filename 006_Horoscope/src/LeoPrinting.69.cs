@@ -24,11 +24,11 @@ namespace Horoscope
             BaseOffset = 0;
             ComputeScale(width, height);
             // Fonts use the smaller of the two scale factors, so text grows no faster than the
-            // tighter page axis allows. For example, PaddingUnit 1.2 and MarginUnit 0.9 give scale 0.9.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // tighter page axis allows. For example, ScaleX 1.2 and ScaleY 0.9 give scale 0.9.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The cast truncates toward zero, so a product of 15.9 yields font size 15.
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -101,10 +101,10 @@ namespace Horoscope
             ComputeScale(width, height);
             double leftPos = ScaleHorizontal(leftMargin);
             double topPos = ScaleVertical(top);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType == 0)
@@ -127,29 +127,29 @@ namespace Horoscope
             gradeGrid.Height = height * HeightScale;
             ColumnDefinition columnDef = new ColumnDefinition();
             // Columns alternate a narrow grade cell and a wide meaning cell at a 20:80 ratio,
-            // giving four grade/meaning pairs per row, all scaled by PaddingUnit.
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
+            // giving four grade/meaning pairs per row, all scaled by ScaleX.
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(20.ToString()) * PaddingUnit);
+            columnDef.Width = new GridLength(double.Parse(20.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(double.Parse(80.ToString()) * PaddingUnit);
+            columnDef.Width = new GridLength(double.Parse(80.ToString()) * ScaleX);
             gradeGrid.ColumnDefinitions.Add(columnDef);
             // rowIndex starts at -1 and is bumped right after each RowDefinition is added, so it
             // always names the row just created.
@@ -338,13 +338,13 @@ namespace Horoscope
             mainpan1.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             TextBox mytxt;
             StackPanel mainpan;
-            // The note's available height is scaled by MarginUnit alone, while ScaleMaster below takes
-            // the smaller of PaddingUnit and MarginUnit for the font.
-            double FinalTranceHeight = height * MarginUnit;
-            double ScaleMaster = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // The note's available height is scaled by ScaleY alone, while ScaleMaster below takes
+            // the smaller of ScaleX and ScaleY for the font.
+            double FinalTranceHeight = height * ScaleY;
+            double ScaleMaster = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                ScaleMaster = MarginUnit;
+                ScaleMaster = ScaleY;
             }
 
             mainpan1.Width = width * WidthScale;
@@ -364,7 +364,7 @@ namespace Horoscope
             // Heightprediction scales both the slack threshold and the shrink step. It is clamped
             // to 0.8..1.8, but the clamps jump, not saturate: a value of 1.9 stays 1.9 while 2.1
             // becomes 1.8, and 0.7 stays 0.7 while 0.5 becomes 0.8.
-            double Heightprediction = MarginUnit;
+            double Heightprediction = ScaleY;
             if (Heightprediction > 2)
             {
                 Heightprediction = 1.8;
@@ -381,7 +381,7 @@ namespace Horoscope
             {
                 // Each pass re-fits the whole note into the current height box and returns the
                 // height the wrapped text needs, plus the text as laid out in predictiontext.
-                hgt = FitTextLines((width) * PaddingUnit, FinalTranceHeight, GlobalFunction.gPredictionText, Heightprediction, out predictiontext);
+                hgt = FitTextLines((width) * ScaleX, FinalTranceHeight, GlobalFunction.gPredictionText, Heightprediction, out predictiontext);
                 // A retry is triggered both when the text overflows the box and when it leaves
                 // less than 20 * Heightprediction of slack. For example, with Heightprediction 1.0
                 // and a 500 box, a fit of 485 counts as too tight.

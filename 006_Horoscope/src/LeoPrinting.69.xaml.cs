@@ -45,11 +45,11 @@ namespace Horoscope
             PFontTextPositionX = ScaleHorizontal(block_tb_X);
             PFontTextPositionY = ScaleVertical(paddingTop);
             //minimum font size
-            double Transform_Monitor = PaddingUnit;
-            // Uses the smaller of PaddingUnit and MarginUnit so one factor scales every font. For example,
+            double Transform_Monitor = ScaleX;
+            // Uses the smaller of ScaleX and ScaleY so one factor scales every font. For example,
             // BaseSize + Padding = 10 with a factor of 0.85 gives 8.5, which the int cast
             // truncates to 8.
-            if (PaddingUnit > MarginUnit) Transform_Monitor = MarginUnit;
+            if (ScaleX > ScaleY) Transform_Monitor = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * Transform_Monitor);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * Transform_Monitor);
             LabelFontSize = (int)((LabelBaseSize + Padding) * Transform_Monitor);
@@ -62,25 +62,25 @@ namespace Horoscope
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tPlanetCusp&Sub"), ref LanguageResources);
             newgrid.Width = justifiedx * WidthScale;
             newgrid.Height = justifiedy * HeightScale;
-            // Six columns with base widths 30, 40, 60, 40, 40 and 40, all scaled by PaddingUnit. The
+            // Six columns with base widths 30, 40, 60, 40, 40 and 40, all scaled by ScaleX. The
             // header loop and the cell code address columns 0 to 5, so the count must stay six.
             ColumnDefinition Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((30d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((30d) * ScaleX);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * ScaleX);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((60d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((60d) * ScaleX);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * ScaleX);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * ScaleX);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((40d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((40d) * ScaleX);
             newgrid.ColumnDefinitions.Add(Shirt_1811);
 
             TextBlock tbTemp;
@@ -310,8 +310,8 @@ namespace Horoscope
             double left;
             // Takes the smaller scale factor, as in the cusp table, so all font sizes shrink
             // together.
-            left = PaddingUnit;
-            if (PaddingUnit > MarginUnit) left = MarginUnit;
+            left = ScaleX;
+            if (ScaleX > ScaleY) left = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * left);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * left);
             LabelFontSize = (int)((LabelBaseSize + Padding) * left);
@@ -324,13 +324,13 @@ namespace Horoscope
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("tHouseSignificators"), ref LanguageResources);
             Headergrid.Width = justifiedx * WidthScale;
             Headergrid.Height = justifiedy * HeightScale;
-            // Two columns with base widths 30 and 220 scaled by PaddingUnit: house number, then the
+            // Two columns with base widths 30 and 220 scaled by ScaleX: house number, then the
             // significator list.
             ColumnDefinition Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((30d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((30d) * ScaleX);
             Headergrid.ColumnDefinitions.Add(Shirt_1811);
             Shirt_1811 = new ColumnDefinition();
-            Shirt_1811.Width = new System.Windows.GridLength((220d) * PaddingUnit);
+            Shirt_1811.Width = new System.Windows.GridLength((220d) * ScaleX);
             Headergrid.ColumnDefinitions.Add(Shirt_1811);
 
             TextBlock tbTemp;

@@ -32,11 +32,11 @@ namespace Horoscope
             double marginTop = GetTopOffset(top); 
             
             // Only the font sizes use the capped scale. Column widths and rule widths use
-            // ColumnScale uncapped. With ColumnScale 1.5 and ScaleLimit 1.2, fonts scale by 1.2
+            // ColumnScale uncapped. With ColumnScale 1.5 and ScaleY 1.2, fonts scale by 1.2
             // but column 0 is 145 * 1.5 = 217.5 wide.
             double scale = ColumnScale;
-            if (ColumnScale > ScaleLimit)
-                scale = ScaleLimit;
+            if (ColumnScale > ScaleY)
+                scale = ScaleY;
 
             // The int cast truncates toward zero. (10 + 2) * 1.3 = 15.6 gives a font size of 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);

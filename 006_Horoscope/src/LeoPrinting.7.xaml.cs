@@ -34,12 +34,12 @@ namespace Horoscope
             CalcRefer(width, height);
             double LaganPos = LeftCalc(LPos);
             double TaganPos = TopCalc(TPos);
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit so text fits both ways. For example,
-            // PaddingUnit 1.2 and MarginUnit 0.9 give atq 0.9; a base of 12 then gives 10.8, and the int cast
+            // Fonts scale by the smaller of ScaleX and ScaleY so text fits both ways. For example,
+            // ScaleX 1.2 and ScaleY 0.9 give atq 0.9; a base of 12 then gives 10.8, and the int cast
             // truncates it to 10.
-            double atq = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                atq = MarginUnit;
+            double atq = ScaleX;
+            if (ScaleX > ScaleY)
+                atq = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * atq);
             CellFontSize = (int)((ValueBaseSize + Padding) * atq);
             SetClass TempSet = new SetClass();
@@ -117,20 +117,20 @@ namespace Horoscope
             degs = "";
             ColumnDefinition CD = new ColumnDefinition();
             // These widths are absolute units, but the Viewbox rescales the whole grid, so they
-            // act as proportions: 35:17:18:60:40, totalling 170 × PaddingUnit.
-            CD.Width = new GridLength(35 * PaddingUnit);
+            // act as proportions: 35:17:18:60:40, totalling 170 × ScaleX.
+            CD.Width = new GridLength(35 * ScaleX);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(17 * PaddingUnit);
+            CD.Width = new GridLength(17 * ScaleX);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(18 * PaddingUnit);
+            CD.Width = new GridLength(18 * ScaleX);
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(60 * PaddingUnit); 
+            CD.Width = new GridLength(60 * ScaleX); 
             graphGrid.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(40 * PaddingUnit);
+            CD.Width = new GridLength(40 * ScaleX);
             graphGrid.ColumnDefinitions.Add(CD);
             graphGrid.RowDefinitions.Add(new RowDefinition() { });
             // row starts at -1 and is incremented right after each RowDefinition is added, so it
@@ -369,11 +369,11 @@ namespace Horoscope
             CalcRefer(width, height);
             double LaganPos = LeftCalc(LPos);
             double TaganPos = TopCalc(TPos);
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit, as in BuildDegreeTable; the int casts
+            // Fonts scale by the smaller of ScaleX and ScaleY, as in BuildDegreeTable; the int casts
             // truncate.
-            double atq = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                atq = MarginUnit;
+            double atq = ScaleX;
+            if (ScaleX > ScaleY)
+                atq = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * atq);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * atq);
             LabelFontSize = (int)((LabelBaseSize + Padding) * atq);
@@ -423,20 +423,20 @@ namespace Horoscope
             gridTp0.Height = height * HeightScale;
             degs = "";
             ColumnDefinition CD = new ColumnDefinition();
-            // The widths are proportions under the Viewbox: 60:15:20:40:70, totalling 205 × PaddingUnit.
-            CD.Width = new GridLength(60 * PaddingUnit);
+            // The widths are proportions under the Viewbox: 60:15:20:40:70, totalling 205 × ScaleX.
+            CD.Width = new GridLength(60 * ScaleX);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(15 * PaddingUnit);
+            CD.Width = new GridLength(15 * ScaleX);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(20 * PaddingUnit);
+            CD.Width = new GridLength(20 * ScaleX);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(40 * PaddingUnit);
+            CD.Width = new GridLength(40 * ScaleX);
             gridTp0.ColumnDefinitions.Add(CD);
             CD = new ColumnDefinition();
-            CD.Width = new GridLength(70 * PaddingUnit);
+            CD.Width = new GridLength(70 * ScaleX);
             gridTp0.ColumnDefinitions.Add(CD);
             Je.CallGrahTaraCalc(out byte[] GrahTara);
             // Only this builder creates the Astronomy instance when it is missing;

@@ -35,7 +35,7 @@ namespace Horoscope
 
             //define an outer grid with columns for date, time and suitability
             int rows = 50;
-            // The three column widths 320, 280 and 40 are scaled by PaddingUnit inside CreateMuhurtaGrid;
+            // The three column widths 320, 280 and 40 are scaled by ScaleX inside CreateMuhurtaGrid;
             // 50 rows per page include the title and heading rows on the first page.
             System.Windows.Controls.Grid grid_main = CreateMuhurtaGrid(width, height, rows, 320, 280, 40);
 
@@ -398,7 +398,7 @@ namespace Horoscope
 
             //define an outer grid with columns for date and weekday
             int rows = 50;
-            // Two columns of 80 scaled by PaddingUnit; the main grid here is named grid and the clip grid
+            // Two columns of 80 scaled by ScaleX; the main grid here is named grid and the clip grid
             // tmpgrid, the reverse of the three-column layout.
             System.Windows.Controls.Grid grid = CreateMuhurtaGrid(width, height, rows, 80, 80);
 
@@ -568,8 +568,8 @@ namespace Horoscope
 
         /// <summary>
         /// This resets BaseOffset and rescales for every page, recomputing the region origin and
-        /// the three font sizes. It uses the smaller of PaddingUnit and MarginUnit so text keeps its proportions
-        /// on non-square scaling. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9, and BaseSize +
+        /// the three font sizes. It uses the smaller of ScaleX and ScaleY so text keeps its proportions
+        /// on non-square scaling. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9, and BaseSize +
         /// Padding of 10 becomes font size 9. The cast to int truncates, so fonts round down.
         /// </summary>
         private void ScaleMuhurtaPage(double left, double top, double width, double height, out double left_region, out double top_region)
@@ -580,8 +580,8 @@ namespace Horoscope
             left_region = ScaleHorizontal(left);
             top_region = ScaleVertical(top);
 
-            double MyScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) MyScale = MarginUnit;
+            double MyScale = ScaleX;
+            if (ScaleX > ScaleY) MyScale = ScaleY;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * MyScale);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * MyScale);
@@ -589,7 +589,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Each entry in columnWidths adds one column, scaled by PaddingUnit. Rows are star-sized and
+        /// Each entry in columnWidths adds one column, scaled by ScaleX. Rows are star-sized and
         /// equal, so each gets 1/rows of the scaled height, whether or not it is filled.
         /// </summary>
         private System.Windows.Controls.Grid CreateMuhurtaGrid(double width, double height, int rows, params double[] columnWidths)
@@ -606,7 +606,7 @@ namespace Horoscope
             for (i = 0; i < columnWidths.Length; i++)
             {
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(columnWidths[i] * PaddingUnit);
+                column.Width = new System.Windows.GridLength(columnWidths[i] * ScaleX);
                 grid_main.ColumnDefinitions.Add(column);
             }
 

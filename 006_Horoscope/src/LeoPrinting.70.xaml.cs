@@ -32,11 +32,11 @@ namespace Horoscope
             double actTop = ScaleVertical(w);
 
 
-            // The scale is the smaller of PaddingUnit and MarginUnit, so fonts do not outgrow the narrower page
+            // The scale is the smaller of ScaleX and ScaleY, so fonts do not outgrow the narrower page
             // axis. Each size is truncated to int; for example, a base plus Padding of 11 with sc
             // 0.95 gives 10.
-            double sc = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { sc = MarginUnit;}
+            double sc = ScaleX;
+            if (ScaleX > ScaleY) { sc = ScaleY;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
@@ -58,34 +58,34 @@ namespace Horoscope
             ColumnDefinition cd = new ColumnDefinition();
             // There are ten equal columns: one holds the house number and nine hold up to nine
             // significator entries.
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;
@@ -335,9 +335,9 @@ namespace Horoscope
             double actl = ScaleHorizontal(LeftT);
             double actTop = ScaleVertical(w);
 
-            // The scale is the smaller of PaddingUnit and MarginUnit. Each font size is truncated to int.
-            double sc = PaddingUnit;
-            if (PaddingUnit > MarginUnit){ sc = MarginUnit;}
+            // The scale is the smaller of ScaleX and ScaleY. Each font size is truncated to int.
+            double sc = ScaleX;
+            if (ScaleX > ScaleY){ sc = ScaleY;}
 
             SmallFontSize2 = (int)((BaseSize + Padding) * sc);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sc);
@@ -351,12 +351,12 @@ namespace Horoscope
             mg.Width = wmm * WidthScale;
             mg.Height = hmm * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            cd.Width = new GridLength(30 * PaddingUnit);
+            cd.Width = new GridLength(30 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
             // The second column is wide because it holds all of a planet's entries joined into one
             // string.
-            cd.Width = new GridLength(170 * PaddingUnit);
+            cd.Width = new GridLength(170 * ScaleX);
             mg.ColumnDefinitions.Add(cd);
 
             TextBlock txb;

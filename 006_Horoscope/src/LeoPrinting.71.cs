@@ -44,12 +44,12 @@ namespace Horoscope
             double offsetX = ScaleHorizontal(leftMargin);
             double offsetY = ScaleVertical(top);
 
-            double scale = PaddingUnit;
+            double scale = ScaleX;
             // The fonts use the smaller of the two factors. With a base of 10, padding 2 and scale
             // 0.75, (10 + 2) * 0.75 = 9. The int cast truncates, so 9.9 becomes 9. Column widths
-            // still use PaddingUnit alone.
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            // still use ScaleX alone.
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -60,16 +60,16 @@ namespace Horoscope
             table.Height = heightFactor * HeightScale;
 
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(80 * PaddingUnit);
+            column.Width = new GridLength(80 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(80 * PaddingUnit);
+            column.Width = new GridLength(80 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(100 * PaddingUnit);
+            column.Width = new GridLength(100 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * PaddingUnit);
+            column.Width = new GridLength(40 * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             // Every table gets exactly this many equal rows. The Viewbox then scales the whole
@@ -244,9 +244,9 @@ namespace Horoscope
                     offsetX = ScaleHorizontal(leftMargin);
                     offsetY = ScaleVertical(top);
 
-                    scale = PaddingUnit;
-                    if (PaddingUnit > MarginUnit)
-                        scale = MarginUnit;
+                    scale = ScaleX;
+                    if (ScaleX > ScaleY)
+                        scale = ScaleY;
 
                     SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                     TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -257,16 +257,16 @@ namespace Horoscope
                     table.Height = heightFactor * HeightScale;
 
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * PaddingUnit);
+                    column.Width = new GridLength(80 * ScaleX);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(80 * PaddingUnit);
+                    column.Width = new GridLength(80 * ScaleX);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(100 * PaddingUnit);
+                    column.Width = new GridLength(100 * ScaleX);
                     table.ColumnDefinitions.Add(column);
                     column = new ColumnDefinition();
-                    column.Width = new GridLength(40 * PaddingUnit);
+                    column.Width = new GridLength(40 * ScaleX);
                     table.ColumnDefinitions.Add(column);
 
                     for (i = 0; i < rowsPerPage; i++)
@@ -382,9 +382,9 @@ namespace Horoscope
                         offsetX = ScaleHorizontal(leftMargin);
                         offsetY = ScaleVertical(top);
 
-                        scale = PaddingUnit;
-                        if (PaddingUnit > MarginUnit)
-                            scale = MarginUnit;
+                        scale = ScaleX;
+                        if (ScaleX > ScaleY)
+                            scale = ScaleY;
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
                         TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -395,16 +395,16 @@ namespace Horoscope
                         table.Height = heightFactor * HeightScale;
 
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * PaddingUnit);
+                        column.Width = new GridLength(80 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(80 * PaddingUnit);
+                        column.Width = new GridLength(80 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(100 * PaddingUnit);
+                        column.Width = new GridLength(100 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new ColumnDefinition();
-                        column.Width = new GridLength(40 * PaddingUnit);
+                        column.Width = new GridLength(40 * ScaleX);
                         table.ColumnDefinitions.Add(column);
 
                         for (i = 0; i < rowsPerPage; i++)

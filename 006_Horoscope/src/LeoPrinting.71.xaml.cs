@@ -29,12 +29,12 @@ namespace Horoscope
             ComputeScale(PageW, PageH);
             double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
             double kpheaderLeftB = ScaleVertical(Top);
-            // Font sizes scale with the smaller of PaddingUnit and MarginUnit, so text grows no faster than the
-            // narrower axis allows; for example PaddingUnit 1.2 and MarginUnit 0.9 give factor 0.9, and a base
+            // Font sizes scale with the smaller of ScaleX and ScaleY, so text grows no faster than the
+            // narrower axis allows; for example ScaleX 1.2 and ScaleY 0.9 give factor 0.9, and a base
             // of 10 with Padding 2 becomes (int)(12 * 0.9) = 10.
-            double maxsize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                maxsize = MarginUnit;
+            double maxsize = ScaleX;
+            if (ScaleX > ScaleY)
+                maxsize = ScaleY;
             // The cast to int truncates, so sizes only round down.
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
@@ -58,43 +58,43 @@ namespace Horoscope
             // Thirteen equal columns: column 0 holds the planet name and columns 1..12 the signs,
             // one for each of the up to twelve entries a planet's list can hold.
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(30 * PaddingUnit);
+            listColumn.Width = new GridLength(30 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -320,9 +320,9 @@ namespace Horoscope
             ComputeScale(PageW, PageH);
             double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
             double kpheaderLeftB = ScaleVertical(Top);
-            double maxsize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                maxsize = MarginUnit;
+            double maxsize = ScaleX;
+            if (ScaleX > ScaleY)
+                maxsize = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * maxsize);
             LabelFontSize = (int)((LabelBaseSize + Padding) * maxsize);
@@ -342,10 +342,10 @@ namespace Horoscope
 
             ColumnDefinition listColumn = new ColumnDefinition();
             // Two columns at a 3:1 ratio, label then planet name.
-            listColumn.Width = new GridLength(150 * PaddingUnit);
+            listColumn.Width = new GridLength(150 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * PaddingUnit);
+            listColumn.Width = new GridLength(50 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header
@@ -492,9 +492,9 @@ namespace Horoscope
             ComputeScale(PageW, PageH);
             double kpheaderLeft = ScaleHorizontal(kpheaderLeftPos);
             double kpheaderLeftB = ScaleVertical(Top);
-            double maxsize = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                maxsize = MarginUnit;
+            double maxsize = ScaleX;
+            if (ScaleX > ScaleY)
+                maxsize = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * maxsize);
             LabelFontSize = (int)((LabelBaseSize + Padding) * maxsize);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * maxsize);
@@ -512,10 +512,10 @@ namespace Horoscope
             PrintRetMain.Height = PageH * HeightScale;
 
             ColumnDefinition listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(150 * PaddingUnit);
+            listColumn.Width = new GridLength(150 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
             listColumn = new ColumnDefinition();
-            listColumn.Width = new GridLength(50 * PaddingUnit);
+            listColumn.Width = new GridLength(50 * ScaleX);
             PrintRetMain.ColumnDefinitions.Add(listColumn);
 
             // Header

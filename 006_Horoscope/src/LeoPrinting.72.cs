@@ -28,11 +28,11 @@ namespace Horoscope
             BaseOffset = 1;
             double wm = ScaleHorizontal(lef);
             double sm = ConvertVertical(lwf);
-            double scaleFactor = fg;
+            double scaleFactor = ScaleX;
             // The font scale follows fg but never goes above llb. Column widths still use the
             // uncapped fg.
-            if (fg > llb)
-                scaleFactor = llb;
+            if (ScaleX > ScaleY)
+                scaleFactor = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * scaleFactor);
             TitleFontSize2 = (int)((PdTp + Padding) * scaleFactor);
             CellFontSize = (int)((ValueBaseSize + Padding) * scaleFactor);
@@ -40,11 +40,11 @@ namespace Horoscope
             Grid grid = new Grid();
             // The inner grid has the same size as its container grd, and the Uniform viewbox
             // scales it to fit.
-            grid.Width = pWidth * scale;
+            grid.Width = pWidth * ScaleX;
             grid.Height = pHeight * HeightScale;
-            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60 * fg) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(290 * fg) });
-            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(290 * fg) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(60 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(290 * ScaleX) });
+            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(290 * ScaleX) });
 
 
             int crowcv = -1;
@@ -62,7 +62,7 @@ namespace Horoscope
 
             Viewbox viewbox = new Viewbox();
             grd.Margin = new Thickness(wm, sm, wid, htp);
-            grd.Width = pWidth * scale;
+            grd.Width = pWidth * ScaleX;
             grd.Height = pHeight * HeightScale;
             grd.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(viewbox, 0);

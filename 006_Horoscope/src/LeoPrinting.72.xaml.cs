@@ -36,14 +36,14 @@ namespace Horoscope
             double scaledLeft = ScaleHorizontal( marginLeft );
             double scaledTop = ScaleVertical( top );
 
-                // The smaller of PaddingUnit and MarginUnit scales every font, so text fits the tighter of the
+                // The smaller of ScaleX and ScaleY scales every font, so text fits the tighter of the
                 // two factors. For example, with (BaseSize + Padding) = 10 and a scale of 0.85,
                 // the font size is (int)8.5 = 8. The cast truncates the fraction rather than
                 // rounding it.
-                double scale = PaddingUnit;
-                if ( PaddingUnit > MarginUnit )
+                double scale = ScaleX;
+                if ( ScaleX > ScaleY )
                 {
-                    scale = MarginUnit;
+                    scale = ScaleY;
                 }
                 SmallFontSize2 = (int)( ( BaseSize + Padding ) * scale );
                 HeaderFontSize = (int)( ( HeaderFontBase + Padding ) * scale );
@@ -65,25 +65,25 @@ namespace Horoscope
             Latitudes = GlobalState.ExpandTemplateSegments( LanguageResources.GetString( "PrnKPStarLordStr" ), ref LanguageResources );
 
             ColumnDefinition column=new ColumnDefinition();
-            // The column widths 48, 80, 80, 114 and 88 are multiplied by PaddingUnit. The fourth column
+            // The column widths 48, 80, 80, 114 and 88 are multiplied by ScaleX. The fourth column
             // is the widest because it holds the occupant names.
-            column.Width=new GridLength(48*PaddingUnit);
+            column.Width=new GridLength(48*ScaleX);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*PaddingUnit);
+            column.Width=new GridLength(80*ScaleX);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(80*PaddingUnit);
+            column.Width=new GridLength(80*ScaleX);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(114*PaddingUnit);
+            column.Width=new GridLength(114*ScaleX);
             grid.ColumnDefinitions.Add( column );
 
             column=new ColumnDefinition();
-            column.Width=new GridLength(88*PaddingUnit);
+            column.Width=new GridLength(88*ScaleX);
             grid.ColumnDefinitions.Add( column );
 
             TextBlock textBlock;

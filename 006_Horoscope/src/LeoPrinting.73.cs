@@ -39,10 +39,10 @@ ComputeScale(width, height);
 double leftMargin = ScaleHorizontal(leftValue);
 double topMargin = ScaleVertical(top);
 // The smaller of the two scale factors sizes the fonts, so text fits whichever dimension is
-// tighter. For example, with PaddingUnit 1.2 and MarginUnit 0.9, the scale is 0.9.
-double scale = PaddingUnit;
-if (PaddingUnit > MarginUnit)
-    scale = MarginUnit;
+// tighter. For example, with ScaleX 1.2 and ScaleY 0.9, the scale is 0.9.
+double scale = ScaleX;
+if (ScaleX > ScaleY)
+    scale = ScaleY;
 // Chart types 0 and 11 use the plain title with the city in the same font. All other types get a
 // larger, mixed-font title.
 if (ChartType != 0 && ChartType != 11)
@@ -63,16 +63,16 @@ System.Windows.Controls.Grid grid = new System.Windows.Controls.Grid();
 grid.Width = width * WidthScale;
 grid.Height = height * HeightScale;
 ColumnDefinition colDef = new ColumnDefinition();
-colDef.Width = new GridLength(320*PaddingUnit);
+colDef.Width = new GridLength(320*ScaleX);
 grid.ColumnDefinitions.Add(colDef);
 colDef = new ColumnDefinition();
-colDef.Width = new GridLength(320 * PaddingUnit);
+colDef.Width = new GridLength(320 * ScaleX);
 grid.ColumnDefinitions.Add(colDef);
 System.Windows.Controls.TextBlock textblock;
 Int32 row = -1;
 grid.RowDefinitions.Add(new RowDefinition());
 row += 1;
-grid.RowDefinitions[0].Height = new GridLength(18 * MarginUnit);
+grid.RowDefinitions[0].Height = new GridLength(18 * ScaleY);
 StackPanel ra = new StackPanel();
 ra.Orientation = System.Windows.Controls.Orientation.Vertical;
 ra.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
@@ -153,7 +153,7 @@ if (ChartType != 0 && ChartType != 11)
     }
 grid.RowDefinitions.Add(new RowDefinition());
 row += 1;
-grid.RowDefinitions[1].Height = new GridLength(18 * MarginUnit);
+grid.RowDefinitions[1].Height = new GridLength(18 * ScaleY);
 // The two column headings are the first two parts of the AstroSexNm resource string. The left
 // column is heading [0] and the right column is heading [1].
 Latitudes = new string[] { GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[0], GlobalState.ExpandTemplateSegments(LanguageResources.GetString("AstroSexNm"), ref LanguageResources)[1] };

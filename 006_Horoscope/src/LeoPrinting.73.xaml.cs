@@ -23,10 +23,10 @@ namespace Horoscope
             PageBorder(u, v);
             double Setleft = GetLeft(X);
             double Settop = GetTop(q);
-            // Fonts use the smaller of the two scale factors, while column widths below use PaddingUnit
+            // Fonts use the smaller of the two scale factors, while column widths below use ScaleX
             // alone.
-            double geoScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { geoScale = MarginUnit; }
+            double geoScale = ScaleX;
+            if (ScaleX > ScaleY) { geoScale = ScaleY; }
             // The cast truncates toward zero; for example (12 + 1) * 0.9 = 11.7 gives a size of
             // 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * geoScale);
@@ -64,33 +64,33 @@ namespace Horoscope
             HeadLine.Width = u * WidthScale;
             HeadLine.Height = v * HeightScale;
             ColumnDefinition TitleColumn = new ColumnDefinition();
-            // The nine fixed widths add up to 640 units times PaddingUnit, for example 768 at PaddingUnit 1.2.
+            // The nine fixed widths add up to 640 units times ScaleX, for example 768 at ScaleX 1.2.
             // Any column added or removed must also change LastColumn.
-            TitleColumn.Width = (new GridLength(90.0 * PaddingUnit));
+            TitleColumn.Width = (new GridLength(90.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(TitleColumn);
             ColumnDefinition DegreeColumn = new ColumnDefinition();
-            DegreeColumn.Width = (new GridLength(30.0 * PaddingUnit));
+            DegreeColumn.Width = (new GridLength(30.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(DegreeColumn);
             ColumnDefinition SignColumn = new ColumnDefinition();
-            SignColumn.Width = (new GridLength(80.0 * PaddingUnit));
+            SignColumn.Width = (new GridLength(80.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(SignColumn);
             ColumnDefinition HouseColumn = new ColumnDefinition();
-            HouseColumn.Width = (new GridLength(75.0 * PaddingUnit));
+            HouseColumn.Width = (new GridLength(75.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(HouseColumn);
             ColumnDefinition AstroColumn = new ColumnDefinition();
-            AstroColumn.Width = (new GridLength(70.0 * PaddingUnit));
+            AstroColumn.Width = (new GridLength(70.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(AstroColumn);
             ColumnDefinition NavamsaColumn = new ColumnDefinition();
-            NavamsaColumn.Width = (new GridLength(70.0 * PaddingUnit));
+            NavamsaColumn.Width = (new GridLength(70.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(NavamsaColumn);
             ColumnDefinition VargaNavamsaColumn = new ColumnDefinition();
-            VargaNavamsaColumn.Width = (new GridLength(65.0 * PaddingUnit));
+            VargaNavamsaColumn.Width = (new GridLength(65.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(VargaNavamsaColumn);
             ColumnDefinition RetrogradColumn = new ColumnDefinition();
-            RetrogradColumn.Width = (new GridLength(70.0 * PaddingUnit));
+            RetrogradColumn.Width = (new GridLength(70.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(RetrogradColumn);
             ColumnDefinition SymbolColumn = new ColumnDefinition();
-            SymbolColumn.Width = (new GridLength(90.0 * PaddingUnit));
+            SymbolColumn.Width = (new GridLength(90.0 * ScaleX));
             HeadLine.ColumnDefinitions.Add(SymbolColumn);
 
             TextBlock TextBlockTitle;

@@ -32,10 +32,10 @@ namespace Horoscope
 			double margintop = GetTopMargin(grdTop);
 
 			// Fonts scale by the smaller of the two factors so text fits in both directions, while
-			// column widths below follow WidthFactor alone. Example: WidthFactor 1.2 and
-			// HeightFactor 0.9 give factor 0.9.
-			double factor = WidthFactor;
-			if (WidthFactor > HeightFactor) { factor = HeightFactor; }
+			// column widths below follow ScaleX alone. Example: ScaleX 1.2 and
+			// ScaleY 0.9 give factor 0.9.
+			double factor = ScaleX;
+			if (ScaleX > ScaleY) { factor = ScaleY; }
 
 			// The cast truncates rather than rounds. Example: (10 + 2) * 0.75 = 9.0 gives 9, and
 			// (10 + 2) * 0.7 = 8.4 also gives 9 only after truncation of 8.4 to 8, so small
@@ -59,27 +59,27 @@ namespace Horoscope
 			// changing every Grid.SetColumn call.
 			ColumnDefinition mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(80 * WidthFactor)
+				Width = new System.Windows.GridLength(80 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(30 * WidthFactor)
+				Width = new System.Windows.GridLength(30 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(80 * WidthFactor)
+				Width = new System.Windows.GridLength(80 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(80 * WidthFactor)
+				Width = new System.Windows.GridLength(80 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(80 * WidthFactor)
+				Width = new System.Windows.GridLength(80 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 
@@ -341,9 +341,9 @@ namespace Horoscope
 			double margintop = GetTopMargin(grdTop);
 
 			// Same rule as the other table: fonts use the smaller factor and columns use
-			// WidthFactor.
-			double factor = WidthFactor;
-			if (WidthFactor > HeightFactor) { factor = HeightFactor; }
+			// ScaleX.
+			double factor = ScaleX;
+			if (ScaleX > ScaleY) { factor = ScaleY; }
 
 			SmallFontSize2 = (int)((BaseSize + Padding) * factor);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * factor);
@@ -361,27 +361,27 @@ namespace Horoscope
 			mlgrid.Height = mlHeight * HeightScale;
 			ColumnDefinition mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(80 * WidthFactor)
+				Width = new System.Windows.GridLength(80 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(70 * WidthFactor)
+				Width = new System.Windows.GridLength(70 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(70 * WidthFactor)
+				Width = new System.Windows.GridLength(70 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(70 * WidthFactor)
+				Width = new System.Windows.GridLength(70 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 			mlColumnDef = new ColumnDefinition()
 			{
-				Width = new System.Windows.GridLength(80 * WidthFactor)
+				Width = new System.Windows.GridLength(80 * ScaleX)
 			};
 			mlgrid.ColumnDefinitions.Add(mlColumnDef);
 

@@ -50,11 +50,11 @@ namespace Horoscope
             
             double lftTu = ScaleHorizontal(lft);
             double tpTu = ScaleVertical(pms);
-            // The font scale is paddingUnit capped at MarginUnit; e.g. paddingUnit 1.4 with MarginUnit 1.2
+            // The font scale is ScaleX capped at ScaleY; e.g. ScaleX 1.4 with ScaleY 1.2
             // gives 1.2.
-            double fsz_cng = this.paddingUnit;
-            if (this.paddingUnit > MarginUnit)
-            { fsz_cng = MarginUnit; }
+            double fsz_cng = this.ScaleX;
+            if (this.ScaleX > ScaleY)
+            { fsz_cng = ScaleY; }
 
             #region Change Font Size
             // Chart types 0 and 11 use sizes a step smaller than the other types. With BaseSize
@@ -87,27 +87,27 @@ namespace Horoscope
             cd1 = new ColumnDefinition();
             // The six widths, four of 107 units and two of 106, must match the inner column grids
             // below, whose two columns add up to 107 or 106.
-            cd1.Width = new System.Windows.GridLength(107 * this.paddingUnit);
+            cd1.Width = new System.Windows.GridLength(107 * this.ScaleX);
             tbl.ColumnDefinitions.Add(cd1);
 
             cd1 = new ColumnDefinition();
-            cd1.Width = new System.Windows.GridLength(107 * this.paddingUnit);
+            cd1.Width = new System.Windows.GridLength(107 * this.ScaleX);
             tbl.ColumnDefinitions.Add(cd1);
 
             cd1 = new ColumnDefinition();
-            cd1.Width = new System.Windows.GridLength(107 * this.paddingUnit);
+            cd1.Width = new System.Windows.GridLength(107 * this.ScaleX);
             tbl.ColumnDefinitions.Add(cd1);
 
             cd1 = new ColumnDefinition();
-            cd1.Width = new System.Windows.GridLength(107 * this.paddingUnit);
+            cd1.Width = new System.Windows.GridLength(107 * this.ScaleX);
             tbl.ColumnDefinitions.Add(cd1);
 
             cd1 = new ColumnDefinition();
-            cd1.Width = new System.Windows.GridLength(106 * this.paddingUnit);
+            cd1.Width = new System.Windows.GridLength(106 * this.ScaleX);
             tbl.ColumnDefinitions.Add(cd1);
 
             cd1 = new ColumnDefinition();
-            cd1.Width = new System.Windows.GridLength(106 * this.paddingUnit);
+            cd1.Width = new System.Windows.GridLength(106 * this.ScaleX);
             tbl.ColumnDefinitions.Add(cd1);
 
             TextBlock tx;
@@ -122,7 +122,7 @@ namespace Horoscope
             rw++;
             // Rows 0 and 1 are fixed-height caption rows that the title spans together. Heights
             // are set by row index, so the order of these additions matters.
-            tbl.RowDefinitions[0].Height = new System.Windows.GridLength(18 * this.MarginUnit);            
+            tbl.RowDefinitions[0].Height = new System.Windows.GridLength(18 * this.ScaleY);            
             #endregion            
 
             StackPanel H1 = new StackPanel();
@@ -379,7 +379,7 @@ namespace Horoscope
             rd = new RowDefinition();
             tbl.RowDefinitions.Add(rd);
             rw++;
-            tbl.RowDefinitions[1].Height = new System.Windows.GridLength(18 * this.MarginUnit);
+            tbl.RowDefinitions[1].Height = new System.Windows.GridLength(18 * this.ScaleY);
             if (this.ChartType != 0 && this.ChartType != 11)
             {
                 tx = new TextBlock();
@@ -443,7 +443,7 @@ namespace Horoscope
             rd = new RowDefinition();
             tbl.RowDefinitions.Add(rd);
             rw++;
-            tbl.RowDefinitions[2].Height = new System.Windows.GridLength(16 * this.MarginUnit);
+            tbl.RowDefinitions[2].Height = new System.Windows.GridLength(16 * this.ScaleY);
             // Latitudes is reused to hold the two column labels, Date and Time, which repeat in
             // each of the six columns.
             this.Latitudes = new string[] { ChartData.SplitResourceText(LanguageStrings2.GetString("Date"), ref 
@@ -488,10 +488,10 @@ namespace Horoscope
             // Each inner grid has a narrow date column and a wider time column; banner cells span
             // both.
             ColumnDefinition cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(30 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(30 * this.ScaleX);
             tbl1.ColumnDefinitions.Add(cd2);
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(77 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(77 * this.ScaleX);
             tbl1.ColumnDefinitions.Add(cd2);
 
             for (int j = 0; j < cItem1; j++)
@@ -503,10 +503,10 @@ namespace Horoscope
 
             Grid tbl2 = new Grid();
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(30 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(30 * this.ScaleX);
             tbl2.ColumnDefinitions.Add(cd2);
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(77 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(77 * this.ScaleX);
             tbl2.ColumnDefinitions.Add(cd2);
             for (int j = 0; j < cItem2; j++)
             {
@@ -515,10 +515,10 @@ namespace Horoscope
             }
             Grid tbl3 = new Grid();
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(30 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(30 * this.ScaleX);
             tbl3.ColumnDefinitions.Add(cd2);
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(77 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(77 * this.ScaleX);
             tbl3.ColumnDefinitions.Add(cd2);
             for (int j = 0; j < cItem3; j++)
             {
@@ -527,10 +527,10 @@ namespace Horoscope
             }
             Grid tbl4 = new Grid();
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(30 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(30 * this.ScaleX);
             tbl4.ColumnDefinitions.Add(cd2);
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(77 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(77 * this.ScaleX);
             tbl4.ColumnDefinitions.Add(cd2);
             for (int j = 0; j < cItem4; j++)
             {
@@ -539,10 +539,10 @@ namespace Horoscope
             }
             Grid tbl5 = new Grid();
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(30 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(30 * this.ScaleX);
             tbl5.ColumnDefinitions.Add(cd2);
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(76 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(76 * this.ScaleX);
             tbl5.ColumnDefinitions.Add(cd2);
             for (int j = 0; j < cItem5; j++)
             {
@@ -551,10 +551,10 @@ namespace Horoscope
             }
             Grid tbl6 = new Grid();
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(30 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(30 * this.ScaleX);
             tbl6.ColumnDefinitions.Add(cd2);
             cd2 = new ColumnDefinition();
-            cd2.Width = new System.Windows.GridLength(76 * this.paddingUnit);
+            cd2.Width = new System.Windows.GridLength(76 * this.ScaleX);
             tbl6.ColumnDefinitions.Add(cd2);
             for (int j = 0; j < cItem6; j++)
             {
@@ -1001,7 +1001,7 @@ namespace Horoscope
             tbl.RowDefinitions.Add(rd);
             rw++;
             // rw is 4 here, so the footer row directly follows the body row.
-            tbl.RowDefinitions[rw].Height = new System.Windows.GridLength(16 * this.MarginUnit);
+            tbl.RowDefinitions[rw].Height = new System.Windows.GridLength(16 * this.ScaleY);
             tx = new TextBlock();
             tx.FontSize = this.SmallFontSize2;
             tx.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);

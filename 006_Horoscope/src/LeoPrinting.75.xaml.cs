@@ -29,9 +29,9 @@ namespace Horoscope
 			// Font sizes use the smaller of limp and limp2, while column widths below use limp
 			// alone. The two scale factors can differ, so text and columns do not always scale
 			// together.
-			double limf = limp;
-			if (limp > limp2)
-				limf = limp2;
+			double limf = ScaleX;
+			if (ScaleX > ScaleY)
+				limf = ScaleY;
 			// These sizes are stored in class fields, and the int cast truncates. For example, (10
 			// + 2) * 0.95 = 11.4 gives size 11. The later table methods overwrite the same fields.
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
@@ -47,34 +47,34 @@ namespace Horoscope
 
 			// There are ten equal columns: column 0 holds the planet labels and columns 1-9 the
 			// nine planets. In the compact table the width is 40 * limp instead of 64 * limp.
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(64 * limp);
+			clD0.Width = new GridLength(64 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 
 			TextBlock txt;
@@ -263,9 +263,9 @@ namespace Horoscope
 			BaseOffset = 0;
 			GetProp(meW, meH);
 			double top = GtopW(Dxb), lef = GleftH(p);
-			double limf = limp;
-			if (limp > limp2)
-				limf = limp2;
+			double limf = ScaleX;
+			if (ScaleX > ScaleY)
+				limf = ScaleY;
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * limf);
 			LabelFontSize = (int)((_fnt4sz + Padding) * limf);
@@ -276,34 +276,34 @@ namespace Horoscope
 			gr1.Height = meH * HeightScale;
 			ColumnDefinition clD0 = new ColumnDefinition();
 
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(40 * limp);
+			clD0.Width = new GridLength(40 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 
 			TextBlock txt;
@@ -469,9 +469,9 @@ namespace Horoscope
 			BaseOffset = 0;
 			GetProp(meW, meH);
 			double top = GtopW(Dxb), lef = GleftH(p);
-			double limf = limp;
-			if (limp > limp2)
-				limf = limp2;
+			double limf = ScaleX;
+			if (ScaleX > ScaleY)
+				limf = ScaleY;
 			SmallFontSize2 = (int)((BaseSize + Padding) * limf);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * limf);
 			LabelFontSize = (int)((_fnt4sz + Padding) * limf);
@@ -485,13 +485,13 @@ namespace Horoscope
 
 			// The middle column is the widest because it holds the result text. The widths are in
 			// the ratio 130 : 380 : 130.
-			clD0.Width = new GridLength(130 * limp);
+			clD0.Width = new GridLength(130 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(380 * limp);
+			clD0.Width = new GridLength(380 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			clD0 = new ColumnDefinition();
-			clD0.Width = new GridLength(130 * limp);
+			clD0.Width = new GridLength(130 * ScaleX);
 			gr1.ColumnDefinitions.Add(clD0);
 			TextBlock txt;
 

@@ -19,12 +19,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double offsetX = ScaleHorizontal(marginLeft);
             double offsetY = ScaleVertical(top);
-            double scale = paddingUnit;
-            // The scale is capped at MarginUnit so fonts stop growing on large pages, while the column
-            // widths still use the full paddingUnit.
-            if (paddingUnit > MarginUnit)
+            double scale = ScaleX;
+            // The scale is capped at ScaleY so fonts stop growing on large pages, while the column
+            // widths still use the full ScaleX.
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -35,13 +35,13 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(40d * paddingUnit);
+            column.Width = new GridLength(40d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(320d * paddingUnit);
+            column.Width = new GridLength(320d * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40d * paddingUnit);
+            column.Width = new GridLength(40d * ScaleX);
             table.ColumnDefinitions.Add(column);
             // rowIndex tracks the last row added, so it starts at -1 and the first increment makes
             // it 0.
@@ -383,7 +383,7 @@ namespace Horoscope
                         }
                         heading = DallaRa.GlobalFunction.GetTable_Header("LKDebts", ChartType, 1);
                     }
-                    AddCenteredSection(heading, width * paddingUnit, fonts.TextFamily04, left, top, width, height);
+                    AddCenteredSection(heading, width * ScaleX, fonts.TextFamily04, left, top, width, height);
                     WriteWrappedParagraphs(DallaRa.GlobalFunction.gPredictionText, left, top, width, height);
                 }
             }
@@ -494,7 +494,7 @@ namespace Horoscope
                 {
                     PredictionFont = fonts.TextFamily16;
                 }
-                AddCenteredSection(header, width * paddingUnit, fonts.TextFamily04, left, top, width, height);
+                AddCenteredSection(header, width * ScaleX, fonts.TextFamily04, left, top, width, height);
                 WriteWrappedParagraphs(DallaRa.GlobalFunction.gPredictionText, left, top, width, height);
             }
             sectionStack.Children.Add(predictionBlock);
@@ -534,7 +534,7 @@ namespace Horoscope
                 {
                     PredictionFont = fonts.TextFamily16;
                 }
-                AddCenteredSection(header, width * paddingUnit, fonts.TextFamily04, left, top, width, height);
+                AddCenteredSection(header, width * ScaleX, fonts.TextFamily04, left, top, width, height);
                 WriteWrappedParagraphs(DallaRa.GlobalFunction.gPredictionText, left, top, width, height);
             }
             sectionStack.Children.Add(predictionBlock);
@@ -568,7 +568,7 @@ namespace Horoscope
                 {
                     if (remaining.Length > 0)
                     {
-                        AppendFittedLine(width * paddingUnit, BlockHeight2, remaining + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
+                        AppendFittedLine(width * ScaleX, BlockHeight2, remaining + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                     }
                     else
                     {

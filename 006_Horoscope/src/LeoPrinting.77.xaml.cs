@@ -129,13 +129,13 @@ namespace Horoscope
             // place boundary
             double calcLeft = ProcessStartLeft(BoundedWidth);
             double calcTop = ProcessStartTop(BoundedHeight);
-            double quotient = TableScale;
-            // Table fonts are capped at TableScaleLimit, but the column widths on line 122 still
-            // use the uncapped TableScale. Large scales therefore widen the cells without
+            double quotient = ScaleX;
+            // Table fonts are capped at ScaleY, but the column widths on line 122 still
+            // use the uncapped ScaleX. Large scales therefore widen the cells without
             // enlarging the text.
-            if (TableScale > TableScaleLimit)
+            if (ScaleX > ScaleY)
             {
-                quotient = TableScaleLimit;
+                quotient = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * quotient);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * quotient);
@@ -148,9 +148,9 @@ namespace Horoscope
             for (int col = 0; col < 5; col++)
             {
                 ColumnDefinition clmnDefinition = new ColumnDefinition();
-                // All five columns get the same width, 92 units times TableScale. At a TableScale
+                // All five columns get the same width, 92 units times ScaleX. At a ScaleX
                 // of 1.5, each column is 138.
-                clmnDefinition.Width = new GridLength(92 * TableScale);
+                clmnDefinition.Width = new GridLength(92 * ScaleX);
                 MainGrid.ColumnDefinitions.Add(clmnDefinition);
             }
             // Rowno starts at -1 and is incremented before each row is used, so it always holds
@@ -366,12 +366,12 @@ namespace Horoscope
             ChkForShrinking(DRAW_WIDTH, DRAW_HEIGHT);
             double calcLeft = ProcessStartLeft(BoundedWidth);
             double calcTop = ProcessStartTop(BoundedHeight);
-            // As in the planet table, the fonts are capped at TableScaleLimit while the column
-            // widths use the uncapped TableScale.
-            double calcquotient = TableScale;
-            if (TableScale > TableScaleLimit)
+            // As in the planet table, the fonts are capped at ScaleY while the column
+            // widths use the uncapped ScaleX.
+            double calcquotient = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                calcquotient = TableScaleLimit;
+                calcquotient = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * calcquotient);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * calcquotient);
@@ -383,13 +383,13 @@ namespace Horoscope
             MainGrid.Height = DRAW_HEIGHT * HeightScale;
             ColumnDefinition clmnDefinition = new ColumnDefinition();
             // The label column is 40 units and each house column is 30, so the base width is 40 +
-            // 12 * 30 = 400 before TableScale is applied.
-            clmnDefinition.Width = new GridLength(40 * TableScale);
+            // 12 * 30 = 400 before ScaleX is applied.
+            clmnDefinition.Width = new GridLength(40 * ScaleX);
             MainGrid.ColumnDefinitions.Add(clmnDefinition);
             for (int col = 1; col <= 12; col++)
             {
                 clmnDefinition = new ColumnDefinition();
-                clmnDefinition.Width = new GridLength(30 * TableScale);
+                clmnDefinition.Width = new GridLength(30 * ScaleX);
                 MainGrid.ColumnDefinitions.Add(clmnDefinition);
             }
             TextBlock xmtx;

@@ -38,11 +38,11 @@ namespace Horoscope
             
             double
                 
-                scale = paddingUnit;
-            // Font sizes follow paddingUnit but never grow past MaxScale. The column widths and
-            // rule lengths below use paddingUnit without that cap. Beyond the cap the grid keeps
+                scale = ScaleX;
+            // Font sizes follow ScaleX but never grow past ScaleY. The column widths and
+            // rule lengths below use ScaleX without that cap. Beyond the cap the grid keeps
             // widening while the text stays the same size.
-            if (paddingUnit > MaxScale) scale = MaxScale;
+            if (ScaleX > ScaleY) scale = ScaleY;
             // Each size is (base + Padding) * scale, and the int cast truncates rather than
             // rounds. For example, base 10, Padding 2 and scale 1.3 give 15.6, stored as 15. The
             // size fields are overwritten on every call, so they hold the values of the last page
@@ -95,16 +95,16 @@ namespace Horoscope
             table.Height = height*HeightScale;
             
             table.ColumnDefinitions.Add(new ColumnDefinition());
-            // The columns take 105, 190 and 105 units of paddingUnit, 400 in all. The two outer
+            // The columns take 105, 190 and 105 units of ScaleX, 400 in all. The two outer
             // columns are equal so the caption column stays centred between the two charts. The
             // Viewbox below stretches the whole table to the print area, so these numbers set
             // proportions rather than the final printed size.
-            table.ColumnDefinitions[0].Width = new GridLength(105*paddingUnit);
+            table.ColumnDefinitions[0].Width = new GridLength(105*ScaleX);
             table.ColumnDefinitions.Add(new ColumnDefinition());
-            table.ColumnDefinitions[1].Width = new GridLength(190*paddingUnit);
+            table.ColumnDefinitions[1].Width = new GridLength(190*ScaleX);
 
             table.ColumnDefinitions.Add(new ColumnDefinition());
-            table.ColumnDefinitions[2].Width = new GridLength(105*paddingUnit);
+            table.ColumnDefinitions[2].Width = new GridLength(105*ScaleX);
             int
                 row = -1;
             TextBlock cell;
@@ -201,7 +201,7 @@ namespace Horoscope
             // a box 0.5 high.
             Border
                 rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -223,7 +223,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
 
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -357,7 +357,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);            
 
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -374,7 +374,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);            
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -529,7 +529,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -546,7 +546,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -662,7 +662,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -679,7 +679,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -784,7 +784,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -801,7 +801,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -892,7 +892,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -909,7 +909,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -984,7 +984,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1001,7 +1001,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1089,7 +1089,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1106,7 +1106,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1203,7 +1203,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1220,7 +1220,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1317,7 +1317,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1334,7 +1334,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1432,7 +1432,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1449,7 +1449,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1547,7 +1547,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1564,7 +1564,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1660,7 +1660,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
 
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1679,7 +1679,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);            
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1762,7 +1762,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
 
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1779,7 +1779,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);            
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1914,7 +1914,7 @@ namespace Horoscope
             Grid.SetColumn(cell, 1);
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1931,7 +1931,7 @@ namespace Horoscope
             cell.Inlines.Add(textBlock);            
             
             rule = new Border();
-            rule.Width = 145*paddingUnit;
+            rule.Width = 145*ScaleX;
             rule.Height = 0.5;
             rule.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rule.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

@@ -295,10 +295,10 @@ namespace Horoscope
             StartPage();
             BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
             double iMarginLeft = ScaleHorizontal(iTop); double iMarginTop = TopMargin(right);
-            scaledXrow = scaledX;
+            scaledXrow = ScaleX;
             // The smaller of the two scales is used for fonts, so text fits in both directions.
-            if (scaledX > scaledY)
-                scaledXrow = scaledY;
+            if (ScaleX > ScaleY)
+                scaledXrow = ScaleY;
 
             // ChartType 0 and 11 use other base sizes and a single-line title. All other types
             // build the title from separate runs.
@@ -318,27 +318,27 @@ namespace Horoscope
             }
 
             Grid GrdMain = new Grid();
-            GrdMain.Width = width * FormatSize;
+            GrdMain.Width = width * ScaleX;
             GrdMain.Height = height * HeightScale;
 
             ColumnDefinition col1 = new ColumnDefinition();
             // Five outer columns of 128 units each. Every inner column grid is 30 + 98 = 128 units
             // wide, so it fills one outer column exactly.
-            col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+            col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
             col1 = new ColumnDefinition();
-            col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+            col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
             col1 = new ColumnDefinition();
-            col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+            col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
             col1 = new ColumnDefinition();
-            col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+            col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
             col1 = new ColumnDefinition();
-            col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+            col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
 
             int noOfRows = -1;
             GrdMain.RowDefinitions.Add(new RowDefinition());
             noOfRows++;
             // Rows 0 and 1 are both 18 units high and together hold the title.
-            GrdMain.RowDefinitions[0].Height = new GridLength((double)(18 * scaledY));
+            GrdMain.RowDefinitions[0].Height = new GridLength((double)(18 * ScaleY));
 
 
 
@@ -347,7 +347,7 @@ namespace Horoscope
             grid.ColumnDefinitions.Add(new ColumnDefinition());
             Viewbox vb = new Viewbox();
             grid.Margin = new Thickness(iMarginLeft, iMarginTop, iBottom, iLeft);
-            grid.Width = width * FormatSize;
+            grid.Width = width * ScaleX;
             grid.Height = height * HeightScale;
             grid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -360,7 +360,7 @@ namespace Horoscope
 
             GrdMain.RowDefinitions.Add(new RowDefinition());
             noOfRows++;
-            GrdMain.RowDefinitions[1].Height = new GridLength((double)(18 * scaledY));
+            GrdMain.RowDefinitions[1].Height = new GridLength((double)(18 * ScaleY));
 
             // Index 0 of PrnMuhurtaRpt is the report title, and the same string supplies the type
             // names by index further down.
@@ -418,7 +418,7 @@ namespace Horoscope
             }
             GrdMain.RowDefinitions.Add(new RowDefinition());
             noOfRows++;
-            GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * scaledY));
+            GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * ScaleY));
 
             // Latitudes is overwritten here with the two captions that head every column. The
             // trailing spaces keep the captions apart.
@@ -448,9 +448,9 @@ namespace Horoscope
 
             Grid grid1 = new Grid(); //column1
             ColumnDefinition clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(30 * scaledX)); grid1.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(30 * ScaleX)); grid1.ColumnDefinitions.Add(clm1);
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(98 * scaledX)); grid1.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(98 * ScaleX)); grid1.ColumnDefinitions.Add(clm1);
             for (int r = 0; r < maxRow1; r++)
             {
                 grid1.RowDefinitions.Add(new RowDefinition());
@@ -458,9 +458,9 @@ namespace Horoscope
 
             Grid grid2 = new Grid(); //column2
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(30 * scaledX)); grid2.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(30 * ScaleX)); grid2.ColumnDefinitions.Add(clm1);
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(98 * scaledX)); grid2.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(98 * ScaleX)); grid2.ColumnDefinitions.Add(clm1);
             for (int r = 0; r < maxRow2; r++)
             {
                 grid2.RowDefinitions.Add(new RowDefinition());
@@ -468,9 +468,9 @@ namespace Horoscope
 
             Grid grid3 = new Grid(); //column3
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(30 * scaledX)); grid3.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(30 * ScaleX)); grid3.ColumnDefinitions.Add(clm1);
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(98 * scaledX)); grid3.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(98 * ScaleX)); grid3.ColumnDefinitions.Add(clm1);
             for (int r = 0; r < maxRow3; r++)
             {
                 grid3.RowDefinitions.Add(new RowDefinition());
@@ -478,9 +478,9 @@ namespace Horoscope
 
             Grid grid4 = new Grid(); //column4
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(30 * scaledX)); grid4.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(30 * ScaleX)); grid4.ColumnDefinitions.Add(clm1);
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(98 * scaledX)); grid4.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(98 * ScaleX)); grid4.ColumnDefinitions.Add(clm1);
             for (int r = 0; r < maxRow4; r++)
             {
                 grid4.RowDefinitions.Add(new RowDefinition());
@@ -488,9 +488,9 @@ namespace Horoscope
 
             Grid grid5 = new Grid(); //column5
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(30 * scaledX)); grid5.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(30 * ScaleX)); grid5.ColumnDefinitions.Add(clm1);
             clm1 = new ColumnDefinition();
-            clm1.Width = new GridLength((double)(98 * scaledX)); grid5.ColumnDefinitions.Add(clm1);
+            clm1.Width = new GridLength((double)(98 * ScaleX)); grid5.ColumnDefinitions.Add(clm1);
             for (int r = 0; r < maxRow5; r++)
             {
                 grid5.RowDefinitions.Add(new RowDefinition());
@@ -568,7 +568,7 @@ namespace Horoscope
                         {
                             // RowDefinitions[noOfRows1] must exist. This holds because the column
                             // is closed as soon as noOfRows1 reaches its quota.
-                            grid1.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid1.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                             grid1.Children.Add(typeBor);
                             noOfRows1++;
                             // A column grid joins GrdMain only once its quota is filled. The
@@ -582,7 +582,7 @@ namespace Horoscope
                         }
                         else if (cc == 1)
                         {
-                            grid2.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid2.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                             grid2.Children.Add(typeBor);
                             noOfRows1++;
                             if (noOfRows1 >= (maxRow2))
@@ -593,7 +593,7 @@ namespace Horoscope
                         }
                         else if (cc == 2)
                         {
-                            grid3.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid3.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                             grid3.Children.Add(typeBor);
                             noOfRows1++;
                             if (noOfRows1 >= (maxRow3))
@@ -604,7 +604,7 @@ namespace Horoscope
                         }
                         else if (cc == 3)
                         {
-                            grid4.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid4.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                             grid4.Children.Add(typeBor);
                             noOfRows1++;
                             if (noOfRows1 >= (maxRow4))
@@ -615,7 +615,7 @@ namespace Horoscope
                         }
                         else if (cc == 4)
                         {
-                            grid5.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid5.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                             grid5.Children.Add(typeBor);
                             noOfRows1++;
                             // Filling the fifth column completes a page. Everything below draws
@@ -712,7 +712,7 @@ namespace Horoscope
                                 {
                                     GrdMain.RowDefinitions.Add(new RowDefinition());
                                     noOfRows++;
-                                    GrdMain.RowDefinitions[noOfRows].Height = new GridLength(16 * scaledY);
+                                    GrdMain.RowDefinitions[noOfRows].Height = new GridLength(16 * ScaleY);
                                     TextBlock txdpl = new TextBlock();
                                     txdpl.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                                     txdpl.FontWeight = FontWeights.Bold;
@@ -821,9 +821,9 @@ namespace Horoscope
                                     StartPage();
                                     BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
                                     iMarginLeft = ScaleHorizontal(iTop); iMarginTop = TopMargin(right);
-                                    scaledXrow = scaledX;
-                                    if (scaledX > scaledY)
-                                        scaledXrow = scaledY;
+                                    scaledXrow = ScaleX;
+                                    if (ScaleX > ScaleY)
+                                        scaledXrow = ScaleY;
 
                                     if (ChartType != 0 && ChartType != 11)
                                     {
@@ -844,24 +844,24 @@ namespace Horoscope
                                     // The old ones are now parented inside the finished page, and
                                     // a WPF element cannot have a second parent.
                                     GrdMain = new Grid();
-                                    GrdMain.Width = width * FormatSize;
+                                    GrdMain.Width = width * ScaleX;
                                     GrdMain.Height = height * HeightScale;
 
                                     col1 = new ColumnDefinition();
-                                    col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                    col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                     col1 = new ColumnDefinition();
-                                    col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                    col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                     col1 = new ColumnDefinition();
-                                    col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                    col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                     col1 = new ColumnDefinition();
-                                    col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                    col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                     col1 = new ColumnDefinition();
-                                    col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                    col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
 
                                     noOfRows = -1;
                                     GrdMain.RowDefinitions.Add(new RowDefinition());
                                     noOfRows++;
-                                    GrdMain.RowDefinitions[0].Height = new GridLength((double)(18 * scaledY));
+                                    GrdMain.RowDefinitions[0].Height = new GridLength((double)(18 * ScaleY));
 
 
 
@@ -870,7 +870,7 @@ namespace Horoscope
                                     grid.ColumnDefinitions.Add(new ColumnDefinition());
                                     vb = new Viewbox();
                                     grid.Margin = new Thickness(iMarginLeft, iMarginTop, iBottom, iLeft);
-                                    grid.Width = width * FormatSize;
+                                    grid.Width = width * ScaleX;
                                     grid.Height = height * HeightScale;
                                     grid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -883,7 +883,7 @@ namespace Horoscope
 
                                     GrdMain.RowDefinitions.Add(new RowDefinition());
                                     noOfRows++;
-                                    GrdMain.RowDefinitions[1].Height = new GridLength((double)(18 * scaledY));
+                                    GrdMain.RowDefinitions[1].Height = new GridLength((double)(18 * ScaleY));
 
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -934,7 +934,7 @@ namespace Horoscope
                                     }
                                     GrdMain.RowDefinitions.Add(new RowDefinition());
                                     noOfRows++;
-                                    GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * scaledY));
+                                    GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * ScaleY));
 
                                     Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
                                     for (uint c = 0; c < colcount; c++)
@@ -960,9 +960,9 @@ namespace Horoscope
 
                                     grid1 = new Grid(); //column1
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(30 * scaledX)); grid1.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(30 * ScaleX)); grid1.ColumnDefinitions.Add(clm1);
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(98 * scaledX)); grid1.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(98 * ScaleX)); grid1.ColumnDefinitions.Add(clm1);
                                     for (int r = 0; r < maxRow1; r++)
                                     {
                                         grid1.RowDefinitions.Add(new RowDefinition());
@@ -970,9 +970,9 @@ namespace Horoscope
 
                                     grid2 = new Grid(); //column2
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(30 * scaledX)); grid2.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(30 * ScaleX)); grid2.ColumnDefinitions.Add(clm1);
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(98 * scaledX)); grid2.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(98 * ScaleX)); grid2.ColumnDefinitions.Add(clm1);
                                     for (int r = 0; r < maxRow2; r++)
                                     {
                                         grid2.RowDefinitions.Add(new RowDefinition());
@@ -980,9 +980,9 @@ namespace Horoscope
 
                                     grid3 = new Grid(); //column3
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(30 * scaledX)); grid3.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(30 * ScaleX)); grid3.ColumnDefinitions.Add(clm1);
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(98 * scaledX)); grid3.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(98 * ScaleX)); grid3.ColumnDefinitions.Add(clm1);
                                     for (int r = 0; r < maxRow3; r++)
                                     {
                                         grid3.RowDefinitions.Add(new RowDefinition());
@@ -990,9 +990,9 @@ namespace Horoscope
 
                                     grid4 = new Grid(); //column4
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(30 * scaledX)); grid4.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(30 * ScaleX)); grid4.ColumnDefinitions.Add(clm1);
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(98 * scaledX)); grid4.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(98 * ScaleX)); grid4.ColumnDefinitions.Add(clm1);
                                     for (int r = 0; r < maxRow4; r++)
                                     {
                                         grid4.RowDefinitions.Add(new RowDefinition());
@@ -1000,9 +1000,9 @@ namespace Horoscope
 
                                     grid5 = new Grid(); //column5
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(30 * scaledX)); grid5.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(30 * ScaleX)); grid5.ColumnDefinitions.Add(clm1);
                                     clm1 = new ColumnDefinition();
-                                    clm1.Width = new GridLength((double)(98 * scaledX)); grid5.ColumnDefinitions.Add(clm1);
+                                    clm1.Width = new GridLength((double)(98 * ScaleX)); grid5.ColumnDefinitions.Add(clm1);
                                     for (int r = 0; r < maxRow5; r++)
                                     {
                                         grid5.RowDefinitions.Add(new RowDefinition());
@@ -1061,23 +1061,23 @@ namespace Horoscope
                         Grid.SetColumnSpan(bor, 2);
                         if (cc == 0)
                         {
-                            grid1.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid1.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                         }
                         else if (cc == 1)
                         {
-                            grid2.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid2.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                         }
                         else if (cc == 2)
                         {
-                            grid3.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid3.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                         }
                         else if (cc == 3)
                         {
-                            grid4.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid4.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                         }
                         else if (cc == 4)
                         {
-                            grid5.RowDefinitions[noOfRows1].Height = new GridLength(16 * scaledY);
+                            grid5.RowDefinitions[noOfRows1].Height = new GridLength(16 * ScaleY);
                         }
                     }
                     else
@@ -1288,7 +1288,7 @@ namespace Horoscope
                             {
                                 GrdMain.RowDefinitions.Add(new RowDefinition());
                                 noOfRows++;
-                                GrdMain.RowDefinitions[noOfRows].Height = new GridLength(16 * scaledY);
+                                GrdMain.RowDefinitions[noOfRows].Height = new GridLength(16 * ScaleY);
                                 TextBlock txdpl = new TextBlock();
                                 txdpl.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);
                                 txdpl.FontWeight = FontWeights.Bold;
@@ -1377,9 +1377,9 @@ namespace Horoscope
                                 StartPage();
                                 BaseOffset = 0; AmtPrintMuhuratRpt(width, height);
                                 iMarginLeft = ScaleHorizontal(iTop); iMarginTop = TopMargin(right);
-                                scaledXrow = scaledX;
-                                if (scaledX > scaledY)
-                                    scaledXrow = scaledY;
+                                scaledXrow = ScaleX;
+                                if (ScaleX > ScaleY)
+                                    scaledXrow = ScaleY;
 
                                 if (ChartType != 0 && ChartType != 11)
                                 {
@@ -1397,24 +1397,24 @@ namespace Horoscope
                                 }
 
                                 GrdMain = new Grid();
-                                GrdMain.Width = width * FormatSize;
+                                GrdMain.Width = width * ScaleX;
                                 GrdMain.Height = height * HeightScale;
 
                                 col1 = new ColumnDefinition();
-                                col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                 col1 = new ColumnDefinition();
-                                col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                 col1 = new ColumnDefinition();
-                                col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                 col1 = new ColumnDefinition();
-                                col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
                                 col1 = new ColumnDefinition();
-                                col1.Width = new GridLength((double)(128 * scaledX)); GrdMain.ColumnDefinitions.Add(col1);
+                                col1.Width = new GridLength((double)(128 * ScaleX)); GrdMain.ColumnDefinitions.Add(col1);
 
                                 noOfRows = -1;
                                 GrdMain.RowDefinitions.Add(new RowDefinition());
                                 noOfRows++;
-                                GrdMain.RowDefinitions[0].Height = new GridLength((double)(18 * scaledY));
+                                GrdMain.RowDefinitions[0].Height = new GridLength((double)(18 * ScaleY));
 
 
 
@@ -1423,7 +1423,7 @@ namespace Horoscope
                                 grid.ColumnDefinitions.Add(new ColumnDefinition());
                                 vb = new Viewbox();
                                 grid.Margin = new Thickness(iMarginLeft, iMarginTop, iBottom, iLeft);
-                                grid.Width = width * FormatSize;
+                                grid.Width = width * ScaleX;
                                 grid.Height = height * HeightScale;
                                 grid.HorizontalAlignment = HorizontalAlignment.Stretch;
 
@@ -1436,7 +1436,7 @@ namespace Horoscope
 
                                 GrdMain.RowDefinitions.Add(new RowDefinition());
                                 noOfRows++;
-                                GrdMain.RowDefinitions[1].Height = new GridLength((double)(18 * scaledY));
+                                GrdMain.RowDefinitions[1].Height = new GridLength((double)(18 * ScaleY));
 
 
                                 if (ChartType != 0 && ChartType != 11)
@@ -1487,7 +1487,7 @@ namespace Horoscope
                                 }
                                 GrdMain.RowDefinitions.Add(new RowDefinition());
                                 noOfRows++;
-                                GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * scaledY));
+                                GrdMain.RowDefinitions[2].Height = new GridLength((double)(16 * ScaleY));
 
                                 Latitudes = new string[2] { GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2)[0], GlobalState.ExpandTemplateSegments(LanguageStrings2.GetString("Time"), ref LanguageStrings2)[0] };
                                 for (uint c = 0; c < colcount; c++)
@@ -1514,9 +1514,9 @@ namespace Horoscope
 
                                 grid1 = new Grid(); //column1
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(30 * scaledX)); grid1.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(30 * ScaleX)); grid1.ColumnDefinitions.Add(clm1);
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(98 * scaledX)); grid1.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(98 * ScaleX)); grid1.ColumnDefinitions.Add(clm1);
                                 for (int r = 0; r < maxRow1; r++)
                                 {
                                     grid1.RowDefinitions.Add(new RowDefinition());
@@ -1524,9 +1524,9 @@ namespace Horoscope
 
                                 grid2 = new Grid(); //column2
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(30 * scaledX)); grid2.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(30 * ScaleX)); grid2.ColumnDefinitions.Add(clm1);
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(98 * scaledX)); grid2.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(98 * ScaleX)); grid2.ColumnDefinitions.Add(clm1);
                                 for (int r = 0; r < maxRow2; r++)
                                 {
                                     grid2.RowDefinitions.Add(new RowDefinition());
@@ -1534,9 +1534,9 @@ namespace Horoscope
 
                                 grid3 = new Grid(); //column3
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(30 * scaledX)); grid3.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(30 * ScaleX)); grid3.ColumnDefinitions.Add(clm1);
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(98 * scaledX)); grid3.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(98 * ScaleX)); grid3.ColumnDefinitions.Add(clm1);
                                 for (int r = 0; r < maxRow3; r++)
                                 {
                                     grid3.RowDefinitions.Add(new RowDefinition());
@@ -1544,9 +1544,9 @@ namespace Horoscope
 
                                 grid4 = new Grid(); //column4
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(30 * scaledX)); grid4.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(30 * ScaleX)); grid4.ColumnDefinitions.Add(clm1);
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(98 * scaledX)); grid4.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(98 * ScaleX)); grid4.ColumnDefinitions.Add(clm1);
                                 for (int r = 0; r < maxRow4; r++)
                                 {
                                     grid4.RowDefinitions.Add(new RowDefinition());
@@ -1554,9 +1554,9 @@ namespace Horoscope
 
                                 grid5 = new Grid(); //column5
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(30 * scaledX)); grid5.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(30 * ScaleX)); grid5.ColumnDefinitions.Add(clm1);
                                 clm1 = new ColumnDefinition();
-                                clm1.Width = new GridLength((double)(98 * scaledX)); grid5.ColumnDefinitions.Add(clm1);
+                                clm1.Width = new GridLength((double)(98 * ScaleX)); grid5.ColumnDefinitions.Add(clm1);
                                 for (int r = 0; r < maxRow5; r++)
                                 {
                                     grid5.RowDefinitions.Add(new RowDefinition());

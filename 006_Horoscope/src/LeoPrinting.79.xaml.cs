@@ -27,9 +27,9 @@ namespace Horoscope
 
             // The font factor is capped at aMCSize, but the column widths above use the uncapped
             // aCSize. Past the cap the columns keep growing while the text does not.
-            double mPageFontSize = aCSize;
-            if (aCSize > aMCSize)
-                mPageFontSize = aMCSize;
+            double mPageFontSize = ScaleX;
+            if (ScaleX > ScaleY)
+                mPageFontSize = ScaleY;
             // Each size is truncated to int: a base plus padding of 12 at factor 0.95 gives 11.4,
             // which prints as 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * mPageFontSize);
@@ -40,7 +40,7 @@ namespace Horoscope
 
             string strDisp = "";
             var supMp = new Grid();
-            supMp.Width = xMP * _PW;
+            supMp.Width = xMP * ScaleX;
             supMp.Height = yMP * HeightScale;
 
 
@@ -49,19 +49,19 @@ namespace Horoscope
             // sign, 4 retro, 5 combust. Column 6 holds the planet name. The yearly chart runs in
             // reverse: 7 retro, 8 combust, 9 sign, 10 degree, 11 number, 12 mansion. A change on
             // one side needs the matching change on the other.
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(70 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * aCSize) });
-            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(70 * aCSize) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(70 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(20 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(60 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleX) });
+            supMp.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(70 * ScaleX) });
 
             TextBlock txt;
             // Starts at -1 so that each increment before use gives the index of the row just
@@ -76,13 +76,13 @@ namespace Horoscope
             mLp.ColumnDefinitions.Add(new ColumnDefinition());
             var imgMp = new Viewbox();
             mLp.Margin = new Thickness(mNL, mCT, xNR, yCB);
-            mLp.Width = xMP * _PW;
+            mLp.Width = xMP * ScaleX;
             mLp.Height = yMP * HeightScale;
             mLp.HorizontalAlignment = HorizontalAlignment.Stretch;
             Grid.SetRow(imgMp, 0);
             Grid.SetColumn(imgMp, 0);
 
-            imgMp.Width = xMP * _PW;
+            imgMp.Width = xMP * ScaleX;
             imgMp.Height = yMP * HeightScale;
             
             

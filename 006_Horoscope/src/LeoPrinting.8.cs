@@ -42,10 +42,10 @@ namespace Horoscope
             // Font scale is the smaller of LETY and LETX, so text keeps its proportions when the
             // page is stretched more one way than the other. For example, LETY 1.2 and LETX 0.9
             // give s3 = 0.9.
-            double s3 = LETY;
-            if (LETY > LETX)//to prevent un-proportionate resizing
+            double s3 = ScaleX;
+            if (ScaleX > ScaleY)//to prevent un-proportionate resizing
             {
-                s3 = LETX;
+                s3 = ScaleY;
             }
             // The casts truncate toward zero. For example, (10 + 2) * 0.9 = 10.8 gives a font size
             // of 10.
@@ -120,14 +120,14 @@ namespace Horoscope
             // Inner table: column 0 holds the labels and column 1 holds the values. It is sized
             // the same as the outer grid.
             Grid IDGrid = new Grid();
-            IDGrid.Width = s * LChSz;
+            IDGrid.Width = s * ScaleX;
             IDGrid.Height = s2 * HeightScale;
 
             ColumnDefinition IDGrid_Col = new ColumnDefinition();
-            IDGrid_Col.Width = new GridLength(upar * LETY);
+            IDGrid_Col.Width = new GridLength(upar * ScaleX);
             IDGrid.ColumnDefinitions.Add(IDGrid_Col);
             IDGrid_Col = new ColumnDefinition();
-            IDGrid_Col.Width = new GridLength(lpar * LETY);
+            IDGrid_Col.Width = new GridLength(lpar * ScaleX);
             IDGrid.ColumnDefinitions.Add(IDGrid_Col);
             // The row counter starts at -1 and is incremented right after each new RowDefinition.
             // The first row is therefore 0, and after the last row it equals the row count minus
@@ -142,7 +142,7 @@ namespace Horoscope
             Viewbox datagridviewbox = new Viewbox();
 
             ModuloLabel_Grid.Margin = new Thickness(Page_Marging_Left, Page_Marging_Top, m2, m3);
-            ModuloLabel_Grid.Width = s * LChSz;
+            ModuloLabel_Grid.Width = s * ScaleX;
             ModuloLabel_Grid.Height = s2 * HeightScale;
             ModuloLabel_Grid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(datagridviewbox, 0);
@@ -185,7 +185,7 @@ namespace Horoscope
                 // leader. With separators off, a full frame and grid rules are drawn at the end
                 // instead.
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -267,7 +267,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125D * LETY;
+                horzBorder.Width = 125D * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -340,7 +340,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -415,7 +415,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125D * LETY;
+                horzBorder.Width = 125D * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -493,7 +493,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -568,7 +568,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -648,7 +648,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -721,7 +721,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -793,7 +793,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -868,7 +868,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -940,7 +940,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -1015,7 +1015,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -1082,7 +1082,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -1147,7 +1147,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -1212,7 +1212,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);
@@ -1292,7 +1292,7 @@ namespace Horoscope
             if (!NoLine_)
             {
                 Border horzBorder = new Border();
-                horzBorder.Width = 125d * LETY;
+                horzBorder.Width = 125d * ScaleX;
                 horzBorder.Height = 1D;
                 horzBorder.BorderThickness = new Thickness(0, 0.25, 0, 0);
                 horzBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(BlackColour);

@@ -35,11 +35,11 @@ namespace Horoscope
 
             double RX = PixelsY(pp);
 
-            // The text scale is the smaller of PaddingUnit and MarginUnit, so the fonts fit the tighter of the
-            // two directions. For example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9. Both are read only
+            // The text scale is the smaller of ScaleX and ScaleY, so the fonts fit the tighter of the
+            // two directions. For example, ScaleX 1.2 and ScaleY 0.9 give 0.9. Both are read only
             // after Alignment_Calc(al, ah) has run.
-            double tsc = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { tsc = MarginUnit; }
+            double tsc = ScaleX;
+            if (ScaleX > ScaleY) { tsc = ScaleY; }
 
             // The int cast truncates rather than rounds. For example, a base plus Padding of 12 at
             // scale 0.9 gives 10.8, which becomes a size of 10.
@@ -119,33 +119,33 @@ namespace Horoscope
 
             DE = "";
 
-            // Column widths are base units times PaddingUnit. The nine bases add up to 402, so at PaddingUnit
+            // Column widths are base units times ScaleX. The nine bases add up to 402, so at ScaleX
             // 1.0 the columns take 402 pixels.
-            ColumnDefinition olDF = new ColumnDefinition(); olDF.Width = new GridLength(50d * PaddingUnit);
+            ColumnDefinition olDF = new ColumnDefinition(); olDF.Width = new GridLength(50d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(22d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(22d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(20d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(20d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(70d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(70d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(80d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(80d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
-            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * PaddingUnit);
+            olDF = new ColumnDefinition(); olDF.Width = new GridLength(40d * ScaleX);
             img.ColumnDefinitions.Add(olDF);
 
             byte[] GTara;

@@ -409,14 +409,14 @@ namespace Horoscope
             double thickness1 = GetScaledTop(topMargin);
             double mgScale;
 
-            // mgScale is the smaller of paddingUnit and mcgfy.
-            if (paddingUnit > mcgfy)
+            // mgScale is the smaller of ScaleX and mcgfy.
+            if (ScaleX > ScaleY)
             {
-                mgScale = mcgfy;
+                mgScale = ScaleY;
             }
             else
             {
-                mgScale = paddingUnit;
+                mgScale = ScaleX;
             }
             // Chart types 0 and 11 take the alternate size set and a plain one-line title. Sizes
             // are truncated to whole units: if BaseSize + Padding is 10 and mgScale is 1.25,
@@ -436,28 +436,28 @@ namespace Horoscope
                 CellFontSize = (int)((ValueBaseSize - 1 + Padding) * mgScale);
             }
 
-            // Page table: five equal columns, each 128 * paddingUnit wide. That equals the 20, 25
+            // Page table: five equal columns, each 128 * ScaleX wide. That equals the 20, 25
             // and 83 widths of each inner grid, so an inner grid exactly fills its column. Rows: 0
             // and 1 hold the title, 2 the column headings, 3 the inner grids, and on the first
             // page 4 holds the note.
             Grid myGrid1 = new Grid();
-            myGrid1.Width = pageWidth * mcf;
+            myGrid1.Width = pageWidth * ScaleX;
             myGrid1.Height = pageHeight * HeightScale;
 
             ColumnDefinition gridCol1 = new ColumnDefinition();
-            gridCol1.Width = new GridLength(128 * paddingUnit);
+            gridCol1.Width = new GridLength(128 * ScaleX);
             myGrid1.ColumnDefinitions.Add(gridCol1);
             gridCol1 = new ColumnDefinition();
-            gridCol1.Width = new GridLength(128 * paddingUnit);
+            gridCol1.Width = new GridLength(128 * ScaleX);
             myGrid1.ColumnDefinitions.Add(gridCol1);
             gridCol1 = new ColumnDefinition();
-            gridCol1.Width = new GridLength(128 * paddingUnit);
+            gridCol1.Width = new GridLength(128 * ScaleX);
             myGrid1.ColumnDefinitions.Add(gridCol1);
             gridCol1 = new ColumnDefinition();
-            gridCol1.Width = new GridLength(128 * paddingUnit);
+            gridCol1.Width = new GridLength(128 * ScaleX);
             myGrid1.ColumnDefinitions.Add(gridCol1);
             gridCol1 = new ColumnDefinition();
-            gridCol1.Width = new GridLength(128 * paddingUnit);
+            gridCol1.Width = new GridLength(128 * ScaleX);
             myGrid1.ColumnDefinitions.Add(gridCol1);
 
             // i123 always holds the index of the last row added to myGrid1.
@@ -466,7 +466,7 @@ namespace Horoscope
             myGrid1.RowDefinitions.Add(gridRow1);
             i123 = i123 + 1;
             gridRow1 = myGrid1.RowDefinitions[0];
-            gridRow1.Height = new GridLength(18 * mcgfy);
+            gridRow1.Height = new GridLength(18 * ScaleY);
 
             StackPanel sp = new StackPanel();
             sp.Orientation = Orientation.Vertical;
@@ -482,7 +482,7 @@ namespace Horoscope
             // Margins are applied on the outer grid. The Viewbox inside it scales the whole table
             // uniformly to fit, keeping its aspect ratio.
             myGridHC.Margin = new Thickness(thickness, thickness1, right, bottom);
-            myGridHC.Width = pageWidth * mcf;
+            myGridHC.Width = pageWidth * ScaleX;
             myGridHC.Height = pageHeight * HeightScale;
             myGridHC.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
             Grid.SetRow(vbHC, 0);
@@ -494,7 +494,7 @@ namespace Horoscope
             myGrid1.RowDefinitions.Add(gridRow2);
             i123 = i123 + 1;
             gridRow2 = myGrid1.RowDefinitions[1];
-            gridRow2.Height = new GridLength(18 * mcgfy);
+            gridRow2.Height = new GridLength(18 * ScaleY);
             // First part of the PrnMuhurtaRpt text; its parts 1 and 3 to 8 supply type headings
             // further down.
             string miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
@@ -588,7 +588,7 @@ namespace Horoscope
             myGrid1.RowDefinitions.Add(gridRow3);
             i123 = i123 + 1;
             gridRow3 = myGrid1.RowDefinitions[2];
-            gridRow3.Height = new GridLength(16 * mcgfy);
+            gridRow3.Height = new GridLength(16 * ScaleY);
             // Each column heading is the first part of its split resource text.
             string[] strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
             string[] strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
@@ -629,13 +629,13 @@ namespace Horoscope
             // row per slot (iA rows). Rows left without a height are star sized.
             Grid gridChild1 = new Grid();
             ColumnDefinition gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(20 * paddingUnit);
+            gridColChild1.Width = new GridLength(20 * ScaleX);
             gridChild1.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(25 * paddingUnit);
+            gridColChild1.Width = new GridLength(25 * ScaleX);
             gridChild1.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(83 * paddingUnit);
+            gridColChild1.Width = new GridLength(83 * ScaleX);
             gridChild1.ColumnDefinitions.Add(gridColChild1);
 
             for (int xCounter = 0; xCounter < iA; xCounter++)
@@ -646,13 +646,13 @@ namespace Horoscope
 
             Grid gridChild2 = new Grid();
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(20 * paddingUnit);
+            gridColChild1.Width = new GridLength(20 * ScaleX);
             gridChild2.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(25 * paddingUnit);
+            gridColChild1.Width = new GridLength(25 * ScaleX);
             gridChild2.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(83 * paddingUnit);
+            gridColChild1.Width = new GridLength(83 * ScaleX);
             gridChild2.ColumnDefinitions.Add(gridColChild1);
             for (int xCounter = 0; xCounter < iB; xCounter++)
             {
@@ -662,13 +662,13 @@ namespace Horoscope
 
             Grid gridChild3 = new Grid();
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(20 * paddingUnit);
+            gridColChild1.Width = new GridLength(20 * ScaleX);
             gridChild3.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(25 * paddingUnit);
+            gridColChild1.Width = new GridLength(25 * ScaleX);
             gridChild3.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(83 * paddingUnit);
+            gridColChild1.Width = new GridLength(83 * ScaleX);
             gridChild3.ColumnDefinitions.Add(gridColChild1);
             for (int xCounter = 0; xCounter < iC; xCounter++)
             {
@@ -678,13 +678,13 @@ namespace Horoscope
 
             Grid gridChild4 = new Grid();
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(20 * paddingUnit);
+            gridColChild1.Width = new GridLength(20 * ScaleX);
             gridChild4.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(25 * paddingUnit);
+            gridColChild1.Width = new GridLength(25 * ScaleX);
             gridChild4.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(83 * paddingUnit);
+            gridColChild1.Width = new GridLength(83 * ScaleX);
             gridChild4.ColumnDefinitions.Add(gridColChild1);
 
             for (int xCounter = 0; xCounter < iD; xCounter++)
@@ -695,13 +695,13 @@ namespace Horoscope
 
             Grid gridChild5 = new Grid();
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(20 * paddingUnit);
+            gridColChild1.Width = new GridLength(20 * ScaleX);
             gridChild5.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(25 * paddingUnit);
+            gridColChild1.Width = new GridLength(25 * ScaleX);
             gridChild5.ColumnDefinitions.Add(gridColChild1);
             gridColChild1 = new ColumnDefinition();
-            gridColChild1.Width = new GridLength(83 * paddingUnit);
+            gridColChild1.Width = new GridLength(83 * ScaleX);
             gridChild5.ColumnDefinitions.Add(gridColChild1);
             for (int xCounter = 0; xCounter < iE; xCounter++)
             {
@@ -824,7 +824,7 @@ namespace Horoscope
                         {
                             // Heading rows get a fixed height, while window rows stay star sized
                             // and share the remaining height of the column.
-                            gridChild1.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild1.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild1.Children.Add(boundMargin1);
                             qq = qq + 1;
                             // The heading itself can fill the column. That moves filling to the
@@ -838,7 +838,7 @@ namespace Horoscope
                         }
                         else if (xx == 1)
                         {
-                            gridChild2.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild2.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild2.Children.Add(boundMargin1);
                             qq = qq + 1;
                             if (qq >= iB)
@@ -850,7 +850,7 @@ namespace Horoscope
                         }
                         else if (xx == 2)
                         {
-                            gridChild3.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild3.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild3.Children.Add(boundMargin1);
                             qq = qq + 1;
                             if (qq >= iC)
@@ -862,7 +862,7 @@ namespace Horoscope
                         }
                         else if (xx == 3)
                         {
-                            gridChild4.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild4.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild4.Children.Add(boundMargin1);
                             qq = qq + 1;
                             if (qq >= iD)
@@ -874,7 +874,7 @@ namespace Horoscope
                         }
                         else if (xx == 4)
                         {
-                            gridChild5.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild5.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild5.Children.Add(boundMargin1);
                             qq = qq + 1;
                             if (qq >= iE)
@@ -976,7 +976,7 @@ namespace Horoscope
                                 {
                                     myGrid1.RowDefinitions.Add(new RowDefinition());
                                     i123 = i123 + 1;
-                                    myGrid1.RowDefinitions[(i123)].Height = new GridLength(16 * mcgfy);
+                                    myGrid1.RowDefinitions[(i123)].Height = new GridLength(16 * ScaleY);
                                     TB = new TextBlock();
 
                                     TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -1120,13 +1120,13 @@ namespace Horoscope
                                     thickness = GetScaledLeft(left);
                                     thickness1 = GetScaledTop(topMargin);
 
-                                    if (paddingUnit > mcgfy)
+                                    if (ScaleX > ScaleY)
                                     {
-                                        mgScale = mcgfy;
+                                        mgScale = ScaleY;
                                     }
                                     else
                                     {
-                                        mgScale = paddingUnit;
+                                        mgScale = ScaleX;
                                     }
 
                                     if (ChartType != 0 && ChartType != 11)
@@ -1145,23 +1145,23 @@ namespace Horoscope
                                     }
 
                                     myGrid1 = new Grid();
-                                    myGrid1.Width = pageWidth * mcf;
+                                    myGrid1.Width = pageWidth * ScaleX;
                                     myGrid1.Height = pageHeight * HeightScale;
 
                                     gridCol1 = new ColumnDefinition();
-                                    gridCol1.Width = new GridLength(128 * paddingUnit);
+                                    gridCol1.Width = new GridLength(128 * ScaleX);
                                     myGrid1.ColumnDefinitions.Add(gridCol1);
                                     gridCol1 = new ColumnDefinition();
-                                    gridCol1.Width = new GridLength(128 * paddingUnit);
+                                    gridCol1.Width = new GridLength(128 * ScaleX);
                                     myGrid1.ColumnDefinitions.Add(gridCol1);
                                     gridCol1 = new ColumnDefinition();
-                                    gridCol1.Width = new GridLength(128 * paddingUnit);
+                                    gridCol1.Width = new GridLength(128 * ScaleX);
                                     myGrid1.ColumnDefinitions.Add(gridCol1);
                                     gridCol1 = new ColumnDefinition();
-                                    gridCol1.Width = new GridLength(128 * paddingUnit);
+                                    gridCol1.Width = new GridLength(128 * ScaleX);
                                     myGrid1.ColumnDefinitions.Add(gridCol1);
                                     gridCol1 = new ColumnDefinition();
-                                    gridCol1.Width = new GridLength(128 * paddingUnit);
+                                    gridCol1.Width = new GridLength(128 * ScaleX);
                                     myGrid1.ColumnDefinitions.Add(gridCol1);
 
                                     // Row indexes start over for the new table.
@@ -1170,7 +1170,7 @@ namespace Horoscope
                                     myGrid1.RowDefinitions.Add(gridRow1);
                                     i123 = i123 + 1;
                                     gridRow1 = myGrid1.RowDefinitions[0];
-                                    gridRow1.Height = new GridLength(18 * mcgfy);
+                                    gridRow1.Height = new GridLength(18 * ScaleY);
 
                                     sp = new StackPanel();
                                     sp.Orientation = Orientation.Vertical;
@@ -1184,7 +1184,7 @@ namespace Horoscope
                                     vbHC = new Viewbox();
 
                                     myGridHC.Margin = new Thickness(thickness, thickness1, right, bottom);
-                                    myGridHC.Width = pageWidth * mcf;
+                                    myGridHC.Width = pageWidth * ScaleX;
                                     myGridHC.Height = pageHeight * HeightScale;
                                     myGridHC.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                     Grid.SetRow(vbHC, 0);
@@ -1196,7 +1196,7 @@ namespace Horoscope
                                     myGrid1.RowDefinitions.Add(gridRow2);
                                     i123 = i123 + 1;
                                     gridRow2 = myGrid1.RowDefinitions[1];
-                                    gridRow2.Height = new GridLength(18 * mcgfy);
+                                    gridRow2.Height = new GridLength(18 * ScaleY);
                                     miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
                                     if (ChartType != 0 && ChartType != 11)
                                     {
@@ -1282,7 +1282,7 @@ namespace Horoscope
                                     myGrid1.RowDefinitions.Add(gridRow3);
                                     i123 = i123 + 1;
                                     gridRow3 = myGrid1.RowDefinitions[2];
-                                    gridRow3.Height = new GridLength(16 * mcgfy);
+                                    gridRow3.Height = new GridLength(16 * ScaleY);
                                     strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
                                     strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
                                     Latitudes = new string[] { strTemp[0], strTemp1[0] };
@@ -1320,13 +1320,13 @@ namespace Horoscope
 
                                     gridChild1 = new Grid();
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(20 * ScaleX);
                                     gridChild1.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(25 * ScaleX);
                                     gridChild1.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(83 * ScaleX);
                                     gridChild1.ColumnDefinitions.Add(gridColChild1);
                                     for (int xCounter = 0; xCounter < iA; xCounter++)
                                     {
@@ -1336,13 +1336,13 @@ namespace Horoscope
 
                                     gridChild2 = new Grid();
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(20 * ScaleX);
                                     gridChild2.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(25 * ScaleX);
                                     gridChild2.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(83 * ScaleX);
                                     gridChild2.ColumnDefinitions.Add(gridColChild1);
                                     for (int xCounter = 0; xCounter < iB; xCounter++)
                                     {
@@ -1352,13 +1352,13 @@ namespace Horoscope
 
                                     gridChild3 = new Grid();
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(20 * ScaleX);
                                     gridChild3.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(25 * ScaleX);
                                     gridChild3.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(83 * ScaleX);
                                     gridChild3.ColumnDefinitions.Add(gridColChild1);
                                     for (int xCounter = 0; xCounter < iC; xCounter++)
                                     {
@@ -1368,13 +1368,13 @@ namespace Horoscope
 
                                     gridChild4 = new Grid();
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(20 * ScaleX);
                                     gridChild4.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(25 * ScaleX);
                                     gridChild4.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(83 * ScaleX);
                                     gridChild4.ColumnDefinitions.Add(gridColChild1);
 
                                     for (int xCounter = 0; xCounter < iD; xCounter++)
@@ -1385,13 +1385,13 @@ namespace Horoscope
 
                                     gridChild5 = new Grid();
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(20 * ScaleX);
                                     gridChild5.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(25 * ScaleX);
                                     gridChild5.ColumnDefinitions.Add(gridColChild1);
                                     gridColChild1 = new ColumnDefinition();
-                                    gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                    gridColChild1.Width = new GridLength(83 * ScaleX);
                                     gridChild5.ColumnDefinitions.Add(gridColChild1);
                                     for (int xCounter = 0; xCounter < iE; xCounter++)
                                     {
@@ -1465,27 +1465,27 @@ namespace Horoscope
                         // after the row.
                         if (xx == 0)
                         {
-                            gridChild1.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild1.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild1.Children.Add(boundMargin1);
                         }
                         else if (xx == 1)
                         {
-                            gridChild2.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild2.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild2.Children.Add(boundMargin1);
                         }
                         else if (xx == 2)
                         {
-                            gridChild3.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild3.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild3.Children.Add(boundMargin1);
                         }
                         else if (xx == 3)
                         {
-                            gridChild4.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild4.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild4.Children.Add(boundMargin1);
                         }
                         else if (xx == 4)
                         {
-                            gridChild5.RowDefinitions[qq].Height = new GridLength(16 * mcgfy);
+                            gridChild5.RowDefinitions[qq].Height = new GridLength(16 * ScaleY);
                             gridChild5.Children.Add(boundMargin1);
                         }
                     }
@@ -1773,7 +1773,7 @@ namespace Horoscope
                             {
                                 myGrid1.RowDefinitions.Add(new RowDefinition());
                                 i123 = i123 + 1;
-                                myGrid1.RowDefinitions[(i123)].Height = new GridLength(16 * mcgfy);
+                                myGrid1.RowDefinitions[(i123)].Height = new GridLength(16 * ScaleY);
                                 TB = new TextBlock();
 
                                 TB.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
@@ -1899,13 +1899,13 @@ namespace Horoscope
                                 thickness = GetScaledLeft(left);
                                 thickness1 = GetScaledTop(topMargin);
 
-                                if (paddingUnit > mcgfy)
+                                if (ScaleX > ScaleY)
                                 {
-                                    mgScale = mcgfy;
+                                    mgScale = ScaleY;
                                 }
                                 else
                                 {
-                                    mgScale = paddingUnit;
+                                    mgScale = ScaleX;
                                 }
 
                                 if (ChartType != 0 && ChartType != 11)
@@ -1924,23 +1924,23 @@ namespace Horoscope
                                 }
 
                                 myGrid1 = new Grid();
-                                myGrid1.Width = pageWidth * mcf;
+                                myGrid1.Width = pageWidth * ScaleX;
                                 myGrid1.Height = pageHeight * HeightScale;
 
                                 gridCol1 = new ColumnDefinition();
-                                gridCol1.Width = new GridLength(128 * paddingUnit);
+                                gridCol1.Width = new GridLength(128 * ScaleX);
                                 myGrid1.ColumnDefinitions.Add(gridCol1);
                                 gridCol1 = new ColumnDefinition();
-                                gridCol1.Width = new GridLength(128 * paddingUnit);
+                                gridCol1.Width = new GridLength(128 * ScaleX);
                                 myGrid1.ColumnDefinitions.Add(gridCol1);
                                 gridCol1 = new ColumnDefinition();
-                                gridCol1.Width = new GridLength(128 * paddingUnit);
+                                gridCol1.Width = new GridLength(128 * ScaleX);
                                 myGrid1.ColumnDefinitions.Add(gridCol1);
                                 gridCol1 = new ColumnDefinition();
-                                gridCol1.Width = new GridLength(128 * paddingUnit);
+                                gridCol1.Width = new GridLength(128 * ScaleX);
                                 myGrid1.ColumnDefinitions.Add(gridCol1);
                                 gridCol1 = new ColumnDefinition();
-                                gridCol1.Width = new GridLength(128 * paddingUnit);
+                                gridCol1.Width = new GridLength(128 * ScaleX);
                                 myGrid1.ColumnDefinitions.Add(gridCol1);
 
                                 i123 = -1;
@@ -1948,7 +1948,7 @@ namespace Horoscope
                                 myGrid1.RowDefinitions.Add(gridRow1);
                                 i123 = i123 + 1;
                                 gridRow1 = myGrid1.RowDefinitions[0];
-                                gridRow1.Height = new GridLength(18 * mcgfy);
+                                gridRow1.Height = new GridLength(18 * ScaleY);
 
                                 sp = new StackPanel();
                                 sp.Orientation = Orientation.Vertical;
@@ -1962,7 +1962,7 @@ namespace Horoscope
                                 vbHC = new Viewbox();
 
                                 myGridHC.Margin = new Thickness(thickness, thickness1, right, bottom);
-                                myGridHC.Width = pageWidth * mcf;
+                                myGridHC.Width = pageWidth * ScaleX;
                                 myGridHC.Height = pageHeight * HeightScale;
                                 myGridHC.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                                 Grid.SetRow(vbHC, 0);
@@ -1974,7 +1974,7 @@ namespace Horoscope
                                 myGrid1.RowDefinitions.Add(gridRow2);
                                 i123 = i123 + 1;
                                 gridRow2 = myGrid1.RowDefinitions[1];
-                                gridRow2.Height = new GridLength(18 * mcgfy);
+                                gridRow2.Height = new GridLength(18 * ScaleY);
                                 miCity = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnMuhurtaRpt"), ref LanguageStrings2)[0];
                                 if (ChartType != 0 && ChartType != 11)
                                 {
@@ -2060,7 +2060,7 @@ namespace Horoscope
                                 myGrid1.RowDefinitions.Add(gridRow3);
                                 i123 = i123 + 1;
                                 gridRow3 = myGrid1.RowDefinitions[2];
-                                gridRow3.Height = new GridLength(16 * mcgfy);
+                                gridRow3.Height = new GridLength(16 * ScaleY);
                                 strTemp = ChartData.SplitResourceText(LanguageStrings2.GetString("PrnPanchRpt4"), ref LanguageStrings2);
                                 strTemp1 = ChartData.SplitResourceText(LanguageStrings2.GetString("Time"), ref LanguageStrings2);
                                 Latitudes = new string[] { strTemp[0], strTemp1[0] };
@@ -2096,13 +2096,13 @@ namespace Horoscope
 
                                 gridChild1 = new Grid();
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                gridColChild1.Width = new GridLength(20 * ScaleX);
                                 gridChild1.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                gridColChild1.Width = new GridLength(25 * ScaleX);
                                 gridChild1.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                gridColChild1.Width = new GridLength(83 * ScaleX);
                                 gridChild1.ColumnDefinitions.Add(gridColChild1);
                                 for (int xCounter = 0; xCounter < iA; xCounter++)
                                 {
@@ -2112,13 +2112,13 @@ namespace Horoscope
 
                                 gridChild2 = new Grid();
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                gridColChild1.Width = new GridLength(20 * ScaleX);
                                 gridChild2.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                gridColChild1.Width = new GridLength(25 * ScaleX);
                                 gridChild2.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                gridColChild1.Width = new GridLength(83 * ScaleX);
                                 gridChild2.ColumnDefinitions.Add(gridColChild1);
                                 for (int xCounter = 0; xCounter < iB; xCounter++)
                                 {
@@ -2128,13 +2128,13 @@ namespace Horoscope
 
                                 gridChild3 = new Grid();
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                gridColChild1.Width = new GridLength(20 * ScaleX);
                                 gridChild3.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                gridColChild1.Width = new GridLength(25 * ScaleX);
                                 gridChild3.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                gridColChild1.Width = new GridLength(83 * ScaleX);
                                 gridChild3.ColumnDefinitions.Add(gridColChild1);
                                 for (int xCounter = 0; xCounter < iC; xCounter++)
                                 {
@@ -2144,13 +2144,13 @@ namespace Horoscope
 
                                 gridChild4 = new Grid();
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                gridColChild1.Width = new GridLength(20 * ScaleX);
                                 gridChild4.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                gridColChild1.Width = new GridLength(25 * ScaleX);
                                 gridChild4.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                gridColChild1.Width = new GridLength(83 * ScaleX);
                                 gridChild4.ColumnDefinitions.Add(gridColChild1);
 
                                 for (int xCounter = 0; xCounter < iD; xCounter++)
@@ -2161,13 +2161,13 @@ namespace Horoscope
 
                                 gridChild5 = new Grid();
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(20 * paddingUnit);
+                                gridColChild1.Width = new GridLength(20 * ScaleX);
                                 gridChild5.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(25 * paddingUnit);
+                                gridColChild1.Width = new GridLength(25 * ScaleX);
                                 gridChild5.ColumnDefinitions.Add(gridColChild1);
                                 gridColChild1 = new ColumnDefinition();
-                                gridColChild1.Width = new GridLength(83 * paddingUnit);
+                                gridColChild1.Width = new GridLength(83 * ScaleX);
                                 gridChild5.ColumnDefinitions.Add(gridColChild1);
                                 for (int xCounter = 0; xCounter < iE; xCounter++)
                                 {

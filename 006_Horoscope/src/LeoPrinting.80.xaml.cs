@@ -27,10 +27,10 @@ namespace Horoscope
             Double dLeft = PageSafe(TempLeft);
             Double dTop = PageTopSafe(FromY);
 
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit so text fits in both directions. Column
-            // widths below use PaddingUnit alone.
-            double iSizeFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit) iSizeFactor = MarginUnit;
+            // Fonts scale by the smaller of ScaleX and ScaleY so text fits in both directions. Column
+            // widths below use ScaleX alone.
+            double iSizeFactor = ScaleX;
+            if (ScaleX > ScaleY) iSizeFactor = ScaleY;
 
             //Font Size 
             SmallFontSize2 = (Int32)((BaseSize + Padding) * iSizeFactor);
@@ -48,33 +48,33 @@ namespace Horoscope
 
 
             // The columns are planet name, retro, sign, degree, navamsa, nakshatra and combust.
-            // Together the widths are 330 units times PaddingUnit.
+            // Together the widths are 330 units times ScaleX.
             ColumnDefinition column0 = new ColumnDefinition();
-            column0.Width = new GridLength(45 * PaddingUnit);
+            column0.Width = new GridLength(45 * ScaleX);
             PageGrid.ColumnDefinitions.Add(column0);
 
             ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(20 * PaddingUnit);
+            column1.Width = new GridLength(20 * ScaleX);
             PageGrid.ColumnDefinitions.Add(column1);
 
             ColumnDefinition column2 = new ColumnDefinition();
-            column2.Width = new GridLength(70 * PaddingUnit);
+            column2.Width = new GridLength(70 * ScaleX);
             PageGrid.ColumnDefinitions.Add(column2);
 
             ColumnDefinition column3 = new ColumnDefinition();
-            column3.Width = new GridLength(60 * PaddingUnit);
+            column3.Width = new GridLength(60 * ScaleX);
             PageGrid.ColumnDefinitions.Add(column3);
 
             ColumnDefinition column4 = new ColumnDefinition();
-            column4.Width = new GridLength(40 * PaddingUnit);
+            column4.Width = new GridLength(40 * ScaleX);
             PageGrid.ColumnDefinitions.Add(column4);
 
             ColumnDefinition column5 = new ColumnDefinition();
-            column5.Width = new GridLength(75 * PaddingUnit);
+            column5.Width = new GridLength(75 * ScaleX);
             PageGrid.ColumnDefinitions.Add(column5);
 
             ColumnDefinition column6 = new ColumnDefinition();
-            column6.Width = new GridLength(20 * PaddingUnit);
+            column6.Width = new GridLength(20 * ScaleX);
             PageGrid.ColumnDefinitions.Add(column6);
 
             //Planet Header

@@ -22,10 +22,10 @@ namespace Horoscope
             double rLeft = ScaleHorizontal(Left);
             double rTop = ScaleVertical(top);
 
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text cannot grow past the tighter of
+            // Fonts scale by the smaller of ScaleX and ScaleY, so text cannot grow past the tighter of
             // the two factors.
-            double fsFF = PaddingUnit;
-            if (PaddingUnit > MarginUnit) fsFF = MarginUnit;
+            double fsFF = ScaleX;
+            if (ScaleX > ScaleY) fsFF = ScaleY;
 
             // The int cast truncates rather than rounds. For example, (10 + 2) * 0.8 = 9.6 becomes
             // 9. These sizes are instance fields, so each call overwrites what an earlier layout
@@ -51,18 +51,18 @@ namespace Horoscope
             tableGrid.Height = h * HeightScale;
 
             ColumnDefinition c = new ColumnDefinition();
-            // Each of the four columns is 100 * PaddingUnit wide, so the total column width follows PaddingUnit
+            // Each of the four columns is 100 * ScaleX wide, so the total column width follows ScaleX
             // and not w. The Viewbox below stretches the result into the outer area anyway.
-            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * ScaleX, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * ScaleX, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * ScaleX, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
             c = new ColumnDefinition();
-            c.Width = new System.Windows.GridLength(100 * PaddingUnit, System.Windows.GridUnitType.Pixel);
+            c.Width = new System.Windows.GridLength(100 * ScaleX, System.Windows.GridUnitType.Pixel);
             tableGrid.ColumnDefinitions.Add(c);
 
             int ri = -1;
@@ -327,10 +327,10 @@ namespace Horoscope
             double rLeft = ScaleHorizontal(Left);
             double rTop = ScaleVertical(top);
 
-            // Fonts scale by the smaller of PaddingUnit and MarginUnit, so text cannot grow past the tighter of
+            // Fonts scale by the smaller of ScaleX and ScaleY, so text cannot grow past the tighter of
             // the two factors.
-            double fsFF = PaddingUnit;
-            if (PaddingUnit > MarginUnit) fsFF = MarginUnit;
+            double fsFF = ScaleX;
+            if (ScaleX > ScaleY) fsFF = ScaleY;
 
             // The int cast truncates rather than rounds. These sizes are shared instance fields,
             // so this layout overwrites values the first layout may have set.

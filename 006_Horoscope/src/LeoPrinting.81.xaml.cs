@@ -26,11 +26,11 @@ namespace Horoscope
       this.SetWH(_width, _height);
       double num4 = (double) this.GetX(num1);
       double num5 = (double) this.GetY(mright);
-      // The font scale is the smaller of PaddingUnit and MarginUnit, so text never exceeds either factor.
-      // Column widths below use PaddingUnit alone, so text and columns can scale by different amounts.
-      double num6 = this.PaddingUnit;
-      if (this.PaddingUnit > this.MarginUnit)
-        num6 = this.MarginUnit;
+      // The font scale is the smaller of ScaleX and ScaleY, so text never exceeds either factor.
+      // Column widths below use ScaleX alone, so text and columns can scale by different amounts.
+      double num6 = this.ScaleX;
+      if (this.ScaleX > this.ScaleY)
+        num6 = this.ScaleY;
       // Each size is (base + Padding) times the scale, truncated to a whole number. With base 12,
       // Padding 2 and scale 0.8 that gives 11.2, set as 11.
       this.SmallFontSize2 = (int) ((double) (this.BaseSize + this.Padding) * num6);
@@ -46,31 +46,31 @@ namespace Horoscope
       grid1.Height = _height * this.HeightScale;
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(45.0 * this.PaddingUnit)
+        Width = new GridLength(45.0 * this.ScaleX)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(20.0 * this.PaddingUnit)
+        Width = new GridLength(20.0 * this.ScaleX)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(70.0 * this.PaddingUnit)
+        Width = new GridLength(70.0 * this.ScaleX)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(60.0 * this.PaddingUnit)
+        Width = new GridLength(60.0 * this.ScaleX)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(40.0 * this.PaddingUnit)
+        Width = new GridLength(40.0 * this.ScaleX)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(75.0 * this.PaddingUnit)
+        Width = new GridLength(75.0 * this.ScaleX)
       });
       grid1.ColumnDefinitions.Add(new ColumnDefinition()
       {
-        Width = new GridLength(20.0 * this.PaddingUnit)
+        Width = new GridLength(20.0 * this.ScaleX)
       });
       // Starting at -1 means each add-then-increment leaves newRow on the index of the row just
       // added. The title takes rows 0 and 1, the headers row 2, the ten planets rows 3 to 12, and

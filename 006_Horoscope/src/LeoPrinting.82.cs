@@ -31,12 +31,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(top);
-            // The smaller of PaddingUnit and MarginUnit is used so fonts fit both the width and the height of
+            // The smaller of ScaleX and ScaleY is used so fonts fit both the width and the height of
             // the block.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -143,10 +143,10 @@ namespace Horoscope
         {
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // SmallFontSize2 is based on BaseSize here but on TitleBaseSize in the header, so the symbol
             // row has a different size from the header text.
@@ -166,10 +166,10 @@ namespace Horoscope
             Border innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
-            // The inner frame is 10 units smaller than the outer one on each axis, scaled by PaddingUnit
-            // across and MarginUnit down, which leaves about 5 units of gap on each side.
-            innerBorder.Width = width * WidthScale - 10 * PaddingUnit;
-            innerBorder.Height = height * HeightScale - 10 * MarginUnit;
+            // The inner frame is 10 units smaller than the outer one on each axis, scaled by ScaleX
+            // across and ScaleY down, which leaves about 5 units of gap on each side.
+            innerBorder.Width = width * WidthScale - 10 * ScaleX;
+            innerBorder.Height = height * HeightScale - 10 * ScaleY;
             outerBorder.Child = innerBorder;
             StackPanel st1 = new StackPanel();
             st1.Width = width * WidthScale;
@@ -182,8 +182,8 @@ namespace Horoscope
             Grid dynamicTodayLabel1 = new Grid();
             // The four-row grid matches the inner frame, so the title, the first name, the symbol
             // and the second name each take a quarter of its height.
-            dynamicTodayLabel1.Width = width * WidthScale - 10 * PaddingUnit;
-            dynamicTodayLabel1.Height = height * HeightScale - 10 * MarginUnit;
+            dynamicTodayLabel1.Width = width * WidthScale - 10 * ScaleX;
+            dynamicTodayLabel1.Height = height * HeightScale - 10 * ScaleY;
             dynamicTodayLabel1.ColumnDefinitions.Add(new ColumnDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
@@ -286,10 +286,10 @@ namespace Horoscope
         {
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -307,8 +307,8 @@ namespace Horoscope
             Border innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new SolidColorBrush(ChartData.ChartColors.ThemeColor31);
-            innerBorder.Width = width * WidthScale - 10 * PaddingUnit;
-            innerBorder.Height = height * HeightScale - 10 * MarginUnit;
+            innerBorder.Width = width * WidthScale - 10 * ScaleX;
+            innerBorder.Height = height * HeightScale - 10 * ScaleY;
             outerBorder.Child = innerBorder;
             StackPanel st1 = new StackPanel();
             st1.Width = width * WidthScale;
@@ -321,8 +321,8 @@ namespace Horoscope
             // with no margin.
             sa.Margin = new Thickness(0, 3, 0, 3);
             Grid dynamicTodayLabel1 = new Grid();
-            dynamicTodayLabel1.Width = width * WidthScale - 10 * PaddingUnit;
-            dynamicTodayLabel1.Height = height * HeightScale - 10 * MarginUnit;
+            dynamicTodayLabel1.Width = width * WidthScale - 10 * ScaleX;
+            dynamicTodayLabel1.Height = height * HeightScale - 10 * ScaleY;
             dynamicTodayLabel1.ColumnDefinitions.Add(new ColumnDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
             dynamicTodayLabel1.RowDefinitions.Add(new RowDefinition());
@@ -417,7 +417,7 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(left);
             double marginTop = ScaleVertical(top);
             // This uses the larger of the two scale factors, while the header and name blocks use
-            // the smaller of PaddingUnit and MarginUnit, so graph text grows with the wider stretch.
+            // the smaller of ScaleX and ScaleY, so graph text grows with the wider stretch.
             double scale = WidthScale;
             if (HeightScale > WidthScale)
             {
@@ -489,7 +489,7 @@ namespace Horoscope
             dasaTypeGraph.SetBirthDate(img);
             dasaTypeGraph.SetAddedDayCount(2);
             dasaTypeGraph.SetMonthlyDayCount(blankRows);
-            dasaTypeGraph.ShowAstroGraphForCategory(category, width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            dasaTypeGraph.ShowAstroGraphForCategory(category, width * WidthScale, height * HeightScale, SmallFontSize2, ScaleX, ScaleY);
             sa.Children.Add(dasaTypeGraph);
             tpvi.Child = sa;
             gridBig.Children.Add(tpvi);

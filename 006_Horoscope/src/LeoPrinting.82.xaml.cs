@@ -119,7 +119,7 @@ namespace Horoscope
                                     // The CRLF is added back only for measuring. lines.Length is
                                     // passed so the fitter knows how many lines the text has in
                                     // total.
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -175,7 +175,7 @@ namespace Horoscope
                     PredictionFont = Fonts.TextFamily25;
                     // This measures the separator row with a count of 1, so the overflow tracker
                     // moves on before the separator TextBlock is added.
-                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
+                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = (double)SmallFontSize2;
                     spacer.FontFamily = PredictionFont;
@@ -234,7 +234,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -342,7 +342,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -378,7 +378,7 @@ namespace Horoscope
                     // This extra count is what sets reading 0 apart from types 1, 2 and 3. The
                     // separator here is followed by two counted lines instead of one.
                     EmptyLineCount++;
-                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
+                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = (double)SmallFontSize2;
                     spacer.FontFamily = PredictionFont;
@@ -433,7 +433,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -537,7 +537,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -570,7 +570,7 @@ namespace Horoscope
                 {
                     DallaRa.GlobalFunction.gPredictionText = "-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-";
                     PredictionFont = Fonts.TextFamily25;
-                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
+                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = (double)SmallFontSize2;
                     spacer.FontFamily = PredictionFont;
@@ -625,7 +625,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -729,7 +729,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -762,7 +762,7 @@ namespace Horoscope
                 {
                     DallaRa.GlobalFunction.gPredictionText = "-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-*-";
                     PredictionFont = Fonts.TextFamily25;
-                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
+                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, 1);
                     spacer = new System.Windows.Controls.TextBlock();
                     spacer.FontSize = (double)SmallFontSize2;
                     spacer.FontFamily = PredictionFont;
@@ -817,7 +817,7 @@ namespace Horoscope
                             {
                                 if (line.Length > 0)
                                 {
-                                    AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                    AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                                 }
                                 else
                                 {
@@ -912,7 +912,7 @@ namespace Horoscope
                 fittedText = DallaRa.GlobalFunction.GetTable_Header("VarshYoga1", ChartType, yoga);
                 // The title is added before the yoga text so it stays above the text, even when
                 // the text runs onto a new page.
-                AddCenteredSection(fittedText, (scale * paddingUnit), palette.TextFamily04, left, width, scale, margin);
+                AddCenteredSection(fittedText, (scale * ScaleX), palette.TextFamily04, left, width, scale, margin);
                 string text = DallaRa.GlobalFunction.gPredictionText;
                 string[] separators = new string[1] { "\r\n" };
                 lines = text.Split(separators, StringSplitOptions.None);
@@ -930,7 +930,7 @@ namespace Horoscope
                         {
                             if (line.Length > 0)
                             {
-                                AppendFittedLine((scale * paddingUnit), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                                AppendFittedLine((scale * ScaleX), BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                             }
                             else
                             {

@@ -65,14 +65,14 @@ namespace Horoscope
                         // The marker index is 1-based, so "<Shloka(1" selects element 0 of the
                         // expanded shloka list.
                         txt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[screenId - 1];
-                        no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                        no2 = AppendFittedLine(l * ScaleX, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                     }
                     else
                     {
                         while (true)
                         {
                             if (txt.Length > 0)
-                                no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                                no2 = AppendFittedLine(l * ScaleX, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                             else
                                 kjml2 = "";
                             int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);
@@ -148,12 +148,12 @@ namespace Horoscope
                     txt = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("RemSadeSatiShloka"), ref LanguageResources)[screenId - 1];
                     // In the render pass a shloka becomes a heading instead of being measured in
                     // the body text.
-                    AddHeading(txt, l * PaddingUnit, Row1, x, l, b);
+                    AddHeading(txt, l * ScaleX, Row1, x, l, b);
                 }
                 else
                 {
                     if (txt.Length > 0)
-                        no2 = AppendFittedLine(l * PaddingUnit, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
+                        no2 = AppendFittedLine(l * ScaleX, BlockHeight2, txt + "\r\n", LineSpacing2, out kjml2, ref OverflowState, breakLine.Length);
                     else
                         kjml2 = "";
                     int cvvv = TextLayout.qdx(kjml2, txt, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, PredictionBlock);

@@ -271,10 +271,10 @@ public sealed partial class LeoPrinting : UserControl {
         BaseOffset = 0; 
          
         CalculateScale(width, height); 
-        double scale = PaddingUnit;
+        double scale = ScaleX;
          
-        // The smaller of PaddingUnit and MarginUnit is used, so the text fits in both directions.
-        if (PaddingUnit > MarginUnit) scale = MarginUnit; 
+        // The smaller of ScaleX and ScaleY is used, so the text fits in both directions.
+        if (ScaleX > ScaleY) scale = ScaleY; 
         // The int cast truncates. For example, a base of 20 with Padding 2 at scale 0.5 gives 11.
         TitleFontSize = (int)((HeaderFontBase + Padding) * scale); 
         TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale); 

@@ -32,7 +32,7 @@ namespace Horoscope
             double marginTop = ScaleVertical(topMargin);
             // The smaller of the two scale factors is used, so fonts shrink with whichever page
             // dimension is tighter.
-            double _scale = PaddingUnit; if (PaddingUnit > MarginUnit) { _scale = MarginUnit; }
+            double _scale = ScaleX; if (ScaleX > ScaleY) { _scale = ScaleY; }
             // The cast truncates rather than rounds. For example, a base plus padding of 12 at a
             // scale of 0.9 gives 10.8, which becomes size 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * _scale);
@@ -87,17 +87,17 @@ namespace Horoscope
             chartgrid.Height = pageHeight * HeightScale;
             // Eleven equal columns, 0 to 10: day, weekday, start, end, one more value, then three
             // pairs of two columns.
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
-            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * PaddingUnit) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
+            chartgrid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(90 * ScaleX) });
             TextBlock bootext = new TextBlock();
 
             // Grid for the page

@@ -34,11 +34,11 @@ namespace Horoscope
             TempLeft = LeoPrinting_Margin(Left);
             TempTop = LeoPrinting_Top(Mar_Top);
             double TempFac;
-            TempFac = LeoPrinting_TempFac;
-            // Fonts stop growing at MaxTempFac. The column widths below use the unclamped
-            // LeoPrinting_TempFac and keep scaling with the page.
-            if (LeoPrinting_TempFac > MaxTempFac)
-                TempFac = MaxTempFac;
+            TempFac = ScaleX;
+            // Fonts stop growing at ScaleY. The column widths below use the unclamped
+            // ScaleX and keep scaling with the page.
+            if (ScaleX > ScaleY)
+                TempFac = ScaleY;
             // Each size is (base + Padding) * factor, truncated to int; e.g. base 10, Padding 2
             // and factor 1.5 give 18.
             SmallFontSize2 = (int)((BaseSize + Padding) * TempFac);
@@ -52,10 +52,10 @@ namespace Horoscope
             ColumnDefinition wBox = new ColumnDefinition();
             // A fixed 150:350 label/value split scaled by the page factor; at a factor of 2 the
             // columns are 300 and 700 wide.
-            wBox.Width = new GridLength(150 * LeoPrinting_TempFac); //150
+            wBox.Width = new GridLength(150 * ScaleX); //150
             IndMark.ColumnDefinitions.Add(wBox);
             wBox = new ColumnDefinition();
-            wBox.Width = new GridLength(350 * LeoPrinting_TempFac); //350
+            wBox.Width = new GridLength(350 * ScaleX); //350
             IndMark.ColumnDefinitions.Add(wBox);
             TextBlock bOffice;
             // Starts at -1 so the first increment in the label loop lands on row 0.

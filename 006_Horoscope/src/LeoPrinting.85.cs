@@ -32,13 +32,13 @@ namespace Horoscope
             double topOffset = GetTopOffset(topMargin);
 
             // Fonts use the padding unit capped at maxPaddingUnit, while the column widths below
-            // use the uncapped paddingUnit. On large pages the columns keep growing but the text
-            // stops. For example, paddingUnit 1.5 with a cap of 1.2 scales fonts by 1.2 and
+            // use the uncapped ScaleX. On large pages the columns keep growing but the text
+            // stops. For example, ScaleX 1.5 with a cap of 1.2 scales fonts by 1.2 and
             // columns by 1.5.
-            double scale = paddingUnit;
-            if (paddingUnit > maxPaddingUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = maxPaddingUnit;
+                scale = ScaleY;
             }
 
             // The int casts truncate rather than round: a product of 12.9 gives a size of 12.
@@ -90,52 +90,52 @@ namespace Horoscope
             // labels and the column indexes used in the day loop. The spans of 16 and lastColumn
             // 15 below assume exactly this count.
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(40 * paddingUnit);
+            column.Width = new GridLength(40 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(71 * paddingUnit);
+            column.Width = new GridLength(71 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(58 * paddingUnit);
+            column.Width = new GridLength(58 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(58 * paddingUnit);
+            column.Width = new GridLength(58 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(58 * paddingUnit);
+            column.Width = new GridLength(58 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(65 * paddingUnit);
+            column.Width = new GridLength(65 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(58 * paddingUnit);
+            column.Width = new GridLength(58 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(50 * paddingUnit);
+            column.Width = new GridLength(50 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(73 * paddingUnit);
+            column.Width = new GridLength(73 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(58 * paddingUnit);
+            column.Width = new GridLength(58 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(73 * paddingUnit);
+            column.Width = new GridLength(73 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(58 * paddingUnit);
+            column.Width = new GridLength(58 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(71 * paddingUnit);
+            column.Width = new GridLength(71 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(58 * paddingUnit);
+            column.Width = new GridLength(58 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(71 * paddingUnit);
+            column.Width = new GridLength(71 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new GridLength(70 * paddingUnit);
+            column.Width = new GridLength(70 * ScaleX);
             table.ColumnDefinitions.Add(column);
             int row = -1;
 

@@ -27,13 +27,13 @@ namespace Horoscope
             double leftMargin = ConvertLeftMargin(leftValue);
             double topMargin = ConvertTopMargin(top);
 
-            // Fonts use paddingUnit capped at MaxScale, while the column widths below use
-            // paddingUnit uncapped. Above the cap the columns keep widening but the text stops
+            // Fonts use ScaleX capped at ScaleY, while the column widths below use
+            // ScaleX uncapped. Above the cap the columns keep widening but the text stops
             // growing.
-            double scale = paddingUnit;
-            if (paddingUnit > MaxScale)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScale;
+                scale = ScaleY;
             }
 
             // Each size is cut to an int, not rounded. For example, a base plus Padding of 9 at a
@@ -118,61 +118,61 @@ namespace Horoscope
             // length, 5 to 7 paksha, tithi and its end, 8 and 9 nakshatra and end, 10 and 11 yoga
             // and end, 12 and 13 karan and end, 14 and 15 moon sign and end, 16 moonrise, 17
             // moonset, 18 to 20 first calendar, 21 to 23 second calendar, and 24 to 26 the three
-            // period columns. The 27 fixed widths add up to 1117 × paddingUnit.
+            // period columns. The 27 fixed widths add up to 1117 × ScaleX.
             ColumnDefinition col0 = new ColumnDefinition();
-            col0.Width = new GridLength(30 * paddingUnit);
+            col0.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col1 = new ColumnDefinition();
-            col1.Width = new GridLength(25 * paddingUnit);
+            col1.Width = new GridLength(25 * ScaleX);
             ColumnDefinition col2 = new ColumnDefinition();
-            col2.Width = new GridLength(50 * paddingUnit);
+            col2.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col3 = new ColumnDefinition();
-            col3.Width = new GridLength(50 * paddingUnit);
+            col3.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col4 = new ColumnDefinition();
-            col4.Width = new GridLength(50 * paddingUnit);
+            col4.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col5 = new ColumnDefinition();
-            col5.Width = new GridLength(30 * paddingUnit);
+            col5.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col6 = new ColumnDefinition();
-            col6.Width = new GridLength(30 * paddingUnit);
+            col6.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col7 = new ColumnDefinition();
-            col7.Width = new GridLength(50 * paddingUnit);
+            col7.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col8 = new ColumnDefinition();
-            col8.Width = new GridLength(30 * paddingUnit);
+            col8.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col9 = new ColumnDefinition();
-            col9.Width = new GridLength(50 * paddingUnit);
+            col9.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col10 = new ColumnDefinition();
-            col10.Width = new GridLength(50 * paddingUnit);
+            col10.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col11 = new ColumnDefinition();
-            col11.Width = new GridLength(50 * paddingUnit);
+            col11.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col12 = new ColumnDefinition();
-            col12.Width = new GridLength(50 * paddingUnit);
+            col12.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col13 = new ColumnDefinition();
-            col13.Width = new GridLength(50 * paddingUnit);
+            col13.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col14 = new ColumnDefinition();
-            col14.Width = new GridLength(30 * paddingUnit);
+            col14.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col15 = new ColumnDefinition();
-            col15.Width = new GridLength(50 * paddingUnit);
+            col15.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col16 = new ColumnDefinition();
-            col16.Width = new GridLength(50 * paddingUnit);
+            col16.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col17 = new ColumnDefinition();
-            col17.Width = new GridLength(50 * paddingUnit);
+            col17.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col18 = new ColumnDefinition();
-            col18.Width = new GridLength(43 * paddingUnit);
+            col18.Width = new GridLength(43 * ScaleX);
             ColumnDefinition col19 = new ColumnDefinition();
-            col19.Width = new GridLength(30 * paddingUnit);
+            col19.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col20 = new ColumnDefinition();
-            col20.Width = new GridLength(30 * paddingUnit);
+            col20.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col21 = new ColumnDefinition();
-            col21.Width = new GridLength(43 * paddingUnit);
+            col21.Width = new GridLength(43 * ScaleX);
             ColumnDefinition col22 = new ColumnDefinition();
-            col22.Width = new GridLength(30 * paddingUnit);
+            col22.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col23 = new ColumnDefinition();
-            col23.Width = new GridLength(30 * paddingUnit);
+            col23.Width = new GridLength(30 * ScaleX);
             ColumnDefinition col24 = new ColumnDefinition();
-            col24.Width = new GridLength(43 * paddingUnit);
+            col24.Width = new GridLength(43 * ScaleX);
             ColumnDefinition col25 = new ColumnDefinition();
-            col25.Width = new GridLength(50 * paddingUnit);
+            col25.Width = new GridLength(50 * ScaleX);
             ColumnDefinition col26 = new ColumnDefinition();
-            col26.Width = new GridLength(43 * paddingUnit);
+            col26.Width = new GridLength(43 * ScaleX);
             table.ColumnDefinitions.Add(col0);
             table.ColumnDefinitions.Add(col1);
             table.ColumnDefinitions.Add(col2);

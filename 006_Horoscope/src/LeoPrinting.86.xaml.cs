@@ -181,7 +181,7 @@ namespace Horoscope
                 sText = GlobalFunction.GetTable_Header("Num_Remedies", ChartType, i);
 
                 //print remedy header 
-                AddCenteredSection(sText, iSourceW * paddingUnit, fonts.TextFamily04, iSetMarginvL, iSetMarginvR, iSourceW, iSourceH);
+                AddCenteredSection(sText, iSourceW * ScaleX, fonts.TextFamily04, iSetMarginvL, iSetMarginvR, iSourceW, iSourceH);
 
                 string FullString = GlobalFunction.gPredictionText;
                 GivenString = FullString.Split(new string[] { "\r\n" }, StringSplitOptions.None);
@@ -202,7 +202,7 @@ namespace Horoscope
                             //read each line for prediction
                             if (ltr.Length > 0)
                             {
-                                AppendFittedLine(iSourceW * paddingUnit, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
+                                AppendFittedLine(iSourceW * ScaleX, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
                             }
                             else
                             {
@@ -307,7 +307,7 @@ namespace Horoscope
                         }
                         if (ltr.Length > 0)
                         {
-                            usedHeight = AppendFittedLine(iSourceW * paddingUnit, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
+                            usedHeight = AppendFittedLine(iSourceW * ScaleX, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
                         }
                         else
                         {
@@ -373,7 +373,7 @@ namespace Horoscope
                     }
                     if (ltr.Length > 0)
                     {
-                        AppendFittedLine(iSourceW * paddingUnit, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
+                        AppendFittedLine(iSourceW * ScaleX, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
                     }
                     else
                     {
@@ -403,11 +403,11 @@ namespace Horoscope
             SetPageScale(iSourceW, iSourceH);
             double PictureX = GetXAxis(LeftMargin);
             double PictureY = GetYAxis(iSetMarginvR);
-            double lScale = paddingUnit;
+            double lScale = ScaleX;
 
-            // The scale is capped at MarginUnit so that fonts stop growing on large page sizes.
-            if (paddingUnit > MarginUnit)
-                lScale = MarginUnit;
+            // The scale is capped at ScaleY so that fonts stop growing on large page sizes.
+            if (ScaleX > ScaleY)
+                lScale = ScaleY;
             SmallFontSize2 = (int)(BaseSize * lScale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * lScale);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * lScale);
@@ -454,7 +454,7 @@ namespace Horoscope
             Graph.SetDisplayMode(2);
             // The graph is sized a little larger than the grid by SmallFontSize2, and the viewbox
             // with Fill then stretches it back to the grid size.
-            Graph.ShowNumerologyGraph(iSourceW * WidthScale + SmallFontSize2, iSourceH * HeightScale + SmallFontSize2, TitleFontSize2, paddingUnit, MarginUnit);
+            Graph.ShowNumerologyGraph(iSourceW * WidthScale + SmallFontSize2, iSourceH * HeightScale + SmallFontSize2, TitleFontSize2, ScaleX, ScaleY);
             sp.Children.Add(Graph);
             viewbox.Child = sp;
             gd.Children.Add(viewbox);
@@ -477,10 +477,10 @@ namespace Horoscope
             SetPageScale(iSourceW, iSourceH);
             double PictureX = GetXAxis(LeftMargin);
             double PictureY = GetYAxis(iSetMarginvR);
-            double lScale = paddingUnit;
+            double lScale = ScaleX;
 
-            if (paddingUnit > MarginUnit)
-                lScale = MarginUnit;
+            if (ScaleX > ScaleY)
+                lScale = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * lScale);
             LabelFontSize = (int)((LabelBaseSize + Padding) * lScale);
             CellFontSize = (int)((ValueBaseSize + Padding) * lScale);
@@ -488,10 +488,10 @@ namespace Horoscope
             gd.Width = iSourceW * WidthScale;
             gd.Height = iSourceH * HeightScale;
             ColumnDefinition colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(90 * paddingUnit);
+            colDef.Width = new GridLength(90 * ScaleX);
             gd.ColumnDefinitions.Add(colDef);
             colDef = new ColumnDefinition();
-            colDef.Width = new GridLength(310 * paddingUnit);
+            colDef.Width = new GridLength(310 * ScaleX);
             gd.ColumnDefinitions.Add(colDef);
             int row = -1;
             
@@ -693,7 +693,7 @@ namespace Horoscope
                         while (GlobalFunction.gPredictionText.EndsWith("\r\n"))
                             GlobalFunction.gPredictionText = GlobalFunction.gPredictionText.Substring(0, GlobalFunction.gPredictionText.Length - 2);
 
-                        AddCenteredSection(b.Trim(), iSourceW * paddingUnit, fonts.TextFamily04, iSetMarginvL, iSetMarginvR, iSourceW, iSourceH);
+                        AddCenteredSection(b.Trim(), iSourceW * ScaleX, fonts.TextFamily04, iSetMarginvL, iSetMarginvR, iSourceW, iSourceH);
                         string FullString = GlobalFunction.gPredictionText;
                         
                         int c;
@@ -713,7 +713,7 @@ namespace Horoscope
                                     //read each line for prediction
                                     if (ltr.Length > 0)
                                     {
-                                        AppendFittedLine(iSourceW * paddingUnit, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
+                                        AppendFittedLine(iSourceW * ScaleX, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
                                     }
                                     else
                                     {
@@ -827,7 +827,7 @@ namespace Horoscope
                             //per line for prediction to be printed
                             if (ltr.Length > 0)
                             {
-                                AppendFittedLine(iSourceW * paddingUnit, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
+                                AppendFittedLine(iSourceW * ScaleX, BlockHeight2, ltr + "\r\n", LineSpacing2, out ModString, ref OverflowState, GivenString.Length);
                             }
                             else
                             {

@@ -26,12 +26,12 @@ namespace Horoscope
 			// used as given in the outer margin.
 			double scaledLeft = this.ScaleHorizontal(left);
 			double scaledTop = this.ScaleVertical(marginTop);
-			double scale = this.ScaleFactor;
-			// Fonts use the scale capped at MaxScale. Column widths keep the uncapped ScaleFactor,
+			double scale = this.ScaleX;
+			// Fonts use the scale capped at ScaleY. Column widths keep the uncapped ScaleX,
 			// so on large pages the text stops growing while the table keeps widening.
-			if (this.ScaleFactor > this.MaxScale)
+			if (this.ScaleX > this.ScaleY)
 			{
-				scale = this.MaxScale;
+				scale = this.ScaleY;
 			}
 			// The cast to int truncates. With BaseSize 10, Padding 2 and scale 1.45, (10 + 2) *
 			// 1.45 = 17.4 gives 17.
@@ -55,15 +55,15 @@ namespace Horoscope
 			grid.Width = width * this.WidthScale;
 			grid.Height = height * this.HeightScale;
 			ColumnDefinition colDef = new ColumnDefinition();
-			// Column widths are 170, 300 and 70 at scale 1. With ScaleFactor 1.2 they become 204,
+			// Column widths are 170, 300 and 70 at scale 1. With ScaleX 1.2 they become 204,
 			// 360 and 84.
-			colDef.Width = new GridLength(170 * this.ScaleFactor);
+			colDef.Width = new GridLength(170 * this.ScaleX);
 			grid.ColumnDefinitions.Add(colDef);
 			colDef = new ColumnDefinition();
-			colDef.Width = new GridLength(300 * this.ScaleFactor);
+			colDef.Width = new GridLength(300 * this.ScaleX);
 			grid.ColumnDefinitions.Add(colDef);
 			colDef = new ColumnDefinition();
-			colDef.Width = new GridLength(70 * this.ScaleFactor);
+			colDef.Width = new GridLength(70 * this.ScaleX);
 			grid.ColumnDefinitions.Add(colDef);
 			TextBlock txtblk;
 			// The counter starts at -1 so the first increment gives row 0. Every

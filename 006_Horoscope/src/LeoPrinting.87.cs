@@ -29,10 +29,10 @@ namespace Horoscope
 			// Fonts scale by the smaller of the column factor (fa_divide) and the row factor
 			// (hmCls_fs). For example, 1.2 and 0.9 give 0.9, so BaseSize + Padding of 10 becomes
 			// 9. The int cast truncates, so 9.5 also becomes 9.
-			blc = fa_divide;
-			if (fa_divide > hmCls_fs)
+			blc = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				blc = hmCls_fs;
+				blc = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize + Padding) * blc);
 			HeaderFontSize = (int)((HeaderFontBase + Padding) * blc);
@@ -71,39 +71,39 @@ namespace Horoscope
 			// (4 to 10). Their widths are 41, 30, 41, 30, six of 71 and one of 72, which totals
 			// 640 × fa_divide. The column spans of 11 used below depend on this count.
 			ColumnDefinition gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(41d * fa_divide);
+			gridCol_1.Width = new GridLength(41d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(30d * fa_divide);
-			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
-
-			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(41d * fa_divide);
-			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
-			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(30d * fa_divide);
+			gridCol_1.Width = new GridLength(30d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(71d * fa_divide);
+			gridCol_1.Width = new GridLength(41d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(71d * fa_divide);
+			gridCol_1.Width = new GridLength(30d * ScaleX);
+			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
+
+			gridCol_1 = new ColumnDefinition();
+			gridCol_1.Width = new GridLength(71d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(71d * fa_divide);
+			gridCol_1.Width = new GridLength(71d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(71d * fa_divide);
+			gridCol_1.Width = new GridLength(71d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(71d * fa_divide);
+			gridCol_1.Width = new GridLength(71d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(71d * fa_divide);
+			gridCol_1.Width = new GridLength(71d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 			gridCol_1 = new ColumnDefinition();
-			gridCol_1.Width = new GridLength(72d * fa_divide);
+			gridCol_1.Width = new GridLength(71d * ScaleX);
+			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
+			gridCol_1 = new ColumnDefinition();
+			gridCol_1.Width = new GridLength(72d * ScaleX);
 			grdCalDetails.ColumnDefinitions.Add(gridCol_1);
 
 			String tmptxt;
@@ -134,7 +134,7 @@ namespace Horoscope
 			trw = trw + 1;
 			// Only the title row has a fixed height. Every other row keeps the default 1* height,
 			// and they share the rest of the grid's fixed Height equally.
-			grdCalDetails.RowDefinitions[trw].Height = new GridLength(20d * hmCls_fs);
+			grdCalDetails.RowDefinitions[trw].Height = new GridLength(20d * ScaleY);
 
 			// For ChartType values other than 0 and 11, the TextFamily25 runs are drawn 3 points
 			// smaller than the rest of the line.

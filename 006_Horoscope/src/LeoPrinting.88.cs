@@ -28,13 +28,13 @@ namespace Horoscope
 
             double hMargin = GetMultiW(X);
             double vMargin = GetMultiH(AX1);
-            // The font scale is the smaller of paddingUnit and OneH. This keeps text from
-            // outgrowing the row heights, which scale by OneH. For example, paddingUnit 1.2 and
-            // OneH 1.0 give vF 1.0.
-            double vF = paddingUnit;
-            if (paddingUnit > OneH)
+            // The font scale is the smaller of ScaleX and ScaleY. This keeps text from
+            // outgrowing the row heights, which scale by ScaleY. For example, ScaleX 1.2 and
+            // ScaleY 1.0 give vF 1.0.
+            double vF = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                vF = OneH;
+                vF = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * vF);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * vF);
@@ -75,12 +75,12 @@ namespace Horoscope
             RptHdGridMain.Width = (double)(aWidth) * OneWp;
             RptHdGridMain.Height = (double)(aHeight) * HeightScale;
             // Eleven columns: month, date, lunar month, its value, six planet columns and one
-            // final column. They total 639 units before the paddingUnit scale.
+            // final column. They total 639 units before the ScaleX scale.
             double[] colWidths = { 41, 30, 41, 30, 71, 71, 71, 71, 71, 71, 71 };
             foreach (double colWidth in colWidths)
             {
                 ColumnDefinition colDef = new ColumnDefinition();
-                colDef.Width = new GridLength(colWidth * paddingUnit);
+                colDef.Width = new GridLength(colWidth * ScaleX);
                 RptHdGridMain.ColumnDefinitions.Add(colDef);
             }
 
@@ -118,7 +118,7 @@ namespace Horoscope
                 HdFontSize1 = TitleFontSize - (int)(3);
             }
 
-            RptHdGridMain.RowDefinitions[lRow].Height = new GridLength((double)(20.0) * OneH);
+            RptHdGridMain.RowDefinitions[lRow].Height = new GridLength((double)(20.0) * ScaleY);
 
             tbCell = new TextBlock();
             tbCell.Foreground = new SolidColorBrush(GlobalState.Palette.PrimaryBrushColor);

@@ -160,12 +160,12 @@ namespace Horoscope
             this.ComputeScale(@as, by);
             double @in = this.ScaleHorizontal(@do);
             double top = this.ScaleVertical(p);
-            // Here the smaller of PaddingUnit and MarginUnit is used, and no damping or clamping is applied,
+            // Here the smaller of ScaleX and ScaleY is used, and no damping or clamping is applied,
             // unlike the horary panel.
-            double num = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double num = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                num = this.MarginUnit;
+                num = this.ScaleY;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);
@@ -258,10 +258,10 @@ namespace Horoscope
             this.ComputeScale(@as, by);
             double @in = this.ScaleHorizontal(@do);
             double top = this.ScaleVertical(p);
-            double num = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            double num = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                num = this.MarginUnit;
+                num = this.ScaleY;
             }
             this.SmallFontSize2 = (int)((double)(this.BaseSize + this.Padding) * num);
             this.HeaderFontSize = (int)((double)(this.HeaderFontBase + this.Padding) * num);

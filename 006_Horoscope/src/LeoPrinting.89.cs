@@ -24,11 +24,11 @@ namespace Horoscope
             double scaledLeft = ScaleLeft(leftMargin);
             double scaledTop = ScaleTop(top);
 
-            // The smaller of the two scale factors is used. For example, PaddingUnit 1.2 and MarginUnit 0.9
+            // The smaller of the two scale factors is used. For example, ScaleX 1.2 and ScaleY 0.9
             // give 0.9.
-            double fontScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                fontScale = MarginUnit;
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
+                fontScale = ScaleY;
 
             // The (int) cast truncates and does not round. With a base of 10, a padding of 2 and a
             // scale of 0.9, 12 * 0.9 = 10.8 becomes 10.
@@ -83,45 +83,45 @@ namespace Horoscope
 
             // There are ten columns. Column 0 is the month, 1 the day, 2 the sign, 3 the weekday,
             // 4 to 8 the five positions and 9 the time. Their widths total 640 units, each
-            // multiplied by PaddingUnit. Every column index and span used later assumes this order.
+            // multiplied by ScaleX. Every column index and span used later assumes this order.
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(41d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(41d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(30d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(41d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(41d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(30d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(30d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(83d * PaddingUnit);
+            column.Width = new System.Windows.GridLength(83d * ScaleX);
             table.ColumnDefinitions.Add(column);
 
             // The counter starts at -1 so that the first increment gives row 0 for the heading.

@@ -40,13 +40,13 @@ namespace Horoscope
             double scaledLeft = ToPageX(leftMargin);
             double scaledTop = ToPageY(top);
 
-            // Fonts use ScaleFactor capped at MaxScaleFactor, while the column widths below use
-            // the uncapped ScaleFactor. Above the cap, text stops growing but the columns keep
+            // Fonts use ScaleX capped at ScaleY, while the column widths below use
+            // the uncapped ScaleX. Above the cap, text stops growing but the columns keep
             // widening.
-            double fontScale = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
+            double fontScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                fontScale = MaxScaleFactor;
+                fontScale = ScaleY;
             }
 
             // The int cast truncates. With a base size of 8, Padding 1 and a capped scale of 1.2,
@@ -100,11 +100,11 @@ namespace Horoscope
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
             column = new ColumnDefinition();
-            // Column widths scale with ScaleFactor. At 1.0 they are 130 and 140, 270 in total.
-            column.Width = new GridLength(130 * ScaleFactor);
+            // Column widths scale with ScaleX. At 1.0 they are 130 and 140, 270 in total.
+            column.Width = new GridLength(130 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(140 * ScaleFactor);
+            column.Width = new GridLength(140 * ScaleX);
             table.ColumnDefinitions.Add(column);
 
 

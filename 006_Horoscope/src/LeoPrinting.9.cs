@@ -14,18 +14,18 @@ namespace Horoscope
             System.Double bottomMargin = bottom;
             // Reset to zero before the page scale is set up for this panel.
             BaseOffset = 0;
-            // Runs before ScaleX, ScaleY and every read of paddingUnit below. The later steps all
+            // Runs before ScaleX, ScaleY and every read of ScaleX below. The later steps all
             // come after this call, and their order should stay that way.
             InitializePageScale(width, height);
             System.Double pageX = ScaleHorizontal(startX);
             System.Double pageY = ScaleVertical(y);
-            System.Double scale = paddingUnit;
-            // Fonts use paddingUnit capped at MaxScale. Column widths and rule widths still use
-            // the uncapped paddingUnit, so above the cap the columns keep growing while the text
+            System.Double scale = ScaleX;
+            // Fonts use ScaleX capped at ScaleY. Column widths and rule widths still use
+            // the uncapped ScaleX, so above the cap the columns keep growing while the text
             // stops growing.
-            if (paddingUnit > MaxScale)
+            if (ScaleX > ScaleY)
             {
-                scale = MaxScale;
+                scale = ScaleY;
             }
             // The cast to Int32 truncates toward zero. For example, a base plus padding of 10 at
             // scale 1.25 gives 12.5, which becomes 12. Sizes therefore step down slightly rather
@@ -57,12 +57,12 @@ namespace Horoscope
             table.Height = height * HeightScale;
             System.String text;
             System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-            // Both columns get the same width, 135 units of paddingUnit. They scale together with
+            // Both columns get the same width, 135 units of ScaleX. They scale together with
             // the page rather than with the capped font scale.
-            column.Width = new System.Windows.GridLength(135.0 * paddingUnit);
+            column.Width = new System.Windows.GridLength(135.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(135.0 * paddingUnit);
+            column.Width = new System.Windows.GridLength(135.0 * ScaleX);
             table.ColumnDefinitions.Add(column);
             System.Windows.Controls.TextBlock cell;
             // Starts at -1 so the first increment yields row 0. Each block adds a RowDefinition
@@ -134,9 +134,9 @@ namespace Horoscope
             System.Windows.Controls.Border line = new System.Windows.Controls.Border();
             if (!BoxedLayout)
             {
-                // The rule width uses the same paddingUnit as the columns, so it stays in
+                // The rule width uses the same ScaleX as the columns, so it stays in
                 // proportion when the page scale changes.
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 // Only the top edge is drawn, at a quarter unit. This gives a hairline inside a
                 // box one unit high.
@@ -198,7 +198,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -252,7 +252,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -306,7 +306,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -362,7 +362,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -428,7 +428,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -480,7 +480,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -534,7 +534,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -594,7 +594,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -646,7 +646,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -700,7 +700,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -760,7 +760,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -814,7 +814,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -870,7 +870,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);
@@ -927,7 +927,7 @@ namespace Horoscope
             if (!BoxedLayout)
             {
                 line = new System.Windows.Controls.Border();
-                line.Width = 145.0 * paddingUnit;
+                line.Width = 145.0 * ScaleX;
                 line.Height = 1;
                 line.BorderThickness = new System.Windows.Thickness(0, 0.25, 0, 0);
                 line.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.LabelBrushColor);

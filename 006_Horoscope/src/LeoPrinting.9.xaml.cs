@@ -24,12 +24,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double marginLeft = ScaleHorizontal(leftPos);
             double marginTop = ScaleVertical(y);
-            // The smaller of PaddingUnit and MarginUnit is used for the scale, so fonts follow the tighter of
-            // the two factors. For example, with PaddingUnit 1.2 and MarginUnit 0.9 the scale is 0.9.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // The smaller of ScaleX and ScaleY is used for the scale, so fonts follow the tighter of
+            // the two factors. For example, with ScaleX 1.2 and ScaleY 0.9 the scale is 0.9.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The result is truncated to an int. With a BaseSize plus Padding of 10 and a scale of
             // 0.95, this gives 9, not 9.5.
@@ -390,10 +390,10 @@ namespace Horoscope
             ComputeScale(width, height);
             double marginLeft = ScaleHorizontal(leftPos);
             double marginTop = ScaleVertical(y);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // This uses ValueBaseSize rather than BaseSize, so the header text has the size of the
             // table's value cells.
@@ -487,10 +487,10 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The title size is truncated to an int. For ChartType values other than 0 and 11, 3
             // is taken off the base before scaling. For example, with TitleBaseSize 14, Padding 0 and scale
@@ -544,10 +544,10 @@ namespace Horoscope
             // ComputeScale replaces ComputeScale here, and the margins below come from ScaleHorizontal and ScaleVertical to match.
             // Mixing the ComputeScale and ComputeScale families would place the label against a different setup.
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             double marginLeft = ScaleHorizontal(leftPos);
@@ -590,10 +590,10 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             if (ChartType != 0 && ChartType != 11)

@@ -30,10 +30,10 @@ namespace Horoscope
             double topOffset = ScaleVertical(topMargin);
             // Uses the smaller of the two scale factors so fonts shrink to fit the tighter page
             // dimension.
-            double vFactor = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double vFactor = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                vFactor = MarginUnit;
+                vFactor = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * vFactor);
             TitleFontSize = (int)((HeaderFontBase + Padding) * vFactor);
@@ -61,14 +61,14 @@ namespace Horoscope
             table.Width = pageWidth * WidthScale;
             table.Height = pageHeight * HeightScale;
             ColumnDefinition columnDef = new ColumnDefinition();
-            // The year column is 76 units wide and each month column 47, both scaled by PaddingUnit, so
+            // The year column is 76 units wide and each month column 47, both scaled by ScaleX, so
             // all 13 widths grow or shrink together.
-            columnDef.Width = new GridLength(76 * PaddingUnit);
+            columnDef.Width = new GridLength(76 * ScaleX);
             table.ColumnDefinitions.Add(columnDef);
             for (int i = 1; i <= 12; i++)
             {
                 columnDef = new ColumnDefinition();
-                columnDef.Width = new GridLength(47 * PaddingUnit);
+                columnDef.Width = new GridLength(47 * ScaleX);
                 table.ColumnDefinitions.Add(columnDef);
             }
 

@@ -38,7 +38,7 @@ namespace Horoscope
             // The scale factor is capped at switchRemarkCount, and the fonts below then truncate
             // to whole points. Example: switchRemarks 1.5, switchRemarkCount 1.2, BaseSize 10 and
             // Padding 2 give (10 + 2) * 1.2 = 14.4, so SmallFontSize2 is 14.
-            double switchRemarkFont = (switchRemarks > switchRemarkCount) ? switchRemarkCount : switchRemarks;
+            double switchRemarkFont = (ScaleX > ScaleY) ? ScaleY : ScaleX;
             SmallFontSize2 = (int)((BaseSize + Padding) * switchRemarkFont);
             LabelFontSize = (int)((boldFontSize + Padding) * switchRemarkFont);
             CellFontSize = (int)((ValueBaseSize + Padding) * switchRemarkFont);
@@ -98,10 +98,10 @@ namespace Horoscope
             // switchRemarkCount the columns keep widening while the fonts stop growing. At
             // switchRemarks 1 the columns are 105 and 120, 225 in all, and the Viewbox then
             // stretches that to the page size.
-            clm.Width = new GridLength(105 * switchRemarks);
+            clm.Width = new GridLength(105 * ScaleX);
             grdOuter.ColumnDefinitions.Add(clm);
             clm = new System.Windows.Controls.ColumnDefinition();
-            clm.Width = new GridLength(120 * switchRemarks);
+            clm.Width = new GridLength(120 * ScaleX);
             grdOuter.ColumnDefinitions.Add(clm);
 
             // r starts at -1 and is incremented before each row is filled. The first row is

@@ -24,10 +24,10 @@ namespace Horoscope
 			
 			// The smaller of the two scale factors drives all font sizes, so text shrinks to the
 			// tighter page dimension and never overflows the other.
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
 			TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -52,59 +52,59 @@ namespace Horoscope
 			global::System.Windows.Controls.ColumnDefinition column = new global::System.Windows.Controls.ColumnDefinition();
 			// Column 0 is slightly narrower (42 versus 46 units) because it holds only a
 			// four-digit year.
-			column.Width = new System.Windows.GridLength(42 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(42 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			column = new global::System.Windows.Controls.ColumnDefinition();
-			column.Width = new System.Windows.GridLength(46 * PaddingUnit);
+			column.Width = new System.Windows.GridLength(46 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			
 			global::System.Windows.Controls.TextBlock text;

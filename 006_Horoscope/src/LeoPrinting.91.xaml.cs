@@ -41,12 +41,12 @@ namespace Horoscope
                 double LeftMargn = ScaleHorizontal(LeftMt);
                 double TopMargn = ScaleVertical(topMt);
 
-                // paddingUnit is capped at MaxPaddingUnit for font sizes only. Column widths
-                // further down still use the uncapped paddingUnit, so text stops growing while the
+                // ScaleX is capped at ScaleY for font sizes only. Column widths
+                // further down still use the uncapped ScaleX, so text stops growing while the
                 // columns keep widening.
-                double csiz = paddingUnit;
-                if (paddingUnit > MaxPaddingUnit)
-                    csiz = MaxPaddingUnit;
+                double csiz = ScaleX;
+                if (ScaleX > ScaleY)
+                    csiz = ScaleY;
                 // Each size is (base + Padding) * csiz, truncated to int. For example, base 10,
                 // Padding 2 and csiz 1.5 give 18; csiz 1.45 gives 17.4, which truncates to 17.
                 SmallFontSize2 = (int)((BaseSize + Padding) * csiz);
@@ -87,17 +87,17 @@ namespace Horoscope
                 if (!(CategoryIndex == 1 && subIndex == 4) && !(CategoryIndex == 20 && subIndex == 1))
                 {
                     nk = 7;
-                    // Eight equal columns of 80 * paddingUnit. The Viewbox below stretches the
+                    // Eight equal columns of 80 * ScaleX. The Viewbox below stretches the
                     // table to fill the page grid, so these widths act as proportions, not final
                     // sizes.
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(80 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
 
                     RowDefinition dota = new RowDefinition();
                     gmd.RowDefinitions.Add(dota);
@@ -509,19 +509,19 @@ namespace Horoscope
                     // Thirteen columns with unequal widths. Column 6 is widest because it carries
                     // the rekha inlines, and column 12 is next widest because it holds the joined
                     // planet list.
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(30 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(60 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(55 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(35 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(35 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);   // 6
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(108.0 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn); // 7
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(41 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(30 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn);
-                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(86 * paddingUnit); gmd.ColumnDefinitions.Add(gmdclmn); // 13
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(30 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(60 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(55 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(35 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(35 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);   // 6
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(108.0 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn); // 7
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(41 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(40 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(30 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn);
+                    gmdclmn = new ColumnDefinition(); gmdclmn.Width = new GridLength(86 * ScaleX); gmd.ColumnDefinitions.Add(gmdclmn); // 13
 
                     RowDefinition dotb = new RowDefinition();
                     gmd.RowDefinitions.Add(dotb);

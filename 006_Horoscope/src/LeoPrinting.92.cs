@@ -21,11 +21,11 @@ namespace Horoscope
             PrepareArea(Usableawidth, UsableAHeight);
             double left = ScaleLeft(lcX);
             double top = ScaleTop(z);
-            // Uses the smaller of PaddingUnit and MarginUnit so that the fonts fit both scale directions.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // Uses the smaller of ScaleX and ScaleY so that the fonts fit both scale directions.
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // The font sizes are truncated to whole numbers after scaling.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * scale);
@@ -52,22 +52,22 @@ namespace Horoscope
             oG.Width = Usableawidth * WidthScale;
             oG.Height = UsableAHeight * HeightScale;
             // There are fourteen columns: a 42-unit year column followed by thirteen 46-unit month
-            // columns, all scaled by PaddingUnit. The month loops and the column spans of 13 and 14
+            // columns, all scaled by ScaleX. The month loops and the column spans of 13 and 14
             // depend on this count.
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
-            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * PaddingUnit) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(42 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
+            oG.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(46 * ScaleX) });
 
             TextBlock hG;
             int row = -1;

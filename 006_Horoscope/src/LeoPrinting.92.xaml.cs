@@ -39,27 +39,27 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(leftOffset);
             double marginTop = ScaleVertical(top);
 
-            double scaleX = PaddingUnit;
-            double scaleY = MarginUnit;
+            double scaleX = ScaleX;
+            double scaleY = ScaleY;
 
             Grid dateGrid = new Grid();
             dateGrid.Width = width * WidthScale;
             dateGrid.Height = height * HeightScale;
 
             ColumnDefinition column1 = new ColumnDefinition();
-            column1.Width = new GridLength(92 * PaddingUnit);
+            column1.Width = new GridLength(92 * ScaleX);
             dateGrid.ColumnDefinitions.Add(column1);
             ColumnDefinition column2 = new ColumnDefinition();
-            column2.Width = new GridLength(92 * PaddingUnit);
+            column2.Width = new GridLength(92 * ScaleX);
             dateGrid.ColumnDefinitions.Add(column2);
             ColumnDefinition column3 = new ColumnDefinition();
-            column3.Width = new GridLength(92 * PaddingUnit);
+            column3.Width = new GridLength(92 * ScaleX);
             dateGrid.ColumnDefinitions.Add(column3);
             ColumnDefinition column4 = new ColumnDefinition();
-            column4.Width = new GridLength(92 * PaddingUnit);
+            column4.Width = new GridLength(92 * ScaleX);
             dateGrid.ColumnDefinitions.Add(column4);
             ColumnDefinition column5 = new ColumnDefinition();
-            column5.Width = new GridLength(92 * PaddingUnit);
+            column5.Width = new GridLength(92 * ScaleX);
             dateGrid.ColumnDefinitions.Add(column5);
 
             int rowIndex = -1;
@@ -226,8 +226,8 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(leftOffset);
             double marginTop = ScaleVertical(top);
 
-            double scaleX = PaddingUnit;
-            double scaleY = MarginUnit;
+            double scaleX = ScaleX;
+            double scaleY = ScaleY;
 
             Grid cellGrid = new Grid();
             cellGrid.Width = width * WidthScale;
@@ -305,12 +305,12 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(leftOffset);
             double marginTop = ScaleVertical(top);
 
-            double scale = PaddingUnit;
+            double scale = ScaleX;
             // This takes the larger of the two axis factors, then snaps it to a few font steps.
             // For example, 0.4 becomes 0.8, 0.9 becomes 1.2, 1.4 becomes 1.6, and 3.0 becomes 2.8.
             // Values of exactly 0.5 or 1.3, or from 1.6 to 2.8, are kept as they are.
-            if (MarginUnit > PaddingUnit)
-                scale = MarginUnit;
+            if (ScaleY > ScaleX)
+                scale = ScaleY;
             if (scale < 0.5)
                 scale = 0.8;
             else
@@ -506,7 +506,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            graph.SetBarDataFromTable(width * WidthScale, height * HeightScale, SmallFontSize2, ScaleX, ScaleY);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -607,7 +607,7 @@ namespace Horoscope
             graph.SetPrimaryTable(dateTable);
             graph.SetSecondaryTable(timeTable);
             graph.selectedIndices = timeIndexes;
-            graph.SetBarDataFromSecondaryTable(width * WidthScale, height * HeightScale, SmallFontSize2, PaddingUnit, MarginUnit);
+            graph.SetBarDataFromSecondaryTable(width * WidthScale, height * HeightScale, SmallFontSize2, ScaleX, ScaleY);
 
             panel.Children.Add(graph);
             viewbox.Child = panel;
@@ -634,8 +634,8 @@ namespace Horoscope
             double marginLeft = ScaleHorizontal(leftOffset);
             double marginTop = ScaleVertical(top);
 
-            double scaleX = PaddingUnit;
-            double scaleY = MarginUnit;
+            double scaleX = ScaleX;
+            double scaleY = ScaleY;
 
             Grid pageGrid = new Grid();
             pageGrid.Width = width * WidthScale;

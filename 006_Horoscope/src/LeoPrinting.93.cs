@@ -38,9 +38,9 @@ using DallaRa;
 			double adjustedzTop = ScaleVertical(pxAddTop);
 			// Fonts scale by the smaller of the two axis factors so that text still fits along the
 			// tighter page dimension.
-			double minConst = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				minConst = MarginUnit;
+			double minConst = ScaleX;
+			if (ScaleX > ScaleY)
+				minConst = ScaleY;
 			SmallFontSize2 = (int)((BaseSize + 2 + Padding) * minConst);
             TitleFontSize = (int)((HeaderFontBase + Padding) * minConst);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * minConst);
@@ -67,17 +67,17 @@ using DallaRa;
             #region Construct page 
 
             // 14 columns in total. Column 0 is slightly narrower (42 against 46 units, both scaled
-            // by PaddingUnit) because it only holds the year number.
+            // by ScaleX) because it only holds the year number.
             Grid mGr = new Grid();
 			mGr.Width = pageW * WidthScale;
 			mGr.Height = pageH * HeightScale;
 			ColumnDefinition colDef = new ColumnDefinition();
-			colDef.Width = new GridLength(42 * PaddingUnit);
+			colDef.Width = new GridLength(42 * ScaleX);
 			mGr.ColumnDefinitions.Add(colDef);
 			for (int i = 0; i < 13; i++)
 			{
 				colDef = new ColumnDefinition();
-				colDef.Width = new GridLength(46 * PaddingUnit);
+				colDef.Width = new GridLength(46 * ScaleX);
 				mGr.ColumnDefinitions.Add(colDef);
 			}
 			Grid mGr1 = new Grid();

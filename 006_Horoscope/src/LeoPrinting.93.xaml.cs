@@ -287,7 +287,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            measured = FitRemainingLines(width * PaddingUnit,
+                            measured = FitRemainingLines(width * ScaleX,
                                 BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                         }
                         else
@@ -354,7 +354,7 @@ namespace Horoscope
             text = text.Replace("<MuCity>", GlobalFunction.ActiveSet.City);
 
             string shloka = GlobalState.ExpandTemplateSegments(rm.GetString("PrnLagnaPatrikaShloka"), ref rm)[0];
-            AddHeading(shloka, width * PaddingUnit, left, right, width, height);
+            AddHeading(shloka, width * ScaleX, left, right, width, height);
 
             // The heading is followed by a spacer at half the current line height, and
             // EmptyLineCount is raised to account for it.
@@ -382,7 +382,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        FitRemainingLines(width * PaddingUnit,
+                        FitRemainingLines(width * ScaleX,
                             BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                     }
                     else
@@ -616,7 +616,7 @@ namespace Horoscope
                         }
                         if (line.Length > 0)
                         {
-                            measured = FitRemainingLines(width * PaddingUnit,
+                            measured = FitRemainingLines(width * ScaleX,
                                 BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                         }
                         else
@@ -725,7 +725,7 @@ namespace Horoscope
                     }
                     if (line.Length > 0)
                     {
-                        FitRemainingLines(width * PaddingUnit,
+                        FitRemainingLines(width * ScaleX,
                             BlockHeight2, line + "\r\n", LineSpacing2, out fitted, ref OverflowState, lines.Length);
                     }
                     else

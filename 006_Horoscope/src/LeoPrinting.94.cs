@@ -65,9 +65,9 @@ namespace Horoscope
             double y_top = setPrintY(top);
             // Font sizes use the smaller of intmmsqcm and intmmsqcmreal, while the column widths
             // below use intmmsqcm alone. So fonts are never scaled by more than intmmsqcmreal.
-            double scale1 = intmmsqcm;
-            if (intmmsqcm > intmmsqcmreal)
-                scale1 = intmmsqcmreal;
+            double scale1 = ScaleX;
+            if (ScaleX > ScaleY)
+                scale1 = ScaleY;
             // Chart types 0 and 11 get smaller offsets for the small and cell fonts. The same test
             // picks the city string further down.
             if (ChartType != 0 && ChartType != 11)
@@ -99,19 +99,19 @@ namespace Horoscope
             ColumnDefinition cold = new ColumnDefinition();
             // Column widths add up to 640 × intmmsqcm: 40 for the year, 105 for Somvati and 165
             // for each Pradosh column.
-            cold.Width = new GridLength(40 * intmmsqcm);
+            cold.Width = new GridLength(40 * ScaleX);
             myGrid.ColumnDefinitions.Add(cold);
             cold = new ColumnDefinition();
-            cold.Width = new GridLength(105 * intmmsqcm);
+            cold.Width = new GridLength(105 * ScaleX);
             myGrid.ColumnDefinitions.Add(cold);
             cold = new ColumnDefinition();
-            cold.Width = new GridLength(165 * intmmsqcm);
+            cold.Width = new GridLength(165 * ScaleX);
             myGrid.ColumnDefinitions.Add(cold);
             cold = new ColumnDefinition();
-            cold.Width = new GridLength(165 * intmmsqcm);
+            cold.Width = new GridLength(165 * ScaleX);
             myGrid.ColumnDefinitions.Add(cold);
             cold = new ColumnDefinition();
-            cold.Width = new GridLength(165 * intmmsqcm);
+            cold.Width = new GridLength(165 * ScaleX);
             myGrid.ColumnDefinitions.Add(cold);
             TextBlock txt;
             int i = -1;
@@ -336,7 +336,7 @@ namespace Horoscope
             // heading rows it spans.
             txt = new TextBlock();
             txt.FontSize = SmallFontSize2;
-            txt.Width = 90 * intmmsqcm;
+            txt.Width = 90 * ScaleX;
             txt.FontWeight = FontWeights.Bold;
             txt.FontFamily = Fonts.FName_Panch2;
             txt.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;

@@ -19,12 +19,12 @@ namespace Horoscope
 			PrepareScale(width, height);
 			double leftMargin = ToPageX(leftValue);
 			double topMargin = ToPageY(top);
-			double scale = UnitScale;
-			// Only the fonts use the capped scale. Column widths at 44-62 use the full UnitScale,
+			double scale = ScaleX;
+			// Only the fonts use the capped scale. Column widths at 44-62 use the full ScaleX,
 			// so on large pages the text stops growing while the cells keep widening.
-			if (UnitScale > FontScaleLimit)
+			if (ScaleX > ScaleY)
 			{
-				scale = FontScaleLimit;
+				scale = ScaleY;
 			}
 			// Chart types 0 and 11 share one set of font sizes and all other types share another.
 			// The (int) casts truncate: for example (10 + 1 + 0) * 0.95 = 10.45 becomes 10.
@@ -49,25 +49,25 @@ namespace Horoscope
 			grid.Width = width * WidthScale;
 			grid.Height = height * HeightScale;
 			System.Windows.Controls.ColumnDefinition columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)40 * UnitScale);
+			columnDefinition.Width = new System.Windows.GridLength((double)40 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			columnDefinition = new System.Windows.Controls.ColumnDefinition();
-			columnDefinition.Width = new System.Windows.GridLength((double)100 * UnitScale);
+			columnDefinition.Width = new System.Windows.GridLength((double)100 * ScaleX);
 			grid.ColumnDefinitions.Add(columnDefinition);
 			System.Windows.Controls.TextBlock textBlock;
 			// Starts at -1 so the two title rows added next become rows 0 and 1. The outer frame

@@ -19,11 +19,11 @@ namespace Horoscope
             pnlsetting(wid, hgt);
             double l = ItemLeft(b);
             double t = ItemTop(p);
-            double ftsz = DEdftsz;
+            double ftsz = ScaleX;
             // The cap applies only to the font sizes below. Column widths still scale by the
             // uncapped DEdftsz.
-            if(ftsz > MaxFS)
-                ftsz = MaxFS;
+            if(ftsz > ScaleY)
+                ftsz = ScaleY;
 
             // Font sizes are truncated to int. For example, a base of 10 + 1 with Padding 0 and
             // ftsz 1.5 gives 16.5, which becomes 16. Chart types 0 and 11 share the smaller title
@@ -52,25 +52,25 @@ namespace Horoscope
             // Seven columns: a narrow label column of 40 units, then six value columns of 100
             // units, all scaled by DEdftsz. The spans of 7 below depend on this count.
             ColumnDefinition cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(40d * DEdftsz);
+            cold1.Width = new GridLength(40d * ScaleX);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * DEdftsz);
+            cold1.Width = new GridLength(100d * ScaleX);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * DEdftsz);
+            cold1.Width = new GridLength(100d * ScaleX);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * DEdftsz);
+            cold1.Width = new GridLength(100d * ScaleX);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * DEdftsz);
+            cold1.Width = new GridLength(100d * ScaleX);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * DEdftsz);
+            cold1.Width = new GridLength(100d * ScaleX);
             g.ColumnDefinitions.Add(cold1);
             cold1 = new ColumnDefinition();
-            cold1.Width = new GridLength(100d * DEdftsz);
+            cold1.Width = new GridLength(100d * ScaleX);
             g.ColumnDefinitions.Add(cold1);
 
             TextBlock tb;

@@ -25,13 +25,13 @@ namespace Horoscope
             SetScale(width, height);
             double scaledLeft = ScaleHorizontal(marginLeft);
             double scaledTop = ScaleVertical(top);
-            // Fonts scale by the smaller of paddingUnit and verticalUnit. For example, with
+            // Fonts scale by the smaller of ScaleX and verticalUnit. For example, with
             // BaseSize 10, Padding 0 and scale 1.25, SmallFontSize2 is (int)(11 * 1.25) = 13, or
             // (int)(9 * 1.25) = 11 for ChartType 0 or 11. The cast truncates.
-            double scale = paddingUnit;
-            if (paddingUnit > verticalUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = verticalUnit;
+                scale = ScaleY;
             }
             // ChartType 0 and 11 use sizes one below the base values and a single-font title.
             // Other types use sizes one or two above the base and a title built from runs.
@@ -55,22 +55,22 @@ namespace Horoscope
             // Four columns of 107 units and two of 106 give 640 in all. Each body grid below
             // splits its column as 30 + 77 or 30 + 76, so the inner widths match the outer ones.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(107 * paddingUnit);
+            column.Width = new GridLength(107 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(107 * paddingUnit);
+            column.Width = new GridLength(107 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(107 * paddingUnit);
+            column.Width = new GridLength(107 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(107 * paddingUnit);
+            column.Width = new GridLength(107 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(106 * paddingUnit);
+            column.Width = new GridLength(106 * ScaleX);
             table.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(106 * paddingUnit);
+            column.Width = new GridLength(106 * ScaleX);
             table.ColumnDefinitions.Add(column);
             TextBlock text;
             int rowIndex = -1;
@@ -78,7 +78,7 @@ namespace Horoscope
             rowIndex++;
             // Rows 0 and 1 are both 18 units high and the title spans them. Row 2 holds the column
             // headings, row 3 the body, and a 1-unit row closes the table.
-            table.RowDefinitions[0].Height = new GridLength(18 * verticalUnit);
+            table.RowDefinitions[0].Height = new GridLength(18 * ScaleY);
             StackPanel stack = new StackPanel();
             stack.Orientation = Orientation.Vertical;
             stack.HorizontalAlignment = HorizontalAlignment.Center;
@@ -308,7 +308,7 @@ namespace Horoscope
             value = ChartData.SplitResourceText(languageResources.GetString("PrnMuhurtaRpt"), ref languageResources)[0];
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[1].Height = new GridLength(18 * verticalUnit);
+            table.RowDefinitions[1].Height = new GridLength(18 * ScaleY);
             if (ChartType != 0 && ChartType != 11)
             {
                 text = new TextBlock();
@@ -382,7 +382,7 @@ namespace Horoscope
             }
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[2].Height = new GridLength(16 * verticalUnit);
+            table.RowDefinitions[2].Height = new GridLength(16 * ScaleY);
             // Every column gets the same two headings, taken from the PrnPanchRpt4 and Time
             // resources.
             Latitudes = new string[] { ChartData.SplitResourceText(languageResources.GetString("PrnPanchRpt4"), ref languageResources)[0], ChartData.SplitResourceText(languageResources.GetString("Time"), ref languageResources)[0] };
@@ -413,10 +413,10 @@ namespace Horoscope
             int row = rowIndex;
             Grid grid1 = new Grid();
             column = new ColumnDefinition();
-            column.Width = new GridLength(30 * paddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             grid1.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(77 * paddingUnit);
+            column.Width = new GridLength(77 * ScaleX);
             grid1.ColumnDefinitions.Add(column);
             for (int n = 0; n < rows1; n++)
             {
@@ -424,10 +424,10 @@ namespace Horoscope
             }
             Grid grid2 = new Grid();
             column = new ColumnDefinition();
-            column.Width = new GridLength(30 * paddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             grid2.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(77 * paddingUnit);
+            column.Width = new GridLength(77 * ScaleX);
             grid2.ColumnDefinitions.Add(column);
             for (int n = 0; n < rows2; n++)
             {
@@ -435,10 +435,10 @@ namespace Horoscope
             }
             Grid grid3 = new Grid();
             column = new ColumnDefinition();
-            column.Width = new GridLength(30 * paddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             grid3.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(77 * paddingUnit);
+            column.Width = new GridLength(77 * ScaleX);
             grid3.ColumnDefinitions.Add(column);
             for (int n = 0; n < rows3; n++)
             {
@@ -446,10 +446,10 @@ namespace Horoscope
             }
             Grid grid4 = new Grid();
             column = new ColumnDefinition();
-            column.Width = new GridLength(30 * paddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             grid4.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(77 * paddingUnit);
+            column.Width = new GridLength(77 * ScaleX);
             grid4.ColumnDefinitions.Add(column);
             for (int n = 0; n < rows4; n++)
             {
@@ -457,10 +457,10 @@ namespace Horoscope
             }
             Grid grid5 = new Grid();
             column = new ColumnDefinition();
-            column.Width = new GridLength(30 * paddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             grid5.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(76 * paddingUnit);
+            column.Width = new GridLength(76 * ScaleX);
             grid5.ColumnDefinitions.Add(column);
             for (int n = 0; n < rows5; n++)
             {
@@ -468,10 +468,10 @@ namespace Horoscope
             }
             Grid grid6 = new Grid();
             column = new ColumnDefinition();
-            column.Width = new GridLength(30 * paddingUnit);
+            column.Width = new GridLength(30 * ScaleX);
             grid6.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(76 * paddingUnit);
+            column.Width = new GridLength(76 * ScaleX);
             grid6.ColumnDefinitions.Add(column);
             for (int n = 0; n < rows6; n++)
             {
@@ -874,7 +874,7 @@ namespace Horoscope
             table.Children.Add(grid6);
             table.RowDefinitions.Add(new RowDefinition());
             rowIndex++;
-            table.RowDefinitions[rowIndex].Height = new GridLength(1 * verticalUnit);
+            table.RowDefinitions[rowIndex].Height = new GridLength(1 * ScaleY);
 
             // Rules at the top and bottom of row 2 enclose the column headings.
             Border line = new Border();

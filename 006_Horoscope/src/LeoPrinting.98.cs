@@ -29,9 +29,9 @@ namespace Horoscope
 
 			// Fonts are scaled by the smaller of the two factors so the text fits in both
 			// directions.
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
-				scale = MarginUnit;
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
+				scale = ScaleY;
 
 			if (ChartType != 0 && ChartType != 11)
 			{
@@ -55,12 +55,12 @@ namespace Horoscope
 			g1.Height = pageHeight * HeightScale;
 
 			System.Windows.Controls.ColumnDefinition colg1 = new System.Windows.Controls.ColumnDefinition();
-			colg1.Width = new GridLength(52d * PaddingUnit);
+			colg1.Width = new GridLength(52d * ScaleX);
 			g1.ColumnDefinitions.Add(colg1);
 			for (int c = 0; c < 12; c++)
 			{
 				colg1 = new System.Windows.Controls.ColumnDefinition();
-				colg1.Width = new GridLength(49d * PaddingUnit);
+				colg1.Width = new GridLength(49d * ScaleX);
 				g1.ColumnDefinitions.Add(colg1);
 			}
 
@@ -152,11 +152,11 @@ namespace Horoscope
 
 			pl.CallAscEnding1ReportForCity(dt, out ae);
 
-			// The header row is row 2 and has a fixed height of 18 * MarginUnit; the data rows that
+			// The header row is row 2 and has a fixed height of 18 * ScaleY; the data rows that
 			// follow take the remaining space.
 			g1.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
 			row++;
-			g1.RowDefinitions[row].Height = new System.Windows.GridLength(18 * MarginUnit);
+			g1.RowDefinitions[row].Height = new System.Windows.GridLength(18 * ScaleY);
 
 			for (j = 0; j < Latitudes.Length; j++)
 			{

@@ -35,12 +35,12 @@ namespace Horoscope
             double MarginRight = pMarginRight;
             double MarginBottom = pMarginBottom;
 
-            // Font sizes use the zoom capped at MaxZoom. Column widths below multiply by
-            // PrnRptZoomMag itself, so above MaxZoom the widths keep growing while the fonts stop.
-            double ZoomMag = this.PrnRptZoomMag;
-            if (this.PrnRptZoomMag > this.MaxZoom)
+            // Font sizes use the zoom capped at ScaleY. Column widths below multiply by
+            // ScaleX itself, so above ScaleY the widths keep growing while the fonts stop.
+            double ZoomMag = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                ZoomMag = this.MaxZoom;
+                ZoomMag = this.ScaleY;
             }
             // The cast to int truncates. For example, BaseSize 8 plus Padding 1 at zoom 1.5 gives
             // 13.5, which becomes 13.
@@ -106,7 +106,7 @@ namespace Horoscope
             bool wideTable = (this.CategoryIndex == 1 && this.subIndex == 4) || (this.CategoryIndex == 20 && this.subIndex == 1);
             if (!wideTable)
             {
-                // Base widths of the 13 columns, scaled by PrnRptZoomMag. They sum to 640, the
+                // Base widths of the 13 columns, scaled by ScaleX. They sum to 640, the
                 // same as the 14 widths of the wide layout.
                 colWidths = new double[] { 70, 40, 42, 42, 32, 45, 45, 45, 68, 68, 45, 45, 53 };
                 grdrpt = new Grid();
@@ -115,7 +115,7 @@ namespace Horoscope
                 foreach (double w in colWidths)
                 {
                     cd = new ColumnDefinition();
-                    cd.Width = new GridLength(w * this.PrnRptZoomMag);
+                    cd.Width = new GridLength(w * this.ScaleX);
                     grdrpt.ColumnDefinitions.Add(cd);
                 }
                 // Rows use the default star height, so each takes 1/50 of the grid height. The
@@ -313,10 +313,10 @@ namespace Horoscope
                         FillHeader(GrdX, GrdY);
                         MarginLeft = GetMarginLeftPoint(pMarginLeft);
                         MarginTop = GetMarginTopPoint(pMarginTop);
-                        ZoomMag = this.PrnRptZoomMag;
-                        if (this.PrnRptZoomMag > this.MaxZoom)
+                        ZoomMag = this.ScaleX;
+                        if (this.ScaleX > this.ScaleY)
                         {
-                            ZoomMag = this.MaxZoom;
+                            ZoomMag = this.ScaleY;
                         }
                         this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                         this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -330,7 +330,7 @@ namespace Horoscope
                         foreach (double w in colWidths)
                         {
                             cd = new ColumnDefinition();
-                            cd.Width = new GridLength(w * this.PrnRptZoomMag);
+                            cd.Width = new GridLength(w * this.ScaleX);
                             grdrpt.ColumnDefinitions.Add(cd);
                         }
                         for (int k = 0; k < 50; k++)
@@ -423,10 +423,10 @@ namespace Horoscope
                             FillHeader(GrdX, GrdY);
                             MarginLeft = GetMarginLeftPoint(pMarginLeft);
                             MarginTop = GetMarginTopPoint(pMarginTop);
-                            ZoomMag = this.PrnRptZoomMag;
-                            if (this.PrnRptZoomMag > this.MaxZoom)
+                            ZoomMag = this.ScaleX;
+                            if (this.ScaleX > this.ScaleY)
                             {
-                                ZoomMag = this.MaxZoom;
+                                ZoomMag = this.ScaleY;
                             }
                             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                             this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -438,7 +438,7 @@ namespace Horoscope
                             foreach (double w in colWidths)
                             {
                                 cd = new ColumnDefinition();
-                                cd.Width = new GridLength(w * this.PrnRptZoomMag);
+                                cd.Width = new GridLength(w * this.ScaleX);
                                 grdrpt.ColumnDefinitions.Add(cd);
                             }
                             for (int k = 0; k < 50; k++)
@@ -718,7 +718,7 @@ namespace Horoscope
                 foreach (double w in colWidths)
                 {
                     cd = new ColumnDefinition();
-                    cd.Width = new GridLength(w * this.PrnRptZoomMag);
+                    cd.Width = new GridLength(w * this.ScaleX);
                     grdrpt.ColumnDefinitions.Add(cd);
                 }
                 for (int k = 0; k < 50; k++)
@@ -895,10 +895,10 @@ namespace Horoscope
                         FillHeader(GrdX, GrdY);
                         MarginLeft = GetMarginLeftPoint(pMarginLeft);
                         MarginTop = GetMarginTopPoint(pMarginTop);
-                        ZoomMag = this.PrnRptZoomMag;
-                        if (this.PrnRptZoomMag > this.MaxZoom)
+                        ZoomMag = this.ScaleX;
+                        if (this.ScaleX > this.ScaleY)
                         {
-                            ZoomMag = this.MaxZoom;
+                            ZoomMag = this.ScaleY;
                         }
                         this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                         this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -910,7 +910,7 @@ namespace Horoscope
                         foreach (double w in colWidths)
                         {
                             cd = new ColumnDefinition();
-                            cd.Width = new GridLength(w * this.PrnRptZoomMag);
+                            cd.Width = new GridLength(w * this.ScaleX);
                             grdrpt.ColumnDefinitions.Add(cd);
                         }
                         for (int k = 0; k < 50; k++)
@@ -992,10 +992,10 @@ namespace Horoscope
                             FillHeader(GrdX, GrdY);
                             MarginLeft = GetMarginLeftPoint(pMarginLeft);
                             MarginTop = GetMarginTopPoint(pMarginTop);
-                            ZoomMag = this.PrnRptZoomMag;
-                            if (this.PrnRptZoomMag > this.MaxZoom)
+                            ZoomMag = this.ScaleX;
+                            if (this.ScaleX > this.ScaleY)
                             {
-                                ZoomMag = this.MaxZoom;
+                                ZoomMag = this.ScaleY;
                             }
                             this.SmallFontSize2 = (int)((this.BaseSize + this.Padding) * ZoomMag);
                             this.TitleFontSize2 = (int)((this.rptFontSizeBase + this.Padding) * ZoomMag);
@@ -1007,7 +1007,7 @@ namespace Horoscope
                             foreach (double w in colWidths)
                             {
                                 cd = new ColumnDefinition();
-                                cd.Width = new GridLength(w * this.PrnRptZoomMag);
+                                cd.Width = new GridLength(w * this.ScaleX);
                                 grdrpt.ColumnDefinitions.Add(cd);
                             }
                             for (int k = 0; k < 50; k++)

@@ -29,12 +29,12 @@ namespace Horoscope
             ComputeScale(width, height);
             double leftMargin = ScaleHorizontal(leftInput);
             double topMargin = ScaleVertical(top);
-            // scale is the smaller of PaddingUnit and MarginUnit. Column widths use PaddingUnit directly, while font
+            // scale is the smaller of ScaleX and ScaleY. Column widths use ScaleX directly, while font
             // sizes use this smaller value.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             // Font sizes are truncated to whole numbers. For example, a base plus padding of 10 at
             // scale 0.85 gives 8.5, stored as 8. The same three sizes are recomputed after every
@@ -98,44 +98,44 @@ namespace Horoscope
                 table.Width = width * WidthScale;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-                // Twelve fixed widths summing to 640 × PaddingUnit. The columns are, in order: date,
+                // Twelve fixed widths summing to 640 × ScaleX. The columns are, in order: date,
                 // weekday, window start, window end, strength, lunar day, sign from Rasi[2], lunar
                 // mansion, yoga, karana, sign from Rasi[1] and house. Both page-break blocks
                 // repeat these widths and must stay in step with them.
-                column.Width = new System.Windows.GridLength(74 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(74 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(35 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(35 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 // Fifty rows with the default star height split the table height evenly. Row
                 // height is therefore the same on every page, and a part-filled last page keeps
@@ -313,10 +313,10 @@ namespace Horoscope
                         ComputeScale(width, height);
                         leftMargin = ScaleHorizontal(leftInput);
                         topMargin = ScaleVertical(top);
-                        scale = PaddingUnit;
-                        if (PaddingUnit > MarginUnit)
+                        scale = ScaleX;
+                        if (ScaleX > ScaleY)
                         {
-                            scale = MarginUnit;
+                            scale = ScaleY;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -328,40 +328,40 @@ namespace Horoscope
                         table.Width = width * WidthScale;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(74 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(74 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(35 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(35 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -472,10 +472,10 @@ namespace Horoscope
                             ComputeScale(width, height);
                             leftMargin = ScaleHorizontal(leftInput);
                             topMargin = ScaleVertical(top);
-                            scale = PaddingUnit;
-                            if (PaddingUnit > MarginUnit)
+                            scale = ScaleX;
+                            if (ScaleX > ScaleY)
                             {
-                                scale = MarginUnit;
+                                scale = ScaleY;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -485,40 +485,40 @@ namespace Horoscope
                             table.Width = width * WidthScale;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(74 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(74 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(35 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(35 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {
@@ -721,46 +721,46 @@ namespace Horoscope
                 table.Width = width * WidthScale;
                 table.Height = height * HeightScale;
                 System.Windows.Controls.ColumnDefinition column = new System.Windows.Controls.ColumnDefinition();
-                // Thirteen widths that again sum to 640 × PaddingUnit (75, 40, 45, 45, 33, 45, 43, 43,
+                // Thirteen widths that again sum to 640 × ScaleX (75, 40, 45, 45, 33, 45, 43, 43,
                 // 68, 68, 45, 40, 50). Adding the score column therefore narrows the others rather
                 // than widening the table. Both page-break copies below must match these widths.
-                column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(75 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(40 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(33 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(33 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(43 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(43 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(68 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(45 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(40 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 column = new System.Windows.Controls.ColumnDefinition();
-                column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                column.Width = new System.Windows.GridLength(50 * ScaleX);
                 table.ColumnDefinitions.Add(column);
                 for (int i = 0; i < 50; i++)
                 {
@@ -910,10 +910,10 @@ namespace Horoscope
                         ComputeScale(width, height);
                         leftMargin = ScaleHorizontal(leftInput);
                         topMargin = ScaleVertical(top);
-                        scale = PaddingUnit;
-                        if (PaddingUnit > MarginUnit)
+                        scale = ScaleX;
+                        if (ScaleX > ScaleY)
                         {
-                            scale = MarginUnit;
+                            scale = ScaleY;
                         }
 
                         SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -923,43 +923,43 @@ namespace Horoscope
                         table.Width = width * WidthScale;
                         table.Height = height * HeightScale;
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(75 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(40 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(33 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(33 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(43 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(43 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(68 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(45 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(40 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         column = new System.Windows.Controls.ColumnDefinition();
-                        column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                        column.Width = new System.Windows.GridLength(50 * ScaleX);
                         table.ColumnDefinitions.Add(column);
                         for (int lh = 0; lh < 50; lh++)
                         {
@@ -1051,10 +1051,10 @@ namespace Horoscope
                             ComputeScale(width, height);
                             leftMargin = ScaleHorizontal(leftInput);
                             topMargin = ScaleVertical(top);
-                            scale = PaddingUnit;
-                            if (PaddingUnit > MarginUnit)
+                            scale = ScaleX;
+                            if (ScaleX > ScaleY)
                             {
-                                scale = MarginUnit;
+                                scale = ScaleY;
                             }
 
                             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -1064,43 +1064,43 @@ namespace Horoscope
                             table.Width = width * WidthScale;
                             table.Height = height * HeightScale;
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(75 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(75 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(40 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(33 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(33 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(43 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(43 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(43 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(68 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(68 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(45 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(45 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(40 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(40 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             column = new System.Windows.Controls.ColumnDefinition();
-                            column.Width = new System.Windows.GridLength(50 * PaddingUnit);
+                            column.Width = new System.Windows.GridLength(50 * ScaleX);
                             table.ColumnDefinitions.Add(column);
                             for (int lh = 0; lh < 50; lh++)
                             {

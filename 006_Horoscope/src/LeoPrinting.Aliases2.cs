@@ -59,19 +59,6 @@ namespace Horoscope
 		private void tmLeftRightDisplace(double width, double height) { ComputeScale(width, height); }
 		private double tmTopIncr(double y) { return ScaleVertical(y); }
 		private double UpMcLy(double y) { return ScaleVertical(y); }
-		private ref double Factor => ref PaddingUnit;
-		private ref double PgWDM => ref PaddingUnit;
-		private ref double Row1Size => ref PaddingUnit;
-		private ref double factor_height => ref PaddingUnit;
-		private ref double lz => ref PaddingUnit;
-		private ref double mx => ref PaddingUnit;
-		private ref double ratio_addval => ref PaddingUnit;
-		private ref double HeightTB => ref MarginUnit;
-		private ref double PgHM => ref MarginUnit;
-		private ref double factor_width => ref MarginUnit;
-		private ref double global_ZoomScale => ref MarginUnit;
-		private ref double lh => ref MarginUnit;
-		private ref double mxl => ref MarginUnit;
 		private static ref double PgBrderRadius => ref BorderRadius;
 		private static ref double border_radius => ref BorderRadius;
 		private static ref double cornerSize => ref BorderRadius;

@@ -30,16 +30,16 @@ namespace Horoscope
             dbl PAGE_X_MGN = GetRtScreenRatioX(PAGE_L_MGN);
             dbl PAGE_T_MGN = GetBtScreenRatioY(TMGN);
 
-            // MULT is the smaller of PaddingUnit and MarginUnit, so fonts follow the tighter of the two scale
+            // MULT is the smaller of ScaleX and ScaleY, so fonts follow the tighter of the two scale
             // factors.
             dbl MULT;
-            if (PaddingUnit <= MarginUnit)
+            if (ScaleX <= ScaleY)
             {
-                MULT = PaddingUnit;
+                MULT = ScaleX;
             }
             else
             {
-                MULT = MarginUnit;
+                MULT = ScaleY;
             }
             // ChartType 0 and 11 share one size set; every other type gets its own. Each cast
             // truncates, e.g. BaseSize 8, Padding 0, MULT 1.5 gives (8+5)*1.5 = 19.5, stored as
@@ -61,35 +61,35 @@ namespace Horoscope
             CalculationHelpers dt = new CalculationHelpers();
             Grid Mirchi = new System.Windows.Controls.Grid();
             // Column 0 holds the minute labels and columns 1 to 8 the data, so the grid is 40 +
-            // 8*75 = 640 units wide before scaling by PaddingUnit.
+            // 8*75 = 640 units wide before scaling by ScaleX.
             Mirchi.Width = XX * WidthScale;
             Mirchi.Height = YY * HeightScale;
             System.Windows.Controls.ColumnDefinition Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(40 * PaddingUnit);
+            Col.Width = new GridLength(40 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
             Col = new System.Windows.Controls.ColumnDefinition();
-            Col.Width = new GridLength(75 * PaddingUnit);
+            Col.Width = new GridLength(75 * ScaleX);
             Mirchi.ColumnDefinitions.Add(Col);
 
             TextBlock txtBlock;
@@ -158,10 +158,10 @@ namespace Horoscope
                 Mirchi.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 RowNo++;
                 // Two fixed-height title rows; the title text spans both rows and all 9 columns.
-                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * MarginUnit);
+                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * ScaleY);
                 Mirchi.RowDefinitions.Add(new System.Windows.Controls.RowDefinition());
                 RowNo++;
-                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * MarginUnit);
+                Mirchi.RowDefinitions[RowNo].Height = new System.Windows.GridLength(16 * ScaleY);
 
                 txtBlock = new System.Windows.Controls.TextBlock();
                 txtBlock.Foreground = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03);

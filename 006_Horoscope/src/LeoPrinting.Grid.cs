@@ -28,11 +28,11 @@ namespace Horoscope
             double topMargin = ScaleVertical(top);
 
             #region //scaling
-            double scale = PaddingUnit;
-            // The font scale is PaddingUnit capped at MarginUnit, so fonts never grow past MarginUnit even when
-            // column widths, which use PaddingUnit uncapped, keep growing.
-            if (PaddingUnit > MarginUnit)
-                scale = (double)MarginUnit;
+            double scale = ScaleX;
+            // The font scale is ScaleX capped at ScaleY, so fonts never grow past ScaleY even when
+            // column widths, which use ScaleX uncapped, keep growing.
+            if (ScaleX > ScaleY)
+                scale = (double)ScaleY;
             // Each size is (base + Padding) * scale, truncated to int. For example, a base of 8,
             // Padding of 2 and scale of 1.25 gives 12, while a scale of 1.3 gives 13.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -53,31 +53,31 @@ namespace Horoscope
             // 7 to 12. The title's ColumnSpan of 7 and the rules' columnCount of 6 both depend on
             // this count.
             ColumnDefinition column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(60d * PaddingUnit);
+            column.Width = new GridLength(60d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             #endregion
@@ -332,9 +332,9 @@ namespace Horoscope
             double topMargin = ScaleVertical(top);
 
             #region //scaling
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = (double)MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = (double)ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
             LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
@@ -349,59 +349,59 @@ namespace Horoscope
 
             ColumnDefinition column = new ColumnDefinition();
             // Thirteen columns: a 52-wide label column and twelve 49-wide data columns, all times
-            // PaddingUnit. The title's ColumnSpan of 13 and columnCount of 12 depend on this count.
-            column.Width = new GridLength(52d * PaddingUnit);
+            // ScaleX. The title's ColumnSpan of 13 and columnCount of 12 depend on this count.
+            column.Width = new GridLength(52d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
-            grid.ColumnDefinitions.Add(column);
-
-
-            column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
-            grid.ColumnDefinitions.Add(column);
-
-            column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
 
             column = new ColumnDefinition();
-            column.Width = new GridLength(49d * PaddingUnit);
+            column.Width = new GridLength(49d * ScaleX);
+            grid.ColumnDefinitions.Add(column);
+
+            column = new ColumnDefinition();
+            column.Width = new GridLength(49d * ScaleX);
+            grid.ColumnDefinitions.Add(column);
+
+
+            column = new ColumnDefinition();
+            column.Width = new GridLength(49d * ScaleX);
             grid.ColumnDefinitions.Add(column);
 
             #endregion

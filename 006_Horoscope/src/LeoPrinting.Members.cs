@@ -59,7 +59,7 @@ namespace Horoscope
 		/// Sets the page factors for a block of the given size in design units. A report is laid
 		/// out in the design units of its ScreenMaster size (PageWidth2 x PageHeight2, e.g. 595 x
 		/// 842); WidthScale and HeightScale turn them into the units of the FixedPage that
-		/// StartPage sized from the document, and PaddingUnit and MarginUnit are the same factors
+		/// StartPage sized from the document, and ScaleX and ScaleY are the same factors
 		/// by which column widths and row heights (and, the smaller of the two, font sizes) scale.
 		/// </summary>
 		private void ComputeScale(double width, double height)
@@ -67,8 +67,8 @@ namespace Horoscope
 			// A page that no ScreenMaster size has been read for is designed in page units.
 			WidthScale = PageWidth2 > 0 ? Page.Width / PageWidth2 : 1;
 			HeightScale = PageHeight2 > 0 ? Page.Height / PageHeight2 : 1;
-			PaddingUnit = WidthScale;
-			MarginUnit = HeightScale;
+			ScaleX = WidthScale;
+			ScaleY = HeightScale;
 		}
 
 		/// <summary>A horizontal position in design units, in page units (after ComputeScale).</summary>

@@ -22,12 +22,12 @@ namespace Horoscope
 
             double scaledLeft = ScaleHorizontal(marginLeft);
             double scaledTop = ScaleVertical(top);
-            double scale = ScaleFactor;
+            double scale = ScaleX;
 
-            // The font scale is capped at MaxScaleFactor so text stops growing on large pages.
-            // Column widths below still use the uncapped ScaleFactor.
-            if (ScaleFactor > MaxScaleFactor)
-            { scale = MaxScaleFactor; }
+            // The font scale is capped at ScaleY so text stops growing on large pages.
+            // Column widths below still use the uncapped ScaleX.
+            if (ScaleX > ScaleY)
+            { scale = ScaleY; }
 
             // Each font size is (base + Padding) times the capped scale, truncated to an int. For
             // example, base 8, padding 2 and scale 1.25 give 12.
@@ -114,29 +114,29 @@ namespace Horoscope
             #region posisi planet 1
             System.Windows.Controls.ColumnDefinition column;
             column = new System.Windows.Controls.ColumnDefinition();
-            // The six fixed column widths are 30, 75, 35, 50, 50 and 70 units, times ScaleFactor.
+            // The six fixed column widths are 30, 75, 35, 50, 50 and 70 units, times ScaleX.
             // Their column order matches the column indexes used for the cells.
-            column.Width = new System.Windows.GridLength(30 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(30 * ScaleX);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(75 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(75 * ScaleX);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(35 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(35 * ScaleX);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(50 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(50 * ScaleX);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(50 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(50 * ScaleX);
             img.ColumnDefinitions.Add(column);
 
             column = new System.Windows.Controls.ColumnDefinition();
-            column.Width = new System.Windows.GridLength(70 * ScaleFactor);
+            column.Width = new System.Windows.GridLength(70 * ScaleX);
             img.ColumnDefinitions.Add(column);
             #endregion
 

@@ -156,12 +156,12 @@ namespace Horoscope
             double m_left = ScaleHorizontal(left);
             double m_top = ScaleVertical(p);
 
-            // The table fonts use the smaller of PaddingUnit and MarginUnit. With BaseSize + Padding = 10 and a
+            // The table fonts use the smaller of ScaleX and ScaleY. With BaseSize + Padding = 10 and a
             // scale of 1.25 the result is 12.5, which the int cast truncates to 12.
-            double sizedot = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double sizedot = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                sizedot = MarginUnit;
+                sizedot = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * sizedot);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sizedot);
@@ -174,29 +174,29 @@ namespace Horoscope
             gridcon.Height = height * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
             // These widths act as proportions. 100 for the label column plus seven 40s gives 380 ×
-            // PaddingUnit, and the Fill viewbox scales the whole grid to the tile.
-            cd.Width = new GridLength(100 * PaddingUnit);
+            // ScaleX, and the Fill viewbox scales the whole grid to the tile.
+            cd.Width = new GridLength(100 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(40 * PaddingUnit);
+            cd.Width = new GridLength(40 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             TextBlock tb;
             int tc_row = -1;
@@ -392,10 +392,10 @@ namespace Horoscope
             double m_left = ScaleHorizontal(left);
             double m_top = ScaleVertical(p);
 
-            double sizedot = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double sizedot = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                sizedot = MarginUnit;
+                sizedot = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * sizedot);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sizedot);
@@ -407,14 +407,14 @@ namespace Horoscope
             gridcon.Width = alock * WidthScale;
             gridcon.Height = height * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            // The widths act as proportions: 94 + 93 + 93 gives 280 × PaddingUnit.
-            cd.Width = new GridLength(94 * PaddingUnit);
+            // The widths act as proportions: 94 + 93 + 93 gives 280 × ScaleX.
+            cd.Width = new GridLength(94 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(93 * PaddingUnit);
+            cd.Width = new GridLength(93 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(93 * PaddingUnit);
+            cd.Width = new GridLength(93 * ScaleX);
             gridcon.ColumnDefinitions.Add(cd);
             TextBlock tb;
             int tc_row = -1;

@@ -24,11 +24,11 @@ namespace Horoscope
             SetPageScale(@as, by);
 
             double @in = ToPageX(dg), @is = ToPageY(p);
-            // Fonts stop growing past MaxScaleFactor, but column widths below still use the full
-            // ScaleFactor.
-            double on = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
-                on = MaxScaleFactor;
+            // Fonts stop growing past ScaleY, but column widths below still use the full
+            // ScaleX.
+            double on = ScaleX;
+            if (ScaleX > ScaleY)
+                on = ScaleY;
             // The cast drops the fraction, so (10 + 2) * 1.3 = 15.6 becomes 15.
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * on);
@@ -50,28 +50,28 @@ namespace Horoscope
             rc.Height = by * HeightScale;
             
             var te = new ColumnDefinition();
-            te.Width = new GridLength(85 * ScaleFactor);
+            te.Width = new GridLength(85 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(45 * ScaleFactor);
+            te.Width = new GridLength(45 * ScaleX);
             rc.ColumnDefinitions.Add(te);
 
             TextBlock tm;
@@ -362,9 +362,9 @@ namespace Horoscope
             SetPageScale(@as, by);
 
             double @in = ToPageX(dg), @is = ToPageY(p);
-            double on = ScaleFactor;
-            if (ScaleFactor > MaxScaleFactor)
-                on = MaxScaleFactor;
+            double on = ScaleX;
+            if (ScaleX > ScaleY)
+                on = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * on);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * on);
             LabelFontSize = (int)((LabelFontBase + Padding) * on);
@@ -380,19 +380,19 @@ namespace Horoscope
             rc.Width = @as * WidthScale;
             rc.Height = by * HeightScale;
             ColumnDefinition te = new ColumnDefinition();
-            te.Width = new GridLength(130 * ScaleFactor);
+            te.Width = new GridLength(130 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(50 * ScaleFactor);
+            te.Width = new GridLength(50 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(60 * ScaleFactor);
+            te.Width = new GridLength(60 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(120 * ScaleFactor);
+            te.Width = new GridLength(120 * ScaleX);
             rc.ColumnDefinitions.Add(te);
             te = new ColumnDefinition();
-            te.Width = new GridLength(80 * ScaleFactor);
+            te.Width = new GridLength(80 * ScaleX);
             rc.ColumnDefinitions.Add(te);
 
             TextBlock tm;

@@ -348,11 +348,11 @@ namespace Horoscope {
 
             ComputeScale(width, height);
 
-            double scale = this.PaddingUnit;
+            double scale = this.ScaleX;
 
-            if ((this.PaddingUnit > this.MarginUnit))
+            if ((this.ScaleX > this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
 
             TitleFontSize2 = ((int)(((this.HeaderFontBase + this.Padding) 
@@ -452,11 +452,11 @@ namespace Horoscope {
 
             ComputeScale(width, height);
 
-            double scale = this.PaddingUnit;
+            double scale = this.ScaleX;
 
-            if ((this.PaddingUnit > this.MarginUnit))
+            if ((this.ScaleX > this.ScaleY))
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
 
             TitleFontSize2 = ((int)(((this.HeaderFontBase + this.Padding) 

@@ -757,9 +757,9 @@ namespace Horoscope
 
 		private double HeightScale;
 
-		private double PaddingUnit;
+		private double ScaleX;
 
-		private double MarginUnit;
+		private double ScaleY;
 
 		private double ScaleWidth;
 

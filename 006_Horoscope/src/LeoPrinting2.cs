@@ -35,12 +35,12 @@ namespace Horoscope
             hLeft = ScaleHorizontal(xShiftInches);
             vTop = ScaleVertical(yShiftInches);
 
-            // The fonts scale by the smaller of PaddingUnit and MarginUnit, so text never grows past the
-            // tighter of the two factors. Column widths below use PaddingUnit alone.
-            dividend = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // The fonts scale by the smaller of ScaleX and ScaleY, so text never grows past the
+            // tighter of the two factors. Column widths below use ScaleX alone.
+            dividend = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                dividend = MarginUnit;
+                dividend = ScaleY;
             }
 
             // Types 0 and 11 share the plain sizes. Every other type gets its title and small
@@ -67,14 +67,14 @@ namespace Horoscope
             grdTable.Height = chartHeight * HeightScale;
 
             // There is one narrow label column of 40 units and six value columns of 100 units
-            // each, all scaled by PaddingUnit. Every span of 7 below covers exactly these seven columns.
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(40 * PaddingUnit) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
-            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * PaddingUnit) });
+            // each, all scaled by ScaleX. Every span of 7 below covers exactly these seven columns.
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(40 * ScaleX) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * ScaleX) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * ScaleX) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * ScaleX) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * ScaleX) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * ScaleX) });
+            grdTable.ColumnDefinitions.Add(new System.Windows.Controls.ColumnDefinition { Width = new System.Windows.GridLength(100 * ScaleX) });
 
             string hdLine;
             int ic = -1;

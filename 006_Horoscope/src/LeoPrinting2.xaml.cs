@@ -37,8 +37,8 @@ namespace Horoscope
             double ei = calMargin(l);
             double si = calMarginY(top);
 
-            double mh = MarginUnit;
-            double mv = PaddingUnit;
+            double mh = ScaleY;
+            double mv = ScaleX;
             // The smaller of the two scale factors is used for the fonts, so the text scales with
             // the tighter dimension and does not overflow the other one.
             if (mv > mh) mv = mh;
@@ -62,17 +62,17 @@ namespace Horoscope
             gh.Width = wdt * WidthScale;
             gh.Height = ht * HeightScale;
             ColumnDefinition cd = new ColumnDefinition();
-            // The three columns are 75, 250 and 75 units wide, all scaled by PaddingUnit. The title sits
+            // The three columns are 75, 250 and 75 units wide, all scaled by ScaleX. The title sits
             // in the wide middle column, and the page number in one of the narrow outer columns.
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             gh.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(250 * PaddingUnit);
+            cd.Width = new GridLength(250 * ScaleX);
             gh.ColumnDefinitions.Add(cd);
 
             cd = new ColumnDefinition();
-            cd.Width = new GridLength(75 * PaddingUnit);
+            cd.Width = new GridLength(75 * ScaleX);
             gh.ColumnDefinitions.Add(cd);
             TextBlock tx;
             int j = -1;

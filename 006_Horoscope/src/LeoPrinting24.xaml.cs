@@ -27,17 +27,17 @@ namespace Horoscope
       double marginRight = right;
       double marginBottom = bottom;
       BaseOffset = 0;
-      // ComputeScale must run before ScaleHorizontal and ScaleVertical. The offsets and the PaddingUnit, MarginUnit, WidthScale and HeightScale
+      // ComputeScale must run before ScaleHorizontal and ScaleVertical. The offsets and the ScaleX, ScaleY, WidthScale and HeightScale
       // factors read below are used only after this call.
       ComputeScale(width, height);
       double offsetLeft = ScaleHorizontal(marginLeft);
       double offsetTop = ScaleVertical(top);
-      double scale = PaddingUnit;
-      // The smaller of PaddingUnit and MarginUnit is used so the fonts fit in both directions. Using the larger
+      double scale = ScaleX;
+      // The smaller of ScaleX and ScaleY is used so the fonts fit in both directions. Using the larger
       // one would let text overflow the cells on the tighter axis.
-      if (PaddingUnit > MarginUnit)
+      if (ScaleX > ScaleY)
       {
-        scale = MarginUnit;
+        scale = ScaleY;
       }
 
       // Every font size follows the rule (base + Padding) * scale, truncated to int. For example,
@@ -57,46 +57,46 @@ namespace Horoscope
 
       System.Windows.Controls.ColumnDefinition columnDef = new ColumnDefinition();
       // Column 0 holds the component labels and is four times as wide as each value column. The
-      // total is 160 + 12 * 40 = 640 units, times PaddingUnit.
-      columnDef.Width = new System.Windows.GridLength(160 * PaddingUnit);
+      // total is 160 + 12 * 40 = 640 units, times ScaleX.
+      columnDef.Width = new System.Windows.GridLength(160 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
       // Columns 1 to 12 hold one value per house. The title's column span of 13 and lastColumn
       // depend on this count.
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       columnDef = new ColumnDefinition();
-      columnDef.Width = new System.Windows.GridLength(40 * PaddingUnit);
+      columnDef.Width = new System.Windows.GridLength(40 * ScaleX);
       table.ColumnDefinitions.Add(columnDef);
       TextBlock text;
       // row starts at -1 so each Add/increment pair leaves row equal to the index of the row just

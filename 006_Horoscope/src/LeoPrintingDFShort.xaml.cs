@@ -39,16 +39,16 @@ namespace Horoscope
             double rightMargin = rightOffset;
             double bottomMargin = bottomOffset;
             BaseOffset = 0;
-            // ComputeScale must run before ScaleHorizontal and ScaleVertical and before PaddingUnit, MarginUnit and WidthScale are read, since
+            // ComputeScale must run before ScaleHorizontal and ScaleVertical and before ScaleX, ScaleY and WidthScale are read, since
             // the margins and scale below depend on what it sets.
             ComputeScale(width, height);
             double leftMargin = ScaleHorizontal(leftSource);
             double topMargin = ScaleVertical(topOffset);
-            // The smaller of PaddingUnit and MarginUnit is used so the fonts fit both ways. For example, with
-            // PaddingUnit 1.2 and MarginUnit 0.9, a BaseSize plus Padding of 10 gives a font size of 9.
-            double scale = PaddingUnit;
-            if (MarginUnit < PaddingUnit)
-                scale = MarginUnit;
+            // The smaller of ScaleX and ScaleY is used so the fonts fit both ways. For example, with
+            // ScaleX 1.2 and ScaleY 0.9, a BaseSize plus Padding of 10 gives a font size of 9.
+            double scale = ScaleX;
+            if (ScaleY < ScaleX)
+                scale = ScaleY;
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             CellFontSize = (int)((ValueBaseSize + Padding) * scale);
             Grid dashaGrid = new Grid();
@@ -58,16 +58,16 @@ namespace Horoscope
             // There are four columns, a name and a date for each pass. Pass one fills columns 0
             // and 1, and pass two fills columns 2 and 3.
             ColumnDefinition columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40 * PaddingUnit);
+            columnDefinition.Width = new GridLength(40 * ScaleX);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new GridLength(100 * ScaleX);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(40 * PaddingUnit);
+            columnDefinition.Width = new GridLength(40 * ScaleX);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             columnDefinition = new ColumnDefinition();
-            columnDefinition.Width = new GridLength(100 * PaddingUnit);
+            columnDefinition.Width = new GridLength(100 * ScaleX);
             dashaGrid.ColumnDefinitions.Add(columnDefinition);
             Grid outerGrid = new Grid();
             outerGrid.RowDefinitions.Add(new RowDefinition());

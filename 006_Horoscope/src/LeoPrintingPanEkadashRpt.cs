@@ -559,13 +559,13 @@ namespace Horoscope
             double leftMargin = PageOffsetX(marginleft);
             double topMargin = PageOffsetY(marginTop);
 
-            // The smaller of ScaleM and liSubRowHight scales every font, so text never grows
+            // The smaller of ScaleX and liSubRowHight scales every font, so text never grows
             // faster than the row height. For example, with BaseSize 12, Padding 0 and gap 1.5,
             // SmallFontSize2 = (int)(11 × 1.5) = 16; the cast drops the fraction.
-            double gap = ScaleM;
-            if (ScaleM > liSubRowHight)
+            double gap = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                gap = liSubRowHight;
+                gap = ScaleY;
             }
 
 
@@ -588,20 +588,20 @@ namespace Horoscope
             }
             
             Grid mainGridR = new Grid();
-            mainGridR.Width = PageWidth * pageMarginX;
+            mainGridR.Width = PageWidth * ScaleX;
             mainGridR.Height = PageHeight * HeightScale;
 
 
             ColumnDefinition columndefi = new ColumnDefinition();
             // Four equal 160-unit columns, one per column grid. Each inner grid's three columns
             // total 160 as well (50+40+70 or 60+40+60).
-            columndefi.Width = new GridLength(160 * ScaleM);
+            columndefi.Width = new GridLength(160 * ScaleX);
             mainGridR.ColumnDefinitions.Add(columndefi); columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(160 * ScaleM);
+            columndefi.Width = new GridLength(160 * ScaleX);
             mainGridR.ColumnDefinitions.Add(columndefi); columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(160 * ScaleM);
+            columndefi.Width = new GridLength(160 * ScaleX);
             mainGridR.ColumnDefinitions.Add(columndefi); columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(160 * ScaleM);
+            columndefi.Width = new GridLength(160 * ScaleX);
             mainGridR.ColumnDefinitions.Add(columndefi);
 
 
@@ -611,7 +611,7 @@ namespace Horoscope
 
             mainGridR.RowDefinitions.Add(new RowDefinition());
             k += 1;
-            mainGridR.RowDefinitions[k].Height = new GridLength(18 * liSubRowHight);
+            mainGridR.RowDefinitions[k].Height = new GridLength(18 * ScaleY);
 
 
 
@@ -625,7 +625,7 @@ namespace Horoscope
             Viewbox viewbox7 = new Viewbox();
 
             MaingridA.Margin = new Thickness(leftMargin, topMargin, marginright, marginbottom);
-            MaingridA.Width = PageWidth * pageMarginX;
+            MaingridA.Width = PageWidth * ScaleX;
             MaingridA.Height = PageHeight * HeightScale;
 
             MaingridA.HorizontalAlignment = HorizontalAlignment.Stretch;
@@ -637,7 +637,7 @@ namespace Horoscope
 
             mainGridR.RowDefinitions.Add(new RowDefinition());
             k += 1;
-            mainGridR.RowDefinitions[k].Height = new GridLength(18 * liSubRowHight);
+            mainGridR.RowDefinitions[k].Height = new GridLength(18 * ScaleY);
 
 
             // The title string and the title font are picked by the same ChartType test. The
@@ -697,13 +697,13 @@ namespace Horoscope
             int SNOne10 = k;
             Grid gridOne = new Grid();
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(50 * ScaleM);
+            columndefi.Width = new GridLength(50 * ScaleX);
             gridOne.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(40 * ScaleM);
+            columndefi.Width = new GridLength(40 * ScaleX);
             gridOne.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(70 * ScaleM);
+            columndefi.Width = new GridLength(70 * ScaleX);
             gridOne.ColumnDefinitions.Add(columndefi);
             // Row counts come from SNo11, SNo5, SNo9 and SNo1. Each column's loop must add exactly
             // one row per title, heading or date, or Grid.SetRow will point past the defined rows.
@@ -713,13 +713,13 @@ namespace Horoscope
             }
             Grid gridTwo = new Grid();
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(50 * ScaleM);
+            columndefi.Width = new GridLength(50 * ScaleX);
             gridTwo.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(40 * ScaleM);
+            columndefi.Width = new GridLength(40 * ScaleX);
             gridTwo.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(70 * ScaleM);
+            columndefi.Width = new GridLength(70 * ScaleX);
             gridTwo.ColumnDefinitions.Add(columndefi);
             for (int a02 = 0; a02 < SNo5; a02++)
             {
@@ -727,13 +727,13 @@ namespace Horoscope
             }
             Grid gridThree = new Grid();
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(50 * ScaleM);
+            columndefi.Width = new GridLength(50 * ScaleX);
             gridThree.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(40 * ScaleM);
+            columndefi.Width = new GridLength(40 * ScaleX);
             gridThree.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(70 * ScaleM);
+            columndefi.Width = new GridLength(70 * ScaleX);
             gridThree.ColumnDefinitions.Add(columndefi);
             for (int a03 = 0; a03 < SNo9; a03++)
             {
@@ -742,13 +742,13 @@ namespace Horoscope
             // The fourth column uses 60/40/60 widths instead of 50/40/70.
             Grid gridFour = new Grid();
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(60 * ScaleM);
+            columndefi.Width = new GridLength(60 * ScaleX);
             gridFour.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(40 * ScaleM);
+            columndefi.Width = new GridLength(40 * ScaleX);
             gridFour.ColumnDefinitions.Add(columndefi);
             columndefi = new ColumnDefinition();
-            columndefi.Width = new GridLength(60 * ScaleM);
+            columndefi.Width = new GridLength(60 * ScaleX);
             gridFour.ColumnDefinitions.Add(columndefi);
             for (int a04 = 0; a04 < SNo1; a04++)
             {
@@ -814,7 +814,7 @@ namespace Horoscope
                         Grid.SetColumnSpan(bBottTabe__1, 3);
                         // Title and year-heading rows get a fixed 16 × liSubRowHight height. Date
                         // rows keep the default star height and share whatever space is left.
-                        gridOne.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridOne.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridOne.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }
@@ -855,7 +855,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        gridOne.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridOne.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridOne.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }
@@ -948,7 +948,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        gridTwo.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridTwo.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridTwo.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }
@@ -983,7 +983,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        gridTwo.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridTwo.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridTwo.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }
@@ -1070,7 +1070,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        gridThree.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridThree.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridThree.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }
@@ -1105,7 +1105,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        gridThree.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridThree.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridThree.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }
@@ -1193,7 +1193,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        gridFour.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridFour.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridFour.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }
@@ -1228,7 +1228,7 @@ namespace Horoscope
                         Grid.SetColumn(bBottTabe__1, 0);
                         Grid.SetRow(bBottTabe__1, SNOne);
                         Grid.SetColumnSpan(bBottTabe__1, 3);
-                        gridFour.RowDefinitions[SNOne].Height = new GridLength(16 * liSubRowHight);
+                        gridFour.RowDefinitions[SNOne].Height = new GridLength(16 * ScaleY);
                         gridFour.Children.Add(bBottTabe__1);
                         SNOne += 1;
                     }

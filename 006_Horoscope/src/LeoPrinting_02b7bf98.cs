@@ -30,13 +30,13 @@ namespace Horoscope
 
             double cellLeft = ScaleHorizontal(marginLeft);
             double cellTop = ScaleVertical(top);
-            double scale = PaddingUnit;
+            double scale = ScaleX;
             // Fonts use the smaller of the two scale factors, so text fits in both directions. For
-            // example, PaddingUnit 1.2 and MarginUnit 0.9 give 0.9, and (BaseSize + Padding) = 10 then becomes
+            // example, ScaleX 1.2 and ScaleY 0.9 give 0.9, and (BaseSize + Padding) = 10 then becomes
             // a font size of 9. The cast to int truncates rather than rounds.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             LabelFontSize = (int)((LabelBaseSize + Padding) * scale);
@@ -53,12 +53,12 @@ namespace Horoscope
             DayGrid.Height = height * HeightScale;
 
             System.Windows.Controls.ColumnDefinition mcd;
-            // Column widths are fixed design units multiplied by PaddingUnit. The Viewbox later scales
+            // Column widths are fixed design units multiplied by ScaleX. The Viewbox later scales
             // the whole grid uniformly into the cell.
-            mcd = new ColumnDefinition { Width = new GridLength(150 * PaddingUnit)};
+            mcd = new ColumnDefinition { Width = new GridLength(150 * ScaleX)};
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(50 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(50 * ScaleX) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
             System.Windows.Controls.TextBlock mtb;
@@ -204,10 +204,10 @@ namespace Horoscope
 
             double cellLeft = ScaleHorizontal(marginLeft);
             double cellTop = ScaleVertical(top);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -227,19 +227,19 @@ namespace Horoscope
             HeaderTexts = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("lRulingPlanets"), ref LanguageResources);
 
             System.Windows.Controls.ColumnDefinition mcd;
-            mcd = new ColumnDefinition { Width = new GridLength(45 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(45 * ScaleX) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * ScaleX) };
             DayGrid.ColumnDefinitions.Add(mcd);
             
-            mcd = new ColumnDefinition { Width = new GridLength(125 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(125 * ScaleX) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
-            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * ScaleX) };
             DayGrid.ColumnDefinitions.Add(mcd);
             
-            mcd = new ColumnDefinition { Width = new GridLength(130 * PaddingUnit) };
+            mcd = new ColumnDefinition { Width = new GridLength(130 * ScaleX) };
             DayGrid.ColumnDefinitions.Add(mcd);
 
             System.Windows.Controls.TextBlock mtb;

@@ -27,12 +27,12 @@ namespace Horoscope
 			BaseOffset = 0;
 			double scaledLeft = ScaleHorizontal(marginLeft);
 			double scaledTop = ScaleVertical(marginTop);
-			// The font scale is paddingUnit capped at MaxScale, so fonts stop growing on large
-			// pages while column widths below still use the uncapped paddingUnit.
-			double scale = paddingUnit;
-			if (paddingUnit > MaxScale)
+			// The font scale is ScaleX capped at ScaleY, so fonts stop growing on large
+			// pages while column widths below still use the uncapped ScaleX.
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MaxScale;
+				scale = ScaleY;
 			}
 			SmallFontSize2 = (int)((BaseSize + 3 + Padding) * scale);
 			TitleFontSize = (int)((TitleBaseSize + 1 + Padding) * scale);
@@ -102,11 +102,11 @@ namespace Horoscope
 			Grid table = new Grid();
 			table.Width = pageWidth * WidthScale;
 			table.Height = pageHeight * HeightScale;
-			// Ten column widths in layout units, scaled by paddingUnit. The count must equal
+			// Ten column widths in layout units, scaled by ScaleX. The count must equal
 			// columnCount, the Latitudes header count and the column indexes 0..9 used below.
 			foreach (double columnWidth in new double[] { 40, 25, 50, 40, 30, 38, 38, 79, 50, 250 })
 			{
-				table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(columnWidth * paddingUnit) });
+				table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(columnWidth * ScaleX) });
 			}
 			int columnCount = 10;
 			int rowCount = 45;
@@ -116,7 +116,7 @@ namespace Horoscope
 			}
 			// Row 2 is the header row with a fixed height. Rows 0-1 hold the title and body rows
 			// start at 3.
-			table.RowDefinitions[2].Height = new GridLength(20d * MaxScale);
+			table.RowDefinitions[2].Height = new GridLength(20d * ScaleY);
 
 			void AddBorder(Thickness thickness, Color color, bool rounded, HorizontalAlignment horizontal, VerticalAlignment vertical, int gridRow, int gridColumn, int rowSpan, int columnSpan)
 			{

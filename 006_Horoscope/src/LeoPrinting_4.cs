@@ -31,10 +31,10 @@ namespace Horoscope
             // Fonts scale by prnSSP capped at prnSpLmt, but the column widths below use the
             // uncapped prnSSP. Example: prnSSP 1.5 and prnSpLmt 1.2 give fonts scaled by 1.2 and a
             // fortnight column of 46 × 1.5 = 69.
-            double xsp = prnSSP;
-            if (prnSSP > prnSpLmt)
+            double xsp = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                xsp = prnSpLmt;
+                xsp = ScaleY;
             }
             // The int casts truncate: a base sum of 13 at xsp 1.2 gives 15.6 and stores 15.
             SmallFontSize2 = (int)((BaseSize + 2 + Padding) * xsp);
@@ -58,46 +58,46 @@ namespace Horoscope
             // The year column is 42 units and each of the 13 fortnight columns is 46, all times
             // prnSSP: 42 + 13 × 46 = 640 units at prnSSP 1. Both tables use the same widths so the
             // two pages line up.
-            cl1.Width = new GridLength(42 * prnSSP);
+            cl1.Width = new GridLength(42 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl.ColumnDefinitions.Add(cl1);
 
             // The second table repeats the first table's 14-column layout. Its columns continue
@@ -106,46 +106,46 @@ namespace Horoscope
             pgFullMonthTbl1.Width = boxwidth * WidthScale;
             pgFullMonthTbl1.Height = boxheight * HeightScale;
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(42 * prnSSP);
+            cl1.Width = new GridLength(42 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
             cl1 = new ColumnDefinition();
-            cl1.Width = new GridLength(46 * prnSSP);
+            cl1.Width = new GridLength(46 * ScaleX);
             pgFullMonthTbl1.ColumnDefinitions.Add(cl1);
 
             System.Windows.Controls.TextBlock tb;

@@ -23,10 +23,10 @@ namespace Horoscope
             double ox = getleftdxf(x);
             double oy = gettopdxf(t);
 
-            // fontScale is the smaller of paddingUnit and RowScale, so text never grows faster
+            // fontScale is the smaller of ScaleX and RowScale, so text never grows faster
             // than either the column padding or the row height.
-            double fontScale = paddingUnit;
-            if (paddingUnit > RowScale)
+            double fontScale = ScaleX;
+            if (ScaleX > RowScale)
                 fontScale = RowScale;
 
             if (ChartType != 0 && ChartType != 11)
@@ -56,31 +56,31 @@ namespace Horoscope
             // Column 0 holds the minute labels at 40 units. Columns 1 to 8 hold one hour each at
             // 75 units, for 640 units across in total. The Viewbox below stretches the result to
             // the page area.
-            _ColDef.Width = new GridLength(40 * paddingUnit);
+            _ColDef.Width = new GridLength(40 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
             _ColDef = new ColumnDefinition();
-            _ColDef.Width = new GridLength(75 * paddingUnit);
+            _ColDef.Width = new GridLength(75 * ScaleX);
             _PageGrid.ColumnDefinitions.Add(_ColDef);
 
             TextBlock _TextView;

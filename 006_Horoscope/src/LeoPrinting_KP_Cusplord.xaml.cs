@@ -25,10 +25,10 @@ namespace Horoscope
             ComputeScale(areaWidth, areaHeight);
             double scaledLeft = ScaleHorizontal(left);
             double scaledTop = ScaleVertical(marginTop);
-            double scale = PaddingUnit;
+            double scale = ScaleX;
             // Uses the smaller of the two scale factors so text fits both ways, e.g. 1.2 and 0.9
             // give 0.9.
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            if (ScaleX > ScaleY) scale = ScaleY;
             // The cast truncates, e.g. (10 + 2) * 0.9 = 10.8 becomes 10.
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -38,21 +38,21 @@ namespace Horoscope
             new CalculationHelpers();
             Grid table = new Grid(); table.Width = areaWidth * WidthScale; table.Height = areaHeight * HeightScale;
             string title = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnKPHead"), ref LanguageResources)[2];
-            // Widths 45, 75, 69, 69, 75, 69, 69 use PaddingUnit directly, not the clamped scale, so
+            // Widths 45, 75, 69, 69, 75, 69, 69 use ScaleX directly, not the clamped scale, so
             // columns follow the x factor only.
-            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(45 * PaddingUnit);
+            ColumnDefinition column = new ColumnDefinition(); column.Width = new GridLength(45 * ScaleX);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(75 * PaddingUnit);
+            column = new ColumnDefinition(); column.Width = new GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * ScaleX);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * ScaleX);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(75 * PaddingUnit);
+            column = new ColumnDefinition(); column.Width = new GridLength(75 * ScaleX);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * ScaleX);
             table.ColumnDefinitions.Add(column);
-            column = new ColumnDefinition(); column.Width = new GridLength(69 * PaddingUnit);
+            column = new ColumnDefinition(); column.Width = new GridLength(69 * ScaleX);
             table.ColumnDefinitions.Add(column);
             // Row 0 is created here and row starts at 0. The title cell spans rows 0 and 1.
             TextBlock cell; int row = -1; table.RowDefinitions.Add(new RowDefinition()); row++;
@@ -278,8 +278,8 @@ namespace Horoscope
             double bottom = marginBottom;
             BaseOffset = 0;
             ComputeScale(areaWidth, areaHeight);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) scale = ScaleY;
             SmallFontSize2 = (int)((TitleBaseSize + Padding) * scale);
             // Chart types other than 0 and 11 use a value font four points smaller before scaling.
             if (ChartType != 0 && ChartType != 11)

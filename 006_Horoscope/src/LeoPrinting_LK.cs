@@ -62,7 +62,7 @@ namespace Horoscope
                     #region for left and right
                     if (L == 0)
                     {
-                        AddCenteredSection(Latitudes[Pos], width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
+                        AddCenteredSection(Latitudes[Pos], width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                         GlobalFunction.gPredictionText = HeaderTexts[Pos];
 
                         // Trailing CRLF pairs are stripped so the split below does not produce
@@ -78,7 +78,7 @@ namespace Horoscope
                         // The same segment 5 is reused as the heading above each debt remedy in
                         // RenderDebtsDetail.
                         headerText = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[5];
-                        AddCenteredSection(headerText, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
+                        AddCenteredSection(headerText, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                         if (Pos == 0) strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKRatandh"), ref LanguageResources);
                         else if (Pos == 1) strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKDharmi"), ref LanguageResources);
                         else strPointer = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKNaabalig"), ref LanguageResources);
@@ -113,7 +113,7 @@ namespace Horoscope
                             // CRLF is added back because the split removed it, and the fitting
                             // measures the line as it will be printed.
                             if (Tabledetails.Length > 0)
-                                AppendFittedLine(width * paddingUnit, BlockHeight2, Tabledetails + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString.Length);
+                                AppendFittedLine(width * ScaleX, BlockHeight2, Tabledetails + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString.Length);
                             else
                                 Teststr = "";
 
@@ -185,7 +185,7 @@ namespace Horoscope
             predictionBlock.FontWeight = ConvertStringTOFontWeight(Fonts.TextStyle11);
             predictionBlock.FontStyle = ConvertStringTOFontStyle(Fonts.TextStyle11);
 
-            AddCenteredSection(Tabledetails, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
+            AddCenteredSection(Tabledetails, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
 
             string[] SourceString = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None); //to split on basis of escape sequences.
 
@@ -198,7 +198,7 @@ namespace Horoscope
                 do
                 {
                     if (Tabledetails.Length > 0)
-                        AppendFittedLine(width * paddingUnit, BlockHeight2,
+                        AppendFittedLine(width * ScaleX, BlockHeight2,
                             Tabledetails + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString.Length);
                     else
                         Teststr = "";
@@ -230,12 +230,12 @@ namespace Horoscope
             BaseOffset = 0;
             GetRatio(width, height);
 
-            // The header font is scaled by the smaller of paddingUnit and MarginUnit, so the title stays
+            // The header font is scaled by the smaller of ScaleX and ScaleY, so the title stays
             // within the tighter dimension.
-            double minvalimeter = paddingUnit;
-            if (paddingUnit > MarginUnit)
+            double minvalimeter = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                minvalimeter = MarginUnit;
+                minvalimeter = ScaleY;
             }
 
             // The size is truncated to an int. For example, (10 + 2) * 0.95 = 11.4 gives 11.
@@ -332,7 +332,7 @@ namespace Horoscope
 
                 do
                 {
-                    if (DocStr.Length > 0) AppendFittedLine(width * paddingUnit, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString.Length);
+                    if (DocStr.Length > 0) AppendFittedLine(width * ScaleX, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString.Length);
                     else
                         Teststr = "";
                     index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -394,7 +394,7 @@ namespace Horoscope
                         // centred heading.
                         DocStr = Permonth;
 
-                        AddCenteredSection(DocStr, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
+                        AddCenteredSection(DocStr, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                         string[] SourceString1 = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None); //to split on basis of escape sequences.
                         for (int i = 0; i < SourceString1.Length; i++)
                         {
@@ -404,7 +404,7 @@ namespace Horoscope
 
                             do
                             {
-                                if (DocStr.Length > 0) AppendFittedLine(width * paddingUnit, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
+                                if (DocStr.Length > 0) AppendFittedLine(width * ScaleX, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
                                 else
                                     Teststr = "";
                                 index = TextLayout.GenerateBlocks(Teststr, DocStr, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -439,7 +439,7 @@ namespace Horoscope
                         }
 
                         DocStr = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnMatchStr"), ref LanguageResources)[5];
-                        AddCenteredSection(DocStr, width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
+                        AddCenteredSection(DocStr, width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                         string[] SourceString1 = GlobalFunction.gPredictionText.Split(new string[] { "\r\n" }, StringSplitOptions.None); //to split on basis of escape sequences.
                         for (int i = 0; i < SourceString1.Length; i++)
                         {
@@ -450,7 +450,7 @@ namespace Horoscope
                             do
                             {
                                 if (DocStr.Length > 0)
-                                    AppendFittedLine(width * paddingUnit, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
+                                    AppendFittedLine(width * ScaleX, BlockHeight2, DocStr + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
                                 else
                                     Teststr = "";
 
@@ -535,7 +535,7 @@ namespace Horoscope
 
                 // The planet name for reading N is taken from PlanetNames[N + 1], so entry 0 of
                 // PlanetNames is never used here.
-                AddCenteredSection(PlanetNames[SrangeperMonth + 1], width * paddingUnit, Fonts.TextFamily04, left, top, width, height);
+                AddCenteredSection(PlanetNames[SrangeperMonth + 1], width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                 //Call fuction to replace virtual font values as per choice
 
                 ThemePalette scheme;
@@ -556,7 +556,7 @@ namespace Horoscope
 
                     do
                     {
-                        if (Tabledetails.Length > 0) AppendFittedLine(width * paddingUnit, BlockHeight2, Tabledetails + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
+                        if (Tabledetails.Length > 0) AppendFittedLine(width * ScaleX, BlockHeight2, Tabledetails + "\r\n", LineSpacing2, out Teststr, ref OverflowState, SourceString1.Length);
                         else
                             Teststr = "";
                         index = TextLayout.GenerateBlocks(Teststr, Tabledetails, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -600,12 +600,12 @@ namespace Horoscope
             GetRatio(cellWidth, cellHeight);
             double or = ConvertXPosition(xPos);
             double rc = ConvertYPosition(top);
-            // The chart cell scales with the larger of paddingUnit and MarginUnit. RenderReadingHeader
+            // The chart cell scales with the larger of ScaleX and ScaleY. RenderReadingHeader
             // uses the smaller of the two.
-            double tx = paddingUnit;
-            if (MarginUnit > paddingUnit)
+            double tx = ScaleX;
+            if (ScaleY > ScaleX)
             {
-                tx = MarginUnit;
+                tx = ScaleY;
             }
             // tx is snapped into a few font-scale buckets. For example, 0.4 becomes 0.8, 1.0
             // becomes 1.2, 1.4 becomes 1.6, 3.0 becomes 2.8, and 2.0 stays as it is. Values of

@@ -90,11 +90,11 @@ namespace Horoscope {
             BaseOffset = 0;
             ComputeScale(width, height);
 
-            // The scale is the smaller of PaddingUnit and MarginUnit, so the font grows only as far as the
+            // The scale is the smaller of ScaleX and ScaleY, so the font grows only as far as the
             // tighter of the two allows.
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             #region Ganesh
             // The (int) cast truncates. For example, (18 + 2) * 0.83 = 16.6 gives a font size of
@@ -145,9 +145,9 @@ namespace Horoscope {
             BaseOffset = 0;
             ComputeScale(width, height);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             #region Ganesh
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * scale);
@@ -195,9 +195,9 @@ namespace Horoscope {
             BaseOffset = 0;
             ComputeScale(width, height);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             #region Ganesh
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -247,9 +247,9 @@ namespace Horoscope {
             double offsetX = ScaleHorizontal(marginLeft);
             double offsetY = ScaleVertical(top);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             #region initialization
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -345,9 +345,9 @@ namespace Horoscope {
             double offsetX = ScaleHorizontal(marginLeft);
             double offsetY = ScaleVertical(top);
 
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
-                scale = MarginUnit;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY)
+                scale = ScaleY;
 
             #region initialization
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -480,7 +480,7 @@ namespace Horoscope {
                     // Only non-empty lines are measured. A blank line passes an empty fitted text,
                     // so qdx adds nothing measured for it.
                     if (line.Length > 0)
-                        measuredHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                        measuredHeight = AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                     else
                         fittedText = "";
 
@@ -559,7 +559,7 @@ namespace Horoscope {
                     EmptyLineCount++;
 
                 if (line.Length > 0)
-                    measuredHeight = AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
+                    measuredHeight = AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedText, ref OverflowState, lines.Length);
                 else
                     fittedText = "";
 

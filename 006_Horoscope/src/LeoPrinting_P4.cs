@@ -25,11 +25,11 @@ namespace Horoscope
             SetPageSize(width, height);
             double marginLeft = PageX(leftEdge);
             double marginTop = PageY(top);
-            double scale = ScaleUnit;
-            // Only the font sizes are capped at MaxScaleUnit. The column widths further down use
-            // the uncapped ScaleUnit, so on large scales the text stops growing while the columns
+            double scale = ScaleX;
+            // Only the font sizes are capped at ScaleY. The column widths further down use
+            // the uncapped ScaleX, so on large scales the text stops growing while the columns
             // keep widening.
-            if (ScaleUnit > MaxScaleUnit) { scale = MaxScaleUnit; }
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             // Chart types 0 and 11 share the first font-size set. All other types use the
             // alternative title and subtitle bases.
             if ((ChartType != 0)&&(ChartType != 11))
@@ -53,13 +53,13 @@ namespace Horoscope
             Grid table = new Grid();
             table.Width = width * WidthScale;
             table.Height = height * HeightScale;
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleUnit)});
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
-            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleUnit) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(40 * ScaleX)});
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
+            table.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100 * ScaleX) });
             TextBlock cell;
 
             Grid pageGrid = new Grid();

@@ -24,12 +24,12 @@ namespace Horoscope {
             SetPageSize(pageWidth, pageHeight);
             double leftMargin = ScaleLeftMargin(left), topMargin = ScaleTopMargin(top);
 
-            // Font sizes use paddingUnit capped at paddingLimit. The column widths below use
-            // paddingUnit uncapped. For example, paddingUnit 1.5 with paddingLimit 1.2 scales the
+            // Font sizes use ScaleX capped at paddingLimit. The column widths below use
+            // ScaleX uncapped. For example, ScaleX 1.5 with paddingLimit 1.2 scales the
             // fonts by 1.2 but widens the columns by 1.5, so text grows more slowly than the table
             // once the cap is reached.
-            double scale = paddingUnit; if (paddingUnit > paddingLimit) {
-                scale = paddingLimit;
+            double scale = ScaleX; if (ScaleX > ScaleY) {
+                scale = ScaleY;
             }
             // The int cast truncates toward zero. If BaseSize were 10 and Padding 1, then (10 + 2
             // + 1) * 1.2 = 15.6 gives a 15-unit font. SmallFontSize2, TitleFontSize2 and
@@ -52,14 +52,14 @@ namespace Horoscope {
             System.Windows.Controls.Grid mnGrd = new System.Windows.Controls.Grid();
             mnGrd.Width=pageWidth * WidthScale; mnGrd.Height=pageHeight * HeightScale;
             System.Windows.Controls.ColumnDefinition mnCD = new System.Windows.Controls.ColumnDefinition();
-            // Three fixed columns of 140, 120 and 380 units, each times paddingUnit: label, value
-            // and changeover detail. With paddingUnit 1 that is 640 units in all. Every SetColumn
+            // Three fixed columns of 140, 120 and 380 units, each times ScaleX: label, value
+            // and changeover detail. With ScaleX 1 that is 640 units in all. Every SetColumn
             // below uses 0, 1 or 2, and full-width items span all 3.
-            mnCD.Width = new System.Windows.GridLength(140d*paddingUnit); mnGrd.ColumnDefinitions.Add(mnCD);
+            mnCD.Width = new System.Windows.GridLength(140d*ScaleX); mnGrd.ColumnDefinitions.Add(mnCD);
             mnCD = new System.Windows.Controls.ColumnDefinition();
-            mnCD.Width = new System.Windows.GridLength(120d*paddingUnit); mnGrd.ColumnDefinitions.Add(mnCD);
+            mnCD.Width = new System.Windows.GridLength(120d*ScaleX); mnGrd.ColumnDefinitions.Add(mnCD);
             mnCD = new System.Windows.Controls.ColumnDefinition();
-            mnCD.Width = new System.Windows.GridLength(380d*paddingUnit); mnGrd.ColumnDefinitions.Add(mnCD);
+            mnCD.Width = new System.Windows.GridLength(380d*ScaleX); mnGrd.ColumnDefinitions.Add(mnCD);
            
             // lbl is reused for every heading and cell text. Later, pakInt is reused the same way:
             // first as a looked-up value, then, from the Gandmool section on, as the first row

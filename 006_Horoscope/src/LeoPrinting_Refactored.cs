@@ -40,12 +40,12 @@ namespace Horoscope
 			ComputeScale(width, height);
 			double leftMargin = ScaleHorizontal(leftValue);
 			double topMargin = ScaleVertical(top);
-			// The scale is the smaller of PaddingUnit and MarginUnit, so fonts fit the tighter of the two
+			// The scale is the smaller of ScaleX and ScaleY, so fonts fit the tighter of the two
 			// directions.
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			// The cast to int truncates. For example, base 10 plus padding 2 at scale 0.95 gives
 			// 11.4, which becomes 11.
@@ -65,28 +65,28 @@ namespace Horoscope
 			int bestScore = 0;
 			byte position = 0;
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80 * PaddingUnit);
+			column.Width = new GridLength(80 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65 * PaddingUnit);
+			column.Width = new GridLength(65 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65 * PaddingUnit);
+			column.Width = new GridLength(65 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45 * PaddingUnit);
+			column.Width = new GridLength(45 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45 * PaddingUnit);
+			column.Width = new GridLength(45 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(50 * PaddingUnit);
+			column.Width = new GridLength(50 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(45 * PaddingUnit);
+			column.Width = new GridLength(45 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(65 * PaddingUnit);
+			column.Width = new GridLength(65 * ScaleX);
 			table.ColumnDefinitions.Add(column);
 			table.RowDefinitions.Add(new RowDefinition());
 			row += 1;
@@ -423,10 +423,10 @@ namespace Horoscope
 			}
 			BaseOffset = 0;
 			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
 			double leftMargin = ScaleHorizontal(leftValue);
@@ -470,10 +470,10 @@ namespace Horoscope
 			}
 			BaseOffset = 0;
 			ComputeScale(width, height);
-			double scale = PaddingUnit;
-			if (PaddingUnit > MarginUnit)
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
 			{
-				scale = MarginUnit;
+				scale = ScaleY;
 			}
 			TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
 			double leftMargin = ScaleHorizontal(leftValue);
@@ -523,19 +523,19 @@ namespace Horoscope
 			grid.Width = width * WidthScale;
 			grid.Height = height * HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			column.Width = new GridLength(128 * PaddingUnit);
+			column.Width = new GridLength(128 * ScaleX);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * PaddingUnit);
+			column.Width = new GridLength(128 * ScaleX);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * PaddingUnit);
+			column.Width = new GridLength(128 * ScaleX);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * PaddingUnit);
+			column.Width = new GridLength(128 * ScaleX);
 			grid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(128 * PaddingUnit);
+			column.Width = new GridLength(128 * ScaleX);
 			grid.ColumnDefinitions.Add(column);
 			int row = -1;
 			grid.RowDefinitions.Add(new RowDefinition());

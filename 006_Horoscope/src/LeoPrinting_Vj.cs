@@ -36,11 +36,11 @@ namespace Horoscope
 
             StackPanel panel = new StackPanel();
             panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
-            double remaining = height * MarginUnit;
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
-            panel.Width = width * PaddingUnit;
-            panel.Height = height * MarginUnit;
+            double remaining = height * ScaleY;
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) { scale = ScaleY; }
+            panel.Width = width * ScaleX;
+            panel.Height = height * ScaleY;
 
             //'Count
             SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -58,7 +58,7 @@ namespace Horoscope
             // The line-spacing factor follows the vertical scale but is clamped. Above 2 it
             // becomes 1.8, and below 0.6 it becomes 0.8, so the clamped value is not continuous at
             // either edge.
-            double lineScale = MarginUnit;
+            double lineScale = ScaleY;
             if (lineScale > 2)
             {
                 lineScale = 1.8;
@@ -114,7 +114,7 @@ namespace Horoscope
                 {
                     //'Print page here
                     Page.Children.Add(panel);
-                    this.AddSignSection(width * PaddingUnit, height, this.PageNumber);
+                    this.AddSignSection(width * ScaleX, height, this.PageNumber);
                     // When alcy is false, every finished page gets a new page number and an entry
                     // in PageLabels such as prefix + "-[3]". PageNumber is the key, so it must
                     // grow before Add, or Add throws on a duplicate key.
@@ -141,17 +141,17 @@ namespace Horoscope
                     //'New panel stamps
 
                     retryCount = 0;
-                    remaining = height * MarginUnit;
+                    remaining = height * ScaleY;
                     StartPage();
                     AddTitle(ColumnGap2, BlockHeight);
                     panel = new StackPanel();
                     panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
                     BaseOffset = 0;
                     ComputeScale(width, height);
-                    scale = PaddingUnit;
-                    if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
-                    panel.Width = width * PaddingUnit;
-                    panel.Height = height * MarginUnit;
+                    scale = ScaleX;
+                    if (ScaleX > ScaleY) { scale = ScaleY; }
+                    panel.Width = width * ScaleX;
+                    panel.Height = height * ScaleY;
 
                     //'Count
                     SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -166,7 +166,7 @@ namespace Horoscope
                         SmallFontSize2 = 26;
                         TitleFontSize = 36;
                     }
-                    lineScale = MarginUnit;
+                    lineScale = ScaleY;
                     if (lineScale > 2)
                     {
                         lineScale = 1.8;
@@ -182,7 +182,7 @@ namespace Horoscope
                 // fall outside that range. With BaseSize 10 and scale 0.7 it gives (int)9.0 = 9.
                 if (ChartType == 1 || ChartType == 3) { if (scale < 1) { SmallFontSize2 = (int)(BaseSize * scale + 2); } }
 
-                fittedHeight = FitTextLines(width * PaddingUnit, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
+                fittedHeight = FitTextLines(width * ScaleX, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
 
                 // The page is accepted when at least 20*lineScale of slack remains and the fitted
                 // text is no taller than the space, or after one shrink has already been tried. So
@@ -235,7 +235,7 @@ namespace Horoscope
                 }
 
                 Page.Children.Add(panel);
-                this.AddSignSection(width * PaddingUnit, height, this.PageNumber);
+                this.AddSignSection(width * ScaleX, height, this.PageNumber);
                 if (!(this.alcy))
                 {
                     this.PageNumber++;
@@ -254,17 +254,17 @@ namespace Horoscope
 
                 //'New panel stamps
                 retryCount = 0;
-                remaining = height * MarginUnit;
+                remaining = height * ScaleY;
                 StartPage();
                 AddTitle(ColumnGap2, BlockHeight);
                 panel = new StackPanel();
                 panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
                 BaseOffset = 0;
                 ComputeScale(width, height);
-                scale = PaddingUnit;
-                if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
-                panel.Width = width * PaddingUnit;
-                panel.Height = height * MarginUnit;
+                scale = ScaleX;
+                if (ScaleX > ScaleY) { scale = ScaleY; }
+                panel.Width = width * ScaleX;
+                panel.Height = height * ScaleY;
 
                 //'Count
                 SmallFontSize2 = (int)((BaseSize + Padding) * scale);
@@ -279,7 +279,7 @@ namespace Horoscope
                     SmallFontSize2 = 26;
                     TitleFontSize = 36;
                 }
-                lineScale = MarginUnit;
+                lineScale = ScaleY;
                 if (lineScale > 2)
                 {
                     lineScale = 1.8;
@@ -294,7 +294,7 @@ namespace Horoscope
                 //'Work while I am printing next page data
                 while (true)
                 {
-                    fittedHeight = FitTextLines(width * PaddingUnit, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
+                    fittedHeight = FitTextLines(width * ScaleX, remaining, DallaRa.GlobalFunction.gPredictionText, lineScale, out pageText);
                     if (remaining - fittedHeight >= 20 * lineScale && fittedHeight <= remaining || retryCount != 0)
                     {
                         break;
@@ -379,12 +379,12 @@ namespace Horoscope
                 }
                 if (planet < 10)
                 {
-                    AddCenteredSection(PlanetNames[planet], width * PaddingUnit, Fonts.TextFamily04, left, top, width, height);
+                    AddCenteredSection(PlanetNames[planet], width * ScaleX, Fonts.TextFamily04, left, top, width, height);
                 }
                 else
                 {
                     header = GlobalState.ExpandTemplateSegments(LanguageResources.GetString("PrnLKHeadStr"), ref LanguageResources)[7];
-                    AppendFittedLine(width * PaddingUnit, BlockHeight2, header + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, 1);
+                    AppendFittedLine(width * ScaleX, BlockHeight2, header + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, 1);
                     tx = new TextBlock();
                     tx.FontSize = (double)SmallFontSize2;
                     tx.FontFamily = Fonts.TextFamily11;
@@ -430,7 +430,7 @@ namespace Horoscope
                         {
                             if (line.Length > 0)
                             {
-                                AppendFittedLine(width * PaddingUnit, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
+                                AppendFittedLine(width * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out fittedLine, ref OverflowState, lines.Length);
                             }
                             else
                             {
@@ -475,7 +475,7 @@ namespace Horoscope
         }
         /// <summary>
         /// This builds the banner page: a heading, a three-column row, an image and a framed title.
-        /// The image takes whatever height is left after 173*MarginUnit is reserved for the fixed rows.
+        /// The image takes whatever height is left after 173*ScaleY is reserved for the fixed rows.
         /// </summary>
         private void PrintHeaderBanner(double width, double height)
         {
@@ -492,8 +492,8 @@ namespace Horoscope
             panel.Width = width;
             panel.Height = height;
             panel.Margin = new Thickness(marginLeft, marginTop, top, bottom);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) { scale = ScaleY; }
 
             //'Count
             TitleFontSize = (int)((HeaderFontBase + Padding) * scale);
@@ -507,11 +507,11 @@ namespace Horoscope
             StackPanel SH11 = new StackPanel();
             SH11.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             SH11.Width = width;
-            SH11.Height = 40 * MarginUnit;
+            SH11.Height = 40 * ScaleY;
             SH11.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             Border headBorder = new Border();
             headBorder.Width = width;
-            headBorder.Height = 40 * MarginUnit;
+            headBorder.Height = 40 * ScaleY;
             TextBlock tx = new TextBlock();
             tx.FontSize = TitleFontSize;
             tx.FontFamily = PredictionFont;
@@ -535,7 +535,7 @@ namespace Horoscope
             SH2.ColumnDefinitions.Add(new ColumnDefinition());
             SH2.ColumnDefinitions.Add(new ColumnDefinition());
             SH2.Width = width;
-            SH2.Height = 40 * MarginUnit;
+            SH2.Height = 40 * ScaleY;
 
             //'Naam
             StackPanel SH21 = new StackPanel();
@@ -599,7 +599,7 @@ namespace Horoscope
             panel.Children.Add(SH2);
 
             //'Image
-            double imageHeight = height - 173 * MarginUnit;
+            double imageHeight = height - 173 * ScaleY;
             Grid RI1 = new Grid();
             RI1.Width = width;
             RI1.Height = imageHeight;
@@ -623,7 +623,7 @@ namespace Horoscope
             panel.Children.Add(RI1);
 
             //'Title
-            double titleHeight = 60 * MarginUnit;
+            double titleHeight = 60 * ScaleY;
             Border TI1 = new Border();
             TI1.BorderThickness = new Thickness(1, 1, 1, 1);
             TI1.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
@@ -634,8 +634,8 @@ namespace Horoscope
             TI11.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner frame is inset by 10 units scaled on each axis, which gives the
             // double-line border.
-            TI11.Width = width - 10 * PaddingUnit;
-            TI11.Height = titleHeight - 10 * MarginUnit;
+            TI11.Width = width - 10 * ScaleX;
+            TI11.Height = titleHeight - 10 * ScaleY;
             TI1.Child = TI11;
 
             Viewbox TI12 = new Viewbox();
@@ -671,15 +671,15 @@ namespace Horoscope
         }
         /// <summary>
         /// This draws a double-framed cell with a centred heading that a Viewbox stretches to fit.
-        /// Its size uses the WidthScale/HeightScale factors rather than PaddingUnit/MarginUnit.
+        /// Its size uses the WidthScale/HeightScale factors rather than ScaleX/ScaleY.
         /// </summary>
         private void PrintPlanetCell(double left, double right, double top, double bottom, double width, double height)
         {
             double leftEdge = left, rightMargin = right, bottomMargin = bottom;
             BaseOffset = 0;
             ComputeScale(width, height);
-            double scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit) { scale = MarginUnit; }
+            double scale = ScaleX;
+            if (ScaleX > ScaleY) { scale = ScaleY; }
             TitleFontSize = (int)((TitleBaseSize + Padding) * scale);
             double marginLeft = ScaleHorizontal(leftEdge);
             double marginTop = ScaleVertical(top);
@@ -698,8 +698,8 @@ namespace Horoscope
 
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerBorder.Width = (width * WidthScale) - (10 * PaddingUnit);
-            innerBorder.Height = (height * HeightScale) - (10 * MarginUnit);
+            innerBorder.Width = (width * WidthScale) - (10 * ScaleX);
+            innerBorder.Height = (height * HeightScale) - (10 * ScaleY);
 
             outerBorder.Child = innerBorder;
 

@@ -18,12 +18,12 @@ namespace Horoscope
             BaseOffset = 0;
 
             ComputeScale(width, height);
-            // The smaller of PaddingUnit and MarginUnit becomes the single factor for every font size below, so
+            // The smaller of ScaleX and ScaleY becomes the single factor for every font size below, so
             // all text in the block scales together.
-            double scaledLeft = ScaleHorizontal(marginLeft), scaledTop = ScaleVertical(top), scale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double scaledLeft = ScaleHorizontal(marginLeft), scaledTop = ScaleVertical(top), scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // Padding is added before scaling and the result is truncated to int. For example, (10

@@ -41,10 +41,10 @@ namespace Horoscope
             BaseOffset = 0;
             double marginLeft = ConvertX(leftMargin);
             double marginTop = ConvertY(top);
-            double scale = ScaleFactor;
-            // The scale is capped at MaxScaleFactor for fonts only. The column widths use the
-            // uncapped ScaleFactor.
-            if (ScaleFactor > MaxScaleFactor) scale = MaxScaleFactor;
+            double scale = ScaleX;
+            // The scale is capped at ScaleY for fonts only. The column widths use the
+            // uncapped ScaleX.
+            if (ScaleX > ScaleY) scale = ScaleY;
             SmallFontSize2 = (int)((BaseSize + 1 + Padding) * scale);
             TitleFontSize = (int)((TitleBaseSize - 1 + Padding) * scale);
             TitleFontSize2 = (int)((SubtitleBaseSize + Padding) * scale);
@@ -185,61 +185,61 @@ namespace Horoscope
             // The nine column widths are Date, Vaar, Tithi, Pravishte, Nak, MoonSign, SunSign,
             // Time and Rekha. They must match the nine header labels and columnCount. Both pages
             // use identical widths so the two halves line up when printed.
-            column.Width = new GridLength(55 * ScaleFactor);
+            column.Width = new GridLength(55 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35 * ScaleFactor);
+            column.Width = new GridLength(35 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(73 * ScaleFactor);
+            column.Width = new GridLength(73 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * ScaleFactor);
+            column.Width = new GridLength(60 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(42 * ScaleFactor);
+            column.Width = new GridLength(42 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * ScaleFactor);
+            column.Width = new GridLength(70 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * ScaleFactor);
+            column.Width = new GridLength(40 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(135 * ScaleFactor);
+            column.Width = new GridLength(135 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(130 * ScaleFactor);
+            column.Width = new GridLength(130 * ScaleX);
             leftGrid.ColumnDefinitions.Add(column);
             Grid rightGrid = new Grid();
             rightGrid.Width = width * WidthScale;
             rightGrid.Height = height * HeightScale;
             column = new ColumnDefinition();
-            column.Width = new GridLength(55 * ScaleFactor);
+            column.Width = new GridLength(55 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(35 * ScaleFactor);
+            column.Width = new GridLength(35 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(73 * ScaleFactor);
+            column.Width = new GridLength(73 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60 * ScaleFactor);
+            column.Width = new GridLength(60 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(42 * ScaleFactor);
+            column.Width = new GridLength(42 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70 * ScaleFactor);
+            column.Width = new GridLength(70 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40 * ScaleFactor);
+            column.Width = new GridLength(40 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(135 * ScaleFactor);
+            column.Width = new GridLength(135 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(130 * ScaleFactor);
+            column.Width = new GridLength(130 * ScaleX);
             rightGrid.ColumnDefinitions.Add(column);
             int columnCount = 9;
             int totalRows = 50;
@@ -345,7 +345,7 @@ namespace Horoscope
 
             // The heading row gets a fixed height. Rows added without a height share the remaining
             // space equally, so the data rows shrink as more rows are added.
-            leftGrid.RowDefinitions[2].Height = new System.Windows.GridLength(14 * MaxScaleFactor);
+            leftGrid.RowDefinitions[2].Height = new System.Windows.GridLength(14 * ScaleY);
 
             if (ChartType != 0 && ChartType != 11)
             {
@@ -423,7 +423,7 @@ namespace Horoscope
                 rightGrid.Children.Add(textBlock);
             }
 
-            rightGrid.RowDefinitions[2].Height = new System.Windows.GridLength(14 * MaxScaleFactor);
+            rightGrid.RowDefinitions[2].Height = new System.Windows.GridLength(14 * ScaleY);
 
             // Latitudes is reused here as the nine column heading texts. They are placed by index
             // into columns 0 to 8, so the order must match the column widths above.

@@ -31,9 +31,9 @@ namespace Horoscope
 			double mgT = TopMargin(mgTop);
 			// The scale used for fonts is the smaller of printFactor and pageFactor. Column widths
 			// still use printFactor unclamped.
-			double pFactor = printFactor;
-			if (printFactor > pageFactor)
-				pFactor = pageFactor;
+			double pFactor = ScaleX;
+			if (ScaleX > ScaleY)
+				pFactor = ScaleY;
 
 			Grid mainGrid = new Grid();
 
@@ -63,13 +63,13 @@ namespace Horoscope
 			// The three columns total 185 + 90 + 185 = 460 units times printFactor. The Viewbox
 			// then scales the whole grid uniformly to fit the panel.
 			ColumnDefinition cd = new ColumnDefinition();
-			cd.Width = new GridLength(185 * printFactor);
+			cd.Width = new GridLength(185 * ScaleX);
 			mainGrid.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(90 * printFactor);
+			cd.Width = new GridLength(90 * ScaleX);
 			mainGrid.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(185 * printFactor);
+			cd.Width = new GridLength(185 * ScaleX);
 			mainGrid.ColumnDefinitions.Add(cd);
 
 			TextBlock tb;
@@ -329,10 +329,10 @@ namespace Horoscope
 			sp1.Margin = new Thickness(mgL, mgT, 0, 0);
 			// pFactor here is a height budget, not a font scale. It starts at ht * pageFactor and
 			// has the title font size subtracted before fitting the description.
-			double pFactor = ht * pageFactor;
-			double prnFac = printFactor;
-			if (printFactor > pageFactor)
-				prnFac = pageFactor;
+			double pFactor = ht * ScaleY;
+			double prnFac = ScaleX;
+			if (ScaleX > ScaleY)
+				prnFac = ScaleY;
 
 			sp1.Width = wd * widthScale;
 			SmallFontSize2 = (int)((this.titleBaseSize + Padding) * prnFac);
@@ -350,7 +350,7 @@ namespace Horoscope
 				SmallFontSize2 = 26;
 				TitleFontSize = 36;
 			}
-			double txFac = pageFactor;
+			double txFac = ScaleY;
 			// These limits are not symmetric. A factor above 2.0 becomes 1.8, and one below 0.6
 			// becomes 0.8.
 			if (txFac > 2.0)
@@ -377,7 +377,7 @@ namespace Horoscope
 			string upayasDesc = GlobalState.ExpandTemplateSegments(rm.GetString("PrnFavourablePoints"), ref rm)[1];
 
 			PredictionFont = Fonts.TextFamily11;
-			FitTextLines(wd * printFactor, pFactor, upayasDesc, txFac, out str);
+			FitTextLines(wd * ScaleX, pFactor, upayasDesc, txFac, out str);
 			int tbLnHt = LineSpacing;
 			if (str.Contains("<LineHeight="))
 			{
@@ -453,7 +453,7 @@ namespace Horoscope
 						if (line.Length == 0)
 							EmptyLineCount++;
 						if (line.Length > 0)
-							printHeight = AppendFittedLine(wd * printFactor, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
+							printHeight = AppendFittedLine(wd * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
 						else
 							remVal = "";
 						worklen = TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -514,7 +514,7 @@ namespace Horoscope
 					if (line.Length == 0)
 						EmptyLineCount++;
 					if (line.Length > 0)
-						AppendFittedLine(wd * printFactor, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
+						AppendFittedLine(wd * ScaleX, BlockHeight2, line + "\r\n", LineSpacing2, out remVal, ref OverflowState, chartData.Length);
 					else
 						remVal = "";
 					TextLayout.GetLoc(remVal, line, PredictionFont.Source, BodyFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -22,12 +22,12 @@ namespace Horoscope
             double bottomMargin = bottom;
             BaseOffset = 0;
             CalculateScale(width, height);
-            double scale = PaddingUnit;
+            double scale = ScaleX;
             // Uses the smaller of the two scale factors from CalculateScale, so the text fits
             // whichever dimension is tighter.
-            if (PaddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                scale = MarginUnit;
+                scale = ScaleY;
             }
 
             // Averages the scale with 1 to damp it, e.g. a scale of 0.6 becomes 0.8, so text

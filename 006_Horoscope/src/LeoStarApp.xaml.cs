@@ -38,12 +38,12 @@ namespace Horoscope
             double IDLeft = GetLeftForPrinting(dleft);
             double IDTop = GetTopForPrinting(dtop);
 
-            double tDimMulti = paddingUnit;
+            double tDimMulti = ScaleX;
 
-            // The font scale is the smaller of paddingUnit and marginRate. For example,
-            // paddingUnit 1.2 with marginRate 1.0 scales fonts by 1.0.
-            if (paddingUnit > marginRate)
-                tDimMulti = marginRate;
+            // The font scale is the smaller of ScaleX and marginRate. For example,
+            // ScaleX 1.2 with marginRate 1.0 scales fonts by 1.0.
+            if (ScaleX > ScaleY)
+                tDimMulti = ScaleY;
 
             // The int cast truncates. For example, (10 + 2) * 0.95 = 11.4 gives a size of 11.
             SmallFontSize2 = (int)((BaseSize + Padding) * tDimMulti);
@@ -66,18 +66,18 @@ namespace Horoscope
 
             string strLine;
             ColumnDefinition cl = new ColumnDefinition();
-            // The column widths are 100, 80, 60 and 100 units scaled by paddingUnit, 340 *
-            // paddingUnit in all. Columns 1 to 3 hold the values and together take 240.
-            cl.Width = new GridLength(100 * paddingUnit);
+            // The column widths are 100, 80, 60 and 100 units scaled by ScaleX, 340 *
+            // ScaleX in all. Columns 1 to 3 hold the values and together take 240.
+            cl.Width = new GridLength(100 * ScaleX);
             gitdl.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(80 * paddingUnit);
+            cl.Width = new GridLength(80 * ScaleX);
             gitdl.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(60 * paddingUnit);
+            cl.Width = new GridLength(60 * ScaleX);
             gitdl.ColumnDefinitions.Add(cl);
             cl = new ColumnDefinition();
-            cl.Width = new GridLength(100 * paddingUnit);
+            cl.Width = new GridLength(100 * ScaleX);
             gitdl.ColumnDefinitions.Add(cl);
 
             TextBlock tbl;

@@ -28,10 +28,10 @@ namespace Horoscope
             double sDWd = ChartCellHt2(tp);
             double sDHt = ChartCellHt(Bot);
             double cellwd = 0;
-            cellwd = paddingUnit;
-            // cellwd is paddingUnit capped at MaxPaddingUnit. Fonts stop growing at the cap, while
-            // column widths and rules keep using the uncapped paddingUnit.
-            if (paddingUnit > MaxPaddingUnit) cellwd = MaxPaddingUnit;
+            cellwd = ScaleX;
+            // cellwd is ScaleX capped at ScaleY. Fonts stop growing at the cap, while
+            // column widths and rules keep using the uncapped ScaleX.
+            if (ScaleX > ScaleY) cellwd = ScaleY;
             // Each font size is (base + Padding) * cellwd, truncated to int. A base of 10 with
             // Padding 2 and cellwd 1.5 gives 18, while cellwd 1.45 gives 17, because 17.4 is
             // truncated.
@@ -78,13 +78,13 @@ namespace Horoscope
             // The three columns are 105, 190 and 105 padding units, 400 in all. The two value
             // columns are equal, so male and female values sit symmetrically around the label
             // column.
-            cd0.Width = new GridLength(105 * paddingUnit);
+            cd0.Width = new GridLength(105 * ScaleX);
             totGrd.ColumnDefinitions.Add(cd0);
             ColumnDefinition cd1 = new ColumnDefinition();
-            cd1.Width = new GridLength(190 * paddingUnit);
+            cd1.Width = new GridLength(190 * ScaleX);
             totGrd.ColumnDefinitions.Add(cd1);
             ColumnDefinition cd2 = new ColumnDefinition();
-            cd2.Width = new GridLength(105 * paddingUnit);
+            cd2.Width = new GridLength(105 * ScaleX);
             totGrd.ColumnDefinitions.Add(cd2);
 
             // FLRow starts at -1 and is raised right after each RowDefinition is added, so it
@@ -153,7 +153,7 @@ namespace Horoscope
             Grid.SetColumn(tblk, 1);
             Border rect = new Border();
             // Each rule is 145 padding units wide, so it scales together with the columns.
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -175,7 +175,7 @@ namespace Horoscope
             tblk.Inlines.Add(Tblk1);
 
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -283,7 +283,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -299,7 +299,7 @@ namespace Horoscope
             tblk.Inlines.Add(Tblk1);
 
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -427,7 +427,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -443,7 +443,7 @@ namespace Horoscope
             tblk.Inlines.Add(Tblk1);
 
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -548,7 +548,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -562,7 +562,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -657,7 +657,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -673,7 +673,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -755,7 +755,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -769,7 +769,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -836,7 +836,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -850,7 +850,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -933,7 +933,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -947,7 +947,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1035,7 +1035,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1049,7 +1049,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1140,7 +1140,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1154,7 +1154,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1245,7 +1245,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1259,7 +1259,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1349,7 +1349,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1363,7 +1363,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1447,7 +1447,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1463,7 +1463,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1542,7 +1542,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1556,7 +1556,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1671,7 +1671,7 @@ namespace Horoscope
             Grid.SetRow(tblk, FLRow);
             Grid.SetColumn(tblk, 1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);
@@ -1685,7 +1685,7 @@ namespace Horoscope
             Tblk1.Margin = new Thickness(2, 0, 2, 0);
             tblk.Inlines.Add(Tblk1);
             rect = new Border();
-            rect.Width = 145 * paddingUnit;
+            rect.Width = 145 * ScaleX;
             rect.Height = 0.5;
             rect.BorderThickness = new Thickness(0, 0.25, 0, 0);
             rect.BorderBrush = new SolidColorBrush(ChartData.ChartColors.DegreeColor);

@@ -22,10 +22,10 @@ namespace Horoscope
             ComputeScale(width, height);
             // Uses the smaller of the two scale factors so the fonts fit both directions; the
             // larger one would let text overflow the shorter side.
-            double sizeScale = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double sizeScale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                sizeScale = MarginUnit;
+                sizeScale = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * sizeScale);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * sizeScale);
@@ -431,9 +431,9 @@ namespace Horoscope
             grid.Width = width * WidthScale;
             grid.Height = height * HeightScale;
             ColumnDefinition bulletColumn = new ColumnDefinition();
-            // Narrow first column for the bullet glyph, scaled by PaddingUnit; the second column takes
+            // Narrow first column for the bullet glyph, scaled by ScaleX; the second column takes
             // the rest of the width.
-            bulletColumn.Width = new GridLength(30.0 * PaddingUnit);
+            bulletColumn.Width = new GridLength(30.0 * ScaleX);
             grid.ColumnDefinitions.Add(bulletColumn);
             grid.ColumnDefinitions.Add(new ColumnDefinition());
             int row = -1;

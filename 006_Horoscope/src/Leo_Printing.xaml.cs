@@ -97,7 +97,7 @@ namespace Horoscope
                         {
                             // The "\r\n" sent in marks the end of the source line when measuring;
                             // the line itself keeps no terminator.
-                            AppendFittedLine((@as * paddingUnit), BlockHeight2, (line + "\r\n"), LineSpacing2, out write1, ref OverflowState, write.Length);
+                            AppendFittedLine((@as * ScaleX), BlockHeight2, (line + "\r\n"), LineSpacing2, out write1, ref OverflowState, write.Length);
                         }
 
                         // AddFittedText returns how many characters of the line it placed;
@@ -144,7 +144,7 @@ namespace Horoscope
                         string write1 = "";
                         if (l.Length > 0)
                         {
-                            AppendFittedLine((@as * paddingUnit), BlockHeight2, (l.ToString() + "\r\n"), LineSpacing2, out write1, ref OverflowState, lis.Length);
+                            AppendFittedLine((@as * ScaleX), BlockHeight2, (l.ToString() + "\r\n"), LineSpacing2, out write1, ref OverflowState, lis.Length);
                         }
 
                         @do = TextLayout.AddFittedText(write1, l, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -231,7 +231,7 @@ namespace Horoscope
                 predictionBlock.FontStyle = GetFontStyle(Fonts.TextStyle11);
                 FontFamily img = new FontFamily(@in[0]);
                 // The heading is drawn in the sent font before PredictionFont is set to it.
-                AddCenteredSection(@in[2], @as * paddingUnit, img, b, p, @as, by);
+                AddCenteredSection(@in[2], @as * ScaleX, img, b, p, @as, by);
                 GlobalFunction.gPredictionText = @in[3];
                 // Trailing line breaks are removed so the split gives no empty final lines that
                 // would add blank space or an extra page.
@@ -259,7 +259,7 @@ namespace Horoscope
                             string write = "";
                             if (line.Length > 0)
                             {
-                                AppendFittedLine((@as * paddingUnit), BlockHeight2, (line + "\r\n"), LineSpacing2, out write, ref OverflowState, @if1.Length);
+                                AppendFittedLine((@as * ScaleX), BlockHeight2, (line + "\r\n"), LineSpacing2, out write, ref OverflowState, @if1.Length);
                             }
 
                             dp = TextLayout.AddFittedText(write, line, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -387,7 +387,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (lines.Length > 0)
                                 {
-                                    AppendFittedLine((@as * paddingUnit), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, lines, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -509,7 +509,7 @@ namespace Horoscope
                                 {
                                     // The line count passed is nine more than the real count, so
                                     // the verse is measured as longer than it is.
-                                    AppendFittedLine((@as * paddingUnit), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length + 9);
+                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length + 9);
                                 }
 
                                 // Trailing breaks are removed before drawing, because the verse is
@@ -578,7 +578,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (lines.Length > 0)
                                 {
-                                    AppendFittedLine((@as * paddingUnit), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (lines + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, lines, Fonts.TextFamily12.Source, HeadingFontSize, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -629,7 +629,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (l1.Length > 0)
                                 {
-                                    AppendFittedLine((@as * paddingUnit), BlockHeight2, (l1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, arg.Length);
+                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (l1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, arg.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, l1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -683,7 +683,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (line1.Length > 0)
                                 {
-                                    AppendFittedLine((@as * paddingUnit), BlockHeight2, (line1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, argm.Length);
+                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (line1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, argm.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, line1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -736,7 +736,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (argm1.Length > 0)
                                 {
-                                    AppendFittedLine((@as * paddingUnit), BlockHeight2, (argm1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (argm1 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, argm1, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);
@@ -789,7 +789,7 @@ namespace Horoscope
                                 string write1 = "";
                                 if (l3.Length > 0)
                                 {
-                                    AppendFittedLine((@as * paddingUnit), BlockHeight2, (l3 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
+                                    AppendFittedLine((@as * ScaleX), BlockHeight2, (l3 + "\r\n"), LineSpacing2, out write1, ref OverflowState, line.Length);
                                 }
 
                                 sdr = TextLayout.AddFittedText(write1, l3, PredictionFont.Source, SmallFontSize2, LineSpacing * FontScale, GlobalState.DefaultScheme.ThemeColor27, predictionBlock);

@@ -21,13 +21,13 @@ namespace Horoscope {
             InitScale(width, height);
             double pageLeft = ToPageX(left);
             double pageTop = ToPageY(top);
-            // The smaller of paddingUnit and rowUnit scales the fonts, so text grows only as far
-            // as the tighter of the two directions allows. For example, paddingUnit 1.2 and
+            // The smaller of ScaleX and rowUnit scales the fonts, so text grows only as far
+            // as the tighter of the two directions allows. For example, ScaleX 1.2 and
             // rowUnit 0.9 give a scale of 0.9.
-            double fontScale = paddingUnit;
+            double fontScale = ScaleX;
 
-            if (paddingUnit > rowUnit) {
-                fontScale = rowUnit;
+            if (ScaleX > ScaleY) {
+                fontScale = ScaleY;
             }
 
             // Chart types 0 and 11 get a different set of font offsets from every other chart
@@ -54,47 +54,47 @@ namespace Horoscope {
             // Column 0 holds the minute labels and is 40 units wide. Columns 1 to 8 are 75 units
             // each, one per zodiac column, so the grid is 40 + 8 × 75 = 640 paddingUnits wide.
             ColumnDefinition columnDef = new ColumnDefinition {
-                Width = new GridLength(40 * paddingUnit)
+                Width = new GridLength(40 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition {
-                Width = new GridLength(75 * paddingUnit)
+                Width = new GridLength(75 * ScaleX)
             };
             table.ColumnDefinitions.Add(columnDef);
 
@@ -165,10 +165,10 @@ namespace Horoscope {
                 // later keep the default star height and share the height that remains.
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16 * rowUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
                 table.RowDefinitions.Add(new RowDefinition());
                 row++;
-                table.RowDefinitions[row].Height = new GridLength(16 * rowUnit);
+                table.RowDefinitions[row].Height = new GridLength(16 * ScaleY);
 
                 text = new TextBlock {
                     Foreground = new SolidColorBrush(GlobalState.DefaultScheme.ThemeColor03),

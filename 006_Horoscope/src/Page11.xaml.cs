@@ -26,9 +26,9 @@ namespace Horoscope
             ComputeScale(cWidth, cHeight);
             double LMargin = ScaleHorizontal(nMarginNew);
             double TMargin = ScaleVertical(pMargin);
-            double smal = paddingUnit;
-            // The scale applied to every font size is capped at MarginUnit.
-            if (smal > MarginUnit) smal = MarginUnit;
+            double smal = ScaleX;
+            // The scale applied to every font size is capped at ScaleY.
+            if (smal > ScaleY) smal = ScaleY;
             // Chart types 0 and 11 use the base sizes. Other types enlarge the small and cell
             // fonts by one step and use different title bases.
             if ((ChartType != 0) && (ChartType != 11))
@@ -55,12 +55,12 @@ namespace Horoscope
             // Column 0 holds the minute labels and is 40 units wide. The six hour columns that
             // follow are 100 units each, which gives seven columns in all; that is why spans of 7
             // cover the full width.
-            cDef.Width = new GridLength(40 * paddingUnit);
+            cDef.Width = new GridLength(40 * ScaleX);
             cGrid.ColumnDefinitions.Add(cDef);
             for (int c = 0; c < 6; c++)
             {
                 cDef = new ColumnDefinition();
-                cDef.Width = new GridLength(100 * paddingUnit);
+                cDef.Width = new GridLength(100 * ScaleX);
                 cGrid.ColumnDefinitions.Add(cDef);
             }
             TextBlock cPText;

@@ -31,11 +31,11 @@ namespace Horoscope
 			double ltMargin = ToLeftMargin(leftValue);
 			double tpMargin = ToTopMargin(top);
 			// Font scaling is capped at maxScale, but the column widths below still use the
-			// uncapped paddingUnit. With paddingUnit 1.5 and maxScale 1.2, fonts scale by 1.2
+			// uncapped ScaleX. With ScaleX 1.5 and maxScale 1.2, fonts scale by 1.2
 			// while columns scale by 1.5.
-			double piRatio = paddingUnit;
-			if (paddingUnit > maxScale)
-				piRatio = maxScale;
+			double piRatio = ScaleX;
+			if (ScaleX > ScaleY)
+				piRatio = ScaleY;
 			// Chart types 0 and 11 take their sizes from the second set of bases. Every other type
 			// uses BaseSize and dashaOffset.
 			if (ChartType != 0 && ChartType != 11)
@@ -69,50 +69,50 @@ namespace Horoscope
 			Grid Bx_1 = new Grid();
 			// Fourteen columns: column 0 is the year, and columns 1..13 hold one fortnight cell
 			// each. Every column index and span of 14 below assumes this count. Total width is 42
-			// + 13 × 46 = 640 times paddingUnit.
+			// + 13 × 46 = 640 times ScaleX.
 			Bx_1.Width = pageWidth * WidthScale;
 			Bx_1.Height = pageHeight * HeightScale;
 			ColumnDefinition cd = new ColumnDefinition();
-			cd.Width = new GridLength(42 * paddingUnit);
+			cd.Width = new GridLength(42 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_1.ColumnDefinitions.Add(cd);
 
 			//Report 2
@@ -122,46 +122,46 @@ namespace Horoscope
 			Bx_2.Width = pageWidth * WidthScale;
 			Bx_2.Height = pageHeight * HeightScale;
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(42 * paddingUnit);
+			cd.Width = new GridLength(42 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 			cd = new ColumnDefinition();
-			cd.Width = new GridLength(46 * paddingUnit);
+			cd.Width = new GridLength(46 * ScaleX);
 			Bx_2.ColumnDefinitions.Add(cd);
 
 

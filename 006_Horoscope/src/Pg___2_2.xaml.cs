@@ -22,11 +22,11 @@ namespace Horoscope
 			double bottomValue = bottom;
 			BaseOffset = 0;
 			UpdateScale(width, height);
-			double scale = ScaleFactor;
-			// The scale is capped at MaxScale for font sizing only; widths and margins below still
-			// use the uncapped ScaleFactor, WidthScale and HeightScale.
-			if (ScaleFactor > MaxScale)
-				scale = MaxScale;
+			double scale = ScaleX;
+			// The scale is capped at ScaleY for font sizing only; widths and margins below still
+			// use the uncapped ScaleX, WidthScale and HeightScale.
+			if (ScaleX > ScaleY)
+				scale = ScaleY;
 			// The cast truncates, so a base of 16 plus padding 2 at scale 1.25 gives 22, not 22.5.
 			TitleFontSize = (int)((HeaderFontBase + (Padding)) * scale);
 			double x = ScaleHorizontal(leftValue);
@@ -64,9 +64,9 @@ namespace Horoscope
 			double bottomValue = bottom;
 			BaseOffset = 0;
 			UpdateScale(width, height);
-			double scale = ScaleFactor;
-			if (ScaleFactor > MaxScale)
-				scale = MaxScale;
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
+				scale = ScaleY;
 			TitleFontSize = (int)((HeaderFontBase + (Padding)) * scale);
 			double x = ScaleHorizontal(leftValue);
 			double y = ScaleVertical(top);
@@ -100,9 +100,9 @@ namespace Horoscope
 			double bottomValue = bottom;
 			BaseOffset = 0;
 			UpdateScale(width, height);
-			double scale = ScaleFactor;
-			if (ScaleFactor > MaxScale)
-				scale = MaxScale;
+			double scale = ScaleX;
+			if (ScaleX > ScaleY)
+				scale = ScaleY;
 			SmallFontSize2 = (int)((CellFontBase + (Padding)) * scale);
 			// Chart types 0 and 11 keep the full cell font; every other type drops the base by 4
 			// points before scaling, e.g. base 14, padding 2, scale 1.5 gives 24 instead of 18.
@@ -116,16 +116,16 @@ namespace Horoscope
 			rowGrid.Width = width * WidthScale;
 			rowGrid.Height = height * HeightScale;
 			ColumnDefinition column = new ColumnDefinition();
-			// Column widths 80, 100 and 80 use the uncapped ScaleFactor so the row keeps its
+			// Column widths 80, 100 and 80 use the uncapped ScaleX so the row keeps its
 			// proportions; the Viewbox with Stretch.Fill then fits the grid to the container
 			// regardless of page size.
-			column.Width = new GridLength(80 * ScaleFactor);
+			column.Width = new GridLength(80 * ScaleX);
 			rowGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(100 * ScaleFactor);
+			column.Width = new GridLength(100 * ScaleX);
 			rowGrid.ColumnDefinitions.Add(column);
 			column = new ColumnDefinition();
-			column.Width = new GridLength(80 * ScaleFactor);
+			column.Width = new GridLength(80 * ScaleX);
 			rowGrid.ColumnDefinitions.Add(column);
 			TextBlock textBlock;
 			int rowIndex = -1;

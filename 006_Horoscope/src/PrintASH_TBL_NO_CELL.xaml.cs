@@ -27,11 +27,11 @@ namespace Horoscope
             double ltValue = ScaleHorizontal(ltRef);
             double tbValue = ScaleVertical(tbRef);
 
-            // Every font size scales by the smaller of PaddingUnit and MarginUnit, never the larger.
-            double ADCommon = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            // Every font size scales by the smaller of ScaleX and ScaleY, never the larger.
+            double ADCommon = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                ADCommon = MarginUnit;
+                ADCommon = ScaleY;
             }
             // The int cast truncates, so a factor of 0.75 with a base plus padding of 15 gives 11,
             // not 11.25.
@@ -47,14 +47,14 @@ namespace Horoscope
 
             // Column widths: the first one for the names, the others for the values...
             ColumnDefinition cDef = new ColumnDefinition();
-            // Column 0 is 44 units and each of the 13 value columns is 32, all times PaddingUnit: 44 + 13
+            // Column 0 is 44 units and each of the 13 value columns is 32, all times ScaleX: 44 + 13
             // × 32 = 460 units before scaling.
-            cDef.Width = new GridLength(44 * PaddingUnit);
+            cDef.Width = new GridLength(44 * ScaleX);
             fGrid.ColumnDefinitions.Add(cDef);
             for (int i = 1; i <= 13; i++)
             {
                 cDef = new ColumnDefinition();
-                cDef.Width = new GridLength(32 * PaddingUnit);
+                cDef.Width = new GridLength(32 * ScaleX);
                 fGrid.ColumnDefinitions.Add(cDef);
             }
 
@@ -318,10 +318,10 @@ namespace Horoscope
             double ltValue = ScaleHorizontal(ltRef);
             double tbValue = ScaleVertical(tbRef);
 
-            double ADCommon = PaddingUnit;
-            if (PaddingUnit > MarginUnit)
+            double ADCommon = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                ADCommon = MarginUnit;
+                ADCommon = ScaleY;
             }
             SmallFontSize2 = (int)((ADCommon * (BaseSize + Padding)));
             HeaderFontSize = (int)((ADCommon * (HeaderFontBase + Padding)));

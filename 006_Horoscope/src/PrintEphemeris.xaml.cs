@@ -24,7 +24,7 @@ namespace Horoscope
             double scx = Scalex(Left), scy = Scaley(p_o);
             double comScale;
             // Use the smaller of the two scale factors so the fonts fit in both directions.
-            if (PaddingUnit > MarginUnit) comScale = MarginUnit; else comScale = PaddingUnit;
+            if (ScaleX > ScaleY) comScale = ScaleY; else comScale = ScaleX;
             SmallFontSize2 = (int)((BaseSize + Padding) * comScale);
             TitleFontSize = (int)((HeaderFontBase + Padding) * comScale);
             TitleFontSize2 = (int)((TitleBaseSize + Padding) * comScale);
@@ -63,21 +63,21 @@ namespace Horoscope
             g.Width = p_q * WidthScale; g.Height = p_r * HeightScale;
             ColumnDefinition c;
             // Fourteen columns: the date, the weekday, then the twelve signs. Their widths scale
-            // with PaddingUnit.
-            c = new ColumnDefinition(); c.Width = new GridLength(78 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(60 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
-            c = new ColumnDefinition(); c.Width = new GridLength(71 * PaddingUnit); g.ColumnDefinitions.Add(c);
+            // with ScaleX.
+            c = new ColumnDefinition(); c.Width = new GridLength(78 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(60 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
+            c = new ColumnDefinition(); c.Width = new GridLength(71 * ScaleX); g.ColumnDefinitions.Add(c);
             string str = "";
             RowDefinition rw;
             // c_rw tracks the index of the last grid row added. It starts at -1 so the first row

@@ -22,7 +22,7 @@ namespace Horoscope
         /// <summary>
         /// Lays out a full cover page sized to width x height: a Hindi title band 40 units tall, a
         /// picture filling what remains after 100 units, and a 60-unit double-bordered package-name
-        /// box. Vertical units are multiplied by MarginUnit and horizontal insets by PaddingUnit.
+        /// box. Vertical units are multiplied by ScaleY and horizontal insets by ScaleX.
         /// </summary>
         private void AddCoverPage(double width, double height)
         {
@@ -38,10 +38,10 @@ namespace Horoscope
             coverPanel.Width = width;
             coverPanel.Height = height;
             coverPanel.Margin = new Thickness(marginLeft, marginTop, originY, marginBottom);
-            var scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            var scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             // Averaging with 1.0 halves the distance from full size, so fonts shrink or grow more
             // gently than the page. For example, a scale of 0.6 becomes 0.8 and a scale of 2.0
@@ -73,13 +73,13 @@ namespace Horoscope
             var headerPanel = new StackPanel();
             headerPanel.HorizontalAlignment = HorizontalAlignment.Center;
             headerPanel.Width = width;
-            // The header height scales with MarginUnit only. Width is already the full page width, so
+            // The header height scales with ScaleY only. Width is already the full page width, so
             // only the vertical factor is applied.
-            headerPanel.Height = 40.0d * this.MarginUnit;
+            headerPanel.Height = 40.0d * this.ScaleY;
             headerPanel.VerticalAlignment = VerticalAlignment.Top;
             var headerBorder = new Border();
             headerBorder.Width = width;
-            headerBorder.Height = 40.0d * this.MarginUnit;
+            headerBorder.Height = 40.0d * this.ScaleY;
             var headerBox = new Viewbox();
             headerBox.Stretch = System.Windows.Media.Stretch.Uniform;
 
@@ -103,8 +103,8 @@ namespace Horoscope
             coverPanel.Children.Add(headerPanel);
             // The picture gets whatever height is left after a 100-unit reserve. That is 40 for
             // the header and 60 for the footer, so the three bands add up to the page height. If
-            // MarginUnit is large enough for 100 * MarginUnit to exceed height, this goes negative.
-            var imageHeight = height - 100.0d * this.MarginUnit;
+            // ScaleY is large enough for 100 * ScaleY to exceed height, this goes negative.
+            var imageHeight = height - 100.0d * this.ScaleY;
             var imageGrid = new Grid();
             imageGrid.Width = width;
             imageGrid.Height = imageHeight;
@@ -128,18 +128,18 @@ namespace Horoscope
             outerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             outerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             outerBorder.Width = width;
-            outerBorder.Height = 60.0d * this.MarginUnit;
+            outerBorder.Height = 60.0d * this.ScaleY;
             var innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
             // The inner border is inset by 10 units on each axis. The horizontal inset is scaled
-            // by PaddingUnit and the vertical one by MarginUnit, which produces the double-line frame.
-            innerBorder.Width = width - 10.0d * this.PaddingUnit;
-            innerBorder.Height = 60.0d * this.MarginUnit - 10.0d * this.MarginUnit;
+            // by ScaleX and the vertical one by ScaleY, which produces the double-line frame.
+            innerBorder.Width = width - 10.0d * this.ScaleX;
+            innerBorder.Height = 60.0d * this.ScaleY - 10.0d * this.ScaleY;
             outerBorder.Child = innerBorder;
             var footerPanel = new StackPanel();
             footerPanel.Width = width;
-            footerPanel.Height = 60.0d * this.MarginUnit;
+            footerPanel.Height = 60.0d * this.ScaleY;
             footerPanel.VerticalAlignment = VerticalAlignment.Top;
             var footerBox = new Viewbox();
             footerBox.Stretch = System.Windows.Media.Stretch.Uniform;
@@ -166,17 +166,17 @@ namespace Horoscope
 
         /// <summary>
         /// Draws the same double-bordered package-name box as the cover footer, but at a
-        /// caller-given position and size. It takes the smaller of PaddingUnit and MarginUnit without the
+        /// caller-given position and size. It takes the smaller of ScaleX and ScaleY without the
         /// averaging step, so its font follows the page scale at full strength.
         /// </summary>
         private void AddBorderedCell(double left, double right, double top, double bottom, double width, double height)
         {
             this.BaseOffset = 0;
             this.ComputeScale(width, height);
-            var scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            var scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             // Only TitleFontSize is recomputed here, with no clamp. This also overwrites the
             // shared field that later layouts read.
@@ -199,8 +199,8 @@ namespace Horoscope
             var innerBorder = new Border();
             innerBorder.BorderThickness = new Thickness(1, 1, 1, 1);
             innerBorder.BorderBrush = new System.Windows.Media.SolidColorBrush(GlobalState.DefaultScheme.ThemeColor31);
-            innerBorder.Width = width * this.WidthScale - 10.0d * this.PaddingUnit;
-            innerBorder.Height = height * this.HeightScale - 10.0d * this.MarginUnit;
+            innerBorder.Width = width * this.WidthScale - 10.0d * this.ScaleX;
+            innerBorder.Height = height * this.HeightScale - 10.0d * this.ScaleY;
             outerBorder.Child = innerBorder;
             var contentPanel = new StackPanel();
             contentPanel.Width = width * this.WidthScale;
@@ -243,10 +243,10 @@ namespace Horoscope
         {
             this.BaseOffset = 0;
             this.ComputeScale(width, height);
-            var scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            var scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             scale = (scale + 1.0d) / 2.0d;
             this.TitleFontSize2 = (int)((this.SmallFontSize + this.Padding) * scale);
@@ -299,10 +299,10 @@ namespace Horoscope
         {
             this.BaseOffset = 0;
             this.ComputeScale(width, height);
-            var scale = this.PaddingUnit;
-            if (this.PaddingUnit > this.MarginUnit)
+            var scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
             {
-                scale = this.MarginUnit;
+                scale = this.ScaleY;
             }
             scale = (scale + 1.0d) / 2.0d;
             this.TitleFontSize2 = (int)((this.TitleBaseSize + this.Padding) * scale);

@@ -50,11 +50,11 @@ namespace Horoscope
 
             double scaledLeft = this.ScaleLeftMargin(leftMargin);
             double scaledTop = this.ScaleTopMargin(top);
-            // Only the font sizes use the clamped scale. Column widths below use paddingUnit
+            // Only the font sizes use the clamped scale. Column widths below use ScaleX
             // unclamped, and the Viewbox stretches the result to the page.
-            double scale = this.paddingUnit;
-            if (this.paddingUnit > this.ScaleLimit)
-                scale = this.ScaleLimit;
+            double scale = this.ScaleX;
+            if (this.ScaleX > this.ScaleY)
+                scale = this.ScaleY;
 
             // Chart types 0 and 11 use a separate set of base sizes, and every other type uses
             // BaseSize-based sizes. The same test picks the city label at 256 and 265.
@@ -89,59 +89,59 @@ namespace Horoscope
             ColumnDefinition objColDef1 = new ColumnDefinition();
             // Column 0 holds the year (42 units). Columns 1 to 13 hold month entries (46 units
             // each), for 640 units in all.
-            objColDef1.Width = new GridLength(42.0 * this.paddingUnit);
+            objColDef1.Width = new GridLength(42.0 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef1);
 
             ColumnDefinition objColDef2 = new ColumnDefinition();
-            objColDef2.Width = new GridLength(46 * this.paddingUnit);
+            objColDef2.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef2);
 
             ColumnDefinition objColDef3 = new ColumnDefinition();
-            objColDef3.Width = new GridLength(46 * this.paddingUnit);
+            objColDef3.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef3);
 
             ColumnDefinition objColDef4 = new ColumnDefinition();
-            objColDef4.Width = new GridLength(46 * this.paddingUnit);
+            objColDef4.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef4);
 
             ColumnDefinition objColDef5 = new ColumnDefinition();
-            objColDef5.Width = new GridLength(46 * this.paddingUnit);
+            objColDef5.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef5);
 
             ColumnDefinition objColDef6 = new ColumnDefinition();
-            objColDef6.Width = new GridLength(46 * this.paddingUnit);
+            objColDef6.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef6);
 
             ColumnDefinition objColDef7 = new ColumnDefinition();
-            objColDef7.Width = new GridLength(46 * this.paddingUnit);
+            objColDef7.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef7);
 
             ColumnDefinition objColDef8 = new ColumnDefinition();
-            objColDef8.Width = new GridLength(46 * this.paddingUnit);
+            objColDef8.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef8);
 
             ColumnDefinition objColDef9 = new ColumnDefinition();
-            objColDef9.Width = new GridLength(46 * this.paddingUnit);
+            objColDef9.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef9);
 
             ColumnDefinition objColDef10 = new ColumnDefinition();
-            objColDef10.Width = new GridLength(46 * this.paddingUnit);
+            objColDef10.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef10);
 
             ColumnDefinition objColDef11 = new ColumnDefinition();
-            objColDef11.Width = new GridLength(46 * this.paddingUnit);
+            objColDef11.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef11);
 
             ColumnDefinition objColDef12 = new ColumnDefinition();
-            objColDef12.Width = new GridLength(46 * this.paddingUnit);
+            objColDef12.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef12);
 
             ColumnDefinition objColDef13 = new ColumnDefinition();
-            objColDef13.Width = new GridLength(46 * this.paddingUnit);
+            objColDef13.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef13);
 
             ColumnDefinition objColDef14 = new ColumnDefinition();
-            objColDef14.Width = new GridLength(46 * this.paddingUnit);
+            objColDef14.Width = new GridLength(46 * this.ScaleX);
             PanchGrid.ColumnDefinitions.Add(objColDef14);
             //End of Grid definition - End of column definition
 

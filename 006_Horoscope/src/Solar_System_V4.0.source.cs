@@ -19,8 +19,8 @@ namespace Horoscope
             WidthScale = usableHeight / MaxHeight;
             HeightScale = usableWidth / ColumnCount;
             // This must run after WidthScale and HeightScale are set above.
-            PaddingUnit = heightValue * WidthScale / PageWidth2;
-            MarginUnit = widthValue * HeightScale / alch;
+            ScaleX = heightValue * WidthScale / PageWidth2;
+            ScaleY = widthValue * HeightScale / alch;
         }
     }
     #pragma warning restore CS1591

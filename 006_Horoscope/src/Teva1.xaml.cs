@@ -112,7 +112,7 @@ namespace Horoscope
                 // ActiveSet still points at the partner chosen above, so the heading shows that
                 // partner's name.
                 typeHolder = DallaRa.GlobalFunction.ActiveSet.Name;
-                AddCenteredSection(typeHolder, hrf*paddingUnit, Fonts.TextFamily25, x, pw, hrf, vdf);
+                AddCenteredSection(typeHolder, hrf*ScaleX, Fonts.TextFamily25, x, pw, hrf, vdf);
 
                 var paragraphs = DallaRa.GlobalFunction.gPredictionText.Split(new[]{"\r\n"}, StringSplitOptions.None);
                 #endregion
@@ -138,7 +138,7 @@ namespace Horoscope
                     {
                         if (typeHolder.Length > 0)
                         {
-                            AppendFittedLine(hrf * paddingUnit, BlockHeight2, typeHolder + "\r\n", LineSpacing2, out text, ref OverflowState, paragraphs.Length);
+                            AppendFittedLine(hrf * ScaleX, BlockHeight2, typeHolder + "\r\n", LineSpacing2, out text, ref OverflowState, paragraphs.Length);
                         }
                         else
                         {
@@ -251,7 +251,7 @@ namespace Horoscope
                 #endregion
 
                 typeHolder = DallaRa.GlobalFunction.ActiveSet.Name;
-                AddCenteredSection(typeHolder, hrf * paddingUnit, Fonts.TextFamily25, x, pw, hrf, vdf);
+                AddCenteredSection(typeHolder, hrf * ScaleX, Fonts.TextFamily25, x, pw, hrf, vdf);
 
                 for (var i = 0; i < ganashloka.Length; i++)
                 {
@@ -307,7 +307,7 @@ namespace Horoscope
                             {
                                 if (typeHolder.Length > 0)
                                 {
-                                    AppendFittedLine(hrf * paddingUnit, BlockHeight2, typeHolder + "\r\n", LineSpacing2, out text, ref OverflowState, paragraphs.Length);
+                                    AppendFittedLine(hrf * ScaleX, BlockHeight2, typeHolder + "\r\n", LineSpacing2, out text, ref OverflowState, paragraphs.Length);
                                 }
                                 else
                                 {
@@ -401,7 +401,7 @@ namespace Horoscope
                                     // The count is padded by 9 over the verse line count, unlike
                                     // the reading paragraphs. Changing it alters how
                                     // AppendFittedLine decides on overflow for the verse block.
-                                    AppendFittedLine(hrf * paddingUnit, BlockHeight2, typeHolder + "\r\n", LineSpacing2, out text, ref OverflowState, paras.Length + 9);
+                                    AppendFittedLine(hrf * ScaleX, BlockHeight2, typeHolder + "\r\n", LineSpacing2, out text, ref OverflowState, paras.Length + 9);
                                 }
                                 else
                                 {
@@ -571,7 +571,7 @@ namespace Horoscope
                     if (DallaRa.GlobalFunction.gPredictionText.Length >= 5)
                     {
                         s1 = DallaRa.GlobalFunction.ActiveSet.Name;
-                        AddCenteredSection(s1, hrf * paddingUnit, Fonts.TextFamily25, x, pw, hrf, vdf);
+                        AddCenteredSection(s1, hrf * ScaleX, Fonts.TextFamily25, x, pw, hrf, vdf);
 
                         var paras = DallaRa.GlobalFunction.gPredictionText.Split(new[] { "\r\n" }, StringSplitOptions.None);
 
@@ -592,7 +592,7 @@ namespace Horoscope
                             {
                                 if (s1.Length > 0)
                                 {
-                                    AppendFittedLine(hrf * paddingUnit, BlockHeight2, s1 + "\r\n", LineSpacing2, out text, ref OverflowState, paras.Length);
+                                    AppendFittedLine(hrf * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out text, ref OverflowState, paras.Length);
                                 }
                                 else
                                 {
@@ -668,7 +668,7 @@ namespace Horoscope
                                 {
                                     // The padding of 9 matches the Gana verse block, so the two
                                     // verse sections break the same way.
-                                    AppendFittedLine(hrf * paddingUnit, BlockHeight2, s1 + "\r\n", LineSpacing2, out text, ref OverflowState, paras.Length + 9);
+                                    AppendFittedLine(hrf * ScaleX, BlockHeight2, s1 + "\r\n", LineSpacing2, out text, ref OverflowState, paras.Length + 9);
                                 }
                                 else
                                 {

@@ -33,13 +33,13 @@ namespace Horoscope
             double LeftInmm = left, RightInmm = right, BottomInmm = bottom;
             StartPage(); BaseOffset = 0; SetPageSize(width, height);
             double LeftMarginInCm = LeftMarginToPage(LeftInmm); double TopMarginInCm = TopMarginToPage(top);
-            double NewLnden = paddingUnit;
-            // The font scale is the smaller of paddingUnit and MarginUnit. With paddingUnit 1.2 and MarginUnit
+            double NewLnden = ScaleX;
+            // The font scale is the smaller of ScaleX and ScaleY. With ScaleX 1.2 and ScaleY
             // 0.9 the scale is 0.9, and a base of 11 gives (int)(11 * 0.9) = 9 because the cast
             // truncates.
-            if (paddingUnit > MarginUnit)
+            if (ScaleX > ScaleY)
             {
-                NewLnden = MarginUnit;
+                NewLnden = ScaleY;
             }
             if (ChartType != 0 && ChartType != 11)
             {
@@ -59,31 +59,31 @@ namespace Horoscope
             ColumnDefinition csd = new ColumnDefinition();
             // Column 0 holds the minute labels, and columns 1 to 8 each hold one hour of the
             // table.
-            csd.Width = new GridLength(40 * paddingUnit);
+            csd.Width = new GridLength(40 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
             csd = new ColumnDefinition();
-            csd.Width = new GridLength(75 * paddingUnit);
+            csd.Width = new GridLength(75 * ScaleX);
             fpChart.ColumnDefinitions.Add(csd);
 
             TextBlock Tbk;
@@ -183,12 +183,12 @@ namespace Horoscope
             {
                 fpChart.RowDefinitions.Add(new RowDefinition());
                 RowSeq = RowSeq + 1;
-                // Only the two location header rows get a fixed height of 16 * MarginUnit. Every other
+                // Only the two location header rows get a fixed height of 16 * ScaleY. Every other
                 // row keeps the default star height and shares the remaining height equally.
-                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * MarginUnit);
+                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * ScaleY);
                 fpChart.RowDefinitions.Add(new RowDefinition());
                 RowSeq = RowSeq + 1;
-                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * MarginUnit);
+                fpChart.RowDefinitions[RowSeq].Height = new GridLength(16 * ScaleY);
                 Tbk = new TextBlock();
                 Tbk.Foreground = new SolidColorBrush(ChartData.ChartColors.HeaderColor);
                 Grid.SetRow(Tbk, RowSeq - 1);

@@ -25,8 +25,8 @@ namespace Horoscope
             double leftMargin = ScaleHorizontal(leftValue);
             double topMargin = ScaleVertical(top);
             // Fonts scale by the smaller of the two axis factors, so text fits the tighter
-            // direction. For example, with PaddingUnit 1.2 and MarginUnit 0.9, A is 0.9.
-            double A = PaddingUnit > MarginUnit ? MarginUnit : PaddingUnit;
+            // direction. For example, with ScaleX 1.2 and ScaleY 0.9, A is 0.9.
+            double A = ScaleX > ScaleY ? ScaleY : ScaleX;
             // The cast truncates. A base of 10 with A at 0.95 gives 9.5, which becomes font size
             // 9.
             SmallFontSize2 = (int)((BaseSize + Padding) * A);
@@ -84,44 +84,44 @@ namespace Horoscope
 
             string str = "";
             ColumnDefinition column = new ColumnDefinition();
-            // Column widths are fixed units times PaddingUnit, 495 units in total. The column order is:
+            // Column widths are fixed units times ScaleX, 495 units in total. The column order is:
             // name, retro, combust, degree, sign, nakshatra, number, star lord, sub lord,
             // NakshatraNames entry, strength, karak. Cell placement and the header order depend on
             // this order.
-            column.Width = new GridLength(35.0 * PaddingUnit);
+            column.Width = new GridLength(35.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(17.0 * PaddingUnit);
+            column.Width = new GridLength(17.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(18.0 * PaddingUnit);
+            column.Width = new GridLength(18.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60.0 * PaddingUnit);
+            column.Width = new GridLength(60.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(70.0 * PaddingUnit);
+            column.Width = new GridLength(70.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(30.0 * PaddingUnit);
+            column.Width = new GridLength(30.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(38.0 * PaddingUnit);
+            column.Width = new GridLength(38.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(60.0 * PaddingUnit);
+            column.Width = new GridLength(60.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(40.0 * PaddingUnit);
+            column.Width = new GridLength(40.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
             column = new ColumnDefinition();
-            column.Width = new GridLength(47.0 * PaddingUnit);
+            column.Width = new GridLength(47.0 * ScaleX);
             img.ColumnDefinitions.Add(column);
 
             teva.CallGrahTaraCalc(out byte[] karak);

@@ -28,14 +28,14 @@ namespace Horoscope
             double sx = CalibResolution(l);
             double sy = CalibResolutionY(p);
 
-            // Fonts use the ratio capped at MaxScaleRatio, while column widths below use the
-            // uncapped ScaleRatio. On large pages, text stops growing while the cells keep
+            // Fonts use the ratio capped at ScaleY, while column widths below use the
+            // uncapped ScaleX. On large pages, text stops growing while the cells keep
             // widening. Each size is truncated to an int: (BaseSize + Padding) * size of 10.8
             // gives 10.
-            double size = ScaleRatio;
-            if (ScaleRatio > MaxScaleRatio)
+            double size = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                size = MaxScaleRatio;
+                size = ScaleY;
             }
             SmallFontSize2 = (int)((BaseSize + Padding) * size);
             HeaderFontSize = (int)((HeaderFontBase + Padding) * size);
@@ -50,55 +50,55 @@ namespace Horoscope
             ColumnDefinition columnDef = new ColumnDefinition();
             // The label column is 160 and each of the twelve sign columns is 40, so 640 units in
             // all before scaling. That matches the 164 + 7 * 68 of the strength table.
-            columnDef.Width = new GridLength(160 * ScaleRatio);
+            columnDef.Width = new GridLength(160 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(40 * ScaleRatio);
+            columnDef.Width = new GridLength(40 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             TextBlock txtBlock;
@@ -322,11 +322,11 @@ namespace Horoscope
             double sy = CalibResolutionY(p);
 
             // Fonts use the capped ratio here too, while the column widths use the uncapped
-            // ScaleRatio.
-            double size = ScaleRatio;
-            if (ScaleRatio > MaxScaleRatio)
+            // ScaleX.
+            double size = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                size = MaxScaleRatio;
+                size = ScaleY;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * size);
@@ -344,35 +344,35 @@ namespace Horoscope
             columnDef = new ColumnDefinition();
             // The label column is 164 and each of the seven planet columns is 68, so 640 units in
             // all before scaling, the same as the house table.
-            columnDef.Width = new GridLength(164 * ScaleRatio);
+            columnDef.Width = new GridLength(164 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * ScaleRatio);
+            columnDef.Width = new GridLength(68 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * ScaleRatio);
+            columnDef.Width = new GridLength(68 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * ScaleRatio);
+            columnDef.Width = new GridLength(68 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * ScaleRatio);
+            columnDef.Width = new GridLength(68 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * ScaleRatio);
+            columnDef.Width = new GridLength(68 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * ScaleRatio);
+            columnDef.Width = new GridLength(68 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
             columnDef = new ColumnDefinition();
-            columnDef.Width = new GridLength(68 * ScaleRatio);
+            columnDef.Width = new GridLength(68 * ScaleX);
             rootCtrl.ColumnDefinitions.Add(columnDef);
 
 

@@ -35,12 +35,12 @@ namespace Horoscope
 
             double l_Yoffset = PrintingTopMargin(topMargin);
 
-            // Fonts use this clamped scale, but the column widths below use the raw ScaleFactor.
-            // Above ScaleLimit, columns keep widening while text stops growing.
-            double l_Scale = ScaleFactor;
-            if (ScaleFactor > ScaleLimit)
+            // Fonts use this clamped scale, but the column widths below use the raw ScaleX.
+            // Above ScaleY, columns keep widening while text stops growing.
+            double l_Scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                l_Scale = ScaleLimit;
+                l_Scale = ScaleY;
             }
 
             // The int cast truncates. For example, a base of 9 plus a padding of 1 at scale 1.25
@@ -58,61 +58,61 @@ namespace Horoscope
             #region Ashtak Column Width Physical Declaration
             ColumnDefinition l_Col1 = new ColumnDefinition();
             // Name column 55 units, then 13 columns of 45 (12 signs plus grand total), 55 + 585 =
-            // 640 units × ScaleFactor in all. The count of 14 must match the title's column span
+            // 640 units × ScaleX in all. The count of 14 must match the title's column span
             // and l_Temp + 1 below.
-            l_Col1.Width = new GridLength(55 * ScaleFactor);
+            l_Col1.Width = new GridLength(55 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(45 * ScaleFactor);
+            l_Col1.Width = new GridLength(45 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             #endregion
@@ -386,10 +386,10 @@ namespace Horoscope
 
             double l_Yoffset = PrintingTopMargin(topMargin);
 
-            double l_Scale = ScaleFactor;
-            if (ScaleFactor > ScaleLimit)
+            double l_Scale = ScaleX;
+            if (ScaleX > ScaleY)
             {
-                l_Scale = ScaleLimit;
+                l_Scale = ScaleY;
             }
 
             SmallFontSize2 = (int)((BaseSize + Padding) * l_Scale);
@@ -403,61 +403,61 @@ namespace Horoscope
             l_AshGrid.Height = height * HeightScale;
             #region Ashtak Column Width Physical Declaration
             ColumnDefinition l_Col1 = new ColumnDefinition();
-            // Name column 44 units, then 13 columns of 32, 44 + 416 = 460 units × ScaleFactor in
+            // Name column 44 units, then 13 columns of 32, 44 + 416 = 460 units × ScaleX in
             // all.
-            l_Col1.Width = new GridLength(44 * ScaleFactor);
+            l_Col1.Width = new GridLength(44 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             l_Col1 = new ColumnDefinition();
-            l_Col1.Width = new GridLength(32 * ScaleFactor);
+            l_Col1.Width = new GridLength(32 * ScaleX);
             l_AshGrid.ColumnDefinitions.Add(l_Col1);
 
             #endregion
