@@ -348,20 +348,20 @@ namespace Horoscope
                     }
                 }
 
-                // "None" clears the border, "Default" takes alcu, and any other text is used as
+                // "None" clears the border, "Default" takes DefaultBorderName, and any other text is used as
                 // given. A paper with no matching row leaves pgBorder as "", which falls into the
-                // first branch and also sets alaz to "".
+                // first branch and also sets PageBorderName to "".
                 if (pgBorder != "None" && pgBorder != "Default")
                 {
-                    alaz = pgBorder;
+                    PageBorderName = pgBorder;
                 }
                 else if (pgBorder == "None")
                 {
-                    alaz = "";
+                    PageBorderName = "";
                 }
                 else if (pgBorder == "Default")
                 {
-                    alaz = alcu;
+                    PageBorderName = DefaultBorderName;
 
                 }
                 // A blank page is inserted only when akwn is set and PrintOption is 1. akwn 1
@@ -410,15 +410,15 @@ namespace Horoscope
 
                             if (pgBorder != "None" && pgBorder != "Default")
                             {
-                                alaz = pgBorder;
+                                PageBorderName = pgBorder;
                             }
                             else if (pgBorder == "None")
                             {
-                                alaz = "";
+                                PageBorderName = "";
                             }
                             else if (pgBorder == "Default")
                             {
-                                alaz = alcu;
+                                PageBorderName = DefaultBorderName;
                             }
                             // Heading offsets are cleared before the elements are placed, so a
                             // MoveHeading from an earlier page does not shift this one.

@@ -732,8 +732,8 @@ namespace Horoscope
             chart.ShowPlanets = showPlanets;
             chart.ShowAspects = showAspects;
             chart.ShowLabels = showLabels;
-            chart.SetColorScheme(alcs);
-            chart.SetChartTitle(alct);
+            chart.SetColorScheme(ColorSchemeName);
+            chart.SetChartTitle(FontSchemeName);
 
             chart.SetVarshPhal(varshPhal);
             chart.SetChartIndex(Padding);

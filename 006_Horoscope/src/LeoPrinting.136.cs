@@ -148,7 +148,7 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// Draws the border image named by alaz, stretched to the frame size. It uses page scaling
+        /// Draws the border image named by PageBorderName, stretched to the frame size. It uses page scaling
         /// and translation rather than printer scaling.
         /// </summary>
         private void DrawImageFrame(double XPos, double YPosFont, double YPos, double XPadding, double Width, double Height)
@@ -192,17 +192,17 @@ namespace Horoscope
                 Width = Width * WidthScale,
                 Height = TotalHeight
             };
-            // The path ends in a backslash so that alaz can be appended directly as a file name.
+            // The path ends in a backslash so that PageBorderName can be appended directly as a file name.
             string ImageURI = GlobalState.InstallFolder + @"\Database\Images\Borders\";
             // When no image is named or the file is absent, nothing is added to Page. The frame is
             // silently skipped rather than drawn empty.
-            if (alaz == "" || !File.Exists(ImageURI + alaz))
+            if (PageBorderName == "" || !File.Exists(ImageURI + PageBorderName))
             {
                 return;
             }
             ImageBrush imageBrush = new ImageBrush
             {
-                ImageSource = new BitmapImage(new Uri(ImageURI + alaz)),
+                ImageSource = new BitmapImage(new Uri(ImageURI + PageBorderName)),
                 Stretch = Stretch.Fill,
                 TileMode = TileMode.None
             };

@@ -45,14 +45,14 @@ namespace Horoscope
 
             ThemePalette tmpFontType;
 
-            string UP1 = alct + "1";
+            string UP1 = FontSchemeName + "1";
             DataTable Dt = new DataTable();
-            // Use the language-specific scheme "<alct>1" only when a row exists for the current
+            // Use the language-specific scheme "<FontSchemeName>1" only when a row exists for the current
             // language. Otherwise fall back to the control's Fonts.
             Dt = DallaRa.DBModule.GetDataTable("select schval from fontmaster where Schname='" + EscapeSql(UP1) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (Dt.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 // This changes the global FontSchemeName and applies it. The new scheme stays in
                 // effect for later callers after this method returns.
                 GlobalState.ApplyFontScheme();
@@ -212,12 +212,12 @@ namespace Horoscope
 
             ThemePalette tmpFontType;
 
-            string UP1 = alct + "1";
+            string UP1 = FontSchemeName + "1";
             DataTable Dt = new DataTable();
             Dt = DallaRa.DBModule.GetDataTable("select schval from fontmaster where Schname='" + EscapeSql(UP1) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (Dt.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 tmpFontType = GlobalState.BuildControlFontScheme();
             }
@@ -294,12 +294,12 @@ namespace Horoscope
 
             ThemePalette tmpFontType;
 
-            string UP1 = alct + "1";
+            string UP1 = FontSchemeName + "1";
             DataTable Dt = new DataTable();
             Dt = DallaRa.DBModule.GetDataTable("select schval from fontmaster where Schname='" + EscapeSql(UP1) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (Dt.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 tmpFontType = GlobalState.BuildControlFontScheme();
             }
@@ -469,14 +469,14 @@ namespace Horoscope
             int leftOutText = 0;
 
             ThemePalette pH;
-            string UP1 = alct + "1";
+            string UP1 = FontSchemeName + "1";
             DataTable Dt = new DataTable();
             // The scheme lookup is the same as in the other page builders. Finding a row switches
             // the global font scheme as a side effect.
             Dt = DallaRa.DBModule.GetDataTable("select schval from fontmaster where Schname='" + EscapeSql(UP1) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (Dt.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 pH = GlobalState.BuildControlFontScheme();
             }
@@ -572,12 +572,12 @@ namespace Horoscope
             SetupColumnLayoutA(left, right, top, bottom, width, height);
 
             ThemePalette pH;
-            string UP1 = alct + "1";
+            string UP1 = FontSchemeName + "1";
             DataTable Dt = new DataTable();
             Dt = DallaRa.DBModule.GetDataTable("select schval from fontmaster where Schname='" + EscapeSql(UP1) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (Dt.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 pH = GlobalState.BuildControlFontScheme();
             }
@@ -650,12 +650,12 @@ namespace Horoscope
         private void AddPredictionHeader(double left, double right, double top, double bottom, double width, double height)
         {
             ThemePalette pH;
-            string UP1 = alct + "1";
+            string UP1 = FontSchemeName + "1";
             DataTable Dt = new DataTable();
             Dt = DallaRa.DBModule.GetDataTable("select schval from fontmaster where Schname='" + EscapeSql(UP1) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (Dt.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 pH = GlobalState.BuildControlFontScheme();
             }
@@ -703,12 +703,12 @@ namespace Horoscope
         private void AddRightAlignedHeader(double left, double right, double top, double bottom, double width, double height)
         {
             ThemePalette pH;
-            string UP1 = alct + "1";
+            string UP1 = FontSchemeName + "1";
             DataTable Dt = new DataTable();
             Dt = DallaRa.DBModule.GetDataTable("select schval from fontmaster where Schname='" + EscapeSql(UP1) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (Dt.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 pH = GlobalState.BuildControlFontScheme();
             }

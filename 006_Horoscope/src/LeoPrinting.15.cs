@@ -235,7 +235,7 @@ namespace Horoscope
             lctr.SetDesignHeight(((asc-0) - (SmallFontSize2 + 2)) * HeightScale); lctr.SetLayoutHeight(asc * HeightScale);
             lctr.SetOriginX(0.0); lctr.SetOriginY(0.0);
             lctr.UseAltTheme = true; lctr.ShowPlanets = sddb; lctr.ShowAspects = ay; lctr.ShowLabels = ayv;
-            lctr.SetColorScheme(alcs); lctr.SetChartTitle(alct); lctr.SetVarshPhal(varshPhal); lctr.SetPackageType(DallaRa.GlobalFunction.gPackageType);
+            lctr.SetColorScheme(ColorSchemeName); lctr.SetChartTitle(FontSchemeName); lctr.SetVarshPhal(varshPhal); lctr.SetPackageType(DallaRa.GlobalFunction.gPackageType);
             lctr.SetLanguage(ChartType); 
             // A non-zero LabelHeight overrides opt, with the layout set to LabelHeight + 1.
             if (LabelHeight == 0) { lctr.SetChartLayout(opt); } else { lctr.SetChartLayout((byte)(LabelHeight + 1)); }

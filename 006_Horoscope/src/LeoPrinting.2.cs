@@ -90,19 +90,19 @@ namespace Horoscope
                     alco = Convert.ToDouble(pageSize[1]);
                     pageHeight = Convert.ToDouble(pageSize[2]);
 
-                    // "None" clears alaz, "Default" copies alcu into it, and any other text is
+                    // "None" clears PageBorderName, "Default" copies DefaultBorderName into it, and any other text is
                     // used as is.
                     if (fnt != "None" && fnt != "Default")
                     {
-                        alaz = fnt;
+                        PageBorderName = fnt;
                     }
                     else if (fnt == "None")
                     {
-                        alaz = "";
+                        PageBorderName = "";
                     }
                     else if (fnt == "Default")
                     {
-                        alaz = alcu;
+                        PageBorderName = DefaultBorderName;
                     }
                     // Heading offsets restart at zero for every page. They change only when a
                     // MoveHeading entry is reached, so they affect only the elements that follow

@@ -330,9 +330,9 @@ namespace Horoscope
             this.SetupColumnLayoutA(b, e, p, s, @as, by);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
-            // The font scheme is named after alct with "1" appended and must exist for the current
+            // The font scheme is named after FontSchemeName with "1" appended and must exist for the current
             // table language. If it does not, the control's own palette is used.
-            var sname = this.alct + "1";
+            var sname = this.FontSchemeName + "1";
             var dataTable = new System.Data.DataTable();
 
 
@@ -344,7 +344,7 @@ namespace Horoscope
             {
                 // ApplyFontScheme and BuildControlFontScheme change global font state. Later
                 // blocks in the same run see this scheme, not only this one.
-                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 result = GlobalState.BuildControlFontScheme();
             }
@@ -526,7 +526,7 @@ namespace Horoscope
         {
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
-            string sname = this.alct + "1";
+            string sname = this.FontSchemeName + "1";
             var dt = new System.Data.DataTable();
 
             var basefontTable = DallaRa.DBModule.GetDataTable(
@@ -535,7 +535,7 @@ namespace Horoscope
                 "LeoMaster", true);
             if (basefontTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 result = GlobalState.BuildControlFontScheme();
             }
@@ -594,14 +594,14 @@ namespace Horoscope
             this.SetupColumnLayout(b, e, p, s, @as, by);
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
-            string sname = this.alct + "1";
+            string sname = this.FontSchemeName + "1";
             var dt = new System.Data.DataTable();
             var dtl = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
                 EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (dtl.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 result = GlobalState.BuildControlFontScheme();
             }
@@ -665,14 +665,14 @@ namespace Horoscope
             
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
-            string sname = this.alct + "1";
+            string sname = this.FontSchemeName + "1";
             var dt = new System.Data.DataTable();
             var dtl = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
                 EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (dtl.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 result = GlobalState.BuildControlFontScheme();
             }
@@ -766,14 +766,14 @@ namespace Horoscope
         {
             this.LanguageResources = GlobalState.SetLanguageByIndex(this.ChartType);
             var result = default(ThemePalette);
-            string sname = this.alct + "1";
+            string sname = this.FontSchemeName + "1";
             var dt = new System.Data.DataTable();
             var dtl = DallaRa.DBModule.GetDataTable(
                 "select schval from fontmaster where Schname='" +
                 EscapeSql(sname) + "' and schlang='" + EscapeSql(GlobalState.TableLangName) + "'", "LeoMaster", true);
             if (dtl.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = this.alct + "1";
+                GlobalState.FontSchemeName = this.FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 result = GlobalState.BuildControlFontScheme();
             }

@@ -33,7 +33,7 @@ namespace Horoscope
         {
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -48,7 +48,7 @@ namespace Horoscope
             // unchanged.
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -115,7 +115,7 @@ namespace Horoscope
         {
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -127,7 +127,7 @@ namespace Horoscope
 			}), "LeoMaster", true);
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -177,7 +177,7 @@ namespace Horoscope
         {
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -189,7 +189,7 @@ namespace Horoscope
 			}), "LeoMaster", true);
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -237,7 +237,7 @@ namespace Horoscope
         {
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -249,7 +249,7 @@ namespace Horoscope
 			}), "LeoMaster", true);
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -296,7 +296,7 @@ namespace Horoscope
         {
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -308,7 +308,7 @@ namespace Horoscope
 			}), "LeoMaster", true);
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -348,13 +348,13 @@ namespace Horoscope
 
         /// <summary>
         /// Prints the unrotated, right-aligned header for currentKey. Colours come from the
-        /// alcs-based scheme, not the fixed print scheme.
+        /// ColorSchemeName-based scheme, not the fixed print scheme.
         /// </summary>
         private void PrintHeaderRight(double left, double top, double width, double height, double spanX, double spanY)
         {
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -366,7 +366,7 @@ namespace Horoscope
 			}), "LeoMaster", true);
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -377,7 +377,7 @@ namespace Horoscope
             SetupColumnLayout(left, top, width, height, spanX, spanY);
             TitleFontSize = (int)(((double)fonts.TextSize09 + (double)Padding) * FontScale);
             ThemePalette colors = GlobalState.DefaultScheme;
-            string colorSchemeName = alcs + "1";
+            string colorSchemeName = ColorSchemeName + "1";
             dataTable = new DataTable();
             dataTable = DBModule.GetDataTable("select schvalue from colormaster where schname like '" + EscapeSqlText(colorSchemeName) + "'",
 				"LeoMaster", true);
@@ -427,7 +427,7 @@ namespace Horoscope
             SetupColumnLayout(left, top, width, height, spanX, spanY);
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -439,7 +439,7 @@ namespace Horoscope
 			}), "LeoMaster", true);
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -452,7 +452,7 @@ namespace Horoscope
             PredictionFont = fonts.TextFamily06;
             SmallFontSize2 = (int)(((double)fonts.TextSize06 + (double)Padding) * FontScale);
             ThemePalette colors = GlobalState.DefaultScheme;
-            string colorSchemeName = alcs + "1";
+            string colorSchemeName = ColorSchemeName + "1";
             dataTable = new DataTable();
             dataTable = DBModule.GetDataTable("select schvalue from colormaster where schname like '" + EscapeSqlText(colorSchemeName) + "'",
 				"LeoMaster", true);
@@ -512,7 +512,7 @@ namespace Horoscope
             int consumed = 0;
             LanguageResources = GlobalState.SetLanguageByIndex(ChartType);
             ThemePalette fonts = default(ThemePalette);
-            string fontSchemeName = alct + "1";
+            string fontSchemeName = FontSchemeName + "1";
             DataTable dataTable = new DataTable();
             dataTable = DBModule.GetDataTable(string.Concat(new string[]
 			{
@@ -524,7 +524,7 @@ namespace Horoscope
 			}), "LeoMaster", true);
             if (dataTable.Rows.Count > 0)
             {
-                GlobalState.FontSchemeName = alct + "1";
+                GlobalState.FontSchemeName = FontSchemeName + "1";
                 GlobalState.ApplyFontScheme();
                 fonts = GlobalState.BuildControlFontScheme();
             }
@@ -535,7 +535,7 @@ namespace Horoscope
             PredictionFont = fonts.TextFamily03;
             SmallFontSize2 = (int)(((double)fonts.TextSize03 + (double)Padding) * FontScale);
             ThemePalette colors = GlobalState.DefaultScheme;
-            string colorSchemeName = alcs + "1";
+            string colorSchemeName = ColorSchemeName + "1";
             dataTable = new DataTable();
             dataTable = DBModule.GetDataTable("select schvalue from colormaster where schname like '" + EscapeSqlText(colorSchemeName) + "'",
 				"LeoMaster", true);

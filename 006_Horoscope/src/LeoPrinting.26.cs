@@ -113,7 +113,7 @@ namespace Horoscope
 			Grid.SetRow(viewBox, 1);
 			Grid.SetColumn(viewBox, 0);
 			viewBox.Stretch = Stretch.Fill;
-            barGraph.SetSchemaName(alct);
+            barGraph.SetSchemaName(FontSchemeName);
             barGraph.SetPackageType(1);
             barGraph.SetCultureId(ChartType);
             barGraph.SetChartCultureId(TransitFlag);
@@ -237,7 +237,7 @@ namespace Horoscope
 			Grid.SetRow(viewBox, 1);
 			Grid.SetColumn(viewBox, 0);
 			viewBox.Stretch = Stretch.Fill;
-            barGraph.SetSchemaName(alct);
+            barGraph.SetSchemaName(FontSchemeName);
             barGraph.SetPackageType(1);
             barGraph.SetCultureId(ChartType);
             barGraph.SetChartCultureId(TransitFlag);

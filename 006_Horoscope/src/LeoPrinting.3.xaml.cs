@@ -328,19 +328,19 @@ namespace Horoscope
                 }
 
 
-                // "None" clears alaz, "Default" takes alcu, and any other description is used as
+                // "None" clears PageBorderName, "Default" takes DefaultBorderName, and any other description is used as
                 // given.
                 if ((strPosV != "None") && (strPosV != "Default"))
                 {
-                    alaz = strPosV;
+                    PageBorderName = strPosV;
                 }
                 else if (strPosV == "None")
                 {
-                    alaz = "";
+                    PageBorderName = "";
                 }
                 else if (strPosV == "Default")
                 {
-                    alaz = alcu;
+                    PageBorderName = DefaultBorderName;
                 }
 
                 // The heading move is reset to zero for every page.

@@ -565,7 +565,7 @@ namespace Horoscope
             Grid.SetColumn(text, 0);
             // The graph is stretched to the panel size with Fill, so its aspect ratio is not kept.
             text.Stretch = System.Windows.Media.Stretch.Fill;
-            pr.SetSchemaName(schemaName);
+            pr.SetSchemaName(ColorSchemeName);
             pr.SetPackageType(1);
             pr.SetCultureId(ChartType);
             pr.SetChartCultureId(1);
@@ -636,7 +636,7 @@ namespace Horoscope
             Grid.SetRow(text, 0);
             Grid.SetColumn(text, 0);
             text.Stretch = System.Windows.Media.Stretch.Fill;
-            pr.SetSchemaName(schemaName);
+            pr.SetSchemaName(ColorSchemeName);
             pr.SetPackageType(1);
             pr.SetCultureId(ChartType);
             pr.SetChartCultureId(1);

@@ -97,7 +97,7 @@ namespace Horoscope
 			// Stretch.Fill lets the graph fill the remaining row even if that distorts its aspect
 			// ratio, unlike the uniform title above.
 			viewbox.Stretch = Stretch.Fill;
-			graph.SetSchemaName(alct);
+			graph.SetSchemaName(FontSchemeName);
 			graph.SetPackageType(1);
 			graph.SetCultureId(ChartType);
 			graph.SetChartCultureId(TransitFlag);

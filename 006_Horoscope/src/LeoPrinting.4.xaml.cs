@@ -364,19 +364,19 @@ namespace Horoscope
                             }
                         }
                     }
-                    // "None" clears the border and "Default" uses the value held in alcu. Any
+                    // "None" clears the border and "Default" uses the value held in DefaultBorderName. Any
                     // other text is used directly as the border style. An empty style, when no row
                     // was found, is copied through as it is.
                     if (borderd != "None" && borderd != "Default")
                     {
-                        alaz = borderd;
+                        PageBorderName = borderd;
                     }
                     else
                         if (borderd == "None")
-                            alaz = "";
+                            PageBorderName = "";
                         else
                             if (borderd == "Default")
-                                alaz = alcu;
+                                PageBorderName = DefaultBorderName;
 
                     // Blank-page insertion runs only when akwn is set and PrintOption is 1. With
                     // akwn 1 the blank goes on even pages, and with akwn 2 on odd pages. akwn is
@@ -424,14 +424,14 @@ namespace Horoscope
                                     }
                                 if (borderd != "None" && borderd != "Default")
                                 {
-                                    alaz = borderd;
+                                    PageBorderName = borderd;
                                 }
                                 else
                                     if (borderd == "None")
-                                        alaz = "";
+                                        PageBorderName = "";
                                     else
                                         if (borderd == "Default")
-                                            alaz = alcu;
+                                            PageBorderName = DefaultBorderName;
                                 // Heading offsets are reset so a MoveHeading from an earlier page
                                 // does not shift this page's headings.
                                 moveHeadingX = 0; moveHeadingY = 0;

@@ -350,7 +350,7 @@ namespace Horoscope
 			// Fill lets the graph stretch to the row, while the title above keeps its proportions
 			// with Uniform.
 			viewbox.Stretch = Stretch.Fill;
-			graph.SetSchemaName(alct);
+			graph.SetSchemaName(FontSchemeName);
 			graph.SetPackageType(1);
 			graph.SetCultureId(ChartType);
 			graph.SetChartCultureId(1);

@@ -459,7 +459,7 @@ namespace Horoscope
 			Grid.SetColumn(graphBox, 0);
 			graphBox.Stretch = System.Windows.Media.Stretch.Fill;
 			//
-			graph.SetSchemaName(alct);
+			graph.SetSchemaName(FontSchemeName);
 			graph.SetPackageType(2);
 			graph.SetCultureId(ChartType);
 			graph.SetChartCultureId(TransitFlag);

@@ -97,8 +97,8 @@ namespace Horoscope
             chart.UseAltTheme = true;
             chart.ShowPlanets = false;
             chart.ShowAspects = false;
-            chart.SetColorScheme(alcs);
-            chart.SetChartTitle(alct);
+            chart.SetColorScheme(ColorSchemeName);
+            chart.SetChartTitle(FontSchemeName);
             chart.SetVarshPhal(varshPhal);
             chart.SetChartIndex(Padding);
             chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);

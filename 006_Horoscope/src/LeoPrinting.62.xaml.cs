@@ -263,8 +263,8 @@ namespace Horoscope
                     fontIndexC = 21;
                     fontIndexD = 22;
                 }
-                // The colour scheme is looked up by alcs, not by the name inside colorSpec.
-                string query = "select Schvalue from Colormaster where Schname like '" + EscapeSqlLiteral(alcs) + "'";
+                // The colour scheme is looked up by ColorSchemeName, not by the name inside colorSpec.
+                string query = "select Schvalue from Colormaster where Schname like '" + EscapeSqlLiteral(ColorSchemeName) + "'";
                 object result = DBModule.GetExecuteScalar(query, "LeoMaster", true);
                 // Each index must fall inside the list that ColorSplitter returns. An index out of
                 // range throws here and is reported by the catch below.
@@ -274,8 +274,8 @@ namespace Horoscope
                 TextColor = colors[textIndex];
                 BackColor = colors[backIndex];
                 string[] languageParts = fontParts[0].Split(new string[] { " - " }, StringSplitOptions.None);
-                // The language comes from the text before " - ". The scheme name comes from alct.
-                query = "select Schval from Fontmaster where schlang like '" + EscapeSqlLiteral(languageParts[0]) + "' and Schname like '" + EscapeSqlLiteral(alct) + "'";
+                // The language comes from the text before " - ". The scheme name comes from FontSchemeName.
+                query = "select Schval from Fontmaster where schlang like '" + EscapeSqlLiteral(languageParts[0]) + "' and Schname like '" + EscapeSqlLiteral(FontSchemeName) + "'";
                 result = DBModule.GetExecuteScalar(query, "LeoMaster", true);
                 // If no font row matches the language and scheme, the English "Standard" font set
                 // is used instead.

@@ -65,12 +65,12 @@ namespace Horoscope
             if (text.Trim() == "")
                 return;
 
-            // Scheme alcs is passed to the override only when it matches the global print colour
+            // Scheme ColorSchemeName is passed to the override only when it matches the global print colour
             // scheme. Otherwise an empty scheme is passed, so the row's own colour and font
             // schemes apply without it.
-            if (alcs == GlobalState.PrintColorScheme)
+            if (ColorSchemeName == GlobalState.PrintColorScheme)
             {
-                LoadStyleOverride(colorScheme, fontScheme, alcs);
+                LoadStyleOverride(colorScheme, fontScheme, ColorSchemeName);
             }
             else
             {
@@ -294,9 +294,9 @@ namespace Horoscope
             if (text.Trim() == "")
                 return;
 
-            if (alcs == GlobalState.PrintColorScheme)
+            if (ColorSchemeName == GlobalState.PrintColorScheme)
             {
-                LoadStyleOverride(colorScheme, fontScheme, alcs);
+                LoadStyleOverride(colorScheme, fontScheme, ColorSchemeName);
             }
             else
             {

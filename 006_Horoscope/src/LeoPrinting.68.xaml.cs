@@ -124,8 +124,8 @@ namespace Horoscope
             chart.SetOriginX(0d);
             chart.SetOriginY(0d);
             chart.UseAltTheme = true;
-            chart.SetColorScheme(alcs);
-            chart.SetChartTitle(alct);
+            chart.SetColorScheme(ColorSchemeName);
+            chart.SetChartTitle(FontSchemeName);
             chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
             chart.ChartCaption = "Style2";
@@ -254,8 +254,8 @@ namespace Horoscope
             chart.SetOriginX(0d);
             chart.SetOriginY(0d);
             chart.UseAltTheme = true;
-            chart.SetColorScheme(alcs);
-            chart.SetChartTitle(alct);
+            chart.SetColorScheme(ColorSchemeName);
+            chart.SetChartTitle(FontSchemeName);
             chart.SetVarshPhal(varshPhal);
             chart.SetChartIndex(Padding);
             chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);
@@ -363,8 +363,8 @@ namespace Horoscope
             chart.SetOriginY(0d);
             chart.UseAltTheme = true;
             chart.ShowPlanets = GlobalState.IsDataLoaded;
-            chart.SetColorScheme(alcs);
-            chart.SetChartTitle(alct);
+            chart.SetColorScheme(ColorSchemeName);
+            chart.SetChartTitle(FontSchemeName);
             chart.SetVarshPhal(varshPhal);
             chart.SetChartIndex(Padding);
             chart.SetPackageType(DallaRa.GlobalFunction.gPackageType);

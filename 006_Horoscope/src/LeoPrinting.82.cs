@@ -473,7 +473,7 @@ namespace Horoscope
             // Fill stretches the graph to the frame on both axes, so its aspect ratio is not kept,
             // unlike the Uniform view boxes used for text.
             tpvi.Stretch = System.Windows.Media.Stretch.Fill;
-            dasaTypeGraph.SetSchemaName(alct);
+            dasaTypeGraph.SetSchemaName(FontSchemeName);
             dasaTypeGraph.SetPackageType(1);
             // The field ChartType is passed here, not the chartType argument; the argument goes to
             // SetChartType below.

@@ -395,8 +395,8 @@ namespace Horoscope
             chart.SetOriginY(0);
             chart.UseAltTheme = true;
 
-            chart.SetColorScheme(alcs);
-            chart.SetChartTitle(alct);
+            chart.SetColorScheme(ColorSchemeName);
+            chart.SetChartTitle(FontSchemeName);
             chart.SetPackageType(9);
             chart.SetChartIndex(Padding);
             chart.SetLanguage(ChartType);
@@ -492,7 +492,7 @@ namespace Horoscope
             LeoBarPrintGraph graph = new LeoBarPrintGraph();
 
             graph.SetPackageType(9);
-            graph.SetSchemaName(alct);
+            graph.SetSchemaName(FontSchemeName);
             graph.SetCultureId(ChartType);
             graph.SetChartCultureId(1);
 
@@ -594,7 +594,7 @@ namespace Horoscope
             LeoBarPrintGraph graph = new LeoBarPrintGraph();
 
             graph.SetPackageType(9);
-            graph.SetSchemaName(alct);
+            graph.SetSchemaName(FontSchemeName);
             graph.SetCultureId(ChartType);
             graph.SetChartCultureId(1);
 

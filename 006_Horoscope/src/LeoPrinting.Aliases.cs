@@ -438,7 +438,7 @@ namespace Horoscope
 		private FontWeight utFontWeight(FontSpec spec) { return GetFontWeight(spec); }
 
 		// Round 2: the print style, horary and page names that LeoPrinting.Members.cs holds.
-		private ref string FontSchemePrefix => ref alct;
+		private ref string FontSchemePrefix => ref FontSchemeName;
 		private ref string secondaryText => ref PaperName;
 		private ref SetClass fallbackSet => ref WorkingSet;
 		public byte KpNumber { get => GetKpNo(); set => SetKpNo(value); }
@@ -497,7 +497,7 @@ namespace Horoscope
 		private ref string[] pnCombust => ref CombustNames;
 		private ref int PredictionFontBase => ref BaseSize;
 		private ref int SubTitleFontBase => ref TitleBaseSize;
-		private ref string GraphSchemaName => ref alcs;
+		private ref string GraphSchemaName => ref ColorSchemeName;
 		private ref string[] FullNames => ref LongNames;
 		private ref int DashaResultCount => ref DashaCount;
 		// The dasha table after the period loop: the sequence printers (16, 76, LeoStarPrinting)
@@ -657,8 +657,7 @@ namespace Horoscope
 		private static ref double BoxCornerRadius => ref BorderRadius;
 		private static ref double CellRightMargin => ref BorderPadRight;
 		private void ApplyPageSize(double width, double height) { ComputeScale(width, height); }
-		private ref string ColorSchemeName => ref alcs;
-		private ref string ColorScheme => ref alcs;
+		private ref string ColorScheme => ref ColorSchemeName;
 		private ref int ChartTitleBaseSize => ref BaseSize;
 		private static ref bool IsPreviewMode => ref IsPreview;
 		private void InitializePageScale(double width, double height) { ComputeScale(width, height); }
@@ -749,7 +748,6 @@ namespace Horoscope
 		private ref SetClass nativeSet => ref WorkingSet;
 		private ref SetClass mSet => ref WorkingSet;
 		private ref SetClass BirthData => ref WorkingSet;
-		private ref string schemaName => ref alcs;
 		private ref RichTextBox MeasureRichBox => ref Editor;
 		private ref int TextFontBase => ref BaseSize;
 		private ref int TextBaseSize => ref BaseSize;

@@ -108,16 +108,16 @@ namespace Horoscope
 		/// are drawn in, the font scheme whose "1" variant the headers load, the default page
 		/// border (a page whose Border says "Default" takes it).
 		/// </summary>
-		private string alcs = "";
-		private string alct = "";
-		private string alcu = "";
+		private string ColorSchemeName = "";
+		private string FontSchemeName = "";
+		private string DefaultBorderName = "";
 
 		/// <summary>The border that the current page is drawn with ("" for none).</summary>
-		private string alaz = "";
+		private string PageBorderName = "";
 
-		public void SetReportTitle(string colourScheme) { alcs = colourScheme; }
-		public void SetFooterText(string fontScheme) { alct = fontScheme; }
-		public void SetHeaderText(string borderName) { alcu = borderName; }
+		public void SetColorScheme(string colourScheme) { ColorSchemeName = colourScheme; }
+		public void SetFontScheme(string fontScheme) { FontSchemeName = fontScheme; }
+		public void SetDefaultBorder(string borderName) { DefaultBorderName = borderName; }
 
 		/// <summary>The Astrology_Master text (f3) that the end page prints.</summary>
 		public void SetEndPageName(string name) { WarningText = name; }

@@ -113,7 +113,7 @@ namespace Horoscope
             Grid.SetRow(vbox, 1);
             Grid.SetColumn(vbox, 0);
             vbox.Stretch = Stretch.Fill;
-            gBar.SetSchemaName(alct);
+            gBar.SetSchemaName(FontSchemeName);
             gBar.SetPackageType(1);
             gBar.SetCultureId(ChartType);
             gBar.SetChartCultureId(TransitFlag);

@@ -360,7 +360,7 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(box, 0);
       box.Stretch = System.Windows.Media.Stretch.Fill;
 
-      graph.SetSchemaName(alct);
+      graph.SetSchemaName(FontSchemeName);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
       graph.SetChartCultureId(TransitFlag);
@@ -510,7 +510,7 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(box, 0);
       box.Stretch = System.Windows.Media.Stretch.Fill;
 
-      graph.SetSchemaName(alct);
+      graph.SetSchemaName(FontSchemeName);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
       graph.SetChartCultureId(TransitFlag);
@@ -619,7 +619,7 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(box, 0);
       box.Stretch = System.Windows.Media.Stretch.Fill;
 
-      graph.SetSchemaName(alct);
+      graph.SetSchemaName(FontSchemeName);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
       graph.SetChartCultureId(TransitFlag);
@@ -722,7 +722,7 @@ namespace Horoscope
       System.Windows.Controls.Grid.SetColumn(box, 0);
       box.Stretch = System.Windows.Media.Stretch.Fill;
 
-      graph.SetSchemaName(alct);
+      graph.SetSchemaName(FontSchemeName);
       graph.SetPackageType(1);
       graph.SetCultureId(ChartType);
       graph.SetChartCultureId(TransitFlag);

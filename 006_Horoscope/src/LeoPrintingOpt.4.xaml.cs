@@ -28,7 +28,7 @@ namespace Horoscope
     {
         #region "UserDefined Helper methods"
         //Framing report
-        public void PrintHoroscope(string reportTitle, string headerText, string footerText)
+        public void PrintHoroscope(string colorScheme, string borderName, string fontScheme)
         {
             LicenseChecker checker = new LicenseChecker();
             checker.Initialize((int)GlobalState.InstallTicks);
@@ -240,9 +240,9 @@ namespace Horoscope
                 aneq.ToolbarPanel.Visibility = Visibility.Visible;
                 anen.ContentGrid.Children.Add(aneq);
                 aneq.SetSecondaryText(anfi);
-                aneq.SetReportTitle(reportTitle);
-                aneq.SetFooterText(footerText);
-                aneq.SetHeaderText(headerText);
+                aneq.SetColorScheme(colorScheme);
+                aneq.SetFontScheme(fontScheme);
+                aneq.SetDefaultBorder(borderName);
                 aneq.SetEndPageName(GlobalState.EndPageName);
                 aneq.SetYear(Convert.ToInt16(anio.Text));
                 aneq.KpNumber = Convert.ToByte(aniq.SelectedItem);

@@ -35,7 +35,7 @@ namespace Horoscope
         // MuhuratBirthDetails starts.
         public ComboBox cbModelName => ania;
         public TextBox tbPrnQueue => anib;
-        public void anpm(string reportTitle, string headerText, string footerText) => PrintHoroscope(reportTitle, headerText, footerText);
+        public void anpm(string colorScheme, string borderName, string fontScheme) => PrintHoroscope(colorScheme, borderName, fontScheme);
         // The pieces read under the names below what PrintingOpt.xaml.cs (the same class) loads
         // under its own names: the option name lists of LoadLocalizedText (andl = planetOrderNames,
         // ... by the resource each combo shows), the list separator ("Comma"), the label and input

@@ -699,8 +699,8 @@ namespace Horoscope
             myChart.SetOriginX(0);
             myChart.SetOriginY(0);
             myChart.UseAltTheme = true;
-            myChart.SetColorScheme(alcs);
-            myChart.SetChartTitle(alct);
+            myChart.SetColorScheme(ColorSchemeName);
+            myChart.SetChartTitle(FontSchemeName);
             myChart.SetPackageType(DallaRa.GlobalFunction.gPackageType);
             myChart.SetLanguage(ChartType);
             myChart.SetChartIndex(Padding);

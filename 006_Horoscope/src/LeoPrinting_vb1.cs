@@ -160,8 +160,8 @@ namespace Horoscope
             chart.UseAltTheme = true;
             chart.ShowPlanets = showPlanets;
             chart.ShowAspects = showAspects;
-            chart.SetColorScheme(alcs);
-            chart.SetChartTitle(alct);
+            chart.SetColorScheme(ColorSchemeName);
+            chart.SetChartTitle(FontSchemeName);
             chart.SetVarshPhal(varshPhal);
             chart.SetPackageType(GlobalFunction.gPackageType);
             chart.SetLanguage(ChartType);
