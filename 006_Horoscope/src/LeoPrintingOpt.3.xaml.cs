@@ -133,7 +133,7 @@ namespace Horoscope
             // andd keeps its previous package code.
             for (byte index = 0; index < GlobalState.PlanetCodeSequence.Length; index++)
             {
-                if (andj[index].Trim() == this.chartTypeCombo.SelectedItem.ToString())
+                if (packageTypeNames[index].Trim() == this.chartTypeCombo.SelectedItem.ToString())
                 {
                     andd = GlobalState.PlanetCodeSequence[index];
                     break;
@@ -199,10 +199,10 @@ namespace Horoscope
         void ExportPdf()
         {
             PdfSharp.Pdf.PdfDocument document = default(PdfSharp.Pdf.PdfDocument);
-            string pdfPath = aneq.CreatePdfFile();
+            string pdfPath = printPreview.CreatePdfFile();
             string sourcePath = pdfPath; string targetPath = pdfPath;
 
-            aneq.LogPrintAccount(pdfPath);
+            printPreview.LogPrintAccount(pdfPath);
 
             if (aniw.Text != "")
             {
@@ -263,7 +263,7 @@ namespace Horoscope
             string pdfPath; pdfPath = "";
             Mouse.OverrideCursor = Cursors.Wait;
             PrintHoroscope(GlobalState.PrintColorScheme, GlobalState.PrintBorderName, GlobalState.PrintFontScheme); anen.Close();
-            anee = aneq.ExportPdf("PDF", ref pdfPath);
+            anee = printPreview.ExportPdf("PDF", ref pdfPath);
 
             // Blank pages are inserted only for the booklet layouts (anfh of 2 or more). Inserting
             // at index 0, 1, 2 and so on puts ankb.Text blank pages at the very start, ahead of

@@ -201,51 +201,51 @@ namespace Horoscope
             if (andb)
             {
                 anen = new ShowHoro();
-                aneq = new LeoPrinting();
-                aneq.Name = "lPrint";
+                printPreview = new LeoPrinting();
+                printPreview.Name = "lPrint";
                 // The viewer is detached while the new FixedDocument is set up and re-attached on
                 // line 220 after its Document is assigned.
-                aneq.DocumentHost.Children.Remove(aneq.PrintViewer);
-                aneq.PrintDocument = new FixedDocument();
-                aneq.SetVariant(GlobalState.LanguageIndex);
-                aneq.SetPrintFlag(andd);
+                printPreview.DocumentHost.Children.Remove(printPreview.PrintViewer);
+                printPreview.PrintDocument = new FixedDocument();
+                printPreview.SetVariant(GlobalState.LanguageIndex);
+                printPreview.SetPrintFlag(andd);
 
 
                 FrmShow frmBirth1 = (FrmShow)LogicalTreeHelper.FindLogicalNode(birthFrame1Border, "frmBirth1");
-                aneq.SetMaleSetIndex(Convert.ToInt32(frmBirth1.Native1Button.Content));
+                printPreview.SetMaleSetIndex(Convert.ToInt32(frmBirth1.Native1Button.Content));
 
-                frmBirth1 = (FrmShow)LogicalTreeHelper.FindLogicalNode(anli, "frmBirth2");
+                frmBirth1 = (FrmShow)LogicalTreeHelper.FindLogicalNode(birthFrame2Border, "frmBirth2");
                 if (frmBirth1 != null)
                 {
-                    aneq.SetFemaleSetIndex(Convert.ToInt32(frmBirth1.Native1Button.Content));
+                    printPreview.SetFemaleSetIndex(Convert.ToInt32(frmBirth1.Native1Button.Content));
 
                 }
                 else
                 {
                     // Without a second birth frame, the female set index falls back to 2.
-                    aneq.SetFemaleSetIndex(2);
+                    printPreview.SetFemaleSetIndex(2);
 
                 }
-                aneq.PrintViewer.Document = aneq.PrintDocument;
-                aneq.DocumentHost.Children.Add(aneq.PrintViewer);
+                printPreview.PrintViewer.Document = printPreview.PrintDocument;
+                printPreview.DocumentHost.Children.Add(printPreview.PrintViewer);
                 // Only print flag 8 shows the extra options panel.
                 if (andd == 8)
                 {
-                    aneq.ExtraOptionsPanel.Visibility = Visibility.Visible;
+                    printPreview.ExtraOptionsPanel.Visibility = Visibility.Visible;
                 }
                 else
                 {
-                    aneq.ExtraOptionsPanel.Visibility = Visibility.Hidden;
+                    printPreview.ExtraOptionsPanel.Visibility = Visibility.Hidden;
                 }
-                aneq.ToolbarPanel.Visibility = Visibility.Visible;
-                anen.ContentGrid.Children.Add(aneq);
-                aneq.SetSecondaryText(anfi);
-                aneq.SetColorScheme(colorScheme);
-                aneq.SetFontScheme(fontScheme);
-                aneq.SetDefaultBorder(borderName);
-                aneq.SetEndPageName(GlobalState.EndPageName);
-                aneq.SetYear(Convert.ToInt16(anio.Text));
-                aneq.KpNumber = Convert.ToByte(aniq.SelectedItem);
+                printPreview.ToolbarPanel.Visibility = Visibility.Visible;
+                anen.ContentGrid.Children.Add(printPreview);
+                printPreview.SetSecondaryText(anfi);
+                printPreview.SetColorScheme(colorScheme);
+                printPreview.SetFontScheme(fontScheme);
+                printPreview.SetDefaultBorder(borderName);
+                printPreview.SetEndPageName(GlobalState.EndPageName);
+                printPreview.SetYear(Convert.ToInt16(anio.Text));
+                printPreview.KpNumber = Convert.ToByte(aniq.SelectedItem);
 
 
                 // A cleared date picker keeps the last chosen date in force.
@@ -259,12 +259,12 @@ namespace Horoscope
                 {
                     // The text box holds a zero-based page, and SetCurrentPage takes it one-based:
                     // "0" becomes page 1. Empty also means page 1.
-                    aneq.SetCurrentPage(Convert.ToInt32(ankb.Text) + 1);
+                    printPreview.SetCurrentPage(Convert.ToInt32(ankb.Text) + 1);
 
                 }
                 else
                 {
-                    aneq.SetCurrentPage(1);
+                    printPreview.SetCurrentPage(1);
                 }
                 // Planet code 4 in the sequence means horary question data is needed. It is loaded
                 // only once (while anfd is null), but the question text is reloaded each time for
@@ -276,11 +276,11 @@ namespace Horoscope
                         LoadQuestionData();
                     }
                     LoadQuestionText(GlobalState.LanguageIndex, anez);
-                    aneq.SetCategoryNumber(aney);
-                    aneq.SetQuestionNumber(anez);
-                    aneq.SetQuestionText(anfb);
-                    aneq.SetPlanetCodes(anfd);
-                    aneq.SetHouseCodes(anfc);
+                    printPreview.SetCategoryNumber(aney);
+                    printPreview.SetQuestionNumber(anez);
+                    printPreview.SetQuestionText(anfb);
+                    printPreview.SetPlanetCodes(anfd);
+                    printPreview.SetHouseCodes(anfc);
                 }
                 // When anep is false and the package text differs from the model name, the package
                 // handler is run first and the text is then set back to the model name.
@@ -289,8 +289,8 @@ namespace Horoscope
                     OnPackageChanged(null, null);
                     anib.Text = GlobalState.ModelName;
                 }
-                GlobalState.CurrentOptions.Line01 = GlobalState.SetDetails[aneq.GetMaleSetIndex()].ToString();
-                GlobalState.CurrentOptions.Line02 = GlobalState.SetDetails[aneq.GetFemaleSetIndex()].ToString();
+                GlobalState.CurrentOptions.Line01 = GlobalState.SetDetails[printPreview.GetMaleSetIndex()].ToString();
+                GlobalState.CurrentOptions.Line02 = GlobalState.SetDetails[printPreview.GetFemaleSetIndex()].ToString();
                 GlobalState.CurrentOptions.Line03 = "All";
                 GlobalState.CurrentOptions.Line05 = anim.SelectedItem.ToString();
                 GlobalState.CurrentOptions.Line06 = anib.Text;
@@ -339,22 +339,22 @@ namespace Horoscope
 
                 anen.Show();
                 anen.BringIntoView();
-                aneq.PageNumber3 = anee;
-                aneq.ImagePath = imagePathBox.Text;
+                printPreview.PageNumber3 = anee;
+                printPreview.ImagePath = imagePathBox.Text;
                 // PageList starts empty and is filled by SetContentText before the pages are
                 // copied into the document.
-                aneq.PageList = new List<FixedPage>();
+                printPreview.PageList = new List<FixedPage>();
 
-                aneq.SetContentText(anib.Text);
+                printPreview.SetContentText(anib.Text);
 
                 int cs = 0;
-                for (int ct = 0; ct < aneq.PageList.Count; ct++)
+                for (int ct = 0; ct < printPreview.PageList.Count; ct++)
                 {
                     cs = ct;
                     PageContent bb = new PageContent();
-                    if (aneq.IsPrinting)
+                    if (printPreview.IsPrinting)
                     {
-                        if (ct == aneq.PageList.Count - 1)
+                        if (ct == printPreview.PageList.Count - 1)
                         {
                             break;
                         }
@@ -364,12 +364,12 @@ namespace Horoscope
                             // the page that was there is not added. The loop breaks before adding
                             // the last page again. With 5 pages and PageIndex2 = 3, the order is
                             // 0, 1, 4, 3.
-                            if (ct == aneq.PageIndex2 - 1)
+                            if (ct == printPreview.PageIndex2 - 1)
                             {
-                                cs = aneq.PageList.Count - 1;
+                                cs = printPreview.PageList.Count - 1;
                             }
-                            bb.Child = aneq.PageList[cs];
-                            aneq.PrintDocument.Pages.Add(bb);
+                            bb.Child = printPreview.PageList[cs];
+                            printPreview.PrintDocument.Pages.Add(bb);
                             // Resets cs so only this one slot is swapped.
                             cs = ct;
                         }
@@ -377,8 +377,8 @@ namespace Horoscope
                     else
                     {
 
-                        bb.Child = aneq.PageList[ct];
-                        aneq.PrintDocument.Pages.Add(bb);
+                        bb.Child = printPreview.PageList[ct];
+                        printPreview.PrintDocument.Pages.Add(bb);
                     }
 
                 }
@@ -405,7 +405,7 @@ namespace Horoscope
             FixedPage fp1 = new FixedPage();
             FixedPage fp2 = new FixedPage();
             Grid gd;
-            int ct = aneq.PageList.Count;
+            int ct = printPreview.PageList.Count;
             anha = ct;
             LayoutPageSlots();
             int p = 0;
@@ -442,9 +442,9 @@ namespace Horoscope
 
                 if (p != 0)
                 {
-                    fp = aneq.PageList[p];
+                    fp = printPreview.PageList[p];
                 }
-                fp1 = aneq.PageList[q];
+                fp1 = printPreview.PageList[q];
 
                 fp.HorizontalAlignment = HorizontalAlignment.Right;
                 fp1.HorizontalAlignment = HorizontalAlignment.Left;
@@ -464,7 +464,7 @@ namespace Horoscope
                 fp2.Children.Add(gd);
                 PageContent pc1 = new PageContent();
                 pc1.Child = fp2;
-                aneq.PrintDocument.Pages.Add(pc1);
+                printPreview.PrintDocument.Pages.Add(pc1);
             }
         }
         public void LoadQuestionData()

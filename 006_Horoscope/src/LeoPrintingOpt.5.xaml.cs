@@ -911,8 +911,8 @@ namespace Horoscope
         /// </summary>
         void PrintBook()
         {
-            string pdfPath = aneq.CreatePdfFile();
-            anee = aneq.LogPrintAccount("Print PDF Book");
+            string pdfPath = printPreview.CreatePdfFile();
+            anee = printPreview.LogPrintAccount("Print PDF Book");
             if (aniw.Text != "")
             {
                 try
@@ -977,7 +977,7 @@ namespace Horoscope
         }
         void SaveBook()
         {
-            string pdfPath = aneq.CreatePdfFile();
+            string pdfPath = printPreview.CreatePdfFile();
             if (aniw.Text != "")
             {
                 try
@@ -999,7 +999,7 @@ namespace Horoscope
                 pdf1 = CreateFoldedPdf(pdfPath);
                 pdf1.Save(pdfPath);
             }
-            aneq.OpenFile(pdfPath);
+            printPreview.OpenFile(pdfPath);
             Mouse.OverrideCursor = null;
         }
         /// <summary>

@@ -425,11 +425,11 @@ namespace Horoscope
         {
             anel = true;
             chartStyleCombo.Items.Clear();
-            for (int i = 0; i < ando.Length; i++)
+            for (int i = 0; i < chartStyleNames.Length; i++)
             {
-                chartStyleCombo.Items.Add(ando[i]);
+                chartStyleCombo.Items.Add(chartStyleNames[i]);
             }
-            chartStyleCombo.SelectedItem = ando[(int)GlobalFunction.OptChartStyle];
+            chartStyleCombo.SelectedItem = chartStyleNames[(int)GlobalFunction.OptChartStyle];
             // SelectedTheme is 1-based, one above the combo index.
             LeoPrinting.SelectedTheme = (byte)(chartStyleCombo.SelectedIndex + 1);
             anel = false;
@@ -454,11 +454,11 @@ namespace Horoscope
         {
             anel = true;
             ankw.Items.Clear();
-            for (int i = 0; i < andm.Length; i++)
+            for (int i = 0; i < rasiOrderNames.Length; i++)
             {
-                ankw.Items.Add(andm[i]);
+                ankw.Items.Add(rasiOrderNames[i]);
             }
-            ankw.SelectedItem = andm[(int)GlobalFunction.OptAstRasiOrd];
+            ankw.SelectedItem = rasiOrderNames[(int)GlobalFunction.OptAstRasiOrd];
             LeoPrinting.RasiOrderOption = GlobalFunction.OptAstRasiOrd;
             anel = false;
         }
@@ -466,11 +466,11 @@ namespace Horoscope
         {
             anel = true;
             anky.Items.Clear();
-            for (int i = 0; i < andl.Length; i++)
+            for (int i = 0; i < planetOrderNames.Length; i++)
             {
-                anky.Items.Add(andl[i]);
+                anky.Items.Add(planetOrderNames[i]);
             }
-            anky.SelectedItem = andl[(int)GlobalFunction.OptAstPlanetOrd];
+            anky.SelectedItem = planetOrderNames[(int)GlobalFunction.OptAstPlanetOrd];
             LeoPrinting.PlanetOrderOption = GlobalFunction.OptAstPlanetOrd;
             anel = false;
         }
@@ -484,11 +484,11 @@ namespace Horoscope
             // 0 is a non-zero paddhati with OptAshtakVarga false, 1 is non-zero with true, 2 is
             // paddhati 0 with false, and 3 is paddhati 0 with true.
             string[] Values = {    
-                                andp[1] + " - " + andp[2],
-                                andp[1] + " - " + andp[3],
+                                optConstantNames[1] + " - " + optConstantNames[2],
+                                optConstantNames[1] + " - " + optConstantNames[3],
                                 
-                                andp[0] + " - " + andp[2],
-                                andp[0] + " - " + andp[3]
+                                optConstantNames[0] + " - " + optConstantNames[2],
+                                optConstantNames[0] + " - " + optConstantNames[3]
                               };
             anel = true;
             anku.Items.Clear();
@@ -519,11 +519,11 @@ namespace Horoscope
         {
             anel = true;
             anla.Items.Clear();
-            for (int i = 0; i < andn.Length; i++)
+            for (int i = 0; i < houseAsPerNames.Length; i++)
             {
-                anla.Items.Add(andn[i]);
+                anla.Items.Add(houseAsPerNames[i]);
             }
-            anla.SelectedItem = andn[(int)GlobalFunction.OptAstHouse];
+            anla.SelectedItem = houseAsPerNames[(int)GlobalFunction.OptAstHouse];
             LeoPrinting.HouseOption = GlobalFunction.OptAstHouse;
             anel = false;
         }
@@ -581,13 +581,13 @@ namespace Horoscope
         {
             anel = true;
             anke.Items.Clear();
-            for (int i = 0; i < andt.Length; i++)
+            for (int i = 0; i < rahuNames.Length; i++)
             {
-                anke.Items.Add(andt[i]);
+                anke.Items.Add(rahuNames[i]);
             }
             if (GlobalFunction.OptRahu == true)
-                anke.SelectedItem = andt[0];
-            else anke.SelectedItem = andt[1];
+                anke.SelectedItem = rahuNames[0];
+            else anke.SelectedItem = rahuNames[1];
             anel = false;
         }
         void PopulateAyanamsas()
@@ -620,11 +620,11 @@ namespace Horoscope
         {
             anel = true;
             ankk.Items.Clear();
-            for (int i = 0; i < andq.Length; i++)
+            for (int i = 0; i < combustOptions.Length; i++)
             {
-                ankk.Items.Add(andq[i]);
+                ankk.Items.Add(combustOptions[i]);
             }
-            ankk.SelectedItem = andq[(int)GlobalFunction.OptCombustionMode];
+            ankk.SelectedItem = combustOptions[(int)GlobalFunction.OptCombustionMode];
             anel = false;
         }
         private void OnCombustionChanged(object sender, SelectionChangedEventArgs e)
@@ -642,11 +642,11 @@ namespace Horoscope
         {
             anel = true;
             ankm.Items.Clear();
-            for (int i = 0; i < ands.Length; i++)
+            for (int i = 0; i < calendarTypeNames.Length; i++)
             {
-                ankm.Items.Add(ands[i]);
+                ankm.Items.Add(calendarTypeNames[i]);
             }
-            ankm.SelectedItem = ands[(int)GlobalFunction.OptCalanderMode];
+            ankm.SelectedItem = calendarTypeNames[(int)GlobalFunction.OptCalanderMode];
             anel = false;
         }
         private void OnCalendarChanged(object sender, SelectionChangedEventArgs e)
@@ -659,11 +659,11 @@ namespace Horoscope
         {
             anel = true;
             anko.Items.Clear();
-            for (int i = 0; i < andr.Length; i++)
+            for (int i = 0; i < ashtottariOptions.Length; i++)
             {
-                anko.Items.Add(andr[i]);
+                anko.Items.Add(ashtottariOptions[i]);
             }
-            anko.SelectedItem = andr[(int)GlobalFunction.OptAshtottariMode];
+            anko.SelectedItem = ashtottariOptions[(int)GlobalFunction.OptAshtottariMode];
             anel = false;
         }
         private void OnAshtottariChanged(object sender, SelectionChangedEventArgs e)
@@ -676,22 +676,22 @@ namespace Horoscope
         {
             anel = true;
             matchingStyleCombo.Items.Clear();
-            for (int i = 0; i < andu.Length; i++)
+            for (int i = 0; i < matchingStyleNames.Length; i++)
             {
-                matchingStyleCombo.Items.Add(andu[i]);
+                matchingStyleCombo.Items.Add(matchingStyleNames[i]);
             }
-            matchingStyleCombo.SelectedItem = andu[(int)GlobalFunction.OptMatchingStyle];
+            matchingStyleCombo.SelectedItem = matchingStyleNames[(int)GlobalFunction.OptMatchingStyle];
             anel = false;
         }
         void PopulateVarshphalMethods()
         {
             anel = true;
             anks.Items.Clear();
-            for (int i = 0; i < andv.Length; i++)
+            for (int i = 0; i < varshphalMethodNames.Length; i++)
             {
-                anks.Items.Add(andv[i]);
+                anks.Items.Add(varshphalMethodNames[i]);
             }
-            anks.SelectedItem = andv[(int)GlobalFunction.OptVarshphalMethod];
+            anks.SelectedItem = varshphalMethodNames[(int)GlobalFunction.OptVarshphalMethod];
             anel = false;
         }
         private void OnVarshphalChanged(object sender, SelectionChangedEventArgs e)
@@ -710,11 +710,11 @@ namespace Horoscope
             anel = true;
 
             anik.SelectedItem = GlobalState.ChartStyleName;
-            chartStyleCombo.SelectedItem = ando[(int)GlobalFunction.OptChartStyle];
+            chartStyleCombo.SelectedItem = chartStyleNames[(int)GlobalFunction.OptChartStyle];
             LeoPrinting.SelectedTheme = (byte)(chartStyleCombo.SelectedIndex + 1);
-            ankw.SelectedItem = andm[(int)GlobalFunction.OptAstRasiOrd];
+            ankw.SelectedItem = rasiOrderNames[(int)GlobalFunction.OptAstRasiOrd];
             LeoPrinting.RasiOrderOption = GlobalFunction.OptAstRasiOrd;
-            anky.SelectedItem = andl[(int)GlobalFunction.OptAstPlanetOrd];
+            anky.SelectedItem = planetOrderNames[(int)GlobalFunction.OptAstPlanetOrd];
             LeoPrinting.PlanetOrderOption = GlobalFunction.OptAstPlanetOrd;
 
             string tStr = string.Empty;
@@ -743,18 +743,18 @@ namespace Horoscope
             LeoPrinting.PaddhatiOption = GlobalFunction.OptAstPaddhatiType;
             #endregion
 
-            anla.SelectedItem = andn[(int)GlobalFunction.OptAstHouse];
+            anla.SelectedItem = houseAsPerNames[(int)GlobalFunction.OptAstHouse];
             LeoPrinting.HouseOption = GlobalFunction.OptAstHouse;
             if (GlobalFunction.OptRahu == true)
-                anke.SelectedItem = andt[0];
-            else anke.SelectedItem = andt[1];
+                anke.SelectedItem = rahuNames[0];
+            else anke.SelectedItem = rahuNames[1];
             ankg.SelectedItem = GlobalState.AyanamsaNames[(int)GlobalFunction.OptAyanamsaIndex];
             anki.SelectedItem = GlobalState.AyanamsaNames[(int)GlobalFunction.OptAyanamsaIndexForPrinting];
-            ankk.SelectedItem = andq[(int)GlobalFunction.OptCombustionMode];
-            ankm.SelectedItem = ands[(int)GlobalFunction.OptCalanderMode];
-            anko.SelectedItem = andr[(int)GlobalFunction.OptAshtottariMode];
-            matchingStyleCombo.SelectedItem = andu[(int)GlobalFunction.OptMatchingStyle];
-            anks.SelectedItem = andv[(int)GlobalFunction.OptVarshphalMethod];
+            ankk.SelectedItem = combustOptions[(int)GlobalFunction.OptCombustionMode];
+            ankm.SelectedItem = calendarTypeNames[(int)GlobalFunction.OptCalanderMode];
+            anko.SelectedItem = ashtottariOptions[(int)GlobalFunction.OptAshtottariMode];
+            matchingStyleCombo.SelectedItem = matchingStyleNames[(int)GlobalFunction.OptMatchingStyle];
+            anks.SelectedItem = varshphalMethodNames[(int)GlobalFunction.OptVarshphalMethod];
             anel = false;
         }
         /// <summary>

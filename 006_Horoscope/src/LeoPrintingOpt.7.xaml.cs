@@ -93,7 +93,7 @@ namespace Horoscope
                 plview.SetModelName(anib.Text);
                 // chartTypeCombo must have a selection here, or ToString throws.
                 plview.SetSelectedModel(chartTypeCombo.SelectedItem.ToString());
-                plview.arml = ande;
+                plview.arml = LangCode;
                 plview.printingOptions = this;
                 plview.armq = true;
                 plview.ShowDialog();
@@ -119,7 +119,7 @@ namespace Horoscope
 
             // The second birth frame may be absent. In that case the female set index falls back
             // to 2.
-            LabelPrW = (FrmShow)LogicalTreeHelper.FindLogicalNode(this.anli, "frmBirth2");
+            LabelPrW = (FrmShow)LogicalTreeHelper.FindLogicalNode(this.birthFrame2Border, "frmBirth2");
             if (LabelPrW != null)
                 frmEdit.SetFemaleSetIndex(Convert.ToInt32(LabelPrW.Native1Button.Content));
             else
@@ -477,7 +477,7 @@ namespace Horoscope
             anim.SelectedItem = GlobalState.EndPageName;
             // OptChartStyle indexes ando directly, so it must stay within ando's bounds.
             // SelectedTheme is one-based, meaning combo index 0 gives theme 1.
-            chartStyleCombo.SelectedItem = ando[(int)DallaRa.GlobalFunction.OptChartStyle];
+            chartStyleCombo.SelectedItem = chartStyleNames[(int)DallaRa.GlobalFunction.OptChartStyle];
             LeoPrinting.SelectedTheme = (byte)(chartStyleCombo.SelectedIndex + 1);
 
             anik.SelectedItem = GlobalState.ChartStyleName;
@@ -574,32 +574,32 @@ namespace Horoscope
                 anle.SelectedIndex = 1;
             //--End of House degrees
 
-            ankw.SelectedItem = andm[(int)DallaRa.GlobalFunction.OptAstRasiOrd];
+            ankw.SelectedItem = rasiOrderNames[(int)DallaRa.GlobalFunction.OptAstRasiOrd];
             // Each option value is used as a direct array index, so the stored byte must stay
             // within the matching list's length.
             LeoPrinting.RasiOrderOption = DallaRa.GlobalFunction.OptAstRasiOrd;
 
-            anky.SelectedItem = andl[(int)DallaRa.GlobalFunction.OptAstPlanetOrd];
+            anky.SelectedItem = planetOrderNames[(int)DallaRa.GlobalFunction.OptAstPlanetOrd];
             LeoPrinting.PlanetOrderOption = DallaRa.GlobalFunction.OptAstPlanetOrd;
 
-            anla.SelectedItem = andn[(int)DallaRa.GlobalFunction.OptAstHouse];
+            anla.SelectedItem = houseAsPerNames[(int)DallaRa.GlobalFunction.OptAstHouse];
             LeoPrinting.HouseOption = DallaRa.GlobalFunction.OptAstHouse;
 
             if (DallaRa.GlobalFunction.OptRahu)
-                anke.SelectedItem = andt[0];
+                anke.SelectedItem = rahuNames[0];
             else
-                anke.SelectedItem = andt[1];
+                anke.SelectedItem = rahuNames[1];
 
             // Both ayanamsa indexes come from GetAyanamsaIndex in ApplyPrintingStyle, or from
             // earlier state, and they index AyanamsaNames.
             ankg.SelectedItem = GlobalState.AyanamsaNames[(int)DallaRa.GlobalFunction.OptAyanamsaIndex];
             anki.SelectedItem = GlobalState.AyanamsaNames[(int)DallaRa.GlobalFunction.OptAyanamsaIndexForPrinting];
 
-            ankk.SelectedItem = andq[(int)DallaRa.GlobalFunction.OptCombustionMode];
-            ankm.SelectedItem = ands[(int)DallaRa.GlobalFunction.OptCalanderMode];
-            anko.SelectedItem = andr[(int)DallaRa.GlobalFunction.OptAshtottariMode];
-            matchingStyleCombo.SelectedItem = andu[(int)DallaRa.GlobalFunction.OptMatchingStyle];
-            anks.SelectedItem = andv[(int)DallaRa.GlobalFunction.OptVarshphalMethod];
+            ankk.SelectedItem = combustOptions[(int)DallaRa.GlobalFunction.OptCombustionMode];
+            ankm.SelectedItem = calendarTypeNames[(int)DallaRa.GlobalFunction.OptCalanderMode];
+            anko.SelectedItem = ashtottariOptions[(int)DallaRa.GlobalFunction.OptAshtottariMode];
+            matchingStyleCombo.SelectedItem = matchingStyleNames[(int)DallaRa.GlobalFunction.OptMatchingStyle];
+            anks.SelectedItem = varshphalMethodNames[(int)DallaRa.GlobalFunction.OptVarshphalMethod];
 
             anel = false;
         }

@@ -65,7 +65,7 @@ namespace Horoscope
             // The print window is closed before export. The export dialog then gives back the page
             // number that is shown in the page box afterwards.
             printWindow.Close();
-            currentpage = fileSaveDialog.ExportPdf("PDF", ref lstr);
+            currentpage = printPreview.ExportPdf("PDF", ref lstr);
             if (txtOptPath.Text != "")
             {
                 // Page extraction is done only for single-sided output when a path is set. The
@@ -114,7 +114,7 @@ namespace Horoscope
             // the print ones.
             PrintHoroscope(GlobalState.DisplayColorSchemeAlt, GlobalState.DisplayBorderName, GlobalState.PrintFontScheme);
             Mouse.OverrideCursor = null;
-            currentpage = fileSaveDialog.EmailPdf();
+            currentpage = printPreview.EmailPdf();
             chartNameBox.Text = currentpage.ToString();
             isCancelled = false;
         }
@@ -125,7 +125,7 @@ namespace Horoscope
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             PrintHoroscope(GlobalState.PrintColorScheme, GlobalState.PrintBorderName, GlobalState.PrintFontScheme);
             printWindow.Close();
-            currentpage = fileSaveDialog.ExportXps("XPS", ref lstr);
+            currentpage = printPreview.ExportXps("XPS", ref lstr);
             Mouse.OverrideCursor = null;
             chartNameBox.Text = currentpage.ToString();
             isCancelled = false;

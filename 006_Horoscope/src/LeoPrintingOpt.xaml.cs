@@ -14,13 +14,9 @@ namespace Horoscope
         {
             public static ref ThemePalette ChartPalette => ref GlobalState.ThemeColors;
         }
-        // Other names of members below, under which some pieces read them: the frame of the
-        // second birth chart (frmBirth2), the language code handed to the page list, the LeoPrinting
-        // that exports the pages, the printer type (set by OnPrinterTypeChanged), and the context
-        // menu of the birth buttons, which Fixedpagelayout hands in.
-        private System.Windows.Controls.Border anli => birthFrame2Border;
-        private byte ande => LangCode;
-        private LeoPrinting fileSaveDialog => aneq;
+        // Other names of members below, under which some pieces read them: the printer type (set
+        // by OnPrinterTypeChanged), and the context menu of the birth buttons, which
+        // Fixedpagelayout hands in.
         private int optVimsottari => anfl;
         internal ContextMenu aneg { get => birthContextMenu; set { birthContextMenu = value; contextmenushow = value; } }
         // The horary question to print (category id and text, question number and text, planet
@@ -35,21 +31,16 @@ namespace Horoscope
         // MuhuratBirthDetails starts.
         public ComboBox cbModelName => ania;
         public TextBox tbPrnQueue => anib;
-        public void anpm(string colorScheme, string borderName, string fontScheme) => PrintHoroscope(colorScheme, borderName, fontScheme);
         // The pieces read under the names below what PrintingOpt.xaml.cs (the same class) loads
-        // under its own names: the option name lists of LoadLocalizedText (andl = planetOrderNames,
-        // ... by the resource each combo shows), the list separator ("Comma"), the label and input
-        // font sizes of the language (printWidth, lineHeight, which ApplyFontsByLanguage reads),
-        // the loading guard, the language, the accounting database, the print window, and the
+        // under its own names: an option name list of LoadLocalizedText, the list separator
+        // ("Comma"), the loading guard, the language, the accounting database, the print window, and the
         // sheet count of the page binding (pCount as anfh). Properties over those fields below.
         // Fields that the pieces read and set and that none of them declared.
         private bool anel;
-        private int labelFontSize => printWidth;
-        private LeoPrinting aneq;
+        private LeoPrinting printPreview;
         private object[] angi;
         private int angm;
         private FrmShow birthPanel2;
-        private int inputFontSize => lineHeight;
         private int anha;
         private object[] angh;
         private FrmShow frm;
@@ -71,8 +62,6 @@ namespace Horoscope
         private int anfl;
         private bool angt;
         private bool angs;
-        private string[] andp => optConstantNames;
-        private string[] andt => rahuNames;
         private byte languageCode;
         private bool angn;
         internal static byte[] anfd;
@@ -87,15 +76,6 @@ namespace Horoscope
         private ShowHoro anen;
         private int andc;
         internal static int anez;
-        private string[] ando => chartStyleNames;
-        private string[] andm => rasiOrderNames;
-        private string[] andl => planetOrderNames;
-        private string[] andn => houseAsPerNames;
-        private string[] andq => combustOptions;
-        private string[] ands => calendarTypeNames;
-        private string[] andr => ashtottariOptions;
-        private string[] andu => matchingStyleNames;
-        private string[] andv => varshphalMethodNames;
         private short numericValue;
         private byte currentSetNo;
         private string[] packageNames;
@@ -142,7 +122,6 @@ namespace Horoscope
         private string progressValue1;
         private string progressValue2;
         private string[] optionNames => planetNames;
-        private string[] andj => packageTypeNames;
         internal bool anep;
         private double anes;
         private double anet;

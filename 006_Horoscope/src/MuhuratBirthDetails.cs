@@ -2451,7 +2451,7 @@ namespace Horoscope {
             }
             Fixedpagelayout vsLayout = ArrayHelpers.FindAncestor<Fixedpagelayout>(this); 
             vsLayout.ShowPrintingOptions(0); Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            vsLayout.acrr.anpm(GlobalState.DisplayColorSchemeAlt, GlobalState.DisplayBorderName, GlobalState.PrintFontScheme);
+            vsLayout.acrr.PrintHoroscope(GlobalState.DisplayColorSchemeAlt, GlobalState.DisplayBorderName, GlobalState.PrintFontScheme);
             Mouse.OverrideCursor = null;
         }
         /// <summary>

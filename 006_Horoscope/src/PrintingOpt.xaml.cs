@@ -34,11 +34,11 @@ namespace Horoscope
         public ContextMenu contextMenu;
         bool autoRefresh = true;
         /// <summary>
-        /// packageType starts at 12 and printWidth at 20 until a setter or a language load changes
+        /// packageType starts at 12 and labelFontSize at 20 until a setter or a language load changes
         /// them.
         /// </summary>
         int previewDelay = 500; byte packageType = 12;
-        int printWidth = 20; int lineHeight = 12;
+        int labelFontSize = 20; int inputFontSize = 12;
 
         public static string LastChartName = "";
 
@@ -168,12 +168,12 @@ namespace Horoscope
         }
 
         /// <summary>
-        /// This width holds only until the next language change, since ReloadResources sets
-        /// printWidth again.
+        /// This size holds only until the next language change, since ReloadResources sets
+        /// labelFontSize again.
         /// </summary>
-        public void SetPrintWidth(int h)
+        public void SetLabelFontSize(int h)
         {
-            printWidth = h;
+            labelFontSize = h;
         }
 
         private void ReloadResources()
@@ -182,18 +182,18 @@ namespace Horoscope
             // label and list below is read from it.
             resourceManager = GlobalState.SetLanguageByIndex(languageIndex);
             GlobalState.BuildControlFontScheme();
-            // Languages 0 and 11 print at width 11; every other language prints at 15. Line height
-            // is 11 either way. This runs on every language change, so any width set earlier
-            // through SetPrintWidth is overwritten.
+            // Languages 0 and 11 get label font size 11; every other language gets 15. The input
+            // font size is 11 either way. This runs on every language change, so any size set earlier
+            // through SetLabelFontSize is overwritten.
             if (languageIndex == 0 || languageIndex == 11)
             {
-                printWidth = 11;
-                lineHeight = 11;
+                labelFontSize = 11;
+                inputFontSize = 11;
             }
             else
             {
-                printWidth = 15;
-                lineHeight = 11;
+                labelFontSize = 15;
+                inputFontSize = 11;
             }
             // Text is loaded after the font scheme is built, and LoadLocalizedText applies theme
             // colours and language fonts last, after all content is set.
